@@ -1,0 +1,106 @@
+using System;
+
+
+
+using System.Text;
+
+
+using System.Globalization;
+
+using System.Text.RegularExpressions;
+
+
+
+
+
+
+/// <summary>
+/// Interleaved 2 of 5. Digits are paired so that the first of each pair sets the bar widths and the
+/// second sets the space widths.
+/// </summary>
+internal sealed class Interleaved2Of5Encoder : BarcodeRenderer {
+
+    public override string GetContent() {
+
+        return base.GetContent();
+
+    }
+
+    public override void SetContent(string value) {
+
+        // Only digit strings are accepted. Other values throw error 11000 and leave the current
+        // content unchanged.
+        if (Regex.IsMatch(value, @"^[\d]+$")) {
+
+            base.SetContent(value);
+
+            return;
+
+        } else {
+
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+
+        }
+
+    }
+
+    protected override void DrawBars() {
+
+        int checksum = default(int);
+
+        string data = this.GetContent();
+
+        try {
+
+            checksum = BarcodeBase.CalculateWeightedMod10Checksum(data);
+
+            // The appended check digit makes the length grow by one. Pairing needs an even total,
+            // so the data must have an odd length; an even one runs past the end in the loop
+            // below.
+            data = (data + checksum.ToString());
+
+        } catch (Exception ex) {
+
+            throw ex;
+
+        }
+
+        this.AddPattern("111", "RIGHT");
+
+        for (int position = 0; (position < data.Length); position = (position + 2)) {
+
+            int element;
+
+            string firstPattern = ((string)(this.CharPatterns[data[position]]));
+
+            string secondPattern = ((string)(this.CharPatterns[data[(position + 1)]]));
+
+            for (element = 0; (element < 5); element = (element + 1)) {
+
+                char width = firstPattern[element];
+
+                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "LEFT");
+
+                width = secondPattern[element];
+
+                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "RIGHT");
+
+            }
+
+        }
+
+        this.AddPattern("1", "LEFT");
+
+        if (this.GetShowGuards()) {
+
+            // Splits the label after the eleventh character, so the data needs at least 11
+            // characters once the check digit is added.
+            this.SetLabel(((data.Substring(0, 11) 
+                            + (ResourceStrings.GetString(-1988565981) 
+                            + data.Substring(11)))));
+
+        }
+
+    }
+
+}

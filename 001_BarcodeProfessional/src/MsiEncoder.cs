@@ -1,0 +1,136 @@
+using System;
+
+
+
+using System.Text;
+
+
+
+
+
+
+
+
+
+/// <summary>
+/// MSI-style encoder for six or seven digits, or one to five digits, a hyphen, then one to two
+/// digits.
+/// </summary>
+internal sealed class MsiEncoder : BarcodeBase {
+
+    public MsiEncoder() {
+
+    }
+
+    private static string validationPattern = @"^(([\d]{6,7})|(([\d]{1,5})[-]([\d]{1,2})))$";
+
+    private string[] digitPatterns = new string[] {
+            "MMU100",
+            "MMU090",
+            "MMU110",
+            "LLM090",
+            "LLM110",
+            "MUU100",
+            "MUU110",
+            "LLL090",
+            "LLL110",
+            "MMM100"};
+
+    internal override void ResetShapes() {
+
+        if ((((this.GetContent() == null) || 
+                    (this.GetContent().Length == 0)))) {
+
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+
+        }
+
+        if (!BarcodeBase.IsMatchPattern(this.GetContent(), validationPattern)) {
+
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+
+        }
+
+        base.ResetShapes();
+
+        this.EncodeBars();
+
+    }
+
+    protected void EncodeBars() {
+
+        int index;
+
+        StringBuilder widths = new StringBuilder();
+
+        // The hyphen is removed and the result is right-padded to 6 digits. Only the first six
+        // digits are summed and drawn, so a seventh digit is never encoded.
+        string digits = this.GetContent().Replace("-", String.Empty).PadRight(6, '0');
+
+        int sum = 0;
+
+        index = 0;
+
+        for (; (index < 6); index = (index + 1)) {
+
+            sum = (sum 
+                        + (((byte)(digits[index])) - 48));
+
+        }
+
+        // Plain mod-10 sum complement. For example, 1+2+3+4+5+6 = 21, so the check digit is 10 - 1
+        // = 9. A sum ending in 0 gives 0.
+        int checkDigit = (10 - (sum % 10));
+
+        if ((checkDigit == 10)) {
+
+            checkDigit = 0;
+
+        }
+
+        digits = (digits + checkDigit.ToString());
+
+        index = 5;
+
+        // The six data digits are emitted in reverse order, and the check digit comes last.
+        for (; (index >= 0); index = (index - 1)) {
+
+            widths.Append(this.digitPatterns[(((byte)(digits[index])) - 48)]);
+
+        }
+
+        widths.Append(this.digitPatterns[(((byte)(digits[6])) - 48)]);
+
+        bool isBar = true;
+
+        index = 0;
+
+        for (; (index < widths.Length); index = (index + 1)) {
+
+            // A '0' width always draws a space, whatever the bar or space alternation says at that
+            // point.
+            if ((widths[index] == '0')) {
+
+                this.AddBar(false, (this.GetModuleWidth() * (((byte)(widths[index])) - 48)));
+
+            } else {
+
+                this.AddBar(isBar, (this.GetModuleWidth() * (((byte)(widths[index])) - 48)));
+
+            }
+
+            // The alternation still flips after a '0', so later elements keep their bar or space
+            // position.
+            isBar = !isBar;
+
+        }
+
+        if (this.GetShowGuards()) {
+
+            this.SetLabel(this.GetContent());
+
+        }
+
+    }
+
+}

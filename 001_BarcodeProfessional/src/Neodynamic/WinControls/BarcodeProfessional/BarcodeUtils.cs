@@ -1,0 +1,145 @@
+namespace Neodynamic.WinControls.BarcodeProfessional
+{
+	using System;
+	using System.Diagnostics;
+	using System.Text;
+	using System.Text.RegularExpressions;
+
+	/// <summary>
+	/// Static helpers that compute check digits by building a barcode object for the given content,
+	/// or by delegating to BarcodeBase.
+	/// </summary>
+	public class BarcodeUtils
+	{
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private static readonly string modulus10Pattern = ResourceStrings.GetString(-1988572902);
+
+		public static int GetAustraliaPostDomesticEParcelChecksum(string code)
+		{
+			string text = code;
+			return ShippingCodeBarcode.DecodeToInt(text);
+		}
+
+		public static int GetModulus10Checksum(string code)
+		{
+			string text = code;
+			// Input is checked against the stored pattern first, so a non-matching code throws
+			// ArgumentException before any checksum is computed.
+			if (!Regex.IsMatch(text, BarcodeUtils.modulus10Pattern))
+			{
+				throw new ArgumentException(ResourceStrings.GetString(-1988606332));
+			}
+			return BarcodeBase.CalculateGs1Checksum(code);
+		}
+
+		public static string GetAustraliaPost4StateBarcodeChecksum(string code)
+		{
+			Gs1Barcode5 barcode = new Gs1Barcode5();
+			string text = code;
+			barcode.SetContent(text);
+			barcode.ResetShapes();
+			return barcode.readableText;
+		}
+
+		public static string GetCode39Checksum(string code)
+		{
+			Code39Barcode2 barcode = new Code39Barcode2();
+			// Extended mode is switched on whenever any character falls outside the base character
+			// set.
+			barcode.SetUseTable(BarcodeUtils.RequiresExtendedMode(code));
+			barcode.SetContent(code);
+			barcode.ResetShapes();
+			return barcode.ComputeCheckCharacter().ToString();
+		}
+
+		public static string GetCode93Checksum(string code)
+		{
+			Code93Barcode barcode = new Code93Barcode();
+			barcode.SetSymbolTableEnabled(BarcodeUtils.RequiresExtendedMode(code));
+			barcode.SetContent(code);
+			barcode.ResetShapes();
+			string text = barcode.ComputeCheckCharacters();
+			// When the check characters start with one of four two-character prefixes, that prefix
+			// is replaced and the rest, from index 2 on, is kept. Any other text is returned
+			// unchanged.
+			if (text.StartsWith(ResourceStrings.GetString(-1988561882)))
+			{
+				return ResourceStrings.GetString(-1988560693) + text.Substring(2);
+			}
+			if (text.StartsWith(ResourceStrings.GetString(-1988561864)))
+			{
+				return ResourceStrings.GetString(-1988560685) + text.Substring(2);
+			}
+			if (text.StartsWith(ResourceStrings.GetString(-1988561966)))
+			{
+				return ResourceStrings.GetString(-1988560747) + text.Substring(2);
+			}
+			if (text.StartsWith(ResourceStrings.GetString(-1988561948)))
+			{
+				return ResourceStrings.GetString(-1988560764) + text.Substring(2);
+			}
+			return text;
+		}
+
+		public static string GetPpnChecksum(string code)
+		{
+			if (Regex.IsMatch(code, ResourceStrings.GetString(-1988606400)))
+			{
+				// An 8-character code gets a fixed prefix before the mod 97 step, and longer
+				// accepted codes are used as given.
+				int checksum = BarcodeBase.CalculateMod97Checksum((code.Length == 8) ? (ResourceStrings.GetString(-1988573241) + code) : code);
+				// Always two digits, so a checksum of 7 becomes "07".
+				return checksum.ToString().PadLeft(2, '0');
+			}
+			throw new ArgumentException(ResourceStrings.GetString(-1988606372));
+		}
+
+		public static int GetDhlAwbChecksum(string code)
+		{
+			string text = code;
+			if (!Regex.IsMatch(text, ResourceStrings.GetString(-1988562929)))
+			{
+				throw new ArgumentException(ResourceStrings.GetString(-1988606372));
+			}
+			return BarcodeBase.CalculateMod7Checksum(code);
+		}
+
+		public static int GetDeutschePostModulus11Checksum(string code)
+		{
+			return BarcodeBase.CalculateMod11Checksum(code);
+		}
+
+		private static bool RequiresExtendedMode(string value)
+		{
+			string text = ResourceStrings.GetString(-1988566679);
+			// Returns false for an empty string and true as soon as one character is outside the
+			// allowed set.
+			bool result = false;
+			string text2 = value;
+			for (int i = 0; i < text2.Length; i++)
+			{
+				char c = text2[i];
+				if (text.IndexOf(c) < 0)
+				{
+					result = true;
+					break;
+				}
+			}
+			return result;
+		}
+
+		public static void GS1DataStrictValidation(string gs1Data)
+		{
+			Gs1128Barcode2.ValidateAiSequence(gs1Data);
+		}
+
+		public static string GetCode11Checksum(string code, bool twoDigitsChecksum)
+		{
+			Code11Barcode barcode = new Code11Barcode();
+			barcode.UseSecondCheckDigit = twoDigitsChecksum;
+			barcode.SetContent(code);
+			barcode.ResetShapes();
+			return barcode.ComputeCheckDigits().ToString();
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using Neodynamic.WinControls.BarcodeProfessional;
+
+
+namespace Neodynamic.WinControls.BarcodeProfessional
+{
+	internal sealed class LeadingCharBarcode : Gs1128Barcode2
+	{
+		private string rawContent = string.Empty;
+		internal static string ContentPattern = ResourceStrings.GetString(-1988605947);
+
+		public override string GetContent()
+		{
+			return base.GetContent();
+		}
+
+		/// <summary>
+		/// rawContent is stored before validation, so a rejected value still replaces it.
+		/// </summary>
+		public override void SetContent(string value)
+		{
+			rawContent = value;
+			if (!BarcodeBase.IsMatchPattern(rawContent, LeadingCharBarcode.ContentPattern))
+				throw new BarcodeException(11000);
+			base.SetContent(value);
+		}
+
+		/// <summary>
+		/// A leading 'Ó' character is put before the raw content only at build time, while the
+		/// label shows the content without it.
+		/// </summary>
+		protected override void BuildBars()
+		{
+			SetInverted(true);
+			char ch = 'Ó';
+			// This calls the base SetContent directly, which skips this class's pattern check on
+			// the prefixed string.
+			base.SetContent(ch.ToString() + rawContent);
+			base.BuildBars();
+			if (GetShowGuards())
+				SetLabel(rawContent);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+internal interface IPlainEnumerable
+{
+	/// <summary>
+	/// The untyped counterpart of IGenericEnumerable.GetEnumerator, returning a plain enumerator.
+	/// </summary>
+	IPlainEnumerator CreateEnumerator();
+}

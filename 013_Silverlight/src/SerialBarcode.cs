@@ -1,0 +1,91 @@
+using System;
+
+/// <summary>
+/// Builds the bar data from the digits of the text and, when text display is on, a human-readable
+/// string split into fixed digit groups.
+/// </summary>
+internal sealed class SerialBarcode : BarcodeBase
+{
+	public SerialBarcode()
+	{
+	}
+
+	private static string validPattern = StringTable.abv(1554880338);
+
+	internal override void Validate()
+	{
+		if (this.GetText() == null || this.GetText().Length == 0)
+		{
+			throw new ArgumentException(StringTable.abv(1554885917));
+		}
+		if (!BarcodeBase.axh(this.GetText(), SerialBarcode.validPattern))
+		{
+			throw new ArgumentException(StringTable.abv(1554886000));
+		}
+		base.Validate();
+		this.BuildBarcode();
+	}
+
+	protected void BuildBarcode()
+	{
+		string text = string.Empty;
+		int i = 0;
+		while (i < this.GetText().Length)
+		{
+			if (Utilities.IsDigit(this.GetText()[i]))
+			{
+				text += this.GetText()[i].ToString();
+			}
+			i++;
+		}
+		// The first 20 digits and the remainder go to the encoder as two parts; fewer than 20
+		// digits would make Substring throw.
+		string text4 = text.Substring(0, 20);
+		string text5 = text.Substring(20);
+		string bars;
+		if ((bars = PostalBarcodeEncoder.Encode(text4, text5)) != null)
+		{
+			for (int j = 0; j < bars.Length; j++)
+			{
+				this.uh(bars[j]);
+			}
+		}
+		if (this.axe())
+		{
+			// Groups are 2, 3, 6 and 9 characters of the raw text, so the text must hold at least
+			// 20 characters here.
+			text = this.GetText().Substring(0, 2) + StringTable.abv(1554885308) + this.GetText().Substring(2, 3) + StringTable.abv(1554885308) + this.GetText().Substring(5, 6) + StringTable.abv(1554885308) + this.GetText().Substring(11, 9);
+			// Only lengths 25, 29 and 31 add trailing groups of 5, 4 and 2; any other length shows
+			// just the first four groups.
+			if (this.GetText().Length == 25)
+			{
+				text = text + StringTable.abv(1554885308) + this.GetText().Substring(20, 5);
+			}
+			else if (this.GetText().Length == 29)
+			{
+				text = string.Concat(new string[]
+				{
+					text,
+					StringTable.abv(1554885308),
+					this.GetText().Substring(20, 5),
+					StringTable.abv(1554885308),
+					this.GetText().Substring(25, 4)
+				});
+			}
+			else if (this.GetText().Length == 31)
+			{
+				text = string.Concat(new string[]
+				{
+					text,
+					StringTable.abv(1554885308),
+					this.GetText().Substring(20, 5),
+					StringTable.abv(1554885308),
+					this.GetText().Substring(25, 4),
+					StringTable.abv(1554885308),
+					this.GetText().Substring(29, 2)
+				});
+			}
+			this.uh(text);
+		}
+	}
+}

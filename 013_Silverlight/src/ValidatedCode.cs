@@ -1,0 +1,43 @@
+using System;
+
+/// <summary>
+/// Keeps the caller's text apart from the text that is encoded, which carries a leading control
+/// character.
+/// </summary>
+internal sealed class ValidatedCode : BarcodeEncoder3
+{
+	public ValidatedCode()
+	{
+	}
+
+	public override string GetText()
+	{
+		return base.GetText();
+	}
+
+	public override void SetText(string value)
+	{
+		this.rawText = value;
+		if (!BarcodeBase.axh(this.rawText, ValidatedCode.ValidPattern))
+		{
+			throw new Exception(StringTable.abv(1554898965));
+		}
+		base.SetText(value);
+	}
+
+	protected override void Encode()
+	{
+		this.uk(true);
+		// The prefix goes only into the encoded text; the readable line below shows rawText
+		// without it.
+		base.SetText('\u00d3' + this.rawText);
+		base.Encode();
+		if (this.axe())
+		{
+			this.uh(this.rawText);
+		}
+	}
+
+	private string rawText = string.Empty;
+	internal static string ValidPattern = StringTable.abv(1554899167);
+}

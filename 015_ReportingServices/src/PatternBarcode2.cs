@@ -1,0 +1,90 @@
+using System;
+using System.Text;
+
+using Neodynamic.ReportingServices;
+
+/// <summary>
+/// Draws a six-digit symbol followed by a single check digit computed from the sum of the digits.
+/// </summary>
+internal sealed class PatternBarcode2 : BarcodeEncoder
+{
+    private static string m_palette;
+    private string[] m_encodeMatrix;
+
+    static PatternBarcode2()
+    {
+        // Accepts six digits, three digits, a hyphen and three digits, or one to six digits;
+        // shorter values are padded with zeros on the right later.
+        m_palette = "^(([0-9]{6})|([0-9]{3}\\-[0-9]{3})|([0-9]{1,6}))$";
+    }
+
+
+    /// <summary>
+    /// Generates the barcode image
+    /// </summary>
+    override internal void Initialize()
+    {
+        if (GetText() == null || GetText().Length == 0)
+        {
+            throw new BarcodeException(10000); //empty barcode value
+        }
+
+        if (!BarcodeEncoder.IsMatchPattern(GetText(), m_palette))
+        {
+            throw new BarcodeException(11000);
+        }
+
+        base.Initialize();
+
+        DrawBars();
+
+    }
+
+    protected void DrawBars()
+    {
+        int i;
+        StringBuilder patterns = new StringBuilder();
+
+        // Removing the hyphen and padding to six keeps the check sum and the seven pattern lookups
+        // in range. Example: "123" becomes "123000".
+        string s = GetText().Replace("-", "").PadRight(6, '0');
+        int checksum = 0;
+
+        for (i = 0; i < 6; i++)
+            checksum += (((byte)s[i]) - 48);
+
+        // The check digit tops the digit sum up to a multiple of ten. Example: a sum of 21 gives
+        // 9, while a sum of 30 gives 10, which becomes 0.
+        int d = 10 - (checksum % 10);
+        if (d == 10)
+            d = 0;
+
+        s += d;
+
+        // The data digits go in reverse order, and the check digit is appended after them.
+        for (i = 5; i >= 0; i--)
+            patterns.Append(m_encodeMatrix[((byte)s[i]) - 48]);
+        patterns.Append(m_encodeMatrix[((byte)s[6]) - 48]);
+
+        bool draw = true;
+
+        // Each pattern character is a width in modules; drawing alternates between bar and space,
+        // and a '0' width adds nothing but still flips the alternation.
+        for (i = 0; i < patterns.Length; i++)
+        {
+            if (patterns[i] == '0')
+            {
+                AddModule(false, GetModuleWidth() * (((byte)patterns[i]) - 48));
+            }
+            else
+            {
+                AddModule(draw, GetModuleWidth() * (((byte)patterns[i]) - 48));
+            }
+
+            draw = !draw;
+        }
+
+        if (GetShowCheck())
+            SetResult(GetText());
+    }
+}

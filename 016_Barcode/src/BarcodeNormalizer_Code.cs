@@ -1,0 +1,86 @@
+using System;
+using Neodynamic.SDK.Barcode;
+
+#region Code39Barcode
+internal sealed class Code39Barcode : BarcodeBase
+{
+    /// <summary>
+    /// This matches one or more printable ASCII characters, from space to tilde. An empty string
+    /// fails.
+    /// </summary>
+    private static string RegularExpression = "^[ -~]+$";
+
+    //
+    // Summary:
+    //     Overwrite the inherited Validate function
+    internal override void Validate()
+    {
+        if (GetData() == null || GetData().Length == 0)
+            throw new BarcodeException(BarcodeExceptionEnums.DataToEncodeValueCannotBeEmpty);
+        else
+        {
+            if (!BarcodeBase.ValidateDataToEncode(GetData(), RegularExpression))
+                throw new BarcodeException(BarcodeExceptionEnums.InvalidDataToEncodeValueToGenerateThisBarcode);
+        }
+
+        //call the inherited function
+        base.Validate();
+
+        // Encoding runs only after both checks pass, so it always sees non-empty printable data.
+        Encode();
+    }
+
+    protected void Encode()
+    {
+        // Lower-case letters are queued as capitals, but the caption below keeps the original
+        // casing.
+        string dataToEncode = GetData().ToUpperInvariant();
+
+        for (int i = 0; i < dataToEncode.Length; i++)
+            AppendEncodedValue(dataToEncode[i]);
+
+        if (GetAddChecksumToEncodedValues())
+            SetHumanReadableText(GetData());
+    }
+}
+#endregion
+
+internal sealed class Code128FormattedBarcode : Code128Encoder
+{
+    string appIdDataToEncode = string.Empty;
+
+    public Code128FormattedBarcode()
+        : base()
+    {
+        SetAddChecksumToEncodedValues(true);
+        SetCodeSet(Code128.C);
+    }
+
+    public override string GetData()
+    {
+        return base.GetData();
+    }
+
+    public override void SetData(string value)
+    {
+        if (BarcodeBase.ValidateDataToEncode(value, "^[ -~]+$"))
+        {
+            // The raw value is kept here for building the caption after rendering.
+            appIdDataToEncode = value;
+            base.SetData(value);
+        }
+        else
+        {
+            throw new BarcodeException(BarcodeExceptionEnums.InvalidDataToEncodeValueToGenerateThisBarcode);
+        }
+    }
+
+    protected override void RenderBars()
+    {
+        base.RenderBars();
+        // The caption slices the stored value at fixed offsets, so it needs at least 10 characters
+        // or Substring throws. For example, "0123456789AB" becomes "01)23)456789)AB".
+        if (GetAddChecksumToEncodedValues())
+            SetHumanReadableText(appIdDataToEncode.Substring(0, 2) + ")" + appIdDataToEncode.Substring(2, 2) + ")" + appIdDataToEncode.Substring(4, 6) + ")" + appIdDataToEncode.Substring(10));
+    }
+}

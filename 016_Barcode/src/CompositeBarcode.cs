@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+
+internal sealed class CompositeBarcode : BarcodeBase
+{
+    private double width;
+
+    private double height;
+
+    private static string primaryChars = ResourceStrings.bqj(-1709373455);
+
+    private static string secondaryChars = ResourceStrings.bqj(-1709356497);
+
+    public double GetWidth()
+    {
+        return this.width;
+    }
+
+    public void SetWidth(double width)
+    {
+        this.width = width;
+    }
+
+    public double GetHeight()
+    {
+        return this.height;
+    }
+
+    public void SetHeight(double height)
+    {
+        this.height = height;
+    }
+
+    internal override void Layout()
+    {
+        if (this.GetDigits() == null || this.GetDigits().Length == 0)
+        {
+            throw new Neodynamic.SDK.Barcode.BarcodeException(10000);
+        }
+        // Text before the first '|' is the primary part and text after it the secondary part;
+        // anything after a second '|' is ignored.
+        string[] parts = this.GetDigits().Split(new char[]
+        {
+            '|'
+        });
+        string primary = parts[0];
+        string secondary = (parts.Length > 1) ? parts[1] : string.Empty;
+        if (!BarcodeBase.bpd(primary, CompositeBarcode.primaryChars))
+        {
+            throw new Neodynamic.SDK.Barcode.BarcodeException(11000);
+        }
+        if (secondary.Length > 0 && !BarcodeBase.bpd(secondary, CompositeBarcode.secondaryChars))
+        {
+            throw new Neodynamic.SDK.Barcode.BarcodeException(11000);
+        }
+        base.Layout();
+        double offsetY = 0.0;
+        if (secondary.Length > 0)
+        {
+            // Commas in the secondary text become GS (0x1D) separators before the stacked code is
+            // built.
+            secondary = secondary.Replace(',', '\u001d');
+            ho stacked = new ho();
+            stacked.SetDigits(secondary);
+            stacked.bnd(this.GetWidth());
+            stacked.bnf(this.GetHeight() / this.GetWidth());
+            stacked.Layout();
+            List<BarRect> stackedBars = stacked.boh().dzr();
+            int count = stackedBars.Count;
+            for (int i = 0; i < count; i++)
+            {
+                BarRect bar = stackedBars[i];
+                // Stacked bars are shifted right by this.bnc(); the second and later bar values
+                // are kept.
+                stackedBars[i] = new BarRect(bar.due() + this.bnc(), bar.dug(), bar.dui(), bar.duk(), bar.dum());
+            }
+            this.boh().dzr().AddRange(stackedBars);
+            int rows = (int)stacked.boi()[ResourceStrings.bqj(-1709359867)];
+            // Offset is stacked.bnc() times stacked.bne() times the row count, plus one this.bnc()
+            // as a gap. The linear bars are moved down by this amount.
+            offsetY = stacked.bnc() * stacked.bne() * rows + this.bnc();
+        }
+        Code39Barcode2 linear = new Code39Barcode2();
+        linear.SetDigits(primary);
+        linear.bnd(this.bnc());
+        linear.bnf(this.bne());
+        linear.bnb(this.bna());
+        linear.bnn(false);
+        linear.Validate();
+        if (offsetY > 0.0)
+        {
+            List<BarRect> linearBars = linear.boh().dzr();
+            int count2 = linearBars.Count;
+            for (int j = 0; j < count2; j++)
+            {
+                BarRect bar = linearBars[j];
+                linearBars[j] = new BarRect(bar.due(), bar.dug() + offsetY, bar.dui(), bar.duk(), bar.dum());
+            }
+        }
+        this.boh().dzr().AddRange(linear.boh().dzr());
+        // Captured before the linear object is reused, since the second Validate replaces its
+        // bars.
+        double linearEnd = linear.boh().dzs().dzf();
+        linear.bnx(0.0);
+        linear.SetDigits(ResourceStrings.bqj(-1709363911));
+        double growth = 0.25;
+        // Height grows by 25%. The marks are raised by half the growth (12.5% of this.bna()), so
+        // they overhang the linear bars equally above and below.
+        linear.bnb(linear.bna() * (1.0 + growth));
+        linear.Validate();
+        double gap = 10.0 * this.bnc();
+        List<BarRect> markBars = linear.boh().dzr();
+        // Bars 5 through 9 of the re-laid-out code are copied, so it must yield at least ten bars.
+        // They are placed 10 * this.bnc() after linearEnd, with bar 5 as the x origin.
+        for (int k = 5; k < 10; k++)
+        {
+            BarRect bar = markBars[k];
+            double x = linearEnd + gap + bar.due() - markBars[5].due();
+            double y = bar.dug() + offsetY - this.bna() * growth / 2.0;
+            this.boh().dzr().Add(new BarRect(x, y, bar.dui(), bar.duk(), bar.dum()));
+        }
+        this.OnLayoutComplete();
+    }
+
+    protected void OnLayoutComplete()
+    {
+    }
+
+    public override bool IsEnabled()
+    {
+        return true;
+    }
+}

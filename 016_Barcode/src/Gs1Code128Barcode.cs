@@ -1,0 +1,73 @@
+using Neodynamic.SDK.Barcode;
+
+/// <summary>
+/// Code 128 based barcode built from a dash-separated numeric value
+/// </summary>
+
+sealed class Gs1Code128Barcode : Code128Encoder
+{
+    string rawValue = string.Empty;
+
+    #region constructors...
+    public Gs1Code128Barcode()
+        : base()
+    {
+        this.bnn(true);
+
+        this.SetCodeSet(Code128.Auto);
+    }
+    #endregion
+
+    #region properties...
+
+    public override string Data()
+    {
+        return base.Data();
+    }
+
+    public override void SetData(string value)
+    {
+        // Accepts two digits followed by three dash-prefixed groups of three digits, e.g.
+        // "12-345-678-901".
+        if (bpd(value, "[0-9]{2}(-[0-9]{3}){3}"))
+        {
+            rawValue = value;
+            base.SetData(value);
+
+        }
+        else
+        {
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+        }
+    }
+
+    #endregion
+
+    #region methods...
+
+    // Method overriden from Code128Encoder...
+    protected override void RenderBars()
+    {
+        // A value of length 12 gets a computed digit inserted after its tenth character, making 13
+        // characters for the substrings below.
+        if (rawValue.Length == 12)
+        {
+            int align = bpc(rawValue.Substring(2, 8));
+            rawValue = rawValue.Substring(0, 10) + align.ToString() + rawValue.Substring(10, 2);
+        }
+
+        // Data is rewritten just before rendering, so the stored value differs from what SetData
+        // received.
+        base.SetData(@"(" + rawValue.Substring(0, 2) + @")(" + rawValue.Substring(2, 8) + @"(" + rawValue.Substring(10, 3));
+
+        base.RenderBars();
+
+        if (this.bnk())
+        {
+            // The caption regroups the 13 characters as 2-2-3-3-3.
+            this.bmx(rawValue.Substring(0, 2) + "-" + rawValue.Substring(2, 2) + "-" + rawValue.Substring(4, 3) + "-" + rawValue.Substring(7, 3) + "-" + rawValue.Substring(10, 3));
+        }
+
+    }
+    #endregion
+}

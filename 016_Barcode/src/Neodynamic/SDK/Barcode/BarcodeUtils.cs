@@ -1,0 +1,209 @@
+using System;
+using System.Xml.Serialization;
+using System.Xml.Schema;
+using System.Drawing.Drawing2D;
+using System.Drawing.Printing;
+using System.Drawing.Text;
+using System.Drawing.Imaging;
+using System.Text.RegularExpressions;
+using System.Security.Cryptography;
+using Neodynamic.SDK.Barcode;
+
+#pragma warning disable 0168
+#pragma warning disable 0219
+#pragma warning disable 0414
+#pragma warning restore 219
+
+namespace Neodynamic.SDK.Barcode
+{
+    /// <summary>
+    /// This class provides methods for helping to calculate checksums and do extended data validations.
+    /// </summary>
+    public class BarcodeUtils
+    {
+        /// <summary>
+        /// Read once when the class is first used; GetModulus10Checksum rejects any code that does
+        /// not match it.
+        /// </summary>
+        private static readonly string modulus10Pattern = LocalizedText.bqj(-1709367399);
+
+        /// <summary>
+        /// Returns the checksum for Australia Post Customer Parcel Domestic E-Parcel barcode symbology
+        /// </summary>
+        /// <param name="code">Data to encode</param>
+        /// <exception cref="BarcodeException">
+        ///     Thrown when cannot calculate the cheksum. For example, if the passed code does not have expected length.
+        /// </exception>
+        /// <returns>4-digit checksum number</returns>
+        public static int GetAustraliaPostDomesticEParcelChecksum(string code)
+        {
+            // No local check here, so length or format problems come from ParseNumericId.
+            return Code128Barcode.ParseNumericId(code);
+        }
+
+
+        /// <summary>
+        /// Returns the checksum for Modulus 10 barcode symbology
+        /// </summary>
+        /// <param name="code">Data to encode</param>
+        /// <exception cref="BarcodeException">
+        ///     Thrown when cannot calculate the cheksum. For example, if the passed code does not have expected length.
+        /// </exception>
+        /// <returns>1-digit checksum number</returns>
+        public static int GetModulus10Checksum(string code)
+        {
+            // A null code throws ArgumentNullException from Regex.IsMatch before the pattern is
+            // tried.
+            if (Regex.IsMatch(code, modulus10Pattern))
+            {
+                return BarcodeBase.bov(code);
+            }
+            else
+            {
+                throw new ArgumentException(LocalizedText.bqj(-1709338560));
+            }
+        }
+
+
+        /// <summary>
+        /// Returns the 4-state checksum for Australia Post 4 State barcode symbology
+        /// </summary>
+        public static string GetAustraliaPost4StateBarcodeChecksum(string code)
+        {
+            CheckedIdBarcode a4s = new CheckedIdBarcode();
+            a4s.ne(code);
+            a4s.ValidateCheckedId();
+            return a4s.CheckDigit;
+        }
+
+        /// <summary>
+        /// Returns the checksum for Code 39 barcode symbology
+        /// </summary>
+        public static string GetCode39Checksum(string code)
+        {
+            Code39Barcode2 c39 = new Code39Barcode2();
+            // Full ASCII mode is switched on only when the code holds a character outside the
+            // standard set. It is set before the data is passed in.
+            c39.SetFullAsciiMode(RequiresExtendedCharset(code));
+            c39.ne(code);
+            c39.Validate();
+            return c39.ComputeCheckChar().ToString();
+        }
+
+        /// <summary>
+        /// Returns the checksum for Code 93 barcode symbology
+        /// </summary>
+        public static string GetCode93Checksum(string code)
+        {
+            Code93Checksum c93 = new Code93Checksum();
+            c93.dwl(RequiresExtendedCharset(code));
+            c93.ne(code);
+            c93.jk();
+            string val = c93.dwn();
+            // Only the first matching two-character marker is rewritten; for example "!B7" becomes
+            // " (b)7". Values with no marker come back unchanged.
+            if (val.StartsWith("!A"))
+                return " (a)" + val.Substring(2);
+            if (val.StartsWith("!B"))
+                return " (b)" + val.Substring(2);
+            if (val.StartsWith("!C"))
+                return " (c)" + val.Substring(2);
+            if (val.StartsWith("!D"))
+                return " (d)" + val.Substring(2);
+            return val;
+        }
+
+        /// <summary>
+        /// Returns the PPN5 and PPN8 checksums for Deutsche Post barcode symbology
+        /// </summary>
+        /// <param name="code">Data to encode</param>
+        /// <returns>2-digit checksum number</returns>
+        public static string GetPpnChecksum(string code)
+        {
+            // Accepts 8 or 9 digits only. An 8-digit code gets a leading zero, so "12345678" is
+            // checked as "012345678". The result is padded to two characters, so 7 comes back as
+            // "07".
+            if (Regex.IsMatch(code, @"^\d{8,9}$"))
+            {
+                return BarcodeBase.bpa((code.Length == 8) ? ("0" + code) : code).ToString().PadLeft(2, '0');
+            }            
+            else
+            {
+                throw new ArgumentException(LocalizedText.bqj(-1709338376));
+            }
+        }
+
+        /// <summary>
+        /// Returns the check digit for Dhl Awb barcode symbology
+        /// </summary>
+        /// <param name="code">Data to encode</param>
+        /// <returns>1-digit checksum number</returns>
+        public static int GetDhlAwbChecksum(string code)
+        {
+            // Exactly ten digits; anything else throws ArgumentException.
+            if (Regex.IsMatch(code, @"^\d{10}$"))
+            {
+                return BarcodeBase.bpb(code);
+            }
+            else
+            {
+                throw new ArgumentException(LocalizedText.bqj(-1709338376));
+            }
+        }
+
+
+        /// <summary>
+        /// Returns the checksum for Deutsche Post Modulus 11 barcode symbology
+        /// </summary>
+        /// <param name="code">Data to encode</param>
+        /// <returns>1-digit checksum number</returns>
+        public static int GetDeutschePostModulus11Checksum(string code)
+        {
+            return BarcodeBase.bpc(code);
+        }
+
+        /// <summary>
+        /// Returns true as soon as one character is missing from the standard set. An empty string
+        /// gives false, and a null string throws NullReferenceException.
+        /// </summary>
+        private static bool RequiresExtendedCharset(string @as)
+        {
+            string standardChars = LocalizedText.bqj(-1709361189);
+            bool flag1 = false;
+            string str = @as;
+            for (int index = 0; index < str.Length; ++index)
+            {
+                char ch = str[index];
+                if (standardChars.IndexOf(ch) < 0)
+                {
+                    flag1 = true;
+                    break;
+                }
+            }
+            return flag1;
+        }
+
+
+        ///<inheritdoc cref="BarcodeProfessional.GS1DataStrictValidation"/>
+        public static void GS1DataStrictValidation(string gs1Data)
+        {
+            AddOnValidator.asr(gs1Data);
+        }
+
+        /// <summary>
+        /// Returns the checksum for Code 11 barcode symbology
+        /// </summary>
+        /// <param name="code">Data to encode</param>
+        /// <param name="twoDigitsChecksum">true if two digits checksums should be calculated; Otherwise, false to calculate one digit checksum. Default is false.</param>
+        public static string GetCode11Checksum(string code, bool twoDigitsChecksum)
+        {
+            Code11Checksum c11 = new Code11Checksum();
+            // Set before ne and jk run, so the number of check digits is fixed when the data is
+            // processed.
+            c11.bpw = twoDigitsChecksum;
+            c11.ne(code);
+            c11.jk();
+            return c11.bpx().ToString();
+        }
+    }
+}

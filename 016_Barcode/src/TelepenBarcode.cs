@@ -1,0 +1,214 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Text;
+using Neodynamic.SDK.Barcode;
+
+
+sealed class TelepenBarcode : BarcodeBase
+{
+	static int[] asciiPattern;
+
+	TelepenEncoding _encoding;
+	byte[] _data;
+	byte[] _dataForEncoding;
+	static string pattern1;
+	static string pattern2;
+
+	public override string GetContent()
+	{
+		return base.GetContent();
+	}
+
+	/// <summary>
+	/// Numeric mode packs two digits per byte, so odd-length input gets one character prepended to
+	/// make the length even.
+	/// </summary>
+	public override void SetContent(string value)
+	{
+		if (this.GetEncoding() == TelepenEncoding.Numeric)
+		{
+			if (value.Length % 2 != 0)
+			{
+				base.SetContent(ResourceStrings.bqj(-1709364662) + value);
+			}
+			else
+			{
+				base.SetContent(value);
+			}
+		}
+		else
+		{
+			base.SetContent(value);
+		}
+	}
+
+	public TelepenEncoding GetEncoding()
+	{
+		return _encoding;
+	}
+
+	public void SetEncoding(TelepenEncoding value)
+	{
+		_encoding = value;
+	}
+
+
+	internal override void Validate()
+	{
+
+		if (GetContent() == null || GetContent().Length == 0)
+		{
+			throw new BarcodeException(BarcodeExceptionType.UndefinedTextToEncode);
+		}
+		else if (!this.IsValidContent(GetContent()))
+		{
+			throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
+		}
+
+		base.Validate();
+
+		this.Encode();
+	}
+
+	public bool IsValidContent(string txt)
+	{
+
+		if (this._encoding == TelepenEncoding.Ascii)
+		{
+			return Regex.IsMatch(txt, TelepenBarcode.pattern2);
+		}
+
+		return Regex.IsMatch(txt, TelepenBarcode.pattern1);
+
+	}
+
+
+	protected void Encode()
+	{
+		this._getDataForEncoding();
+
+		string b;
+		byte num;
+
+		for (int i = 0; i < _dataForEncoding.Length; i++)
+		{
+			num = _dataForEncoding[i];
+
+			// Value 127 is skipped and produces no bars.
+			if (num != 127)
+			{
+				// Each table value is drawn as 16 modules, most significant bit first, '1' being a
+				// bar.
+				b = this.MyIntToBinaryString(TelepenBarcode.asciiPattern[num]);
+
+				for (int j = 0; j < b.Length; j++)
+				{
+					boj(
+						b[j] == '1',
+						bnc()
+					);
+				}
+
+			}
+
+		}
+
+		if (bnk())
+		{
+			bmx(GetContent());
+		}
+
+	}
+
+	private void _getDataForEncoding()
+	{
+		int i;
+		int j;
+
+		if (this._encoding == TelepenEncoding.Ascii)
+		{
+			ASCIIEncoding asciiEncoding = new ASCIIEncoding();
+			_data = asciiEncoding.GetBytes(this.GetContent());
+		}
+		else
+		{
+			// Pairs with 'X' or 'x' second map the first digit to 17..26; other pairs map to
+			// 27..126, so "42" gives 4*10+2+27=69.
+			_data = new byte[this.GetContent().Length / 2];
+			j = 0;
+
+			for (i = 0; i < this.GetContent().Length; i = i + 2)
+			{
+				if (this.GetContent()[i + 1] == 'X' || this.GetContent()[i + 1] == 'x')
+				{
+					_data[j] = (byte)((byte)this.GetContent()[i] - 48 + 17);
+				}
+				else
+				{
+					_data[j] = CalculateValue(GetContent()[i], GetContent()[i + 1]);
+				}
+
+				j++;
+			}
+
+		}
+
+		if (bnm())
+		{
+			byte checkSume = CalculateCheckSume(_data);
+
+			_dataForEncoding = new byte[_data.Length + 3];
+			// The check byte goes just before the stop byte; 0x5F and 0x7A bracket the data.
+			_dataForEncoding[_dataForEncoding.Length - 2] = checkSume;
+
+		}
+		else
+		{
+			_dataForEncoding = new byte[_data.Length + 2];
+		}
+
+		_dataForEncoding[0] = 0x5F;
+		_dataForEncoding[_dataForEncoding.Length - 1] = 0x7A;
+
+		for (i = 0; i < _data.Length; i++)
+		{
+			_dataForEncoding[i + 1] = _data[i];
+		}
+	}
+
+
+	private string MyIntToBinaryString(int value)
+	{
+		int myInt = value;
+		int mSize = 16;
+
+		string str = System.Convert.ToString(myInt, 2).PadLeft(mSize, '0');
+
+		return str;
+	}
+
+	private byte CalculateValue(char ch1, char ch2)
+	{
+		return (byte)(((byte)ch1 - 48) * 10 + ((byte)ch2 - 48) + 27);
+	}
+
+	private byte CalculateCheckSume(byte[] data)
+	{
+		int num = 0;
+		int i;
+
+		for (i = 0; i < data.Length; i++)
+		{
+			num += data[i];
+		}
+
+		if (num % 127 != 0)
+		{
+			// Makes the data sum plus check a multiple of 127: a sum of 200 gives 127-73=54.
+			return (byte)(127 - (num % 127));
+		}
+
+		return 0;
+	}
+
+}

@@ -1,0 +1,38 @@
+[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+internal sealed class Resources2
+{
+        // A strongly-typed resource class, for looking up localized strings, etc.
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resources2()
+        {
+        }
+
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager GetResourceManager()
+        {
+                if ((resourceMan == null))
+                {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Neodynamic.SDK.barcodebuilder.StringResource", typeof(Resources2).Assembly);
+                    resourceMan = temp;
+                }
+
+                return resourceMan;
+        }
+
+        internal static global::System.Globalization.CultureInfo GetResourceCulture()
+        {
+                return resourceCulture;
+        }
+
+        internal static void SetResourceCulture(global::System.Globalization.CultureInfo culture)
+        {
+                resourceCulture = culture;
+        }
+    }

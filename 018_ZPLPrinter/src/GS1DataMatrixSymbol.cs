@@ -1,0 +1,31 @@
+internal sealed class GS1DataMatrixSymbol : DataMatrixSymbol
+{
+    private bool isLocked;
+
+    public bool IsLocked()
+    {
+        return isLocked;
+    }
+
+    public void SetLocked(bool value)
+    {
+        isLocked = value;
+    }
+
+    protected override void RefreshText()
+    {
+        if (IsLocked())
+            Code128Encoder.ValidateSegments(GetData());
+
+        // The text is built here, before SetData below rewrites the data, so it reflects the
+        // unexpanded input.
+        if (IsTextVisible() && string.IsNullOrEmpty(GetText()))
+            SetText(Code128Encoder.ContractBracketCodes(GetData()));
+
+        SetGs1Mode(true);
+        string expanded = Code128Encoder.ExpandBracketCodes(GetData());
+        // The prefix is the same string that replaces every 'È'.
+        SetData(StringTable.Get(-1373938614) + expanded.Replace('È'.ToString(), StringTable.Get(-1373938614)));
+        base.RefreshText();
+    }
+}

@@ -1,0 +1,19 @@
+namespace Neodynamic.SDK.ZPLPrinter
+{
+    /// <summary>
+    /// Tilde command: only the name and the '~' prefix are overridden here.
+    /// </summary>
+    public class ZPLCmdJC : ZPLCmd
+    {
+        /// <summary>
+        /// Gets the object's name
+        /// </summary>
+        public override ZPL Name { get { return ZPL.JC;} }
+
+        /// <summary>
+        /// Gets the prefix character in the actual form 
+        /// </summary>
+        public override char Prefix { get { return '~';} }
+
+    }
+}

@@ -1,0 +1,3 @@
+namespace Neodynamic.SDK.ZPLPrinter
+{
+}

@@ -1,0 +1,15 @@
+internal sealed class SourceMatcher : FilterBase
+{
+    private readonly SerializableItem source;
+
+    public SourceMatcher(SerializableItem source)
+    {
+        this.source = source;
+    }
+
+    public bool MatchesSource(SerializableItem item)
+    {
+        // Passes the candidate item first and the stored reference second.
+        return SourceComparer.cvs(item, source);
+    }
+}

@@ -1,0 +1,46 @@
+using Neodynamic.Web.MVC.Barcode;
+
+internal sealed class CheckedTextBarcode : Gs1CompositeBarcode
+{
+    string rawData = string.Empty;
+
+    internal static string validChars = EmbeddedResourceStrings.GetString(821081990);
+
+    public override string GetData()
+    {
+        return base.GetData();
+    }
+
+    /// <summary>
+    /// The raw value is kept so EncodeBars can add its prefix on each pass without stacking earlier
+    /// prefixes.
+    /// </summary>
+    public override void SetData(string value)
+    {
+        rawData = value;
+
+        if (!BarcodeBase.MatchesPattern(rawData, validChars))
+        {
+            throw new BarcodeException(11000);
+        }
+
+        base.SetData(value);
+    }
+
+    protected override void EncodeBars()
+    {
+        SetIncludeChecksum(true);
+
+        char B = 'Ó';
+
+        // Encodes the prefix character plus the raw text, while the shown text stays the raw value
+        // alone.
+        base.SetData(B + rawData);
+        base.EncodeBars();
+
+        if (GetIsValidated())
+        {
+            SetEncodedText(rawData);
+        }
+    }
+}

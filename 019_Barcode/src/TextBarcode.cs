@@ -1,0 +1,82 @@
+using System.Linq;
+using System.Text;
+using Neodynamic.Web.MVC.Barcode;
+
+internal sealed class TextBarcode : ChecksumBase
+{
+	private bool showLabel;
+	private bool encodeLabel = true;
+	private string content = string.Empty;
+	public TextBarcode() : base()
+	{
+	}
+	public bool GetEncodeLabel()
+	{
+		return encodeLabel;
+	}
+	public void SetEncodeLabel(bool value)
+	{
+		encodeLabel = value;
+	}
+	public bool GetShowLabel()
+	{
+		return showLabel;
+	}
+	public void SetShowLabel(bool value)
+	{
+		showLabel = value;
+	}
+	public override string GetContent()
+	{
+		return base.GetContent();
+	}
+	/// <summary>
+	/// The check digit is applied before validation, so the patterns must accept the content with
+	/// the check digit included. If none of the four patterns match, the call throws and the stored
+	/// content stays unchanged in the base class.
+	/// </summary>
+	public override void SetContent(string value)
+	{
+		content = Code39Helper.ApplyCheckDigit(value, EmbeddedResourceStrings.GetString(821046971));
+		if (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821046976)) || (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821046840)) || (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821045663)) || BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821045747)))))
+		{
+			base.SetContent(content);
+			return;
+		}
+		throw new BarcodeException(11000);
+	}
+	/// <summary>
+	/// The Mod43 character is computed over the prefix plus the content, so it must be appended
+	/// before any label wrapping.
+	/// </summary>
+	protected override void EncodeBars()
+	{
+		StringBuilder text = new StringBuilder(EmbeddedResourceStrings.GetString(821046971));
+		text.Append(content);
+		text.Append(Code39Helper.Mod43CheckChar(text.ToString()));
+		base.SetContent(text.ToString());
+		if (GetShowLabel())
+		{
+			string separator = EmbeddedResourceStrings.GetString(821046912);
+			string suffix = EmbeddedResourceStrings.GetString(821046936);
+			// The label form wraps content that already carries its check character, and then
+			// switches to extended mode so that the added characters can be encoded.
+			base.SetContent(EmbeddedResourceStrings.GetString(821046956) + separator + EmbeddedResourceStrings.GetString(821046962) + EmbeddedResourceStrings.GetString(821046932) + base.GetContent() + separator + suffix);
+			SetExtendedMode(true);
+		}
+		base.EncodeBars();
+		if (GetIsValidated())
+		{
+			// The delimiter is added only to the readable text after the bars are built, so it is
+			// never part of the encoded data.
+			base.SetContent(EmbeddedResourceStrings.GetString(821038290) + base.GetContent() + EmbeddedResourceStrings.GetString(821038290));
+			if (encodeLabel)
+			{
+				SetEncodedText(Code39Helper.ReplaceSpecialChars(base.GetContent()));
+			}
+			else {
+				SetEncodedText(base.GetContent());
+			}
+		}
+	}
+}

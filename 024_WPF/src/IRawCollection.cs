@@ -1,0 +1,7 @@
+/// <summary>
+/// Gives untyped enumeration over a collection.
+/// </summary>
+internal interface IRawCollection
+{
+    IRawEnumerator GetRawEnumerator();
+}

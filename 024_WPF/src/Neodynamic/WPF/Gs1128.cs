@@ -1,0 +1,44 @@
+namespace Neodynamic.WPF
+{
+	using System;
+
+internal sealed class Gs1128 : Gs1Barcode128
+	{
+		private String rawText = String.Empty;
+		public Gs1128()
+		{
+		}
+
+		internal static String prefixPattern = StringTable.GetCachedString(-809564076);
+
+		override public String GetText()
+		{
+			return base.GetText();
+		}
+
+		override public void SetText(String value)
+		{
+			rawText = value;
+			if (!BarcodeSymbology.MatchesPattern(rawText, prefixPattern))
+			{
+				throw new BarcodeException(11000);
+			}
+			base.SetText(value);
+		}
+		
+		override protected void RenderBars()
+		{
+			SetInverted(true);
+			// Character 211 is put before the text only during rendering, so GetText keeps
+			// returning the unprefixed text that the pattern checked.
+			char startChar = (char)211;
+			base.SetText(startChar.ToString() + rawText);
+			base.RenderBars();
+			if (GetRightAligned())
+			{
+				SetCaption(rawText);
+			}
+		}
+
+	}
+}
