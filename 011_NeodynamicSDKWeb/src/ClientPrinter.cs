@@ -28,7 +28,7 @@ namespace Neodynamic.SDK.Web
 	public class WindowsDriverPrinter : ClientPrinter
 	{
 		/// <summary>
-		/// Shares Id 1 with InstalledPrinter, so the serializer casts it to InstalledPrinter.
+		/// Shares Id 1 with InstalledPrinter; the serializer sends it as an InstalledPrinter of the same name.
 		/// </summary>
 		internal override byte Id{get{return 1;}}
 

@@ -25,7 +25,8 @@ namespace Neodynamic.SDK.Web
 				case 1:
                     //InstalledPrinter
                     {
-                    
+                    // WindowsDriverPrinter shares Id 1 and is sent as an InstalledPrinter of the same name.
+                    if (cp is WindowsDriverPrinter) cp = new InstalledPrinter(((WindowsDriverPrinter)cp).PrinterName);
                     string printerName = ((InstalledPrinter)cp).PrinterName;
                     if (string.IsNullOrEmpty(printerName))
 				        throw new ArgumentException("The specified printer name is null or empty.");
