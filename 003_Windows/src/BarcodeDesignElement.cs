@@ -413,7 +413,7 @@ internal sealed class BarcodeDesignElement : LabelElement
         return null;
     }
 
-    internal override ElementKind GetKind()
+    internal override ElementKind GetElementKind()
     {
         return ElementKind.Barcode;
     }

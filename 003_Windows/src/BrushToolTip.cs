@@ -62,10 +62,10 @@ internal sealed class BrushToolTip : ToolTip
         // length.
         if (maxWidth > 0)
         {
-            this._txbMSG.SetValue(TextBlock.TextWrappingProperty,
+            this._txbMSG.SetValue(System.Windows.Controls.TextBlock.TextWrappingProperty,
                              TextWrapping.Wrap);
 
-            this._txbMSG.SetValue(TextBlock.MaxWidthProperty,
+            this._txbMSG.SetValue(System.Windows.Controls.TextBlock.MaxWidthProperty,
                              maxWidth);
         }
 
@@ -78,7 +78,7 @@ internal sealed class BrushToolTip : ToolTip
                                    Path = new PropertyPath(nameof(this.Content))
                                });
 
-        this._txbMSG.SetBinding(TextBlock.ForegroundProperty,
+        this._txbMSG.SetBinding(System.Windows.Controls.TextBlock.ForegroundProperty,
                                new Binding
                                {
                                    RelativeSource = RelativeSource.TemplatedParent,

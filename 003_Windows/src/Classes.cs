@@ -476,7 +476,7 @@ internal class ThermalLabelDefaults : IconCanvasBase
             SolidColorBrush twitterColorBrush = new SolidColorBrush(Color.FromArgb(0xFF, 0x00, 0x66, 0x99));
             twitterColorBrush.Freeze();
 
-            GetToolTip().ApplyColors(emailColorBrush, blogColorBrush, twitterColorBrush);
+            GetToolTip().SetAllBrushes(emailColorBrush, blogColorBrush, twitterColorBrush);
 
         }
     }

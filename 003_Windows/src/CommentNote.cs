@@ -22,7 +22,7 @@ sealed class CommentNote: IconCanvasBase
             dashRectangleStroke.Freeze();
             SolidColorBrush dashRectangleStrokeText = new SolidColorBrush(Color.FromArgb(255, 63, 62, 56));
             dashRectangleStrokeText.Freeze();
-            this.GetToolTip().dy(dashRectangleFill, dashRectangleStroke, dashRectangleStrokeText);
+            this.GetToolTip().SetAllBrushes(dashRectangleFill, dashRectangleStroke, dashRectangleStrokeText);
 
         }
     }

@@ -12,7 +12,7 @@ using Neodynamic.Windows.ThermalLabelEditor;
 internal sealed class EllipseItemControl : LabelElement
 {
     by.Ellipse ellipse;
-    o.Border border = new o.Border();
+    System.Windows.Controls.Border border = new System.Windows.Controls.Border();
 
     public EllipseItemControl() : base()
     {
@@ -199,7 +199,7 @@ internal sealed class EllipseItemControl : LabelElement
         return null;
     }
 
-    internal override ElementKind GetKind()
+    internal override ElementKind GetElementKind()
     {
         return ElementKind.Ellipse;
     }

@@ -60,12 +60,9 @@ internal sealed class ImageShapeElement : LabelElement
         base.RaisePropertyChanged(element, propertyName);
     }
 
-    internal override bool CanContainChildren
+    internal override bool CanContainChildren()
     {
-        get
-        {
-            return true;
-        }
+        return true;
     }
 
     internal string GetImagePath()
@@ -271,11 +268,8 @@ internal sealed class ImageShapeElement : LabelElement
         return tagItem;
     }
 
-    internal override ElementKind Kind
+    internal override ElementKind GetElementKind()
     {
-        get
-        {
-            return ElementKind.RFIDTag;
-        }
+        return ElementKind.RFIDTag;
     }
 }

@@ -9,7 +9,7 @@ using System.Windows.Media;
 /// <summary>
 /// A TextBlock that displays badges in the middle of the text
 /// </summary>
-internal sealed class MarkupTextBlock : TextBlock
+internal sealed class MarkupTextBlock : System.Windows.Controls.TextBlock
 {
     /// <summary>
     /// The Text property defines the text to display.  If no string is supplied, nothing is displayed

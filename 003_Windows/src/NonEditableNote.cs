@@ -20,7 +20,7 @@ sealed class NonEditableNote: IconCanvasBase
             SolidColorBrush nonEditableStroke = new SolidColorBrush(Color.FromArgb(255, 245, 157, 141));
             nonEditableStroke.Freeze();
             SolidColorBrush textNonEditableStroke = Brushes.Black;
-            this.GetToolTip().dy(nonEditableFill, nonEditableStroke, textNonEditableStroke);
+            this.GetToolTip().SetAllBrushes(nonEditableFill, nonEditableStroke, textNonEditableStroke);
 
         }
     }

@@ -30,8 +30,8 @@ internal class RotationDial : Grid
 	private StrokeFillEllipse rotateHandle = new StrokeFillEllipse();
 	private double rotateHandleSize = 10.0;
 	private double handleSize = 8.0;
-	private TextBlock horizontalLabel = new TextBlock();
-	private TextBlock verticalLabel = new TextBlock();
+	private System.Windows.Controls.TextBlock horizontalLabel = new System.Windows.Controls.TextBlock();
+	private System.Windows.Controls.TextBlock verticalLabel = new System.Windows.Controls.TextBlock();
 	private Canvas labelCanvas = new Canvas();
 	private bool rotateHandleVisible = true;
 

@@ -142,7 +142,7 @@ internal sealed class RulerCanvas : Canvas
         if (foreground.CanFreeze) foreground.Freeze();
         // Every child of the marks canvas is assumed to be a TextBlock, which holds because only
         // labels from DrawText are added to it.
-        foreach (TextBlock text in marksCanvas.Children)
+        foreach (System.Windows.Controls.TextBlock text in marksCanvas.Children)
             text.Foreground = foreground;
     }
 
@@ -351,9 +351,9 @@ internal sealed class RulerCanvas : Canvas
     /// <param name="labelText"></param>
     /// <param name="position"></param>
     /// <returns></returns>
-    private TextBlock DrawText(String labelText, double position)
+    private System.Windows.Controls.TextBlock DrawText(String labelText, double position)
     {
-        TextBlock text = new TextBlock();
+        System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
         text.Text = labelText;
         text.FontSize = 8;
         text.Foreground = new SolidColorBrush(textColor);

@@ -7,6 +7,11 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.Windows;
+using Color = System.Windows.Media.Color;
+using HorizontalAlignment = System.Windows.HorizontalAlignment;
+using VerticalAlignment = System.Windows.VerticalAlignment;
+using TextAlignment = System.Windows.TextAlignment;
+using TextTrimming = System.Windows.TextTrimming;
 
 internal sealed class RulerControl : Grid
 {
@@ -42,8 +47,8 @@ internal sealed class RulerControl : Grid
     StrokeFillEllipse knob = new StrokeFillEllipse();
     double knobSize = 10;
     double handleSize = 8;
-    TextBlock topLabel = new TextBlock();
-    TextBlock sideLabel = new TextBlock();
+    System.Windows.Controls.TextBlock topLabel = new System.Windows.Controls.TextBlock();
+    System.Windows.Controls.TextBlock sideLabel = new System.Windows.Controls.TextBlock();
     Canvas scaleCanvas = new Canvas();
     bool knobEnabled = true;
     public RulerControl()
@@ -248,7 +253,7 @@ internal sealed class RulerControl : Grid
         Children.Add(scaleCanvas);
     }
 
-    void ApplyFont(TextBlock tb)
+    void ApplyFont(System.Windows.Controls.TextBlock tb)
     {
         tb.FontFamily = fontFamily;
         tb.FontSize = fontSize;
@@ -273,7 +278,7 @@ internal sealed class RulerControl : Grid
         // DrawScale.
         foreach (var child in scaleCanvas.Children)
         {
-            TextBlock textBlock = child as TextBlock;
+            System.Windows.Controls.TextBlock textBlock = child as System.Windows.Controls.TextBlock;
             if (textBlock != null)
                 ApplyFont(textBlock);
         }
@@ -340,7 +345,7 @@ internal sealed class RulerControl : Grid
                     scaleCanvas.Children.Add(tick);
                 }
 
-                TextBlock rowLabel = new TextBlock();
+                System.Windows.Controls.TextBlock rowLabel = new System.Windows.Controls.TextBlock();
                 ApplyFont(rowLabel);
                 // The row heights come in zoomed pixels, so they are divided by zoom before unit
                 // conversion. For example, a height of 60 at zoom 2 is converted as 30 pixels.
@@ -388,7 +393,7 @@ internal sealed class RulerControl : Grid
                     scaleCanvas.Children.Add(tick);
                 }
 
-                TextBlock columnLabel = new TextBlock();
+                System.Windows.Controls.TextBlock columnLabel = new System.Windows.Controls.TextBlock();
                 ApplyFont(columnLabel);
                 columnLabel.Text = ElementBrushes.Decorate((displayValue = UnitUtils.PixelsToUnit(columnWidths[column] / zoom, unit)).ToString(format));
                 columnLabel.TextAlignment = TextAlignment.Center;

@@ -270,7 +270,7 @@ internal sealed class TableShapeElement : LabelElement
 
     }
 
-    internal override ElementKind GetKind()
+    internal override ElementKind GetElementKind()
     {
         return ElementKind.TableShape;
     }

@@ -65,9 +65,9 @@ internal sealed class TextItemEditor : LabelElement
         this.cv.Name = this.cu.Name;
         this.cx.Name = this.cu.Name;
 
-        this.DataFieldMarker.SetOwnerName(this.cu.Name);
-        this.ExpressionMarker.SetOwnerName(this.cu.Name);
-        this.VisibleMarker.SetOwnerName(this.cu.Name);
+        this.DataFieldMarker.ApplyName(this.cu.Name);
+        this.ExpressionMarker.ApplyName(this.cu.Name);
+        this.VisibleMarker.ApplyName(this.cu.Name);
         
 
         this.Body = this.cu;

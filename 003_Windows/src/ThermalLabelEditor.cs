@@ -650,7 +650,7 @@ internal sealed class ExpressionIcon : IconCanvasBase
 			System.Windows.Media.SolidColorBrush solidColorBrush2 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(byte.MaxValue, 217, 179, byte.MaxValue));
 			((System.Windows.Freezable)solidColorBrush2).Freeze();
 			System.Windows.Media.SolidColorBrush border = System.Windows.Media.Brushes.Black;
-			GetToolTip().dy(solidColorBrush, solidColorBrush2, border);
+			GetToolTip().SetAllBrushes(solidColorBrush, solidColorBrush2, border);
 		}
 	}
 
@@ -672,7 +672,7 @@ internal sealed class PrintErrorIcon : IconCanvasBase
 			((System.Windows.Freezable)solidColorBrush2).Freeze();
 			System.Windows.Media.SolidColorBrush solidColorBrush3 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(byte.MaxValue, 204, 0, 0));
 			((System.Windows.Freezable)solidColorBrush3).Freeze();
-			GetToolTip().dy(solidColorBrush, solidColorBrush2, solidColorBrush3);
+			GetToolTip().SetAllBrushes(solidColorBrush, solidColorBrush2, solidColorBrush3);
 		}
 	}
 

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Color = System.Windows.Media.Color;
 using System.Windows.Shapes;
 
 internal sealed class LabelGridCanvas : Canvas

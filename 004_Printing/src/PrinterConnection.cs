@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Text;
 
 using Neodynamic.SDK.Printing;
+using ErrorEventHandler = Neodynamic.SDK.Printing.ErrorEventHandler;
 
 /// <summary>
 /// Owns at most one network connection helper and one raw TCP client with its stream. Dispose

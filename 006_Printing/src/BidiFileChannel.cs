@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Win32.SafeHandles;
 using Neodynamic.SDK.Printing;
-using Neodynamic.SDK.Printing.ThermalLabel;
 
 /// <summary>
 /// Opens separate write and read handles on the same device path. Reading, and the background
@@ -55,7 +54,7 @@ internal sealed class BidiFileChannel : ConnectionBase
         }
 
         if (_hPortReadFile != null && !_hPortReadFile.IsInvalid && !_hPortReadFile.IsClosed)
-            try { NativeFileApi.CancelIoEx(_hPortReadFile, IntPtr.Zero); } catch { }
+            try { FileNativeMethods.CancelIoEx(_hPortReadFile, IntPtr.Zero); } catch { }
 
         if (outputDataReceivedTask != null)
         {
@@ -99,7 +98,7 @@ internal sealed class BidiFileChannel : ConnectionBase
         // A missing path is reported through OnError and false, not thrown.
         if (string.IsNullOrWhiteSpace(GetDevicePath()))
         {
-            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567748705))) });
+            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748705))) });
             return false;
         }
 
@@ -108,18 +107,18 @@ internal sealed class BidiFileChannel : ConnectionBase
         {
             // The flags are GENERIC_WRITE with read sharing, OPEN_EXISTING, and non-overlapped
             // I/O. An existing handle is reused across calls.
-            if (_hPortWriteFile == null) _hPortWriteFile = NativeFileApi.CreateFile(GetDevicePath(), 1073741824U, 2U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
+            if (_hPortWriteFile == null) _hPortWriteFile = FileNativeMethods.CreateFile(GetDevicePath(), 1073741824U, 2U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
         }
         catch (Exception ex)
         {
             _hPortWriteFile = null;
-            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748609)), GetDevicePath(), ex.Message)) });
+            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748609)), GetDevicePath(), ex.Message)) });
         }
 
 
         if (_hPortWriteFile == null || _hPortWriteFile.IsInvalid)
         {
-            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748663)), GetDevicePath())) });
+            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748663)), GetDevicePath())) });
             return false;
         }
 
@@ -132,18 +131,18 @@ internal sealed class BidiFileChannel : ConnectionBase
             try
             {
                 if (_hPortReadFile == null)
-                    _hPortReadFile = NativeFileApi.CreateFile(GetDevicePath(), 2147483648U, 1U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
+                    _hPortReadFile = FileNativeMethods.CreateFile(GetDevicePath(), 2147483648U, 1U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
             }
             catch (Exception ex)
             {
                 //failed, so there's no bidi
                 _hPortReadFile = null;
-                OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748609)), GetDevicePath(), ex.Message)) });
+                OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748609)), GetDevicePath(), ex.Message)) });
             }
 
             if (_hPortReadFile == null || _hPortReadFile.IsInvalid)
             {
-                OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748821)), GetDevicePath())) });
+                OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748821)), GetDevicePath())) });
                 return false;
             }
 
@@ -155,7 +154,7 @@ internal sealed class BidiFileChannel : ConnectionBase
             }
             catch (Exception ex)
             {
-                OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748609)), GetDevicePath(), ex.Message)) });
+                OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748609)), GetDevicePath(), ex.Message)) });
                 return false;
             }
 
@@ -196,7 +195,7 @@ internal sealed class BidiFileChannel : ConnectionBase
                 {
                     // Exceptions caused by Disconnect are expected and are not reported.
                     if (!outputDataReceivedTaskCancellationToken.IsCancellationRequested)
-                        OnError(new BidiCommErrorEventArgs() { Exception = new Exception(String.Format(I18N.GetResourceString(StringResources.GetString(1567748849)), ex.Message)) });
+                        OnError(new BidiCommErrorEventArgs() { Exception = new Exception(String.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748849)), ex.Message)) });
                 }
 
             }, outputDataReceivedTaskCancellationToken);
@@ -212,13 +211,13 @@ internal sealed class BidiFileChannel : ConnectionBase
     {
         if(_hPortWriteFile == null)
         {
-            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567748758))) });
+            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748758))) });
             return;
         }
 
         if (_hPortWriteFile.IsInvalid)
         {
-            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748663)), GetDevicePath())) });
+            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748663)), GetDevicePath())) });
             return;
         }
 
@@ -245,7 +244,7 @@ internal sealed class BidiFileChannel : ConnectionBase
         }
         catch (Exception ex)
         {
-            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748791)), ex.Message)) });
+            OnError(new BidiCommErrorEventArgs() { Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), ex.Message)) });
         }
     }
 

@@ -76,7 +76,7 @@ internal sealed class BidiPort : ConnectionBase
             {
                 if (!this.receiverPipe.IsInvalid && !this.receiverPipe.IsClosed)
                 {
-                    NativeFileApi.CancelIoEx(this.receiverPipe, IntPtr.Zero);
+                    FileNativeMethods.CancelIoEx(this.receiverPipe, IntPtr.Zero);
                 }
             }
             catch (Exception) { }
@@ -208,8 +208,8 @@ internal sealed class BidiPort : ConnectionBase
             {
                 PrintUtils.HidpCaps caps;
                 PrintUtils.HidP_GetCaps(preparsedData, out caps);
-                this.outputReportLength = caps.OutputReportLength;
-                this.inputReportLength = caps.InputReportLength;
+                this.outputReportLength = caps.OutputReportByteLength;
+                this.inputReportLength = caps.InputReportByteLength;
             }
         }
         finally
@@ -236,7 +236,7 @@ internal sealed class BidiPort : ConnectionBase
 
                 try
                 {
-                    rc = NativeFileApi.ReadFile(this.receiverPipe, lpBuffer, (uint)lpBuffer.Length, ref dwBytesRead, IntPtr.Zero);
+                    rc = FileNativeMethods.ReadFile(this.receiverPipe, lpBuffer, (uint)lpBuffer.Length, ref dwBytesRead, IntPtr.Zero);
                 }
                 catch
                 {

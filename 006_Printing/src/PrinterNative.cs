@@ -39,7 +39,7 @@ internal static class PrinterNative
     internal static byte[] MergeDevMode(string printerName, IntPtr hwnd, bool showDialog, byte[] initialDevMode)
     {
         if (string.IsNullOrEmpty(printerName))
-            printerName = new PrinterSettings().PrinterName;
+            printerName = new System.Drawing.Printing.PrinterSettings().PrinterName;
 
         if (initialDevMode != null)
             ValidateDevMode(initialDevMode, printerName);

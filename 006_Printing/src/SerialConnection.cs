@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Text;
 using System.Threading;
 using Neodynamic.SDK.Printing;
-using Neodynamic.SDK.Printing.ThermalLabel;
 
 /// <summary>
 /// Serial transport for printer data. Settings are read only by Connect, so changing them takes
@@ -123,7 +122,7 @@ internal sealed class SerialConnection : ConnectionBase
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567750289)))
+        Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567750289)))
       });
       return false;
     }
@@ -152,7 +151,7 @@ internal sealed class SerialConnection : ConnectionBase
       this.Disconnect();
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567750320)), (object) this.GetPortName(), (object) ex.Message))
+        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567750320)), (object) this.GetPortName(), (object) ex.Message))
       });
       return false;
     }
@@ -197,14 +196,14 @@ internal sealed class SerialConnection : ConnectionBase
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567748758)))
+        Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748758)))
       });
     }
     else if (!this.port.IsOpen)
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748663)), (object) this.GetPortName()))
+        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748663)), (object) this.GetPortName()))
       });
     }
     else
@@ -240,7 +239,7 @@ internal sealed class SerialConnection : ConnectionBase
               {
                 this.OnError(new BidiCommErrorEventArgs()
                 {
-                  Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748791)), (object) string.Format(StringResources.GetString(1567751023), (object) this.GetTimeoutMs())))
+                  Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), (object) string.Format(StringResources.GetString(1567751023), (object) this.GetTimeoutMs())))
                 });
                 break;
               }
@@ -251,7 +250,7 @@ internal sealed class SerialConnection : ConnectionBase
           {
             this.OnError(new BidiCommErrorEventArgs()
             {
-              Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567750950)))
+              Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567750950)))
             });
             // Pushing the index past the end ends the loop after the closed-port error is
             // reported.
@@ -263,7 +262,7 @@ internal sealed class SerialConnection : ConnectionBase
       {
         this.OnError(new BidiCommErrorEventArgs()
         {
-          Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748791)), (object) ex.Message))
+          Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), (object) ex.Message))
         });
       }
     }

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Neodynamic.SDK.Printing;
-using Neodynamic.SDK.Printing.ThermalLabel;
 
 /// <summary>
 /// TCP transport. The default port is 9100, and the same timeout applies to connect, send and
@@ -141,7 +140,7 @@ internal sealed class TcpConnection : ConnectionBase
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567751161)))
+        Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567751161)))
       });
       return false;
     }
@@ -149,7 +148,7 @@ internal sealed class TcpConnection : ConnectionBase
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567751161)))
+        Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567751161)))
       });
       return false;
     }
@@ -177,7 +176,7 @@ internal sealed class TcpConnection : ConnectionBase
         this.client.Close();
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748609)), (object) string.Format(StringResources.GetString(1567751068), (object) this.GetIpAddress(), (object) this.GetPort()), (object) ex.Message))
+        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748609)), (object) string.Format(StringResources.GetString(1567751068), (object) this.GetIpAddress(), (object) this.GetPort()), (object) ex.Message))
       });
       return false;
     }
@@ -197,7 +196,7 @@ internal sealed class TcpConnection : ConnectionBase
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(I18N.GetResourceString(StringResources.GetString(1567748758)))
+        Exception = new Exception(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748758)))
       });
     }
     else
@@ -212,7 +211,7 @@ internal sealed class TcpConnection : ConnectionBase
       {
         this.OnError(new BidiCommErrorEventArgs()
         {
-          Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748791)), (object) ex.Message))
+          Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), (object) ex.Message))
         });
       }
     }
@@ -251,7 +250,7 @@ internal sealed class TcpConnection : ConnectionBase
               if (!token.IsCancellationRequested)
                 this.OnError(new BidiCommErrorEventArgs()
                 {
-                  Exception = new Exception(string.Format(I18N.GetResourceString(StringResources.GetString(1567748849)), (object) ex.Message))
+                  Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748849)), (object) ex.Message))
                 });
               break;
             }

@@ -24,12 +24,12 @@ internal sealed class AddOnBarcodeEncoder : BarcodeBase
         _checkDigitInCaption = value;
     }
 
-    public override string GetInputValue()
+    public override string GetBarcodeData()
     {
-        return base.GetInputValue();
+        return base.GetBarcodeData();
     }
 
-    public override void SetInputValue(string value)
+    public override void SetBarcodeData(string value)
     {
         // The check character is added before pattern validation, so the patterns must allow for
         // it.
@@ -39,14 +39,14 @@ internal sealed class AddOnBarcodeEncoder : BarcodeBase
             BarcodeSymbology2.IsMatchPattern(_inputValue, ResourceStrings2.GetString(1460786578)) ||
             BarcodeSymbology2.IsMatchPattern(_inputValue, ResourceStrings2.GetString(1460786420)))
         {
-            base.SetInputValue(_inputValue);
+            base.SetBarcodeData(_inputValue);
             return;
         }
 
         throw new BarcodeException(11000);
     }
 
-    protected override void GenerateBarcode()
+    protected override void BuildSymbol()
     {
         SetShowLabel(true);
 
@@ -134,20 +134,20 @@ internal sealed class AddOnBarcodeEncoder : BarcodeBase
         // The check character covers the whole rebuilt string, including the leading '+'.
         sb.Append(Code39Utilities.ComputeCheckChar(sb.ToString()));
 
-        base.SetInputValue(sb.ToString());
-        base.GenerateBarcode();
+        base.SetBarcodeData(sb.ToString());
+        base.BuildSymbol();
 
         if (GetUseChecksum())
         {
             // The caption adds delimiters around the encoded value after the bars have already
             // been built from it.
-            base.SetInputValue(ResourceStrings2.GetString(1460777883) + base.GetInputValue() + ResourceStrings2.GetString(1460777883));
+            base.SetBarcodeData(ResourceStrings2.GetString(1460777883) + base.GetBarcodeData() + ResourceStrings2.GetString(1460777883));
             if (_checkDigitInCaption)
             {
-                SetCaption(Code39Utilities.ToDisplayText(base.GetInputValue()));
+                SetCaption(Code39Utilities.ToDisplayText(base.GetBarcodeData()));
                 return;
             }
-            SetCaption(base.GetInputValue());
+            SetCaption(base.GetBarcodeData());
         }
     }
 }

@@ -480,9 +480,9 @@ internal class AddOnCodeHelper : BarcodeSymbology2
             {
                 try
                 {
-                    FallbackAddOnBarcode fallback = new FallbackAddOnBarcode();
+                    MicroPdf417Encoder fallback = new MicroPdf417Encoder();
                     composite = fallback;
-                    fallback.SecurityLevel = 4;
+                    fallback.Mode = 4;
                     composite.SetBarcodeData(_textToShowOnTop);
                     composite.SetModuleWidth(GetModuleWidth());
                     composite.SetWideRatio(GetWideRatio());
@@ -540,11 +540,11 @@ internal class AddOnCodeHelper : BarcodeSymbology2
                     // with module width 1 gives 2 extra columns, so offsetX = linearX − 22 − 3 −
                     // compositeX.
                     int extraColumns = (ContentLength - 9) / 2;
-                    offsetX = linear.GetBounds().GetX() - extraColumns * GetModuleWidth() * 11d - 3d * GetModuleWidth() - compositeBounds.GetX();
+                    offsetX = linear.GetBounds().GetWidth() - extraColumns * GetModuleWidth() * 11d - 3d * GetModuleWidth() - compositeBounds.GetWidth();
                 }
                 // The separator row sits at the composite's top Y. The linear bars are then pushed
                 // down by that Y plus one module.
-                double offsetY = compositeBounds.GetY();
+                double offsetY = compositeBounds.GetHeight();
 
                 if (CompositeLevel != 3)
                 {

@@ -1967,18 +1967,18 @@ internal class AztecBarcode : BarcodeSymbology2 {
                             }
 
                             if (topCell == 0 && leftCell == 0) {
-                                layout.aht().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row) - GetTrailingSpace(), this.moduleSize + GetTrailingSpace(), this.moduleSize + GetTrailingSpace()));
+                                layout.GetBars().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row) - GetTrailingSpace(), this.moduleSize + GetTrailingSpace(), this.moduleSize + GetTrailingSpace()));
                             } else if (topCell == 0 && leftCell != 0) {
-                                layout.aht().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row) - GetTrailingSpace(), this.moduleSize, this.moduleSize + GetTrailingSpace()));
+                                layout.GetBars().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row) - GetTrailingSpace(), this.moduleSize, this.moduleSize + GetTrailingSpace()));
                             } else if (topCell != 0 && leftCell == 0) {
-                                layout.aht().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row), this.moduleSize + GetTrailingSpace(), this.moduleSize));
+                                layout.GetBars().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row), this.moduleSize + GetTrailingSpace(), this.moduleSize));
                             } else if (topleftCell == 0) {
-                                layout.aht().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row), this.moduleSize + GetTrailingSpace(), this.moduleSize));
+                                layout.GetBars().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row), this.moduleSize + GetTrailingSpace(), this.moduleSize));
                                 // Fills the gap at the diagonal corner when both side neighbours
                                 // are dark but the diagonal one is light.
-                                layout.aht().Add(new BoundingBox(cx + (this.moduleSize * col) + this.moduleSize + GetTrailingSpace(), cy + (this.moduleSize * row) - GetTrailingSpace(), Math.Abs(GetTrailingSpace()), this.moduleSize + GetTrailingSpace()));
+                                layout.GetBars().Add(new BoundingBox(cx + (this.moduleSize * col) + this.moduleSize + GetTrailingSpace(), cy + (this.moduleSize * row) - GetTrailingSpace(), Math.Abs(GetTrailingSpace()), this.moduleSize + GetTrailingSpace()));
                             } else {
-                                layout.aht().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row), this.moduleSize, this.moduleSize));
+                                layout.GetBars().Add(new BoundingBox(cx + (this.moduleSize * col), cy + (this.moduleSize * row), this.moduleSize, this.moduleSize));
                             }
                         }
 

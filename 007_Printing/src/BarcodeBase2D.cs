@@ -271,9 +271,9 @@ internal class FourStateBarcodeBase : BarcodeSymbology2
 			{
 				// With linkage on, the validator is expected to throw on bad data. With linkage
 				// off, invalid data raises error 11001 here.
-				AddOnCodeHelper.ValidateLinkageData(this.secondaryData);
+				AddOnCodeHelper.ValidateApplicationIdentifiers(this.secondaryData);
 			}
-			else if (!AddOnCodeHelper.IsValidLinkageData(this.secondaryData))
+			else if (!AddOnCodeHelper.AreCharactersValid(this.secondaryData))
 			{
 				throw new BarcodeException(11001);
 			}
@@ -381,8 +381,8 @@ internal class FourStateBarcodeBase : BarcodeSymbology2
 			}
 			if (this.compositeMode == 2)
 			{
-				encoder = new FallbackAddOnBarcode();
-				((FallbackAddOnBarcode)encoder).SecurityLevel = this.GetEncodingVariant();
+				encoder = new MicroPdf417Encoder();
+				((MicroPdf417Encoder)encoder).Mode = this.GetEncodingVariant();
 				encoder.SetBarcodeData(this.secondaryData);
 				encoder.SetModuleWidth(this.GetModuleWidth());
 				encoder.SetWideRatio(this.GetWideRatio());

@@ -1,3 +1,4 @@
+using Neodynamic.SDK.Printing;
 internal sealed class BarcodeBuilder2
 {
     internal readonly MethodRegistry registry;

@@ -355,7 +355,7 @@ internal sealed class BarcodeRenderer
         if (mergeModules) {
           modules = this.MergeRects (this.barcode.GetReport ().GetBars (), mergeDirection);
         }
-        else if (BarcodeBuilder.IsTwoDimensional (this.barcode.GetSymbology ()) && this.barcode.GetArtModuleShape () == ArtModuleShape.Square && this.barcode.GetArtFinderShape () == ArtFinderShape.Square && this.barcode.GetSymbology () != BarcodeSymbology.MaxiCode && this.barcode.GetSymbology () != BarcodeSymbology.DotCode) {
+        else if (BarcodeBuilder.IsTwoDimensional (this.barcode.GetSymbology ()) && this.barcode.GetArtModuleShape () == ArtModuleShape.Rect && this.barcode.GetArtFinderShape () == ArtFinderShape.Rect && this.barcode.GetSymbology () != BarcodeSymbology.MaxiCode && this.barcode.GetSymbology () != BarcodeSymbology.DotCode) {
           // Both merge orders are tried because which one yields fewer rectangles depends on the
           // symbol's pattern. Fewer rectangles means fewer draw calls and fewer internal seams
           // between touching rects. On a tie, the vertical-first result is kept.
@@ -381,7 +381,7 @@ internal sealed class BarcodeRenderer
             }
             continue;
           }
-          if ((this.barcode.GetArtModuleShape () != ArtModuleShape.Square || this.barcode.GetArtFinderShape () != ArtFinderShape.Square) && this.barcode.GetSymbology () == BarcodeSymbology.QRCode) {
+          if ((this.barcode.GetArtModuleShape () != ArtModuleShape.Rect || this.barcode.GetArtFinderShape () != ArtFinderShape.Rect) && this.barcode.GetSymbology () == BarcodeSymbology.QRCode) {
             // Art shapes are antialiased only when GetInverted is true. The same flag also drives
             // text antialiasing throughout this class.
             paint.IsAntialias = this.barcode.GetInverted ();
@@ -466,7 +466,7 @@ internal sealed class BarcodeRenderer
           SKRect finder = new SKRect ((float) module.GetWidth () / 2f, (float) module.GetWidth () / 2f, (float) module.GetWidth () * 6.5f, (float) module.GetWidth () * 6.5f);
           paint.IsStroke = true;
           paint.StrokeWidth = (float) module.GetWidth ();
-          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Square) {
+          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Rect) {
             canvas.DrawRect (finder, paint);
           }
           else if (this.barcode.GetArtFinderShape () == ArtFinderShape.Circle) {
@@ -479,7 +479,7 @@ internal sealed class BarcodeRenderer
           // therefore assumed to be the unscaled QR size, the same size the corner tests above
           // used.
           finder = new SKRect ((float) bounds.GetWidth () * dpi - (float) module.GetWidth () * 6.5f, (float) module.GetWidth () / 2f, (float) bounds.GetWidth () * dpi - (float) module.GetWidth () / 2f, (float) module.GetWidth () * 6.5f);
-          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Square) {
+          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Rect) {
             canvas.DrawRect (finder, paint);
           }
           else if (this.barcode.GetArtFinderShape () == ArtFinderShape.Circle) {
@@ -489,7 +489,7 @@ internal sealed class BarcodeRenderer
             canvas.DrawRoundRect (finder, new SKSize (finder.Width * 0.2f, finder.Height * 0.2f), paint);
           }
           finder = new SKRect ((float) module.GetWidth () / 2f, (float) bounds.GetHeight () * dpi - (float) module.GetWidth () * 6.5f, (float) module.GetWidth () * 6.5f, (float) bounds.GetHeight () * dpi - (float) module.GetWidth () / 2f);
-          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Square) {
+          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Rect) {
             canvas.DrawRect (finder, paint);
           }
           else if (this.barcode.GetArtFinderShape () == ArtFinderShape.Circle) {
@@ -503,7 +503,7 @@ internal sealed class BarcodeRenderer
           finder = new SKRect ((float) module.GetWidth () * 2f, (float) module.GetWidth () * 2f, (float) module.GetWidth () * 5f, (float) module.GetWidth () * 5f);
           paint.IsStroke = false;
           paint.StrokeWidth = 0f;
-          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Square) {
+          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Rect) {
             canvas.DrawRect (finder, paint);
           }
           else if (this.barcode.GetArtFinderShape () == ArtFinderShape.Circle) {
@@ -513,7 +513,7 @@ internal sealed class BarcodeRenderer
             canvas.DrawRoundRect (finder, new SKSize (finder.Width * 0.2f, finder.Height * 0.2f), paint);
           }
           finder = new SKRect ((float) bounds.GetWidth () * dpi - (float) module.GetWidth () * 5f, (float) module.GetWidth () * 2f, (float) bounds.GetWidth () * dpi - (float) module.GetWidth () * 2f, (float) module.GetWidth () * 5f);
-          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Square) {
+          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Rect) {
             canvas.DrawRect (finder, paint);
           }
           else if (this.barcode.GetArtFinderShape () == ArtFinderShape.Circle) {
@@ -523,7 +523,7 @@ internal sealed class BarcodeRenderer
             canvas.DrawRoundRect (finder, new SKSize (finder.Width * 0.2f, finder.Height * 0.2f), paint);
           }
           finder = new SKRect ((float) module.GetWidth () * 2f, (float) bounds.GetHeight () * dpi - (float) module.GetWidth () * 5f, (float) module.GetWidth () * 5f, (float) bounds.GetHeight () * dpi - (float) module.GetWidth () * 2f);
-          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Square) {
+          if (this.barcode.GetArtFinderShape () == ArtFinderShape.Rect) {
             canvas.DrawRect (finder, paint);
           }
           else if (this.barcode.GetArtFinderShape () == ArtFinderShape.Circle) {
@@ -642,7 +642,7 @@ internal sealed class BarcodeRenderer
         // tall bar, all centred vertically on the bars. Top marks start markMargin in from the
         // left edge, and bottom marks end markMargin in from the right edge.
         if (this.barcode.GetSymbology () == BarcodeSymbology.Itf14) {
-          if (this.barcode.GetTopMark () != InterleavedContentMarker.None || this.barcode.GetBottomMark () != InterleavedContentMarker.None) {
+          if (this.barcode.GetTopMark () != ItfHmark.None || this.barcode.GetBottomMark () != ItfHmark.None) {
             float markMargin = 0.11811024f;
             // In composite-bar mode each dimension is snapped to the device grid by SnapToGrid, so
             // the mark bars keep whole-pixel widths at this dpi.
@@ -661,7 +661,7 @@ internal sealed class BarcodeRenderer
             if (this.barcode.GetCompositeBar ()) {
               markShortHeight = (float) BarcodeMath.SnapToGrid (markShortHeight, this.barcode.GetUnitOfMeasure (), dpi);
             }
-            if (this.barcode.GetTopMark () != InterleavedContentMarker.None) {
+            if (this.barcode.GetTopMark () != ItfHmark.None) {
               // The marker's enum value is read as tenths of a millimetre and converted to inches.
               // A value of 254 gives 254/10/25.4 = 1.0 inch.
               float markGap = (int) this.barcode.GetTopMark () / 10f / 25.4f;
@@ -677,7 +677,7 @@ internal sealed class BarcodeRenderer
               mark = new SKRect ((float) BarcodeMath.ScaleAndRound (markMargin + markBarWidth + markGap - (float) this.barcode.bearerBarFrameWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), (float) BarcodeMath.ScaleAndRound (markMargin + markBarWidth + markGap - (float) this.barcode.bearerBarFrameWidth + markBarWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
               canvas.DrawRect (mark, paint);
             }
-            if (this.barcode.GetBottomMark () != InterleavedContentMarker.None) {
+            if (this.barcode.GetBottomMark () != ItfHmark.None) {
               float markGap = (int) this.barcode.GetBottomMark () / 10f / 25.4f;
               if (this.barcode.GetCompositeBar ()) {
                 markGap = (float) BarcodeMath.SnapToGrid (markGap, this.barcode.GetUnitOfMeasure (), dpi);
@@ -910,21 +910,21 @@ internal sealed class BarcodeRenderer
       SKSize digitSize = this.MeasureTextInches (ResourceStrings2.GetString (1460767125), this.barcode.GetFontFace (), this.barcode.GetFontSize (), this.barcode.GetInverted (), 0f, false);
       SKSize area = new SKSize (0f, digitSize.Height);
       if (this.barcode.GetSymbology () == BarcodeSymbology.Ean8 || this.barcode.GetSymbology () == BarcodeSymbology.Jan8 || this.barcode.GetSymbology () == BarcodeSymbology.EanVelocity || this.barcode.GetSymbology () == BarcodeSymbology.Ean8CCA || this.barcode.GetSymbology () == BarcodeSymbology.Ean8CCB) {
-        origin.X = (float) (this.barcode.GetReport ().GetLeftGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetGuardStartX () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
         // A group's width is the space between guards less GetTopMargin on both sides. The right
         // group of EAN-8 subtracts three margins and UPC-A four, which shrinks those boxes
         // further.
-        area.Width = (float) (this.barcode.GetReport ().GetCenterGuardStart () - this.barcode.GetReport ().GetLeftGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
+        area.Width = (float) (this.barcode.GetReport ().GetGuardEndX () - this.barcode.GetReport ().GetGuardStartX () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
         this.DrawText (this.barcode.encodedData.Substring (0, 4), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetCenterGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
-        area.Width = (float) (this.barcode.GetReport ().GetRightGuardStart () - this.barcode.GetReport ().GetCenterGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 3d) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetCenterStartX () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        area.Width = (float) (this.barcode.GetReport ().GetCenterEndX () - this.barcode.GetReport ().GetCenterStartX () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 3d) * scaleX;
         this.DrawText (this.barcode.encodedData.Substring (4, 4), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
         if (this.barcode.GetShowSupplementText ()) {
           origin.X = -(float) this.barcode.bearerBarFrameWidth;
           area.Width = (float) this.barcode.bearerBarFrameWidth;
           this.DrawText (ResourceStrings2.GetString (1460779128), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowLeft, dpi, area, origin, 0f, true, false, false);
-          if (this.barcode.GetSupplement () == InterleavedContentMarker.None) {
-            origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+          if (this.barcode.GetSupplement () == Supplement.None) {
+            origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
             area.Width = (float) this.barcode.bearerBarFrameWidth;
             this.DrawText (ResourceStrings2.GetString (1460779120), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowRight, dpi, area, origin, 0f, true, false, false);
           }
@@ -934,14 +934,14 @@ internal sealed class BarcodeRenderer
         origin.X = (float) (-this.barcode.bearerBarFrameWidth - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()));
         area.Width = (float) this.barcode.bearerBarFrameWidth;
         this.DrawText (this.barcode.encodedData.Substring (0, 1), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetLeftGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
-        area.Width = (float) (this.barcode.GetReport ().GetCenterGuardStart () - this.barcode.GetReport ().GetLeftGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetGuardStartX () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        area.Width = (float) (this.barcode.GetReport ().GetGuardEndX () - this.barcode.GetReport ().GetGuardStartX () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
         this.DrawText (this.barcode.encodedData.Substring (1, 6), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetCenterGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
-        area.Width = (float) (this.barcode.GetReport ().GetRightGuardStart () - this.barcode.GetReport ().GetCenterGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 3d) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetCenterStartX () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        area.Width = (float) (this.barcode.GetReport ().GetCenterEndX () - this.barcode.GetReport ().GetCenterStartX () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 3d) * scaleX;
         this.DrawText (this.barcode.encodedData.Substring (7, 6), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        if (this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () == InterleavedContentMarker.None && this.barcode.GetSupplement () == InterleavedContentMarker.None) {
-          origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        if (this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () == Supplement.None && this.barcode.GetSupplement () == Supplement.None) {
+          origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
           area.Width = (float) this.barcode.bearerBarFrameWidth;
           this.DrawText (ResourceStrings2.GetString (1460779120), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowRight, dpi, area, origin, 0f, true, false, false);
         }
@@ -950,13 +950,13 @@ internal sealed class BarcodeRenderer
         origin.X = -(float) this.barcode.bearerBarFrameWidth;
         area.Width = (float) this.barcode.bearerBarFrameWidth;
         this.DrawText (this.barcode.encodedData.Substring (0, 1), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowLeft, dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetLeftGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
-        area.Width = (float) (this.barcode.GetReport ().GetCenterGuardStart () - this.barcode.GetReport ().GetLeftGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetGuardStartX () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        area.Width = (float) (this.barcode.GetReport ().GetGuardEndX () - this.barcode.GetReport ().GetGuardStartX () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
         this.DrawText (this.barcode.encodedData.Substring (1, 5), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetCenterGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
-        area.Width = (float) (this.barcode.GetReport ().GetRightGuardStart () - this.barcode.GetReport ().GetCenterGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 4d) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetCenterStartX () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        area.Width = (float) (this.barcode.GetReport ().GetCenterEndX () - this.barcode.GetReport ().GetCenterStartX () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 4d) * scaleX;
         this.DrawText (this.barcode.encodedData.Substring (6, 5), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
         area.Width = (float) this.barcode.bearerBarFrameWidth;
         this.DrawText (this.barcode.encodedData.Substring (11, 1), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowRight, dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
       }
@@ -964,10 +964,10 @@ internal sealed class BarcodeRenderer
         origin.X = -(float) this.barcode.bearerBarFrameWidth;
         area.Width = (float) this.barcode.bearerBarFrameWidth;
         this.DrawText (this.barcode.encodedData.Substring (0, 1), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowLeft, dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetLeftGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
-        area.Width = (float) (this.barcode.GetReport ().GetRightGuardStart () - this.barcode.GetReport ().GetLeftGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetGuardStartX () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        area.Width = (float) (this.barcode.GetReport ().GetCenterEndX () - this.barcode.GetReport ().GetGuardStartX () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ()) * 2d) * scaleX;
         this.DrawText (this.barcode.encodedData.Substring (1, 6), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
-        origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetTopMargin ())) * scaleX;
         area.Width = (float) this.barcode.bearerBarFrameWidth;
         this.DrawText (this.barcode.encodedData.Substring (7, 1), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowRight, dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
       }
@@ -978,7 +978,7 @@ internal sealed class BarcodeRenderer
         // That is the whole bounds less the larger of the text-below quiet zone and GetLeftMargin.
         compositeOffset = compositeBounds.GetHeight () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), Math.Max (this.barcode.GetTextBelow () ? this.barcode.GetQuietZone () : 0d, this.barcode.GetLeftMargin ()));
       }
-      if (this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () != InterleavedContentMarker.None) {
+      if (this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () != Supplement.None) {
         origin.X = size.Width;
         float supplementTop = (float) (BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementGap () - this.barcode.GetPaddingLeft ()) + compositeOffset);
         // The add-on text Y is moved up by the font ascent converted from pixels to inches, so the
@@ -988,9 +988,9 @@ internal sealed class BarcodeRenderer
         area.Height = colonSize.Height;
         this.DrawText (ResourceStrings2.GetString (1460779120), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.AboveRight, dpi, area, origin, 0f, true, false, false);
       }
-      if (this.barcode.GetSupplement () != InterleavedContentMarker.None) {
+      if (this.barcode.GetSupplement () != Supplement.None) {
         SKSize supplementSize = this.MeasureTextInches (this.barcode.GetPrefix (), this.barcode.GetFontFace (), this.barcode.GetFontSize (), this.barcode.GetInverted (), 0f, false);
-        origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementPitch ())) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementPitch ())) * scaleX;
         float supplementTop = (float) (BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementGap () - this.barcode.GetPaddingLeft ()) + compositeOffset);
         origin.Y = supplementTop - Math.Abs (paint.FontMetrics.Ascent) / dpi;
         area.Width = size.Width - origin.X;
@@ -1017,23 +1017,23 @@ internal sealed class BarcodeRenderer
       SKSize digitSize = this.MeasureTextInches (ResourceStrings2.GetString (1460767125), this.barcode.GetFontFace (), this.barcode.GetFontSize (), this.barcode.GetInverted (), 0f, false);
       SKSize area = new SKSize (0f, digitSize.Height);
       origin.X = (float) this.barcode.bearerBarFrameWidth;
-      area.Width = (float) this.barcode.GetReport ().GetRightGuardEnd () * scaleX;
+      area.Width = (float) this.barcode.GetReport ().GetTextBaseline () * scaleX;
       this.DrawText (this.barcode.encodedData, canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), this.barcode.GetSecondaryTextAlignment (), dpi, area, origin, 0f, true, this.barcode.GetShowCorners (), this.barcode.GetHexagonal ());
       if (this.barcode.GetSymbology () == BarcodeSymbology.Ean8 || this.barcode.GetSymbology () == BarcodeSymbology.Jan8 || this.barcode.GetSymbology () == BarcodeSymbology.EanVelocity || this.barcode.GetSymbology () == BarcodeSymbology.Ean8CCA || this.barcode.GetSymbology () == BarcodeSymbology.Ean8CCB) {
         if (this.barcode.GetShowSupplementText ()) {
           origin.X = 0f;
           area.Width = (float) this.barcode.bearerBarFrameWidth;
           this.DrawText (ResourceStrings2.GetString (1460779128), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.AboveLeft, dpi, area, origin, 0f, true, false, false);
-          if (this.barcode.GetSupplement () == InterleavedContentMarker.None) {
-            origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () + this.barcode.bearerBarFrameWidth) * scaleX;
+          if (this.barcode.GetSupplement () == Supplement.None) {
+            origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () + this.barcode.bearerBarFrameWidth) * scaleX;
             area.Width = (float) this.barcode.bearerBarFrameWidth;
             this.DrawText (ResourceStrings2.GetString (1460779120), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowRight, dpi, area, origin, 0f, true, false, false);
           }
         }
       }
       else if (this.barcode.GetSymbology () == BarcodeSymbology.Ean13 || this.barcode.GetSymbology () == BarcodeSymbology.Jan13 || this.barcode.GetSymbology () == BarcodeSymbology.Ean99 || this.barcode.GetSymbology () == BarcodeSymbology.Isbn || this.barcode.GetSymbology () == BarcodeSymbology.Ismn || this.barcode.GetSymbology () == BarcodeSymbology.Issn || this.barcode.GetSymbology () == BarcodeSymbology.UpcA || this.barcode.GetSymbology () == BarcodeSymbology.UpcE || this.barcode.GetSymbology () == BarcodeSymbology.Ean13CCA || this.barcode.GetSymbology () == BarcodeSymbology.Ean13CCB) {
-        if (this.barcode.GetSymbology () != BarcodeSymbology.UpcA && this.barcode.GetSymbology () != BarcodeSymbology.UpcE && this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () == InterleavedContentMarker.None && this.barcode.GetSupplement () == InterleavedContentMarker.None) {
-          origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () + this.barcode.bearerBarFrameWidth) * scaleX;
+        if (this.barcode.GetSymbology () != BarcodeSymbology.UpcA && this.barcode.GetSymbology () != BarcodeSymbology.UpcE && this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () == Supplement.None && this.barcode.GetSupplement () == Supplement.None) {
+          origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () + this.barcode.bearerBarFrameWidth) * scaleX;
           area.Width = (float) this.barcode.bearerBarFrameWidth;
           this.DrawText (ResourceStrings2.GetString (1460779120), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowRight, dpi, area, origin, 0f, true, false, false);
         }
@@ -1042,16 +1042,16 @@ internal sealed class BarcodeRenderer
       if (this.barcode.GetSymbology () == BarcodeSymbology.Ean13CCA || this.barcode.GetSymbology () == BarcodeSymbology.Ean13CCB || this.barcode.GetSymbology () == BarcodeSymbology.Ean8CCA || this.barcode.GetSymbology () == BarcodeSymbology.Ean8CCB || this.barcode.GetSymbology () == BarcodeSymbology.UpcACCA || this.barcode.GetSymbology () == BarcodeSymbology.UpcACCB || this.barcode.GetSymbology () == BarcodeSymbology.UpcECCA || this.barcode.GetSymbology () == BarcodeSymbology.UpcECCB) {
         compositeOffset = this.barcode.GetReport ().GetBounds ().GetHeight () - BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), Math.Max (this.barcode.GetTextBelow () ? this.barcode.GetQuietZone () : 0d, this.barcode.GetLeftMargin ()));
       }
-      if (this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () != InterleavedContentMarker.None) {
+      if (this.barcode.GetShowSupplementText () && this.barcode.GetSupplement () != Supplement.None) {
         origin.X = size.Width + (float) this.barcode.bearerBarFrameWidth;
         origin.Y = (float) (BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementGap () - this.barcode.GetPaddingLeft ()) + compositeOffset);
         area.Width = (float) this.barcode.bearerBarFrameWidth;
         area.Height = colonSize.Height;
         this.DrawText (ResourceStrings2.GetString (1460779120), canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.AboveRight, dpi, area, origin, 0f, true, false, false);
       }
-      if (this.barcode.GetSupplement () != InterleavedContentMarker.None) {
+      if (this.barcode.GetSupplement () != Supplement.None) {
         SKSize supplementSize = this.MeasureTextInches (this.barcode.GetPrefix (), this.barcode.GetFontFace (), this.barcode.GetFontSize (), this.barcode.GetInverted (), 0f, false);
-        origin.X = (float) (this.barcode.GetReport ().GetRightGuardEnd () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementPitch ()) + this.barcode.bearerBarFrameWidth) * scaleX;
+        origin.X = (float) (this.barcode.GetReport ().GetTextBaseline () + BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementPitch ()) + this.barcode.bearerBarFrameWidth) * scaleX;
         origin.Y = (float) (BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetSupplementGap () - this.barcode.GetPaddingLeft ()) + compositeOffset);
         area.Width = size.Width - origin.X + (float) this.barcode.bearerBarFrameWidth;
         area.Height = supplementSize.Height;
@@ -1083,7 +1083,7 @@ internal sealed class BarcodeRenderer
         }
         // A justified alignment is switched to centred for the spacer-less layout. The split
         // pieces are placed by hand and cannot be spread across the width.
-        if (this.barcode.GetIsbt128Structure () == Isbt128Spacer.None) {
+        if (this.barcode.GetIsbt128Structure () == Isbt128DataStructure.None) {
           if (this.barcode.GetSecondaryTextAlignment ().ToString ().EndsWith (ResourceStrings2.GetString (1460779138))) {
             if (this.barcode.GetSecondaryTextAlignment ().ToString ().StartsWith (ResourceStrings2.GetString (1460779178))) {
               alignment = BarcodeTextAlignment.AboveCenter;
@@ -1140,7 +1140,7 @@ internal sealed class BarcodeRenderer
           checkBox.Top = origin.Y + paint.FontMetrics.Descent / dpi;
           checkBox.Right = checkBox.Left + checkSize.Width;
           checkBox.Bottom = checkBox.Top + checkSize.Height - paint.FontMetrics.Descent / dpi;
-          if (this.barcode.GetIsbt128Structure () == Isbt128Spacer.None) {
+          if (this.barcode.GetIsbt128Structure () == Isbt128DataStructure.None) {
             this.DrawText (checkText, canvas, paint, this.barcode.GetFontFace (), this.barcode.GetForeColor (), this.barcode.GetFontSize (), this.barcode.GetInverted (), BarcodeTextAlignment.BelowLeft, dpi, checkSize, new SKPoint (checkBox.Left, origin.Y), extraWidth, true, false, false);
             SKSize digitSize = this.MeasureTextInches (ResourceStrings2.GetString (1460767125), this.barcode.GetFontFace (), this.barcode.GetFontSize (), this.barcode.GetInverted (), 0f, false);
             string flagText = this.barcode.encodedData.Substring (16, 2);

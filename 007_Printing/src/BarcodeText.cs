@@ -39,7 +39,7 @@ internal sealed class BarcodeText : Code128Barcode3
     /// Rebuilds the encodable data from the stored identifier, appends a computed check character,
     /// lets the base type encode it, then optionally wraps it and sets the caption.
     /// </summary>
-    override protected void __n0f965a2f0321ccda7d81bf36()
+    override protected void calcWidths()
     {
         var d = new StringBuilder();
 
@@ -140,7 +140,7 @@ internal sealed class BarcodeText : Code128Barcode3
 
         base.SetBarcodeData(d.ToString());
 
-        base.__n0f965a2f0321ccda7d81bf36();
+        base.calcWidths();
 
         if (GetUseChecksum())
         {

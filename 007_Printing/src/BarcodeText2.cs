@@ -48,7 +48,7 @@ internal sealed class BarcodeText2 : AztecBarcode
 		}
 		throw new BarcodeException(11000);
 	}
-	protected override void __n0f965a2f0321ccda7d81bf36()
+	protected override void DrawSymbol()
 	{
 		// The prefix comes before the check character is computed, so the check character covers
 		// both prefix and text.
@@ -67,7 +67,7 @@ internal sealed class BarcodeText2 : AztecBarcode
 		}
 		// Base processing runs before the checksum branch, so the delimiters added below are not
 		// part of what it processes.
-		base.__n0f965a2f0321ccda7d81bf36();
+		base.DrawSymbol();
 		if (this.GetUseChecksum())
 		{
 			base.SetBarcodeData(ResourceStrings2.GetString(1460777883) + this.GetBarcodeData() + ResourceStrings2.GetString(1460777883));

@@ -57,7 +57,7 @@ internal sealed class ChecksumBarcode : DataMatrixBarcode
 		throw new BarcodeException(11000);
 	}
 
-	override protected void Encode()
+	override protected void BuildModules()
 	{
 		StringBuilder data = new StringBuilder(ResourceStrings2.GetString(1460785981));
 		data.Append(barcodeData);
@@ -76,7 +76,7 @@ internal sealed class ChecksumBarcode : DataMatrixBarcode
 			SetExtendedMode(true);
 		}
 
-		base.Encode();
+		base.BuildModules();
 
 		if (GetUseChecksum())
 		{

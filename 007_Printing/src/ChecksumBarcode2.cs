@@ -47,7 +47,7 @@ internal sealed class ChecksumBarcode2 : Code39Encoder
             throw new BarcodeException(11000);
     }
 
-    protected override void OnRefreshSymbol()
+    protected override void InitTechFist()
     {
         SetShowLabel(false);
         SetUsingElementTable(false);
@@ -61,7 +61,7 @@ internal sealed class ChecksumBarcode2 : Code39Encoder
 
         base.SetBarcodeData(strData.ToString());
 
-        base.OnRefreshSymbol();
+        base.InitTechFist();
 
         // The caption is set only when checksums are in use; otherwise whatever caption the base
         // left stays.

@@ -31,7 +31,10 @@ internal sealed class Code11Barcode2 : Code39Encoder
         // The check digit and a fixed suffix are appended after the base layout has run, and
         // before the bars are drawn from the new data.
         base.SetBarcodeData(string.Concat(data, checkDigit.ToString(), ResourceStrings2.GetString(1460780123)));
-        CreateBars();
+        // The base layout already drew the data without the check digit; start over.
+        SetLayout(new BarLayout());
+        SetXPosition(0);
+        InitTechFist();
     }
 
     protected internal override char ComputeChecksum()

@@ -7,17 +7,16 @@ internal sealed class Code128Barcode : BarcodeBase
 	public Code128Barcode()
 	{
 		SetShowLabel(true);
-		SetCodeSet(Code128.C);
+		SetCode128Options(Code128.C);
 	}
 
-	public override string Value
+	public override string GetBarcodeData()
 	{
-		get
-		{
-			return base.Value;
-		}
-		set
-		{
+			return base.GetBarcodeData();
+	}
+
+	public override void SetBarcodeData(string value)
+	{
 			// Input that fails the pattern throws BarcodeException 11000, and neither code nor the
 			// base value changes.
 			if (BarcodeSymbology2.IsMatchPattern(value, ResourceStrings2.GetString(1460743321)))
@@ -36,16 +35,15 @@ internal sealed class Code128Barcode : BarcodeBase
 				{
 					code = value;
 				}
-				base.Value = code;
+				base.SetBarcodeData(code);
 				return;
 			}
 			throw new BarcodeException(11000);
-		}
 	}
 
-	protected override void UpdateHumanReadableText()
+	protected override void BuildSymbol()
 	{
-		base.UpdateHumanReadableText();
+		base.BuildSymbol();
 		if (GetUseChecksum())
 		{
 			// Needs code to hold at least 16 characters, or Substring throws. A 19-digit value

@@ -11,7 +11,7 @@ internal sealed class Code128Barcode2 : BarcodeBase
     public Code128Barcode2() : base()
     {
         SetShowLabel(true);
-        cmx(Code128.C);
+        SetCode128Options(Code128.C);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -35,9 +35,9 @@ internal sealed class Code128Barcode2 : BarcodeBase
         throw new Neodynamic.SDK.Printing.BarcodeException(11000);
     }
 
-    protected override void __n0f965a2f0321ccda7d81bf36()
+    protected override void BuildSymbol()
     {
-        base.__n0f965a2f0321ccda7d81bf36();
+        base.BuildSymbol();
         if (GetUseChecksum())
         {
             // With checksum on, the caption splits the raw data as 2, 2, 6 and the rest with a

@@ -33,19 +33,19 @@ internal sealed class Code39Barcode2 : TextBarcodeBase
 		strictInput = value;
 	}
 
-	public override string GetData()
+	public override string GetBarcodeData()
 	{
-		return base.GetData();
+		return base.GetBarcodeData();
 	}
 
-	public override void SetData(string s)
+	public override void SetBarcodeData(string s)
 	{
 		data = Code39Utilities.InsertCheckChar(s, ResourceStrings2.GetString(1460785981));
 		if (!BarcodeSymbology2.IsMatchPattern(data, ResourceStrings2.GetString(1460785922)) && !BarcodeSymbology2.IsMatchPattern(data, ResourceStrings2.GetString(1460785850)) && !BarcodeSymbology2.IsMatchPattern(data, ResourceStrings2.GetString(1460785745)) && !BarcodeSymbology2.IsMatchPattern(data, ResourceStrings2.GetString(1460785653)))
 		{
 			throw new BarcodeException(11000);
 		}
-		base.SetData(data);
+		base.SetBarcodeData(data);
 	}
 
 	protected override void BuildSymbol()
@@ -55,28 +55,28 @@ internal sealed class Code39Barcode2 : TextBarcodeBase
 		StringBuilder stringBuilder = new StringBuilder(ResourceStrings2.GetString(1460785981));
 		stringBuilder.Append(data);
 		stringBuilder.Append(Code39Utilities.ComputeCheckChar(stringBuilder.ToString()));
-		base.SetData(stringBuilder.ToString());
+		base.SetBarcodeData(stringBuilder.ToString());
 		// Strict mode wraps the checked text in escape markers after the check character is
 		// computed, so the markers never change it.
 		if (GetStrictInput())
 		{
 			string marker = ResourceStrings2.GetString(1460786042);
 			string terminator = ResourceStrings2.GetString(1460786002);
-			base.SetData(ResourceStrings2.GetString(1460785958) + marker + ResourceStrings2.GetString(1460785964) + ResourceStrings2.GetString(1460785998) + base.GetData() + marker + terminator);
-			SetEscapeSequencesEnabled(true);
+			base.SetBarcodeData(ResourceStrings2.GetString(1460785958) + marker + ResourceStrings2.GetString(1460785964) + ResourceStrings2.GetString(1460785998) + base.GetBarcodeData() + marker + terminator);
+			SetProcessEscapes(true);
 		}
 		base.BuildSymbol();
 		// The caption uses the escaped text when strict mode is on, because the data was replaced
 		// above.
 		if (GetUseChecksum())
 		{
-			base.SetData(ResourceStrings2.GetString(1460777883) + base.GetData() + ResourceStrings2.GetString(1460777883));
+			base.SetBarcodeData(ResourceStrings2.GetString(1460777883) + base.GetBarcodeData() + ResourceStrings2.GetString(1460777883));
 			if (showText)
 			{
-				SetCaption(Code39Utilities.ToDisplayText(base.GetData()));
+				SetCaption(Code39Utilities.ToDisplayText(base.GetBarcodeData()));
 				return;
 			}
-			SetCaption(base.GetData());
+			SetCaption(base.GetBarcodeData());
 		}
 	}
 }

@@ -68,7 +68,7 @@ internal sealed class Code39ExtendedBarcode : AztecBarcode
 		}
 	}
 
-	protected override void BuildSymbol()
+	protected override void DrawSymbol()
 	{
 		StringBuilder stringBuilder = new StringBuilder();
 		if (GetStrictInput())
@@ -191,7 +191,7 @@ internal sealed class Code39ExtendedBarcode : AztecBarcode
 			stringBuilder.Append(Code39Utilities.ComputeCheckChar(stringBuilder.ToString()));
 		}
 		base.SetBarcodeData(stringBuilder.ToString());
-		base.BuildSymbol();
+		base.DrawSymbol();
 		// The displayed caption is set only when checksums are used; strict mode restores the raw
 		// input, otherwise the built text is wrapped in delimiter text.
 		if (GetUseChecksum())

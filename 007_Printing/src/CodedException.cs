@@ -1,9 +1,12 @@
+using Neodynamic.SDK.Printing;
 [System.Serializable]
 class CodedException : LabelException {
     int errorCode;
     /// <summary>
     /// The message text comes from the format EncodedText16, which takes the message and the code.
     /// </summary>
+    public CodedException () {
+    }
     public CodedException (string message, int code) : base(string.Format(StringTable.EncodedText16, message, (object)code)) {
         SetErrorCode(code);
     }

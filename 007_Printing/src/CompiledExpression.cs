@@ -1,3 +1,4 @@
+using Neodynamic.SDK.Printing;
 using System;
 using System.Collections.Generic;
 using System.Linq;

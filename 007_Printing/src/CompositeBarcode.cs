@@ -10,7 +10,7 @@ using SkiaSharp;
 /// </summary>
 internal sealed class CompositeBarcode : TextBarcodeBase
 {
-    internal override void Validate()
+    internal override void InitializeLayout()
     {
         if (GetBarcodeData() == null || GetBarcodeData().Length == 0)
         {
@@ -44,6 +44,6 @@ internal sealed class CompositeBarcode : TextBarcodeBase
 
         base.SetBarcodeData(compoundData.ToString()); //prepare for composite symbology
 
-        base.Validate();
+        base.InitializeLayout();
     }
 }

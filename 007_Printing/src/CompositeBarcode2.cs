@@ -67,15 +67,15 @@ internal sealed class CompositeBarcode2 : BarcodeSymbology2
             composite.SetWideRatio(GetWideBarWidth() / GetModuleWidth2());
             composite.InitializeLayout();
 
-            int count = composite.GetLayoutOrCreate().aht().Count;
+            int count = composite.GetLayoutOrCreate().GetBars().Count;
             for (int i = 0; i < count; i++)
             {
-                BoundingBox box = composite.GetLayoutOrCreate().aht()[i];
+                BoundingBox box = composite.GetLayoutOrCreate().GetBars()[i];
                 // The stacked part is shifted right by one module.
-                composite.GetLayoutOrCreate().aht()[i] = new BoundingBox(box.GetLeft() + GetModuleWidth(), box.GetTop(), box.GetWidth(), box.GetHeight(), box.GetIsVisible());
+                composite.GetLayoutOrCreate().GetBars()[i] = new BoundingBox(box.GetLeft() + GetModuleWidth(), box.GetTop(), box.GetWidth(), box.GetHeight(), box.GetIsVisible());
             }
 
-            GetLayoutOrCreate().aht().AddRange(composite.GetLayoutOrCreate().aht());
+            GetLayoutOrCreate().GetBars().AddRange(composite.GetLayoutOrCreate().GetBars());
 
             int rows = (int)composite.GetAttributes()[ResourceStrings2.GetString(1460770911)];
             // Example: with module 1, ratio 3 and 4 rows, the stacked part is 1*3*4 = 12 high, so
@@ -93,19 +93,19 @@ internal sealed class CompositeBarcode2 : BarcodeSymbology2
 
         if (offsetY > 0d)
         {
-            int count = linear.GetLayoutOrCreate().aht().Count;
+            int count = linear.GetLayoutOrCreate().GetBars().Count;
             for (int i = 0; i < count; i++)
             {
-                BoundingBox box = linear.GetLayoutOrCreate().aht()[i];
-                linear.GetLayoutOrCreate().aht()[i] = new BoundingBox(box.GetLeft(), box.GetTop() + offsetY, box.GetWidth(), box.GetHeight(), box.GetIsVisible());
+                BoundingBox box = linear.GetLayoutOrCreate().GetBars()[i];
+                linear.GetLayoutOrCreate().GetBars()[i] = new BoundingBox(box.GetLeft(), box.GetTop() + offsetY, box.GetWidth(), box.GetHeight(), box.GetIsVisible());
             }
         }
 
-        GetLayoutOrCreate().aht().AddRange(linear.GetLayoutOrCreate().aht());
+        GetLayoutOrCreate().GetBars().AddRange(linear.GetLayoutOrCreate().GetBars());
 
         // This width has to be read before the encoder is reused below, because re-encoding
         // replaces its layout.
-        double linearWidth = linear.GetLayoutOrCreate().ahu().fze();
+        double linearWidth = linear.GetLayoutOrCreate().GetBounds().GetWidth();
 
         linear.SetXPosition(0d);
         linear.SetBarcodeData(ResourceStrings2.GetString(1460766876));
@@ -120,9 +120,9 @@ internal sealed class CompositeBarcode2 : BarcodeSymbology2
         // of the linear part, measured from box 5.
         for (int i = 5; i < 10; i++)
         {
-            BoundingBox box = linear.GetLayoutOrCreate().aht()[i];
-            BoundingBox first = linear.GetLayoutOrCreate().aht()[5];
-            GetLayoutOrCreate().aht().Add(new BoundingBox(linearWidth + gap + box.GetLeft() - first.GetLeft(), box.GetTop() + offsetY - GetBarHeight() * extraHeight / 2d, box.GetWidth(), box.GetHeight(), box.GetIsVisible()));
+            BoundingBox box = linear.GetLayoutOrCreate().GetBars()[i];
+            BoundingBox first = linear.GetLayoutOrCreate().GetBars()[5];
+            GetLayoutOrCreate().GetBars().Add(new BoundingBox(linearWidth + gap + box.GetLeft() - first.GetLeft(), box.GetTop() + offsetY - GetBarHeight() * extraHeight / 2d, box.GetWidth(), box.GetHeight(), box.GetIsVisible()));
         }
 
         DoEncode();

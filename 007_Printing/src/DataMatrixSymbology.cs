@@ -30,10 +30,10 @@ internal sealed class DataMatrixSymbology : DataMatrixBarcode
 			throw new global::Neodynamic.SDK.Printing.BarcodeException(11000);
 		}
 		layout = new BarLayout();
-		BuildSymbol();
+		BuildModules();
 	}
 
-	protected override void BuildSymbol()
+	protected override void BuildModules()
 	{
 		SetEncoding(global::Neodynamic.SDK.Printing.DataMatrixEncoding.C40);
 		// An allowed format set by the caller is kept. Otherwise the size is chosen from length:
@@ -50,6 +50,6 @@ internal sealed class DataMatrixSymbology : DataMatrixBarcode
 				SetFormat(global::Neodynamic.SDK.Printing.DataMatrixFormat.C32X32);
 			}
 		}
-		base.BuildSymbol();
+		base.BuildModules();
 	}
 }

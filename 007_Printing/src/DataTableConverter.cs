@@ -9,7 +9,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml;
-using Neodynamic.SDK.Printing.ThermalLabel;
 
 internal sealed class DataTableConverter
 {
@@ -171,7 +170,7 @@ internal sealed class DataTableConverter
             //source is object, IEnumerable<T>
             return FromEnumerable((IEnumerable)source);
         else
-            throw (new ArgumentException(I18N.GetResourceString("DS_FORMAT_ERROR")));
+            throw (new ArgumentException(ThermalLabel.I18N.GetResourceString("DS_FORMAT_ERROR")));
     }
 
     /// <summary>
@@ -198,7 +197,7 @@ internal sealed class DataTableConverter
             //source is object, IEnumerable<T>
             return FromEnumerable((IEnumerable)source);
         else
-            throw (new ArgumentException(I18N.GetResourceString("DS_FORMAT_ERROR")));
+            throw (new ArgumentException(ThermalLabel.I18N.GetResourceString("DS_FORMAT_ERROR")));
 
     }
 

@@ -153,7 +153,7 @@ internal sealed class PatternBarcode : Interleaved2Of5Barcode2
             throw new BarcodeException(11000);
     }
 
-    protected override void ValidateEncode()
+    protected override void BuildBars()
     {
         int n = default(int);
 

@@ -73,9 +73,9 @@ internal sealed class Ean13Barcode : UpcEanRenderer
             // Inverted mode validates through a different helper and does not raise 11001 here.
             if (GetInverted())
             {
-                AddOnCodeHelper.ValidateData(compositeData);
+                AddOnCodeHelper.ValidateApplicationIdentifiers(compositeData);
             }
-            else if (!AddOnCodeHelper.IsValidData(compositeData))
+            else if (!AddOnCodeHelper.AreCharactersValid(compositeData))
             {
                 throw new BarcodeException(11001);
             }
@@ -140,11 +140,11 @@ internal sealed class Ean13Barcode : UpcEanRenderer
             // direction flips between halves.
             if (i <= 5)
             {
-                if (UpcEanRenderer.IsGuardStartDigit(GetBarcodeData()[i]) && UsesDigitOffsets())
+                if (UpcEanRenderer.IsGuardStartDigit(GetBarcodeData()[i]) && GetGuardDigitAdjust())
                 {
                     SetTrailingSpace(baseSpace - offset);
                 }
-                else if (UpcEanRenderer.IsGuardEndDigit(GetBarcodeData()[i]) && UsesDigitOffsets())
+                else if (UpcEanRenderer.IsGuardEndDigit(GetBarcodeData()[i]) && GetGuardDigitAdjust())
                 {
                     SetTrailingSpace(baseSpace + offset);
                 }
@@ -163,11 +163,11 @@ internal sealed class Ean13Barcode : UpcEanRenderer
             }
             else
             {
-                if (UpcEanRenderer.IsGuardStartDigit(GetBarcodeData()[i]) && UsesDigitOffsets())
+                if (UpcEanRenderer.IsGuardStartDigit(GetBarcodeData()[i]) && GetGuardDigitAdjust())
                 {
                     SetTrailingSpace(baseSpace + offset);
                 }
-                else if (UpcEanRenderer.IsGuardEndDigit(GetBarcodeData()[i]) && UsesDigitOffsets())
+                else if (UpcEanRenderer.IsGuardEndDigit(GetBarcodeData()[i]) && GetGuardDigitAdjust())
                 {
                     SetTrailingSpace(baseSpace - offset);
                 }
@@ -262,8 +262,8 @@ internal sealed class Ean13Barcode : UpcEanRenderer
 
             if (supplementMode == 2)
             {
-                composite = new FallbackAddOnBarcode();
-                ((FallbackAddOnBarcode)composite).SegmentsPerRow = 4;
+                composite = new MicroPdf417Encoder();
+                ((MicroPdf417Encoder)composite).Mode = 4;
                 composite.SetBarcodeData(compositeData);
                 composite.SetModuleWidth(GetModuleWidth());
                 composite.SetWideRatio(GetWideRatio());
@@ -288,20 +288,20 @@ internal sealed class Ean13Barcode : UpcEanRenderer
 
                 // Aligns the main symbol's right edge with the composite's right edge minus one
                 // module.
-                double XrightU = bounds.GetRight() - GetLayoutOrCreate().GetTextBaseline() - GetModuleWidth();
-                double y = bounds.GetBottom();
+                double XrightU = bounds.GetWidth() - GetLayoutOrCreate().GetTextBaseline() - GetModuleWidth();
+                double y = bounds.GetHeight();
 
                 GetLayoutOrCreate().GetBars().AddRange(composite.GetLayoutOrCreate().GetBars());
                 GetLayoutOrCreate().GetBars().Add(new BoundingBox(XrightU, y, GetModuleWidth(), GetModuleWidth() * 2, true));
-                GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetRight() - (GetModuleWidth() * 2), y, GetModuleWidth(), GetModuleWidth() * 2, true));
+                GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetWidth() - (GetModuleWidth() * 2), y, GetModuleWidth(), GetModuleWidth() * 2, true));
                 // Each separator row is two modules tall, so the main bars start six modules below
                 // the composite.
                 y += GetModuleWidth() * 2;
                 GetLayoutOrCreate().GetBars().Add(new BoundingBox(XrightU - GetModuleWidth(), y, GetModuleWidth(), GetModuleWidth() * 2, true));
-                GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetRight() - (GetModuleWidth()), y, GetModuleWidth(), GetModuleWidth() * 2, true));
+                GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetWidth() - (GetModuleWidth()), y, GetModuleWidth(), GetModuleWidth() * 2, true));
                 y += GetModuleWidth() * 2;
                 GetLayoutOrCreate().GetBars().Add(new BoundingBox(XrightU, y, GetModuleWidth(), GetModuleWidth() * 2, true));
-                GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetRight() - (GetModuleWidth() * 2), y, GetModuleWidth(), GetModuleWidth() * 2, true));
+                GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetWidth() - (GetModuleWidth() * 2), y, GetModuleWidth(), GetModuleWidth() * 2, true));
                 y += GetModuleWidth() * 2;
 
                 for (int i = 0; i < path.GetBars().Count; i++)

@@ -8,19 +8,19 @@ internal sealed class Ean13Barcode3 : BarcodeBase
 {
 	private string code = string.Empty;
 
-	public override string GetData()
+	public override string GetBarcodeData()
 	{
-		return base.GetData();
+		return base.GetBarcodeData();
 	}
 
-	public override void SetData(string s)
+	public override void SetBarcodeData(string s)
 	{
 		// Only input matching the pattern is stored; anything else raises error 11000, leaving the
 		// old code unchanged.
 		if (BarcodeSymbology2.IsMatchPattern(s, ResourceStrings2.GetString(1460780265)))
 		{
 			code = s;
-			base.SetData(s);
+			base.SetBarcodeData(s);
 			return;
 		}
 		throw new BarcodeException(11000);
@@ -38,7 +38,7 @@ internal sealed class Ean13Barcode3 : BarcodeBase
 		}
 		// The symbol splits the code as 2, 8 and 3 digits, which needs exactly 13 characters at
 		// this point.
-		base.SetData(ResourceStrings2.GetString(1460780197) + code.Substring(0, 2) + ResourceStrings2.GetString(1460780205) + code.Substring(2, 8) + ResourceStrings2.GetString(1460780197) + code.Substring(10, 3));
+		base.SetBarcodeData(ResourceStrings2.GetString(1460780197) + code.Substring(0, 2) + ResourceStrings2.GetString(1460780205) + code.Substring(2, 8) + ResourceStrings2.GetString(1460780197) + code.Substring(10, 3));
 		base.BuildSymbol();
 		if (GetUseChecksum())
 		{
@@ -61,6 +61,6 @@ internal sealed class Ean13Barcode3 : BarcodeBase
 	public Ean13Barcode3()
 	{
 		SetShowLabel(true);
-		SetCode128CharSet(Code128.Auto);
+		SetCode128Options(Code128.Auto);
 	}
 }

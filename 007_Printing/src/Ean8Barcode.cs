@@ -55,8 +55,8 @@ internal sealed class Ean8Barcode : UpcEanRenderer
 		if (addOnData.Length > 0)
 		{
 			if (GetInverted())
-				AddOnCodeHelper.Validate(addOnData);
-			else if (!AddOnCodeHelper.IsValid(addOnData))
+				AddOnCodeHelper.ValidateApplicationIdentifiers(addOnData);
+			else if (!AddOnCodeHelper.AreCharactersValid(addOnData))
 				throw new BarcodeException(11001);
 		}
 		else
@@ -114,9 +114,9 @@ internal sealed class Ean8Barcode : UpcEanRenderer
 			// opposite way on each side.
 			if (i <= 3)
 			{
-				if (UpcEanRenderer.IsGuardStartDigit(digit) && GetCompensateSpacing())
+				if (UpcEanRenderer.IsGuardStartDigit(digit) && GetGuardDigitAdjust())
 					SetTrailingSpace(space - digitOffset);
-				else if (UpcEanRenderer.IsGuardEndDigit(digit) && GetCompensateSpacing())
+				else if (UpcEanRenderer.IsGuardEndDigit(digit) && GetGuardDigitAdjust())
 					SetTrailingSpace(space + digitOffset);
 
 				pattern = (string)leftTable[digit];
@@ -124,9 +124,9 @@ internal sealed class Ean8Barcode : UpcEanRenderer
 			}
 			else
 			{
-				if (UpcEanRenderer.IsGuardStartDigit(digit) && GetCompensateSpacing())
+				if (UpcEanRenderer.IsGuardStartDigit(digit) && GetGuardDigitAdjust())
 					SetTrailingSpace(space + digitOffset);
-				else if (UpcEanRenderer.IsGuardEndDigit(digit) && GetCompensateSpacing())
+				else if (UpcEanRenderer.IsGuardEndDigit(digit) && GetGuardDigitAdjust())
 					SetTrailingSpace(space - digitOffset);
 
 				pattern = (string)rightTable[digit];
@@ -220,9 +220,9 @@ internal sealed class Ean8Barcode : UpcEanRenderer
 
 			if (addOnMode == 2)
 			{
-				FallbackAddOnBarcode fallbackAddOn = new FallbackAddOnBarcode();
+				MicroPdf417Encoder fallbackAddOn = new MicroPdf417Encoder();
 				addOn = fallbackAddOn;
-				fallbackAddOn.SecurityLevel = 3;
+				fallbackAddOn.Mode = 3;
 				addOn.SetBarcodeData(addOnData);
 				addOn.SetModuleWidth(GetModuleWidth());
 				addOn.SetWideRatio(GetWideRatio());
@@ -248,21 +248,21 @@ internal sealed class Ean8Barcode : UpcEanRenderer
 				BarBounds bounds = addOn.GetLayoutOrCreate().GetBounds();
 				// The horizontal offset lines the right end of the main symbol up with the
 				// add-on's right edge, minus one module.
-				double offsetX = bounds.GetRight() - GetLayoutOrCreate().GetTextBaseline() - GetModuleWidth();
-				double offsetY = bounds.GetBottom();
+				double offsetX = bounds.GetWidth() - GetLayoutOrCreate().GetTextBaseline() - GetModuleWidth();
+				double offsetY = bounds.GetHeight();
 
 				GetLayoutOrCreate().GetBars().AddRange(addOn.GetLayoutOrCreate().GetBars());
 
 				GetLayoutOrCreate().GetBars().Add(new BoundingBox(offsetX, offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
-				GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetRight() - GetModuleWidth() * 2d, offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
+				GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetWidth() - GetModuleWidth() * 2d, offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
 				// Each pair of marks moves down by two modules, six modules in all, before the
 				// main bars are placed.
 				offsetY += GetModuleWidth() * 2d;
 				GetLayoutOrCreate().GetBars().Add(new BoundingBox(offsetX - GetModuleWidth(), offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
-				GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetRight() - GetModuleWidth(), offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
+				GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetWidth() - GetModuleWidth(), offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
 				offsetY += GetModuleWidth() * 2d;
 				GetLayoutOrCreate().GetBars().Add(new BoundingBox(offsetX, offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
-				GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetRight() - GetModuleWidth() * 2d, offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
+				GetLayoutOrCreate().GetBars().Add(new BoundingBox(bounds.GetWidth() - GetModuleWidth() * 2d, offsetY, GetModuleWidth(), 2d * GetModuleWidth(), true));
 				offsetY += GetModuleWidth() * 2d;
 
 				for (int i = 0; i < mainLayout.GetBars().Count; i++)

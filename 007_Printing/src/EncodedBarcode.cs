@@ -36,7 +36,7 @@ internal sealed class EncodedBarcode : Code39Encoder
             throw new BarcodeException(11000);
     }
 
-    protected override void OnEncode()
+    protected override void InitTechFist()
     {
         // The caption is managed below after encoding, so the default label and element table are
         // turned off first.
@@ -142,7 +142,7 @@ internal sealed class EncodedBarcode : Code39Encoder
 
         base.SetBarcodeData(s.ToString());
 
-        base.OnEncode();
+        base.InitTechFist();
 
         // When GetUseChecksum is false, the caption is left unchanged.
         if (GetUseChecksum())

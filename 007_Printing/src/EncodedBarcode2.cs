@@ -66,7 +66,7 @@ internal sealed class EncodedBarcode2 : TextBarcodeBase
 	/// Builds the symbol string and caption from the encoded data before the base class produces
 	/// bars.
 	/// </summary>
-	protected override void __n0f965a2f0321ccda7d81bf36()
+	protected override void BuildSymbol()
 	{
 		StringBuilder stringBuilder = new StringBuilder();
 		if (GetIsExtended())
@@ -74,7 +74,7 @@ internal sealed class EncodedBarcode2 : TextBarcodeBase
 			string delimiter = ResourceStrings2.GetString(1460786042);
 			string separator = ResourceStrings2.GetString(1460785998);
 			string terminator = ResourceStrings2.GetString(1460786002);
-			bfl(true);
+			SetProcessEscapes(true);
 			stringBuilder.Append(ResourceStrings2.GetString(1460785958) + delimiter + ResourceStrings2.GetString(1460785964) + separator);
 			// Extended data is split on '(' and a separator is written only between non-empty
 			// segments.
@@ -180,7 +180,7 @@ internal sealed class EncodedBarcode2 : TextBarcodeBase
 			stringBuilder.Append(Code39Utilities.ComputeCheckChar(stringBuilder.ToString()));
 		}
 		base.SetBarcodeData(stringBuilder.ToString());
-		base.__n0f965a2f0321ccda7d81bf36();
+		base.BuildSymbol();
 		if (GetUseChecksum())
 		{
 			if (!GetIsExtended())

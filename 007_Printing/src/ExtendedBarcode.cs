@@ -17,19 +17,19 @@ internal sealed class ExtendedBarcode : DataMatrixBarcode
 		extendedMode2 = value;
 	}
 
-	override protected void Encode()
+	override protected void BuildModules()
 	{
 		if (GetExtendedMode2())
-			AddOnCodeHelper.Validate(GetBarcodeData());
+			AddOnCodeHelper.ValidateApplicationIdentifiers(GetBarcodeData());
 
 		if (GetUseChecksum() && string.IsNullOrEmpty(GetCaption()))
-			SetCaption(AddOnCodeHelper.ToHumanReadable(GetBarcodeData()));
+			SetCaption(AddOnCodeHelper.FormatAiString(GetBarcodeData()));
 
 		SetExtendedMode(true);
-		string encoded = AddOnCodeHelper.EncodeData(GetBarcodeData());
+		string encoded = AddOnCodeHelper.ConvertAiToData(GetBarcodeData());
 		// Every 'È' in the encoded text is replaced by the same resource string that is also put
 		// in front.
 		SetBarcodeData(ResourceStrings2.GetString(1460779396) + encoded.Replace('È'.ToString(), ResourceStrings2.GetString(1460779396)));
-		base.Encode();
+		base.BuildModules();
 	}
 }

@@ -12,7 +12,7 @@ internal sealed class FourStateBarcode : FourStateBarcodeBase
         return 2;
     }
 
-    protected override void Encode()
+    protected override void BuildBars()
     {
         // Composite mode is any positive compositeMode. Mode 1 tries PDF417 first, and mode 2 goes
         // straight to the fallback add-on.
@@ -36,7 +36,7 @@ internal sealed class FourStateBarcode : FourStateBarcodeBase
         // long.Parse throws on any non-digit and on values above long.MaxValue, so the data must
         // be plain digits.
         long eanLong = long.Parse(ean);
-        string eanZeroFilled = ToPaddedDigits(eanLong);
+        string eanZeroFilled = EncodeValue(eanLong);
 
         // The padded digits are split at half their length. The marker is appended to the first
         // half and prepended to the second.
@@ -189,8 +189,8 @@ internal sealed class FourStateBarcode : FourStateBarcodeBase
 
             if (compositeMode == 2)
             {
-                addon1 = new FallbackAddOnBarcode();
-                ((FallbackAddOnBarcode)addon1).EncodingVariant = GetEncodingVariant();
+                addon1 = new MicroPdf417Encoder();
+                ((MicroPdf417Encoder)addon1).Mode = GetEncodingVariant();
                 addon1.SetBarcodeData(secondaryData);
                 addon1.SetModuleWidth(GetModuleWidth());
                 addon1.SetWideRatio(GetWideRatio());

@@ -38,7 +38,7 @@ internal sealed class GS1DataBarExpandedStackedBarcode : GS1DataBarExpandedBarco
 
     protected override void BuildSymbol()
     {
-        normalizedData = AddOnCodeHelper.NormalizeData(GetBarcodeData());
+        normalizedData = AddOnCodeHelper.ConvertAiToData(GetBarcodeData());
         GetAttributes()[ResourceStrings2.GetString(1460773040)] = normalizedData;
         stackedColumns = columnCount;
         string encoded = EncodeSegments();
@@ -292,11 +292,11 @@ internal sealed class GS1DataBarExpandedStackedBarcode : GS1DataBarExpandedBarco
             // È is removed before the caption is formatted.
             if (System.Text.RegularExpressions.Regex.IsMatch(GetBarcodeData(), ResourceStrings2.GetString(1460776799)))
             {
-                SetCaption(AddOnCodeHelper.FormatHumanReadableRaw(GetBarcodeData().Replace("È", string.Empty)));
+                SetCaption(AddOnCodeHelper.ExpandVariableAis(GetBarcodeData().Replace("È", string.Empty)));
             }
             else
             {
-                SetCaption(AddOnCodeHelper.FormatHumanReadable(GetBarcodeData()));
+                SetCaption(AddOnCodeHelper.FormatAiString(GetBarcodeData()));
             }
         }
 
@@ -331,8 +331,8 @@ internal sealed class GS1DataBarExpandedStackedBarcode : GS1DataBarExpandedBarco
 
             if (compositeMode == 2)
             {
-                composite = new FallbackAddOnBarcode();
-                ((FallbackAddOnBarcode)composite).SecurityLevel = GetCompositeSecurityLevel();
+                composite = new MicroPdf417Encoder();
+                ((MicroPdf417Encoder)composite).Mode = GetCompositeSecurityLevel();
                 composite.SetBarcodeData(compositeData);
                 composite.SetModuleWidth(GetModuleWidth());
                 composite.SetWideRatio(GetWideRatio());
@@ -359,7 +359,7 @@ internal sealed class GS1DataBarExpandedStackedBarcode : GS1DataBarExpandedBarco
                 BarBounds compositeBounds = composite.GetLayoutOrCreate().GetBounds();
                 savedLayout.GetBounds();
                 double offsetX = GetModuleWidth();
-                double compositeBottom = compositeBounds.GetY();
+                double compositeBottom = compositeBounds.GetHeight();
                 BoundingBox box;
                 for (int i = 0; i < composite.GetLayoutOrCreate().GetBars().Count; i++)
                 {

@@ -16,21 +16,21 @@ internal sealed class GS1RectMicroQrCodeBarcode : RectMicroQRCodeSymbol
     /// The caption is formatted from the raw data, and only when none is set. The data is then
     /// normalized and prefixed, and each È becomes GS (0x1D) before encoding.
     /// </summary>
-    protected override void BuildSymbol()
+    protected override void MakingBarcode()
     {
         if (GetIncludeChecksum())
         {
-            AddOnCodeHelper.ValidateCheckDigits(GetBarcodeData());
+            AddOnCodeHelper.ValidateApplicationIdentifiers(GetBarcodeData());
         }
 
         if (GetUseChecksum() && string.IsNullOrEmpty(GetCaption()))
         {
-            SetCaption(AddOnCodeHelper.FormatHumanReadable(GetBarcodeData()));
+            SetCaption(AddOnCodeHelper.FormatAiString(GetBarcodeData()));
         }
 
-        SetGs1Mode(true);
-        string data = AddOnCodeHelper.NormalizeData(GetBarcodeData());
+        SetProcessEscapes(true);
+        string data = AddOnCodeHelper.ConvertAiToData(GetBarcodeData());
         SetBarcodeData(ResourceStrings2.GetString(1460779396) + data.Replace('È', '\u001D'));
-        base.BuildSymbol();
+        base.MakingBarcode();
     }
 }

@@ -35,9 +35,9 @@ internal sealed class GroupedCodeBarcode : Code39Encoder
         throw new Neodynamic.SDK.Printing.BarcodeException(11000);
     }
 
-    protected override void __n0f965a2f0321ccda7d81bf36()
+    protected override void InitTechFist()
     {
-        base.__n0f965a2f0321ccda7d81bf36();
+        base.InitTechFist();
         if (GetUseChecksum())
         {
             // With checksum on, the caption is a prefix followed by 5, 6, 6 and 2 characters of

@@ -20,20 +20,20 @@ internal sealed class Gs1Barcode : TextBarcodeBase
     /// and no caption exists. The data is then prefixed and 'È' is replaced with GS (0x1D) before
     /// encoding.
     /// </summary>
-    protected override void __n0f965a2f0321ccda7d81bf36()
+    protected override void BuildSymbol()
     {
         if (IsExtendedMode())
-            AddOnCodeHelper.cmb(GetBarcodeData());
+            AddOnCodeHelper.ValidateApplicationIdentifiers(GetBarcodeData());
 
         if (GetUseChecksum() && string.IsNullOrEmpty(GetCaption()))
-            SetCaption(AddOnCodeHelper.ckp(GetBarcodeData()));
+            SetCaption(AddOnCodeHelper.FormatAiString(GetBarcodeData()));
 
-        bfl(true);
+        SetProcessEscapes(true);
 
-        string data = AddOnCodeHelper.ckk(GetBarcodeData());
+        string data = AddOnCodeHelper.ConvertAiToData(GetBarcodeData());
         SetBarcodeData(ResourceStrings2.GetString(1460779396) + data.Replace('È', '\u001D'));
 
-        base.__n0f965a2f0321ccda7d81bf36();
+        base.BuildSymbol();
     }
 }
 #pragma warning restore

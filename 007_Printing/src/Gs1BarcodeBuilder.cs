@@ -14,21 +14,21 @@ internal sealed class Gs1BarcodeBuilder : AztecBarcode {
 		enabled = value;
 	}
 
-	protected override void PrepareData() {
+	protected override void DrawSymbol() {
 		if (IsEnabled()) {
-			AddOnCodeHelper.ValidateGs1Data(base.GetBarcodeData());
+			AddOnCodeHelper.ValidateApplicationIdentifiers(base.GetBarcodeData());
 		}
 
 		// An existing caption is kept; one is only derived when checksums are used.
 		if (GetUseChecksum() && string.IsNullOrEmpty(GetCaption())) {
-			SetCaption(AddOnCodeHelper.GetHumanReadableText(base.GetBarcodeData()));
+			SetCaption(AddOnCodeHelper.FormatAiString(base.GetBarcodeData()));
 		}
 
 		SetEscapeSequencesEnabled(true);
-		string encoded = AddOnCodeHelper.EncodeGs1Data(base.GetBarcodeData());
+		string encoded = AddOnCodeHelper.ConvertAiToData(base.GetBarcodeData());
 		// Each 'È' marker from the encoder is replaced by the same sequence that is also
 		// prepended.
 		base.SetBarcodeData(ResourceStrings2.GetString(1460779396) + encoded.Replace('È'.ToString(), ResourceStrings2.GetString(1460779396)));
-		base.PrepareData();
+		base.DrawSymbol();
 	}
 }

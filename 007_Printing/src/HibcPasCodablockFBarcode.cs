@@ -40,13 +40,13 @@ internal sealed class HibcPasCodablockFBarcode : Code128Barcode3
     /// Encodes the prefix, hibcData and a check character computed over both. Afterwards
     /// GetBarcodeData returns this full string, not the value given to SetBarcodeData.
     /// </summary>
-    protected override void BuildSymbol()
+    protected override void calcWidths()
     {
         System.Text.StringBuilder data = new System.Text.StringBuilder(ResourceStrings2.GetString(1460785981));
         data.Append(hibcData);
         data.Append(Code39Utilities.ComputeCheckChar(data.ToString()));
         base.SetBarcodeData(data.ToString());
-        base.BuildSymbol();
+        base.calcWidths();
         if (GetUseChecksum())
         {
             if (invertOutput)

@@ -1,3 +1,4 @@
+using Neodynamic.SDK.Printing;
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -24,7 +25,7 @@ internal sealed class Interleaved2Of5Barcode : Interleaved2Of5Barcode2
 		throw new Neodynamic.SDK.Printing.BarcodeException(11000);
 	}
 
-	protected override void __n0f965a2f0321ccda7d81bf36()
+	protected override void BuildBars()
 	{
 		try
 		{

@@ -152,12 +152,12 @@ internal sealed class Isbt128Symbology : BarcodeBase
 		dataStructure = value;
 	}
 
-	public override string GetCodeText()
+	public override string GetBarcodeData()
 	{
-		return base.GetCodeText();
+		return base.GetBarcodeData();
 	}
 
-	public override void SetCodeText(string value)
+	public override void SetBarcodeData(string value)
 	{
 		// A leading prefix for the structure is stripped if present, so values with or without it
 		// are both accepted.
@@ -242,13 +242,13 @@ internal sealed class Isbt128Symbology : BarcodeBase
 			// The compound form keeps the full value, prefix included, while other structures keep
 			// only the stripped data.
 			codeText = value;
-			base.SetCodeText(value);
+			base.SetBarcodeData(value);
 			return;
 		}
 		if (BarcodeSymbology2.IsMatchPattern(data, ContentPatterns[structure]))
 		{
 			codeText = data;
-			base.SetCodeText(data);
+			base.SetBarcodeData(data);
 			return;
 		}
 		throw new global::Neodynamic.SDK.Printing.BarcodeException(11000);
@@ -270,11 +270,11 @@ internal sealed class Isbt128Symbology : BarcodeBase
 		// Structure 22 already carries its own delimiters, so no prefix is added.
 		if (num == 22)
 		{
-			base.SetCodeText(codeText);
+			base.SetBarcodeData(codeText);
 		}
 		else
 		{
-			base.SetCodeText(Prefixes[num] + codeText);
+			base.SetBarcodeData(Prefixes[num] + codeText);
 		}
 		base.BuildSymbol();
 		// Captions are only set when checksum display is on. Otherwise the check digit is computed

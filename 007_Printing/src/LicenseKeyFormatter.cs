@@ -2,13 +2,13 @@ internal sealed class LicenseKeyFormatter : AddOnCodeHelper
 {
     private static string keyPattern = ResourceStrings2.GetString(1460773229);
 
-    public override bool IsValidKey(string value)
+    public override bool Validate(string value)
     {
         bool isMatch = System.Text.RegularExpressions.Regex.IsMatch(value, keyPattern);
         return isMatch;
     }
 
-    protected override void __n0f965a2f0321ccda7d81bf36()
+    protected override void CreateBarcode()
     {
         string originalData = GetBarcodeData();
 
@@ -24,7 +24,7 @@ internal sealed class LicenseKeyFormatter : AddOnCodeHelper
         base.SetBarcodeData(GetBarcodeData());
         // Encodes whichever data was just set, so a 21-digit value is drawn as 22 digits with the
         // check digit appended.
-        base.__n0f965a2f0321ccda7d81bf36();
+        base.CreateBarcode();
         // Restores the entered data so the caption below and later callers see it without the
         // added check digit.
         base.SetBarcodeData(originalData);

@@ -214,20 +214,20 @@ internal class DataMatrixBarcode : BarcodeSymbology2 {
                         aboveRight = 0;
                     }
                     if (above == 0 && right == 0) {
-                        layout.aht().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row - GetTrailingSpace(), moduleSize + GetTrailingSpace(), moduleSize + GetTrailingSpace()));
+                        layout.GetBars().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row - GetTrailingSpace(), moduleSize + GetTrailingSpace(), moduleSize + GetTrailingSpace()));
                     }
                     else if (above == 0 && right != 0) {
-                        layout.aht().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row - GetTrailingSpace(), moduleSize, moduleSize + GetTrailingSpace()));
+                        layout.GetBars().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row - GetTrailingSpace(), moduleSize, moduleSize + GetTrailingSpace()));
                     }
                     else if (above != 0 && right == 0) {
-                        layout.aht().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row, moduleSize + GetTrailingSpace(), moduleSize));
+                        layout.GetBars().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row, moduleSize + GetTrailingSpace(), moduleSize));
                     }
                     else if (aboveRight == 0) {
-                        layout.aht().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row, moduleSize + GetTrailingSpace(), moduleSize));
-                        layout.aht().Add(new BoundingBox(left + moduleSize * column + moduleSize + GetTrailingSpace(), top + moduleSize * row - GetTrailingSpace(), Math.Abs(GetTrailingSpace()), moduleSize + GetTrailingSpace()));
+                        layout.GetBars().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row, moduleSize + GetTrailingSpace(), moduleSize));
+                        layout.GetBars().Add(new BoundingBox(left + moduleSize * column + moduleSize + GetTrailingSpace(), top + moduleSize * row - GetTrailingSpace(), Math.Abs(GetTrailingSpace()), moduleSize + GetTrailingSpace()));
                     }
                     else {
-                        layout.aht().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row, moduleSize, moduleSize));
+                        layout.GetBars().Add(new BoundingBox(left + moduleSize * column, top + moduleSize * row, moduleSize, moduleSize));
                     }
                     lastModuleX = left + moduleSize * column;
                 }

@@ -10,7 +10,7 @@ internal sealed class ChecksumBarcode3 : AddOnCodeHelper
 {
     private static string dataPattern = ResourceStrings2.GetString(1460742738);
 
-    public override bool IsValid(string data)
+    public override bool Validate(string data)
     {
         if (Regex.IsMatch(data, dataPattern))
         {
@@ -26,7 +26,7 @@ internal sealed class ChecksumBarcode3 : AddOnCodeHelper
         return false;
     }
 
-    protected override void EncodeData()
+    protected override void CreateBarcode()
     {
         if (GetBarcodeData().Length == 16)
         {
@@ -36,7 +36,7 @@ internal sealed class ChecksumBarcode3 : AddOnCodeHelper
 
         base.SetBarcodeData(ResourceStrings2.GetString(1460747241) + GetBarcodeData());
 
-        base.EncodeData();
+        base.CreateBarcode();
         // Runs after base.EncodeData so the caption is built from the final data, prefix included.
         if (GetUseChecksum())
         {
@@ -44,12 +44,12 @@ internal sealed class ChecksumBarcode3 : AddOnCodeHelper
             string codeText = base.GetBarcodeData().Replace('È'.ToString(), string.Empty);
             // The first three characters of the FNC1-free data go into the first placeholder
             // between the two fixed strings; the rest go into the second.
-            humanReadableText = string.Format(
+            EncodedText = string.Format(
                 ResourceStrings2.GetString(1460742710),
                 ResourceStrings2.GetString(1460732683) + codeText.Substring(0, 3) + ResourceStrings2.GetString(1460785973),
                 codeText.Substring(3));
 
-            SetCaption(humanReadableText);
+            SetCaption(EncodedText);
         }
     }
 }

@@ -161,8 +161,8 @@ internal sealed class ItemCache {
 /// step uses (module − trailing space) instead, matching the width of the added bars.
 /// </summary>
 internal sealed class ShiftedBarLayout : DataMatrixBarcode {
-    protected override void BuildBars() {
-        base.BuildBars();
+    protected override void BuildModules() {
+        base.BuildModules();
         double offset = GetModuleSize() * 5d;
         if (GetTrailingSpace() != 0d) {
             offset = (GetModuleSize() - GetTrailingSpace()) * 5d;
@@ -210,11 +210,11 @@ internal sealed class PrefixedBarcode : AddOnCodeHelper {
         base.SetBarcodeData(value);
     }
 
-    protected override void BuildBars() {
+    protected override void CreateBarcode() {
         SetShowLabel(true);
         char startChar = 'Ó';
         base.SetBarcodeData(string.Concat(startChar.ToString(), rawData));
-        base.BuildBars();
+        base.CreateBarcode();
         if (GetUseChecksum()) {
             // The caption shows the raw data without the start character.
             SetCaption(rawData);
@@ -308,7 +308,10 @@ internal sealed class ModulusElevenBarcode : Code39Encoder {
         char checksum = ComputeChecksum();
         string encoded = string.Concat(data, checksum.ToString(), ResourceStrings2.GetString(1460773174));
         base.SetBarcodeData(encoded);
-        BuildBars();
+        // The base layout already drew the data without the checksum; start over.
+        SetLayout(new BarLayout());
+        SetXPosition(0);
+        InitTechFist();
     }
 
     /// <summary>
@@ -345,7 +348,7 @@ internal sealed class Code32Barcode : BarcodeBase {
 
     public Code32Barcode() {
         SetShowLabel(true);
-        SetCode128CharSet(Neodynamic.SDK.Printing.Code128.Auto);
+        SetCode128Options(Neodynamic.SDK.Printing.Code128.Auto);
     }
 
     public override string GetBarcodeData() {
@@ -378,8 +381,8 @@ internal sealed class Code32Barcode : BarcodeBase {
     /// The caption repeats every character after the first, inserting a space after positions 4, 7,
     /// 11, 15, 19, 21, 24 and 27, and ends with a check character.
     /// </summary>
-    protected override void BuildBars() {
-        base.BuildBars();
+    protected override void BuildSymbol() {
+        base.BuildSymbol();
         if (GetUseChecksum()) {
             int i, checksum;
             // Running check: add the character's alphabet index, subtract 36 if the total exceeds
@@ -466,7 +469,7 @@ internal sealed partial class ThirteenDigitBarcode : FourStateBarcodeBase {
         // fullData must be all digits for long.Parse. Data longer than 13 digits is not shortened
         // by PadLeft.
         long value = long.Parse(fullData);
-        widths = GetElementWidths(value);
+        widths = EncodeValue(value);
         // The element widths split into a left half and a right half, each joined with a fixed
         // piece, to drive the top row and the bottom row respectively.
         count = widths.Length / 2;
@@ -605,8 +608,8 @@ internal sealed partial class ThirteenDigitBarcode : FourStateBarcodeBase {
                 }
             }
             if (compositeMode == 2) {
-                compositeSymbol = new FallbackAddOnBarcode();
-                ((FallbackAddOnBarcode)compositeSymbol).EncodingVariant = GetEncodingVariant();
+                compositeSymbol = new MicroPdf417Encoder();
+                ((MicroPdf417Encoder)compositeSymbol).Mode = GetEncodingVariant();
                 compositeSymbol.SetBarcodeData(secondaryData);
                 compositeSymbol.SetModuleWidth(GetModuleWidth());
                 compositeSymbol.SetWideRatio(GetWideRatio());

@@ -36,7 +36,7 @@ internal sealed class SegmentedBarcode : BarcodeSymbology2
         string strHRT = parsedData.Substring(20);
 
         string barcodeData =
-            CheckDigits.Encode(strGS1, strHRT);
+            CheckDigits.EncodeBarcode(strGS1, strHRT);
 
         // A null result adds no pattern codes, but the caption is still built below.
         if (barcodeData != null)

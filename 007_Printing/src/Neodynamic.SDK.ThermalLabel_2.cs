@@ -10,7 +10,7 @@ internal sealed class MicroPdf417Encoder : BarcodeEncoderBase
     /// Returns false on null or empty data and leaves the codewords untouched. Throws when the data
     /// does not fit the chosen or largest version.
     /// </summary>
-    protected override bool Encode()
+    protected override bool BuildCodewords()
     {
         if (GetBarcodeData() != null && GetBarcodeData().Length > 0)
         {

@@ -10,7 +10,7 @@ sealed class Pdf417Encoder2 : Pdf417Barcode {
 		if (dataColumns < 1) {
 			throw new System.ArgumentException();
 		}
-		result = Pdf417Encoder.Encode(AddOnCodeHelper.PrepareText(GetCodeText()), 3, (short)dataColumns);
+		result = Pdf417Encoder.Encode(AddOnCodeHelper.ConvertAiToData(GetBarcodeData()), 3, (short)dataColumns);
 		int j;
 		// Counts the codewords before error correction. This first codeword gives its own count,
 		// pad included.
@@ -38,13 +38,13 @@ sealed class Pdf417Encoder2 : Pdf417Barcode {
 				break;
 			}
 		}
-		SetErrorCorrectionLevel((Neodynamic.SDK.Printing.Pdf417ErrorCorrection)level);
-		DataColumns = dataColumns;
-		RowCount = result.Rows;
-		GetProperties().Add(ResourceStrings2.GetString(1460770883), DataColumns);
-		GetProperties().Add(ResourceStrings2.GetString(1460770911), RowCount);
+		SetErrorCorrection((Neodynamic.SDK.Printing.Pdf417ErrorCorrection)level);
+		base.Columns = dataColumns;
+		Rows = result.Rows;
+		GetAttributes().Add(ResourceStrings2.GetString(1460770883), base.Columns);
+		GetAttributes().Add(ResourceStrings2.GetString(1460770911), Rows);
 		// The symbol can hold at most 928 codewords, so a larger grid fails before padding.
-		if (RowCount * DataColumns > 928) {
+		if (Rows * base.Columns > 928) {
 			return false;
 		}
 		padCount = totalCodewords - usedCount;

@@ -218,14 +218,14 @@ internal sealed class Pdf417Symbol : BarcodeEncoderBase
         return (array2);
     }
 
-    protected override bool __n8982d27186d0b8751b9cefc1()
+    protected override bool BuildCodewords()
     {
         if (GetBarcodeData() != null && GetBarcodeData().Length > 0)
         {
-            bnr = new ArrayList();
-            string text = Pdf417Encoder.Encode(AddOnCodeHelper.ckk(GetBarcodeData()), 1, SecurityLevel).chq;
-            (bnr).AddRange(BitsToCodewords(text));
-            int count = bnr.Count;
+            Codewords = new ArrayList();
+            string text = Pdf417Encoder.Encode(AddOnCodeHelper.ConvertAiToData(GetBarcodeData()), 1, SecurityLevel).Data;
+            (Codewords).AddRange(BitsToCodewords(text));
+            int count = Codewords.Count;
             int num = -1;
             for (int i = 0; i < 17; i++)
             {
@@ -243,14 +243,14 @@ internal sealed class Pdf417Symbol : BarcodeEncoderBase
                 throw new Exception();
             }
 
-            bnl = SymbolSizes[num][0];
-            bnk = SymbolSizes[num][1];
-            GetAttributes().Add(ResourceStrings2.GetString(1460770883), bnl);
-            GetAttributes().Add(ResourceStrings2.GetString(1460770911), bnk);
+            Columns = SymbolSizes[num][0];
+            Rows = SymbolSizes[num][1];
+            GetAttributes().Add(ResourceStrings2.GetString(1460770883), Columns);
+            GetAttributes().Add(ResourceStrings2.GetString(1460770911), Rows);
             int ecLevel = SymbolSizes[num][3];
             // Error correction is computed from the data codewords only, before it is appended.
-            int[] array = (int[])bnr.ToArray(typeof(int));
-            (bnr).AddRange(bqh(array, ErrorCorrectionCoefficients, ecLevel, SymbolSizes[num][5]));
+            int[] array = (int[])Codewords.ToArray(typeof(int));
+            (Codewords).AddRange(ComputeErrorCorrection(array, ErrorCorrectionCoefficients, ecLevel, SymbolSizes[num][5]));
             sizeIndex = num;
             return true;
         }
@@ -258,12 +258,12 @@ internal sealed class Pdf417Symbol : BarcodeEncoderBase
         return (false);
     }
 
-    protected override void __n0f965a2f0321ccda7d81bf36()
+    protected override void LayoutRows()
     {
-        bno = 0.0;
+        RowOffset = 0.0;
         // Row height is tied to module width times wide ratio, and it is set before encoding.
         SetBarHeight(GetModuleWidth() * GetWideRatio());
-        if (!__n8982d27186d0b8751b9cefc1())
+        if (!BuildCodewords())
         {
             return;
         }
@@ -276,34 +276,34 @@ internal sealed class Pdf417Symbol : BarcodeEncoderBase
         int num9 = 0;
         int num11;
         int num10 = 0;
-        for (num11 = 1; num11 <= bnk; num11++)
+        for (num11 = 1; num11 <= Rows; num11++)
         {
             SetXPosition(0.0);
-            num10 = cme[num5];
+            num10 = SideRowAddresses[num5];
             // For one of the three column counts, the start row indicator is replaced by a middle
             // one inserted after the first data column.
-            if (bnl != 3)
+            if (Columns != 3)
             {
-                AddPatternWithHeight(num10.ToString(), ResourceStrings2.GetString(1460770860), GetBarHeight(), bno);
+                AddPatternWithHeight(num10.ToString(), ResourceStrings2.GetString(1460770860), GetBarHeight(), RowOffset);
             }
 
-            for (num3 = 0; num3 < bnl; num3++)
+            for (num3 = 0; num3 < Columns; num3++)
             {
-                AddPatternWithHeight(Pdf417Barcode.bnj[num8][(int)bnr[num9]].ToString(), ResourceStrings2.GetString(1460770865), GetBarHeight(), bno);
+                AddPatternWithHeight(Pdf417Barcode.ClusterTables[num8][(int)Codewords[num9]].ToString(), ResourceStrings2.GetString(1460770865), GetBarHeight(), RowOffset);
                 num9++;
                 // The middle row indicator goes after column 1 in three-column symbols and after
                 // column 2 in four-column symbols.
-                if ((bnl == 3 && num3 == 0) || (bnl == 4 && num3 == 1))
+                if ((Columns == 3 && num3 == 0) || (Columns == 4 && num3 == 1))
                 {
-                    AddPatternWithHeight(cmf[num6].ToString(), ResourceStrings2.GetString(1460770860), GetBarHeight(), bno);
+                    AddPatternWithHeight(CenterRowAddresses[num6].ToString(), ResourceStrings2.GetString(1460770860), GetBarHeight(), RowOffset);
                 }
             }
 
-            num10 = cme[num7];
-            AddPatternWithHeight(num10.ToString(), ResourceStrings2.GetString(1460770860), GetBarHeight(), bno);
-            AddPatternWithHeight(ResourceStrings2.GetString(1460770816), ResourceStrings2.GetString(1460770824), GetBarHeight(), bno);
+            num10 = SideRowAddresses[num7];
+            AddPatternWithHeight(num10.ToString(), ResourceStrings2.GetString(1460770860), GetBarHeight(), RowOffset);
+            AddPatternWithHeight(ResourceStrings2.GetString(1460770816), ResourceStrings2.GetString(1460770824), GetBarHeight(), RowOffset);
             // Moves the y position down one row height for the next row.
-            bno += GetBarHeight();
+            RowOffset += GetBarHeight();
             num5++;
             num6++;
             num7++;

@@ -24,7 +24,7 @@ internal sealed class PostalCodeBarcode : Interleaved2Of5Barcode2
         throw new BarcodeException(11000); //Invalid Data (formatting error, invalid characters, etc).
     }
 
-    protected override void Encode()
+    protected override void BuildBars()
     {
         int cd = default(int);
         // Separators are removed before the check digit is computed and before the digits are

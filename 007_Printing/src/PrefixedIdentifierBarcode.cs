@@ -12,12 +12,12 @@ internal sealed class PrefixedIdentifierBarcode : AddOnCodeHelper
     #region Symbology class implementation
 
     //Override the method to check the source string
-    public override bool IsValid(string valStr_smpar)
+    public override bool Validate(string valStr_smpar)
     {
         return Regex.IsMatch(valStr_smpar, validPattern);
     }
 
-    protected override void Encode()
+    protected override void CreateBarcode()
     {
         string s;
 
@@ -93,7 +93,7 @@ internal sealed class PrefixedIdentifierBarcode : AddOnCodeHelper
             base.SetBarcodeData(GetBarcodeData());
         }
 
-        base.Encode();
+        base.CreateBarcode();
 
         if (GetUseChecksum())
         {
@@ -108,20 +108,20 @@ internal sealed class PrefixedIdentifierBarcode : AddOnCodeHelper
                 s.StartsWith(ResourceStrings2.GetString(1460743095)))
             {
                 if (s.Length == 22)
-                    displayText = string.Format(ResourceStrings2.GetString(1460743044), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20));
+                    EncodedText = string.Format(ResourceStrings2.GetString(1460743044), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20));
                 else
-                    displayText = string.Format(ResourceStrings2.GetString(1460743014), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20, 4), s.Substring(24));
+                    EncodedText = string.Format(ResourceStrings2.GetString(1460743014), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20, 4), s.Substring(24));
             }
             else if (s.Length == 30)
             {
                 if (s.Substring(8, 2) == ResourceStrings2.GetString(1460743115))
                 {
-                    displayText = string.Format(ResourceStrings2.GetString(1460742980), s.Substring(0, 3), s.Substring(3, 5), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20, 4), s.Substring(24, 4), s.Substring(28));
+                    EncodedText = string.Format(ResourceStrings2.GetString(1460742980), s.Substring(0, 3), s.Substring(3, 5), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20, 4), s.Substring(24, 4), s.Substring(28));
                 }
                 else
                 {
                     s = s.Substring(8);
-                    displayText = string.Format(ResourceStrings2.GetString(1460743044), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20));
+                    EncodedText = string.Format(ResourceStrings2.GetString(1460743044), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20));
                 }
             }
             else
@@ -134,12 +134,12 @@ internal sealed class PrefixedIdentifierBarcode : AddOnCodeHelper
                     s = s.Substring(8);
 
                 if (s.Length == 22)
-                    displayText = string.Format(ResourceStrings2.GetString(1460743044), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20));
+                    EncodedText = string.Format(ResourceStrings2.GetString(1460743044), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20));
                 else
-                    displayText = string.Format(ResourceStrings2.GetString(1460743014), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20, 4), s.Substring(24));
+                    EncodedText = string.Format(ResourceStrings2.GetString(1460743014), s.Substring(0, 4), s.Substring(4, 4), s.Substring(8, 4), s.Substring(12, 4), s.Substring(16, 4), s.Substring(20, 4), s.Substring(24));
             }
 
-            SetCaption(displayText);
+            SetCaption(EncodedText);
         }
 
     }

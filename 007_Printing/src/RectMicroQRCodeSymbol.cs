@@ -208,18 +208,18 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 						if(y > 0 && x < Version - 1) b = Bits[(y - 1) * Version + x + 1]; else b = 0;
 
 						if(!IsSpecialMarker(t) && !IsSpecialMarker(r))
-                            layout.aht().Add(new BoundingBox(xx + Margin * x, yy + Margin * y - GetTrailingSpace(), Margin + GetTrailingSpace(), Margin + GetTrailingSpace()));
+                            layout.GetBars().Add(new BoundingBox(xx + Margin * x, yy + Margin * y - GetTrailingSpace(), Margin + GetTrailingSpace(), Margin + GetTrailingSpace()));
 						else if(!IsSpecialMarker(t) && IsSpecialMarker(r))
-                            layout.aht().Add(new BoundingBox(xx + Margin * x, yy + Margin * y - GetTrailingSpace(), Margin, Margin + GetTrailingSpace()));
+                            layout.GetBars().Add(new BoundingBox(xx + Margin * x, yy + Margin * y - GetTrailingSpace(), Margin, Margin + GetTrailingSpace()));
 						else if(IsSpecialMarker(t) && !IsSpecialMarker(r))
-                            layout.aht().Add(new BoundingBox(xx + Margin * x, yy + Margin * y, Margin + GetTrailingSpace(), Margin));
+                            layout.GetBars().Add(new BoundingBox(xx + Margin * x, yy + Margin * y, Margin + GetTrailingSpace(), Margin));
 						else if(!IsSpecialMarker(b))
 						{
-                            layout.aht().Add(new BoundingBox(xx + Margin * x, yy + Margin * y, Margin + GetTrailingSpace(), Margin));
-                            layout.aht().Add(new BoundingBox(xx + Margin * x + Margin + GetTrailingSpace(), yy + Margin * y - GetTrailingSpace(), Math.Abs(GetTrailingSpace()), Margin + GetTrailingSpace()));
+                            layout.GetBars().Add(new BoundingBox(xx + Margin * x, yy + Margin * y, Margin + GetTrailingSpace(), Margin));
+                            layout.GetBars().Add(new BoundingBox(xx + Margin * x + Margin + GetTrailingSpace(), yy + Margin * y - GetTrailingSpace(), Math.Abs(GetTrailingSpace()), Margin + GetTrailingSpace()));
 						}
 						else
-                            layout.aht().Add(new BoundingBox(xx + Margin * x, yy + Margin * y, Margin, Margin));
+                            layout.GetBars().Add(new BoundingBox(xx + Margin * x, yy + Margin * y, Margin, Margin));
 					}
 				}
 

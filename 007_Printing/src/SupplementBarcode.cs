@@ -74,17 +74,17 @@ internal sealed class SupplementBarcode : UpcEanRenderer
             {
                 // The adjustment goes the opposite way for even and odd parity, and it applies
                 // only when extended guard bars are on.
-                if (IsGuardStartDigit(data[0]) && this.GetExtendGuardBars())
+                if (IsGuardStartDigit(data[0]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight + bitWidth);
-                else if (IsGuardEndDigit(data[0]) && this.GetExtendGuardBars())
+                else if (IsGuardEndDigit(data[0]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight - bitWidth);
                 subCode = (string)evenDigitCodes[data[0]];
             }
             else
             {
-                if (IsGuardStartDigit(data[0]) && this.GetExtendGuardBars())
+                if (IsGuardStartDigit(data[0]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight - bitWidth);
-                else if (IsGuardEndDigit(data[0]) && this.GetExtendGuardBars())
+                else if (IsGuardEndDigit(data[0]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight + bitWidth);
                 subCode = (string)oddDigitCodes[data[0]];
             }
@@ -102,17 +102,17 @@ internal sealed class SupplementBarcode : UpcEanRenderer
 
             if (parityCode[1] == 'E')
             {
-                if (IsGuardStartDigit(data[1]) && this.GetExtendGuardBars())
+                if (IsGuardStartDigit(data[1]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight + bitWidth);
-                else if (IsGuardEndDigit(data[1]) && this.GetExtendGuardBars())
+                else if (IsGuardEndDigit(data[1]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight - bitWidth);
                 subCode = (string)evenDigitCodes[data[1]];
             }
             else
             {
-                if (IsGuardStartDigit(data[1]) && this.GetExtendGuardBars())
+                if (IsGuardStartDigit(data[1]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight - bitWidth);
-                else if (IsGuardEndDigit(data[1]) && this.GetExtendGuardBars())
+                else if (IsGuardEndDigit(data[1]) && this.GetGuardDigitAdjust())
                     this.SetTrailingSpace(actualBarHeight + bitWidth);
                 subCode = (string)oddDigitCodes[data[1]];
             }
@@ -149,17 +149,17 @@ internal sealed class SupplementBarcode : UpcEanRenderer
             {
                 if (parityCode[index] == 'E')
                 {
-                    if (IsGuardStartDigit(data[index]) && this.GetExtendGuardBars())
+                    if (IsGuardStartDigit(data[index]) && this.GetGuardDigitAdjust())
                         this.SetTrailingSpace(actualBarHeight + bitWidth);
-                    else if (IsGuardEndDigit(data[index]) && this.GetExtendGuardBars())
+                    else if (IsGuardEndDigit(data[index]) && this.GetGuardDigitAdjust())
                         this.SetTrailingSpace(actualBarHeight - bitWidth);
                     subCode = (string)evenDigitCodes[data[index]];
                 }
                 else
                 {
-                    if (IsGuardStartDigit(data[index]) && this.GetExtendGuardBars())
+                    if (IsGuardStartDigit(data[index]) && this.GetGuardDigitAdjust())
                         this.SetTrailingSpace(actualBarHeight - bitWidth);
-                    else if (IsGuardEndDigit(data[index]) && this.GetExtendGuardBars())
+                    else if (IsGuardEndDigit(data[index]) && this.GetGuardDigitAdjust())
                         this.SetTrailingSpace(actualBarHeight + bitWidth);
                     subCode = (string)oddDigitCodes[data[index]];
                 }

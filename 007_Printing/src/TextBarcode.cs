@@ -19,12 +19,12 @@ internal sealed class TextBarcode : BarcodeBase
         this.showValue = showValue;
     }
 
-    public override string GetText()
+    public override string GetBarcodeData()
     {
-        return base.GetText();
+        return base.GetBarcodeData();
     }
 
-    public override void SetText(string valueToEncode)
+    public override void SetBarcodeData(string valueToEncode)
     {
         // The check character is inserted before validation, so the four patterns must accept the
         // data with it in place. If none matches, error 11000 is thrown.
@@ -34,13 +34,13 @@ internal sealed class TextBarcode : BarcodeBase
            BarcodeSymbology2.IsMatchPattern(cleanData, ResourceStrings2.GetString(1460785745)) ||
            BarcodeSymbology2.IsMatchPattern(cleanData, ResourceStrings2.GetString(1460785653)))
         {
-            base.SetText(cleanData);
+            base.SetBarcodeData(cleanData);
             return;
         }
         throw new BarcodeException(11000);
     }
 
-    protected override void Encode()
+    protected override void BuildSymbol()
     {
         this.SetShowLabel(true);
 
@@ -50,21 +50,21 @@ internal sealed class TextBarcode : BarcodeBase
         sbe.Append(cleanData); //append Data
         sbe.Append(Code39Utilities.ComputeCheckChar(sbe.ToString()));
 
-        base.SetText(sbe.ToString());
+        base.SetBarcodeData(sbe.ToString());
         // Encoding happens before the delimiters are added at 469, so the delimiters only affect
         // the text and caption.
-        base.Encode();
+        base.BuildSymbol();
 
         if (GetUseChecksum())
         {
-            base.SetText(ResourceStrings2.GetString(1460777883) + base.GetText() + ResourceStrings2.GetString(1460777883));
+            base.SetBarcodeData(ResourceStrings2.GetString(1460777883) + base.GetBarcodeData() + ResourceStrings2.GetString(1460777883));
             if (showValue)
             {
-                SetCaption(Code39Utilities.ToDisplayText(base.GetText()));
+                SetCaption(Code39Utilities.ToDisplayText(base.GetBarcodeData()));
             }
             else
             {
-                SetCaption(base.GetText());
+                SetCaption(base.GetBarcodeData());
             }
         }
 

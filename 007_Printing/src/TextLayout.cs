@@ -25,6 +25,8 @@ internal sealed class TextLayout : IDisposable
     private bool disposed = false;
     private int estimatedLength = -1;
 
+    public TextLayout() : this(new List<TextLine>()) { }
+
     public TextLayout(List<TextLine> runs)
     {
         this.runs = runs;

@@ -45,6 +45,11 @@ internal sealed class TextLine
 		SetSpacing(spacing);
 	}
 
+	public TextLine() : this(string.Empty) { }
+
+	/// <summary>A plain run: no styles, default font, size and colour.</summary>
+	public TextLine(string text) : this(text, false, false, false, false) { }
+
 	public TextLine(bool isLineBreak)
 	{
 		SetIsLineBreak(isLineBreak);

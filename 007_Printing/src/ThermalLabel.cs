@@ -10,16 +10,16 @@ internal sealed class Itf14Barcode : Interleaved2Of5Barcode2
     private ItfHmark stopMark;
 
     protected override void
-    GenerateBars()
+    BuildBars()
     {
         string s = null;
         char c = '\0';
         int i = 0;
         try
         {
-            i = CalculateCheckDigit();
+            i = ComputeCheckDigit();
             c = char.Parse(i.ToString(CultureInfo.InvariantCulture));
-            s = base.GetText() + c.ToString();
+            s = base.GetBarcodeData() + c.ToString();
         }
         catch (Exception)
         {
@@ -28,8 +28,8 @@ internal sealed class Itf14Barcode : Interleaved2Of5Barcode2
         AddPattern(ResourceStrings2.GetString(1460780064), ResourceStrings2.GetString(1460780087));
         for (int i2 = 0; i2 < s.Length; i2 += 2)
         {
-            string text = (string)PatternTable[s[i2]];
-            string text2 = (string)PatternTable[s[i2 + 1]];
+            string text = (string)patternTable[s[i2]];
+            string text2 = (string)patternTable[s[i2 + 1]];
             for (int j = 0; j < 5; j++)
             {
                 char c2 = text[j];
@@ -47,18 +47,18 @@ internal sealed class Itf14Barcode : Interleaved2Of5Barcode2
 
     public
     override string
-    GetText()
+    GetBarcodeData()
     {
-        return base.GetText();
+        return base.GetBarcodeData();
     }
 
     public
     override void
-    SetText(string value)
+    SetBarcodeData(string value)
     {
         if (Regex.IsMatch(value, ResourceStrings2.GetString(1460786730)))
         {
-            base.SetText(value);
+            base.SetBarcodeData(value);
             return;
         }
         throw new BarcodeException(11000);
@@ -88,10 +88,10 @@ internal sealed class Itf14Barcode : Interleaved2Of5Barcode2
 internal sealed class DeutschePostLeitcodeBarcode : Interleaved2Of5Barcode2
 {
     protected override void
-    GenerateBars()
+    BuildBars()
     {
         int checkDigit = 0;
-        string s = GetText().Replace(ResourceStrings2.GetString(1460767108), string.Empty);
+        string s = GetBarcodeData().Replace(ResourceStrings2.GetString(1460767108), string.Empty);
         if (GetShowLabel())
         {
             try
@@ -107,8 +107,8 @@ internal sealed class DeutschePostLeitcodeBarcode : Interleaved2Of5Barcode2
         AddPattern(ResourceStrings2.GetString(1460780064), ResourceStrings2.GetString(1460780087));
         for (int i = 0; i < s.Length; i += 2)
         {
-            string codeset = (string)PatternTable[s[i]];
-            string codeset2 = (string)PatternTable[s[i + 1]];
+            string codeset = (string)patternTable[s[i]];
+            string codeset2 = (string)patternTable[s[i + 1]];
             for (int j = 0; j < 5; j++)
             {
                 char c = codeset[j];
@@ -126,18 +126,18 @@ internal sealed class DeutschePostLeitcodeBarcode : Interleaved2Of5Barcode2
 
     public
     override string
-    GetText()
+    GetBarcodeData()
     {
-        return base.GetText();
+        return base.GetBarcodeData();
     }
 
     public
     override void
-    SetText(string value)
+    SetBarcodeData(string value)
     {
         if (Regex.IsMatch(value, ResourceStrings2.GetString(1460786730)))
         {
-            base.SetText(value);
+            base.SetBarcodeData(value);
             return;
         }
         throw new BarcodeException(11000);

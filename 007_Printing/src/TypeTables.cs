@@ -1,3 +1,4 @@
+using Neodynamic.SDK.Printing;
 using System;
 using System.Linq;
 using System.Linq.Expressions;

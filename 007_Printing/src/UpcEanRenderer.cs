@@ -159,7 +159,7 @@ internal class UpcEanRenderer : BarcodeSymbology2
         SetXPosition(GetXPosition() + spacing);
 
         double pixelsPerInch = GetXPosition();
-        GetLayoutOrCreate().ahw(pixelsPerInch);
+        GetLayoutOrCreate().SetOriginX(pixelsPerInch);
 
         // The tall bar height is saved here and restored at the end, because the add-on bars are
         // shortened by the offset.
@@ -349,7 +349,7 @@ internal class UpcEanRenderer : BarcodeSymbology2
 
         // Reports the final x position to the layout, then restores the tall height saved before
         // drawing.
-        GetLayoutOrCreate().ahy(GetXPosition());
+        GetLayoutOrCreate().SetOriginY(GetXPosition());
         SetTallHeight(origLeft);
     }
     /// <summary>

@@ -125,7 +125,7 @@ internal sealed class ValidatedBarcode : Code39Encoder
 
     }
 
-    override protected void OnBuildBarcode()
+    override protected void InitTechFist()
     {
         //Start Character 
         AddPattern((string)EncodingTable['*'], Code39Encoder.SpacerPattern);

@@ -265,7 +265,7 @@ internal sealed partial class DirectPortChannel : CommunicatorBase
         {
             rawData = GetEncoding().GetBytes(data);
 
-            PortWriter.Write(writeEndHandle, GetPath(), GetMarker(), rawData);
+            PrinterWriter.WriteTransmitterPipe(writeEndHandle, GetPath(), GetMarker(), rawData);
         }
         catch (Exception ex)
         {

@@ -124,7 +124,7 @@ namespace Valtatia.ExLabel
                     btnConfigureConnection.Location = new System.Drawing.Point(btnConfigureConnection.Location.X, btnConfigureConnection.Location.Y - Y);
                     break;
 
-                case DatabaseConnectionType.CommaDelimited:
+                case DatabaseConnectionType.TextFile:
                     lblConnectionType.Text = "Text File";
                     lblServerLabel.Visible = false;
                     lblServer.Visible = false;
@@ -163,7 +163,7 @@ namespace Valtatia.ExLabel
 
                 // Only the file row and the checkbox below it are hidden. Both buttons move up by
                 // 30, from 159 to 129.
-                case DatabaseConnectionType.SQLDatabase:
+                case DatabaseConnectionType.MsSqlServer:
                     lblConnectionType.Text = "Microsoft SQL Server";
                     lblServer.Text = m_LabelContainer.LabelDatabase.SQLServer;
                     lblDatabase.Text = m_LabelContainer.LabelDatabase.SQLDatabase;
@@ -201,7 +201,7 @@ namespace Valtatia.ExLabel
                     // dialog with no filter.
                     switch ((DatabaseConnectionType)m_LabelContainer.LabelDatabase.ConnectionType)
                     {
-                        case DatabaseConnectionType.CommaDelimited:
+                        case DatabaseConnectionType.TextFile:
                             dlg.Filter = "Text File (Comma Delimited)|*.txt;*.csv";
                             break;
                         case DatabaseConnectionType.ExcelSheet:

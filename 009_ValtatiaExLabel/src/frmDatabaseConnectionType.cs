@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using Valtatia.Licensing.Collections;
 
 namespace Valtatia.ExLabel
 {
@@ -328,7 +329,7 @@ namespace Valtatia.ExLabel
                 // SelectedValue holds the boxed enum Value. The checkbox is shown only for
                 // MsSqlServer and Text. Any other value, or a null value with no selection, hides
                 // it.
-                if (Conversions.ToBoolean(Operators.OrObject(Operators.CompareObjectEqual(lbDatabaseType.SelectedValue, Valtatia.ExLabel.SDK.DatabaseConnectionType.MsSqlServer, false), Operators.CompareObjectEqual(lbDatabaseType.SelectedValue, Valtatia.ExLabel.SDK.DatabaseConnectionType.Text, false))))
+                if (Conversions.ToBoolean(Operators.OrObject(Operators.CompareObjectEqual(lbDatabaseType.SelectedValue, Valtatia.ExLabel.SDK.DatabaseConnectionType.MsSqlServer, false), Operators.CompareObjectEqual(lbDatabaseType.SelectedValue, Valtatia.ExLabel.SDK.DatabaseConnectionType.TextFile, false))))
                     chkFirstRowIsHeader.Visible = true;
                 else
                 {

@@ -272,7 +272,7 @@ namespace Valtatia.ExLabel
 				case DatabaseConnectionType.Database:
 					UltraExplorerBar1.Groups[0].Items["Filter"].Visible = false;
 					break;
-				case DatabaseConnectionType.CustomSQLStatement:
+				case DatabaseConnectionType.MsSqlServer:
 					// The SQL Statement item appears only for custom SQL connections. Filter stays
 					// hidden for every type.
 					UltraExplorerBar1.Groups[0].Items["SQL Statement"].Visible = true;
@@ -323,7 +323,7 @@ namespace Valtatia.ExLabel
 				}
 				else if (Operators.CompareString(key, "Records", false) == 0)
 				{
-					if (m_lcContainer.LabelDatabase.ConnectionType == DatabaseConnectionType.CustomSQLStatement && Operators.CompareString(m_lcContainer.LabelDatabase.SQLStatement.Trim(), "", false) == 0)
+					if (m_lcContainer.LabelDatabase.ConnectionType == DatabaseConnectionType.MsSqlServer && Operators.CompareString(m_lcContainer.LabelDatabase.SQLStatement.Trim(), "", false) == 0)
 					{
 						MessageBox.Show(this, "Please specify SQL Statement", "Error");
 						return;
@@ -384,7 +384,7 @@ namespace Valtatia.ExLabel
 					// Setting DialogResult on a modal form closes it.
 					DialogResult = DialogResult.OK;
 				}
-				else if (m_lcContainer.LabelDatabase.ConnectionType == DatabaseConnectionType.ExcelFile)
+				else if (m_lcContainer.LabelDatabase.ConnectionType == DatabaseConnectionType.ExcelSheet)
 				{
 					// Fields are replaced, not merged. For columns A and B the list becomes
 					// exactly A, B, and any earlier names are dropped.
@@ -409,7 +409,7 @@ namespace Valtatia.ExLabel
 					}
 					DialogResult = DialogResult.OK;
 				}
-				else if (m_lcContainer.LabelDatabase.ConnectionType == DatabaseConnectionType.CSVTextFile)
+				else if (m_lcContainer.LabelDatabase.ConnectionType == DatabaseConnectionType.TextFile)
 				{
 					m_lcContainer.LabelDatabase.Fields.Clear();
 					System.Collections.IEnumerator enumerator2 = null;
@@ -436,7 +436,7 @@ namespace Valtatia.ExLabel
 				{
 					// For any other connection type the dialog stays open and Fields are left
 					// unchanged.
-					if (m_lcContainer.LabelDatabase.ConnectionType != DatabaseConnectionType.CustomSQLStatement)
+					if (m_lcContainer.LabelDatabase.ConnectionType != DatabaseConnectionType.MsSqlServer)
 					{
 						return;
 					}

@@ -146,7 +146,7 @@ namespace Valtatia.ExLabel
                     {
                         Neodynamic.SDK.Printing.ImageItem theImageItem = (Neodynamic.SDK.Printing.ImageItem)m_iCurrentItem;
                         // The chosen file is stored as PNG whatever its original format.
-                        byte[] result = GeneralMethods.GetImageBinary(System.Drawing.Image.FromFile(frmImageDialog.FileName), ImageFormat.Png);
+                        byte[] result = GeneralMethods.GetImageBinary(System.Drawing.Image.FromFile(frmImageDialog.FileName), System.Drawing.Imaging.ImageFormat.Png);
                         // The Base64 source is cleared so that only the binary source remains set
                         // on the item.
                         theImageItem.SourceBase64 = "";

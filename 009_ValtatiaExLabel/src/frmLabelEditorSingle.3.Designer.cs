@@ -1,14 +1,9 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.FormattedLinkLabel;
-using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinListView;
-using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinTabbedMdi;
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using Microsoft.VisualBasic;

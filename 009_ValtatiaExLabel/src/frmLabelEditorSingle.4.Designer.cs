@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
-using Neodynamic.SDK.ThermalLabel;
 using Neodynamic.Windows.Forms.ThermalLabelEditor;
 
 namespace Valtatia.ExLabel

@@ -729,49 +729,49 @@ namespace Valtatia.ExLabel
         private void tsmiAlignLeftEdges_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.AlignSelectedItemsToLeftEdges);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.Left);
         }
 
         private void tsmiAlignRightEdges_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.AlignSelectedItemsToRightEdges);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.Right);
         }
 
         private void tsmiAlignTopEdges_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.AlignSelectedItemsToTopEdges);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.Top);
         }
 
         private void tsmiAlignBottomEdges_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.AlignSelectedItemsToBottomEdges);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.Bottom);
         }
 
         private void tsmiAlignCentersVertically_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.AlignSelectedItemsCentersVertically);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.CenterVertical);
         }
 
         private void tsmiAlignCentersHorizontally_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.AlignSelectedItemsCentersHorizontally);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.CenterHorizontal);
         }
 
         private void tsmiSpaceHorizontally_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.SpaceSelectedItemsHorizontally);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.DistributeHorizontal);
         }
 
         private void tsmiSpaceVertically_Click(object sender, EventArgs e)
         {
             if (this.m_LabelEditor is object)
-                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.SpaceSelectedItemsVertically);
+                this.m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.DistributeVertical);
         }
 
         private void tlsEditor_ClipboardStateChanged(object sender, EventArgs e)

@@ -18,7 +18,7 @@ namespace Valtatia.ExLabel
             mnuLabelSetup.Enabled = (m_lcLabelContainer.ThermalLabel != null) ? true : false;
             tbmMain.Tools["Label Setup"].SharedProps.Enabled = (m_lcLabelContainer.ThermalLabel != null) ? true : false;
             mnuEdit.Enabled = (m_lcLabelContainer.ThermalLabel != null) ? true : false;
-            mnuTools.Enabled = (m_lcLabelContainer.ThermalLabel != null) ? true : false;
+            ToolToolStripMenuItem.Enabled = (m_lcLabelContainer.ThermalLabel != null) ? true : false;
             tbmMain.Tools["Save"].SharedProps.Enabled = (m_lcLabelContainer.ThermalLabel != null && m_blnModified) ? true : false;
             mnuSave.Enabled = (m_lcLabelContainer.ThermalLabel != null && m_blnModified) ? true : false;
             mnuSaveAs.Enabled = (m_lcLabelContainer.ThermalLabel != null) ? true : false;
@@ -154,7 +154,7 @@ namespace Valtatia.ExLabel
             Item iNewItem = null;
             switch (etTool)
             {
-                case Neodynamic.Windows.ThermalLabelEditor.EditorTool.ArrowPointer:
+                case Neodynamic.Windows.ThermalLabelEditor.EditorTool.Pointer:
                     {
                         break;
                     }

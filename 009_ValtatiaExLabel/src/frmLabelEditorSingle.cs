@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 using Microsoft.VisualBasic;
 using Neodynamic.SDK.Printing;
-using Neodynamic.Windows.Forms.PrintingDialogs;
 using Neodynamic.Windows.Forms.ThermalLabelEditor;
 
 namespace Valtatia.ExLabel

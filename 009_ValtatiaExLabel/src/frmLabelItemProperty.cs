@@ -144,7 +144,7 @@ namespace Valtatia.ExLabel
                 UltraTreeNode node = new UltraTreeNode();
                 switch (item.Type)
                 {
-                    case DataSourceType.MergeField:
+                    case DataSourceType.DatabaseField:
                         node.LeftImages.Add("DataField");
                         node.Text = "Field: " + item.DataValue;
                         break;

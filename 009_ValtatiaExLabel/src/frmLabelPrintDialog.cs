@@ -95,7 +95,7 @@ namespace Valtatia.ExLabel
                 cboPrintMethod.DataSource = Enum.GetValues(typeof(MediaType));
                 cboPrintMethod.SelectedItem = m_lcLabelContainer.PrintMethod;
 
-                if (m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.QueryDatabaseField)
+                if (m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.Database)
                 {
                     txtNumCopies.Text = "Field Name: '" + m_lcLabelContainer.PrintQuantityOptions.FieldName + "'";
                 }
@@ -164,9 +164,9 @@ namespace Valtatia.ExLabel
 
                         lblDBProp.SQLStatement = strOldSQLStatement;
 
-                        if (lblDBProp.ConnectionType != DatabaseType.None)
+                        if (lblDBProp.ConnectionType != DatabaseConnectionType.None)
                         {
-                            if (dtbl.Rows.Count > 1 | (dtbl.Rows.Count > 0 & m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.QueryDatabaseField))
+                            if (dtbl.Rows.Count > 1 | (dtbl.Rows.Count > 0 & m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.Database))
                             {
                                 using (var frmSel = new frmRecordSelector(m_lcLabelContainer))
                                 {
@@ -282,7 +282,7 @@ namespace Valtatia.ExLabel
             {
                 if (frmOption.ShowDialog() == DialogResult.OK)
                 {
-                    if (m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.QueryDatabaseField)
+                    if (m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.Database)
                     {
                         txtNumCopies.Visible = true;
                         txtNumCopies.Text = "Field Name: '" + m_lcLabelContainer.PrintQuantityOptions.FieldName + "'";

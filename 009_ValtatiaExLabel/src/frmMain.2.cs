@@ -3,24 +3,15 @@ using System.Management;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Valtatia.Licensing;
-using Valtatia.SDK.Labels;
-using Valtatia.SDK.Labels.Extensions;
-using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinMdi;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinTree;
-using Infragistics.Win.UltraWinTree.Internal;
 using Infragistics.Win.UltraWinToolbars;
 using Microsoft.VisualBasic;
-using Neodynamic.SDK.ThermalLabel;
 using Neodynamic.Windows.ThermalLabelEditor;
 using Valtatia.Logging;
-using static Valtatia.ExLabel.ActiveLabelAPI;
-using static Valtatia.ExLabel.ConstantsMdn;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Valtatia.ExLabel
@@ -32,106 +23,6 @@ namespace Valtatia.ExLabel
         /// these fields directly skips the detach and attach, so the old item keeps its handlers
         /// and the new one gets none.
         /// </summary>
-        private ToolStripMenuItem _mnuRedo;
-
-        private ToolStripSeparator _toolStripMenuItem5;
-
-        private ToolStripMenuItem _mnuCut;
-
-        private ToolStripMenuItem _mnuCopy;
-
-        private ToolStripMenuItem _mnuPaste;
-
-        private ToolStripSeparator _toolStripMenuItem6;
-
-        private ToolStripMenuItem _mnuSelectAll;
-
-        private ToolStripMenuItem _mnuDeleteAll;
-
-        private System.Windows.Forms.ToolStripMenuItem _s;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuAlign;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuAlignLeftEdges;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuAlignRightEdges;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuAlignTopEdges;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuAlignBottomEdges;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuArrange;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuBringForward;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuSendBackward;
-
-        private System.Windows.Forms.ToolStripSeparator _ToolStripSeparator5;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuBringToFront;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuSendToBack;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuCenterInLabel;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuCenterHorizontally;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuCenterVertically;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuSpacing;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuSpaceHorizontally;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuSpaceVertically;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuMakeSameSize;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuMakeSameSizeW;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuMakeSameSizeH;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuMakeSameSizeBoth;
-
-        private System.Windows.Forms.ToolStripSeparator _ToolStripSeparator6;
-
-        private ToolStripMenuItem _mnuLockSelectedItems;
-
-        private ToolStripMenuItem _mnuUnlockSelectedItems;
-
-        private ToolStripMenuItem _OptionsToolStripMenuItem;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuPrintServiceSetup;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuHelp;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuAboutExLabel;
-
-        private UltraToolbarsDockArea __frmLabelEditor_Toolbars_Dock_Area_Left;
-
-        private UltraToolbarsManager _tbmMain;
-
-        private UltraToolbarsDockArea __frmLabelEditor_Toolbars_Dock_Area_Right;
-
-        private UltraToolbarsDockArea __frmLabelEditor_Toolbars_Dock_Area_Bottom;
-
-        private UltraToolbarsDockArea __frmLabelEditor_Toolbars_Dock_Area_Top;
-
-        private ToolStripMenuItem _mnuPrintPreview;
-
-        private ToolStripMenuItem _ToolToolStripMenuItem;
-
-        private ToolStripMenuItem _mnuUserPreferences;
-
-        private ToolStripMenuItem _OpenExLabelToolStripMenuItem;
-
-        private System.Windows.Forms.ToolStripSeparator _ToolStripSeparator1;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuExport;
-
-        private System.Windows.Forms.ToolStripMenuItem _mnuExportToPDF;
-
-        private System.Windows.Forms.ToolStripSeparator _ToolStripSeparator2;
-
         private System.Windows.Forms.ToolStripMenuItem mnuRedo
         {
             get { return _mnuRedo; }

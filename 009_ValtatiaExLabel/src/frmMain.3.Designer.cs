@@ -179,13 +179,13 @@ private void mnuQRCode_Click(object sender, EventArgs e)
         private void mnuAlignCentrersHorizontally_Click(object sender, EventArgs e)
         {
             if (m_LabelEditor != null)
-                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.CenterHorizontally);
+                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.CenterHorizontal);
         }
 
         private void mnuAlignCentrersVertically_Click(object sender, EventArgs e)
         {
             if (m_LabelEditor != null)
-                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.CenterVertically);
+                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.CenterVertical);
         }
 
         private void mnuCenterHorizontally_Click(object sender, EventArgs e)
@@ -295,13 +295,13 @@ private void mnuQRCode_Click(object sender, EventArgs e)
         private void tsmiSpaceHorizontally_Click(object sender, EventArgs e)
         {
             if (m_LabelEditor != null)
-                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.SpaceHorizontally);
+                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.DistributeHorizontal);
         }
 
         private void tsmiSpaceVertically_Click(object sender, EventArgs e)
         {
             if (m_LabelEditor != null)
-                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.SpaceVertically);
+                m_LabelEditor.LayoutSelectedItems(Neodynamic.Windows.ThermalLabelEditor.LayoutAlignment.DistributeVertical);
         }
 
         private void tlsEditor_ClipboardStateChanged(object sender, System.EventArgs e)

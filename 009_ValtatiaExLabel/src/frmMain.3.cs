@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 using Neodynamic.SDK.Printing;
@@ -523,7 +522,7 @@ namespace Valtatia.ExLabel
                     // The tab caption is refreshed whenever Save returns true, but the
                     // recent-files list and status bar change only when blnSaved says the file was
                     // written.
-                    if (l.Save(ref blnSaved, l.Text, slient: false))
+                    if (l.Save(ref blnSaved, l.Text, blnIsSaveAs: false))
                     {
                         string strFilePath = l.MyLabelContainer.LabelFilePath;
                         tab.Text = System.IO.Path.GetFileName(strFilePath);
@@ -599,7 +598,7 @@ namespace Valtatia.ExLabel
                     m_lcLabelContainer.ThermalLabel = tl;
 
                     // custom printing
-                    using (var frm = new frmLabelPrintDialog(m_lcLabelContainer, blnIsPrintingPreview: true))
+                    using (var frm = new frmLabelPrintDialog(m_lcLabelContainer, blnRequireSelectData: true))
                     {
                         frm.ShowDialog(this);
                     }

@@ -1,13 +1,8 @@
 using Microsoft.VisualBasic.CompilerServices;
-using fastJSON;
 using Valtatia.Logging;
-using Valtatia.Logging.DataAccess;
-using Valtatia.Configuration;
 using Infragistics.Win;
-using Infragistics.Win.Collections;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinToolbars;
 using System;
@@ -26,7 +21,6 @@ using Microsoft.VisualBasic;
 using Valtatia.ExLabel.SDK;
 namespace Valtatia.ExLabel
 {
-    [DesignerGenerated()]
     public partial class frmMain : Form
     {
         private void SetTextAlignment(ref object objItemTextAlignment, TextAlignment objTextAlignment)
@@ -248,7 +242,7 @@ namespace Valtatia.ExLabel
             mnuLabelSetup.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             tbmMain.Tools["Label Setup"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             mnuEdit.Enabled = m_lcLabelContainer.ThermalLabel is not null;
-            mnuDatabase.Enabled = m_lcLabelContainer.ThermalLabel is not null;
+            ToolToolStripMenuItem.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             tbmMain.Tools["Save"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null & m_blnModified;
             mnuSave.Enabled = m_lcLabelContainer.ThermalLabel is not null & m_blnModified;
             mnuSaveAs.Enabled = m_lcLabelContainer.ThermalLabel is not null;
@@ -406,7 +400,7 @@ namespace Valtatia.ExLabel
                         var barcodeItem = (BarcodeItem)iItem;
                         barcodeItem.Symbology = bsSymbology;
                         barcodeItem.AddChecksum = false;
-                        barcodeItem.Code = BarcodeItemUtils.GenerateSampleCode(bsSymbology);
+                        barcodeItem.Code = Neodynamic.SDK.Printing.BarcodeItemUtils.GenerateSampleCode(bsSymbology);
                         barcodeItem.Font.Name = "Arial";
                         barcodeItem.Font.Size = 7.0d;
                         barcodeItem.BarcodeAlignment = BarcodeAlignment.MiddleCenter;

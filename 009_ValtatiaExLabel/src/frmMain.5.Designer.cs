@@ -6,71 +6,8 @@ using System.Windows.Forms;
 
 namespace Valtatia.ExLabel
 {
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class frmMain : System.Windows.Forms.Form
     {
-        private const string NAME_TEXT = "Text";
-        private const string NAME_PICTURE = "Picture";
-        private const string NAME_BARCODE = "Barcode";
-        private const string NAME_RFID = "RFID";
-
-        private Valtatia.ExLabel.SDK.LabelContainer m_lcLabelContainer;
-        private bool m_blnModified;
-        private bool m_blnIsLoading;
-        private bool m_blnIsMDIParentClosing;
-        private System.Collections.Generic.List<Infragistics.Win.UltraWinTabbedMdi.MdiTab> m_lstClosingTabs;
-        private object m_strOpenFilter;
-        private object m_strSaveFilter;
-        private bool m_blnIsGettingFontDetail;
-        private frmSplashScreen m_frmSplashScreen;
-
-        internal virtual System.Windows.Forms.ToolStripStatusLabel tslMessage { get; set; }
-
-        internal virtual Infragistics.Win.UltraWinTabbedMdi.UltraTabbedMdiManager tabMdiManager { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuNew { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuOpen { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuSave { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuPrint { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuLabelSetup { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuDatabaseSetup { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuRecentFiles { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuUndo { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuRedo { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuCut { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuCopy { get; set; }
-
-        private System.Windows.Forms.ToolStripMenuItem mnuPaste { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuBringForward { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuSendToBack { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuPrintPreview { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuGroupSelectedItems { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuUngroupSelectedItem { get; set; }
-
-        internal virtual System.Windows.Forms.ToolStripMenuItem mnuSaveAll { get; set; }
-
-        private frmLabelEditor m_frmLabel { get; set; }
-
-        private Neodynamic.Windows.Forms.ThermalLabelEditor.ThermalLabelEditor m_LabelEditor { get; set; }
-
-        private Valtatia.Licensing.Licensing m_lLicensing { get; set; }
-
-        private MruList m_MruList { get; set; }
 
         private void UltraToolbarsManager1_ToolClick(object sender,
             Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)

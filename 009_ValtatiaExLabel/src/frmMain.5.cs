@@ -377,7 +377,7 @@ namespace Valtatia.ExLabel
 
                         // A red link on the status label marks a licence state the user has to act
                         // on.
-                        tslLicenseState.LinkColor = Color.Red;
+                        tslLicenseState.LinkColor = System.Drawing.Color.Red;
                         tslLicenseState.IsLink = true;
                     }
                     else
@@ -396,7 +396,7 @@ namespace Valtatia.ExLabel
                         MessageBox.Show(this, stateMessage, "Error");
                     }
 
-                    tslLicenseState.LinkColor = Color.Red;
+                    tslLicenseState.LinkColor = System.Drawing.Color.Red;
                     tslLicenseState.IsLink = true;
                 }
 

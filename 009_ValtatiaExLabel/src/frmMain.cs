@@ -3,40 +3,30 @@ using System;
 using System.Windows.Forms;
 using System.Security.Principal;
 using Valtatia.ExLabel.SDK;
-using Valtatia.ExLabel.SDK.Database;
 using Neodynamic.Windows.Forms.ThermalLabelEditor;
 using Infragistics.Win.UltraWinToolbars;
 using Valtatia.Licensing;
 using System.Collections.Generic;
-using Neodynamic.Windows.Forms.ThermalLabelEditor.EditingTools;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabbedMdi;
-using Valtatia.ExLabel.Utils;
 using System.ComponentModel;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Security.Cryptography;
 using System.Data.SqlClient;
 using Microsoft.VisualBasic;
-using Valtatia.ExLabel.Properties;
 using Infragistics.Win.UltraWinExplorerBar;
 using System.Security.Cryptography.X509Certificates;
 using ButtonTool = Infragistics.Win.UltraWinToolbars.ButtonTool;
 using LicensingException = Valtatia.Licensing.LicensingException;
 using LicenseValidationInfo = Valtatia.Licensing.LicenseValidationInfo;
 using Valtatia.Licensing.Collections;
-using Valtatia.ExLabel.ManageLicense;
-using Infragistics.Shared;
-using Valtatia.Logging.Client.Log;
-using Valtatia.ExLabel.NewUserPopup;
 using System.Data.OleDb;
 using System.Diagnostics.Eventing.Reader;
 using Infragistics.Win.UltraWinTree;
 using System.Runtime.InteropServices;
-using Valtatia.ExLabel.CustomControls;
 
 namespace Valtatia.ExLabel
 {
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class frmMain : System.Windows.Forms.Form
     {
         /// <summary>

@@ -147,7 +147,7 @@ namespace Valtatia.ExLabel
 					var itemDs = LabelContainer.GetLabelItemDataSource(liItem.Tag);
 					foreach (var ds in itemDs.DataSources)
 					{
-						if (ds.Type == DataSourceType.Field)
+						if (ds.Type == DataSourceType.DatabaseField)
 						{
 							if (!this.m_lstDataFieldsInUsed.Contains(ds.DataValue))
 								this.m_lstDataFieldsInUsed.Add(ds.DataValue);
@@ -156,7 +156,7 @@ namespace Valtatia.ExLabel
 				}
 
 				//If the quantity comes from field
-				if (this.m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.FromField)
+				if (this.m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.Database)
 				{
 					//Add the number of copies column
 					var colQty = new DataColumn("1111NumOfCopies1111", System.Type.GetType("System.Int32"));
@@ -274,7 +274,7 @@ namespace Valtatia.ExLabel
 			}
 
 			//Configure Number of Copies column
-			if (this.m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.FromField)
+			if (this.m_lcLabelContainer.PrintQuantityOptions.FromSource == PrintQuantitySource.Database)
 			{
 				var colQty = band.Columns["1111NumOfCopies1111"];
 				colQty.Header.Caption = "Quantity";

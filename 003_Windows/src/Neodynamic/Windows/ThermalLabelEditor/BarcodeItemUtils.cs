@@ -20,7 +20,7 @@ namespace Neodynamic.Windows.ThermalLabelEditor {
 
 		public static int GetModulus10Checksum(string code)
 		{
-			if (Regex.IsMatch(code, _hasNonDigitCharsPattern)) {
+			if (!Regex.IsMatch(code, _hasNonDigitCharsPattern)) {
 				return Modulus10Checksum.Calculate(code);
 			} else {
 				throw new ArgumentException(

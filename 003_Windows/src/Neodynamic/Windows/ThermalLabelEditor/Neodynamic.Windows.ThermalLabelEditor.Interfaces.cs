@@ -67,7 +67,11 @@ namespace Neodynamic.Windows.ThermalLabelEditor
 		/// <summary>
 		/// Raises to the user the DuplexOutOfBounds event and let him handler how to handle that item.
 		/// </summary>
-		RaiseValidationWarning
+		RaiseValidationWarning,
+		/// <summary>
+		/// Moves the item off the printable area (beyond the label's right edge), so it is kept in the template but not printed.
+		/// </summary>
+		IgnoreItem
 	}
 
     /// <summary>

@@ -12,12 +12,12 @@ namespace Neodynamic.SDK.Printing
 		{
 		}
 
-		public override string GetData()
+		public override string GetBarcodeData()
 		{
-			return base.GetData();
+			return base.GetBarcodeData();
 		}
 
-		public override void SetData(string value)
+		public override void SetBarcodeData(string value)
 		{
 			// Validation uses an upper-cased copy while the base stores the value as given, so the
 			// two can differ in case.
@@ -28,21 +28,21 @@ namespace Neodynamic.SDK.Printing
 				throw new BarcodeException(11000);
 			}
 
-			base.SetData(value);
+			base.SetBarcodeData(value);
 		}
 
-		protected override void __n0f965a2f0321ccda7d81bf36()
+		protected override void BuildSymbol()
 		{
 			SetShowLabel(true);
 			char fieldSeparator = (char)201;
 			char groupSeparator = (char)203;
 
-			cmx(Code128.Auto);
+			SetCode128Options(Code128.Auto);
 			// Requires at least 11 characters: 8, then 3, then the rest, with char 203 before the
 			// 8 and the rest and char 201 before the 3.
-			base.SetData(groupSeparator + normalizedData.Substring(0, 8) + fieldSeparator + normalizedData.Substring(8, 3) + groupSeparator + normalizedData.Substring(11));
+			base.SetBarcodeData(groupSeparator + normalizedData.Substring(0, 8) + fieldSeparator + normalizedData.Substring(8, 3) + groupSeparator + normalizedData.Substring(11));
 
-			base.__n0f965a2f0321ccda7d81bf36();
+			base.BuildSymbol();
 
 			if (GetUseChecksum())
 			{

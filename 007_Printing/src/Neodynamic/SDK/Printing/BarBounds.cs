@@ -14,22 +14,22 @@ namespace Neodynamic.SDK.Printing
 			this.y = y;
 		}
 
-		public double GetX()
+		public double GetWidth()
 		{
 			return this.x;
 		}
 
-		public void SetX(double value)
+		public void SetWidth(double value)
 		{
 			this.x = value;
 		}
 
-		public double GetY()
+		public double GetHeight()
 		{
 			return this.y;
 		}
 
-		public void SetY(double value)
+		public void SetHeight(double value)
 		{
 			this.y = value;
 		}

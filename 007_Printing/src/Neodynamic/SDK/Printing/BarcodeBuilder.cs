@@ -146,7 +146,7 @@ namespace Neodynamic.SDK.Printing
         /// The module margin starts at zero on every side; SetModuleMargin flags the builder as
         /// modified even when the same value is set again.
         /// </summary>
-        Margins moduleMargin = new Margins(0.0);
+        Margins moduleMargin = new Margins(0.0, 0.0, 0.0, 0.0);
         SKColor symbolColor = SKColors.Black;
         SKTypeface textFont = SKTypeface.FromFamilyName(ResourceStrings2.GetString(1460785552));
         float textSize = 8.0f;
@@ -1473,7 +1473,7 @@ namespace Neodynamic.SDK.Printing
             {
                 // A Code 39 encoder is in place before the switch, so a symbology without a case
                 // still gets an encoder.
-                barcode = new Neodynamic.SDK.Printing.Code39Encoder();
+                barcode = new Code39Encoder();
                 // Reset on every build; only Frame bearer bars widen it below.
                 this.bearerBarFrameWidth = BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetBarWidth());
                 this.hasAddOn = false;
@@ -1493,9 +1493,9 @@ namespace Neodynamic.SDK.Printing
                 switch (GetSymbology())
                 {
                     case BarcodeSymbology.Codabar:
-                        barcode = new Neodynamic.SDK.Printing.CodabarBarcode();
-                        ((Neodynamic.SDK.Printing.CodabarBarcode)barcode).SetStartChar(this.GetCodabarStart());
-                        ((Neodynamic.SDK.Printing.CodabarBarcode)barcode).SetStopChar(this.GetCodabarStop());
+                        barcode = new CodabarBarcode();
+                        ((CodabarBarcode)barcode).SetStartChar(this.GetCodabarStart());
+                        ((CodabarBarcode)barcode).SetStopChar(this.GetCodabarStop());
                         barcode.SetShowLabel(this.GetShowCheckDigit());
                         // Across all cases the bar height comes from the left-margin setting, the
                         // module width from the top margin and the wide ratio from the bottom
@@ -1506,9 +1506,9 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(this.GetLabel());
                         break;
                     case BarcodeSymbology.Code11:
-                        barcode = new Neodynamic.SDK.Printing.Code11Barcode();
+                        barcode = new Code11Barcode();
                         barcode.SetShowLabel(this.GetShowCheckDigit());
-                        ((Neodynamic.SDK.Printing.Code11Barcode)barcode).useExtendedCheck = GetDiagonal();
+                        ((Code11Barcode)barcode).useExtendedCheck = GetDiagonal();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
@@ -1527,35 +1527,35 @@ namespace Neodynamic.SDK.Printing
                         // The base encoder is the plain Code 128 path; the branches below replace
                         // it for each variant. Only the final else sets the label flag and Code
                         // 128 options on it.
-                        barcode = new Neodynamic.SDK.Printing.BarcodeBase();
+                        barcode = new BarcodeBase();
                         if (this.GetSymbology() == BarcodeSymbology.SwissPostParcel)                        
                         {
-                            barcode = new Neodynamic.SDK.Printing.Code128Barcode2();
+                            barcode = new Code128Barcode2();
                         }
 
                         else if (this.GetSymbology() == BarcodeSymbology.UspsPicCode128)
                         {
-                            barcode = new Neodynamic.SDK.Printing.Code128Barcode();
+                            barcode = new Code128Barcode();
                         }   
                         else if (this.GetSymbology() == BarcodeSymbology.Isbt128)
                         {
-                            barcode = new Neodynamic.SDK.Printing.Isbt128Symbology();
-                            ((Neodynamic.SDK.Printing.Isbt128Symbology)barcode).SetDataStructure(GetIsbt128Structure());
+                            barcode = new Isbt128Symbology();
+                            ((Isbt128Symbology)barcode).SetDataStructure(GetIsbt128Structure());
                             barcode.SetShowLabel(this.GetShowCheckDigit());
-                            ((Neodynamic.SDK.Printing.Isbt128Symbology)barcode).SetCode128Options(GetCode128Options());
+                            ((Isbt128Symbology)barcode).SetCode128Options(GetCode128Options());
                         }   
                         else if (this.GetSymbology() == BarcodeSymbology.HibcLic128)
                         {
-                            barcode = new Neodynamic.SDK.Printing.AddOnBarcodeEncoder();
-                            ((Neodynamic.SDK.Printing.AddOnBarcodeEncoder)barcode).SetCheckDigitFlag(GetShowHumanText());
-                            ((Neodynamic.SDK.Printing.AddOnBarcodeEncoder)barcode).SetCode128Options(GetCode128Options());
+                            barcode = new AddOnBarcodeEncoder();
+                            ((AddOnBarcodeEncoder)barcode).SetCheckDigitFlag(GetShowHumanText());
+                            ((AddOnBarcodeEncoder)barcode).SetCode128Options(GetCode128Options());
                         }
 
                         else if (this.GetSymbology() == BarcodeSymbology.HibcPas128)
                         {
-                            barcode = new Neodynamic.SDK.Printing.TextBarcode();
-                            ((Neodynamic.SDK.Printing.TextBarcode)barcode).SetShowValue(GetShowHumanText());
-                            ((Neodynamic.SDK.Printing.TextBarcode)barcode).SetCode128Options(GetCode128Options());
+                            barcode = new TextBarcode();
+                            ((TextBarcode)barcode).SetShowValue(GetShowHumanText());
+                            ((TextBarcode)barcode).SetCode128Options(GetCode128Options());
                         }
 
                         else if (this.GetSymbology() == BarcodeSymbology.AustraliaPostDomesticEParcelBarcode)
@@ -1565,19 +1565,19 @@ namespace Neodynamic.SDK.Printing
 
                         else if (this.GetSymbology() == BarcodeSymbology.DeutschePostBzl)
                         {
-                            barcode = new Neodynamic.SDK.Printing.Ean13Barcode3();
+                            barcode = new Ean13Barcode3();
                         }
 
                         else if (this.GetSymbology() == BarcodeSymbology.DPDCode)
                         {
-                            barcode = new Neodynamic.SDK.Printing.Code32Barcode();
-                            ((Neodynamic.SDK.Printing.Code32Barcode)barcode).SetCode128Options(this.GetCode128Options());
+                            barcode = new Code32Barcode();
+                            ((Code32Barcode)barcode).SetCode128Options(this.GetCode128Options());
                         }
         
                         else
                         {
                             barcode.SetShowLabel(GetShowCheckDigit());
-                            ((Neodynamic.SDK.Printing.BarcodeBase)barcode).SetCode128Options(GetCode128Options());
+                            ((BarcodeBase)barcode).SetCode128Options(GetCode128Options());
                         }
 
                         // Bearer bars sit above and below the symbol, so the height grows by twice
@@ -1604,8 +1604,8 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(this.GetLabel());
                         break;
                     case BarcodeSymbology.Code16k:
-                        barcode = new Neodynamic.SDK.Printing.Code16kBarcode();
-                        ((Neodynamic.SDK.Printing.Code16kBarcode)barcode).SetCode16kOptions(GetCode16kOptions());
+                        barcode = new Code16kBarcode();
+                        ((Code16kBarcode)barcode).SetCode16kOptions(GetCode16kOptions());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
@@ -1616,33 +1616,33 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.HibcPas39:
                     case BarcodeSymbology.DanishPostal39:
                     case BarcodeSymbology.FrenchPostal39AR:
-                        barcode = new Neodynamic.SDK.Printing.Code39Encoder();
+                        barcode = new Code39Encoder();
                         if (this.GetSymbology() == BarcodeSymbology.HibcLic39)
                         {
-                            barcode = new Neodynamic.SDK.Printing.EncodedBarcode();
-                            ((Neodynamic.SDK.Printing.EncodedBarcode)barcode).SetUseCheckDigit(GetShowHumanText());
+                            barcode = new EncodedBarcode();
+                            ((EncodedBarcode)barcode).SetUseCheckDigit(GetShowHumanText());
                             barcode.SetShowLabel(false);
-                            ((Neodynamic.SDK.Printing.EncodedBarcode)barcode).SetUsingElementTable(true);
+                            ((EncodedBarcode)barcode).SetUsingElementTable(true);
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.HibcPas39)
                         {
-                            barcode = new Neodynamic.SDK.Printing.ChecksumBarcode2();
-                            ((Neodynamic.SDK.Printing.ChecksumBarcode2)barcode).SetChecksumEnabled(GetShowHumanText());
+                            barcode = new ChecksumBarcode2();
+                            ((ChecksumBarcode2)barcode).SetChecksumEnabled(GetShowHumanText());
                             barcode.SetShowLabel(false);
-                            ((Neodynamic.SDK.Printing.ChecksumBarcode2)barcode).SetUsingElementTable(true);
+                            ((ChecksumBarcode2)barcode).SetUsingElementTable(true);
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.DanishPostal39)
                         {
-                            barcode = new Neodynamic.SDK.Printing.Code11Barcode2();
+                            barcode = new Code11Barcode2();
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.FrenchPostal39AR)
                         {
-                            barcode = new Neodynamic.SDK.Printing.ModulusElevenBarcode();
+                            barcode = new ModulusElevenBarcode();
                         }
                         else
                         {
                             barcode.SetShowLabel(GetShowCheckDigit());
-                            ((Neodynamic.SDK.Printing.Code39Encoder)barcode).SetUsingElementTable(GetShowCheckDigitText());
+                            ((Code39Encoder)barcode).SetUsingElementTable(GetShowCheckDigitText());
                         }
 
                         if (this.GetBearerBarStyle() != BearerBarStyle.None && this.GetBearerBarThickness() > 0.0)
@@ -1664,9 +1664,9 @@ namespace Neodynamic.SDK.Printing
                         break;
                         
                     case BarcodeSymbology.Code93:
-                        barcode = new Neodynamic.SDK.Printing.Code93Barcode();
+                        barcode = new Code93Barcode();
                         barcode.SetShowLabel(this.GetShowCheckDigit());
-                        ((Neodynamic.SDK.Printing.Code93Barcode)barcode).SetExtendedMode(GetShowCheckDigitText());
+                        ((Code93Barcode)barcode).SetExtendedMode(GetShowCheckDigitText());
                         if (this.GetBearerBarStyle() != BearerBarStyle.None && this.GetBearerBarThickness() > 0.0)
                         {
                             this.hasBearerBars = true;
@@ -1686,16 +1686,16 @@ namespace Neodynamic.SDK.Printing
                         break;
                     case BarcodeSymbology.DataMatrix:
                     case BarcodeSymbology.Semacode:
-                        barcode = new Neodynamic.SDK.Printing.DataMatrixBarcode();
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetEncoding(this.GetSymbology() == BarcodeSymbology.Semacode ? DataMatrixEncoding.Text : this.GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetExtendedMode(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetMacroColumn(GetCols());
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetMacroRow(GetXdim());
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetMacroFileId(GetTag());
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).SetTextEncodingName(GetSupplementalData());
-                        ((Neodynamic.SDK.Printing.DataMatrixBarcode)barcode).allowRectangular = GetExtended();
+                        barcode = new DataMatrixBarcode();
+                        ((DataMatrixBarcode)barcode).SetEncoding(this.GetSymbology() == BarcodeSymbology.Semacode ? DataMatrixEncoding.Text : this.GetDataMatrixEncoding());
+                        ((DataMatrixBarcode)barcode).SetFormat(GetDataMatrixFormat());
+                        ((DataMatrixBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((DataMatrixBarcode)barcode).SetExtendedMode(GetUseShortSymbol());
+                        ((DataMatrixBarcode)barcode).SetMacroColumn(GetCols());
+                        ((DataMatrixBarcode)barcode).SetMacroRow(GetXdim());
+                        ((DataMatrixBarcode)barcode).SetMacroFileId(GetTag());
+                        ((DataMatrixBarcode)barcode).SetTextEncodingName(GetSupplementalData());
+                        ((DataMatrixBarcode)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Ean13:
@@ -1712,7 +1712,7 @@ namespace Neodynamic.SDK.Printing
                         ((Neodynamic.SDK.Printing.Ean13Barcode2)barcode).SetSpacing(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementPitch()));
                         ((Neodynamic.SDK.Printing.Ean13Barcode2)barcode).SetOffset(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementGap()));
                         ((Neodynamic.SDK.Printing.Ean13Barcode2)barcode).SetCaption2(GetPrefix());
-                        ((Neodynamic.SDK.Printing.Ean13Barcode2)barcode).SetComposite(GetComposite());
+                        ((Neodynamic.SDK.Printing.Ean13Barcode2)barcode).SetGuardDigitAdjust(GetComposite());
                         ((Neodynamic.SDK.Printing.Ean13Barcode2)barcode).SetInverted(GetEnhanced());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -1767,14 +1767,14 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.Jan8:
                     case BarcodeSymbology.Ean8CCA:
                     case BarcodeSymbology.Ean8CCB:
-                        barcode = new Neodynamic.SDK.Printing.Ean8Barcode();
+                        barcode = new Ean8Barcode();
                         barcode.SetShowLabel(GetShowCheckDigit());
-                        ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).SetSupplement(GetSupplement());
-                        ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).SetSpacing(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementPitch()));
-                        ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).SetOffset(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementGap()));
-                        ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).SetCaption2(GetPrefix());
-                        ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).SetComposite(GetComposite());
-                        ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).SetInverted(GetEnhanced());
+                        ((Ean8Barcode)barcode).SetSupplement(GetSupplement());
+                        ((Ean8Barcode)barcode).SetSpacing(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementPitch()));
+                        ((Ean8Barcode)barcode).SetOffset(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementGap()));
+                        ((Ean8Barcode)barcode).SetCaption2(GetPrefix());
+                        ((Ean8Barcode)barcode).SetGuardDigitAdjust(GetComposite());
+                        ((Ean8Barcode)barcode).SetInverted(GetEnhanced());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
@@ -1792,20 +1792,20 @@ namespace Neodynamic.SDK.Printing
                         {
                             barcode.SetBarcodeData(GetLabel());
                         }
-                        ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).SetShowCaption(GetShowSupplementText());
+                        ((Ean8Barcode)barcode).SetShowCaption(GetShowSupplementText());
 
                         if (this.GetSymbology() == BarcodeSymbology.Ean8CCA)
                         {
-                            ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).addOnMode = 1;
+                            ((Ean8Barcode)barcode).addOnMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.Ean8CCB)
                         {
-                            ((Neodynamic.SDK.Printing.Ean8Barcode)barcode).addOnMode = 2;
+                            ((Ean8Barcode)barcode).addOnMode = 2;
                         }
                         this.hasAddOn = true;
                         break;
                     case BarcodeSymbology.Industrial2of5:
-                        barcode = new Neodynamic.SDK.Printing.EncodedBarcodeBase();
+                        barcode = new EncodedBarcodeBase();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         if (this.GetBearerBarStyle() != BearerBarStyle.None && this.GetBearerBarThickness() > 0.0)
                         {
@@ -1825,7 +1825,7 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Matrix2of5:
-                        barcode = new Neodynamic.SDK.Printing.Code39CheckBarcode();
+                        barcode = new Code39CheckBarcode();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         if (this.GetBearerBarStyle() != BearerBarStyle.None && this.GetBearerBarThickness() > 0.0)
                         {
@@ -1856,25 +1856,25 @@ namespace Neodynamic.SDK.Printing
                         barcode = new Neodynamic.SDK.Printing.Interleaved2Of5Barcode2();
                         if (this.GetSymbology() == BarcodeSymbology.DeutschePostIdentcode)
                         {
-                            barcode = new Neodynamic.SDK.Printing.PostalCodeBarcode();
+                            barcode = new PostalCodeBarcode();
                         }
                         if (this.GetSymbology() == BarcodeSymbology.DeutschePostLeitcode)
                         {
-                            barcode = new Neodynamic.SDK.Printing.DeutschePostLeitcodeBarcode();
+                            barcode = new DeutschePostLeitcodeBarcode();
                         }
                         if (this.GetSymbology() == BarcodeSymbology.Itf14 || this.GetSymbology() == BarcodeSymbology.Dun14Itf)
                         {
-                            barcode = new Neodynamic.SDK.Printing.Itf14Barcode();
-                            ((Neodynamic.SDK.Printing.Itf14Barcode)barcode).SetTopMark(this.GetTopMark());
-                            ((Neodynamic.SDK.Printing.Itf14Barcode)barcode).SetBottomMark(this.GetBottomMark());
+                            barcode = new Itf14Barcode();
+                            ((Itf14Barcode)barcode).SetStartMark(this.GetTopMark());
+                            ((Itf14Barcode)barcode).SetStopMark(this.GetBottomMark());
                         }
                         if (this.GetSymbology() == BarcodeSymbology.Opc)
                         {
-                            barcode = new Neodynamic.SDK.Printing.Interleaved2Of5Barcode();
+                            barcode = new Interleaved2Of5Barcode();
                         }
                         if (this.GetSymbology() == BarcodeSymbology.ItalianPost25)
                         {
-                            barcode = new Neodynamic.SDK.Printing.PatternBarcode();
+                            barcode = new PatternBarcode();
                         }
                         // USPS sack and tray labels always hide the text. Identcode, Leitcode and
                         // ITF-14 always show it, whatever the check-digit setting says.
@@ -1921,50 +1921,50 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Msi:
-                        barcode = new Neodynamic.SDK.Printing.MsiBarcode();
+                        barcode = new MsiBarcode();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetBarcodeData(GetLabel());
-                        ((Neodynamic.SDK.Printing.MsiBarcode)barcode).SetChecksum(GetMsiChecksum());
+                        ((MsiBarcode)barcode).SetChecksum(GetMsiChecksum());
                         break;
                     case BarcodeSymbology.Pdf417:
                     case BarcodeSymbology.CompactPdf417:
                     case BarcodeSymbology.MacroPdf417:
-                        barcode = new Neodynamic.SDK.Printing.Pdf417Barcode();
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetCompaction(GetPdf417Compaction());
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetErrorCorrection(GetPdf417ErrorCorrection());
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetMinRows(GetMinRows());
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetColumns(GetColumns());
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetCompactMode(GetCompactMode());
+                        barcode = new Pdf417Barcode();
+                        ((Pdf417Barcode)barcode).SetCompaction(GetPdf417Compaction());
+                        ((Pdf417Barcode)barcode).SetErrorCorrection(GetPdf417ErrorCorrection());
+                        ((Pdf417Barcode)barcode).SetMinRows(GetMinRows());
+                        ((Pdf417Barcode)barcode).SetColumns(GetColumns());
+                        ((Pdf417Barcode)barcode).SetCompactMode(GetCompactMode());
                         if (this.GetSymbology() == BarcodeSymbology.CompactPdf417)
                         {
-                            ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetCompactMode(true);
+                            ((Pdf417Barcode)barcode).SetCompactMode(true);
                         }
                         if (this.GetSymbology() == BarcodeSymbology.MacroPdf417)
                         {
-                            ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetSegmentIndex(GetSegment());
-                            ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetSegmentCount(GetSegments());
-                            ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetMacroFileId(GetMacroFileId());
+                            ((Pdf417Barcode)barcode).SetSegmentIndex(GetSegment());
+                            ((Pdf417Barcode)barcode).SetSegmentCount(GetSegments());
+                            ((Pdf417Barcode)barcode).SetMacroFileId(GetMacroFileId());
                         }
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetRatio(GetRatio());
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetExtraText(GetExtraText());
-                        ((Neodynamic.SDK.Printing.Pdf417Barcode)barcode).SetLogoEnabled(GetLogoEnabled());
+                        ((Pdf417Barcode)barcode).SetRatio(GetRatio());
+                        ((Pdf417Barcode)barcode).SetExtraText(GetExtraText());
+                        ((Pdf417Barcode)barcode).SetLogoEnabled(GetLogoEnabled());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.MicroPdf417:
-                        barcode = new Neodynamic.SDK.Printing.BarcodeEncoderBase();
-                        ((Neodynamic.SDK.Printing.BarcodeEncoderBase)barcode).SetMicroVersion(GetMicroPdf417Version());
-                        ((Neodynamic.SDK.Printing.BarcodeEncoderBase)barcode).SetCompaction(GetPdf417Compaction());
-                        ((Neodynamic.SDK.Printing.BarcodeEncoderBase)barcode).SetSegmentIndex(GetSegment());
-                        ((Neodynamic.SDK.Printing.BarcodeEncoderBase)barcode).SetSegmentCount(GetSegments());
-                        ((Neodynamic.SDK.Printing.BarcodeEncoderBase)barcode).SetMacroFileId(GetMacroFileId());
-                        ((Neodynamic.SDK.Printing.BarcodeEncoderBase)barcode).SetExtraText(GetExtraText());
-                        ((Neodynamic.SDK.Printing.BarcodeEncoderBase)barcode).SetLogoEnabled(GetLogoEnabled());
+                        barcode = new BarcodeEncoderBase();
+                        ((BarcodeEncoderBase)barcode).SetMicroVersion(GetMicroPdf417Version());
+                        ((BarcodeEncoderBase)barcode).SetCompaction(GetPdf417Compaction());
+                        ((BarcodeEncoderBase)barcode).SetSegmentIndex(GetSegment());
+                        ((BarcodeEncoderBase)barcode).SetSegmentCount(GetSegments());
+                        ((BarcodeEncoderBase)barcode).SetMacroFileId(GetMacroFileId());
+                        ((BarcodeEncoderBase)barcode).SetExtraText(GetExtraText());
+                        ((BarcodeEncoderBase)barcode).SetLogoEnabled(GetLogoEnabled());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
@@ -1972,14 +1972,14 @@ namespace Neodynamic.SDK.Printing
                         break;
                     case BarcodeSymbology.Planet:
                     case BarcodeSymbology.Postnet:
-                        barcode = new Neodynamic.SDK.Printing.NumericBarcode();
+                        barcode = new NumericBarcode();
                         if (this.GetSymbology() == BarcodeSymbology.Planet)
                         {
-                            barcode = new Neodynamic.SDK.Printing.DigitNameTable();
+                            barcode = new DigitNameTable();
                         }
                         barcode.SetShowLabel(GetShowCheckDigit());
-                        ((Neodynamic.SDK.Printing.NumericBarcode)barcode).SetFullHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTextSpacing()));
-                        ((Neodynamic.SDK.Printing.NumericBarcode)barcode).SetShortHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetGuardHeight()));
+                        ((NumericBarcode)barcode).SetFullHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTextSpacing()));
+                        ((NumericBarcode)barcode).SetShortHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetGuardHeight()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetBarcodeData(GetLabel());
@@ -1987,26 +1987,26 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.UpcA:
                     case BarcodeSymbology.UpcACCA:
                     case BarcodeSymbology.UpcACCB:
-                        barcode = new Neodynamic.SDK.Printing.Ean13Barcode();
+                        barcode = new Ean13Barcode();
                         barcode.SetShowLabel(GetShowCheckDigit());
-                        ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).SetSupplement(GetSupplement());
-                        ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).SetSpacing(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementPitch()));
-                        ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).SetOffset(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementGap()));
-                        ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).SetCaption2(GetPrefix());
-                        ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).SetComposite(GetComposite());
-                        ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).SetInverted(GetEnhanced());
+                        ((Ean13Barcode)barcode).SetSupplement(GetSupplement());
+                        ((Ean13Barcode)barcode).SetSpacing(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementPitch()));
+                        ((Ean13Barcode)barcode).SetOffset(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementGap()));
+                        ((Ean13Barcode)barcode).SetCaption2(GetPrefix());
+                        ((Ean13Barcode)barcode).SetGuardDigitAdjust(GetComposite());
+                        ((Ean13Barcode)barcode).SetInverted(GetEnhanced());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetBarcodeData(GetLabel());
-                        ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).SetShowCaption(GetShowSupplementText());
+                        ((Ean13Barcode)barcode).SetShowCaption(GetShowSupplementText());
                         if (this.GetSymbology() == BarcodeSymbology.UpcACCA)
                         {
-                            ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).supplementMode = 1;
+                            ((Ean13Barcode)barcode).supplementMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.UpcACCB)
                         {
-                            ((Neodynamic.SDK.Printing.Ean13Barcode)barcode).supplementMode = 2;
+                            ((Ean13Barcode)barcode).supplementMode = 2;
                         }
                         this.hasAddOn = true;
                         break;
@@ -2020,7 +2020,7 @@ namespace Neodynamic.SDK.Printing
                         ((Neodynamic.SDK.Printing.UpcEBarcode)barcode).SetOffset(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetSupplementGap()));
                         ((Neodynamic.SDK.Printing.UpcEBarcode)barcode).SetCaption2(GetPrefix());
                         ((Neodynamic.SDK.Printing.UpcEBarcode)barcode).SetNumberSystem(GetUpcEType());
-                        ((Neodynamic.SDK.Printing.UpcEBarcode)barcode).SetComposite(GetComposite());
+                        ((Neodynamic.SDK.Printing.UpcEBarcode)barcode).SetGuardDigitAdjust(GetComposite());
                         ((Neodynamic.SDK.Printing.UpcEBarcode)barcode).SetInverted(GetEnhanced());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2055,26 +2055,26 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.Ean14:
                     case BarcodeSymbology.Dun14Ean:
                     case BarcodeSymbology.UspsIntelligentMailPackageBarcode:
-                        barcode = new Neodynamic.SDK.Printing.AddOnCodeHelper();
+                        barcode = new AddOnCodeHelper();
                         if (this.GetSymbology() == BarcodeSymbology.FedExGround96)
                         {
-                            barcode = new Neodynamic.SDK.Printing.LicenseKeyFormatter();
+                            barcode = new LicenseKeyFormatter();
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.UspsPicUccEan128 || this.GetSymbology() == BarcodeSymbology.UspsIntelligentMailPackageBarcode)
                         {
-                            barcode = new Neodynamic.SDK.Printing.PrefixedIdentifierBarcode();
+                            barcode = new PrefixedIdentifierBarcode();
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.VicsBol)
                         {
-                            barcode = new Neodynamic.SDK.Printing.ChecksumBarcode3();
+                            barcode = new ChecksumBarcode3();
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.VicsScacPro)
                         {
-                            barcode = new Neodynamic.SDK.Printing.CodeFormatter();
+                            barcode = new CodeFormatter();
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.UspsIntelligentMailContainerBarcode)
                         {
-                            barcode = new Neodynamic.SDK.Printing.PrefixedBarcode();
+                            barcode = new PrefixedBarcode();
                         }
                         barcode.SetShowLabel(GetShowCheckDigit());
                         // Composite GS1-128 variants force the bearer thickness to zero through
@@ -2132,57 +2132,57 @@ namespace Neodynamic.SDK.Printing
                         if (this.GetSymbology() == BarcodeSymbology.UccEan128CCA || 
                             this.GetSymbology() == BarcodeSymbology.GS1128CCA)
                         {
-                            ((Neodynamic.SDK.Printing.AddOnCodeHelper)barcode).compositeMode = 1;
+                            ((AddOnCodeHelper)barcode).CompositeLevel = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.UccEan128CCB ||
                             this.GetSymbology() == BarcodeSymbology.GS1128CCB)
                         {
-                            ((Neodynamic.SDK.Printing.AddOnCodeHelper)barcode).compositeMode = 2;
+                            ((AddOnCodeHelper)barcode).CompositeLevel = 2;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.UccEan128CCC ||
                             this.GetSymbology() == BarcodeSymbology.GS1128CCC)
                         {
-                            ((Neodynamic.SDK.Printing.AddOnCodeHelper)barcode).compositeMode = 3;
+                            ((AddOnCodeHelper)barcode).CompositeLevel = 3;
                         }
-                        ((Neodynamic.SDK.Printing.AddOnCodeHelper)barcode).SetLinkageEnabled(GetEnhanced());
+                        ((AddOnCodeHelper)barcode).SetComposite(GetEnhanced());
                         break;
                         
                     case BarcodeSymbology.UspsOneCode4CB:
                     case BarcodeSymbology.UspsIntelligentMail:
-                        barcode = new Neodynamic.SDK.Printing.SegmentedBarcode();
-                        ((Neodynamic.SDK.Printing.SegmentedBarcode)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
-                        ((Neodynamic.SDK.Printing.SegmentedBarcode)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
-                        ((Neodynamic.SDK.Printing.SegmentedBarcode)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
+                        barcode = new SegmentedBarcode();
+                        ((SegmentedBarcode)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
+                        ((SegmentedBarcode)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
+                        ((SegmentedBarcode)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.RoyalMail:
                     case BarcodeSymbology.RoyalTpgPostKix:
                     case BarcodeSymbology.SingaporePost:
-                        barcode = new Neodynamic.SDK.Printing.WeightedChecksumBarcode();
-                        ((Neodynamic.SDK.Printing.WeightedChecksumBarcode)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
-                        ((Neodynamic.SDK.Printing.WeightedChecksumBarcode)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
-                        ((Neodynamic.SDK.Printing.WeightedChecksumBarcode)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
+                        barcode = new WeightedChecksumBarcode();
+                        ((WeightedChecksumBarcode)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
+                        ((WeightedChecksumBarcode)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
+                        ((WeightedChecksumBarcode)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
                         if (this.GetSymbology() == BarcodeSymbology.RoyalTpgPostKix)
                         {
-                            ((Neodynamic.SDK.Printing.WeightedChecksumBarcode)barcode).SetChecksumEnabled(false);
+                            ((WeightedChecksumBarcode)barcode).SetChecksumEnabled(false);
                             barcode.SetShowLabel(false);
                         }
                         else
                         {
-                            ((Neodynamic.SDK.Printing.WeightedChecksumBarcode)barcode).SetChecksumEnabled(GetFourState());
+                            ((WeightedChecksumBarcode)barcode).SetChecksumEnabled(GetFourState());
                             barcode.SetShowLabel(GetShowCheckDigit());
                         }
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.AustraliaPost:
-                        barcode = new Neodynamic.SDK.Printing.BarcodeEncoder();
-                        ((Neodynamic.SDK.Printing.BarcodeEncoder)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
-                        ((Neodynamic.SDK.Printing.BarcodeEncoder)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
-                        ((Neodynamic.SDK.Printing.BarcodeEncoder)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
+                        barcode = new BarcodeEncoder();
+                        ((BarcodeEncoder)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
+                        ((BarcodeEncoder)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
+                        ((BarcodeEncoder)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Pzn:
-                        barcode = new Neodynamic.SDK.Printing.Code39Barcode();
+                        barcode = new Code39Barcode();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2190,21 +2190,21 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.NumlyNumber:
-                        barcode = new Neodynamic.SDK.Printing.GroupedCodeBarcode();
-                        ((Neodynamic.SDK.Printing.GroupedCodeBarcode)barcode).SetUsingElementTable(false);
+                        barcode = new GroupedCodeBarcode();
+                        ((GroupedCodeBarcode)barcode).SetUsingElementTable(false);
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.QRCode:
                     case BarcodeSymbology.SwissQRCode:
-                        barcode = new Neodynamic.SDK.Printing.TextBarcodeBase();
-                        ((Neodynamic.SDK.Printing.TextBarcodeBase)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.TextBarcodeBase)barcode).SetVersion(GetQrVersion());
-                        ((Neodynamic.SDK.Printing.TextBarcodeBase)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.TextBarcodeBase)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.TextBarcodeBase)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.TextBarcodeBase)barcode).SetProcessEscapes(GetIsStacked());
-                        ((Neodynamic.SDK.Printing.TextBarcodeBase)barcode).SetMask(GetQrMask());
+                        barcode = new TextBarcodeBase();
+                        ((TextBarcodeBase)barcode).SetEncoding(GetQrEncoding());
+                        ((TextBarcodeBase)barcode).SetVersion(GetQrVersion());
+                        ((TextBarcodeBase)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((TextBarcodeBase)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((TextBarcodeBase)barcode).SetCharset(GetQrMode());
+                        ((TextBarcodeBase)barcode).SetProcessEscapes(GetIsStacked());
+                        ((TextBarcodeBase)barcode).SetMask(GetQrMask());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.UspsFim:
@@ -2215,8 +2215,8 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         break;
                     case BarcodeSymbology.UspsHorizontalBars:
-                        barcode = new Neodynamic.SDK.Printing.MarkerLayout();
-                        ((Neodynamic.SDK.Printing.MarkerLayout)barcode).SetMarkerWidth(GetRows());
+                        barcode = new MarkerLayout();
+                        ((MarkerLayout)barcode).SetMarkerWidth(GetRows());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         break;
@@ -2230,38 +2230,38 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Pharmacode:
-                        barcode = new Neodynamic.SDK.Printing.NumericBarcode3();
+                        barcode = new NumericBarcode3();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
-                        ((Neodynamic.SDK.Printing.NumericBarcode3)barcode).SetWideBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLowerBarRatio()));
-                        ((Neodynamic.SDK.Printing.NumericBarcode3)barcode).SetNarrowBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetZoneHeight()));
-                        ((Neodynamic.SDK.Printing.NumericBarcode3)barcode).SetSpaceRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetUpperBarRatio()));
+                        ((NumericBarcode3)barcode).SetWideBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLowerBarRatio()));
+                        ((NumericBarcode3)barcode).SetNarrowBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetZoneHeight()));
+                        ((NumericBarcode3)barcode).SetSpaceRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetUpperBarRatio()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Code32:
-                        barcode = new Neodynamic.SDK.Printing.ValidatedBarcode();
+                        barcode = new ValidatedBarcode();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.AztecCode:
-                        barcode = new Neodynamic.SDK.Printing.AztecBarcode();
-                        ((Neodynamic.SDK.Printing.AztecBarcode)barcode).SetFormat(GetAztecFormat());
-                        ((Neodynamic.SDK.Printing.AztecBarcode)barcode).SetErrorCorrection(GetAztecLayers());
-                        ((Neodynamic.SDK.Printing.AztecBarcode)barcode).SetEciCode(GetMaskPattern());
-                        ((Neodynamic.SDK.Printing.AztecBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
-                        ((Neodynamic.SDK.Printing.AztecBarcode)barcode).SetEncodingName(GetFormat());
-                        ((Neodynamic.SDK.Printing.AztecBarcode)barcode).SetEscapeSequencesEnabled(GetShowEdge());
+                        barcode = new AztecBarcode();
+                        ((AztecBarcode)barcode).SetFormat(GetAztecFormat());
+                        ((AztecBarcode)barcode).SetErrorCorrection(GetAztecLayers());
+                        ((AztecBarcode)barcode).SetEciCode(GetMaskPattern());
+                        ((AztecBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
+                        ((AztecBarcode)barcode).SetEncodingName(GetFormat());
+                        ((AztecBarcode)barcode).SetEscapeSequencesEnabled(GetShowEdge());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.EanUpcAddOn2:
                     case BarcodeSymbology.EanUpcAddOn5:
                         // The add-on length is 2 only for EanUpcAddOn2; every other value reaching
                         // this case gives 5.
-                        barcode = new Neodynamic.SDK.Printing.SupplementBarcode(this.GetSymbology() == BarcodeSymbology.EanUpcAddOn2 ? 2 : 5);
-                        ((Neodynamic.SDK.Printing.SupplementBarcode)barcode).SetComposite(GetComposite());
+                        barcode = new SupplementBarcode(this.GetSymbology() == BarcodeSymbology.EanUpcAddOn2 ? 2 : 5);
+                        ((SupplementBarcode)barcode).SetGuardDigitAdjust(GetComposite());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
@@ -2285,7 +2285,7 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.GS1DataBarTruncatedCCB:
                     case BarcodeSymbology.GS1DataBar14TruncatedCCB:
                     case BarcodeSymbology.Rss14TruncatedCCB:
-                        barcode = new Neodynamic.SDK.Printing.FourStateBarcodeBase();
+                        barcode = new FourStateBarcodeBase();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2298,7 +2298,7 @@ namespace Neodynamic.SDK.Printing
                             this.GetSymbology() == BarcodeSymbology.Rss14TruncatedCCA
                             )
                         {
-                            ((Neodynamic.SDK.Printing.FourStateBarcodeBase)barcode).compositeMode = 1;
+                            ((FourStateBarcodeBase)barcode).compositeMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.GS1DataBar14CCB ||
                             this.GetSymbology() == BarcodeSymbology.GS1DataBarOmnidirectionalCCB ||
@@ -2308,9 +2308,9 @@ namespace Neodynamic.SDK.Printing
                             this.GetSymbology() == BarcodeSymbology.Rss14TruncatedCCB
                             )
                         {
-                            ((Neodynamic.SDK.Printing.FourStateBarcodeBase)barcode).compositeMode = 2;
+                            ((FourStateBarcodeBase)barcode).compositeMode = 2;
                         }
-                        ((Neodynamic.SDK.Printing.FourStateBarcodeBase)barcode).SetLinkageEnabled(GetEnhanced());
+                        ((FourStateBarcodeBase)barcode).SetLinkageEnabled(GetEnhanced());
                         break;
                     case BarcodeSymbology.GS1DataBarStacked:
                     case BarcodeSymbology.GS1DataBar14Stacked:
@@ -2321,7 +2321,7 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.GS1DataBarStackedCCB:
                     case BarcodeSymbology.GS1DataBar14StackedCCB:
                     case BarcodeSymbology.Rss14StackedCCB:
-                        barcode = new Neodynamic.SDK.Printing.FourStateBarcode();
+                        barcode = new FourStateBarcode();
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetBarcodeData(GetLabel());
@@ -2329,15 +2329,15 @@ namespace Neodynamic.SDK.Printing
                             this.GetSymbology() == BarcodeSymbology.GS1DataBar14StackedCCA ||
                             this.GetSymbology() == BarcodeSymbology.Rss14StackedCCA)
                         {
-                            ((Neodynamic.SDK.Printing.FourStateBarcode)barcode).compositeMode = 1;
+                            ((FourStateBarcode)barcode).compositeMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.GS1DataBarStackedCCB ||
                             this.GetSymbology() == BarcodeSymbology.GS1DataBar14StackedCCB ||
                             this.GetSymbology() == BarcodeSymbology.Rss14StackedCCB)
                         {
-                            ((Neodynamic.SDK.Printing.FourStateBarcode)barcode).compositeMode = 2;
+                            ((FourStateBarcode)barcode).compositeMode = 2;
                         }
-                        ((Neodynamic.SDK.Printing.FourStateBarcode)barcode).SetLinkageEnabled(GetEnhanced());
+                        ((FourStateBarcode)barcode).SetLinkageEnabled(GetEnhanced());
                         break;
                     case BarcodeSymbology.GS1DataBarStackedOmnidirectional:
                     case BarcodeSymbology.GS1DataBar14StackedOmnidirectional:
@@ -2348,7 +2348,7 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.GS1DataBarStackedOmnidirectionalCCB:
                     case BarcodeSymbology.GS1DataBar14StackedOmnidirectionalCCB:
                     case BarcodeSymbology.Rss14StackedOmnidirectionalCCB:
-                        barcode = new Neodynamic.SDK.Printing.ThirteenDigitBarcode();
+                        barcode = new ThirteenDigitBarcode();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2357,15 +2357,15 @@ namespace Neodynamic.SDK.Printing
                             this.GetSymbology() == BarcodeSymbology.GS1DataBar14StackedOmnidirectionalCCA ||
                             this.GetSymbology() == BarcodeSymbology.Rss14StackedOmnidirectionalCCA)
                         {
-                            ((Neodynamic.SDK.Printing.ThirteenDigitBarcode)barcode).compositeMode = 1;
+                            ((ThirteenDigitBarcode)barcode).compositeMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.GS1DataBarStackedOmnidirectionalCCB ||
                             this.GetSymbology() == BarcodeSymbology.GS1DataBar14StackedOmnidirectionalCCB ||
                             this.GetSymbology() == BarcodeSymbology.Rss14StackedOmnidirectionalCCB)
                         {
-                            ((Neodynamic.SDK.Printing.ThirteenDigitBarcode)barcode).compositeMode = 2;
+                            ((ThirteenDigitBarcode)barcode).compositeMode = 2;
                         }
-                        ((Neodynamic.SDK.Printing.ThirteenDigitBarcode)barcode).SetLinkageEnabled(GetEnhanced());
+                        ((ThirteenDigitBarcode)barcode).SetLinkageEnabled(GetEnhanced());
                         break;
                     case BarcodeSymbology.GS1DataBarLimited:
                     case BarcodeSymbology.RssLimited:
@@ -2373,7 +2373,7 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.RssLimitedCCA:
                     case BarcodeSymbology.GS1DataBarLimitedCCB:
                     case BarcodeSymbology.RssLimitedCCB:
-                        barcode = new Neodynamic.SDK.Printing.GS1DataBarLimitedBarcode();
+                        barcode = new GS1DataBarLimitedBarcode();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2381,14 +2381,14 @@ namespace Neodynamic.SDK.Printing
                         if (this.GetSymbology() == BarcodeSymbology.GS1DataBarLimitedCCA ||
                             this.GetSymbology() == BarcodeSymbology.RssLimitedCCA)
                         {
-                            ((Neodynamic.SDK.Printing.GS1DataBarLimitedBarcode)barcode).compositeMode = 1;
+                            ((GS1DataBarLimitedBarcode)barcode).compositeMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.GS1DataBarLimitedCCB ||
                             this.GetSymbology() == BarcodeSymbology.RssLimitedCCB)
                         {
-                            ((Neodynamic.SDK.Printing.GS1DataBarLimitedBarcode)barcode).compositeMode = 2;
+                            ((GS1DataBarLimitedBarcode)barcode).compositeMode = 2;
                         }
-                        ((Neodynamic.SDK.Printing.GS1DataBarLimitedBarcode)barcode).SetLinkageEnabled(GetEnhanced());
+                        ((GS1DataBarLimitedBarcode)barcode).SetLinkageEnabled(GetEnhanced());
                         break;
                     case BarcodeSymbology.GS1DataBarExpanded:
                     case BarcodeSymbology.RssExpanded:
@@ -2396,7 +2396,7 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.RssExpandedCCA:
                     case BarcodeSymbology.GS1DataBarExpandedCCB:
                     case BarcodeSymbology.RssExpandedCCB:
-                        barcode = new Neodynamic.SDK.Printing.GS1DataBarExpandedBarcode();
+                        barcode = new GS1DataBarExpandedBarcode();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2404,14 +2404,14 @@ namespace Neodynamic.SDK.Printing
                         if (this.GetSymbology() == BarcodeSymbology.GS1DataBarExpandedCCA ||
                             this.GetSymbology() == BarcodeSymbology.RssExpandedCCA)
                         {
-                            ((Neodynamic.SDK.Printing.GS1DataBarExpandedBarcode)barcode).compositeMode = 1;
+                            ((GS1DataBarExpandedBarcode)barcode).compositeMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.GS1DataBarExpandedCCB ||
                             this.GetSymbology() == BarcodeSymbology.RssExpandedCCB)
                         {
-                            ((Neodynamic.SDK.Printing.GS1DataBarExpandedBarcode)barcode).compositeMode = 2;
+                            ((GS1DataBarExpandedBarcode)barcode).compositeMode = 2;
                         }
-                        ((Neodynamic.SDK.Printing.GS1DataBarExpandedBarcode)barcode).SetLinkageEnabled(GetEnhanced());
+                        ((GS1DataBarExpandedBarcode)barcode).SetLinkageEnabled(GetEnhanced());
                         break;
                     case BarcodeSymbology.GS1DataBarExpandedStacked:
                     case BarcodeSymbology.RssExpandedStacked:
@@ -2419,47 +2419,47 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.RssExpandedStackedCCA:
                     case BarcodeSymbology.GS1DataBarExpandedStackedCCB:
                     case BarcodeSymbology.RssExpandedStackedCCB:
-                        barcode = new Neodynamic.SDK.Printing.GS1DataBarExpandedStackedBarcode();
+                        barcode = new GS1DataBarExpandedStackedBarcode();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetBarcodeData(GetLabel());
-                        ((Neodynamic.SDK.Printing.GS1DataBarExpandedStackedBarcode)barcode).SetSegmentsPerRow(GetMatrixSize());
+                        ((GS1DataBarExpandedStackedBarcode)barcode).SetColumnCount(GetMatrixSize());
                         if (this.GetSymbology() == BarcodeSymbology.GS1DataBarExpandedStackedCCA ||
                             this.GetSymbology() == BarcodeSymbology.RssExpandedStackedCCA)
                         {
-                            ((Neodynamic.SDK.Printing.GS1DataBarExpandedStackedBarcode)barcode).compositeMode = 1;
+                            ((GS1DataBarExpandedStackedBarcode)barcode).compositeMode = 1;
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.GS1DataBarExpandedStackedCCB ||
                             this.GetSymbology() == BarcodeSymbology.RssExpandedStackedCCB)
                         {
-                            ((Neodynamic.SDK.Printing.GS1DataBarExpandedStackedBarcode)barcode).compositeMode = 2;
+                            ((GS1DataBarExpandedStackedBarcode)barcode).compositeMode = 2;
                         }
-                        ((Neodynamic.SDK.Printing.GS1DataBarExpandedStackedBarcode)barcode).SetLinkageEnabled(GetEnhanced());
+                        ((GS1DataBarExpandedStackedBarcode)barcode).SetLinkageEnabled(GetEnhanced());
                         break;
                     case BarcodeSymbology.MaxiCode:
                         // The mode is passed as its integer value to the constructor, so it cannot
                         // be changed after the encoder is created.
-                        barcode = new Neodynamic.SDK.Printing.MaxiCodeBarcode((int)this.maxiCodeMode);
+                        barcode = new MaxiCodeBarcode((int)this.maxiCodeMode);
                         barcode.SetBarcodeData(GetLabel());
-                        ((Neodynamic.SDK.Printing.MaxiCodeBarcode)barcode).SetHasEci(GetHasEci());
-                        ((Neodynamic.SDK.Printing.MaxiCodeBarcode)barcode).SetSecondaryCount(GetSecondaryCount());
-                        ((Neodynamic.SDK.Printing.MaxiCodeBarcode)barcode).SetPrimaryCount(GetPrimaryCount());
+                        ((MaxiCodeBarcode)barcode).SetHasEci(GetHasEci());
+                        ((MaxiCodeBarcode)barcode).SetSecondaryCount(GetSecondaryCount());
+                        ((MaxiCodeBarcode)barcode).SetPrimaryCount(GetPrimaryCount());
                         // The builder's symbol offset is copied only when the flat setting is on;
                         // otherwise the encoder keeps its own value.
                         if (GetFlat())
                         {
-                            ((Neodynamic.SDK.Printing.MaxiCodeBarcode)barcode).symbolOffset = this.symbolOffset;
+                            ((MaxiCodeBarcode)barcode).symbolOffset = this.symbolOffset;
                         }
                         break;
                     case BarcodeSymbology.MicroQRCode:
-                        barcode = new Neodynamic.SDK.Printing.MicroQrCodeBarcode();
-                        ((Neodynamic.SDK.Printing.MicroQrCodeBarcode)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.MicroQrCodeBarcode)barcode).SetMicroVersion(GetMicroQrVersion());
-                        ((Neodynamic.SDK.Printing.MicroQrCodeBarcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.MicroQrCodeBarcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.MicroQrCodeBarcode)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.MicroQrCodeBarcode)barcode).SetProcessEscapes(GetIsStacked());
+                        barcode = new MicroQrCodeBarcode();
+                        ((MicroQrCodeBarcode)barcode).SetEncoding(GetQrEncoding());
+                        ((MicroQrCodeBarcode)barcode).SetMicroVersion(GetMicroQrVersion());
+                        ((MicroQrCodeBarcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((MicroQrCodeBarcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((MicroQrCodeBarcode)barcode).SetCharset(GetQrMode());
+                        ((MicroQrCodeBarcode)barcode).SetProcessEscapes(GetIsStacked());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.IATA2of5:
@@ -2490,44 +2490,44 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         break;
                     case BarcodeSymbology.GS1DataMatrix:
-                        barcode = new Neodynamic.SDK.Printing.ExtendedBarcode();
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetEncoding(GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetMacroColumn(GetCols());
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetMacroRow(GetXdim());
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetMacroFileId(GetTag());
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetTextEncodingName(GetSupplementalData());
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).SetExtendedMode2(GetEnhanced());
-                        ((Neodynamic.SDK.Printing.ExtendedBarcode)barcode).allowRectangular = GetExtended();
+                        barcode = new ExtendedBarcode();
+                        ((ExtendedBarcode)barcode).SetEncoding(GetDataMatrixEncoding());
+                        ((ExtendedBarcode)barcode).SetFormat(GetDataMatrixFormat());
+                        ((ExtendedBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((ExtendedBarcode)barcode).SetMacroColumn(GetCols());
+                        ((ExtendedBarcode)barcode).SetMacroRow(GetXdim());
+                        ((ExtendedBarcode)barcode).SetMacroFileId(GetTag());
+                        ((ExtendedBarcode)barcode).SetTextEncodingName(GetSupplementalData());
+                        ((ExtendedBarcode)barcode).SetExtendedMode2(GetEnhanced());
+                        ((ExtendedBarcode)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.GS1QRCode:
-                        barcode = new Neodynamic.SDK.Printing.Gs1Barcode();
-                        ((Neodynamic.SDK.Printing.Gs1Barcode)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.Gs1Barcode)barcode).SetVersion(GetQrVersion());
-                        ((Neodynamic.SDK.Printing.Gs1Barcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.Gs1Barcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.Gs1Barcode)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.Gs1Barcode)barcode).SetExtendedMode(GetEnhanced());
-                        ((Neodynamic.SDK.Printing.Gs1Barcode)barcode).SetMask(GetQrMask());
+                        barcode = new Gs1Barcode();
+                        ((Gs1Barcode)barcode).SetEncoding(GetQrEncoding());
+                        ((Gs1Barcode)barcode).SetVersion(GetQrVersion());
+                        ((Gs1Barcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((Gs1Barcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((Gs1Barcode)barcode).SetCharset(GetQrMode());
+                        ((Gs1Barcode)barcode).SetExtendedMode(GetEnhanced());
+                        ((Gs1Barcode)barcode).SetMask(GetQrMask());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Ppn:
                     case BarcodeSymbology.IFAsecurPharm:
-                        barcode = new Neodynamic.SDK.Printing.DataMatrixGs1Builder();
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).SetEncoding(GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).SetMacroColumn(GetCols());
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).SetMacroRow(GetXdim());
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).SetMacroFileId(GetTag());
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).SetTextEncodingName(GetSupplementalData());
-                        ((Neodynamic.SDK.Printing.DataMatrixGs1Builder)barcode).allowRectangular = GetExtended();
+                        barcode = new DataMatrixGs1Builder();
+                        ((DataMatrixGs1Builder)barcode).SetEncoding(GetDataMatrixEncoding());
+                        ((DataMatrixGs1Builder)barcode).SetFormat(GetDataMatrixFormat());
+                        ((DataMatrixGs1Builder)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((DataMatrixGs1Builder)barcode).SetMacroColumn(GetCols());
+                        ((DataMatrixGs1Builder)barcode).SetMacroRow(GetXdim());
+                        ((DataMatrixGs1Builder)barcode).SetMacroFileId(GetTag());
+                        ((DataMatrixGs1Builder)barcode).SetTextEncodingName(GetSupplementalData());
+                        ((DataMatrixGs1Builder)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DhlAwb:
-                        barcode = new Neodynamic.SDK.Printing.NumericBarcode2();
+                        barcode = new NumericBarcode2();
                         barcode.SetShowLabel(true);
                         if (this.GetBearerBarStyle() != BearerBarStyle.None && this.GetBearerBarThickness() > 0.0)
                         {
@@ -2547,135 +2547,135 @@ namespace Neodynamic.SDK.Printing
                         }
                         break;
                     case BarcodeSymbology.HibcLicDataMatrix:
-                        barcode = new Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode();
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetEncoding(GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetMacroColumn(GetCols());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetMacroRow(GetXdim());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetMacroFileId(GetTag());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetTextEncodingName(GetSupplementalData());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetExtendedMode(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetIsExtended(GetShowQuietZone());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).SetShowText(GetShowHumanText());
-                        ((Neodynamic.SDK.Printing.HibcLicDataMatrixBarcode)barcode).allowRectangular = GetExtended();
+                        barcode = new HibcLicDataMatrixBarcode();
+                        ((HibcLicDataMatrixBarcode)barcode).SetEncoding(GetDataMatrixEncoding());
+                        ((HibcLicDataMatrixBarcode)barcode).SetFormat(GetDataMatrixFormat());
+                        ((HibcLicDataMatrixBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((HibcLicDataMatrixBarcode)barcode).SetMacroColumn(GetCols());
+                        ((HibcLicDataMatrixBarcode)barcode).SetMacroRow(GetXdim());
+                        ((HibcLicDataMatrixBarcode)barcode).SetMacroFileId(GetTag());
+                        ((HibcLicDataMatrixBarcode)barcode).SetTextEncodingName(GetSupplementalData());
+                        ((HibcLicDataMatrixBarcode)barcode).SetExtendedMode(GetUseShortSymbol());
+                        ((HibcLicDataMatrixBarcode)barcode).SetIsExtended(GetShowQuietZone());
+                        ((HibcLicDataMatrixBarcode)barcode).SetShowText(GetShowHumanText());
+                        ((HibcLicDataMatrixBarcode)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.HibcLicQRCode:
-                        barcode = new Neodynamic.SDK.Printing.EncodedBarcode2();
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetVersion(GetQrVersion());
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetProcessEscapes(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetIsExtended(GetShowQuietZone());
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetShowText(GetShowHumanText());
-                        ((Neodynamic.SDK.Printing.EncodedBarcode2)barcode).SetMask(GetQrMask());
+                        barcode = new EncodedBarcode2();
+                        ((EncodedBarcode2)barcode).SetEncoding(GetQrEncoding());
+                        ((EncodedBarcode2)barcode).SetVersion(GetQrVersion());
+                        ((EncodedBarcode2)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((EncodedBarcode2)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((EncodedBarcode2)barcode).SetCharset(GetQrMode());
+                        ((EncodedBarcode2)barcode).SetProcessEscapes(GetUseShortSymbol());
+                        ((EncodedBarcode2)barcode).SetIsExtended(GetShowQuietZone());
+                        ((EncodedBarcode2)barcode).SetShowText(GetShowHumanText());
+                        ((EncodedBarcode2)barcode).SetMask(GetQrMask());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.HibcLicAztecCode:
-                        barcode = new Neodynamic.SDK.Printing.Code39ExtendedBarcode();
-                        ((Neodynamic.SDK.Printing.Code39ExtendedBarcode)barcode).SetFormat(GetAztecFormat());
-                        ((Neodynamic.SDK.Printing.Code39ExtendedBarcode)barcode).SetErrorCorrection(GetAztecLayers());
-                        ((Neodynamic.SDK.Printing.Code39ExtendedBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
-                        ((Neodynamic.SDK.Printing.Code39ExtendedBarcode)barcode).SetEncodingName(GetFormat());
-                        ((Neodynamic.SDK.Printing.Code39ExtendedBarcode)barcode).SetEscapeSequencesEnabled(GetShowEdge());
-                        ((Neodynamic.SDK.Printing.Code39ExtendedBarcode)barcode).SetStrictInput(GetShowQuietZone());
-                        ((Neodynamic.SDK.Printing.Code39ExtendedBarcode)barcode).SetShowText(GetShowHumanText());
+                        barcode = new Code39ExtendedBarcode();
+                        ((Code39ExtendedBarcode)barcode).SetFormat(GetAztecFormat());
+                        ((Code39ExtendedBarcode)barcode).SetErrorCorrection(GetAztecLayers());
+                        ((Code39ExtendedBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
+                        ((Code39ExtendedBarcode)barcode).SetEncodingName(GetFormat());
+                        ((Code39ExtendedBarcode)barcode).SetEscapeSequencesEnabled(GetShowEdge());
+                        ((Code39ExtendedBarcode)barcode).SetStrictInput(GetShowQuietZone());
+                        ((Code39ExtendedBarcode)barcode).SetShowText(GetShowHumanText());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.HibcPasDataMatrix:
-                        barcode = new Neodynamic.SDK.Printing.ChecksumBarcode();
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetEncoding(GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetMacroColumn(GetCols());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetMacroRow(GetXdim());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetMacroFileId(GetTag());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetTextEncodingName(GetSupplementalData());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetExtendedMode(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetShowChecksum(GetShowQuietZone());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).SetHumanReadable(GetShowHumanText());
-                        ((Neodynamic.SDK.Printing.ChecksumBarcode)barcode).allowRectangular = GetExtended();
+                        barcode = new ChecksumBarcode();
+                        ((ChecksumBarcode)barcode).SetEncoding(GetDataMatrixEncoding());
+                        ((ChecksumBarcode)barcode).SetFormat(GetDataMatrixFormat());
+                        ((ChecksumBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((ChecksumBarcode)barcode).SetMacroColumn(GetCols());
+                        ((ChecksumBarcode)barcode).SetMacroRow(GetXdim());
+                        ((ChecksumBarcode)barcode).SetMacroFileId(GetTag());
+                        ((ChecksumBarcode)barcode).SetTextEncodingName(GetSupplementalData());
+                        ((ChecksumBarcode)barcode).SetExtendedMode(GetUseShortSymbol());
+                        ((ChecksumBarcode)barcode).SetShowChecksum(GetShowQuietZone());
+                        ((ChecksumBarcode)barcode).SetHumanReadable(GetShowHumanText());
+                        ((ChecksumBarcode)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.HibcPasQRCode:
-                        barcode = new Neodynamic.SDK.Printing.Code39Barcode2();
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetVersion(GetQrVersion());
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetProcessEscapes(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetStrictInput(GetShowQuietZone());
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetShowText(GetShowHumanText());
-                        ((Neodynamic.SDK.Printing.Code39Barcode2)barcode).SetMask(GetQrMask());
+                        barcode = new Code39Barcode2();
+                        ((Code39Barcode2)barcode).SetEncoding(GetQrEncoding());
+                        ((Code39Barcode2)barcode).SetVersion(GetQrVersion());
+                        ((Code39Barcode2)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((Code39Barcode2)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((Code39Barcode2)barcode).SetCharset(GetQrMode());
+                        ((Code39Barcode2)barcode).SetProcessEscapes(GetUseShortSymbol());
+                        ((Code39Barcode2)barcode).SetStrictInput(GetShowQuietZone());
+                        ((Code39Barcode2)barcode).SetShowText(GetShowHumanText());
+                        ((Code39Barcode2)barcode).SetMask(GetQrMask());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.HibcPasAztecCode:
-                        barcode = new Neodynamic.SDK.Printing.BarcodeText2();
-                        ((Neodynamic.SDK.Printing.BarcodeText2)barcode).SetFormat(GetAztecFormat());
-                        ((Neodynamic.SDK.Printing.BarcodeText2)barcode).SetErrorCorrection(GetAztecLayers());
-                        ((Neodynamic.SDK.Printing.BarcodeText2)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
-                        ((Neodynamic.SDK.Printing.BarcodeText2)barcode).SetEncodingName(GetFormat());
-                        ((Neodynamic.SDK.Printing.BarcodeText2)barcode).SetEscapeSequencesEnabled(GetShowEdge());
-                        ((Neodynamic.SDK.Printing.BarcodeText2)barcode).SetExtendedMode(GetShowQuietZone());
-                        ((Neodynamic.SDK.Printing.BarcodeText2)barcode).SetEncodeOutput(GetShowHumanText());
+                        barcode = new BarcodeText2();
+                        ((BarcodeText2)barcode).SetFormat(GetAztecFormat());
+                        ((BarcodeText2)barcode).SetErrorCorrection(GetAztecLayers());
+                        ((BarcodeText2)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
+                        ((BarcodeText2)barcode).SetEncodingName(GetFormat());
+                        ((BarcodeText2)barcode).SetEscapeSequencesEnabled(GetShowEdge());
+                        ((BarcodeText2)barcode).SetExtendedMode(GetShowQuietZone());
+                        ((BarcodeText2)barcode).SetEncodeOutput(GetShowHumanText());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Isbt128DataMatrix:
-                        barcode = new Neodynamic.SDK.Printing.Isbt128Barcode();
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetEncoding(GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetMacroColumn(GetCols());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetMacroRow(GetXdim());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetMacroFileId(GetTag());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetTextEncodingName(GetSupplementalData());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetExtendedMode(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).SetStructure(GetIsbt128Structure());
-                        ((Neodynamic.SDK.Printing.Isbt128Barcode)barcode).allowRectangular = GetExtended();
+                        barcode = new Isbt128Barcode();
+                        ((Isbt128Barcode)barcode).SetEncoding(GetDataMatrixEncoding());
+                        ((Isbt128Barcode)barcode).SetFormat(GetDataMatrixFormat());
+                        ((Isbt128Barcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((Isbt128Barcode)barcode).SetMacroColumn(GetCols());
+                        ((Isbt128Barcode)barcode).SetMacroRow(GetXdim());
+                        ((Isbt128Barcode)barcode).SetMacroFileId(GetTag());
+                        ((Isbt128Barcode)barcode).SetTextEncodingName(GetSupplementalData());
+                        ((Isbt128Barcode)barcode).SetExtendedMode(GetUseShortSymbol());
+                        ((Isbt128Barcode)barcode).SetStructure(GetIsbt128Structure());
+                        ((Isbt128Barcode)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DeutschePostResponsePlusPostMatrix:
-                        barcode = new Neodynamic.SDK.Printing.ShiftedBarLayout();
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetEncoding(GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetMacroColumn(GetCols());
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetMacroRow(GetXdim());
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetMacroFileId(GetTag());
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetTextEncodingName(GetSupplementalData());
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).SetExtendedMode(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.ShiftedBarLayout)barcode).allowRectangular = GetExtended();
+                        barcode = new ShiftedBarLayout();
+                        ((ShiftedBarLayout)barcode).SetEncoding(GetDataMatrixEncoding());
+                        ((ShiftedBarLayout)barcode).SetFormat(GetDataMatrixFormat());
+                        ((ShiftedBarLayout)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((ShiftedBarLayout)barcode).SetMacroColumn(GetCols());
+                        ((ShiftedBarLayout)barcode).SetMacroRow(GetXdim());
+                        ((ShiftedBarLayout)barcode).SetMacroFileId(GetTag());
+                        ((ShiftedBarLayout)barcode).SetTextEncodingName(GetSupplementalData());
+                        ((ShiftedBarLayout)barcode).SetExtendedMode(GetUseShortSymbol());
+                        ((ShiftedBarLayout)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.HanXinCode:
-                        barcode = new Neodynamic.SDK.Printing.HanXinCode2();
-                        ((Neodynamic.SDK.Printing.HanXinCode2)barcode).SetEncodingMode(GetHanXinEncoding());
-                        ((Neodynamic.SDK.Printing.HanXinCode2)barcode).SetVersion(GetHanXinVersion());
-                        ((Neodynamic.SDK.Printing.HanXinCode2)barcode).SetErrorCorrection(GetHanXinErrorCorrection());
-                        ((Neodynamic.SDK.Printing.HanXinCode2)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetPixelSize()));
-                        ((Neodynamic.SDK.Printing.HanXinCode2)barcode).SetEncoding(GetCompositePrefix());
-                        ((Neodynamic.SDK.Printing.HanXinCode2)barcode).SetEscapeSequences(GetHyperlink());
+                        barcode = new HanXinCode2();
+                        ((HanXinCode2)barcode).SetEncodingMode(GetHanXinEncoding());
+                        ((HanXinCode2)barcode).SetVersion(GetHanXinVersion());
+                        ((HanXinCode2)barcode).SetErrorCorrection(GetHanXinErrorCorrection());
+                        ((HanXinCode2)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetPixelSize()));
+                        ((HanXinCode2)barcode).SetEncoding(GetCompositePrefix());
+                        ((HanXinCode2)barcode).SetEscapeSequences(GetHyperlink());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.JapanPost:
-                        barcode = new Neodynamic.SDK.Printing.PrefixedBarcode2();
-                        ((Neodynamic.SDK.Printing.PrefixedBarcode2)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
-                        ((Neodynamic.SDK.Printing.PrefixedBarcode2)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
-                        ((Neodynamic.SDK.Printing.PrefixedBarcode2)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
+                        barcode = new PrefixedBarcode2();
+                        ((PrefixedBarcode2)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
+                        ((PrefixedBarcode2)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
+                        ((PrefixedBarcode2)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.KoreaPost:
-                        barcode = new Neodynamic.SDK.Printing.CheckedDigitBarcode();
+                        barcode = new CheckedDigitBarcode();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DataLogic2of5:
-                        barcode = new Neodynamic.SDK.Printing.PlainCode39Barcode();
+                        barcode = new PlainCode39Barcode();
                         if (this.GetBearerBarStyle() != BearerBarStyle.None && this.GetBearerBarThickness() > 0.0)
                         {
                             this.hasBearerBars = true;
@@ -2694,42 +2694,42 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.MailmarkCMDM:
-                        barcode = new Neodynamic.SDK.Printing.DataMatrixSymbology();
-                        ((Neodynamic.SDK.Printing.DataMatrixSymbology)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.DataMatrixSymbology)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.DataMatrixSymbology)barcode).allowRectangular = GetExtended();
+                        barcode = new DataMatrixSymbology();
+                        ((DataMatrixSymbology)barcode).SetFormat(GetDataMatrixFormat());
+                        ((DataMatrixSymbology)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((DataMatrixSymbology)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Mailmark4StateC:
                     case BarcodeSymbology.Mailmark4StateL:
-                        barcode = new Neodynamic.SDK.Printing.ExpandedBarcodeEncoder();
-                        ((Neodynamic.SDK.Printing.ExpandedBarcodeEncoder)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
-                        ((Neodynamic.SDK.Printing.ExpandedBarcodeEncoder)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
-                        ((Neodynamic.SDK.Printing.ExpandedBarcodeEncoder)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
-                        ((Neodynamic.SDK.Printing.ExpandedBarcodeEncoder)barcode).SetExtended(this.GetSymbology() == BarcodeSymbology.Mailmark4StateL);
+                        barcode = new ExpandedBarcodeEncoder();
+                        ((ExpandedBarcodeEncoder)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
+                        ((ExpandedBarcodeEncoder)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
+                        ((ExpandedBarcodeEncoder)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
+                        ((ExpandedBarcodeEncoder)barcode).SetExtended(this.GetSymbology() == BarcodeSymbology.Mailmark4StateL);
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DotCode:
-                        barcode = new Neodynamic.SDK.Printing.DotCodeBarcode();
-                        ((Neodynamic.SDK.Printing.DotCodeBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleSize()));
-                        ((Neodynamic.SDK.Printing.DotCodeBarcode)barcode).SetHollow(GetHollow());
-                        ((Neodynamic.SDK.Printing.DotCodeBarcode)barcode).SetCellColumns(GetCellColumns());
-                        ((Neodynamic.SDK.Printing.DotCodeBarcode)barcode).SetCellRows(GetCellRows());
-                        ((Neodynamic.SDK.Printing.DotCodeBarcode)barcode).SetPrefixLabel(GetPrefixLabel());
-                        ((Neodynamic.SDK.Printing.DotCodeBarcode)barcode).SetEnhanced(GetEnhanced());
+                        barcode = new DotCodeBarcode();
+                        ((DotCodeBarcode)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleSize()));
+                        ((DotCodeBarcode)barcode).SetHollow(GetHollow());
+                        ((DotCodeBarcode)barcode).SetCellColumns(GetCellColumns());
+                        ((DotCodeBarcode)barcode).SetCellRows(GetCellRows());
+                        ((DotCodeBarcode)barcode).SetPrefixLabel(GetPrefixLabel());
+                        ((DotCodeBarcode)barcode).SetEnhanced(GetEnhanced());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.GS1AztecCode:
-                        barcode = new Neodynamic.SDK.Printing.Gs1BarcodeBuilder();
-                        ((Neodynamic.SDK.Printing.Gs1BarcodeBuilder)barcode).SetFormat(GetAztecFormat());
-                        ((Neodynamic.SDK.Printing.Gs1BarcodeBuilder)barcode).SetErrorCorrection(GetAztecLayers());
-                        ((Neodynamic.SDK.Printing.Gs1BarcodeBuilder)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
-                        ((Neodynamic.SDK.Printing.Gs1BarcodeBuilder)barcode).SetEncodingName(GetFormat());
-                        ((Neodynamic.SDK.Printing.Gs1BarcodeBuilder)barcode).SetEnabled3(GetEnhanced());
+                        barcode = new Gs1BarcodeBuilder();
+                        ((Gs1BarcodeBuilder)barcode).SetFormat(GetAztecFormat());
+                        ((Gs1BarcodeBuilder)barcode).SetErrorCorrection(GetAztecLayers());
+                        ((Gs1BarcodeBuilder)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetNarrowBarWidth()));
+                        ((Gs1BarcodeBuilder)barcode).SetEncodingName(GetFormat());
+                        ((Gs1BarcodeBuilder)barcode).SetEnabled3(GetEnhanced());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Plessey:
-                        barcode = new Neodynamic.SDK.Printing.PatternBarcode2();
+                        barcode = new PatternBarcode2();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2737,18 +2737,18 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.EPCQRCode:
-                        barcode = new Neodynamic.SDK.Printing.CompositeBarcode();
-                        ((Neodynamic.SDK.Printing.CompositeBarcode)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.CompositeBarcode)barcode).SetVersion(GetQrVersion());
-                        ((Neodynamic.SDK.Printing.CompositeBarcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.CompositeBarcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.CompositeBarcode)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.CompositeBarcode)barcode).SetProcessEscapes(GetIsStacked());
-                        ((Neodynamic.SDK.Printing.CompositeBarcode)barcode).SetMask(GetQrMask());
+                        barcode = new CompositeBarcode();
+                        ((CompositeBarcode)barcode).SetEncoding(GetQrEncoding());
+                        ((CompositeBarcode)barcode).SetVersion(GetQrVersion());
+                        ((CompositeBarcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((CompositeBarcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((CompositeBarcode)barcode).SetCharset(GetQrMode());
+                        ((CompositeBarcode)barcode).SetProcessEscapes(GetIsStacked());
+                        ((CompositeBarcode)barcode).SetMask(GetQrMask());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Code49:
-                        barcode = new Neodynamic.SDK.Printing.Pdf417Barcode2();
+                        barcode = new Pdf417Barcode2();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
@@ -2759,17 +2759,17 @@ namespace Neodynamic.SDK.Printing
                     case BarcodeSymbology.HibcPasCodablockF:
                         if (this.GetSymbology() == BarcodeSymbology.HibcLicCodablockF)
                         {
-                            barcode = new Neodynamic.SDK.Printing.BarcodeText();
-                            ((Neodynamic.SDK.Printing.BarcodeText)barcode).SetEnabled2(GetShowHumanText());
+                            barcode = new BarcodeText();
+                            ((BarcodeText)barcode).SetEnabled2(GetShowHumanText());
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.HibcPasCodablockF)
                         {
-                            barcode = new Neodynamic.SDK.Printing.HibcPasCodablockFBarcode();
-                            ((Neodynamic.SDK.Printing.HibcPasCodablockFBarcode)barcode).SetShowText(GetShowHumanText());
+                            barcode = new HibcPasCodablockFBarcode();
+                            ((HibcPasCodablockFBarcode)barcode).SetInvertOutput(GetShowHumanText());
                         }
                         else
                         {
-                            barcode = new Neodynamic.SDK.Printing.Code128Barcode3();
+                            barcode = new Code128Barcode3();
                         }
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
@@ -2777,66 +2777,66 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Tlc39:
-                        barcode = new Neodynamic.SDK.Printing.CompositeBarcode2();
-                        ((Neodynamic.SDK.Printing.CompositeBarcode2)barcode).SetModuleWidth2(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopPadding()));
-                        ((Neodynamic.SDK.Printing.CompositeBarcode2)barcode).SetWideBarWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetBottomPadding()));
+                        barcode = new CompositeBarcode2();
+                        ((CompositeBarcode2)barcode).SetModuleWidth2(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopPadding()));
+                        ((CompositeBarcode2)barcode).SetWideBarWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetBottomPadding()));
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.TriOptic:
-                        barcode = new Neodynamic.SDK.Printing.DollarDelimitedBarcode();
+                        barcode = new DollarDelimitedBarcode();
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DINSpecQRCode:
-                        barcode = new Neodynamic.SDK.Printing.OutlineBuilder();
-                        ((Neodynamic.SDK.Printing.OutlineBuilder)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.OutlineBuilder)barcode).SetVersion(GetQrVersion());
-                        ((Neodynamic.SDK.Printing.OutlineBuilder)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.OutlineBuilder)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.OutlineBuilder)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.OutlineBuilder)barcode).SetProcessEscapes(GetIsStacked());
-                        ((Neodynamic.SDK.Printing.OutlineBuilder)barcode).SetMask(GetQrMask());
+                        barcode = new OutlineBuilder();
+                        ((OutlineBuilder)barcode).SetEncoding(GetQrEncoding());
+                        ((OutlineBuilder)barcode).SetVersion(GetQrVersion());
+                        ((OutlineBuilder)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((OutlineBuilder)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((OutlineBuilder)barcode).SetCharset(GetQrMode());
+                        ((OutlineBuilder)barcode).SetProcessEscapes(GetIsStacked());
+                        ((OutlineBuilder)barcode).SetMask(GetQrMask());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DINSpecDataMatrix:
-                        barcode = new Neodynamic.SDK.Printing.FrameElementsBuilder();
-                        ((Neodynamic.SDK.Printing.FrameElementsBuilder)barcode).SetEncoding(GetDataMatrixEncoding());
-                        ((Neodynamic.SDK.Printing.FrameElementsBuilder)barcode).SetFormat(GetDataMatrixFormat());
-                        ((Neodynamic.SDK.Printing.FrameElementsBuilder)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
-                        ((Neodynamic.SDK.Printing.FrameElementsBuilder)barcode).SetExtendedMode(GetUseShortSymbol());
-                        ((Neodynamic.SDK.Printing.FrameElementsBuilder)barcode).allowRectangular = GetExtended();
+                        barcode = new FrameElementsBuilder();
+                        ((FrameElementsBuilder)barcode).SetEncoding(GetDataMatrixEncoding());
+                        ((FrameElementsBuilder)barcode).SetFormat(GetDataMatrixFormat());
+                        ((FrameElementsBuilder)barcode).SetModuleSize(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetWideBarWidth()));
+                        ((FrameElementsBuilder)barcode).SetExtendedMode(GetUseShortSymbol());
+                        ((FrameElementsBuilder)barcode).allowRectangular = GetExtended();
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.RectMicroQRCode:
-                        barcode = new Neodynamic.SDK.Printing.RectMicroQRCodeSymbol();
-                        ((Neodynamic.SDK.Printing.RectMicroQRCodeSymbol)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.RectMicroQRCodeSymbol)barcode).SetVersion(GetRectMicroQrVersion());
-                        ((Neodynamic.SDK.Printing.RectMicroQRCodeSymbol)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.RectMicroQRCodeSymbol)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.RectMicroQRCodeSymbol)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.RectMicroQRCodeSymbol)barcode).SetProcessEscapes(GetIsStacked());
+                        barcode = new RectMicroQRCodeSymbol();
+                        ((RectMicroQRCodeSymbol)barcode).SetEncoding(GetQrEncoding());
+                        ((RectMicroQRCodeSymbol)barcode).SetVersion(GetRectMicroQrVersion());
+                        ((RectMicroQRCodeSymbol)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((RectMicroQRCodeSymbol)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((RectMicroQRCodeSymbol)barcode).SetCharset(GetQrMode());
+                        ((RectMicroQRCodeSymbol)barcode).SetProcessEscapes(GetIsStacked());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.GS1RectMicroQRCode:
-                        barcode = new Neodynamic.SDK.Printing.GS1RectMicroQrCodeBarcode();
-                        ((Neodynamic.SDK.Printing.GS1RectMicroQrCodeBarcode)barcode).SetEncoding(GetQrEncoding());
-                        ((Neodynamic.SDK.Printing.GS1RectMicroQrCodeBarcode)barcode).SetVersion(GetRectMicroQrVersion());
-                        ((Neodynamic.SDK.Printing.GS1RectMicroQrCodeBarcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
-                        ((Neodynamic.SDK.Printing.GS1RectMicroQrCodeBarcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
-                        ((Neodynamic.SDK.Printing.GS1RectMicroQrCodeBarcode)barcode).SetCharset(GetQrMode());
-                        ((Neodynamic.SDK.Printing.GS1RectMicroQrCodeBarcode)barcode).SetEnhanced(GetEnhanced());
+                        barcode = new GS1RectMicroQrCodeBarcode();
+                        ((GS1RectMicroQrCodeBarcode)barcode).SetEncoding(GetQrEncoding());
+                        ((GS1RectMicroQrCodeBarcode)barcode).SetVersion(GetRectMicroQrVersion());
+                        ((GS1RectMicroQrCodeBarcode)barcode).SetErrorCorrection(GetQrErrorCorrection());
+                        ((GS1RectMicroQrCodeBarcode)barcode).SetMargin(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetModuleWidth()));
+                        ((GS1RectMicroQrCodeBarcode)barcode).SetCharset(GetQrMode());
+                        ((GS1RectMicroQrCodeBarcode)barcode).SetIncludeChecksum(GetEnhanced());
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DAFT:
-                        barcode = new Neodynamic.SDK.Printing.UpperCaseBarcode();
-                        ((Neodynamic.SDK.Printing.UpperCaseBarcode)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
-                        ((Neodynamic.SDK.Printing.UpperCaseBarcode)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
-                        ((Neodynamic.SDK.Printing.UpperCaseBarcode)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
+                        barcode = new UpperCaseBarcode();
+                        ((UpperCaseBarcode)barcode).SetGapWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowMargin()));
+                        ((UpperCaseBarcode)barcode).SetGuardHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetMagnification()));
+                        ((UpperCaseBarcode)barcode).SetQuietSpace(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetRowHeight()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                 }
@@ -2865,11 +2865,11 @@ namespace Neodynamic.SDK.Printing
                 // The message is kept in both modes, so a caller can read it even after a silent
                 // failure.
                 this.errorMessage = ex.Message;
-                if (this.GetErrorBehavior() == BarcodeErrorBehavior.Silent)
+                if (this.GetErrorBehavior() == BarcodeErrorBehavior.BlankImage)
                 {
                     // Silent mode swaps in an empty layout, so rendering shows nothing instead of
                     // the last good symbol.
-                    SetReport(new Neodynamic.SDK.Printing.BarLayout());
+                    SetReport(new BarLayout());
                 }
                 else
                 {

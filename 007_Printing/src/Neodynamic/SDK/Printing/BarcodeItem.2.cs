@@ -32,7 +32,7 @@ namespace Neodynamic.SDK.Printing
 
                     // This is called while the reader is still on the element start, before this
                     // method moves it onto any attribute.
-                    ReadNextAttribute(playerReader);
+                    ReadBaseItemAttributesFromXml(playerReader);
 
                     if (playerReader.MoveToAttribute("Width"))
                         Width = double.Parse(playerReader.Value, System.Globalization.CultureInfo.InvariantCulture);
@@ -83,8 +83,8 @@ namespace Neodynamic.SDK.Printing
                     // assigning a new one, so that property must be non-null when this runs. The
                     // same holds for CodeAlignmentPerByte, BorderWeight, Font, QuietZone and
                     // TextFont below.
-                    if (playerReader.MoveToAttribute("BarcodeAlignmentPerByte"))
-                        BarcodeAlignmentPerByte.ImportFromString(playerReader.Value);
+                    if (playerReader.MoveToAttribute("BarcodePadding"))
+                        BarcodePadding.ImportFromString(playerReader.Value);
 
                     if (playerReader.MoveToAttribute("BarColor"))
                         BarColor = (Color)Enum.Parse(typeof(Color), playerReader.Value);
@@ -112,8 +112,8 @@ namespace Neodynamic.SDK.Printing
 
                     // The weight is parsed from its string form into the existing BorderWeight
                     // object rather than replacing it.
-                    if (playerReader.MoveToAttribute("BorderWeight"))
-                        BorderWeight.ImportFromString(playerReader.Value);
+                    if (playerReader.MoveToAttribute("BorderThickness"))
+                        BorderThickness.ImportFromString(playerReader.Value);
 
                     if (playerReader.MoveToAttribute("CodabarStartChar"))
                         CodabarStartChar = (CodabarStartStopChar)Enum.Parse(typeof(CodabarStartStopChar), playerReader.Value);
@@ -143,8 +143,8 @@ namespace Neodynamic.SDK.Printing
                     if (playerReader.MoveToAttribute("CodeAlignment"))
                         CodeAlignment = (BarcodeTextAlignment)Enum.Parse(typeof(BarcodeTextAlignment), playerReader.Value);
 
-                    if (playerReader.MoveToAttribute("CodeAlignmentPerByte"))
-                        CodeAlignmentPerByte.ImportFromString(playerReader.Value);
+                    if (playerReader.MoveToAttribute("CornerRadius"))
+                        CornerRadius.ImportFromString(playerReader.Value);
 
                     if (playerReader.MoveToAttribute("CounterStep"))
                         CounterStep = int.Parse(playerReader.Value, System.Globalization.CultureInfo.InvariantCulture);

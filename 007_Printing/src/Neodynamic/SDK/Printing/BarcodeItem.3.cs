@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using ThermalLabel;
 using SkiaSharp;
 
 namespace Neodynamic.SDK.Printing
@@ -37,19 +36,19 @@ namespace Neodynamic.SDK.Printing
 
                 // The sizing step runs first, so the item handed in already carries its auto size.
                 // A null canvas asks for a bitmap.
-                var bitmap = BarcodeRenderer.Render(this, null);
+                var bitmap = gb.csy(this, null);
                 
                 if (bitmap == null)
                 {
                     //return null or explode at the caller
-                    if (HideIfEmpty && string.IsNullOrEmpty(BarcodeRenderer.LastError) || ErrorBehavior == BarcodeErrorBehavior.Hide)
+                    if (HideIfEmpty && string.IsNullOrEmpty(gb.csx) || ErrorBehavior == BarcodeErrorBehavior.Hide)
                     {
                         // Hides when HideIfEmpty is set and the renderer left no error text, or
                         // whenever ErrorBehavior is Hide, because && binds tighter than ||. Any
                         // other null result throws with the renderer's error text.
                         return null;
                     }
-                    else throw new Exception(BarcodeRenderer.LastError);
+                    else throw new Exception(gb.csx);
                 }
 
                 return bitmap;
@@ -58,7 +57,7 @@ namespace Neodynamic.SDK.Printing
             {
                 // Every failure, including the one raised just above for a null bitmap, reaches
                 // the caller with the localized prefix placed in front of its message.
-                throw new Exception(I18N.GetResourceString(ResourceStrings2.GetString(1460783410)) + ex.Message);
+                throw new Exception(ThermalLabel.I18N.GetResourceString(ResourceStrings2.GetString(1460783410)) + ex.Message);
             }
         }
 
@@ -68,7 +67,7 @@ namespace Neodynamic.SDK.Printing
             // handling of RenderBitmap applies here.
             if (canvas == null || !Visible) return;
 
-            BarcodeRenderer.Render(this, canvas);
+            gb.csy(this, canvas);
         }
 
 

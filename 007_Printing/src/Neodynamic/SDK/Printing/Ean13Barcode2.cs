@@ -68,10 +68,10 @@ namespace Neodynamic.SDK.Printing
 			if (supplementData.Length > 0)
 			{
 				if (this.GetInverted())
-					AddOnCodeHelper.cmb(this.supplementData);
+					AddOnCodeHelper.ValidateApplicationIdentifiers(this.supplementData);
 				else
 				{
-					if (!AddOnCodeHelper.cks(supplementData))
+					if (!AddOnCodeHelper.AreCharactersValid(supplementData))
 						throw new BarcodeException(11001);
 				}
 			}
@@ -150,9 +150,9 @@ namespace Neodynamic.SDK.Printing
 			string parity =  parityPatterns[chk];
 			
 			//vertical offset of left characters A or B?	
-			if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[1]) && this.__n87d54c58e153a28fedc2fbe9())
+			if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[1]) && this.GetGuardDigitAdjust())
 				SetTrailingSpace(cury - wbar);
-			else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[1]) && this.__n87d54c58e153a28fedc2fbe9())
+			else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[1]) && this.GetGuardDigitAdjust())
 				SetTrailingSpace(cury + wbar);
 			
 			//Left Hand Characters
@@ -170,18 +170,18 @@ namespace Neodynamic.SDK.Printing
 					if(parity[j - 2] == 'B')
 					{
 						// B-parity digits get the opposite vertical offset from A-parity digits.
-						if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[j]) && this.__n87d54c58e153a28fedc2fbe9())
+						if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[j]) && this.GetGuardDigitAdjust())
 							SetTrailingSpace(cury + wbar);
-						else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[j]) && this.__n87d54c58e153a28fedc2fbe9())
+						else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[j]) && this.GetGuardDigitAdjust())
 							SetTrailingSpace(cury - wbar);
 
 						cc = (string)leftEvenCodes[this.GetBarcodeData()[j]];
 					}
 					else
 					{
-						if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[j]) && this.__n87d54c58e153a28fedc2fbe9())
+						if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[j]) && this.GetGuardDigitAdjust())
 							SetTrailingSpace(cury - wbar);
-						else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[j]) && this.__n87d54c58e153a28fedc2fbe9())
+						else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[j]) && this.GetGuardDigitAdjust())
 							SetTrailingSpace(cury + wbar);
 
 						cc = (string)leftOddCodes[this.GetBarcodeData()[j]];
@@ -191,9 +191,9 @@ namespace Neodynamic.SDK.Printing
 				}
 				else  //Right Hand Characters 
 				{
-					if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[j]) && this.__n87d54c58e153a28fedc2fbe9())
+					if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[j]) && this.GetGuardDigitAdjust())
 						SetTrailingSpace(cury + wbar);
-					else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[j]) && this.__n87d54c58e153a28fedc2fbe9())
+					else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[j]) && this.GetGuardDigitAdjust())
 						SetTrailingSpace(cury - wbar);
 
 					cc = (string)rightCodes[this.GetBarcodeData()[j]];
@@ -223,9 +223,9 @@ namespace Neodynamic.SDK.Printing
 			}
 			
 			//Right Hand Check Character
-			if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[12]) && this.__n87d54c58e153a28fedc2fbe9())
+			if(UpcEanRenderer.IsGuardStartDigit(this.GetBarcodeData()[12]) && this.GetGuardDigitAdjust())
 				SetTrailingSpace(cury + wbar);
-			else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[12]) && this.__n87d54c58e153a28fedc2fbe9())
+			else if(UpcEanRenderer.IsGuardEndDigit(this.GetBarcodeData()[12]) && this.GetGuardDigitAdjust())
 				SetTrailingSpace(cury - wbar);
 
 			cc = (string)rightCodes[this.GetBarcodeData()[12]];
@@ -248,7 +248,7 @@ namespace Neodynamic.SDK.Printing
 			GetLayoutOrCreate().SetTextBaseline (GetXPosition());
 
 			// Any supplement setting other than Off renders a second caption.
-			if (GetSupplement() != NegativePrint.Off)
+			if (GetSupplement() != Supplement.None)
 				RenderBarcode(GetCaption2());
 
 			if (this.GetUseChecksum())
@@ -298,8 +298,8 @@ namespace Neodynamic.SDK.Printing
 				
 				if(this.FallbackLevel == 2)
 				{
-					supp = new FallbackAddOnBarcode();
-					((FallbackAddOnBarcode)supp).cgq = 4; 
+					supp = new MicroPdf417Encoder();
+					((MicroPdf417Encoder)supp).Mode = 4; 
 					supp.SetBarcodeData(supplementData);
 					supp.SetModuleWidth(GetModuleWidth());
 					supp.SetWideRatio(GetWideRatio());
@@ -328,19 +328,19 @@ namespace Neodynamic.SDK.Printing
 
 					// The vertical shift uses the component's bounds, minus this symbol's text
 					// baseline, minus one module.
-					cury = rc.fze() - this.GetLayoutOrCreate().GetTextBaseline () -   this.GetModuleWidth();
-					curx = rc.fzg();
+					cury = rc.GetWidth() - this.GetLayoutOrCreate().GetTextBaseline () -   this.GetModuleWidth();
+					curx = rc.GetHeight();
 					GetLayoutOrCreate ().GetBars ().AddRange(supp.GetLayoutOrCreate().GetBars());
 
 					//linkage bars
 					GetLayoutOrCreate().GetBars().Add(new BoundingBox(cury, curx, GetModuleWidth(), 2*GetModuleWidth(), true));
-					GetLayoutOrCreate().GetBars().Add(new BoundingBox(rc.fze() - 2*GetModuleWidth(), curx, GetModuleWidth(), 2*GetModuleWidth(), true));
+					GetLayoutOrCreate().GetBars().Add(new BoundingBox(rc.GetWidth() - 2*GetModuleWidth(), curx, GetModuleWidth(), 2*GetModuleWidth(), true));
 					curx += 2* GetModuleWidth();
 					GetLayoutOrCreate().GetBars().Add(new BoundingBox(cury - GetModuleWidth(), curx, GetModuleWidth(), 2*GetModuleWidth(), true));
-					GetLayoutOrCreate().GetBars().Add(new BoundingBox(rc.fze() - GetModuleWidth(), curx, GetModuleWidth(), 2*GetModuleWidth(), true));
+					GetLayoutOrCreate().GetBars().Add(new BoundingBox(rc.GetWidth() - GetModuleWidth(), curx, GetModuleWidth(), 2*GetModuleWidth(), true));
 					curx += 2* GetModuleWidth();
 					GetLayoutOrCreate().GetBars().Add(new BoundingBox(cury, curx, GetModuleWidth(), 2*GetModuleWidth(), true));
-					GetLayoutOrCreate().GetBars().Add(new BoundingBox(rc.fze() - 2*GetModuleWidth(), curx, GetModuleWidth(), 2*GetModuleWidth(), true));
+					GetLayoutOrCreate().GetBars().Add(new BoundingBox(rc.GetWidth() - 2*GetModuleWidth(), curx, GetModuleWidth(), 2*GetModuleWidth(), true));
 					curx += 2*GetModuleWidth();
 
 					// BoundingBox is copied out, changed and written back, so each shifted bar

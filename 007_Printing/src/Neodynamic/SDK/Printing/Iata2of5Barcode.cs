@@ -8,7 +8,7 @@ namespace Neodynamic.SDK.Printing
 	/// </summary>
 	internal sealed class Iata2of5Barcode : EncodedBarcodeBase
 	{
-		protected override void __n0f965a2f0321ccda7d81bf36()
+		protected override void BuildBars()
 		{
 			AddPattern(ResourceStrings2.GetString(1460780064), ResourceStrings2.GetString(1460780087));
 

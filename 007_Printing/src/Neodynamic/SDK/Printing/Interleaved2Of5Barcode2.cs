@@ -7,7 +7,7 @@ namespace Neodynamic.SDK.Printing
 	/// </summary>
 	internal class Interleaved2Of5Barcode2 : EncodedBarcodeBase
 	{
-		protected override void __n0f965a2f0321ccda7d81bf36()
+		protected override void BuildBars()
 		{
 			string nextString = null;
 			char c2 = '\0';

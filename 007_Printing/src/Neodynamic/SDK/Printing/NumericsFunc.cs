@@ -7,7 +7,10 @@ namespace Neodynamic.SDK.Printing
         /// Value 1 is unused, so casting 1 to this enum gives a name-less value.
         /// </summary>
         BlankImage = 0,
-        ThrowException = 2
+        RenderError = 1,
+        ThrowException = 2,
+        Hide = 3,
+        NoReasonDesc = 4
     }
 
     [Expressionable]
@@ -17,6 +20,10 @@ namespace Neodynamic.SDK.Printing
         Fill,
         FitProportional,
         AutoSize,
+        // spellings the item and the editors use
+        FixedAsConfigured = None,
+        Fit = FitProportional,
+        FitSmallSide = FitProportional,
     }
 
     [Expressionable]
@@ -41,7 +48,8 @@ namespace Neodynamic.SDK.Printing
     {
         Rect,
         RoundRect,
-        Circle
+        Circle,
+        Default = Rect
     }
 
     [Expressionable]
@@ -53,7 +61,8 @@ namespace Neodynamic.SDK.Printing
         Circle,
         ZebraHorizontal,
         ZebraVertical,
-        Diamond
+        Diamond,
+        Default = Rect
     }
 
     [Expressionable]

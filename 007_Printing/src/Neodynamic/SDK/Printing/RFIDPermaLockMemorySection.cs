@@ -131,7 +131,7 @@ namespace Neodynamic.SDK.Printing
             res.Add(this.StartingSection.ToString(CultureInfo.InvariantCulture));
             res.Add(this.NumberOfSections.ToString(CultureInfo.InvariantCulture));
 
-            return string.Join(";", res.ToArray());
+            return string.Join(",", res.ToArray());
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace Neodynamic.SDK.Printing
         /// <summary>
         /// The name of this item type.
         /// </summary>
-        internal override string GetElementName() { return "RepeaterItem"; }
+        internal override string XmlElementName() { return "RepeaterItem"; }
 
         /// <summary>
         ///   Width of the item. 
@@ -114,7 +114,7 @@ namespace Neodynamic.SDK.Printing
         /// </summary>
         [System.ComponentModel.Category("Appearance")]
         [Expressionable] //it can hold an expression henceforth can be Expressionable
-        public int RotationAngle
+        public override int RotationAngle
         {
             get { return _rotationAngle; }
             set

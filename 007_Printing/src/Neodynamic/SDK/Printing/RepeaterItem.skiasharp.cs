@@ -19,17 +19,17 @@ namespace Neodynamic.SDK.Printing
         /// A repeater has no visual content of its own; it only causes the label to be repeated, so
         /// it renders nothing and produces no printer commands.
         /// </summary>
-        internal override SKBitmap CreateBitmap()
+        internal override SKBitmap RenderBitmap()
         {
             return null;
         }
 
         internal override void DrawTo(SKCanvas canvas) { }
 
-        internal override byte[] GetPayloadBytes() { return null; }
-        internal override byte[] GetHashBytes() { return null; }
-        internal override byte[] ProcessZPL() { return null; }
-        internal override byte[] ProcessEPL() { return null; }
+        internal override byte[] FingerPrintCommandBytes() { return null; }
+        internal override byte[] BuiltinRasterCommandBytes() { return null; }
+        internal override byte[] GetZplCommands() { return null; }
+        internal override byte[] GetEplCommands() { return null; }
 
         #endregion
     }
@@ -42,10 +42,10 @@ namespace Neodynamic.SDK.Printing
 
         internal override void WriteToXml(XmlWriter writer)
         {
-            writer.WriteStartElement(this.GetElementName());
+            writer.WriteStartElement(this.XmlElementName());
 
             //write common item attributes (i.e. Name, X, Y, etc.)
-            base.WriteCommonAttributesToXml(writer);
+            base.WriteBaseItemAttributesToXml(writer);
 
             // Each attribute is written only when it differs from its default, which ReadFromXml
             // relies on by leaving absent attributes at their current values.
@@ -68,10 +68,10 @@ namespace Neodynamic.SDK.Printing
         {
             try
             {
-                if (reader.Name == this.GetElementName())
+                if (reader.Name == this.XmlElementName())
                 {
                     //read common item attributes (i.e. Name, X, Y, etc.)
-                    ReadCommonAttributeFromXml(reader);
+                    ReadBaseItemAttributesFromXml(reader);
 
                     if (reader.MoveToAttribute("Width"))
                         this.Width = double.Parse(reader.Value, CultureInfo.InvariantCulture);
@@ -90,7 +90,7 @@ namespace Neodynamic.SDK.Printing
                 }
                 else
                 {
-                    throw new Exception(ThermalLabel.I18N.GetResourceString("XmlInvalidData") + ":\n" + this.GetElementName());
+                    throw new Exception(ThermalLabel.I18N.GetResourceString("XmlInvalidData") + ":\n" + this.XmlElementName());
                 }
             }
             catch (Exception ex)
@@ -170,7 +170,7 @@ namespace Neodynamic.SDK.Printing
                 this._readonly = item.ReadOnly;
             }
             else
-                throw new System.ArgumentException(ThermalLabel.I18N.GetResourceString("InvalidItem") + this.GetElementName());
+                throw new System.ArgumentException(ThermalLabel.I18N.GetResourceString("InvalidItem") + this.XmlElementName());
         }
 
 

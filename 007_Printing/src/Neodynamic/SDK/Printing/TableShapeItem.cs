@@ -71,7 +71,7 @@ namespace Neodynamic.SDK.Printing
         }
 
         [Category("Appearance"), Expressionable()]
-        public int RotationAngle
+        public override int RotationAngle
         {
             get => _rotationAngle;
 
@@ -838,7 +838,7 @@ namespace Neodynamic.SDK.Printing
         {
             // The native box-and-line path is taken only for right angles, square corners, no
             // cache, no forced graphic and a solid stroke. Any other case is drawn as a bitmap.
-            if (RotationAngle % 90 == 0 && CornerRadius.IsEmpty() && !UseCache && !PrintAsGraphic && StrokeStyle == ItemStrokeStyle.Solid)
+            if (RotationAngle % 90 == 0 && CornerRadius.IsEmpty() && !UseCache && !PrintAsGraphic && StrokeStyle == StrokeStyle.Solid)
             {
                 //Table SHAPE is an array of boxes (b) of 1 pt + N vertical lines (v) and N horizontal lines (h)
 
@@ -1011,7 +1011,7 @@ namespace Neodynamic.SDK.Printing
 
         byte[] GetEplBytes()
         {
-            if (RotationAngle % 90 == 0 && CornerRadius.IsEmpty() && !UseCache && !PrintAsGraphic && StrokeStyle == ItemStrokeStyle.Solid)
+            if (RotationAngle % 90 == 0 && CornerRadius.IsEmpty() && !UseCache && !PrintAsGraphic && StrokeStyle == StrokeStyle.Solid)
             {
                 //Table SHAPE is an array of boxes (b) of 1 pt + N vertical lines (v) and N horizontal lines (h)                
                 return GetTableBoxEquivalentIfPossible(ProgrammingLanguage.EPL);
@@ -1171,7 +1171,7 @@ namespace Neodynamic.SDK.Printing
         byte[] GetFingerPrintBytes()
         {
             if (RotationAngle % 90 == 0 && 
-                CornerRadius.IsEmpty() && !UseCache && !PrintAsGraphic && StrokeStyle == ItemStrokeStyle.Solid)
+                CornerRadius.IsEmpty() && !UseCache && !PrintAsGraphic && StrokeStyle == StrokeStyle.Solid)
             {
                 //Table SHAPE is an array of boxes (b) of 1 pt + N vertical lines (v) and N horizontal lines (h)                
                 return GetTableBoxEquivalentIfPossible(ProgrammingLanguage.Fingerprint);
@@ -1610,7 +1610,7 @@ namespace Neodynamic.SDK.Printing
         /// Draws straight onto a canvas the caller supplies. A null canvas or a hidden item draws
         /// nothing.
         /// </summary>
-        internal override void DrawOnCanvas(SKCanvas skcanvas)
+        internal override void DrawTo(SKCanvas skcanvas)
         {
             if (skcanvas == null || !Visible)
                 return;

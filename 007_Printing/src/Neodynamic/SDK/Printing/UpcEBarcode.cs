@@ -91,9 +91,9 @@ namespace Neodynamic.SDK.Printing
 			{
 				if (this.GetInverted())
 				{
-					AddOnCodeHelper.cmb(addOnData);
+					AddOnCodeHelper.ValidateApplicationIdentifiers(addOnData);
 				}
-				else if (!AddOnCodeHelper.cks(addOnData))
+				else if (!AddOnCodeHelper.AreCharactersValid(addOnData))
 				{
 					throw new BarcodeException(11001);
 				}
@@ -131,7 +131,7 @@ namespace Neodynamic.SDK.Printing
 		{
 			BarcodeSymbology2 addOnSymbol = null;
 			Pdf417Symbol labelPDF417 = null;
-			FallbackAddOnBarcode labelFallback = null;
+			MicroPdf417Encoder labelFallback = null;
 
 			// One thirteenth of the module width, used to nudge the trailing space for guard
 			// digits.
@@ -210,11 +210,11 @@ namespace Neodynamic.SDK.Printing
 				{
 					// Guard digits shift the trailing space one thirteenth of a module; the sign
 					// flips between even and odd parity.
-					if (IsGuardStartDigit(compressedData[i]) && this.__n87d54c58e153a28fedc2fbe9())
+					if (IsGuardStartDigit(compressedData[i]) && this.GetGuardDigitAdjust())
 					{
 						SetTrailingSpace((xPos + moduleWidth));
 					}
-					else if (IsGuardEndDigit(compressedData[i]) && this.__n87d54c58e153a28fedc2fbe9())
+					else if (IsGuardEndDigit(compressedData[i]) && this.GetGuardDigitAdjust())
 					{
 						SetTrailingSpace((xPos - moduleWidth));
 					}
@@ -223,11 +223,11 @@ namespace Neodynamic.SDK.Printing
 				else
 				{ //parityPattern[i] == 'O'
 
-					if (IsGuardStartDigit(compressedData[i]) && this.__n87d54c58e153a28fedc2fbe9())
+					if (IsGuardStartDigit(compressedData[i]) && this.GetGuardDigitAdjust())
 					{
 						SetTrailingSpace((xPos - moduleWidth));
 					}
-					else if (IsGuardEndDigit(compressedData[i]) && this.__n87d54c58e153a28fedc2fbe9())
+					else if (IsGuardEndDigit(compressedData[i]) && this.GetGuardDigitAdjust())
 					{
 						SetTrailingSpace((xPos + moduleWidth));
 					}
@@ -256,7 +256,7 @@ namespace Neodynamic.SDK.Printing
 			this.GetLayoutOrCreate().SetTextBaseline(this.GetXPosition());
 
 			//draw text beneath the barcode if necessary
-			if (this.GetSupplement() != Neodynamic.SDK.Printing.TextBelowPosition.None)
+			if (this.GetSupplement() != Neodynamic.SDK.Printing.Supplement.None)
 			{
 				this.RenderBarcode(this.GetCaption2());
 			}
@@ -297,9 +297,9 @@ namespace Neodynamic.SDK.Printing
 
 				if (FallbackLevel == 2)
 				{
-					labelFallback = new FallbackAddOnBarcode();
+					labelFallback = new MicroPdf417Encoder();
 					addOnSymbol = labelFallback;
-					labelFallback.cgq = 2;
+					labelFallback.Mode = 2;
 					labelFallback.SetBarcodeData(addOnData);
 					labelFallback.SetModuleWidth(this.GetModuleWidth());
 					labelFallback.SetWideRatio(this.GetWideRatio());
@@ -326,23 +326,23 @@ namespace Neodynamic.SDK.Printing
 					BarBounds barcodeBounds = addOnSymbol.GetLayoutOrCreate().GetBounds();
 					// Horizontal offset lining the main symbol up under the add-on's right edge,
 					// one module further left.
-					double pdf417PosX = (barcodeBounds.fze() - this.GetLayoutOrCreate().GetTextBaseline()) - this.GetModuleWidth();
-					double pdf417PosY = barcodeBounds.fzg();
+					double pdf417PosX = (barcodeBounds.GetWidth() - this.GetLayoutOrCreate().GetTextBaseline()) - this.GetModuleWidth();
+					double pdf417PosY = barcodeBounds.GetHeight();
 
 					this.GetLayoutOrCreate().GetBars().AddRange(addOnSymbol.GetLayoutOrCreate().GetBars());
 
 					// Three pairs of marker boxes, each two modules tall, are stacked between the
 					// add-on and the main symbol.
 					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox(pdf417PosX, pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
-					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((barcodeBounds.fze() - this.GetModuleWidth() * 2), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
+					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((barcodeBounds.GetWidth() - this.GetModuleWidth() * 2), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
 					pdf417PosY += this.GetModuleWidth() * 2;
 
 					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((pdf417PosX - this.GetModuleWidth()), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
-					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((barcodeBounds.fze() - this.GetModuleWidth()), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
+					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((barcodeBounds.GetWidth() - this.GetModuleWidth()), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
 					pdf417PosY += this.GetModuleWidth() * 2;
 
 					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((pdf417PosX), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
-					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((barcodeBounds.fze() - this.GetModuleWidth() * 2), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
+					this.GetLayoutOrCreate().GetBars().Add(new BoundingBox((barcodeBounds.GetWidth() - this.GetModuleWidth() * 2), pdf417PosY, this.GetModuleWidth(), this.GetModuleWidth() * 2, true));
 					pdf417PosY += this.GetModuleWidth() * 2;
 
 					// BoundingBox is copied out, shifted and written back so the change stays in

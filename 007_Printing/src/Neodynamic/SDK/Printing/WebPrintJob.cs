@@ -271,14 +271,14 @@ namespace Neodynamic.SDK.Printing {
             int i = 0;
 
             if (parts[i].StartsWith("group")) {
-                string[] labels = parts[i].Substring(3).Split(labelsSeparator);
+                string[] labels = parts[i].Substring("group".Length).Split(labelsSeparator);
 
                 string[] lblParts;
                 foreach (string lbl in labels) {
                     lblParts = lbl.Split(dataRecordsSeparator);
 
                     string tlTemplate = Encoding.UTF8.GetString(Convert.FromBase64String(lblParts[0]));
-                    int index = tlTemplate.IndexOf("ThermalLabel");
+                    int index = tlTemplate.IndexOf("<ThermalLabel");
 
                     ThermalLabel thermalLabel = ThermalLabel.CreateFromXmlTemplate(tlTemplate.Substring(index));
 
@@ -292,7 +292,7 @@ namespace Neodynamic.SDK.Printing {
             }
             else {
                 string tlTemplate = Encoding.UTF8.GetString(Convert.FromBase64String(parts[i]));
-                int index = tlTemplate.IndexOf("ThermalLabel");
+                int index = tlTemplate.IndexOf("<ThermalLabel");
                 _thermalLabel = new ThermalLabel();
                 _thermalLabel.LoadXmlTemplate(tlTemplate.Substring(index));
 
@@ -341,10 +341,10 @@ namespace Neodynamic.SDK.Printing {
                 j++;
                 ps.Communication.SerialPortName = ss[0];
                 ps.Communication.SerialPortBaudRate = int.Parse(ss[1]);
-                ps.Communication.SerialPortParity = (System.IO.Ports.Parity)Enum.Parse(typeof(System.IO.Ports.Parity), ss[2]);
-                ps.Communication.SerialPortStopBits = (System.IO.Ports.StopBits)Enum.Parse(typeof(System.IO.Ports.StopBits), ss[3]);
+                ps.Communication.SerialPortParity = (SerialPortParity)Enum.Parse(typeof(SerialPortParity), ss[2]);
+                ps.Communication.SerialPortStopBits = (SerialPortStopBits)Enum.Parse(typeof(SerialPortStopBits), ss[3]);
                 ps.Communication.SerialPortDataBits = int.Parse(ss[4]);
-                ps.Communication.SerialPortFlowControl = (System.IO.Ports.Handshake)Enum.Parse(typeof(System.IO.Ports.Handshake), ss[5]);
+                ps.Communication.SerialPortFlowControl = (SerialPortHandshake)Enum.Parse(typeof(SerialPortHandshake), ss[5]);
             }
 
             ps.UseDefaultPrinter = ssStr[j] == "1";

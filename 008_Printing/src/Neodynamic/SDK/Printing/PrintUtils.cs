@@ -608,6 +608,9 @@ namespace Neodynamic.SDK.Printing
         /// <returns>A string array containing list of printers</returns>
         public static string[] GetInstalledPrinters()
         {
+            // off Windows the printers are the CUPS queues (lpstat)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return PrintUtils.GetCupsPrinters();
             try
             {
                 // Returns null, not an empty array, when enumeration throws, so callers must check

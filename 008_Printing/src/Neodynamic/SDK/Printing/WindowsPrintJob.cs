@@ -242,7 +242,7 @@ namespace Neodynamic.SDK.Printing
 
                 portWriter.kw(DocumentName);
 
-                portWriter.lr(printerSettings, pj.GetBinaryNativePrinterCommands());
+                portWriter.SendDataToPrinter(printerSettings, pj.GetBinaryNativePrinterCommands());
             }
 
         }
@@ -561,7 +561,7 @@ namespace Neodynamic.SDK.Printing
                             System.Drawing.Printing.PaperSize paperSize = new System.Drawing.Printing.PaperSize(correctPaperName, (int)(ConvertUnits(tLabels[0].UnitType, _labelWidth, UnitType.Thousandths_of_an_Inch, pj.Dpi) / 10d), (int)(ConvertUnits(tLabels[0].UnitType, _labelHeight, UnitType.Thousandths_of_an_Inch, pj.Dpi) / 10d));
                             paperSize.RawKind = (int)PaperKind.Custom;
                             pd.DefaultPageSettings.PaperSize = paperSize;
-                            pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+                            pd.DefaultPageSettings.Margins = new System.Drawing.Printing.Margins(0, 0, 0, 0);
                         }
 
 
@@ -695,7 +695,7 @@ namespace Neodynamic.SDK.Printing
                         System.Drawing.Printing.PaperSize paperSize = new System.Drawing.Printing.PaperSize(correctPaperName, (int)(ConvertUnits(_myThermalLabel.UnitType, _labelWidth, UnitType.Thousandths_of_an_Inch, pj.Dpi) / 10d), (int)(ConvertUnits(_myThermalLabel.UnitType, _labelHeight, UnitType.Thousandths_of_an_Inch, pj.Dpi) / 10d));
                         paperSize.RawKind = (int)PaperKind.Custom;
                         pd.DefaultPageSettings.PaperSize = paperSize;
-                        pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+                        pd.DefaultPageSettings.Margins = new System.Drawing.Printing.Margins(0, 0, 0, 0);
                     }
 
                 }

@@ -454,7 +454,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 		private void OnSurfaceMouseLeave(global::System.Object sender, System.Windows.Input.MouseEventArgs args)
 		{
 			this.Cursor = System.Windows.Input.Cursors.Arrow;
-			isMouseDown = false;
+			isPointerDown = false;
 			isDragStarted = false;
 			// Leaving the surface during a rubber-band drag cancels it. The selection is cleared
 			// rather than taken from the partial frame.
@@ -495,7 +495,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 		private void OnSurfaceMouseUp(global::System.Object sender, System.Windows.Input.MouseButtonEventArgs args)
 		{
 			this.Cursor = System.Windows.Input.Cursors.Arrow;
-			isMouseDown = false;
+			isPointerDown = false;
 			isDragStarted = false;
 			// The transforming flag is read before it is cleared, so the transform-ended event can
 			// still fire at the very end, after selection and rulers are refreshed.

@@ -5,7 +5,7 @@ using System.Windows.Forms.Integration;
 using System.ComponentModel;
 using System.Windows.Controls;
 using System.Windows;
-using MS = System.Windows.Media;
+using WpfMedia = System.Windows.Media;
 using SWC = System.Windows.Controls;
 
 using SD = System.Diagnostics;
@@ -97,9 +97,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the background color for every ruler of the editor.
         /// </summary>
         [Description("Gets or sets the background brush for the editor's rulers. Default is SystemColors.ControlBrush"), Category("Editor UI")]
-        public MS.Brush RulerBackground
+        public WpfMedia.Brush RulerBackground
         {
-            get { return (MS.Brush)GetValue(RulerBackgroundProperty); }
+            get { return (WpfMedia.Brush)GetValue(RulerBackgroundProperty); }
             set { SetValue(RulerBackgroundProperty, value); }
         }
 
@@ -107,9 +107,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The color of the lines which compose the ruler gauges of the editor.
         /// </summary>
         [Description("Gets or sets the color for the lines which compose the editor's rulers."), Category("Editor UI")]
-        public MS.Color RulerLinesColor
+        public WpfMedia.Color RulerLinesColor
         {
-            get { return (MS.Color)GetValue(RulerLinesColorProperty); }
+            get { return (WpfMedia.Color)GetValue(RulerLinesColorProperty); }
             set { SetValue(RulerLinesColorProperty, value); }
         }
 
@@ -117,9 +117,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The foreground color for the number tags of the rulers of the editor.
         /// </summary>
         [Description("Gets or sets the foreground color for the number tags of the editor's rulers."), Category("Editor UI")]
-        public MS.Color RulerForeColor
+        public WpfMedia.Color RulerForeColor
         {
-            get { return (MS.Color)GetValue(RulerForeColorProperty); }
+            get { return (WpfMedia.Color)GetValue(RulerForeColorProperty); }
             set { SetValue(RulerForeColorProperty, value); }
         }
 
@@ -127,9 +127,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The background color for the selection over the rulers of the editor.
         /// </summary>
         [Description("Gets or sets the background color for the selection zone of the editor's rulers."), Category("Editor UI")]
-        public MS.Color RulerSelectionColor
+        public WpfMedia.Color RulerSelectionColor
         {
-            get { return (MS.Color)GetValue(RulerSelectionColorProperty); }
+            get { return (WpfMedia.Color)GetValue(RulerSelectionColorProperty); }
             set { SetValue(RulerSelectionColorProperty, value); }
         }
 
@@ -137,9 +137,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The background color of the label document on the editor's surface.
         /// </summary>
         [Description("Gets or sets the background brush for the label document on the editor's surface. Default is White."), Category("Editor UI")]
-        public MS.Brush LabelDocumentFrameBackground
+        public WpfMedia.Brush LabelDocumentFrameBackground
         {
-            get { return (MS.Brush)GetValue(LabelDocumentFrameBackgroundProperty); }
+            get { return (WpfMedia.Brush)GetValue(LabelDocumentFrameBackgroundProperty); }
             set { SetValue(LabelDocumentFrameBackgroundProperty, value); }
         }
 
@@ -148,9 +148,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The border color of the label document on the editor's surface.
         /// </summary>
         [Description("Gets or sets the border color for the label document frame on the editor's surface. Default is White."), Category("Editor UI")]
-        public MS.Color LabelDocumentFrameBorderColor
+        public WpfMedia.Color LabelDocumentFrameBorderColor
         {
-            get { return (MS.Color)GetValue(LabelDocumentFrameBorderColorProperty); }
+            get { return (WpfMedia.Color)GetValue(LabelDocumentFrameBorderColorProperty); }
             set { SetValue(LabelDocumentFrameBorderColorProperty, value); }
         }
 
@@ -182,9 +182,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the background color of the tray used for drawing trash/discarded items on the editor's surface.
         /// </summary>
         [Description("Gets or sets the background color of the Component Tray. Default is WhiteSmoke."), Category("Editor UI")]
-        public MS.Color TrayBackColor
+        public WpfMedia.Color TrayBackColor
         {
-            get { return (MS.Color)GetValue(TrayBackColorProperty); }
+            get { return (WpfMedia.Color)GetValue(TrayBackColorProperty); }
             set { SetValue(TrayBackColorProperty, value); }
         }
 
@@ -192,9 +192,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the border color of the tray used for drawing trash/discarded items on the editor's surface.
         /// </summary>
         [Description("Gets or sets the border color of the Component Tray. Default is Silver."), Category("Editor UI")]
-        public MS.Color TrayBorderColor
+        public WpfMedia.Color TrayBorderColor
         {
-            get { return (MS.Color)GetValue(TrayBorderColorProperty); }
+            get { return (WpfMedia.Color)GetValue(TrayBorderColorProperty); }
             set { SetValue(TrayBorderColorProperty, value); }
         }
 
@@ -236,9 +236,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The background color of the adorner's handlers on the editor's surface.
         /// </summary>
         [Description("Gets or sets the background color for the adorner's handlers. Default is Green."), Category("Editor UI")]
-        public MS.Color AdornerHandlerBackColor
+        public WpfMedia.Color AdornerHandlerBackColor
         {
-            get { return (MS.Color)GetValue(AdornerHandlerBackColorProperty); }
+            get { return (WpfMedia.Color)GetValue(AdornerHandlerBackColorProperty); }
             set { SetValue(AdornerHandlerBackColorProperty, value); }
         }
 
@@ -246,9 +246,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The background color of the adorner's handlers when the mouse pointer is over them.
         /// </summary>
         [Description("Gets or sets the background color for the adorner's handlers when the mouse pointer is over them. Default is Red."), Category("Editor UI")]
-        public MS.Color AdornerHandlerHoverBackColor
+        public WpfMedia.Color AdornerHandlerHoverBackColor
         {
-            get { return (MS.Color)GetValue(AdornerHandlerHoverBackColorProperty); }
+            get { return (WpfMedia.Color)GetValue(AdornerHandlerHoverBackColorProperty); }
             set { SetValue(AdornerHandlerHoverBackColorProperty, value); }
         }
 
@@ -256,9 +256,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the color used for painting the duplex flip icon.
         /// </summary>
         [Description("Gets or sets the color used to paint the duplex flip icon. Default is Gray."), Category("Editor UI")]
-        public MS.Color DuplexFlipColor
+        public WpfMedia.Color DuplexFlipColor
         {
-            get { return (MS.Color)GetValue(DuplexFlipColorProperty); }
+            get { return (WpfMedia.Color)GetValue(DuplexFlipColorProperty); }
             set { SetValue(DuplexFlipColorProperty, value); }
         }
 
@@ -266,9 +266,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the color used for painting the duplex flip icon when the mouse pointer is over it.
         /// </summary>
         [Description("Gets or sets the color used to paint the duplex flip icon when the mouse pointer is over it. Default is DodgerBlue."), Category("Editor UI")]
-        public MS.Color DuplexFlipHoverColor
+        public WpfMedia.Color DuplexFlipHoverColor
         {
-            get { return (MS.Color)GetValue(DuplexFlipHoverColorProperty); }
+            get { return (WpfMedia.Color)GetValue(DuplexFlipHoverColorProperty); }
             set { SetValue(DuplexFlipHoverColorProperty, value); }
         }
 
@@ -276,9 +276,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the color used for painting the "Front Side"/"Back Side" legend text of the duplex flip.
         /// </summary>
         [Description("Gets or sets the color used to paint the \"Front Side\"/\"Back Side\" legend text. Default is Gray."), Category("Editor UI")]
-        public MS.Color DuplexLegendsForeColor
+        public WpfMedia.Color DuplexLegendsForeColor
         {
-            get { return (MS.Color)GetValue(DuplexLegendsForeColorProperty); }
+            get { return (WpfMedia.Color)GetValue(DuplexLegendsForeColorProperty); }
             set { SetValue(DuplexLegendsForeColorProperty, value); }
         }
 
@@ -286,9 +286,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The border color of the adorner's handlers on the editor's surface.
         /// </summary>
         [Description("Gets or sets the border color for the adorner's handlers. Default is Black."), Category("Editor UI")]
-        public MS.Color AdornerHandlerBorderColor
+        public WpfMedia.Color AdornerHandlerBorderColor
         {
-            get { return (MS.Color)GetValue(AdornerHandlerBorderColorProperty); }
+            get { return (WpfMedia.Color)GetValue(AdornerHandlerBorderColorProperty); }
             set { SetValue(AdornerHandlerBorderColorProperty, value); }
         }
 
@@ -296,9 +296,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The border color of the adorner's frame on the editor's surface.
         /// </summary>
         [Description("Gets or sets the border color for the adorner's frame. Default is Black."), Category("Editor UI")]
-        public MS.Color AdornerFrameBorderColor
+        public WpfMedia.Color AdornerFrameBorderColor
         {
-            get { return (MS.Color)GetValue(AdornerFrameBorderColorProperty); }
+            get { return (WpfMedia.Color)GetValue(AdornerFrameBorderColorProperty); }
             set { SetValue(AdornerFrameBorderColorProperty, value); }
         }
 
@@ -306,9 +306,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The border color of the selection's adorner's frame on the editor's surface.
         /// </summary>
         [Description("Gets or sets the border color for the selection adorner's frame."), Category("Editor UI")]
-        public MS.Color AdornerSelectionBorderColor
+        public WpfMedia.Color AdornerSelectionBorderColor
         {
-            get { return (MS.Color)GetValue(AdornerSelectionBorderColorProperty); }
+            get { return (WpfMedia.Color)GetValue(AdornerSelectionBorderColorProperty); }
             set { SetValue(AdornerSelectionBorderColorProperty, value); }
         }
 
@@ -316,9 +316,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// The background color of the selection's adorner's frame on the editor's surface.
         /// </summary>
         [Description("Gets or sets the background color for the selection adorner's frame."), Category("Editor UI")]
-        public MS.Color AdornerSelectionBackColor
+        public WpfMedia.Color AdornerSelectionBackColor
         {
-            get { return (MS.Color)GetValue(AdornerSelectionBackColorProperty); }
+            get { return (WpfMedia.Color)GetValue(AdornerSelectionBackColorProperty); }
             set { SetValue(AdornerSelectionBackColorProperty, value); }
         }
 
@@ -349,10 +349,10 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     }
 
                     //calculate zoom to page...
-                    double zx = (this.scrollViewer.ActualWidth / (this.designCanvas.ActualWidth + horizontalPadding.mg()));
+                    double zx = (this.scrollViewer.ActualWidth / (this.designCanvas.ActualWidth + horizontalPadding.GetRulerSize()));
                     // The height fit adds the top padding and the extra height to the canvas
                     // height, so the tray area below the label stays visible when fitting.
-                    double zy = (this.scrollViewer.ActualHeight / (this.designCanvas.ActualHeight + labelTopPadding + extraHeight + horizontalPadding.mg()));
+                    double zy = (this.scrollViewer.ActualHeight / (this.designCanvas.ActualHeight + labelTopPadding + extraHeight + horizontalPadding.GetRulerSize()));
                     // The smaller of the two ratios is used so both width and height fit. For
                     // example, a 400 wide viewer over a 700 wide canvas plus padding of 100 gives
                     // 0.5, and with a height ratio of 0.8 the zoom becomes 50.
@@ -497,9 +497,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the fill color used for the vector icon data of RFIDTagItem item.
         /// </summary>
         [Description("Gets or sets the fill color used for RFIDTagVectorIconData. Default is Black."), Category("Editor UI")]
-        public MS.Color RFIDTagVectorIconColor
+        public WpfMedia.Color RFIDTagVectorIconColor
         {
-            get { return (MS.Color)GetValue(RFIDTagVectorIconColorProperty); }
+            get { return (WpfMedia.Color)GetValue(RFIDTagVectorIconColorProperty); }
             set { SetValue(RFIDTagVectorIconColorProperty, value); }
         }
 
@@ -519,9 +519,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// Gets or sets the fill color used for the vector icon data of LiteralItem item.
         /// </summary>
         [Description("Gets or sets the fill color used for LiteralVectorIconData. Default is Black."), Category("Editor UI")]
-        public MS.Color LiteralVectorIconColor
+        public WpfMedia.Color LiteralVectorIconColor
         {
-            get { return (MS.Color)GetValue(LiteralVectorIconColorProperty); }
+            get { return (WpfMedia.Color)GetValue(LiteralVectorIconColorProperty); }
             set { SetValue(LiteralVectorIconColorProperty, value); }
         }
 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Color = System.Windows.Media.Color;
 using System.Windows.Shapes;
 using System.Windows;
 using Neodynamic.SDK.Printing;
@@ -370,7 +371,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
             // whole-label check, so indexing Pages by side below cannot go past the end.
             var borderIsOutOfLabel = this.labelDocument != null && this.labelDocument.IsDuplexDesign && this.labelDocument.Pages.Count == 2;
 
-            foreach (LabelElement it in this.designCanvas.GetElements())
+            foreach (LabelElement it in this.designCanvas.GetChildren())
             {
                 // Elements that report active are left out of the check entirely, so an active
                 // element outside the label never makes this method return true.
@@ -435,13 +436,13 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "RulerLinesColor")
                 {
-                    c.horizontalRuler.SetLinesColor(c.RulerLinesColor);
-                    c.horizontalPadding.SetLinesColor(c.RulerLinesColor);
+                    c.horizontalRuler.SetTickColor(c.RulerLinesColor);
+                    c.horizontalPadding.SetTickColor(c.RulerLinesColor);
                 }
                 else if (e.Property.Name == "RulerForeColor")
                 {
-                    c.horizontalRuler.SetLegendForeColor(c.RulerForeColor);
-                    c.horizontalPadding.SetLegendForeColor(c.RulerForeColor);
+                    c.horizontalRuler.SetLabelColor(c.RulerForeColor);
+                    c.horizontalPadding.SetLabelColor(c.RulerForeColor);
                 }
                 else if (e.Property.Name == "RulerBorderVisible" || e.Property.Name == "RulerBorderColor" || e.Property.Name == "RulerBorderThickness")
                 {
@@ -451,12 +452,12 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "RulerSelectionColor")
                 {
-                    c.horizontalRuler.SetSelectionColor(c.RulerSelectionColor);
-                    c.horizontalPadding.SetSelectionColor(c.RulerSelectionColor);
+                    c.horizontalRuler.SetMarkerColor(c.RulerSelectionColor);
+                    c.horizontalPadding.SetMarkerColor(c.RulerSelectionColor);
                 }
                 else if (e.Property.Name == "LabelDocumentFrameBackground")
                 {
-                    c.designCanvas.GetLabelFrame().Fill = c.LabelDocumentFrameBackground;
+                    c.designCanvas.GetBackdrop().Fill = c.LabelDocumentFrameBackground;
                 }
                 else if (e.Property.Name == "LabelDocumentMarginColor")
                 {
@@ -464,7 +465,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     // child of the label surface and be named "dm", and the surface must hold more
                     // than one child. If any of these fails the color change is dropped, and the
                     // new color shows only once the surface is rebuilt.
-                    if((c.designCanvas.GetLabelSurface().Children.Count > 1) && (c.designCanvas.GetLabelSurface().Children[0] is Rectangle) && ((Rectangle)c.designCanvas.GetLabelSurface().Children[0]).Name == "dm")
+                    if((c.designCanvas.GetSurfaceCanvas().Children.Count > 1) && (c.designCanvas.GetSurfaceCanvas().Children[0] is Rectangle) && ((Rectangle)c.designCanvas.GetSurfaceCanvas().Children[0]).Name == "dm")
                     {
                         var sb = new SolidColorBrush(c.LabelDocumentMarginColor);
                         
@@ -476,7 +477,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                             sb.Freeze();
                         }
 
-                        ((Rectangle)c.designCanvas.GetLabelSurface().Children[0]).Fill = sb;
+                        ((Rectangle)c.designCanvas.GetSurfaceCanvas().Children[0]).Fill = sb;
                     }
                     
                 }
@@ -487,11 +488,11 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     {
                         sb.Freeze();
                     }
-                    c.designCanvas.GetLabelFrame().Stroke = sb;
+                    c.designCanvas.GetBackdrop().Stroke = sb;
                 }
                 else if (e.Property.Name == "LabelDocumentFrameBorderThickness")
                 {
-                    c.designCanvas.GetLabelFrame().StrokeThickness = c.LabelDocumentFrameBorderThickness;
+                    c.designCanvas.GetBackdrop().StrokeThickness = c.LabelDocumentFrameBorderThickness;
                 }
                 else if (e.Property.Name == "LabelDocumentFrameBorderVisible")
                 {
@@ -513,7 +514,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 {
                     // Every element is walked each time and only the shape type is updated, so the
                     // cost grows with the number of elements on the canvas.
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is ShapeLabelElement)
                         {
@@ -527,7 +528,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 {
                     // Color and geometry data are both reapplied whichever of the two changed, so
                     // each image shape always holds the current pair.
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is ImageShapeElement)
                         {
@@ -542,7 +543,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 {
                     // As with the RFID icon, color and geometry are set together so the two cannot
                     // get out of step.
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is ShapeLabelElement)
                         {
@@ -555,7 +556,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "NoImageFileName")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is ImageItemView)
                         {
@@ -570,7 +571,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     // fractional digits, so the image is processed again at the new DPI. This
                     // reads LabelDocument, so a document must be loaded when a DPI setting changes
                     // while image elements exist.
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is ImageItemView)
                         {
@@ -587,7 +588,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     // leave an editor still active.
                     c.StopOtherTextEditing(string.Empty);
 
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is TextItemEditor)
                         {
@@ -597,7 +598,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "AngleSnap")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         // Every element, not just the selected ones, takes the new angle snap.
                         it.SetDecimalPlaces(c.AngleSnap);
@@ -613,23 +614,23 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 {
                     // All six adorner values are copied whichever one changed, so the tracker
                     // matches the editor's full set after any single change.
-                    c.selectionTracker.HandlerBackColor = c.AdornerHandlerBackColor;
-                    c.selectionTracker.HandlerHoverBackColor = c.AdornerHandlerHoverBackColor;
-                    c.selectionTracker.HandlerBorderColor = c.AdornerHandlerBorderColor;
-                    c.selectionTracker.FrameBorderColor = c.AdornerFrameBorderColor;
+                    c.selectionTracker.primaryColor = c.AdornerHandlerBackColor;
+                    c.selectionTracker.highlightColor = c.AdornerHandlerHoverBackColor;
+                    c.selectionTracker.lockedColor = c.AdornerHandlerBorderColor;
+                    c.selectionTracker.outlineColor = c.AdornerFrameBorderColor;
                     // A new brush is created on each change. It is frozen only when that is
                     // allowed, and the check is made on the brush the adorner now holds.
-                    c.selectionTracker.GetSelectionAdorner().BorderBrush = new SolidColorBrush(c.AdornerSelectionBorderColor);
+                    c.selectionTracker.GetFrame().BorderBrush = new SolidColorBrush(c.AdornerSelectionBorderColor);
 
-                    if (c.selectionTracker.GetSelectionAdorner().BorderBrush.CanFreeze) { c.selectionTracker.GetSelectionAdorner().BorderBrush.Freeze(); }
+                    if (c.selectionTracker.GetFrame().BorderBrush.CanFreeze) { c.selectionTracker.GetFrame().BorderBrush.Freeze(); }
 
-                    c.selectionTracker.GetSelectionAdorner().Background = new SolidColorBrush(c.AdornerSelectionBackColor);
+                    c.selectionTracker.GetFrame().Background = new SolidColorBrush(c.AdornerSelectionBackColor);
 
-                    if (c.selectionTracker.GetSelectionAdorner().Background.CanFreeze) { c.selectionTracker.GetSelectionAdorner().Background.Freeze(); }
+                    if (c.selectionTracker.GetFrame().Background.CanFreeze) { c.selectionTracker.GetFrame().Background.Freeze(); }
 
                     // The tracker is updated only after all colors are set, so it redraws once
                     // with the full set.
-                    c.selectionTracker.Update();
+                    c.selectionTracker.ApplyColorsToElements();
                 }
                 else if (e.Property.Name == "EditedItem")
                 {
@@ -639,7 +640,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "RFIDTagImageFileName")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is ImageShapeElement)
                         {
@@ -649,7 +650,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "RepeaterItemColor")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         if (it is RepeaterCountFrame)
                         {
@@ -659,13 +660,12 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "AdornerOutOfLabelColor")
                 {
-                    if ((double)e.NewValue <= 0)
-                        throw new ArgumentException("AdornerOutOfLabelColor");
-                    c.designCanvas.SetAdornerOutOfLabelColor((double)e.NewValue);
+                    // The outlines read the colour when they are refreshed.
+                    c.UpdateAdorners();
                 }
                 else if (e.Property.Name == "AdornerOutOfLabelVisible")
                 {
-                    c.designCanvas.SetAdornerOutOfLabelVisible((bool)e.NewValue);
+                    c.UpdateAdorners();
                 }
                 else if (e.Property.Name == "RulersVisible")
                 {
@@ -703,19 +703,19 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "AdornerLegendsVisible")
                 {
-                    c.selectionTracker.SizeLegendsVisible = (bool)e.NewValue;
+                    c.selectionTracker.isBorderVisible = (bool)e.NewValue;
                     // Visibility is pushed to the tracker before it is asked to refresh the
                     // legends.
-                    c.selectionTracker.UpdateSizeLegendVisibility();
+                    c.selectionTracker.ApplyBordersToElements();
                 }
                 else if (e.Property.Name == "AdornerLegendsFontFamily" || e.Property.Name == "AdornerLegendsFontSize" || e.Property.Name == "AdornerLegendsForeColor")
                 {
                     // Font family, size and color are applied together, and the legend is redrawn
                     // once after all three are set.
-                    c.selectionTracker.SizeLegendsFontFamily = c.AdornerLegendsFontFamily;
-                    c.selectionTracker.SizeLegendsFontSize = c.AdornerLegendsFontSize;
-                    c.selectionTracker.SizeLegendsForeColor = c.AdornerLegendsForeColor;
-                    c.selectionTracker.UpdateSizeLegend();
+                    c.selectionTracker.defaultFontFamily = c.AdornerLegendsFontFamily;
+                    c.selectionTracker.defaultFontSize = c.AdornerLegendsFontSize;
+                    c.selectionTracker.defaultTextColor = c.AdornerLegendsForeColor;
+                    c.selectionTracker.ApplyFontToElements();
                 }
                 else if (e.Property.Name == "GuidelineVisible" || e.Property.Name == "GuidelineThickness")
                 {
@@ -727,28 +727,28 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 {
                     // Tooltip colors are applied to every element type, unlike the type-filtered
                     // branches above.
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         it.SetBackgroundColor(c.ItemToolTipBackColor);
                     }
                 }
                 else if (e.Property.Name == "ItemToolTipBorderColor")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         it.SetBorderColor(c.ItemToolTipBorderColor);
                     }
                 }
                 else if (e.Property.Name == "ItemToolTipForeColor")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         it.SetForegroundColor(c.ItemToolTipForeColor);
                     }
                 }
                 else if (e.Property.Name == "ItemIndexToolTipForeColor")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         it.SetAccentColor(c.ItemIndexToolTipForeColor);
                     }
@@ -759,15 +759,15 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 }
                 else if (e.Property.Name == "GuidelineColor")
                 {
-                    c.designCanvas.SetGuidelineColor(c.GuidelineColor);
+                    c.designCanvas.SetLineColor(c.GuidelineColor);
                 }
                 else if (e.Property.Name == "GridType")
                 {
-                    c.designCanvas.SetGridType(c.GridType);
+                    c.designCanvas.SetGridStyle(c.GridType);
                 }
                 else if (e.Property.Name == "RefIconsOpacity")
                 {
-                    foreach (LabelElement it in c.designCanvas.GetElements())
+                    foreach (LabelElement it in c.designCanvas.GetChildren())
                     {
                         // The markers of every element are laid out again with the new opacity. By
                         // the property's own description the value runs from 0.0, fully

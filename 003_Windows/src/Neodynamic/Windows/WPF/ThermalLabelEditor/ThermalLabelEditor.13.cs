@@ -67,7 +67,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                 // The image is rotated by ViewRotation to match the view. If
                                 // decoding fails, for example on bad base64 or an unreadable
                                 // image, the plain backdrop fill is used instead.
-                                img.Rotation = this.ViewRotation;
+                                img.Rotation = (Rotation)this.ViewRotation;
                                 img.EndInit();
                                 var imgBrush = new ImageBrush(img);
                                 imgBrush.Stretch = Stretch.Fill;
@@ -185,7 +185,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     BitmapImage thermalDocumentBackgroundImage = new BitmapImage();
                     thermalDocumentBackgroundImage.BeginInit();
                     thermalDocumentBackgroundImage.StreamSource = new MemoryStream(Convert.FromBase64String(this.labelDocument.DesignBackgroundImage));
-                    thermalDocumentBackgroundImage.Rotation = this.ViewRotation;
+                    thermalDocumentBackgroundImage.Rotation = (Rotation)this.ViewRotation;
                     thermalDocumentBackgroundImage.EndInit();
                     this.designCanvas.GetBackdrop().Fill = new ImageBrush(thermalDocumentBackgroundImage);
                 }
@@ -208,7 +208,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
             this.extraHeight = 24;
 
             //we need to add a TextBlock with the label "Front Label" or "Back Label"
-            var label = new TextBlock();
+            var label = new System.Windows.Controls.TextBlock();
             Canvas.SetLeft(label, Canvas.GetLeft(e));
             Canvas.SetTop(label, yMargin);
             label.Text = this.duplexSide == DuplexSide.Front ? "FRONT: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Front Label") : "BACK: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Back Label");
@@ -266,14 +266,14 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                         legendPath.Data = Geometry.Parse(EmbeddedStringLoader.GetString(381646580));
                         foreach (object obj in this.designCanvas.GetSurfaceCanvas().Children)
                         {
-                            if (!(obj is TextBlock))
+                            if (!(obj is System.Windows.Controls.TextBlock))
                                 continue;
 
-                            if (((TextBlock)obj).Name == "duplexFrontLegend")
-                                ((TextBlock)obj).Text = "FRONT: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Front Label");
+                            if (((System.Windows.Controls.TextBlock)obj).Name == "duplexFrontLegend")
+                                ((System.Windows.Controls.TextBlock)obj).Text = "FRONT: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Front Label");
 
-                            if (((TextBlock)obj).Name == "duplexBackLegend")
-                                ((TextBlock)obj).Text = "BACK: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Back Label");
+                            if (((System.Windows.Controls.TextBlock)obj).Name == "duplexBackLegend")
+                                ((System.Windows.Controls.TextBlock)obj).Text = "BACK: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Back Label");
                         }
                     }
                 }
@@ -291,11 +291,11 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
             // A surface without duplex captions is left unchanged.
             foreach (object obj in this.designCanvas.GetSurfaceCanvas().Children)
             {
-                if (obj is TextBlock && ((TextBlock)obj).Name == "duplexFrontLegend")
-                    ((TextBlock)obj).Text = "FRONT: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Front Label");
+                if (obj is System.Windows.Controls.TextBlock && ((System.Windows.Controls.TextBlock)obj).Name == "duplexFrontLegend")
+                    ((System.Windows.Controls.TextBlock)obj).Text = "FRONT: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Front Label");
 
-                if (obj is TextBlock && ((TextBlock)obj).Name == "duplexBackLegend")
-                    ((TextBlock)obj).Text = "BACK: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Back Label");
+                if (obj is System.Windows.Controls.TextBlock && ((System.Windows.Controls.TextBlock)obj).Name == "duplexBackLegend")
+                    ((System.Windows.Controls.TextBlock)obj).Text = "BACK: " + Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("Back Label");
             }
         }
 

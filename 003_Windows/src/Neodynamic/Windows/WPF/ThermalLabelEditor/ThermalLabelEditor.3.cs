@@ -350,7 +350,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         {
             // One point is taken in canvas coordinates. The drag start is taken in editor
             // coordinates plus the scroll offsets, so it stays correct when the view is scrolled.
-            this.arr = e.GetPosition(designCanvas);
+            this.referencePoint = e.GetPosition(designCanvas);
             this.dragStartPoint = e.GetPosition(this);
             this.dragStartPoint.X = this.dragStartPoint.X + this.scrollViewer.HorizontalOffset;
             this.dragStartPoint.Y = this.dragStartPoint.Y + this.scrollViewer.VerticalOffset;
@@ -361,17 +361,17 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
             this.activeHandleName = null;
 
 
-            this.arg = e.LeftButton == MouseButtonState.Pressed;
+            this.isPointerDown = e.LeftButton == MouseButtonState.Pressed;
             // A right-button press is stored in isDragStarted and can select items. Only the left
             // button can create items or drag handles.
             this.isDragStarted = e.RightButton == MouseButtonState.Pressed;
 
-            if (this.arg || this.isDragStarted)
+            if (this.isPointerDown || this.isDragStarted)
             {
 
                 if (this.activeTool != EditorTool.Pointer && this.labelDocument != null)
                 {
-                    if (arg) //user can only create new items with the left button
+                    if (isPointerDown) //user can only create new items with the left button
                     {
                         // The template must be set before an item can be created with a tool.
                         // Otherwise this throws.
@@ -630,7 +630,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                             this.RecordSelection();
                             this.selectionTracker.HideAllElements();
 
-                            if (this.arg)
+                            if (this.isPointerDown)
                             {
                                 //This is a Multiple Selection Drag mode, so lets store the starting point
                                 this.lastMousePosition = dragStartPoint;
@@ -646,7 +646,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     else if (cName.StartsWith(PrefixChecks.EncodedSettingTen) || PrefixChecks.HasExpectedPrefix(cName) || PrefixChecks.HasAlternatePrefix(cName))
                     {
                         //User drag the rotate/resize handlers 
-                        if (this.arg)
+                        if (this.isPointerDown)
                         {
                             this.activeHandleName = cName;
 
@@ -676,7 +676,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                         this.RecordSelection();
                         this.selectionTracker.HideAllElements();
 
-                        if (this.arg)
+                        if (this.isPointerDown)
                         {
                             //This is a Multiple Selection Drag mode, so lets store the starting point
                             this.lastMousePosition = dragStartPoint;

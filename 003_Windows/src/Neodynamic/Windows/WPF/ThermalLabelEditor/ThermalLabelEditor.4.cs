@@ -17,7 +17,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         {
 
             //if slide or dragging then ...
-            if (_bSliding)
+            if (isPointerDown)
             {
                 LabelElement shape;
                 int c;
@@ -146,7 +146,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                     // Containers, locked items and non-editable items are skipped,
                                     // so they stay in place while the rest of the selection moves.
                                     if (shape != null && !shape.CanContainChildren() &&
-                                    !shape.GetModel().Locked && shape.GetModel().Editable)
+                                    !shape.GetItem().Locked && shape.GetItem().Editable)
                                     {
                                         shape.SetTranslationX(shape.GetTranslationX() + diffX);
                                         shape.SetTranslationY(shape.GetTranslationY() + diffY);
@@ -174,7 +174,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                             {
                                 shape = FindItemByName(selectedItemNames[i]);
                                 if (shape != null && shape is LineElement &&
-                                !shape.GetModel().Locked && shape.GetModel().Editable && shape.GetModel().Resizable)
+                                !shape.GetItem().Locked && shape.GetItem().Editable && shape.GetItem().Resizable)
                                 {
                                     // With Shift held on this end handle, the end is pinned to the
                                     // start's X when the line is at least as tall as it is wide,
@@ -231,7 +231,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                 // selectedItemNames. This relies on RefreshSelection adding
                                 // tracker elements in the same order as selectedItemNames.
                                 shape = FindItemByName(selectedItemNames[c]);
-                                if (shape != null && !shape.GetModel().Locked && shape.GetModel().Editable)
+                                if (shape != null && !shape.GetItem().Locked && shape.GetItem().Editable)
                                 {
                                     shape.SetDecimalPlaces(AngleSnap);
 
@@ -272,7 +272,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                             {
                                                 //rotate remaining items by the same angle difference
                                                 shape = FindItemByName(selectedItemNames[n]);
-                                                if (shape != null && !shape.GetModel().Locked && shape.GetModel().Editable)
+                                                if (shape != null && !shape.GetItem().Locked && shape.GetItem().Editable)
                                                 {
                                                     shape.SetDecimalPlaces(AngleSnap);
                                                     // Here the angle is not wrapped up from negative
@@ -320,7 +320,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                             {
                                 shape = FindItemByName(selectedItemNames[c]);
                                 if (shape != null && shape.GetElementKind() != ElementKind.Box && !shape.CanContainChildren() &&
-                                    !shape.GetModel().Locked && shape.GetModel().Editable && shape.GetModel().Resizable)
+                                    !shape.GetItem().Locked && shape.GetItem().Editable && shape.GetItem().Resizable)
                                 {
                                     int selectedCol = -1;
                                     int selectedRow = -1;
@@ -449,7 +449,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                     //check if resizing a table cell
                                     if (selectedCol >= 0)
                                     {
-                                        TableShapeItem _tableItem = shape.GetModel() as TableShapeItem;
+                                        TableShapeItem _tableItem = shape.GetItem() as TableShapeItem;
 
                                         // Column widths are converted to pixels so the pixel delta
                                         // can be applied. Only the dragged column is written back,
@@ -462,7 +462,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                         if (((columnsSize[selectedCol] + diffVisualWidth) > 0))
                                         {
                                             columnsSize[selectedCol] += diffVisualWidth;
-                                            ((TableShapeItem)shape.GetModel()).Columns[selectedCol].Width =
+                                            ((TableShapeItem)shape.GetItem()).Columns[selectedCol].Width =
                                             UnitUtils.PixelsToUnit(columnsSize[selectedCol], _tableItem.UnitType);
 
                                             shape.RefreshDetails();
@@ -470,7 +470,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                     }
                                     else if (selectedRow >= 0)
                                     {
-                                        TableShapeItem _tableItem = shape.GetModel() as TableShapeItem;
+                                        TableShapeItem _tableItem = shape.GetItem() as TableShapeItem;
 
                                         // A row's height uses the opposite sign of
                                         // diffVisualHeight, matching how the item's Y translation
@@ -482,7 +482,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                         if (((rowsSize[selectedRow] - diffVisualHeight) > 0))
                                         {
                                             rowsSize[selectedRow] -= diffVisualHeight;
-                                            ((TableShapeItem)shape.GetModel()).Rows[selectedRow].Height =
+                                            ((TableShapeItem)shape.GetItem()).Rows[selectedRow].Height =
                                             UnitUtils.PixelsToUnit(rowsSize[selectedRow], _tableItem.UnitType);
 
                                             shape.RefreshDetails();
@@ -515,7 +515,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                                 if (n != c)
                                                 {
                                                     shape = FindItemByName(selectedItemNames[n]);
-                                                    if (shape != null && !shape.GetModel().Locked && shape.GetModel().Editable && shape.GetModel().Resizable)
+                                                    if (shape != null && !shape.GetItem().Locked && shape.GetItem().Editable && shape.GetItem().Resizable)
                                                     {
                                                         diffPt1 = new Point(diffX, diffY);
                                                         rtf = new RotateTransform(shape.GetRotationAngle());
@@ -717,8 +717,8 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
             double trayY = designCanvas.Height + frameGap;
 
-            designCanvas.GetOverlay().SetTrayStyle(TrayBackColor, TrayBorderColor, LabelDocumentFrameCornerRadius);
-            designCanvas.GetOverlay().SetBounds(0, trayY, trayW, trayH);
+            designCanvas.GetOverlay().SetColors(TrayBackColor, TrayBorderColor, LabelDocumentFrameCornerRadius);
+            designCanvas.GetOverlay().SetPosition(0, trayY, trayW, trayH);
             designCanvas.GetOverlay().Visibility = Visibility.Visible;
 
             for (int i = 0, loopTo1 = vTrayItems.Count - 1; i <= loopTo1; i++)
@@ -929,7 +929,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                 new Point(originX + (shape.GetTranslationX() * zoomFactor),
                                 originY + (shape.GetTranslationY() * zoomFactor)),
                                 shape.GetBodyWidth(), shape.GetBodyHeight(),
-                                labelDocument.UnitType, labelDocument.NumOfFractionalDigits, shape.GetModel());
+                                labelDocument.UnitType, labelDocument.NumOfFractionalDigits, shape.GetItem());
                         }
                         else if (shape.GetElementKind() == ElementKind.Box)
                             selectionTracker.UpdateBoxElement(i,
@@ -942,7 +942,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                 originY + (shape.GetTranslationY() * zoomFactor),
                                 originX + ((shape as LineElement).GetEndX() * zoomFactor),
                                 originY + ((shape as LineElement).GetEndY() * zoomFactor),
-                                labelDocument.UnitType, labelDocument.NumOfFractionalDigits, shape.GetModel());
+                                labelDocument.UnitType, labelDocument.NumOfFractionalDigits, shape.GetItem());
                         else if (shape.GetElementKind() == ElementKind.Table)
                         {
                             selectionTracker.SetTableElementRotation(i,
@@ -952,7 +952,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                 new Point(originX + (shape.GetTranslationX() * zoomFactor),
                                 originY + (shape.GetTranslationY() * zoomFactor)),
                                 shape.GetBodyWidth(), shape.GetBodyHeight(),
-                                labelDocument.UnitType, labelDocument.NumOfFractionalDigits, shape.GetModel(), zoomFactor);
+                                labelDocument.UnitType, labelDocument.NumOfFractionalDigits, shape.GetItem(), zoomFactor);
                         }
                         else if (shape.GetElementKind() == ElementKind.Oval)
                             selectionTracker.UpdateOvalElement(i,

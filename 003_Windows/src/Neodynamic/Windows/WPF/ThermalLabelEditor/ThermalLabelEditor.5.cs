@@ -42,7 +42,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
 
 
-                if (currItem.__nd2c58c85a42a97feab3a5e5b() != null && currItem.__nd2c58c85a42a97feab3a5e5b().Editable == true)
+                if (currItem.GetItem() != null && currItem.GetItem().Editable == true)
                 {
                     double scaleFactor = this.zoomFactor;
 
@@ -89,7 +89,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     {
                         x = currItem.GetTranslationX() * scaleFactor + originX;
                         y = currItem.GetTranslationY() * scaleFactor + originY;
-                        w = currItem.__n2c00080d84950ab33abaf8db() * scaleFactor;
+                        w = currItem.GetBodyWidth() * scaleFactor;
                         h = currItem.GetBodyHeight() * scaleFactor;
                         angle = currItem.GetRotationAngle();
 
@@ -174,14 +174,14 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     {
                         // Grouped items are selected as a whole group, so a marquee touching one
                         // member picks up every visible editable member.
-                        if (String.IsNullOrWhiteSpace(currItem.__nd2c58c85a42a97feab3a5e5b().GroupName))
+                        if (String.IsNullOrWhiteSpace(currItem.GetItem().GroupName))
                         {
                             selectedItemNames.Add(currItem.GetBodyName());
                             OnSelectionChanged(EventArgs.Empty);
                         }
                         else
                         {
-                            SelectGroupMembers(currItem.__nd2c58c85a42a97feab3a5e5b().GroupName);
+                            SelectGroupMembers(currItem.GetItem().GroupName);
                         }
                     }
                 }//EDITABLE
@@ -242,9 +242,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 if (currItem.Visibility != Visibility.Visible)
                     continue;
 
-                if (currItem.__nd2c58c85a42a97feab3a5e5b() != null && currItem.__nd2c58c85a42a97feab3a5e5b().Editable == true
+                if (currItem.GetItem() != null && currItem.GetItem().Editable == true
 
-                        && currItem.__nd2c58c85a42a97feab3a5e5b().GroupName == groupName
+                        && currItem.GetItem().GroupName == groupName
 
                          && !selectedItemNames.Contains(currItem.GetBodyName()))
                 {
@@ -361,7 +361,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
             {
                 dr = RotationMath.GetRotatedBounds(new Rect(adr.GetTranslationX(),
                                             adr.GetTranslationY(),
-                                            adr.__n2c00080d84950ab33abaf8db(),
+                                            adr.GetBodyWidth(),
                                             adr.GetBodyHeight()
                                             ), 
                                             adr.GetRotationAngle());
@@ -455,7 +455,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     if (currItem.Visibility != Visibility.Visible)
                         continue;
 
-                    if (currItem.__nd2c58c85a42a97feab3a5e5b() != null && currItem.__nd2c58c85a42a97feab3a5e5b().Editable == true)
+                    if (currItem.GetItem() != null && currItem.GetItem().Editable == true)
                         selectedItemNames.Add(currItem.GetBodyName());
                 }
 
@@ -499,9 +499,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     if (currItem == null)
                         continue;
 
-                    if (currItem.__nd2c58c85a42a97feab3a5e5b() != null)
+                    if (currItem.GetItem() != null)
                     {
-                        currItem.__nd2c58c85a42a97feab3a5e5b().Locked = lockUnlock;
+                        currItem.GetItem().Locked = lockUnlock;
 
                         //refresh item
                         currItem.SetItem(currItem.ToItemUnits(labelDocument.UnitType, labelDocument.NumOfFractionalDigits));
@@ -543,10 +543,10 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 foreach (LabelElement item in designCanvas.GetChildren())
                 {
                     currItem = item;
-                    if (currItem.__nd2c58c85a42a97feab3a5e5b() != null)
+                    if (currItem.GetItem() != null)
                     {
                         // Items that are not editable are kept.
-                        if (currItem.__nd2c58c85a42a97feab3a5e5b().Editable == false)
+                        if (currItem.GetItem().Editable == false)
                             continue;
                     }
 
@@ -606,9 +606,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     LabelElement adr = designCanvas.GetChildren()[index] as LabelElement;
                     if (adr != null)
                     {
-                        if (adr.__nd2c58c85a42a97feab3a5e5b() != null)
+                        if (adr.GetItem() != null)
                         {
-                            if (adr.__nd2c58c85a42a97feab3a5e5b().Editable == false)
+                            if (adr.GetItem().Editable == false)
                                 continue;
                         }
 
@@ -672,7 +672,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     currItem = item;
                     // Matches on the item's own Name, but stores the body name, since selection is
                     // kept by body name. Only the first match is selected.
-                    if (currItem.Visibility != Visibility.Visible || currItem.__nd2c58c85a42a97feab3a5e5b().Name != itemName)
+                    if (currItem.Visibility != Visibility.Visible || currItem.GetItem().Name != itemName)
                         continue;
 
                     selectedItemNames.Add(currItem.GetBodyName());
@@ -710,7 +710,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     {
                         // Each canvas item is added at most once, even when the name appears more
                         // than once in the list.
-                        if (currItem.__nd2c58c85a42a97feab3a5e5b().Name == itemName)
+                        if (currItem.GetItem().Name == itemName)
                         {
                             selectedItemNames.Add(currItem.GetBodyName());
                             break;
@@ -745,7 +745,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     if (currItem.Visibility != Visibility.Visible)
                         continue;
 
-                    if (currItem.__nd2c58c85a42a97feab3a5e5b().Tag == tag)
+                    if (currItem.GetItem().Tag == tag)
                         selectedItemNames.Add(currItem.GetBodyName());
                 }
 
@@ -904,17 +904,17 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     if (currItem.Visibility != Visibility.Visible)
                         continue;
 
-                    if (itemType == EmbeddedStringLoader.GetString(381646056) && currItem.__nd2c58c85a42a97feab3a5e5b() is TextItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646105) && currItem.__nd2c58c85a42a97feab3a5e5b() is BarcodeItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646095) && currItem.__nd2c58c85a42a97feab3a5e5b() is ImageItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646143) && currItem.__nd2c58c85a42a97feab3a5e5b() is RFIDTagItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646125) && currItem.__nd2c58c85a42a97feab3a5e5b() is LiteralItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646163) && currItem.__nd2c58c85a42a97feab3a5e5b() is LineShapeItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646151) && currItem.__nd2c58c85a42a97feab3a5e5b() is RectangleShapeItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646190) && currItem.__nd2c58c85a42a97feab3a5e5b() is EllipseShapeItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646231) && currItem.__nd2c58c85a42a97feab3a5e5b() is CircleShapeItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646265) && currItem.__nd2c58c85a42a97feab3a5e5b() is TableShapeItem ||
-                        itemType == EmbeddedStringLoader.GetString(381646252) && currItem.__nd2c58c85a42a97feab3a5e5b() is RepeaterItem)
+                    if (itemType == EmbeddedStringLoader.GetString(381646056) && currItem.GetItem() is TextItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646105) && currItem.GetItem() is BarcodeItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646095) && currItem.GetItem() is ImageItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646143) && currItem.GetItem() is RFIDTagItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646125) && currItem.GetItem() is LiteralItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646163) && currItem.GetItem() is LineShapeItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646151) && currItem.GetItem() is RectangleShapeItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646190) && currItem.GetItem() is EllipseShapeItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646231) && currItem.GetItem() is CircleShapeItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646265) && currItem.GetItem() is TableShapeItem ||
+                        itemType == EmbeddedStringLoader.GetString(381646252) && currItem.GetItem() is RepeaterItem)
                         selectedItemNames.Add(currItem.GetBodyName());
                 }
 
@@ -944,9 +944,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     adr = FindItemByName(id);
                     if (adr != null)
                     {
-                        if (adr.__nd2c58c85a42a97feab3a5e5b().Editable == true)
+                        if (adr.GetItem().Editable == true)
                         {
-                            adr.__nd2c58c85a42a97feab3a5e5b().GroupName = gName;
+                            adr.GetItem().GroupName = gName;
                         }
                     }
                 }
@@ -974,10 +974,10 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     if (adr == null)
                         continue;
 
-                    if (adr.__nd2c58c85a42a97feab3a5e5b().Editable == true)
+                    if (adr.GetItem().Editable == true)
                     {
                         // An empty GroupName is treated as ungrouped by the marquee selection.
-                        adr.__nd2c58c85a42a97feab3a5e5b().GroupName = String.Empty;
+                        adr.GetItem().GroupName = String.Empty;
                     }
                 }
 
@@ -1000,13 +1000,13 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 // document was not modified, the history is marked saved again.
                 bool isModified = ComputeIsModified();
 
-                clipboard.yt();
+                clipboard.Clear();
                 clipboardIds.Clear();
 
                 this.PushState();
 
                 if (isModified)
-                    clipboard.yy();
+                    clipboard.MarkModified();
                 else
                     MarkHistorySaved();
 

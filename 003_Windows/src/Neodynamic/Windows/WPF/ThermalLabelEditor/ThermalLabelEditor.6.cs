@@ -125,7 +125,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
                     // Only items with settings that are marked Editable are touched here. Other
                     // selected ids still stay in the clipboard.
-                    if (labelElement != null && labelElement.GetElementSettings() != null && labelElement.GetElementSettings().Editable)
+                    if (labelElement != null && labelElement.GetItem() != null && labelElement.GetItem().Editable)
                     {
                         labelElement.SetActive(true);
                         ApplySideVisibility(labelElement);
@@ -255,15 +255,15 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                         // the same new name. Pasted groups stay grouped together and never merge
                         // with the source group. The name ends with the current tick count, so it
                         // changes on each paste.
-                        if (clientCopy.GetElementSettings() != null && !string.IsNullOrWhiteSpace(clientCopy.GetElementSettings().GroupName))
+                        if (clientCopy.GetItem() != null && !string.IsNullOrWhiteSpace(clientCopy.GetItem().GroupName))
                         {
-                            if (!renamedGroups.ContainsKey(clientCopy.GetElementSettings().GroupName))
+                            if (!renamedGroups.ContainsKey(clientCopy.GetItem().GroupName))
                             {
                                 var newGroupName = EmbeddedStringLoader.GetString(381646289) + DateTime.Now.Ticks.ToString();
-                                renamedGroups.Add(clientCopy.GetElementSettings().GroupName, newGroupName);
+                                renamedGroups.Add(clientCopy.GetItem().GroupName, newGroupName);
                             }
 
-                            clientCopy.GetElementSettings().GroupName = renamedGroups[clientCopy.GetElementSettings().GroupName];
+                            clientCopy.GetItem().GroupName = renamedGroups[clientCopy.GetItem().GroupName];
                         }
 
 
@@ -280,8 +280,8 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                         // The offset is computed in pixels and turned into document units. With
                         // pageNumber 3 on the same side, X and Y each move by the unit value of 30
                         // pixels.
-                        clientCopy.GetElementSettings().X += UnitUtils.PixelsToUnit(10 * pastePositionBuffer, labelDocument.UnitType);
-                        clientCopy.GetElementSettings().Y += UnitUtils.PixelsToUnit(10 * pastePositionBuffer, labelDocument.UnitType);
+                        clientCopy.GetItem().X += UnitUtils.PixelsToUnit(10 * pastePositionBuffer, labelDocument.UnitType);
+                        clientCopy.GetItem().Y += UnitUtils.PixelsToUnit(10 * pastePositionBuffer, labelDocument.UnitType);
 
                         // The new element goes at the end of the canvas children. Its canvas index
                         // is appended to itemIndices, so it starts as the topmost item in the
@@ -620,7 +620,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
                     // Containers, locked items and items that are not editable are skipped, but
                     // the selection events and PushState still run once afterwards.
-                    if (thermalLabelElement != null && !thermalLabelElement.CanContainChildren() && !thermalLabelElement.GetElementSettings().Locked && thermalLabelElement.GetElementSettings().Editable)
+                    if (thermalLabelElement != null && !thermalLabelElement.CanContainChildren() && !thermalLabelElement.GetItem().Locked && thermalLabelElement.GetItem().Editable)
                     {
                         offsetX = thermalLabelElement.GetTranslationX() + deltaX;
                         offsetY = thermalLabelElement.GetTranslationY() + deltaY;

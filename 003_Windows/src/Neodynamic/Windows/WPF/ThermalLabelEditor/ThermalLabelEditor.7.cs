@@ -52,7 +52,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
                 // Locked or non-editable items are left untouched, and in that case no undo state
                 // is pushed either.
-                if (re != null && !re.GetCommonProperties().Locked && re.GetCommonProperties().Editable)
+                if (re != null && !re.GetItem().Locked && re.GetItem().Editable)
                 {
                     if (layoutAlignment == LayoutAlignment.Left)
                     {
@@ -293,7 +293,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                         LabelElement re = FindItemByName(selectedItemNames[i]);
                         // Locked, non-editable or missing items are left out of both the measuring
                         // and the ordering, so they neither move nor use up any share of the gap.
-                        if (re == null || re.GetCommonProperties() == null || re.GetCommonProperties().Locked || !re.GetCommonProperties().Editable)
+                        if (re == null || re.GetItem() == null || re.GetItem().Locked || !re.GetItem().Editable)
                             continue;
 
                         if (re is LineElement)
@@ -395,7 +395,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                 width = bounds1.Width;
                                 height = bounds1.Height;
                             }
-                            else if (re != null && !re.GetCommonProperties().Locked && re.GetCommonProperties().Editable)
+                            else if (re != null && !re.GetItem().Locked && re.GetItem().Editable)
                             {
                                 // The following cases repeat the single-item logic, using the
                                 // first item's box instead of the canvas as the reference.
@@ -696,7 +696,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                             LabelElement re = FindItemByName(selectedItemNames[i]);
                             // Items that are locked, non-editable or non-resizable keep their
                             // size.
-                            if (re != null && re.GetCommonProperties() != null && !re.GetCommonProperties().Locked && re.GetCommonProperties().Editable && re.GetCommonProperties().Resizable)
+                            if (re != null && re.GetItem() != null && !re.GetItem().Locked && re.GetItem().Editable && re.GetItem().Resizable)
                             {
                                 if (re is TextItemEditor)
                                 {

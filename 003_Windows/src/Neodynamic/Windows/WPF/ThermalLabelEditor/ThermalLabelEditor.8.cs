@@ -634,6 +634,18 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         }
 
         /// <summary>
+        /// Flip button handler: starts the duplex flip and reports whether there was a side to
+        /// flip to.
+        /// </summary>
+        private bool OnLabelFlip()
+        {
+            if (labelDocument == null || !labelDocument.IsDuplexDesign || labelDocument.Pages.Count != 2)
+                return false;
+            FlipDuplexSide();
+            return true;
+        }
+
+        /// <summary>
         /// Gets a value that indicates whether the most recent action can be undone.
         /// </summary>
         public bool CanUndo
