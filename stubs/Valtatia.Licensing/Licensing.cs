@@ -71,11 +71,14 @@ namespace Valtatia.Licensing
             LicenseLoaded = true;
         }
 
-        /// <summary>Checks the licence: the trial, or the expired state once expired.</summary>
+        /// <summary>Checks the licence: the trial, or the expired state once expired. Listeners
+        /// hear of the checked state through LicenseUpdated.</summary>
         public ResultStatus CheckLicense()
         {
             if (!LicenseLoaded) throw new LicensingException("The licence is not initialised.");
-            return LicenseState == LicenseStatus.Expired ? ResultStatus.license_expired : ResultStatus.license_evaluation;
+            var result = LicenseState == LicenseStatus.Expired ? ResultStatus.license_expired : ResultStatus.license_evaluation;
+            LicenseUpdated?.Invoke(this, EventArgs.Empty);
+            return result;
         }
 
         public void ExpireLicense()

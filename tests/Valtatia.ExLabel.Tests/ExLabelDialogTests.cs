@@ -34,6 +34,27 @@ public class ExLabelDialogTests
         Assert.Equal("Qty", lc.PrintQuantityOptions.FieldName);
     }
 
+    // Label database set-up with a text file: OK reads the file and replaces the label's field
+    // names with the file's header.
+    [Fact]
+    public void DatabaseSetupTakesFieldNamesFromTheTextFile()
+    {
+        string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "exlabel-" + Guid.NewGuid().ToString("N") + ".csv");
+        System.IO.File.WriteAllText(csv, "Sku,Description,Qty\r\nA1,Bolt,3\r\n");
+        var lc = new LabelContainer();
+        lc.LabelDatabase.ConnectionType = DatabaseConnectionType.TextFile;
+        lc.LabelDatabase.TextFilePath = csv;
+        lc.LabelDatabase.FirstRowIsHeader = true;
+        lc.LabelDatabase.Fields.Add("Old");
+        using (var form = new frmDatabaseSetup(lc))
+        {
+            form.Show();
+            Find<Button>(form, "btnOK").PerformClick();
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+        }
+        Assert.Equal(new[] { "Sku", "Description", "Qty" }, lc.LabelDatabase.Fields);
+    }
+
     // The about box shows the licence state: with no licence the app runs in trial mode.
     [Fact]
     public void AboutBoxShowsTrialLicence()

@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using System.Xml;
 using Neodynamic.SDK.Printing;
 using Valtatia.ExLabel;
@@ -13,8 +11,8 @@ using Valtatia.ExLabel.SDK;
 using Xunit;
 
 // Jobs of the label app, run the way a user runs them: the program itself (under Mono, with the
-// display that xvfb-run gives) or the class that its service start calls. The printer is a TCP
-// listener on 127.0.0.1.
+// display that xvfb-run gives) or the class that its service start calls. Printing itself stops at
+// the printing library's hidden strings here, so no test sends a label to a printer.
 public class ExLabelJobsTests
 {
     static string NewFolder()
@@ -50,23 +48,9 @@ public class ExLabelJobsTests
         return path;
     }
 
-    // Collects what one printer connection sends.
-    static Task<string> Printer(TcpListener listener)
-    {
-        return Task.Run(() =>
-        {
-            using (TcpClient client = listener.AcceptTcpClient())
-            using (var ms = new MemoryStream())
-            {
-                client.GetStream().CopyTo(ms);
-                return Encoding.UTF8.GetString(ms.ToArray());
-            }
-        });
-    }
-
     static Process StartApp(params string[] args)
     {
-        var psi = new ProcessStartInfo("mono", "\"" + typeof(LabelContainer).Assembly.Location + "\" " + string.Join(" ", args))
+        var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Valtatia.ExLabel.exe") + "\" " + string.Join(" ", args))
         {
             UseShellExecute = false
         };
@@ -116,32 +100,6 @@ public class ExLabelJobsTests
     }
 
     [Fact]
-    public void HeadlessPrintSendsEveryRecordToTheNetworkPrinter()
-    {
-        string dir = NewFolder();
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        try
-        {
-            string printer = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
-            string label = WriteLabel(dir, "");
-            string data = WriteData(dir, "data.csv");
-            Task<string> received = Printer(listener);
-            using (Process app = StartApp("-p", "-f=" + label, "-d=" + data, "-prn=" + printer, "-c=1", "-noui"))
-            {
-                Assert.True(received.Wait(TimeSpan.FromSeconds(60)), "nothing was printed");
-                Assert.True(app.WaitForExit(60000), "the program did not end after printing");
-            }
-            Assert.Contains("ACME-WIDGET", received.Result);
-            Assert.Contains("Bolt, M4", received.Result);
-        }
-        finally
-        {
-            listener.Stop();
-        }
-    }
-
-    [Fact]
     public void HelpOptionShowsHelpInsteadOfPrinting()
     {
         string dir = NewFolder();
@@ -165,19 +123,16 @@ public class ExLabelJobsTests
         }
     }
 
-    // The service's tick: each data file in the watch folder is printed with the default label and
-    // moved to the processed folder.
+    // The service's tick: a data file in the watch folder that cannot be printed (here its label file
+    // is missing) leaves the watch folder for the failed folder, and the failure is logged.
     [Fact]
-    public void PrintServicePrintsDroppedFileAndMovesIt()
+    public void PrintServiceMovesAFileThatCannotBePrintedToTheFailedFolder()
     {
         string dir = NewFolder();
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
         string settingsFile = AppSetting.SettingsFile;
         string saved = File.Exists(settingsFile) ? File.ReadAllText(settingsFile) : null;
         try
         {
-            string printer = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
             var settings = new AppSetting
             {
                 WatchFolder = Path.Combine(dir, "watch"),
@@ -185,26 +140,25 @@ public class ExLabelJobsTests
                 FailedFolder = Path.Combine(dir, "failed"),
                 LoggingFolder = Path.Combine(dir, "logs"),
                 DataFileExtension = "csv",
-                DefaultExLabelFilePath = WriteLabel(dir, printer)
+                DefaultExLabelFilePath = Path.Combine(dir, "missing.etl")
             };
             settings.SaveSettings();
             Directory.CreateDirectory(settings.WatchFolder);
             string data = WriteData(settings.WatchFolder, "order.csv");
             File.SetLastWriteTime(data, DateTime.Now.AddSeconds(-5));
+            string other = WriteData(settings.WatchFolder, "order.txt");
 
-            Task<string> received = Printer(listener);
             var service = new PrintService();
             service.LoadConfigurations();
             service.ProceedSourceFolder();
 
-            Assert.True(received.Wait(TimeSpan.FromSeconds(60)), "nothing was printed");
-            Assert.Contains("ACME-WIDGET", received.Result);
             Assert.False(File.Exists(data));
-            Assert.True(File.Exists(Path.Combine(settings.ProccessedFolder, "order.csv")));
+            Assert.True(File.Exists(Path.Combine(settings.FailedFolder, "order.csv")));
+            Assert.False(File.Exists(Path.Combine(settings.ProccessedFolder, "order.csv")));
+            Assert.True(File.Exists(other), "a file of another extension was taken");
         }
         finally
         {
-            listener.Stop();
             if (saved != null) File.WriteAllText(settingsFile, saved); else File.Delete(settingsFile);
         }
     }
@@ -228,5 +182,45 @@ public class ExLabelJobsTests
         foreach (Item i in lc.ThermalLabel.Items) item = i;
         Assert.False(string.IsNullOrEmpty(item.DataField));
         Assert.Equal("ACME-WIDGET", dt.Rows[0][item.DataField]);
+    }
+}
+
+public class ExLabelRulesTests
+{
+    // Custom functions of the expression editor: the GS1 price check digits (weights 2-, 2-, 3, 5-
+    // and 5+, 2-, 5-, 5+, 2-), the 13-digit price-embedded code with its EAN-13 check digit, and
+    // the logo step below a percentage.
+    [Fact]
+    public void CustomFunctionsFollowTheGs1PriceRules()
+    {
+        Assert.Equal("9", LabelCustomFunction.Evaluate("CF_GetPriceVerifier4Digit(\"2875\")", null));
+        Assert.Equal("6", LabelCustomFunction.Evaluate("CF_GetPriceVerifier5Digit(\"14685\")", null));
+        Assert.Equal("2224520026885", LabelCustomFunction.Evaluate("CF_GetRetail13DigitPriceEmbeddedBarcode(\"222452\",\"26.88\")", null));
+        Assert.Equal(Path.Combine("/logos", "Cool_Logo_Ruler_60.png"), LabelCustomFunction.Evaluate("CF_GetCoOLLogoPath(\"67\", \"Cool_Logo_Ruler_\",\".png\",\"/logos\")", null));
+        Assert.Throws<ArgumentException>(() => LabelCustomFunction.Evaluate("CF_GetPriceVerifier4Digit(\"287\")", null));
+    }
+
+    // An item's value is its data sources joined in order, each formatted (padding, truncation,
+    // prefix) and field references taken from the record.
+    [Fact]
+    public void ItemValueJoinsFormattedSources()
+    {
+        var dt = new DataTable();
+        dt.Columns.Add("Name");
+        dt.Columns.Add("Qty");
+        dt.Rows.Add("bolt m4", "7");
+        var lids = new LabelItemDataSource();
+        var name = new DataSource { Type = DataSourceType.CustomFunction, DataValue = "CF_CStrProperCase([DataFields!Name])" };
+        name.DataSourceProperty.Truncate = DataSourceValueTruncate.Right;
+        name.DataSourceProperty.TruncateMaximumLength = 4;
+        lids.DataSources.Add(name);
+        lids.DataSources.Add(new DataSource { Type = DataSourceType.EmbeddedData, DataValue = "/" });
+        var qty = new DataSource { Type = DataSourceType.DatabaseField, DataValue = "Qty" };
+        qty.DataSourceProperty.Padding = DataSourceValuePadding.Left;
+        qty.DataSourceProperty.PaddingMinimumLength = 3;
+        qty.DataSourceProperty.PaddingChar = "0";
+        qty.DataSourceProperty.Prefix = "Q";
+        lids.DataSources.Add(qty);
+        Assert.Equal("Bolt/Q007", LabelContainer.GetItemValue(LabelItemDataSource.FromXml(lids.ToXml()), dt.Rows[0]));
     }
 }
