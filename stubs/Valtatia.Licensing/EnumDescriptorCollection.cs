@@ -25,6 +25,9 @@ namespace Valtatia.Licensing.Collections
 
     public class EnumDescriptorCollection<T> : List<EnumDescriptor<T>> where T : struct
     {
-        public EnumDescriptorCollection() : base(Enum.GetValues(typeof(T)).Cast<T>().Select(v => new EnumDescriptor<T>(v))) { }
+        // Members marked [Browsable(false)] are not listed.
+        public EnumDescriptorCollection() : base(Enum.GetValues(typeof(T)).Cast<T>()
+            .Where(v => typeof(T).GetField(v.ToString()).GetCustomAttributes(typeof(BrowsableAttribute), false).OfType<BrowsableAttribute>().All(b => b.Browsable))
+            .Select(v => new EnumDescriptor<T>(v))) { }
     }
 }
