@@ -26,7 +26,9 @@ internal partial class Code128Barcode3 : BarcodeSymbology2
 	/// Bytes are 0..255, so while this is -1 no byte matches, and the FNC branches are never taken.
 	/// </summary>
 	private int _startFNC = -1;
-	private string[] barcodes = new string[]{
+	// Bar and space widths of the symbol values 0..102, the starts (103..105) and the stop (106); also
+	// read by BarcodeBase.
+	internal static readonly string[] barcodes = new string[]{
 		"212222", "222122", "222221", "121223", "121322", "131222", "122213", "122312", "132212", "221213",
 		"221312", "231212", "112232", "122132", "122231", "113222", "123122", "123221", "223211", "221132",
 		"221231", "213212", "223112", "312131", "311222", "321122", "321221", "312212", "322112", "322211",

@@ -141,38 +141,7 @@ internal sealed class MicroQrCodeBarcode : TextBarcodeBase
     List<bool> bits = new List<bool>();
     AppendBits(bits, modeIndex, version - 1);
     AppendBits(bits, values.Count, countBits);
-    if (mode == ModeNumeric)
-    {
-      for (int i = 0; i < values.Count; i += 3)
-      {
-        int n = Math.Min(3, values.Count - i);
-        int v = 0;
-        for (int j = 0; j < n; j++) v = v * 10 + (values[i + j] - '0');
-        AppendBits(bits, v, n * 3 + 1);
-      }
-    }
-    else if (mode == ModeAlphanumeric)
-    {
-      for (int i = 0; i < values.Count; i += 2)
-      {
-        if (i + 1 < values.Count)
-          AppendBits(bits, GetAlphanumericValue(values[i]) * 45 + GetAlphanumericValue(values[i + 1]), 11);
-        else
-          AppendBits(bits, GetAlphanumericValue(values[i]), 6);
-      }
-    }
-    else if (mode == ModeKanji)
-    {
-      foreach (int c in values)
-      {
-        int v = c - (c <= 0x9FFC ? 0x8140 : 0xC140);
-        AppendBits(bits, (v >> 8) * 0xC0 + (v & 0xFF), 13);
-      }
-    }
-    else
-    {
-      foreach (int c in values) AppendBits(bits, c & 0xFF, 8);
-    }
+    AppendSegmentData(bits, mode, values);
     int capacity = DataBits[version - 1][version == 1 ? 0 : level];
     return bits.Count <= capacity ? bits : null;
   }
