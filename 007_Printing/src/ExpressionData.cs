@@ -62,13 +62,23 @@ internal sealed class EntryFinder
 }
 
 /// <summary>
-/// Stand-in for the expression language's parser, which is not in the sources: compiling an
-/// expression text into a LINQ expression tree is refused.
+/// Parses an expression text with the interpreter of DynamicExpresso.Core, fed with the registry's
+/// types and named expressions and with the data's parameters, and returns the parsed tree.
 /// </summary>
 internal static class ExpressionGenerator
 {
     internal static System.Linq.Expressions.Expression Generate(BarcodeData data)
     {
-        throw new NotSupportedException("The expression parser (ExpressionGenerator) is not in the sources: " + data.GetName());
+        DynamicExpresso.Interpreter interpreter = new DynamicExpresso.Interpreter(data.GetSettings().IsCaseSensitive() ? DynamicExpresso.InterpreterOptions.None : DynamicExpresso.InterpreterOptions.CaseInsensitive);
+        foreach (TypeDescriptor2 type in data.GetResults())
+        {
+            interpreter.Reference(type.GetTargetType(), type.GetTargetName());
+        }
+        foreach (BarcodeSource source in data.GetSources())
+        {
+            interpreter.SetExpression(source.GetName(), source.GetExpression());
+        }
+        DynamicExpresso.Parameter[] parameters = data.GetParameters().Select(p => new DynamicExpresso.Parameter(p.Parameter())).ToArray();
+        return interpreter.Parse(data.GetName(), data.GetReturnType(), parameters).Expression;
     }
 }

@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Neodynamic.SDK.Printing
 {
     /// <summary>
     /// Holds the values label expressions see (data fields of the current row, label variables and
-    /// custom variables) and evaluates an expression against them. The expression language's parser
-    /// (ExpressionGenerator, used by BarcodeBuilder2) is not in the sources: an expression that is a
-    /// variable or field name, a quoted string or a number evaluates; anything else throws.
+    /// custom variables) and evaluates an expression against them through the code's interpreter
+    /// (BarcodeBuilder2), with the types marked Expressionable registered. A value is named by its
+    /// name or in brackets: [name], [DataFields!name] or [Items!name].
     /// </summary>
     public class ExpressionEngine
     {
@@ -43,14 +44,35 @@ namespace Neodynamic.SDK.Printing
 
         public object Evaluate(string expression)
         {
-            string e = (expression ?? "").Trim();
-            if (e.StartsWith("[") && e.EndsWith("]")) e = e.Substring(1, e.Length - 2);
-            object v;
-            if (_values.TryGetValue(e, out v)) return v ?? "";
-            if (e.Length >= 2 && e[0] == '"' && e[e.Length - 1] == '"') return e.Substring(1, e.Length - 2);
-            double d;
-            if (double.TryParse(e, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
-            throw new NotSupportedException("Expression parser (ExpressionGenerator) is not in the sources: " + expression);
+            List<ExpressionParameter> parameters = new List<ExpressionParameter>();
+            // A bracketed reference becomes a parameter; one that names no value is left as written
+            // and the interpreter reports it.
+            string text = Regex.Replace(expression ?? "", @"\[(?:DataFields!|Items!)?([^\[\]]+)\]", m =>
+            {
+                object value;
+                if (!_values.TryGetValue(m.Groups[1].Value, out value)) return m.Value;
+                string name = "_value" + parameters.Count;
+                parameters.Add(ToParameter(name, value));
+                return name;
+            });
+            foreach (KeyValuePair<string, object> v in _values)
+            {
+                if (Regex.IsMatch(v.Key, @"^[A-Za-z_]\w*$")) parameters.Add(ToParameter(v.Key, v.Value));
+            }
+            // The keyword, type-name and utility tables (BuilderOptions.Default) are read from hidden
+            // strings, so only case handling is asked for.
+            BarcodeBuilder2 interpreter = new BarcodeBuilder2(BuilderOptions.IgnoreCase);
+            foreach (Type t in typeof(ExpressionEngine).Assembly.GetTypes())
+            {
+                if (t.IsDefined(typeof(ExpressionableAttribute), false) || t.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Any(m => m.IsDefined(typeof(ExpressionableAttribute), false)))
+                    interpreter.AddType(t);
+            }
+            return interpreter.Invoke(text, parameters.ToArray()) ?? "";
+        }
+
+        private static ExpressionParameter ToParameter(string name, object value)
+        {
+            return new ExpressionParameter(name, value == null ? typeof(object) : value.GetType(), value);
         }
 
         internal object ghf(string expression) { return Evaluate(expression); }
