@@ -57,24 +57,6 @@ internal sealed class HanXinCode2 : BarcodeSymbology2
     internal override void InitializeLayout() { throw MissingEncoder.Fail("Han Xin Code"); }
 }
 
-/// <summary>HIBC LIC data in a Data Matrix symbol.</summary>
-internal sealed class HibcLicDataMatrixBarcode : DataMatrixBarcode
-{
-    private bool isExtended;
-    private bool showText = true;
-    public void SetIsExtended(bool value) { isExtended = value; }
-    public void SetShowText(bool value) { showText = value; }
-    internal override void InitializeLayout() { throw MissingEncoder.Fail("HIBC LIC Data Matrix"); }
-}
-
-/// <summary>ISBT 128 data structures in a Data Matrix symbol.</summary>
-internal sealed class Isbt128Barcode : DataMatrixBarcode
-{
-    private Isbt128DataStructure structure;
-    public void SetStructure(Isbt128DataStructure value) { structure = value; }
-    internal override void InitializeLayout() { throw MissingEncoder.Fail("ISBT 128 Data Matrix"); }
-}
-
 /// <summary>MaxiCode symbol (the module layout; MaxiCodeEncoder builds printer data only).</summary>
 internal sealed class MaxiCodeBarcode : BarcodeSymbology2
 {
