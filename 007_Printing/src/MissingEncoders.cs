@@ -13,14 +13,6 @@ internal static class MissingEncoder
     }
 }
 
-/// <summary>Code 16K.</summary>
-internal sealed class Code16kBarcode : BarcodeSymbology2
-{
-    private Code16k options;
-    public void SetCode16kOptions(Code16k value) { options = value; }
-    internal override void InitializeLayout() { throw MissingEncoder.Fail("Code 16K"); }
-}
-
 /// <summary>DotCode.</summary>
 internal sealed class DotCodeBarcode : BarcodeSymbology2
 {

@@ -13,10 +13,9 @@ using Neodynamic.SDK.Printing;
 internal class Pdf417Barcode : BarcodeSymbology2
 {
     /// <summary>
-    /// Bar/space width patterns of the codewords 0..928 in the clusters 0, 3 and 6. The table is
-    /// filled nowhere in the sources, so drawing a row stops with NotSupportedException.
+    /// Bar/space width patterns of the codewords 0..928 in the clusters 0, 3 and 6.
     /// </summary>
-    internal static int[][] ClusterTables;
+    internal static int[][] ClusterTables = Pdf417SymbolTable.Create();
 
     /// <summary>
     /// Error correction coefficients for the levels 0..8 (2, 4, ..., 512 codewords): the
@@ -148,10 +147,6 @@ internal class Pdf417Barcode : BarcodeSymbology2
 
     internal static string GetClusterPattern(int cluster, int codeword)
     {
-        if (ClusterTables == null)
-        {
-            throw new NotSupportedException("The PDF417 cluster table (Pdf417Barcode.ClusterTables) is not in the sources.");
-        }
         return ClusterTables[cluster][codeword].ToString();
     }
 
