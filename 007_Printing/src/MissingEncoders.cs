@@ -1,15 +1,20 @@
 using System;
 using Neodynamic.SDK.Printing;
 
-// Encoders that BarcodeBuilder creates but that no part of the sources holds, under any name.
-// Each keeps the settings BarcodeBuilder passes to it; building the symbol stops with
-// NotSupportedException naming the missing encoder, except Japan Post, which is written here.
+// Encoders that BarcodeBuilder creates and that cannot be built from the sources. DotCode's encoder
+// is in no part. Han Xin (001 HanXinCodeWriter, 020 HanXinCode2), MaxiCode (001 and 016
+// MaxiCodeEncoder, 015 MaxiCodeSymbol) and Code 49 (001, 015 Code49Barcode) stand in other parts,
+// but the data tables they run on are declared there and filled in none: Han Xin's capacities,
+// block structures and alignment table; MaxiCode's code sets and module map; Code 49's character
+// encodings, check weights, row parity and word patterns. Each stand-in keeps the settings
+// BarcodeBuilder passes to it; building the symbol stops with NotSupportedException naming what
+// is missing. Japan Post is written here.
 
 internal static class MissingEncoder
 {
     internal static NotSupportedException Fail(string symbology)
     {
-        return new NotSupportedException("The " + symbology + " encoder is not in the sources.");
+        return new NotSupportedException("The " + symbology + " is not in the sources.");
     }
 }
 
@@ -28,7 +33,7 @@ internal sealed class DotCodeBarcode : BarcodeSymbology2
     public void SetCellRows(int value) { cellRows = value; }
     public void SetPrefixLabel(string value) { prefixLabel = value; }
     public void SetEnhanced(bool value) { enhanced = value; }
-    internal override void InitializeLayout() { throw MissingEncoder.Fail("DotCode"); }
+    internal override void InitializeLayout() { throw MissingEncoder.Fail("DotCode encoder"); }
 }
 
 /// <summary>Han Xin Code.</summary>
@@ -46,7 +51,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology2
     public void SetModuleSize(double value) { moduleSize = value; }
     public void SetEncoding(string value) { encoding = value; }
     public void SetEscapeSequences(bool value) { escapeSequences = value; }
-    internal override void InitializeLayout() { throw MissingEncoder.Fail("Han Xin Code"); }
+    internal override void InitializeLayout() { throw MissingEncoder.Fail("Han Xin Code encoder's version and block tables"); }
 }
 
 /// <summary>MaxiCode symbol (the module layout; MaxiCodeEncoder builds printer data only).</summary>
@@ -61,13 +66,13 @@ internal sealed class MaxiCodeBarcode : BarcodeSymbology2
     public void SetHasEci(bool value) { hasEci = value; }
     public void SetSecondaryCount(int value) { secondaryCount = value; }
     public void SetPrimaryCount(int value) { primaryCount = value; }
-    internal override void InitializeLayout() { throw MissingEncoder.Fail("MaxiCode"); }
+    internal override void InitializeLayout() { throw MissingEncoder.Fail("MaxiCode encoder's code set table and module map"); }
 }
 
 /// <summary>Code 49.</summary>
 internal sealed class Pdf417Barcode2 : BarcodeSymbology2
 {
-    internal override void InitializeLayout() { throw MissingEncoder.Fail("Code 49"); }
+    internal override void InitializeLayout() { throw MissingEncoder.Fail("Code 49 encoder's pattern and weight tables"); }
 }
 
 /// <summary>

@@ -25,6 +25,14 @@ internal static class Program
         ThermalLabel loaded = ThermalLabel.CreateFromXmlTemplate(xml);
         Console.WriteLine("template: {0} items, {1} x {2} {3}", loaded.Items.Count, loaded.Width, loaded.Height, loaded.UnitType);
 
+        // label expressions, as the renderer and printer evaluate them for each label
+        Run("expression", () =>
+        {
+            ExpressionEngine engine = ExpressionBuilder.DefaultExpressionEngine;
+            engine.SetCustomVariable("labelNumber", 1, typeof(int));
+            Console.WriteLine("expression: {0}", engine.Evaluate("\"Label \" + (labelNumber + 1) + \" of \" + \"abc\".ToUpper()"));
+        });
+
         // 2. render to PNG (trial mode: the licence is not set)
         Run("render png", () =>
         {
