@@ -175,39 +175,39 @@ namespace Neodynamic.Web.ThermalLabelEditor
                     {
                         // An itemType that matches no case, or whose hash matches but whose string
                         // does not, is skipped without error and adds nothing to Items.
-                        case 1494001562: //ImageItem
+                        case 3158993937: //ImageItem
                             if (itemType == "ImageItem")  //ImageItem
                                 tmpThermalLable.Items.Add(ParseImageItem(thermalLabelItems));
                             break;
-                        case 385702446: //RectangleShapeItem
+                        case 301584140: //RectangleShapeItem
                             if (itemType == "RectangleShapeItem")  //RectangleShapeItem
                                 tmpThermalLable.Items.Add(ParseRectangleShape(thermalLabelItems));
                             break;
-                        case 235534924: //RFIDTagItem
+                        case 3760359803: //RFIDTagItem
                             if (itemType == "RFIDTagItem")  //RFIDTagItem
                                 tmpThermalLable.Items.Add(ParseRfidTag(thermalLabelItems));
                             break;
-                        case 1041509726: //TextItem
+                        case 401398973: //TextItem
                             if (itemType == "TextItem")  //TextItem
                                 tmpThermalLable.Items.Add(ParseTextItem(thermalLabelItems));
                             break;
-                        case 2548073975: //BarcodeItem
+                        case 2827543184: //BarcodeItem
                             if (itemType == "BarcodeItem")  //BarcodeItem
                                 tmpThermalLable.Items.Add(ParseBarcodeItem(thermalLabelItems));
                             break;
-                        case 3972301085: //RepeaterItem
+                        case 3806223582: //RepeaterItem
                             if (itemType == "RepeaterItem")  //RepeaterItem
                                 tmpThermalLable.Items.Add(ParseRepeaterItem(thermalLabelItems));
                             break;
-                        case 2550723911: //LineShapeItem
+                        case 301853151: //LineShapeItem
                             if (itemType == "LineShapeItem")  //LineShapeItem
                                 tmpThermalLable.Items.Add(ParseLineShape(thermalLabelItems));
                             break;
-                        case 3055437297: //EllipseShapeItem
+                        case 3308783193: //EllipseShapeItem
                             if (itemType == "EllipseShapeItem")  //EllipseShapeItem
                                 tmpThermalLable.Items.Add(ParseEllipseShape(thermalLabelItems));
                             break;
-                        case 3607948159: //TableShapeItem
+                        case 205719159: //TableShapeItem
                             if (itemType == "TableShapeItem")  //TableShapeItem
                                 tmpThermalLable.Items.Add(ParseTableShape(thermalLabelItems));
                             break;

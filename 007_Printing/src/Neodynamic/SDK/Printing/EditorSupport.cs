@@ -52,6 +52,18 @@ namespace Neodynamic.SDK.Printing
             if (!string.IsNullOrEmpty(item.SourceFile) && System.IO.File.Exists(item.SourceFile)) return Convert.ToBase64String(System.IO.File.ReadAllBytes(item.SourceFile));
             return string.Empty;
         }
+
+        /// <summary>The item drawn alone, as base-64 PNG text (empty when it draws nothing). With
+        /// returnErrorMessage a rendering error gives its message instead of being thrown.</summary>
+        public static string GetImage(Item item, bool returnErrorMessage = false)
+        {
+            try
+            {
+                using (SKBitmap b = item.RenderBitmap())
+                    return b == null ? string.Empty : Convert.ToBase64String(b.Encode(SKEncodedImageFormat.Png, 100).ToArray());
+            }
+            catch (Exception ex) when (returnErrorMessage) { return ex.Message; }
+        }
     }
 
     public static class ImageSourceTypes

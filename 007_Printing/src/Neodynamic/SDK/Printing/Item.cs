@@ -76,6 +76,9 @@ namespace Neodynamic.SDK.Printing
         [Category("Behavior")] public bool Resizable { get { return _resizable; } set { if (_resizable != value) { _resizable = value; OnPropertyChanged(this, "Resizable"); } } }
         [Category("Behavior")] public bool ReadOnly { get { return _readonly; } set { if (_readonly != value) { _readonly = value; OnPropertyChanged(this, "ReadOnly"); } } }
 
+        /// <summary>Set by the editors while designing (placeholder texts are shown).</summary>
+        public bool IsDesignTime { get; set; }
+
         /// <summary>Rotation of the item in degrees (items that cannot rotate keep 0).</summary>
         [Category("Appearance")] public virtual int RotationAngle { get; set; }
 

@@ -12,6 +12,21 @@ namespace Neodynamic.SDK.Printing
 
     public enum RFIDLockValue { None, Unlock, Lock, PermaUnlock, PermaLock }
 
+    /// <summary>How an RFID tag's DataToEncode is written: hexadecimal or ASCII text.</summary>
+    public enum RFIDTagDataFormat { Hexadecimal, ASCII }
+
+    public enum RFIDTagType { }
+
+    public enum DitherMethod { Threshold = 0, PatternDiffusion = 1, FloydSteinberg = 2 }
+
+    /// <summary>How an image item is turned to black and white.</summary>
+    public class MonochromeSettings
+    {
+        public DitherMethod DitherMethod { get; set; } = DitherMethod.FloydSteinberg;
+        public int Threshold { get; set; } = 50;
+        public bool ReverseEffect { get; set; }
+    }
+
     /// <summary>String form "Apply,StartingSection,NumberOfSections" for property grids.</summary>
     public class RFIDPermaLockMemorySectionConverter : ExpandableObjectConverter
     {
@@ -157,7 +172,11 @@ namespace Neodynamic.SDK.Printing
         public bool IsNativePrinterFont { get { return Name != null && Name.StartsWith("NativePrinterFont", StringComparison.OrdinalIgnoreCase); } }
 
         /// <summary>Resident bitmap fonts (the lettered ones, not the scalable "0"/"S" font).</summary>
-        public bool IsBitmapFont { get { return IsNativePrinterFont && !Name.EndsWith("0") && !Name.EndsWith("S", StringComparison.OrdinalIgnoreCase); } }
+        public bool IsBitmapFont { get { return isBitmapFont ?? (IsNativePrinterFont && !Name.EndsWith("0") && !Name.EndsWith("S", StringComparison.OrdinalIgnoreCase)); } set { isBitmapFont = value; } }
+        private bool? isBitmapFont;
+
+        /// <summary>Name of the font as stored in the printer's memory.</summary>
+        public string NameAtPrinterStorage { get; set; } = "";
 
         public Font Clone() { return (Font)MemberwiseClone(); }
 

@@ -75,6 +75,7 @@ namespace Neodynamic.SDK.Printing
         public string Title { get; set; }
         public string Subject { get; set; }
         public int? RasterDpi { get; set; }
+        public bool UseVectorDrawing { get; set; } = true;
     }
 
     /// <summary>Fingerprint/Direct Protocol options of a print job.</summary>

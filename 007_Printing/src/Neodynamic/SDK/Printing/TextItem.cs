@@ -144,9 +144,6 @@ namespace Neodynamic.SDK.Printing
         [Category("Data")] public bool CounterUseLeadingZeros { get; set; }
         [Category("Data")] public string CultureName { get; set; } = "";
 
-        /// <summary>Set by the editors while designing (placeholder texts are shown).</summary>
-        public bool IsDesignTime { get; set; }
-
         /// <summary>The text that is drawn: the expression's value when set, else Text.</summary>
         internal string ResolvedText { get { return string.IsNullOrEmpty(hev) ? __text : hev; } }
 
@@ -217,11 +214,11 @@ namespace Neodynamic.SDK.Printing
         [Category("Appearance")] public LockAspectRatio LockAspectRatio { get; set; } = LockAspectRatio.None;
         [Category("Appearance"), Expressionable] public override int RotationAngle { get; set; }
         [Category("Appearance")] public Flip Flip { get; set; } = Flip.None;
-        [Category("Appearance")] public bool MonochromeSettingsDithering { get; set; } = true;
-        [Category("Appearance")] public int MonochromeSettingsThreshold { get; set; } = 50;
-        [Category("Appearance")] public bool MonochromeSettingsReverseEffect { get; set; }
+        [Category("Appearance")] public MonochromeSettings MonochromeSettings { get; } = new MonochromeSettings();
+        [Category("Appearance")] public bool IsGrayscaleOrBlackWhite { get; set; }
         [Category("Behavior")] public bool ConvertToMonochrome { get; set; } = true;
-        [Category("Behavior")] public bool HideIfEmpty { get; set; }
+        [Category("Behavior")] public bool HideIfNotFound { get; set; }
+        [Category("Misc")] public string NameAtPrinterStorage { get; set; } = "";
         [Category("Misc")] public string ImageSourceType { get; set; } = "";
 
         /// <summary>Printer-cache copies of the image (file path / base64 text) the cache manager fills; gwf/gwg are their runtime names.</summary>
@@ -254,7 +251,7 @@ namespace Neodynamic.SDK.Printing
         {
             if (!Visible) return null;
             SKBitmap b = ImageSourceResolver.LoadBitmap(this);
-            if (b == null && !HideIfEmpty && !string.IsNullOrEmpty(ImageSourceResolver.ErrorMessage))
+            if (b == null && !HideIfNotFound && !string.IsNullOrEmpty(ImageSourceResolver.ErrorMessage))
                 throw new Exception(ImageSourceResolver.ErrorMessage);
             return b;
         }
@@ -274,12 +271,17 @@ namespace Neodynamic.SDK.Printing
         internal string hbv { get { return __data; } set { __data = value ?? ""; } }
 
         [Category("Data")] public string DataToEncode { get { return __data; } set { __data = value ?? ""; OnPropertyChanged(this, "DataToEncode"); } }
-        [Category("Data")] public string DataFormat { get; set; } = "Hexadecimal";
+        [Category("Data")] public RFIDTagDataFormat DataFormat { get; set; }
         [Category("Data")] public string MemoryBank { get; set; } = "EPC";
         [Category("Data")] public int StartingBlock { get; set; }
         [Category("Data")] public string AccessPassword { get; set; } = "";
-        [Category("Data")] public bool EPCDataStructure { get; set; }
+        [Category("Data")] public string EPCDataStructure { get; set; } = "";
         [Category("Data")] public int RetriesCount { get; set; }
+        [Category("Data")] public RFIDTagType TagType { get; set; }
+        [Category("Data")] public int NumberOfBytes { get; set; }
+        [Category("Data")] public string KillPassword { get; set; } = "";
+        [Category("Data")] public RFIDLockMemoryBank LockMemoryBank { get; } = new RFIDLockMemoryBank();
+        [Category("Data")] public RFIDPermaLockMemorySection PermaLockMemorySection { get; } = new RFIDPermaLockMemorySection();
 
         internal override void WriteToXml(XmlWriter writer) { ItemXml.Write(this, writer); }
 
@@ -292,7 +294,7 @@ namespace Neodynamic.SDK.Printing
         /// <summary>ZPL RFID write: ^RFW with the data format letter (H hex, A ASCII) and the memory bank start.</summary>
         internal override byte[] GetZplCommands()
         {
-            string fmt = DataFormat.StartsWith("A", StringComparison.OrdinalIgnoreCase) ? "A" : "H";
+            string fmt = DataFormat == RFIDTagDataFormat.ASCII ? "A" : "H";
             return Encoding.ASCII.GetBytes("^RFW," + fmt + "," + StartingBlock + ",," + (MemoryBank == "User" ? "3" : MemoryBank == "TID" ? "2" : "1") + "^FD" + DataToEncode + "^FS\n");
         }
 
