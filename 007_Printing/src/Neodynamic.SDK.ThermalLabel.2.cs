@@ -1099,16 +1099,12 @@ internal class DataMatrixBarcode : BarcodeSymbology2 {
                 }
             }
             else if (currentMode == 5) {
-                if (free == remaining) {
-                    if (remaining == 1) {
-                        dataCodewords.Add((inputValues[length - 1] + 1) & 255);
-                    }
-                    if (remaining == 2) {
-                        dataCodewords.Add((inputValues[length - 2] + 1) & 255);
-                        dataCodewords.Add((inputValues[length - 1] + 1) & 255);
-                    }
+                // Only one value in the one free codeword may leave out the unlatch; otherwise the
+                // unlatch comes first, and a full symbol gives way to the next size.
+                if (free == 1 && remaining == 1) {
+                    dataCodewords.Add((inputValues[length - 1] + 1) & 255);
                 }
-                if (free > remaining) {
+                else if (free > 0 || remaining > 0) {
                     dataCodewords.Add(254);
                     if (remaining == 1) {
                         dataCodewords.Add((inputValues[length - 1] + 1) & 255);

@@ -174,10 +174,10 @@ internal class Pdf417Barcode : BarcodeSymbology2
         List<int> macro = new List<int>();
         if (this.segmentCount > 0)
         {
-            // Macro block: 928, the five-digit segment index, the file id digits, and 922 on
-            // the last segment.
+            // Macro block: 928, the five-digit segment index, the file id digits (both without
+            // the numeric latch 902), and 922 on the last segment.
             macro.Add(928);
-            macro.AddRange(EncodeNumeric(this.segmentIndex.ToString("00000")));
+            macro.AddRange(EncodeNumeric(this.segmentIndex.ToString("00000")).GetRange(1, 2));
             if (this.macroFileId.Length > 0)
             {
                 macro.AddRange(EncodeNumeric(this.macroFileId).GetRange(1, EncodeNumeric(this.macroFileId).Count - 1));

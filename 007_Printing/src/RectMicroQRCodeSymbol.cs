@@ -1328,7 +1328,7 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 
 	/// <summary>
 	/// Option 1 selects row 0 of the tables; any other option selects row 1. The result is the
-	/// usable data bytes: total bytes minus error correction words times block count.
+	/// usable data bytes of the version, from the data-capacity table that the Byte path uses.
 	/// </summary>
 	private int CalErroToCorrect(int version, int option)
 	{
@@ -1337,7 +1337,7 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 			arrNow = 0;
 		else
 			arrNow = 1;
-		return GetMaxDataBits(version) / 8 - _numErecCcorr[arrNow, version] * _maxNumErroCcorr[arrNow, version];
+		return _dataCapacityBits[arrNow, version] / 8;
 	}
 
 	/// <summary>

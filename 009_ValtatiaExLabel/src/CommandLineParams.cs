@@ -135,9 +135,8 @@ namespace Valtatia.ExLabel
 
                 if (arg.Contains("="))
                 {
-                    // Only the text between the first and second '=' is kept. For "-f=a=b.etl" the
-                    // value is "a", and the rest is lost.
-                    string[] split = arg.Split('=');
+                    // The value is everything after the first '=', so "-f=a=b.etl" gives "a=b.etl".
+                    string[] split = arg.Split(new[] { '=' }, 2);
                     // Only the option name is lower-cased and trimmed; the value keeps its case
                     // and whitespace.
                     arg = split[0].ToLower().Trim();
@@ -248,14 +247,14 @@ namespace Valtatia.ExLabel
                 else
                 {
                     // A bare argument with a ".etl" extension is taken as the label file. The
-                    // check runs on the lower-cased text, so the stored path is lower case. Any
-                    // other unknown argument is ignored.
+                    // check runs on the lower-cased text; the path is stored as given. Any other
+                    // unknown argument is ignored.
                     if (i < args.Length)
                     {
                         System.IO.FileInfo fi = new System.IO.FileInfo(arg);
                         if (fi.Extension.ToLower() == ".etl")
                         {
-                            this.LabelFile = arg;
+                            this.LabelFile = args[i];
                         }
                     }
                 }

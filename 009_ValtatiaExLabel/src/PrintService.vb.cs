@@ -107,8 +107,8 @@ namespace Valtatia.ExLabel
 		}
 
 		/// <summary>
-		/// A single ExLabelPrinting instance is reused for every file. A PrinterName set for one
-		/// group therefore stays in effect for later groups and files unless it is overwritten.
+		/// A single ExLabelPrinting instance is reused for every file; its PrinterName is reset
+		/// before each group, so a group with no printer of its own uses its label's printer.
 		/// </summary>
 		public void LoadConfigurations()
         {
@@ -193,10 +193,12 @@ namespace Valtatia.ExLabel
 									tables.Add(dt);
 								}
 
+								Exception groupError = null;
 								foreach (DataTable table in tables)
                                 {
 									try
 									{
+										this.m_objExlabelPrinting.PrinterName = "";
 										// Groups with no rows are skipped.
 										if (table.Rows.Count > 0)
 										{
@@ -229,12 +231,15 @@ namespace Valtatia.ExLabel
 									catch (Exception ex)
 									{
 										Log.LogInfo("Error in printing File (partial): " + strFileName + ". " + ex.Message);
+										groupError = ex;
 									}
 								}
+								// A file with a failed group goes to the failed folder below.
+								if (groupError != null) throw groupError;
 
                             }
 
-							// The file counts as processed even if some groups failed. The copy
+							// Every group printed, so the file counts as processed. The copy
 							// overwrites any existing file of the same name, and the source is
 							// deleted even if the copy fails.
 							string strDestFile = Path.Combine(this.m_strProcessedFolder, objFile.Name);
@@ -253,8 +258,8 @@ namespace Valtatia.ExLabel
 					}
 					catch (Exception ex)
 					{
-						// Errors that escape the per-group handling send the whole file to the
-						// failed folder, and it is deleted from the watch folder afterwards.
+						// A failed print, or a failed group, sends the whole file to the failed
+						// folder, and it is deleted from the watch folder afterwards.
 						string strDestFile = Path.Combine(this.m_strFailedFolder, objFile.Name);
 						try
 						{

@@ -1423,9 +1423,8 @@ namespace Valtatia.ExLabel
             txtSuffix.Text = m_objDataSource.DataSourceProperty.Suffix;
             cboPadding.SelectedItem = m_objDataSource.DataSourceProperty.Padding;
             // NumericUpDown throws ArgumentOutOfRangeException outside Minimum..Maximum. The
-            // length boxes accept 1 to 100, because Minimum is 1 and the default Maximum is 100.
-            // Decimal places accept 0 to 18. Stored values outside these ranges make the Load
-            // handler show an error.
+            // length boxes accept 1 to 100, because Minimum is 1 and the default Maximum is 100;
+            // a new DataSource starts both lengths at 1. Decimal places accept 0 to 18.
             numMinimumLength.Value = m_objDataSource.DataSourceProperty.PaddingMinimumLength;
             txtPaddingChar.Text = m_objDataSource.DataSourceProperty.PaddingChar;
             cboTruncate.SelectedItem = m_objDataSource.DataSourceProperty.Truncate;

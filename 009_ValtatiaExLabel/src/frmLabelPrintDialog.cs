@@ -193,6 +193,8 @@ namespace Valtatia.ExLabel
                                 m_lcLabelContainer.ThermalLabel.DataSource = dtbl;
                             ExLabelPrinting.SendPrintJobToPrinter(m_lcLabelContainer);
                         }
+                        else
+                            ExLabelPrinting.SendPrintJobToPrinter(m_lcLabelContainer);
                     }
 
                     DialogResult = DialogResult.OK;

@@ -564,6 +564,12 @@ namespace Valtatia.ExLabel
                     if (m_blnModified)
                     {
                         var dlg = (DialogResult)Microsoft.VisualBasic.Interaction.MsgBox("Do you want to save the current label format?", Microsoft.VisualBasic.MsgBoxStyle.OkCancel | Microsoft.VisualBasic.MsgBoxStyle.AbortRetryIgnore | Microsoft.VisualBasic.MsgBoxStyle.Question, "Close Label");
+                        // Yes saves first (a save that did not happen keeps the label open); Cancel
+                        // keeps it open.
+                        if (dlg == DialogResult.Yes)
+                            FileSave();
+                        if (dlg == DialogResult.Cancel || (dlg == DialogResult.Yes && m_blnModified))
+                            return;
                     }
 
                 // The editor is closed before the container's label is cleared and the modified

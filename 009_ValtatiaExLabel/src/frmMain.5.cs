@@ -293,9 +293,9 @@ namespace Valtatia.ExLabel
                 m_lLicensing = new Licensing.Licensing();
                 //setup the license instance
                 m_lLicensing.Initialize(mdlDeclaration.g_strLicenceFile, Guid.Parse("c5fb5058-0d77-4cbf-8dd7-f5fbc98f03be"), My.MyProject.Computer.Name, "My extra info", initialKey, "-----BEGIN RSA PUBLIC KEY-----\r\nMIICCQKCAgDUzBL+LjQOK45XBy22vU9hH8ERroqBMDxMwyKhULWYQtGKUrzHBrpE\r\n5tC5b98f7jEYqTkSTqdCX5/6asul2YOS+Nhj1iIaxOEqjjdRkIPiflENXLOxlg84\r\n+H5/Oy+9Ye7SRVnRZrZt2Xdln2LwbFbHMC2TaVyHxykjJb8NyhP/mC83xHpg45pO\r\nO2SOZYQHUEBW7pRIKtk4BLtq/GL7zHjmI/kSqceSedGPgh4kZTXG5+g+PhMJXyOO\r\nA3lgSYEBxJNOX1qDuqjgts3PLBNjNWbfPsUsQ+YuHIPr0fXAl839DoyAoSrBNmeI\r\n0yMEOD5fQ4h2dQZkOKrUmKe5PMTxSf9kK2iP/d7wx6sJHKmnaJnzQduDJzCKGH8g\r\nEfieN+ke9+k0N27dd7zwTAIgI7DDb/Oe3E14VGa/1nR6tSrXoQUOjcQGqg5JrDvG\r\n++XmnAplvBLFgti9zJdvf58yhDVS0bOe5mertJBV95Thf/teLMY5bBjbNrhCIk9G\r\nQ5HoAgMUpHMfTeUvh/it3RtErctyYIERSCRmS/J64mp6flLie+fR0cJfnyZmBNlh\r\nVCnhkdNipMiyGR23kAPTINABFduYWwpRNzxDneRJoGKDHJj0z6NsMI/gHHQAr1h1\r\nu9T+xkosk1SElmUKMTi6kGYPCHpA9gOZvkCiofiMkatyW+KTKknoPQIDAQAB\r\n-----END RSA PUBLIC KEY-----");
-                // A licence that is already valid is expired here unless its ID was generated
-                // during this run.
-                if (m_lLicensing.LicenseState == LicenseStatus.Valid)
+                // An evaluation licence on an existing installation is expired, unless its ID was
+                // generated during this run.
+                if (m_lLicensing.LicenseState == LicenseStatus.evaluation)
                 {
                     if (blnInitialKeyCreated is false)
                     {

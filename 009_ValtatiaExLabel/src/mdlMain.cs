@@ -104,7 +104,7 @@ namespace Valtatia.ExLabel
 			// When help is asked for, only the message is shown and nothing is printed or opened.
 			if (m_Params.ShowHelp)
 			{
-				string msg = "Automated Printing: \"-p\" OR \"/p\" " + "\r\n" + "Label FileName: \"-f\" OR \"/f\" OR \"-af\" OR \"/f\" " + "\r\n" + "CSV DataSource FileName: \"-d\" OR \"/d\" " + "\r\n" + "Printer Name: \"-prn\" OR \"/prn\" " + "\r\n" + "How many Label Copies: \"-c\" OR \"/c\"";
+				string msg = "Automated Printing: \"-p\" OR \"/p\" " + "\r\n" + "Label FileName: \"-f\" OR \"/f\" OR \"-af\" OR \"/af\" " + "\r\n" + "CSV DataSource FileName: \"-d\" OR \"/d\" " + "\r\n" + "Printer Name: \"-prn\" OR \"/prn\" " + "\r\n" + "How many Label Copies: \"-c\" OR \"/c\"";
 				Interaction.MsgBox(msg);
 			}
 			else

@@ -145,10 +145,12 @@ namespace Neodynamic.SDK.Web
 				Buffer.BlockCopy(data, 1, pn, 0, len);
 				string s = Misc.GetString(pn);
 
-                // Only the name part is used here; any "|flag|tray|paper" suffix written by
-                // Serialize stays inside the name.
+                // Serialize writes "name|flag|tray|paper", with "def" for no tray or paper.
                 if(id == 1) //InstalledPrinter
-                    return new InstalledPrinter(s);
+                {
+                    string[] f = s.Split(Misc.SER_SEP);
+                    return f.Length == 4 ? new InstalledPrinter(f[0], f[1] == "1", f[2] == "def" ? null : f[2], f[3] == "def" ? null : f[3]) : new InstalledPrinter(s);
+                }
                 else if(id == 2) //ParallelPortPrinter
 					return new ParallelPortPrinter(s);
 				else if(id == 3) //SerialPortPrinter
@@ -174,10 +176,10 @@ namespace Neodynamic.SDK.Web
 					{
 						NetworkPrinter np = null;
 
-						// An empty DNS field means the address is read from field 1 as Base64
-						// bytes.
+						// An empty DNS field means the address is read from field 1, in the dotted
+						// text that Serialize writes.
 						if (string.IsNullOrEmpty(networkSettings[0]))
-							np = new NetworkPrinter(new IPAddress((Convert.FromBase64String(networkSettings[1]))), int.Parse(networkSettings[2]));
+							np = new NetworkPrinter(IPAddress.Parse(networkSettings[1]), int.Parse(networkSettings[2]));
                         else                        
                             np = new NetworkPrinter(networkSettings[0], int.Parse(networkSettings[2]));
 

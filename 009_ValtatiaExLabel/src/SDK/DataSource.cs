@@ -30,6 +30,9 @@ namespace Valtatia.ExLabel.SDK
             Suffix = "";
             PaddingChar = "";
             TextFormat = "";
+            // The smallest lengths the data source dialog's boxes take.
+            PaddingMinimumLength = 1;
+            TruncateMaximumLength = 1;
         }
 
         /// <summary>

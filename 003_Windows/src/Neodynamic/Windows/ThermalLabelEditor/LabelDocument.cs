@@ -232,9 +232,8 @@ namespace Neodynamic.Windows.ThermalLabelEditor {
 		#region Public Methods
 
 		/// <summary>
-		/// Copies every setting from doc; a null doc leaves this document unchanged. Width and
-		/// Height are checked against this document's current margin as they are copied, and Margin
-		/// is copied after both so it is checked against the copied size.
+		/// Copies every setting from doc; a null doc leaves this document unchanged. The new Width
+		/// and Height are checked against the new Margin before the three are stored.
 		/// </summary>
 		public void UpdateFrom(LabelDocument doc) {
 			if (doc != null) {
@@ -242,9 +241,11 @@ namespace Neodynamic.Windows.ThermalLabelEditor {
                 CutAfterPrinting = doc.CutAfterPrinting;
                 Darkness = doc.Darkness;
                 GapLength = doc.GapLength;
-                // Runs ValidateMargin with the current width and margin, so it can throw before
-                // the remaining settings are copied.
-                Height = doc.Height;
+                // Throws, before the size is copied, when the new size cannot hold the new margin.
+                ValidateMargin(doc.Width, doc.Height, doc.Margin);
+                _width = doc.Width;
+                _height = doc.Height;
+                _margin = doc.Margin;
 				IsContinuous = doc.IsContinuous;
 				LabelsHorizontalGapLength = doc.LabelsHorizontalGapLength ;
                 LabelsPerRow = doc.LabelsPerRow;
@@ -258,14 +259,10 @@ namespace Neodynamic.Windows.ThermalLabelEditor {
                 SheetLabelsWidth = doc.SheetLabelsWidth;
                 SheetLabelsHeight = doc.SheetLabelsHeight ;
 				UnitType = doc.UnitType;
-                Width = doc.Width;
 				DesignBackgroundImage = doc.DesignBackgroundImage;
 				// The Pages setter builds new page objects, so the two documents never share page
 				// instances.
 				Pages = doc.Pages;  
-				// Must stay after Width and Height, or the margin would be checked against the old
-				// label size.
-				Margin = doc.Margin;
                 IsDuplexDesign = doc.IsDuplexDesign;
                 Shape = doc.Shape;
                 UseDefaultMediaType = doc.UseDefaultMediaType;

@@ -432,18 +432,18 @@ namespace Neodynamic.Windows.ThermalLabelEditor
                     switch (toFontUnit)
                     {
                         case FontUnit.Mm:
-                            val = Convert(UnitType.Inch, value, UnitType.Mm, 28);
+                            val = Convert(UnitType.Inch, value, UnitType.Mm, 15);
                             break;
                         case FontUnit.Pixel:
                             // Passes through the public Convert overload, so the Dot result here
                             // is at 96 per inch. For example, 0.25 inch becomes 24 pixels.
-                            val = Convert(UnitType.Inch, value, UnitType.Dot, 28);
+                            val = Convert(UnitType.Inch, value, UnitType.Dot, 15);
                             break;
                         case FontUnit.Point:
-                            val = Convert(UnitType.Inch, value, UnitType.Point, 28);
+                            val = Convert(UnitType.Inch, value, UnitType.Point, 15);
                             break;
                         case FontUnit.Twip:
-                            val = Math.Round(value * 1440, 28);
+                            val = Math.Round(value * 1440, 15);
                             break;
                     }
                     break;
@@ -451,18 +451,18 @@ namespace Neodynamic.Windows.ThermalLabelEditor
                     switch (toFontUnit)
                     {
                         case FontUnit.Inch:
-                            val = Convert(UnitType.Mm, value, UnitType.Inch, 28);
+                            val = Convert(UnitType.Mm, value, UnitType.Inch, 15);
                             break;
                         case FontUnit.Pixel:
-                            val = Convert(UnitType.Mm, value, UnitType.Dot, 28);
+                            val = Convert(UnitType.Mm, value, UnitType.Dot, 15);
                             break;
                         case FontUnit.Point:
-                            val = Convert(UnitType.Mm, value, UnitType.Point, 28);
+                            val = Convert(UnitType.Mm, value, UnitType.Point, 15);
                             break;
                         case FontUnit.Twip:
                             // Divides by 25.4 to get inches, then multiplies by 1440 twips per
                             // inch. For example, 25.4 mm is 1440 twips.
-                            val = Math.Round(value / 25.4 * 1440, 28);
+                            val = Math.Round(value / 25.4 * 1440, 15);
                             break;
                     }
                     break;
@@ -470,18 +470,18 @@ namespace Neodynamic.Windows.ThermalLabelEditor
                     switch (toFontUnit)
                     {
                         case FontUnit.Inch:
-                            val = Convert(UnitType.Dot, value, UnitType.Inch, 28);
+                            val = Convert(UnitType.Dot, value, UnitType.Inch, 15);
                             break;
                         case FontUnit.Mm:
-                            val = Convert(UnitType.Dot, value, UnitType.Mm, 28);
+                            val = Convert(UnitType.Dot, value, UnitType.Mm, 15);
                             break;
                         case FontUnit.Point:
-                            val = Convert(UnitType.Dot, value, UnitType.Point, 28);
+                            val = Convert(UnitType.Dot, value, UnitType.Point, 15);
                             break;
                         case FontUnit.Twip:
                             // Uses the same 96 pixels per inch as PixelSizeInInches. For example,
                             // 96 pixels is 1440 twips.
-                            val = Math.Round(value / 96 * 1440, 28);
+                            val = Math.Round(value / 96 * 1440, 15);
                             break;
                     }
                     break;
@@ -489,18 +489,18 @@ namespace Neodynamic.Windows.ThermalLabelEditor
                     switch (toFontUnit)
                     {
                         case FontUnit.Inch:
-                            val = Convert(UnitType.Point, value, UnitType.Inch, 28);
+                            val = Convert(UnitType.Point, value, UnitType.Inch, 15);
                             break;
                         case FontUnit.Mm:
-                            val = Convert(UnitType.Point, value, UnitType.Mm, 28);
+                            val = Convert(UnitType.Point, value, UnitType.Mm, 15);
                             break;
                         case FontUnit.Pixel:
-                            val = Convert(UnitType.Point, value, UnitType.Dot, 28);
+                            val = Convert(UnitType.Point, value, UnitType.Dot, 15);
                             break;
                         case FontUnit.Twip:
                             // A point is 1/72 inch and a twip is 1/1440 inch, so one point equals
                             // 20 twips. For example, 12 pt is 240 twips.
-                            val = Math.Round(value * 20, 28);
+                            val = Math.Round(value * 20, 15);
                             break;
                     }
                     break;
@@ -508,16 +508,16 @@ namespace Neodynamic.Windows.ThermalLabelEditor
                     switch (toFontUnit)
                     {
                         case FontUnit.Inch:
-                            val = Math.Round(value / 1440, 28);
+                            val = Math.Round(value / 1440, 15);
                             break;
                         case FontUnit.Mm:
-                            val = Math.Round(value / 1440 * 25.4, 28);
+                            val = Math.Round(value / 1440 * 25.4, 15);
                             break;
                         case FontUnit.Pixel:
-                            val = Math.Round(value / 1440 * 96, 28);
+                            val = Math.Round(value / 1440 * 96, 15);
                             break;
                         case FontUnit.Point:
-                            val = Math.Round(value / 20, 28);
+                            val = Math.Round(value / 20, 15);
                             break;
                     }
                     break;

@@ -393,8 +393,8 @@ namespace Neodynamic.SDK.Printing
 			leftOddCodes.Add('4', @"0100011");
 			leftOddCodes.Add('5', @"0110001");
 			leftOddCodes.Add('6', @"0101111");
-			leftOddCodes.Add('7', @"0000101");
-			leftOddCodes.Add('8', @"0010001");
+			leftOddCodes.Add('7', @"0111011");
+			leftOddCodes.Add('8', @"0110111");
 			leftOddCodes.Add('9', @"0001011");
 			
 			leftEvenCodes = new Hashtable();
@@ -419,8 +419,8 @@ namespace Neodynamic.SDK.Printing
 			rightCodes.Add('4', @"0100011");
 			rightCodes.Add('5', @"0110001");
 			rightCodes.Add('6', @"0101111");
-			rightCodes.Add('7', @"0000101");
-			rightCodes.Add('8', @"0010001");
+			rightCodes.Add('7', @"0111011");
+			rightCodes.Add('8', @"0110111");
 			rightCodes.Add('9', @"0001011");
 		}
 

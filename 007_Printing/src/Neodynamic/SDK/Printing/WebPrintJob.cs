@@ -346,6 +346,10 @@ namespace Neodynamic.SDK.Printing {
                 ps.Communication.SerialPortDataBits = int.Parse(ss[4]);
                 ps.Communication.SerialPortFlowControl = (SerialPortHandshake)Enum.Parse(typeof(SerialPortHandshake), ss[5]);
             }
+            else {
+                // ToString writes this field empty for the other types (USB, shared printer...).
+                j++;
+            }
 
             ps.UseDefaultPrinter = ssStr[j] == "1";
             j++;

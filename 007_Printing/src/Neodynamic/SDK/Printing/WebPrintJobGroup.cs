@@ -29,7 +29,7 @@ namespace Neodynamic.SDK.Printing {
         }
 
         private string ToStringInternal() {
-            if (_printJobs == null && _printJobs.Count == 0)
+            if (_printJobs == null || _printJobs.Count == 0)
                 throw new ArgumentNullException("PrintJobs", "Missing WebPrintJob group.");
 
             StringBuilder printJobGroup = new StringBuilder();

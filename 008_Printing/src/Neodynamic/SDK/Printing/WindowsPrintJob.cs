@@ -354,10 +354,10 @@ namespace Neodynamic.SDK.Printing
             }
 
             //calc scaleX, scaleY based upon the targetLabelSize
-            double scaleX = targetLabelSize.Item1 / lW;
-            // The target is divided by the label size with no unit conversion. For example, a
-            // label 4000 wide with a target of 7322 gives scaleX 1.8305.
-            double scaleY = targetLabelSize.Item2 / lH;
+            // The target is in thousandths of an inch, so the label size is converted to that unit
+            // first. For example, a label 4 inches wide with a target of 7322 gives scaleX 1.8305.
+            double scaleX = targetLabelSize.Item1 / ConvertUnits(thermalLabel.UnitType, lW, UnitType.Thousandths_of_an_Inch, printerSettings.Dpi);
+            double scaleY = targetLabelSize.Item2 / ConvertUnits(thermalLabel.UnitType, lH, UnitType.Thousandths_of_an_Inch, printerSettings.Dpi);
 
             ProcessGraphic(thermalLabel, scaleX, scaleY);
         }
@@ -547,7 +547,7 @@ namespace Neodynamic.SDK.Printing
                             if (scaleY > 0.0)
                                 _labelHeight = _labelHeight * scaleY;
 
-                            if (pj.PrintOrientation == PrintOrientation.Landscape || pj.PrintOrientation == PrintOrientation.Landscape180)
+                            if (pj.PrintOrientation == PrintOrientation.Landscape || pj.PrintOrientation == PrintOrientation.Landscape270)
                             {
                                 var _t = _labelWidth;
                                 _labelWidth = _labelHeight;
@@ -556,8 +556,8 @@ namespace Neodynamic.SDK.Printing
 
                             // PaperSize takes hundredths of an inch, so the scaled size is
                             // converted to thousandths and divided by 10, truncating. For example,
-                            // a 4 x 6 inch label gives 400 x 600. With Landscape or Landscape180
-                            // the sides were already swapped above, giving 600 x 400.
+                            // a 4 x 6 inch label gives 400 x 600. With Landscape (90) or
+                            // Landscape270 the sides were already swapped above, giving 600 x 400.
                             System.Drawing.Printing.PaperSize paperSize = new System.Drawing.Printing.PaperSize(correctPaperName, (int)(ConvertUnits(tLabels[0].UnitType, _labelWidth, UnitType.Thousandths_of_an_Inch, pj.Dpi) / 10d), (int)(ConvertUnits(tLabels[0].UnitType, _labelHeight, UnitType.Thousandths_of_an_Inch, pj.Dpi) / 10d));
                             paperSize.RawKind = (int)PaperKind.Custom;
                             pd.DefaultPageSettings.PaperSize = paperSize;
@@ -682,7 +682,7 @@ namespace Neodynamic.SDK.Printing
                         if (scaleY > 0.0)
                             _labelHeight = _labelHeight * scaleY;
 
-                        if (pj.PrintOrientation == PrintOrientation.Landscape || pj.PrintOrientation == PrintOrientation.Landscape180)
+                        if (pj.PrintOrientation == PrintOrientation.Landscape || pj.PrintOrientation == PrintOrientation.Landscape270)
                         {
                             var _t = _labelWidth;
                             _labelWidth = _labelHeight;
