@@ -82,7 +82,7 @@ public class BarcodeEncodingTests
         return new HashSet<Tuple<int, int>>(symbol.GetLayoutOrCreate().GetBars().Select(b => Tuple.Create((int)b.GetLeft(), (int)b.GetTop())));
     }
 
-    private static string DecodeQr(TextBarcodeBase symbol)
+    internal static string DecodeQr(TextBarcodeBase symbol)
     {
         int size = (int)Math.Round(symbol.GetLayoutOrCreate().GetBounds().GetWidth());
         int scale = 4, quiet = 16, width = size * scale + 2 * quiet;

@@ -143,6 +143,7 @@ public class ExLabelJobsTests
                 DefaultExLabelFilePath = Path.Combine(dir, "missing.etl")
             };
             settings.SaveSettings();
+            ExLabelFaultTests.UseSettings(settings);
             Directory.CreateDirectory(settings.WatchFolder);
             string data = WriteData(settings.WatchFolder, "order.csv");
             File.SetLastWriteTime(data, DateTime.Now.AddSeconds(-5));

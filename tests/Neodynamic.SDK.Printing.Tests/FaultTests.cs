@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Neodynamic.SDK.Printing;
+using Xunit;
+
+// Faults that gave a wrong result on good input (issue 20), each read back by an independent
+// decoder or checked against the symbology's standard.
+public class EncoderFaultTests
+{
+    // In GS1 (FNC1) mode a single '%' in alphanumeric data is FNC1, so a data '%' is written "%%".
+    [Fact]
+    public void Gs1QrKeepsAPercentSignInAlphanumericData()
+    {
+        TextBarcodeBase symbol = new TextBarcodeBase();
+        symbol.SetProcessEscapes(true);
+        symbol.SetBarcodeData("~110AB%CD");
+        symbol.SetErrorCorrection(QRCodeErrorCorrectionLevel.M);
+        symbol.SetMargin(1);
+        symbol.InitializeLayout();
+        Assert.Equal("10AB%CD", BarcodeEncodingTests.DecodeQr(symbol));
+    }
+
+    // Seventeen bytes take 3 + 6 + 136 = 145 bits. R11x59 holds 15 data codewords at level H
+    // (120 bits) and R9x77 17 (136 bits); in capacity order the first to hold them is R13x59
+    // (version 19, 20 codewords).
+    [Fact]
+    public void RectMicroQrAutoVersionHoldsTheData()
+    {
+        int version;
+        new RectMicroQRCodeSymbol().SelectSegments("xjyyuldyfjovonxtw".Select(c => (int)c).ToArray(), (int)QRCodeErrorCorrectionLevel.H, out version);
+        Assert.Equal(19, version);
+    }
+
+    private class MacroPdf417 : Pdf417Barcode
+    {
+        internal int[] DataCodewords()
+        {
+            BuildCodewords();
+            return Codewords.Cast<int>().Take(Codewords.Count - (2 << (int)GetErrorCorrection())).ToArray();
+        }
+    }
+
+    // The Macro PDF417 control block (928, segment index, file id, 922 on the last segment) is read
+    // back by ZXing's PDF417 bit-stream decoder.
+    [Fact]
+    public void Pdf417MacroControlBlockIsReadBack()
+    {
+        MacroPdf417 symbol = new MacroPdf417();
+        symbol.SetBarcodeData("PDF417");
+        symbol.SetSegmentIndex(2);
+        symbol.SetSegmentCount(3);
+        symbol.SetMacroFileId("123456");
+        int[] codewords = symbol.DataCodewords();
+
+        MethodInfo decode = typeof(ZXing.PDF417.PDF417Reader).Assembly.GetType("ZXing.PDF417.Internal.DecodedBitStreamParser")
+            .GetMethod("decode", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(int[]), typeof(string), typeof(System.Text.Encoding) }, null);
+        ZXing.Common.DecoderResult result = (ZXing.Common.DecoderResult)decode.Invoke(null, new object[] { codewords, "0", System.Text.Encoding.GetEncoding(28591) });
+        Assert.NotNull(result);
+        Assert.Equal("PDF417", result.Text);
+        ZXing.PDF417.PDF417ResultMetadata macro = (ZXing.PDF417.PDF417ResultMetadata)result.Other;
+        Assert.Equal(2, macro.SegmentIndex);
+        Assert.True(macro.IsLastSegment);
+    }
+}
+
+public class WebPrintJobFaultTests
+{
+    // ToString writes an empty address field for a USB printer; CreateFromString must step past it.
+    [Fact]
+    public void UsbPrinterJobReadsBackItsSettings()
+    {
+        PrinterSettings ps = new PrinterSettings { ProgrammingLanguage = ProgrammingLanguage.EPL, Dpi = 300 };
+        ps.Communication.CommunicationType = CommunicationType.USB;
+        WebPrintJob job = new WebPrintJob { ThermalLabel = new ThermalLabel(UnitType.Inch, 4, 3), PrinterSettings = ps };
+
+        WebPrintJob back = new WebPrintJob();
+        back.CreateFromString(job.ToString());
+
+        Assert.Equal(CommunicationType.USB, back.PrinterSettings.Communication.CommunicationType);
+        Assert.Equal(ProgrammingLanguage.EPL, back.PrinterSettings.ProgrammingLanguage);
+        Assert.Equal(300, back.PrinterSettings.Dpi);
+    }
+
+    [Fact]
+    public void EmptyJobGroupIsRefused()
+    {
+        Assert.Throws<ArgumentNullException>(() => new WebPrintJobGroup().ToString());
+    }
+}
