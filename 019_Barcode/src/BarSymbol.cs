@@ -88,7 +88,7 @@ internal sealed class BarSymbol : ElementBase
         return strBuilder.ToString();
     }
 
-    protected internal override string ToDataString()
+    protected internal override string Describe()
     {
         return FormatValues();
     }

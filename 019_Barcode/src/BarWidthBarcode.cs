@@ -140,7 +140,7 @@ internal sealed class BarWidthBarcode : BarcodeBase
 		{
 			// Bars with zero or negative width use the default width.
 			barW = (tempBW[iter] > 0) ? tempBW[iter] : 0.091;
-			GetGeometry().vt().Add(new BoundingBox(barX, 0, barW, barH));
+			GetGeometry().GetElements().Add(new BoundingBox(barX, 0, barW, barH));
 			// Only exactly zero spacing uses the default, so negative spacing moves the next bar
 			// to the left.
 			barX += (tempBS[iter] != 0) ? tempBS[iter] : 0.125;

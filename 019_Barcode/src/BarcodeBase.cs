@@ -479,7 +479,7 @@ abstract class BarcodeBase
 			return totalValue;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	/// <summary>
@@ -514,7 +514,7 @@ abstract class BarcodeBase
 			return totalValue;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	/// <summary>
@@ -560,7 +560,7 @@ abstract class BarcodeBase
 			return check;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	/// <summary>
@@ -594,7 +594,7 @@ abstract class BarcodeBase
 			return totalValue;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	/// <summary>
@@ -632,7 +632,7 @@ abstract class BarcodeBase
 			return total % 10;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	/// <summary>
@@ -655,7 +655,7 @@ abstract class BarcodeBase
 			return sum % 97;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	/// <summary>
@@ -670,7 +670,7 @@ abstract class BarcodeBase
 			return rem;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	/// <summary>
@@ -691,7 +691,7 @@ abstract class BarcodeBase
 
 			check = sum % 11;
 			if (check == 1)
-				throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+				throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 			if (check != 0)
 				check = 11 - check;
@@ -699,7 +699,7 @@ abstract class BarcodeBase
 			return check;
 		}
 
-		throw new BarcodeException(BarcodeException.ExceptionID.BarcodeEmptyData);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 
 	public static bool MatchesPattern(string str, string regex)

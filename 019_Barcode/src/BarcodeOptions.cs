@@ -3300,11 +3300,11 @@ internal sealed class BarcodeOptions
 				{
 					// The composite mode values used here are 1 for CC-A and 2 for CC-B. The
 					// GS1-128 branch also uses 3 for CC-C.
-					ean13.compositeMode = 1;
+					ean13.FallbackLevel = 1;
 				}
 				else if (current == Symbology.Ean13CCB)
 				{
-					ean13.compositeMode = 2;
+					ean13.FallbackLevel = 2;
 				}
 				// Marks an EAN/UPC family symbol so the renderer can apply its text layout.
 				this.hasEan = true;

@@ -50,7 +50,7 @@ internal sealed class BarcodeTextBuilder : AztecCodeBarcode
 				return;
 			}
 
-			throw new BarcodeException(BarcodeError.DataFormat);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		else
 		{
@@ -63,7 +63,7 @@ internal sealed class BarcodeTextBuilder : AztecCodeBarcode
 				return;
 			}
 
-			throw new BarcodeException(BarcodeError.DataFormat);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 	}
 

@@ -74,7 +74,7 @@ internal sealed class CodabarBarcode : AztecCodeBarcode
 			base.SetContent(_content);
 			return;
 		}
-		throw new BarcodeException(BarcodeException.ExceptionType.ExInvalidValue);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	#endregion //Public Members

@@ -199,8 +199,8 @@ internal sealed partial class Code16kBarcode : BarcodeBase {
         AddPattern(patterns[secondCheck], EmbeddedResourceStrings.GetString(821041399), GetBarHeight(), currentY);
         AddPattern(stopPatterns[row - 1], EmbeddedResourceStrings.GetString(821041400), GetBarHeight(), currentY);
         // Horizontal bars are added above the first row and below the last row.
-        GetGeometry().GetBoxes().Add(new BoundingBox(0d, 0d, GetCursorX(), ModuleWidth));
-        GetGeometry().GetBoxes().Add(new BoundingBox(0d, currentY + GetBarHeight(), GetCursorX(), ModuleWidth));
+        GetGeometry().GetElements().Add(new BoundingBox(0d, 0d, GetCursorX(), ModuleWidth));
+        GetGeometry().GetElements().Add(new BoundingBox(0d, currentY + GetBarHeight(), GetCursorX(), ModuleWidth));
         rowCount = row;
         GetLookupTable().Add(EmbeddedResourceStrings.GetString(821041167), rowCount);
     }
@@ -212,7 +212,7 @@ internal sealed partial class Code16kBarcode : BarcodeBase {
         AddPattern(stopPatterns[row - 1], EmbeddedResourceStrings.GetString(821041400), GetBarHeight(), currentY);
         currentY += GetBarHeight();
         row++;
-        GetGeometry().GetBoxes().Add(new BoundingBox(0.1, currentY, GetCursorX() - 0.1, ModuleWidth));
+        GetGeometry().GetElements().Add(new BoundingBox(0.1, currentY, GetCursorX() - 0.1, ModuleWidth));
         currentY += ModuleWidth;
         SetCursorX(0.1);
         AddPattern(startPatterns[row - 1], EmbeddedResourceStrings.GetString(821041540), GetBarHeight(), currentY);

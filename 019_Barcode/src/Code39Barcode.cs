@@ -81,7 +81,7 @@ internal class Code39Barcode : BarcodeBase
 			throw new BarcodeException(BarcodeException.ExceptionType.ExEmptyValue);
 
 		if (!IsValidInput(GetData()))
-			throw new BarcodeException(BarcodeException.ExceptionType.ExInvalidValue);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		base.BuildGeometry();
 

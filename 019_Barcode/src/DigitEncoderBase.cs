@@ -8,6 +8,11 @@ internal class DigitEncoderBase : BarcodeBase
 
     internal System.Collections.Hashtable digitPatterns;
 
+    public DigitEncoderBase()
+    {
+        InitializeDigitPatterns();
+    }
+
     public override string GetData()
     {
         // Every read strips this substring, so validation, check digit and patterns all see the
@@ -25,11 +30,11 @@ internal class DigitEncoderBase : BarcodeBase
         // Empty data and data failing the input pattern are rejected before any geometry is built.
         if ((GetData() == null) || (GetData().Length == 0))
         {
-            throw new BarcodeException(E_BarcodeException.e_barcode_nodata);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if (!BarcodeBase.MatchesPattern(GetData(), _regularInputPattern))
         {
-            throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         base.BuildGeometry();
         // Pattern text must run after base geometry. It needs digitPatterns filled by
@@ -67,7 +72,7 @@ internal class DigitEncoderBase : BarcodeBase
             return chk;
         }
 
-        throw new BarcodeException(E_BarcodeException.e_barcode_nodata);
+        throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 
     }
@@ -97,7 +102,7 @@ internal class DigitEncoderBase : BarcodeBase
             {
                 // Any failure while computing or encoding the check digit surfaces as an
                 // unknown-error exception.
-                throw new BarcodeException(E_BarcodeException.e_unknown_error); // some unknow error?, should never happend
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED); // some unknow error?, should never happend
             }
 
         }

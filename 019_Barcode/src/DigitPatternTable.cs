@@ -3,18 +3,18 @@
 /// </summary>
 internal sealed class DigitPatternTable : DigitEncoderBase
 {
-    internal override void InitDigitPatterns()
+    internal override void InitializeDigitPatterns()
     {
-        eay = new System.Collections.Hashtable();
-        eay.Add('0', EmbeddedResourceStrings.GetString(821054463));
-        eay.Add('1', EmbeddedResourceStrings.GetString(821054211));
-        eay.Add('2', EmbeddedResourceStrings.GetString(821054231));
-        eay.Add('3', EmbeddedResourceStrings.GetString(821054235));
-        eay.Add('4', EmbeddedResourceStrings.GetString(821054255));
-        eay.Add('5', EmbeddedResourceStrings.GetString(821054259));
-        eay.Add('6', EmbeddedResourceStrings.GetString(821054279));
-        eay.Add('7', EmbeddedResourceStrings.GetString(821054283));
-        eay.Add('8', EmbeddedResourceStrings.GetString(821050151));
-        eay.Add('9', EmbeddedResourceStrings.GetString(821054303));
+        digitPatterns = new System.Collections.Hashtable();
+        digitPatterns.Add('0', EmbeddedResourceStrings.GetString(821054463));
+        digitPatterns.Add('1', EmbeddedResourceStrings.GetString(821054211));
+        digitPatterns.Add('2', EmbeddedResourceStrings.GetString(821054231));
+        digitPatterns.Add('3', EmbeddedResourceStrings.GetString(821054235));
+        digitPatterns.Add('4', EmbeddedResourceStrings.GetString(821054255));
+        digitPatterns.Add('5', EmbeddedResourceStrings.GetString(821054259));
+        digitPatterns.Add('6', EmbeddedResourceStrings.GetString(821054279));
+        digitPatterns.Add('7', EmbeddedResourceStrings.GetString(821054283));
+        digitPatterns.Add('8', EmbeddedResourceStrings.GetString(821050151));
+        digitPatterns.Add('9', EmbeddedResourceStrings.GetString(821054303));
     }
 }

@@ -278,8 +278,8 @@ internal sealed class Ean13Barcode2 : EanBarcode
 				for (j = 0; j < savedElements.GetElements().Count; j ++)
 				{
 					box = savedElements.GetElements()[j];
-					box.Left = box.Left + left;
-					box.Top = box.Top + top;
+					box.Left(box.Left() + left);
+					box.Top(box.Top() + top);
 					savedElements.GetElements()[j] = box;
 				}
 				GetGeometry().GetElements().AddRange(savedElements.GetElements());

@@ -20,7 +20,7 @@ internal sealed class Ean13Barcode3 : EanBarcode
 		this.InitTables();
 	}
 	private static string validPattern = EmbeddedResourceStrings.GetString(821048158);
-	internal override void ProcessInput()
+	internal override void BuildGeometry()
 	{
 		if (this.GetData() == null || this.GetData().Length == 0)
 		{
@@ -79,7 +79,7 @@ internal sealed class Ean13Barcode3 : EanBarcode
 			// With composite data the caller's value stands.
 			this.FallbackLevel = 0;
 		}
-		base.ProcessInput();
+		base.BuildGeometry();
 		this.BuildBars();
 	}
 	public bool IsValidCheckDigit(string value)
@@ -393,8 +393,7 @@ internal sealed class Ean13Barcode3 : EanBarcode
 		this.rightEncodings.Add('8', EmbeddedResourceStrings.GetString(821047818));
 		this.rightEncodings.Add('9', EmbeddedResourceStrings.GetString(821042131));
 	}
-	[System.Runtime.CompilerServices.SpecialName]
-	public override bool UsesFallback()
+	public override bool SupportsSupplement()
 	{
 		// True for any nonzero level, even when level 1 succeeded without falling back.
 		return this.FallbackLevel > 0;

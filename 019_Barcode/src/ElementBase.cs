@@ -22,7 +22,7 @@ internal class ElementBase
     /// Subclasses override this to display text other than the stored text; by default the stored
     /// text is shown unchanged.
     /// </summary>
-    protected internal virtual string GetDisplayText()
+    protected internal virtual string Describe()
     {
         return GetText();
     }

@@ -25,11 +25,11 @@ internal sealed class ChecksumBarcode2 : Code39Barcode
 	internal override void BuildGeometry ()
 	{
 		if (GetData () == null || GetData ().Length == 0)
-			throw new BarcodeException (BarcodeException.IDs.ValueIsRequired);
+			throw new BarcodeException (BarcodeException.CODE_NULL_OR_EMPTY);
 
 		// Data outside the allowed character set is rejected before any geometry is built.
 		if (!BarcodeBase.MatchesPattern (GetData (), validCharacters))
-			throw new BarcodeException (BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+			throw new BarcodeException (BarcodeException.CODE_NOT_VALID);
 
 		// The base pass runs first and the data is read back from it afterwards, so the check
 		// character is computed over whatever the base left in the data.
@@ -100,7 +100,7 @@ internal sealed class UpcBarcode : EanBarcode
 	internal override void BuildGeometry ()
 	{
 		if (GetData () == null || GetData ().Length == 0)
-			throw new BarcodeException (BarcodeException.IDs.ValueIsRequired);
+			throw new BarcodeException (BarcodeException.CODE_NULL_OR_EMPTY);
 
 		// Text after the first '|' becomes add-on data, and only the part before it is validated
 		// as the main value. Any further '|' pieces are dropped.
@@ -114,7 +114,7 @@ internal sealed class UpcBarcode : EanBarcode
 			// ExpandUpcE and RenderBars handle them.
 			if (GetData ().Length != 6 &&
 				(GetData ().Length < 11 || GetData ().Length > 12))
-				throw new BarcodeException (BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+				throw new BarcodeException (BarcodeException.CODE_NOT_VALID);
 
 			// Eleven digits get a computed check digit. Twelve digits must already carry a correct
 			// one. Six digits are taken as they are.
@@ -123,10 +123,10 @@ internal sealed class UpcBarcode : EanBarcode
 				SetIncludeChecksum (true);
 			else
 				if (!(GetData ().Length == 6 || HasValidCheckDigit (GetData ())))
-				throw new BarcodeException (BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+				throw new BarcodeException (BarcodeException.CODE_NOT_VALID);
 
 		} else
-			throw new BarcodeException (BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+			throw new BarcodeException (BarcodeException.CODE_NOT_VALID);
 
 		//Check the Supplement Value
 		if (extValue.Length > 0) {
@@ -160,7 +160,7 @@ internal sealed class UpcBarcode : EanBarcode
 			char calc = char.Parse (EanBarcode.ComputeCheckDigit (data.Substring (0, 11)).ToString (System.Globalization.CultureInfo.InvariantCulture.NumberFormat));
 			return calc == data[11];
 		} else
-			throw new BarcodeException (BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+			throw new BarcodeException (BarcodeException.CODE_NOT_VALID);
 	}
 
 
@@ -330,8 +330,8 @@ internal sealed class UpcBarcode : EanBarcode
 
 				for (int i = 0; i < mainElements.GetElements ().Count; i++) {
 					element = mainElements.GetElements ()[i];
-					element.Left = element.Left + offsetX;
-					element.Top = element.Top + offsetY;
+					element.Left(element.Left() + offsetX);
+					element.Top(element.Top() + offsetY);
 					mainElements.GetElements ()[i] = element;
 				}
 
@@ -417,7 +417,7 @@ internal sealed class UpcBarcode : EanBarcode
 				{
 					//Must begin with '0'
 					if (value[0] != '0')
-						throw new BarcodeException(BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+						throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 					//UPCE with 7 Numbers
 					valueToCompress = value.Substring(1, 6);
 
@@ -426,14 +426,14 @@ internal sealed class UpcBarcode : EanBarcode
 				{
 					//Must begin with '0'
 					if (value[0] != '0')
-						throw new BarcodeException(BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+						throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 					//UPCE with 8 Numbers
 					valueToCompress = value.Substring(1, 6);
 				}
 			}
 
 			if (valueToCompress == null)
-				throw new BarcodeException(BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 			char cd7 = valueToCompress[0];
 			char cd8 = valueToCompress[1];
@@ -470,12 +470,12 @@ internal sealed class UpcBarcode : EanBarcode
 			rest = EanBarcode.ComputeCheckDigit(restV).ToString();
 			// An 8 digit value must end in the computed check digit.
 			if (value.Length == 8 && rest[0] != value[7])
-				throw new BarcodeException(BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym, EmbeddedResourceStrings.GetString(821081298));
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID, EmbeddedResourceStrings.GetString(821081298));
 
 			return restV + rest;
 		}
 		else
-			throw new BarcodeException(BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 
@@ -510,19 +510,17 @@ internal sealed class UpcBarcode : EanBarcode
 			else if ((cd03 == '3' || cd03 == '4' || cd03 == '5' || cd03 == '6' || cd03 == '7' || cd03 == '8' || cd03 == '9') && cd04 == '0' && cd05 == '0' && cd06 == '0' && cd07 == '0' && cd08 == '0')
 				return cd01.ToString() + cd02.ToString() + cd03.ToString() + cd09.ToString() + cd10.ToString() + EmbeddedResourceStrings.GetString(821040647);
 			else
-				throw new BarcodeException(BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym, EmbeddedResourceStrings.GetString(821081092));
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID, EmbeddedResourceStrings.GetString(821081092));
 		}
 		else
-			throw new BarcodeException(BarcodeException.IDs.DataSetInvalidInFunctionOfCurrentSym);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	/// <summary>
 	/// Has the barcode an add-on symbol?
 	/// </summary>
-	public override bool SupportsSupplement {
-		get {
-			return addOnMode > 0;
-		}
+	public override bool SupportsSupplement() {
+		return addOnMode > 0;
 	}
 }
 #endregion

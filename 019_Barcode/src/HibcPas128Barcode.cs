@@ -54,7 +54,7 @@ internal sealed class HibcPas128Barcode : Code128Symbol
         }
         else
         {
-            throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
     }

@@ -153,7 +153,7 @@ internal sealed partial class IntelligentMailBarcode : BarcodeRenderBase
 
 				for (int i = 0; i < composite.GetGeometry ().GetElements ().Count; i++) {
 					element = composite.GetGeometry ().GetElements ()[i];
-					element.Left = element.Left + offsetX;
+					element.Left(element.Left() + offsetX);
 					composite.GetGeometry ().GetElements ()[i] = element;
 				}
 
@@ -163,7 +163,7 @@ internal sealed partial class IntelligentMailBarcode : BarcodeRenderBase
 					element = mainElements.GetElements ()[i];
 					// The main rows move down by the composite height plus one module, and that
 					// module is the separator row drawn below.
-					element.Top = element.Top + (offsetY + GetModuleWidth ());
+					element.Top(element.Top() + (offsetY + GetModuleWidth ()));
 					mainElements.GetElements ()[i] = element;
 				}
 

@@ -31,7 +31,7 @@ internal sealed class Isbt128Symbology : ChecksumBase
     public override void SetText(string value)
     {
         int structureIndex = (int)dataStructure;
-        string identifier = SymbologyTables.eao[structureIndex];
+        string identifier = SymbologyTables.Prefixes[structureIndex];
         string content = null;
         // A leading identifier is optional. It is removed so that only the content is validated
         // and stored.
@@ -101,14 +101,14 @@ internal sealed class Isbt128Symbology : ChecksumBase
                     // The character before the item, together with its first character, must be
                     // one of the identifiers in the table. Index 0 is not allowed, and its pattern
                     // then checks the item without that first character.
-                    position = BarcodeBase.FindIndex(SymbologyTables.eao, body.Substring(position - 1, 2));
+                    position = BarcodeBase.FindIndex(SymbologyTables.Prefixes, body.Substring(position - 1, 2));
                     if (position < 1)
                     {
                         throw new BarcodeException(11000);
                     }
                     itemData = item.Substring(1);
                 }
-                if (!BarcodeBase.MatchesPattern(itemData, SymbologyTables.eap[position]))
+                if (!BarcodeBase.MatchesPattern(itemData, SymbologyTables.ValidationPatterns[position]))
                 {
                     throw new BarcodeException(11000);
                 }
@@ -118,7 +118,7 @@ internal sealed class Isbt128Symbology : ChecksumBase
             base.SetText(value);
             return;
         }
-        if (BarcodeBase.MatchesPattern(content, SymbologyTables.eap[structureIndex]))
+        if (BarcodeBase.MatchesPattern(content, SymbologyTables.ValidationPatterns[structureIndex]))
         {
             data = content;
             base.SetText(content);
@@ -130,7 +130,7 @@ internal sealed class Isbt128Symbology : ChecksumBase
     protected override void BuildSymbolText()
     {
         int structureIndex = (int)dataStructure;
-        if (SymbologyTables.ean[structureIndex])
+        if (SymbologyTables.NeedsCheckCharacter[structureIndex])
         {
             string checkedData = data;
             // For structure 0, the check characters are computed over the data without its last
@@ -139,7 +139,7 @@ internal sealed class Isbt128Symbology : ChecksumBase
             {
                 checkedData = data.Substring(0, data.Length - 2);
             }
-            checkCharacters = SymbologyTables.ear(checkedData);
+            checkCharacters = SymbologyTables.ComputeCheckCharacter(checkedData);
         }
         if (structureIndex == 22)
         {
@@ -147,7 +147,7 @@ internal sealed class Isbt128Symbology : ChecksumBase
         }
         else
         {
-            base.SetText(SymbologyTables.eao[structureIndex] + data);
+            base.SetText(SymbologyTables.Prefixes[structureIndex] + data);
         }
         base.BuildSymbolText();
         if (GetIsValidated())
@@ -169,7 +169,7 @@ internal sealed class Isbt128Symbology : ChecksumBase
                 }));
                 return;
             }
-            if (SymbologyTables.ean[structureIndex])
+            if (SymbologyTables.NeedsCheckCharacter[structureIndex])
             {
                 format = EmbeddedResourceStrings.GetString(821058632);
                 SetEncodedText(string.Format(format, data, checkCharacters));

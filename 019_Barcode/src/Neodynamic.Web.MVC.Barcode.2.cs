@@ -22,7 +22,7 @@ internal sealed class BarcodeRenderer
     {
         //check if a valid request to draw
         //
-        if (barcodeToDraw != null && barcodeToDraw.GetRenderContext().vt().Count > 0 && g != null)
+        if (barcodeToDraw != null && barcodeToDraw.GetRenderContext().GetElements().Count > 0 && g != null)
         {
             // PageScale is read before the container and the unit change so the caller's zoom can
             // be put back after PageUnit is switched to inches. Everything after this runs in
@@ -37,7 +37,7 @@ internal sealed class BarcodeRenderer
             g.PageUnit = GraphicsUnit.Inch;
             g.PageScale = pageScale;
 
-            Point2D barcodeSize = barcodeToDraw.GetRenderContext().vu();
+            Point2D barcodeSize = barcodeToDraw.GetRenderContext().GetBounds();
 
             //ScaleX and ScaleY indicate how much to SCALE the axes according to targetSize in inches
             //
@@ -88,7 +88,7 @@ internal sealed class BarcodeRenderer
                     }
                     else
                     {
-                        hrttText = barcodeToDraw.ams;
+                        hrttText = barcodeToDraw.encodedText;
                     }
 
                     if (barcodeToDraw.GetShowText() && hrttText != null && hrttText.Length > 0)
@@ -257,13 +257,13 @@ internal sealed class BarcodeRenderer
                         }
 
                         BoundingBox firstModule;
-                        if (barcodeToDraw.GetRenderContext().vt().Count <= 0)
+                        if (barcodeToDraw.GetRenderContext().GetElements().Count <= 0)
                         {
                             firstModule = default(BoundingBox);
                         }
                         else
                         {
-                            firstModule = barcodeToDraw.GetRenderContext().vt()[0];
+                            firstModule = barcodeToDraw.GetRenderContext().GetElements()[0];
                         }
 
                         bool hasFinderModules = false;
@@ -271,21 +271,21 @@ internal sealed class BarcodeRenderer
 
                         if (isCheckerboard)
                         {
-                            barsToDraw = MergeModules(barcodeToDraw.GetRenderContext().vt(), barStyle);
+                            barsToDraw = MergeModules(barcodeToDraw.GetRenderContext().GetElements(), barStyle);
                         }
-                        else if (AllowModuleSplit && BarcodeOptions.IsTwoDimensionalSymbology(barcodeToDraw.GetSymbology()) && barcodeToDraw.GetArtModuleShape() == ArtModuleShape.Square && barcodeToDraw.GetArtFinderShape() == ArtFinderShape.RegularSquare && barcodeToDraw.GetSymbology() != Symbology.MaxiCode && barcodeToDraw.GetSymbology() != Symbology.DotCode && barcodeToDraw.GetSymbology() != Symbology.Pharmacode2D && barcodeToDraw.GetSymbology() != Symbology.JABCode && barcodeToDraw.GetSymbology() != Symbology.Ultracode)
+                        else if (AllowModuleSplit && BarcodeOptions.IsTwoDimensionalSymbology(barcodeToDraw.GetSymbology()) && barcodeToDraw.GetArtModuleShape() == ArtModuleShape.Rect && barcodeToDraw.GetArtFinderShape() == ArtFinderShape.Rect && barcodeToDraw.GetSymbology() != Symbology.MaxiCode && barcodeToDraw.GetSymbology() != Symbology.DotCode && barcodeToDraw.GetSymbology() != Symbology.Pharmacode2D && barcodeToDraw.GetSymbology() != Symbology.JABCode && barcodeToDraw.GetSymbology() != Symbology.Ultracode)
                         {
                             // Modules are merged both ways, vertical-then-horizontal and the
                             // reverse, and the list with fewer rectangles is kept, which means
                             // fewer fill calls. This applies only to plain square 2D symbols whose
                             // modules have no per-module shape or colour.
-                            List<BoundingBox> useVlines = MergeModules(MergeModules(barcodeToDraw.GetRenderContext().vt(), 1), 2);
-                            List<BoundingBox> useHlines = MergeModules(MergeModules(barcodeToDraw.GetRenderContext().vt(), 2), 1);
+                            List<BoundingBox> useVlines = MergeModules(MergeModules(barcodeToDraw.GetRenderContext().GetElements(), 1), 2);
+                            List<BoundingBox> useHlines = MergeModules(MergeModules(barcodeToDraw.GetRenderContext().GetElements(), 2), 1);
                             barsToDraw = useVlines.Count < useHlines.Count ? useVlines : useHlines;
                         }
                         else
                         {
-                            barsToDraw = barcodeToDraw.GetRenderContext().vt();
+                            barsToDraw = barcodeToDraw.GetRenderContext().GetElements();
                         }
 
                         int barCount = barsToDraw.Count;
@@ -306,7 +306,7 @@ internal sealed class BarcodeRenderer
                             }
 
                             // QR Codes with Artistic support ...
-                            if ((barcodeToDraw.GetArtModuleShape() != ArtModuleShape.Square || barcodeToDraw.GetArtFinderShape() != ArtFinderShape.RegularSquare) && barcodeToDraw.GetSymbology() == Symbology.QRCode)
+                            if ((barcodeToDraw.GetArtModuleShape() != ArtModuleShape.Rect || barcodeToDraw.GetArtFinderShape() != ArtFinderShape.Rect) && barcodeToDraw.GetSymbology() == Symbology.QRCode)
                             {
                                 bool isEyeModule = false;
                                 // Finder-pattern modules are those inside an 8x8-module square in
@@ -578,7 +578,7 @@ internal sealed class BarcodeRenderer
 
     private void DrawFinderOutline(Graphics g, Pen pen, ArtFinderShape shape, RectangleF rect)
     {
-        if (shape == ArtFinderShape.RegularSquare)
+        if (shape == ArtFinderShape.Rect)
         {
             g.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
         }
@@ -594,7 +594,7 @@ internal sealed class BarcodeRenderer
 
     private void FillFinderCenter(Graphics g, Brush brush, ArtFinderShape shape, RectangleF rect)
     {
-        if (shape == ArtFinderShape.RegularSquare)
+        if (shape == ArtFinderShape.Rect)
         {
             g.FillRectangle(brush, rect.X, rect.Y, rect.Width, rect.Height);
         }
@@ -615,9 +615,9 @@ internal sealed class BarcodeRenderer
     {
         // Returns (0,0) for a null barcode or one with no modules.
         Point2D result = default(Point2D);
-        if (barcodeToCalc != null && barcodeToCalc.GetRenderContext().vt().Count > 0)
+        if (barcodeToCalc != null && barcodeToCalc.GetRenderContext().GetElements().Count > 0)
         {
-            Point2D barcodeSize = barcodeToCalc.GetRenderContext().vu();
+            Point2D barcodeSize = barcodeToCalc.GetRenderContext().GetBounds();
             float scaleY = 1f;
             if (targetSize != SizeF.Empty)
             {
@@ -670,7 +670,7 @@ internal sealed class BarcodeRenderer
                             }
                             else
                             {
-                                hrttTextToCalc = barcodeToCalc.ams;
+                                hrttTextToCalc = barcodeToCalc.encodedText;
                             }
 
                             if (barcodeToCalc.GetShowText() && hrttTextToCalc != null && hrttTextToCalc.Length > 0)
@@ -1055,7 +1055,7 @@ internal sealed class BarcodeRenderer
         double offset = 0d;
         if (IsCompositeSymbology(barcode.GetSymbology()))
         {
-            Point2D barcodeSize = barcode.GetRenderContext().vu();
+            Point2D barcodeSize = barcode.GetRenderContext().GetBounds();
             double gap;
             if (!barcode.GetCenterText())
             {
@@ -1091,7 +1091,7 @@ internal sealed class BarcodeRenderer
             // exceeds the bar height.
             if (IsCompositeSymbology(barcode.GetSymbology()))
             {
-                Point2D barcodeSize = barcode.GetRenderContext().vu();
+                Point2D barcodeSize = barcode.GetRenderContext().GetBounds();
                 barHeight = UnitHelpers.ConvertUnit(BarcodeUnit.Inch, barcodeSize.GetY(), barcode.GetUnit());
                 if (barcode.GetCenterText())
                 {
@@ -1109,16 +1109,16 @@ internal sealed class BarcodeRenderer
 
             if (IsEan8Family(barcode.GetSymbology()))
             {
-                point.X = (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wb() - barcode.GetRenderContext().vz()) * scaleX;
+                point.X = (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetMarginBottom() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
                 // The substring calls assume the data text's length: at least 8 characters for
                 // EAN-8, 13 for EAN-13, 12 for UPC-A and 8 for UPC-E. Shorter text throws inside
                 // the try, and the whole group is left out.
-                DrawText(barcode.ams.Substring(0, 4), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+                DrawText(barcode.encodedText.Substring(0, 4), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().wd() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().wd()) * scaleX;
-                DrawText(barcode.ams.Substring(4, 4), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+                point.X = (float)barcode.GetRenderContext().GetBarWidth() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetBarWidth()) * scaleX;
+                DrawText(barcode.encodedText.Substring(4, 4), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
                 if (barcode.GetShowCheckDigit())
                 {
@@ -1128,9 +1128,9 @@ internal sealed class BarcodeRenderer
                     textSize.Width = (float)barcode.bearerBarHeight;
                     DrawText(EmbeddedResourceStrings.GetString(821047750), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
 
-                    if (barcode.GetSupplement() == SupplementType.None)
+                    if (barcode.GetSupplement() == Supplement.None)
                     {
-                        point.X = (float)barcode.GetRenderContext().wh() * scaleX;
+                        point.X = (float)barcode.GetRenderContext().GetGap() * scaleX;
                         textSize.Width = (float)barcode.bearerBarHeight;
                         DrawText(EmbeddedResourceStrings.GetString(821047742), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
                     }
@@ -1140,19 +1140,19 @@ internal sealed class BarcodeRenderer
             {
                 point.X = -(float)barcode.bearerBarHeight;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                DrawText(barcode.ams.Substring(0, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
+                DrawText(barcode.encodedText.Substring(0, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wb() - barcode.GetRenderContext().vz()) * scaleX;
-                DrawText(barcode.ams.Substring(1, 6), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+                point.X = (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetMarginBottom() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
+                DrawText(barcode.encodedText.Substring(1, 6), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().wd() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().wd()) * scaleX;
-                DrawText(barcode.ams.Substring(7, 6), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+                point.X = (float)barcode.GetRenderContext().GetBarWidth() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetBarWidth()) * scaleX;
+                DrawText(barcode.encodedText.Substring(7, 6), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
-                if (barcode.GetShowCheckDigit() && barcode.GetSupplement() == SupplementType.None)
+                if (barcode.GetShowCheckDigit() && barcode.GetSupplement() == Supplement.None)
                 {
-                    point.X = (float)barcode.GetRenderContext().wh() * scaleX;
+                    point.X = (float)barcode.GetRenderContext().GetGap() * scaleX;
                     textSize.Width = (float)barcode.bearerBarHeight;
                     DrawText(EmbeddedResourceStrings.GetString(821047742), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
                 }
@@ -1161,38 +1161,38 @@ internal sealed class BarcodeRenderer
             {
                 point.X = -(float)barcode.bearerBarHeight;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                DrawText(barcode.ams.Substring(0, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
+                DrawText(barcode.encodedText.Substring(0, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wb() - barcode.GetRenderContext().vz()) * scaleX;
-                DrawText(barcode.ams.Substring(1, 5), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+                point.X = (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetMarginBottom() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
+                DrawText(barcode.encodedText.Substring(1, 5), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().wd() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().wd()) * scaleX;
-                DrawText(barcode.ams.Substring(6, 5), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+                point.X = (float)barcode.GetRenderContext().GetBarWidth() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetBarWidth()) * scaleX;
+                DrawText(barcode.encodedText.Substring(6, 5), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().wh() * scaleX;
+                point.X = (float)barcode.GetRenderContext().GetGap() * scaleX;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                DrawText(barcode.ams.Substring(11, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
+                DrawText(barcode.encodedText.Substring(11, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
             }
             else if (barcode.GetSymbology() == Symbology.UpcE || barcode.GetSymbology() == Symbology.UpcECCA || barcode.GetSymbology() == Symbology.UpcECCB)
             {
                 point.X = -(float)barcode.bearerBarHeight;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                DrawText(barcode.ams.Substring(0, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
+                DrawText(barcode.encodedText.Substring(0, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().vz()) * scaleX;
-                DrawText(barcode.ams.Substring(1, 6), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+                point.X = (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
+                DrawText(barcode.encodedText.Substring(1, 6), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
-                point.X = (float)barcode.GetRenderContext().wh() * scaleX;
+                point.X = (float)barcode.GetRenderContext().GetGap() * scaleX;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                DrawText(barcode.ams.Substring(7, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
+                DrawText(barcode.encodedText.Substring(7, 1), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
             }
 
             double compositeOffset = GetCompositeOffset(ref barcode);
 
-            if (barcode.GetShowCheckDigit() && barcode.GetSupplement() != SupplementType.None)
+            if (barcode.GetShowCheckDigit() && barcode.GetSupplement() != Supplement.None)
             {
                 point.X = size.Width;
                 // With a supplement, the check mark moves past the right edge and sits just above
@@ -1203,12 +1203,12 @@ internal sealed class BarcodeRenderer
                 DrawText(EmbeddedResourceStrings.GetString(821047742), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.AboveRight, barcode.GetTextRenderingHint());
             }
 
-            if (barcode.GetSupplement() != SupplementType.None)
+            if (barcode.GetSupplement() != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.GetSizeDefault(), g, font, SizeF.Empty);
                 // The supplement text starts after the main symbol plus the side quiet zone and
                 // takes the remaining width.
-                point.X = (float)(barcode.GetRenderContext().wh() + UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneSide())) * scaleX;
+                point.X = (float)(barcode.GetRenderContext().GetGap() + UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneSide())) * scaleX;
                 point.Y = (float)(UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneBottom() - barcode.GetBorderWidth()) + compositeOffset) - supplementSize.Height;
                 textSize.Width = size.Width - point.X;
                 textSize.Height = supplementSize.Height;
@@ -1241,8 +1241,8 @@ internal sealed class BarcodeRenderer
             // Above the bars the whole data text is centred over the symbol width in one run,
             // shifted right by the bearer width.
             point.X = (float)barcode.bearerBarHeight;
-            textSize.Width = (float)barcode.GetRenderContext().wh() * scaleX;
-            DrawText(barcode.ams, g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
+            textSize.Width = (float)barcode.GetRenderContext().GetGap() * scaleX;
+            DrawText(barcode.encodedText, g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), barcode.GetBottomAlignment(), barcode.GetTextRenderingHint());
 
             if (IsEan8Family(barcode.GetSymbology()))
             {
@@ -1252,9 +1252,9 @@ internal sealed class BarcodeRenderer
                     textSize.Width = (float)barcode.bearerBarHeight;
                     DrawText(EmbeddedResourceStrings.GetString(821047750), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
 
-                    if (barcode.GetSupplement() == SupplementType.None)
+                    if (barcode.GetSupplement() == Supplement.None)
                     {
-                        point.X = (float)(barcode.GetRenderContext().wh() + barcode.bearerBarHeight) * scaleX;
+                        point.X = (float)(barcode.GetRenderContext().GetGap() + barcode.bearerBarHeight) * scaleX;
                         textSize.Width = (float)barcode.bearerBarHeight;
                         DrawText(EmbeddedResourceStrings.GetString(821047742), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
                     }
@@ -1262,9 +1262,9 @@ internal sealed class BarcodeRenderer
             }
             else if (IsEan13Family(barcode.GetSymbology()) || barcode.GetSymbology() == Symbology.UpcA || barcode.GetSymbology() == Symbology.UpcE)
             {
-                if (barcode.GetSymbology() != Symbology.UpcA && barcode.GetSymbology() != Symbology.UpcE && barcode.GetShowCheckDigit() && barcode.GetSupplement() == SupplementType.None)
+                if (barcode.GetSymbology() != Symbology.UpcA && barcode.GetSymbology() != Symbology.UpcE && barcode.GetShowCheckDigit() && barcode.GetSupplement() == Supplement.None)
                 {
-                    point.X = (float)(barcode.GetRenderContext().wh() + barcode.bearerBarHeight) * scaleX;
+                    point.X = (float)(barcode.GetRenderContext().GetGap() + barcode.bearerBarHeight) * scaleX;
                     textSize.Width = (float)barcode.bearerBarHeight;
                     DrawText(EmbeddedResourceStrings.GetString(821047742), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowRight, barcode.GetTextRenderingHint());
                 }
@@ -1272,7 +1272,7 @@ internal sealed class BarcodeRenderer
 
             double compositeOffset = GetCompositeOffset(ref barcode);
 
-            if (barcode.GetShowCheckDigit() && barcode.GetSupplement() != SupplementType.None)
+            if (barcode.GetShowCheckDigit() && barcode.GetSupplement() != Supplement.None)
             {
                 point.X = size.Width + (float)barcode.bearerBarHeight;
                 point.Y = (float)(UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneBottom() - barcode.GetBorderWidth()) + compositeOffset);
@@ -1281,10 +1281,10 @@ internal sealed class BarcodeRenderer
                 DrawText(EmbeddedResourceStrings.GetString(821047742), g, font, point, textSize, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.AboveRight, barcode.GetTextRenderingHint());
             }
 
-            if (barcode.GetSupplement() != SupplementType.None)
+            if (barcode.GetSupplement() != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.GetSizeDefault(), g, font, SizeF.Empty);
-                point.X = (float)(barcode.GetRenderContext().wh() + UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneSide()) + barcode.bearerBarHeight) * scaleX;
+                point.X = (float)(barcode.GetRenderContext().GetGap() + UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneSide()) + barcode.bearerBarHeight) * scaleX;
                 point.Y = (float)(UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneBottom() - barcode.GetBorderWidth()) + compositeOffset);
                 textSize.Width = size.Width - point.X + (float)barcode.bearerBarHeight;
                 textSize.Height = supplementSize.Height;
@@ -1307,16 +1307,16 @@ internal sealed class BarcodeRenderer
             if (barcode.GetSymbology() == Symbology.Isbt128 || barcode.GetSymbology() == Symbology.Isbt128DataMatrix)
             {
                 Alignment alignment = barcode.GetBottomAlignment();
-                SizeF textSize = MeasureText(barcode.ams, g, font, SizeF.Empty);
+                SizeF textSize = MeasureText(barcode.encodedText, g, font, SizeF.Empty);
                 // The table entry indexed by the structure says whether the last data character is
                 // a boxed flag character.
-                bool hasFlag = SymbologyTables.ean[(int)barcode.GetIsbt128Structure()];
+                bool hasFlag = SymbologyTables.NeedsCheckCharacter[(int)barcode.GetIsbt128Structure()];
                 string flagText = string.Empty;
                 SizeF flagSize = SizeF.Empty;
 
                 if (hasFlag)
                 {
-                    flagText = barcode.ams.Substring(barcode.ams.Length - 1, 1);
+                    flagText = barcode.encodedText.Substring(barcode.encodedText.Length - 1, 1);
                     flagSize = MeasureText(flagText, g, font, SizeF.Empty);
                 }
 
@@ -1339,7 +1339,7 @@ internal sealed class BarcodeRenderer
                 }
                 else
                 {
-                    DrawText(barcode.ams, g, font, point, size, barcode.GetBarColor(), barcode.GetAutoChecksum(), alignment, barcode.GetTextRenderingHint());
+                    DrawText(barcode.encodedText, g, font, point, size, barcode.GetBarColor(), barcode.GetAutoChecksum(), alignment, barcode.GetTextRenderingHint());
                 }
 
                 if (hasFlag)
@@ -1412,7 +1412,7 @@ internal sealed class BarcodeRenderer
 
                             // Structure 0 requires the data text to be at least 18 characters: 16
                             // main characters, then 2 drawn vertically.
-                            string verticalText = barcode.ams.Substring(16, 2);
+                            string verticalText = barcode.encodedText.Substring(16, 2);
                             SizeF verticalSize = MeasureText(verticalText, g, font, SizeF.Empty);
                             RectangleF verticalRect = new RectangleF(point, verticalSize);
                             // Groups are placed right to left from the flag, with one
@@ -1431,7 +1431,7 @@ internal sealed class BarcodeRenderer
                                 }
                             }
 
-                            string mainText = barcode.ams.Substring(0, 16);
+                            string mainText = barcode.encodedText.Substring(0, 16);
                             SizeF mainSize = MeasureText(mainText, g, font, SizeF.Empty);
                             RectangleF mainRect = new RectangleF(point, mainSize);
                             if (!AlignmentEndsWith(alignment, 821047780))
@@ -1700,7 +1700,7 @@ internal sealed class BarcodeRenderer
         SheetLayout sheet = null;
         if (barcode != null)
         {
-            if (barcode.GetRenderContext().vt().Count > 0)
+            if (barcode.GetRenderContext().GetElements().Count > 0)
             {
                 BarKind kind = cmykColors == null ? BarKind.Rgb : BarKind.Cmyk;
 
@@ -1749,7 +1749,7 @@ internal sealed class BarcodeRenderer
                 }
 
                 ElementBase fill = new ElementBase();
-                fill.ebd(EmbeddedResourceStrings.GetString(821047804));
+                fill.SetText(EmbeddedResourceStrings.GetString(821047804));
 
                 using (Bitmap bitmap = CreateMeasureBitmap())
                 {
@@ -1763,7 +1763,7 @@ internal sealed class BarcodeRenderer
                         float posY = 0f;
                         g.PageUnit = GraphicsUnit.Inch;
 
-                        Point2D barcodeSize = barcode.GetRenderContext().vu();
+                        Point2D barcodeSize = barcode.GetRenderContext().GetBounds();
                         float scaleX = 1f;
                         float scaleY = 1f;
                         if (targetSize != SizeF.Empty)
@@ -1809,7 +1809,7 @@ internal sealed class BarcodeRenderer
                                 }
                                 else
                                 {
-                                    hrttText = barcode.ams;
+                                    hrttText = barcode.encodedText;
                                 }
 
                                 if (barcode.GetShowText() && hrttText != null && hrttText.Length > 0)
@@ -1879,7 +1879,7 @@ internal sealed class BarcodeRenderer
                                     }
 
                                     ElementBase rotation = new ElementBase();
-                                    rotation.ebd(Invariant(rotateAngle) + EmbeddedResourceStrings.GetString(821047555) + Environment.NewLine + Invariant(translateX) + EmbeddedResourceStrings.GetString(821040655) + Invariant(translateY) + EmbeddedResourceStrings.GetString(821047573));
+                                    rotation.SetText(Invariant(rotateAngle) + EmbeddedResourceStrings.GetString(821047555) + Environment.NewLine + Invariant(translateX) + EmbeddedResourceStrings.GetString(821040655) + Invariant(translateY) + EmbeddedResourceStrings.GetString(821047573));
                                     sheet.GetElements().Add(rotation);
                                 }
 
@@ -2053,14 +2053,14 @@ internal sealed class BarcodeRenderer
                                     }
 
                                     ElementBase borderElement = new ElementBase();
-                                    borderElement.ebd(sb.ToString());
+                                    borderElement.SetText(sb.ToString());
                                     sheet.GetElements().Add(borderElement);
                                 }
 
                                 if (offsetX != 0d || offsetY != 0d)
                                 {
                                     ElementBase translate = new ElementBase();
-                                    translate.ebd(Invariant(offsetX) + EmbeddedResourceStrings.GetString(821040655) + Invariant(offsetY) + EmbeddedResourceStrings.GetString(821047573));
+                                    translate.SetText(Invariant(offsetX) + EmbeddedResourceStrings.GetString(821040655) + Invariant(offsetY) + EmbeddedResourceStrings.GetString(821047573));
                                     sheet.GetElements().Add(translate);
                                 }
 
@@ -2137,7 +2137,7 @@ internal sealed class BarcodeRenderer
                                 sheet.GetElements().Add(barSymbol);
                                 BarSymbol currentSymbol = barSymbol;
 
-                                List<BoundingBox> modules = barcode.GetRenderContext().vt();
+                                List<BoundingBox> modules = barcode.GetRenderContext().GetElements();
                                 int moduleCount = modules.Count;
                                 for (int i = 0; i < moduleCount; i++)
                                 {
@@ -2305,7 +2305,7 @@ internal sealed class BarcodeRenderer
         if (barcode.GetBearerBarStyle() != BearerBarStyle.None && barcode.GetBearerBarWidth() > 0d)
         {
             ElementBase fill = new ElementBase();
-            fill.ebd(EmbeddedResourceStrings.GetString(821047804));
+            fill.SetText(EmbeddedResourceStrings.GetString(821047804));
             double bearerWidth = UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetBearerBarWidth());
             // The bearer area starts at the left margin and is as wide as the bars plus a bearer
             // width on each side.
@@ -2331,7 +2331,7 @@ internal sealed class BarcodeRenderer
         if ((int)barcode.GetItfHmarkTop() != 0 || (int)barcode.GetItfHmarkBottom() != 0)
         {
             ElementBase fill = new ElementBase();
-            fill.ebd(EmbeddedResourceStrings.GetString(821047804));
+            fill.SetText(EmbeddedResourceStrings.GetString(821047804));
             RectangleF area = new RectangleF((float)UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetMargin().Left), 0f, (float)(size.Width + barcode.bearerBarHeight * 2d), size.Height);
             float markOffset = 0.11811024f;
             float markWidth = 0.031496063f;
@@ -2390,7 +2390,7 @@ internal sealed class BarcodeRenderer
             sheet.GetElements().Add(whiteSymbol);
 
             ElementBase fill = new ElementBase();
-            fill.ebd(EmbeddedResourceStrings.GetString(821047804));
+            fill.SetText(EmbeddedResourceStrings.GetString(821047804));
 
             sheet.GetElements().Add(CreatePointsRectangle(crossX, crossY, crossSize, crossSize));
             sheet.GetElements().Add(fill);
@@ -2489,7 +2489,7 @@ internal sealed class BarcodeRenderer
         ElementBase element = new ElementBase();
         try
         {
-            element.ebd(string.Concat(
+            element.SetText(string.Concat(
                 CreateFontDefinition(f, fontName),
                 Environment.NewLine,
                 Invariant(UnitConverter.InchesToPoints(point.X)),
@@ -2618,14 +2618,14 @@ internal sealed class BarcodeRenderer
             if (barcode.GetSymbology() == Symbology.Isbt128)
             {
                 Alignment alignment = barcode.GetBottomAlignment();
-                SizeF textSize = MeasureText(barcode.ams, g, font, SizeF.Empty);
-                bool hasFlag = SymbologyTables.ean[(int)barcode.GetIsbt128Structure()];
+                SizeF textSize = MeasureText(barcode.encodedText, g, font, SizeF.Empty);
+                bool hasFlag = SymbologyTables.NeedsCheckCharacter[(int)barcode.GetIsbt128Structure()];
                 string flagText = string.Empty;
                 SizeF flagSize = SizeF.Empty;
 
                 if (hasFlag)
                 {
-                    flagText = barcode.ams.Substring(barcode.ams.Length - 1, 1);
+                    flagText = barcode.encodedText.Substring(barcode.encodedText.Length - 1, 1);
                     flagSize = MeasureText(flagText, g, font, SizeF.Empty);
                 }
 
@@ -2645,7 +2645,7 @@ internal sealed class BarcodeRenderer
                 }
                 else
                 {
-                    AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams, font, point, size.Width, barcode.GetBottomAlignment()), font, fontName);
+                    AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText, font, point, size.Width, barcode.GetBottomAlignment()), font, fontName);
                 }
 
                 if (hasFlag)
@@ -2706,7 +2706,7 @@ internal sealed class BarcodeRenderer
 
                         SizeF sampleSize = MeasureText(EmbeddedResourceStrings.GetString(821036732), g, font, SizeF.Empty);
 
-                        string verticalText = barcode.ams.Substring(16, 2);
+                        string verticalText = barcode.encodedText.Substring(16, 2);
                         SizeF verticalSize = MeasureText(verticalText, g, font, SizeF.Empty);
                         RectangleF verticalRect = new RectangleF(new PointF(point.X, flagRect.Y), verticalSize);
                         verticalRect.X = flagRect.X - sampleSize.Width - verticalSize.Width;
@@ -2714,15 +2714,15 @@ internal sealed class BarcodeRenderer
                         verticalRect.Y += evenOffset;
 
                         ElementBase rotateStart = new ElementBase();
-                        rotateStart.ebd(string.Concat(Invariant(UnitConverter.InchesToPoints(verticalRect.X)), EmbeddedResourceStrings.GetString(821040655), Invariant(UnitConverter.InchesToPoints(verticalRect.Y + verticalSize.Height * 0.75f)), EmbeddedResourceStrings.GetString(821048083)));
+                        rotateStart.SetText(string.Concat(Invariant(UnitConverter.InchesToPoints(verticalRect.X)), EmbeddedResourceStrings.GetString(821040655), Invariant(UnitConverter.InchesToPoints(verticalRect.Y + verticalSize.Height * 0.75f)), EmbeddedResourceStrings.GetString(821048083)));
                         sheet.GetElements().Add(rotateStart);
                         sheet.GetElements().Add(CreateTextElement(verticalText, font, fontName, PointF.Empty));
 
                         ElementBase rotateEnd = new ElementBase();
-                        rotateEnd.ebd(string.Concat(EmbeddedResourceStrings.GetString(821048119), Invariant(UnitConverter.InchesToPoints(-verticalRect.X)), EmbeddedResourceStrings.GetString(821040655), Invariant(UnitConverter.InchesToPoints(-verticalRect.Y - verticalSize.Height * 0.75f)), EmbeddedResourceStrings.GetString(821047573)));
+                        rotateEnd.SetText(string.Concat(EmbeddedResourceStrings.GetString(821048119), Invariant(UnitConverter.InchesToPoints(-verticalRect.X)), EmbeddedResourceStrings.GetString(821040655), Invariant(UnitConverter.InchesToPoints(-verticalRect.Y - verticalSize.Height * 0.75f)), EmbeddedResourceStrings.GetString(821047573)));
                         sheet.GetElements().Add(rotateEnd);
 
-                        string mainText = barcode.ams.Substring(0, 16);
+                        string mainText = barcode.encodedText.Substring(0, 16);
                         SizeF mainSize = MeasureText(mainText, g, font, SizeF.Empty);
                         RectangleF mainRect = new RectangleF(new PointF(point.X, flagRect.Y), mainSize);
                         if (!AlignmentEndsWith(alignment, 821047780))
@@ -2739,7 +2739,7 @@ internal sealed class BarcodeRenderer
                     flagRect.Y -= flagRect.Height * 0.175f;
 
                     ElementBase fill = new ElementBase();
-                    fill.ebd(EmbeddedResourceStrings.GetString(821047804));
+                    fill.SetText(EmbeddedResourceStrings.GetString(821047804));
 
                     // The frame is drawn as four filled strips, each 1/96 inch thick.
                     sheet.GetElements().Add(CreatePointsRectangle(flagRect.X, flagRect.Y, 0.010416666666666666, flagRect.Height));
@@ -2779,13 +2779,13 @@ internal sealed class BarcodeRenderer
 
             if (IsEan8Family(barcode.GetSymbology()))
             {
-                point.X = location.X + (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wb() - barcode.GetRenderContext().vz()) * scaleX;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(0, 4), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
+                point.X = location.X + (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetMarginBottom() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(0, 4), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().wd() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().wd()) * scaleX;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(4, 4), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
+                point.X = location.X + (float)barcode.GetRenderContext().GetBarWidth() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetBarWidth()) * scaleX;
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(4, 4), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
 
                 if (barcode.GetShowCheckDigit())
                 {
@@ -2793,9 +2793,9 @@ internal sealed class BarcodeRenderer
                     textSize.Width = (float)barcode.bearerBarHeight;
                     AddTextRuns(ref sheet, LayoutTextRuns(g, EmbeddedResourceStrings.GetString(821047750), font, point, textSize.Width, Alignment.BelowLeft), font, fontName);
 
-                    if (barcode.GetSupplement() == SupplementType.None)
+                    if (barcode.GetSupplement() == Supplement.None)
                     {
-                        point.X = location.X + (float)barcode.GetRenderContext().wh() * scaleX;
+                        point.X = location.X + (float)barcode.GetRenderContext().GetGap() * scaleX;
                         textSize.Width = (float)barcode.bearerBarHeight;
                         AddTextRuns(ref sheet, LayoutTextRuns(g, EmbeddedResourceStrings.GetString(821047742), font, point, textSize.Width, Alignment.BelowRight), font, fontName);
                     }
@@ -2805,19 +2805,19 @@ internal sealed class BarcodeRenderer
             {
                 point.X = location.X - (float)barcode.bearerBarHeight;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(0, 1), font, point, textSize.Width, Alignment.BelowLeft), font, fontName);
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(0, 1), font, point, textSize.Width, Alignment.BelowLeft), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wb() - barcode.GetRenderContext().vz()) * scaleX;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(1, 6), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
+                point.X = location.X + (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetMarginBottom() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(1, 6), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().wd() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().wd()) * scaleX;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(7, 6), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
+                point.X = location.X + (float)barcode.GetRenderContext().GetBarWidth() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetBarWidth()) * scaleX;
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(7, 6), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
 
-                if (barcode.GetShowCheckDigit() && barcode.GetSupplement() == SupplementType.None)
+                if (barcode.GetShowCheckDigit() && barcode.GetSupplement() == Supplement.None)
                 {
-                    point.X = location.X + (float)barcode.GetRenderContext().wh() * scaleX;
+                    point.X = location.X + (float)barcode.GetRenderContext().GetGap() * scaleX;
                     textSize.Width = (float)barcode.bearerBarHeight;
                     AddTextRuns(ref sheet, LayoutTextRuns(g, EmbeddedResourceStrings.GetString(821047742), font, point, textSize.Width, Alignment.BelowRight), font, fontName);
                 }
@@ -2826,36 +2826,36 @@ internal sealed class BarcodeRenderer
             {
                 point.X = location.X - (float)barcode.bearerBarHeight;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(0, 1), font, point, textSize.Width, Alignment.BelowLeft), font, fontName);
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(0, 1), font, point, textSize.Width, Alignment.BelowLeft), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wb() - barcode.GetRenderContext().vz()) * scaleX;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(1, 5), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
+                point.X = location.X + (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetMarginBottom() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(1, 5), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().wd() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().wd()) * scaleX;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(6, 5), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
+                point.X = location.X + (float)barcode.GetRenderContext().GetBarWidth() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetBarWidth()) * scaleX;
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(6, 5), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().wh() * scaleX;
+                point.X = location.X + (float)barcode.GetRenderContext().GetGap() * scaleX;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(11, 1), font, point, textSize.Width, Alignment.BelowRight), font, fontName);
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(11, 1), font, point, textSize.Width, Alignment.BelowRight), font, fontName);
             }
             else if (barcode.GetSymbology() == Symbology.UpcE || barcode.GetSymbology() == Symbology.UpcECCA || barcode.GetSymbology() == Symbology.UpcECCB)
             {
                 point.X = location.X - (float)barcode.bearerBarHeight;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(0, 1), font, point, textSize.Width, Alignment.BelowLeft), font, fontName);
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(0, 1), font, point, textSize.Width, Alignment.BelowLeft), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().vz() * scaleX;
-                textSize.Width = (float)(barcode.GetRenderContext().wf() - barcode.GetRenderContext().vz()) * scaleX;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(1, 6), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
+                point.X = location.X + (float)barcode.GetRenderContext().GetMarginRight() * scaleX;
+                textSize.Width = (float)(barcode.GetRenderContext().GetBarHeight() - barcode.GetRenderContext().GetMarginRight()) * scaleX;
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(1, 6), font, point, textSize.Width, barcode.GetBottomAlignment()), font, fontName);
 
-                point.X = location.X + (float)barcode.GetRenderContext().wh() * scaleX;
+                point.X = location.X + (float)barcode.GetRenderContext().GetGap() * scaleX;
                 textSize.Width = (float)barcode.bearerBarHeight;
-                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.ams.Substring(7, 1), font, point, textSize.Width, Alignment.BelowRight), font, fontName);
+                AddTextRuns(ref sheet, LayoutTextRuns(g, barcode.encodedText.Substring(7, 1), font, point, textSize.Width, Alignment.BelowRight), font, fontName);
             }
 
-            if (barcode.GetShowCheckDigit() && barcode.GetSupplement() != SupplementType.None)
+            if (barcode.GetShowCheckDigit() && barcode.GetSupplement() != Supplement.None)
             {
                 point.X = location.X + barcodeSize.Width;
                 point.Y = fullSize.Height - offsetY - (float)UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneBottom() - barcode.GetBorderWidth()) + GetTextBaselineOffset(g, font);
@@ -2864,10 +2864,10 @@ internal sealed class BarcodeRenderer
                 AddTextRuns(ref sheet, LayoutTextRuns(g, EmbeddedResourceStrings.GetString(821047742), font, point, textSize.Width, Alignment.BelowRight), font, fontName);
             }
 
-            if (barcode.GetSupplement() != SupplementType.None)
+            if (barcode.GetSupplement() != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.GetSizeDefault(), g, font, SizeF.Empty);
-                point.X = location.X + (float)(barcode.GetRenderContext().wh() + UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneSide())) * scaleX;
+                point.X = location.X + (float)(barcode.GetRenderContext().GetGap() + UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneSide())) * scaleX;
                 point.Y = fullSize.Height - offsetY - (float)UnitHelpers.ToInches(barcode.GetUnit(), barcode.GetQuietZoneBottom() - barcode.GetBorderWidth()) + GetTextBaselineOffset(g, font);
                 textSize.Width = location.X + barcodeSize.Width - point.X;
                 textSize.Height = supplementSize.Height;
@@ -3096,8 +3096,8 @@ internal sealed class BarcodeRenderer
     //***********************************************************************************
     private void DrawDinSpecMark(Graphics g, ref BarcodeOptions barcode, Brush backgroundBrush)
     {
-        double dotSize = barcode.GetRenderContext().vt()[0].Height();
-        Point2D fullBarcodeSize = barcode.GetRenderContext().vu();
+        double dotSize = barcode.GetRenderContext().GetElements()[0].Height();
+        Point2D fullBarcodeSize = barcode.GetRenderContext().GetBounds();
         PointF[] polyPoints = new PointF[3];
 
         // A right triangle with 6-module legs, one module in from the bottom-right corner. Its
@@ -3119,7 +3119,7 @@ internal sealed class BarcodeRenderer
         {
             float right = size.Width + (float)barcode.bearerBarHeight;
             float bottom = (float)top - size.Height;
-            double dotSize = barcode.GetRenderContext().vt()[0].Height();
+            double dotSize = barcode.GetRenderContext().GetElements()[0].Height();
 
             PointD[] polyPoints = new PointD[3];
             polyPoints[0] = new PointD(UnitConverter.InchesToPoints(right - dotSize * 7d), UnitConverter.InchesToPoints(bottom + dotSize));
@@ -3130,7 +3130,7 @@ internal sealed class BarcodeRenderer
             triangle.SetRows(polyPoints);
 
             ElementBase fill = new ElementBase();
-            fill.ebd(EmbeddedResourceStrings.GetString(821047804));
+            fill.SetText(EmbeddedResourceStrings.GetString(821047804));
 
             sheet.GetElements().Add(barSymbol);
             sheet.GetElements().Add(triangle);

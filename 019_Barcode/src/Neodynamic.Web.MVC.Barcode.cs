@@ -735,13 +735,7 @@ sealed class RepeatedLabelLayout : ChecksumBase {
         shifted.GetElements().Add(new BoundingBox(GetNarrowBarWidth() * 2, 0, GetNarrowBarWidth() - GetBarSpacing(), bounds.GetY()));
         // Each box is copied with the new Left, so the previous geometry's boxes are not modified.
         foreach (BoundingBox box in geometry.GetElements()) {
-            shifted.GetElements().Add(new BoundingBox {
-                IsFilled = box.IsFilled,
-                Height = box.Height,
-                Width = box.Width,
-                Top = box.Top,
-                Left = box.Left + offset
-            });
+            shifted.GetElements().Add(new BoundingBox(box.Left() + offset, box.Top(), box.Width(), box.Height(), box.IsFilled()));
         }
 
         SetGeometry(shifted);

@@ -105,7 +105,7 @@ internal sealed class PharmacodeBarcode : BarcodeBase
 			throw new BarcodeException(BarcodeException.ExceptionType.ExEmptyValue);
 
 		if (!IsValidNumber(GetData()))
-			throw new BarcodeException(BarcodeException.ExceptionType.ExInvalidValue);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		// The base geometry is built before Encode adds bars, so the elements are appended to
 		// whatever the base has set up.
@@ -193,7 +193,7 @@ internal sealed class PharmacodeBarcode : BarcodeBase
 		// The range is checked again here because this method parses the data on its own and may
 		// be reached without IsValidNumber.
 		if (dataValue < 3 || dataValue > 131070)
-			throw new BarcodeException(BarcodeException.ExceptionType.ExInvalidValue);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		StringBuilder collection = new StringBuilder();
 		int v = 0;

@@ -45,7 +45,7 @@ using Neodynamic.Web.MVC.Barcode;
 
             if (this.GetData() == null || this.GetData().Length == 0)
             {
-                throw new BarcodeException(BarcodeExceptionCodes.UnspecifiedData);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
             }
 
             base.BuildGeometry();
@@ -129,33 +129,33 @@ using Neodynamic.Web.MVC.Barcode;
 
                             if ((this.IsSupportedMode(bit_N) == false) && (this.IsSupportedMode(bit_E) == false))
                             {
-                                this.geometry.vt().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow - this.GetBarSpacing(), this.ModuleRatio + this.GetBarSpacing(), this.ModuleRatio + this.GetBarSpacing()));
+                                this.geometry.GetElements().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow - this.GetBarSpacing(), this.ModuleRatio + this.GetBarSpacing(), this.ModuleRatio + this.GetBarSpacing()));
 
                             }
 
                             else if ((this.IsSupportedMode(bit_N) == false) && (this.IsSupportedMode(bit_E) == true))
                             {
 
-                                this.geometry.vt().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow - this.GetBarSpacing(), this.ModuleRatio, this.ModuleRatio + this.GetBarSpacing()));
+                                this.geometry.GetElements().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow - this.GetBarSpacing(), this.ModuleRatio, this.ModuleRatio + this.GetBarSpacing()));
                             }
                             else if ((this.IsSupportedMode(bit_N) == true) && (this.IsSupportedMode(bit_E) == false))
                             {
 
-                                this.geometry.vt().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow, this.ModuleRatio + this.GetBarSpacing(), this.ModuleRatio));
+                                this.geometry.GetElements().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow, this.ModuleRatio + this.GetBarSpacing(), this.ModuleRatio));
 
                             }
                             else if (this.IsSupportedMode(bit_NE) == false)
                             {
 
-                                this.geometry.vt().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow, this.ModuleRatio + this.GetBarSpacing(), this.ModuleRatio));
+                                this.geometry.GetElements().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow, this.ModuleRatio + this.GetBarSpacing(), this.ModuleRatio));
 
-                                this.geometry.vt().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol + this.ModuleRatio + this.GetBarSpacing(), yOffset + this.ModuleRatio * bitRow - this.GetBarSpacing(), Math.Abs(this.GetBarSpacing()), this.ModuleRatio + this.GetBarSpacing()));
+                                this.geometry.GetElements().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol + this.ModuleRatio + this.GetBarSpacing(), yOffset + this.ModuleRatio * bitRow - this.GetBarSpacing(), Math.Abs(this.GetBarSpacing()), this.ModuleRatio + this.GetBarSpacing()));
 
                             }
                             else
                             {
 
-                                this.geometry.vt().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow, this.ModuleRatio, this.ModuleRatio));
+                                this.geometry.GetElements().Add(new BoundingBox(xOffset + this.ModuleRatio * bitCol, yOffset + this.ModuleRatio * bitRow, this.ModuleRatio, this.ModuleRatio));
                             }
 
                         }
@@ -752,12 +752,12 @@ using Neodynamic.Web.MVC.Barcode;
             }
 
             if (version == QRCodeVersion.Auto)
-                throw new BarcodeException(BarcodeExceptionCodes.LargeDataForSetBarcodeSize);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
             // A fixed version smaller than needed is rejected. A larger one is kept, and capacity
             // is then taken from the fixed version.
             if (this._qrCodeVersion != QRCodeVersion.Auto && this._qrCodeVersion < version)
-                throw new BarcodeException(BarcodeExceptionCodes.LargeDataForSetBarcodeSize);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
             if (version <= this._qrCodeVersion)
                 version = this._qrCodeVersion;
@@ -1013,7 +1013,7 @@ using Neodynamic.Web.MVC.Barcode;
             this.EncodeText(this.GetData());
 
             if (this.EncodedData == null)
-                throw new BarcodeException(BarcodeExceptionCodes.UnspecifiedData);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
             List<int> dataMode = new List<int>();
             List<int> dataSizes = new List<int>();
@@ -1031,11 +1031,11 @@ using Neodynamic.Web.MVC.Barcode;
                 }
                 catch (Exception)
                 {
-                    throw new BarcodeException(BarcodeExceptionCodes.LargeDataForSetBarcodeSize);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
 
                 if (computedQRCodeVer == QRCodeVersion.Auto)
-                    throw new BarcodeException(BarcodeExceptionCodes.LargeDataForSetBarcodeSize);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
                 if (this._qrCodeVersion == QRCodeVersion.Auto)
                 {
@@ -1045,7 +1045,7 @@ using Neodynamic.Web.MVC.Barcode;
                 {
                     if (computedQRCodeVer > this._qrCodeVersion)
                     {
-                        throw new BarcodeException(BarcodeExceptionCodes.LargeDataForSetBarcodeSize);
+                        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                     }
                     else
                     {

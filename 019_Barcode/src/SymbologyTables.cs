@@ -101,13 +101,13 @@ internal sealed class SymbologyTables : Code128Symbol
             try { cntGS1AIs = int.Parse(text.Substring(0, 2)); }
             catch { }
             if (cntGS1AIs <= 0){
-                throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
             System.Collections.ArrayList gs1AIs = new System.Collections.ArrayList();
             string txtGS1AIs = text.Substring(5);
             if ((txtGS1AIs[0] != '=') && (txtGS1AIs[0] != '&'))
             {
-                throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
             string[] strGS1AIs = txtGS1AIs.Substring(1).Split(new char[] { '=' });
             for (int i = 0; i < strGS1AIs.Length; i++)
@@ -116,7 +116,7 @@ internal sealed class SymbologyTables : Code128Symbol
             }
             // The number of '='/'&'-separated segments must equal the declared count.
             if (gs1AIs.Count != cntGS1AIs){
-                throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
             int pos = -1;
             string sAi = null;
@@ -126,7 +126,7 @@ internal sealed class SymbologyTables : Code128Symbol
                 // delimiter itself, so a segment can never start there.
                 pos = txtGS1AIs.IndexOf(o.ToString());
                 if (pos < 1){
-                    throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 // If the segment's first character is in this set, the whole segment is checked
                 // against pattern 0. Otherwise the delimiter plus that first character is looked
@@ -139,14 +139,14 @@ internal sealed class SymbologyTables : Code128Symbol
                 {
                     pos = BarcodeBase.FindIndex(Prefixes, txtGS1AIs.Substring(pos - 1, 2));
                     if (pos < 1){
-                        throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     }
                     sAi = o.ToString().Substring(1);
                 }
 
                 if (!BarcodeBase.MatchesPattern(sAi, ValidationPatterns[pos]))
                 {
-                    throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
 
             }
@@ -166,7 +166,7 @@ internal sealed class SymbologyTables : Code128Symbol
             base.SetData(text);
             return;
         }
-        throw new BarcodeException(E_BarcodeException.e_barcodedata_invalid);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void BuildSymbols()

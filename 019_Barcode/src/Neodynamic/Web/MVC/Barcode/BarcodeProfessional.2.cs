@@ -26,7 +26,7 @@ namespace Neodynamic.Web.MVC.Barcode
 				// Null skips the pattern test through short-circuit evaluation and falls to the
 				// empty branch. A non-empty value must match the pattern, and either way it is
 				// passed through GetSupplementText before storing.
-				if (value != null && System.Text.RegularExpressions.Regex.IsMatch(value, MessageLookup.GetString(821048158)))
+				if (value != null && System.Text.RegularExpressions.Regex.IsMatch(value, EmbeddedResourceStrings.GetString(821048158)))
 				{
 					engine.SetSizeDefault(GetSupplementText(value));
 				}
@@ -34,13 +34,13 @@ namespace Neodynamic.Web.MVC.Barcode
 				{
 					// Null and empty both store the supplement text built from the fixed lookup
 					// string, so the getter never returns what was assigned here.
-					engine.SetSizeDefault(GetSupplementText(MessageLookup.GetString(821036732)));
+					engine.SetSizeDefault(GetSupplementText(EmbeddedResourceStrings.GetString(821036732)));
 				}
 				else
 				{
 					// Any non-empty text that fails the pattern is rejected, and the stored
 					// supplement stays unchanged.
-					throw new ArgumentException(MessageLookup.GetString(821065003));
+					throw new ArgumentException(EmbeddedResourceStrings.GetString(821065003));
 				}
 			}
 		}
@@ -143,7 +143,7 @@ namespace Neodynamic.Web.MVC.Barcode
 				}
 				else
 				{
-					throw new ArgumentException(MessageLookup.GetString(821065212));
+					throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
 				}
 			}
 		}
@@ -338,7 +338,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065062));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065062));
                 }
 
             }
@@ -363,7 +363,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821064857));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821064857));
                 }
             }
         }
@@ -418,7 +418,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821064923));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821064923));
                 }
             }
         }
@@ -442,7 +442,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065622));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065622));
                 }
             }
         }
@@ -468,7 +468,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065495));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065495));
                 }
 
             }
@@ -491,7 +491,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 // recheck an index already stored.
                 if (Pdf417SegmentCount > 0 && value >= Pdf417SegmentCount)
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065553));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065553));
 
                 }
                 else if (value >= 0 && value <= 99998)
@@ -500,7 +500,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065379));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065379));
                 }
             }
         }
@@ -540,7 +540,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
         }
@@ -564,7 +564,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
         }
@@ -588,7 +588,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
         }
@@ -610,7 +610,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
         }
@@ -633,7 +633,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
         }
@@ -658,7 +658,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
         }
@@ -682,7 +682,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
         }
@@ -705,7 +705,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 }
                 else
                 {
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
                 }
             }
 

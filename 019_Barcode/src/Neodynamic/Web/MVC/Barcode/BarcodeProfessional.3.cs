@@ -24,7 +24,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 // Only 3 to 8 inclusive are accepted; 2 and 9 both throw. The check runs before
                 // the engine call, so a rejected value leaves the previous setting in place.
                 if (value < 3 || value > 8 )
-                    throw new ArgumentException(MessageLookup.GetString(821064493));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821064493));
                 engine.SetPharmacodeBits(value);
             }
         }
@@ -42,7 +42,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 if (value > 0)
                     engine.SetJabBarHeight(value);
                 else
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
             }
         }
 
@@ -176,7 +176,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 if (value > 0)
                     engine.SetRectMicroQrScale(value);
                 else
-                    throw new ArgumentException(MessageLookup.GetString(821065212));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821065212));
             }
         }
 
@@ -272,7 +272,7 @@ namespace Neodynamic.Web.MVC.Barcode
                     // Every exception from the decode, including ArgumentNullException for null
                     // and FormatException for bad text, is rethrown as ArgumentException. Callers
                     // therefore see a single exception type.
-                    throw new ArgumentException(MessageLookup.GetString(821064554));
+                    throw new ArgumentException(EmbeddedResourceStrings.GetString(821064554));
                 }
             }
         }

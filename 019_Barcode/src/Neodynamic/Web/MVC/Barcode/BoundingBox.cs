@@ -33,6 +33,10 @@ namespace Neodynamic.Web.MVC.Barcode
 		/// <summary>
 		/// The flag named border sets isFilled. An int value is not used in this form.
 		/// </summary>
+		public BoundingBox(double x, double y, double width, double height) : this(x, y, width, height, false)
+		{
+		}
+
 		public BoundingBox(double x, double y, double width, double height, bool border)
 		{
 			this.left = x;

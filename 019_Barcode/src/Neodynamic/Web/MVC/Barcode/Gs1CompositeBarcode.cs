@@ -1154,7 +1154,7 @@ EmbeddedResourceStrings.GetString(821042701)
                         for (var k = 0; k < composite.GetGeometry().GetElements().Count; k++)
                         {
                             box = composite.GetGeometry().GetElements()[k];
-                            box.Left = box.Left + offsetX;
+                            box.Left(box.Left() + offsetX);
                             // The box is read, changed and written back. If BoundingBox is a
                             // struct, changing the local copy alone would leave the stored element
                             // unchanged.
@@ -1173,7 +1173,7 @@ EmbeddedResourceStrings.GetString(821042701)
                     {
                         current = linear.GetElements()[k];
                         next = linear.GetElements()[k + 1];
-                        this.GetGeometry().GetElements().Add(new BoundingBox(separatorX + current.Left + current.Width, offsetY, next.Left - (current.Left + current.Width), this.GetModuleWidth(), true));
+                        this.GetGeometry().GetElements().Add(new BoundingBox(separatorX + current.Left() + current.Width(), offsetY, next.Left() - (current.Left() + current.Width()), this.GetModuleWidth(), true));
                     }
 
                     // The linear bars start one module below offsetY, leaving room for the
@@ -1184,9 +1184,9 @@ EmbeddedResourceStrings.GetString(821042701)
                     {
                         box = linear.GetElements()[k];
                         if (this.compositeMode == 3)
-                            box.Left = box.Left + offsetX;
+                            box.Left(box.Left() + offsetX);
 
-                        box.Top = box.Top + offsetY;
+                        box.Top(box.Top() + offsetY);
                         // Written back for the same reason as at 1065.
                         linear.GetElements()[k] = box;
                     }
@@ -1786,9 +1786,9 @@ EmbeddedResourceStrings.GetString(821042701)
         /// A supplement is reported only while a composite mode is active. It drops to false when
         /// BuildGeometry resets the mode to 0.
         /// </summary>
-        public override bool SupportsSupplement
+        public override bool SupportsSupplement()
         {
-            get { return this.compositeMode > 0; }
+            return this.compositeMode > 0;
         }
 
 

@@ -1,0 +1,13 @@
+// Hidden-string lookup (see README). EmbeddedResourceStrings.cs decodes a string table from an
+// embedded resource that is not in the sources, with runtime helpers that are not either; per the
+// build plan nothing is decoded, so this lookup stands in for it and throws NotSupportedException
+// naming the missing table.
+
+internal static class EmbeddedResourceStrings
+{
+	/// <summary>Part 019's string table (ids about 821.03M-821.08M).</summary>
+	internal static string GetString(int id)
+	{
+		throw new System.NotSupportedException("Hidden string table 'EmbeddedResourceStrings' (part 019) is not in the sources; id " + id);
+	}
+}
