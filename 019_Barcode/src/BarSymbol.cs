@@ -72,7 +72,7 @@ internal sealed class BarSymbol : ElementBase
         strBuilder.Append(' ');
         strBuilder.Append(width.ToString(CultureInfo.InvariantCulture));
 
-        if (GetKind() == BarKind.ecq)
+        if (GetKind() == BarKind.Cmyk)
         {
             strBuilder.Append(' ');
             strBuilder.Append(height.ToString(CultureInfo.InvariantCulture));

@@ -3150,7 +3150,7 @@ internal sealed class BarcodeOptions
 			{
 				Code16kBarcode code16k = new Code16kBarcode();
 				symbol = code16k;
-				code16k.CodeMode(GetCode16kOptions());
+				code16k.CodeMode = GetCode16kOptions();
 				ApplyStandardSize(symbol);
 				symbol.SetData(GetData());
 				break;
@@ -3449,7 +3449,7 @@ internal sealed class BarcodeOptions
 				symbol.SetData(GetData());
 				// The checksum mode is applied after the data is assigned. Any work SetData does
 				// with it must not depend on this mode already being set.
-				msi.ChecksumMode(GetMsiChecksum());
+				msi.ChecksumMode = GetMsiChecksum();
 				break;
 			}
 			case Symbology.Pdf417:

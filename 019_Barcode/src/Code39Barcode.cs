@@ -78,7 +78,7 @@ internal class Code39Barcode : BarcodeBase
 	internal override void BuildGeometry()
 	{
 		if (GetData() == null || GetData().Length == 0)
-			throw new BarcodeException(BarcodeException.ExceptionType.ExEmptyValue);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 		if (!IsValidInput(GetData()))
 			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
@@ -187,12 +187,12 @@ internal class Code39Barcode : BarcodeBase
 			}
 			catch
 			{
-				throw new BarcodeException(BarcodeException.ExceptionType.ExChecksumError);
+				throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 			}
 		}
 
 		// Null or empty data has no checksum and throws here.
-		throw new BarcodeException(BarcodeException.ExceptionType.ExChecksumError);
+		throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 	}
 
 	/// <summary>

@@ -232,7 +232,7 @@ internal sealed class Ean13Barcode3 : EanBarcode
 			this.AddPattern(EmbeddedResourceStrings.GetString(821048161), EmbeddedResourceStrings.GetString(821048636));
 		}
 		this.GetGeometry().SetGap(this.GetCursorX());
-		if (this.GetSupplement() != BarLabelPosition.NoLabel)
+		if (this.GetSupplement() != Supplement.None)
 		{
 			this.EncodeEanData(this.GetData2());
 		}

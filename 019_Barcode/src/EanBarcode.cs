@@ -176,7 +176,7 @@ internal class EanBarcode : BarcodeBase
         int suppvalue = 0;
 
         double xpos = GetCursorX();
-        GetGeometry().vw(xpos);
+        GetGeometry().SetMarginLeft(xpos);
 
         // The alternate bar height is saved here and restored at the end, because the add-on bars
         // are shortened by the quiet zone.
@@ -351,7 +351,7 @@ internal class EanBarcode : BarcodeBase
         }
 
         // Records where the add-on ends, then restores the caller's bar height.
-        GetGeometry().vy(GetCursorX());
+        GetGeometry().SetMarginTop(GetCursorX());
         SetAltBarHeight(oldleft);
     }
 

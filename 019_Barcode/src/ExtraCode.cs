@@ -135,7 +135,7 @@ internal sealed class UpcBarcode : EanBarcode
 			if (GetCompact ()) {
 				Gs1CompositeBarcode.EncodeAiSequence (extValue);
 			} else if (!Gs1CompositeBarcode.HasValidCharacters (extValue))
-				throw new BarcodeException (BarcodeException.IDs.AddOnDataSetInvalid);
+				throw new BarcodeException (BarcodeException.CODE_NOT_VALID_IN_EAN_UPC_SUPPLEMENT);
 		} else {
 			// With no add-on data the add-on mode is reset, so a mode left over from an earlier
 			// build draws nothing.

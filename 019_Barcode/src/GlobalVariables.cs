@@ -838,7 +838,7 @@ internal sealed class MicroPdf417Encoder2 : MicroPdf417Encoder
 			int num;
 			int num2;
 			int num3;
-			string text = Converter.dph(Gs1CompositeBarcode.ExpandAiData(this.GetData()), 2, this.dataColumns).dqb;
+			string text = DataEncoder.Encode(Gs1CompositeBarcode.ExpandAiData(this.GetData()), 2, this.dataColumns).Bits;
 			int num5 = text.Length / 8;
 			byte[] array = new byte[num5];
 			num3 = 0;

@@ -26,7 +26,7 @@ sealed class Gs1128Barcode2 : Code39Barcode
             base.SetData(s);
         }
         else
-            throw new BarcodeException(BarcodeException.ExceptionID.WrongBarcodeData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
 

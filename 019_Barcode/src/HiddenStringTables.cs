@@ -11,3 +11,15 @@ internal static class EmbeddedResourceStrings
 		throw new System.NotSupportedException("Hidden string table 'EmbeddedResourceStrings' (part 019) is not in the sources; id " + id);
 	}
 }
+
+internal static class ResourceStrings
+{
+	/// <summary>
+	/// Part 001's string table (ids about -1988.6M), read by the code ported from part 001
+	/// (DataEncoder, MicrGlyphRenderer and the encoders named in README.md).
+	/// </summary>
+	internal static string GetString(int id)
+	{
+		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 001) is not in the sources; id " + id);
+	}
+}

@@ -396,7 +396,7 @@ internal sealed class BarcodeRenderer
                                 // The glyph comes from the data character at the same index as the
                                 // module, so the module list and the data string must have
                                 // matching lengths and order.
-                                MicrGlyphRenderer.cse(g, barBrush, barcodeToDraw.GetData()[j], (float)bcb.Left(), (float)bcb.Top(), (float)bcb.Width(), (float)bcb.Height());
+                                MicrGlyphRenderer.DrawShape(g, barBrush, barcodeToDraw.GetData()[j], (float)bcb.Left(), (float)bcb.Top(), (float)bcb.Width(), (float)bcb.Height());
                                 g.SmoothingMode = tmpSM;
                             }
                             else if ((barcodeToDraw.GetSymbology() == Symbology.Pharmacode2D && bcb.IntValue() != 0) || barcodeToDraw.GetSymbology() == Symbology.JABCode || barcodeToDraw.GetSymbology() == Symbology.Ultracode)
@@ -2886,7 +2886,7 @@ internal sealed class BarcodeRenderer
             for (int i = 0; i < runs.Count; i++)
             {
                 TextRun run = runs[i];
-                sheet.GetElements().Add(CreateTextElement(run.bjj(), font, fontName, new PointF(run.bjf(), run.bjh())));
+                sheet.GetElements().Add(CreateTextElement(run.GetText(), font, fontName, new PointF(run.GetX(), run.GetY())));
             }
         }
     }

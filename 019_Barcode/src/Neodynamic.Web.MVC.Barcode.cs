@@ -9,10 +9,10 @@ using Neodynamic.Web.MVC.Barcode;
 
 sealed class BitmapProcessor {
     public static Bitmap DitherImage(Bitmap source) {
-        ColorQuantizer quantizer = new ColorQuantizer(255, 8);
+        OctreeQuantizer quantizer = new OctreeQuantizer(255, 8);
 
         Bitmap image = source;
-        return quantizer.Quantize(image);
+        return quantizer.ConvertToIndexed(image);
     }
 
 

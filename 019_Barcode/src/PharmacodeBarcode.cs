@@ -102,7 +102,7 @@ internal sealed class PharmacodeBarcode : BarcodeBase
 		// Null and empty data throw before the range and list checks, so IsValidNumber never sees
 		// them from here.
 		if (GetData() == null || GetData().Length == 0)
-			throw new BarcodeException(BarcodeException.ExceptionType.ExEmptyValue);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 		if (!IsValidNumber(GetData()))
 			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);

@@ -23,12 +23,12 @@ internal sealed class StackedBarcode : PositionedElement
 		if (rows != null && rows.Length > 1)
 		{
 			StringBuilder path = new StringBuilder();
-			coordinate = GetRows()[0].X;
+			coordinate = GetRows()[0].X();
 			// Invariant culture keeps '.' as the decimal separator, so the output does not depend
 			// on the server locale.
 			path.Append(coordinate.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			path.Append(' ');
-			coordinate = GetRows()[0].Y;
+			coordinate = GetRows()[0].Y();
 			path.Append(coordinate.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			// The first point gets a different suffix from the points after it, and a closing
 			// string is appended after the last point.
@@ -37,10 +37,10 @@ internal sealed class StackedBarcode : PositionedElement
 			int count = GetRows().Length;
 			for (int i = 1; i < count; i ++)
 			{
-				coordinate = GetRows()[i].X;
+				coordinate = GetRows()[i].X();
 				path.Append(coordinate.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				path.Append(' ');
-				coordinate = GetRows()[i].Y;
+				coordinate = GetRows()[i].Y();
 				path.Append(coordinate.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				path.Append(EmbeddedResourceStrings.GetString(821080981));
 				path.Append(Environment.NewLine);

@@ -19,7 +19,7 @@ sealed class UpcSupplementBarcode : EanBarcode
 	internal override void BuildGeometry() {
 
 		if (GetData() == null || GetData().Length == 0)
-			throw new BarcodeException(BarcodeException.ExceptionID.MissingBarcodeData);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 		int supplementNumber;
 		string supplement;
@@ -47,7 +47,7 @@ sealed class UpcSupplementBarcode : EanBarcode
 				supplementNumber = Int32.Parse(supplement, CultureInfo.InvariantCulture);
 			}
 			catch (Exception) {
-				throw new BarcodeException(BarcodeException.ExceptionID.BarcodeWrongSupplementData);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_EAN_UPC_SUPPLEMENT);
 			}
 
 			string pInfo = EmbeddedResourceStrings.GetString(821050697);

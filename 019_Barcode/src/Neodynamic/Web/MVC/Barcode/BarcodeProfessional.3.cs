@@ -424,8 +424,8 @@ namespace Neodynamic.Web.MVC.Barcode
         public void Save(string filename, ImageFormat format, float dpi, SizeF barsAreaSize)
         {
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             // The five-argument Save receives the bars area in inches, so a size given in
             // BarcodeUnit must pass through UnitConverter first, as here. The overloads without a
@@ -507,8 +507,8 @@ namespace Neodynamic.Web.MVC.Barcode
             // The conversion to inches is required because the five-argument Save takes the bars
             // area in inches.
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             this.Save(stream, format, dpi, dpi, p);
         }
@@ -575,8 +575,8 @@ namespace Neodynamic.Web.MVC.Barcode
             // The size is converted from BarcodeUnit to inches because the four-argument SaveEps
             // expects inches.
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             this.SaveEps(stream, encoding, p, null);
         }
@@ -592,8 +592,8 @@ namespace Neodynamic.Web.MVC.Barcode
             // The conversion happens before the file is opened, so a failure in UnitConverter
             // leaves any existing file untouched.
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             // As with the other file overloads, an existing file is truncated when it is opened,
             // and the using closes it on success or failure.
@@ -651,8 +651,8 @@ namespace Neodynamic.Web.MVC.Barcode
             // last two arguments switches both the overload and the unit. Keep the argument order
             // when calling either one.
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             this.SaveEps(stream, encoding, p, cmykBarcodeColors);
         }
@@ -673,8 +673,8 @@ namespace Neodynamic.Web.MVC.Barcode
             // The inner call puts the size before the colors, which selects the overload that
             // takes inches. Reordering these arguments would change units silently.
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             using (FileStream fs = new FileStream(filename, FileMode.Create))
             {
@@ -777,8 +777,8 @@ namespace Neodynamic.Web.MVC.Barcode
             // BarcodeUnit values become inches here, just before GetBarcodeBitmap, which expects
             // inches.
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             return this.GetBarcodeBitmap(ImageFormat.Bmp, xDpi, yDpi, p);
         }
@@ -901,8 +901,8 @@ namespace Neodynamic.Web.MVC.Barcode
             // The size is converted to inches before rendering, because GetBarcodeBitmap takes the
             // bars area in inches.
             SizeF p = new SizeF(
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width),
-                (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height)
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Width),
+                (float)UnitHelpers.ToInches(this.BarcodeUnit, barsAreaSize.Height)
             );
             // The rendered Image is disposed here, so only the byte copy outlives this call.
             using (Image img = this.GetBarcodeBitmap(imageFormat, xDpi, yDpi, p))

@@ -35,7 +35,7 @@ namespace Neodynamic.Web.MVC.Barcode
 			// kept, so separators in the input do not shift the split.
 			string firstPart = text.Substring(0, 20);
 			string secondPart = text.Substring(20);
-			string bars = Gs1Compressor.dxl(firstPart, secondPart);
+			string bars = Gs1Compressor.EncodeBarcode(firstPart, secondPart);
 			if (bars != null)
 			{
 				for (int i = 0; i < bars.Length; i++)

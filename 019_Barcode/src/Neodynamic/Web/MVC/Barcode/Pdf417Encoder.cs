@@ -17,17 +17,17 @@ namespace Neodynamic.Web.MVC.Barcode
 			{
 				throw new ArgumentException();
 			}
-			Converter.Pdf417Result result = Converter.dph(Gs1CompositeBarcode.ExpandAiData(GetData()), 3, (short)columns);
+			DataEncoder.EncodeResult result = DataEncoder.Encode(Gs1CompositeBarcode.ExpandAiData(GetData()), 3, (short)columns);
 			int dataLength;
 			// Data capacity is rows times columns minus the error-correction codewords; the first
 			// codeword stores this length.
-			int totalData = (dataLength = columns * result.dqd - result.dqe);
+			int totalData = (dataLength = columns * result.Rows - result.EccLevel);
 			Codewords = new ArrayList();
 			Codewords.Add(dataLength);
 			// 920 is added directly after the length codeword, followed by the byte-compacted
 			// data.
 			Codewords.Add(920);
-			string bits = result.dqb;
+			string bits = result.Bits;
 			// Any bits left over beyond a whole byte are dropped.
 			int byteCount = bits.Length / 8;
 			byte[] bytes = new byte[byteCount];
@@ -37,7 +37,7 @@ namespace Neodynamic.Web.MVC.Barcode
 			}
 			Codewords.AddRange(EncodeByteCompaction(bytes));
 			int count = Codewords.Count;
-			int eccCount = result.dqe;
+			int eccCount = result.EccLevel;
 			int level = 0;
 			// Finds the level whose count 2^(level+1) equals the ECC count, e.g. 8 codewords gives
 			// level 2. With no match the loop ends at level 9.
@@ -52,7 +52,7 @@ namespace Neodynamic.Web.MVC.Barcode
 			}
 			SetErrorCorrection((Pdf417ErrorCorrection)level);
 			ColumnCount = columns;
-			RowCount = result.dqd;
+			RowCount = result.Rows;
 			GetLookupTable().Add(EmbeddedResourceStrings.GetString(821039591), ColumnCount);
 			GetLookupTable().Add(EmbeddedResourceStrings.GetString(821039603), RowCount);
 			// PDF417 allows at most 928 codewords in a symbol, so larger layouts report failure
