@@ -3727,12 +3727,12 @@ internal sealed class BarcodeOptions
 				QrCodeEncoder qr = new QrCodeEncoder();
 				symbol = qr;
 				qr.SetEncodingMode(GetQrEncoding());
-				qr.SetVersion(GetQrVersion());
+				qr.QRCodeVersion = GetQrVersion();
 				qr.SetErrorCorrection(GetQrErrorCorrection());
 				qr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				qr.SetEncodingName(GetQrCharset());
 				qr.SetEnableEscapes(GetUseTrueTypeFont());
-				qr.SetMask(GetQrMask());
+				qr.QRCodeMask = GetQrMask();
 				if (current == Symbology.VINQRCode)
 				{
 					BarcodeUtils.VinChecksumValidation(GetData());
@@ -4079,12 +4079,12 @@ internal sealed class BarcodeOptions
 				UccEan128Barcode gs1Qr = new UccEan128Barcode();
 				symbol = gs1Qr;
 				gs1Qr.SetEncodingMode(GetQrEncoding());
-				gs1Qr.SetVersion(GetQrVersion());
+				gs1Qr.QRCodeVersion = GetQrVersion();
 				gs1Qr.SetErrorCorrection(GetQrErrorCorrection());
 				gs1Qr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				gs1Qr.SetEncodingName(GetQrCharset());
 				gs1Qr.SetUseSeparator(GetUseLogoBackground());
-				gs1Qr.SetMask(GetQrMask());
+				gs1Qr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4138,14 +4138,14 @@ internal sealed class BarcodeOptions
 				Gs128Encoder hibcQr = new Gs128Encoder();
 				symbol = hibcQr;
 				hibcQr.SetEncodingMode(GetQrEncoding());
-				hibcQr.SetVersion(GetQrVersion());
+				hibcQr.QRCodeVersion = GetQrVersion();
 				hibcQr.SetErrorCorrection(GetQrErrorCorrection());
 				hibcQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				hibcQr.SetEncodingName(GetQrCharset());
 				hibcQr.SetEnableEscapes(GetUseMicroQr());
 				hibcQr.SetGs1Mode(GetUseDataHeader());
 				hibcQr.SetTrimOutput(GetShowHumanText());
-				hibcQr.SetMask(GetQrMask());
+				hibcQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4186,14 +4186,14 @@ internal sealed class BarcodeOptions
 				Gs1Code128Symbology hibcPasQr = new Gs1Code128Symbology();
 				symbol = hibcPasQr;
 				hibcPasQr.SetEncodingMode(GetQrEncoding());
-				hibcPasQr.SetVersion(GetQrVersion());
+				hibcPasQr.QRCodeVersion = GetQrVersion();
 				hibcPasQr.SetErrorCorrection(GetQrErrorCorrection());
 				hibcPasQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				hibcPasQr.SetEncodingName(GetQrCharset());
 				hibcPasQr.SetEnableEscapes(GetUseMicroQr());
 				hibcPasQr.SetHasAiPrefix(GetUseDataHeader());
 				hibcPasQr.SetEncodedOutput(GetShowHumanText());
-				hibcPasQr.SetMask(GetQrMask());
+				hibcPasQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4395,12 +4395,12 @@ internal sealed class BarcodeOptions
 				SegmentedBarcode epcQr = new SegmentedBarcode();
 				symbol = epcQr;
 				epcQr.SetEncodingMode(GetQrEncoding());
-				epcQr.SetVersion(GetQrVersion());
+				epcQr.QRCodeVersion = GetQrVersion();
 				epcQr.SetErrorCorrection(GetQrErrorCorrection());
 				epcQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				epcQr.SetEncodingName(GetQrCharset());
 				epcQr.SetEnableEscapes(GetUseTrueTypeFont());
-				epcQr.SetMask(GetQrMask());
+				epcQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4457,12 +4457,12 @@ internal sealed class BarcodeOptions
 				DinSpecQRCodeBarcode dinQr = new DinSpecQRCodeBarcode();
 				symbol = dinQr;
 				dinQr.SetEncodingMode(GetQrEncoding());
-				dinQr.SetVersion(GetQrVersion());
+				dinQr.QRCodeVersion = GetQrVersion();
 				dinQr.SetErrorCorrection(GetQrErrorCorrection());
 				dinQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				dinQr.SetEncodingName(GetQrCharset());
 				dinQr.SetEnableEscapes(GetUseTrueTypeFont());
-				dinQr.SetMask(GetQrMask());
+				dinQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}

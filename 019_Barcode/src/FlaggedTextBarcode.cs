@@ -15,7 +15,7 @@ internal sealed class FlaggedTextBarcode : ChecksumBase
         enabled = @value;
     }
 
-    protected override void PrepareEncoding()
+    protected override void BuildSymbols()
     {
         if (GetEnabled())
         {
@@ -29,13 +29,13 @@ internal sealed class FlaggedTextBarcode : ChecksumBase
         }
 
 
-        dzd(true);
+        SetEnableEscapes(true);
 
         string sdata = Gs1CompositeBarcode.ExpandAiData(GetData());
         // Prepends the leading marker and turns every 'È' separator in the expanded data into the
         // same marker.
         SetData(EmbeddedResourceStrings.GetString(821049000) + sdata.Replace('È'.ToString(), EmbeddedResourceStrings.GetString(821049000)));
 
-        base.PrepareEncoding();
+        base.BuildSymbols();
     }
 }

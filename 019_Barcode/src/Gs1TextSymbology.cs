@@ -33,23 +33,23 @@ internal sealed class Gs1TextSymbology : ChecksumBase
         useGs1Format = value;
     }
 
-    public override string GetText()
+    public override string GetData()
     {
-        return base.GetText();
+        return base.GetData();
     }
 
     /// <summary>
     /// Set the format flag before the text, because the flag decides which patterns validate it and
     /// how BuildSymbolText reads the stored data.
     /// </summary>
-    public override void SetText(string value)
+    public override void SetData(string value)
     {
         if (GetUseGs1Format())
         {
             if (BarcodeBase.MatchesPattern(value, EmbeddedResourceStrings.GetString(821047138)))
             {
                 data = value;
-                base.SetText(value);
+                base.SetData(value);
                 return;
             }
             throw new BarcodeException(11000);
@@ -59,13 +59,13 @@ internal sealed class Gs1TextSymbology : ChecksumBase
         data = Code39Helper.ApplyCheckDigit(value, EmbeddedResourceStrings.GetString(821035712));
         if (BarcodeBase.MatchesPattern(data, EmbeddedResourceStrings.GetString(821046448)) || BarcodeBase.MatchesPattern(data, EmbeddedResourceStrings.GetString(821046510)) || BarcodeBase.MatchesPattern(data, EmbeddedResourceStrings.GetString(821047168)))
         {
-            base.SetText(data);
+            base.SetData(data);
             return;
         }
         throw new BarcodeException(11000);
     }
 
-    protected override void BuildSymbolText()
+    protected override void BuildSymbols()
     {
         StringBuilder builder = new StringBuilder();
         if (GetUseGs1Format())
@@ -73,7 +73,7 @@ internal sealed class Gs1TextSymbology : ChecksumBase
             string delimiter = EmbeddedResourceStrings.GetString(821046912);
             string separator = EmbeddedResourceStrings.GetString(821046932);
             string suffix = EmbeddedResourceStrings.GetString(821046936);
-            dzd(true);
+            SetEnableEscapes(true);
             builder.Append(EmbeddedResourceStrings.GetString(821046956) + delimiter + EmbeddedResourceStrings.GetString(821046962) + separator);
             // Each '(' starts a new field. An empty piece (for example, before a leading '(') adds
             // nothing and no separator.
@@ -186,24 +186,24 @@ internal sealed class Gs1TextSymbology : ChecksumBase
         }
         // The symbol is built from the encoded string. Only afterwards is the text replaced, with
         // wrapper strings in plain mode or the raw data in GS1 mode, for display.
-        base.SetText(builder.ToString());
-        base.BuildSymbolText();
+        base.SetData(builder.ToString());
+        base.BuildSymbols();
         if (GetIsValidated())
         {
             if (!GetUseGs1Format())
             {
-                base.SetText(EmbeddedResourceStrings.GetString(821038290) + base.GetText() + EmbeddedResourceStrings.GetString(821038290));
+                base.SetData(EmbeddedResourceStrings.GetString(821038290) + base.GetData() + EmbeddedResourceStrings.GetString(821038290));
             }
             else
             {
-                base.SetText(data);
+                base.SetData(data);
             }
             if (encodedOutput)
             {
-                SetEncodedText(Code39Helper.ReplaceSpecialChars(base.GetText()));
+                SetEncodedText(Code39Helper.ReplaceSpecialChars(base.GetData()));
                 return;
             }
-            SetEncodedText(base.GetText());
+            SetEncodedText(base.GetData());
         }
     }
 };

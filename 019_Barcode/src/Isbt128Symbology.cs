@@ -23,12 +23,12 @@ internal sealed class Isbt128Symbology : ChecksumBase
         dataStructure = value;
     }
 
-    public override string GetText()
+    public override string GetData()
     {
-        return base.GetText();
+        return base.GetData();
     }
 
-    public override void SetText(string value)
+    public override void SetData(string value)
     {
         int structureIndex = (int)dataStructure;
         string identifier = SymbologyTables.Prefixes[structureIndex];
@@ -115,19 +115,19 @@ internal sealed class Isbt128Symbology : ChecksumBase
             }
             // In structure 22 the raw value, identifier included, is stored unchanged.
             data = value;
-            base.SetText(value);
+            base.SetData(value);
             return;
         }
         if (BarcodeBase.MatchesPattern(content, SymbologyTables.ValidationPatterns[structureIndex]))
         {
             data = content;
-            base.SetText(content);
+            base.SetData(content);
             return;
         }
         throw new BarcodeException(11000);
     }
 
-    protected override void BuildSymbolText()
+    protected override void BuildSymbols()
     {
         int structureIndex = (int)dataStructure;
         if (SymbologyTables.NeedsCheckCharacter[structureIndex])
@@ -143,13 +143,13 @@ internal sealed class Isbt128Symbology : ChecksumBase
         }
         if (structureIndex == 22)
         {
-            base.SetText(data);
+            base.SetData(data);
         }
         else
         {
-            base.SetText(SymbologyTables.Prefixes[structureIndex] + data);
+            base.SetData(SymbologyTables.Prefixes[structureIndex] + data);
         }
-        base.BuildSymbolText();
+        base.BuildSymbols();
         if (GetIsValidated())
         {
             string format = EmbeddedResourceStrings.GetString(821058607);

@@ -718,21 +718,21 @@ sealed class SheetLayout {
 } // SheetLayout
 
 sealed class RepeatedLabelLayout : ChecksumBase {
-    protected override void Encode() {
-        base.Encode();
+    protected override void BuildSymbols() {
+        base.BuildSymbols();
         // Existing elements shift right by five narrow widths, or by five times (narrow - spacing)
         // when spacing is non-zero. For example, narrow 1 and spacing 0.2 give 4.
-        double offset = GetNarrowBarWidth() * 5;
+        double offset = GetModuleSize() * 5;
         if (GetBarSpacing() != 0) {
-            offset = (GetNarrowBarWidth() - GetBarSpacing()) * 5;
+            offset = (GetModuleSize() - GetBarSpacing()) * 5;
         }
 
         Point2D bounds = GetGeometry().GetBounds();
         ElementCollection shifted = new ElementCollection();
         // Two full-height bars go into the space freed by the shift, one at 0 and one at two
         // narrow widths.
-        shifted.GetElements().Add(new BoundingBox(0, 0, GetNarrowBarWidth() - GetBarSpacing(), bounds.GetY()));
-        shifted.GetElements().Add(new BoundingBox(GetNarrowBarWidth() * 2, 0, GetNarrowBarWidth() - GetBarSpacing(), bounds.GetY()));
+        shifted.GetElements().Add(new BoundingBox(0, 0, GetModuleSize() - GetBarSpacing(), bounds.GetY()));
+        shifted.GetElements().Add(new BoundingBox(GetModuleSize() * 2, 0, GetModuleSize() - GetBarSpacing(), bounds.GetY()));
         // Each box is copied with the new Left, so the previous geometry's boxes are not modified.
         foreach (BoundingBox box in geometry.GetElements()) {
             shifted.GetElements().Add(new BoundingBox(box.Left() + offset, box.Top(), box.Width(), box.Height(), box.IsFilled()));

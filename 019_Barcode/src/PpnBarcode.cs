@@ -8,11 +8,11 @@ using Neodynamic.Web.MVC.Barcode;
 /// </summary>
 internal sealed class PpnBarcode : ChecksumBase
 {
-	public override string GetContent()
+	public override string GetData()
 	{
-		return base.GetContent();
+		return base.GetData();
 	}
-	public override void SetContent(string value)
+	public override void SetData(string value)
 	{
 		this.ParseContent(value);
 	}
@@ -31,12 +31,12 @@ internal sealed class PpnBarcode : ChecksumBase
 				// PadLeft keeps them two wide, so 7 becomes "07".
 				if (code.Length == 8)
 				{
-					base.SetContent(EmbeddedResourceStrings.GetString(821055353) + code + BarcodeBase.CalculateMod97CheckDigit(EmbeddedResourceStrings.GetString(821050755) + code).ToString().PadLeft(2, '0'));
+					base.SetData(EmbeddedResourceStrings.GetString(821055353) + code + BarcodeBase.CalculateMod97CheckDigit(EmbeddedResourceStrings.GetString(821050755) + code).ToString().PadLeft(2, '0'));
 					return;
 				}
 				if (code.Length == 10)
 				{
-					base.SetContent(EmbeddedResourceStrings.GetString(821055116) + code + BarcodeBase.CalculateMod97CheckDigit(code).ToString().PadLeft(2, '0'));
+					base.SetData(EmbeddedResourceStrings.GetString(821055116) + code + BarcodeBase.CalculateMod97CheckDigit(code).ToString().PadLeft(2, '0'));
 					return;
 				}
 				// Any other length is read as ten characters plus two check digits, and those
@@ -44,7 +44,7 @@ internal sealed class PpnBarcode : ChecksumBase
 				int num = BarcodeBase.CalculateMod97CheckDigit(code.Substring(0, 10));
 				if (num.ToString().PadLeft(2, '0') == code.Substring(10))
 				{
-					base.SetContent(EmbeddedResourceStrings.GetString(821055116) + code);
+					base.SetData(EmbeddedResourceStrings.GetString(821055116) + code);
 					return;
 				}
 				throw new BarcodeException(11000);
@@ -95,13 +95,13 @@ internal sealed class PpnBarcode : ChecksumBase
 							// Content is built pair by pair by appending to what is already
 							// stored. An eight-character value gets the prefix put between key and
 							// value.
-							base.SetContent(this.GetContent() + a + EmbeddedResourceStrings.GetString(821050755) + text + BarcodeBase.CalculateMod97CheckDigit(EmbeddedResourceStrings.GetString(821050755) + text).ToString().PadLeft(2, '0'));
+							base.SetData(this.GetData() + a + EmbeddedResourceStrings.GetString(821050755) + text + BarcodeBase.CalculateMod97CheckDigit(EmbeddedResourceStrings.GetString(821050755) + text).ToString().PadLeft(2, '0'));
 						}
 						else
 						{
 							if (text.Length == 10)
 							{
-								base.SetContent(this.GetContent() + a + text + BarcodeBase.CalculateMod97CheckDigit(text).ToString().PadLeft(2, '0'));
+								base.SetData(this.GetData() + a + text + BarcodeBase.CalculateMod97CheckDigit(text).ToString().PadLeft(2, '0'));
 							}
 							else
 							{
@@ -110,12 +110,12 @@ internal sealed class PpnBarcode : ChecksumBase
 								{
 									throw new BarcodeException(11000);
 								}
-								base.SetContent(this.GetContent() + a + text);
+								base.SetData(this.GetData() + a + text);
 							}
 						}
 						if (i < array.Length - 2)
 						{
-							base.SetContent(this.GetContent() + str);
+							base.SetData(this.GetData() + str);
 						}
 						flag = true;
 					}
@@ -136,10 +136,10 @@ internal sealed class PpnBarcode : ChecksumBase
 						{
 							// Values of this kind are upper-cased before storing; ToUpper follows
 							// the current culture.
-							base.SetContent(this.GetContent() + a + text.ToUpper());
+							base.SetData(this.GetData() + a + text.ToUpper());
 							if (i < array.Length - 2)
 							{
-								base.SetContent(this.GetContent() + str);
+								base.SetData(this.GetData() + str);
 							}
 							flag2 = true;
 						}
@@ -158,10 +158,10 @@ internal sealed class PpnBarcode : ChecksumBase
 							}
 							if (Regex.IsMatch(text, EmbeddedResourceStrings.GetString(821055164)))
 							{
-								base.SetContent(this.GetContent() + a + text);
+								base.SetData(this.GetData() + a + text);
 								if (i < array.Length - 2)
 								{
-									base.SetContent(this.GetContent() + str);
+									base.SetData(this.GetData() + str);
 								}
 								flag3 = true;
 							}
@@ -180,10 +180,10 @@ internal sealed class PpnBarcode : ChecksumBase
 								}
 								if (Regex.IsMatch(text, EmbeddedResourceStrings.GetString(821055218)))
 								{
-									base.SetContent(this.GetContent() + a + text.ToUpper());
+									base.SetData(this.GetData() + a + text.ToUpper());
 									if (i < array.Length - 2)
 									{
-										base.SetContent(this.GetContent() + str);
+										base.SetData(this.GetData() + str);
 									}
 									flag4 = true;
 								}
@@ -202,10 +202,10 @@ internal sealed class PpnBarcode : ChecksumBase
 									}
 									if (Regex.IsMatch(text, EmbeddedResourceStrings.GetString(821055007)))
 									{
-										base.SetContent(this.GetContent() + a + text);
+										base.SetData(this.GetData() + a + text);
 										if (i < array.Length - 2)
 										{
-											base.SetContent(this.GetContent() + str);
+											base.SetData(this.GetData() + str);
 										}
 										flag5 = true;
 									}
@@ -224,10 +224,10 @@ internal sealed class PpnBarcode : ChecksumBase
 										}
 										if (Regex.IsMatch(text, EmbeddedResourceStrings.GetString(821055066)))
 										{
-											base.SetContent(this.GetContent() + a + text.ToUpper());
+											base.SetData(this.GetData() + a + text.ToUpper());
 											if (i < array.Length - 2)
 											{
-												base.SetContent(this.GetContent() + str);
+												base.SetData(this.GetData() + str);
 											}
 											flag7 = true;
 										}
@@ -259,11 +259,11 @@ internal sealed class PpnBarcode : ChecksumBase
 	/// The prefix is added before base validation runs. A format value of 18 to 31 in the lookup
 	/// table is then refused.
 	/// </summary>
-	protected override void ValidateFormat()
+	protected override void BuildSymbols()
 	{
-		this.dzd(true);
-		base.SetContent(EmbeddedResourceStrings.GetString(821048668) + base.GetContent());
-		base.ValidateFormat();
+		this.SetEnableEscapes(true);
+		base.SetData(EmbeddedResourceStrings.GetString(821048668) + base.GetData());
+		base.BuildSymbols();
 		DataMatrixFormat dataMatrixFormat = (DataMatrixFormat)this.GetLookupTable()[EmbeddedResourceStrings.GetString(821048682)];
 		if ((int)dataMatrixFormat >= 18 && (int)dataMatrixFormat <= 31)
 		{

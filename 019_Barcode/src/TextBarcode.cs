@@ -26,21 +26,21 @@ internal sealed class TextBarcode : ChecksumBase
 	{
 		showLabel = value;
 	}
-	public override string GetContent()
+	public override string GetData()
 	{
-		return base.GetContent();
+		return base.GetData();
 	}
 	/// <summary>
 	/// The check digit is applied before validation, so the patterns must accept the content with
 	/// the check digit included. If none of the four patterns match, the call throws and the stored
 	/// content stays unchanged in the base class.
 	/// </summary>
-	public override void SetContent(string value)
+	public override void SetData(string value)
 	{
 		content = Code39Helper.ApplyCheckDigit(value, EmbeddedResourceStrings.GetString(821046971));
 		if (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821046976)) || (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821046840)) || (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821045663)) || BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821045747)))))
 		{
-			base.SetContent(content);
+			base.SetData(content);
 			return;
 		}
 		throw new BarcodeException(11000);
@@ -49,33 +49,33 @@ internal sealed class TextBarcode : ChecksumBase
 	/// The Mod43 character is computed over the prefix plus the content, so it must be appended
 	/// before any label wrapping.
 	/// </summary>
-	protected override void EncodeBars()
+	protected override void BuildSymbols()
 	{
 		StringBuilder text = new StringBuilder(EmbeddedResourceStrings.GetString(821046971));
 		text.Append(content);
 		text.Append(Code39Helper.Mod43CheckChar(text.ToString()));
-		base.SetContent(text.ToString());
+		base.SetData(text.ToString());
 		if (GetShowLabel())
 		{
 			string separator = EmbeddedResourceStrings.GetString(821046912);
 			string suffix = EmbeddedResourceStrings.GetString(821046936);
 			// The label form wraps content that already carries its check character, and then
 			// switches to extended mode so that the added characters can be encoded.
-			base.SetContent(EmbeddedResourceStrings.GetString(821046956) + separator + EmbeddedResourceStrings.GetString(821046962) + EmbeddedResourceStrings.GetString(821046932) + base.GetContent() + separator + suffix);
-			SetExtendedMode(true);
+			base.SetData(EmbeddedResourceStrings.GetString(821046956) + separator + EmbeddedResourceStrings.GetString(821046962) + EmbeddedResourceStrings.GetString(821046932) + base.GetData() + separator + suffix);
+			SetEnableEscapes(true);
 		}
-		base.EncodeBars();
+		base.BuildSymbols();
 		if (GetIsValidated())
 		{
 			// The delimiter is added only to the readable text after the bars are built, so it is
 			// never part of the encoded data.
-			base.SetContent(EmbeddedResourceStrings.GetString(821038290) + base.GetContent() + EmbeddedResourceStrings.GetString(821038290));
+			base.SetData(EmbeddedResourceStrings.GetString(821038290) + base.GetData() + EmbeddedResourceStrings.GetString(821038290));
 			if (encodeLabel)
 			{
-				SetEncodedText(Code39Helper.ReplaceSpecialChars(base.GetContent()));
+				SetEncodedText(Code39Helper.ReplaceSpecialChars(base.GetData()));
 			}
 			else {
-				SetEncodedText(base.GetContent());
+				SetEncodedText(base.GetData());
 			}
 		}
 	}

@@ -106,7 +106,7 @@ namespace Neodynamic.Web.MVC.Barcode
 							this.engine.SetPharmacodeBottom(this.engine.GetModuleWidth());
 							this.engine.SetPharmacodeTop(this.engine.GetPharmacodeBottom() * ratio);
 							this.engine.BuildSymbol();
-							Point2D notRotated = this.engine.GetRenderContext().GetFullSize();
+							Point2D notRotated = this.engine.GetRenderContext().GetBounds();
 							double factor3 = 0d;
 							// The bearer bars are removed from the trial height, so heightFactor
 							// scales only the symbol. The Frame style also takes bar width on both
@@ -148,7 +148,7 @@ namespace Neodynamic.Web.MVC.Barcode
 								if (this.engine.GetTagLabel() != null && this.engine.GetTagLabel().Trim() != string.Empty) {
 									caption1 = this.engine.GetTagLabel();
 								} else {
-									caption1 = this.engine.Caption1;
+									caption1 = this.engine.GetCaption();
 								}
 								if (caption1 != null && caption1.Length > 0) {
 									if (this.engine.GetSymbology() == Symbology.Isbt128 && string.IsNullOrEmpty(this.engine.GetTagLabel())) {

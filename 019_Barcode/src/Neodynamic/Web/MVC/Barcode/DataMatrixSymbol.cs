@@ -14,7 +14,7 @@ namespace Neodynamic.Web.MVC.Barcode
 	{
 		private static string dataPattern = EmbeddedResourceStrings.GetString(821052026);
 
-		internal override void Encode()
+		internal override void BuildGeometry()
 		{
 			if (this.GetData() == null || this.GetData().Length == 0)
 			{

@@ -510,9 +510,9 @@ namespace Neodynamic.Web.MVC.Barcode
             set
             {
                 string v = value;
-                // The value is checked by ChecksumBase.eak before it is stored. A rejected value
+                // The value is checked by ChecksumBase.IsValidFileId before it is stored. A rejected value
                 // leaves the previous id in place.
-                if (!ChecksumBase.eak(v))
+                if (!ChecksumBase.IsValidFileId(v))
                     throw new ArgumentException(EmbeddedResourceStrings.GetString(821064000));
 
                 this.engine.SetHibcText(v);
@@ -630,7 +630,7 @@ namespace Neodynamic.Web.MVC.Barcode
             {
                 // This is evaluated on every read. Nothing is cached here, so the result reflects
                 // the current settings.
-                return ehp();
+                return CheckEngineAvailable();
             }
         }
 
