@@ -3115,7 +3115,7 @@ internal sealed class BarcodeOptions
 				{
 					HibcPas128Barcode hibcPas = new HibcPas128Barcode();
 					symbol = hibcPas;
-					hibcPas.SetIncludeText(GetShowHumanText());
+					hibcPas.SetGroupDigits(GetShowHumanText());
 					hibcPas.CodeSet(GetCode128Options());
 				}
 				else if (current == Symbology.AustraliaPostDomesticEParcelBarcode)

@@ -67,7 +67,7 @@ internal sealed class BarcodeTextBuilder : AztecCodeBarcode
 		}
 	}
 
-	protected override void BuildEncodedText()
+	protected override void Encode()
 	{
 		StringBuilder codeToEncode = new StringBuilder();
 		if (this.GetRawMode())
@@ -75,7 +75,7 @@ internal sealed class BarcodeTextBuilder : AztecCodeBarcode
 			string C1 = "{c1}";
 			string FNC1 = "[025d]";
 			string stopCode = "<STOP>";
-			SetCompositeMode(true);
+			SetEnableEscapes(true);
 
 			//start code
 			codeToEncode.Append(C1 + "<STARTA>" + FNC1);
@@ -201,7 +201,7 @@ internal sealed class BarcodeTextBuilder : AztecCodeBarcode
 		// Data is replaced with the built text so the base builder encodes it, then restored below
 		// for display.
 		base.SetData(codeToEncode.ToString());
-		base.BuildEncodedText();
+		base.Encode();
 		if (GetIsValidated())
 		{
 			if (!this.GetRawMode())

@@ -51,15 +51,15 @@ internal sealed class CodabarBarcode : AztecCodeBarcode
 	/// <summary>
 	/// Gets the content
 	/// </summary>
-	public override string GetContent()
+	public override string GetData()
 	{
-		return base.GetContent();
+		return base.GetData();
 	}
 
 	/// <summary>
 	/// Sets the content
 	/// </summary>
-	public override void SetContent(string value)
+	public override void SetData(string value)
 	{
 		// The check digit is applied before validation, so the patterns below test the data with
 		// its check character already added.
@@ -71,7 +71,7 @@ internal sealed class CodabarBarcode : AztecCodeBarcode
 			BarcodeBase.MatchesPattern(_content, EmbeddedResourceStrings.GetString(821045663)) ||
 			BarcodeBase.MatchesPattern(_content, EmbeddedResourceStrings.GetString(821045747)))
 		{
-			base.SetContent(_content);
+			base.SetData(_content);
 			return;
 		}
 		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
@@ -90,17 +90,17 @@ internal sealed class CodabarBarcode : AztecCodeBarcode
 		StringBuilder fullText = new StringBuilder(EmbeddedResourceStrings.GetString(821046971));
 		fullText.Append(_content);
 		fullText.Append(Code39Helper.Mod43CheckChar(fullText.ToString()));
-		base.SetContent(fullText.ToString());
+		base.SetData(fullText.ToString());
 
 		if (IsChecksumEnabled())
 		{
 			string separator = EmbeddedResourceStrings.GetString(821046912);
 			string suffix = EmbeddedResourceStrings.GetString(821046936);
-			base.SetContent(EmbeddedResourceStrings.GetString(821046956) + separator +
+			base.SetData(EmbeddedResourceStrings.GetString(821046956) + separator +
 				EmbeddedResourceStrings.GetString(821046962) + EmbeddedResourceStrings.GetString(821046932) +
-				base.GetContent() + separator + suffix);
+				base.GetData() + separator + suffix);
 			// The wrapped text is marked as preformatted so the base encoder takes it as given.
-			SetPreformattedData(true);
+			SetEnableEscapes(true);
 		}
 
 		base.Encode();
@@ -109,15 +109,15 @@ internal sealed class CodabarBarcode : AztecCodeBarcode
 		{
 			// After base encoding, the content is framed on both sides by the same resource string
 			// before it becomes the display text.
-			base.SetContent(EmbeddedResourceStrings.GetString(821038290) + base.GetContent() + EmbeddedResourceStrings.GetString(821038290));
+			base.SetData(EmbeddedResourceStrings.GetString(821038290) + base.GetData() + EmbeddedResourceStrings.GetString(821038290));
 			// With start/stop enabled, special characters in the framed text are replaced before
 			// display. Otherwise the framed text is shown unchanged.
 			if (_startStopEnabled)
 			{
-				SetEncodedText(Code39Helper.ReplaceSpecialChars(base.GetContent()));
+				SetEncodedText(Code39Helper.ReplaceSpecialChars(base.GetData()));
 				return;
 			}
-			SetEncodedText(base.GetContent());
+			SetEncodedText(base.GetData());
 		}
 	}
 	#endregion //Private Methods

@@ -25,6 +25,16 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
 
 	private bool showPasswdChecksum;
 
+	/// <summary>
+	/// MaxiCode in the given mode (2 to 6). The codeword buffer holds the 144 codewords of the
+	/// symbol.
+	/// </summary>
+	public MicroPdf417Barcode(int mode)
+	{
+		this.moduleWidthPts = mode;
+		this.authCharacters = new int[144];
+	}
+
 	public bool IsEscapeEnabled()
 	{
 		return this.showPasswdChecksum;
@@ -1004,7 +1014,7 @@ internal sealed class OptionsBarcode : AztecCodeBarcode
 		this.showCheckDigits = value;
 	}
 
-	protected override void PrepareEncoding()
+	protected override void Encode()
 	{
 		if (this.IsAppendCheckDigit())
 		{
@@ -1014,12 +1024,12 @@ internal sealed class OptionsBarcode : AztecCodeBarcode
 		{
 			this.SetEncodedText(Gs1CompositeBarcode.FormatAiData(this.GetData()));
 		}
-		this.ddo(true);
+		this.SetEnableEscapes(true);
 		string text = Gs1CompositeBarcode.ExpandAiData(this.GetData());
 		// Each 'È' in the expanded AI data is replaced, and the same string is also put at the
 		// start.
 		this.SetData(EmbeddedResourceStrings.GetString(821049000) + text.Replace('È'.ToString(), EmbeddedResourceStrings.GetString(821049000)));
-		base.PrepareEncoding();
+		base.Encode();
 	}
 }
 
