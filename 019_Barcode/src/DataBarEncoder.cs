@@ -16,9 +16,12 @@ internal sealed class DataBarEncoder : BarcodeRenderBase
 	protected int[] EvenOffsets;
 	protected int[,] ChecksumWeights;
 	protected string[] ChecksumSymbols;
-	protected override short MaxBarWidth()
+	protected override short Mode
 	{
-		return 3;
+		get
+		{
+			return 3;
+		}
 	}
 	protected override int ModuleCount()
 	{
@@ -32,7 +35,7 @@ internal sealed class DataBarEncoder : BarcodeRenderBase
 		int divisor = 2013571;
 		// With a linkage flag, the value is moved by a fixed offset before splitting. A value
 		// below the subtracted constant goes negative, and FindGroup then rejects it.
-		if (LinkageFlag > 0)
+		if (compositeMode > 0)
 		{
 			value -= 10000000000000L;
 			value += 2015133531096L;

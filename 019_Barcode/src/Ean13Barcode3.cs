@@ -261,7 +261,7 @@ internal sealed class Ean13Barcode3 : EanBarcode
 				{
 					barcode = new AddOn2Barcode
 					{
-						lu = 4
+						dataColumns = 4
 					};
 					barcode.SetData(this.compositeData);
 					barcode.SetModuleWidth(this.GetModuleWidth());

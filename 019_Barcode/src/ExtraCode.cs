@@ -271,7 +271,7 @@ internal sealed class UpcBarcode : EanBarcode
 			if (addOnMode == 1) {
 				try {
 					addOn = new AddOn2Barcode ();
-					((AddOn2Barcode)addOn).Columns = 2;
+					((AddOn2Barcode)addOn).dataColumns = 2;
 					addOn.SetData (extValue);
 					addOn.SetModuleWidth (GetModuleWidth ());
 					addOn.SetWideRatio (GetWideRatio ());

@@ -23,3 +23,15 @@ internal static class ResourceStrings
 		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 001) is not in the sources; id " + id);
 	}
 }
+
+internal static class StringTable
+{
+	/// <summary>
+	/// Part 024's string table (ids about -809.5M), read by the code ported from part 024
+	/// (BarcodeRenderBase and the encoders named in README.md).
+	/// </summary>
+	internal static string GetCachedString(int id)
+	{
+		throw new System.NotSupportedException("Hidden string table 'StringTable' (part 024) is not in the sources; id " + id);
+	}
+}

@@ -23,7 +23,7 @@ internal sealed partial class IntelligentMailBarcode : BarcodeRenderBase
 
 		// long.Parse throws on non-digit data or on data longer than 18 digits.
 		long number = long.Parse (digits);
-		string codewords = EncodeCodewords (number);
+		string codewords = EncodeData (number);
 		int half = codewords.Length / 2;
 		// Each half gets a fixed piece: a suffix on the top row and a prefix on the bottom row.
 		string topWidths = codewords.Substring (0, half) + EmbeddedResourceStrings.GetString (821050755);
@@ -109,7 +109,7 @@ internal sealed partial class IntelligentMailBarcode : BarcodeRenderBase
 				// and a failure there is not caught.
 				try {
 					composite = new AddOn2Barcode ();
-					((AddOn2Barcode)composite).Columns = Mode;
+					((AddOn2Barcode)composite).dataColumns = Mode;
 					composite.SetData (compositeData);
 					composite.SetModuleWidth (GetModuleWidth ());
 					composite.SetWideRatio (GetWideRatio ());

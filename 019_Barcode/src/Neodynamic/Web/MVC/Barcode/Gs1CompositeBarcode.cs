@@ -1051,7 +1051,7 @@ EmbeddedResourceStrings.GetString(821042701)
                     try
                     {
                         composite = new AddOn2Barcode();
-                        ((AddOn2Barcode)composite).lu = 4;
+                        ((AddOn2Barcode)composite).dataColumns = 4;
                         composite.SetData(this.compositeData);
                         composite.SetModuleWidth(GetModuleWidth());
                         composite.SetWideRatio(GetWideRatio());
