@@ -177,3 +177,23 @@ internal static class StringAppendHelper
 		return builder.Append(s, i, s.Length - i);
 	}
 }
+
+/// <summary>Code 128 code sets, as the Codablock F encoder (BarcodeBase2) switches between them.</summary>
+internal enum CodeSet
+{
+	A,
+	B,
+	C
+}
+
+/// <summary>
+/// Code 128 character classes of the Codablock F encoder: a digit, a character of set A only
+/// (control character), of set B only (lower case) or of both.
+/// </summary>
+internal enum CharClass
+{
+	Digit,
+	ControlChar,
+	LowerCase,
+	Common
+}

@@ -2,41 +2,13 @@ using System;
 using System.Text;
 
     /// <summary>
-    /// The function-pattern writers that BuildModules calls; this piece of the class is not in the
-    /// sources. Cell values follow the ones the rest of the class reads (IsSupportedMode): finder
-    /// 3 dark / 2 light, alignment 5 dark / 4 light.
+    /// The version-information writer that BuildModules calls; this piece of the class is not in
+    /// the sources (the finder and alignment writers it calls are in QrSegmentEncoder).
     /// </summary>
     internal partial class QrCodeEncoder
     {
         /// <summary>The version BuildModules starts from.</summary>
         private int ctx;
-
-        /// <summary>Writes a 7x7 finder pattern with its top-left module at (row, column).</summary>
-        private void cvm(ref int[] matrix, int size, int row, int column)
-        {
-            for (int y = 0; y < 7; y++)
-            {
-                for (int x = 0; x < 7; x++)
-                {
-                    // Dark outer ring, light ring, dark 3x3 core.
-                    bool dark = y == 0 || y == 6 || x == 0 || x == 6 || (y >= 2 && y <= 4 && x >= 2 && x <= 4);
-                    matrix[(row + y) * size + (column + x)] = dark ? 3 : 2;
-                }
-            }
-        }
-
-        /// <summary>Writes a 5x5 alignment pattern centred on (row, column).</summary>
-        private void writeAlignmentPattern(ref int[] matrix, int size, int row, int column)
-        {
-            for (int y = -2; y <= 2; y++)
-            {
-                for (int x = -2; x <= 2; x++)
-                {
-                    bool dark = Math.Abs(x) == 2 || Math.Abs(y) == 2 || (x == 0 && y == 0);
-                    matrix[(row + y) * size + (column + x)] = dark ? 5 : 4;
-                }
-            }
-        }
 
         /// <summary>
         /// The 18 version-information bits of versions 7 to 40, most significant first: the version

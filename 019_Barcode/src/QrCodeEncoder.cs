@@ -1256,9 +1256,9 @@ using Neodynamic.Web.MVC.Barcode;
                 b1 = !b1;
             }
 
-            this.cvm(ref this.Mask, size, 0, 0);
-            this.cvm(ref this.Mask, size, 0, size - 7);
-            this.cvm(ref this.Mask, size, size - 7, 0);
+            this.PlaceFinderPattern(ref this.Mask, size, 0, 0);
+            this.PlaceFinderPattern(ref this.Mask, size, 0, size - 7);
+            this.PlaceFinderPattern(ref this.Mask, size, size - 7, 0);
 
             //Aligment pattern
             if (version > 1)
@@ -1281,7 +1281,7 @@ using Neodynamic.Web.MVC.Barcode;
                         if (minRow == size - 7 && minColumn == 6)
                             continue;
 
-                        this.writeAlignmentPattern(ref this.Mask, size, minRow, minColumn);
+                        this.PlaceAlignmentPattern(ref this.Mask, size, minRow, minColumn);
                     }
 
                 }
