@@ -10,11 +10,11 @@ internal sealed class HibcLic39Barcode : Code39Barcode
     private bool applyChecksum = true;
     private string data = string.Empty;
     public HibcLic39Barcode() { }
-    public bool GetApplyChecksum()
+    public bool GetIncludeText()
     {
         return applyChecksum;
     }
-    public void SetApplyChecksum(bool value)
+    public void SetIncludeText(bool value)
     {
         applyChecksum = value;
     }
