@@ -284,31 +284,35 @@ internal sealed  class Ean13Barcode : EanBarcode
 		}
 	}
 
+	/// <summary>
+	/// Element widths (in modules) of each digit: AddPattern reads every character as a width, and
+	/// the bar/space masks it is given set the colours, so left and right digits share the widths.
+	/// </summary>
 	private void InitCharToBarsTables()
 	{
 		m_charToLeftBars = new Hashtable();
-		m_charToLeftBars.Add('0', "0001101");
-		m_charToLeftBars.Add('1', "0011001");
-		m_charToLeftBars.Add('2', "0010011");
-		m_charToLeftBars.Add('3', "0111101");
-		m_charToLeftBars.Add('4', "0100011");
-		m_charToLeftBars.Add('5', "0110001");
-		m_charToLeftBars.Add('6', "0101111");
-		m_charToLeftBars.Add('7', "0111011");
-		m_charToLeftBars.Add('8', "0110111");
-		m_charToLeftBars.Add('9', "0001011");
+		m_charToLeftBars.Add('0', "3211");
+		m_charToLeftBars.Add('1', "2221");
+		m_charToLeftBars.Add('2', "2122");
+		m_charToLeftBars.Add('3', "1411");
+		m_charToLeftBars.Add('4', "1132");
+		m_charToLeftBars.Add('5', "1231");
+		m_charToLeftBars.Add('6', "1114");
+		m_charToLeftBars.Add('7', "1312");
+		m_charToLeftBars.Add('8', "1213");
+		m_charToLeftBars.Add('9', "3112");
 
 		m_charToRightBars = new Hashtable();
-		m_charToRightBars.Add('0', "0001101");
-		m_charToRightBars.Add('1', "0011001");
-		m_charToRightBars.Add('2', "0010011");
-		m_charToRightBars.Add('3', "0111101");
-		m_charToRightBars.Add('4', "0100011");
-		m_charToRightBars.Add('5', "0110001");
-		m_charToRightBars.Add('6', "0101111");
-		m_charToRightBars.Add('7', "0111011");
-		m_charToRightBars.Add('8', "0110111");
-		m_charToRightBars.Add('9', "0001011");
+		m_charToRightBars.Add('0', "3211");
+		m_charToRightBars.Add('1', "2221");
+		m_charToRightBars.Add('2', "2122");
+		m_charToRightBars.Add('3', "1411");
+		m_charToRightBars.Add('4', "1132");
+		m_charToRightBars.Add('5', "1231");
+		m_charToRightBars.Add('6', "1114");
+		m_charToRightBars.Add('7', "1312");
+		m_charToRightBars.Add('8', "1213");
+		m_charToRightBars.Add('9', "3112");
 	}
 
 	public override bool SupportsSupplement()
