@@ -3115,7 +3115,7 @@ internal sealed class BarcodeOptions
 				{
 					HibcPas128Barcode hibcPas = new HibcPas128Barcode();
 					symbol = hibcPas;
-					hibcPas.SetIncludeText(GetShowHumanText());
+					hibcPas.SetGroupDigits(GetShowHumanText());
 					hibcPas.CodeSet(GetCode128Options());
 				}
 				else if (current == Symbology.AustraliaPostDomesticEParcelBarcode)
@@ -3150,7 +3150,7 @@ internal sealed class BarcodeOptions
 			{
 				Code16kBarcode code16k = new Code16kBarcode();
 				symbol = code16k;
-				code16k.CodeMode(GetCode16kOptions());
+				code16k.CodeMode = GetCode16kOptions();
 				ApplyStandardSize(symbol);
 				symbol.SetData(GetData());
 				break;
@@ -3300,11 +3300,11 @@ internal sealed class BarcodeOptions
 				{
 					// The composite mode values used here are 1 for CC-A and 2 for CC-B. The
 					// GS1-128 branch also uses 3 for CC-C.
-					ean13.compositeMode = 1;
+					ean13.FallbackLevel = 1;
 				}
 				else if (current == Symbology.Ean13CCB)
 				{
-					ean13.compositeMode = 2;
+					ean13.FallbackLevel = 2;
 				}
 				// Marks an EAN/UPC family symbol so the renderer can apply its text layout.
 				this.hasEan = true;
@@ -3449,7 +3449,7 @@ internal sealed class BarcodeOptions
 				symbol.SetData(GetData());
 				// The checksum mode is applied after the data is assigned. Any work SetData does
 				// with it must not depend on this mode already being set.
-				msi.ChecksumMode(GetMsiChecksum());
+				msi.ChecksumMode = GetMsiChecksum();
 				break;
 			}
 			case Symbology.Pdf417:
@@ -3727,12 +3727,12 @@ internal sealed class BarcodeOptions
 				QrCodeEncoder qr = new QrCodeEncoder();
 				symbol = qr;
 				qr.SetEncodingMode(GetQrEncoding());
-				qr.SetVersion(GetQrVersion());
+				qr.QRCodeVersion = GetQrVersion();
 				qr.SetErrorCorrection(GetQrErrorCorrection());
 				qr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				qr.SetEncodingName(GetQrCharset());
 				qr.SetEnableEscapes(GetUseTrueTypeFont());
-				qr.SetMask(GetQrMask());
+				qr.QRCodeMask = GetQrMask();
 				if (current == Symbology.VINQRCode)
 				{
 					BarcodeUtils.VinChecksumValidation(GetData());
@@ -4079,12 +4079,12 @@ internal sealed class BarcodeOptions
 				UccEan128Barcode gs1Qr = new UccEan128Barcode();
 				symbol = gs1Qr;
 				gs1Qr.SetEncodingMode(GetQrEncoding());
-				gs1Qr.SetVersion(GetQrVersion());
+				gs1Qr.QRCodeVersion = GetQrVersion();
 				gs1Qr.SetErrorCorrection(GetQrErrorCorrection());
 				gs1Qr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				gs1Qr.SetEncodingName(GetQrCharset());
 				gs1Qr.SetUseSeparator(GetUseLogoBackground());
-				gs1Qr.SetMask(GetQrMask());
+				gs1Qr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4138,14 +4138,14 @@ internal sealed class BarcodeOptions
 				Gs128Encoder hibcQr = new Gs128Encoder();
 				symbol = hibcQr;
 				hibcQr.SetEncodingMode(GetQrEncoding());
-				hibcQr.SetVersion(GetQrVersion());
+				hibcQr.QRCodeVersion = GetQrVersion();
 				hibcQr.SetErrorCorrection(GetQrErrorCorrection());
 				hibcQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				hibcQr.SetEncodingName(GetQrCharset());
 				hibcQr.SetEnableEscapes(GetUseMicroQr());
 				hibcQr.SetGs1Mode(GetUseDataHeader());
 				hibcQr.SetTrimOutput(GetShowHumanText());
-				hibcQr.SetMask(GetQrMask());
+				hibcQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4186,14 +4186,14 @@ internal sealed class BarcodeOptions
 				Gs1Code128Symbology hibcPasQr = new Gs1Code128Symbology();
 				symbol = hibcPasQr;
 				hibcPasQr.SetEncodingMode(GetQrEncoding());
-				hibcPasQr.SetVersion(GetQrVersion());
+				hibcPasQr.QRCodeVersion = GetQrVersion();
 				hibcPasQr.SetErrorCorrection(GetQrErrorCorrection());
 				hibcPasQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				hibcPasQr.SetEncodingName(GetQrCharset());
 				hibcPasQr.SetEnableEscapes(GetUseMicroQr());
 				hibcPasQr.SetHasAiPrefix(GetUseDataHeader());
 				hibcPasQr.SetEncodedOutput(GetShowHumanText());
-				hibcPasQr.SetMask(GetQrMask());
+				hibcPasQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4395,12 +4395,12 @@ internal sealed class BarcodeOptions
 				SegmentedBarcode epcQr = new SegmentedBarcode();
 				symbol = epcQr;
 				epcQr.SetEncodingMode(GetQrEncoding());
-				epcQr.SetVersion(GetQrVersion());
+				epcQr.QRCodeVersion = GetQrVersion();
 				epcQr.SetErrorCorrection(GetQrErrorCorrection());
 				epcQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				epcQr.SetEncodingName(GetQrCharset());
 				epcQr.SetEnableEscapes(GetUseTrueTypeFont());
-				epcQr.SetMask(GetQrMask());
+				epcQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}
@@ -4457,12 +4457,12 @@ internal sealed class BarcodeOptions
 				DinSpecQRCodeBarcode dinQr = new DinSpecQRCodeBarcode();
 				symbol = dinQr;
 				dinQr.SetEncodingMode(GetQrEncoding());
-				dinQr.SetVersion(GetQrVersion());
+				dinQr.QRCodeVersion = GetQrVersion();
 				dinQr.SetErrorCorrection(GetQrErrorCorrection());
 				dinQr.SetModuleRatio(ToInches(GetQuietZoneTop()));
 				dinQr.SetEncodingName(GetQrCharset());
 				dinQr.SetEnableEscapes(GetUseTrueTypeFont());
-				dinQr.SetMask(GetQrMask());
+				dinQr.QRCodeMask = GetQrMask();
 				symbol.SetData(GetData());
 				break;
 			}

@@ -23,15 +23,15 @@ internal sealed class Isbt128Symbology : ChecksumBase
         dataStructure = value;
     }
 
-    public override string GetText()
+    public override string GetData()
     {
-        return base.GetText();
+        return base.GetData();
     }
 
-    public override void SetText(string value)
+    public override void SetData(string value)
     {
         int structureIndex = (int)dataStructure;
-        string identifier = SymbologyTables.eao[structureIndex];
+        string identifier = SymbologyTables.Prefixes[structureIndex];
         string content = null;
         // A leading identifier is optional. It is removed so that only the content is validated
         // and stored.
@@ -101,36 +101,36 @@ internal sealed class Isbt128Symbology : ChecksumBase
                     // The character before the item, together with its first character, must be
                     // one of the identifiers in the table. Index 0 is not allowed, and its pattern
                     // then checks the item without that first character.
-                    position = BarcodeBase.FindIndex(SymbologyTables.eao, body.Substring(position - 1, 2));
+                    position = BarcodeBase.FindIndex(SymbologyTables.Prefixes, body.Substring(position - 1, 2));
                     if (position < 1)
                     {
                         throw new BarcodeException(11000);
                     }
                     itemData = item.Substring(1);
                 }
-                if (!BarcodeBase.MatchesPattern(itemData, SymbologyTables.eap[position]))
+                if (!BarcodeBase.MatchesPattern(itemData, SymbologyTables.ValidationPatterns[position]))
                 {
                     throw new BarcodeException(11000);
                 }
             }
             // In structure 22 the raw value, identifier included, is stored unchanged.
             data = value;
-            base.SetText(value);
+            base.SetData(value);
             return;
         }
-        if (BarcodeBase.MatchesPattern(content, SymbologyTables.eap[structureIndex]))
+        if (BarcodeBase.MatchesPattern(content, SymbologyTables.ValidationPatterns[structureIndex]))
         {
             data = content;
-            base.SetText(content);
+            base.SetData(content);
             return;
         }
         throw new BarcodeException(11000);
     }
 
-    protected override void BuildSymbolText()
+    protected override void BuildSymbols()
     {
         int structureIndex = (int)dataStructure;
-        if (SymbologyTables.ean[structureIndex])
+        if (SymbologyTables.NeedsCheckCharacter[structureIndex])
         {
             string checkedData = data;
             // For structure 0, the check characters are computed over the data without its last
@@ -139,17 +139,17 @@ internal sealed class Isbt128Symbology : ChecksumBase
             {
                 checkedData = data.Substring(0, data.Length - 2);
             }
-            checkCharacters = SymbologyTables.ear(checkedData);
+            checkCharacters = SymbologyTables.ComputeCheckCharacter(checkedData);
         }
         if (structureIndex == 22)
         {
-            base.SetText(data);
+            base.SetData(data);
         }
         else
         {
-            base.SetText(SymbologyTables.eao[structureIndex] + data);
+            base.SetData(SymbologyTables.Prefixes[structureIndex] + data);
         }
-        base.BuildSymbolText();
+        base.BuildSymbols();
         if (GetIsValidated())
         {
             string format = EmbeddedResourceStrings.GetString(821058607);
@@ -169,7 +169,7 @@ internal sealed class Isbt128Symbology : ChecksumBase
                 }));
                 return;
             }
-            if (SymbologyTables.ean[structureIndex])
+            if (SymbologyTables.NeedsCheckCharacter[structureIndex])
             {
                 format = EmbeddedResourceStrings.GetString(821058632);
                 SetEncodedText(string.Format(format, data, checkCharacters));

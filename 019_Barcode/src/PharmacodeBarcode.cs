@@ -102,10 +102,10 @@ internal sealed class PharmacodeBarcode : BarcodeBase
 		// Null and empty data throw before the range and list checks, so IsValidNumber never sees
 		// them from here.
 		if (GetData() == null || GetData().Length == 0)
-			throw new BarcodeException(BarcodeException.ExceptionType.ExEmptyValue);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 		if (!IsValidNumber(GetData()))
-			throw new BarcodeException(BarcodeException.ExceptionType.ExInvalidValue);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		// The base geometry is built before Encode adds bars, so the elements are appended to
 		// whatever the base has set up.
@@ -193,7 +193,7 @@ internal sealed class PharmacodeBarcode : BarcodeBase
 		// The range is checked again here because this method parses the data on its own and may
 		// be reached without IsValidNumber.
 		if (dataValue < 3 || dataValue > 131070)
-			throw new BarcodeException(BarcodeException.ExceptionType.ExInvalidValue);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		StringBuilder collection = new StringBuilder();
 		int v = 0;
