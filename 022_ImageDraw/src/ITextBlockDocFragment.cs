@@ -15,7 +15,7 @@ internal interface IXmlHolder
 /// <summary>
 /// Source of a rendered bitmap.
 /// </summary>
-internal interface IBitmapProvider
+internal interface IBitmapRenderer
 {
     Bitmap GetBitmap();
 }
@@ -23,7 +23,7 @@ internal interface IBitmapProvider
 /// <summary>
 /// Items that write their HTML output and carry renderer options.
 /// </summary>
-internal interface IHtmlRenderable
+internal interface IImageDrawHost
 {
     void RenderHtml(HtmlTextWriter output);
 

@@ -620,7 +620,7 @@ internal sealed class ImageDrawRenderer
 						e.Dispose();
 					}
 					//if the background is transparent
-					if (this.GetCanvas().Fill.Type == FillType.Color && this.GetCanvas().Fill.BackgroundColor == Color.Transparent)
+					if (this.GetCanvas().Fill.Type == FillType.Solid && this.GetCanvas().Fill.BackgroundColor == Color.Transparent)
 					{
 						imgTemplate = ImageLoader.MakeTransparentIndexed(imgTemplate, Color.Transparent);
 					}
@@ -1048,12 +1048,12 @@ internal sealed class ImageDrawRenderer
 				{
 					imgFileName += ResourceStrings.GetString(-684612382);
 				}
-				imgName = imgName + ResourceStrings.GetString(-684607241) + FontFileLoader.ph(this.GetFormat());
+				imgName = imgName + ResourceStrings.GetString(-684607241) + ImageLoader.ToExtension(this.GetFormat());
 				imgFileName += imgName;
 
 				if (!System.IO.File.Exists(imgFileName))
 				{
-					this.SaveImageWithFormat(imgFileName, FontFileLoader.aoy(this.GetFormat()));
+					this.SaveImageWithFormat(imgFileName, ImageLoader.ToImageFormat(this.GetFormat()));
 				}
 				break;
 			case 2:
@@ -1064,7 +1064,7 @@ internal sealed class ImageDrawRenderer
 				}
 				if (!ContentRepository.ContentExists(imgName))
 				{
-					ContentRepository.SaveContent(imgName, FontFileLoader.pi(this.GetFormat()), this.RenderBytes());
+					ContentRepository.SaveContent(imgName, ImageLoader.ToMimeType(this.GetFormat()), this.RenderBytes());
 				}
 				break;
 		}
@@ -1072,7 +1072,7 @@ internal sealed class ImageDrawRenderer
 		if (addImgToCache)
 		{
 			CacheEntry cc = new CacheEntry();
-			cc.lq(ImageLoader.ToExtension(this.GetFormat()));
+			cc.SetText(ImageLoader.ToExtension(this.GetFormat()));
 
 			//check expiration date
 			DateTime expDate = DateTime.Now.AddSeconds((double)(this.GetExpirationSeconds()));
@@ -1089,14 +1089,14 @@ internal sealed class ImageDrawRenderer
 			// setting.
 			if (ind == -1)
 			{
-				cc.lq(this.RenderBytes());
+				cc.SetBytes(this.RenderBytes());
 
 				System.Web.HttpContext.Current.Cache.Insert(imgName, cc, null, expDate, TimeSpan.Zero, System.Web.Caching.CacheItemPriority.Normal, null);
 			}
 
 			if (ind == 0)
 			{
-				cc.lq(this.RenderBytes());
+				cc.SetBytes(this.RenderBytes());
 
 				System.Web.HttpContext.Current.Cache.Insert(imgName, cc, null, expDate, TimeSpan.Zero, System.Web.Caching.CacheItemPriority.NotRemovable, null);
 			}
@@ -1218,8 +1218,8 @@ internal sealed class ImageDrawRenderer
 				bmpCopy.Dispose();
 				//if the background is transparent
 				if (
-					(this.GetCanvas().Fill.Type == FillType.Color && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
-					(this.GetFill().Type == FillType.Color && this.GetFill().BackgroundColor == Color.Transparent)
+					(this.GetCanvas().Fill.Type == FillType.Solid && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
+					(this.GetFill().Type == FillType.Solid && this.GetFill().BackgroundColor == Color.Transparent)
 					)
 				{
 					bmpTemplate = ImageLoader.MakeTransparentIndexed(bmpTemplate, Color.Transparent);
@@ -1337,8 +1337,8 @@ internal sealed class ImageDrawRenderer
 					bmpCopy.Dispose();
 					//if the background is transparent
 					if (
-						(this.GetCanvas().Fill.Type == FillType.Color && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
-						(this.GetFill().Type == FillType.Color && this.GetFill().BackgroundColor == Color.Transparent)
+						(this.GetCanvas().Fill.Type == FillType.Solid && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
+						(this.GetFill().Type == FillType.Solid && this.GetFill().BackgroundColor == Color.Transparent)
 						)
 					{
 						bmpTemplate = ImageLoader.MakeTransparentIndexed(bmpTemplate, Color.Transparent);
@@ -1500,13 +1500,13 @@ internal sealed class ImageDrawRenderer
 							{
 								if (el is CalloutShapeElement)
 								{
-									x_tmp = (int) ((CalloutShapeElement)el).sn.X;
-									y_tmp = (int) ((CalloutShapeElement)el).sn.Y;
+									x_tmp = (int) ((CalloutShapeElement)el).calloutBounds.X;
+									y_tmp = (int) ((CalloutShapeElement)el).calloutBounds.Y;
 								}
 								else if (el is PathShapeElement)
 								{
-									x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.X, this.dpi);
-									y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.Y, this.dpi);
+									x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.X, this.dpi);
+									y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.Y, this.dpi);
 								}
 								else
 								{
@@ -1566,13 +1566,13 @@ internal sealed class ImageDrawRenderer
 						{
 							if (el is CalloutShapeElement)
 							{
-								el.up = (int) ((CalloutShapeElement)el).sn.X - minX;
-								el.uq = (int) ((CalloutShapeElement)el).sn.Y - minY;
+								el.up = (int) ((CalloutShapeElement)el).calloutBounds.X - minX;
+								el.uq = (int) ((CalloutShapeElement)el).calloutBounds.Y - minY;
 							}
 							else if (el is PathShapeElement)
 							{
-								el.up = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.X, this.dpi) - minX;
-								el.uq = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.Y, this.dpi) - minY;
+								el.up = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.X, this.dpi) - minX;
+								el.uq = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.Y, this.dpi) - minY;
 							}
 							else
 							{
@@ -1772,7 +1772,7 @@ internal sealed class ImageDrawRenderer
 
 	internal static Bitmap GetElementImage(Element e)
 	{
-		IBitmapProvider iel = e as IBitmapProvider;
+		IBitmapRenderer iel = e as IBitmapRenderer;
 		if (iel == null)
 		{
 			throw new ArgumentException(ResourceStrings.GetString(-684606572), ResourceStrings.GetString(-684617458));
@@ -1795,8 +1795,8 @@ internal sealed class ImageDrawRenderer
 
 		foreach (Action a in e.Actions)
 		{
-			a.rf = x;
-			bmpResult = a.ri (bmpResult);
+			a.Dpi = x;
+			bmpResult = a.ApplyEffect(bmpResult);
 		}
 
 		return bmpResult;
@@ -1812,8 +1812,8 @@ internal sealed class ImageDrawRenderer
 
 		foreach (Action a in this.GetActions())
 		{
-			a.rf = this.dpi;
-			bmpResult = a.ri(bmpResult);
+			a.Dpi = this.dpi;
+			bmpResult = a.ApplyEffect(bmpResult);
 		}
 
 		// The actions may change the resolution, so the input's resolution is put back afterwards.
@@ -1844,14 +1844,14 @@ internal sealed class ImageDrawRenderer
 
 		if (o is CalloutShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
 		{
-			x_tmp = (int) ((CalloutShapeElement)o).sn.X;
-			y_tmp = (int) ((CalloutShapeElement)o).sn.Y;
+			x_tmp = (int) ((CalloutShapeElement)o).calloutBounds.X;
+			y_tmp = (int) ((CalloutShapeElement)o).calloutBounds.Y;
 		}
 
 		if (o is PathShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
 		{
-			x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).adu.X, this.dpi);
-			y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).adu.Y, this.dpi);
+			x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).mPathF.X, this.dpi);
+			y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).mPathF.Y, this.dpi);
 		}
 
 		gOri.DrawImage(x, new Rectangle(x_tmp, y_tmp, x.Width, x.Height), 0, 0, x.Width, x.Height, GraphicsUnit.Pixel);
@@ -1883,8 +1883,8 @@ internal sealed class ImageDrawRenderer
 			// The text is offset by 4,6 px so that its outline is not clipped at the top-left
 			// edge.
 			g.TranslateTransform(4, 6);
-            Font fnt = new Font(WatermarkSettings.kr(), (float) WatermarkSettings.ko);
-			ImageEffects.DrawOutlinedText(g, WatermarkSettings.kq(), fnt, Color.FromArgb(255, 0, 0), Color.FromArgb(255, 255, 255), 4);
+            System.Drawing.Font fnt = new System.Drawing.Font(WatermarkSettings.GetTrialBlackName(), (float) WatermarkSettings.LabelPaddingLarge);
+			ImageEffects.DrawOutlinedText(g, WatermarkSettings.GetTrialName(), fnt, Color.FromArgb(255, 0, 0), Color.FromArgb(255, 255, 255), 4);
 			fnt.Dispose();
 			g.Dispose();
 

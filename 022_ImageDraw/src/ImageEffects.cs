@@ -2299,7 +2299,7 @@ internal sealed class ImageEffects
 
 		int centerX = 0;
 		int centerY = 0;
-		if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Auto)
+		if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Center)
 		{
 			centerX = imageWidth / 2;
 			centerY = imageHeight / 2;
@@ -2335,7 +2335,7 @@ internal sealed class ImageEffects
 					// Otherwise it stays at 0,0.
 					if (sizing == Neodynamic.WebControls.ImageDraw.FadeSizing.Auto)
 					{
-						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Auto)
+						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Center)
 						{
 							offsetX += centerX - shapeWidth / 2;
 							offsetY += centerY - shapeHeight / 2;
@@ -2359,7 +2359,7 @@ internal sealed class ImageEffects
 							polygon.Roundness = roundness;
 						}
 
-						polygonBitmap = polygon.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						polygonBitmap = polygon.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(polygonBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));
@@ -2385,7 +2385,7 @@ internal sealed class ImageEffects
 							star.Roundness = roundness;
 						}
 
-						starBitmap = star.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						starBitmap = star.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(starBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));
@@ -2407,7 +2407,7 @@ internal sealed class ImageEffects
 					rectHeight = shapeHeight;
 					if (sizing == Neodynamic.WebControls.ImageDraw.FadeSizing.Auto)
 					{
-						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Auto)
+						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Center)
 						{
 							offsetX += centerX - shapeWidth / 2;
 							offsetY += centerY - shapeHeight / 2;
@@ -2429,7 +2429,7 @@ internal sealed class ImageEffects
 							rectangle.Roundness = roundness;
 						}
 
-						rectangleBitmap = rectangle.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						rectangleBitmap = rectangle.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(rectangleBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));
@@ -2450,7 +2450,7 @@ internal sealed class ImageEffects
 						oval.StrokeWidth = 0;
 						oval.Fill.AssignFromString(fill.ToString());
 
-						ovalBitmap = oval.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						ovalBitmap = oval.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(ovalBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));

@@ -759,8 +759,8 @@ internal sealed class ImageLoader
     //quantizes a bitmap into an 8 bit indexed palette
     public static Bitmap Quantize8Bit(Bitmap inputBitmap)
     {
-        Quantizer quantizer = new Quantizer(255, 8);
-        return quantizer.ls(inputBitmap);
+        OctreeQuantizer quantizer = new OctreeQuantizer(255, 8);
+        return quantizer.ConvertToIndexed(inputBitmap);
     }
 
     //gets a string based on ImageDrawFormat enumaration

@@ -29,7 +29,7 @@ internal sealed class KeyValidator {
                 SignatureVerifier verifier = new SignatureVerifier(prime, generator, publicKey);
                 // The owner's UTF-16 bytes are the signed message and the key string is converted
                 // to the signature bytes.
-                return !(verifier.Verify(Encoding.Unicode.GetBytes(x), ByteConverter.ToBytes(y)));
+                return !(verifier.Verify(Encoding.Unicode.GetBytes(x), LicenseKeyConverter.FromKeyString(y)));
             } catch {
                 return true;
             }

@@ -303,15 +303,15 @@ namespace Neodynamic.WebControls.ImageDraw
 
 
 		/// <summary>
-		/// Lengths are scaled by ImageLoader with the rf factor before drawing: radius, width,
+		/// Lengths are scaled by ImageLoader with the Dpi factor before drawing: radius, width,
 		/// height, roundness and every number in PathPoints. StarPoints, PolygonSides and the
 		/// inner-radius percentage are counts or ratios, so they are passed unscaled. The bitmap is
 		/// changed in place, and the same instance is returned.
 		/// </summary>
-		internal override Bitmap Apply(Bitmap bitmap)
+		internal override Bitmap ApplyEffect(Bitmap bitmap)
 		{
-			ImageEffects.ApplyFeatherShape(bitmap, Shape, Sizing, ImageLoader.DpiToPixels(FeatherRadius, rf), ImageLoader.DpiToPixels(Width, rf),
-				ImageLoader.DpiToPixels(Height, rf), ImageLoader.MultiplyCsvInts(PathPoints, rf), StarPoints, PolygonSides, ImageLoader.DpiToPixels(Roundness, rf), StarInnerRadiusPercentage);
+			ImageEffects.ApplyFeatherShape(bitmap, Shape, Sizing, ImageLoader.DpiToPixels(FeatherRadius, Dpi), ImageLoader.DpiToPixels(Width, Dpi),
+				ImageLoader.DpiToPixels(Height, Dpi), ImageLoader.MultiplyCsvInts(PathPoints, Dpi), StarPoints, PolygonSides, ImageLoader.DpiToPixels(Roundness, Dpi), StarInnerRadiusPercentage);
 			return bitmap;
 		}
 

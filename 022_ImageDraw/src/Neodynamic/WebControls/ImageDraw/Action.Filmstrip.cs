@@ -260,15 +260,15 @@ namespace Neodynamic.WebControls.ImageDraw
 		}
 
 
-		internal override Bitmap Apply(Bitmap bitmap)
+		internal override Bitmap ApplyEffect(Bitmap bitmap)
 		{
 			// The brush rectangle is grown by one unit on every side. For the default 200×200 it
 			// becomes (-1, -1, 202, 202), so the brush area reaches past the strip's edge.
 			Rectangle strip = new Rectangle(0, 0, Width, Height);
 			strip.Inflate(1, 1);
 			bool isHorizontal = (Orientation == FilmstripOrientation.Horizontal);
-			return ImageEffects.DrawDottedFrame(bitmap, ImageLoader.DpiToPixels(Width, rf), ImageLoader.DpiToPixels(Height, rf), ImageLoader.DpiToPixels(PerforationWidth, rf),
-				PerforationColor, ImageLoader.DpiToPixels(Roundness, rf), Background.CreateBrush(strip), isHorizontal);
+			return ImageEffects.DrawDottedFrame(bitmap, ImageLoader.DpiToPixels(Width, Dpi), ImageLoader.DpiToPixels(Height, Dpi), ImageLoader.DpiToPixels(PerforationWidth, Dpi),
+				PerforationColor, ImageLoader.DpiToPixels(Roundness, Dpi), Background.CreateBrush(strip), isHorizontal);
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		}
 
 
-		internal override Bitmap Apply(Bitmap bitmap)
+		internal override Bitmap ApplyEffect(Bitmap bitmap)
 		{
 			return ImageEffects.ApplyRotateFlip(bitmap, GetRotateFlipType(Type));
 		}

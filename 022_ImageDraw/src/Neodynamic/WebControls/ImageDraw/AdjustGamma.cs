@@ -35,9 +35,9 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override Bitmap ApplyTo(Bitmap b) {
+        internal override Bitmap ApplyEffect(Bitmap b) {
             // adjust gamma correction
-            MathUtil.ApplyGamma(b, Gamma);
+            ImageEffects.ApplyGamma(b, Gamma);
 			return b;
         }
 
@@ -64,7 +64,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument ();
 
             // The element belongs to a throwaway document, so the caller must import it before
@@ -76,7 +76,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return actionNode;
         }
 
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
                 // The element name must match the name ToXmlElement writes. Any other node is
                 // rejected with an exception.
@@ -163,9 +163,9 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override Bitmap ApplyTo(Bitmap b) {
+        internal override Bitmap ApplyEffect(Bitmap b) {
             // adjust lightness, saturation and hue
-            MathUtil.ApplyColorAdjustments(b, (float)Hue, Saturation, Lightness);
+            ImageEffects.ApplyColorAdjustments(b, (float)Hue, Saturation, Lightness);
 			return b;
         }
 
@@ -225,7 +225,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument ();
 
             XmlElement actionNode = doc.CreateElement (StringTable.GetString (-684619494));
@@ -237,7 +237,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return actionNode;
         }
 
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
                 if (node.Name == StringTable.GetString (-684619494)) {
                     // Values pass through the setters, so out-of-range XML numbers throw.
@@ -286,9 +286,9 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override Bitmap ApplyTo(Bitmap b) {
+        internal override Bitmap ApplyEffect(Bitmap b) {
             // adjust Hue
-            MathUtil.ApplyHueRotation(b, (float)Angle);
+            ImageEffects.ApplyHueRotation(b, (float)Angle);
 			return b;
         }
 
@@ -311,7 +311,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument ();
 
             XmlElement actionNode = doc.CreateElement (StringTable.GetString (-684619510));
@@ -321,7 +321,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return actionNode;
         }
 
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
                 if (node.Name == StringTable.GetString (-684619510)) {
                     Angle = int.Parse (node.Attributes[StringTable.GetString (-684621821)].Value);
@@ -367,13 +367,13 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override Bitmap ApplyTo(Bitmap b) {
+        internal override Bitmap ApplyEffect(Bitmap b) {
             // adjust opacity
             Bitmap resizedBitmap = b;
 
             // Unlike the other actions, this returns the result of ApplyOpacity, which may be a
             // new bitmap instead of b.
-            return MathUtil.ApplyOpacity(resizedBitmap, Opacity);
+            return ImageEffects.ApplyOpacity(resizedBitmap, Opacity);
         }
 
         public override Action Clone () {
@@ -398,7 +398,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument ();
 
             XmlElement actionNode = doc.CreateElement (StringTable.GetString (-684619478));
@@ -408,7 +408,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return actionNode;
         }
 
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
                 if (node.Name == StringTable.GetString (-684619478)) {
                     Opacity = int.Parse (node.Attributes[StringTable.GetString (-684621581)].Value);
@@ -452,9 +452,9 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override Bitmap ApplyTo(Bitmap b) {
+        internal override Bitmap ApplyEffect(Bitmap b) {
             // adjust saturation
-            MathUtil.ApplySaturation(b, Level);
+            ImageEffects.ApplySaturation(b, Level);
 			return b;
         }
 
@@ -477,7 +477,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument ();
 
             XmlElement actionNode = doc.CreateElement (StringTable.GetString (-684619458));
@@ -487,7 +487,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return actionNode;
         }
 
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
                 if (node.Name == StringTable.GetString (-684619458)) {
                     Level = int.Parse (node.Attributes[StringTable.GetString (-684617861)].Value);
@@ -653,13 +653,13 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override Bitmap ApplyTo(Bitmap b) { 
+        internal override Bitmap ApplyEffect(Bitmap b) { 
 
             try {
                 // Any failure here is swallowed by the empty catch, including a missing file, bad
                 // Base64 or an unreadable image. The input bitmap is then returned unchanged.
                 using (Bitmap maskBitmap = GetMaskImageBitmap()) {
-                    MathUtil.ApplyBitmapMask(b, maskBitmap, MaskLocation, MaskLocationX, MaskLocationY);
+                    ImageEffects.ApplyBitmapMask(b, maskBitmap, MaskLocation, MaskLocationX, MaskLocationY);
                 }
 
             } catch {}
@@ -769,7 +769,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument ();
 
             XmlElement actionNode = doc.CreateElement (StringTable.GetString (-684619323));
@@ -786,7 +786,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return actionNode;
         }
 
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
                 if (node.Name == StringTable.GetString (-684619323)) {
                     MaskLocation = (BitmapMaskLocation) Enum.Parse (typeof (BitmapMaskLocation), node.Attributes [StringTable.GetString (-684621039)].Value);
@@ -796,7 +796,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                     // The mask type must match a BitmapMask.MaskType name exactly, or Enum.Parse
                     // throws. A missing attribute makes the indexer return null, so reading .Value
                     // throws NullReferenceException.
-                    BitmapMask.MaskType maskType = (BitmapMask.MaskType) Enum.Parse (typeof (BitmapMask.MaskType), node.Attributes [StringTable.GetString (-684620836)].Value);
+                    MaskType maskType = (MaskType) Enum.Parse (typeof (MaskType), node.Attributes [StringTable.GetString (-684620836)].Value);
                     string maskContent = node.Attributes [StringTable.GetString (-684620819)].Value;
                     
                     if (maskType == MaskType.File) {

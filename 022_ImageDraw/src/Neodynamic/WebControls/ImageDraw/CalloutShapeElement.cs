@@ -16,7 +16,7 @@ namespace Neodynamic.WebControls.ImageDraw
     public class CalloutShapeElement : ClosedShapeElement, IBitmapRenderer, IStateManager
     {
         //calloutBounds holds the bounding rectangle of the callout in absolute coordinates
-        RectangleF calloutBounds = RectangleF.Empty;
+        internal RectangleF calloutBounds = RectangleF.Empty;
         //textBounds holds the bounding rectangle of the text area in absolute coordinates
         RectangleF textBounds = RectangleF.Empty;
 
@@ -181,23 +181,23 @@ namespace Neodynamic.WebControls.ImageDraw
                     c = this.Clone() as CalloutShapeElement;
 
                     //modify internal params so it can be rendered accordingly
-                    StrokeWidth = DpiScaler.DpiToPixels(StrokeWidth, Dpi);
-                    TextPadding.Bottom = DpiScaler.DpiToPixels(TextPadding.Bottom, Dpi);
-                    TextPadding.Left = DpiScaler.DpiToPixels(TextPadding.Left, Dpi);
-                    TextPadding.Right = DpiScaler.DpiToPixels(TextPadding.Right, Dpi);
-                    TextPadding.Top = DpiScaler.DpiToPixels(TextPadding.Top, Dpi);
-                    TextStrokeWidth = DpiScaler.DpiToPixels(TextStrokeWidth, Dpi);
+                    StrokeWidth = ImageLoader.DpiToPixels(StrokeWidth, Dpi);
+                    TextPadding.Bottom = ImageLoader.DpiToPixels(TextPadding.Bottom, Dpi);
+                    TextPadding.Left = ImageLoader.DpiToPixels(TextPadding.Left, Dpi);
+                    TextPadding.Right = ImageLoader.DpiToPixels(TextPadding.Right, Dpi);
+                    TextPadding.Top = ImageLoader.DpiToPixels(TextPadding.Top, Dpi);
+                    TextStrokeWidth = ImageLoader.DpiToPixels(TextStrokeWidth, Dpi);
 
-                    Height = DpiScaler.DpiToPixels(Height, Dpi);
-                    Width = DpiScaler.DpiToPixels(Width, Dpi);
-                    CalloutArrowX = DpiScaler.DpiToPixels(CalloutArrowX, Dpi);
-                    CalloutArrowY = DpiScaler.DpiToPixels(CalloutArrowY, Dpi);
-                    X = DpiScaler.DpiToPixels(X, Dpi);
-                    Y = DpiScaler.DpiToPixels(Y, Dpi);
-                    Roundness = DpiScaler.DpiToPixels(Roundness, Dpi);
+                    Height = ImageLoader.DpiToPixels(Height, Dpi);
+                    Width = ImageLoader.DpiToPixels(Width, Dpi);
+                    CalloutArrowX = ImageLoader.DpiToPixels(CalloutArrowX, Dpi);
+                    CalloutArrowY = ImageLoader.DpiToPixels(CalloutArrowY, Dpi);
+                    X = ImageLoader.DpiToPixels(X, Dpi);
+                    Y = ImageLoader.DpiToPixels(Y, Dpi);
+                    Roundness = ImageLoader.DpiToPixels(Roundness, Dpi);
                     // This is a comma-separated list of widths, so it is scaled item by item
                     // rather than through DpiToPixels.
-                    TextMultiStrokeWidths = DpiScaler.MultiplyCsvInts(TextMultiStrokeWidths, Dpi);
+                    TextMultiStrokeWidths = ImageLoader.MultiplyCsvInts(TextMultiStrokeWidths, Dpi);
                 }
 
                 // Building the path also fills calloutBounds and textBounds. Both are read below,
@@ -227,7 +227,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                     // The fill brush is given the bitmap-sized rectangle and the path points so
                     // that gradients span the shape itself.
-                    using (Brush fillBrush = this.Fill.ToBrush(pathBounds, path.PathPoints, 0, false))
+                    using (Brush fillBrush = this.Fill.CreateBrush(pathBounds, path.PathPoints, 0, false))
                     {
                         vGraphic.FillPath(fillBrush, path);
                     }
@@ -240,7 +240,7 @@ namespace Neodynamic.WebControls.ImageDraw
                         if (!StrokeAntialias) 
                             vGraphic.SmoothingMode = SmoothingMode.None;
 
-                        using (Brush brush = StrokeFill.ToBrush(pathBounds))
+                        using (Brush brush = StrokeFill.CreateBrush(pathBounds))
                         {
                             Pen vPen;
                             // When the stroke fill yields no brush, a solid pen in its background
@@ -275,7 +275,7 @@ namespace Neodynamic.WebControls.ImageDraw
                         TextElement vTextElement = new TextElement();
                         // The font is copied through its XML form so the temporary text element
                         // shares no font object with this one.
-                        vTextElement.Font.FromXmlString(this.Font.ToXmlString());
+                        vTextElement.Font.LoadFromString(this.Font.ToInvariantString());
                         vTextElement.AutoSize = false;
                         vTextElement.Multiline = true;
                         vTextElement.ForeColor = this.TextForeColor;
@@ -332,7 +332,7 @@ namespace Neodynamic.WebControls.ImageDraw
         GraphicsPath GetCalloutPath()
         {
             // Any value other than Ellipse falls through to the rectangular outline.
-            if (this.CalloutType == ImageDraw.CalloutType.Ellipse)
+            if (this.CalloutType == CalloutType.Oval)
                 return GetOvaledCalloutPath();
             else
                 return GetRectangularCalloutPath();
@@ -426,7 +426,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
             // calloutBounds must be set before GetBitmap reads it. The bitmap size and translation
             // depend on this call having run for the current property values.
-            this.calloutBounds = gp.GetBounds(new Matrix(), p);
+            this.calloutBounds = gp.GetBounds(new System.Drawing.Drawing2D.Matrix(), p);
 
             p.Dispose();
             
@@ -1094,7 +1094,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
             // Bounds include the pen for the same reason as in the ellipse path; GetBitmap depends
             // on this field being current.
-            this.calloutBounds = gp.GetBounds(new Matrix(), p);
+            this.calloutBounds = gp.GetBounds(new System.Drawing.Drawing2D.Matrix(), p);
             p.Dispose();
 
             return gp;
@@ -1116,7 +1116,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
             //Add all parent states:
             if (Name != String.Empty)
-                sVS.Add(new Pair(BaseElement.SProperties.Name, Name));
+                sVS.Add(new Pair(ClosedShapeElement.SProperties.Name, Name));
 
             if (X != 0)
                 sVS.Add(new Pair(ClosedShapeElement.SProperties.X, X));
@@ -1162,14 +1162,14 @@ namespace Neodynamic.WebControls.ImageDraw
 
             // Padding, stroke fill, font and fill are always stored as XML strings, with no
             // default check.
-            sVS.Add(new Pair(ClosedShapeElement.SProperties.TextPadding, TextPadding.ToXmlString()));
-            sVS.Add(new Pair(ClosedShapeElement.SProperties.StrokeFill, StrokeFill.ToXmlString()));
-            sVS.Add(new Pair(ClosedShapeElement.SProperties.Font, Font.ToXmlString()));
+            sVS.Add(new Pair(ClosedShapeElement.SProperties.TextPadding, TextPadding.ToInvariantString()));
+            sVS.Add(new Pair(ClosedShapeElement.SProperties.StrokeFill, StrokeFill.ToInvariantString()));
+            sVS.Add(new Pair(ClosedShapeElement.SProperties.Font, Font.ToInvariantString()));
 
             // Actions store their own nested state under a single key.
-            sVS.Add(new Pair(BaseElement.SProperties.Actions, Actions.SaveViewState()));
+            sVS.Add(new Pair(ClosedShapeElement.SProperties.Actions, Actions.SaveViewState()));
 
-            sVS.Add(new Pair(ClosedShapeElement.SProperties.Fill, Fill.ToXmlString()));
+            sVS.Add(new Pair(ClosedShapeElement.SProperties.Fill, Fill.ToInvariantString()));
 
             if (DataTextField != String.Empty)
                 sVS.Add(new Pair(ClosedShapeElement.SProperties.DataTextField, DataTextField));
@@ -1197,7 +1197,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
             // The type is stored by name and parsed back with Enum.Parse. Renaming an enum member
             // breaks previously saved state.
-            if (this.CalloutType != ImageDraw.CalloutType.Rectangle)
+            if (this.CalloutType != CalloutType.Rectangle)
                 sVS.Add(new Pair(PropKey.CalloutType, this.CalloutType.ToString()));
 
             if (RightToLeft == true)
@@ -1240,7 +1240,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     // type is int.
                     switch ((int)p.First)
                     {
-                        case (int)BaseElement.SProperties.Name:
+                        case (int)ClosedShapeElement.SProperties.Name:
                             Name = (string)p.Second;
                             break;
 
@@ -1285,14 +1285,14 @@ namespace Neodynamic.WebControls.ImageDraw
                             break;
 
                         case (int)ClosedShapeElement.SProperties.TextPadding:
-                            TextPadding.FromXmlString((string)p.Second);
+                            TextPadding.ParseFromString((string)p.Second);
                             break;
 
                         case (int)ClosedShapeElement.SProperties.Font:
-                            Font.FromXmlString((string)p.Second);
+                            Font.LoadFromString((string)p.Second);
                             break;
 
-                        case (int)BaseElement.SProperties.Actions:
+                        case (int)ClosedShapeElement.SProperties.Actions:
                             Actions.LoadViewState(p.Second);
                             break;
 
@@ -1313,11 +1313,11 @@ namespace Neodynamic.WebControls.ImageDraw
                             break;
 
                         case (int)ClosedShapeElement.SProperties.StrokeFill:
-                            StrokeFill.FromXmlString((string)p.Second);
+                            StrokeFill.AssignFromString((string)p.Second);
                             break;
 
                         case (int)ClosedShapeElement.SProperties.Fill:
-                            Fill.FromXmlString((string)p.Second);
+                            Fill.AssignFromString((string)p.Second);
                             break;
 
                         case (int)ClosedShapeElement.SProperties.DataTextField:
@@ -1399,7 +1399,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
 
             //copy base props
-            this.CloneTo(e);
+            this.CopyTo(e);
 
             // Each action is cloned, so the copy shares no action objects with this element.
             for (int i = 0; i < this.Actions.Count; i++)
@@ -1418,7 +1418,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Attribute and element names come from the string table. SerializeXml(XmlNode) must use
         /// the same ids for each property, or values will not round-trip.
         /// </summary>
-        internal override System.Xml.XmlElement SerializeXml () {	
+        internal override System.Xml.XmlElement ToXml () {	
             System.Xml.XmlDocument xDoc = new System.Xml.XmlDocument();
             // The element belongs to a private XmlDocument. Callers must ImportNode it into their
             // own document before appending.
@@ -1434,7 +1434,7 @@ namespace Neodynamic.WebControls.ImageDraw
             xCalloutShape.SetAttribute(StringTable.GetString(-684621112), this.CalloutArrowY.ToString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684621092), this.CalloutType.ToString());
             
-            xCalloutShape.SetAttribute(StringTable.GetString(-684621074), this.Font.ToXmlString());
+            xCalloutShape.SetAttribute(StringTable.GetString(-684621074), this.Font.ToInvariantString());
             // Booleans go through the type converter so they are read back with the same
             // converter.
             TypeConverter _booleanTypeConverter = TypeDescriptor.GetConverter(typeof(Boolean));
@@ -1442,7 +1442,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                     _booleanTypeConverter.ConvertToString(this.StrokeAntialias));
             
             xCalloutShape.SetAttribute(StringTable.GetString(-684621169), this.StrokeDashStyle.ToString());
-            xCalloutShape.SetAttribute(StringTable.GetString(-684621163), this.StrokeFill.ToXmlString());
+            xCalloutShape.SetAttribute(StringTable.GetString(-684621163), this.StrokeFill.ToInvariantString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684621146), this.StrokeLineJoinStyle.ToString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684620480), this.StrokeWidth.ToString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684620462), this.Text);
@@ -1450,12 +1450,12 @@ namespace Neodynamic.WebControls.ImageDraw
             // Colors are written as signed ARGB integers and restored with Color.FromArgb. Named
             // colours come back as plain ARGB values.
             xCalloutShape.SetAttribute(StringTable.GetString(-684620431), this.TextForeColor.ToArgb().ToString());
-            xCalloutShape.SetAttribute(StringTable.GetString(-684620539), this.TextPadding.ToXmlString());
+            xCalloutShape.SetAttribute(StringTable.GetString(-684620539), this.TextPadding.ToInvariantString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684620521), this.TextQuality.ToString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684620487), this.TextStrokeColor.ToArgb().ToString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684620337), this.TextStrokeWidth.ToString());
             xCalloutShape.SetAttribute(StringTable.GetString(-684620331), this.Roundness.ToString());
-            xCalloutShape.SetAttribute(StringTable.GetString(-684620315), this.Fill.ToXmlString());
+            xCalloutShape.SetAttribute(StringTable.GetString(-684620315), this.Fill.ToInvariantString());
 
             // Optional attributes are written only when they differ from their defaults. The
             // reader tests for their presence, so older XML without them still loads.
@@ -1481,7 +1481,7 @@ namespace Neodynamic.WebControls.ImageDraw
                 // All actions are grouped under a single child element. The reader only looks at
                 // the first child node.
                 System.Xml.XmlElement xActions = xDoc.CreateElement(StringTable.GetString(-684620718));
-                IXmlPersistable ae = null;
+                IXmlHolder ae = null;
                 for (int i = 0; i < this.Actions.Count; i++)
                 {
                     ae = this.Actions[i];
@@ -1498,7 +1498,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Required attributes are read without a presence check. A missing one makes the indexer
         /// return null, and the resulting exception is passed to the caller.
         /// </summary>
-        internal override void SerializeXml (System.Xml.XmlNode CalloutElement) {
+        internal override void LoadXml (System.Xml.XmlNode CalloutElement) {
             try
             {
                 // A node with a different element name is rejected with an exception rather than
@@ -1516,7 +1516,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.CalloutArrowY = Int32.Parse(CalloutElement.Attributes[StringTable.GetString(-684621112)].Value);
                     this.CalloutType = (CalloutType)Enum.Parse(typeof(CalloutType), CalloutElement.Attributes[StringTable.GetString(-684621092)].Value);
                     
-                    this.Font.FromXmlString(CalloutElement.Attributes[StringTable.GetString(-684621074)].Value);
+                    this.Font.LoadFromString(CalloutElement.Attributes[StringTable.GetString(-684621074)].Value);
 
                     //we use this step because StrokeAntialias is a new attribute of the xml. 
                     //Instead of using try/catch it's better to check it's existence first before setting it's value.
@@ -1526,7 +1526,7 @@ namespace Neodynamic.WebControls.ImageDraw
                         this.StrokeAntialias = (bool)_booleanTypeConverter.ConvertFromString(CalloutElement.Attributes[StringTable.GetString(-684621063)].Value);
 
                     this.StrokeDashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), CalloutElement.Attributes[StringTable.GetString(-684621169)].Value);
-                    this.StrokeFill.FromXmlString(CalloutElement.Attributes[StringTable.GetString(-684621163)].Value);
+                    this.StrokeFill.AssignFromString(CalloutElement.Attributes[StringTable.GetString(-684621163)].Value);
                     // Whatever join style is stored, the overridden setter keeps Round.
                     this.StrokeLineJoinStyle = (LineJoin)Enum.Parse(typeof(LineJoin), CalloutElement.Attributes[StringTable.GetString(-684621146)].Value);
                     this.StrokeWidth = Int32.Parse(CalloutElement.Attributes[StringTable.GetString(-684620480)].Value);
@@ -1534,12 +1534,12 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.TextAlignment = (ContentAlignment)Enum.Parse(typeof(ContentAlignment), CalloutElement.Attributes[StringTable.GetString(-684620435)].Value);
                     // The inverse of ToArgb().ToString() in the writer; the alpha channel is kept.
                     this.TextForeColor = Color.FromArgb(Int32.Parse(CalloutElement.Attributes[StringTable.GetString(-684620431)].Value));
-                    this.TextPadding.FromXmlString(CalloutElement.Attributes[StringTable.GetString(-684620539)].Value);
+                    this.TextPadding.ParseFromString(CalloutElement.Attributes[StringTable.GetString(-684620539)].Value);
                     this.TextQuality = (System.Drawing.Text.TextRenderingHint)Enum.Parse(typeof(System.Drawing.Text.TextRenderingHint), CalloutElement.Attributes[StringTable.GetString(-684620521)].Value);
                     this.TextStrokeColor = Color.FromArgb(Int32.Parse(CalloutElement.Attributes[StringTable.GetString(-684620487)].Value));
                     this.TextStrokeWidth = Int32.Parse(CalloutElement.Attributes[StringTable.GetString(-684620337)].Value);
                     this.Roundness = Int32.Parse(CalloutElement.Attributes[StringTable.GetString(-684620331)].Value);
-                    this.Fill.FromXmlString(CalloutElement.Attributes[StringTable.GetString(-684620315)].Value);
+                    this.Fill.AssignFromString(CalloutElement.Attributes[StringTable.GetString(-684620315)].Value);
 
                     //we use this step because Dpi is a new attribute of the xml. 
                     //Instead of using try/catch it's better to check it's existence first before setting it's value.
@@ -1577,7 +1577,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                                 if (actionEl != null)
                                 {
-                                    ((IXmlPersistable)actionEl).SetXml(xActionNode);
+                                    ((IXmlHolder)actionEl).SetXml(xActionNode);
                                     // Loaded actions are appended to any already present. Loading
                                     // into an element that already has actions leaves both sets.
                                     this.Actions.Add(actionEl);

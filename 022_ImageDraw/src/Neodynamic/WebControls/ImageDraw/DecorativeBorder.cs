@@ -98,7 +98,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// Draws the action. 
 		/// </summary>
 		/// <param name="image">Source bitmap.</param>
-        internal override Bitmap ApplyBorder(Bitmap image)
+        internal override Bitmap ApplyEffect(Bitmap image)
         {
             GraphicsUnit gu = GraphicsUnit.Pixel;
 			
@@ -108,13 +108,13 @@ namespace Neodynamic.WebControls.ImageDraw
             // The border is added on both sides, so each dimension grows by twice the border width
             // in pixels. For example, a 100x50 image with a 3 pixel border gives a 106x56 brush
             // rectangle.
-            r.Width += 2*DpiScaler.DpiToPixels(Width, _DPI);
-            r.Height += 2*DpiScaler.DpiToPixels(Width, _DPI);
+            r.Width += 2*ImageLoader.DpiToPixels(Width, Dpi);
+            r.Height += 2*ImageLoader.DpiToPixels(Width, Dpi);
 
 			// The width is converted from the element's resolution to pixels here, and again in
 			// the lines above, so the brush rectangle and the drawn border use the same pixel
 			// width.
-			return MathUtil.AddDashedBorder(image, Fill.CreateBrush(r), DpiScaler.DpiToPixels(Width, _DPI), DashStyle);
+			return ImageEffects.AddDashedBorder(image, Fill.CreateBrush(r), ImageLoader.DpiToPixels(Width, Dpi), DashStyle);
         }
         
 		/// <summary>

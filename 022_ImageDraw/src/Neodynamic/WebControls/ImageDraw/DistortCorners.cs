@@ -188,15 +188,15 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// Draws the action. 
 		/// </summary>
 		/// <param name="image">Source bitmap.</param>
-        internal override Bitmap ApplyDistortion(Bitmap image)
+        internal override Bitmap ApplyEffect(Bitmap image)
         {
             // Each corner coordinate is converted from the element's resolution to pixels before
             // the quad is built. The points are passed in clockwise order starting at the upper
             // left: upper-left, upper-right, bottom-right, bottom-left.
-            return MathUtil.ApplyPerspectiveQuad(image, new PointF(DpiScaler.DpiToPixels(this._X1, _DPI), DpiScaler.DpiToPixels(this._Y1, _DPI)),
-												new PointF(DpiScaler.DpiToPixels(this._X2, _DPI), DpiScaler.DpiToPixels(this._Y2, _DPI)),
-												new PointF(DpiScaler.DpiToPixels(this._X3, _DPI), DpiScaler.DpiToPixels(this._Y3, _DPI)),
-												new PointF(DpiScaler.DpiToPixels(this._X4, _DPI), DpiScaler.DpiToPixels(this._Y4, _DPI)),
+            return ImageEffects.ApplyPerspectiveQuad(image, new PointF(ImageLoader.DpiToPixels(this._X1, Dpi), ImageLoader.DpiToPixels(this._Y1, Dpi)),
+												new PointF(ImageLoader.DpiToPixels(this._X2, Dpi), ImageLoader.DpiToPixels(this._Y2, Dpi)),
+												new PointF(ImageLoader.DpiToPixels(this._X3, Dpi), ImageLoader.DpiToPixels(this._Y3, Dpi)),
+												new PointF(ImageLoader.DpiToPixels(this._X4, Dpi), ImageLoader.DpiToPixels(this._Y4, Dpi)),
 												true);
         }
 

@@ -137,12 +137,12 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// Draws the action. 
 		/// </summary>
 		/// <param name="image">Source bitmap.</param>
-        internal override Bitmap ApplyShadow(Bitmap image)
+        internal override Bitmap ApplyEffect(Bitmap image)
         {
 			// Distance and softness are converted to pixels at the element's resolution. The angle
 			// is passed through InvertHueAngle before use, while opacity and colour are used as
 			// given.
-			return MathUtil.ApplyOffsetShadow(image, DpiScaler.DpiToPixels(Distance, _DPI), DpiScaler.DpiToPixels(Softness, _DPI), Color, Opacity, MathUtil.InvertHueAngle(Angle));
+			return ImageEffects.ApplyOffsetShadow(image, ImageLoader.DpiToPixels(Distance, Dpi), ImageLoader.DpiToPixels(Softness, Dpi), Color, Opacity, ImageEffects.InvertHueAngle(Angle));
         }
 
 		/// <summary>

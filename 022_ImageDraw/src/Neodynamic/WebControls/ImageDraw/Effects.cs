@@ -326,9 +326,9 @@ namespace Neodynamic.WebControls.ImageDraw
         /// </summary>
         override internal Bitmap ApplyEffect(Bitmap image)
         {
-            MathUtil.ApplyFocalFadeTinted(image, Color, Shape, Sizing, Location, DpiScaler.DpiToPixels(X, Dpi)
-                , DpiScaler.DpiToPixels(Y, Dpi), ShapeFill, DpiScaler.DpiToPixels(Width, Dpi), DpiScaler.DpiToPixels(Height, Dpi)
-                , DpiScaler.MultiplyCsvInts(PathPoints, Dpi), StarPoints, PolygonSides, DpiScaler.DpiToPixels(Roundness, Dpi)
+            ImageEffects.ApplyFocalFadeTinted(image, Color, Shape, Sizing, Location, ImageLoader.DpiToPixels(X, Dpi)
+                , ImageLoader.DpiToPixels(Y, Dpi), ShapeFill, ImageLoader.DpiToPixels(Width, Dpi), ImageLoader.DpiToPixels(Height, Dpi)
+                , ImageLoader.MultiplyCsvInts(PathPoints, Dpi), StarPoints, PolygonSides, ImageLoader.DpiToPixels(Roundness, Dpi)
                 , StarInnerRadiusPercentage, ReverseEffect );
             return image;
         }
@@ -515,7 +515,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// an out-of-range number such as width="0" throws just as it would in code. Properties
         /// assigned before the failing attribute keep their new values.
         /// </summary>
-        internal override void LoadFromXml(XmlNode node)
+        internal override void FromXml(XmlNode node)
         {
             try
             {
@@ -901,9 +901,9 @@ namespace Neodynamic.WebControls.ImageDraw
         /// </summary>
         override internal Bitmap ApplyEffect(Bitmap image)
         {
-            MathUtil.ApplyFocalFadeAnchored(image, DpiScaler.DpiToPixels(Softness, Dpi), Shape, Sizing, Location, DpiScaler.DpiToPixels(X, Dpi)
-                , DpiScaler.DpiToPixels(Y, Dpi), ShapeFill, DpiScaler.DpiToPixels(Width, Dpi), DpiScaler.DpiToPixels(Height, Dpi)
-                , DpiScaler.MultiplyCsvInts(PathPoints, Dpi), StarPoints, PolygonSides, DpiScaler.DpiToPixels(Roundness, Dpi)
+            ImageEffects.ApplyFocalFadeAnchored(image, ImageLoader.DpiToPixels(Softness, Dpi), Shape, Sizing, Location, ImageLoader.DpiToPixels(X, Dpi)
+                , ImageLoader.DpiToPixels(Y, Dpi), ShapeFill, ImageLoader.DpiToPixels(Width, Dpi), ImageLoader.DpiToPixels(Height, Dpi)
+                , ImageLoader.MultiplyCsvInts(PathPoints, Dpi), StarPoints, PolygonSides, ImageLoader.DpiToPixels(Roundness, Dpi)
                 , StarInnerRadiusPercentage, ReverseEffect);
 
             return image;
@@ -1070,7 +1070,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// A missing attribute throws when its Value is read. Range checks in the setters apply,
         /// and properties set before a failure keep their new values.
         /// </summary>
-        internal override void LoadFromXml(XmlNode node)
+        internal override void FromXml(XmlNode node)
         {
             try
             {
@@ -1193,7 +1193,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// </summary>
         override internal Bitmap ApplyEffect(Bitmap image)
         {
-            return MathUtil.CreateShadowCopy(image, Radius);
+            return ImageEffects.CreateShadowCopy(image, Radius);
         }
 
 
@@ -1246,7 +1246,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Only a GaussianBlur element is accepted. A missing radius attribute throws when its
         /// Value is read.
         /// </summary>
-        internal override void LoadFromXml(XmlNode node)
+        internal override void FromXml(XmlNode node)
         {
             try
             {

@@ -16,7 +16,7 @@ namespace Neodynamic.WebControls.ImageDraw
 	/// It is used to set a relative position and border area for the element within a CompositeImage.
 	/// </summary>    
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public abstract partial class Element : IXmlPersistable, IStateManager
+	public abstract partial class Element : IXmlHolder, IStateManager
 	{
 		#region Abstract methods implemented by specific elements.
 
@@ -81,7 +81,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			_isTrackingViewState = new System.Collections.BitArray(1);
         	
 			// Each new element gets a generated name, which replaces the empty string set above.
-			_ClientName = NameGenerator.Generate();
+			_ClientName = NameGenerator.GenerateCompactId();
 		}
         
 		/// <summary>
@@ -235,7 +235,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// <summary>
 		/// Returns XML representation of element.
 		/// </summary>
-		XmlElement IXmlPersistable.GetXml()
+		XmlElement IXmlHolder.GetXml()
 		{
 			return ToXml();
 		}
@@ -243,7 +243,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// <summary>
 		/// Loads values from XML representation of element.
 		/// </summary>
-		void IXmlPersistable.SetXml(XmlNode xmlNode)
+		void IXmlHolder.SetXml(XmlNode xmlNode)
 		{
 			LoadXml(xmlNode);
 		}
@@ -308,7 +308,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		{
 			// Each call renders the full element image, and then its actions, just to measure the
 			// size, which costs a lot for a size query.
-			Bitmap b = ImageDrawEngine.GetElementImage(this);
+			Bitmap b = ImageDrawRenderer.GetElementImage(this);
 
 			if (b == null)
 			{
@@ -322,7 +322,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			try
 			{
 				// If the actions return null, the declared size computed above is returned.
-				actionBitMap = ImageDrawEngine.ApplyElementActions(this, b, this.Dpi);
+				actionBitMap = ImageDrawRenderer.ApplyElementActions(this, b, this.Dpi);
 
 				if (actionBitMap != null)
 				{
@@ -355,7 +355,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
 			/*Removes all actions*/
 			e.Actions.Clear();
-			Bitmap b = ImageDrawEngine.GetElementImage(e);
+			Bitmap b = ImageDrawRenderer.GetElementImage(e);
 
 			if (b == null)
 			{
@@ -426,7 +426,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		internal Bitmap RenderOutput(Fill background, bool scale)
 		{
 			/*Prepare raw bitmap*/
-			Bitmap tmpRawBitMap = ImageDrawEngine.GetElementImage(this);
+			Bitmap tmpRawBitMap = ImageDrawRenderer.GetElementImage(this);
 
 			if (tmpRawBitMap == null)
 			{
@@ -443,12 +443,12 @@ namespace Neodynamic.WebControls.ImageDraw
 				{
 					// Property items are read from the raw image before the actions dispose it,
 					// and are copied onto the final bitmap afterwards.
-					propItems = MathUtil.GetPropertyItemsSafe(tmpRawBitMap);
+					propItems = ImageEffects.GetPropertyItemsSafe(tmpRawBitMap);
 				}	
 			}
             
 			/*Apply actions*/
-			Bitmap ActionsBitMap = ImageDrawEngine.ApplyElementActions(this, tmpRawBitMap, this.Dpi);
+			Bitmap ActionsBitMap = ImageDrawRenderer.ApplyElementActions(this, tmpRawBitMap, this.Dpi);
 			/*Free resources*/
 			tmpRawBitMap.Dispose();
 
@@ -474,7 +474,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			g.FillRectangle(b, rectImg);
 
 			/*Draw image into canvas*/
-			MathUtil.DrawOnGraphics(ActionsBitMap, g);
+			ImageEffects.DrawOnGraphics(ActionsBitMap, g);
 
 			/*Clean up*/
 			b.Dispose();
@@ -486,7 +486,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			if (scale)
 			{
 				/*Prepare output canvas according with this.DPI*/
-                Bitmap tmpCanvas = ImageDrawEngine.ApplyWatermark(canvas);
+                Bitmap tmpCanvas = ImageDrawRenderer.ApplyWatermark(canvas);
 				tmpCanvas.SetResolution(this.Dpi, this.Dpi);
 				// The watermark step returns a separate bitmap, so the intermediate canvas is
 				// disposed here.
@@ -495,14 +495,14 @@ namespace Neodynamic.WebControls.ImageDraw
 
 				if (propItems != null)
 				{
-					MathUtil.CopyPropertyItems(tmpCanvas, propItems);
+					ImageEffects.CopyPropertyItems(tmpCanvas, propItems);
 				}
 				return tmpCanvas;
 			}
 
 			if (propItems != null)
 			{
-				MathUtil.CopyPropertyItems(canvas, propItems);
+				ImageEffects.CopyPropertyItems(canvas, propItems);
 			}
 			return canvas;
 		}
@@ -533,7 +533,7 @@ namespace Neodynamic.WebControls.ImageDraw
 						return null;
 					}
 
-					ImageFormat imageFormat = DpiScaler.ToImageFormat(format);
+					ImageFormat imageFormat = ImageLoader.ToImageFormat(format);
 
 					using (MemoryStream ms = new MemoryStream())
 					{
@@ -547,7 +547,7 @@ namespace Neodynamic.WebControls.ImageDraw
 								// GIF output is reduced to 8-bit colour, and the transparent
 								// colour is then marked so that it stays transparent in the
 								// indexed image.
-								using (Bitmap bmp = DpiScaler.MakeTransparentIndexed(DpiScaler.Quantize8Bit(actions), Color.Transparent))
+								using (Bitmap bmp = ImageLoader.MakeTransparentIndexed(ImageLoader.Quantize8Bit(actions), Color.Transparent))
 								{
 									bmp.Save(ms, imageFormat);
 								}
@@ -556,7 +556,7 @@ namespace Neodynamic.WebControls.ImageDraw
 							case ImageDrawFormat.Jpeg:
 								// JPEG is saved with quality 90 through an explicit encoder, not
 								// with the default settings.
-								actions.Save(ms, DpiScaler.FindEncoderByMime("image/jpeg"), DpiScaler.CreateQualityParams(90));
+								actions.Save(ms, ImageLoader.FindEncoderByMime("image/jpeg"), ImageLoader.CreateQualityParams(90));
 								break;
 
 							case ImageDrawFormat.Png:

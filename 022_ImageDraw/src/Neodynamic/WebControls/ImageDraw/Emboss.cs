@@ -169,7 +169,7 @@ namespace Neodynamic.WebControls.ImageDraw {
         /// All four settings are always written, whatever their values. LoadFromXml therefore
         /// expects every attribute to be present.
         /// </summary>
-        internal override XmlElement SaveToXml () {
+        internal override XmlElement ToXml () {
 			XmlDocument xmlDoc = new XmlDocument();
 			System.Xml.XmlElement xmlEmboss = xmlDoc.CreateElement(ET_EMBOSS);
 			xmlEmboss.SetAttribute(AP_LIGHTANGLE,LightAngle.ToString());
@@ -184,7 +184,7 @@ namespace Neodynamic.WebControls.ImageDraw {
         #endregion
 
         #region LoadFromXml
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
 				if (node.Name == ET_EMBOSS) {
 					// A missing attribute fails with NullReferenceException on Value. Text that is

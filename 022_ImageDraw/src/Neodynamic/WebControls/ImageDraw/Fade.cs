@@ -95,7 +95,7 @@ namespace Neodynamic.WebControls.ImageDraw {
 				// The fill is created on first read. So reading ShapeFill, which SaveViewState
 				// always does, is enough to give the action a fill.
 				if ( _shapeFill == null )
-					_shapeFill = new Fill(Color.Transparent,Color.Black,FillType.Solid);
+					_shapeFill = new Fill(Color.Transparent, Color.Black, 0);
 				
 				return _shapeFill;
 			}
@@ -366,7 +366,7 @@ namespace Neodynamic.WebControls.ImageDraw {
 		/// Every setting is written, including an empty PathPoints. LoadFromXml reads every
 		/// attribute, and one that is missing fails with NullReferenceException.
 		/// </summary>
-		internal override XmlElement SaveToXml () {
+		internal override XmlElement ToXml () {
 			XmlDocument xmlDoc = new XmlDocument();
 			System.Xml.XmlElement xmlFade = xmlDoc.CreateElement(ET_FADE);
 			xmlFade.SetAttribute(AP_SHAPE, _shape.ToString());
@@ -388,7 +388,7 @@ namespace Neodynamic.WebControls.ImageDraw {
 		#endregion
 
         #region LoadFromXml
-        internal override void LoadFromXml (XmlNode node) {
+        internal override void FromXml (XmlNode node) {
             try {
 				if (node.Name == ET_FADE) {
 					// Enum.Parse is case-sensitive here and throws on unknown names. Height is

@@ -367,16 +367,16 @@ namespace Neodynamic.WebControls.ImageDraw
 
         /// <summary>
         /// The bitmap is changed in place and the same instance is returned. Lengths are converted
-        /// through Hdpi before the call: position, size, roundness and each number in the
+        /// through Dpi before the call: position, size, roundness and each number in the
         /// path-point list. Star points, polygon sides and the inner-radius percentage are counts
         /// or ratios, so they are passed unscaled.
         /// </summary>
         override internal Bitmap ApplyEffect(Bitmap bmp)
         {
-            MathUtil.ApplyFocalFade(bmp, Shape, Sizing, Location, DpiScaler.DpiToPixels(X, Hdpi),
-                    DpiScaler.DpiToPixels(Y, Hdpi), ShapeFill, DpiScaler.DpiToPixels(Width, Hdpi),
-                    DpiScaler.DpiToPixels(Height, Hdpi), DpiScaler.MultiplyCsvInts(PathPoints, Hdpi), StarPoints, PolygonSides,
-                    DpiScaler.DpiToPixels(Roundness, Hdpi), StarInnerRadiusPercentage, ReverseEffect);
+            ImageEffects.ApplyFocalFade(bmp, Shape, Sizing, Location, ImageLoader.DpiToPixels(X, Dpi),
+                    ImageLoader.DpiToPixels(Y, Dpi), ShapeFill, ImageLoader.DpiToPixels(Width, Dpi),
+                    ImageLoader.DpiToPixels(Height, Dpi), ImageLoader.MultiplyCsvInts(PathPoints, Dpi), StarPoints, PolygonSides,
+                    ImageLoader.DpiToPixels(Roundness, Dpi), StarInnerRadiusPercentage, ReverseEffect);
 
             return bmp;
         }
@@ -572,7 +572,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
         #region Xml Serialization
 
-        internal override XmlElement SaveToXml()
+        internal override XmlElement ToXml()
         {
             // The element belongs to a separate XmlDocument created here. A caller must import it
             // before adding it to another document.
@@ -608,7 +608,7 @@ namespace Neodynamic.WebControls.ImageDraw
             return actionElement;
         }		
 
-        internal override void LoadFromXml(XmlNode actionNode)
+        internal override void FromXml(XmlNode actionNode)
         {
             try
             {

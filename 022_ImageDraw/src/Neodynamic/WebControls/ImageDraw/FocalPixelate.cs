@@ -395,15 +395,15 @@ namespace Neodynamic.WebControls.ImageDraw
 
         /// <summary>
         /// The bitmap is changed in place and the same instance is returned. Pixel size, position,
-        /// size, roundness and the path-point numbers are converted through Hdpi. Counts and the
+        /// size, roundness and the path-point numbers are converted through Dpi. Counts and the
         /// percentage are passed unscaled.
         /// </summary>
         override internal Bitmap ApplyEffect(Bitmap bmp)
         {
-            MathUtil.ApplyFocalFadeWithWave(bmp, DpiScaler.DpiToPixels(PixelSize, Hdpi), Shape, Sizing, Location, DpiScaler.DpiToPixels(X, Hdpi),
-                                DpiScaler.DpiToPixels(Y, Hdpi), ShapeFill, DpiScaler.DpiToPixels(Width, Hdpi),
-                                DpiScaler.DpiToPixels(Height, Hdpi), DpiScaler.MultiplyCsvInts(PathPoints, Hdpi), 
-                                StarPoints, PolygonSides, DpiScaler.DpiToPixels(Roundness, Hdpi), StarInnerRadiusPercentage, ReverseEffect);
+            ImageEffects.ApplyFocalFadeWithWave(bmp, ImageLoader.DpiToPixels(PixelSize, Dpi), Shape, Sizing, Location, ImageLoader.DpiToPixels(X, Dpi),
+                                ImageLoader.DpiToPixels(Y, Dpi), ShapeFill, ImageLoader.DpiToPixels(Width, Dpi),
+                                ImageLoader.DpiToPixels(Height, Dpi), ImageLoader.MultiplyCsvInts(PathPoints, Dpi), 
+                                StarPoints, PolygonSides, ImageLoader.DpiToPixels(Roundness, Dpi), StarInnerRadiusPercentage, ReverseEffect);
 
             return bmp;
         }
@@ -610,7 +610,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
         #region Xml Serialization
 
-        internal override XmlElement SaveToXml()
+        internal override XmlElement ToXml()
         {
             // The element belongs to a separate XmlDocument created here. A caller must import it
             // before adding it to another document.
@@ -647,7 +647,7 @@ namespace Neodynamic.WebControls.ImageDraw
             return actionElement;
         }		
 
-        internal override void LoadFromXml(XmlNode actionNode)
+        internal override void FromXml(XmlNode actionNode)
         {
             try
             {

@@ -331,11 +331,11 @@ namespace Neodynamic.WebControls.ImageDraw
 				{
 					string customFontFilename = string.Empty;
 
-					customFontFilename = FontFileLoader.GetConfigValue(this.CustomFontFile);
+					customFontFilename = FontFileLoader.ResolveFilePath(this.CustomFontFile);
 
 					if(customFontFilename != string.Empty )
 					{
-						System.Drawing.Font gdiFont= FontFileLoader.LoadCustomFont(pfc, this.CustomFontFileFamilyIndex, customFontFilename, this.Size, this.GetGdiFontStyle(), this.GDIUnit);
+						System.Drawing.Font gdiFont= FontFileLoader.CreateCustomFont(pfc, this.CustomFontFileFamilyIndex, customFontFilename, this.Size, this.GetGdiFontStyle(), this.GDIUnit);
 						return gdiFont;
 					}
 

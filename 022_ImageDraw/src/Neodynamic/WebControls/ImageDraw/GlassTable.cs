@@ -108,11 +108,11 @@ namespace Neodynamic.WebControls.ImageDraw {
             // In Auto mode the X and Y values are kept but ignored; the reflection is placed from
             // the image's own size.
             if (ReflectionLocation == ReflectionLocation.Auto) {
-                return MathUtil.ApplyReflectionAtBottom(original, ReflectionOpacity, ReflectionPercentage, Color.Transparent);
+                return ImageEffects.ApplyReflectionAtBottom(original, ReflectionOpacity, ReflectionPercentage, Color.Transparent);
             } else {
                 // X and Y are scaled through DpiScaler with MAX_LOCATION before use, so they are
                 // not taken as raw pixels.
-                return MathUtil.ApplyReflection(original, new Point(DpiScaler.DpiToPixels(ReflectionLocationX, MAX_LOCATION), DpiScaler.DpiToPixels(ReflectionLocationY, MAX_LOCATION)), ReflectionOpacity, ReflectionPercentage, Color.Transparent);
+                return ImageEffects.ApplyReflection(original, new Point(ImageLoader.DpiToPixels(ReflectionLocationX, Dpi), ImageLoader.DpiToPixels(ReflectionLocationY, Dpi)), ReflectionOpacity, ReflectionPercentage, Color.Transparent);
 
             }
 
@@ -188,7 +188,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
             XmlElement glassTableElement = doc.CreateElement("GlassTable");
             // All five attributes are always written, defaults included, because FromXmlNode reads
@@ -201,7 +201,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return glassTableElement;
         }
 
-        internal override void FromXmlNode(XmlNode glassTableElement) {
+        internal override void FromXml(XmlNode glassTableElement) {
             try {
                 if (glassTableElement.Name == "GlassTable") {
                     // A missing attribute gives a null reference and a bad number or enum name

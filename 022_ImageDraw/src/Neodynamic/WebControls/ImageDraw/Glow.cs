@@ -72,7 +72,7 @@ namespace Neodynamic.WebControls.ImageDraw {
         internal override Bitmap ApplyEffect(Bitmap original) {
             // Softness is scaled through DpiScaler with MAX_LOCATION before it is used as the
             // border width.
-            return MathUtil.AddBorderKeepingSize(original, DpiScaler.DpiToPixels(Softness, MAX_LOCATION), Color, Opacity);
+            return ImageEffects.AddBorderKeepingSize(original, ImageLoader.DpiToPixels(Softness, Dpi), Color, Opacity);
         }
 
         public override Action Clone() {
@@ -119,7 +119,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement ToXmlElement() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
             XmlElement element = doc.CreateElement("Glow");
             // The colour is written as its ARGB integer, so alpha is kept; for example opaque
@@ -131,7 +131,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return element;
         }
 
-        internal override void FromXmlNode(XmlNode element) {
+        internal override void FromXml(XmlNode element) {
             try {
                 if (element.Name == "Glow") {
                     // All three attributes are required; a missing one or a bad number throws, and

@@ -12,12 +12,12 @@ namespace Neodynamic.WebControls.ImageDraw
 {
 	/// <summary>
 	/// A web image control that also acts as an HTTP handler; settings are stored in ViewState and
-	/// forwarded to an ImageDrawEngine that builds the picture.
+	/// forwarded to an ImageDrawRenderer that builds the picture.
 	/// </summary>
 	[ToolboxData("<{0}:ImageDraw runat=server></{0}:ImageDraw>"),  DefaultProperty("Elements") ]
 	public class ImageDraw : System.Web.UI.WebControls.Image, IImageDrawHost, IHttpHandler
 	{
-		private ImageDrawEngine imageDrawCore;
+		private ImageDrawRenderer imageDrawCore;
 		static internal string LicenseOwnerValue = string.Empty;
 		static internal string LicenseKeyValue = string.Empty;
 		static internal string LicenseOwnerCopy = string.Empty;
@@ -29,7 +29,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// </summary>
 		public ImageDraw() : base() 
 		{
-			imageDrawCore = new ImageDrawEngine((WebControl) this);
+			imageDrawCore = new ImageDrawRenderer((WebControl) this);
 			imageDrawCore.AddHeightChanged(new EventHandler(imageDrawCore_HeightChanged));
 			imageDrawCore.AddWidthChanged(new EventHandler(imageDrawCore_WidthChanged));
 			imageDrawCore.AddTextChanged(new EventHandler(imageDrawCore_TextChanged));
@@ -653,7 +653,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			// The canvas and background strings are captured before base.TrackViewState so that
 			// these assignments are not recorded as changes; a later change is found by comparison
 			// in SaveViewState.
-			this.ViewState["CanvasState"] = this.Canvas.GetState();
+			this.ViewState["CanvasState"] = this.Canvas.ToInvariantString();
 			this.ViewState["BackgroundState"] = this.Background.ToInvariantString();
 			base.TrackViewState();
 			this.Elements.BeginTracking();
@@ -666,7 +666,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			string savedState=null;
 
 			//Canvas
-			currentState = this.Canvas.GetState();
+			currentState = this.Canvas.ToInvariantString();
 			savedState = (string) this.ViewState["CanvasState"];
 			// Canvas and background are kept in ViewState as strings, and the entry is rewritten
 			// only when the string differs from the one captured in TrackViewState, so an
@@ -687,7 +687,7 @@ namespace Neodynamic.WebControls.ImageDraw
 				elementsState = this.Elements.SaveTrackedState();
 			object actionsState =null;
 			if (this.Actions.Count > 0)
-				actionsState = this.Actions.CollectViewState();
+				actionsState = this.Actions.SaveViewState();
 
 			
 			// Returning null when the base, elements and actions all have nothing to save keeps
@@ -723,7 +723,7 @@ namespace Neodynamic.WebControls.ImageDraw
 				// A null entry means no canvas state was saved, and the canvas keeps its current
 				// state.
 				if (previousState !=null)
-					this.Canvas.SetState(previousState);
+					this.Canvas.AssignFromString(previousState);
 
 				//Background
 				previousState =(string) this.ViewState["BackgroundState"];
@@ -736,7 +736,7 @@ namespace Neodynamic.WebControls.ImageDraw
 					this.Elements.LoadTrackedState(s.Second);
                 
                 if (s.Third!=null)
-					this.Actions.RestoreViewState(s.Third);
+					this.Actions.LoadViewState(s.Third);
 
 			
 			}
@@ -959,7 +959,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			base.Render(writer);
 		}
 
-		ImageDrawEngine IImageDrawHost.GetOptions()
+		ImageDrawRenderer IImageDrawHost.GetOptions()
 		{
 			return this.imageDrawCore;
 		}
@@ -968,7 +968,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// Only colour depth, format and JPEG quality are copied back from an engine; they go
 		/// through the setters so ViewState and the current engine are updated together.
 		/// </summary>
-		void IImageDrawHost.SetOptions(ImageDrawEngine engine)
+		void IImageDrawHost.SetOptions(ImageDrawRenderer engine)
 		{
 			this.ColorDepth = engine.GetColorDepth();
 			this.ImageFormat = engine.GetFormat();

@@ -17,7 +17,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 	]
 	public class ImageDrawButton : ImageButton, IImageDrawHost, IHttpHandler
 	{
-		private ImageDrawEngine engine;
+		private ImageDrawRenderer engine;
 
 		/// <summary>
 		/// The engine is created first, because the handlers below attach to it and every property
@@ -25,7 +25,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 		/// </summary>
 		public ImageDrawButton(): base()
 		{
-			engine = new ImageDrawEngine(this);		
+			engine = new ImageDrawRenderer(this);		
 		
 			engine.AddHeightChanged(new EventHandler(OnImageWidthChanged));
 			engine.AddWidthChanged(new EventHandler(OnImageHeightChanged));
@@ -621,7 +621,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 		/// </summary>
 		protected override void TrackViewState()
 		{
-			this.ViewState["CanvasTrackingString"] = this.Canvas.GetTrackingString();
+			this.ViewState["CanvasTrackingString"] = this.Canvas.ToInvariantString();
 			this.ViewState["BackgroundTrackingString"] = this.Background.ToInvariantString();
 
 			base.TrackViewState ();
@@ -638,7 +638,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 		{
 			string t, ot;
 			
-			t = this.Canvas.GetTrackingString();
+			t = this.Canvas.ToInvariantString();
 			ot = (string) this.ViewState["CanvasTrackingString"];
 
 			// The key is rewritten only when the value differs, so an unchanged design adds
@@ -667,7 +667,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 			if (Elements.Count > 0)
 				eCollectionState = Elements.SaveTrackedState();
 			if (Actions.Count > 0)
-				aCollectionState = Actions.CollectViewState();
+				aCollectionState = Actions.SaveViewState();
 
 			if (b == null && eCollectionState == null && aCollectionState == null)
 				return null;
@@ -698,7 +698,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 				string s = null;
 				s = (string) this.ViewState["CanvasTrackingString"];
 				if (s != null)
-					this.Canvas.SetCanvasFromTrackingString(s);
+					this.Canvas.AssignFromString(s);
 
 				s = (string) this.ViewState["BackgroundTrackingString"];
 				if (s != null)
@@ -709,7 +709,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 				if (t.Second != null)
 					this.Elements.LoadTrackedState(t.Second);
 				if (t.Third != null)
-					this.Actions.RestoreViewState(t.Third);
+					this.Actions.LoadViewState(t.Third);
 			}
 		}
 
@@ -762,7 +762,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 
 		private static void ProcessImageContext(HttpContext ctxt)
 		{
-			ImageRequestProcessor.ProcessImageContext(ctxt);
+			ImageRequestProcessor.RenderImage(ctxt);
 		}
 
 		protected override void Render(HtmlTextWriter writer)
@@ -925,7 +925,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 			base.Render(writer);
 		}
 		
-		ImageDrawEngine IImageDrawHost.GetOptions()
+		ImageDrawRenderer IImageDrawHost.GetOptions()
 		{
 			return engine;
 		}
@@ -934,7 +934,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 		/// Format-related settings are copied through the public setters, so they are also written
 		/// to ViewState. The quality value must lie between 0 and 100, or the setter throws.
 		/// </summary>
-		void IImageDrawHost.SetOptions(ImageDrawEngine id)
+		void IImageDrawHost.SetOptions(ImageDrawRenderer id)
 		{
 			this.ColorDepth = id.GetColorDepth();
 			this.ImageFormat = id.GetFormat();

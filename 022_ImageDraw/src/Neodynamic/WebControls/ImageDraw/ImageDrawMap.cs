@@ -11,7 +11,7 @@ namespace Neodynamic.WebControls.ImageDraw
     using System.Drawing;
 
   /// <summary>
-  /// Composes the output image through an ImageDrawEngine and renders it as an ImageMap. It also
+  /// Composes the output image through an ImageDrawRenderer and renders it as an ImageMap. It also
   /// serves the image itself as an IHttpHandler. Hotspots are kept in MapHotSpots and copied into
   /// the base HotSpots only while rendering.
   /// </summary>
@@ -20,7 +20,7 @@ namespace Neodynamic.WebControls.ImageDraw
 	{      
 
     #region protected/private members
-    private ImageDrawEngine _ImageDrawControl;
+    private ImageDrawRenderer _ImageDrawControl;
     private HotSpotCollection _HotSpots = null;
     #endregion
 
@@ -29,7 +29,7 @@ namespace Neodynamic.WebControls.ImageDraw
     public ImageDrawMap()
       : base()
     {
-      _ImageDrawControl = new ImageDrawEngine(this);
+      _ImageDrawControl = new ImageDrawRenderer(this);
       _ImageDrawControl.AddHeightChanged(new EventHandler(OnWidthSet));
       _ImageDrawControl.AddWidthChanged(new EventHandler(OnHeightSet));
       _ImageDrawControl.AddTextChanged(new EventHandler(OnImageUrlSet));
@@ -114,7 +114,7 @@ namespace Neodynamic.WebControls.ImageDraw
     [Browsable(false)]
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [EditorBrowsable(EditorBrowsableState.Never)]
-    public new HotSpotCollection HotSpots
+    public new System.Web.UI.WebControls.HotSpotCollection HotSpots
     {
       get
       {
@@ -659,7 +659,7 @@ namespace Neodynamic.WebControls.ImageDraw
       object actionsState = null;
       if (Actions.Count > 0)
       {
-        actionsState = Actions.CollectViewState();
+        actionsState = Actions.SaveViewState();
       }
 
       // Returns null when nothing changed, so the control adds no view state at all to the page.
@@ -714,7 +714,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
         if (states[3] != null)
         {
-          Actions.RestoreViewState(states[3]);
+          Actions.LoadViewState(states[3]);
         }
       }
     }
@@ -768,7 +768,7 @@ namespace Neodynamic.WebControls.ImageDraw
     private static void ProcessImageRequest(HttpContext ctx)
     {
       //register image
-      ImageRequestProcessor.ProcessRequest(ctx);      
+      ImageRequestProcessor.RenderImage(ctx);      
     }
 
     #endregion
@@ -974,16 +974,16 @@ namespace Neodynamic.WebControls.ImageDraw
     {
       XmlDocument xmlDoc = _ImageDrawControl.ToXml();
       // The hotspot node is added only when at least one hotspot exists. Hotspots that do not
-      // implement IXmlPersistable are left out of the template.
+      // implement IXmlHolder are left out of the template.
       if (MapHotSpots.Count > 0)
       {
         XmlElement mhsNode = xmlDoc.CreateElement(StringTable.GetString(-684612473));
         xmlDoc.DocumentElement.AppendChild(mhsNode);
 
-        IXmlPersistable iTemplateSupport = null;
+        IXmlHolder iTemplateSupport = null;
         for (int i = 0; i < MapHotSpots.Count; i++)
         {
-          iTemplateSupport = MapHotSpots[i] as IXmlPersistable;
+          iTemplateSupport = MapHotSpots[i] as IXmlHolder;
           if (iTemplateSupport != null)
           {
             // ImportNode is required because each hotspot builds its XML in a different document,
@@ -1030,7 +1030,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                             // Child names the factory does not recognise yield null and are
                             // skipped.
-                            hs = HotSpotFactory.CreateHotSpotElementObject(node.ChildNodes[i].Name);
+                            hs = HotSpotXmlHelper.CreateHotSpot(node.ChildNodes[i].Name);
 
                             if (hs != null)
                             {
@@ -1039,7 +1039,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                 try
                                 {
 
-                                    ((IXmlPersistable)hs).SetXml(node.ChildNodes[i]);
+                                    ((IXmlHolder)hs).SetXml(node.ChildNodes[i]);
 
                                     // Adds to the existing collection without clearing it, so
                                     // loading a template twice duplicates its hotspots.
@@ -1088,7 +1088,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
 
 
-      ImageDrawEngine IImageDrawHost.GetOptions()
+      ImageDrawRenderer IImageDrawHost.GetOptions()
       {
           return this._ImageDrawControl;
       }
@@ -1097,7 +1097,7 @@ namespace Neodynamic.WebControls.ImageDraw
       /// Goes through the public setters, so the values are written to ViewState as well as the
       /// engine and persist across postbacks. JPEG quality outside 0 to 100 throws here.
       /// </summary>
-      void IImageDrawHost.SetOptions(Neodynamic.WebControls.ImageDraw.ImageDrawEngine idControl)
+      void IImageDrawHost.SetOptions(ImageDrawRenderer idControl)
       {
           this.ColorDepth = idControl.GetColorDepth();
           this.ImageFormat = idControl.GetFormat();

@@ -19,7 +19,7 @@ namespace Neodynamic.WebControls.ImageDraw
     /// <summary>
     /// ImageDraw Element which can be added to ImageElements collection in the ImageDraw control
     /// </summary>
-    public class ImageElement : Element, IBitmapProvider
+    public class ImageElement : Element, IBitmapRenderer
 	{
         private ImageSource imgSource;
         private string imgStrSourceFile;
@@ -72,8 +72,8 @@ namespace Neodynamic.WebControls.ImageDraw
             preserveMetaData = true;
 
             //GraphicsElement parameters    
-			imgX = x;
-			imgY = y;
+			X = x;
+			Y = y;
             imgSource = src;
 			imgStrSourceFile = strSourceFile;
 			imgStrSourceBase64 = strSourceBase64;
@@ -356,7 +356,7 @@ namespace Neodynamic.WebControls.ImageDraw
             set { preserveMetaData = value;}
         }
 
-        Bitmap IBitmapProvider.GetBitmap()
+        Bitmap IBitmapRenderer.GetBitmap()
         {
             Bitmap b = null;
 
@@ -1063,7 +1063,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// written, because the loader reads several of them without a null check. The remaining
         /// attributes are written only when they differ from their defaults.
         /// </summary>
-        internal override XmlElement CreatePropertiesXml()
+        internal override XmlElement ToXml()
         {
             XmlElement imgElem;
             int i;
@@ -1124,7 +1124,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Attributes read without a null check must be present, or this throws. Any failure,
         /// including a root element with the wrong name, is rethrown to the caller.
         /// </summary>
-        internal override void LoadFromPropertiesXml(XmlNode imgElem)
+        internal override void LoadXml(XmlNode imgElem)
         {
             try
             {

@@ -23,7 +23,7 @@ namespace Neodynamic.WebControls.ImageDraw
       using (FileStream fs = new FileStream(imageFileName, FileMode.Open, FileAccess.Read))
       using (ExifReader exif = new ExifReader(fs))
       {
-        return exif.ReadIFD();
+        return exif.ReadExifTags();
       }
     }
 
@@ -50,7 +50,7 @@ namespace Neodynamic.WebControls.ImageDraw
     {
       using (ExifReader exif = new ExifReader(stream))
       {
-        return exif.ReadIFD();
+        return exif.ReadExifTags();
       }
     }
 

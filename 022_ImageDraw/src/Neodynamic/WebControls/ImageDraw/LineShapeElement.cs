@@ -160,20 +160,20 @@ namespace Neodynamic.WebControls.ImageDraw
                     {
                         clonedShape = this.Clone() as LineShapeElement;
 
-                        this.EndLineCapWidth = DpiScaler.DpiToPixels(this.EndLineCapWidth, this.Dpi);
-                        this.StartLineCapWidth = DpiScaler.DpiToPixels(this.StartLineCapWidth, this.Dpi);
-                        this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
-                        this.TextPadding.Bottom = DpiScaler.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
-                        this.TextPadding.Left = DpiScaler.DpiToPixels(this.TextPadding.Left, this.Dpi);
-                        this.TextPadding.Right = DpiScaler.DpiToPixels(this.TextPadding.Right, this.Dpi);
-                        this.TextPadding.Top = DpiScaler.DpiToPixels(this.TextPadding.Top, this.Dpi);
-                        this.TextStrokeWidth = DpiScaler.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+                        this.EndLineCapWidth = ImageLoader.DpiToPixels(this.EndLineCapWidth, this.Dpi);
+                        this.StartLineCapWidth = ImageLoader.DpiToPixels(this.StartLineCapWidth, this.Dpi);
+                        this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
+                        this.TextPadding.Bottom = ImageLoader.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
+                        this.TextPadding.Left = ImageLoader.DpiToPixels(this.TextPadding.Left, this.Dpi);
+                        this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
+                        this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
+                        this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
 
-                        this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
-                        this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
+                        this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
+                        this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
 
-                        this.Roundness = DpiScaler.DpiToPixels(this.Roundness, this.Dpi);
-                        this.TextMultiStrokeWidths = DpiScaler.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
+                        this.Roundness = ImageLoader.DpiToPixels(this.Roundness, this.Dpi);
+                        this.TextMultiStrokeWidths = ImageLoader.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
                     }
 
                     Bitmap tmpBitmap = null;
@@ -293,7 +293,7 @@ namespace Neodynamic.WebControls.ImageDraw
                             // settings. The Font is copied through its view state string rather
                             // than shared.
                             TextElement tElement = new TextElement();
-                            tElement.Font.BuildFontWithStyle(this.Font.SaveViewState());
+                            tElement.Font.LoadFromString(this.Font.ToInvariantString());
                             tElement.AutoSize = false;
                             tElement.Multiline = true;
                             tElement.ForeColor = this.TextForeColor;
@@ -425,9 +425,9 @@ namespace Neodynamic.WebControls.ImageDraw
 
             // Padding, stroke fill, font and actions are always written, because they are
             // composite objects with no single default to compare against.
-            viewStateArray.Add(new Pair((int)LineShapeElementPropertyKeys.TextPadding, this.TextPadding.SaveViewState()));
-            viewStateArray.Add(new Pair((int)LineShapeElementPropertyKeys.StrokeFill, this.StrokeFill.SaveViewState()));
-            viewStateArray.Add(new Pair((int)LineShapeElementPropertyKeys.Font, this.Font.SaveViewState()));
+            viewStateArray.Add(new Pair((int)LineShapeElementPropertyKeys.TextPadding, this.TextPadding.ToInvariantString()));
+            viewStateArray.Add(new Pair((int)LineShapeElementPropertyKeys.StrokeFill, this.StrokeFill.ToInvariantString()));
+            viewStateArray.Add(new Pair((int)LineShapeElementPropertyKeys.Font, this.Font.ToInvariantString()));
             // The int key values are what get persisted, so existing LineShapeElementPropertyKeys
             // members must keep their numbers for earlier saved state to load correctly.
             viewStateArray.Add(new Pair((int)LineShapeElementPropertyKeys.Actions, this.Actions.SaveViewState()));
@@ -550,11 +550,11 @@ namespace Neodynamic.WebControls.ImageDraw
                                     break;
 
                                 case LineShapeElementPropertyKeys.TextPadding:
-                                    this.TextPadding.LoadViewState((string)p.Second);
+                                    this.TextPadding.ParseFromString((string)p.Second);
                                     break;
 
                                 case LineShapeElementPropertyKeys.Font:
-                                    this.Font.BuildFontWithStyle((string)p.Second);
+                                    this.Font.LoadFromString((string)p.Second);
                                     break;
 
                                 case LineShapeElementPropertyKeys.Actions:
@@ -581,7 +581,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                     break;
 
                                 case LineShapeElementPropertyKeys.StrokeFill:
-                                    this.StrokeFill.BuildPaintWithStyle((string)p.Second);
+                                    this.StrokeFill.AssignFromString((string)p.Second);
                                     break;
 
 
@@ -720,7 +720,7 @@ namespace Neodynamic.WebControls.ImageDraw
             elementNode.SetAttribute(StringTable.GetString(-684620431), this.TextForeColor.ToArgb().ToString());
             // Padding is stored as its view state string, which LoadXml hands back to
             // TextPadding.LoadViewState.
-            elementNode.SetAttribute(StringTable.GetString(-684620539), this.TextPadding.SaveViewState());
+            elementNode.SetAttribute(StringTable.GetString(-684620539), this.TextPadding.ToInvariantString());
             elementNode.SetAttribute(StringTable.GetString(-684620521), this.TextQuality.ToString());
             elementNode.SetAttribute(StringTable.GetString(-684620487), this.TextStrokeColor.ToArgb().ToString());
             elementNode.SetAttribute(StringTable.GetString(-684620337), this.TextStrokeWidth.ToString());
@@ -753,10 +753,10 @@ namespace Neodynamic.WebControls.ImageDraw
             if (this.Actions.Count > 0)
             {
                 XmlElement actionsNode = doc.CreateElement(StringTable.GetString(-684620718));
-                IXmlPersistable tmpAction = null;
+                IXmlHolder tmpAction = null;
                 for (int i = 0; i < this.Actions.Count; i++)
                 {
-                    tmpAction = (IXmlPersistable)this.Actions[i];
+                    tmpAction = (IXmlHolder)this.Actions[i];
                     // Each action's XML is built in its own document, so it has to be imported
                     // before it can be appended here.
                     actionsNode.AppendChild(doc.ImportNode(tmpAction.GetXml(), true));
@@ -785,7 +785,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.Height = Int32.Parse(element.Attributes[StringTable.GetString(-684621289)].Value);
                     this.Width = Int32.Parse(element.Attributes[StringTable.GetString(-684621285)].Value);
 
-                    this.Font.BuildFontWithStyle(element.Attributes[StringTable.GetString(-684621074)].Value);
+                    this.Font.LoadFromString(element.Attributes[StringTable.GetString(-684621074)].Value);
 
                     TypeConverter tc = TypeDescriptor.GetConverter(typeof(bool));
 
@@ -795,13 +795,13 @@ namespace Neodynamic.WebControls.ImageDraw
                         this.StrokeAntialias = (bool)tc.ConvertFromString(element.Attributes[StringTable.GetString(-684621063)].Value);
 
                     this.StrokeDashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), element.Attributes[StringTable.GetString(-684621169)].Value);
-                    this.StrokeFill.BuildPaintWithStyle(element.Attributes[StringTable.GetString(-684621163)].Value);
+                    this.StrokeFill.AssignFromString(element.Attributes[StringTable.GetString(-684621163)].Value);
                     this.StrokeLineJoinStyle = (LineJoin)Enum.Parse(typeof(LineJoin), element.Attributes[StringTable.GetString(-684621146)].Value);
                     this.StrokeWidth = Int32.Parse(element.Attributes[StringTable.GetString(-684620480)].Value);
                     this.Text = element.Attributes[StringTable.GetString(-684620462)].Value;
                     this.TextAlignment = (ContentAlignment)Enum.Parse(typeof(ContentAlignment), element.Attributes[StringTable.GetString(-684620435)].Value);
                     this.TextForeColor = Color.FromArgb(Int32.Parse(element.Attributes[StringTable.GetString(-684620431)].Value));
-                    this.TextPadding.LoadViewState(element.Attributes[StringTable.GetString(-684620539)].Value);
+                    this.TextPadding.ParseFromString(element.Attributes[StringTable.GetString(-684620539)].Value);
                     this.TextQuality = (System.Drawing.Text.TextRenderingHint)Enum.Parse(typeof(System.Drawing.Text.TextRenderingHint), element.Attributes[StringTable.GetString(-684620521)].Value);
                     this.TextStrokeColor = Color.FromArgb(Int32.Parse(element.Attributes[StringTable.GetString(-684620487)].Value));
                     this.TextStrokeWidth = Int32.Parse(element.Attributes[StringTable.GetString(-684620337)].Value);
@@ -847,7 +847,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                 actionInstance = Action.CreateByName(actionNode.Name);
                                 if (actionInstance != null)
                                 {
-                                    ((IXmlPersistable)actionInstance).SetXml(actionNode);
+                                    ((IXmlHolder)actionInstance).SetXml(actionNode);
                                     // Loaded actions are appended to the existing list, which is
                                     // not cleared beforehand.
                                     this.Actions.Add(actionInstance);

@@ -286,7 +286,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// Every size and padding value is scaled by m_sizeRatio before drawing, so the stamp keeps
 		/// its proportions when the output is resized.
 		/// </summary>
-		internal override Bitmap Render(Bitmap img)
+		internal override Bitmap ApplyEffect(Bitmap img)
 		{
 			GraphicsUnit gu = GraphicsUnit.Pixel;
 			// The background brush is built over the source image's bounds, not the stamp size, so
@@ -294,10 +294,10 @@ namespace Neodynamic.WebControls.ImageDraw
 			Rectangle rect = Rectangle.Round(img.GetBounds(ref gu));
 
 			return ImageEffects.ApplyBrushFill(img,
-                ImageLoader.DpiToPixels(this.Width, this.m_sizeRatio), ImageLoader.DpiToPixels(this.Height, this.m_sizeRatio),
-                ImageLoader.DpiToPixels(this.PerforationWidth, this.m_sizeRatio), ImageLoader.DpiToPixels(this.PerforationHeight, this.m_sizeRatio),
-                new Padding(ImageLoader.DpiToPixels(this.ImagePadding.Left, this.m_sizeRatio), ImageLoader.DpiToPixels(this.ImagePadding.Top, this.m_sizeRatio), 
-                ImageLoader.DpiToPixels(this.ImagePadding.Right, this.m_sizeRatio), ImageLoader.DpiToPixels(this.ImagePadding.Bottom, this.m_sizeRatio)),
+                ImageLoader.DpiToPixels(this.Width, this.Dpi), ImageLoader.DpiToPixels(this.Height, this.Dpi),
+                ImageLoader.DpiToPixels(this.PerforationWidth, this.Dpi), ImageLoader.DpiToPixels(this.PerforationHeight, this.Dpi),
+                new Padding(ImageLoader.DpiToPixels(this.ImagePadding.Left, this.Dpi), ImageLoader.DpiToPixels(this.ImagePadding.Top, this.Dpi), 
+                ImageLoader.DpiToPixels(this.ImagePadding.Right, this.Dpi), ImageLoader.DpiToPixels(this.ImagePadding.Bottom, this.Dpi)),
                 this.ImageBorderColor, this.Background.CreateBrush(rect), this.PerforationBorderColor);
 		}
 
@@ -423,7 +423,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			}
 		}
 
-		internal override XmlElement ToXmlElement()
+		internal override XmlElement ToXml()
 		{
 			XmlDocument xmlDoc = new XmlDocument();
 			XmlElement xmlElem = xmlDoc.CreateElement(ResourceStrings.GetString(-684619610));			
@@ -442,7 +442,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			return xmlElem;
 		}
 
-		internal override void FromXmlNode(XmlNode xmlNode)
+		internal override void FromXml(XmlNode xmlNode)
 		{
 			try
 			{

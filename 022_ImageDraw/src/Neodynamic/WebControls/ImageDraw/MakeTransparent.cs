@@ -190,7 +190,7 @@ namespace Neodynamic.WebControls.ImageDraw
             }
         }
 
-		internal override Bitmap Render(Bitmap img)
+		internal override Bitmap ApplyEffect(Bitmap img)
 		{
 			// Only the R, G and B channels of Color are used to match pixels. Its alpha is
 			// ignored, and the alpha given to matched pixels comes from Alpha.
@@ -294,7 +294,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			}
 		}
 
-		internal override XmlElement ToXmlElement()
+		internal override XmlElement ToXml()
 		{
 			XmlDocument xmlDoc = new XmlDocument();
 			XmlElement xmlElem = xmlDoc.CreateElement(ResourceStrings.GetString(-684619594));			
@@ -311,7 +311,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			return xmlElem;
 		}
 
-		internal override void FromXmlNode(XmlNode xmlNode)
+		internal override void FromXml(XmlNode xmlNode)
 		{
 			try
 			{

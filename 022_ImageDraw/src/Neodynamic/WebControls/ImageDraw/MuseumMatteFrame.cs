@@ -213,12 +213,12 @@ namespace Neodynamic.WebControls.ImageDraw
 			}
 		}
         
-		internal override Bitmap Render(Bitmap img)
+		internal override Bitmap ApplyEffect(Bitmap img)
 		{
 			// Both border widths are scaled by m_sizeRatio. The shadow colors are passed
 			// unchanged.
-			return ImageEffects.AddTexturedFrame(img, this.OuterBorderFill, ImageLoader.DpiToPixels(this.OuterBorderWidth, this.m_sizeRatio),
-                this.OuterBorderShadowColor, this.InnerBorderFill, ImageLoader.DpiToPixels(this.InnerBorderWidth, this.m_sizeRatio), this.InnerBorderShadowColor);
+			return ImageEffects.AddTexturedFrame(img, this.OuterBorderFill, ImageLoader.DpiToPixels(this.OuterBorderWidth, this.Dpi),
+                this.OuterBorderShadowColor, this.InnerBorderFill, ImageLoader.DpiToPixels(this.InnerBorderWidth, this.Dpi), this.InnerBorderShadowColor);
 		}
 
 		/// <summary>
@@ -312,7 +312,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			}
 		}
 
-		internal override XmlElement ToXmlElement()
+		internal override XmlElement ToXml()
 		{
 			XmlDocument xmlDoc = new XmlDocument();
 			XmlElement xmlElem = xmlDoc.CreateElement(ResourceStrings.GetString(-684619232));			
@@ -327,7 +327,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			return xmlElem;
 		}
 
-		internal override void FromXmlNode(XmlNode xmlNode)
+		internal override void FromXml(XmlNode xmlNode)
 		{
 			try
 			{

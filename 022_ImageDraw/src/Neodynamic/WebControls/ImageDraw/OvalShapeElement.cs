@@ -28,7 +28,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// </summary>
 		internal override RectangleShapeElement.ShapeKind GetShapeKind()
 		{
-			return RectangleShapeElement.ShapeKind.Oval;
+			return RectangleShapeElement.ShapeKind.EllipseShape;
 		}
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace Neodynamic.WebControls.ImageDraw
     {
         private string mPathPoints;
         private bool mClosedPath;
-        private RectangleF mPathF;
+        internal RectangleF mPathF;
 
         /// <summary>
         /// PathShapeElement constructor.  
@@ -107,16 +107,16 @@ namespace Neodynamic.WebControls.ImageDraw
                     // holds the values as they were before scaling.
                     cp = this.Clone() as PathShapeElement;
 
-                    this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
-                    this.TextPadding.Bottom = DpiScaler.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
-                    this.TextPadding.Left = DpiScaler.DpiToPixels(this.TextPadding.Left, this.Dpi);
-                    this.TextPadding.Right = DpiScaler.DpiToPixels(this.TextPadding.Right, this.Dpi);
-                    this.TextPadding.Top = DpiScaler.DpiToPixels(this.TextPadding.Top, this.Dpi);
-                    this.TextStrokeWidth = DpiScaler.DpiToPixels(this.TextStrokeWidth, this.Dpi);
-                    this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
-                    this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
-                    this.Roundness = DpiScaler.DpiToPixels(this.Roundness, this.Dpi);
-                    this.TextMultiStrokeWidths = DpiScaler.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
+                    this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
+                    this.TextPadding.Bottom = ImageLoader.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
+                    this.TextPadding.Left = ImageLoader.DpiToPixels(this.TextPadding.Left, this.Dpi);
+                    this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
+                    this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
+                    this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+                    this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
+                    this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
+                    this.Roundness = ImageLoader.DpiToPixels(this.Roundness, this.Dpi);
+                    this.TextMultiStrokeWidths = ImageLoader.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
                 }
 
                 // Roundness is treated as a percentage and becomes the curve tension. For example,
@@ -175,7 +175,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     {
                         // If the stroke fill yields no brush, a solid pen in the fill's
                         // BackgroundColor is used instead.
-                        pf = this.StrokeFill.ToBrush(d);
+                        pf = this.StrokeFill.CreateBrush(d);
                         if (pf != null) 
                             p = new Pen(pf, (float)this.StrokeWidth);
                         else
@@ -206,7 +206,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     {
                         // The fill brush is built from the path's own points and tension, so
                         // gradients and shapes can follow the curve.
-                        bs = this.Fill.ToBrush(d, gp.PathPoints, roundness, false);
+                        bs = this.Fill.CreateBrush(d, gp.PathPoints, roundness, false);
                     }
 
                     Rectangle tr;
@@ -264,7 +264,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                             // The font is copied through its string descriptor, so the TextElement
                             // does not share the same font object.
-                            te.Font.FromStringDescriptor(this.Font.ToStringDescriptor());
+                            te.Font.LoadFromString(this.Font.ToInvariantString());
                         
                             te.AutoSize = false;
                             te.Multiline = true;
@@ -405,11 +405,11 @@ namespace Neodynamic.WebControls.ImageDraw
             if (this.StrokeWidth != 1) vState.Add(new Pair(eIndex.IndexStrokeWidth, this.StrokeWidth));
 
             // Composite settings are always saved as string descriptors, whatever their values.
-            vState.Add(new Pair(eIndex.IndexTextPadding, this.TextPadding.ToStringDescriptor()));
-            vState.Add(new Pair(eIndex.IndexStrokeFill, this.StrokeFill.ToStringDescriptor()));
-            vState.Add(new Pair(eIndex.IndexFont, this.Font.ToStringDescriptor()));
-            vState.Add(new Pair(eIndex.IndexActions, this.Actions.ToStringDescriptor()));
-            vState.Add(new Pair(eIndex.IndexFill, this.Fill.ToStringDescriptor()));
+            vState.Add(new Pair(eIndex.IndexTextPadding, this.TextPadding.ToInvariantString()));
+            vState.Add(new Pair(eIndex.IndexStrokeFill, this.StrokeFill.ToInvariantString()));
+            vState.Add(new Pair(eIndex.IndexFont, this.Font.ToInvariantString()));
+            vState.Add(new Pair(eIndex.IndexActions, this.Actions.SaveViewState()));
+            vState.Add(new Pair(eIndex.IndexFill, this.Fill.ToInvariantString()));
             if (this.PathPoints != string.Empty) vState.Add(new Pair(eIndex.IndexPathPoints, this.PathPoints));
             if (this.ClosedPath) vState.Add(new Pair(eIndex.IndexClosedPath, this.ClosedPath));
 
@@ -484,15 +484,15 @@ namespace Neodynamic.WebControls.ImageDraw
                                     this.TextQuality = (System.Drawing.Text.TextRenderingHint)vPair.Second;
                                     continue;
                                 case eIndex.IndexTextPadding:
-                                    this.TextPadding.FromStringDescriptor((string)vPair.Second);
+                                    this.TextPadding.ParseFromString((string)vPair.Second);
                                     continue;
                                 case eIndex.IndexFont:
-                                    this.Font.FromStringDescriptor((string)vPair.Second);
+                                    this.Font.LoadFromString((string)vPair.Second);
                                     continue;
                                 case eIndex.IndexActions:
                                     // Unlike the other descriptors, the raw value is passed
                                     // through without a string cast.
-                                    Actions.FromStringDescriptor(vPair.Second);
+                                    Actions.LoadViewState(vPair.Second);
                                     continue;
                                 case eIndex.IndexRoundness:
                                     this.Roundness = (int)vPair.Second;
@@ -507,10 +507,10 @@ namespace Neodynamic.WebControls.ImageDraw
                                     this.StrokeWidth = (int)vPair.Second;
                                     continue;
                                 case eIndex.IndexStrokeFill:
-                                    this.StrokeFill.FromStringDescriptor((string)vPair.Second);
+                                    this.StrokeFill.AssignFromString((string)vPair.Second);
                                     continue;
                                 case eIndex.IndexFill:
-                                    this.Fill.FromStringDescriptor((string)vPair.Second);
+                                    this.Fill.AssignFromString((string)vPair.Second);
                                     continue;
                                 case eIndex.IndexPathPoints:
                                     this.PathPoints = (string)vPair.Second;
@@ -576,7 +576,7 @@ namespace Neodynamic.WebControls.ImageDraw
             c.PathPoints = this.PathPoints;
             c.ClosedPath = this.ClosedPath;
             
-            base.Clone(c);
+            this.CopyTo(c);
 
             Action a;
             for (int i = 0; i < this.Actions.Count; i++)
@@ -591,7 +591,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// <summary>
         /// Method that creates the xml tag representing a PathShapeElement object.
         /// </summary>
-        internal override System.Xml.XmlElement ToXmlElement()
+        internal override System.Xml.XmlElement ToXml()
         {
             // The element is created in a new XmlDocument. Callers that append it to another
             // document have to import it, as is done for the actions below.
@@ -636,7 +636,7 @@ namespace Neodynamic.WebControls.ImageDraw
             xmlE.SetAttribute(StringTable.GetString(-684620431),
                 this.TextForeColor.ToArgb().ToString());
             xmlE.SetAttribute(StringTable.GetString(-684620539),
-                this.TextPadding.ToStringDescriptor());
+                this.TextPadding.ToInvariantString());
             xmlE.SetAttribute(StringTable.GetString(-684620521),
                 this.TextQuality.ToString());
             xmlE.SetAttribute(StringTable.GetString(-684620487),
@@ -689,7 +689,7 @@ namespace Neodynamic.WebControls.ImageDraw
                 for (int i = 0; i < this.Actions.Count; i++)
                 {
                     v = this.Actions[i];
-                    xmlEActions.AppendChild(mXml.ImportNode(v.ToXmlElement(), true));
+                    xmlEActions.AppendChild(mXml.ImportNode(v.ToXml(), true));
                 }
 
                 xmlE.AppendChild(xmlEActions);
@@ -702,7 +702,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Method that loads data from a xml tag representing a PathShapeElement object.
         /// </summary>
         /// <param name="xmlNode"></param>
-        internal override void FromXmlNode(System.Xml.XmlNode xmlNode)
+        internal override void LoadXml(System.Xml.XmlNode xmlNode)
         {
             try
             {
@@ -717,7 +717,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     // The numbers are parsed with the current culture.
                     this.Height = int.Parse(xmlNode.Attributes[StringTable.GetString(-684621289)].Value);
                     this.Width = int.Parse(xmlNode.Attributes[StringTable.GetString(-684621285)].Value);
-                    this.Font.FromStringDescriptor(xmlNode.Attributes[StringTable.GetString(-684621074)].Value);
+                    this.Font.LoadFromString(xmlNode.Attributes[StringTable.GetString(-684621074)].Value);
 
                     System.ComponentModel.TypeConverter cvt = TypeDescriptor.GetConverter(typeof(bool));
 
@@ -728,7 +728,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                     this.StrokeDashStyle = (DashStyle)Enum.Parse(typeof(DashStyle),
                         xmlNode.Attributes[StringTable.GetString(-684621169)].Value);
-                    this.StrokeFill.FromStringDescriptor(
+                    this.StrokeFill.AssignFromString(
                         xmlNode.Attributes[StringTable.GetString(-684621163)].Value);
                     this.StrokeLineJoinStyle = (LineJoin)Enum.Parse(typeof(LineJoin),
                         xmlNode.Attributes[StringTable.GetString(-684621146)].Value);
@@ -738,7 +738,7 @@ namespace Neodynamic.WebControls.ImageDraw
                         xmlNode.Attributes[StringTable.GetString(-684620435)].Value);
                     this.TextForeColor = Color.FromArgb(int.Parse(
                         xmlNode.Attributes[StringTable.GetString(-684620431)].Value));
-                    this.TextPadding.FromStringDescriptor(
+                    this.TextPadding.ParseFromString(
                         xmlNode.Attributes[StringTable.GetString(-684620539)].Value);
                     this.TextQuality = (System.Drawing.Text.TextRenderingHint)Enum.Parse(typeof(System.Drawing.Text.TextRenderingHint), 
                         xmlNode.Attributes[StringTable.GetString(-684620521)].Value);
@@ -747,7 +747,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.TextStrokeWidth = int.Parse(
                         xmlNode.Attributes[StringTable.GetString(-684620337)].Value);
                     this.Roundness = int.Parse(xmlNode.Attributes[StringTable.GetString(-684620331)].Value);
-                    this.Fill.FromStringDescriptor(
+                    this.Fill.AssignFromString(
                         xmlNode.Attributes[StringTable.GetString(-684620315)].Value);
                     this.PathPoints = xmlNode.Attributes[StringTable.GetString(-684614727)].Value;
                     this.ClosedPath = (bool)cvt.ConvertFromString(xmlNode.Attributes[StringTable.GetString(-684608242)].Value);
@@ -797,7 +797,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                 nAction = Action.CreateByName(vChild.Name);
                                 if (nAction != null)
                                 {
-                                    nAction.FromXmlNode(vChild);
+                                    nAction.FromXml(vChild);
                                     // Loaded actions are appended to the existing list without
                                     // clearing it first, so loading twice duplicates them. Child
                                     // names that CreateByName does not recognise are skipped.

@@ -163,12 +163,12 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Length and OffsetY are scaled by the action's Dpi before drawing. Angle is converted by
         /// InvertHueAngle, while WidthPercentage and Opacity are passed unchanged.
         /// </summary>
-        internal override Bitmap ApplyReflection(Bitmap e)
+        internal override Bitmap ApplyEffect(Bitmap e)
         {
-            return MathUtil.DrawPerspectiveReflection(e, MathUtil.InvertHueAngle(this.Angle), 
-                DpiScaler.DpiToPixels(this.Length, this.Dpi), 
+            return ImageEffects.ApplyProjectedReflection(e, ImageEffects.InvertHueAngle(this.Angle), 
+                ImageLoader.DpiToPixels(this.Length, this.Dpi), 
                 this.WidthPercentage, this.Opacity, 
-                DpiScaler.DpiToPixels(this.OffsetY, this.Dpi));
+                ImageLoader.DpiToPixels(this.OffsetY, this.Dpi));
         }
 
         #endregion Protected Members
@@ -270,7 +270,7 @@ namespace Neodynamic.WebControls.ImageDraw
             }
         }
 
-        internal override System.Xml.XmlElement ToXmlElement()
+        internal override System.Xml.XmlElement ToXml()
         {
             System.Xml.XmlDocument mXml = new System.Xml.XmlDocument();
 
@@ -287,7 +287,7 @@ namespace Neodynamic.WebControls.ImageDraw
             return xmlE;
         }
 
-        internal override void FromXmlNode(System.Xml.XmlNode xmlNode)
+        internal override void FromXml(System.Xml.XmlNode xmlNode)
         {
             try
             {

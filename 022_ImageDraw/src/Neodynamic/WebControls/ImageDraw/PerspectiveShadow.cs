@@ -195,7 +195,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			// Length, Softness and OffsetY are scaled from dpi units to pixels with the output
 			// ratio, but WidthPercentage and Opacity pass through unscaled because they are
 			// relative values.
-			return MathUtil.ApplyShadowByPercent(bitmap, MathUtil.InvertHueAngle(this.Angle), DpiScaler.DpiToPixels(this.Length, base._ratio), this.WidthPercentage, this.Color, DpiScaler.DpiToPixels(this.Softness, base._ratio), this.Opacity, DpiScaler.DpiToPixels(this.OffsetY,base._ratio));
+			return ImageEffects.ApplyShadowByPercent(bitmap, ImageEffects.InvertHueAngle(this.Angle), ImageLoader.DpiToPixels(this.Length, base.Dpi), this.WidthPercentage, this.Color, ImageLoader.DpiToPixels(this.Softness, base.Dpi), this.Opacity, ImageLoader.DpiToPixels(this.OffsetY,base.Dpi));
 		}
 
 
@@ -315,7 +315,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			return e;			
 		}
 		
-		internal override void LoadFromXml(XmlNode xmlnode)
+		internal override void FromXml(XmlNode xmlnode)
 		{
 			try
 			{

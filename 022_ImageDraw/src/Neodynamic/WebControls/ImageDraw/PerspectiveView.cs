@@ -78,7 +78,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		{
 			// No dpi scaling is applied here, because the effect takes only an orientation and an
 			// angle, which do not depend on resolution.
-			return MathUtil.ApplyPerspective(bitmap, this.Orientation, this.Angle, true);
+			return ImageEffects.ApplyPerspective(bitmap, this.Orientation, this.Angle, true);
 		}
 
 
@@ -150,7 +150,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			return e;			
 		}
 		
-		internal override void LoadFromXml(XmlNode xmlnode)
+		internal override void FromXml(XmlNode xmlnode)
 		{
 			try
 			{

@@ -86,7 +86,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		{
 			// Only the pixel size is scaled from dpi to pixels; fade is a percentage and passes
 			// through unscaled.
-			return MathUtil.ApplyDisplacedBlend(bitmap, DpiScaler.DpiToPixels(_pixelSize, base._ratio), this._fade);
+			return ImageEffects.ApplyDisplacedBlend(bitmap, ImageLoader.DpiToPixels(_pixelSize, base.Dpi), this._fade);
 		}
 
 		
@@ -155,7 +155,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			return e;			
 		}
 		
-		internal override void LoadFromXml(XmlNode xmlnode)
+		internal override void FromXml(XmlNode xmlnode)
 		{
 			try
 			{

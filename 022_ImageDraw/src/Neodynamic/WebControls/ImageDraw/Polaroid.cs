@@ -222,7 +222,7 @@ namespace Neodynamic.WebControls.ImageDraw
             }
         }
 
-        internal override Bitmap Render(Bitmap imageDraw)
+        internal override Bitmap ApplyEffect(Bitmap imageDraw)
         {
             GraphicsUnit pixelUnit = GraphicsUnit.Pixel;
             // Bounds of the source image in pixels, used to size the background brush so gradients
@@ -255,10 +255,10 @@ namespace Neodynamic.WebControls.ImageDraw
                         // Width, height, roundness, each padding side and both border widths are
                         // converted with DpiToPixels before drawing, so the stored settings are
                         // not raw pixel counts at render time.
-                        result = ImageEffects.DrawTextPanel(imageDraw, ImageLoader.DpiToPixels(this.Width, rf), ImageLoader.DpiToPixels(this.Height, rf), ImageLoader.DpiToPixels(this.Roundness, rf),
-                            new Padding(ImageLoader.DpiToPixels(ImagePadding.Left, rf), ImageLoader.DpiToPixels(ImagePadding.Top, rf), ImageLoader.DpiToPixels(ImagePadding.Right, rf), ImageLoader.DpiToPixels(ImagePadding.Bottom, rf)),
+                        result = ImageEffects.DrawTextPanel(imageDraw, ImageLoader.DpiToPixels(this.Width, Dpi), ImageLoader.DpiToPixels(this.Height, Dpi), ImageLoader.DpiToPixels(this.Roundness, Dpi),
+                            new Padding(ImageLoader.DpiToPixels(ImagePadding.Left, Dpi), ImageLoader.DpiToPixels(ImagePadding.Top, Dpi), ImageLoader.DpiToPixels(ImagePadding.Right, Dpi), ImageLoader.DpiToPixels(ImagePadding.Bottom, Dpi)),
                             this.ImageBorderColor, this.Background.CreateBrush(bounds), this.BorderColor, drawFont, ForeColor, Text,
-                            TextQuality, textFormat, (float)ImageLoader.DpiToPixels(this.BorderWidth, rf), (float)ImageLoader.DpiToPixels(this.ImageBorderWidth, rf),
+                            TextQuality, textFormat, (float)ImageLoader.DpiToPixels(this.BorderWidth, Dpi), (float)ImageLoader.DpiToPixels(this.ImageBorderWidth, Dpi),
                             this.Corners, this.ImageCorners);
                     }
                 }

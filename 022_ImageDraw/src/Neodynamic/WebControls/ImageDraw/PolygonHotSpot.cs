@@ -82,7 +82,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			XmlDocument doc = new XmlDocument();
 			XmlElement el = doc.CreateElement("PolygonHotSpot");
 
-			HotSpotXmlHelper.SerializeHotSpotInfo(el, this);
+			HotSpotXmlHelper.WriteHotSpot(el, this);
 
 			// Coordinates are stored as the raw text, with no validation of the x,y pairs.
 			el.SetAttribute("Coordinates", Coordinates);
@@ -98,7 +98,7 @@ namespace Neodynamic.WebControls.ImageDraw
 				// Coordinates attribute surfaces as NullReferenceException.
 				if(node.Name == "PolygonHotSpot")
 				{
-					HotSpotXmlHelper.LoadHotSpotInfo(node, this);
+					HotSpotXmlHelper.ReadHotSpot(node, this);
 					this.Coordinates = node.Attributes["Coordinates"].Value;
 				}
 				else

@@ -86,7 +86,7 @@ namespace Neodynamic.WebControls.ImageDraw
             // before the Sides setter runs.
             this.pSides = 3;
 
-            this.pX = x; this.pY = y;
+            this.X = x; this.Y = y;
             this.Width = width; this.Height = height;
             this.Sides = sides;            
         }
@@ -137,18 +137,18 @@ namespace Neodynamic.WebControls.ImageDraw
                 if (this.Dpi != 96)
                 {
                     srcElementClone = this.Clone() as PolygonShapeElement;
-                    this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
-                    this.TextPadding.Bottom = DpiScaler.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
-                    this.TextPadding.Left = DpiScaler.DpiToPixels(this.TextPadding.Left, this.Dpi);
-                    this.TextPadding.Right = DpiScaler.DpiToPixels(this.TextPadding.Right, this.Dpi);
-                    this.TextPadding.Top = DpiScaler.DpiToPixels(this.TextPadding.Top, this.Dpi);
-                    this.TextStrokeWidth = DpiScaler.DpiToPixels(this.TextStrokeWidth, this.Dpi);
-                    this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
-                    this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
-                    this.Roundness = DpiScaler.DpiToPixels(this.Roundness, this.Dpi);                    
+                    this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
+                    this.TextPadding.Bottom = ImageLoader.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
+                    this.TextPadding.Left = ImageLoader.DpiToPixels(this.TextPadding.Left, this.Dpi);
+                    this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
+                    this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
+                    this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+                    this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
+                    this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
+                    this.Roundness = ImageLoader.DpiToPixels(this.Roundness, this.Dpi);                    
                     // The multi-stroke widths are a comma-separated list, so each entry is scaled
                     // instead of the string as a whole.
-                    this.TextMultiStrokeWidths = DpiScaler.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
+                    this.TextMultiStrokeWidths = ImageLoader.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
                 }
 
                 Rectangle rectParent = new Rectangle(0, 0, this.Width, this.Height);
@@ -163,7 +163,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     // A gradient or pattern stroke becomes a brush-based pen. When the fill yields
                     // no brush, a solid pen in the background colour is used. The brush must stay
                     // alive until drawing ends, so it is disposed later, together with the pen.
-                    strokeBrush = this.StrokeFill.GetBrush(rectParent);
+                    strokeBrush = this.StrokeFill.CreateBrush(rectParent);
                     if (strokeBrush != null)
                         pen = new Pen(strokeBrush, (float)this.StrokeWidth);
                     else
@@ -180,7 +180,7 @@ namespace Neodynamic.WebControls.ImageDraw
                 if (this.Sides > 5 && this.Sides % 2 == 0)
                     startAngle = 180f / this.Sides;
 
-                Bitmap imgPolygon = PolygonRenderer.CreatePolygon(this.Width, this.Height, this.Sides, -1, this.Roundness, startAngle, pen, this.Fill, this.StrokeAntialias);
+                Bitmap imgPolygon = PolygonRenderer.Draw(this.Width, this.Height, this.Sides, -1, this.Roundness, startAngle, pen, this.Fill, this.StrokeAntialias);
 
                 // The text box is the shape's rectangle shrunk by the padding on each side. For
                 // example, width 100 with left 5 and right 10 gives a text width of 85, starting
@@ -208,7 +208,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     if (this.Text != null && this.Text.Length > 0)
                     {
                         TextElement textElem = new TextElement();
-                        textElem.Font.SetFontDescription(this.Font.ToFontDescription());
+                        textElem.Font.LoadFromString(this.Font.ToInvariantString());
                         textElem.AutoSize = false;
                         textElem.Multiline = true;
                         textElem.ForeColor = this.TextForeColor;
@@ -333,14 +333,14 @@ namespace Neodynamic.WebControls.ImageDraw
 
             // Padding, stroke fill, font, actions and fill are always written, because they are
             // compound values with no simple default check.
-            states.Add(new Pair(ViewStateKey.TextPadding, this.TextPadding.PaddingToString()));
+            states.Add(new Pair(ViewStateKey.TextPadding, this.TextPadding.ToInvariantString()));
 
-            states.Add(new Pair(ViewStateKey.StrokeFill, this.StrokeFill.GetColorTable()));
-            states.Add(new Pair(ViewStateKey.Font, this.Font.ToFontDescription()));
+            states.Add(new Pair(ViewStateKey.StrokeFill, this.StrokeFill.ToInvariantString()));
+            states.Add(new Pair(ViewStateKey.Font, this.Font.ToInvariantString()));
 
             states.Add(new Pair(ViewStateKey.Actions, Actions.SaveViewState()));
 
-            states.Add(new Pair(ViewStateKey.Fill, this.Fill.GetColorTable()));
+            states.Add(new Pair(ViewStateKey.Fill, this.Fill.ToInvariantString()));
 
             // Three sides is the constructor default, so it is never stored.
             if (this.Sides != 3)
@@ -431,10 +431,10 @@ namespace Neodynamic.WebControls.ImageDraw
                                     this.TextQuality = (TextRenderingHint)state.Second;
                                     continue;
                                 case ViewStateKey.TextPadding:
-                                    this.TextPadding.StringToPadding((string)state.Second);
+                                    this.TextPadding.ParseFromString((string)state.Second);
                                     continue;
                                 case ViewStateKey.Font:
-                                    this.Font.SetFontDescription((string)state.Second);
+                                    this.Font.LoadFromString((string)state.Second);
                                     continue;
                                 case ViewStateKey.Actions:
                                     Actions.LoadViewState(state.Second);
@@ -452,10 +452,10 @@ namespace Neodynamic.WebControls.ImageDraw
                                     this.StrokeWidth = (int)state.Second;
                                     continue;
                                 case ViewStateKey.StrokeFill:
-                                    this.StrokeFill.SetColorTable((string)state.Second);
+                                    this.StrokeFill.AssignFromString((string)state.Second);
                                     continue;
                                 case ViewStateKey.Fill:
-                                    this.Fill.SetColorTable((string)state.Second);
+                                    this.Fill.AssignFromString((string)state.Second);
                                     continue;
                                 case ViewStateKey.Sides:
                                     // This goes through the Sides setter, so a stored value below
@@ -518,7 +518,7 @@ namespace Neodynamic.WebControls.ImageDraw
             shape.Height = this.Height;
             shape.Sides = this.Sides;
             
-            this.CopyProperties(shape);
+            this.CopyTo(shape);
             
             //clone actions
             for (int i = 0; i < this.Actions.Count; i++)
@@ -563,7 +563,7 @@ namespace Neodynamic.WebControls.ImageDraw
             stateXml.SetAttribute("Text", this.Text);
             stateXml.SetAttribute("TextAlignment", this.TextAlignment.ToString());
             stateXml.SetAttribute("TextForeColor", this.TextForeColor.ToArgb().ToString());
-            stateXml.SetAttribute("TextPadding", this.TextPadding.PaddingToString());
+            stateXml.SetAttribute("TextPadding", this.TextPadding.ToInvariantString());
             stateXml.SetAttribute("TextQuality", this.TextQuality.ToString());
             stateXml.SetAttribute("TextStrokeColor", this.TextStrokeColor.ToArgb().ToString());
             stateXml.SetAttribute("TextStrokeWidth", this.TextStrokeWidth.ToString());
@@ -589,7 +589,7 @@ namespace Neodynamic.WebControls.ImageDraw
             if (Actions.Count > 0)
             {
                 XmlElement actionsXml = doc.CreateElement("Actions");
-                IXmlPersistable action = null;
+                IXmlHolder action = null;
                 for (j = 0; j < Actions.Count; j++)
                 {
                     action = Actions[j];
@@ -606,7 +606,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// attributes must all be present, and a missing one throws. The optional ones keep their
         /// current values when absent.
         /// </summary>
-        internal override void FromXml(XmlNode stateXml)
+        internal override void LoadXml(XmlNode stateXml)
         {
             try
             {
@@ -617,7 +617,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.Y = Int32.Parse(stateXml.Attributes["Y"].Value);
                     this.Height = Int32.Parse(stateXml.Attributes["Height"].Value);
                     this.Width = Int32.Parse(stateXml.Attributes["Width"].Value);
-                    this.Font.SetFontDescription(stateXml.Attributes["Font"].Value);
+                    this.Font.LoadFromString(stateXml.Attributes["Font"].Value);
 
                     TypeConverter conv = TypeDescriptor.GetConverter(typeof(bool));
                     // Older or hand-written XML may lack this attribute, so the current value is
@@ -626,20 +626,20 @@ namespace Neodynamic.WebControls.ImageDraw
                         this.StrokeAntialias = (bool)conv.ConvertFromString(stateXml.Attributes["StrokeAntialias"].Value);
 
                     this.StrokeDashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), stateXml.Attributes["StrokeDashStyle"].Value);
-                    this.StrokeFill.SetColorTable(stateXml.Attributes["StrokeFill"].Value);
+                    this.StrokeFill.AssignFromString(stateXml.Attributes["StrokeFill"].Value);
                     this.StrokeLineJoinStyle = (LineJoin)Enum.Parse(typeof(LineJoin), stateXml.Attributes["StrokeLineJoinStyle"].Value);
                     this.StrokeWidth = Int32.Parse(stateXml.Attributes["StrokeWidth"].Value);
 
                     this.Text = stateXml.Attributes["Text"].Value;
                     this.TextAlignment = (ContentAlignment)Enum.Parse(typeof(ContentAlignment), stateXml.Attributes["TextAlignment"].Value);
                     this.TextForeColor = Color.FromArgb(Int32.Parse(stateXml.Attributes["TextForeColor"].Value));
-                    this.TextPadding.StringToPadding(stateXml.Attributes["TextPadding"].Value);
+                    this.TextPadding.ParseFromString(stateXml.Attributes["TextPadding"].Value);
                     this.TextQuality = (TextRenderingHint)Enum.Parse(typeof(TextRenderingHint), stateXml.Attributes["TextQuality"].Value);
                     this.TextStrokeColor = Color.FromArgb(Int32.Parse(stateXml.Attributes["TextStrokeColor"].Value));
                     this.TextStrokeWidth = Int32.Parse(stateXml.Attributes["TextStrokeWidth"].Value);
 
                     this.Roundness = Int32.Parse(stateXml.Attributes["Roundness"].Value);                    
-                    this.Fill.SetColorTable(stateXml.Attributes["Fill"].Value);
+                    this.Fill.AssignFromString(stateXml.Attributes["Fill"].Value);
                     // Goes through the Sides setter, so a value below three throws.
                     this.Sides = Int32.Parse(stateXml.Attributes["Sides"].Value);
                     if (stateXml.Attributes["Dpi"] != null)
@@ -672,7 +672,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                 tmp = Action.CreateByName(nodeXml.Name);
                                 if (tmp != null)
                                 {
-                                    (tmp as IXmlPersistable).SetXml(nodeXml);
+                                    (tmp as IXmlHolder).SetXml(nodeXml);
                                     Actions.Add(tmp);
                                 }
                             }

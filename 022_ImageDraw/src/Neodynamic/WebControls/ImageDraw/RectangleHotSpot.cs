@@ -153,7 +153,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			XmlDocument doc = new XmlDocument();
 			XmlElement el = doc.CreateElement("RectangleHotSpot");
 
-			HotSpotXmlHelper.SerializeHotSpotInfo(el, this);
+			HotSpotXmlHelper.WriteHotSpot(el, this);
 			// Ints are written with the current culture and read back with Int32.Parse under the
 			// current culture, so saving and loading should happen under the same culture.
 			el.SetAttribute("Bottom", Bottom.ToString());
@@ -176,7 +176,7 @@ namespace Neodynamic.WebControls.ImageDraw
 					// Shared hot-spot settings load first, then the four sides; if a side fails
 					// partway through, the shared settings and any earlier sides are already
 					// applied.
-					HotSpotXmlHelper.LoadHotSpotInfo(node, this);
+					HotSpotXmlHelper.ReadHotSpot(node, this);
 					this.Bottom = Int32.Parse(node.Attributes["Bottom"].Value);
 					this.Left = Int32.Parse(node.Attributes["Left"].Value);
 					this.Right = Int32.Parse(node.Attributes["Right"].Value);

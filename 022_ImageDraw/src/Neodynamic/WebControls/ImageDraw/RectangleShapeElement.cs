@@ -103,18 +103,18 @@ namespace Neodynamic.WebControls.ImageDraw {
                 // original values, which are written back after drawing.
                 if (this.Dpi != 96) {
                     Clone = this.Clone() as RectangleShapeElement;
-                    this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
-                    this.TextPadding.Bottom = DpiScaler.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
-                    this.TextPadding.Left = DpiScaler.DpiToPixels(this.TextPadding.Left, this.Dpi);
-                    this.TextPadding.Right = DpiScaler.DpiToPixels(this.TextPadding.Right, this.Dpi);
-                    this.TextPadding.Top = DpiScaler.DpiToPixels(this.TextPadding.Top, this.Dpi);
-                    this.TextStrokeWidth = DpiScaler.DpiToPixels(this.TextStrokeWidth, this.Dpi);
-                    this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
-                    this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
-                    this.Roundness = DpiScaler.DpiToPixels(this.Roundness, this.Dpi);
+                    this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
+                    this.TextPadding.Bottom = ImageLoader.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
+                    this.TextPadding.Left = ImageLoader.DpiToPixels(this.TextPadding.Left, this.Dpi);
+                    this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
+                    this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
+                    this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+                    this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
+                    this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
+                    this.Roundness = ImageLoader.DpiToPixels(this.Roundness, this.Dpi);
                     // The multi-stroke widths are a comma-separated list of integers, so each item
                     // is scaled rather than the whole string.
-                    this.TextMultiStrokeWidths = DpiScaler.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
+                    this.TextMultiStrokeWidths = ImageLoader.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
                 }
 
                 // The brushes are sized to the whole bitmap, so gradients span the full element
@@ -124,7 +124,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                 pen = null;
                 strokeBrush = null;
                 if (this.StrokeWidth > 0) {
-                    strokeBrush = this.StrokeFill.GetBrush(destRect);
+                    strokeBrush = this.StrokeFill.CreateBrush(destRect);
                     if (strokeBrush != null) {
                         pen = new Pen(strokeBrush, (float)this.StrokeWidth);
                     }
@@ -181,7 +181,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                         // The ellipse fill brush is requested with an extra true flag, unlike the
                         // rectangle branches, so it is built differently from the plain rectangle
                         // brush.
-                        brush = this.Fill.GetBrush(destRect, true);
+                        brush = this.Fill.CreateBrush(destRect, true);
 
                         if (brush != null)
                             g.FillEllipse(brush, rect);
@@ -204,7 +204,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                                 try {
                                     // The path points are passed so that the fill can follow the
                                     // rounded outline and not the bounding rectangle.
-                                    brush = this.Fill.GetBrush(destRect, gp.PathPoints, 0.0F, false);
+                                    brush = this.Fill.CreateBrush(destRect, gp.PathPoints, 0.0F, false);
                                     if (brush != null)
                                         g.FillPath(brush, gp);
 
@@ -235,7 +235,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                                 rect.Width = rect.Width + 1;
                                 rect.Height = rect.Height + 1;
 
-                                brush = this.Fill.GetBrush(destRect);
+                                brush = this.Fill.CreateBrush(destRect);
                                 if (brush != null)
                                     g.FillRectangle(brush, rect);
 
@@ -253,7 +253,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                         te = new TextElement();
                         // The font is copied through its serialized form, so the text element gets
                         // its own font object rather than sharing this element's.
-                        te.Font.SetSerializedProps(this.Font.GetSerializedProps());
+                        te.Font.LoadFromString(this.Font.ToInvariantString());
                         te.AutoSize = false;
                         te.Multiline = true;
                         te.ForeColor = this.TextForeColor;
@@ -366,12 +366,12 @@ namespace Neodynamic.WebControls.ImageDraw {
             
             // Complex sub-objects are always stored because they have no simple default to compare
             // against.
-            al.Add(new Pair((int)ElementSerializationPropIndex.TextPadding, this.TextPadding.GetSerializedProps()));
-            al.Add(new Pair((int)ElementSerializationPropIndex.StrokeFill, this.StrokeFill.GetSerializedProps()));
-            al.Add(new Pair((int)ElementSerializationPropIndex.Font, this.Font.GetSerializedProps()));
+            al.Add(new Pair((int)ElementSerializationPropIndex.TextPadding, this.TextPadding.ToInvariantString()));
+            al.Add(new Pair((int)ElementSerializationPropIndex.StrokeFill, this.StrokeFill.ToInvariantString()));
+            al.Add(new Pair((int)ElementSerializationPropIndex.Font, this.Font.ToInvariantString()));
             al.Add(new Pair((int)ElementSerializationPropIndex.Actions, Actions.SaveViewState()));
 
-            al.Add(new Pair((int)ElementSerializationPropIndex.Fill, this.Fill.GetSerializedProps()));
+            al.Add(new Pair((int)ElementSerializationPropIndex.Fill, this.Fill.ToInvariantString()));
 
             if (this.DataTextField != String.Empty)
                 al.Add(new Pair((int)ElementSerializationPropIndex.DataTextField, this.DataTextField));
@@ -385,10 +385,10 @@ namespace Neodynamic.WebControls.ImageDraw {
             if (!this.ConvertEmptyStringToNull)
                 al.Add(new Pair((int)ElementSerializationPropIndex.ConvertEmptyStringToNull, this.ConvertEmptyStringToNull));
 
-            // Corners are skipped when None, even though the property's declared default is All.
-            // An element whose corners were cleared to None therefore keeps its current Corners
-            // value when this state is loaded.
-            if (this.Corners != Corners.None)
+            // Corners are skipped when All, the property's declared default.
+            // A value of All therefore leaves the current Corners unchanged when this state is
+            // loaded.
+            if (this.Corners != Corners.All)
                 al.Add(new Pair((int)ElementSerializationPropIndex.Corners, this.Corners));
 
             if (!this.StrokeAntialias)
@@ -477,11 +477,11 @@ namespace Neodynamic.WebControls.ImageDraw {
                         break;
 
                     case ((int)ElementSerializationPropIndex.TextPadding):
-                        this.TextPadding.SetSerializedProps((string)pair.Second);
+                        this.TextPadding.ParseFromString((string)pair.Second);
                         break;
 
                     case ((int)ElementSerializationPropIndex.Font):
-                        this.Font.SetSerializedProps((string)pair.Second);
+                        this.Font.LoadFromString((string)pair.Second);
                         break;
 
                     case ((int)ElementSerializationPropIndex.Actions):
@@ -505,11 +505,11 @@ namespace Neodynamic.WebControls.ImageDraw {
                         break;
 
                     case ((int)ElementSerializationPropIndex.StrokeFill):
-                        this.StrokeFill.SetSerializedProps((string)pair.Second);
+                        this.StrokeFill.AssignFromString((string)pair.Second);
                         break;
 
                     case ((int)ElementSerializationPropIndex.Fill):
-                        this.Fill.SetSerializedProps((string)pair.Second);
+                        this.Fill.AssignFromString((string)pair.Second);
                         break;
 
                     case ((int)ElementSerializationPropIndex.DataTextField):
@@ -578,7 +578,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             clone.Height = this.Height;
             clone.Corners = this.Corners;
 
-            CopyElementPropsTo(clone);
+            CopyTo(clone);
 
             //Actions
             for (int i = 0; i < this.Actions.Count; i++) {
@@ -590,7 +590,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return clone;
         }
 
-        internal override XmlElement SaveXml() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
 
             // The element name written here picks the shape kind when loading. LoadXml accepts
@@ -622,7 +622,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             // Colours are stored as signed ARGB integers so that alpha survives the round trip
             // through Color.FromArgb.
             el.SetAttribute("textforecolor", this.TextForeColor.ToArgb().ToString());
-            el.SetAttribute("textpadding", this.TextPadding.GetSerializedProps());
+            el.SetAttribute("textpadding", this.TextPadding.ToInvariantString());
             el.SetAttribute("textquality", ((TextRenderingHint)this.TextQuality).ToString());
             el.SetAttribute("textstrokecolor", this.TextStrokeColor.ToArgb().ToString());
             el.SetAttribute("textstrokewidth", this.TextStrokeWidth.ToString());
@@ -662,7 +662,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                 for (int i = 0; i < this.Actions.Count; i++) {
                     action = this.Actions[i];
 
-                    el_Actions.AppendChild(doc.ImportNode(action.SaveXml(),true));
+                    el_Actions.AppendChild(doc.ImportNode(action.ToXml(),true));
                 }
 
                 el.AppendChild(el_Actions);
@@ -689,7 +689,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                     this.Y = int.Parse(node.Attributes["y"].Value);
                     this.Height = int.Parse(node.Attributes["height"].Value);
                     this.Width = int.Parse(node.Attributes["width"].Value);
-                    this.Font.SetSerializedProps(node.Attributes["font"].Value);
+                    this.Font.LoadFromString(node.Attributes["font"].Value);
 
                     
                     TypeConverter conv = TypeDescriptor.GetConverter(typeof(Boolean));
@@ -698,13 +698,13 @@ namespace Neodynamic.WebControls.ImageDraw {
                     }
 
                     this.StrokeDashStyle = (DashStyle)Enum.Parse(typeof(DashStyle), node.Attributes["strokedashstyle"].Value);
-                    this.StrokeFill.SetSerializedProps(node.Attributes["strokefill"].Value);
+                    this.StrokeFill.AssignFromString(node.Attributes["strokefill"].Value);
                     this.StrokeLineJoinStyle = (LineJoin)Enum.Parse(typeof(LineJoin), node.Attributes["strokelinejoinstyle"].Value);
                     this.StrokeWidth = int.Parse(node.Attributes["strokewidth"].Value);
                     this.Text = node.Attributes["text"].Value;
                     this.TextAlignment = (ContentAlignment)Enum.Parse(typeof(ContentAlignment), node.Attributes["textalignment"].Value);
                     this.TextForeColor = Color.FromArgb(int.Parse(node.Attributes["textforecolor"].Value));
-                    this.TextPadding.SetSerializedProps(node.Attributes["textpadding"].Value);
+                    this.TextPadding.ParseFromString(node.Attributes["textpadding"].Value);
                     this.TextQuality = (TextRenderingHint)Enum.Parse(typeof(TextRenderingHint), node.Attributes["textquality"].Value);
                     this.TextStrokeColor = Color.FromArgb(int.Parse(node.Attributes["textstrokecolor"].Value));
                     this.TextStrokeWidth = int.Parse(node.Attributes["textstrokewidth"].Value);
@@ -715,7 +715,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                     if (this.typeInfo == ShapeKind.RectangleShape && node.Attributes["corners"] != null)
                         this.Corners = (Corners)Enum.Parse(typeof(Corners), node.Attributes["corners"].Value);
 
-                    this.Fill.SetSerializedProps(node.Attributes["fill"].Value);
+                    this.Fill.AssignFromString(node.Attributes["fill"].Value);
 
                     if (node.Attributes["dpi"] != null) {
                         this.Dpi = int.Parse(node.Attributes["dpi"].Value);
@@ -751,7 +751,7 @@ namespace Neodynamic.WebControls.ImageDraw {
                                 action = Action.CreateByName(n.Name);
 
                                 if (action != null) {
-                                    action.LoadXml(n);
+                                    action.FromXml(n);
                                     this.Actions.Add(action);
                                 }
                             }

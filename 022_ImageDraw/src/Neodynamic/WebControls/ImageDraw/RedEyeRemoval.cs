@@ -52,10 +52,10 @@ namespace Neodynamic.WebControls.ImageDraw {
         }
         #endregion
 
-        internal override Bitmap ApplyFilter(Bitmap bmp) {
+        internal override Bitmap ApplyEffect(Bitmap bmp) {
             // The bitmap is changed in place and then returned, unlike RemovePixel, which returns
             // the result of a copying call.
-            Neodynamic.WebControls.ImageDraw.MathUtil.RemoveRedEye(bmp, RedEyeAreas, Threshold);
+            ImageEffects.RemoveRedEye(bmp, RedEyeAreas, Threshold);
             return bmp;
         }
 
@@ -112,7 +112,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement SaveXml() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
             XmlElement el = doc.CreateElement("redeyeremoval");
             RedEyeAreasConverter conv = new RedEyeAreasConverter();
@@ -124,7 +124,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return el;
         }
 
-        internal override void LoadXml(XmlNode node) {
+        internal override void FromXml(XmlNode node) {
             try {                        
                 if (node.Name == "redeyeremoval") {
                     // Both attributes are required; a missing one ends in an exception.

@@ -66,12 +66,12 @@ namespace Neodynamic.WebControls.ImageDraw {
         }
         #endregion
 
-        internal override Bitmap ApplyFilter(Bitmap bmp) {
+        internal override Bitmap ApplyEffect(Bitmap bmp) {
             Color color = this.Color;
             // The alpha, red, green and blue parts of the colour are passed separately, with the
             // scan direction as its integer value. The helper returns a new bitmap rather than
             // changing the input.
-            return Neodynamic.WebControls.ImageDraw.MathUtil.ApplyChromaKeyCopy(bmp, color.A, color.R, color.G, color.B, this.ColorTolerance, (int)this.ScanDirection);
+            return ImageEffects.ApplyChromaKeyCopy(bmp, color.A, color.R, color.G, color.B, this.ColorTolerance, (int)this.ScanDirection);
         }
 
 
@@ -135,7 +135,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement SaveXml() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
             XmlElement el = doc.CreateElement("removepixel");
 
@@ -146,7 +146,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return el;
         }
 
-        internal override void LoadXml(XmlNode node) {
+        internal override void FromXml(XmlNode node) {
             try {                        
                 if (node.Name == "removepixel") {
                     // Color and colortolerance are required. The tolerance must parse as a byte, 0

@@ -27,10 +27,10 @@ namespace Neodynamic.WebControls.ImageDraw {
             //no props to load
         }
 
-        internal override Bitmap ApplyFilter(Bitmap bmp) {
+        internal override Bitmap ApplyEffect(Bitmap bmp) {
             // The helper trims the bitmap down to its content, so the returned bitmap may be
             // smaller than the input.
-            return Neodynamic.WebControls.ImageDraw.MathUtil.CropToContent(bmp);
+            return ImageEffects.CropToContent(bmp);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return new RemoveTransparency();
         }
 
-        internal override XmlElement SaveXml() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
             XmlElement el = doc.CreateElement("removetransparency");
 
@@ -51,7 +51,7 @@ namespace Neodynamic.WebControls.ImageDraw {
         /// <summary>
         /// This action has no attributes, so loading only checks the element name.
         /// </summary>
-        internal override void LoadXml(XmlNode node) {
+        internal override void FromXml(XmlNode node) {
             try {                        
                 if (node.Name != "removetransparency") {
                     throw new System.Exception("Invalid XmlNode");

@@ -104,11 +104,11 @@ namespace Neodynamic.WebControls.ImageDraw
 			set { this.aspectLock = value; }
 		}
 
-		internal override Bitmap ResizeImage(Bitmap inputImg)
+		internal override Bitmap ApplyEffect(Bitmap inputImg)
 		{
 			///resize based into lockAspectRatio property..
-			int resizedWidth = DpiScaler.DpiToPixels(this.Width, imageTargetScale);
-			int resizedHeight = DpiScaler.DpiToPixels(this.Height, imageTargetScale);
+			int resizedWidth = ImageLoader.DpiToPixels(this.Width, Dpi);
+			int resizedHeight = ImageLoader.DpiToPixels(this.Height, Dpi);
 
 			if (this.LockAspectRatio != LockAspectRatio.None)
 			{
@@ -138,7 +138,7 @@ namespace Neodynamic.WebControls.ImageDraw
 					{
 						// FitIfMax returns a copy rather than the input itself, so callers receive
 						// a new bitmap in every branch.
-						return MathUtil.CloneBitmap(inputImg);
+						return ImageEffects.CloneBitmap(inputImg);
 					}
 
                     float ratio1 = (float)resizedWidth / (float)inputImg.Width;
@@ -161,7 +161,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
 			// The None mode reaches here with both target sizes unchanged, so the image may be
 			// distorted.
-			return MathUtil.ResampleWithTiling(inputImg, resizedWidth, resizedHeight, this.InterpolationMode);
+			return ImageEffects.ResampleWithTiling(inputImg, resizedWidth, resizedHeight, this.InterpolationMode);
 		}
 
 		/// <summary>

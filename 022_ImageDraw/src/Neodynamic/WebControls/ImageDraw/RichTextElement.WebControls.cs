@@ -146,7 +146,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                     List<float> allMaxHeights = new List<float>();
                     float maxHeight = 0;
-                    Font font;
+                    Drawing.Font font;
 
                     SizeF autoSizeText = SizeF.Empty;
 
@@ -399,7 +399,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                     {
                                         using (System.Drawing.Text.PrivateFontCollection curStyledLinePdc = _richTextLines[i].CreatePrivateFontCollection())
                                         {
-                                            using (Font curStyledLineFont = _richTextLines[i].CreateFont(curStyledLinePdc))
+                                            using (Drawing.Font curStyledLineFont = _richTextLines[i].CreateFont(curStyledLinePdc))
                                             {
                                                 if (_richTextLines[i].BackColor != Color.Transparent)
                                                 {
@@ -493,7 +493,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// one gap per character pair plus half a gap. Example: 5 characters at spacing 2 add 2 *
         /// 4.5 = 9.
         /// </summary>
-        private SizeF MeasureText(Graphics graphics, string text, Font measureFont, float scaleX, float scaleY, float letterSpacingAsPercentage)
+        private SizeF MeasureText(Graphics graphics, string text, Drawing.Font measureFont, float scaleX, float scaleY, float letterSpacingAsPercentage)
         {
 
             using (StringFormat format = (StringFormat)StringFormat.GenericTypographic.Clone())
@@ -513,7 +513,7 @@ namespace Neodynamic.WebControls.ImageDraw
             }
         }
 
-        private void PrintPostScriptText(string text, Graphics graphics, Font strFont, Brush strBrush, PointF location)
+        private void PrintPostScriptText(string text, Graphics graphics, Drawing.Font strFont, Brush strBrush, PointF location)
         {
             PrintPostScriptText(text, graphics, strFont, strBrush, location, 1.0f, 1.0f, 0, 0, null);
         }
@@ -522,7 +522,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// location.Y is the baseline. The span's ascent is subtracted to get the top-left point
         /// DrawString expects.
         /// </summary>
-        private void PrintPostScriptText(string text, Graphics graphics, Font strFont, Brush strBrush, PointF location,
+        private void PrintPostScriptText(string text, Graphics graphics, Drawing.Font strFont, Brush strBrush, PointF location,
        float scaleX, float scaleY, float baseOffset, float letterSpacingAsPercentage, Brush backBrush)
         {
             //Value (referred as baseOffset) is empirically adjusted so the baseline 
@@ -656,7 +656,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Returns the font's ascent in pixels. Example: 12 pt, em height 2048, cell ascent 1854 at
         /// 96 dpi gives 12 / 2048 * 1854 ≈ 10.86 pt, and 10.86 * 96 / 72 ≈ 14.5 px.
         /// </summary>
-        private float GetPostScriptLineHeight(Graphics graphics, Font measureFont)
+        private float GetPostScriptLineHeight(Graphics graphics, Drawing.Font measureFont)
         {
             //Use the following formula to get the line height:
             //  LineHeight_In_Points = FontSize_In_Points / UnitsPerEm * Ascent
@@ -920,7 +920,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Dpi and Visible are written only when they differ from the defaults, and LoadFromXml
         /// keeps the current value when they are absent.
         /// </summary>
-        internal override XmlElement ToXmlElement()
+        internal override XmlElement ToXml()
         {
             XmlDocument doc = new XmlDocument();
 
@@ -962,7 +962,7 @@ namespace Neodynamic.WebControls.ImageDraw
             if (this.Actions.Count > 0)
             {
                 XmlElement actionsNode = doc.CreateElement(StringTable.GetString(-684620718));
-                IXmlPersistable a = null;
+                IXmlHolder a = null;
                 for (int i = 0; i < this.Actions.Count; i++)
                 {
                     a = Actions[i];
@@ -981,7 +981,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// exception is thrown. Actions are read only from the first child node and are appended to
         /// any existing ones.
         /// </summary>
-        internal override void LoadFromXml(XmlNode node)
+        internal override void LoadXml(XmlNode node)
         {
             try
             {
@@ -1031,7 +1031,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                 a = Action.CreateByName(nodea.Name);
                                 if (a != null)
                                 {
-                                    ((IXmlPersistable)a).SetXml(nodea);
+                                    ((IXmlHolder)a).SetXml(nodea);
                                     this.Actions.Add(a);
                                 }
                             }

@@ -58,7 +58,7 @@ namespace Neodynamic.WebControls.ImageDraw
             set { this._InterpolationMode = value; }
         }
 
-        internal override Bitmap ProcessImage(Bitmap source)
+        internal override Bitmap ApplyEffect(Bitmap source)
         {
             // The angle goes through ImageEffects.InvertHueAngle before the rotation, and Angle is
             // described as counterclockwise from the x-axis.

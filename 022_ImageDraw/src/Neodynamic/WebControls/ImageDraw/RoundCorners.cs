@@ -87,11 +87,11 @@ namespace Neodynamic.WebControls.ImageDraw
             set { this._Corners = value; }
         }
 
-        internal override Bitmap ProcessImage(Bitmap source)
+        internal override Bitmap ApplyEffect(Bitmap source)
         {
             // Roundness and BorderWidth are passed through ImageLoader.DpiToPixels before drawing.
             // The width is then cast to float.
-            return ImageEffects.AddRoundedBorderCorners(source, ImageLoader.DpiToPixels(this.Roundness, this.rf), this.BorderColor, (float)ImageLoader.DpiToPixels(this.BorderWidth, this.rf), this.Corners);
+            return ImageEffects.AddRoundedBorderCorners(source, ImageLoader.DpiToPixels(this.Roundness, this.Dpi), this.BorderColor, (float)ImageLoader.DpiToPixels(this.BorderWidth, this.Dpi), this.Corners);
         }
 
         public override Action Clone()

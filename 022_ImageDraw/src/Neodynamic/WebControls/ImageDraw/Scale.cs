@@ -78,7 +78,7 @@ namespace Neodynamic.WebControls.ImageDraw
             set { this._InterpolationMode = value;}
         }
 
-        internal override Bitmap ProcessImage(Bitmap source)
+        internal override Bitmap ApplyEffect(Bitmap source)
         {
             // The percentages are relative to the source size. For example, 50 and 200 ask for
             // half the width and double the height.

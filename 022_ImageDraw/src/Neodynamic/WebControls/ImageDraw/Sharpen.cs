@@ -20,10 +20,10 @@ namespace Neodynamic.WebControls.ImageDraw
         /// A new filter is created for every call, and its result is returned as the processed
         /// image.
         /// </summary>
-        internal override Bitmap ProcessImage(Bitmap source)
+        internal override Bitmap ApplyEffect(Bitmap source)
         {
             SharpenFilter s = new SharpenFilter();
-            return s.eb(source);
+            return s.Apply(source);
         }
 
         public override Action Clone()

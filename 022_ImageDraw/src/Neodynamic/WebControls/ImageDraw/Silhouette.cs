@@ -37,7 +37,7 @@ namespace Neodynamic.WebControls.ImageDraw
             set { _Color = value; }
         }
 
-        internal override Bitmap ProcessImage(Bitmap source)
+        internal override Bitmap ApplyEffect(Bitmap source)
         {
             // Fills the source bitmap in place and returns that same instance instead of a new
             // bitmap.

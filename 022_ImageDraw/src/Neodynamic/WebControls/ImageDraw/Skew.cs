@@ -111,11 +111,11 @@ namespace Neodynamic.WebControls.ImageDraw
 		}
 
 
-		internal override Bitmap ApplyTo(Bitmap bmp)
+		internal override Bitmap ApplyEffect(Bitmap bmp)
 		{
 			// ConstrainProportions is not passed here; the two flags sent to SkewImage are always
 			// true and false whatever the property holds.
-			return MathUtil.SkewImage(bmp, this.Type, this.Orientation, (double)this.Angle, true, false);
+			return ImageEffects.SkewImage(bmp, this.Type, this.Orientation, (double)this.Angle, true, false);
 		}
 
     public override Action Clone()

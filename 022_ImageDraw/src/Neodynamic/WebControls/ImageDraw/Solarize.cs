@@ -26,10 +26,10 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// <summary>
 		/// A new filter is created on every call, so no state carries over between images.
 		/// </summary>
-		internal override Bitmap ApplyTo(Bitmap bmp)
+		internal override Bitmap ApplyEffect(Bitmap bmp)
 		{
 			SolarizeFilter sol = new SolarizeFilter();
-			return sol.Process(bmp);
+			return sol.Transform(bmp);
 		}
 
     public override Action Clone()

@@ -153,19 +153,19 @@ namespace Neodynamic.WebControls.ImageDraw
 				if (this.Dpi != 96)
 				{
 					cloned = this.Clone() as StarShapeElement;
-					this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
-					this.TextPadding.Bottom = DpiScaler.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
-					this.TextPadding.Left = DpiScaler.DpiToPixels(this.TextPadding.Left, this.Dpi);
-					this.TextPadding.Right = DpiScaler.DpiToPixels(this.TextPadding.Right, this.Dpi);
-					this.TextPadding.Top = DpiScaler.DpiToPixels(this.TextPadding.Top, this.Dpi);
-					this.TextStrokeWidth = DpiScaler.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+					this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
+					this.TextPadding.Bottom = ImageLoader.DpiToPixels(this.TextPadding.Bottom, this.Dpi);
+					this.TextPadding.Left = ImageLoader.DpiToPixels(this.TextPadding.Left, this.Dpi);
+					this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
+					this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
+					this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
 
 					// Height and Width are scaled after the padding is, and the text rectangle
 					// below subtracts the scaled padding from these scaled sizes.
-					this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
-					this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
-					this.Roundness = DpiScaler.DpiToPixels(this.Roundness, this.Dpi);
-					this.TextMultiStrokeWidths = DpiScaler.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
+					this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
+					this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
+					this.Roundness = ImageLoader.DpiToPixels(this.Roundness, this.Dpi);
+					this.TextMultiStrokeWidths = ImageLoader.MultiplyCsvInts(this.TextMultiStrokeWidths, this.Dpi);
 				}
 				#endregion DPI Scale
 
@@ -178,7 +178,7 @@ namespace Neodynamic.WebControls.ImageDraw
 				// null and the polygon is drawn without an outline.
 				if ( this.StrokeWidth > 0 )
 				{
-					dBrush = this.StrokeFill.GetMultiBrush(rect);
+					dBrush = this.StrokeFill.CreateBrush(rect);
 					
 					if (dBrush != null)
 						dPen = new Pen(dBrush, (float)this.StrokeWidth);
@@ -225,7 +225,7 @@ namespace Neodynamic.WebControls.ImageDraw
 						TextElement txt = new TextElement();
 						// The font is copied through its serialized form, so the text element does
 						// not share the Font object with this element.
-						txt.Font.Deserialize(this.Font.Serialize());
+						txt.Font.LoadFromString(this.Font.ToInvariantString());
 						txt.AutoSize = false;
 						txt.Multiline = true;
 						txt.ForeColor = this.TextForeColor;
@@ -343,12 +343,12 @@ namespace Neodynamic.WebControls.ImageDraw
 
 			// These nested objects are always written, so LoadViewState always receives them and
 			// deserializes them again.
-			states.Add(new Pair((int)StateKey.Padding, this.TextPadding.Serialize()));
-			states.Add(new Pair((int)StateKey.StrokeFill, this.StrokeFill.Serialize()));
-			states.Add(new Pair((int)StateKey.Font, this.Font.Serialize()));
+			states.Add(new Pair((int)StateKey.Padding, this.TextPadding.ToInvariantString()));
+			states.Add(new Pair((int)StateKey.StrokeFill, this.StrokeFill.ToInvariantString()));
+			states.Add(new Pair((int)StateKey.Font, this.Font.ToInvariantString()));
 
-			states.Add(new Pair((int)StateKey.Actions, Actions.Serialize()));
-			states.Add(new Pair((int)StateKey.Fill, this.Fill.Serialize()));
+			states.Add(new Pair((int)StateKey.Actions, Actions.SaveViewState()));
+			states.Add(new Pair((int)StateKey.Fill, this.Fill.ToInvariantString()));
 
 			if (this.Points != 5)
 				states.Add(new Pair((int)StateKey.Points, this.Points));
@@ -417,7 +417,7 @@ namespace Neodynamic.WebControls.ImageDraw
 									break;
 								
 								case (int)StateKey.Actions:
-									this.Actions.Deserialize(dictProp.Second);
+									this.Actions.LoadViewState(dictProp.Second);
 									break;
 								
 								case (int)StateKey.X:
@@ -461,11 +461,11 @@ namespace Neodynamic.WebControls.ImageDraw
 									break;
 								
 								case (int)StateKey.Padding:
-									this.TextPadding.Deserialize((string)dictProp.Second);
+									this.TextPadding.ParseFromString((string)dictProp.Second);
 									break;
 
 								case (int)StateKey.Font:
-									this.Font.Deserialize((string)dictProp.Second);
+									this.Font.LoadFromString((string)dictProp.Second);
 									break;
 
 								case (int)StateKey.RoundnessRadius:
@@ -485,11 +485,11 @@ namespace Neodynamic.WebControls.ImageDraw
 									break;
 
 								case (int)StateKey.StrokeFill:
-									this.StrokeFill.Deserialize((string)dictProp.Second);
+									this.StrokeFill.AssignFromString((string)dictProp.Second);
 									break;
 
 								case (int)StateKey.Fill:
-									this.Fill.Deserialize((string)dictProp.Second);
+									this.Fill.AssignFromString((string)dictProp.Second);
 									break;
 
 								case (int)StateKey.Points:
@@ -574,7 +574,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			cloned.InnerRadiusPercentage = this.InnerRadiusPercentage;
 
 			//clone all common Element's properties
-			this.mCloneCommonElementProps(cloned);
+			this.CopyTo(cloned);
 
 			//clone Actions
 			for(int i=0; i < this.Actions.Count; i++)
@@ -615,7 +615,7 @@ namespace Neodynamic.WebControls.ImageDraw
 			// Colors are stored as signed ARGB integers; FromXml rebuilds them with
 			// Color.FromArgb, which drops any named-color identity.
 			el.SetAttribute(ElementProperties.TextForeColor, this.TextForeColor.ToArgb().ToString());
-			el.SetAttribute(ElementProperties.TextPadding, this.TextPadding.Serialize());
+			el.SetAttribute(ElementProperties.TextPadding, this.TextPadding.ToInvariantString());
 			el.SetAttribute(ElementProperties.TextQuality, TextQuality.ToString());
 			el.SetAttribute(ElementProperties.TextStrokeColor, this.TextStrokeColor.ToArgb().ToString());
 			el.SetAttribute(ElementProperties.TextStrokeWidth, this.TextStrokeWidth.ToString());
@@ -650,11 +650,11 @@ namespace Neodynamic.WebControls.ImageDraw
 		
 				for (int i=0;i<this.Actions.Count ; i++)
 				{
-					IXmlPersistable item = this.Actions[i];
+					IXmlHolder item = this.Actions[i];
 	
 					// Each action builds its element in its own XmlDocument, so it has to be
 					// imported before it can be appended here.
-					elActions.AppendChild(xml.ImportNode(item.ToXml(), true));
+					elActions.AppendChild(xml.ImportNode(item.GetXml(), true));
 				}
 				el.AppendChild(elActions);
 			}
@@ -667,7 +667,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// The attributes written unconditionally by ToXml are all required here; a missing one
 		/// throws a NullReferenceException, and all exceptions are rethrown.
 		/// </summary>
-		internal override void FromXml(XmlNode node)
+		internal override void LoadXml(XmlNode node)
 		{
 			try
 			{
@@ -679,7 +679,7 @@ namespace Neodynamic.WebControls.ImageDraw
 					this.Height = Int32.Parse(node.Attributes[ElementProperties.Height].Value);
 					this.Width = Int32.Parse(node.Attributes[ElementProperties.Width].Value);
 
-					this.Font.Deserialize(node.Attributes[ElementProperties.Font].Value);
+					this.Font.LoadFromString(node.Attributes[ElementProperties.Font].Value);
 
 					Action action;
 					int j;
@@ -690,7 +690,7 @@ namespace Neodynamic.WebControls.ImageDraw
 						this.StrokeAntialias = (bool) cnvBool.ConvertFromString(node.Attributes[ElementProperties.StrokeAntialias].Value);
 
 					this.StrokeDashStyle = (System.Drawing.Drawing2D.DashStyle) Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), node.Attributes[ElementProperties.StrokeDashStyle].Value);
-					this.StrokeFill.Deserialize(node.Attributes[ElementProperties.StrokeFill].Value);
+					this.StrokeFill.AssignFromString(node.Attributes[ElementProperties.StrokeFill].Value);
 					this.StrokeLineJoinStyle = (System.Drawing.Drawing2D.LineJoin) Enum.Parse(typeof(System.Drawing.Drawing2D.LineJoin), node.Attributes[ElementProperties.StrokeLineJoinStyle].Value);
 					this.StrokeWidth = Int32.Parse(node.Attributes[ElementProperties.StrokeWidth].Value);
 
@@ -698,13 +698,13 @@ namespace Neodynamic.WebControls.ImageDraw
 					this.TextAlignment = (System.Drawing.ContentAlignment) Enum.Parse(typeof(System.Drawing.ContentAlignment), node.Attributes[ElementProperties.TextAlignment].Value);
 					this.TextForeColor = System.Drawing.Color.FromArgb(Int32.Parse(node.Attributes[ElementProperties.TextForeColor].Value));
 
-					this.TextPadding.Deserialize(node.Attributes[ElementProperties.TextPadding].Value);
+					this.TextPadding.ParseFromString(node.Attributes[ElementProperties.TextPadding].Value);
 					this.TextQuality = (System.Drawing.Text.TextRenderingHint) Enum.Parse(typeof(System.Drawing.Text.TextRenderingHint), node.Attributes[ElementProperties.TextQuality].Value);
 
 					this.TextStrokeColor = System.Drawing.Color.FromArgb(Int32.Parse(node.Attributes[ElementProperties.TextStrokeColor].Value));
 					this.TextStrokeWidth = Int32.Parse(node.Attributes[ElementProperties.TextStrokeWidth].Value);
 					this.Roundness = Int32.Parse(node.Attributes[ElementProperties.Roundness].Value);
-					this.Fill.Deserialize(node.Attributes[ElementProperties.Fill].Value);
+					this.Fill.AssignFromString(node.Attributes[ElementProperties.Fill].Value);
 					// Points and the percentage go through the range-checked setters, so bad XML
 					// values throw.
 					this.Points = Int32.Parse(node.Attributes[ElementProperties.Points].Value);
@@ -745,7 +745,7 @@ namespace Neodynamic.WebControls.ImageDraw
 					
 								if (action != null)
 								{
-									((IXmlPersistable)action).FromXml(actionNode);
+									((IXmlHolder)action).SetXml(actionNode);
 									// Loaded actions are appended to any already in the
 									// collection; the collection is not cleared first.
 									this.Actions.Add(action);

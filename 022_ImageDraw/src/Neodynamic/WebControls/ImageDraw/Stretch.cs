@@ -91,10 +91,10 @@ namespace Neodynamic.WebControls.ImageDraw
 		}
 
 
-		internal override Bitmap ApplyTo(Bitmap bmp)
+		internal override Bitmap ApplyEffect(Bitmap bmp)
 		{
 			// Sizes are in units at the action's Dpi and are converted to pixels before resizing.
-			return MathUtil.ResizeBitmap(bmp, DpiScaler.DpiToPixels(this.Width, base.Dpi), DpiScaler.DpiToPixels(this.Height, base.Dpi));
+			return ImageEffects.ResizeBitmap(bmp, ImageLoader.DpiToPixels(this.Width, base.Dpi), ImageLoader.DpiToPixels(this.Height, base.Dpi));
 		}
 
     public override Action Clone()

@@ -80,8 +80,8 @@ namespace Neodynamic.WebControls.ImageDraw
                             Color strokeColor, 
                             int strokeWidth)
         {
-            _x = x;
-            _y = y;
+            X = x;
+            Y = y;
             _text = text;
             _font = font;
             _foreColor = foreColor;
@@ -389,11 +389,11 @@ namespace Neodynamic.WebControls.ImageDraw
                 // the bitmap resolution is set to Dpi, so scaling the size as well would apply the
                 // Dpi twice.
                 if ((this.AutoSize && this.StrokeWidth > 0) || !this.AutoSize)
-                    this.Font.Size = DpiScaler.DpiScale(this.Font.Size, this.Dpi);
+                    this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
 
-                this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
-                this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
-                this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
+                this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
+                this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
+                this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
 
 
                 //Reset MultiStrokeWidths given this.Dpi is different than default 96dpi
@@ -452,11 +452,11 @@ namespace Neodynamic.WebControls.ImageDraw
                                 //always indivudual stroke spacing
                                 margins = (this.StrokeWidth > 0) ? this.StrokeWidth.ToString() : this.MultiStrokeWidths;
 
-                                txtBounds = MathUtil.MeasureOutlinedTextBounds(inText, f, PointF.Empty, sf, margins);
+                                txtBounds = ImageEffects.MeasureOutlinedTextBounds(inText, f, PointF.Empty, sf, margins);
                             }
                             else
                             {
-                                txtBounds = MathUtil.MeasureTextBounds(inText, f, PointF.Empty, sf);
+                                txtBounds = ImageEffects.MeasureTextBounds(inText, f, PointF.Empty, sf);
                             }
 
                             if (this.Sizing == TextSizing.Stretch)
@@ -498,7 +498,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                 //always indivudual stroke spacing
                                 margins = (this.StrokeWidth > 0) ? this.StrokeWidth.ToString() : this.MultiStrokeWidths;
 
-                                txtBounds = MathUtil.MeasureOutlinedTextBounds(inText, f, PointF.Empty, sf, margins);
+                                txtBounds = ImageEffects.MeasureOutlinedTextBounds(inText, f, PointF.Empty, sf, margins);
                             }
                             else
                             {
@@ -507,9 +507,9 @@ namespace Neodynamic.WebControls.ImageDraw
                                 // when Multiline is off, the string is measured on a single line
                                 // instead.
                                 if (!this.Multiline || this.Width == 0)
-                                    txtBounds.Size = MathUtil.MeasureStringAtResolution(inText, f, sf, this.Dpi);
+                                    txtBounds.Size = ImageEffects.MeasureStringAtResolution(inText, f, sf, this.Dpi);
                                 else
-                                    txtBounds.Size = MathUtil.MeasureStringWrapped(inText, f, this.Width, sf, this.Dpi);
+                                    txtBounds.Size = ImageEffects.MeasureStringWrapped(inText, f, this.Width, sf, this.Dpi);
                             }
 
                             DrawingSize.Width = (int)Math.Round(txtBounds.Width);
@@ -542,7 +542,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                             if (this.Sizing != TextSizing.None)
                             {
-                                MathUtil.DrawScaledText(g,
+                                ImageEffects.DrawScaledText(g,
                                                     inText,
                                                     f,
                                                     this.ForeColor,
@@ -567,7 +567,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                 if (this.AutoSize && this.Multiline)
                                     newWidth = this.Width;
 
-                                MathUtil.DrawStyledText(g,
+                                ImageEffects.DrawStyledText(g,
                                                     inText,
                                                     f,
                                                     this.ForeColor,
@@ -590,7 +590,7 @@ namespace Neodynamic.WebControls.ImageDraw
                             // The cropping step trims the transparent margins that measuring
                             // leaves around the glyphs. Cropping creates a new bitmap, so the
                             // resolution is set again and the uncropped bitmap is disposed.
-                            Bitmap cropped = MathUtil.CropToContent(b);
+                            Bitmap cropped = ImageEffects.CropToContent(b);
                             cropped.SetResolution(this.Dpi, this.Dpi);
 
                             b.Dispose();
@@ -675,11 +675,11 @@ namespace Neodynamic.WebControls.ImageDraw
                 txt = this.Clone() as TextElement;
 
                 if ((this.AutoSize && this.StrokeWidth > 0) || !this.AutoSize)
-                    this.Font.Size = DpiScaler.DpiScale(this.Font.Size, this.Dpi);
+                    this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
 
-                this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
-                this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
-                this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
+                this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
+                this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
+                this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
 
 
                 //Reset MultiStrokeWidths given this.Dpi is different than default 96dpi
@@ -726,11 +726,11 @@ namespace Neodynamic.WebControls.ImageDraw
                                 //always indivudual stroke spacing
                                 margins = (this.StrokeWidth > 0) ? this.StrokeWidth.ToString() : this.MultiStrokeWidths;
 
-                                txtBounds = MathUtil.MeasureOutlinedTextBounds(inText, f, PointF.Empty, sf, margins);
+                                txtBounds = ImageEffects.MeasureOutlinedTextBounds(inText, f, PointF.Empty, sf, margins);
                             }
                             else
                             {
-                                txtBounds = MathUtil.MeasureTextBounds(inText, f, PointF.Empty, sf);
+                                txtBounds = ImageEffects.MeasureTextBounds(inText, f, PointF.Empty, sf);
                             }
 
 
@@ -762,7 +762,7 @@ namespace Neodynamic.WebControls.ImageDraw
                             //shift x, y from the image
                             g.TranslateTransform(x, y);
 
-                            MathUtil.DrawScaledText(g,
+                            ImageEffects.DrawScaledText(g,
                                                 inText,
                                                 f,
                                                 this.ForeColor,
@@ -778,7 +778,7 @@ namespace Neodynamic.WebControls.ImageDraw
                         {
                             // Unlike GetBitmap, 0 is always passed as the alignment width here, so
                             // the alignment uses the DrawingSize rectangle.
-                            MathUtil.DrawStyledText(g,
+                            ImageEffects.DrawStyledText(g,
                                                 inText,
                                                 f,
                                                 this.ForeColor,
@@ -1240,7 +1240,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// own document before appending it. Core attributes are always written, while optional
         /// ones appear only when they differ from their defaults.
         /// </summary>
-        internal override XmlElement SaveXml()
+        internal override XmlElement ToXml()
         {
             XmlDocument doc = new XmlDocument();
 
@@ -1290,7 +1290,7 @@ namespace Neodynamic.WebControls.ImageDraw
             if (this.Actions.Count > 0)
             {
                 XmlElement actions = doc.CreateElement("Actions");
-                IXmlPersistable actn = null;
+                IXmlHolder actn = null;
                 for (int i = 0; i < this.Actions.Count; i++)
                 {
                     actn = this.Actions[i];
@@ -1374,7 +1374,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
                                 if (action != null)
                                 {
-                                    ((IXmlPersistable)action).SetXml(actionxn);
+                                    ((IXmlHolder)action).SetXml(actionxn);
                                     this.Actions.Add(action);
                                 }
 

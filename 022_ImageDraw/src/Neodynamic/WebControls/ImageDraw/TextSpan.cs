@@ -186,8 +186,8 @@ namespace Neodynamic.WebControls.ImageDraw {
         /// Builds the font from FontName, ignoring CustomFontFile. It is also the fallback when the
         /// custom font cannot be used.
         /// </summary>
-        internal Font CreateFont() {
-            return new Font(this.FontName, (float)this.FontSize, FontStyle(), this.FontUnit);
+        internal System.Drawing.Font CreateFont() {
+            return new System.Drawing.Font(this.FontName, (float)this.FontSize, FontStyle(), this.FontUnit);
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace Neodynamic.WebControls.ImageDraw {
         /// path resolves to empty or loading throws, it falls back to CreateFont(), so a bad font
         /// file never fails the caller.
         /// </summary>
-        internal Font CreateFont(PrivateFontCollection pfc) {
+        internal System.Drawing.Font CreateFont(PrivateFontCollection pfc) {
 
             if (pfc != null && this.CustomFontFile != null && this.CustomFontFile.Length > 0) {
                 try {

@@ -53,9 +53,9 @@ namespace Neodynamic.WebControls.ImageDraw{
         /// Tints the passed bitmap in place and hands back that same instance, so the caller must
         /// not dispose the source expecting a separate result.
         /// </summary>
-        internal override Bitmap ApplyTint(Bitmap imgSource)
+        internal override Bitmap ApplyEffect(Bitmap imgSource)
         {
-            MathUtil.ApplyTintColor(imgSource, Color);
+            ImageEffects.ApplyTintColor(imgSource, Color);
             return (imgSource);
         }
 
@@ -98,7 +98,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 
        
 
-        internal override XmlElement SaveToXml()
+        internal override XmlElement ToXml()
         {
             XmlDocument doc = new XmlDocument();
             XmlElement el;
@@ -110,7 +110,7 @@ namespace Neodynamic.WebControls.ImageDraw{
             return el;
         }
 
-        internal override void LoadFromXml(XmlNode xmlNode)
+        internal override void FromXml(XmlNode xmlNode)
         {
             try
             {

@@ -325,16 +325,16 @@ namespace Neodynamic.WebControls.ImageDraw{
 
                 //Now adjust wordart's properties to match DPI rate
                 //1. change the font size to match DPI rate...
-                this.Font.Size = DpiScaler.DpiScale(this.Font.Size, this.Dpi);
+                this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
 
                 //2. change the strokeWidth to match DPI rate...
-                this.StrokeWidth = DpiScaler.DpiToPixels(this.StrokeWidth, this.Dpi);
+                this.StrokeWidth = ImageLoader.DpiToPixels(this.StrokeWidth, this.Dpi);
 
                 //3 change the Height to match DPI rate...
-                this.Height = DpiScaler.DpiToPixels(this.Height, this.Dpi);
+                this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
 
                 //4. change the Width to match DPI rate...
-                this.Width = DpiScaler.DpiToPixels(this.Width, this.Dpi);
+                this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
                 
             }
 
@@ -377,7 +377,7 @@ namespace Neodynamic.WebControls.ImageDraw{
             try {
                 // Warp shapes need a fixed box, so AutoSize is turned off here. This writes the
                 // field, not a copy, so the change persists on the element after rendering.
-                if (this.WordArtShape.Shape != WordArtShapeType.None)
+                if (this.WordArtShape.Shape != WarpShape.None)
                 {
                     this._AutoSize = false;
                 }
@@ -396,7 +396,7 @@ namespace Neodynamic.WebControls.ImageDraw{
                 {
                     // Measures the unwrapped text from the origin. The bitmap size is this
                     // rectangle rounded, for example 120.4 x 31.6 becomes 120 x 32.
-                    redNoWrap = MathUtil.MeasureTextBounds(textForRender, font, new PointF(), stFormat);
+                    redNoWrap = ImageEffects.MeasureTextBounds(textForRender, font, new PointF(), stFormat);
   
                     sizeOfloadedImg.Width = (int)Math.Round(redNoWrap.Width);
                     sizeOfloadedImg.Height = (int)Math.Round(redNoWrap.Height);
@@ -438,7 +438,7 @@ namespace Neodynamic.WebControls.ImageDraw{
 
                  
 
-                    MathUtil.DrawWordArt(gTemp,
+                    ImageEffects.DrawWordArt(gTemp,
                         textForRender,
                         font,
                         this.ForeFill,
@@ -458,7 +458,7 @@ namespace Neodynamic.WebControls.ImageDraw{
                 if (this._AutoSize)
                 {
                     //create a new bitmap with exact size
-                    imgTarget = MathUtil.CropToContent(imgTemp);
+                    imgTarget = ImageEffects.CropToContent(imgTemp);
                     imgTarget.SetResolution(this.Dpi, this.Dpi);
                     
                     imgTemp.Dispose();
@@ -866,7 +866,7 @@ namespace Neodynamic.WebControls.ImageDraw{
         /// Dpi and Visible are written only when they are not defaults. LoadFromXml treats those
         /// two attributes as optional and requires all the others.
         /// </summary>
-        internal override XmlElement SaveToXml() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
 
             XmlElement root = doc.CreateElement(StringTable.GetString(-684617396));
@@ -899,10 +899,10 @@ namespace Neodynamic.WebControls.ImageDraw{
             if (this.Actions.Count>0) {
                 XmlElement xActions = doc.CreateElement(StringTable.GetString(-684620718));
 
-                IXmlPersistable a = null;
+                IXmlHolder a = null;
                 for (int i=0; i<this.Actions.Count; i++) {
                     a = this.Actions[i];
-                    xActions.AppendChild( doc.ImportNode( a.SaveToXml(), true));
+                    xActions.AppendChild( doc.ImportNode( a.GetXml(), true));
                 }
 
                 root.AppendChild(xActions);
@@ -916,7 +916,7 @@ namespace Neodynamic.WebControls.ImageDraw{
         /// thrown. Actions are read only from the first child element, and unknown action names are
         /// skipped.
         /// </summary>
-        internal override void LoadFromXml(XmlNode xmlNode) {
+        internal override void LoadXml(XmlNode xmlNode) {
             
             try {
                 //assign properties from XmlNode attributes' values...
@@ -964,7 +964,7 @@ namespace Neodynamic.WebControls.ImageDraw{
                                 a = Action.CreateByName(xA.Name);
 
                                 if (a != null) {
-                                    ((IXmlPersistable)a).LoadFromXml(xA);
+                                    ((IXmlHolder)a).SetXml(xA);
                                     // Actions loaded from XML are appended to any existing ones
                                     // and do not replace them.
                                     this.Actions.Add(a);
