@@ -505,10 +505,10 @@ internal sealed class ImageDrawRenderer
 			using (MemoryStream ms = new MemoryStream())
 			{
 				this.WriteMonochromeImage(ms);
-				using (FileStream fs = System.IO.File.OpenWrite(e))
+				using (FileStream fs = System.IO.File.Create(e))
 				{
 					// GetBuffer can be longer than the data, so only ms.Length bytes are written.
-					// OpenWrite does not truncate, so a longer existing file keeps its old tail.
+					// Create truncates an existing file, so no old tail is left.
 					byte[] b = ms.GetBuffer();
 					fs.Write(b, 0, (int)ms.Length);
 				}
@@ -757,23 +757,15 @@ internal sealed class ImageDrawRenderer
                         this.GetElements().Add(textEl);
                     }
                 }
+                else if (textEl != null)
+                {
+                    // The element at the index gets the bound text: a text element here, a
+                    // word-art element below.
+                    textEl.Text = this.GetElementText();
+                }
                 else
                 {
-                    // Only the word-art element at the index is updated. If the index holds a text
-                    // element, a new word-art element is appended and that text element is left
-                    // unchanged.
-                    if (wordArtEl == null)
-                    {
-                        wordArtEl = new WordArtElement();
-                        addNewX = true;
-                    }
-
                     wordArtEl.Text = this.GetElementText();
-
-                    if (addNewX)
-                    {
-                        this.GetElements().Add(wordArtEl);
-                    }
                 }
             }
         }
@@ -1860,7 +1852,7 @@ internal sealed class ImageDrawRenderer
 
 	internal static Bitmap ApplyWatermark(Bitmap e)
 	{
-		return Watermark(e, ImageDraw.LicenseKeyCopy, ImageDraw.LicenseOwnerCopy, false);
+		return Watermark(e, ImageDraw.LicenseOwnerCopy, ImageDraw.LicenseKeyCopy, false);
 	}
 
 	/// <summary>
@@ -1987,10 +1979,11 @@ internal sealed class ImageDrawRenderer
 					((IXmlHolder) this.GetCanvas()).SetXml(canvasNode);
 				}
 
-				//elements
-				if (x.DocumentElement.ChildNodes[2] != null)
+				//elements (found by name: ToXml writes the elements and actions nodes only when
+				//their collections are not empty)
+				if (x.DocumentElement[ResourceStrings.GetString(-684606930)] != null)
 				{
-					XmlNode elementsNode = x.DocumentElement.ChildNodes[2];
+					XmlNode elementsNode = x.DocumentElement[ResourceStrings.GetString(-684606930)];
 					if (elementsNode.HasChildNodes == true)
 					{
 						Element el = null;
@@ -2009,9 +2002,9 @@ internal sealed class ImageDrawRenderer
 
 
 				//actions
-				if (x.DocumentElement.ChildNodes[3] != null)
+				if (x.DocumentElement[ResourceStrings.GetString(-684620718)] != null)
 				{
-					XmlNode actionsNode = x.DocumentElement.ChildNodes[3];
+					XmlNode actionsNode = x.DocumentElement[ResourceStrings.GetString(-684620718)];
 					if (actionsNode.HasChildNodes == true)
 					{
 						XmlNode actionNode = null;

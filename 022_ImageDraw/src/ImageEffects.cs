@@ -203,9 +203,10 @@ internal sealed class ImageEffects
 		{
 			path.AddString(text, font.FontFamily, (int)font.Style, GetFontLineHeight(font), location, format);
 			int[] widths = ParseIntList(outlineWidths);
-			// The pen here is half the summed pen width, while the InRect variant uses the full
-			// sum. Both use round joins so GetBounds includes the rounded stroke.
-			var pen = new System.Drawing.Pen(System.Drawing.Color.Black, SumDoubledFrom(widths, 0) / 2);
+			// The pen is the full summed pen width, the widest pen the outlined text is drawn
+			// with, as in the InRect variant. Both use round joins so GetBounds includes the
+			// rounded stroke.
+			var pen = new System.Drawing.Pen(System.Drawing.Color.Black, SumDoubledFrom(widths, 0));
 			try
 			{
 				pen.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
@@ -499,7 +500,7 @@ internal sealed class ImageEffects
 						right = channels.Red()[x + 1, y];
 					}
 
-					if (x - 1 > 0 && y + 1 < height)
+					if (x - 1 >= 0 && y + 1 < height)
 					{
 						bottomLeft = channels.Red()[x - 1, y + 1];
 					}
@@ -534,7 +535,7 @@ internal sealed class ImageEffects
 						channels.Red()[x + 1, y] = (byte)right;
 					}
 
-					if (x - 1 > 0 && y + 1 < height)
+					if (x - 1 >= 0 && y + 1 < height)
 					{
 						channels.Red()[x - 1, y + 1] = (byte)bottomLeft;
 					}
@@ -2058,9 +2059,8 @@ internal sealed class ImageEffects
 			for (i = 0; i < areas.Length; i++)
 			{
 				Neodynamic.WebControls.ImageDraw.RedEyeArea area = areas[i];
-				// An area must lie fully inside the image. The strict < on the far edges also
-				// rules out areas touching the last row or column.
-				if (area.X >= 0 && area.Y >= 0 && (area.X + area.Width < bitmap.Width) && (area.Y + area.Height < bitmap.Height))
+				// An area must lie fully inside the image; it may end at the last row or column.
+				if (area.X >= 0 && area.Y >= 0 && (area.X + area.Width <= bitmap.Width) && (area.Y + area.Height <= bitmap.Height))
 				{
 					for (x = area.X; x < area.X + area.Width; x++)
 					{

@@ -1043,7 +1043,7 @@ internal sealed class ImageLoader
                     //Have to assume that the image is pargb so each pixel is stored (blue, green, red, alpha) so alpha is at 3
                     byte* pixel = (byte*)(data.Scan0 + y * data.Stride + x * 4);
 
-                    if (pixel[3] == 255) //forward opaque pixels
+                    if (pixel[0] + pixel[1] + pixel[2] >= 3 * 128) //forward light pixels as white
                         SetIndexedPixelBW(x, y, new1bppData, true);
                 }
             }
@@ -1080,8 +1080,8 @@ internal sealed class ImageLoader
         return null;
     }
 
-    //just to return the points as integers after multiplying 
-    //the value by the multiplier
+    //just to return the points as integers after scaling 
+    //each value from 96 dpi to the multiplier (the dpi)
     internal static string MultiplyCsvInts(string points, int multiplier)
     {
         string oldValueStr = points;
@@ -1096,7 +1096,7 @@ internal sealed class ImageLoader
         {
             try
             {
-                sb.Append(Int32.Parse(repValues[i]) * multiplier);
+                sb.Append(Int32.Parse(repValues[i]) * multiplier / 96);
 
                 if (i < count - 1)
                     sb.Append(',');

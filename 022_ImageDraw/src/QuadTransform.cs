@@ -69,8 +69,16 @@ internal sealed class QuadTransform
             dest[i] = new PointF(quad[i].X - minX, quad[i].Y - minY);
         PointF[] source = { new PointF(0, 0), new PointF(sw, 0), new PointF(sw, sh), new PointF(0, sh) };
         // The mapping is solved from the output back to the source, so each output pixel is
-        // sampled once.
-        double[] h = Solve(dest, source);
+        // sampled once. A quadrilateral without area (all corners in one line) gets no image.
+        double[] h;
+        try
+        {
+            h = Solve(dest, source);
+        }
+        catch (InvalidOperationException)
+        {
+            return new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+        }
 
         int[] src = PixelHelper.GetPixels(bitmap);
         int[] dst = new int[width * height];

@@ -435,11 +435,10 @@ namespace Neodynamic.WebControls.ImageDraw
 
 			System.Drawing.Imaging.PropertyItem[] propItems = null;
 
-			// The type is checked by name and the property is read by reflection, so renaming
-			// ImageElement or PreserverPropertyItems breaks this silently.
-			if (this.GetType().Name == "ImageElement")
+			// Only an image element keeps its source metadata, when PreserveMetaData asks for it.
+			if (this is ImageElement)
 			{
-				if ((bool)this.GetType().GetProperty("PreserverPropertyItems").GetValue(this, null))
+				if (((ImageElement)this).PreserveMetaData)
 				{
 					// Property items are read from the raw image before the actions dispose it,
 					// and are copied onto the final bitmap afterwards.

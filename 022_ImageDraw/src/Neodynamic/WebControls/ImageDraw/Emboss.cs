@@ -88,11 +88,11 @@ namespace Neodynamic.WebControls.ImageDraw {
 
 		internal override System.Drawing.Bitmap ApplyEffect (System.Drawing.Bitmap img) {
 			EmbossFilter eg = new EmbossFilter();
-			// All three settings are divided by 100 for the filter. For example, a light angle of
-			// 360 becomes 3.6, an elevation of 45 becomes 0.45, and a bump height of 100 becomes
-			// 1.0.
-			eg.SetAzimuth(((float)LightAngle) / 100f);
-			eg.SetAltitude(((float)LightElevation) / 100f);
+			// The filter takes the light angle and elevation in radians, so the degrees are
+			// converted: 45 becomes about 0.785. The bump height is divided by 100, so 100
+			// becomes 1.0.
+			eg.SetAzimuth((float)(LightAngle * Math.PI / 180));
+			eg.SetAltitude((float)(LightElevation * Math.PI / 180));
 			eg.SetDepth(((float)BumpHeight) / 100f);
 			eg.SetKeepColor(ReliefTexture);
 			

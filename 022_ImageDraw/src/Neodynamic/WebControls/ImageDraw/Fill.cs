@@ -884,9 +884,9 @@ namespace Neodynamic.WebControls.ImageDraw
                     // (-1,-1).
                     rectangle.Inflate(1, 1);
 
-                    // The colors are passed with GradientColor2 first and the angle goes through
-                    // InvertHueAngle before it reaches the brush.
-                    LinearGradientBrush b = new LinearGradientBrush(rectangle, GradientColor2, GradientColor1, (float)ImageEffects.InvertHueAngle(GradientAngle));
+                    // GradientColor1 is the starting color and GradientColor2 the ending one; the
+                    // angle goes through InvertHueAngle before it reaches the brush.
+                    LinearGradientBrush b = new LinearGradientBrush(rectangle, GradientColor1, GradientColor2, (float)ImageEffects.InvertHueAngle(GradientAngle));
 
                     // The shade is applied before the interpolation colors or blend factors are
                     // set, so those user settings are the last ones written to the brush.
@@ -936,21 +936,21 @@ namespace Neodynamic.WebControls.ImageDraw
                         PathGradientBrush b = new PathGradientBrush(p);
 
                         // GradientColor2 is the center color and GradientColor1 the surrounding
-                        // color, the same order the linear branch passes them.
+                        // color.
                         b.CenterColor = GradientColor2;
                         b.SurroundColors = new Color[] { GradientColor1 };
 
                         float centerX = GradientCenterPointX;
                         float centerY = GradientCenterPointY;
 
-                        // When centered, the center is half the bounds' width and height, taken
-                        // from the bounds' size without adding the bounds' X and Y; for example,
-                        // bounds at (100,100) sized 40x20 give a center of (20,10).
+                        // When centered, the center is the middle of the path's bounds, in the
+                        // brush's world coordinates; for example, bounds at (100,100) sized 40x20
+                        // give a center of (120,110).
                         if (GradientCentered)
                         {
                             RectangleF bounds = p.GetBounds();
-                            centerX = bounds.Width / 2;
-                            centerY = bounds.Height / 2;
+                            centerX = bounds.X + bounds.Width / 2;
+                            centerY = bounds.Y + bounds.Height / 2;
                         }
 
                         b.CenterPoint = new PointF(centerX, centerY);

@@ -817,11 +817,14 @@ namespace Neodynamic.WebControls.ImageDraw
           switch (mode)
           {
             case HotSpotMode.NotSet:
+              // A hotspot without its own mode takes the map's mode, as ImageMap does.
               mode = HotSpotMode;
+              if (mode == HotSpotMode.PostBack)
+                value = hotSpot.PostBackValue;
               break;
 
-            // Only hotspots whose own mode is PostBack produce a value, and without a value Click
-            // is not raised.
+            // Only hotspots whose resolved mode is PostBack produce a value, and without a value
+            // Click is not raised.
             case HotSpotMode.PostBack:
               //Retrieves the value from the PostBackValue property of the HotSpot object that was clicked on.
               //This is the automatically generated value that is needed for the OnClick event.

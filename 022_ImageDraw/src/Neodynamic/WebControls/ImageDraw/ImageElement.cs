@@ -64,12 +64,12 @@ namespace Neodynamic.WebControls.ImageDraw
             dataImageBinaryOffsetField = string.Empty;
 
             // Constructor defaults: a page index of -1 means the whole image with no page
-            // selected, 96 is the neutral DPI, and source DPI and metadata preservation are both
-            // on. SaveViewState omits values equal to these defaults.
+            // selected, 96 is the neutral DPI, source DPI is on and metadata preservation off.
+            // SaveViewState omits values equal to these defaults.
             multiPageIndex = -1;
             useSourceDpi = true;
             sourceDpi = 96;
-            preserveMetaData = true;
+            preserveMetaData = false;
 
             //GraphicsElement parameters    
 			X = x;
@@ -755,8 +755,7 @@ namespace Neodynamic.WebControls.ImageDraw
                 viewStateList.Add(new Pair(17, sourceDpi));
             if (!useSourceDpi)
                 viewStateList.Add(new Pair(16, useSourceDpi));            
-            // This is saved only when true, yet the constructor default is also true. A saved
-            // false is therefore never written, and on reload the flag stays true.
+            // This is saved only when true, since the constructor default is false.
             if (preserveMetaData)
                 viewStateList.Add(new Pair(18, preserveMetaData));
             //general props

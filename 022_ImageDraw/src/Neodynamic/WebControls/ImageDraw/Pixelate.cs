@@ -18,7 +18,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Pixelate"></see> class.
 		/// </summary>
-		public Pixelate():this(5, 0)
+		public Pixelate():this(10, 0)
 		{
 
 		}
@@ -32,9 +32,8 @@ namespace Neodynamic.WebControls.ImageDraw
 
 		public Pixelate(int pixelSize, int fade)
 		{
-			// This starts the pixel size at 10, the value SaveViewState treats as the default,
-			// while the parameterless constructor passes 5; so a default instance saves its size
-			// to view state.
+			// This starts the pixel size at 10, the value SaveViewState treats as the default and
+			// the parameterless constructor passes.
 			this._pixelSize = 10;
 			// The setters reject a pixel size below 1 and a fade outside 0..100, so the
 			// constructor throws on invalid input.

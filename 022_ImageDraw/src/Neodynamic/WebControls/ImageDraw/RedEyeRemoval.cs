@@ -80,10 +80,8 @@ namespace Neodynamic.WebControls.ImageDraw {
             if (this.RedEyeAreas != null) 
                 al.Add(new Pair((int)ActionSerializationPropIndex.RedEyeAreas, this.RedEyeAreas));
 
-            // A threshold of 0 is not stored even though the default is 50. After a round trip, an
-            // action saved with 0 is left with whatever Threshold it already had, such as 50 from
-            // the constructor.
-            if (this.Threshold != 0)
+            // The threshold is stored when it differs from the default, 50.
+            if (this.Threshold != 50)
                 al.Add(new Pair((int)ActionSerializationPropIndex.Threshold, this.Threshold));
 
             return al;

@@ -113,9 +113,9 @@ namespace Neodynamic.WebControls.ImageDraw
 
 		internal override Bitmap ApplyEffect(Bitmap bmp)
 		{
-			// ConstrainProportions is not passed here; the two flags sent to SkewImage are always
-			// true and false whatever the property holds.
-			return ImageEffects.SkewImage(bmp, this.Type, this.Orientation, (double)this.Angle, true, false);
+			// ConstrainProportions decides whether the skewed image is scaled to the angle; the
+			// image is skewed without high-quality sampling.
+			return ImageEffects.SkewImage(bmp, this.Type, this.Orientation, (double)this.Angle, this.ConstrainProportions, false);
 		}
 
     public override Action Clone()

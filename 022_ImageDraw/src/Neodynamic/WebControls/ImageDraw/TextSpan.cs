@@ -333,9 +333,9 @@ namespace Neodynamic.WebControls.ImageDraw {
         }
 
         /// <summary>
-        /// Only the first TextSpan node is read, and each value is taken from an attribute of that
-        /// node. Any value that is absent keeps the current setting, so loading changes only what
-        /// the markup lists.
+        /// Only the first TextSpan node is read, and each value is taken from the child element of
+        /// that name, as ToXml writes it. Any value that is absent keeps the current setting, so
+        /// loading changes only what the markup lists.
         /// </summary>
         private void LoadFromXml(string textSpanMarkup) {
             XmlDocument doc = new XmlDocument();
@@ -349,67 +349,67 @@ namespace Neodynamic.WebControls.ImageDraw {
             if (nl != null && nl.Count > 0) {
                 XmlNode n = nl[0];
 
-                if (n.Attributes["BackColor"] != null) {
-                    this.BackColor = ColorTranslator.FromHtml(n.Attributes["BackColor"].InnerText);
+                if (n["BackColor"] != null) {
+                    this.BackColor = ColorTranslator.FromHtml(n["BackColor"].InnerText);
                 }
 
-                if (n.Attributes["BaselineOffset"] != null) {
+                if (n["BaselineOffset"] != null) {
                     // A bad number or boolean throws at its own step, and properties already
                     // assigned above stay changed.
-                    this.BaselineOffset = float.Parse(n.Attributes["BaselineOffset"].InnerText, CultureInfo.InvariantCulture);
+                    this.BaselineOffset = float.Parse(n["BaselineOffset"].InnerText, CultureInfo.InvariantCulture);
                 }
 
-                if (n.Attributes["CustomFontFile"] != null) {
-                    this.CustomFontFile = n.Attributes["CustomFontFile"].InnerText;
+                if (n["CustomFontFile"] != null) {
+                    this.CustomFontFile = n["CustomFontFile"].InnerText;
                 }
 
-                if (n.Attributes["CustomFontFileFamilyIndex"] != null) {
-                    this.CustomFontFileFamilyIndex = int.Parse(n.Attributes["CustomFontFileFamilyIndex"].InnerText, CultureInfo.InvariantCulture);
+                if (n["CustomFontFileFamilyIndex"] != null) {
+                    this.CustomFontFileFamilyIndex = int.Parse(n["CustomFontFileFamilyIndex"].InnerText, CultureInfo.InvariantCulture);
                 }
 
-                if (n.Attributes["FontBold"] != null) {
-                    this.FontBold = bool.Parse(n.Attributes["FontBold"].InnerText);
+                if (n["FontBold"] != null) {
+                    this.FontBold = bool.Parse(n["FontBold"].InnerText);
                 }
 
-                if (n.Attributes["FontItalic"] != null) {
-                    this.FontItalic = bool.Parse(n.Attributes["FontItalic"].InnerText);
+                if (n["FontItalic"] != null) {
+                    this.FontItalic = bool.Parse(n["FontItalic"].InnerText);
                 }
 
-                if (n.Attributes["FontStrikeout"] != null) {
-                    this.FontStrikeout = bool.Parse(n.Attributes["FontStrikeout"].InnerText);
+                if (n["FontStrikeout"] != null) {
+                    this.FontStrikeout = bool.Parse(n["FontStrikeout"].InnerText);
                 }
 
-                if (n.Attributes["FontUnderline"] != null) {
-                    this.FontUnderline = bool.Parse(n.Attributes["FontUnderline"].InnerText);
+                if (n["FontUnderline"] != null) {
+                    this.FontUnderline = bool.Parse(n["FontUnderline"].InnerText);
                 }
 
-                if (n.Attributes["FontScale"] != null) {
+                if (n["FontScale"] != null) {
                     // This goes through the FontSize setter, so a value of 0 or less throws
                     // ArgumentOutOfRangeException here.
-                    this.FontSize = float.Parse(n.Attributes["FontScale"].InnerText, CultureInfo.InvariantCulture);
+                    this.FontSize = float.Parse(n["FontScale"].InnerText, CultureInfo.InvariantCulture);
                 }
 
-                if (n.Attributes["FontSize"] != null) {
+                if (n["FontSize"] != null) {
                     // Enum parsing is case-sensitive here, and an unknown unit name throws
                     // ArgumentException.
-                    this.FontUnit = (GraphicsUnit)GraphicsUnit.Parse(typeof(GraphicsUnit), n.Attributes["FontSize"].InnerText);
+                    this.FontUnit = (GraphicsUnit)GraphicsUnit.Parse(typeof(GraphicsUnit), n["FontSize"].InnerText);
                 }
 
-                if (n.Attributes["ForeColor"] != null) {
-                    this.ForeColor = ColorTranslator.FromHtml(n.Attributes["ForeColor"].InnerText);
+                if (n["ForeColor"] != null) {
+                    this.ForeColor = ColorTranslator.FromHtml(n["ForeColor"].InnerText);
                 }
 
-                if (n.Attributes["FontName"] != null) {
-                    this.FontName = n.Attributes["FontName"].InnerText;
+                if (n["FontName"] != null) {
+                    this.FontName = n["FontName"].InnerText;
                 }
 
-                if (n.Attributes["Kerning"] != null) {
-                    this.Kerning = float.Parse(n.Attributes["Kerning"].InnerText, CultureInfo.InvariantCulture);
+                if (n["Kerning"] != null) {
+                    this.Kerning = float.Parse(n["Kerning"].InnerText, CultureInfo.InvariantCulture);
                 }
 
-                if (n.Attributes["Text"] != null) {
+                if (n["Text"] != null) {
                     // Decoding reverses the HtmlEncode used when writing Text.
-                    this.Text = HttpUtility.HtmlDecode(n.Attributes["Text"].InnerText);
+                    this.Text = HttpUtility.HtmlDecode(n["Text"].InnerText);
                 }
             }
         }
