@@ -65,7 +65,7 @@ internal sealed class OctreeQuantizer : BitmapConverter
     /// </summary>
     private sealed class OctreeReducer
     {
-        private static int[] Mask;
+        private static int[] Mask = new int[8] { 0x80, 0x40, 0x20, 0x10, 0x08, 0x04, 0x02, 0x01 };
         private OctreeReducer.OctreeNode m_rootNode;
         private int m_leavesCount;
         private OctreeReducer.OctreeNode[] m_reducibleNodes;
