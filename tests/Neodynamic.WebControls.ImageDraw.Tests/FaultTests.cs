@@ -1,0 +1,150 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Neodynamic.WebControls.ImageDraw;
+using Xunit;
+
+// Faults of part 022 mended in the build (shared/notes/faults-022.md), through the public calls
+// that reach them.
+public class FaultTests
+{
+    // A text span written as markup loads back: the loader reads the child elements the writer
+    // writes.
+    [Fact]
+    public void TextSpanMarkupLoadsBack()
+    {
+        TextSpan span = new TextSpan();
+        span.Text = "a<b";
+        span.FontName = "Courier";
+        span.FontSize = 17;
+        span.FontBold = true;
+        span.ForeColor = Color.Red;
+        TextSpan back = new TextSpan();
+        back.LoadFromString(span.ToString());
+        Assert.Equal("a<b", back.Text);
+        Assert.Equal("Courier", back.FontName);
+        Assert.Equal(17f, back.FontSize);
+        Assert.True(back.FontBold);
+        Assert.Equal(Color.Red.ToArgb(), back.ForeColor.ToArgb());
+    }
+
+    // A hot spot without its own mode takes the map's PostBack mode and raises Click.
+    [Fact]
+    public void MapHotSpotWithoutModePostsBack()
+    {
+        ImageDrawMap map = new ImageDrawMap();
+        map.HotSpotMode = HotSpotMode.PostBack;
+        Neodynamic.WebControls.ImageDraw.RectangleHotSpot spot = new Neodynamic.WebControls.ImageDraw.RectangleHotSpot();
+        spot.PostBackValue = "star";
+        map.MapHotSpots.Add(spot);
+        string clicked = null;
+        map.Click += (s, e) => clicked = e.PostBackValue;
+        ((IPostBackEventHandler)map).RaisePostBackEvent("0");
+        Assert.Equal("star", clicked);
+    }
+
+    // The bound text replaces the text of the text element at the bound index.
+    [Fact]
+    public void BoundTextGoesToTheIndexedTextElement()
+    {
+        HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+        try
+        {
+            ImageDraw draw = new ImageDraw();
+            TextElement text = new TextElement();
+            text.Text = "old";
+            draw.Elements.Add(text);
+#pragma warning disable 618
+            draw.BoundText = "new";
+            draw.BoundTextIndex = 0;
+#pragma warning restore 618
+            draw.DataBind();
+            Assert.Single(draw.Elements);
+            Assert.Equal("new", text.Text);
+        }
+        finally
+        {
+            HttpContext.Current = null;
+        }
+    }
+
+    // Monochrome output keeps the black shape black on the white canvas.
+    [Fact]
+    public void MonochromeKeepsDarkPixelsBlack()
+    {
+        ImageDraw draw = new ImageDraw();
+        draw.Canvas.Width = 60;
+        draw.Canvas.Height = 40;
+        RectangleShapeElement shape = new RectangleShapeElement(20, 20);
+        shape.X = 35;
+        shape.Y = 15;
+        shape.Fill.BackgroundColor = Color.Black;
+        draw.Elements.Add(shape);
+        draw.Monochrome = true;
+        using (Bitmap b = new Bitmap(new MemoryStream(draw.GetOutputImageBinary())))
+        {
+            Assert.Equal(Color.Black.ToArgb(), b.GetPixel(45, 25).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), b.GetPixel(10, 35).ToArgb());
+        }
+    }
+
+    // A linear gradient at 0 degrees runs from GradientColor1 on the left to GradientColor2.
+    [Fact]
+    public void LinearGradientStartsWithTheFirstColor()
+    {
+        RectangleShapeElement shape = new RectangleShapeElement(100, 20);
+        shape.StrokeWidth = 0;
+        shape.Fill.Type = FillType.Gradient;
+        shape.Fill.GradientColor1 = Color.White;
+        shape.Fill.GradientColor2 = Color.Black;
+        using (Bitmap b = shape.GetOutputImage())
+        {
+            Assert.True(b.GetPixel(3, 10).GetBrightness() > 0.8f);
+            Assert.True(b.GetPixel(96, 10).GetBrightness() < 0.2f);
+        }
+    }
+
+    // An image element renders (its metadata setting is read directly), and a red-eye area that
+    // ends at the image's edge is corrected.
+    [Fact]
+    public void RedEyeAreaAtTheImageEdgeIsCorrected()
+    {
+        Bitmap red = new Bitmap(100, 60);
+        red.SetResolution(96, 96);
+        using (Graphics g = Graphics.FromImage(red))
+            g.Clear(Color.FromArgb(220, 20, 20));
+        ImageElement image = new ImageElement();
+        image.Source = ImageSource.Image;
+        image.SourceImage = red;
+        RedEyeRemoval removal = new RedEyeRemoval();
+        removal.RedEyeAreas = new RedEyeArea[] { new RedEyeArea(80, 40, 20, 20, 0) };
+        image.Actions.Add(removal);
+        using (Bitmap b = image.GetOutputImage())
+        {
+            Assert.Equal(Color.FromArgb(20, 20, 20).ToArgb(), b.GetPixel(90, 50).ToArgb());
+            Assert.Equal(Color.FromArgb(220, 20, 20).ToArgb(), b.GetPixel(60, 50).ToArgb());
+        }
+    }
+
+    // Skew keeps the image's size only when ConstrainProportions is off.
+    [Fact]
+    public void SkewFollowsConstrainProportions()
+    {
+        Size[] sizes = new Size[2];
+        for (int i = 0; i < 2; i++)
+        {
+            RectangleShapeElement shape = new RectangleShapeElement(60, 40);
+            Skew skew = new Skew();
+            skew.Angle = 30;
+            skew.ConstrainProportions = i == 1;
+            shape.Actions.Add(skew);
+            using (Bitmap b = shape.GetOutputImage())
+                sizes[i] = b.Size;
+        }
+        Assert.Equal(new Size(60, 40), sizes[0]);
+        Assert.NotEqual(sizes[0], sizes[1]);
+    }
+}
