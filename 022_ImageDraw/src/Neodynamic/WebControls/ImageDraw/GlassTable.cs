@@ -110,7 +110,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             if (ReflectionLocation == ReflectionLocation.Auto) {
                 return ImageEffects.ApplyReflectionAtBottom(original, ReflectionOpacity, ReflectionPercentage, Color.Transparent);
             } else {
-                // X and Y are scaled through DpiScaler with MAX_LOCATION before use, so they are
+                // X and Y are scaled by the action's Dpi before use, so they are
                 // not taken as raw pixels.
                 return ImageEffects.ApplyReflection(original, new Point(ImageLoader.DpiToPixels(ReflectionLocationX, Dpi), ImageLoader.DpiToPixels(ReflectionLocationY, Dpi)), ReflectionOpacity, ReflectionPercentage, Color.Transparent);
 

@@ -70,7 +70,7 @@ namespace Neodynamic.WebControls.ImageDraw {
 
 
         internal override Bitmap ApplyEffect(Bitmap original) {
-            // Softness is scaled through DpiScaler with MAX_LOCATION before it is used as the
+            // Softness is scaled by the action's Dpi before it is used as the
             // border width.
             return ImageEffects.AddBorderKeepingSize(original, ImageLoader.DpiToPixels(Softness, Dpi), Color, Opacity);
         }

@@ -283,7 +283,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		}
         
 		/// <summary>
-		/// Every size and padding value is scaled by m_sizeRatio before drawing, so the stamp keeps
+		/// Every size and padding value is scaled by the action's Dpi before drawing, so the stamp keeps
 		/// its proportions when the output is resized.
 		/// </summary>
 		internal override Bitmap ApplyEffect(Bitmap img)

@@ -215,7 +215,7 @@ namespace Neodynamic.WebControls.ImageDraw
         
 		internal override Bitmap ApplyEffect(Bitmap img)
 		{
-			// Both border widths are scaled by m_sizeRatio. The shadow colors are passed
+			// Both border widths are scaled by the action's Dpi. The shadow colors are passed
 			// unchanged.
 			return ImageEffects.AddTexturedFrame(img, this.OuterBorderFill, ImageLoader.DpiToPixels(this.OuterBorderWidth, this.Dpi),
                 this.OuterBorderShadowColor, this.InnerBorderFill, ImageLoader.DpiToPixels(this.InnerBorderWidth, this.Dpi), this.InnerBorderShadowColor);
