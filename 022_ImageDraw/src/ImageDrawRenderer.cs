@@ -505,10 +505,10 @@ internal sealed class ImageDrawRenderer
 			using (MemoryStream ms = new MemoryStream())
 			{
 				this.WriteMonochromeImage(ms);
-				using (FileStream fs = System.IO.File.OpenWrite(e))
+				using (FileStream fs = System.IO.File.Create(e))
 				{
 					// GetBuffer can be longer than the data, so only ms.Length bytes are written.
-					// OpenWrite does not truncate, so a longer existing file keeps its old tail.
+					// Create truncates an existing file, so no old tail is left.
 					byte[] b = ms.GetBuffer();
 					fs.Write(b, 0, (int)ms.Length);
 				}
@@ -620,7 +620,7 @@ internal sealed class ImageDrawRenderer
 						e.Dispose();
 					}
 					//if the background is transparent
-					if (this.GetCanvas().Fill.Type == FillType.Color && this.GetCanvas().Fill.BackgroundColor == Color.Transparent)
+					if (this.GetCanvas().Fill.Type == FillType.Solid && this.GetCanvas().Fill.BackgroundColor == Color.Transparent)
 					{
 						imgTemplate = ImageLoader.MakeTransparentIndexed(imgTemplate, Color.Transparent);
 					}
@@ -757,23 +757,15 @@ internal sealed class ImageDrawRenderer
                         this.GetElements().Add(textEl);
                     }
                 }
+                else if (textEl != null)
+                {
+                    // The element at the index gets the bound text: a text element here, a
+                    // word-art element below.
+                    textEl.Text = this.GetElementText();
+                }
                 else
                 {
-                    // Only the word-art element at the index is updated. If the index holds a text
-                    // element, a new word-art element is appended and that text element is left
-                    // unchanged.
-                    if (wordArtEl == null)
-                    {
-                        wordArtEl = new WordArtElement();
-                        addNewX = true;
-                    }
-
                     wordArtEl.Text = this.GetElementText();
-
-                    if (addNewX)
-                    {
-                        this.GetElements().Add(wordArtEl);
-                    }
                 }
             }
         }
@@ -1048,12 +1040,12 @@ internal sealed class ImageDrawRenderer
 				{
 					imgFileName += ResourceStrings.GetString(-684612382);
 				}
-				imgName = imgName + ResourceStrings.GetString(-684607241) + FontFileLoader.ph(this.GetFormat());
+				imgName = imgName + ResourceStrings.GetString(-684607241) + ImageLoader.ToExtension(this.GetFormat());
 				imgFileName += imgName;
 
 				if (!System.IO.File.Exists(imgFileName))
 				{
-					this.SaveImageWithFormat(imgFileName, FontFileLoader.aoy(this.GetFormat()));
+					this.SaveImageWithFormat(imgFileName, ImageLoader.ToImageFormat(this.GetFormat()));
 				}
 				break;
 			case 2:
@@ -1064,7 +1056,7 @@ internal sealed class ImageDrawRenderer
 				}
 				if (!ContentRepository.ContentExists(imgName))
 				{
-					ContentRepository.SaveContent(imgName, FontFileLoader.pi(this.GetFormat()), this.RenderBytes());
+					ContentRepository.SaveContent(imgName, ImageLoader.ToMimeType(this.GetFormat()), this.RenderBytes());
 				}
 				break;
 		}
@@ -1072,7 +1064,7 @@ internal sealed class ImageDrawRenderer
 		if (addImgToCache)
 		{
 			CacheEntry cc = new CacheEntry();
-			cc.lq(ImageLoader.ToExtension(this.GetFormat()));
+			cc.SetText(ImageLoader.ToExtension(this.GetFormat()));
 
 			//check expiration date
 			DateTime expDate = DateTime.Now.AddSeconds((double)(this.GetExpirationSeconds()));
@@ -1089,14 +1081,14 @@ internal sealed class ImageDrawRenderer
 			// setting.
 			if (ind == -1)
 			{
-				cc.lq(this.RenderBytes());
+				cc.SetBytes(this.RenderBytes());
 
 				System.Web.HttpContext.Current.Cache.Insert(imgName, cc, null, expDate, TimeSpan.Zero, System.Web.Caching.CacheItemPriority.Normal, null);
 			}
 
 			if (ind == 0)
 			{
-				cc.lq(this.RenderBytes());
+				cc.SetBytes(this.RenderBytes());
 
 				System.Web.HttpContext.Current.Cache.Insert(imgName, cc, null, expDate, TimeSpan.Zero, System.Web.Caching.CacheItemPriority.NotRemovable, null);
 			}
@@ -1218,8 +1210,8 @@ internal sealed class ImageDrawRenderer
 				bmpCopy.Dispose();
 				//if the background is transparent
 				if (
-					(this.GetCanvas().Fill.Type == FillType.Color && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
-					(this.GetFill().Type == FillType.Color && this.GetFill().BackgroundColor == Color.Transparent)
+					(this.GetCanvas().Fill.Type == FillType.Solid && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
+					(this.GetFill().Type == FillType.Solid && this.GetFill().BackgroundColor == Color.Transparent)
 					)
 				{
 					bmpTemplate = ImageLoader.MakeTransparentIndexed(bmpTemplate, Color.Transparent);
@@ -1337,8 +1329,8 @@ internal sealed class ImageDrawRenderer
 					bmpCopy.Dispose();
 					//if the background is transparent
 					if (
-						(this.GetCanvas().Fill.Type == FillType.Color && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
-						(this.GetFill().Type == FillType.Color && this.GetFill().BackgroundColor == Color.Transparent)
+						(this.GetCanvas().Fill.Type == FillType.Solid && this.GetCanvas().Fill.BackgroundColor == Color.Transparent) ||
+						(this.GetFill().Type == FillType.Solid && this.GetFill().BackgroundColor == Color.Transparent)
 						)
 					{
 						bmpTemplate = ImageLoader.MakeTransparentIndexed(bmpTemplate, Color.Transparent);
@@ -1500,13 +1492,13 @@ internal sealed class ImageDrawRenderer
 							{
 								if (el is CalloutShapeElement)
 								{
-									x_tmp = (int) ((CalloutShapeElement)el).sn.X;
-									y_tmp = (int) ((CalloutShapeElement)el).sn.Y;
+									x_tmp = (int) ((CalloutShapeElement)el).calloutBounds.X;
+									y_tmp = (int) ((CalloutShapeElement)el).calloutBounds.Y;
 								}
 								else if (el is PathShapeElement)
 								{
-									x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.X, this.dpi);
-									y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.Y, this.dpi);
+									x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.X, this.dpi);
+									y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.Y, this.dpi);
 								}
 								else
 								{
@@ -1566,13 +1558,13 @@ internal sealed class ImageDrawRenderer
 						{
 							if (el is CalloutShapeElement)
 							{
-								el.up = (int) ((CalloutShapeElement)el).sn.X - minX;
-								el.uq = (int) ((CalloutShapeElement)el).sn.Y - minY;
+								el.up = (int) ((CalloutShapeElement)el).calloutBounds.X - minX;
+								el.uq = (int) ((CalloutShapeElement)el).calloutBounds.Y - minY;
 							}
 							else if (el is PathShapeElement)
 							{
-								el.up = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.X, this.dpi) - minX;
-								el.uq = (int) ImageLoader.DpiScale (((PathShapeElement)el).adu.Y, this.dpi) - minY;
+								el.up = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.X, this.dpi) - minX;
+								el.uq = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.Y, this.dpi) - minY;
 							}
 							else
 							{
@@ -1772,7 +1764,7 @@ internal sealed class ImageDrawRenderer
 
 	internal static Bitmap GetElementImage(Element e)
 	{
-		IBitmapProvider iel = e as IBitmapProvider;
+		IBitmapRenderer iel = e as IBitmapRenderer;
 		if (iel == null)
 		{
 			throw new ArgumentException(ResourceStrings.GetString(-684606572), ResourceStrings.GetString(-684617458));
@@ -1795,8 +1787,8 @@ internal sealed class ImageDrawRenderer
 
 		foreach (Action a in e.Actions)
 		{
-			a.rf = x;
-			bmpResult = a.ri (bmpResult);
+			a.Dpi = x;
+			bmpResult = a.ApplyEffect(bmpResult);
 		}
 
 		return bmpResult;
@@ -1812,8 +1804,8 @@ internal sealed class ImageDrawRenderer
 
 		foreach (Action a in this.GetActions())
 		{
-			a.rf = this.dpi;
-			bmpResult = a.ri(bmpResult);
+			a.Dpi = this.dpi;
+			bmpResult = a.ApplyEffect(bmpResult);
 		}
 
 		// The actions may change the resolution, so the input's resolution is put back afterwards.
@@ -1844,14 +1836,14 @@ internal sealed class ImageDrawRenderer
 
 		if (o is CalloutShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
 		{
-			x_tmp = (int) ((CalloutShapeElement)o).sn.X;
-			y_tmp = (int) ((CalloutShapeElement)o).sn.Y;
+			x_tmp = (int) ((CalloutShapeElement)o).calloutBounds.X;
+			y_tmp = (int) ((CalloutShapeElement)o).calloutBounds.Y;
 		}
 
 		if (o is PathShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
 		{
-			x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).adu.X, this.dpi);
-			y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).adu.Y, this.dpi);
+			x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).mPathF.X, this.dpi);
+			y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).mPathF.Y, this.dpi);
 		}
 
 		gOri.DrawImage(x, new Rectangle(x_tmp, y_tmp, x.Width, x.Height), 0, 0, x.Width, x.Height, GraphicsUnit.Pixel);
@@ -1860,7 +1852,7 @@ internal sealed class ImageDrawRenderer
 
 	internal static Bitmap ApplyWatermark(Bitmap e)
 	{
-		return Watermark(e, ImageDraw.LicenseKeyCopy, ImageDraw.LicenseOwnerCopy, false);
+		return Watermark(e, ImageDraw.LicenseOwnerCopy, ImageDraw.LicenseKeyCopy, false);
 	}
 
 	/// <summary>
@@ -1883,8 +1875,8 @@ internal sealed class ImageDrawRenderer
 			// The text is offset by 4,6 px so that its outline is not clipped at the top-left
 			// edge.
 			g.TranslateTransform(4, 6);
-            Font fnt = new Font(WatermarkSettings.kr(), (float) WatermarkSettings.ko);
-			ImageEffects.DrawOutlinedText(g, WatermarkSettings.kq(), fnt, Color.FromArgb(255, 0, 0), Color.FromArgb(255, 255, 255), 4);
+            System.Drawing.Font fnt = new System.Drawing.Font(WatermarkSettings.GetTrialBlackName(), (float) WatermarkSettings.LabelPaddingLarge);
+			ImageEffects.DrawOutlinedText(g, WatermarkSettings.GetTrialName(), fnt, Color.FromArgb(255, 0, 0), Color.FromArgb(255, 255, 255), 4);
 			fnt.Dispose();
 			g.Dispose();
 
@@ -1987,10 +1979,11 @@ internal sealed class ImageDrawRenderer
 					((IXmlHolder) this.GetCanvas()).SetXml(canvasNode);
 				}
 
-				//elements
-				if (x.DocumentElement.ChildNodes[2] != null)
+				//elements (found by name: ToXml writes the elements and actions nodes only when
+				//their collections are not empty)
+				if (x.DocumentElement[ResourceStrings.GetString(-684606930)] != null)
 				{
-					XmlNode elementsNode = x.DocumentElement.ChildNodes[2];
+					XmlNode elementsNode = x.DocumentElement[ResourceStrings.GetString(-684606930)];
 					if (elementsNode.HasChildNodes == true)
 					{
 						Element el = null;
@@ -2009,9 +2002,9 @@ internal sealed class ImageDrawRenderer
 
 
 				//actions
-				if (x.DocumentElement.ChildNodes[3] != null)
+				if (x.DocumentElement[ResourceStrings.GetString(-684620718)] != null)
 				{
-					XmlNode actionsNode = x.DocumentElement.ChildNodes[3];
+					XmlNode actionsNode = x.DocumentElement[ResourceStrings.GetString(-684620718)];
 					if (actionsNode.HasChildNodes == true)
 					{
 						XmlNode actionNode = null;

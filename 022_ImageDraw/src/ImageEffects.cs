@@ -203,9 +203,10 @@ internal sealed class ImageEffects
 		{
 			path.AddString(text, font.FontFamily, (int)font.Style, GetFontLineHeight(font), location, format);
 			int[] widths = ParseIntList(outlineWidths);
-			// The pen here is half the summed pen width, while the InRect variant uses the full
-			// sum. Both use round joins so GetBounds includes the rounded stroke.
-			var pen = new System.Drawing.Pen(System.Drawing.Color.Black, SumDoubledFrom(widths, 0) / 2);
+			// The pen is the full summed pen width, the widest pen the outlined text is drawn
+			// with, as in the InRect variant. Both use round joins so GetBounds includes the
+			// rounded stroke.
+			var pen = new System.Drawing.Pen(System.Drawing.Color.Black, SumDoubledFrom(widths, 0));
 			try
 			{
 				pen.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
@@ -499,7 +500,7 @@ internal sealed class ImageEffects
 						right = channels.Red()[x + 1, y];
 					}
 
-					if (x - 1 > 0 && y + 1 < height)
+					if (x - 1 >= 0 && y + 1 < height)
 					{
 						bottomLeft = channels.Red()[x - 1, y + 1];
 					}
@@ -534,7 +535,7 @@ internal sealed class ImageEffects
 						channels.Red()[x + 1, y] = (byte)right;
 					}
 
-					if (x - 1 > 0 && y + 1 < height)
+					if (x - 1 >= 0 && y + 1 < height)
 					{
 						channels.Red()[x - 1, y + 1] = (byte)bottomLeft;
 					}
@@ -2058,9 +2059,8 @@ internal sealed class ImageEffects
 			for (i = 0; i < areas.Length; i++)
 			{
 				Neodynamic.WebControls.ImageDraw.RedEyeArea area = areas[i];
-				// An area must lie fully inside the image. The strict < on the far edges also
-				// rules out areas touching the last row or column.
-				if (area.X >= 0 && area.Y >= 0 && (area.X + area.Width < bitmap.Width) && (area.Y + area.Height < bitmap.Height))
+				// An area must lie fully inside the image; it may end at the last row or column.
+				if (area.X >= 0 && area.Y >= 0 && (area.X + area.Width <= bitmap.Width) && (area.Y + area.Height <= bitmap.Height))
 				{
 					for (x = area.X; x < area.X + area.Width; x++)
 					{
@@ -2299,7 +2299,7 @@ internal sealed class ImageEffects
 
 		int centerX = 0;
 		int centerY = 0;
-		if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Auto)
+		if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Center)
 		{
 			centerX = imageWidth / 2;
 			centerY = imageHeight / 2;
@@ -2335,7 +2335,7 @@ internal sealed class ImageEffects
 					// Otherwise it stays at 0,0.
 					if (sizing == Neodynamic.WebControls.ImageDraw.FadeSizing.Auto)
 					{
-						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Auto)
+						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Center)
 						{
 							offsetX += centerX - shapeWidth / 2;
 							offsetY += centerY - shapeHeight / 2;
@@ -2359,7 +2359,7 @@ internal sealed class ImageEffects
 							polygon.Roundness = roundness;
 						}
 
-						polygonBitmap = polygon.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						polygonBitmap = polygon.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(polygonBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));
@@ -2385,7 +2385,7 @@ internal sealed class ImageEffects
 							star.Roundness = roundness;
 						}
 
-						starBitmap = star.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						starBitmap = star.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(starBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));
@@ -2407,7 +2407,7 @@ internal sealed class ImageEffects
 					rectHeight = shapeHeight;
 					if (sizing == Neodynamic.WebControls.ImageDraw.FadeSizing.Auto)
 					{
-						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Auto)
+						if (location == Neodynamic.WebControls.ImageDraw.FadeLocation.Center)
 						{
 							offsetX += centerX - shapeWidth / 2;
 							offsetY += centerY - shapeHeight / 2;
@@ -2429,7 +2429,7 @@ internal sealed class ImageEffects
 							rectangle.Roundness = roundness;
 						}
 
-						rectangleBitmap = rectangle.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						rectangleBitmap = rectangle.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(rectangleBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));
@@ -2450,7 +2450,7 @@ internal sealed class ImageEffects
 						oval.StrokeWidth = 0;
 						oval.Fill.AssignFromString(fill.ToString());
 
-						ovalBitmap = oval.RenderBitmap(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
+						ovalBitmap = oval.RenderOutput(new Neodynamic.WebControls.ImageDraw.Fill(System.Drawing.Color.Transparent), false);
 						try
 						{
 							DrawOnGraphicsAt(ovalBitmap, graphics, new System.Drawing.Point(offsetX, offsetY));

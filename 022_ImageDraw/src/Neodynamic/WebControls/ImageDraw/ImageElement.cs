@@ -19,7 +19,7 @@ namespace Neodynamic.WebControls.ImageDraw
     /// <summary>
     /// ImageDraw Element which can be added to ImageElements collection in the ImageDraw control
     /// </summary>
-    public class ImageElement : Element, IBitmapProvider
+    public class ImageElement : Element, IBitmapRenderer
 	{
         private ImageSource imgSource;
         private string imgStrSourceFile;
@@ -64,16 +64,16 @@ namespace Neodynamic.WebControls.ImageDraw
             dataImageBinaryOffsetField = string.Empty;
 
             // Constructor defaults: a page index of -1 means the whole image with no page
-            // selected, 96 is the neutral DPI, and source DPI and metadata preservation are both
-            // on. SaveViewState omits values equal to these defaults.
+            // selected, 96 is the neutral DPI, source DPI is on and metadata preservation off.
+            // SaveViewState omits values equal to these defaults.
             multiPageIndex = -1;
             useSourceDpi = true;
             sourceDpi = 96;
-            preserveMetaData = true;
+            preserveMetaData = false;
 
             //GraphicsElement parameters    
-			imgX = x;
-			imgY = y;
+			X = x;
+			Y = y;
             imgSource = src;
 			imgStrSourceFile = strSourceFile;
 			imgStrSourceBase64 = strSourceBase64;
@@ -356,7 +356,7 @@ namespace Neodynamic.WebControls.ImageDraw
             set { preserveMetaData = value;}
         }
 
-        Bitmap IBitmapProvider.GetBitmap()
+        Bitmap IBitmapRenderer.GetBitmap()
         {
             Bitmap b = null;
 
@@ -755,8 +755,7 @@ namespace Neodynamic.WebControls.ImageDraw
                 viewStateList.Add(new Pair(17, sourceDpi));
             if (!useSourceDpi)
                 viewStateList.Add(new Pair(16, useSourceDpi));            
-            // This is saved only when true, yet the constructor default is also true. A saved
-            // false is therefore never written, and on reload the flag stays true.
+            // This is saved only when true, since the constructor default is false.
             if (preserveMetaData)
                 viewStateList.Add(new Pair(18, preserveMetaData));
             //general props
@@ -1063,7 +1062,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// written, because the loader reads several of them without a null check. The remaining
         /// attributes are written only when they differ from their defaults.
         /// </summary>
-        internal override XmlElement CreatePropertiesXml()
+        internal override XmlElement ToXml()
         {
             XmlElement imgElem;
             int i;
@@ -1124,7 +1123,7 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Attributes read without a null check must be present, or this throws. Any failure,
         /// including a root element with the wrong name, is rethrown to the caller.
         /// </summary>
-        internal override void LoadFromPropertiesXml(XmlNode imgElem)
+        internal override void LoadXml(XmlNode imgElem)
         {
             try
             {

@@ -52,10 +52,10 @@ namespace Neodynamic.WebControls.ImageDraw {
         }
         #endregion
 
-        internal override Bitmap ApplyFilter(Bitmap bmp) {
+        internal override Bitmap ApplyEffect(Bitmap bmp) {
             // The bitmap is changed in place and then returned, unlike RemovePixel, which returns
             // the result of a copying call.
-            Neodynamic.WebControls.ImageDraw.MathUtil.RemoveRedEye(bmp, RedEyeAreas, Threshold);
+            ImageEffects.RemoveRedEye(bmp, RedEyeAreas, Threshold);
             return bmp;
         }
 
@@ -80,10 +80,8 @@ namespace Neodynamic.WebControls.ImageDraw {
             if (this.RedEyeAreas != null) 
                 al.Add(new Pair((int)ActionSerializationPropIndex.RedEyeAreas, this.RedEyeAreas));
 
-            // A threshold of 0 is not stored even though the default is 50. After a round trip, an
-            // action saved with 0 is left with whatever Threshold it already had, such as 50 from
-            // the constructor.
-            if (this.Threshold != 0)
+            // The threshold is stored when it differs from the default, 50.
+            if (this.Threshold != 50)
                 al.Add(new Pair((int)ActionSerializationPropIndex.Threshold, this.Threshold));
 
             return al;
@@ -112,7 +110,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             }
         }
 
-        internal override XmlElement SaveXml() {
+        internal override XmlElement ToXml() {
             XmlDocument doc = new XmlDocument();
             XmlElement el = doc.CreateElement("redeyeremoval");
             RedEyeAreasConverter conv = new RedEyeAreasConverter();
@@ -124,7 +122,7 @@ namespace Neodynamic.WebControls.ImageDraw {
             return el;
         }
 
-        internal override void LoadXml(XmlNode node) {
+        internal override void FromXml(XmlNode node) {
             try {                        
                 if (node.Name == "redeyeremoval") {
                     // Both attributes are required; a missing one ends in an exception.
