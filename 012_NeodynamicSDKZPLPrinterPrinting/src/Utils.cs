@@ -28,7 +28,10 @@ namespace Neodynamic.SDK.ZPLPrinter.Printing
                         // Null marks the end of output.
                         if (args.Data == null) return;
                         var line = args.Data.Replace("\n", string.Empty);
-                        line = line.Substring(0, line.IndexOf(':'));
+                        // Lines read "NAME accepting requests since DATE": the name ends at the
+                        // first space.
+                        int end = line.IndexOf(' ');
+                        line = end < 0 ? line : line.Substring(0, end);
                         list.Add(line);
                     };
 

@@ -1040,7 +1040,7 @@ internal sealed class BitmapHelper
                 {
                     using (FileStream fs = new FileStream(s, FileMode.Open, FileAccess.Read))
                     {
-                        image = DecodeBitmap(StreamHelper.ayb(fs, 0));
+                        image = DecodeBitmap(StreamHelper.ToBuffer(fs, 0));
                     }
                 }
                 catch (Exception ex)
@@ -1081,7 +1081,7 @@ internal sealed class BitmapHelper
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
             {
-                imageData = StreamHelper.ayb(response.GetResponseStream(), 0);
+                imageData = StreamHelper.ToBuffer(response.GetResponseStream(), 0);
             }
         }
         catch (Exception ex)
@@ -1119,7 +1119,7 @@ internal sealed class BitmapHelper
         SkiaSharp.SKBitmap image = null;
         try
         {
-            image = DecodeBitmap(StreamHelper.ayb(stream, 0));
+            image = DecodeBitmap(StreamHelper.ToBuffer(stream, 0));
         }
         catch (Exception ex)
         {
@@ -1137,10 +1137,10 @@ internal sealed class BitmapHelper
 
         ZPLCmdGF cmd = new ZPLCmdGF
         {
-            A = 'A',
-            B = length,
-            C = length,
-            D = cols,
+            Format = 'A',
+            TotalByteCount = length,
+            DataByteCount = length,
+            BytesPerRow = cols,
             Data = Encoding.ASCII.GetString(imageData)
         };
         return cmd;

@@ -13,7 +13,7 @@ internal static class PlaceholderImage
     {
         _globalRand = new Random();
 
-        var iFontStream = new System.IO.MemoryStream(CompressedPayload.GetDecompressedData());
+        var iFontStream = new System.IO.MemoryStream(CompressedPayload2.GetPayload());
         _typeface = SKTypeface.FromStream(iFontStream);
     }
 

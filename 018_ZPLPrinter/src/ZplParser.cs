@@ -157,7 +157,7 @@ internal sealed class ZplParser {
                                                 // If the stream ends early, the loop stops before B
                                                 // bytes have been read. Data then holds only the
                                                 // bytes that were present.
-                                                for (graphicIndex = 0; graphicIndex < ((ZPLCmdGF)command).B && index < length; graphicIndex++) {
+                                                for (graphicIndex = 0; graphicIndex < ((ZPLCmdGF)command).TotalByteCount && index < length; graphicIndex++) {
                                                     buffer.Add(data[index]); index++;
                                                 }
                                                 ((ZPLCmdGF)command).Data = PrintEncoding.GetString(buffer.ToArray());
@@ -222,13 +222,13 @@ internal sealed class ZplParser {
                             }
                             else if (command is ZPLCmdFN) {
                                 if (format != null)
-                                    format.ftp = true;
+                                    format.flagE = true;
                             }
                             else if (command is ZPLCmdFM) {
                                 if (format != null)
                                     format.flagF = true;
                             }
-                            else if (command is ZPLCmdB7) {
+                            else if (command is Pdf417Command) {
                                 if (format != null)
                                     format.flagG = true;
                             }
@@ -293,13 +293,13 @@ internal sealed class ZplParser {
                 return new ZPLCmdAAt(); case ZPL.B0:
                 return new ZPLCmdB0(); case ZPL.B1:
                 return new ZPLCmdB1(); case ZPL.B2:
-                return new ZPLCmdB2(); case ZPL.B3:
-                return new ZPLCmdB3(); case ZPL.B5:
-                return new ZPLCmdB5(); case ZPL.B7:
-                return new ZPLCmdB7(); case ZPL.B8:
-                return new ZPLCmdB8(); case ZPL.B9:
-                return new ZPLCmdB9(); case ZPL.BA:
-                return new ZPLCmdBA(); case ZPL.BC:
+                return new InterleavedTwoOfFiveCommand(); case ZPL.B3:
+                return new Code39Command(); case ZPL.B5:
+                return new PlanetCodeCommand(); case ZPL.B7:
+                return new Pdf417Command(); case ZPL.B8:
+                return new Ean8Command(); case ZPL.B9:
+                return new UpcECommand(); case ZPL.BA:
+                return new Code93Command(); case ZPL.BC:
                 return new Code128BarcodeCommand(); case ZPL.BD:
                 return new MaxiCodeCommand(); case ZPL.BE:
                 return new Ean8BarcodeCommand(); case ZPL.BF:
@@ -373,8 +373,8 @@ internal sealed class ZplParser {
                 return new ZPLCmdRQ(); case ZPL.WF:
                 return new ZPLCmdWF(); case ZPL.WT:
                 return new ZPLCmdWT(); case ZPL.B4:
-                return new ZPLCmdB4(); case ZPL.BB:
-                return new ZPLCmdBB(); case ZPL.BT:
+                return new Code49Command(); case ZPL.BB:
+                return new CodablockCommand(); case ZPL.BT:
                 return new ZplTlc39BarcodeCmd(); case ZPL.TO:
                 return new ZPLCmdTO(); case ZPL.SN:
                 return new ZPLCmdSN(); case ZPL.SF:

@@ -277,7 +277,7 @@ internal sealed class ZplRenderer : IDisposable
             CharacterEncodingCommand = new CodePageCmd();
             UpdateEncoding();
 
-            if (Formats[i].ftp)
+            if (Formats[i].flagE)
             {
                 if (!Formats[i].flagC && !Formats[i].flagD)
                 {
@@ -427,7 +427,7 @@ internal sealed class ZplRenderer : IDisposable
                 int c = 0;
 
                 List<ZPLCmdFO> origins = new List<ZPLCmdFO>();
-                ZPLCmdB7 pdf417Template = null;
+                Pdf417Command pdf417Template = null;
                 MicroPdf417Command microPdfTemplate = null;
                 List<ZPLCmd> expanded = new List<ZPLCmd>();
                 for (; c < commandCount; c++)
@@ -438,7 +438,7 @@ internal sealed class ZplRenderer : IDisposable
                         ZPLCmdFM multiOrigin = Formats[i].Commands[c] as ZPLCmdFM;
                         for (int k = 0; k < multiOrigin.X.Length; k++)
                         {
-                            origins.Add(new ZPLCmdFO() { X = multiOrigin.X[k].Trim() == "?" ? -1f : ChecksumHelper.pp(multiOrigin.X[k], 0f, true), Y = multiOrigin.Y[k].Trim() == "?" ? -1f : ChecksumHelper.pp(multiOrigin.Y[k], 0f, true) });
+                            origins.Add(new ZPLCmdFO() { X = multiOrigin.X[k].Trim() == "?" ? -1f : ChecksumHelper.ReadValueF(multiOrigin.X[k], 0f, true), Y = multiOrigin.Y[k].Trim() == "?" ? -1f : ChecksumHelper.ReadValueF(multiOrigin.Y[k], 0f, true) });
                         }
 
                         Formats[i].Commands.RemoveAt(c);
@@ -453,9 +453,9 @@ internal sealed class ZplRenderer : IDisposable
                             commandCount--;
                         }
                     }
-                    else if (Formats[i].Commands[c] is ZPLCmdB7)
+                    else if (Formats[i].Commands[c] is Pdf417Command)
                     {
-                        pdf417Template = Formats[i].Commands[c].Clone() as ZPLCmdB7;
+                        pdf417Template = Formats[i].Commands[c].Clone() as Pdf417Command;
                         Formats[i].Commands.RemoveAt(c);
                         c--;
                         commandCount--;
@@ -486,8 +486,8 @@ internal sealed class ZplRenderer : IDisposable
 
                                     if (pdf417Template != null)
                                     {
-                                        pdf417Template.fhs = parts;
-                                        pdf417Template.fht = p;
+                                        pdf417Template.reservedFieldS = parts;
+                                        pdf417Template.reservedFieldT = p;
                                         expanded.Add(pdf417Template);
                                     }
                                     else if (microPdfTemplate != null)
@@ -533,8 +533,8 @@ internal sealed class ZplRenderer : IDisposable
             bool hasPrintableContent = false;
             bool isDownloadFormat = false;
             bool isRecallFormat = false;
-            float labelWidth = PrintWidth.A;
-            float labelHeight = LabelLength.Y;
+            float labelWidth = PrintWidth.Width;
+            float labelHeight = LabelLength.Length;
             bool labelLengthSet = false;
             bool hasRfid = false;
             int insertedFormats = 0;
@@ -543,7 +543,7 @@ internal sealed class ZplRenderer : IDisposable
             {
                 ZPLCmd cmd = Formats[i].Commands[c];
 
-                if (cmd.__n2ecdc834561b1eeb7dccedf8())
+                if (cmd.IsFieldContent())
                 {
                     hasPrintableContent = true;
                 }
@@ -558,12 +558,12 @@ internal sealed class ZplRenderer : IDisposable
 
                 if (cmd is ZPLCmdPW && !IsPrintWidthLocked)
                 {
-                    labelWidth = ((ZPLCmdPW)cmd).A;
+                    labelWidth = ((ZPLCmdPW)cmd).Width;
                 }
 
                 if (cmd is ZPLCmdLL && !IsLabelLengthLocked && !labelLengthSet)
                 {
-                    labelHeight = ((ZPLCmdLL)cmd).Y;
+                    labelHeight = ((ZPLCmdLL)cmd).Length;
                     labelLengthSet = true;
                 }
 
@@ -591,7 +591,7 @@ internal sealed class ZplRenderer : IDisposable
                     insertedFormats = 1;
 
                     ZPLCmdXF recall = cmd as ZPLCmdXF;
-                    string key = recall.D + recall.O + recall.X;
+                    string key = recall.Drive + recall.Path + recall.Extension;
 
                     ZPLFormat stored = null;
                     if (Resources.eiz.ContainsKey(key))
@@ -605,7 +605,7 @@ internal sealed class ZplRenderer : IDisposable
                             //remove the extension part
                             foreach (string storedKey in Resources.eiz.Keys)
                             {
-                                if (storedKey.Substring(storedKey.IndexOf(':') + 1, (storedKey.LastIndexOf('.') - storedKey.IndexOf(':')) - 1) == recall.O)
+                                if (storedKey.Substring(storedKey.IndexOf(':') + 1, (storedKey.LastIndexOf('.') - storedKey.IndexOf(':')) - 1) == recall.Path)
                                 {
                                     stored = Resources.eiz[storedKey].Copy();
                                     break;
@@ -663,11 +663,11 @@ internal sealed class ZplRenderer : IDisposable
                                                             }
                                                             else if (fieldCommands[m] is ZPLCmdSN)
                                                             {
-                                                                ((ZPLCmdSN)fieldCommands[m]).frs = allocate;
+                                                                ((ZPLCmdSN)fieldCommands[m]).pendingCount = allocate;
                                                             }
                                                             else if (fieldCommands[m] is ZPLCmdSF)
                                                             {
-                                                                ((ZPLCmdSF)fieldCommands[m]).frm = allocate;
+                                                                ((ZPLCmdSF)fieldCommands[m]).extraCount = allocate;
                                                             }
                                                         }
                                                     }
@@ -767,7 +767,7 @@ internal sealed class ZplRenderer : IDisposable
 
                         Formats.RemoveAt(i);
 
-                        for (int q = 0; q < quantity.Q; q++)
+                        for (int q = 0; q < quantity.Count; q++)
                         {
                             ZPLFormat label = stored.Copy();
                             for (int k = 0; k < label.Commands.Count; k++)
@@ -778,14 +778,14 @@ internal sealed class ZplRenderer : IDisposable
                                     ZPLCmdSN serialNumber = labelCmd as ZPLCmdSN;
                                     foreach (SerialBinding binding in bindings)
                                     {
-                                        if (binding.aog == q && binding.aoh != null && binding.aoh.N == serialNumber.N && binding.aoh.V == serialNumber.V && binding.aoh.Z == serialNumber.Z)
+                                        if (binding.sequence == q && binding.snCommand != null && binding.snCommand.Increment == serialNumber.Increment && binding.snCommand.StartValue == serialNumber.StartValue && binding.snCommand.LeadingZeros == serialNumber.LeadingZeros)
                                         {
-                                            if (serialNumber.frs > 0 && serialNumber.frs <= binding.aoj.A.Length)
+                                            if (serialNumber.pendingCount > 0 && serialNumber.pendingCount <= binding.fdCommand.A.Length)
                                             {
-                                                binding.aoj.A = binding.aoj.A.Substring(0, serialNumber.frs);
+                                                binding.fdCommand.A = binding.fdCommand.A.Substring(0, serialNumber.pendingCount);
                                             }
-                                            binding.aoj.IsSN = true;
-                                            label.Commands[k] = binding.aoj;
+                                            binding.fdCommand.IsSN = true;
+                                            label.Commands[k] = binding.fdCommand;
                                         }
                                     }
                                 }
@@ -794,20 +794,20 @@ internal sealed class ZplRenderer : IDisposable
                                     ZPLCmdSF serialField = labelCmd as ZPLCmdSF;
                                     foreach (SerialBinding binding in bindings)
                                     {
-                                        if (binding.aog == q && binding.aoi != null && binding.aoi.A == serialField.A && binding.aoi.B == serialField.B)
+                                        if (binding.sequence == q && binding.sfCommand != null && binding.sfCommand.Mask == serialField.Mask && binding.sfCommand.Fallback == serialField.Fallback)
                                         {
-                                            if (serialField.frm > 0 && serialField.frm <= binding.aoj.A.Length)
+                                            if (serialField.extraCount > 0 && serialField.extraCount <= binding.fdCommand.A.Length)
                                             {
-                                                binding.aoj.A = binding.aoj.A.Substring(0, serialField.frm);
+                                                binding.fdCommand.A = binding.fdCommand.A.Substring(0, serialField.extraCount);
                                             }
-                                            binding.aoj.IsSF = true;
-                                            label.Commands[k] = binding.aoj;
+                                            binding.fdCommand.IsSF = true;
+                                            label.Commands[k] = binding.fdCommand;
                                         }
                                     }
                                 }
                                 else if (labelCmd is ZPLCmdPQ)
                                 {
-                                    ((ZPLCmdPQ)label.Commands[k]).Q = 1;
+                                    ((ZPLCmdPQ)label.Commands[k]).Count = 1;
                                 }
                             }
 
@@ -853,9 +853,9 @@ internal sealed class ZplRenderer : IDisposable
                             LabelBitmap.Dispose();
                         }
 
-                        int width = PixelRounder.bvc(ChecksumHelper.pm(PrintUnits.A, DotsPerInch, labelWidth));
+                        int width = PixelRounder.bvc(ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, labelWidth));
                         if (width < 1) width = 1;
-                        int height = PixelRounder.bvc(ChecksumHelper.pm(PrintUnits.A, DotsPerInch, labelHeight));
+                        int height = PixelRounder.bvc(ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, labelHeight));
                         if (height < 1) height = 1;
 
                         LabelBitmap = new SKBitmap(width, height, false);
@@ -877,7 +877,7 @@ internal sealed class ZplRenderer : IDisposable
                             }
                         }
 
-                        string patternKey = ZPLCmdMC.fqt;
+                        string patternKey = ZPLCmdMC.defaultValue;
                         if (Resources.eja.ContainsKey(patternKey) && Resources.eja[patternKey] != null)
                         {
                             PrepareRenderContext();
@@ -899,8 +899,8 @@ internal sealed class ZplRenderer : IDisposable
                         {
                             if (hasPrintableContent)
                             {
-                                bool invert = (PrintOrientation.A == 'I');
-                                bool mirror = (MirrorSetting.A == 'Y');
+                                bool invert = (PrintOrientation.Orientation == 'I');
+                                bool mirror = (MirrorSetting.Mirror == 'Y');
 
                                 if (LabelBitmap != null && (invert || mirror))
                                 {
@@ -909,7 +909,7 @@ internal sealed class ZplRenderer : IDisposable
 
                                 if (LabelBitmap != null)
                                 {
-                                    if (invert || mirror || OutputRotation != RenderOutputRotation.Rot0)
+                                    if (invert || mirror || OutputRotation != RenderOutputRotation.None)
                                     {
                                         //update element positions
                                         if (CollectElements && CurrentElements.Count > 0)
@@ -927,7 +927,7 @@ internal sealed class ZplRenderer : IDisposable
                                                     CurrentElements[k].X = LabelBitmap.Width - CurrentElements[k].X - CurrentElements[k].Width;
                                                 }
 
-                                                if (OutputRotation != RenderOutputRotation.Rot0)
+                                                if (OutputRotation != RenderOutputRotation.None)
                                                 {
                                                     int elementX = CurrentElements[k].X;
                                                     int elementY = CurrentElements[k].Y;
@@ -984,18 +984,18 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdLH)
                         {
                             LabelHome = cmd as ZPLCmdLH;
-                            LabelHome.X = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, LabelHome.X);
-                            LabelHome.Y = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, LabelHome.Y);
+                            LabelHome.OffsetX = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelHome.OffsetX);
+                            LabelHome.OffsetY = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelHome.OffsetY);
                         }
                         else if (cmd is ZPLCmdLS)
                         {
                             LabelShift = cmd as ZPLCmdLS;
-                            LabelShift.A = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, LabelShift.A);
+                            LabelShift.LeftMargin = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelShift.LeftMargin);
                         }
                         else if (cmd is ZPLCmdLT)
                         {
                             LabelTop = cmd as ZPLCmdLT;
-                            LabelTop.X = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, LabelTop.X);
+                            LabelTop.LabelTop = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelTop.LabelTop);
                         }
                         else if (cmd is ZPLCmdPW && !IsPrintWidthLocked)
                         {
@@ -1009,23 +1009,23 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdFO)
                         {
                             FieldOrigin = cmd as ZPLCmdFO;
-                            ((ZPLCmdFO)FieldOrigin).X = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, ((ZPLCmdFO)FieldOrigin).X);
-                            ((ZPLCmdFO)FieldOrigin).Y = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, ((ZPLCmdFO)FieldOrigin).Y);
+                            ((ZPLCmdFO)FieldOrigin).X = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFO)FieldOrigin).X);
+                            ((ZPLCmdFO)FieldOrigin).Y = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFO)FieldOrigin).Y);
 
                             if (((ZPLCmdFO)FieldOrigin).Z == -1)
                             {
-                                ((ZPLCmdFO)FieldOrigin).Z = DefaultFieldOrientation.Z;
+                                ((ZPLCmdFO)FieldOrigin).Z = DefaultFieldOrientation.Justification;
                             }
                         }
                         else if (cmd is ZPLCmdFT)
                         {
                             FieldOrigin = cmd as ZPLCmdFT;
-                            ((ZPLCmdFT)FieldOrigin).X = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, ((ZPLCmdFT)FieldOrigin).X);
-                            ((ZPLCmdFT)FieldOrigin).Y = ChecksumHelper.pm(PrintUnits.A, DotsPerInch, ((ZPLCmdFT)FieldOrigin).Y);
+                            ((ZPLCmdFT)FieldOrigin).PositionX = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFT)FieldOrigin).PositionX);
+                            ((ZPLCmdFT)FieldOrigin).PositionY = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFT)FieldOrigin).PositionY);
 
-                            if (((ZPLCmdFT)FieldOrigin).Z == -1)
+                            if (((ZPLCmdFT)FieldOrigin).Justification == -1)
                             {
-                                ((ZPLCmdFT)FieldOrigin).Z = DefaultFieldOrientation.Z;
+                                ((ZPLCmdFT)FieldOrigin).Justification = DefaultFieldOrientation.Justification;
                             }
                         }
                         else if (cmd is ZPLCmdFR)
@@ -1044,10 +1044,10 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdST)
                         {
                             ZPLCmdST setTime = cmd as ZPLCmdST;
-                            int hour = setTime.G == 'A' && setTime.D < 12 ? setTime.D + 12 : setTime.D;
+                            int hour = setTime.Suffix == 'A' && setTime.Hour < 12 ? setTime.Hour + 12 : setTime.Hour;
                             try
                             {
-                                DateTime now = new DateTime(setTime.C, setTime.A, setTime.B, hour, setTime.E, setTime.F);
+                                DateTime now = new DateTime(setTime.Year, setTime.Month, setTime.Day, hour, setTime.Minute, setTime.Second);
                                 PrimaryClock.Now = now;
                             }
                             catch
@@ -1060,19 +1060,19 @@ internal sealed class ZplRenderer : IDisposable
 
                             RealTimeClock clock = null;
 
-                            if (setOffset.A == 2)
+                            if (setOffset.Mode == 2)
                             {
                                 clock = SecondaryClock;
                             }
-                            else if (setOffset.A == 3)
+                            else if (setOffset.Mode == 3)
                             {
                                 clock = TertiaryClock;
                             }
 
                             if (clock != null)
                             {
-                                TimeSpan offset = new TimeSpan(setOffset.C, setOffset.E, setOffset.F, setOffset.G);
-                                clock.Now = PrimaryClock.Now.AddYears(setOffset.D).AddMonths(setOffset.B).Add(offset);
+                                TimeSpan offset = new TimeSpan(setOffset.Count, setOffset.Height, setOffset.Spacing, setOffset.Offset);
+                                clock.Now = PrimaryClock.Now.AddYears(setOffset.Width).AddMonths(setOffset.Direction).Add(offset);
                             }
                         }
                         else if (cmd is ZPLCmdFH)
@@ -1095,12 +1095,12 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdLR)
                         {
                             ReverseSetting = cmd as ZPLCmdLR;
-                            IsReversePrinting = ReverseSetting.A == 'Y';
+                            IsReversePrinting = ReverseSetting.ReversePrint == 'Y';
                         }
                         else if (cmd is ZPLCmdFW)
                         {
                             DefaultFieldOrientation = cmd as ZPLCmdFW;
-                            InitialFieldOrientation = new ZPLCmdFW() { R = DefaultFieldOrientation.R, Z = DefaultFieldOrientation.Z };
+                            InitialFieldOrientation = new ZPLCmdFW() { Orientation = DefaultFieldOrientation.Orientation, Justification = DefaultFieldOrientation.Justification };
                         }
                         else if (cmd is ZPLCmdFP)
                         {
@@ -1172,7 +1172,7 @@ internal sealed class ZplRenderer : IDisposable
                             ActiveCommand = cmd as ZPLCmdGS;
                             PendingBarcodeCommand = null;
                             PendingGraphicCommand = null;
-                            ApplyFieldOrientation(((ZPLCmdGS)ActiveCommand).O);
+                            ApplyFieldOrientation(((ZPLCmdGS)ActiveCommand).Symbol);
                         }
                         else if (cmd is FontAssignmentCmd)
                         {
@@ -1260,9 +1260,9 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdTB)
                         {
                             TextBlockCommand = cmd as ZPLCmdTB;
-                            ApplyFieldOrientation(TextBlockCommand.A);
+                            ApplyFieldOrientation(TextBlockCommand.Justification);
                         }
-                        else if (cmd is ZPLCmdB1 || cmd is ZPLCmdB2 || cmd is ZPLCmdB3 || cmd is ZPLCmdB4 || cmd is ZPLCmdB5 || cmd is BarCodeOrientationCmd || cmd is Standard2of5Command || cmd is CodabarCommand || cmd is LogmarsCommand || cmd is MsiCommand || cmd is Interleaved2of5Command || cmd is ZPLCmdB8 || cmd is ZPLCmdB9 || cmd is Ean8BarcodeCommand || cmd is ZplUpcABarcodeCmd || cmd is ZplUpcEanExtensionCmd || cmd is ZPLCmdBA || cmd is ZPLCmdBB || cmd is ZplSerialBarcodeCmd || cmd is Code128BarcodeCommand || cmd is MaxiCodeCommand || cmd is ZPLCmdB7 || cmd is MicroPdf417Command || cmd is ZPLCmdB0 || cmd is AztecCommand || cmd is ZplDataMatrixCmd || cmd is ZplQrCodeCmd || cmd is ZplTlc39BarcodeCmd || cmd is ZplDataBarCmd)
+                        else if (cmd is ZPLCmdB1 || cmd is InterleavedTwoOfFiveCommand || cmd is Code39Command || cmd is Code49Command || cmd is PlanetCodeCommand || cmd is BarCodeOrientationCmd || cmd is Standard2of5Command || cmd is CodabarCommand || cmd is LogmarsCommand || cmd is MsiCommand || cmd is Interleaved2of5Command || cmd is Ean8Command || cmd is UpcECommand || cmd is Ean8BarcodeCommand || cmd is ZplUpcABarcodeCmd || cmd is ZplUpcEanExtensionCmd || cmd is Code93Command || cmd is CodablockCommand || cmd is ZplSerialBarcodeCmd || cmd is Code128BarcodeCommand || cmd is MaxiCodeCommand || cmd is Pdf417Command || cmd is MicroPdf417Command || cmd is ZPLCmdB0 || cmd is AztecCommand || cmd is ZplDataMatrixCmd || cmd is ZplQrCodeCmd || cmd is ZplTlc39BarcodeCmd || cmd is ZplDataBarCmd)
                         {
                             PendingBarcodeCommand = cmd;
                             PendingGraphicCommand = null;
@@ -1271,21 +1271,21 @@ internal sealed class ZplRenderer : IDisposable
                             {
                                 ApplyFieldOrientation(((ZPLCmdB1)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdB2)
+                            if (cmd is InterleavedTwoOfFiveCommand)
                             {
-                                ApplyFieldOrientation(((ZPLCmdB2)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((InterleavedTwoOfFiveCommand)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdB3)
+                            if (cmd is Code39Command)
                             {
-                                ApplyFieldOrientation(((ZPLCmdB3)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((Code39Command)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdB4)
+                            if (cmd is Code49Command)
                             {
-                                ApplyFieldOrientation(((ZPLCmdB4)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((Code49Command)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdB5)
+                            if (cmd is PlanetCodeCommand)
                             {
-                                ApplyFieldOrientation(((ZPLCmdB5)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((PlanetCodeCommand)PendingBarcodeCommand).Orientation);
                             }
                             if (cmd is BarCodeOrientationCmd)
                             {
@@ -1311,13 +1311,13 @@ internal sealed class ZplRenderer : IDisposable
                             {
                                 ApplyFieldOrientation(((Interleaved2of5Command)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdB8)
+                            if (cmd is Ean8Command)
                             {
-                                ApplyFieldOrientation(((ZPLCmdB8)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((Ean8Command)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdB9)
+                            if (cmd is UpcECommand)
                             {
-                                ApplyFieldOrientation(((ZPLCmdB9)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((UpcECommand)PendingBarcodeCommand).Orientation);
                             }
                             if (cmd is Ean8BarcodeCommand)
                             {
@@ -1331,13 +1331,13 @@ internal sealed class ZplRenderer : IDisposable
                             {
                                 ApplyFieldOrientation(((ZplUpcEanExtensionCmd)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdBA)
+                            if (cmd is Code93Command)
                             {
-                                ApplyFieldOrientation(((ZPLCmdBA)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((Code93Command)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdBB)
+                            if (cmd is CodablockCommand)
                             {
-                                ApplyFieldOrientation(((ZPLCmdBB)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((CodablockCommand)PendingBarcodeCommand).Orientation);
                             }
                             if (cmd is ZplSerialBarcodeCmd)
                             {
@@ -1347,9 +1347,9 @@ internal sealed class ZplRenderer : IDisposable
                             {
                                 ApplyFieldOrientation(((Code128BarcodeCommand)PendingBarcodeCommand).Orientation);
                             }
-                            if (cmd is ZPLCmdB7)
+                            if (cmd is Pdf417Command)
                             {
-                                ApplyFieldOrientation(((ZPLCmdB7)PendingBarcodeCommand).O);
+                                ApplyFieldOrientation(((Pdf417Command)PendingBarcodeCommand).Orientation);
                             }
                             if (cmd is MicroPdf417Command)
                             {
@@ -1361,7 +1361,7 @@ internal sealed class ZplRenderer : IDisposable
                             }
                             if (cmd is AztecCommand)
                             {
-                                ApplyFieldOrientation(((AztecCommand)PendingBarcodeCommand).A);
+                                ApplyFieldOrientation(((AztecCommand)PendingBarcodeCommand).Orientation);
                             }
                             if (cmd is ZplDataMatrixCmd)
                             {
@@ -1387,9 +1387,9 @@ internal sealed class ZplRenderer : IDisposable
                             if (LabelBitmap != null)
                             {
                                 ZPLCmdIS imageSave = cmd as ZPLCmdIS;
-                                string imageKey = imageSave.D + imageSave.O + imageSave.X;
+                                string imageKey = imageSave.Drive + imageSave.FileName + imageSave.Extension;
 
-                                if (imageSave.X.ToUpperInvariant().EndsWith(StringTable.buo(-1374002070)))
+                                if (imageSave.Extension.ToUpperInvariant().EndsWith(StringTable.buo(-1374002070)))
                                 {
                                     StringBuilder imageData = new StringBuilder();
 
@@ -1411,7 +1411,7 @@ internal sealed class ZplRenderer : IDisposable
                                         }
                                     }
 
-                                    ZPLCmdGF graphic = new ZPLCmdGF() { A = 'A', B = 0, C = 0, D = 0, Data = imageData.ToString() };
+                                    ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = 0, DataByteCount = 0, BytesPerRow = 0, Data = imageData.ToString() };
                                     if (Resources.eja.ContainsKey(imageKey))
                                     {
                                         Resources.eja[imageKey] = graphic;
@@ -1441,7 +1441,7 @@ internal sealed class ZplRenderer : IDisposable
 
                                     copy.Dispose();
 
-                                    ZPLCmdGF graphic = new ZPLCmdGF() { A = 'A', B = totalBytes, C = totalBytes, D = bytesPerRow, Data = hexData };
+                                    ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = totalBytes, DataByteCount = totalBytes, BytesPerRow = bytesPerRow, Data = hexData };
                                     if (Resources.eja.ContainsKey(imageKey))
                                     {
                                         Resources.eja[imageKey] = graphic;
@@ -1452,7 +1452,7 @@ internal sealed class ZplRenderer : IDisposable
                                     }
                                 }
 
-                                if (imageSave.P == 'Y')
+                                if (imageSave.Flag == 'Y')
                                 {
                                     if (LabelBitmap != null)
                                     {
@@ -1469,9 +1469,9 @@ internal sealed class ZplRenderer : IDisposable
                         {
                             ZPLCmdMC mapClear = cmd as ZPLCmdMC;
 
-                            string mapKey = ZPLCmdMC.fqt;
+                            string mapKey = ZPLCmdMC.defaultValue;
 
-                            if (mapClear.A == 'Y')
+                            if (mapClear.Enabled == 'Y')
                             {
                                 if (Resources.eja.ContainsKey(mapKey))
                                 {
@@ -1533,7 +1533,7 @@ internal sealed class ZplRenderer : IDisposable
                                                 }
                                             }
 
-                                            ZPLCmdGF pattern = new ZPLCmdGF() { A = 'A', B = 0, C = 0, D = 0, Data = patternData.ToString() };
+                                            ZPLCmdGF pattern = new ZPLCmdGF() { Format = 'A', TotalByteCount = 0, DataByteCount = 0, BytesPerRow = 0, Data = patternData.ToString() };
 
                                             if (Resources.eja.ContainsKey(mapKey))
                                             {
@@ -1572,7 +1572,7 @@ internal sealed class ZplRenderer : IDisposable
                             }
                             else if (cmd is ZPLCmdFV)
                             {
-                                FieldData = new ZPLCmdFD() { A = ((ZPLCmdFV)cmd).A, IsFV = true };
+                                FieldData = new ZPLCmdFD() { A = ((ZPLCmdFV)cmd).VariableData, IsFV = true };
                             }
                         }
                         else if (cmd is ZPLCmdFS || cmd is ZPLCmdMU)
@@ -1650,7 +1650,7 @@ internal sealed class ZplRenderer : IDisposable
 
                             string graphicKey = download.Drive + download.FontName + download.Extension;
 
-                            ZPLCmdGF graphic = new ZPLCmdGF() { A = 'A', B = download.TotalBytes, C = download.TotalBytes, D = download.BytesPerRow, Data = download.Data };
+                            ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = download.TotalBytes, DataByteCount = download.TotalBytes, BytesPerRow = download.BytesPerRow, Data = download.Data };
                             if (Resources.eja.ContainsKey(graphicKey))
                             {
                                 Resources.eja[graphicKey] = graphic;
@@ -1665,7 +1665,7 @@ internal sealed class ZplRenderer : IDisposable
                             ZPLCmdDU download = cmd as ZPLCmdDU;
 
                             string fontKey = download.D + download.O + download.X;
-                            byte[] fontBytes = GraphicDataDecoder.aoa(ref download);
+                            byte[] fontBytes = GraphicDataDecoder.HexToBytes(ref download);
                             if (fontBytes != null && fontBytes.Length != 0)
                             {
                                 if (Resources.eix.ContainsKey(fontKey))
@@ -1693,7 +1693,7 @@ internal sealed class ZplRenderer : IDisposable
 
                                 if (download.B.ToUpper() == StringTable.buo(-1373933393))
                                 {
-                                    ZPLCmdGF graphic = new ZPLCmdGF() { A = 'A', B = download.T, C = download.T, D = download.W, Data = download.Data };
+                                    ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = download.T, DataByteCount = download.T, BytesPerRow = download.W, Data = download.Data };
                                     if (Resources.eja.ContainsKey(objectKey))
                                     {
                                         Resources.eja[objectKey] = graphic;
@@ -1713,7 +1713,7 @@ internal sealed class ZplRenderer : IDisposable
 
                                 if (download.B.ToUpper() == StringTable.buo(-1373933529))
                                 {
-                                    ZPLCmdGF graphic = new ZPLCmdGF() { A = 'A', B = download.T, C = download.T, D = download.W, Data = download.Data };
+                                    ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = download.T, DataByteCount = download.T, BytesPerRow = download.W, Data = download.Data };
                                     if (Resources.eja.ContainsKey(objectKey))
                                     {
                                         Resources.eja[objectKey] = graphic;
@@ -1752,12 +1752,12 @@ internal sealed class ZplRenderer : IDisposable
                                 ZPLCmdEG erase = cmd as ZPLCmdEG;
                                 delete = new ZPLCmdID()
                                 {
-                                    D = erase.D,
-                                    O = erase.O,
-                                    X = erase.X
+                                    Drive = erase.D,
+                                    FileName = erase.O,
+                                    Extension = erase.X
                                 };
                             }
-                            Regex pattern = new Regex((delete.D + delete.O + delete.X).Replace("*", ".+").Replace("?", "."));
+                            Regex pattern = new Regex((delete.Drive + delete.FileName + delete.Extension).Replace("*", ".+").Replace("?", "."));
                             List<string> matches = new List<string>();
                             foreach (string name in Resources.eja.Keys)
                             {
@@ -1823,8 +1823,8 @@ internal sealed class ZplRenderer : IDisposable
                         {
                             ZPLCmdTO transfer = cmd as ZPLCmdTO;
 
-                            string source = transfer.SD + transfer.SO + transfer.SX;
-                            string destination = transfer.DD + transfer.DO + transfer.DX;
+                            string source = transfer.SourceDrive + transfer.SourcePath + transfer.SourceExtension;
+                            string destination = transfer.DestinationDrive + transfer.DestinationPath + transfer.DestinationExtension;
 
                             string sourcePattern = source.Replace("*", ".+").Replace("?", ".");
 
@@ -2003,7 +2003,7 @@ internal sealed class ZplRenderer : IDisposable
         Context.bos = Resources;
         Context.bot = DotsPerInch;
         Context.bou = licenseState;
-        Context.bnz = new ZPLCmdFW() { R = DefaultFieldOrientation.R, Z = DefaultFieldOrientation.Z };
+        Context.bnz = new ZPLCmdFW() { Orientation = DefaultFieldOrientation.Orientation, Justification = DefaultFieldOrientation.Justification };
         Context.boa = FieldPosition;
         Context.bob = FieldOrigin;
         Context.boc = FontSettings;
@@ -2052,18 +2052,18 @@ internal sealed class ZplRenderer : IDisposable
             lines.Add(row(Resources.eix.Count.ToString(), StringTable.buo(-1374004456)));
             lines.Add(row(Resources.ejd.Count.ToString(), StringTable.buo(-1374004465)));
             lines.Add(row(Resources.eja.Count.ToString(), StringTable.buo(-1374004442)));
-            lines.Add(row(PrintWidth.A.ToString(), StringTable.buo(-1374005032)));
-            lines.Add(row(LabelLength.Y.ToString(), StringTable.buo(-1374005042)));
-            lines.Add(row(LabelTop.X.ToString(), StringTable.buo(-1374004995)));
-            lines.Add(row(LabelShift.A.ToString(), StringTable.buo(-1374005011)));
+            lines.Add(row(PrintWidth.Width.ToString(), StringTable.buo(-1374005032)));
+            lines.Add(row(LabelLength.Length.ToString(), StringTable.buo(-1374005042)));
+            lines.Add(row(LabelTop.LabelTop.ToString(), StringTable.buo(-1374004995)));
+            lines.Add(row(LabelShift.LeftMargin.ToString(), StringTable.buo(-1374005011)));
             lines.Add(string.Concat(StringTable.buo(-1374005112), string.Empty.PadRight(boxWidth, '═'), StringTable.buo(-1374005071)));
-            ((ZPLCmdWC)cmd).fsr = lines;
+            ((ZPLCmdWC)cmd).entries = lines;
         }
 
-        float x = LabelHome.X;
-        float y = LabelHome.Y;
-        x += LabelShift.A;
-        y += LabelTop.X;
+        float x = LabelHome.OffsetX;
+        float y = LabelHome.OffsetY;
+        x += LabelShift.LeftMargin;
+        y += LabelTop.LabelTop;
 
         if (FieldOrigin is ZPLCmdFO)
         {
@@ -2078,27 +2078,27 @@ internal sealed class ZplRenderer : IDisposable
         else
         {
             ZPLCmdFT typeset = (ZPLCmdFT)FieldOrigin;
-            if (typeset.X > -1f)
+            if (typeset.PositionX > -1f)
             {
-                FieldTypeset.X = x + typeset.X;
+                FieldTypeset.PositionX = x + typeset.PositionX;
             }
             else
             {
-                FieldTypeset.X += x + typeset.X;
+                FieldTypeset.PositionX += x + typeset.PositionX;
             }
-            if (typeset.Y > -1f)
+            if (typeset.PositionY > -1f)
             {
-                FieldTypeset.Y = y + typeset.Y;
+                FieldTypeset.PositionY = y + typeset.PositionY;
             }
             else
             {
-                FieldTypeset.Y += y + typeset.Y;
+                FieldTypeset.PositionY += y + typeset.PositionY;
             }
-            x = FieldTypeset.X;
-            y = FieldTypeset.Y;
-            if (typeset.Z > -1)
+            x = FieldTypeset.PositionX;
+            y = FieldTypeset.PositionY;
+            if (typeset.Justification > -1)
             {
-                Context.bnz.Z = typeset.Z;
+                Context.bnz.Z = typeset.Justification;
             }
         }
 
@@ -2115,7 +2115,7 @@ internal sealed class ZplRenderer : IDisposable
             paint.IsAntialias = UseAntiAlias;
             if (!IsReversePrinting)
             {
-                IsReversePrinting = ReverseSetting.A == 'Y';
+                IsReversePrinting = ReverseSetting.ReversePrint == 'Y';
             }
             paint.BlendMode = IsReversePrinting ? SKBlendMode.Xor : SKBlendMode.SrcOver;
 
@@ -2125,8 +2125,8 @@ internal sealed class ZplRenderer : IDisposable
                 {
                     if (cmd is ZPLCmdXG)
                     {
-                        float scaleX = ((ZPLCmdXG)cmd).MX;
-                        float scaleY = ((ZPLCmdXG)cmd).MY;
+                        float scaleX = ((ZPLCmdXG)cmd).MagnificationX;
+                        float scaleY = ((ZPLCmdXG)cmd).MagnificationY;
                         if (scaleX < 1f) scaleX = 1f;
                         if (scaleX > 10f) scaleX = 10f;
                         if (scaleY < 1f) scaleY = 1f;
@@ -2137,9 +2137,9 @@ internal sealed class ZplRenderer : IDisposable
                     if (cmd is ZPLCmdA || cmd is ZPLCmdAAt || cmd is ZPLCmdGS)
                     {
                         LabelCanvas.Translate(Context.bod.X, Context.bod.Y);
-                        if (FieldOrigin is ZPLCmdFT && ((ZPLCmdFT)FieldOrigin).X == -1f)
+                        if (FieldOrigin is ZPLCmdFT && ((ZPLCmdFT)FieldOrigin).PositionX == -1f)
                         {
-                            FieldTypeset.X += element.Width;
+                            FieldTypeset.PositionX += element.Width;
                         }
                     }
                     else if (cmd is ZPLCmdGB || cmd is ZPLCmdGC || cmd is ZPLCmdGE || cmd is ZPLCmdGD || cmd is ZPLCmdGF || cmd is ZPLCmdXG || cmd is ZPLCmdIM || FieldBlockCommand != null || TextBlockCommand != null || PendingBarcodeCommand != null)
@@ -2183,15 +2183,15 @@ internal sealed class ZplRenderer : IDisposable
                             Y = elementY,
                             Width = elementWidth,
                             Height = elementHeight,
-                            Rotation = DefaultFieldOrientation.R,
-                            Justification = DefaultFieldOrientation.Z,
+                            Rotation = DefaultFieldOrientation.Orientation,
+                            Justification = DefaultFieldOrientation.Justification,
                             IsReverse = IsReversePrinting
                         });
                     }
 
                     FieldPosition = new ZPLCmdFP();
-                    DefaultFieldOrientation.R = InitialFieldOrientation.R;
-                    DefaultFieldOrientation.Z = InitialFieldOrientation.Z;
+                    DefaultFieldOrientation.Orientation = InitialFieldOrientation.Orientation;
+                    DefaultFieldOrientation.Justification = InitialFieldOrientation.Justification;
                 }
             }
 
@@ -2273,11 +2273,11 @@ internal sealed class ZplRenderer : IDisposable
             case 'R':
             case 'I':
             case 'B':
-                DefaultFieldOrientation.R = orientation;
+                DefaultFieldOrientation.Orientation = orientation;
                 return;
 
             default:
-                DefaultFieldOrientation.R = InitialFieldOrientation.R;
+                DefaultFieldOrientation.Orientation = InitialFieldOrientation.Orientation;
                 return;
         }
     }
@@ -2711,9 +2711,9 @@ internal sealed class ZplRenderer : IDisposable
                 OnRender(new RenderEventArgs() { Buffer = output, RenderedElements = CurrentElements });
 
                 //copies
-                if (PrintQuantity != null && PrintQuantity.Q > 1)
+                if (PrintQuantity != null && PrintQuantity.Count > 1)
                 {
-                    for (int copy = 1; copy < PrintQuantity.Q; copy++)
+                    for (int copy = 1; copy < PrintQuantity.Count; copy++)
                     {
                         RenderedPages.Add(output);
 
@@ -2755,23 +2755,23 @@ internal sealed class ZplRenderer : IDisposable
         {
             CultureInfo culture = CultureInfo.InvariantCulture;
 
-            if (LocaleSetting.B == 2) culture = new CultureInfo("de-DE");
-            else if (LocaleSetting.B == 3) culture = new CultureInfo("en-GB");
-            else if (LocaleSetting.B == 4) culture = new CultureInfo("fr-FR");
-            else if (LocaleSetting.B == 5) culture = new CultureInfo("ja-JP");
-            else if (LocaleSetting.B == 6) culture = new CultureInfo("hu-HU");
-            else if (LocaleSetting.B == 7) culture = new CultureInfo("es-ES");
-            else if (LocaleSetting.B == 8) culture = new CultureInfo("ca-ES");
-            else if (LocaleSetting.B == 9) culture = new CultureInfo("en-GB");
-            else if (LocaleSetting.B == 10) culture = new CultureInfo("it-IT");
-            else if (LocaleSetting.B == 11) culture = new CultureInfo("th-TH");
-            else if (LocaleSetting.B == 12) culture = new CultureInfo("tr-TR");
-            else if (LocaleSetting.B == 13) culture = new CultureInfo("pl-PL");
-            else if (LocaleSetting.B == 14) culture = new CultureInfo("pt-BR");
-            else if (LocaleSetting.B == 15) culture = new CultureInfo("id-ID");
-            else if (LocaleSetting.B == 16) culture = new CultureInfo("fa-IR");
-            else if (LocaleSetting.B == 17) culture = new CultureInfo("he-IL");
-            else if (LocaleSetting.B == 18) culture = new CultureInfo("sv-SE");
+            if (LocaleSetting.Level == 2) culture = new CultureInfo("de-DE");
+            else if (LocaleSetting.Level == 3) culture = new CultureInfo("en-GB");
+            else if (LocaleSetting.Level == 4) culture = new CultureInfo("fr-FR");
+            else if (LocaleSetting.Level == 5) culture = new CultureInfo("ja-JP");
+            else if (LocaleSetting.Level == 6) culture = new CultureInfo("hu-HU");
+            else if (LocaleSetting.Level == 7) culture = new CultureInfo("es-ES");
+            else if (LocaleSetting.Level == 8) culture = new CultureInfo("ca-ES");
+            else if (LocaleSetting.Level == 9) culture = new CultureInfo("en-GB");
+            else if (LocaleSetting.Level == 10) culture = new CultureInfo("it-IT");
+            else if (LocaleSetting.Level == 11) culture = new CultureInfo("th-TH");
+            else if (LocaleSetting.Level == 12) culture = new CultureInfo("tr-TR");
+            else if (LocaleSetting.Level == 13) culture = new CultureInfo("pl-PL");
+            else if (LocaleSetting.Level == 14) culture = new CultureInfo("pt-BR");
+            else if (LocaleSetting.Level == 15) culture = new CultureInfo("id-ID");
+            else if (LocaleSetting.Level == 16) culture = new CultureInfo("fa-IR");
+            else if (LocaleSetting.Level == 17) culture = new CultureInfo("he-IL");
+            else if (LocaleSetting.Level == 18) culture = new CultureInfo("sv-SE");
 
             RealTimeClock clock = null;
 

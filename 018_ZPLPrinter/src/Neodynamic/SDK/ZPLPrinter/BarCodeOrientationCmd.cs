@@ -94,7 +94,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             // The current Height is passed in with the text. Math.Abs stores a negative result as
             // positive, so -50 becomes 50.
             if (par.Length > 1 && !string.IsNullOrWhiteSpace(par[1]))
-                Height = Math.Abs(ChecksumHelper.EvaluateAsFloatExpression(par[1], Height, true));
+                Height = Math.Abs(ChecksumHelper.ReadValueF(par[1], Height, true));
 
             // Mode, interpretation and caption keep their defaults ('N', 'N', '0') when their
             // position is missing or blank. Only the upper-cased first character is used.

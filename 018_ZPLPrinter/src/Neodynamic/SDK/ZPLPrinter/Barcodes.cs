@@ -59,7 +59,7 @@ public class Code128BarcodeCommand : ZPLCmd
             // Math.Abs makes the height positive before it is stored, so "-50" gives the same
             // height as "50". The current height is passed along with the text, so a failed read
             // can fall back to it.
-            Height = Math.Abs(ChecksumHelper.pp(parts[1], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], Height, true));
         }
 
         if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
@@ -124,12 +124,12 @@ public class MaxiCodeCommand : ZPLCmd
         {
             // ErrorLevel and SymbolNumber are ints, so Math.Abs throws OverflowException if the
             // read returns int.MinValue. Any other negative value is stored as its positive.
-            SymbolNumber = Math.Abs(ChecksumHelper.pq(parts[1], SymbolNumber, true));
+            SymbolNumber = Math.Abs(ChecksumHelper.ReadValueI(parts[1], SymbolNumber, true));
         }
 
         if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
         {
-            ErrorLevel = Math.Abs(ChecksumHelper.pq(parts[2], ErrorLevel, true));
+            ErrorLevel = Math.Abs(ChecksumHelper.ReadValueI(parts[2], ErrorLevel, true));
         }
     }
 }
@@ -171,7 +171,7 @@ public class Ean8BarcodeCommand : ZPLCmd
 
         if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
         {
-            Height = Math.Abs(ChecksumHelper.pp(parts[1], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], Height, true));
         }
 
         if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
@@ -226,12 +226,12 @@ public class MicroPdf417Command : ZPLCmd
 
         if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
         {
-            Height = Math.Abs(ChecksumHelper.pp(parts[1], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], Height, true));
         }
 
         if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
         {
-            Columns = Math.Abs(ChecksumHelper.pq(parts[2], Columns, true));
+            Columns = Math.Abs(ChecksumHelper.ReadValueI(parts[2], Columns, true));
         }
     }
 }
@@ -273,7 +273,7 @@ public class Interleaved2of5Command : ZPLCmd
 
         if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
         {
-            Height = Math.Abs(ChecksumHelper.pp(parts[1], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], Height, true));
         }
 
         if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
@@ -324,7 +324,7 @@ public class Standard2of5Command : ZPLCmd
 
         if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
         {
-            Height = Math.Abs(ChecksumHelper.pp(parts[1], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], Height, true));
         }
 
         if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
@@ -412,7 +412,7 @@ public class CodabarCommand : ZPLCmd
         if(parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
         {
             // Height is read from the third slot in this command, not the second.
-            Height = Math.Abs(ChecksumHelper.pp(parts[2], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[2], Height, true));
         }
         if(parts.Length > 3 && !string.IsNullOrWhiteSpace(parts[3]))
         {
@@ -478,7 +478,7 @@ public class LogmarsCommand : ZPLCmd
         }
         if(parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
         {
-            Height = Math.Abs(ChecksumHelper.pp(parts[1], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], Height, true));
         }
         if(parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
         {
@@ -554,7 +554,7 @@ public class MsiCommand : ZPLCmd
         }
         if(parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
         {
-            Height = Math.Abs(ChecksumHelper.pp(parts[2], Height, true));
+            Height = Math.Abs(ChecksumHelper.ReadValueF(parts[2], Height, true));
         }
         if(parts.Length > 3 && !string.IsNullOrWhiteSpace(parts[3]))
         {

@@ -52,7 +52,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                 // The code page is stored as an absolute integer. A blank first position keeps the
                 // previous value, which starts at zero.
                 if (!string.IsNullOrWhiteSpace(par[0]))
-                    this.CodePage = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[0], this.CodePage, true));
+                    this.CodePage = Math.Abs(ChecksumHelper.ReadValueI(par[0], this.CodePage, true));
             }
            
             // Only the second position is kept as Params. Anything after a further delimiter is

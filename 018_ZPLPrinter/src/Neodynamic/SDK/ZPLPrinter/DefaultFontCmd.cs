@@ -67,10 +67,10 @@ namespace Neodynamic.SDK.ZPLPrinter
             // Height and width are stored as absolute values, so -30 is stored as 30. A missing or
             // blank position keeps the previous value, which starts at zero.
             if (par.Length > 1 && !string.IsNullOrWhiteSpace(par[1]))
-                this.Height = Math.Abs(ChecksumHelper.EvaluateAsFloatExpression(par[1], this.Height, true));
+                this.Height = Math.Abs(ChecksumHelper.ReadValueF(par[1], this.Height, true));
 
             if (par.Length > 2 && !string.IsNullOrWhiteSpace(par[2]))
-                this.Width = Math.Abs(ChecksumHelper.EvaluateAsFloatExpression(par[2], this.Width, true));
+                this.Width = Math.Abs(ChecksumHelper.ReadValueF(par[2], this.Width, true));
 
         }
     }

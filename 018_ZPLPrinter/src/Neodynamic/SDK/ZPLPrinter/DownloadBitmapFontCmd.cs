@@ -172,19 +172,19 @@ namespace Neodynamic.SDK.ZPLPrinter
             // Height, width, base, spacing and character count are stored as absolute integers. A
             // missing or blank position keeps the previous value.
             if (par.Length > 2 && !string.IsNullOrWhiteSpace(par[2]))
-                this.Height = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[2], this.Height, true));
+                this.Height = Math.Abs(ChecksumHelper.ReadValueI(par[2], this.Height, true));
 
             if (par.Length > 3 && !string.IsNullOrWhiteSpace(par[3]))
-                this.Width = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[3], this.Width, true));
+                this.Width = Math.Abs(ChecksumHelper.ReadValueI(par[3], this.Width, true));
 
             if (par.Length > 4 && !string.IsNullOrWhiteSpace(par[4]))
-                this.Base = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[4], this.Base, true));
+                this.Base = Math.Abs(ChecksumHelper.ReadValueI(par[4], this.Base, true));
 
             if (par.Length > 5 && !string.IsNullOrWhiteSpace(par[5]))
-                this.Space = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[5], this.Space, true));
+                this.Space = Math.Abs(ChecksumHelper.ReadValueI(par[5], this.Space, true));
 
             if (par.Length > 6 && !string.IsNullOrWhiteSpace(par[6]))
-                this.NumOfChars = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[6], this.NumOfChars, true));
+                this.NumOfChars = Math.Abs(ChecksumHelper.ReadValueI(par[6], this.NumOfChars, true));
 
             if (par.Length > 7 && !string.IsNullOrWhiteSpace(par[7]))
                 this.Copyright = par[7];

@@ -135,10 +135,10 @@ namespace Neodynamic.SDK.ZPLPrinter
             // Both byte counts are stored as absolute integers. A missing or blank position keeps
             // the previous value.
             if (par.Length > 1 && !string.IsNullOrWhiteSpace(par[1]))
-                this.TotalBytes = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[1], this.TotalBytes, true));
+                this.TotalBytes = Math.Abs(ChecksumHelper.ReadValueI(par[1], this.TotalBytes, true));
 
             if (par.Length > 2 && !string.IsNullOrWhiteSpace(par[2]))
-                this.BytesPerRow = Math.Abs(ChecksumHelper.EvaluateAsIntExpression(par[2], this.BytesPerRow, true));
+                this.BytesPerRow = Math.Abs(ChecksumHelper.ReadValueI(par[2], this.BytesPerRow, true));
 
             // Everything from the fourth position on is joined back with the delimiter, so
             // delimiters inside the data survive. The pieces "AB", "CD" become "AB,CD" when ',' is

@@ -370,7 +370,8 @@ namespace Neodynamic.SDK.ZPLPrinter
             Parallel,
             Network,
             PrinterDriver,
-            Stream
+            Stream,
+            None
         }
     }
 }

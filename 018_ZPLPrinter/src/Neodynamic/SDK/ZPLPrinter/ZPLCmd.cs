@@ -41,6 +41,20 @@ namespace Neodynamic.SDK.ZPLPrinter
             return _isCompound;
         }
 
+        // Whether the command puts something on the label (the renderer then makes a page for
+        // it). Subclasses answer under one of three names; each defaults to the next.
+        internal virtual bool _isCommandWithParams { get { return false; } }
+
+        internal virtual bool RequiresStoredImage()
+        {
+            return _isCommandWithParams;
+        }
+
+        internal virtual bool IsFieldContent()
+        {
+            return RequiresStoredImage();
+        }
+
         internal virtual void ParseArguments(string _cmd, char separator)
         {
             //do nothing - use this method to populate the command in a derived class

@@ -47,13 +47,13 @@ namespace Neodynamic.SDK.ZPLPrinter
             if (_params.Length > 1)
                 if (!string.IsNullOrWhiteSpace(_params[1]))
                     if (_allowedCharacterHeightValues.IndexOf(_params[1].ToUpperInvariant()) < 0)
-                        _h = System.Math.Abs(ChecksumHelper.pp(_params[1], _h, true));
+                        _h = System.Math.Abs(ChecksumHelper.ReadValueF(_params[1], _h, true));
 
             // Abs turns a negative width positive. A width that is never parsed stays at -1, which
             // marks it as unset.
             if (_params.Length > 2)
                 if (!string.IsNullOrWhiteSpace(_params[2]))
-                    _w = System.Math.Abs(ChecksumHelper.pp(_params[2], _w, true));
+                    _w = System.Math.Abs(ChecksumHelper.ReadValueF(_params[2], _w, true));
 
             //skip 3rd param (Indicates the height, in printer’s dots, of each bitmapped
             //character.) We do not need this here since the printer is who render the font.

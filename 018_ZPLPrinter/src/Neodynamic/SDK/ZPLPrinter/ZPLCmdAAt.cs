@@ -41,11 +41,11 @@ namespace Neodynamic.SDK.ZPLPrinter
 
             if (cmdParams.Length > 1)
                 if (!String.IsNullOrWhiteSpace(cmdParams[1]))
-                    _h = Math.Abs(ChecksumHelper.pp(cmdParams[1], _h, true));
+                    _h = Math.Abs(ChecksumHelper.ReadValueF(cmdParams[1], _h, true));
 
             if (cmdParams.Length > 2)
                 if (!String.IsNullOrWhiteSpace(cmdParams[2]))
-                    _w = Math.Abs(ChecksumHelper.pp(cmdParams[2], _w, true));
+                    _w = Math.Abs(ChecksumHelper.ReadValueF(cmdParams[2], _w, true));
 
             if (cmdParams.Length > 3)
             {

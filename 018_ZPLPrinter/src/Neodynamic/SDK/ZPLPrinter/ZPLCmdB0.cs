@@ -120,7 +120,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             if (cmdParams.Length > 1)
             {
                 if (!String.IsNullOrWhiteSpace(cmdParams[1]))
-                    _magnification = Math.Abs(ChecksumHelper.pq(cmdParams[1], _magnification, true));
+                    _magnification = Math.Abs(ChecksumHelper.ReadValueI(cmdParams[1], _magnification, true));
 
                 // Because of Abs, only 0 reaches this branch, and it becomes 2 rather than 1.
                 if (_magnification < 1)
@@ -137,7 +137,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
             if (cmdParams.Length > 3)
                 if (!String.IsNullOrWhiteSpace(cmdParams[3]))
-                    _errorControl = Math.Abs(ChecksumHelper.pq(cmdParams[3], _errorControl, true));
+                    _errorControl = Math.Abs(ChecksumHelper.ReadValueI(cmdParams[3], _errorControl, true));
 
             if (cmdParams.Length > 4)
                 if (!String.IsNullOrWhiteSpace(cmdParams[4]))
@@ -145,7 +145,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
             if (cmdParams.Length > 5)
                 if (!String.IsNullOrWhiteSpace(cmdParams[5]))
-                    _numberOfSymbols = Math.Abs(ChecksumHelper.pq(cmdParams[5], _numberOfSymbols, true));
+                    _numberOfSymbols = Math.Abs(ChecksumHelper.ReadValueI(cmdParams[5], _numberOfSymbols, true));
 
             // The ID is stored as given, with no change of case.
             if (cmdParams.Length > 6)

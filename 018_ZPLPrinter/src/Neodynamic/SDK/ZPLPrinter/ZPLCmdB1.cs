@@ -90,7 +90,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             // Abs stores negative heights as positive values.
             if (cmdParams.Length > 2)
                 if (!String.IsNullOrWhiteSpace(cmdParams[2]))
-                    _h = Math.Abs(ChecksumHelper.pp(cmdParams[2], _h, true));
+                    _h = Math.Abs(ChecksumHelper.ReadValueF(cmdParams[2], _h, true));
             
             // Like the other flags, only the first character of the parameter is kept, in upper
             // case.

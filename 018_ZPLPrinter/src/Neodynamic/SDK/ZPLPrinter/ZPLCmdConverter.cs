@@ -9,7 +9,7 @@ namespace Neodynamic.SDK.ZPLPrinter
     public class ZPLCmdConverter : JsonCreationConverter<ZPLCmd>
     {
         /// <summary>
-        /// This creates an empty command of the type stored in the JSON "name" field, always with
+        /// This creates an empty command of the type stored in the JSON "Name" field, always with
         /// '^' as the prefix. A missing name, an invalid value or a failed creation returns null
         /// instead of throwing.
         /// </summary>
@@ -18,7 +18,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
             try
             {
-                return ZplParser.CreateCommand((ZPL)jObject["name"].Value<int>(), '^');
+                return ZplParser.CreateCommand((ZPL)jObject["Name"].Value<int>(), '^');
             }
             catch
             {

@@ -79,7 +79,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 						parts[0] = parts[0].Substring(1);
 					}
 
-                    this.PositionX = Math.Abs(ChecksumHelper.pp(parts[0], this.PositionX, true));
+                    this.PositionX = Math.Abs(ChecksumHelper.ReadValueF(parts[0], this.PositionX, true));
 				}
 			}
 			if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
@@ -89,7 +89,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 					parts[1] = parts[1].Substring(1);
 				}
 
-                this.PositionY = Math.Abs(ChecksumHelper.pp(parts[1], this.PositionY, true));
+                this.PositionY = Math.Abs(ChecksumHelper.ReadValueF(parts[1], this.PositionY, true));
 			}
 			if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
 			{

@@ -105,16 +105,16 @@ namespace Neodynamic.SDK.ZPLPrinter
 			{
 				if (!string.IsNullOrWhiteSpace(parts[0]))
 				{
-					this.Width = Math.Abs(ChecksumHelper.pp(parts[0], this.Width, true));
+					this.Width = Math.Abs(ChecksumHelper.ReadValueF(parts[0], this.Width, true));
 				}
 			}
 			if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
 			{
-				this.Height = Math.Abs(ChecksumHelper.pp(parts[1], this.Height, true));
+				this.Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], this.Height, true));
 			}
 			if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
 			{
-				this.Thickness = Math.Abs(ChecksumHelper.pp(parts[2], this.Thickness, true));
+				this.Thickness = Math.Abs(ChecksumHelper.ReadValueF(parts[2], this.Thickness, true));
 			}
 			if (parts.Length > 3 && !string.IsNullOrWhiteSpace(parts[3]))
 			{
@@ -124,7 +124,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 			}
 			if (parts.Length > 4 && !string.IsNullOrWhiteSpace(parts[4]))
 			{
-				this.CornerRounding = Math.Abs(ChecksumHelper.pq(parts[4], this.CornerRounding, true));
+				this.CornerRounding = Math.Abs(ChecksumHelper.ReadValueI(parts[4], this.CornerRounding, true));
 			}
 		}
 	}

@@ -75,12 +75,12 @@ namespace Neodynamic.SDK.ZPLPrinter
 			{
 				if (!string.IsNullOrWhiteSpace(parts[0]))
 				{
-					this.Diameter = Math.Abs(ChecksumHelper.pp(parts[0], this.Diameter, true));
+					this.Diameter = Math.Abs(ChecksumHelper.ReadValueF(parts[0], this.Diameter, true));
 				}
 			}
 			if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
 			{
-				this.Thickness = Math.Abs(ChecksumHelper.pp(parts[1], this.Thickness, true));
+				this.Thickness = Math.Abs(ChecksumHelper.ReadValueF(parts[1], this.Thickness, true));
 			}
 			if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
 			{

@@ -112,15 +112,15 @@ namespace Neodynamic.SDK.ZPLPrinter
 			}
 			if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
 			{
-				this.TotalByteCount = Math.Abs(ChecksumHelper.pq(parts[1].Replace(StringTable.buo(-1373929785), string.Empty), this.TotalByteCount, true));
+				this.TotalByteCount = Math.Abs(ChecksumHelper.ReadValueI(parts[1].Replace(StringTable.buo(-1373929785), string.Empty), this.TotalByteCount, true));
 			}
 			if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
 			{
-				this.DataByteCount = Math.Abs(ChecksumHelper.pq(parts[2].Replace(StringTable.buo(-1373929785), string.Empty), this.DataByteCount, true));
+				this.DataByteCount = Math.Abs(ChecksumHelper.ReadValueI(parts[2].Replace(StringTable.buo(-1373929785), string.Empty), this.DataByteCount, true));
 			}
 			if (parts.Length > 3 && !string.IsNullOrWhiteSpace(parts[3]))
 			{
-				this.BytesPerRow = Math.Abs(ChecksumHelper.pq(parts[3].Replace(StringTable.buo(-1373929785), string.Empty), this.BytesPerRow, true));
+				this.BytesPerRow = Math.Abs(ChecksumHelper.ReadValueI(parts[3].Replace(StringTable.buo(-1373929785), string.Empty), this.BytesPerRow, true));
 			}
 			// Everything after the fourth separator is rejoined with the separator, so separators
 			// inside the data survive: "A,8,8,1,ab,cd" gives Data "ab,cd".

@@ -66,11 +66,11 @@ namespace Neodynamic.SDK.ZPLPrinter
 			}
 			if (parts.Length > 1 && !string.IsNullOrWhiteSpace(parts[1]))
 			{
-				this.Height = Math.Abs(ChecksumHelper.pp(parts[1], this.Height, true));
+				this.Height = Math.Abs(ChecksumHelper.ReadValueF(parts[1], this.Height, true));
 			}
 			if (parts.Length > 2 && !string.IsNullOrWhiteSpace(parts[2]))
 			{
-				this.Width = Math.Abs(ChecksumHelper.pp(parts[2], this.Width, true));
+				this.Width = Math.Abs(ChecksumHelper.ReadValueF(parts[2], this.Width, true));
 			}
 		}
 	}

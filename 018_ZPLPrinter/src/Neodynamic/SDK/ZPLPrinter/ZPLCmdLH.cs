@@ -35,11 +35,11 @@ namespace Neodynamic.SDK.ZPLPrinter
             {
                 // Math.Abs drops the sign, so an offset of -30 is stored as 30.
                 if (!string.IsNullOrWhiteSpace(data[0]))
-                    this.OffsetX = Math.Abs(ChecksumHelper.GetFloat(data[0], this.OffsetX, true));
+                    this.OffsetX = Math.Abs(ChecksumHelper.ReadValueF(data[0], this.OffsetX, true));
             }
 
             if (data.Length > 1 && !string.IsNullOrWhiteSpace(data[1]))
-                this.OffsetY = Math.Abs(ChecksumHelper.GetFloat(data[1], this.OffsetY, true));
+                this.OffsetY = Math.Abs(ChecksumHelper.ReadValueF(data[1], this.OffsetY, true));
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             // Whitespace-only input keeps the previous length; a negative value such as -400 is
             // stored as 400.
             if (!string.IsNullOrWhiteSpace(rawData))
-                this.Length = Math.Abs(ChecksumHelper.GetFloat(rawData, this.Length, true));
+                this.Length = Math.Abs(ChecksumHelper.ReadValueF(rawData, this.Length, true));
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 		{
 			// Unlike label home and length, the sign is kept: a negative shift stays negative.
 			if (!string.IsNullOrWhiteSpace(rawData))
-                this.LeftMargin = ChecksumHelper.GetFloat(rawData, this.LeftMargin, true);
+                this.LeftMargin = ChecksumHelper.ReadValueF(rawData, this.LeftMargin, true);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 		{
 			// The sign is kept, so -20 stays -20; blank input leaves LabelTop unchanged.
 			if (!string.IsNullOrWhiteSpace(rawData))
-                this.LabelTop = ChecksumHelper.GetFloat(rawData, this.LabelTop, true);
+                this.LabelTop = ChecksumHelper.ReadValueF(rawData, this.LabelTop, true);
 		}
 	}
 }

@@ -50,10 +50,10 @@ namespace Neodynamic.SDK.ZPLPrinter
 
 			// Source and target dpi are parsed as integers; a blank or missing field keeps 0.
 			if (data.Length > 1 && !string.IsNullOrWhiteSpace(data[1]))
-				this.SourceDpi = ChecksumHelper.GetInt(data[1], this.SourceDpi, true);
+				this.SourceDpi = ChecksumHelper.ReadValueI(data[1], this.SourceDpi, true);
 
 			if (data.Length > 2 && !string.IsNullOrWhiteSpace(data[2]))
-				this.TargetDpi = ChecksumHelper.GetInt(data[2], this.TargetDpi, true);
+				this.TargetDpi = ChecksumHelper.ReadValueI(data[2], this.TargetDpi, true);
 		}
 	}
 }

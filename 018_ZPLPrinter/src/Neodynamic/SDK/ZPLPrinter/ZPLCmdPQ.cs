@@ -59,14 +59,14 @@ namespace Neodynamic.SDK.ZPLPrinter
             {
                 // Negative numbers are stored as magnitudes, so "-5" gives a count of 5.
                 if (!string.IsNullOrWhiteSpace(data[0]))
-                    this.Count = Math.Abs(ChecksumHelper.GetInt(data[0], Count, true));
+                    this.Count = Math.Abs(ChecksumHelper.ReadValueI(data[0], Count, true));
             }
 
             if (data.Length > 1 && !string.IsNullOrWhiteSpace(data[1]))
-                this.Quantity = Math.Abs(ChecksumHelper.GetInt(data[1], Quantity, true));
+                this.Quantity = Math.Abs(ChecksumHelper.ReadValueI(data[1], Quantity, true));
 
             if (data.Length > 2 && !string.IsNullOrWhiteSpace(data[2]))
-                this.Replicates = Math.Abs(ChecksumHelper.GetInt(data[2], Replicates, true));
+                this.Replicates = Math.Abs(ChecksumHelper.ReadValueI(data[2], Replicates, true));
 
             // Cut and Reprint keep only the uppercased first character, so "yes" gives 'Y'.
             if (data.Length > 3 && !string.IsNullOrWhiteSpace(data[3]))

@@ -24,7 +24,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         internal override void ParseArguments(string rawData, char separator)
         {
             if (!string.IsNullOrWhiteSpace(rawData))
-                this.Width =  Math.Abs(ChecksumHelper.GetFloat(rawData, this.Width, true));
+                this.Width =  Math.Abs(ChecksumHelper.ReadValueF(rawData, this.Width, true));
         }
 
     }

@@ -80,10 +80,10 @@ namespace Neodynamic.SDK.ZPLPrinter
 			// Math.Abs makes a signed size positive, so -200 becomes 200. Height gets the same
 			// treatment below.
 			if (args.Length > 1 && !string.IsNullOrWhiteSpace(args[1]))
-				Width = Math.Abs(ChecksumHelper.ConvertToFloat(args[1], Width, true));
+				Width = Math.Abs(ChecksumHelper.ReadValueF(args[1], Width, true));
 
 			if (args.Length > 2 && !string.IsNullOrWhiteSpace(args[2]))
-				Height = Math.Abs(ChecksumHelper.ConvertToFloat(args[2], Height, true));
+				Height = Math.Abs(ChecksumHelper.ReadValueF(args[2], Height, true));
 		}
 		#endregion
 	}

@@ -156,10 +156,10 @@ namespace Neodynamic.SDK.ZPLPrinter
 			// Math.Abs turns a negative factor positive, so -2 gives 2. No upper clamp is applied
 			// here, so 15 stays 15. MagnificationY gets the same handling.
 			if (args.Length > 1 && !string.IsNullOrWhiteSpace(args[1]))
-				MagnificationX = Math.Abs(ChecksumHelper.ConvertToInt(args[1], MagnificationX, true));
+				MagnificationX = Math.Abs(ChecksumHelper.ReadValueI(args[1], MagnificationX, true));
 
 			if (args.Length > 2 && !string.IsNullOrWhiteSpace(args[2]))
-				MagnificationY = Math.Abs(ChecksumHelper.ConvertToInt(args[2], MagnificationY, true));
+				MagnificationY = Math.Abs(ChecksumHelper.ReadValueI(args[2], MagnificationY, true));
 		}
 		#endregion
 	}

@@ -277,7 +277,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                 {
                     if (c is ZPLCmdPQ)
                     {
-                        (c as ZPLCmdPQ).Q = copies;
+                        (c as ZPLCmdPQ).Count = copies;
                         hasQty = true;
                         break;
                     }
@@ -288,7 +288,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                     // This inserts before the last command, which keeps the quantity ahead of the
                     // format's closing command. On an empty list Count - 1 is -1 and Insert
                     // throws.
-                    f.Commands.Insert(f.Commands.Count - 1, new ZPLCmdPQ() { Q = copies });
+                    f.Commands.Insert(f.Commands.Count - 1, new ZPLCmdPQ() { Count = copies });
                 }
 
                 return f;

@@ -461,7 +461,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         {
             // The graphic stored under ZPLCmdMC.fmPStoreGraphicsID is hidden from this list,
             // although GraphicExists and the Graphics property still include it.
-            return _printer.Resources.Graphics.Keys.Where(e => e != ZPLCmdMC.fmPStoreGraphicsID).ToList();
+            return _printer.Resources.Graphics.Keys.Where(e => e != ZPLCmdMC.defaultValue).ToList();
         }
 
         public Dictionary<string, ZPLCmdGF> Graphics
@@ -642,8 +642,8 @@ namespace Neodynamic.SDK.ZPLPrinter
             _printer.Resources.Name = this.Name;
             _printer.Resources.Description = this.Description;
             _printer.DotsPerInch = this.Dpi;
-            _printer.PrintWidth = new ZPLCmdPW() { A = this.LabelWidth };
-            _printer.LabelLength = new ZPLCmdLL() { Y = this.LabelHeight };
+            _printer.PrintWidth = new ZPLCmdPW() { Width = this.LabelWidth };
+            _printer.LabelLength = new ZPLCmdLL() { Length = this.LabelHeight };
 
             _printer.UseAntiAlias = this.AntiAlias;
 

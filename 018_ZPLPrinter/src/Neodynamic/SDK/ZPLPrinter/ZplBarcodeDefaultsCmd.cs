@@ -51,7 +51,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         internal override void ParseArguments(string value, char sep)
         {
-            string[] svals = value.Replace(ZPL.ZPL_CMD_PREFIX, string.Empty).Split(sep);
+            string[] svals = value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(sep);
 
             // The -1 marker reaches the range checks below when a field is blank, so those checks
             // apply the documented defaults.
@@ -64,7 +64,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                 // String.Split always returns at least one element, so this block always runs and
                 // the module width always ends up positive.
                 if (!String.IsNullOrWhiteSpace(svals[0]))
-                    ModuleWidth = Math.Abs(ChecksumHelper.pp(svals[0], ModuleWidth, false));
+                    ModuleWidth = Math.Abs(ChecksumHelper.ReadValueF(svals[0], ModuleWidth, false));
 
                 // A blank or zero width becomes 2. After Math.Abs, "-4" gives 4, not 2.
                 if (ModuleWidth <= 0)
@@ -74,7 +74,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             if(svals.Length > 1)
             {
                 if (!String.IsNullOrWhiteSpace(svals[1]))
-                    WideBarRatio = Math.Abs(ChecksumHelper.pp(svals[1], WideBarRatio, false));
+                    WideBarRatio = Math.Abs(ChecksumHelper.ReadValueF(svals[1], WideBarRatio, false));
 
                 // A blank field (-1) or a value such as 3.5 becomes 3. The value 2.5 is kept.
                 if (WideBarRatio < 2 || WideBarRatio > 3)
@@ -85,7 +85,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             if (svals.Length > 2)
             {
                 if (!String.IsNullOrWhiteSpace(svals[2]))
-                    Height = Math.Abs(ChecksumHelper.pp(svals[2], Height, false));
+                    Height = Math.Abs(ChecksumHelper.ReadValueF(svals[2], Height, false));
 
                 // After Math.Abs only the -1 marker from a blank field can be negative, so a blank
                 // height becomes 10.

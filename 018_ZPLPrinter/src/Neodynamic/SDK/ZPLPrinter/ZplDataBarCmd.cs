@@ -74,21 +74,21 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         internal override void ParseArguments(string value, char sep)
         {
-            string[] svals = value.Replace(ZPL.ZPL_CMD_PREFIX, string.Empty).Split(sep);
+            string[] svals = value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(sep);
 
             if (svals.Length > 0)
                 if (!String.IsNullOrWhiteSpace(svals[0]))
                     Orientation = svals[0].ToUpperInvariant()[0];
             if ((svals.Length > 1) && (!String.IsNullOrWhiteSpace(svals[1])))
-                NarrowBarWidth = Math.Abs(ChecksumHelper.pq(svals[1], NarrowBarWidth, true));
+                NarrowBarWidth = Math.Abs(ChecksumHelper.ReadValueI(svals[1], NarrowBarWidth, true));
             if ((svals.Length > 2) && (!String.IsNullOrWhiteSpace(svals[2])))
-                ColumnCount = Math.Abs(ChecksumHelper.pq(svals[2], ColumnCount, true));
+                ColumnCount = Math.Abs(ChecksumHelper.ReadValueI(svals[2], ColumnCount, true));
             if ((svals.Length > 3) && (!String.IsNullOrWhiteSpace(svals[3])))
-                RowHeight = Math.Abs(ChecksumHelper.pp(svals[3], RowHeight, true));
+                RowHeight = Math.Abs(ChecksumHelper.ReadValueF(svals[3], RowHeight, true));
             if ((svals.Length > 4) && (!String.IsNullOrWhiteSpace(svals[4])))
-                Height = Math.Abs(ChecksumHelper.pp(svals[4], Height, true));
+                Height = Math.Abs(ChecksumHelper.ReadValueF(svals[4], Height, true));
             if ((svals.Length > 5) && (!String.IsNullOrWhiteSpace(svals[5])))
-                RowCount = Math.Abs(ChecksumHelper.pq(svals[5], RowCount, true));
+                RowCount = Math.Abs(ChecksumHelper.ReadValueI(svals[5], RowCount, true));
 
 
         }

@@ -88,26 +88,26 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         internal override void ParseArguments(string value, char sep)
         {
-            string[] svals = value.Replace(ZPL.ZPL_CMD_PREFIX, string.Empty).Split(sep);
+            string[] svals = value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(sep);
 
             if (svals.Length > 0)
                 if (!String.IsNullOrWhiteSpace(svals[0]))
                     Orientation = svals[0].ToUpperInvariant()[0];
 
             if ((svals.Length > 1) && (!String.IsNullOrWhiteSpace(svals[1])))
-                Height = Math.Abs(ChecksumHelper.pp(svals[1], Height, true));
+                Height = Math.Abs(ChecksumHelper.ReadValueF(svals[1], Height, true));
 
             if ((svals.Length > 2) && (!String.IsNullOrWhiteSpace(svals[2])))
-                QualityLevel = Math.Abs(ChecksumHelper.pq(svals[2], QualityLevel, true));
+                QualityLevel = Math.Abs(ChecksumHelper.ReadValueI(svals[2], QualityLevel, true));
 
             if ((svals.Length > 3) && (!String.IsNullOrWhiteSpace(svals[3])))
-                Columns = Math.Abs(ChecksumHelper.pq(svals[3], Columns, true));
+                Columns = Math.Abs(ChecksumHelper.ReadValueI(svals[3], Columns, true));
 
             if ((svals.Length > 4) && (!String.IsNullOrWhiteSpace(svals[4])))
-                Rows = Math.Abs(ChecksumHelper.pq(svals[4], Rows, true));
+                Rows = Math.Abs(ChecksumHelper.ReadValueI(svals[4], Rows, true));
 
             if ((svals.Length > 5) && (!String.IsNullOrWhiteSpace(svals[5])))
-                FormatId = Math.Abs(ChecksumHelper.pq(svals[5], FormatId, true));
+                FormatId = Math.Abs(ChecksumHelper.ReadValueI(svals[5], FormatId, true));
 
             if ((svals.Length > 6) && (!String.IsNullOrWhiteSpace(svals[6])))
                 EscapeCharacter = svals[6].ToUpperInvariant()[0];

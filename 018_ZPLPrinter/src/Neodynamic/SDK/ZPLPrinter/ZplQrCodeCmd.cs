@@ -67,7 +67,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         internal override void ParseArguments(string value, char sep)
         {
-            string[] svals = value.Replace(ZPL.ZPL_CMD_PREFIX, string.Empty).Split(sep);
+            string[] svals = value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(sep);
 
             if (svals.Length > 0)
                 if (!String.IsNullOrWhiteSpace(svals[0]))
@@ -79,7 +79,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             if (svals.Length > 2)
             {
                 if (!String.IsNullOrWhiteSpace(svals[2]))
-                    Magnification = Math.Abs(ChecksumHelper.pq(svals[2], Magnification, false));
+                    Magnification = Math.Abs(ChecksumHelper.ReadValueI(svals[2], Magnification, false));
 
                 // After Math.Abs the value can only fall below 1 when it is 0. That case gives 2,
                 // not 1, so "0" becomes 2 and "15" becomes 10.
@@ -96,7 +96,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             if (svals.Length > 4)
             {
                 if (!String.IsNullOrWhiteSpace(svals[4]))
-                    MaskValue = Math.Abs(ChecksumHelper.pq(svals[4], MaskValue, false));
+                    MaskValue = Math.Abs(ChecksumHelper.ReadValueI(svals[4], MaskValue, false));
 
                 // After Math.Abs only values above 7 take this branch. For example, "9" becomes 7.
                 if (MaskValue < 0 || MaskValue > 7)

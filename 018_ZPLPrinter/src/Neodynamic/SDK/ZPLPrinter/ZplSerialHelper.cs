@@ -18,7 +18,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             cmd = format.Commands[i];
             if (cmd is ZPLCmdSN)
             {
-                values.Add(ExtractTrailingNumber(((ZPLCmdSN)cmd).V));
+                values.Add(ExtractTrailingNumber(((ZPLCmdSN)cmd).StartValue));
             }
         }
 
@@ -113,13 +113,13 @@ namespace Neodynamic.SDK.ZPLPrinter
         //Loop through from 1 to pq.Q - create the new ZPL format
         //Extract the numbers from sn
         //Increment each number
-        for (int i = 0; i < pq.Q; i++)
+        for (int i = 0; i < pq.Count; i++)
         {
             ZPLFormat frmt = new ZPLFormat();
 
             frmt.Commands.Add(new ZPLCmdXA());
 
-            frmt.Commands.Add(new ZPLCmdXF { D = s.Drive, O = s.FontName, X = s.Extension });
+            frmt.Commands.Add(new ZPLCmdXF { Drive = s.Drive, Path = s.FontName, Extension = s.Extension });
 
             for (int j = 0; j < _seqNumbers.Count; j++)
             {
@@ -131,7 +131,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                     if (i > 0)
                     {
-                        bigNumber += int.Parse(_seqNumbers[j].N) * i;
+                        bigNumber += int.Parse(_seqNumbers[j].Increment) * i;
 
                         if (bigNumber < 0)
                         {
@@ -140,7 +140,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                         }
                     }
 
-                    if (_seqNumbers[j].Z == 'Y') //if zero padding 
+                    if (_seqNumbers[j].LeadingZeros == 'Y') //if zero padding 
                     {
                         fieldData = bigNumber.ToString().PadLeft(nv[j].Length, '0');
                     }
@@ -151,9 +151,9 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                     sb.Length = 0;
                     //replace the sequence number string with the new number
-                    sb.Append(_seqNumbers[j].V);
-                    sb.Insert(_seqNumbers[j].V.LastIndexOf(nv[j]), fieldData);
-                    sb.Remove(_seqNumbers[j].V.LastIndexOf(nv[j]) + fieldData.Length, nv[j].Length);
+                    sb.Append(_seqNumbers[j].StartValue);
+                    sb.Insert(_seqNumbers[j].StartValue.LastIndexOf(nv[j]), fieldData);
+                    sb.Remove(_seqNumbers[j].StartValue.LastIndexOf(nv[j]) + fieldData.Length, nv[j].Length);
 
                     frmt.Commands.Add(new ZPLCmdFD { A = sb.ToString() });
 
@@ -163,9 +163,9 @@ namespace Neodynamic.SDK.ZPLPrinter
             }
 
             //if the batch has a quantity greater than 1, add it in the label
-            if (pq.R > 1)
+            if (pq.Replicates > 1)
             {
-                frmt.Commands.Add(new ZPLCmdPQ { Q = pq.R });
+                frmt.Commands.Add(new ZPLCmdPQ { Count = pq.Replicates });
             }
 
             frmt.Commands.Add(new ZPLCmdXZ());
@@ -176,7 +176,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         //finish the last format - add only a ^ID command to erase the page format
         ZPLFormat lastF = new ZPLFormat();
         lastF.Commands.Add(new ZPLCmdXA());
-        lastF.Commands.Add(new ZPLCmdID { D = s.Drive, O = s.FontName, X = s.Extension });
+        lastF.Commands.Add(new ZPLCmdID { Drive = s.Drive, FileName = s.FontName, Extension = s.Extension });
         lastF.Commands.Add(new ZPLCmdXZ());
 
         rf.Add(lastF);
@@ -245,7 +245,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         //Extract the numbers from sf
         //Increment each number
         //also, apply the offsets
-        for (int i = 0; i < pq.Q; i++)
+        for (int i = 0; i < pq.Count; i++)
         {
             for (int j = 0; j < seqFields.Count; j++)
             {
@@ -255,7 +255,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                     if (i > 0)
                     {
-                        bigNumber += int.Parse(seqFields[j].N) * i;
+                        bigNumber += int.Parse(seqFields[j].Increment) * i;
 
                         if (bigNumber < 0)
                         {
@@ -264,7 +264,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                         }
                     }
 
-                    if (seqFields[j].Z == 'Y') //if zero padding 
+                    if (seqFields[j].LeadingZeros == 'Y') //if zero padding 
                     {
                         fieldData = bigNumber.ToString().PadLeft(numericValues[j].Length, '0');
                     }
@@ -275,11 +275,11 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                     sb.Length = 0;
                     //replace the sequence number string with the new number
-                    sb.Append(seqFields[j].V);
-                    sb.Insert(seqFields[j].V.LastIndexOf(numericValues[j]), fieldData);
-                    sb.Remove(seqFields[j].V.LastIndexOf(numericValues[j]) + fieldData.Length, numericValues[j].Length);
+                    sb.Append(seqFields[j].StartValue);
+                    sb.Insert(seqFields[j].StartValue.LastIndexOf(numericValues[j]), fieldData);
+                    sb.Remove(seqFields[j].StartValue.LastIndexOf(numericValues[j]) + fieldData.Length, numericValues[j].Length);
 
-                    rv.Add(new SerialBinding { aog = i, aoh = seqFields[j], aoj = new ZPLCmdFD { A = sb.ToString() } });
+                    rv.Add(new SerialBinding { sequence = i, snCommand = seqFields[j], fdCommand = new ZPLCmdFD { A = sb.ToString() } });
 
                     //reset the stringbuilder
                     sb.Length = 0;
@@ -292,10 +292,10 @@ namespace Neodynamic.SDK.ZPLPrinter
                 //skip the first item in the series
                 if (i > 0)
                 {
-                    fieldDataAndOffsets[j] = IncrementAlphanumeric(fieldDataAndOffsets[j], offsetFields[j].A, offsetFields[j].B);
+                    fieldDataAndOffsets[j] = IncrementAlphanumeric(fieldDataAndOffsets[j], offsetFields[j].Mask, offsetFields[j].Fallback);
                 }
 
-                rv.Add(new SerialBinding { aog = i, aoi = offsetFields[j], aoj = new ZPLCmdFD { A = fieldDataAndOffsets[j] } });
+                rv.Add(new SerialBinding { sequence = i, sfCommand = offsetFields[j], fdCommand = new ZPLCmdFD { A = fieldDataAndOffsets[j] } });
             }
 
         }
@@ -544,13 +544,13 @@ namespace Neodynamic.SDK.ZPLPrinter
         rf.Add(newF);
 
         //Loop through from 1 to pq.Q - construct the new ZPL Format
-        for (int i = 0; i < pq.Q; i++)
+        for (int i = 0; i < pq.Count; i++)
         {
             ZPLFormat frmt = new ZPLFormat();
 
             frmt.Commands.Add(new ZPLCmdXA());
 
-            frmt.Commands.Add(new ZPLCmdXF { D = s.Drive, O = s.FontName, X = s.Extension });
+            frmt.Commands.Add(new ZPLCmdXF { Drive = s.Drive, Path = s.FontName, Extension = s.Extension });
 
             for (int j = 0; j < _offsetFieldCmds.Count; j++)
             {
@@ -558,16 +558,16 @@ namespace Neodynamic.SDK.ZPLPrinter
                 //skip the first item in the series
                 if (i > 0)
                 {
-                    fieldDataAndOffsets[j] = IncrementAlphanumeric(fieldDataAndOffsets[j], _offsetFieldCmds[j].A, _offsetFieldCmds[j].B);
+                    fieldDataAndOffsets[j] = IncrementAlphanumeric(fieldDataAndOffsets[j], _offsetFieldCmds[j].Mask, _offsetFieldCmds[j].Fallback);
                 }
 
                 frmt.Commands.Add(new ZPLCmdFD { A = fieldDataAndOffsets[j] });
             }
 
             //if the batch has a quantity greater than 1, add it in the label
-            if (pq.R > 1)
+            if (pq.Replicates > 1)
             {
-                frmt.Commands.Add(new ZPLCmdPQ { Q = pq.R });
+                frmt.Commands.Add(new ZPLCmdPQ { Count = pq.Replicates });
             }
 
             frmt.Commands.Add(new ZPLCmdXZ());
@@ -578,7 +578,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         //finish the last format - add only a ^ID command to erase the page format
         ZPLFormat lastF = new ZPLFormat();
         lastF.Commands.Add(new ZPLCmdXA());
-        lastF.Commands.Add(new ZPLCmdID { D = s.Drive, O = s.FontName, X = s.Extension });
+        lastF.Commands.Add(new ZPLCmdID { Drive = s.Drive, FileName = s.FontName, Extension = s.Extension });
         lastF.Commands.Add(new ZPLCmdXZ());
 
         rf.Add(lastF);
@@ -678,13 +678,13 @@ namespace Neodynamic.SDK.ZPLPrinter
         string fieldData = null;
         StringBuilder sb = new StringBuilder();
 
-        for (int i = 0; i < pq.Q; i++)
+        for (int i = 0; i < pq.Count; i++)
         {
             ZPLFormat ZPLf = new ZPLFormat();
 
             ZPLf.Commands.Add(new ZPLCmdXA());
 
-            ZPLf.Commands.Add(new ZPLCmdXF { D = formatDF.Drive, O = formatDF.FontName, X = formatDF.Extension });
+            ZPLf.Commands.Add(new ZPLCmdXF { Drive = formatDF.Drive, Path = formatDF.FontName, Extension = formatDF.Extension });
 
             //loop through serial numbers
             for (int j = 0; j < seqFields.Count; j++)
@@ -697,7 +697,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                     if (i > 0)
                     {
-                        bigNumber += int.Parse(seqFields[j].N) * i;
+                        bigNumber += int.Parse(seqFields[j].Increment) * i;
 
                         if (bigNumber < 0)
                         {
@@ -706,7 +706,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                         }
                     }
 
-                    if (seqFields[j].Z == 'Y') //if zero padding 
+                    if (seqFields[j].LeadingZeros == 'Y') //if zero padding 
                     {
                         fieldData = bigNumber.ToString().PadLeft(numericValues[j].Length, '0');
                     }
@@ -717,9 +717,9 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                     sb.Length = 0;
                     //replace the sequence number string with the new number
-                    sb.Append(seqFields[j].V);
-                    sb.Insert(seqFields[j].V.LastIndexOf(numericValues[j]), fieldData);
-                    sb.Remove(seqFields[j].V.LastIndexOf(numericValues[j]) + fieldData.Length, numericValues[j].Length);
+                    sb.Append(seqFields[j].StartValue);
+                    sb.Insert(seqFields[j].StartValue.LastIndexOf(numericValues[j]), fieldData);
+                    sb.Remove(seqFields[j].StartValue.LastIndexOf(numericValues[j]) + fieldData.Length, numericValues[j].Length);
 
                     ZPLf.Commands.Add(new ZPLCmdFD { A = sb.ToString() });
 
@@ -737,16 +737,16 @@ namespace Neodynamic.SDK.ZPLPrinter
                 //skip the first item in the series
                 if (i > 0)
                 {
-                    fieldDataAndOffsets[j] = IncrementAlphanumeric(fieldDataAndOffsets[j], offsetFields[j].A, offsetFields[j].B);
+                    fieldDataAndOffsets[j] = IncrementAlphanumeric(fieldDataAndOffsets[j], offsetFields[j].Mask, offsetFields[j].Fallback);
                 }
 
                 ZPLf.Commands.Add(new ZPLCmdFD { A = fieldDataAndOffsets[j] });
             }
 
             //if the batch has a quantity greater than 1, add it in the label
-            if (pq.R > 1)
+            if (pq.Replicates > 1)
             {
-                ZPLf.Commands.Add(new ZPLCmdPQ { Q = pq.R });
+                ZPLf.Commands.Add(new ZPLCmdPQ { Count = pq.Replicates });
             }
 
             ZPLf.Commands.Add(new ZPLCmdXZ());
@@ -760,7 +760,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
         ZPLFormat lastF = new ZPLFormat();
         lastF.Commands.Add(new ZPLCmdXA());
-        lastF.Commands.Add(new ZPLCmdID { D = formatDF.Drive, O = formatDF.FontName, X = formatDF.Extension });
+        lastF.Commands.Add(new ZPLCmdID { Drive = formatDF.Drive, FileName = formatDF.FontName, Extension = formatDF.Extension });
         lastF.Commands.Add(new ZPLCmdXZ());
 
         rf.Add(lastF);

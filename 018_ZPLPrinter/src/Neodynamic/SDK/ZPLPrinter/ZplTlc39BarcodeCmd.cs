@@ -79,26 +79,26 @@ namespace Neodynamic.SDK.ZPLPrinter
         {
             // Field positions matter here. Leaving the third field empty, as in "N,3,,50", changes
             // the width and height but keeps the ratio at 2.
-            string[] svals = value.Replace(ZPL.ZPL_CMD_PREFIX, string.Empty).Split(sep);
+            string[] svals = value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(sep);
 
             if (svals.Length > 0)
                 if(!String.IsNullOrWhiteSpace(svals[0]))
                     Orientation = svals[0].ToUpperInvariant()[0];
 
             if ((svals.Length > 1) && (!String.IsNullOrWhiteSpace(svals[1])))
-                FirstWidth = Math.Abs(ChecksumHelper.pp(svals[1], FirstWidth, true));
+                FirstWidth = Math.Abs(ChecksumHelper.ReadValueF(svals[1], FirstWidth, true));
 
             if ((svals.Length > 2) && (!String.IsNullOrWhiteSpace(svals[2])))
-               FirstRatio = Math.Abs(ChecksumHelper.pp(svals[2], FirstRatio, true));
+               FirstRatio = Math.Abs(ChecksumHelper.ReadValueF(svals[2], FirstRatio, true));
 
             if ((svals.Length > 3) && (!String.IsNullOrWhiteSpace(svals[3])))
-               FirstHeight = Math.Abs(ChecksumHelper.pp(svals[3], FirstHeight, true));
+               FirstHeight = Math.Abs(ChecksumHelper.ReadValueF(svals[3], FirstHeight, true));
 
             if ((svals.Length > 4) && (!String.IsNullOrWhiteSpace(svals[4])))
-               SecondHeight = Math.Abs(ChecksumHelper.pp(svals[4], SecondHeight, true));
+               SecondHeight = Math.Abs(ChecksumHelper.ReadValueF(svals[4], SecondHeight, true));
 
             if ((svals.Length > 5) && (!String.IsNullOrWhiteSpace(svals[5])))
-               SecondWidth = Math.Abs(ChecksumHelper.pp(svals[5], SecondWidth, true));
+               SecondWidth = Math.Abs(ChecksumHelper.ReadValueF(svals[5], SecondWidth, true));
 
         }
 

@@ -72,14 +72,14 @@ namespace Neodynamic.SDK.ZPLPrinter
         internal override void ParseArguments(string value, char sep)
         {
             // The command prefix is removed everywhere in the text before splitting.
-            string[] svals = value.Replace(ZPL.ZPL_CMD_PREFIX, string.Empty).Split(sep);
+            string[] svals = value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(sep);
 
             if (svals.Length > 0)
                 if(!String.IsNullOrWhiteSpace(svals[0]))
                     Orientation = svals[0].ToUpperInvariant()[0];
 
             if ((svals.Length > 1) && (!String.IsNullOrWhiteSpace(svals[1])))
-                Height = Math.Abs(ChecksumHelper.pp(svals[1], Height, true));
+                Height = Math.Abs(ChecksumHelper.ReadValueF(svals[1], Height, true));
 
             if ((svals.Length > 2) && (!String.IsNullOrWhiteSpace(svals[2])))
                 InterpretationLine = svals[2].ToUpperInvariant()[0];
