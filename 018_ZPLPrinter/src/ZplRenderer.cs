@@ -575,13 +575,13 @@ internal sealed class ZplRenderer : IDisposable
                     string key = download.Drive + download.FontName + download.Extension;
 
                     Formats[i].Commands.RemoveAt(c);
-                    if (Resources.eiz.ContainsKey(key))
+                    if (Resources.ZplFormats.ContainsKey(key))
                     {
-                        Resources.eiz[key] = Formats[i];
+                        Resources.ZplFormats[key] = Formats[i];
                     }
                     else
                     {
-                        Resources.eiz.Add(key, Formats[i]);
+                        Resources.ZplFormats.Add(key, Formats[i]);
                     }
                     break;
                 }
@@ -594,20 +594,20 @@ internal sealed class ZplRenderer : IDisposable
                     string key = recall.Drive + recall.Path + recall.Extension;
 
                     ZPLFormat stored = null;
-                    if (Resources.eiz.ContainsKey(key))
+                    if (Resources.ZplFormats.ContainsKey(key))
                     {
-                        stored = Resources.eiz[key].Copy();
+                        stored = Resources.ZplFormats[key].Copy();
                     }
                     else
                     {
                         try
                         {
                             //remove the extension part
-                            foreach (string storedKey in Resources.eiz.Keys)
+                            foreach (string storedKey in Resources.ZplFormats.Keys)
                             {
                                 if (storedKey.Substring(storedKey.IndexOf(':') + 1, (storedKey.LastIndexOf('.') - storedKey.IndexOf(':')) - 1) == recall.Path)
                                 {
-                                    stored = Resources.eiz[storedKey].Copy();
+                                    stored = Resources.ZplFormats[storedKey].Copy();
                                     break;
                                 }
                             }
@@ -878,11 +878,11 @@ internal sealed class ZplRenderer : IDisposable
                         }
 
                         string patternKey = ZPLCmdMC.defaultValue;
-                        if (Resources.eja.ContainsKey(patternKey) && Resources.eja[patternKey] != null)
+                        if (Resources.Graphics.ContainsKey(patternKey) && Resources.Graphics[patternKey] != null)
                         {
                             PrepareRenderContext();
 
-                            Context.bnw = Resources.eja[patternKey];
+                            Context.bnw = Resources.Graphics[patternKey];
 
                             using (SKBitmap pattern = Context.bow())
                             {
@@ -1044,7 +1044,7 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdST)
                         {
                             ZPLCmdST setTime = cmd as ZPLCmdST;
-                            int hour = setTime.Suffix == 'A' && setTime.Hour < 12 ? setTime.Hour + 12 : setTime.Hour;
+                            int hour = setTime.Suffix == 'P' && setTime.Hour < 12 ? setTime.Hour + 12 : setTime.Hour;
                             try
                             {
                                 DateTime now = new DateTime(setTime.Year, setTime.Month, setTime.Day, hour, setTime.Minute, setTime.Second);
@@ -1132,7 +1132,7 @@ internal sealed class ZplRenderer : IDisposable
                         {
                             DefaultFontCmd fontCmd = cmd as DefaultFontCmd;
 
-                            Dictionary<string, byte[]> fonts = Resources.eix;
+                            Dictionary<string, byte[]> fonts = Resources.ZplFonts;
 
                             if (fonts.ContainsKey(fontCmd.FontChar.ToString()))
                             {
@@ -1182,12 +1182,12 @@ internal sealed class ZplRenderer : IDisposable
                                 string fontKey = assignment.Drive + assignment.FontName + assignment.Extension;
                                 string fontChar = assignment.FontChar.ToString();
 
-                                if (Resources.eix.ContainsKey(fontKey))
+                                if (Resources.ZplFonts.ContainsKey(fontKey))
                                 {
                                     //pre-defined font
-                                    if (Resources.eix.ContainsKey(fontChar))
+                                    if (Resources.ZplFonts.ContainsKey(fontChar))
                                     {
-                                        Resources.eix[fontChar] = Resources.eix[fontKey];
+                                        Resources.ZplFonts[fontChar] = Resources.ZplFonts[fontKey];
                                         if (Resources.eiy.ContainsKey(fontChar))
                                         {
                                             Resources.eiy[fontChar] = fontKey;
@@ -1204,7 +1204,7 @@ internal sealed class ZplRenderer : IDisposable
                                     }
                                     else
                                     {
-                                        Resources.eix.Add(fontChar, Resources.eix[fontKey]);
+                                        Resources.ZplFonts.Add(fontChar, Resources.ZplFonts[fontKey]);
                                         if (Resources.eiy.ContainsKey(fontChar))
                                         {
                                             Resources.eiy[fontChar] = fontKey;
@@ -1217,9 +1217,9 @@ internal sealed class ZplRenderer : IDisposable
                                 }
                                 else if (Resources.ejd.ContainsKey(fontKey))
                                 {
-                                    if (Resources.eix.ContainsKey(fontChar))
+                                    if (Resources.ZplFonts.ContainsKey(fontChar))
                                     {
-                                        Resources.eix[fontChar] = Encoding.UTF8.GetBytes(fontKey);
+                                        Resources.ZplFonts[fontChar] = Encoding.UTF8.GetBytes(fontKey);
                                         if (Resources.eiy.ContainsKey(fontChar))
                                         {
                                             Resources.eiy[fontChar] = fontKey;
@@ -1236,7 +1236,7 @@ internal sealed class ZplRenderer : IDisposable
                                     }
                                     else
                                     {
-                                        Resources.eix.Add(fontChar, Encoding.UTF8.GetBytes(fontKey));
+                                        Resources.ZplFonts.Add(fontChar, Encoding.UTF8.GetBytes(fontKey));
                                         if (Resources.eiy.ContainsKey(fontChar))
                                         {
                                             Resources.eiy[fontChar] = fontKey;
@@ -1412,13 +1412,13 @@ internal sealed class ZplRenderer : IDisposable
                                     }
 
                                     ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = 0, DataByteCount = 0, BytesPerRow = 0, Data = imageData.ToString() };
-                                    if (Resources.eja.ContainsKey(imageKey))
+                                    if (Resources.Graphics.ContainsKey(imageKey))
                                     {
-                                        Resources.eja[imageKey] = graphic;
+                                        Resources.Graphics[imageKey] = graphic;
                                     }
                                     else
                                     {
-                                        Resources.eja.Add(imageKey, graphic);
+                                        Resources.Graphics.Add(imageKey, graphic);
                                     }
                                 }
                                 else
@@ -1442,13 +1442,13 @@ internal sealed class ZplRenderer : IDisposable
                                     copy.Dispose();
 
                                     ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = totalBytes, DataByteCount = totalBytes, BytesPerRow = bytesPerRow, Data = hexData };
-                                    if (Resources.eja.ContainsKey(imageKey))
+                                    if (Resources.Graphics.ContainsKey(imageKey))
                                     {
-                                        Resources.eja[imageKey] = graphic;
+                                        Resources.Graphics[imageKey] = graphic;
                                     }
                                     else
                                     {
-                                        Resources.eja.Add(imageKey, graphic);
+                                        Resources.Graphics.Add(imageKey, graphic);
                                     }
                                 }
 
@@ -1473,9 +1473,9 @@ internal sealed class ZplRenderer : IDisposable
 
                             if (mapClear.Enabled == 'Y')
                             {
-                                if (Resources.eja.ContainsKey(mapKey))
+                                if (Resources.Graphics.ContainsKey(mapKey))
                                 {
-                                    Resources.eja[mapKey] = null;
+                                    Resources.Graphics[mapKey] = null;
                                 }
                             }
                             else
@@ -1535,22 +1535,22 @@ internal sealed class ZplRenderer : IDisposable
 
                                             ZPLCmdGF pattern = new ZPLCmdGF() { Format = 'A', TotalByteCount = 0, DataByteCount = 0, BytesPerRow = 0, Data = patternData.ToString() };
 
-                                            if (Resources.eja.ContainsKey(mapKey))
+                                            if (Resources.Graphics.ContainsKey(mapKey))
                                             {
-                                                Resources.eja[mapKey] = pattern;
+                                                Resources.Graphics[mapKey] = pattern;
                                             }
                                             else
                                             {
-                                                Resources.eja.Add(mapKey, pattern);
+                                                Resources.Graphics.Add(mapKey, pattern);
                                             }
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    if (Resources.eja.ContainsKey(mapKey))
+                                    if (Resources.Graphics.ContainsKey(mapKey))
                                     {
-                                        Resources.eja[mapKey] = null;
+                                        Resources.Graphics[mapKey] = null;
                                     }
                                 }
                             }
@@ -1651,13 +1651,13 @@ internal sealed class ZplRenderer : IDisposable
                             string graphicKey = download.Drive + download.FontName + download.Extension;
 
                             ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = download.TotalBytes, DataByteCount = download.TotalBytes, BytesPerRow = download.BytesPerRow, Data = download.Data };
-                            if (Resources.eja.ContainsKey(graphicKey))
+                            if (Resources.Graphics.ContainsKey(graphicKey))
                             {
-                                Resources.eja[graphicKey] = graphic;
+                                Resources.Graphics[graphicKey] = graphic;
                             }
                             else
                             {
-                                Resources.eja.Add(graphicKey, graphic);
+                                Resources.Graphics.Add(graphicKey, graphic);
                             }
                         }
                         else if (cmd is ZPLCmdDU)
@@ -1668,13 +1668,13 @@ internal sealed class ZplRenderer : IDisposable
                             byte[] fontBytes = GraphicDataDecoder.HexToBytes(ref download);
                             if (fontBytes != null && fontBytes.Length != 0)
                             {
-                                if (Resources.eix.ContainsKey(fontKey))
+                                if (Resources.ZplFonts.ContainsKey(fontKey))
                                 {
-                                    Resources.eix[fontKey] = fontBytes;
+                                    Resources.ZplFonts[fontKey] = fontBytes;
                                 }
                                 else
                                 {
-                                    Resources.eix.Add(fontKey, fontBytes);
+                                    Resources.ZplFonts.Add(fontKey, fontBytes);
                                 }
                             }
                         }
@@ -1694,13 +1694,13 @@ internal sealed class ZplRenderer : IDisposable
                                 if (download.B.ToUpper() == StringTable.buo(-1373933393))
                                 {
                                     ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = download.T, DataByteCount = download.T, BytesPerRow = download.W, Data = download.Data };
-                                    if (Resources.eja.ContainsKey(objectKey))
+                                    if (Resources.Graphics.ContainsKey(objectKey))
                                     {
-                                        Resources.eja[objectKey] = graphic;
+                                        Resources.Graphics[objectKey] = graphic;
                                     }
                                     else
                                     {
-                                        Resources.eja.Add(objectKey, graphic);
+                                        Resources.Graphics.Add(objectKey, graphic);
                                     }
                                 }
                             }
@@ -1714,13 +1714,13 @@ internal sealed class ZplRenderer : IDisposable
                                 if (download.B.ToUpper() == StringTable.buo(-1373933529))
                                 {
                                     ZPLCmdGF graphic = new ZPLCmdGF() { Format = 'A', TotalByteCount = download.T, DataByteCount = download.T, BytesPerRow = download.W, Data = download.Data };
-                                    if (Resources.eja.ContainsKey(objectKey))
+                                    if (Resources.Graphics.ContainsKey(objectKey))
                                     {
-                                        Resources.eja[objectKey] = graphic;
+                                        Resources.Graphics[objectKey] = graphic;
                                     }
                                     else
                                     {
-                                        Resources.eja.Add(objectKey, graphic);
+                                        Resources.Graphics.Add(objectKey, graphic);
                                     }
                                 }
                             }
@@ -1729,13 +1729,13 @@ internal sealed class ZplRenderer : IDisposable
                                 byte[] fontBytes = DataEncoding.GetBytes(download.Data);
                                 if (fontBytes != null && fontBytes.Length != 0)
                                 {
-                                    if (Resources.eix.ContainsKey(objectKey))
+                                    if (Resources.ZplFonts.ContainsKey(objectKey))
                                     {
-                                        Resources.eix[objectKey] = fontBytes;
+                                        Resources.ZplFonts[objectKey] = fontBytes;
                                     }
                                     else
                                     {
-                                        Resources.eix.Add(objectKey, fontBytes);
+                                        Resources.ZplFonts.Add(objectKey, fontBytes);
                                     }
                                 }
                             }
@@ -1759,7 +1759,7 @@ internal sealed class ZplRenderer : IDisposable
                             }
                             Regex pattern = new Regex((delete.Drive + delete.FileName + delete.Extension).Replace("*", ".+").Replace("?", "."));
                             List<string> matches = new List<string>();
-                            foreach (string name in Resources.eja.Keys)
+                            foreach (string name in Resources.Graphics.Keys)
                             {
                                 if (pattern.IsMatch(name))
                                 {
@@ -1769,12 +1769,12 @@ internal sealed class ZplRenderer : IDisposable
 
                             foreach (string name in matches)
                             {
-                                Resources.eja.Remove(name);
+                                Resources.Graphics.Remove(name);
                             }
 
                             matches.Clear();
 
-                            foreach (string name in Resources.eix.Keys)
+                            foreach (string name in Resources.ZplFonts.Keys)
                             {
                                 if (pattern.IsMatch(name))
                                 {
@@ -1784,12 +1784,12 @@ internal sealed class ZplRenderer : IDisposable
 
                             foreach (string name in matches)
                             {
-                                Resources.eix.Remove(name);
+                                Resources.ZplFonts.Remove(name);
                             }
 
                             matches.Clear();
 
-                            foreach (string name in Resources.eiz.Keys)
+                            foreach (string name in Resources.ZplFormats.Keys)
                             {
                                 if (pattern.IsMatch(name))
                                 {
@@ -1799,7 +1799,7 @@ internal sealed class ZplRenderer : IDisposable
 
                             foreach (string name in matches)
                             {
-                                Resources.eiz.Remove(name);
+                                Resources.ZplFormats.Remove(name);
                             }
 
                             matches.Clear();
@@ -1849,7 +1849,7 @@ internal sealed class ZplRenderer : IDisposable
                             Dictionary<string, string> renames = new Dictionary<string, string>();
 
                             //graphic images
-                            foreach (string name in Resources.eja.Keys)
+                            foreach (string name in Resources.Graphics.Keys)
                             {
                                 if (pattern.IsMatch(name))
                                 {
@@ -1863,12 +1863,12 @@ internal sealed class ZplRenderer : IDisposable
 
                             foreach (var rename in renames)
                             {
-                                Resources.eja.Add(rename.Value, Resources.eja[rename.Key]);
+                                Resources.Graphics.Add(rename.Value, Resources.Graphics[rename.Key]);
                             }
                             renames.Clear();
 
                             //fonts
-                            foreach (string name in Resources.eix.Keys)
+                            foreach (string name in Resources.ZplFonts.Keys)
                             {
                                 if (pattern.IsMatch(name))
                                 {
@@ -1882,12 +1882,12 @@ internal sealed class ZplRenderer : IDisposable
 
                             foreach (var rename in renames)
                             {
-                                Resources.eix.Add(rename.Value, Resources.eix[rename.Key]);
+                                Resources.ZplFonts.Add(rename.Value, Resources.ZplFonts[rename.Key]);
                             }
                             renames.Clear();
 
                             //formats
-                            foreach (string name in Resources.eiz.Keys)
+                            foreach (string name in Resources.ZplFormats.Keys)
                             {
                                 if (pattern.IsMatch(name))
                                 {
@@ -1901,7 +1901,7 @@ internal sealed class ZplRenderer : IDisposable
 
                             foreach (var rename in renames)
                             {
-                                Resources.eiz.Add(rename.Value, Resources.eiz[rename.Key]);
+                                Resources.ZplFormats.Add(rename.Value, Resources.ZplFormats[rename.Key]);
                             }
                             renames.Clear();
                         }
@@ -2045,13 +2045,13 @@ internal sealed class ZplRenderer : IDisposable
             lines.Add(string.Concat(StringTable.buo(-1374004301), string.Empty.PadRight(boxWidth, '═'), StringTable.buo(-1374004296)));
             lines.Add(string.Concat(border, string.Concat(StringTable.buo(-1374002766), Neodynamic.SDK.ZPLPrinter.ZPLPrinter.PdfMetadataSuffix).PadRight(boxWidth, ' '), border));
             lines.Add(string.Concat(StringTable.buo(-1374004301), string.Empty.PadRight(boxWidth, '═'), StringTable.buo(-1374004296)));
-            lines.Add(row(Resources.ejf, StringTable.buo(-1374004306)));
-            lines.Add(row(Resources.ejg, StringTable.buo(-1374004395)));
+            lines.Add(row(Resources.Name, StringTable.buo(-1374004306)));
+            lines.Add(row(Resources.Description, StringTable.buo(-1374004395)));
             lines.Add(row(StringTable.buo(-1374004405), StringTable.buo(-1374004364)));
             lines.Add(row(DotsPerInch.ToString(), StringTable.buo(-1374004377)));
-            lines.Add(row(Resources.eix.Count.ToString(), StringTable.buo(-1374004456)));
+            lines.Add(row(Resources.ZplFonts.Count.ToString(), StringTable.buo(-1374004456)));
             lines.Add(row(Resources.ejd.Count.ToString(), StringTable.buo(-1374004465)));
-            lines.Add(row(Resources.eja.Count.ToString(), StringTable.buo(-1374004442)));
+            lines.Add(row(Resources.Graphics.Count.ToString(), StringTable.buo(-1374004442)));
             lines.Add(row(PrintWidth.Width.ToString(), StringTable.buo(-1374005032)));
             lines.Add(row(LabelLength.Length.ToString(), StringTable.buo(-1374005042)));
             lines.Add(row(LabelTop.LabelTop.ToString(), StringTable.buo(-1374004995)));
@@ -2062,7 +2062,7 @@ internal sealed class ZplRenderer : IDisposable
 
         float x = LabelHome.OffsetX;
         float y = LabelHome.OffsetY;
-        x += LabelShift.LeftMargin;
+        x -= LabelShift.LeftMargin;
         y += LabelTop.LabelTop;
 
         if (FieldOrigin is ZPLCmdFO)
@@ -2072,7 +2072,7 @@ internal sealed class ZplRenderer : IDisposable
             y += origin.Y;
             if (origin.Z > -1)
             {
-                Context.bnz.Z = origin.Z;
+                Context.bnz.Justification = origin.Z;
             }
         }
         else
@@ -2098,7 +2098,7 @@ internal sealed class ZplRenderer : IDisposable
             y = FieldTypeset.PositionY;
             if (typeset.Justification > -1)
             {
-                Context.bnz.Z = typeset.Justification;
+                Context.bnz.Justification = typeset.Justification;
             }
         }
 
@@ -2444,7 +2444,7 @@ internal sealed class ZplRenderer : IDisposable
                                 {
                                     using (MemoryStream optimized = new MemoryStream())
                                     {
-                                        JpegOptimizer.bvk(png, optimized);
+                                        JpegOptimizer.EncodePng(png, optimized);
                                         output = optimized.ToArray();
                                     }
                                 }
@@ -2817,7 +2817,7 @@ internal sealed class ZplRenderer : IDisposable
                         }
                         else if (FieldData.A[index + 1] == 'd')
                         {
-                            result.Append(clock.Now.ToString("%d", culture));
+                            result.Append(clock.Now.ToString("dd", culture));
                             index++;//skip one
                         }
                         else if (FieldData.A[index + 1] == 'H')
@@ -2832,7 +2832,7 @@ internal sealed class ZplRenderer : IDisposable
                         }
                         else if (FieldData.A[index + 1] == 'j')
                         {
-                            result.Append(clock.Now.DayOfYear);
+                            result.Append(clock.Now.DayOfYear.ToString("000"));
                             index++;//skip one
                         }
                         else if (FieldData.A[index + 1] == 'm')
@@ -2842,7 +2842,7 @@ internal sealed class ZplRenderer : IDisposable
                         }
                         else if (FieldData.A[index + 1] == 'M')
                         {
-                            result.Append(clock.Now.ToString("%m", culture));
+                            result.Append(clock.Now.ToString("mm", culture));
                             index++;//skip one
                         }
                         else if (FieldData.A[index + 1] == 'p')
@@ -2852,7 +2852,7 @@ internal sealed class ZplRenderer : IDisposable
                         }
                         else if (FieldData.A[index + 1] == 'S')
                         {
-                            result.Append(clock.Now.ToString("%s", culture));
+                            result.Append(clock.Now.ToString("ss", culture));
                             index++;//skip one
                         }
                         else if (FieldData.A[index + 1] == 'U')
@@ -2867,12 +2867,12 @@ internal sealed class ZplRenderer : IDisposable
                         }
                         else if (FieldData.A[index + 1] == 'w')
                         {
-                            result.Append(clock.Now.DayOfWeek.ToString().PadLeft(2, '0'));
+                            result.Append(((int)clock.Now.DayOfWeek).ToString());
                             index++;//skip one
                         }
                         else if (FieldData.A[index + 1] == 'y')
                         {
-                            result.Append(clock.Now.ToString("%y", culture));
+                            result.Append(clock.Now.ToString("yy", culture));
                             index++;//skip one
                         }
                         else if (FieldData.A[index + 1] == 'Y')

@@ -81,7 +81,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         {
             // The command prefix character is stripped before splitting, so a prefix left inside
             // the argument text never ends up in a value.
-            string[] par = Value.Replace(CmdCharPrefix.ToString(), string.Empty).Split(ParamDelimiter);
+            string[] par = Value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(ParamDelimiter);
 
             if (par.Length > 0)
             {

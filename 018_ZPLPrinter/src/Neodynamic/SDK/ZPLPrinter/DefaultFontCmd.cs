@@ -56,7 +56,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         {
             // The prefix is stripped before splitting. A blank font position keeps 'A', and the
             // first character is taken as-is, with no upper-casing.
-            string[] par = Value.Replace(CmdCharPrefix.ToString(), string.Empty).Split(ParamDelimiter);
+            string[] par = Value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(ParamDelimiter);
 
             if (par.Length > 0)
             {

@@ -58,7 +58,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         internal override void ParseArguments(string Value, char ParamDelimiter)
         {
-            string[] par = Value.Replace(CmdCharPrefix.ToString(), string.Empty).Split(ParamDelimiter);
+            string[] par = Value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(ParamDelimiter);
 
             if (par.Length > 0)
             {

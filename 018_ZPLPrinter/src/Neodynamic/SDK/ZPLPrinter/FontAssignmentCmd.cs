@@ -65,7 +65,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         {
             // Position 0 gives the font letter, taken as-is without upper-casing. Position 1 gives
             // the font file reference.
-            string[] par = Value.Replace(CmdCharPrefix.ToString(), string.Empty).Split(ParamDelimiter);
+            string[] par = Value.Replace(ChecksumHelper.ReSegment.ToString(), string.Empty).Split(ParamDelimiter);
 
             if (par.Length > 0)
             {

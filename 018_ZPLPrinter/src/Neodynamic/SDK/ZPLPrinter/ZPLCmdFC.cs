@@ -6,36 +6,36 @@ namespace Neodynamic.SDK.ZPLPrinter
     /// </summary>
     public class ZPLCmdFC : ZPLCmd
     {
-        char _A = '%';
-        char _B;
-        char _C;
+        string _A = "%";
+        string _B = string.Empty;
+        string _C = string.Empty;
 
         public override ZPL Name { get { return ZPL.FC; } }
 
         /// <summary>
         /// Gets or sets the primary clock indicator
         /// </summary>
-        public char A { get { return _A; } set { _A = value; } }
+        public string A { get { return _A; } set { _A = value; } }
 
         /// <summary>
         /// Gets or sets the secondary clock indicator
         /// </summary>
-        public char B { get { return _B; } set { _B = value; } }
+        public string B { get { return _B; } set { _B = value; } }
 
         /// <summary>
         /// Gets or sets the third clock indicator
         /// </summary>
-        public char C { get { return _C; } set { _C = value; } }
+        public string C { get { return _C; } set { _C = value; } }
 
         internal override void ParseArguments(string rawData, char separator)
         {
             string[] data = rawData.Split(separator);
             if (data.Length > 0 && data[0].Length > 0)
-                this.A = data[0][0];
+                this.A = data[0].Substring(0, 1);
             if (data.Length > 1 && data[1].Length > 0)
-                this.B = data[1][0];
+                this.B = data[1].Substring(0, 1);
             if (data.Length > 2 && data[2].Length > 0)
-                this.C = data[2][0];
+                this.C = data[2].Substring(0, 1);
         }
     }
 }

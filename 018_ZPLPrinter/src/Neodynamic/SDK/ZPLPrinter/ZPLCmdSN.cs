@@ -10,7 +10,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 	{
 		internal int pendingCount;
 		string _ssv = "N";
-		string _sss = "N";
+		string _sss = "1";
 		char _ss = 'N';
 		public ZPLCmdSN()
 		{
@@ -66,7 +66,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
 		/// <summary>
 		/// Fields are positional: start value, increment, then the zero-padding flag. A missing
-		/// trailing field keeps its default of "N".
+		/// increment keeps its default of "1", the zero-padding flag its default of "N".
 		/// </summary>
 		internal override void ParseArguments(string paramsString, char delimiter)
 		{
@@ -74,10 +74,10 @@ namespace Neodynamic.SDK.ZPLPrinter
 
 			if (args.Length > 0)
 				StartValue = args[0];
-			// An increment that does not parse as a number is stored as "N" rather than the raw
-			// text, so Increment holds either numeric text or "N".
+			// An increment that is blank or does not parse as a number is stored as "1", so
+			// Increment always holds numeric text.
 			if (args.Length > 1)
-				Increment = StringExtensions.TryParseNumber(args[1], NumberStyles.Number, null) ? args[1] : "N";
+				Increment = StringExtensions.TryParseNumber(args[1], NumberStyles.Number, null) ? args[1] : "1";
 			// Only the first character of the padding flag is kept, upper-cased. An empty third
 			// field leaves the default.
 			if (args.Length > 2 && args[2].Length > 0)

@@ -64,9 +64,9 @@ namespace Neodynamic.SDK.ZPLPrinter
         }
 
         /// <summary>
-        /// Fields are positional, in the order orientation, height, interpretation line, line
-        /// above, check digit. A field that is missing or only whitespace leaves its property
-        /// unchanged.
+        /// Fields are positional, in the order orientation, check digit, height, interpretation
+        /// line, line above (^BPo,e,h,f,g). A field that is missing or only whitespace leaves its
+        /// property unchanged.
         /// </summary>
         internal override void ParseArguments(string value, char sep)
         {
@@ -79,16 +79,16 @@ namespace Neodynamic.SDK.ZPLPrinter
                     Orientation = svals[0].ToUpperInvariant()[0];
                     
             if ((svals.Length > 1) && (!String.IsNullOrWhiteSpace(svals[1])))
-                    Height = Math.Abs(ChecksumHelper.ReadValueF(svals[1], Height, true));
+                CheckDigit = svals[1].ToUpperInvariant()[0];
 
             if ((svals.Length > 2) && (!String.IsNullOrWhiteSpace(svals[2])))
-                InterpretationLine = svals[2].ToUpperInvariant()[0];
+                    Height = Math.Abs(ChecksumHelper.ReadValueF(svals[2], Height, true));
 
             if ((svals.Length > 3) && (!String.IsNullOrWhiteSpace(svals[3])))
-                InterpretationLineAbove = svals[3].ToUpperInvariant()[0];
+                InterpretationLine = svals[3].ToUpperInvariant()[0];
 
             if ((svals.Length > 4) && (!String.IsNullOrWhiteSpace(svals[4])))
-                CheckDigit = svals[4].ToUpperInvariant()[0];
+                InterpretationLineAbove = svals[4].ToUpperInvariant()[0];
 
 
         }

@@ -1,0 +1,649 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using Neodynamic.SDK.ZPLPrinter;
+using SkiaSharp;
+
+/// <summary>
+/// Draws one field of a label. ZplRenderer fills the fields below with the printer state before
+/// each call; bow() then draws the command in bnw into a bitmap of the field's size and sets bod,
+/// the offset from the field origin at which that bitmap goes (the baseline of a ^FT field, the
+/// right edge of a right-justified one).
+/// </summary>
+internal sealed class RenderContext2
+{
+    internal ZPLCmdLH bnv;                  // label home
+    internal ZPLCmd bnw;                    // the command to draw
+    internal ZPLCmdFD bnx;                  // field data
+    internal ZPLCmdFH bny;                  // field hex indicator, or null
+    internal ZPLCmdFW bnz;                  // field orientation and justification
+    internal ZPLCmdFP boa;                  // field direction
+    internal ZPLCmd bob;                    // field origin (^FO or ^FT)
+    internal DefaultFontCmd boc;            // ^CF default font
+    internal SKPoint bod;                   // where the drawn bitmap goes, from the field origin
+    internal ZPLCmdFB boe;                  // field block
+    internal ZPLCmdTB bof;                  // text block
+    internal ZplBarcodeDefaultsCmd bog;     // ^BY defaults
+    internal ZPLCmd boh;                    // pending barcode command
+    internal ZPLCmdPA boi;                  // advanced text properties
+    internal ZPLCmd boj;                    // font of a barcode's interpretation line
+    internal bool bok;                      // antialias
+    internal SKColor bol;                   // ribbon (black) colour
+    internal SKColor bom;                   // canvas background
+    internal SKColor bon;                   // label (white) colour
+    internal ZPLCmdMU boo;                  // units
+    internal Encoding bop;                  // encoding of the commands
+    internal Encoding boq;                  // encoding set by ^CI
+    internal CodePageCmd bor;
+    internal Palette bos;                   // printer memory
+    internal float bot;                     // dots per inch
+    internal bool bou;                      // unlicensed
+    internal TypefaceCache bov;             // loaded fonts
+
+    /// <summary>
+    /// Draws bnw. Returns null when the command draws nothing.
+    /// </summary>
+    internal SKBitmap bow()
+    {
+        bod = SKPoint.Empty;
+        ZPLCmd cmd = bnw;
+        if (cmd == null)
+            return null;
+
+        if (cmd is ZPLCmdGB)
+            return DrawBox((ZPLCmdGB)cmd);
+        if (cmd is ZPLCmdGC)
+        {
+            ZPLCmdGC circle = (ZPLCmdGC)cmd;
+            return DrawEllipse(circle.Diameter, circle.Diameter, circle.Thickness, circle.Color);
+        }
+        if (cmd is ZPLCmdGE)
+        {
+            ZPLCmdGE ellipse = (ZPLCmdGE)cmd;
+            return DrawEllipse(ellipse.Width, ellipse.Height, ellipse.Thickness, ellipse.Color);
+        }
+        if (cmd is ZPLCmdGD)
+            return DrawDiagonal((ZPLCmdGD)cmd);
+        if (cmd is ZPLCmdGF)
+            return ZplGraphic2SKBitmap((ZPLCmdGF)cmd);
+        if (cmd is ZPLCmdXG)
+        {
+            ZPLCmdXG recall = (ZPLCmdXG)cmd;
+            return StoredGraphic(recall.Drive + recall.Path + recall.Extension);
+        }
+        if (cmd is ZPLCmdIM)
+        {
+            ZPLCmdIM move = (ZPLCmdIM)cmd;
+            return StoredGraphic(move.Drive + move.FileName + move.Extension);
+        }
+        if (cmd is ZPLCmdIL)
+        {
+            ZPLCmdIL load = (ZPLCmdIL)cmd;
+            return StoredGraphic(load.Drive + load.FileName + load.Extension);
+        }
+        if (cmd is ZPLCmdWC)
+            return DrawLines(((ZPLCmdWC)cmd).entries, "0", 18f, 10f);
+        if (cmd is ZPLCmdA)
+        {
+            ZPLCmdA font = (ZPLCmdA)cmd;
+            return DrawText(font.FontName, font.Height, font.Width);
+        }
+        if (cmd is ZPLCmdAAt)
+        {
+            ZPLCmdAAt font = (ZPLCmdAAt)cmd;
+            return DrawText(font.Drive + font.FileName + font.FileExtension, font.Height, font.Width);
+        }
+        if (cmd is ZPLCmdGS)
+        {
+            ZPLCmdGS symbol = (ZPLCmdGS)cmd;
+            return DrawText("GS", symbol.Height, symbol.Width);
+        }
+        return DrawBarcode(cmd);
+    }
+
+    /// <summary>
+    /// The field data as printed: each hex indicator of ^FH followed by two hex digits becomes
+    /// that byte (read in the ^CI encoding), and with a ^FPR direction the text is reversed.
+    /// </summary>
+    internal string boz(ZPLCmdFD fieldData, ZPLCmdFH fieldHex, ZPLCmdFP fieldPosition, bool applyDirection)
+    {
+        if (fieldData == null || fieldData.A == null)
+            return string.Empty;
+        string text = fieldData.A;
+        if (fieldHex != null)
+        {
+            List<byte> bytes = new List<byte>();
+            StringBuilder result = new StringBuilder();
+            Encoding encoding = boq ?? bop ?? Encoding.UTF8;
+            for (int i = 0; i < text.Length; i++)
+            {
+                int value;
+                if (text[i] == fieldHex.A && i + 2 < text.Length + 0 && int.TryParse(text.Substring(i + 1, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value))
+                {
+                    bytes.Add((byte)value);
+                    i += 2;
+                    continue;
+                }
+                if (bytes.Count > 0)
+                {
+                    result.Append(encoding.GetString(bytes.ToArray()));
+                    bytes.Clear();
+                }
+                result.Append(text[i]);
+            }
+            if (bytes.Count > 0)
+                result.Append(encoding.GetString(bytes.ToArray()));
+            text = result.ToString();
+        }
+        if (applyDirection && fieldPosition != null && fieldPosition.D == 'R')
+        {
+            char[] reversed = text.ToCharArray();
+            Array.Reverse(reversed);
+            text = new string(reversed);
+        }
+        return text;
+    }
+
+    /// <summary>
+    /// Decodes a ^GF/~DG graphic: ASCII hex (with the ZPL repeat counts G-Y and g-z, ',' for a
+    /// row of zeros, '!' for a row of ones and ':' for a repeated row), :B64: or :Z64: blocks, or
+    /// binary data. Set bits are drawn in the ribbon colour.
+    /// </summary>
+    internal SKBitmap ZplGraphic2SKBitmap(ZPLCmdGF graphic)
+    {
+        if (graphic == null || graphic.BytesPerRow <= 0)
+            return null;
+
+        string key = graphic.TotalByteCount + "|" + graphic.BytesPerRow + "|" + graphic.Data;
+        SKBitmap cached;
+        if (bos != null && bos.EnableCache && bos.Cache.TryGetValue(key, out cached))
+            return cached.Copy();
+
+        byte[] bits = DecodeGraphicData(graphic);
+        int bytesPerRow = graphic.BytesPerRow;
+        int rows = Math.Max(1, (graphic.TotalByteCount > 0 ? graphic.TotalByteCount : bits.Length) / bytesPerRow);
+        SKBitmap bitmap = new SKBitmap(bytesPerRow * 8, rows, false);
+        SKColor ink = bol.Alpha == 0 ? SKColors.Black : bol;
+        SKColor[] pixels = new SKColor[bitmap.Width * bitmap.Height];
+        for (int row = 0; row < rows; row++)
+        {
+            for (int column = 0; column < bytesPerRow; column++)
+            {
+                int index = row * bytesPerRow + column;
+                byte value = index < bits.Length ? bits[index] : (byte)0;
+                for (int bit = 0; bit < 8; bit++)
+                    pixels[row * bitmap.Width + column * 8 + bit] = (value & (0x80 >> bit)) != 0 ? ink : SKColors.Transparent;
+            }
+        }
+        bitmap.Pixels = pixels;
+
+        if (bos != null && bos.EnableCache)
+            bos.Cache[key] = bitmap.Copy();
+        return bitmap;
+    }
+
+    private byte[] DecodeGraphicData(ZPLCmdGF graphic)
+    {
+        string data = graphic.Data ?? string.Empty;
+        if (graphic.Format == 'B' || graphic.Format == 'C')
+            return (bop ?? Encoding.GetEncoding(850)).GetBytes(data);
+
+        string trimmed = data.Trim();
+        if (trimmed.StartsWith(":B64:", StringComparison.OrdinalIgnoreCase) || trimmed.StartsWith(":Z64:", StringComparison.OrdinalIgnoreCase))
+        {
+            string body = trimmed.Substring(5);
+            int crc = body.IndexOf(':');
+            if (crc > -1)
+                body = body.Substring(0, crc);
+            byte[] decoded = Convert.FromBase64String(body);
+            if (trimmed[1] == 'Z' || trimmed[1] == 'z')
+                decoded = Inflate(decoded);
+            return decoded;
+        }
+        return DecodeAsciiHex(trimmed, graphic.BytesPerRow);
+    }
+
+    private static byte[] Inflate(byte[] zlibData)
+    {
+        // Zlib data: a 2-byte header before the deflate stream.
+        using (MemoryStream input = new MemoryStream(zlibData, 2, zlibData.Length - 2))
+        using (DeflateStream inflater = new DeflateStream(input, CompressionMode.Decompress))
+        using (MemoryStream output = new MemoryStream())
+        {
+            inflater.CopyTo(output);
+            return output.ToArray();
+        }
+    }
+
+    internal static byte[] DecodeAsciiHex(string data, int bytesPerRow)
+    {
+        int rowDigits = bytesPerRow * 2;
+        List<byte> result = new List<byte>();
+        StringBuilder row = new StringBuilder(rowDigits);
+        string previous = new string('0', rowDigits);
+        int repeat = 0;
+
+        Action flush = () =>
+        {
+            string digits = row.ToString().PadRight(rowDigits, '0').Substring(0, rowDigits);
+            for (int i = 0; i < rowDigits; i += 2)
+                result.Add(Convert.ToByte(digits.Substring(i, 2), 16));
+            previous = digits;
+            row.Clear();
+        };
+
+        foreach (char c in data)
+        {
+            if (c >= 'G' && c <= 'Y')
+                repeat += c - 'G' + 1;
+            else if (c >= 'g' && c <= 'z')
+                repeat += (c - 'g' + 1) * 20;
+            else if (Uri.IsHexDigit(c))
+            {
+                row.Append(char.ToUpperInvariant(c), Math.Max(1, repeat));
+                repeat = 0;
+                while (row.Length >= rowDigits)
+                {
+                    string rest = row.ToString().Substring(rowDigits);
+                    row.Length = rowDigits;
+                    flush();
+                    row.Append(rest);
+                }
+            }
+            else if (c == ',' || c == '!')
+            {
+                row.Append(c == ',' ? '0' : 'F', Math.Max(0, rowDigits - row.Length));
+                repeat = 0;
+                flush();
+            }
+            else if (c == ':')
+            {
+                if (row.Length > 0)
+                    flush();
+                row.Append(previous);
+                flush();
+                repeat = 0;
+            }
+        }
+        if (row.Length > 0)
+            flush();
+        return result.ToArray();
+    }
+
+    private SKBitmap StoredGraphic(string name)
+    {
+        ZPLCmd stored;
+        if (bos == null || !bos.Graphics.TryGetValue(name.ToUpperInvariant(), out stored) || !(stored is ZPLCmdGF))
+            return null;
+        return ZplGraphic2SKBitmap((ZPLCmdGF)stored);
+    }
+
+    private SKColor Ink(char color)
+    {
+        if (color == 'W')
+            return bon.Alpha == 0 ? SKColors.White : bon;
+        return bol.Alpha == 0 ? SKColors.Black : bol;
+    }
+
+    /// <summary>
+    /// ^GB: a box whose border is Thickness dots wide; width and height are at least the
+    /// thickness, so a box thinner than that is a line. Rounding 1-8 rounds the corners by
+    /// rounding/8 of half the shorter side.
+    /// </summary>
+    private SKBitmap DrawBox(ZPLCmdGB box)
+    {
+        float thickness = Math.Max(1f, box.Thickness);
+        float width = Math.Max(box.Width, thickness);
+        float height = Math.Max(box.Height, thickness);
+        SKBitmap bitmap = NewBitmap(width, height);
+        using (SKCanvas canvas = new SKCanvas(bitmap))
+        using (SKPaint paint = new SKPaint { IsAntialias = bok, Color = Ink(box.Color) })
+        {
+            float radius = Math.Min(8, box.CornerRounding) / 8f * Math.Min(width, height) / 2f;
+            if (thickness * 2 >= width || thickness * 2 >= height)
+            {
+                paint.Style = SKPaintStyle.Fill;
+                canvas.DrawRoundRect(new SKRect(0, 0, width, height), radius, radius, paint);
+            }
+            else
+            {
+                paint.Style = SKPaintStyle.Stroke;
+                paint.StrokeWidth = thickness;
+                float half = thickness / 2f;
+                canvas.DrawRoundRect(new SKRect(half, half, width - half, height - half), Math.Max(0, radius - half), Math.Max(0, radius - half), paint);
+            }
+        }
+        return bitmap;
+    }
+
+    private SKBitmap DrawEllipse(float width, float height, float thickness, char color)
+    {
+        thickness = Math.Max(1f, thickness);
+        width = Math.Max(width, thickness);
+        height = Math.Max(height, thickness);
+        SKBitmap bitmap = NewBitmap(width, height);
+        using (SKCanvas canvas = new SKCanvas(bitmap))
+        using (SKPaint paint = new SKPaint { IsAntialias = bok, Color = Ink(color) })
+        {
+            if (thickness * 2 >= width || thickness * 2 >= height)
+            {
+                paint.Style = SKPaintStyle.Fill;
+                canvas.DrawOval(new SKRect(0, 0, width, height), paint);
+            }
+            else
+            {
+                paint.Style = SKPaintStyle.Stroke;
+                paint.StrokeWidth = thickness;
+                float half = thickness / 2f;
+                canvas.DrawOval(new SKRect(half, half, width - half, height - half), paint);
+            }
+        }
+        return bitmap;
+    }
+
+    /// <summary>
+    /// ^GD: a line of the given thickness across the box, from bottom left to top right ('R') or
+    /// from top left to bottom right ('L').
+    /// </summary>
+    private SKBitmap DrawDiagonal(ZPLCmdGD line)
+    {
+        float thickness = Math.Max(1f, line.Thickness);
+        float width = Math.Max(line.Width, thickness);
+        float height = Math.Max(line.Height, thickness);
+        SKBitmap bitmap = NewBitmap(width, height);
+        using (SKCanvas canvas = new SKCanvas(bitmap))
+        using (SKPaint paint = new SKPaint { IsAntialias = bok, Color = Ink(line.Color), Style = SKPaintStyle.Fill })
+        using (SKPath path = new SKPath())
+        {
+            if (line.BackgroundColor == 'L')
+            {
+                path.MoveTo(0, 0);
+                path.LineTo(thickness, 0);
+                path.LineTo(width, height);
+                path.LineTo(width - thickness, height);
+            }
+            else
+            {
+                path.MoveTo(0, height);
+                path.LineTo(width - thickness, 0);
+                path.LineTo(width, 0);
+                path.LineTo(thickness, height);
+            }
+            path.Close();
+            canvas.DrawPath(path, paint);
+        }
+        return bitmap;
+    }
+
+    private static SKBitmap NewBitmap(float width, float height)
+    {
+        SKBitmap bitmap = new SKBitmap(Math.Max(1, PixelRounder.bvc(width)), Math.Max(1, PixelRounder.bvc(height)), false);
+        bitmap.Erase(SKColors.Transparent);
+        return bitmap;
+    }
+
+    /// <summary>
+    /// The font of a field: a font assigned with ^CW or added to the printer under that name,
+    /// else the resident printer font of that name.
+    /// </summary>
+    internal SKTypeface GetTypeface(string fontName)
+    {
+        string key = fontName.ToUpperInvariant();
+        string assigned;
+        if (bos.eiy.TryGetValue(key, out assigned))
+            key = assigned;
+        if (!bov.Contains(key))
+        {
+            byte[] data;
+            if (!bos.ZplFonts.TryGetValue(key, out data) || data == null)
+                data = GraphicDataDecoder.LoadFontBytes(fontName);
+            if (data == null)
+                throw new ArgumentException("Font '" + fontName + "' is not in the printer's memory");
+            bov.Add(key, data);
+        }
+        return bov.Get(key);
+    }
+
+    /// <summary>
+    /// The field's text in the given font. A missing height or width comes from ^CF; a missing
+    /// width keeps the font's own proportions. ^FB and ^TB wrap the text into their block.
+    /// </summary>
+    private SKBitmap DrawText(string fontName, float height, float width)
+    {
+        if (height <= 0f)
+            height = boc != null && boc.Height > 0f ? boc.Height : 9f;
+        if (width <= 0f && boc != null && boc.Width > 0f && (bnw is ZPLCmdA) && ((ZPLCmdA)bnw).Height <= 0f)
+            width = boc.Width;
+
+        string text = bnw is ZPLCmdGS ? GraphicSymbol(bnx == null ? string.Empty : bnx.A) : boz(bnx, bny, boa, true);
+        if (boe != null || bof != null)
+            return DrawBlock(fontName, text, height, width);
+        return DrawLines(new List<string> { text }, fontName, height, width);
+    }
+
+    /// <summary>
+    /// ^GS draws the symbols A (registered), B (copyright), C (trade mark), D and E (UL and CSA
+    /// marks).
+    /// </summary>
+    private static string GraphicSymbol(string data)
+    {
+        StringBuilder symbols = new StringBuilder();
+        foreach (char c in data)
+        {
+            switch (char.ToUpperInvariant(c))
+            {
+                case 'A': symbols.Append('\u00AE'); break;
+                case 'B': symbols.Append('\u00A9'); break;
+                case 'C': symbols.Append('\u2122'); break;
+                case 'D': symbols.Append("UL"); break;
+                case 'E': symbols.Append("CSA"); break;
+            }
+        }
+        return symbols.ToString();
+    }
+
+    private SKPaint TextPaint(string fontName, float height, float width)
+    {
+        SKPaint paint = new SKPaint();
+        paint.IsAntialias = bok;
+        paint.Color = bol.Alpha == 0 ? SKColors.Black : bol;
+        paint.Typeface = GetTypeface(fontName);
+        paint.TextSize = height;
+        if (width > 0f)
+            paint.TextScaleX = width / height;
+        return paint;
+    }
+
+    private SKBitmap DrawLines(List<string> lines, string fontName, float height, float width)
+    {
+        if (lines == null || lines.Count == 0)
+            return null;
+        using (SKPaint paint = TextPaint(fontName, height, width))
+        {
+            SKFontMetrics metrics = paint.FontMetrics;
+            float ascent = -metrics.Ascent, lineHeight = -metrics.Ascent + metrics.Descent;
+            float textWidth = 1f;
+            foreach (string line in lines)
+                textWidth = Math.Max(textWidth, paint.MeasureText(line));
+            SKBitmap bitmap = NewBitmap(textWidth, lineHeight * lines.Count);
+            using (SKCanvas canvas = new SKCanvas(bitmap))
+            {
+                for (int i = 0; i < lines.Count; i++)
+                    canvas.DrawText(lines[i], 0f, ascent + i * lineHeight, paint);
+            }
+            return Orient(bitmap, ascent);
+        }
+    }
+
+    private SKBitmap DrawBlock(string fontName, string text, float height, float width)
+    {
+        float blockWidth = boe != null ? boe.Width : bof.Width;
+        using (SKPaint paint = TextPaint(fontName, height, width))
+        using (WrappedTextLayout layout = new WrappedTextLayout(new List<TextRun> { new TextRun(text.Replace("\\&", "\n")) }))
+        {
+            layout.Fonts = bov;
+            layout.SetAscent(-paint.FontMetrics.Ascent);
+            layout.SetLineGap(boe != null ? boe.LineSpacing : 0f);
+            if (boe != null)
+                layout.SetAlignment((byte)("LCRJ".IndexOf(boe.Justification) < 0 ? 0 : "LCRJ".IndexOf(boe.Justification)));
+            int lineCount;
+            float blockHeight = bof != null ? bof.Height : layout.GetLayoutHeight(paint, blockWidth, out lineCount);
+            SKBitmap bitmap = NewBitmap(blockWidth, blockHeight);
+            using (SKCanvas canvas = new SKCanvas(bitmap))
+                layout.DrawWrappedText(canvas, paint, 0f, -paint.FontMetrics.Ascent + paint.FontMetrics.Descent, blockWidth);
+            return Orient(bitmap, -paint.FontMetrics.Ascent);
+        }
+    }
+
+    /// <summary>
+    /// Turns the drawn field to its orientation (N, R, I, B) and sets the offset: a ^FT origin
+    /// is the baseline of the first line, and right justification puts the field's end on the
+    /// origin.
+    /// </summary>
+    private SKBitmap Orient(SKBitmap bitmap, float ascent)
+    {
+        char orientation = bnz != null ? bnz.Orientation : 'N';
+        double angle = orientation == 'R' ? 90 : orientation == 'I' ? 180 : orientation == 'B' ? 270 : 0;
+        SKBitmap oriented = bitmap;
+        if (angle != 0)
+        {
+            oriented = BitmapHelper.RotateBitmap(ref bitmap, angle);
+            bitmap.Dispose();
+        }
+
+        if (bob is ZPLCmdFT)
+        {
+            if (angle == 0) bod = new SKPoint(0, -ascent);
+            else if (angle == 90) bod = new SKPoint(-(oriented.Width - ascent), 0);
+            else if (angle == 180) bod = new SKPoint(-oriented.Width, -(oriented.Height - ascent));
+            else bod = new SKPoint(-ascent, -oriented.Height);
+        }
+        if (bnz != null && bnz.Justification == 1)
+            bod = new SKPoint(bod.X - oriented.Width, bod.Y);
+        return oriented;
+    }
+
+    /// <summary>
+    /// A barcode field: the barcode settings of the command and of ^BY go to the barcode engine,
+    /// which builds the symbol and draws it at the field's height.
+    /// </summary>
+    private SKBitmap DrawBarcode(ZPLCmd cmd)
+    {
+        BarcodeSymbology symbology;
+        float height;
+        bool caption, captionAbove;
+        if (!BarcodeSettings(cmd, out symbology, out height, out caption, out captionAbove))
+            return null;
+
+        string data = boz(bnx, bny, boa, false);
+        float module = bog != null && bog.ModuleWidth > 0f ? bog.ModuleWidth : 2f;
+        if (height <= 0f)
+            height = bog != null && bog.Height > 0f ? bog.Height : 10f;
+
+        BarcodeRenderer2 barcode = new BarcodeRenderer2();
+        barcode.SetSymbology(symbology);
+        barcode.SetData(data);
+        barcode.SetCaption(data);
+        barcode.SetShowCaption(caption);
+        barcode.SetShowCaptionBelow(!captionAbove);
+        barcode.SetOutputOptions(LengthUnit.Inch);
+        barcode.SetModuleWidth(module / bot);
+        barcode.SetBarHeight(height / bot);
+        barcode.SetBarWidthRatio(bog != null && bog.WideBarRatio > 0f ? bog.WideBarRatio : 3f);
+        barcode.SetBarColor(bol.Alpha == 0 ? SKColors.Black : bol);
+        barcode.SetBackColor(SKColors.Transparent);
+        barcode.BuildSymbology();
+
+        BarcodeRenderer renderer = new BarcodeRenderer();
+        renderer.Context = bov;
+        BarMetrics size = renderer.MeasureBarcode(barcode, 1f, SKSize.Empty);
+        SKBitmap bitmap = NewBitmap(size.GetWidth() * bot, size.GetHeight() * bot);
+        using (SKCanvas canvas = new SKCanvas(bitmap))
+            renderer.DrawBarcode(barcode, canvas, SKPoint.Empty, new SKSize(bitmap.Width, bitmap.Height), bot);
+        return Orient(bitmap, bitmap.Height);
+    }
+
+    /// <summary>
+    /// The symbology, bar height and interpretation line of a barcode command.
+    /// </summary>
+    private static bool BarcodeSettings(ZPLCmd cmd, out BarcodeSymbology symbology, out float height, out bool caption, out bool captionAbove)
+    {
+        symbology = BarcodeSymbology.Code128;
+        height = 0f;
+        caption = true;
+        captionAbove = false;
+        if (cmd is Code128BarcodeCommand) { Code128BarcodeCommand c = (Code128BarcodeCommand)cmd; symbology = c.Mode == 'U' ? BarcodeSymbology.GS1128 : BarcodeSymbology.Code128; height = c.Height; caption = c.PrintInterpretation == 'Y'; captionAbove = c.PrintInterpretationAbove == 'Y'; }
+        else if (cmd is Code39Command) { Code39Command c = (Code39Command)cmd; symbology = BarcodeSymbology.Code39; height = c.Height; }
+        else if (cmd is ZPLCmdB1) { ZPLCmdB1 c = (ZPLCmdB1)cmd; symbology = BarcodeSymbology.Code11; height = c.Height; caption = c.PrintInterpretation == 'Y'; }
+        else if (cmd is InterleavedTwoOfFiveCommand) { InterleavedTwoOfFiveCommand c = (InterleavedTwoOfFiveCommand)cmd; symbology = BarcodeSymbology.Interleaved2of5; height = c.Height; caption = c.InterpretationLine == 'Y'; captionAbove = c.InterpretationLineAbove == 'Y'; }
+        else if (cmd is Code49Command) { symbology = BarcodeSymbology.Code49; height = ((Code49Command)cmd).Height; }
+        else if (cmd is PlanetCodeCommand) { symbology = BarcodeSymbology.Planet; height = ((PlanetCodeCommand)cmd).Height; }
+        else if (cmd is Pdf417Command) { symbology = BarcodeSymbology.Pdf417; height = ((Pdf417Command)cmd).Height; caption = false; }
+        else if (cmd is Ean8Command) { symbology = BarcodeSymbology.Ean8; height = ((Ean8Command)cmd).Height; }
+        else if (cmd is UpcECommand) { symbology = BarcodeSymbology.UpcE; height = ((UpcECommand)cmd).Height; }
+        else if (cmd is Code93Command) { symbology = BarcodeSymbology.Code93; height = ((Code93Command)cmd).Height; }
+        else if (cmd is CodablockCommand) { symbology = BarcodeSymbology.CodablockF; height = ((CodablockCommand)cmd).Height; caption = false; }
+        else if (cmd is Ean8BarcodeCommand) { Ean8BarcodeCommand c = (Ean8BarcodeCommand)cmd; symbology = BarcodeSymbology.Ean13; height = c.Height; caption = c.PrintInterpretation == 'Y'; captionAbove = c.PrintInterpretationAbove == 'Y'; }
+        else if (cmd is ZplUpcABarcodeCmd) { symbology = BarcodeSymbology.UpcA; height = ((ZplUpcABarcodeCmd)cmd).Height; }
+        else if (cmd is ZplUpcEanExtensionCmd) { symbology = BarcodeSymbology.EanUpcAddOn5; height = ((ZplUpcEanExtensionCmd)cmd).Height; }
+        else if (cmd is ZplSerialBarcodeCmd) { ZplSerialBarcodeCmd c = (ZplSerialBarcodeCmd)cmd; symbology = BarcodeSymbology.Plessey; height = c.Height; caption = c.InterpretationLine == 'Y'; captionAbove = c.InterpretationLineAbove == 'Y'; }
+        else if (cmd is ZplTlc39BarcodeCmd) { symbology = BarcodeSymbology.Tlc39; caption = false; }
+        else if (cmd is ZplQrCodeCmd) { symbology = BarcodeSymbology.QRCode; caption = false; }
+        else if (cmd is ZplDataMatrixCmd) { symbology = BarcodeSymbology.DataMatrix; caption = false; }
+        else if (cmd is MaxiCodeCommand) { symbology = BarcodeSymbology.MaxiCode; caption = false; }
+        else if (cmd is AztecCommand || cmd is ZPLCmdB0) { symbology = BarcodeSymbology.AztecCode; caption = false; }
+        else if (cmd is MicroPdf417Command) { symbology = BarcodeSymbology.MicroPdf417; caption = false; }
+        else if (cmd is ZplDataBarCmd) { symbology = BarcodeSymbology.GS1DataBarOmnidirectional; height = ((ZplDataBarCmd)cmd).Height; }
+        else if (cmd is Interleaved2of5Command) { symbology = BarcodeSymbology.Interleaved2of5; }
+        else if (cmd is Standard2of5Command) { symbology = BarcodeSymbology.Industrial2of5; }
+        else if (cmd is CodabarCommand) { symbology = BarcodeSymbology.Codabar; }
+        else if (cmd is LogmarsCommand) { symbology = BarcodeSymbology.Code39; }
+        else if (cmd is MsiCommand) { symbology = BarcodeSymbology.Msi; }
+        else if (cmd is BarCodeOrientationCmd) { symbology = BarcodeSymbology.Postnet; }
+        else
+            return false;
+        return true;
+    }
+}
+
+/// <summary>
+/// A bitmap font downloaded with ~DB: its metrics and one glyph recipe per character code.
+/// </summary>
+internal sealed class RenderContext : IDisposable
+{
+    private int baseline;
+    private int height;
+    private string name = string.Empty;
+    private int spacing;
+    private int width;
+    private int charCount;
+
+    internal Dictionary<byte, BitmapRecipe> Glyphs = new Dictionary<byte, BitmapRecipe>();
+
+    internal void SetBaseline(int value) { baseline = value; }
+    internal void SetHeight(int value) { height = value; }
+    internal void SetName(string value) { name = value; }
+    internal void SetSpacing(int value) { spacing = value; }
+    internal void SetWidth(int value) { width = value; }
+    internal void SetCharCount(int value) { charCount = value; }
+
+    /// <summary>
+    /// The cell height of every glyph.
+    /// </summary>
+    internal int getFinalBestHeight() { return height; }
+
+    /// <summary>
+    /// The baseline, from the top of the cell, that glyph offsets are measured from.
+    /// </summary>
+    internal int getFinalBestWidth() { return baseline; }
+
+    public void Dispose()
+    {
+        foreach (BitmapRecipe glyph in Glyphs.Values)
+            glyph.Dispose();
+        Glyphs.Clear();
+    }
+}
