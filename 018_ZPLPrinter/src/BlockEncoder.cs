@@ -15,11 +15,11 @@ internal sealed class BlockEncoder : CodecBase
 	/// </summary>
 	protected override bool TryEncodeBlocks()
 	{
-		if (__na95e0224fe2b45f02758370d() != null && __na95e0224fe2b45f02758370d().Length > 0)
+		if (GetCode() != null && GetCode().Length > 0)
 		{
 			asy = new ArrayList();
 			asy.Add(918); // Add Startup code
-			asy.AddRange(avf(__na95e0224fe2b45f02758370d(), 2));
+			asy.AddRange(avf(GetCode(), 2));
 
 			// Over 126 codewords, including the start code, no symbol size can hold the message,
 			// so reject before choosing a size.
@@ -50,7 +50,7 @@ internal sealed class BlockEncoder : CodecBase
 				throw new BarcodeException(15000);
 			}
 
-			this.wz().Add(StringTable.buo(-1373941974), this.rq);
+			this.GetAttributes().Add(StringTable.buo(-1373941974), this.rq);
 
 			sizeIndex = (int) this.rq - 1;
 
@@ -64,8 +64,8 @@ internal sealed class BlockEncoder : CodecBase
 			}
 			asr = (int)CodecBase.rm[sizeIndex][1];
 
-			this.wz().Add(StringTable.buo(-1373929841), ass);
-			this.wz().Add(StringTable.buo(-1373929821), asr);
+			this.GetAttributes().Add(StringTable.buo(-1373929841), ass);
+			this.GetAttributes().Add(StringTable.buo(-1373929821), asr);
 
 			// must pad Message Codeword to at least the min number for the selected size.
 			int padCount = (int)CodecBase.rm[sizeIndex][4] - count;

@@ -41,19 +41,19 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 		secondaryLevel = e;
 	}
 
-	internal override void Compose()
+	internal override void Validate()
 	{
-		if (__na95e0224fe2b45f02758370d() == null || __na95e0224fe2b45f02758370d().Length == 0)
+		if (GetCode() == null || GetCode().Length == 0)
 		{
 			throw new BarcodeException(10000);
 		}
 		// The start letter, data and stop letter are checked together before any bars are built,
 		// so bad input throws before any partial output exists.
-		if (!BarcodeBase3.xu(primaryLevel.ToString(CultureInfo.InvariantCulture) + __na95e0224fe2b45f02758370d() + secondaryLevel.ToString(CultureInfo.InvariantCulture), validPattern))
+		if (!BarcodeBase3.MatchesPattern(primaryLevel.ToString(CultureInfo.InvariantCulture) + GetCode() + secondaryLevel.ToString(CultureInfo.InvariantCulture), validPattern))
 		{
 			throw new BarcodeException(11000);
 		}
-		base.Compose();
+		base.Validate();
 		char cc = 'A';
 		switch (primaryLevel)
 		{
@@ -71,15 +71,15 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 			break;
 		}
 		string input = (string)patterns[cc] + StringTable.buo(-1373929955);
-		xb(input, separator);
-		for (int i = 0; i < __na95e0224fe2b45f02758370d().Length; i++)
+		AddPattern(input, separator);
+		for (int i = 0; i < GetCode().Length; i++)
 		{
 			// Each data character is looked up in the Hashtable. A character with no entry gives
 			// null rather than throwing.
-			string input2 = (string)patterns[__na95e0224fe2b45f02758370d()[i]] + StringTable.buo(-1373929955);
-			xb(input2, separator);
+			string input2 = (string)patterns[GetCode()[i]] + StringTable.buo(-1373929955);
+			AddPattern(input2, separator);
 		}
-		if (wd())
+		if (GetShowBorder())
 		{
 			try
 			{
@@ -87,8 +87,8 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 				// failure is rethrown as error 13000 with the inner message appended.
 				char cc2 = ComputeCheckCharacter();
 				string input3 = (string)patterns[cc2] + StringTable.buo(-1373929955);
-				xb(input3, separator);
-				vq(cc2);
+				AddPattern(input3, separator);
+				SetChecksum(cc2);
 			}
 			catch (Exception ex)
 			{
@@ -112,28 +112,28 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 		}
 		// The stop character uses a different trailing string from every other character, since
 		// nothing follows it.
-		xb((string)patterns[cc], StringTable.buo(-1373929979));
-		if (wb())
+		AddPattern((string)patterns[cc], StringTable.buo(-1373929979));
+		if (GetShowCaption())
 		{
-			string text = __na95e0224fe2b45f02758370d();
-			if (wd() && vz())
+			string text = GetCode();
+			if (GetShowBorder() && GetInverted())
 			{
 				// The check character is shown in the text only when it was also encoded.
-				text += vp().ToString();
+				text += GetChecksum().ToString();
 			}
-			if (vx())
+			if (GetUseGuardBars())
 			{
 				// The start and stop letters wrap the text, so the text matches the full symbol.
 				text = GetPrimaryLevel().ToString() + text + GetSecondaryLevel();
 			}
-			vo(text);
+			SetHumanReadableText(text);
 		}
 	}
 
 	public char ComputeCheckCharacter()
 	{
 		char result;
-		if (__na95e0224fe2b45f02758370d() != null && __na95e0224fe2b45f02758370d().Length > 0)
+		if (GetCode() != null && GetCode().Length > 0)
 		{
 			int num = 0;
 			char cc = 'A';
@@ -171,9 +171,9 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 				break;
 			}
 			num += StringTable.buo(-1373929929).IndexOf(cc);
-			for (int i = 0; i < __na95e0224fe2b45f02758370d().Length; i++)
+			for (int i = 0; i < GetCode().Length; i++)
 			{
-				num += StringTable.buo(-1373929929).IndexOf(__na95e0224fe2b45f02758370d()[i]);
+				num += StringTable.buo(-1373929929).IndexOf(GetCode()[i]);
 			}
 			// Picks the value that brings the total to a multiple of 16. For example, a sum of 37
 			// gives 37 % 16 = 5, so the check is 11. A sum of 32 gives 0.

@@ -81,7 +81,7 @@ internal sealed class CheckDigitEntry : Code128Symbol
         int whichModel = (int)format;
         // Input is checked against the pattern for the current format; a rejected value leaves the
         // stored value unchanged.
-        if (BarcodeBase3.xu(text, ValidPatterns[whichModel]))
+        if (BarcodeBase3.MatchesPattern(text, ValidPatterns[whichModel]))
         {
             value = text;
             base.SetValue(text);
@@ -112,7 +112,7 @@ internal sealed class CheckDigitEntry : Code128Symbol
         base.SetValue(Prefixes[whichModel] + value);
 
         base.Commit();
-        if (wb())
+        if (GetShowCaption())
         {
             String template = StringTable.buo(-1373941842);
             if (whichModel == 0)
@@ -121,18 +121,18 @@ internal sealed class CheckDigitEntry : Code128Symbol
                 String upca = value + checkDigit;
                 // Format 0 slices the value plus check character at 5, 2, 6, 2 and 1 characters,
                 // so value + checkDigit must have at least 16 characters or Substring throws.
-                vo(string.Format(template, new object[] { upca.Substring(0, 5), upca.Substring(5, 2), upca.Substring(7, 6), upca.Substring(13, 2), upca.Substring(15, 1) }));
+                SetHumanReadableText(string.Format(template, new object[] { upca.Substring(0, 5), upca.Substring(5, 2), upca.Substring(7, 6), upca.Substring(13, 2), upca.Substring(15, 1) }));
             }
             else if (CheckDigitFlags[whichModel])
             {
                 template = StringTable.buo(-1373941901);
-                vo(string.Format(template, new object[] { value, checkDigit }));
+                SetHumanReadableText(string.Format(template, new object[] { value, checkDigit }));
             }
             else
             {
                 // For formats without a check character, checkDigit keeps whatever was computed
                 // last, which is empty if none has been computed yet.
-                vo(string.Format(template, (value + checkDigit)));
+                SetHumanReadableText(string.Format(template, (value + checkDigit)));
             }
         }
     }

@@ -35,7 +35,7 @@ internal sealed class CheckDigitSymbology : BarcodeBase3
         if (GetCode() == null || GetCode().Length == 0)
             throw new BarcodeException(10000);
 
-        if (!BarcodeBase3.ContainsOnly(GetCode(), _validChars))
+        if (!BarcodeBase3.MatchesPattern(GetCode(), _validChars))
             throw new BarcodeException(11000);
 
         base.Validate();
@@ -136,14 +136,14 @@ internal sealed class CheckDigitSymbology : BarcodeBase3
     protected void Encode()
     {
         string maux = default;
-        AddBars("value", "left");
+        AddPattern("value", "left");
 
         for (var i = 0; i < GetCode().Length; i++)
         {
-            AddBars((string)_digitsTable[GetCode()[i]], _barKind);
+            AddPattern((string)_digitsTable[GetCode()[i]], _barKind);
         }
 
-        if (GetAddChecksum())
+        if (GetShowBorder())
         {
             try
             {
@@ -179,21 +179,21 @@ internal sealed class CheckDigitSymbology : BarcodeBase3
 
                 for (int i = 0; i < maux.Length; i++)
                 {
-                    AddBars((string)_digitsTable[maux[i]], _barKind);
+                    AddPattern((string)_digitsTable[maux[i]], _barKind);
                 }
 
-                SetChecksumText(maux);
+                SetChecksum(maux);
             }
             catch (Exception)
             {
                 throw new BarcodeException(13000);
             }
         }
-        AddBars("value", "right");
+        AddPattern("value", "right");
 
-        if (GetDisplayCode())
+        if (GetShowCaption())
         {
-            if (GetAddChecksum() && GetDisplayChecksum())
+            if (GetShowBorder() && GetInverted())
             {
                 SetHumanReadableText(GetCode() + GetChecksum().ToString());
             }

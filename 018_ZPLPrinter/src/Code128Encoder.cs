@@ -309,22 +309,22 @@ internal class Code128Encoder : BarcodeBase3
 		this.fallbackEnabled = value;
 	}
 
-	internal override void ParseInput()
+	internal override void Validate()
 	{
 		// Empty or missing input is rejected before Split. Without this, datas[0] and the
 		// first-character test in BuildBarcode would run on nothing.
-		if (this.__na95e0224fe2b45f02758370d() == null || this.__na95e0224fe2b45f02758370d().Length == 0)
+		if (this.GetCode() == null || this.GetCode().Length == 0)
 			throw new BarcodeException(10000);
 		// Text after the first '|' is the composite data; anything after a second '|' is ignored.
 		// The split value is stored through base before validation, so later reads of the getter
 		// return only the linear part.
-		string[] datas = this.__na95e0224fe2b45f02758370d().Split('|');
-		base.__n3b6ff070b11c3fc4305a0b64(datas[0]);
+		string[] datas = this.GetCode().Split('|');
+		base.SetValue(datas[0]);
 		this.compositeData = datas.Length > 1 ? datas[1] : string.Empty;
 
 		// A failing linear segment is fatal. A failing composite segment only drops the composite
 		// by resetting SecurityLevel.
-		if (!TryProcessSegment(this.__na95e0224fe2b45f02758370d()))
+		if (!TryProcessSegment(this.GetCode()))
 			throw new BarcodeException(11000);
 
 		if (this.compositeData.Length > 0)
@@ -341,7 +341,7 @@ internal class Code128Encoder : BarcodeBase3
 
 		// The base parse runs before BuildBarcode, so anything it sets up is already in place when
 		// bars are produced.
-		base.ParseInput();
+		base.Validate();
 
 		this.BuildBarcode();
 	}
@@ -366,7 +366,7 @@ internal class Code128Encoder : BarcodeBase3
 		// Input that begins with Ò, Ó or Ô names its own start code set and goes through
 		// EncodeExplicit. Any other input lets EncodeAuto choose the code sets. Both paths first
 		// expand bracketed identifiers.
-		string str = (this.__na95e0224fe2b45f02758370d()[0] != 'Ò' && this.__na95e0224fe2b45f02758370d()[0] != 'Ó' && this.__na95e0224fe2b45f02758370d()[0] != 'Ô') ? EncodeAuto(Code128Encoder.ExpandBracketCodes(this.__na95e0224fe2b45f02758370d())) : EncodeExplicit(Code128Encoder.ExpandBracketCodes(this.__na95e0224fe2b45f02758370d()));
+		string str = (this.GetCode()[0] != 'Ò' && this.GetCode()[0] != 'Ó' && this.GetCode()[0] != 'Ô') ? EncodeAuto(Code128Encoder.ExpandBracketCodes(this.GetCode())) : EncodeExplicit(Code128Encoder.ExpandBracketCodes(this.GetCode()));
 
 		BarGroup aje = null;
 
@@ -446,24 +446,24 @@ internal class Code128Encoder : BarcodeBase3
 		// so each value must be below that array's length or the lookup throws.
 		for (int i = 0; i < str.Length; i++)
 		{
-			xb(Code128Encoder.symbolPatterns[(int)str[i]], Code128Encoder.barStyle);
+			AddPattern(Code128Encoder.symbolPatterns[(int)str[i]], Code128Encoder.barStyle);
 		}
 		// The stop pattern is emitted separately with its own style. It is not part of
 		// symbolPatterns and is not counted in the checksum.
-		xb(StringTable.buo(-1373931096), StringTable.buo(-1373929979));
+		AddPattern(StringTable.buo(-1373931096), StringTable.buo(-1373929979));
 
-		if (this.wb())
+		if (this.GetShowCaption())
 		{
-			if (Regex.IsMatch(this.__na95e0224fe2b45f02758370d(), StringTable.buo(-1373939014)))
+			if (Regex.IsMatch(this.GetCode(), StringTable.buo(-1373939014)))
 			{
-				this.displayText = Code128Encoder.ExpandFunctionMarkers(this.__na95e0224fe2b45f02758370d().Replace('È'.ToString(), string.Empty));
+				this.displayText = Code128Encoder.ExpandFunctionMarkers(this.GetCode().Replace('È'.ToString(), string.Empty));
 			}
 			else
 			{
-				this.displayText = Code128Encoder.ContractBracketCodes(this.__na95e0224fe2b45f02758370d());
+				this.displayText = Code128Encoder.ContractBracketCodes(this.GetCode());
 			}
 
-			this.vo(this.displayText);
+			this.SetHumanReadableText(this.displayText);
 		}
 
 		// With fewer than 9 symbols no composite is built. SecurityLevel may still be positive,
@@ -483,18 +483,18 @@ internal class Code128Encoder : BarcodeBase3
 					{
 						amr = 4
 					};
-					obj.__n3b6ff070b11c3fc4305a0b64(this.compositeData);
-					obj.vu(this.vt());
-					obj.vw(this.vv());
-					obj.ParseInput();
-					if (obj.wz().Count > 0)
+					obj.SetValue(this.compositeData);
+					obj.SetModuleWidth(this.GetModuleWidth());
+					obj.SetMagnification(this.GetMagnification());
+					obj.Validate();
+					if (obj.GetAttributes().Count > 0)
 					{
-						foreach (object key in obj.wz().Keys)
+						foreach (object key in obj.GetAttributes().Keys)
 						{
 							// Entries from the composite encoder's wz() are merged into this
 							// encoder's own. Dictionary-style Add throws on a duplicate key, so
 							// both encoders must not report the same key.
-							this.wz().Add(key, obj.wz()[key]);
+							this.GetAttributes().Add(key, obj.GetAttributes()[key]);
 						}
 					}
 				}
@@ -511,15 +511,15 @@ internal class Code128Encoder : BarcodeBase3
 					{
 						agb = 4
 					};
-					obj.__n3b6ff070b11c3fc4305a0b64(this.compositeData);
-					obj.vu(this.vt());
-					obj.vw(this.vv());
-					obj.ParseInput();
-					if (obj.wz().Count > 0)
+					obj.SetValue(this.compositeData);
+					obj.SetModuleWidth(this.GetModuleWidth());
+					obj.SetMagnification(this.GetMagnification());
+					obj.Validate();
+					if (obj.GetAttributes().Count > 0)
 					{
-						foreach (object key1 in obj.wz().Keys)
+						foreach (object key1 in obj.GetAttributes().Keys)
 						{
-							this.wz().Add(key1, obj.wz()[key1]);
+							this.GetAttributes().Add(key1, obj.GetAttributes()[key1]);
 						}
 					}
 				}
@@ -534,55 +534,55 @@ internal class Code128Encoder : BarcodeBase3
 				{
 					bwv = this.SymbolWidth
 				};
-				obj.__n3b6ff070b11c3fc4305a0b64(this.compositeData);
-				obj.vu(this.vt());
-				obj.vw(this.vv());
-				obj.ParseInput();
-				if (obj.wz().Count > 0)
+				obj.SetValue(this.compositeData);
+				obj.SetModuleWidth(this.GetModuleWidth());
+				obj.SetMagnification(this.GetMagnification());
+				obj.Validate();
+				if (obj.GetAttributes().Count > 0)
 				{
-					foreach (object key2 in obj.wz().Keys)
+					foreach (object key2 in obj.GetAttributes().Keys)
 					{
-						this.wz().Add(key2, obj.wz()[key2]);
+						this.GetAttributes().Add(key2, obj.GetAttributes()[key2]);
 					}
 				}
 			}
 			// obj is non-null here because SecurityLevel is at least 1, and at least the level-3
 			// branch assigns it whenever earlier levels fail.
-			if (obj.wy().aje().Count > 0)
+			if (obj.GetCanvas().GetBars().Count > 0)
 			{
 				// The linear bars are moved aside into aje and cleared from the output. The
 				// composite bars can then be added first, and the linear bars re-added afterwards
 				// with shifted positions.
 				aje = new BarGroup();
 				int num3 = 0;
-				aje.aje().AddRange(this.wy().aje());
-				this.wy().aje().Clear();
-				BarMetrics ajf = obj.wy().ajf();
+				aje.GetBars().AddRange(this.GetCanvas().GetBars());
+				this.GetCanvas().GetBars().Clear();
+				BarMetrics ajf = obj.GetCanvas().GetSize();
 				// The default horizontal offset is 7 module widths. Levels 1 and 2 replace it with
 				// a value that aligns the composite against the linear symbol's right edge.
-				double num5 = 7 * this.vt();
+				double num5 = 7 * this.GetModuleWidth();
 				if (this.SecurityLevel < 3)
 				{
 					// num3 is the count of whole 11-module symbols beyond the first 9, halved. For
 					// SymbolWidth 13 it is (13 - 9) / 2 = 2, which pulls the composite 22 modules
 					// further left.
 					num3 = (this.SymbolWidth - 9) / 2;
-					num5 = aje.ajf().dla() - (double)num3 * this.vt() * 11 - 3 * this.vt() - ajf.dla();
+					num5 = aje.GetSize().GetWidth() - (double)num3 * this.GetModuleWidth() * 11 - 3 * this.GetModuleWidth() - ajf.GetWidth();
 				}
-				double num6 = ajf.dlc();
+				double num6 = ajf.GetHeight();
 				// Levels 1 and 2 shift the composite bars horizontally. At level 3 the composite
 				// stays put and the linear bars are shifted instead, further down.
 				if (this.SecurityLevel != 3)
 				{
-					for (int j = 0; j < obj.wy().aje().Count; j++)
+					for (int j = 0; j < obj.GetCanvas().GetBars().Count; j++)
 					{
-						Bar item = obj.wy().aje()[j];
-						item.bpw(item.bpv() + num5);
-						obj.wy().aje()[j] = item;
+						Bar item = obj.GetCanvas().GetBars()[j];
+						item.SetX(item.GetX() + num5);
+						obj.GetCanvas().GetBars()[j] = item;
 					}
 				}
 
-				this.wy().aje().AddRange(obj.wy().aje());
+				this.GetCanvas().GetBars().AddRange(obj.GetCanvas().GetBars());
 				// At level 3 the separator row is shifted by the same num5 as the linear bars so
 				// the two stay aligned. At levels 1 and 2 it stays at the linear bars' own x
 				// positions.
@@ -590,27 +590,27 @@ internal class Code128Encoder : BarcodeBase3
 				// For each pair of adjacent linear bars, a bar is drawn over the gap between them.
 				// The result is a one-module-high separator row at the composite's vertical
 				// position num6. With n linear bars there are n - 1 gaps.
-				for (int k = 0; k < aje.aje().Count - 1; k++)
+				for (int k = 0; k < aje.GetBars().Count - 1; k++)
 				{
-					Bar ex1 = aje.aje()[k];
-					Bar ex2 = aje.aje()[k + 1];
+					Bar ex1 = aje.GetBars()[k];
+					Bar ex2 = aje.GetBars()[k + 1];
 
-					this.wy().aje().Add(new Bar(num7 + ex1.bpv() + ex1.bpz(), num6, ex2.bpv() - (ex1.bpv() + ex1.bpz()), this.vt(), true));
+					this.GetCanvas().GetBars().Add(new Bar(num7 + ex1.GetX() + ex1.GetWidth(), num6, ex2.GetX() - (ex1.GetX() + ex1.GetWidth()), this.GetModuleWidth(), true));
 				}
 				// The linear bars start one module height below the separator row so the three
 				// parts stack without overlapping.
-				num6 = num6 + this.vt();
-				for (int l = 0; l < aje.aje().Count; l++)
+				num6 = num6 + this.GetModuleWidth();
+				for (int l = 0; l < aje.GetBars().Count; l++)
 				{
-					ex = aje.aje()[l];
+					ex = aje.GetBars()[l];
 					if (this.SecurityLevel == 3)
 					{
-						ex.bpw(ex.bpv() + num5);
+						ex.SetX(ex.GetX() + num5);
 					}
-					ex.bpy(ex.bpx() + num6);
-					aje.aje()[l] = ex;
+					ex.SetY(ex.GetY() + num6);
+					aje.GetBars()[l] = ex;
 				}
-				this.wy().aje().AddRange(aje.aje());
+				this.GetCanvas().GetBars().AddRange(aje.GetBars());
 			}
 		}
 	}
@@ -1269,11 +1269,11 @@ internal class Code128Encoder : BarcodeBase3
 	/// </summary>
 	internal static void ValidateCheckDigit17(string botLPN)
 	{
-		if (!BarcodeBase3.xu(botLPN, StringTable.buo(-1373941359)))
+		if (!BarcodeBase3.MatchesPattern(botLPN, StringTable.buo(-1373941359)))
 		{
 			throw new BarcodeException(30000, StringTable.buo(-1373949960) + botLPN);
 		}
-		if (BarcodeBase3.xm(botLPN.Substring(0, 17)).ToString() != botLPN.Substring(botLPN.Length - 1, 1))
+		if (BarcodeBase3.CalculateGtinCheckDigit(botLPN.Substring(0, 17)).ToString() != botLPN.Substring(botLPN.Length - 1, 1))
 		{
 			throw new BarcodeException(30000, StringTable.buo(-1373950027) + botLPN);
 		}
@@ -1281,11 +1281,11 @@ internal class Code128Encoder : BarcodeBase3
 
 	internal static void ValidateCheckDigit13(string apn)
 	{
-		if (!BarcodeBase3.xu(apn, StringTable.buo(-1373950083)))
+		if (!BarcodeBase3.MatchesPattern(apn, StringTable.buo(-1373950083)))
 		{
 			throw new BarcodeException(30000, StringTable.buo(-1373950100) + apn);
 		}
-		if (BarcodeBase3.xm(apn.Substring(0, 13)).ToString() != apn.Substring(apn.Length - 1, 1))
+		if (BarcodeBase3.CalculateGtinCheckDigit(apn.Substring(0, 13)).ToString() != apn.Substring(apn.Length - 1, 1))
 		{
 			throw new BarcodeException(30000, StringTable.buo(-1373950174) + apn);
 		}
@@ -1323,7 +1323,7 @@ internal class Code128Encoder : BarcodeBase3
 
 	internal static void ValidateFixedPattern(int exactLen, string refValue, string name)
 	{
-		if (!BarcodeBase3.xu(refValue, string.Concat(StringTable.buo(-1373950965), exactLen.ToString(), StringTable.buo(-1373950922))))
+		if (!BarcodeBase3.MatchesPattern(refValue, string.Concat(StringTable.buo(-1373950965), exactLen.ToString(), StringTable.buo(-1373950922))))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373950746), name, StringTable.buo(-1373950947), refValue));
 		}
@@ -1331,7 +1331,7 @@ internal class Code128Encoder : BarcodeBase3
 
 	internal static void ValidatePatternLength(int minLen, int maxLen, string refValue, string name)
 	{
-		if (!BarcodeBase3.xu(refValue, string.Concat(StringTable.buo(-1373950965), minLen.ToString(), StringTable.buo(-1373950913), maxLen.ToString(), StringTable.buo(-1373950922))))
+		if (!BarcodeBase3.MatchesPattern(refValue, string.Concat(StringTable.buo(-1373950965), minLen.ToString(), StringTable.buo(-1373950913), maxLen.ToString(), StringTable.buo(-1373950922))))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373950746), name, StringTable.buo(-1373950947), refValue));
 		}
@@ -1347,12 +1347,12 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373950937), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue.Substring(0, 2), StringTable.buo(-1373950527)))
+		if (!BarcodeBase3.MatchesPattern(refValue.Substring(0, 2), StringTable.buo(-1373950527)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373950477), refValue));
 		}
 		string str = refValue.Substring(2, 2);
-		if (!BarcodeBase3.xu(str, StringTable.buo(-1373950571)))
+		if (!BarcodeBase3.MatchesPattern(str, StringTable.buo(-1373950571)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373950579), refValue));
 		}
@@ -1363,7 +1363,7 @@ internal class Code128Encoder : BarcodeBase3
 		}
 
 		pattern = string.Concat(pattern, StringTable.buo(-1373950618));
-		if (!BarcodeBase3.xu(refValue.Substring(4, 2), pattern))
+		if (!BarcodeBase3.MatchesPattern(refValue.Substring(4, 2), pattern))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373950609), refValue));
 		}
@@ -1388,11 +1388,11 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951276), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue.Substring(0, 13), StringTable.buo(-1373941918)))
+		if (!BarcodeBase3.MatchesPattern(refValue.Substring(0, 13), StringTable.buo(-1373941918)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951340), refValue));
 		}
-		if (BarcodeBase3.xm(refValue.Substring(0, 12)).ToString() != refValue.Substring(12, 1))
+		if (BarcodeBase3.CalculateGtinCheckDigit(refValue.Substring(0, 12)).ToString() != refValue.Substring(12, 1))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951315), refValue));
 		}
@@ -1411,11 +1411,11 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951011), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue.Substring(0, 13), StringTable.buo(-1373941918)))
+		if (!BarcodeBase3.MatchesPattern(refValue.Substring(0, 13), StringTable.buo(-1373941918)))
 		{
 			throw new BarcodeException(30000, StringTable.buo(-1373951087) + refValue);
 		}
-		if (BarcodeBase3.xm(refValue.Substring(0, 12)).ToString() != refValue.Substring(12, 16 - 15))
+		if (BarcodeBase3.CalculateGtinCheckDigit(refValue.Substring(0, 12)).ToString() != refValue.Substring(12, 16 - 15))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951070), refValue));
 		}
@@ -1435,7 +1435,7 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951174), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue, StringTable.buo(-1373951756)))
+		if (!BarcodeBase3.MatchesPattern(refValue, StringTable.buo(-1373951756)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951771), refValue));
 		}
@@ -1456,7 +1456,7 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951879), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue, StringTable.buo(-1373951756)))
+		if (!BarcodeBase3.MatchesPattern(refValue, StringTable.buo(-1373951756)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951527), refValue));
 		}
@@ -1480,11 +1480,11 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951562), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue, StringTable.buo(-1373951624)))
+		if (!BarcodeBase3.MatchesPattern(refValue, StringTable.buo(-1373951624)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951637), refValue));
 		}
-		if (BarcodeBase3.xm(refValue.Substring(0, 16)).ToString() != refValue.Substring(refValue.Length - 1, 10 - 9))
+		if (BarcodeBase3.CalculateGtinCheckDigit(refValue.Substring(0, 16)).ToString() != refValue.Substring(refValue.Length - 1, 10 - 9))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373951702), refValue));
 		}
@@ -1520,11 +1520,11 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(new string[] { StringTable.buo(-1373950746), gsname, StringTable.buo(-1373950826), refValue }));
 		}
-		if (!BarcodeBase3.xu(refValue, StringTable.buo(-1373941918)))
+		if (!BarcodeBase3.MatchesPattern(refValue, StringTable.buo(-1373941918)))
 		{
 			throw new BarcodeException(30000, string.Concat(new string[] { StringTable.buo(-1373950746), gsname, StringTable.buo(-1373950947), refValue }));
 		}
-		if (BarcodeBase3.xm(refValue.Substring(0, 12)).ToString() != refValue.Substring(refValue.Length - 1, 10 - 9))
+		if (BarcodeBase3.CalculateGtinCheckDigit(refValue.Substring(0, 12)).ToString() != refValue.Substring(refValue.Length - 1, 10 - 9))
 		{
 			throw new BarcodeException(30000, string.Concat(new string[] { StringTable.buo(-1373952078), gsname, StringTable.buo(-1373950947), refValue }));
 		}
@@ -1614,17 +1614,17 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373952995), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue.Substring(0, (6 - 4)), StringTable.buo(-1373952961)))
+		if (!BarcodeBase3.MatchesPattern(refValue.Substring(0, (6 - 4)), StringTable.buo(-1373952961)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373952546), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue.Substring((7 - 5), 16 - 14), StringTable.buo(-1373952519)))
+		if (!BarcodeBase3.MatchesPattern(refValue.Substring((7 - 5), 16 - 14), StringTable.buo(-1373952519)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373952627), refValue));
 		}
 		if (refValue.Length == 12 - 6)
 		{
-			if (!BarcodeBase3.xu(refValue.Substring((16 - 12), 2), StringTable.buo(-1373952519)))
+			if (!BarcodeBase3.MatchesPattern(refValue.Substring((16 - 12), 2), StringTable.buo(-1373952519)))
 			{
 				throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373952686), refValue));
 			}
@@ -1660,7 +1660,7 @@ internal class Code128Encoder : BarcodeBase3
 
 	internal static void ValidateLiteral(string refValue)
 	{
-		if (!BarcodeBase3.xu(refValue, StringTable.buo(-1373952748)))
+		if (!BarcodeBase3.MatchesPattern(refValue, StringTable.buo(-1373952748)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373952763), refValue));
 		}
@@ -1699,11 +1699,11 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373953441), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue.Substring(0, 19 - 5), StringTable.buo(-1373953534)))
+		if (!BarcodeBase3.MatchesPattern(refValue.Substring(0, 19 - 5), StringTable.buo(-1373953534)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373953486), refValue));
 		}
-		if (BarcodeBase3.xm(refValue.Substring(0, 20 - 7)).ToString() != refValue.Substring(13 - 0, 15 - 14))
+		if (BarcodeBase3.CalculateGtinCheckDigit(refValue.Substring(0, 20 - 7)).ToString() != refValue.Substring(13 - 0, 15 - 14))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373953074), refValue));
 		}
@@ -1739,11 +1739,11 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373953970), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue, StringTable.buo(-1373941359)))
+		if (!BarcodeBase3.MatchesPattern(refValue, StringTable.buo(-1373941359)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373953996), refValue));
 		}
-		if (BarcodeBase3.xm(refValue.Substring(0, 16 - 3)).ToString() != refValue.Substring(1 + 12, 1 + 0))
+		if (BarcodeBase3.CalculateGtinCheckDigit(refValue.Substring(0, 16 - 3)).ToString() != refValue.Substring(1 + 12, 1 + 0))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373953541), refValue));
 		}
@@ -1784,11 +1784,11 @@ internal class Code128Encoder : BarcodeBase3
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373954420), refValue));
 		}
-		if (!BarcodeBase3.xu(refValue, StringTable.buo(-1373941359)))
+		if (!BarcodeBase3.MatchesPattern(refValue, StringTable.buo(-1373941359)))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373954481), refValue));
 		}
-		if (BarcodeBase3.xm(refValue.Substring(0, 18 - 1)).ToString() != refValue.Substring(17 - 0, 22 - 21))
+		if (BarcodeBase3.CalculateGtinCheckDigit(refValue.Substring(0, 18 - 1)).ToString() != refValue.Substring(17 - 0, 22 - 21))
 		{
 			throw new BarcodeException(30000, string.Concat(StringTable.buo(-1373954553), refValue));
 		}

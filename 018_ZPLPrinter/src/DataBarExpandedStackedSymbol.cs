@@ -29,7 +29,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
 
     protected override void Render()
     {
-        encodedText = Code128Encoder.ExpandBracketCodes(Text);
+        encodedText = Code128Encoder.ExpandBracketCodes(Content);
         rowSegments = segmentsPerRow;
 
         int i;
@@ -60,7 +60,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
         {
             rowCount++;
         }
-        GetProperties().Add(StringTable.Get(-1373938897), rowCount);
+        GetAttributes().Add(StringTable.Get(-1373938897), rowCount);
         rowReversed = new bool[rowCount];
         string[] rows = new string[rowCount];
         // 49 modules per pair, so 4 segments per row gives a width of 98.
@@ -130,7 +130,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
 
         y = 0d;
         double separatorHeight = GetModuleWidth();
-        double widthReduction = GetBarWidthReduction();
+        double widthReduction = GetScale();
         for (i = 0; i < rowCount; i++)
         {
             int rowLength = rows[i].Length;
@@ -143,7 +143,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                 {
                     // Only the drawn width includes the reduction; x advances by whole modules.
                     // With module 2, run 3 and reduction -0.5, the bar is 5.5 wide and x moves 6.
-                    BarCollector.Bars().Add(new Bar(GetX(), y, GetModuleWidth() * (runLengths[k] - '0') + widthReduction, GetRowHeight()));
+                    GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() * (runLengths[k] - '0') + widthReduction, GetBarWidthRatio()));
                     SetX(GetX() + GetModuleWidth() * (runLengths[k] - '0'));
                 }
                 else
@@ -151,7 +151,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                     SetX(GetX() + GetModuleWidth());
                 }
             }
-            y += GetRowHeight();
+            y += GetBarWidthRatio();
             // Between rows sit three separator rows, each one module high: the top one derived
             // from the row above, an alternating middle one, and the bottom one derived from the
             // row below.
@@ -175,11 +175,11 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                             // in the run gets the extra width.
                             if (k < rowLength - 1 && topSeparator[k + 1] == '1')
                             {
-                                BarCollector.Bars().Add(new Bar(GetX(), y - GetBarWidthReduction(), GetModuleWidth(), GetModuleWidth() + widthReduction));
+                                GetCanvas().Bars().Add(new Bar(GetX(), y - GetScale(), GetModuleWidth(), GetModuleWidth() + widthReduction));
                             }
                             else
                             {
-                                BarCollector.Bars().Add(new Bar(GetX(), y - GetBarWidthReduction(), GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
+                                GetCanvas().Bars().Add(new Bar(GetX(), y - GetScale(), GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
                             }
                         }
                         SetX(GetX() + GetModuleWidth());
@@ -206,11 +206,11 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                         {
                             if (topSeparator[k] == '1')
                             {
-                                BarCollector.Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
+                                GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
                             }
                             else
                             {
-                                BarCollector.Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
+                                GetCanvas().Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
                             }
                         }
                         SetX(GetX() + GetModuleWidth());
@@ -242,28 +242,28 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                                 {
                                     if (middleSeparator[k + 1] == '1')
                                     {
-                                        BarCollector.Bars().Add(new Bar(GetX(), y, GetModuleWidth(), GetModuleWidth()));
+                                        GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth(), GetModuleWidth()));
                                     }
                                     else
                                     {
-                                        BarCollector.Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
+                                        GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
                                         // A narrowed module followed by a module under a light
                                         // middle cell gets a filler strip |reduction| wide.
-                                        BarCollector.Bars().Add(new Bar(GetX() + GetModuleWidth() + widthReduction, y - widthReduction, Math.Abs(widthReduction), GetModuleWidth() + widthReduction));
+                                        GetCanvas().Bars().Add(new Bar(GetX() + GetModuleWidth() + widthReduction, y - widthReduction, Math.Abs(widthReduction), GetModuleWidth() + widthReduction));
                                     }
                                 }
                                 else
                                 {
-                                    BarCollector.Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
+                                    GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
                                 }
                             }
                             else if (k < bottomSeparator.Length - 1 && bottomSeparator[k + 1] == '1')
                             {
-                                BarCollector.Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth(), GetModuleWidth() + widthReduction));
+                                GetCanvas().Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth(), GetModuleWidth() + widthReduction));
                             }
                             else
                             {
-                                BarCollector.Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
+                                GetCanvas().Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
                             }
                         }
                         SetX(GetX() + GetModuleWidth());
@@ -273,16 +273,16 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
             }
         }
 
-        if (IsTextVisible())
+        if (GetShowCaption())
         {
-            if (Regex.IsMatch(Text, StringTable.Get(-1373939014)))
+            if (Regex.IsMatch(Content, StringTable.Get(-1373939014)))
             {
                 // 'È' characters are removed before the markers are expanded.
-                SetHumanReadableText(Code128Encoder.ExpandFunctionMarkers(Text.Replace('È'.ToString(), string.Empty)));
+                SetHumanReadableText(Code128Encoder.ExpandFunctionMarkers(Content.Replace('È'.ToString(), string.Empty)));
             }
             else
             {
-                SetHumanReadableText(Code128Encoder.ContractBracketCodes(Text));
+                SetHumanReadableText(Code128Encoder.ContractBracketCodes(Content));
             }
         }
 
@@ -299,13 +299,13 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                     ((FullPageLayout)composite).Options = GetCompositeOptions();
                     composite.Text = compositeData;
                     composite.SetModuleWidth(GetModuleWidth());
-                    composite.SetHeight(GetHeight());
-                    composite.ParseInput();
-                    if (composite.GetProperties().Count > 0)
+                    composite.SetMagnification(GetMagnification());
+                    composite.Validate();
+                    if (composite.GetAttributes().Count > 0)
                     {
-                        foreach (object key in composite.GetProperties().Keys)
+                        foreach (object key in composite.GetAttributes().Keys)
                         {
-                            GetProperties().Add(key, composite.GetProperties()[key]);
+                            GetAttributes().Add(key, composite.GetAttributes()[key]);
                         }
                     }
                 }
@@ -320,45 +320,45 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                 ((CompactPageLayout)composite).Options = GetCompositeOptions();
                 composite.Text = compositeData;
                 composite.SetModuleWidth(GetModuleWidth());
-                composite.SetHeight(GetHeight());
-                composite.ParseInput();
-                if (composite.GetProperties().Count > 0)
+                composite.SetMagnification(GetMagnification());
+                composite.Validate();
+                if (composite.GetAttributes().Count > 0)
                 {
-                    foreach (object key in composite.GetProperties().Keys)
+                    foreach (object key in composite.GetAttributes().Keys)
                     {
-                        GetProperties().Add(key, composite.GetProperties()[key]);
+                        GetAttributes().Add(key, composite.GetAttributes()[key]);
                     }
                 }
             }
-            if (composite.GetBarGroup().Bars().Count > 0)
+            if (composite.GetCanvas().GetBars().Count > 0)
             {
                 string firstRow = rows[0];
                 bool inSpace = false;
                 BarGroup linearBars = new BarGroup();
-                linearBars.Bars().AddRange(GetBarGroup().Bars());
-                GetBarGroup().Bars().Clear();
-                BarMetrics compositeMetrics = composite.GetBarGroup().GetMetrics();
-                linearBars.GetMetrics();
+                linearBars.GetBars().AddRange(GetCanvas().Bars());
+                GetCanvas().Bars().Clear();
+                BarMetrics compositeMetrics = composite.GetCanvas().GetSize();
+                linearBars.GetSize();
                 double moduleWidth = GetModuleWidth();
                 double compositeHeight = compositeMetrics.GetHeight();
                 Bar bar;
-                for (i = 0; i < composite.GetBarGroup().Bars().Count; i++)
+                for (i = 0; i < composite.GetCanvas().GetBars().Count; i++)
                 {
-                    bar = composite.GetBarGroup().Bars()[i];
+                    bar = composite.GetCanvas().GetBars()[i];
                     // The composite is shifted one module right.
                     bar.SetX(bar.GetX() + moduleWidth);
-                    composite.GetBarGroup().Bars()[i] = bar;
+                    composite.GetCanvas().GetBars()[i] = bar;
                 }
-                GetBarGroup().Bars().AddRange(composite.GetBarGroup().Bars());
-                for (i = 0; i < linearBars.Bars().Count; i++)
+                GetCanvas().Bars().AddRange(composite.GetCanvas().GetBars());
+                for (i = 0; i < linearBars.GetBars().Count; i++)
                 {
-                    bar = linearBars.Bars()[i];
+                    bar = linearBars.GetBars()[i];
                     // The linear rows move down by the composite height plus one module, leaving a
                     // one-module row for the separator drawn below.
                     bar.SetY(bar.GetY() + (compositeHeight + GetModuleWidth()));
-                    linearBars.Bars()[i] = bar;
+                    linearBars.GetBars()[i] = bar;
                 }
-                GetBarGroup().Bars().AddRange(linearBars.Bars());
+                GetCanvas().Bars().AddRange(linearBars.GetBars());
                 // Separator row at y = compositeHeight, covering modules 4 to length - 5 of the
                 // first row.
                 double x = 3d * GetModuleWidth();
@@ -380,7 +380,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                         }
                         if (firstRow[i] == '0' & inSpace)
                         {
-                            GetBarGroup().Bars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
+                            GetCanvas().Bars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
                         }
                         if (firstRow[i] == '0')
                         {
@@ -389,7 +389,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                     }
                     else if (firstRow[i] == '0')
                     {
-                        GetBarGroup().Bars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
+                        GetCanvas().Bars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
                     }
                     x += GetModuleWidth();
                 }

@@ -15,17 +15,17 @@ internal sealed class GS1DataMatrixSymbol : DataMatrixSymbol
     protected override void RefreshText()
     {
         if (IsLocked())
-            Code128Encoder.ValidateSegments(GetData());
+            Code128Encoder.ValidateSegments(GetCode());
 
         // The text is built here, before SetData below rewrites the data, so it reflects the
         // unexpanded input.
-        if (IsTextVisible() && string.IsNullOrEmpty(GetText()))
-            SetText(Code128Encoder.ContractBracketCodes(GetData()));
+        if (GetShowCaption() && string.IsNullOrEmpty(GetEncodedOutput()))
+            SetHumanReadableText(Code128Encoder.ContractBracketCodes(GetCode()));
 
         SetGs1Mode(true);
-        string expanded = Code128Encoder.ExpandBracketCodes(GetData());
+        string expanded = Code128Encoder.ExpandBracketCodes(GetCode());
         // The prefix is the same string that replaces every 'È'.
-        SetData(StringTable.Get(-1373938614) + expanded.Replace('È'.ToString(), StringTable.Get(-1373938614)));
+        SetValue(StringTable.Get(-1373938614) + expanded.Replace('È'.ToString(), StringTable.Get(-1373938614)));
         base.RefreshText();
     }
 }

@@ -61,7 +61,7 @@ internal sealed class Isbt128DataMatrixSymbol : DataMatrixSymbol
         // readable text, not in the encoded text.
         base.Text = CheckDigitEntry.Prefixes[kind] + data;
         base.ApplyFormat();
-        if (IsTextVisible())
+        if (GetShowCaption())
         {
             string format = StringTable.Get(-1373941842);
             if (kind == 0)

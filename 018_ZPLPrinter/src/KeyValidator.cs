@@ -7,12 +7,12 @@ internal sealed class KeyValidator : BarcodeBase3 {
 
     internal override void Validate() {
         // A null or empty key fails with code 10000 before any format check runs.
-        if (__na95e0224fe2b45f02758370d() == null || __na95e0224fe2b45f02758370d().Length == 0) {
+        if (GetCode() == null || GetCode().Length == 0) {
             throw new BarcodeException(10000);
         }
         // A key that fails the format match fails with code 11000, so the later substring calls
         // only run on keys that passed this match.
-        if (!BarcodeBase3.xu(__na95e0224fe2b45f02758370d(), _keyFormat)) {
+        if (!BarcodeBase3.MatchesPattern(GetCode(), _keyFormat)) {
             throw new BarcodeException(11000);
         }
         base.Validate();
@@ -29,9 +29,9 @@ internal sealed class KeyValidator : BarcodeBase3 {
         int position;
         string derived;
         System.Text.StringBuilder digits = new System.Text.StringBuilder();
-        for (index = 0; index < __na95e0224fe2b45f02758370d().Length; index++) {
-            if (UnitConverter.IsDigitChar(__na95e0224fe2b45f02758370d()[index])) {
-                digits.Append(__na95e0224fe2b45f02758370d()[index]);
+        for (index = 0; index < GetCode().Length; index++) {
+            if (UnitConverter.IsDigitChar(GetCode()[index])) {
+                digits.Append(GetCode()[index]);
             }
         }
 
@@ -44,24 +44,24 @@ internal sealed class KeyValidator : BarcodeBase3 {
         derived = KeyDeriver2.dpj(head, tail);
         if (derived != null) {
             for (position = 0; position < derived.Length; position++) {
-                xl(derived[position]);
+                AddPatternCode(derived[position]);
             }
         }
 
-        if (wb()) {
+        if (GetShowCaption()) {
             // Joins groups of 2, 3, 6 and 9 characters, which covers the first 20 characters.
             // Longer keys of length 25, 29 or 31 add groups of 5, 4 and 2. Any other length keeps
             // only the first 20 characters.
-            text = __na95e0224fe2b45f02758370d().Substring(0, 2) + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(2, 3) + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(5, 6) + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(11, 9);
-            if (__na95e0224fe2b45f02758370d().Length == 25) {
-                text = text + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(20, 5);
-            } else if (__na95e0224fe2b45f02758370d().Length == 29) {
-                text = text + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(20, 5) + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(25, 4);
-            } else if (__na95e0224fe2b45f02758370d().Length == 31) {
-                text = text + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(20, 5) + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(25, 4) + StringTable.buo(-1373929785) + __na95e0224fe2b45f02758370d().Substring(29, 2);
+            text = GetCode().Substring(0, 2) + StringTable.buo(-1373929785) + GetCode().Substring(2, 3) + StringTable.buo(-1373929785) + GetCode().Substring(5, 6) + StringTable.buo(-1373929785) + GetCode().Substring(11, 9);
+            if (GetCode().Length == 25) {
+                text = text + StringTable.buo(-1373929785) + GetCode().Substring(20, 5);
+            } else if (GetCode().Length == 29) {
+                text = text + StringTable.buo(-1373929785) + GetCode().Substring(20, 5) + StringTable.buo(-1373929785) + GetCode().Substring(25, 4);
+            } else if (GetCode().Length == 31) {
+                text = text + StringTable.buo(-1373929785) + GetCode().Substring(20, 5) + StringTable.buo(-1373929785) + GetCode().Substring(25, 4) + StringTable.buo(-1373929785) + GetCode().Substring(29, 2);
             }
 
-            vo(text);
+            SetHumanReadableText(text);
         }
     }
 }

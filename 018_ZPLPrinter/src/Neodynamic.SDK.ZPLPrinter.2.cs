@@ -259,7 +259,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         String[] parts = Content.Split(new char[]{'|'});
         base.Content = parts[0];
         compositeData = (parts.Length > 1) ? parts[1] : String.Empty;
-        if (BarcodeBase3.xu(Content, validChars)) {
+        if (BarcodeBase3.MatchesPattern(Content, validChars)) {
             // Accepted lengths are 6, 11 and 12. Eleven digits get a computed check digit, twelve
             // must already carry a correct one, and six are expanded later.
             if (Content.Length != 6) {
@@ -268,7 +268,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 }
             }
             if (Content.Length == 11) {
-                we(true);
+                SetShowBorder(true);
             } else if (Content.Length != 6 && !IsValidCheckDigit(Content)) {
                 throw new BarcodeException(11000);
             }
@@ -306,18 +306,18 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         double y, x, baseline;
         BarGroup originalBars;
         int index;
-        double offset = vt() / 13d;
-        baseline = wv();
+        double offset = GetModuleWidth() / 13d;
+        baseline = GetScale();
         if (Content.Length == 11) {
             Content = Content + BarcodeBase.axq(Content).ToString(System.Globalization.CultureInfo.InvariantCulture);
         } else if (Content.Length == 6) {
             Content = PostnetRenderer.ExpandCode(Content);
         }
-        if (wj()) {
-            xk(true);
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+        if (GetShowCaptionBelow()) {
+            SetUseTallBars(true);
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         } else {
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         }
         String pattern = String.Empty;
         // Digits 0..5 use the left pattern table and 6..11 the right. The centre guard is inserted
@@ -328,57 +328,57 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 // opposite directions on the two halves. It is reset to the base value after each
                 // digit.
                 if (BarcodeBase.axm(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline - offset);
+                    SetScale(baseline - offset);
                 } else if (BarcodeBase.axn(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline + offset);
+                    SetScale(baseline + offset);
                 }
                 pattern = (String)leftPatterns[Content[i]];
-                xb(pattern, StringTable.buo(-1373936216));
-                if (i == 0 && wj()) {
-                    xk(false);
-                    wy().ajl(wn());
+                AddPattern(pattern, StringTable.buo(-1373936216));
+                if (i == 0 && GetShowCaptionBelow()) {
+                    SetUseTallBars(false);
+                    GetCanvas().ajl(GetX());
                 }
             } else {
                 if (BarcodeBase.axm(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline + offset);
+                    SetScale(baseline + offset);
                 } else if (BarcodeBase.axn(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline - offset);
+                    SetScale(baseline - offset);
                 }
                 pattern = (String)rightPatterns[Content[i]];
-                if (i == 11 && wj()) {
-                    wy().ajr(wn());
-                    xk(true);
+                if (i == 11 && GetShowCaptionBelow()) {
+                    GetCanvas().ajr(GetX());
+                    SetUseTallBars(true);
                 }
-                xb(pattern, StringTable.buo(-1373936574));
+                AddPattern(pattern, StringTable.buo(-1373936574));
             }
-            ww(baseline);
+            SetScale(baseline);
             if (i == 5) {
-                if (wj()) {
-                    wy().ajn(wn());
-                    xk(true);
-                    xb(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
-                    xk(false);
-                    wy().ajp(wn());
+                if (GetShowCaptionBelow()) {
+                    GetCanvas().ajn(GetX());
+                    SetUseTallBars(true);
+                    AddPattern(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
+                    SetUseTallBars(false);
+                    GetCanvas().ajp(GetX());
                 } else {
-                    xb(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
+                    AddPattern(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
                 }
             }
         }
-        if (wj()) {
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
-            xk(false);
+        if (GetShowCaptionBelow()) {
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            SetUseTallBars(false);
         } else {
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         }
-        wy().ajt(wn());
+        GetCanvas().ajt(GetX());
         if (axc() != 0) {
             axr(axi());
         }
-        if (wb()) {
-            if (wd() && vz()) {
-                vo((vp() != null) ? Content + vp().ToString() : Content);
+        if (GetShowCaption()) {
+            if (GetShowBorder() && GetInverted()) {
+                SetHumanReadableText((GetChecksum() != null) ? Content + GetChecksum().ToString() : Content);
             } else {
-                vo(Content);
+                SetHumanReadableText(Content);
             }
         }
         if (errorLevel > 0) {
@@ -390,14 +390,14 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                     composite = new FullPageLayout();
                     ((FullPageLayout)composite).amr = 4;
                     composite.Content = compositeData;
-                    composite.vu(vt());
-                    composite.vw(vv());
-                    composite.ParseInput();
-                    if (composite.wz().Count > 0) {
+                    composite.SetModuleWidth(GetModuleWidth());
+                    composite.SetMagnification(GetMagnification());
+                    composite.Validate();
+                    if (composite.GetAttributes().Count > 0) {
                         // Keys from the add-on are copied into this symbol's table. Hashtable.Add
                         // throws if a key already exists.
-                        foreach (Object key in composite.wz().Keys) {
-                            wz().Add(key, composite.wz()[key]);
+                        foreach (Object key in composite.GetAttributes().Keys) {
+                            GetAttributes().Add(key, composite.GetAttributes()[key]);
                         }
                     }
                 } catch {
@@ -408,53 +408,53 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 composite = new CompactPageLayout();
                 ((CompactPageLayout)composite).agb = 4;
                 composite.Content = compositeData;
-                composite.vu(vt());
-                composite.vw(vv());
-                composite.ParseInput();
-                if (composite.wz().Count > 0) {
-                    foreach (Object key in composite.wz().Keys) {
-                        wz().Add(key, composite.wz()[key]);
+                composite.SetModuleWidth(GetModuleWidth());
+                composite.SetMagnification(GetMagnification());
+                composite.Validate();
+                if (composite.GetAttributes().Count > 0) {
+                    foreach (Object key in composite.GetAttributes().Keys) {
+                        GetAttributes().Add(key, composite.GetAttributes()[key]);
                     }
                 }
             }
             // The main bars are moved aside, the add-on is placed first, and three rows of two
             // separator bars, each 2*vt() high, go between them. The main bars are then shifted
             // down by the add-on height plus 6*vt().
-            if (composite.wy().aje().Count > 0) {
+            if (composite.GetCanvas().GetBars().Count > 0) {
                 originalBars = new BarGroup();
-                originalBars.aje().AddRange(wy().aje());
-                wy().aje().Clear();
+                originalBars.GetBars().AddRange(GetCanvas().aje());
+                GetCanvas().aje().Clear();
                 Bar bar;
-                BarMetrics metrics = composite.wy().ajf();
-                x = metrics.dla() - wy().ajs() - vt();
-                y = metrics.dlc();
-                wy().aje().AddRange(composite.wy().aje());
-                wy().aje().Add(new Bar(x, y, vt(), 2d * vt(), true));
-                wy().aje().Add(new Bar(metrics.dla() - vt() * 2d, y, vt(), 2d * vt(), true));
-                y += vt() * 2d;
-                wy().aje().Add(new Bar(x - vt(), y, vt(), 2d * vt(), true));
-                wy().aje().Add(new Bar(metrics.dla() - vt(), y, vt(), 2d * vt(), true));
-                y += vt() * 2d;
-                wy().aje().Add(new Bar(x, y, vt(), 2d * vt(), true));
-                wy().aje().Add(new Bar(metrics.dla() - vt() * 2d, y, vt(), 2d * vt(), true));
-                y += vt() * 2d;
-                for (index = 0; index < originalBars.aje().Count; index++) {
-                    bar = originalBars.aje()[index];
-                    bar.bpw(bar.bpv() + x);
-                    bar.bpy(bar.bpx() + y);
-                    originalBars.aje()[index] = bar;
+                BarMetrics metrics = composite.GetCanvas().GetSize();
+                x = metrics.GetWidth() - GetCanvas().ajs() - GetModuleWidth();
+                y = metrics.GetHeight();
+                GetCanvas().aje().AddRange(composite.GetCanvas().GetBars());
+                GetCanvas().aje().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().aje().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                y += GetModuleWidth() * 2d;
+                GetCanvas().aje().Add(new Bar(x - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().aje().Add(new Bar(metrics.GetWidth() - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                y += GetModuleWidth() * 2d;
+                GetCanvas().aje().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().aje().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                y += GetModuleWidth() * 2d;
+                for (index = 0; index < originalBars.GetBars().Count; index++) {
+                    bar = originalBars.GetBars()[index];
+                    bar.SetX(bar.GetX() + x);
+                    bar.SetY(bar.GetY() + y);
+                    originalBars.GetBars()[index] = bar;
                 }
-                wy().aje().AddRange(originalBars.aje());
-                BarGroup group = wy();
+                GetCanvas().aje().AddRange(originalBars.GetBars());
+                BarGroup group = GetCanvas();
                 // Every guard and position marker of the group is shifted by the same x as the
                 // bars, so they stay aligned with the moved symbol.
-                group.ajp(group.ajo() + x);
-                group.ajn(group.ajm() + x);
-                group.ajl(group.ajk() + x);
-                group.ajt(group.ajs() + x);
-                group.ajr(group.ajq() + x);
-                group.ajj(group.aji() + x);
-                group.ajh(group.ajg() + x);
+                group.SetRightGroupStart(group.GetRightGroupStart() + x);
+                group.SetLeftGroupEnd(group.GetLeftGroupEnd() + x);
+                group.SetLeftGroupStart(group.GetLeftGroupStart() + x);
+                group.SetSymbolEnd(group.GetSymbolEnd() + x);
+                group.SetRightGroupEnd(group.GetRightGroupEnd() + x);
+                group.SetSupplementEnd(group.GetSupplementEnd() + x);
+                group.SetSupplementStart(group.GetSupplementStart() + x);
             }
         }
     }
@@ -505,21 +505,21 @@ internal sealed class PrefixedBarcode : Code128Encoder {
             rawContent = value;
             // The value is checked against requiredPrefix before it is stored in base.Content. A
             // rejected value still leaves rawContent overwritten.
-            if (!BarcodeBase3.xu(rawContent, requiredPrefix)) {
+            if (!BarcodeBase3.MatchesPattern(rawContent, requiredPrefix)) {
                 throw new BarcodeException(11000);
             }
             base.Content = value;
         }
     }
     protected override void BuildBarcode() {
-        we(true);
+        SetShowBorder(true);
         char startChar = 'Ó';
         // The start character is prepended only at build time, so Content never shows it.
         base.Content = startChar.ToString() + rawContent;
         base.BuildBarcode();
-        if (wb()) {
+        if (GetShowCaption()) {
             // The human-readable text uses rawContent, without the start character.
-            vo(rawContent);
+            SetHumanReadableText(rawContent);
         }
     }
 }

@@ -35,39 +35,39 @@ internal sealed class PostnetRenderer : BarcodeBase
     internal override void Load()
     {
         // A null or empty value is rejected before it is split.
-        if (__na95e0224fe2b45f02758370d() == null ||
-            __na95e0224fe2b45f02758370d().Length == 0)
+        if (GetCode() == null ||
+            GetCode().Length == 0)
         {
             throw new BarcodeException(10000);
         }
 
         //+[addons code] ------
-        string[] tempCode = __na95e0224fe2b45f02758370d().Split(new char[] { '|' });
+        string[] tempCode = GetCode().Split(new char[] { '|' });
         base.__n3b6ff070b11c3fc4305a0b64(tempCode[0]);
         supplementalData = tempCode.Length > 1 ? tempCode[1] : string.Empty;
         //-[addons code] ------
 
         //validate EAN data
-        if (BarcodeBase3.xu(__na95e0224fe2b45f02758370d(), digitsPattern))
+        if (BarcodeBase3.MatchesPattern(GetCode(), digitsPattern))
         {
             // Accepted lengths are 6, 11 and 12. Only 12 goes through the checksum test, and 11
             // gets its check digit computed.
-            if (__na95e0224fe2b45f02758370d().Length != 6) //6 is EXT (auto-verif digit)
-                if (__na95e0224fe2b45f02758370d().Length < 11 ||
-                    __na95e0224fe2b45f02758370d().Length > 12)//if not: 11 or 12
+            if (GetCode().Length != 6) //6 is EXT (auto-verif digit)
+                if (GetCode().Length < 11 ||
+                    GetCode().Length > 12)//if not: 11 or 12
                 {
                     throw new BarcodeException(11000);//Error: Bad EAN data!
                 }
 
-            if (__na95e0224fe2b45f02758370d().Length == 11)
+            if (GetCode().Length == 11)
             {
                 //auto assign chk digit when 11 digits 
-                we(true);
+                SetShowBorder(true);
             }
             else
             {
-                if (__na95e0224fe2b45f02758370d().Length != 6)
-                    if (!HasValidCheckDigit(__na95e0224fe2b45f02758370d()))//verify checksum data
+                if (GetCode().Length != 6)
+                    if (!HasValidCheckDigit(GetCode()))//verify checksum data
                     {
                         throw new BarcodeException(11000);//invalid checksum data!.
                     }
@@ -125,21 +125,21 @@ internal sealed class PostnetRenderer : BarcodeBase
     {
         // One thirteenth of the module width is the nudge applied to digit positions below, e.g.
         // vt() = 26 gives 2.
-        double __barW = vt() / 13d;
-        double __x = wv(); //initial x coord
+        double __barW = GetModuleWidth() / 13d;
+        double __x = GetScale(); //initial x coord
         string __EANData = null;
         int __parityIndex = 0;
 
-        if (__na95e0224fe2b45f02758370d().Length == 11) //check digit not included
+        if (GetCode().Length == 11) //check digit not included
         {
             // With 11 digits the computed check digit does two jobs: it completes the 12-digit
             // form and it picks the parity row.
-            __parityIndex = axq(__na95e0224fe2b45f02758370d());
-            __EANData = __na95e0224fe2b45f02758370d() + __parityIndex.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            __parityIndex = axq(GetCode());
+            __EANData = GetCode() + __parityIndex.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
-        else if (__na95e0224fe2b45f02758370d().Length >= 6 && __na95e0224fe2b45f02758370d().Length <= 8) //compressed form, expand it
+        else if (GetCode().Length >= 6 && GetCode().Length <= 8) //compressed form, expand it
         {
-            __EANData = ExpandCode(__na95e0224fe2b45f02758370d());
+            __EANData = ExpandCode(GetCode());
 
             // The full form built by ExpandCode always has 12 characters, so index 11 is its check
             // digit.
@@ -147,7 +147,7 @@ internal sealed class PostnetRenderer : BarcodeBase
         }
         else
         {
-            __EANData = __na95e0224fe2b45f02758370d();
+            __EANData = GetCode();
 
             //EAN/UPC check digit
             __parityIndex = int.Parse(__EANData[11].ToString());
@@ -155,15 +155,15 @@ internal sealed class PostnetRenderer : BarcodeBase
 
 
         //get the 6 compressed digits
-        if (__na95e0224fe2b45f02758370d().Length == 6)
+        if (GetCode().Length == 6)
         {
-            compressedData = __na95e0224fe2b45f02758370d();
+            compressedData = GetCode();
         }
-        else if (__na95e0224fe2b45f02758370d().Length == 7 || __na95e0224fe2b45f02758370d().Length == 8) //prefix included
+        else if (GetCode().Length == 7 || GetCode().Length == 8) //prefix included
         {
             // Skips the leading number-system digit, and the check digit when present, so only the
             // six body digits remain.
-            compressedData = __na95e0224fe2b45f02758370d().Substring(1, 6); //to get the 6 digits after the prefix
+            compressedData = GetCode().Substring(1, 6); //to get the 6 digits after the prefix
         }
         else
         {
@@ -172,21 +172,21 @@ internal sealed class PostnetRenderer : BarcodeBase
         }
 
         //set the encoded data
-        vo(__EANData[0].ToString() + compressedData + __EANData[11].ToString());
+        SetHumanReadableText(__EANData[0].ToString() + compressedData + __EANData[11].ToString());
 
         //draw left guard bar
-        if (wj())
+        if (GetShowCaptionBelow())
         {
             // The guard is drawn with xk switched on and then switched off again, and the left
             // edge is recorded only after that.
-            xk(true);
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
-            xk(false);
-            wy().ajl(wn());
+            SetUseTallBars(true);
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            SetUseTallBars(false);
+            GetCanvas().ajl(GetX());
         }
         else
         {
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         }
 
         string __bitstrip = string.Empty;
@@ -212,11 +212,11 @@ internal sealed class PostnetRenderer : BarcodeBase
                 // reset after each digit.
                 if (BarcodeBase.axm(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
                 {
-                    ww(__x + __barW);
+                    SetScale(__x + __barW);
                 }
                 else if (BarcodeBase.axn(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
                 {
-                    ww(__x - __barW);
+                    SetScale(__x - __barW);
                 }
 
                 __bits = (string)evenPatterns[compressedData[__i]];
@@ -225,38 +225,38 @@ internal sealed class PostnetRenderer : BarcodeBase
             {
                 if (BarcodeBase.axm(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
                 {
-                    ww(__x - __barW);
+                    SetScale(__x - __barW);
                 }
                 else if (BarcodeBase.axn(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
                 {
-                    ww(__x + __barW);
+                    SetScale(__x + __barW);
                 }
 
                 __bits = (string)oddPatterns[compressedData[__i]];
             }
 
-            xb(__bits, StringTable.buo(-1373936216));
+            AddPattern(__bits, StringTable.buo(-1373936216));
             // Restores the start x so each digit's nudge does not carry over into the next digit.
-            ww(__x);
+            SetScale(__x);
         }
 
         //draw right guard bar  
-        if (wj())
+        if (GetShowCaptionBelow())
         {
             // On this path the right edge is recorded before the guard is drawn, the reverse of
             // the left-guard order.
-            wy().ajr(wn());
-            xk(true);
-            xb(StringTable.buo(-1373957151), StringTable.buo(-1373957230));
-            xk(false);
+            GetCanvas().ajr(GetX());
+            SetUseTallBars(true);
+            AddPattern(StringTable.buo(-1373957151), StringTable.buo(-1373957230));
+            SetUseTallBars(false);
         }
         else
         {
-            xb(StringTable.buo(-1373957151), StringTable.buo(-1373957230));
+            AddPattern(StringTable.buo(-1373957151), StringTable.buo(-1373957230));
         }
 
         // The final right edge is taken only after the right guard has been drawn.
-        wy().ajt(wn());
+        GetCanvas().ajt(GetX());
 
 
         //-[addons code] --
@@ -279,19 +279,19 @@ internal sealed class PostnetRenderer : BarcodeBase
                 {
                     __sbSupplementalBarcode = new FullPageLayout();
                     ((FullPageLayout)__sbSupplementalBarcode).amr = 2;
-                    __sbSupplementalBarcode.__n3b6ff070b11c3fc4305a0b64(supplementalData);
-                    __sbSupplementalBarcode.vu(vt());
-                    __sbSupplementalBarcode.vw(vv());
-                    __sbSupplementalBarcode.Load();
+                    __sbSupplementalBarcode.SetValue(supplementalData);
+                    __sbSupplementalBarcode.SetModuleWidth(GetModuleWidth());
+                    __sbSupplementalBarcode.SetMagnification(GetMagnification());
+                    __sbSupplementalBarcode.Validate();
 
                     //get SpecialCoordBarcodeElements
-                    if (__sbSupplementalBarcode.wz().Count > 0)
+                    if (__sbSupplementalBarcode.GetAttributes().Count > 0)
                     {
-                        foreach (object key in __sbSupplementalBarcode.wz().Keys)
+                        foreach (object key in __sbSupplementalBarcode.GetAttributes().Keys)
                         {
                             // Hashtable.Add throws on a key that already exists, so a key shared
                             // by both barcodes would abort rendering here.
-                            wz().Add(key, __sbSupplementalBarcode.wz()[key]);
+                            GetAttributes().Add(key, __sbSupplementalBarcode.GetAttributes()[key]);
                         }
                     }
 
@@ -307,83 +307,83 @@ internal sealed class PostnetRenderer : BarcodeBase
             {
                 __sbSupplementalBarcode = new CompactPageLayout();
                 ((CompactPageLayout)__sbSupplementalBarcode).agb = 2;
-                __sbSupplementalBarcode.__n3b6ff070b11c3fc4305a0b64(supplementalData);
-                __sbSupplementalBarcode.vu(vt());
-                __sbSupplementalBarcode.vw(vv());
+                __sbSupplementalBarcode.SetValue(supplementalData);
+                __sbSupplementalBarcode.SetModuleWidth(GetModuleWidth());
+                __sbSupplementalBarcode.SetMagnification(GetMagnification());
                 // This path has no try block, so a failure in the five-digit layout propagates to
                 // the caller.
-                __sbSupplementalBarcode.Load();
+                __sbSupplementalBarcode.Validate();
 
                 //get SpecialCoordBarcodeElements
-                if (__sbSupplementalBarcode.wz().Count > 0)
+                if (__sbSupplementalBarcode.GetAttributes().Count > 0)
                 {
-                    foreach (object key in __sbSupplementalBarcode.wz().Keys)
+                    foreach (object key in __sbSupplementalBarcode.GetAttributes().Keys)
                     {
-                        wz().Add(key, __sbSupplementalBarcode.wz()[key]);
+                        GetAttributes().Add(key, __sbSupplementalBarcode.GetAttributes()[key]);
                     }
                 }
             }
 
             //update Coordinates
 
-            if (__sbSupplementalBarcode.wy().aje().Count > 0)
+            if (__sbSupplementalBarcode.GetCanvas().GetBars().Count > 0)
             {
                 BarGroup __tmpRs = new BarGroup();
 
                 //move main barcode elements aside
-                __tmpRs.aje().AddRange(wy().aje());
+                __tmpRs.GetBars().AddRange(GetCanvas().aje());
                 // The main bars are parked in __tmpRs so the supplemental bars come first in the
                 // list.
-                wy().aje().Clear();
+                GetCanvas().aje().Clear();
 
-                BarMetrics __crd = __sbSupplementalBarcode.wy().ajf();
+                BarMetrics __crd = __sbSupplementalBarcode.GetCanvas().GetSize();
 
                 // Horizontal offset for the main barcode, taken from the supplemental barcode's
                 // metrics minus the current right edge and one module.
-                double __x2 = __crd.dla() - wy().ajs() - vt();
-                double __y2 = __crd.dlc();
+                double __x2 = __crd.GetWidth() - GetCanvas().ajs() - GetModuleWidth();
+                double __y2 = __crd.GetHeight();
 
                 //add Supplemental bar
-                wy().aje().AddRange(__sbSupplementalBarcode.wy().aje());
+                GetCanvas().aje().AddRange(__sbSupplementalBarcode.GetCanvas().GetBars());
 
                 //add divisor bar
-                wy().aje().Add(new Bar(__x2, __y2, vt(), 2 * vt(), true));
-                wy().aje().Add(new Bar(__crd.dla() - vt() * 2, __y2, vt(), 2 * vt(), true));
+                GetCanvas().aje().Add(new Bar(__x2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().aje().Add(new Bar(__crd.GetWidth() - GetModuleWidth() * 2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
 
                 //add left guard
-                __y2 += vt() * 2;
-                wy().aje().Add(new Bar(__x2 - vt(), __y2, vt(), 2 * vt(), true));
-                wy().aje().Add(new Bar(__crd.dla() - vt(), __y2, vt(), 2 * vt(), true));
+                __y2 += GetModuleWidth() * 2;
+                GetCanvas().aje().Add(new Bar(__x2 - GetModuleWidth(), __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().aje().Add(new Bar(__crd.GetWidth() - GetModuleWidth(), __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
 
                 //add right guard
-                __y2 += vt() * 2;
-                wy().aje().Add(new Bar(__x2, __y2, vt(), 2 * vt(), true));
-                wy().aje().Add(new Bar(__crd.dla() - vt() * 2, __y2, vt(), 2 * vt(), true));
+                __y2 += GetModuleWidth() * 2;
+                GetCanvas().aje().Add(new Bar(__x2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().aje().Add(new Bar(__crd.GetWidth() - GetModuleWidth() * 2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
 
                 //increment a gap 
-                __y2 += vt() * 2;
+                __y2 += GetModuleWidth() * 2;
 
                 //add EAN bar
-                for (int i = 0; i < __tmpRs.aje().Count; i++)
+                for (int i = 0; i < __tmpRs.GetBars().Count; i++)
                 {
-                    Bar itemCurrent = __tmpRs.aje()[i];
+                    Bar itemCurrent = __tmpRs.GetBars()[i];
                     // Bar is reassigned into the list after editing, which keeps the change
                     // whether Bar is a class or a struct.
-                    itemCurrent.bpw(itemCurrent.bpv() + __x2);
-                    itemCurrent.bpy(itemCurrent.bpx() + __y2);
-                    __tmpRs.aje()[i] = itemCurrent;
+                    itemCurrent.SetX(itemCurrent.GetX() + __x2);
+                    itemCurrent.SetY(itemCurrent.GetY() + __y2);
+                    __tmpRs.GetBars()[i] = itemCurrent;
                 }
 
-                wy().aje().AddRange(__tmpRs.aje());
+                GetCanvas().aje().AddRange(__tmpRs.GetBars());
 
                 //update rec coordinates
-                wy().ajp(wy().ajo() + __x2);
-                wy().ajn(wy().ajm() + __x2);
-                wy().ajl(wy().ajk() + __x2);
-                wy().ajt(wy().ajs() + __x2);
-                wy().ajr(wy().ajq() + __x2);
-                wy().ajj(wy().aji() + __x2);
-                wy().ajh(wy().ajg() + __x2);
+                GetCanvas().ajp(GetCanvas().ajo() + __x2);
+                GetCanvas().ajn(GetCanvas().ajm() + __x2);
+                GetCanvas().ajl(GetCanvas().ajk() + __x2);
+                GetCanvas().ajt(GetCanvas().ajs() + __x2);
+                GetCanvas().ajr(GetCanvas().ajq() + __x2);
+                GetCanvas().ajj(GetCanvas().aji() + __x2);
+                GetCanvas().ajh(GetCanvas().ajg() + __x2);
             }
         }
     }

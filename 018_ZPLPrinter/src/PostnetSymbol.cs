@@ -6,16 +6,16 @@ internal class PostnetSymbol : BarcodeBase3
     internal Hashtable CharMap;
     private static string ValidChars = StringTable.Get(-1373936205);
 
-    public override string GetData()
+    public override string GetCode()
     {
         // Every reader of the data sees this string removed, including validation, encoding and
         // the check digit.
-        return base.GetData().Replace(StringTable.Get(-1373931247), string.Empty);
+        return base.GetCode().Replace(StringTable.Get(-1373931247), string.Empty);
     }
 
-    public override void SetData(string value)
+    public override void SetValue(string value)
     {
-        base.SetData(value);
+        base.SetValue(value);
     }
 
     /// <summary>
@@ -24,9 +24,9 @@ internal class PostnetSymbol : BarcodeBase3
     /// </summary>
     internal override void Validate()
     {
-        if (GetData() == null || GetData().Length == 0)
+        if (GetCode() == null || GetCode().Length == 0)
             throw new BarcodeException(10000);
-        if (!BarcodeBase3.ContainsOnlyChars(GetData(), ValidChars))
+        if (!BarcodeBase3.MatchesPattern(GetCode(), ValidChars))
             throw new BarcodeException(11000);
         base.Validate();
         Encode();
@@ -38,12 +38,12 @@ internal class PostnetSymbol : BarcodeBase3
     /// </summary>
     public int ComputeCheckDigit()
     {
-        if (GetData() != null && GetData().Length > 0)
+        if (GetCode() != null && GetCode().Length > 0)
         {
             int sum = 0;
-            for (int i = 0; i < GetData().Length; i++)
+            for (int i = 0; i < GetCode().Length; i++)
             {
-                char digit = GetData()[i];
+                char digit = GetCode()[i];
                 sum += int.Parse(digit.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
             }
             int checkDigit = sum % 10;
@@ -58,15 +58,15 @@ internal class PostnetSymbol : BarcodeBase3
     {
         // The same pattern opens and closes the symbol.
         AddPattern(StringTable.Get(-1373929908));
-        for (int i = 0; i < GetData().Length; i++)
+        for (int i = 0; i < GetCode().Length; i++)
         {
             // CharMap must be filled by InitializeCharMap before this runs. Hashtable returns null
             // for a missing key.
-            string pattern = (string)CharMap[GetData()[i]];
+            string pattern = (string)CharMap[GetCode()[i]];
             AddPattern(pattern);
         }
 
-        if (IsChecksumEnabled())
+        if (GetShowBorder())
         {
             // Any failure while computing or mapping the check digit is reported as 13000.
             try
@@ -85,14 +85,14 @@ internal class PostnetSymbol : BarcodeBase3
 
         AddPattern(StringTable.Get(-1373929908));
 
-        if (IsTextVisible())
+        if (GetShowCaption())
         {
-            if (IsChecksumEnabled() && IsChecksumVisible())
+            if (GetShowBorder() && GetInverted())
             {
-                SetText(GetData() + GetChecksum().ToString());
+                SetHumanReadableText(GetCode() + GetChecksum().ToString());
                 return;
             }
-            SetText(GetData());
+            SetHumanReadableText(GetCode());
         }
     }
 

@@ -405,7 +405,7 @@ internal class QrCodeEncoder : BarcodeBase3
 
 			BuildSymbol(matrixSize, codewordSize, IsCompact(), modeMessage, dbuff);
 
-			this.GetProperties().Add("ecc", (AztecOptions)(this.symbolIndex + 1));
+			this.GetAttributes().Add("ecc", (AztecOptions)(this.symbolIndex + 1));
 		}
 		else
 		{
@@ -1481,7 +1481,7 @@ internal class QrCodeEncoder : BarcodeBase3
 			int rows = this.matrix.GetLength(0);
 			int cols = this.matrix.GetLength(1);
 
-			if (GetBarWidthAdjustment() == 0)
+			if (GetScale() == 0)
 			{
 				for (row = 0; row < rows; row++)
 				{
@@ -1503,7 +1503,7 @@ internal class QrCodeEncoder : BarcodeBase3
 
 			// With a bar width adjustment each dark module grows upward and to the right only
 			// where the neighbour in that direction is light, so touching modules do not overlap.
-			y += GetBarWidthAdjustment();
+			y += GetScale();
 			above = 0;
 			right = 0;
 			aboveRight = 0;
@@ -1544,26 +1544,26 @@ internal class QrCodeEncoder : BarcodeBase3
 
 						if (above == 0 && right == 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetBarWidthAdjustment(), moduleSize + GetBarWidthAdjustment(), moduleSize + GetBarWidthAdjustment()));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetScale(), moduleSize + GetScale(), moduleSize + GetScale()));
 						}
 						else if (above == 0 && right != 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetBarWidthAdjustment(), moduleSize, moduleSize + GetBarWidthAdjustment()));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetScale(), moduleSize, moduleSize + GetScale()));
 						}
 						else if (above != 0 && right == 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetBarWidthAdjustment(), moduleSize));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetScale(), moduleSize));
 						}
 						else if (aboveRight == 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetBarWidthAdjustment(), moduleSize));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetScale(), moduleSize));
 							// When the modules above and to the right are dark but the diagonal
 							// one is light, a thin strip fills the notch at that corner.
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col + moduleSize + GetBarWidthAdjustment(), y + moduleSize * row - GetBarWidthAdjustment(), Math.Abs(GetBarWidthAdjustment()), moduleSize + GetBarWidthAdjustment()));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col + moduleSize + GetScale(), y + moduleSize * row - GetScale(), Math.Abs(GetScale()), moduleSize + GetScale()));
 						}
 						else
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize, moduleSize));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize, moduleSize));
 						}
 					}
 					this.currentX = x + moduleSize * col;

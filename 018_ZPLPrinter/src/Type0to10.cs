@@ -14,13 +14,13 @@ internal sealed class GS1AztecSymbol : QrCodeEncoder{
 	public void SetFlag(bool state){ flag = state; }
 
 	protected override void DrawModules(){
-		if(GetFlag()){ Code128Encoder.ValidateSegments(__na95e0224fe2b45f02758370d()); }
+		if(GetFlag()){ Code128Encoder.ValidateSegments(GetCode()); }
 		// Runs before the expansion below so it sees the text still in bracket form.
-		if(wb() && String.IsNullOrEmpty(vn())){ vo(Code128Encoder.ContractBracketCodes(__na95e0224fe2b45f02758370d())); }
+		if(GetShowCaption() && String.IsNullOrEmpty(GetEncodedOutput())){ SetHumanReadableText(Code128Encoder.ContractBracketCodes(GetCode())); }
 		SetEscapeSequences(true);
-		string val = Code128Encoder.ExpandBracketCodes(__na95e0224fe2b45f02758370d());
+		string val = Code128Encoder.ExpandBracketCodes(GetCode());
 		// Every 'È' becomes the same text that prefixes the whole value.
-		__n3b6ff070b11c3fc4305a0b64(StringTable.buo(-1373938614) + val.Replace('È'.ToString(), StringTable.buo(-1373938614)));
+		SetValue(StringTable.buo(-1373938614) + val.Replace('È'.ToString(), StringTable.buo(-1373938614)));
 		base.DrawModules();
 	}
 }
@@ -237,33 +237,33 @@ internal sealed class KeyedHasher{
 
 internal sealed class Matrix2of5Symbol : GlyphWriterBase{
 	protected override void OnExecute(){
-		xb(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
-		xb(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
-		for(int i = 0; i < __na95e0224fe2b45f02758370d().Length; i++){
+		AddPattern(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
+		AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
+		for(int i = 0; i < GetCode().Length; i++){
 			// Each input char maps to its own pattern, always followed by the same separator pair.
-			xb((string)buc[__na95e0224fe2b45f02758370d()[i]], StringTable.buo(-1373931210));
-			xb(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
+			AddPattern((string)buc[GetCode()[i]], StringTable.buo(-1373931210));
+			AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
 		}
-		if(wd()){
+		if(GetShowBorder()){
 			try{
 				// char.Parse needs exactly one char, so the value must be a single digit 0 to 9 or
 				// a FormatException is thrown.
 				char checkDigit = char.Parse(bue().ToString(CultureInfo.InvariantCulture));
-				xb((string)buc[checkDigit], StringTable.buo(-1373931210));
-				xb(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
-				vq(checkDigit);
+				AddPattern((string)buc[checkDigit], StringTable.buo(-1373931210));
+				AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
+				SetChecksum(checkDigit);
 			}catch(Exception ex){
 				throw ex;
 			}
 		}
-		xb(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
-		if(wb()){
+		AddPattern(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
+		if(GetShowCaption()){
 			// The check digit is appended to the stored text only when both conditions hold.
-			if(wd() && vz()){
-				vo(__na95e0224fe2b45f02758370d() + vp().ToString());
+			if(GetShowBorder() && GetInverted()){
+				SetHumanReadableText(GetCode() + GetChecksum().ToString());
 				return;
 			}
-			vo(__na95e0224fe2b45f02758370d());
+			SetHumanReadableText(GetCode());
 		}
 	}
 }

@@ -669,7 +669,7 @@ internal sealed class PlesseySymbol : BarcodeBase3
 
     public PlesseySymbol()
     {
-        this.SetChecksumSupported(true);
+        this.SetShowBorder(true);
     }
 
     private static string barStyle = StringTable.Get(-1373929891);
@@ -686,7 +686,7 @@ internal sealed class PlesseySymbol : BarcodeBase3
         {
             throw new BarcodeException(10000);
         }
-        if (!BarcodeBase3.IsValidText(this.GetCode(), PlesseySymbol.validCharacters))
+        if (!BarcodeBase3.MatchesPattern(this.GetCode(), PlesseySymbol.validCharacters))
         {
             throw new BarcodeException(11000);
         }
@@ -773,16 +773,16 @@ internal sealed class PlesseySymbol : BarcodeBase3
                 break;
             }
         }
-        this.SetChecksumText(low + high);
+        this.SetChecksum(low + high);
         this.AddPattern(StringTable.Get(-1373943307), StringTable.Get(-1373931570));
-        if (this.IsTextVisible())
+        if (this.GetShowCaption())
         {
-            if (this.IsChecksumVisible() && this.HasChecksum())
+            if (this.GetInverted() && this.GetShowBorder())
             {
-                this.SetDisplayText(this.GetCode() + this.GetChecksum().ToString());
+                this.SetHumanReadableText(this.GetCode() + this.GetChecksum().ToString());
                 return;
             }
-            this.SetDisplayText(this.GetCode());
+            this.SetHumanReadableText(this.GetCode());
         }
     }
 }
@@ -835,8 +835,8 @@ internal sealed class FallbackLayoutEncoder : Pdf417Symbol
         this.SetSecurityLevel((SecurityLevel)level);
         this.RowCount = rows;
         this.ColumnCount = layout.Columns;
-        this.GetProperties().Add(StringTable.Get(-1373929841), this.RowCount);
-        this.GetProperties().Add(StringTable.Get(-1373929821), this.ColumnCount);
+        this.GetAttributes().Add(StringTable.Get(-1373929841), this.RowCount);
+        this.GetAttributes().Add(StringTable.Get(-1373929821), this.ColumnCount);
         // Row and column counts are recorded before this limit of 928 codewords is checked.
         if (this.ColumnCount * this.RowCount > 928)
         {
