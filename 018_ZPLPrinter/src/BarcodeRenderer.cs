@@ -382,7 +382,7 @@ internal sealed class BarcodeRenderer
 					{
 						if (bar.IsFilled())
 						{
-							if (barcode.GetFrameStyle() == DotShape.Circle)
+							if (barcode.GetFrameStyle() == FrameStyle.Circle)
 							{
 								canvas.DrawOval(barRect, paint);
 							}
@@ -838,7 +838,7 @@ internal sealed class BarcodeRenderer
 					location.X = 0f - (float)barcode.ExtendedWidth;
 					box.Width = (float)barcode.ExtendedWidth;
 					DrawCaption(global::StringTable.Get(-1373936230), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.BelowLeft, dpi, box, location, 0f, true, false, false);
-					if (barcode.GetSupplement() == SupplementType.None)
+					if (barcode.GetSupplement() == SupplementMode.None)
 					{
 						location.X = (float)(barcode.GetCanvas().GetSymbolEnd() - global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth())) * scaleX;
 						box.Width = (float)barcode.ExtendedWidth;
@@ -857,7 +857,7 @@ internal sealed class BarcodeRenderer
 				location.X = (float)(barcode.GetCanvas().GetRightGroupStart() + global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth())) * scaleX;
 				box.Width = (float)(barcode.GetCanvas().GetRightGroupEnd() - barcode.GetCanvas().GetRightGroupStart() - global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth()) * 3.0) * scaleX;
 				DrawCaption(barcode.EncodedOutput.Substring(7, 6), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), barcode.GetCaptionBelowPosition(), dpi, box, location, 0f, true, barcode.GetForceChecksum(), barcode.GetUseWhitespace());
-				if (barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementType.None && barcode.GetSupplement() == SupplementType.None)
+				if (barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementMode.None && barcode.GetSupplement() == SupplementMode.None)
 				{
 					location.X = (float)(barcode.GetCanvas().GetSymbolEnd() - global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth())) * scaleX;
 					box.Width = (float)barcode.ExtendedWidth;
@@ -958,7 +958,7 @@ internal sealed class BarcodeRenderer
 					location.X = 0f;
 					box.Width = (float)barcode.ExtendedWidth;
 					DrawCaption(global::StringTable.Get(-1373936230), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.BelowLeft, dpi, box, location, 0f, true, false, false);
-					if (barcode.GetSupplement() == SupplementType.None)
+					if (barcode.GetSupplement() == SupplementMode.None)
 					{
 						location.X = (float)(barcode.GetCanvas().GetSymbolEnd() + barcode.ExtendedWidth) * scaleX;
 						box.Width = (float)barcode.ExtendedWidth;
@@ -966,7 +966,7 @@ internal sealed class BarcodeRenderer
 					}
 				}
 			}
-			else if ((barcode.GetSymbology() == BarcodeSymbology.Ean13 || barcode.GetSymbology() == BarcodeSymbology.Jan13 || barcode.GetSymbology() == BarcodeSymbology.Ean99 || barcode.GetSymbology() == BarcodeSymbology.Isbn || barcode.GetSymbology() == BarcodeSymbology.Ismn || barcode.GetSymbology() == BarcodeSymbology.Issn || barcode.GetSymbology() == BarcodeSymbology.UpcA || barcode.GetSymbology() == BarcodeSymbology.UpcE || barcode.GetSymbology() == BarcodeSymbology.Ean13CCA || barcode.GetSymbology() == BarcodeSymbology.Ean13CCB) && barcode.GetSymbology() != BarcodeSymbology.UpcA && barcode.GetSymbology() != BarcodeSymbology.UpcE && barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementType.None && barcode.GetSupplement() == SupplementType.None)
+			else if ((barcode.GetSymbology() == BarcodeSymbology.Ean13 || barcode.GetSymbology() == BarcodeSymbology.Jan13 || barcode.GetSymbology() == BarcodeSymbology.Ean99 || barcode.GetSymbology() == BarcodeSymbology.Isbn || barcode.GetSymbology() == BarcodeSymbology.Ismn || barcode.GetSymbology() == BarcodeSymbology.Issn || barcode.GetSymbology() == BarcodeSymbology.UpcA || barcode.GetSymbology() == BarcodeSymbology.UpcE || barcode.GetSymbology() == BarcodeSymbology.Ean13CCA || barcode.GetSymbology() == BarcodeSymbology.Ean13CCB) && barcode.GetSymbology() != BarcodeSymbology.UpcA && barcode.GetSymbology() != BarcodeSymbology.UpcE && barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementMode.None && barcode.GetSupplement() == SupplementMode.None)
 			{
 				location.X = (float)(barcode.GetCanvas().GetSymbolEnd() + barcode.ExtendedWidth) * scaleX;
 				box.Width = (float)barcode.ExtendedWidth;
@@ -1032,7 +1032,7 @@ internal sealed class BarcodeRenderer
 			// Auto mode turns a justified placement into centred placement above or below. The
 			// text itself is drawn piece by piece later. Other modes draw the whole string at once
 			// here.
-			if (barcode.GetTextAlignment() == TextAlignmentMode.Auto)
+			if (barcode.GetTextAlignment() == FormatKind.Auto)
 			{
 				if (barcode.GetCaptionBelowPosition().ToString().EndsWith(global::StringTable.Get(-1373936164)))
 				{
@@ -1111,7 +1111,7 @@ internal sealed class BarcodeRenderer
 				checkBox.Top = location.Y + Math.Abs(paint.FontMetrics.Descent) / dpi;
 				checkBox.Right = checkBox.Left + checkSize.Width;
 				checkBox.Bottom = checkBox.Top + checkSize.Height - Math.Abs(paint.FontMetrics.Descent) / dpi;
-				if (barcode.GetTextAlignment() == TextAlignmentMode.Auto)
+				if (barcode.GetTextAlignment() == FormatKind.Auto)
 				{
 					DrawCaption(checkText, canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.BelowLeft, dpi, checkSize, new SkiaSharp.SKPoint(checkBox.Left, location.Y), textOffset, true, false, false);
 					SkiaSharp.SKSize digitSize = MeasureTextInches(global::StringTable.Get(-1373932764), barcode.GetTypeface(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), 0f);

@@ -13,8 +13,8 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 	public CheckCodeBuilder()
 	{
 		LoadPatterns();
-		primaryLevel = Mode.A;
-		secondaryLevel = Mode.B;
+		primaryLevel = Mode.Alpha;
+		secondaryLevel = Mode.Beta;
 	}
 
 	private static string separator = StringTable.buo(-1373929891);
@@ -57,16 +57,16 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 		char cc = 'A';
 		switch (primaryLevel)
 		{
-		case Mode.A:
+		case Mode.Alpha:
 			cc = 'A';
 			break;
-		case Mode.B:
+		case Mode.Beta:
 			cc = 'B';
 			break;
-		case Mode.C:
+		case Mode.Gamma:
 			cc = 'C';
 			break;
-		case Mode.D:
+		case Mode.Delta:
 			cc = 'D';
 			break;
 		}
@@ -97,16 +97,16 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 		}
 		switch (secondaryLevel)
 		{
-		case Mode.A:
+		case Mode.Alpha:
 			cc = 'A';
 			break;
-		case Mode.B:
+		case Mode.Beta:
 			cc = 'B';
 			break;
-		case Mode.C:
+		case Mode.Gamma:
 			cc = 'C';
 			break;
-		case Mode.D:
+		case Mode.Delta:
 			cc = 'D';
 			break;
 		}
@@ -139,16 +139,16 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 			char cc = 'A';
 			switch (primaryLevel)
 			{
-			case Mode.A:
+			case Mode.Alpha:
 				cc = 'A';
 				break;
-			case Mode.B:
+			case Mode.Beta:
 				cc = 'B';
 				break;
-			case Mode.C:
+			case Mode.Gamma:
 				cc = 'C';
 				break;
-			case Mode.D:
+			case Mode.Delta:
 				cc = 'D';
 				break;
 			}
@@ -157,16 +157,16 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 			num += StringTable.buo(-1373929929).IndexOf(cc);
 			switch (secondaryLevel)
 			{
-			case Mode.A:
+			case Mode.Alpha:
 				cc = 'A';
 				break;
-			case Mode.B:
+			case Mode.Beta:
 				cc = 'B';
 				break;
-			case Mode.C:
+			case Mode.Gamma:
 				cc = 'C';
 				break;
-			case Mode.D:
+			case Mode.Delta:
 				cc = 'D';
 				break;
 			}

@@ -70,7 +70,7 @@ internal sealed class CheckDigitEntry : Code128Symbol
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public override String GetDisplayText()
+    public override String GetCode()
     {
         return base.GetDisplayText();
     }

@@ -481,7 +481,7 @@ internal class Code128Encoder : BarcodeBase3
 				{
 					obj = new FullPageLayout()
 					{
-						amr = 4
+						Options = 4
 					};
 					obj.SetValue(this.compositeData);
 					obj.SetModuleWidth(this.GetModuleWidth());
@@ -507,9 +507,9 @@ internal class Code128Encoder : BarcodeBase3
 			{
 				try
 				{
-					obj = new CompactPageLayout()
+					obj = new BlockEncoder()
 					{
-						agb = 4
+						Density = 4
 					};
 					obj.SetValue(this.compositeData);
 					obj.SetModuleWidth(this.GetModuleWidth());
@@ -532,7 +532,7 @@ internal class Code128Encoder : BarcodeBase3
 			{
 				obj = new FallbackLayoutEncoder()
 				{
-					bwv = this.SymbolWidth
+					Version = this.SymbolWidth
 				};
 				obj.SetValue(this.compositeData);
 				obj.SetModuleWidth(this.GetModuleWidth());

@@ -316,8 +316,8 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
             }
             if (compositeMode == 2)
             {
-                composite = new CompactPageLayout();
-                ((CompactPageLayout)composite).Options = GetCompositeOptions();
+                composite = new BlockEncoder();
+                ((BlockEncoder)composite).Options = GetCompositeOptions();
                 composite.Text = compositeData;
                 composite.SetModuleWidth(GetModuleWidth());
                 composite.SetMagnification(GetMagnification());

@@ -209,23 +209,23 @@ sealed class GlyphListWriter : GlyphWriterBase
     {
         // The start pattern must come first. Later candidates are appended in order, so moving
         // this call would shift every bar.
-        addCandidate(StringTable.Get(-1373936553), StringTable.Get(-1373936574));
+        AddPattern(StringTable.Get(-1373936553), StringTable.Get(-1373936574));
         int counter, counter2;
         string currentByteBinary;
-        for (counter = 0; counter < getText().Length; counter++)
+        for (counter = 0; counter < GetCode().Length; counter++)
         {
             // byteTable must hold a pattern for every character of the text. A missing key yields
             // null here and fails on the Length access below.
-            currentByteBinary = (string)byteTable[getText()[counter]];
+            currentByteBinary = (string)byteTable[GetCode()[counter]];
             for (counter2 = 0; counter2 < currentByteBinary.Length; counter2++)
             {
                 // Each pattern digit is emitted as an element, followed by a fixed separator
                 // candidate. Every digit therefore adds two candidates.
-                addCandidate(currentByteBinary[counter2].ToString(CultureInfo.InvariantCulture), StringTable.Get(-1373929868));
-                addCandidate(StringTable.Get(-1373929955), StringTable.Get(-1373936567));
+                AddPattern(currentByteBinary[counter2].ToString(CultureInfo.InvariantCulture), StringTable.Get(-1373929868));
+                AddPattern(StringTable.Get(-1373929955), StringTable.Get(-1373936567));
             }
         }
-        if (isUccCheckDigit())
+        if (GetShowBorder())
         {
             try
             {
@@ -236,11 +236,11 @@ sealed class GlyphListWriter : GlyphWriterBase
                 string currentByteBinary2 = (string)byteTable[_char];
                 for (counter2 = 0; counter2 < currentByteBinary2.Length; counter2++)
                 {
-                    addCandidate(currentByteBinary2[counter2].ToString(CultureInfo.InvariantCulture), StringTable.Get(-1373929868));
-                    addCandidate(StringTable.Get(-1373929955), StringTable.Get(-1373936567));
+                    AddPattern(currentByteBinary2[counter2].ToString(CultureInfo.InvariantCulture), StringTable.Get(-1373929868));
+                    AddPattern(StringTable.Get(-1373929955), StringTable.Get(-1373936567));
                 }
                 // The digit is recorded as the check digit only after its bars have been written.
-                addCheckDigit(_char);
+                SetChecksum(_char);
             }
             catch (Exception ex)
             {
@@ -249,17 +249,17 @@ sealed class GlyphListWriter : GlyphWriterBase
         }
         // The stop pattern follows the optional check digit, so the check digit always sits inside
         // the start/stop frame.
-        addCandidate(StringTable.Get(-1373936527), StringTable.Get(-1373936513));
-        if (isFullAsciiMode())
+        AddPattern(StringTable.Get(-1373936527), StringTable.Get(-1373936513));
+        if (GetShowCaption())
         {
             // The parity character is added to the human-readable text only when both the UCC
             // check digit and full ASCII parity are enabled. Otherwise the plain text is shown.
-            if (isUccCheckDigit() && isFullAsciiparity())
+            if (GetShowBorder() && GetInverted())
             {
-                addLineChar(getText() + getFullASCIIParity().ToString());
+                SetHumanReadableText(GetCode() + GetChecksum().ToString());
                 return;
             }
-            addLineChar(getText());
+            SetHumanReadableText(GetCode());
         }
     }
 }

@@ -249,7 +249,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         InitPatterns();
     }
     private static string validChars = StringTable.buo(-1373936205);
-    internal override void ParseInput() {
+    internal override void Validate() {
         if (Content == null || Content.Length == 0) {
             throw new BarcodeException(10000);
         }
@@ -276,7 +276,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             throw new BarcodeException(11000);
         }
         if (compositeData.Length > 0) {
-            if (axo()) {
+            if (GetUseMatrixMode()) {
                 Code128Encoder.ValidateSegments(compositeData);
             } else if (!Code128Encoder.IsValidCharset(compositeData)) {
                 throw new BarcodeException(11001);
@@ -295,7 +295,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         if (value.Length == 12) {
             // The check digit is computed over the first 11 characters and compared as a character
             // with the twelfth.
-            return char.Parse(BarcodeBase.axq(value.Substring(0, 11)).ToString(System.Globalization.CultureInfo.InvariantCulture)) == value[11];
+            return char.Parse(BarcodeBase.ComputeCheckDigit(value.Substring(0, 11)).ToString(System.Globalization.CultureInfo.InvariantCulture)) == value[11];
         } else {
             throw new BarcodeException(11000);
         }
@@ -309,7 +309,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         double offset = GetModuleWidth() / 13d;
         baseline = GetScale();
         if (Content.Length == 11) {
-            Content = Content + BarcodeBase.axq(Content).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            Content = Content + BarcodeBase.ComputeCheckDigit(Content).ToString(System.Globalization.CultureInfo.InvariantCulture);
         } else if (Content.Length == 6) {
             Content = PostnetRenderer.ExpandCode(Content);
         }
@@ -327,26 +327,26 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 // Depending on axm/axn, a digit shifts the baseline by a thirteenth of vt() in
                 // opposite directions on the two halves. It is reset to the base value after each
                 // digit.
-                if (BarcodeBase.axm(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
+                if (BarcodeBase.IsGuardStartDigit(Content[i]) && GetAutoCheckDigit()) {
                     SetScale(baseline - offset);
-                } else if (BarcodeBase.axn(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
+                } else if (BarcodeBase.IsGuardEndDigit(Content[i]) && GetAutoCheckDigit()) {
                     SetScale(baseline + offset);
                 }
                 pattern = (String)leftPatterns[Content[i]];
                 AddPattern(pattern, StringTable.buo(-1373936216));
                 if (i == 0 && GetShowCaptionBelow()) {
                     SetUseTallBars(false);
-                    GetCanvas().ajl(GetX());
+                    GetCanvas().SetLeftGroupStart(GetX());
                 }
             } else {
-                if (BarcodeBase.axm(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
+                if (BarcodeBase.IsGuardStartDigit(Content[i]) && GetAutoCheckDigit()) {
                     SetScale(baseline + offset);
-                } else if (BarcodeBase.axn(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
+                } else if (BarcodeBase.IsGuardEndDigit(Content[i]) && GetAutoCheckDigit()) {
                     SetScale(baseline - offset);
                 }
                 pattern = (String)rightPatterns[Content[i]];
                 if (i == 11 && GetShowCaptionBelow()) {
-                    GetCanvas().ajr(GetX());
+                    GetCanvas().SetRightGroupEnd(GetX());
                     SetUseTallBars(true);
                 }
                 AddPattern(pattern, StringTable.buo(-1373936574));
@@ -354,11 +354,11 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             SetScale(baseline);
             if (i == 5) {
                 if (GetShowCaptionBelow()) {
-                    GetCanvas().ajn(GetX());
+                    GetCanvas().SetLeftGroupEnd(GetX());
                     SetUseTallBars(true);
                     AddPattern(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
                     SetUseTallBars(false);
-                    GetCanvas().ajp(GetX());
+                    GetCanvas().SetRightGroupStart(GetX());
                 } else {
                     AddPattern(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
                 }
@@ -370,9 +370,9 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         } else {
             AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         }
-        GetCanvas().ajt(GetX());
-        if (axc() != 0) {
-            axr(axi());
+        GetCanvas().SetSymbolEnd(GetX());
+        if (GetSupplement() != 0) {
+            RenderBarcode(GetSupplementText());
         }
         if (GetShowCaption()) {
             if (GetShowBorder() && GetInverted()) {
@@ -388,7 +388,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             if (errorLevel == 1) {
                 try {
                     composite = new FullPageLayout();
-                    ((FullPageLayout)composite).amr = 4;
+                    ((FullPageLayout)composite).Options = 4;
                     composite.Content = compositeData;
                     composite.SetModuleWidth(GetModuleWidth());
                     composite.SetMagnification(GetMagnification());
@@ -405,8 +405,8 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 }
             }
             if (errorLevel == 2) {
-                composite = new CompactPageLayout();
-                ((CompactPageLayout)composite).agb = 4;
+                composite = new BlockEncoder();
+                ((BlockEncoder)composite).Density = 4;
                 composite.Content = compositeData;
                 composite.SetModuleWidth(GetModuleWidth());
                 composite.SetMagnification(GetMagnification());
@@ -422,21 +422,21 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             // down by the add-on height plus 6*vt().
             if (composite.GetCanvas().GetBars().Count > 0) {
                 originalBars = new BarGroup();
-                originalBars.GetBars().AddRange(GetCanvas().aje());
-                GetCanvas().aje().Clear();
+                originalBars.GetBars().AddRange(GetCanvas().GetBars());
+                GetCanvas().GetBars().Clear();
                 Bar bar;
                 BarMetrics metrics = composite.GetCanvas().GetSize();
-                x = metrics.GetWidth() - GetCanvas().ajs() - GetModuleWidth();
+                x = metrics.GetWidth() - GetCanvas().GetSymbolEnd() - GetModuleWidth();
                 y = metrics.GetHeight();
-                GetCanvas().aje().AddRange(composite.GetCanvas().GetBars());
-                GetCanvas().aje().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
-                GetCanvas().aje().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().AddRange(composite.GetCanvas().GetBars());
+                GetCanvas().GetBars().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
                 y += GetModuleWidth() * 2d;
-                GetCanvas().aje().Add(new Bar(x - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
-                GetCanvas().aje().Add(new Bar(metrics.GetWidth() - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(x - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(metrics.GetWidth() - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
                 y += GetModuleWidth() * 2d;
-                GetCanvas().aje().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
-                GetCanvas().aje().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
                 y += GetModuleWidth() * 2d;
                 for (index = 0; index < originalBars.GetBars().Count; index++) {
                     bar = originalBars.GetBars()[index];
@@ -444,7 +444,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                     bar.SetY(bar.GetY() + y);
                     originalBars.GetBars()[index] = bar;
                 }
-                GetCanvas().aje().AddRange(originalBars.GetBars());
+                GetCanvas().GetBars().AddRange(originalBars.GetBars());
                 BarGroup group = GetCanvas();
                 // Every guard and position marker of the group is shifted by the same x as the
                 // bars, so they stay aligned with the moved symbol.

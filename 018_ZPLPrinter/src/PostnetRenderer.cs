@@ -32,7 +32,7 @@ internal sealed class PostnetRenderer : BarcodeBase
     private string supplementalData = string.Empty;
     internal short fallbackLevel;
 
-    internal override void Load()
+    internal override void Validate()
     {
         // A null or empty value is rejected before it is split.
         if (GetCode() == null ||
@@ -43,7 +43,7 @@ internal sealed class PostnetRenderer : BarcodeBase
 
         //+[addons code] ------
         string[] tempCode = GetCode().Split(new char[] { '|' });
-        base.__n3b6ff070b11c3fc4305a0b64(tempCode[0]);
+        base.SetValue(tempCode[0]);
         supplementalData = tempCode.Length > 1 ? tempCode[1] : string.Empty;
         //-[addons code] ------
 
@@ -81,7 +81,7 @@ internal sealed class PostnetRenderer : BarcodeBase
         //verify addons
         if (supplementalData.Length > 0)
         {
-            if (axo())
+            if (GetUseMatrixMode())
             {
                 Code128Encoder.ValidateSegments(supplementalData);
             }
@@ -113,7 +113,7 @@ internal sealed class PostnetRenderer : BarcodeBase
         if (barCodeData.Length == 12)
         {
             // Compares the check digit computed over the first 11 digits with the 12th character.
-            return System.Char.Parse(axq(barCodeData.Substring(0, 11)).ToString(System.Globalization.CultureInfo.InvariantCulture)) == barCodeData[11];
+            return System.Char.Parse(ComputeCheckDigit(barCodeData.Substring(0, 11)).ToString(System.Globalization.CultureInfo.InvariantCulture)) == barCodeData[11];
         }
 
         //else: throw an exception
@@ -134,7 +134,7 @@ internal sealed class PostnetRenderer : BarcodeBase
         {
             // With 11 digits the computed check digit does two jobs: it completes the 12-digit
             // form and it picks the parity row.
-            __parityIndex = axq(GetCode());
+            __parityIndex = ComputeCheckDigit(GetCode());
             __EANData = GetCode() + __parityIndex.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (GetCode().Length >= 6 && GetCode().Length <= 8) //compressed form, expand it
@@ -182,7 +182,7 @@ internal sealed class PostnetRenderer : BarcodeBase
             SetUseTallBars(true);
             AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
             SetUseTallBars(false);
-            GetCanvas().ajl(GetX());
+            GetCanvas().SetLeftGroupStart(GetX());
         }
         else
         {
@@ -210,11 +210,11 @@ internal sealed class PostnetRenderer : BarcodeBase
             {
                 // The x nudges for the even and odd tables go in opposite directions, and x is
                 // reset after each digit.
-                if (BarcodeBase.axm(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
+                if (BarcodeBase.IsGuardStartDigit(compressedData[__i]) && GetAutoCheckDigit())
                 {
                     SetScale(__x + __barW);
                 }
-                else if (BarcodeBase.axn(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
+                else if (BarcodeBase.IsGuardEndDigit(compressedData[__i]) && GetAutoCheckDigit())
                 {
                     SetScale(__x - __barW);
                 }
@@ -223,11 +223,11 @@ internal sealed class PostnetRenderer : BarcodeBase
             }
             else
             {
-                if (BarcodeBase.axm(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
+                if (BarcodeBase.IsGuardStartDigit(compressedData[__i]) && GetAutoCheckDigit())
                 {
                     SetScale(__x - __barW);
                 }
-                else if (BarcodeBase.axn(compressedData[__i]) && __n63e5a4b8ee8560341bc4ddc3())
+                else if (BarcodeBase.IsGuardEndDigit(compressedData[__i]) && GetAutoCheckDigit())
                 {
                     SetScale(__x + __barW);
                 }
@@ -245,7 +245,7 @@ internal sealed class PostnetRenderer : BarcodeBase
         {
             // On this path the right edge is recorded before the guard is drawn, the reverse of
             // the left-guard order.
-            GetCanvas().ajr(GetX());
+            GetCanvas().SetRightGroupEnd(GetX());
             SetUseTallBars(true);
             AddPattern(StringTable.buo(-1373957151), StringTable.buo(-1373957230));
             SetUseTallBars(false);
@@ -256,13 +256,13 @@ internal sealed class PostnetRenderer : BarcodeBase
         }
 
         // The final right edge is taken only after the right guard has been drawn.
-        GetCanvas().ajt(GetX());
+        GetCanvas().SetSymbolEnd(GetX());
 
 
         //-[addons code] --
-        if (axc() != 0)
+        if (GetSupplement() != 0)
         {
-            axr(axi());
+            RenderBarcode(GetSupplementText());
         }
 
         //draw Supplemental barcode
@@ -278,7 +278,7 @@ internal sealed class PostnetRenderer : BarcodeBase
                 try
                 {
                     __sbSupplementalBarcode = new FullPageLayout();
-                    ((FullPageLayout)__sbSupplementalBarcode).amr = 2;
+                    ((FullPageLayout)__sbSupplementalBarcode).Options = 2;
                     __sbSupplementalBarcode.SetValue(supplementalData);
                     __sbSupplementalBarcode.SetModuleWidth(GetModuleWidth());
                     __sbSupplementalBarcode.SetMagnification(GetMagnification());
@@ -305,8 +305,8 @@ internal sealed class PostnetRenderer : BarcodeBase
 
             if (fallbackLevel == 2) //EAN-5
             {
-                __sbSupplementalBarcode = new CompactPageLayout();
-                ((CompactPageLayout)__sbSupplementalBarcode).agb = 2;
+                __sbSupplementalBarcode = new BlockEncoder();
+                ((BlockEncoder)__sbSupplementalBarcode).Density = 2;
                 __sbSupplementalBarcode.SetValue(supplementalData);
                 __sbSupplementalBarcode.SetModuleWidth(GetModuleWidth());
                 __sbSupplementalBarcode.SetMagnification(GetMagnification());
@@ -331,34 +331,34 @@ internal sealed class PostnetRenderer : BarcodeBase
                 BarGroup __tmpRs = new BarGroup();
 
                 //move main barcode elements aside
-                __tmpRs.GetBars().AddRange(GetCanvas().aje());
+                __tmpRs.GetBars().AddRange(GetCanvas().GetBars());
                 // The main bars are parked in __tmpRs so the supplemental bars come first in the
                 // list.
-                GetCanvas().aje().Clear();
+                GetCanvas().GetBars().Clear();
 
                 BarMetrics __crd = __sbSupplementalBarcode.GetCanvas().GetSize();
 
                 // Horizontal offset for the main barcode, taken from the supplemental barcode's
                 // metrics minus the current right edge and one module.
-                double __x2 = __crd.GetWidth() - GetCanvas().ajs() - GetModuleWidth();
+                double __x2 = __crd.GetWidth() - GetCanvas().GetSymbolEnd() - GetModuleWidth();
                 double __y2 = __crd.GetHeight();
 
                 //add Supplemental bar
-                GetCanvas().aje().AddRange(__sbSupplementalBarcode.GetCanvas().GetBars());
+                GetCanvas().GetBars().AddRange(__sbSupplementalBarcode.GetCanvas().GetBars());
 
                 //add divisor bar
-                GetCanvas().aje().Add(new Bar(__x2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
-                GetCanvas().aje().Add(new Bar(__crd.GetWidth() - GetModuleWidth() * 2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(__x2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(__crd.GetWidth() - GetModuleWidth() * 2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
 
                 //add left guard
                 __y2 += GetModuleWidth() * 2;
-                GetCanvas().aje().Add(new Bar(__x2 - GetModuleWidth(), __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
-                GetCanvas().aje().Add(new Bar(__crd.GetWidth() - GetModuleWidth(), __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(__x2 - GetModuleWidth(), __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(__crd.GetWidth() - GetModuleWidth(), __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
 
                 //add right guard
                 __y2 += GetModuleWidth() * 2;
-                GetCanvas().aje().Add(new Bar(__x2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
-                GetCanvas().aje().Add(new Bar(__crd.GetWidth() - GetModuleWidth() * 2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(__x2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(__crd.GetWidth() - GetModuleWidth() * 2, __y2, GetModuleWidth(), 2 * GetModuleWidth(), true));
 
                 //increment a gap 
                 __y2 += GetModuleWidth() * 2;
@@ -374,16 +374,16 @@ internal sealed class PostnetRenderer : BarcodeBase
                     __tmpRs.GetBars()[i] = itemCurrent;
                 }
 
-                GetCanvas().aje().AddRange(__tmpRs.GetBars());
+                GetCanvas().GetBars().AddRange(__tmpRs.GetBars());
 
                 //update rec coordinates
-                GetCanvas().ajp(GetCanvas().ajo() + __x2);
-                GetCanvas().ajn(GetCanvas().ajm() + __x2);
-                GetCanvas().ajl(GetCanvas().ajk() + __x2);
-                GetCanvas().ajt(GetCanvas().ajs() + __x2);
-                GetCanvas().ajr(GetCanvas().ajq() + __x2);
-                GetCanvas().ajj(GetCanvas().aji() + __x2);
-                GetCanvas().ajh(GetCanvas().ajg() + __x2);
+                GetCanvas().SetRightGroupStart(GetCanvas().GetRightGroupStart() + __x2);
+                GetCanvas().SetLeftGroupEnd(GetCanvas().GetLeftGroupEnd() + __x2);
+                GetCanvas().SetLeftGroupStart(GetCanvas().GetLeftGroupStart() + __x2);
+                GetCanvas().SetSymbolEnd(GetCanvas().GetSymbolEnd() + __x2);
+                GetCanvas().SetRightGroupEnd(GetCanvas().GetRightGroupEnd() + __x2);
+                GetCanvas().SetSupplementEnd(GetCanvas().GetSupplementEnd() + __x2);
+                GetCanvas().SetSupplementStart(GetCanvas().GetSupplementStart() + __x2);
             }
         }
     }
@@ -504,7 +504,7 @@ internal sealed class PostnetRenderer : BarcodeBase
         }
 
         //last, calculates check digit
-        string chkDigit = BarcodeBase.axq(prefix).ToString();
+        string chkDigit = BarcodeBase.ComputeCheckDigit(prefix).ToString();
 
         if (ucc12.Length == 8)
         {

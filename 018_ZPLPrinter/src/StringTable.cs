@@ -35,3 +35,13 @@ internal static class PayloadDecoder3 { internal static byte[] GetDecodedPayload
 internal static class PayloadDecoder2 { internal static byte[] GetPayload() { throw MissingPayload.Fail("PayloadDecoder2"); } }
 internal static class PayloadDecoder4 { internal static byte[] GetDecoded() { throw MissingPayload.Fail("PayloadDecoder4"); } }
 internal static class FallbackFontData { internal static byte[] GetData() { throw MissingPayload.Fail("FallbackFontData"); } }
+
+// The barcode encoders ported from part 007 (the label printing library holds the same engine)
+// read their pattern strings from that part's hidden table, which is not in the sources either.
+internal static class ResourceStrings2
+{
+    internal static string GetString(int id)
+    {
+        throw new System.NotSupportedException("Hidden string table 'ResourceStrings2' (part 007, read by the encoders ported from it) is not in the sources; id " + id);
+    }
+}

@@ -236,20 +236,20 @@ internal sealed class KeyedHasher{
 }
 
 internal sealed class Matrix2of5Symbol : GlyphWriterBase{
-	protected override void OnExecute(){
+	protected override void WriteEntries(){
 		AddPattern(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
 		AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
 		for(int i = 0; i < GetCode().Length; i++){
 			// Each input char maps to its own pattern, always followed by the same separator pair.
-			AddPattern((string)buc[GetCode()[i]], StringTable.buo(-1373931210));
+			AddPattern((string)byteTable[GetCode()[i]], StringTable.buo(-1373931210));
 			AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
 		}
 		if(GetShowBorder()){
 			try{
 				// char.Parse needs exactly one char, so the value must be a single digit 0 to 9 or
 				// a FormatException is thrown.
-				char checkDigit = char.Parse(bue().ToString(CultureInfo.InvariantCulture));
-				AddPattern((string)buc[checkDigit], StringTable.buo(-1373931210));
+				char checkDigit = char.Parse(getUCCDigit().ToString(CultureInfo.InvariantCulture));
+				AddPattern((string)byteTable[checkDigit], StringTable.buo(-1373931210));
 				AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
 				SetChecksum(checkDigit);
 			}catch(Exception ex){

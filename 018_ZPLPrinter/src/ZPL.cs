@@ -819,7 +819,7 @@ internal sealed class FallbackLayoutEncoder : Pdf417Symbol
         {
             bytes[index] = Convert.ToByte(bits.Substring(index * 8, 8), 2);
         }
-        this.Codewords.AddRange(this.CompactBytes(bytes));
+        this.Codewords.AddRange(this.EncodeBytes(bytes));
         int eccCount, missing;
         int used = this.Codewords.Count;
         eccCount = layout.EccCount;
