@@ -58,3 +58,6 @@ internal enum DimensionSet { Auto }
 internal enum CodeSetKind { Auto }
 
 internal enum AddOnLayout { Right, Above }
+
+/// <summary>Bearer bars around or above and below the bars.</summary>
+internal enum BorderStyle { None, Frame, RectangleWithHorizontalLines, Square }

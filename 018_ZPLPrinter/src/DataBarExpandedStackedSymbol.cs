@@ -143,7 +143,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                 {
                     // Only the drawn width includes the reduction; x advances by whole modules.
                     // With module 2, run 3 and reduction -0.5, the bar is 5.5 wide and x moves 6.
-                    GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() * (runLengths[k] - '0') + widthReduction, GetBarWidthRatio()));
+                    GetCanvas().GetBars().Add(new Bar(GetX(), y, GetModuleWidth() * (runLengths[k] - '0') + widthReduction, GetBarWidthRatio()));
                     SetX(GetX() + GetModuleWidth() * (runLengths[k] - '0'));
                 }
                 else
@@ -175,11 +175,11 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                             // in the run gets the extra width.
                             if (k < rowLength - 1 && topSeparator[k + 1] == '1')
                             {
-                                GetCanvas().Bars().Add(new Bar(GetX(), y - GetScale(), GetModuleWidth(), GetModuleWidth() + widthReduction));
+                                GetCanvas().GetBars().Add(new Bar(GetX(), y - GetScale(), GetModuleWidth(), GetModuleWidth() + widthReduction));
                             }
                             else
                             {
-                                GetCanvas().Bars().Add(new Bar(GetX(), y - GetScale(), GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
+                                GetCanvas().GetBars().Add(new Bar(GetX(), y - GetScale(), GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
                             }
                         }
                         SetX(GetX() + GetModuleWidth());
@@ -206,11 +206,11 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                         {
                             if (topSeparator[k] == '1')
                             {
-                                GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
+                                GetCanvas().GetBars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
                             }
                             else
                             {
-                                GetCanvas().Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
+                                GetCanvas().GetBars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
                             }
                         }
                         SetX(GetX() + GetModuleWidth());
@@ -242,28 +242,28 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                                 {
                                     if (middleSeparator[k + 1] == '1')
                                     {
-                                        GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth(), GetModuleWidth()));
+                                        GetCanvas().GetBars().Add(new Bar(GetX(), y, GetModuleWidth(), GetModuleWidth()));
                                     }
                                     else
                                     {
-                                        GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
+                                        GetCanvas().GetBars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
                                         // A narrowed module followed by a module under a light
                                         // middle cell gets a filler strip |reduction| wide.
-                                        GetCanvas().Bars().Add(new Bar(GetX() + GetModuleWidth() + widthReduction, y - widthReduction, Math.Abs(widthReduction), GetModuleWidth() + widthReduction));
+                                        GetCanvas().GetBars().Add(new Bar(GetX() + GetModuleWidth() + widthReduction, y - widthReduction, Math.Abs(widthReduction), GetModuleWidth() + widthReduction));
                                     }
                                 }
                                 else
                                 {
-                                    GetCanvas().Bars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
+                                    GetCanvas().GetBars().Add(new Bar(GetX(), y, GetModuleWidth() + widthReduction, GetModuleWidth()));
                                 }
                             }
                             else if (k < bottomSeparator.Length - 1 && bottomSeparator[k + 1] == '1')
                             {
-                                GetCanvas().Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth(), GetModuleWidth() + widthReduction));
+                                GetCanvas().GetBars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth(), GetModuleWidth() + widthReduction));
                             }
                             else
                             {
-                                GetCanvas().Bars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
+                                GetCanvas().GetBars().Add(new Bar(GetX(), y - widthReduction, GetModuleWidth() + widthReduction, GetModuleWidth() + widthReduction));
                             }
                         }
                         SetX(GetX() + GetModuleWidth());
@@ -286,10 +286,10 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
             }
         }
 
-        if (compositeMode > 0)
+        if (CompositeLevel > 0)
         {
             BarcodeBase3 composite = null;
-            if (compositeMode == 1)
+            if (CompositeLevel == 1)
             {
                 // Any failure of the full layout falls back to the compact one, and compositeMode
                 // stays 2 afterwards.
@@ -297,7 +297,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                 {
                     composite = new FullPageLayout();
                     ((FullPageLayout)composite).Options = GetCompositeOptions();
-                    composite.Text = compositeData;
+                    composite.Content = compositeData;
                     composite.SetModuleWidth(GetModuleWidth());
                     composite.SetMagnification(GetMagnification());
                     composite.Validate();
@@ -311,14 +311,14 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                 }
                 catch
                 {
-                    compositeMode = 2;
+                    CompositeLevel = 2;
                 }
             }
-            if (compositeMode == 2)
+            if (CompositeLevel == 2)
             {
                 composite = new BlockEncoder();
-                ((BlockEncoder)composite).Options = GetCompositeOptions();
-                composite.Text = compositeData;
+                ((BlockEncoder)composite).Density = GetCompositeOptions();
+                composite.Content = compositeData;
                 composite.SetModuleWidth(GetModuleWidth());
                 composite.SetMagnification(GetMagnification());
                 composite.Validate();
@@ -335,8 +335,8 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                 string firstRow = rows[0];
                 bool inSpace = false;
                 BarGroup linearBars = new BarGroup();
-                linearBars.GetBars().AddRange(GetCanvas().Bars());
-                GetCanvas().Bars().Clear();
+                linearBars.GetBars().AddRange(GetCanvas().GetBars());
+                GetCanvas().GetBars().Clear();
                 BarMetrics compositeMetrics = composite.GetCanvas().GetSize();
                 linearBars.GetSize();
                 double moduleWidth = GetModuleWidth();
@@ -349,7 +349,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                     bar.SetX(bar.GetX() + moduleWidth);
                     composite.GetCanvas().GetBars()[i] = bar;
                 }
-                GetCanvas().Bars().AddRange(composite.GetCanvas().GetBars());
+                GetCanvas().GetBars().AddRange(composite.GetCanvas().GetBars());
                 for (i = 0; i < linearBars.GetBars().Count; i++)
                 {
                     bar = linearBars.GetBars()[i];
@@ -358,7 +358,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                     bar.SetY(bar.GetY() + (compositeHeight + GetModuleWidth()));
                     linearBars.GetBars()[i] = bar;
                 }
-                GetCanvas().Bars().AddRange(linearBars.GetBars());
+                GetCanvas().GetBars().AddRange(linearBars.GetBars());
                 // Separator row at y = compositeHeight, covering modules 4 to length - 5 of the
                 // first row.
                 double x = 3d * GetModuleWidth();
@@ -380,7 +380,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                         }
                         if (firstRow[i] == '0' & inSpace)
                         {
-                            GetCanvas().Bars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
+                            GetCanvas().GetBars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
                         }
                         if (firstRow[i] == '0')
                         {
@@ -389,7 +389,7 @@ internal sealed class DataBarExpandedStackedSymbol : DataBarExpandedSymbol
                     }
                     else if (firstRow[i] == '0')
                     {
-                        GetCanvas().Bars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
+                        GetCanvas().GetBars().Add(new Bar(x, compositeHeight, GetModuleWidth(), GetModuleWidth(), true));
                     }
                     x += GetModuleWidth();
                 }

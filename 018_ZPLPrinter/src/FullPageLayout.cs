@@ -224,7 +224,7 @@ internal sealed class FullPageLayout : CodecBase
         if (GetCode() != null && GetCode().Length > 0)
         {
             Codewords = new ArrayList();
-            string text = Pdf417Encoder.Encode(Code128Encoder.ConvertAiToData(GetCode()), 1, Options).Data;
+            string text = ReedSolomon.Compute(Code128Encoder.ExpandBracketCodes(GetCode()), 1, Options).Bits;
             (Codewords).AddRange(BitsToCodewords(text));
             int count = Codewords.Count;
             int num = -1;

@@ -35,7 +35,7 @@ internal sealed class CodeEncoder : BarcodeBase2 {
         int divisor = 2013571;
         // When dio is positive, the value is moved by subtracting 10^13 and adding 2015133531096
         // before the split. The two halves then depend on that shifted value.
-        if (dio > 0) {
+        if (CompositeLevel > 0) {
             value -= 10000000000000L;
             value += 2015133531096L;
         }

@@ -219,8 +219,8 @@ internal sealed class KeyedHasher{
 		BigNumber second = new BigNumber(secondBytes);
 		// Both sides are reduced by the same modulus, so the signature is accepted only when they
 		// match exactly.
-		BigNumber left = Mod(publicKey.sf(first, modulus) * first.sf(second, modulus), modulus);
-		BigNumber right = generator.sf(new BigNumber(data), modulus);
+		BigNumber left = Mod(publicKey.ModPow(first, modulus) * first.ModPow(second, modulus), modulus);
+		BigNumber right = generator.ModPow(new BigNumber(data), modulus);
 		return left == right;
 	}
 

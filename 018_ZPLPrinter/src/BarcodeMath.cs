@@ -1,0 +1,13 @@
+using System;
+
+// String helper of the encoders ported from part 007.
+internal static class BarcodeMath
+{
+    internal static string ReverseString(string value)
+    {
+        //Creates a reverse of the 'string' simalar to VB StrReverse function.
+        char[] chars = value.ToCharArray();
+        Array.Reverse(chars);
+        return new string(chars);
+    }
+}
