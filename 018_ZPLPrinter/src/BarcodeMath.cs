@@ -10,4 +10,15 @@ internal static class BarcodeMath
         Array.Reverse(chars);
         return new string(chars);
     }
+
+    internal static int[] ToIntArray(byte[] bytes)
+    {
+        // A null array maps to null rather than throwing.
+        if (bytes == null)
+            return null;
+
+        int[] result = new int[bytes.Length];
+        Array.Copy(bytes, result, bytes.Length);
+        return result;
+    }
 }

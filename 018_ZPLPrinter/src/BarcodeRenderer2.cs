@@ -3063,7 +3063,7 @@ internal sealed class BarcodeRenderer2
                 ((GS1DataMatrixSymbol)symbol).SetMinimumWidth(GetMinimumWidth());
                 ((GS1DataMatrixSymbol)symbol).SetPostalCode(GetPostalCode());
                 ((GS1DataMatrixSymbol)symbol).SetExtendedText(GetExtendedText());
-                ((GS1DataMatrixSymbol)symbol).SetUseMatrixMode(GetUseMatrixMode());
+                ((GS1DataMatrixSymbol)symbol).SetLocked(GetUseMatrixMode());
                 ((GS1DataMatrixSymbol)symbol).IsGs1Encoded = GetIsGs1Encoded();
                 symbol.SetValue(GetCaption());
                 break;
@@ -3089,7 +3089,7 @@ internal sealed class BarcodeRenderer2
                 ((Isbt128DataMatrixSymbol)symbol).SetPostalCode(GetPostalCode());
                 ((Isbt128DataMatrixSymbol)symbol).SetExtendedText(GetExtendedText());
                 ((Isbt128DataMatrixSymbol)symbol).SetIsLinked(GetIsLinked());
-                ((Isbt128DataMatrixSymbol)symbol).SetTextAlignment(GetTextAlignment());
+                ((Isbt128DataMatrixSymbol)symbol).SetKind(GetTextAlignment());
                 ((Isbt128DataMatrixSymbol)symbol).IsGs1Encoded = GetIsGs1Encoded();
                 symbol.SetValue(GetCaption());
                 break;

@@ -92,7 +92,7 @@ internal sealed class CheckCodeBuilder:BarcodeBase3
 			}
 			catch (Exception ex)
 			{
-				throw new BarcodeException(13000, BarcodeException.bsm()[13000] + StringTable.buo(-1373929785) + ex.Message);
+				throw new BarcodeException(13000, BarcodeException.GetErrorMessages()[13000] + StringTable.buo(-1373929785) + ex.Message);
 			}
 		}
 		switch (secondaryLevel)

@@ -12,7 +12,7 @@ internal sealed class GS1DataMatrixSymbol : DataMatrixSymbol
         isLocked = value;
     }
 
-    protected override void RefreshText()
+    protected override void ApplyFormat()
     {
         if (IsLocked())
             Code128Encoder.ValidateSegments(GetCode());
@@ -22,10 +22,10 @@ internal sealed class GS1DataMatrixSymbol : DataMatrixSymbol
         if (GetShowCaption() && string.IsNullOrEmpty(GetEncodedOutput()))
             SetHumanReadableText(Code128Encoder.ContractBracketCodes(GetCode()));
 
-        SetGs1Mode(true);
+        SetIsLinked(true);
         string expanded = Code128Encoder.ExpandBracketCodes(GetCode());
         // The prefix is the same string that replaces every 'È'.
         SetValue(StringTable.Get(-1373938614) + expanded.Replace('È'.ToString(), StringTable.Get(-1373938614)));
-        base.RefreshText();
+        base.ApplyFormat();
     }
 }

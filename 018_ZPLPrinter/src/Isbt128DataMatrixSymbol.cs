@@ -22,11 +22,11 @@ internal sealed class Isbt128DataMatrixSymbol : DataMatrixSymbol
         formatKind = kind;
     }
 
-    public override string Text
+    public override string Content
     {
         get
         {
-            return base.Text;
+            return base.Content;
         }
         set
         {
@@ -36,7 +36,7 @@ internal sealed class Isbt128DataMatrixSymbol : DataMatrixSymbol
             if (BarcodeBase3.MatchesPattern(value, CheckDigitEntry.ValidPatterns[kind]))
             {
                 data = value;
-                base.Text = value;
+                base.Content = value;
                 return;
             }
             throw new BarcodeException(11000);
@@ -59,7 +59,7 @@ internal sealed class Isbt128DataMatrixSymbol : DataMatrixSymbol
         }
         // The prefix for the kind goes in front of the data; the check digit is only used in the
         // readable text, not in the encoded text.
-        base.Text = CheckDigitEntry.Prefixes[kind] + data;
+        base.Content = CheckDigitEntry.Prefixes[kind] + data;
         base.ApplyFormat();
         if (GetShowCaption())
         {

@@ -217,12 +217,12 @@ internal class QrCodeEncoder : BarcodeBase3
 							}
 							catch
 							{
-								throw new BarcodeException(14001, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14001]);
+								throw new BarcodeException(14001, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14001]);
 							}
 
 						}
 						else
-							throw new BarcodeException(14001, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14001]);
+							throw new BarcodeException(14001, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14001]);
 
 					}
 					//if decimal
@@ -238,12 +238,12 @@ internal class QrCodeEncoder : BarcodeBase3
 							}
 							catch
 							{
-								throw new BarcodeException(14002, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14002]);
+								throw new BarcodeException(14002, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14002]);
 							}
 
 						}
 						else
-							throw new BarcodeException(14002, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14002]);
+							throw new BarcodeException(14002, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14002]);
 					}
 					else if (text[i + 1] == 'h')
 					{
@@ -257,7 +257,7 @@ internal class QrCodeEncoder : BarcodeBase3
 							}
 							catch
 							{
-								throw new BarcodeException(14003, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14003]);
+								throw new BarcodeException(14003, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14003]);
 							}
 
 							if (hex <= 0xFF)
@@ -266,11 +266,11 @@ internal class QrCodeEncoder : BarcodeBase3
 								i += 3;
 							}
 							else
-								throw new BarcodeException(14003, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14003]);
+								throw new BarcodeException(14003, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14003]);
 
 						}
 						else
-							throw new BarcodeException(14003, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14003]);
+							throw new BarcodeException(14003, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14003]);
 					}
 					else if (text[i + 1] == '~')
 					{
@@ -393,10 +393,10 @@ internal class QrCodeEncoder : BarcodeBase3
 			{
 				BitBuffer rsencode = new BitBuffer();
 
-				rsencode.SetPolynomial(polynomial);
-				rsencode.Initialize(eloop, 1);
+				rsencode.InitTables(polynomial);
+				rsencode.BuildGenerator(eloop, 1);
 
-				rsencode.Encode(ref dbuff, dlen);
+				rsencode.ComputeParity(ref dbuff, dlen);
 
 			}
 			int matrixSize = symbolTable[this.symbolIndex, 1];
@@ -412,7 +412,7 @@ internal class QrCodeEncoder : BarcodeBase3
 			if ((this.fixedByte > -1) && (this.fixedByte < 256))
 			{
 				BitBuffer rsencode = new BitBuffer();
-				rsencode.SetPolynomial(19);
+				rsencode.InitTables(19);
 
 				// With no text but a fixed byte in 0..255, an 11 by 11 symbol is built from that
 				// byte alone; the byte is split into two 4-bit words, five check words are
@@ -423,8 +423,8 @@ internal class QrCodeEncoder : BarcodeBase3
 				runeCodes[0] = System.Convert.ToInt32(format.Substring(0, 4), 2);
 				runeCodes[1] = System.Convert.ToInt32(format.Substring(4, 4), 2);
 
-				rsencode.Initialize(5, 1);
-				rsencode.Encode(ref runeCodes, 2);
+				rsencode.BuildGenerator(5, 1);
+				rsencode.ComputeParity(ref runeCodes, 2);
 
 
 				//Xor the symbol encoding data with the mask pattern
@@ -1353,7 +1353,7 @@ internal class QrCodeEncoder : BarcodeBase3
 		int[] rsc_r;
 
 		BitBuffer rsencode = new BitBuffer();
-		rsencode.SetPolynomial(19);
+		rsencode.InitTables(19);
 
 		StringBuilder codeword = new StringBuilder();
 		rsc_r = null;
@@ -1370,8 +1370,8 @@ internal class QrCodeEncoder : BarcodeBase3
 				rsc_r[0] = System.Convert.ToInt32(message.Substring(0, 4), 2);
 				rsc_r[1] = System.Convert.ToInt32(message.Substring(4, 4), 2);
 
-				rsencode.Initialize(5, 1);
-				rsencode.Encode(ref rsc_r, 2);
+				rsencode.BuildGenerator(5, 1);
+				rsencode.ComputeParity(ref rsc_r, 2);
 				for (int a = 0; a < 7; a++)
 				{
 					codeword.Append(ToBinary(rsc_r[a] ^ 10, 4, true));
@@ -1392,8 +1392,8 @@ internal class QrCodeEncoder : BarcodeBase3
 				rsc_r[0] = System.Convert.ToInt32(message.Substring(0, 4), 2);
 				rsc_r[1] = System.Convert.ToInt32(message.Substring(4, 4), 2);
 
-				rsencode.Initialize(5, 1);
-				rsencode.Encode(ref rsc_r, 2);
+				rsencode.BuildGenerator(5, 1);
+				rsencode.ComputeParity(ref rsc_r, 2);
 
 				for (int a = 0; a < 7; a++)
 				{
@@ -1418,8 +1418,8 @@ internal class QrCodeEncoder : BarcodeBase3
 			rsc_r[2] = System.Convert.ToInt32(temp.Substring(8, 4), 2);
 			rsc_r[3] = System.Convert.ToInt32(temp.Substring(12, 4), 2);
 
-			rsencode.Initialize(6, 1);
-			rsencode.Encode(ref rsc_r, 4);
+			rsencode.BuildGenerator(6, 1);
+			rsencode.ComputeParity(ref rsc_r, 4);
 
 			for (int a = 0; a < 10; a++)
 			{
