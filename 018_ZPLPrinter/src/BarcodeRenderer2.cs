@@ -2850,12 +2850,12 @@ internal sealed class BarcodeRenderer2
             case BarcodeSymbology.QRCode:
             case BarcodeSymbology.SwissQRCode:
                 symbol = new QrCodeSymbol();
-                ((QrCodeSymbol)symbol).SetQrVersion(GetQrVersion());
+                ((QrCodeSymbol)symbol).SetSink(GetQrVersion());
                 ((QrCodeSymbol)symbol).SetQrMode(GetQrMode());
-                ((QrCodeSymbol)symbol).SetEccLevel(GetEccLevel());
-                ((QrCodeSymbol)symbol).SetCellWidth(ToBase(GetCellWidth()));
-                ((QrCodeSymbol)symbol).SetPrefixCode(GetPrefixCode());
-                ((QrCodeSymbol)symbol).SetShowBearerBar(GetShowBearerBar());
+                ((QrCodeSymbol)symbol).SetLevel(GetEccLevel());
+                ((QrCodeSymbol)symbol).SetTolerance(ToBase(GetCellWidth()));
+                ((QrCodeSymbol)symbol).SetEncodingName(GetPrefixCode());
+                ((QrCodeSymbol)symbol).SetEnabled(GetShowBearerBar());
                 ((QrCodeSymbol)symbol).SetModule(GetModule());
                 symbol.SetValue(GetCaption());
                 break;
@@ -3009,7 +3009,7 @@ internal sealed class BarcodeRenderer2
                 symbol = new DataBarExpandedStackedSymbol();
                 ApplyLinearSize(symbol);
                 symbol.SetValue(GetCaption());
-                ((DataBarExpandedStackedSymbol)symbol).SetEncodedColumns(GetEncodedColumns());
+                ((DataBarExpandedStackedSymbol)symbol).SetBarWidth(GetEncodedColumns());
                 if (kind == BarcodeSymbology.GS1DataBarExpandedStackedCCA || kind == BarcodeSymbology.RssExpandedStackedCCA)
                 {
                     ((DataBarExpandedStackedSymbol)symbol).CompositeLevel = 1;
@@ -3037,12 +3037,12 @@ internal sealed class BarcodeRenderer2
 
             case BarcodeSymbology.MicroQRCode:
                 symbol = new MicroQrSymbol();
-                ((MicroQrSymbol)symbol).SetQrVersion(GetQrVersion());
+                ((MicroQrSymbol)symbol).SetSink(GetQrVersion());
                 ((MicroQrSymbol)symbol).SetVariant(GetVariant());
-                ((MicroQrSymbol)symbol).SetEccLevel(GetEccLevel());
-                ((MicroQrSymbol)symbol).SetCellWidth(ToBase(GetCellWidth()));
-                ((MicroQrSymbol)symbol).SetPrefixCode(GetPrefixCode());
-                ((MicroQrSymbol)symbol).SetShowBearerBar(GetShowBearerBar());
+                ((MicroQrSymbol)symbol).SetLevel(GetEccLevel());
+                ((MicroQrSymbol)symbol).SetTolerance(ToBase(GetCellWidth()));
+                ((MicroQrSymbol)symbol).SetEncodingName(GetPrefixCode());
+                ((MicroQrSymbol)symbol).SetEnabled(GetShowBearerBar());
                 symbol.SetValue(GetCaption());
                 break;
 
@@ -3070,11 +3070,11 @@ internal sealed class BarcodeRenderer2
 
             case BarcodeSymbology.GS1QRCode:
                 symbol = new GS1QrCodeSymbol();
-                ((GS1QrCodeSymbol)symbol).SetQrVersion(GetQrVersion());
+                ((GS1QrCodeSymbol)symbol).SetSink(GetQrVersion());
                 ((GS1QrCodeSymbol)symbol).SetQrMode(GetQrMode());
-                ((GS1QrCodeSymbol)symbol).SetEccLevel(GetEccLevel());
-                ((GS1QrCodeSymbol)symbol).SetCellWidth(ToBase(GetCellWidth()));
-                ((GS1QrCodeSymbol)symbol).SetPrefixCode(GetPrefixCode());
+                ((GS1QrCodeSymbol)symbol).SetLevel(GetEccLevel());
+                ((GS1QrCodeSymbol)symbol).SetTolerance(ToBase(GetCellWidth()));
+                ((GS1QrCodeSymbol)symbol).SetEncodingName(GetPrefixCode());
                 ((GS1QrCodeSymbol)symbol).SetUseMatrixMode(GetUseMatrixMode());
                 symbol.SetValue(GetCaption());
                 break;
@@ -3107,7 +3107,7 @@ internal sealed class BarcodeRenderer2
                 ((GS1AztecSymbol)symbol).SetEccPercent(GetColumnCount());
                 ((GS1AztecSymbol)symbol).SetModuleSize(ToBase(GetModuleGap()));
                 ((GS1AztecSymbol)symbol).SetEncodingName(GetAdditionalText());
-                ((GS1AztecSymbol)symbol).SetUseMatrixMode(GetUseMatrixMode());
+                ((GS1AztecSymbol)symbol).SetFlag(GetUseMatrixMode());
                 symbol.SetValue(GetCaption());
                 break;
 

@@ -9,7 +9,7 @@ using System.Text;
 internal sealed class Code11Symbol : BarcodeBase3
 {
     private Hashtable patterns;
-    public bool useExtendedCheck;
+    public bool ShowLabel;
 
     public Code11Symbol()
     {
@@ -38,7 +38,7 @@ internal sealed class Code11Symbol : BarcodeBase3
     }
 
     /// <summary>
-    /// Builds the check string: with useExtendedCheck, the first checksum is appended to the data
+    /// Builds the check string: with ShowLabel, the first checksum is appended to the data
     /// before a second one is computed, then the data is restored.
     /// </summary>
     public string AppendCheckDigits()
@@ -46,14 +46,14 @@ internal sealed class Code11Symbol : BarcodeBase3
         string original = this.GetCode();
 
         this.SetChecksum(string.Empty);
-        if (useExtendedCheck)
+        if (ShowLabel)
         {
             this.SetChecksum(ComputeCheckSum());
             // Temporarily changes the barcode data so the next ComputeCheckSum sees it, which is
             // why the restore below must stay.
             base.SetValue(base.GetCode() + ComputeCheckSum());
         }
-        // Without useExtendedCheck the tag becomes just one checksum, because it was cleared
+        // Without ShowLabel the tag becomes just one checksum, because it was cleared
         // above.
         this.SetChecksum(GetChecksum() + ComputeCheckSum());
         base.SetValue(original);

@@ -41,12 +41,12 @@ internal class Code39Symbol: BarcodeBase3
     /// When true, each input character is first expanded through extendedTable (full-ASCII mode).
     /// This also decides which regex validates the input and how the checksum is summed.
     /// </summary>
-    public bool IsUsingElementTable()
+    public bool GetUseFullAscii()
     {
         return this.usingElementTable;
     }
 
-    public void SetUsingElementTable(bool value)
+    public void SetUseFullAscii(bool value)
     {
         this.usingElementTable = value;
     }

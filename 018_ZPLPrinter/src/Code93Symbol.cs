@@ -66,12 +66,12 @@ internal sealed class Code93Symbol : BarcodeBase3
         1460780412, 1460780354, 1460780360, 1460780382, 1460780324, 1460780330, 1460780336, 1460780294
     };
 
-    public bool GetExtendedMode()
+    public bool GetUseFullAscii()
     {
         return extendedMode;
     }
 
-    public void SetExtendedMode(bool value)
+    public void SetUseFullAscii(bool value)
     {
         extendedMode = value;
     }

@@ -17,7 +17,7 @@ sealed class Ean13Symbol : BarcodeBase
 		private Hashtable rightCodes;
 		private string supplementData = string.Empty;
 
-		internal short FallbackLevel = 0;
+		internal short CompositeLevel = 0;
 		private static readonly string digitsPattern = @"^\d+$";
 		#endregion
 
@@ -63,7 +63,7 @@ sealed class Ean13Symbol : BarcodeBase
 			else
 				throw new BarcodeException(11000);
 			
-			// FallbackLevel is cleared only when there is no supplement, so a level set earlier by
+			// CompositeLevel is cleared only when there is no supplement, so a level set earlier by
 			// a caller survives when supplement data is present.
 			if (supplementData.Length > 0)
 			{
@@ -76,7 +76,7 @@ sealed class Ean13Symbol : BarcodeBase
 				}
 			}
 			else
-				FallbackLevel = 0; 
+				CompositeLevel = 0; 
 
 			// The base layout must be set up before GenerateBarcode appends bars to it.
 			base.Validate();
@@ -264,11 +264,11 @@ sealed class Ean13Symbol : BarcodeBase
 			}
 
 			//generate Supplemetary barcode
-			if (FallbackLevel > 0)
+			if (CompositeLevel > 0)
 			{
 				BarcodeBase3 supp = null;
 				
-				if(FallbackLevel == 1)
+				if(CompositeLevel == 1)
 				{
 					try
 					{
@@ -292,11 +292,11 @@ sealed class Ean13Symbol : BarcodeBase
 					}
 					catch
 					{
-						this.FallbackLevel = 2;
+						this.CompositeLevel = 2;
 					}
 				}
 				
-				if(this.FallbackLevel == 2)
+				if(this.CompositeLevel == 2)
 				{
 					supp = new BlockEncoder();
 					((BlockEncoder)supp).Density = 4; 
@@ -431,7 +431,7 @@ sealed class Ean13Symbol : BarcodeBase
 		public override bool IsSupported()
 		{
 			// Checksum support is reported only when a stacked component is enabled.
-			return FallbackLevel > 0;
+			return CompositeLevel > 0;
 		}
 		#endregion
 	}

@@ -12,7 +12,7 @@ internal sealed class Ean8Symbol : BarcodeBase
 {
 	private Hashtable leftTable;
 	private Hashtable rightTable;
-	internal short addOnMode;
+	internal short CompositeLevel;
 	private string addOnData = string.Empty;
 
 	private static string allowedChars = ResourceStrings2.GetString(1460779053);
@@ -62,9 +62,9 @@ internal sealed class Ean8Symbol : BarcodeBase
 		}
 		else
 		{
-			// addOnMode is reset only when there is no add-on; otherwise it keeps whatever value
+			// CompositeLevel is reset only when there is no add-on; otherwise it keeps whatever value
 			// it was set to before.
-			addOnMode = 0;
+			CompositeLevel = 0;
 		}
 
 		base.Validate();
@@ -188,11 +188,11 @@ internal sealed class Ean8Symbol : BarcodeBase
 				SetHumanReadableText(GetCode());
 		}
 
-		if (addOnMode > 0)
+		if (CompositeLevel > 0)
 		{
 			BarcodeBase3 addOn = null;
 
-			if (addOnMode == 1)
+			if (CompositeLevel == 1)
 			{
 				try
 				{
@@ -215,11 +215,11 @@ internal sealed class Ean8Symbol : BarcodeBase
 				{
 					// If the first add-on type fails in any way, the fallback type is built
 					// instead.
-					addOnMode = 2;
+					CompositeLevel = 2;
 				}
 			}
 
-			if (addOnMode == 2)
+			if (CompositeLevel == 2)
 			{
 				BlockEncoder fallbackAddOn = new BlockEncoder();
 				addOn = fallbackAddOn;
@@ -322,6 +322,6 @@ internal sealed class Ean8Symbol : BarcodeBase
 	public override bool IsSupported()
 	{
 		// Reports checksum support only while an add-on mode is active.
-		return addOnMode > 0;
+		return CompositeLevel > 0;
 	}
 }

@@ -155,22 +155,22 @@ internal sealed class Itf14Symbol : Interleaved2of5Symbol
         throw new BarcodeException(11000);
     }
 
-    public BarcodeComponent GetStartMark()
+    public BarcodeComponent GetPrimaryBarcode()
     {
         return startMark;
     }
 
-    public void SetStartMark(BarcodeComponent value)
+    public void SetPrimaryBarcode(BarcodeComponent value)
     {
         startMark = value;
     }
 
-    public BarcodeComponent GetStopMark()
+    public BarcodeComponent GetSecondaryBarcode()
     {
         return stopMark;
     }
 
-    public void SetStopMark(BarcodeComponent value)
+    public void SetSecondaryBarcode(BarcodeComponent value)
     {
         stopMark = value;
     }
