@@ -61,3 +61,9 @@ internal enum AddOnLayout { Right, Above }
 
 /// <summary>Bearer bars around or above and below the bars.</summary>
 internal enum BorderStyle { None, Frame, RectangleWithHorizontalLines, Square }
+
+/// <summary>Code 128 character set of a Codablock F row.</summary>
+internal enum CodeSet { A, B, C }
+
+/// <summary>Class of a character in Codablock F encodation.</summary>
+internal enum CharClass { Standard, Numeric, Extended, Special }
