@@ -240,7 +240,7 @@ internal sealed class UspsPicCode128Symbol : Code128Symbol
 	public UspsPicCode128Symbol()
 	{
 		SetShowBorder(true);
-		SetCode128Options(Code128.C);
+		SetSymbolOptions(SymbolMetrics.C);
 	}
 
 	public override string GetCode()

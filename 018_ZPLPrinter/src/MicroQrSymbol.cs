@@ -78,8 +78,8 @@ internal sealed class MicroQrSymbol : QrCodeSymbol
     for (int i = 0; i < capacity; i++)
       if (bits[i])
         block[i >> 3] |= 1 << (7 - (i & 7));
-    ReedSolomonEncoder rs = new ReedSolomonEncoder();
-    rs.InitializeTables(0x11D);
+    BitBuffer rs = new BitBuffer();
+    rs.InitTables(0x11D);
     rs.BuildGenerator(ecc, 0);
     rs.ComputeParity(ref block, dataCodewords);
     for (int i = 0; i < ecc; i++)

@@ -307,8 +307,8 @@ internal class QrCodeSymbol : SegmentEncoder
     int raw = GetRawCodewords(version);
     int shortBlocks = blocks - raw % blocks;
     int shortLength = raw / blocks;
-    ReedSolomonEncoder rs = new ReedSolomonEncoder();
-    rs.InitializeTables(0x11D);
+    BitBuffer rs = new BitBuffer();
+    rs.InitTables(0x11D);
     rs.BuildGenerator(ecc, 0);
     List<int[]> dataBlocks = new List<int[]>();
     List<int[]> eccBlocks = new List<int[]>();

@@ -112,7 +112,7 @@ internal sealed class ReedSolomon
                 dp = 2;
             }
 
-            StringBuilderHelper.AppendFromIndex(encoded_data, data, dp);
+            SubstringAppender.AppendSubstring(encoded_data, data, dp);
         }
         else if (input_mode == 3)
         {
@@ -265,7 +265,7 @@ internal sealed class ReedSolomon
                             dp++;
                         }
 
-                        StringBuilderHelper.AppendFromIndex(encoded_data, data, dp);
+                        SubstringAppender.AppendSubstring(encoded_data, data, dp);
                     }
                     else if (cc_mode == 1)
                     {
@@ -281,7 +281,7 @@ internal sealed class ReedSolomon
                             dp++;
                         }
 
-                        StringBuilderHelper.AppendFromIndex(encoded_data, data, dp);
+                        SubstringAppender.AppendSubstring(encoded_data, data, dp);
                     }
                     else
                     {
@@ -290,10 +290,10 @@ internal sealed class ReedSolomon
                             encoded_data.Append(GS1_TERMINATOR_CHAR);
 
                         if (ai_eci)
-                            StringBuilderHelper.AppendFromIndex(encoded_data, data, 2 + encString2.Length + 1 + 2);
+                            SubstringAppender.AppendSubstring(encoded_data, data, 2 + encString2.Length + 1 + 2);
 
                         if (ai_fnc1_eci)
-                            StringBuilderHelper.AppendFromIndex(encoded_data, data, 2 + encString2.Length + 1 + 4);
+                            SubstringAppender.AppendSubstring(encoded_data, data, 2 + encString2.Length + 1 + 4);
                     }
                 }
                 else
