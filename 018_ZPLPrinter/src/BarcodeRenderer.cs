@@ -43,8 +43,8 @@ internal sealed class BarcodeRenderer
 					// The top margin (0.225 of the text size) and the line gap must match
 					// DrawCaption so measured and drawn heights agree.
 					layout.SetMarginTop(paint.TextSize * 0.225f);
-					layout.SetAscent(global::FontMetricsHelper.GetAscent(paint));
-					layout.SetLineGap(global::FontMetricsHelper.GetDescent(paint));
+					layout.SetAscent(global::FontMetricsHelper.GetAscentHeight(paint));
+					layout.SetLineGap(global::FontMetricsHelper.GetDescentOffset(paint));
 					int lineCount = 0;
 					float height = layout.GetLayoutHeight(paint, maxWidth, out lineCount);
 					result = new SkiaSharp.SKSize(maxWidth, height);
@@ -54,7 +54,7 @@ internal sealed class BarcodeRenderer
 			paint.SubpixelText = true;
 			SkiaSharp.SKRect bounds = default(SkiaSharp.SKRect);
 			paint.MeasureText(text, ref bounds);
-			result = new SkiaSharp.SKSize(bounds.Width, global::FontMetricsHelper.GetAscent(paint) + global::FontMetricsHelper.GetDescent(paint));
+			result = new SkiaSharp.SKSize(bounds.Width, global::FontMetricsHelper.GetAscentHeight(paint) + global::FontMetricsHelper.GetDescentOffset(paint));
 		}
 		return result;
 	}
@@ -756,8 +756,8 @@ internal sealed class BarcodeRenderer
 					layout.Fonts = Context;
 					layout.GetRuns().Add(new TextRun(visibleText, typeface.FontStyle == SkiaSharp.SKFontStyle.Bold || typeface.FontStyle == SkiaSharp.SKFontStyle.BoldItalic, typeface.FontStyle == SkiaSharp.SKFontStyle.Italic || typeface.FontStyle == SkiaSharp.SKFontStyle.BoldItalic, underline, strikeout));
 					layout.SetMarginTop(paint.TextSize * 0.225f);
-					layout.SetAscent(global::FontMetricsHelper.GetAscent(paint));
-					layout.SetLineGap(global::FontMetricsHelper.GetDescent(paint));
+					layout.SetAscent(global::FontMetricsHelper.GetAscentHeight(paint));
+					layout.SetLineGap(global::FontMetricsHelper.GetDescentOffset(paint));
 					if (placement.ToString().Contains(global::StringTable.Get(-1373936178)))
 					{
 						layout.SetAlignment(0);
@@ -905,7 +905,7 @@ internal sealed class BarcodeRenderer
 				location.X = barSize.Width;
 				// The supplement sits above its bars. Subtracting ascent/dpi moves the
 				// baseline-based layout up by one ascent.
-				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscent(paint) / dpi;
+				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscentHeight(paint) / dpi;
 				box.Width = (float)barcode.ExtendedWidth;
 				box.Height = markerSize.Height;
 				DrawCaption(global::StringTable.Get(-1373936238), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.AboveRight, dpi, box, location, 0f, true, false, false);
@@ -916,7 +916,7 @@ internal sealed class BarcodeRenderer
 				// The supplement text starts after the main symbol end plus the edge width, and
 				// fills the rest of the bar width.
 				location.X = (float)(barcode.GetCanvas().GetSymbolEnd() + global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetEdgeWidth())) * scaleX;
-				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscent(paint) / dpi;
+				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscentHeight(paint) / dpi;
 				box.Width = barSize.Width - location.X;
 				box.Height = supplementSize.Height;
 				DrawCaption(barcode.GetSupplementText(), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), barcode.GetCaptionBelowPosition(), dpi, box, location, 0f, true, barcode.GetForceChecksum(), barcode.GetUseWhitespace());
@@ -1231,7 +1231,7 @@ internal sealed class BarcodeRenderer
 			lineWidth = 0f;
 		}
 		float x = location.X;
-		float baseline = location.Y + global::FontMetricsHelper.GetAscent(paint);
+		float baseline = location.Y + global::FontMetricsHelper.GetAscentHeight(paint);
 		float lineOffset = 0f;
 		float lineHeight = paint.TextSize * 1.225f;
 		for (int i = 0; i < lines.Length; i++)
@@ -1275,7 +1275,7 @@ internal sealed class BarcodeRenderer
 					strikeoutPaint.IsAntialias = false;
 					strikeoutPaint.IsStroke = true;
 					strikeoutPaint.StrokeWidth = (float)(int)(paint.TextSize * 0.1f + 0.5f);
-					float strikeoutOffset = (0f - global::FontMetricsHelper.GetAscent(paint)) / 3f;
+					float strikeoutOffset = (0f - global::FontMetricsHelper.GetAscentHeight(paint)) / 3f;
 					canvas.DrawLine(location.X, baseline + lineOffset + strikeoutOffset, location.X + area.Width, baseline + lineOffset + strikeoutOffset, strikeoutPaint);
 				}
 			}

@@ -72,7 +72,7 @@ internal sealed class CheckDigitEntry : Code128Symbol
     [System.Runtime.CompilerServices.SpecialName]
     public override String GetCode()
     {
-        return base.GetDisplayText();
+        return base.GetCode();
     }
 
     [System.Runtime.CompilerServices.SpecialName]

@@ -297,7 +297,7 @@ internal class Code128Encoder : BarcodeBase3
 		};
 	}
 
-	public override bool IsExtendedMode() { return this.SecurityLevel > 0; }
+	public override bool IsSupported() { return this.SecurityLevel > 0; }
 
 	public bool GetFallbackEnabled()
 	{

@@ -22,6 +22,13 @@ internal sealed class Crc32Hasher : HashAlgorithm
     /// </summary>
     /// <param name="polynomial">Polynomial number</param>
     /// <param name="seed">Seed number</param>
+    /// <summary>
+    /// The standard CRC-32 (polynomial 0xEDB88320, seed 0xFFFFFFFF), as PNG chunks use.
+    /// </summary>
+    public Crc32Hasher() : this(0xEDB88320, 0xffffffff)
+    {
+    }
+
     public Crc32Hasher(uint polynomial, uint seed)
     {
         // The seed is both the starting register and the value Initialize restores, so one

@@ -198,7 +198,7 @@ internal sealed class Ean8Symbol : BarcodeBase
 				{
 					FullPageLayout pdfAddOn = new FullPageLayout();
 					addOn = pdfAddOn;
-					pdfAddOn.SecurityLevel = 3;
+					pdfAddOn.Options = 3;
 					addOn.SetValue(addOnData);
 					addOn.SetModuleWidth(GetModuleWidth());
 					addOn.SetMagnification(GetMagnification());

@@ -283,7 +283,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             }
         } else {
             // With no add-on data, errorLevel is forced to 0 so Layout skips the stacked part and
-            // HasError stays false.
+            // IsSupported stays false.
             errorLevel = 0;
         }
         base.ParseInput();
@@ -486,10 +486,8 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         rightPatterns.Add('8', StringTable.buo(-1373936961));
         rightPatterns.Add('9', StringTable.buo(-1373936982));
     }
-    public override bool HasError {
-        get {
-            return errorLevel > 0;
-        }
+    public override bool IsSupported() {
+        return errorLevel > 0;
     }
 }
 internal sealed class PrefixedBarcode : Code128Encoder {

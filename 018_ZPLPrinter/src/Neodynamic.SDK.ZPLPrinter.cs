@@ -200,7 +200,7 @@ internal sealed class TextBlock : System.IDisposable
                 {
                     // The pieces are rebuilt on every pass, so pass 2 starts from the same input
                     // that pass 1 measured.
-                    pieces.AddRange(GetRuns()[i].bhl(GetLanguage(), align));
+                    pieces.AddRange(GetRuns()[i].Split(GetLanguage(), align));
                 }
                 string segment = string.Empty;
                 System.Text.StringBuilder pending = new System.Text.StringBuilder();
@@ -217,11 +217,11 @@ internal sealed class TextBlock : System.IDisposable
                         // A piece for which bhh() is true closes the current line. When it is the
                         // first piece, or follows another such piece, it also opens a line of its
                         // own, which gives an empty line.
-                        if (pieces[runIndex].bhh())
+                        if (pieces[runIndex].GetIsDelimiter())
                         {
                             segment = string.Empty;
                             remainingWidth = 0f;
-                            if (runIndex == 0 || pieces[runIndex - 1].bhh())
+                            if (runIndex == 0 || pieces[runIndex - 1].GetIsDelimiter())
                             {
                                 line++;
                                 if (pass == 1)
@@ -251,7 +251,7 @@ internal sealed class TextBlock : System.IDisposable
                                 }
                             }
                         }
-                        else if (string.IsNullOrWhiteSpace(pieces[runIndex].bhj()))
+                        else if (string.IsNullOrWhiteSpace(pieces[runIndex].GetText()))
                         {
                             line++;
                         }
@@ -260,7 +260,7 @@ internal sealed class TextBlock : System.IDisposable
                             SkiaSharp.SKFontStyle fontStyle = SkiaSharp.SKFontStyle.Normal;
                             // The typeface is reset to the normal style for every text piece.
                             runPaint.Typeface = FontProvider.GetOrCreate(FontFamily, fontStyle);
-                            pending.Append(pieces[runIndex].bhj());
+                            pending.Append(pieces[runIndex].GetText());
                             while (pending.Length > 0)
                             {
                                 // A remainingWidth of zero means a new line must start. The first

@@ -98,7 +98,7 @@ internal sealed class PostnetRenderer : BarcodeBase
         }
 
         // base.Load must run before Render because Render reads the stored data and the geometry.
-        base.Load();//ready to be built (as code)
+        base.Validate();//ready to be built (as code)
 
         //it also draws the barcode elements
         Render();
@@ -582,7 +582,7 @@ internal sealed class PostnetRenderer : BarcodeBase
 
     }
     
-    public override bool IsFallbackActive()
+    public override bool IsSupported()
     {
         return fallbackLevel > 0;
     }

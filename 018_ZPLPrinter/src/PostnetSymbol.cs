@@ -57,13 +57,13 @@ internal class PostnetSymbol : BarcodeBase3
     protected virtual void Encode()
     {
         // The same pattern opens and closes the symbol.
-        AddPattern(StringTable.Get(-1373929908));
+        AddDigitBars(StringTable.Get(-1373929908));
         for (int i = 0; i < GetCode().Length; i++)
         {
             // CharMap must be filled by InitializeCharMap before this runs. Hashtable returns null
             // for a missing key.
             string pattern = (string)CharMap[GetCode()[i]];
-            AddPattern(pattern);
+            AddDigitBars(pattern);
         }
 
         if (GetShowBorder())
@@ -74,7 +74,7 @@ internal class PostnetSymbol : BarcodeBase3
                 // ComputeCheckDigit returns 0 to 9, so its text is always one character.
                 char checkChar = char.Parse(ComputeCheckDigit().ToString(CultureInfo.InvariantCulture));
                 string checkPattern = (string)CharMap[checkChar];
-                AddPattern(checkPattern);
+                AddDigitBars(checkPattern);
                 SetChecksum(checkChar);
             }
             catch
@@ -83,7 +83,7 @@ internal class PostnetSymbol : BarcodeBase3
             }
         }
 
-        AddPattern(StringTable.Get(-1373929908));
+        AddDigitBars(StringTable.Get(-1373929908));
 
         if (GetShowCaption())
         {

@@ -1492,7 +1492,7 @@ internal class QrCodeEncoder : BarcodeBase3
 						module = this.matrix[col, row];
 						if (module == 1 || module == 3)
 						{
-							AddModule(x + moduleSize * col, y + moduleSize * row, moduleSize);
+							AddSpacerElement(x + moduleSize * col, y + moduleSize * row, moduleSize);
 						}
 						this.currentX = x + moduleSize * col;
 					}

@@ -21,6 +21,9 @@ internal sealed class WrappedTextLayout : System.IDisposable {
         this.runs = runs;
     }
 
+    public WrappedTextLayout() : this(new System.Collections.Generic.List<TextRun>()) {
+    }
+
     public System.Collections.Generic.List<TextRun> GetRuns() {
         return runs;
     }
@@ -193,7 +196,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                     // The source runs are expanded again on every pass. Wrapping starts from
                     // identical input each time, because pending and the run list are both
                     // consumed while lines are built.
-                    for (sourceIndex = 0; sourceIndex < GetRuns().Count; sourceIndex++) flatRuns.AddRange(GetRuns()[sourceIndex].awe());
+                    for (sourceIndex = 0; sourceIndex < GetRuns().Count; sourceIndex++) flatRuns.AddRange(GetRuns()[sourceIndex].Split());
                     chunk = string.Empty;
                     pending = new System.Text.StringBuilder();
                     remainingWidth = 0f;
@@ -206,14 +209,14 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                     workPaint = paint.Clone();
                     try {
                         for (runIndex = 0; runIndex < flatRuns.Count; runIndex++) {
-                            if (flatRuns[runIndex].awa()) {
+                            if (flatRuns[runIndex].IsLineBreak()) {
                                 chunk = string.Empty;
                                 remainingWidth = 0f;
                                 // A run for which awa() is true only closes the current line, by
                                 // clearing remainingWidth. A new, empty line is counted only when
                                 // it is the first run or follows another such run. Example: two in
                                 // a row give one blank line between the texts.
-                                if (runIndex == 0 || flatRuns[runIndex - 1].awa()) {
+                                if (runIndex == 0 || flatRuns[runIndex - 1].IsLineBreak()) {
                                     lineCount++;
                                     if (pass == 1) {
                                         // Before a new line is opened, trailing spaces are cut
@@ -246,17 +249,17 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                             }
                             else {
                                 fontStyle = SkiaSharp.SKFontStyle.Normal;
-                                if (flatRuns[runIndex].avs()) {
-                                    if (flatRuns[runIndex].avu()) fontStyle = SkiaSharp.SKFontStyle.BoldItalic; else fontStyle = SkiaSharp.SKFontStyle.Bold;
+                                if (flatRuns[runIndex].IsBold()) {
+                                    if (flatRuns[runIndex].IsItalic()) fontStyle = SkiaSharp.SKFontStyle.BoldItalic; else fontStyle = SkiaSharp.SKFontStyle.Bold;
                                 }
-                                else if (flatRuns[runIndex].avu()) fontStyle = SkiaSharp.SKFontStyle.Italic;
+                                else if (flatRuns[runIndex].IsItalic()) fontStyle = SkiaSharp.SKFontStyle.Italic;
                                 // The typeface is looked up by the caller's family with the style
                                 // of this run. Runs with different styles therefore measure and
                                 // draw with their own glyph widths.
                                 workPaint.Typeface = Fonts.GetOrCreate(
                                         paint.Typeface.FamilyName,
                                         fontStyle);
-                                pending.Append(flatRuns[runIndex].awc());
+                                pending.Append(flatRuns[runIndex].GetText());
                                 while (pending.Length > 0) {
                                     // A remainingWidth of zero means "start a new line". Every
                                     // path that ends a line sets it to zero instead of adding a
@@ -406,7 +409,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                                 * (lineCount - 1),
                                                                 workPaint,
                                                                 canvas);
-                                                        if (flatRuns[runIndex].avw()) {
+                                                        if (flatRuns[runIndex].IsUnderline()) {
                                                             underlinePaint = workPaint.Clone();
                                                             try {
                                                                 underlinePaint.IsAntialias = false;
@@ -448,7 +451,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                                 if (underlinePaint != null) underlinePaint.Dispose();
                                                             }
                                                         }
-                                                        if (flatRuns[runIndex].avy()) {
+                                                        if (flatRuns[runIndex].IsStrikeout()) {
                                                             strikePaint = workPaint.Clone();
                                                             try {
                                                                 strikePaint.IsAntialias = false;
@@ -458,7 +461,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                                 // The strike line sits above the baseline (negative
                                                                 // y), at a third of the value that fwk returns for
                                                                 // this paint.
-                                                                strikeY = -(FontMetricsHelper.fwk(
+                                                                strikeY = -(FontMetricsHelper.GetCapHeight(
                                                                                     workPaint) / 3f);
                                                                 if (canvas != null) canvas.DrawLine(
                                                                         x + offsetX - (wordIndex
@@ -509,7 +512,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                             * (lineCount - 1),
                                                             workPaint,
                                                             canvas);
-                                                    if (flatRuns[runIndex].avw()) {
+                                                    if (flatRuns[runIndex].IsUnderline()) {
                                                         tailUnderlinePaint = workPaint.Clone();
                                                         try {
                                                             tailUnderlinePaint.IsAntialias = false;
@@ -541,14 +544,14 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                             if (tailUnderlinePaint != null) tailUnderlinePaint.Dispose();
                                                         }
                                                     }
-                                                    if (flatRuns[runIndex].avy()) {
+                                                    if (flatRuns[runIndex].IsStrikeout()) {
                                                         tailStrikePaint = workPaint.Clone();
                                                         try {
                                                             tailStrikePaint.IsAntialias = false;
                                                             tailStrikePaint.IsStroke = true;
                                                             tailStrikePaint.StrokeWidth = GetStrikeThickness() <= 0f ? (int) (workPaint.TextSize
                                                                     * 0.1f + 0.5f) : GetStrikeThickness();
-                                                            tailStrikeY = -(FontMetricsHelper.fwk(
+                                                            tailStrikeY = -(FontMetricsHelper.GetCapHeight(
                                                                                 workPaint) / 3f);
                                                             if (canvas != null) canvas.DrawLine(
                                                                     x + offsetX + (maxWidth
@@ -698,7 +701,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                                 * (lineCount - 1),
                                                                 workPaint,
                                                                 canvas);
-                                                        if (flatRuns[runIndex].avw()) {
+                                                        if (flatRuns[runIndex].IsUnderline()) {
                                                             splitUnderlinePaint = workPaint.Clone();
                                                             try {
                                                                 splitUnderlinePaint.IsAntialias = false;
@@ -731,14 +734,14 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                                 if (splitUnderlinePaint != null) splitUnderlinePaint.Dispose();
                                                             }
                                                         }
-                                                        if (flatRuns[runIndex].avy()) {
+                                                        if (flatRuns[runIndex].IsStrikeout()) {
                                                             splitStrikePaint = workPaint.Clone();
                                                             try {
                                                                 splitStrikePaint.IsAntialias = false;
                                                                 splitStrikePaint.IsStroke = true;
                                                                 splitStrikePaint.StrokeWidth = GetStrikeThickness() <= 0f ? (int) (workPaint.TextSize
                                                                         * 0.1f + 0.5f) : GetStrikeThickness();
-                                                                splitStrikeY = -(FontMetricsHelper.fwk(
+                                                                splitStrikeY = -(FontMetricsHelper.GetCapHeight(
                                                                                     workPaint) / 3f);
                                                                 if (canvas != null) canvas.DrawLine(
                                                                         x + offsetX - (splitWordIndex
@@ -778,7 +781,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                             * (lineCount - 1),
                                                             workPaint,
                                                             canvas);
-                                                    if (flatRuns[runIndex].avw()) {
+                                                    if (flatRuns[runIndex].IsUnderline()) {
                                                         splitTailUnderlinePaint = workPaint.Clone();
                                                         try {
                                                             splitTailUnderlinePaint.IsAntialias = false;
@@ -810,14 +813,14 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                             if (splitTailUnderlinePaint != null) splitTailUnderlinePaint.Dispose();
                                                         }
                                                     }
-                                                    if (flatRuns[runIndex].avy()) {
+                                                    if (flatRuns[runIndex].IsStrikeout()) {
                                                         splitTailStrikePaint = workPaint.Clone();
                                                         try {
                                                             splitTailStrikePaint.IsAntialias = false;
                                                             splitTailStrikePaint.IsStroke = true;
                                                             splitTailStrikePaint.StrokeWidth = GetStrikeThickness() <= 0f ? (int) (workPaint.TextSize
                                                                     * 0.1f + 0.5f) : GetStrikeThickness();
-                                                            splitTailStrikeY = -(FontMetricsHelper.fwk(
+                                                            splitTailStrikeY = -(FontMetricsHelper.GetCapHeight(
                                                                                 workPaint) / 3f);
                                                             if (canvas != null) canvas.DrawLine(
                                                                     x + offsetX + (maxWidth
