@@ -166,11 +166,11 @@ internal sealed class TextBlock : System.IDisposable
     {
         if (GetRuns().Count > 0 && (object)canvas != null && (object)paint != null)
         {
-            Painter.dhj(GetScale());
-            Painter.dhh(GetWordSpacing());
-            Painter.dhd = FontProvider;
-            Painter.dhf = Palette;
-            Painter.dhe = FontFamily;
+            Painter.SetScale(GetScale());
+            Painter.SetCharSpacing(GetWordSpacing());
+            Painter.Fonts = FontProvider;
+            Painter.Palette = Palette;
+            Painter.FontFamily = FontFamily;
             // With right-to-left text, alignment 0 and 2 swap places so the text sits on the
             // reading-start side. Alignments 1 and 3 are kept as they are.
             byte align = GetAlignment();
@@ -240,13 +240,13 @@ internal sealed class TextBlock : System.IDisposable
                                         }
                                         if (trimmed > 0)
                                         {
-                                            lineWidths[line - 2] -= MeasureText(fg.buo(-1373929785).PadLeft(trimmed, ' '), runPaint);
+                                            lineWidths[line - 2] -= MeasureText(StringTable.buo(-1373929785).PadLeft(trimmed, ' '), runPaint);
                                         }
                                     }
                                     // Pass 1 records this marker for the empty line. Justification
                                     // later compares the next line against the same marker to tell
                                     // whether the current line ends a paragraph.
-                                    lines.Add(fg.buo(-1373936245));
+                                    lines.Add(StringTable.buo(-1373936245));
                                     lineWidths.Add(0f);
                                 }
                             }
@@ -284,7 +284,7 @@ internal sealed class TextBlock : System.IDisposable
                                             }
                                             if (trimmed > 0)
                                             {
-                                                lineWidths[line - 2] -= MeasureText(fg.buo(-1373929785).PadLeft(trimmed, ' '), runPaint);
+                                                lineWidths[line - 2] -= MeasureText(StringTable.buo(-1373929785).PadLeft(trimmed, ' '), runPaint);
                                             }
                                         }
                                         lines.Add(string.Empty);
@@ -318,7 +318,7 @@ internal sealed class TextBlock : System.IDisposable
                                         lines[line - 1] += segment;
                                         if (align == 3)
                                         {
-                                            lineWidths[line - 1] += (int)((GetRightToLeft() ? MeasureWords(segment, runPaint) : MeasureText(segment.Replace(fg.buo(-1373929785), string.Empty), runPaint)) + 0.5f);
+                                            lineWidths[line - 1] += (int)((GetRightToLeft() ? MeasureWords(segment, runPaint) : MeasureText(segment.Replace(StringTable.buo(-1373929785), string.Empty), runPaint)) + 0.5f);
                                         }
                                         else
                                         {
@@ -350,7 +350,7 @@ internal sealed class TextBlock : System.IDisposable
                                                 // empty-line marker, and a one-character line are
                                                 // never stretched. They stay at the reading-start
                                                 // edge instead.
-                                                if (line == lines.Count || lines[line] == fg.buo(-1373936245) || lines[line - 1].Length == 1)
+                                                if (line == lines.Count || lines[line] == StringTable.buo(-1373936245) || lines[line - 1].Length == 1)
                                                 {
                                                     if (GetRightToLeft())
                                                     {
@@ -377,7 +377,7 @@ internal sealed class TextBlock : System.IDisposable
                                             // spaces between words. It is rounded down to a half
                                             // unit: for example, 3.7 becomes 3.5 and 3.2 becomes
                                             // 3.
-                                            int wordCount = System.Text.RegularExpressions.Regex.Replace(lines[line - 1], fg.buo(-1373904083), fg.buo(-1373929785)).Trim().Split(new char[]{' '}).Length;
+                                            int wordCount = System.Text.RegularExpressions.Regex.Replace(lines[line - 1], StringTable.buo(-1373904083), StringTable.buo(-1373929785)).Trim().Split(new char[]{' '}).Length;
                                             float gap = ((drawLine > 0 ? width - GetIndent() : width) - lineWidths[line - 1]) / (wordCount - 1);
                                             if (gap - (int)gap >= 0.5f)
                                             {
@@ -391,7 +391,7 @@ internal sealed class TextBlock : System.IDisposable
                                             // leftward, so the word order is reversed, and each
                                             // word's width and gap are subtracted before it is
                                             // drawn.
-                                            string[] words = System.Text.RegularExpressions.Regex.Replace(segment, fg.buo(-1373904083), fg.buo(-1373929785)).Trim().Split(new char[]{' '});
+                                            string[] words = System.Text.RegularExpressions.Regex.Replace(segment, StringTable.buo(-1373904083), StringTable.buo(-1373929785)).Trim().Split(new char[]{' '});
                                             if (GetRightToLeft())
                                             {
                                                 System.Array.Reverse(words);
@@ -421,7 +421,7 @@ internal sealed class TextBlock : System.IDisposable
                                                 // earlier line. For example, on line 3 with
                                                 // lineHeight 20, lineSpacing 2 and blockSpacing 4, y
                                                 // = 60 + 4 + 8 = 72.
-                                                Painter.dhn(words[wordIndex], x + offsetX + (drawLine > 0 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
+                                                Painter.DrawText(words[wordIndex], x + offsetX + (drawLine > 0 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
                                                 drawnChars += words[wordIndex].Length + 1;
                                             }
                                             // offsetX is moved past the last word, plus one gap
@@ -442,7 +442,7 @@ internal sealed class TextBlock : System.IDisposable
                                             // this line, which is the line width minus
                                             // remainingWidth. This lets several pieces share one
                                             // line.
-                                            Painter.dhn(segment, x + offsetX + ((drawLine > 0 ? width - GetIndent() : width) - remainingWidth) + (drawLine > 0 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
+                                            Painter.DrawText(segment, x + offsetX + ((drawLine > 0 ? width - GetIndent() : width) - remainingWidth) + (drawLine > 0 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
                                         }
                                     }
                                     pending.Clear();
@@ -514,7 +514,7 @@ internal sealed class TextBlock : System.IDisposable
                                             }
                                             else
                                             {
-                                                segment = segment.Substring(0, segment.Length - 1) + fg.buo(-1373931247);
+                                                segment = segment.Substring(0, segment.Length - 1) + StringTable.buo(-1373931247);
                                                 fitLength--;
                                             }
                                         }
@@ -523,7 +523,7 @@ internal sealed class TextBlock : System.IDisposable
                                             // Otherwise the last character is given up to make
                                             // room for the hyphen string. fitLength shrinks by
                                             // one, so that character starts the next line.
-                                            segment = segment.Substring(0, segment.Length - 1) + fg.buo(-1373931247);
+                                            segment = segment.Substring(0, segment.Length - 1) + StringTable.buo(-1373931247);
                                             fitLength--;
                                         }
                                     }
@@ -536,7 +536,7 @@ internal sealed class TextBlock : System.IDisposable
                                         lines[line - 1] += segment;
                                         if (align == 3)
                                         {
-                                            lineWidths[line - 1] += (int)((GetRightToLeft() ? MeasureWords(segment, runPaint) : MeasureText(segment.Replace(fg.buo(-1373929785), string.Empty), runPaint)) + 0.5f);
+                                            lineWidths[line - 1] += (int)((GetRightToLeft() ? MeasureWords(segment, runPaint) : MeasureText(segment.Replace(StringTable.buo(-1373929785), string.Empty), runPaint)) + 0.5f);
                                         }
                                         else
                                         {
@@ -561,7 +561,7 @@ internal sealed class TextBlock : System.IDisposable
                                         {
                                             if (!GetNoJustify())
                                             {
-                                                if (line == lines.Count || lines[line] == fg.buo(-1373936245) || lines[line - 1].Length == 1)
+                                                if (line == lines.Count || lines[line] == StringTable.buo(-1373936245) || lines[line - 1].Length == 1)
                                                 {
                                                     if (GetRightToLeft())
                                                     {
@@ -584,7 +584,7 @@ internal sealed class TextBlock : System.IDisposable
                                         }
                                         if (justify)
                                         {
-                                            int wordCount = System.Text.RegularExpressions.Regex.Replace(lines[line - 1], fg.buo(-1373904083), fg.buo(-1373929785)).Trim().Split(new char[]{' '}).Length;
+                                            int wordCount = System.Text.RegularExpressions.Regex.Replace(lines[line - 1], StringTable.buo(-1373904083), StringTable.buo(-1373929785)).Trim().Split(new char[]{' '}).Length;
                                             float gap = ((drawLine > 0 ? width - GetIndent() : width) - lineWidths[line - 1]) / (wordCount - 1);
                                             if (gap - (int)gap >= 0.5f)
                                             {
@@ -594,7 +594,7 @@ internal sealed class TextBlock : System.IDisposable
                                             {
                                                 gap = (int)gap;
                                             }
-                                            string[] words = System.Text.RegularExpressions.Regex.Replace(segment, fg.buo(-1373904083), fg.buo(-1373929785)).Trim().Split(new char[]{' '});
+                                            string[] words = System.Text.RegularExpressions.Regex.Replace(segment, StringTable.buo(-1373904083), StringTable.buo(-1373929785)).Trim().Split(new char[]{' '});
                                             if (GetRightToLeft())
                                             {
                                                 System.Array.Reverse(words);
@@ -620,7 +620,7 @@ internal sealed class TextBlock : System.IDisposable
                                                 // line 2 onward, while the branch for the
                                                 // whole-text-fits case applies it whenever drawLine
                                                 // is above 0.
-                                                Painter.dhn(words[wordIndex], x + offsetX + (drawLine > 1 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
+                                                Painter.DrawText(words[wordIndex], x + offsetX + (drawLine > 1 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
                                                 drawnChars += words[wordIndex].Length + 1;
                                             }
                                             offsetX += MeasureText(words[wordIndex - 1], runPaint);
@@ -633,7 +633,7 @@ internal sealed class TextBlock : System.IDisposable
                                         else
                                         {
                                             drawLine = GetMaxLines() > 0 && line > GetMaxLines() ? GetMaxLines() : line;
-                                            Painter.dhn(segment, x + offsetX + ((drawLine > 0 ? width - GetIndent() : width) - remainingWidth) + (drawLine > 0 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
+                                            Painter.DrawText(segment, x + offsetX + ((drawLine > 0 ? width - GetIndent() : width) - remainingWidth) + (drawLine > 0 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
                                         }
                                     }
                                     // A line that was cut is always closed. Leading spaces of the
@@ -678,7 +678,7 @@ internal sealed class TextBlock : System.IDisposable
         {
             return 0f;
         }
-        SkiaSharp.SKRect bounds = Painter.dho(text, paint);
+        SkiaSharp.SKRect bounds = Painter.MeasureText(text, paint);
         float textWidth = bounds.Left + bounds.Width;
         float spacing = GetWordSpacing();
         int gaps = text.Length - 1;
@@ -743,7 +743,7 @@ internal sealed class TextBlock : System.IDisposable
     /// </summary>
     private float MeasureWords(string text, SkiaSharp.SKPaint paint)
     {
-        string[] words = System.Text.RegularExpressions.Regex.Replace(text, fg.buo(-1373904083), fg.buo(-1373929785)).Trim().Split(new char[]{' '});
+        string[] words = System.Text.RegularExpressions.Regex.Replace(text, StringTable.buo(-1373904083), StringTable.buo(-1373929785)).Trim().Split(new char[]{' '});
         float total = 0f;
         for (int i = 0; i < words.Length; i++)
         {

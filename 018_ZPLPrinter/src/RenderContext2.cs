@@ -478,22 +478,34 @@ internal sealed class RenderContext2
         }
     }
 
+    /// <summary>
+    /// ^FB and ^TB text: TextBlock wraps it into the block, ^FB's lines, spacing, indent and
+    /// justification applied.
+    /// </summary>
     private SKBitmap DrawBlock(string fontName, string text, float height, float width)
     {
         float blockWidth = boe != null ? boe.Width : bof.Width;
         using (SKPaint paint = TextPaint(fontName, height, width))
-        using (WrappedTextLayout layout = new WrappedTextLayout(new List<TextRun> { new TextRun(text.Replace("\\&", "\n")) }))
+        using (TextBlock block = new TextBlock(new List<TextRun2> { new TextRun2(text) }))
         {
-            layout.Fonts = bov;
-            layout.SetAscent(-paint.FontMetrics.Ascent);
-            layout.SetLineGap(boe != null ? boe.LineSpacing : 0f);
+            float lineHeight = -paint.FontMetrics.Ascent + paint.FontMetrics.Descent;
+            block.FontProvider = bov;
+            block.Palette = bos;
+            block.FontFamily = paint.Typeface.FamilyName;
+            block.SetScale(1f);
+            int lines = Math.Max(1, (int)((bof != null ? bof.Height : lineHeight) / lineHeight));
             if (boe != null)
-                layout.SetAlignment((byte)("LCRJ".IndexOf(boe.Justification) < 0 ? 0 : "LCRJ".IndexOf(boe.Justification)));
-            int lineCount;
-            float blockHeight = bof != null ? bof.Height : layout.GetLayoutHeight(paint, blockWidth, out lineCount);
+            {
+                lines = Math.Max(1, boe.MaxLines);
+                block.SetMaxLines(lines);
+                block.SetLineSpacing(boe.LineSpacing);
+                block.SetIndent(boe.HangingIndent);
+                block.SetAlignment((byte)Math.Max(0, "LCRJ".IndexOf(boe.Justification)));
+            }
+            float blockHeight = bof != null ? bof.Height : lines * lineHeight + (lines - 1) * boe.LineSpacing;
             SKBitmap bitmap = NewBitmap(blockWidth, blockHeight);
             using (SKCanvas canvas = new SKCanvas(bitmap))
-                layout.DrawWrappedText(canvas, paint, 0f, -paint.FontMetrics.Ascent + paint.FontMetrics.Descent, blockWidth);
+                block.Draw(canvas, paint, 0f, lineHeight, blockWidth);
             return Orient(bitmap, -paint.FontMetrics.Ascent);
         }
     }
@@ -560,7 +572,7 @@ internal sealed class RenderContext2
         BarcodeRenderer renderer = new BarcodeRenderer();
         renderer.Context = bov;
         BarMetrics size = renderer.MeasureBarcode(barcode, 1f, SKSize.Empty);
-        SKBitmap bitmap = NewBitmap(size.GetWidth() * bot, size.GetHeight() * bot);
+        SKBitmap bitmap = NewBitmap((float)size.GetWidth() * bot, (float)size.GetHeight() * bot);
         using (SKCanvas canvas = new SKCanvas(bitmap))
             renderer.DrawBarcode(barcode, canvas, SKPoint.Empty, new SKSize(bitmap.Width, bitmap.Height), bot);
         return Orient(bitmap, bitmap.Height);
@@ -629,6 +641,8 @@ internal sealed class RenderContext : IDisposable
     internal void SetSpacing(int value) { spacing = value; }
     internal void SetWidth(int value) { width = value; }
     internal void SetCharCount(int value) { charCount = value; }
+    internal int GetCharWidth() { return width; }
+    internal int GetSpacing() { return spacing; }
 
     /// <summary>
     /// The cell height of every glyph.
