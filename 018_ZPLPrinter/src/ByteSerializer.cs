@@ -3,7 +3,13 @@
 /// </summary>
 internal sealed class ByteSerializer : ValueKey
 {
+	public static readonly string KeyName = StringTable.buo(-1373901453);
+
 	private byte value;
+
+	public ByteSerializer(ReaderContext context) : base(KeyName, context)
+	{
+	}
 
 	public byte GetValue()
 	{
@@ -23,7 +29,7 @@ internal sealed class ByteSerializer : ValueKey
 	public override DataBuffer GetRecord()
 	{
 		DataBuffer buffer = this.ToRecord(1, true);
-		buffer.bvv[0] = this.GetValue();
+		buffer.Data[0] = this.GetValue();
 		return buffer;
 	}
 
@@ -31,11 +37,11 @@ internal sealed class ByteSerializer : ValueKey
 	{
 		// A record of any other length is rejected, so only a buffer built by GetRecord
 		// round-trips.
-		if (e.bvs != 1)
+		if (e.Length != 1)
 		{
 			throw new DataException(StringTable.buo(-1373901953) + e);
 		}
-		this.SetValue(e.bvv[0]);
+		this.SetValue(e.Data[0]);
 	}
 
 	public override void CopyFrom(SerializableItem e)

@@ -38,7 +38,7 @@ internal sealed class ChunkedReadStream : Stream
         checksum = new Checksum();
         chunkSize = chunkLength;
         remaining = chunkLength;
-        Array.Copy(SourceComparer.DataChunkTag, 0, chunkTag, 0, 4);
+        Array.Copy(SourceComparer.ValueBytesC, 0, chunkTag, 0, 4);
         // The tag was read before construction, so it is fed to the checksum here to keep the
         // first chunk's sum complete.
         checksum.Update(chunkTag, 0, 4);
@@ -123,7 +123,7 @@ internal sealed class ChunkedReadStream : Stream
         {
             // This is the trailing checksum of the chunk just finished, read before the next
             // chunk's header.
-            int storedChecksum = BinaryIO.ReadInt32(source);
+            int storedChecksum = BinaryCodec.ReadInt32(source);
             fileOffset += 4L;
             if (checksumEnabled)
             {
@@ -141,17 +141,17 @@ internal sealed class ChunkedReadStream : Stream
             }
             // Sizes are read as signed 32-bit values, so anything above int.MaxValue shows up as
             // negative and is rejected.
-            chunkSize = BinaryIO.ReadInt32(source);
+            chunkSize = BinaryCodec.ReadInt32(source);
             if (chunkSize < 0)
             {
                 throw new ChunkFormatException(StringTable.Get(-1373903110) + chunkSize.ToString());
             }
             remaining = chunkSize;
-            BinaryIO.ReadFully(source, chunkTag, 0, 4);
+            BinaryCodec.ReadFully(source, chunkTag, 0, 4);
             fileOffset += 8L;
             // A chunk with any other tag ends the stream; its size and tag stay readable through
             // GetChunkSize and GetChunkTag, and its tag is kept out of the checksum.
-            ended = !ByteComparer.HasSignature(chunkTag, SourceComparer.DataChunkTag);
+            ended = !ByteComparer.HasSignature(chunkTag, SourceComparer.ValueBytesC);
             if (!ended)
             {
                 chunks.Add(new ChunkedReadStream.ChunkInfo(chunkSize, fileOffset - 8L));
@@ -172,7 +172,7 @@ internal sealed class ChunkedReadStream : Stream
         if (!ended)
         {
             byte[] rest = new byte[remaining];
-            BinaryIO.ReadFully(source, rest, 0, remaining);
+            BinaryCodec.ReadFully(source, rest, 0, remaining);
             if (checksumEnabled)
             {
                 checksum.Update(rest, 0, remaining);

@@ -34,7 +34,7 @@ internal sealed class FilterSelector
         // conditions, otherwise FILTER_PAETH.
         if ((int)filterType < 0)
         {
-            if (imgInfo.alk < 8 && imgInfo.alj < 8 || imgInfo.alu || imgInfo.all < 8)
+            if (imgInfo.Rows < 8 && imgInfo.Columns < 8 || imgInfo.IsIndexed || imgInfo.BitDepth < 8)
                 currentFilter = FilterType.FILTER_NONE;
             else
                 currentFilter = FilterType.FILTER_PAETH;
@@ -91,7 +91,7 @@ internal sealed class FilterSelector
             var shannonentropy = 0.0;
             for (var b = 0; b < 256; b++)
             {
-                frequency = (double)counters[b] / (double)imageInfo.alj;
+                frequency = (double)counters[b] / (double)imageInfo.Columns;
                 frequency = histogram[b] * previousWeight + frequency * currentWeight;
                 if (shannonEntropy)   //Shannon Entropy
                 {

@@ -3,6 +3,12 @@
 ///</summary>
 internal sealed class FloatEntry : ValueKey
 {
+    public static readonly string KeyName = StringTable.buo(-1373901384);
+
+    public FloatEntry(ReaderContext context) : base(KeyName, context)
+    {
+    }
+
     /// <summary>
     /// The layout depends on Context. With alt the record holds brightness, otherwise red, green
     /// and blue; with als an opacity byte follows. Fields outside the current layout are neither
@@ -32,22 +38,22 @@ internal sealed class FloatEntry : ValueKey
             throw new DataException(StringTable.buo(-1373901953) + mp);
         }
 
-        if (Context.alt)
+        if (Context.IsGrayscale)
         {
-            SetBrightness(BinaryCodec.ua(mp.Data, 0));
-            if (Context.als)
+            SetBrightness(BinaryCodec.ReadInt1(mp.Data, 0));
+            if (Context.HasAlpha)
             {
-                SetOpacity(BinaryCodec.ua(mp.Data, 1));
+                SetOpacity(BinaryCodec.ReadInt1(mp.Data, 1));
             }
         }
         else
         {
-            SetRed(BinaryCodec.ua(mp.Data, 0));
-            SetGreen(BinaryCodec.ua(mp.Data, 1));
-            SetBlue(BinaryCodec.ua(mp.Data, 2));
-            if (Context.als)
+            SetRed(BinaryCodec.ReadInt1(mp.Data, 0));
+            SetGreen(BinaryCodec.ReadInt1(mp.Data, 1));
+            SetBlue(BinaryCodec.ReadInt1(mp.Data, 2));
+            if (Context.HasAlpha)
             {
-                SetOpacity(BinaryCodec.ua(mp.Data, 3));
+                SetOpacity(BinaryCodec.ReadInt1(mp.Data, 3));
             }
         }
     }
@@ -58,12 +64,12 @@ internal sealed class FloatEntry : ValueKey
 
         msgbytes = ToRecord(GetRecordLength(), true);
 
-        if (Context.alt)
+        if (Context.IsGrayscale)
         {
             // Values are cast to byte, which in an unchecked context keeps only the low 8 bits:
             // 300 is written as 44 and -1 as 255.
             msgbytes.Data[0] = (byte)GetBrightness();
-            if (Context.als)
+            if (Context.HasAlpha)
             {
                 msgbytes.Data[1] = (byte)GetOpacity();
             }
@@ -73,7 +79,7 @@ internal sealed class FloatEntry : ValueKey
             msgbytes.Data[0] = (byte)GetRed();
             msgbytes.Data[1] = (byte)GetGreen();
             msgbytes.Data[2] = (byte)GetBlue();
-            if (Context.als)
+            if (Context.HasAlpha)
             {
                 msgbytes.Data[3] = (byte)GetOpacity();
             }
@@ -149,8 +155,8 @@ internal sealed class FloatEntry : ValueKey
     {
         // Example: alt false with als true gives 3 + 1 = 4 bytes (red, green, blue, opacity). alt
         // true with als false gives 1.
-        int headerLength = Context.alt ? 1 : 3;
-        if (Context.als)
+        int headerLength = Context.IsGrayscale ? 1 : 3;
+        if (Context.HasAlpha)
         {
             headerLength += 1;
         }

@@ -21,12 +21,12 @@ internal sealed class NameFilter : FilterBase
             return false;
         }
 
-        if ((object)item is LeafNode leaf && !leaf.djb().Equals(value))
+        if ((object)item is LeafNode leaf && !leaf.GetKey().Equals(value))
         {
             return false;
         }
 
-        if ((object)item is ByteEntry entry && !entry.dkl().Equals(value))
+        if ((object)item is ByteEntry entry && !entry.GetPaletteName().Equals(value))
         {
             return false;
         }

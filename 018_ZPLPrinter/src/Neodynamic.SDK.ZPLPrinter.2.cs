@@ -129,6 +129,8 @@ internal sealed class CodeEncoder : BarcodeBase2 {
     }
 }
 internal sealed class GzipReadStream : StreamBase {
+    public GzipReadStream(System.IO.Stream stream, bool leaveOpen) : base(stream, leaveOpen) {
+    }
     private System.IO.Compression.DeflateStream deflateStream;
     private bool headerRead;
     private bool closed;
@@ -155,7 +157,7 @@ internal sealed class GzipReadStream : StreamBase {
             if (checksum == null) {
                 checksum = new byte[4];
                 for (int i = 0; i < 4; i++) {
-                    checksum[i] = (byte)axy.ReadByte();
+                    checksum[i] = (byte)rawStream.ReadByte();
                 }
             }
         }
@@ -180,13 +182,13 @@ internal sealed class GzipReadStream : StreamBase {
         if (checksum == null) {
             checksum = new byte[4];
             for (int i = 0; i < 4; i++) {
-                checksum[i] = (byte)axy.ReadByte();
+                checksum[i] = (byte)rawStream.ReadByte();
             }
         }
         // The inner stream is disposed only when axz is false. The inflater is opened with
         // leaveOpen true, so disposing it never closes axy.
-        if (!axz) {
-            axy.Dispose();
+        if (!leaveOpen) {
+            rawStream.Dispose();
         }
     }
     private void CreateDeflateStream() {
@@ -195,7 +197,7 @@ internal sealed class GzipReadStream : StreamBase {
         }
         // leaveOpen is true so that the trailer bytes can still be read from axy after inflation
         // ends.
-        deflateStream = new System.IO.Compression.DeflateStream(axy, System.IO.Compression.CompressionMode.Decompress, true);
+        deflateStream = new System.IO.Compression.DeflateStream(rawStream, System.IO.Compression.CompressionMode.Decompress, true);
     }
     private void ReadHeader() {
         if (headerRead) {
@@ -204,8 +206,8 @@ internal sealed class GzipReadStream : StreamBase {
         headerRead = true;
         // The header is two bytes: method/info, then flags. If either is missing, parsing stops
         // silently and no exception is raised.
-        int methodFlags = axy.ReadByte();
-        int flags = axy.ReadByte();
+        int methodFlags = rawStream.ReadByte();
+        int flags = rawStream.ReadByte();
         if (methodFlags == -1 || flags == -1) {
             return;
         }
@@ -221,7 +223,7 @@ internal sealed class GzipReadStream : StreamBase {
         if (hasDictionary) {
             dictionaryId = new byte[4];
             for (int i = 0; i < 4; i++) {
-                dictionaryId[i] = (byte)axy.ReadByte();
+                dictionaryId[i] = (byte)rawStream.ReadByte();
             }
         }
     }

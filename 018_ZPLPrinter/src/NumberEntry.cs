@@ -5,6 +5,12 @@ using System.IO;
 /// </summary>
 internal sealed class NumberEntry : ValueKey
 {
+    public static readonly string KeyName = StringTable.buo(-1373958375);
+
+    public NumberEntry(ReaderContext context) : base(KeyName, context)
+    {
+    }
+
     private int unit;
     private int flags;
     private int channel;
@@ -83,20 +89,20 @@ internal sealed class NumberEntry : ValueKey
         size = value;
     }
 
-    public override SerializableItem.ItemKind GetMessageType()
+    public override SerializableItem.ItemKind GetKind()
     {
         return SerializableItem.ItemKind.Header;
     }
 
-    public override DataBuffer ToPacket()
+    public override DataBuffer GetRecord()
     {
         // 13 bytes: two 4-byte integers and then five single bytes.
-        DataBuffer buffer = new DataBuffer(13, SourceComparer.HeaderChunkTag, true);
+        DataBuffer buffer = new DataBuffer(13, KeyName, true);
         int position = 0;
         // The field order here has to match FromPacket exactly.
-        BinaryIO.WriteInt32(GetUnit(), buffer.Data, position);
+        BinaryCodec.WriteInt32(GetUnit(), buffer.Data, position);
         position += 4;
-        BinaryIO.WriteInt32(GetFlags(), buffer.Data, position);
+        BinaryCodec.WriteInt32(GetFlags(), buffer.Data, position);
         position += 4;
         // Only the low 8 bits are kept, so a value above 255 does not survive a round trip.
         buffer.Data[position++] = (byte)GetChannel();
@@ -107,22 +113,22 @@ internal sealed class NumberEntry : ValueKey
         return buffer;
     }
 
-    public override void FromPacket(DataBuffer buffer)
+    public override void LoadRecord(DataBuffer buffer)
     {
         // Any length other than 13 is rejected before reading.
         if (buffer.Length != 13)
         {
             throw new DataException(StringTable.Get(-1373901886) + buffer.Length.ToString());
         }
-        MemoryStream stream = buffer.GetStream();
-        SetUnit(BinaryIO.ReadInt32(stream));
-        SetFlags(BinaryIO.ReadInt32(stream));
+        MemoryStream stream = buffer.ToMemoryStream();
+        SetUnit(BinaryCodec.ReadInt32(stream));
+        SetFlags(BinaryCodec.ReadInt32(stream));
         // Byte fields are read back unsigned, giving 0 to 255.
-        SetChannel(BinaryIO.ReadUnsignedByte(stream));
-        SetRate(BinaryIO.ReadUnsignedByte(stream));
-        SetDepth(BinaryIO.ReadUnsignedByte(stream));
-        SetOffset(BinaryIO.ReadUnsignedByte(stream));
-        SetSize(BinaryIO.ReadUnsignedByte(stream));
+        SetChannel(BinaryCodec.ReadUnsignedByte(stream));
+        SetRate(BinaryCodec.ReadUnsignedByte(stream));
+        SetDepth(BinaryCodec.ReadUnsignedByte(stream));
+        SetOffset(BinaryCodec.ReadUnsignedByte(stream));
+        SetSize(BinaryCodec.ReadUnsignedByte(stream));
     }
 
     public override void CopyFrom(SerializableItem item)

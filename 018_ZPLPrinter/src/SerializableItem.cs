@@ -14,8 +14,8 @@ internal abstract class SerializableItem
     {
         // The type name is decoded from the record before construction, so an unregistered name
         // still yields an item through the fallback path rather than failing here.
-        SerializableItem bc = SerializableItem.Create(SourceComparer.cvd(p.bvt), baseline);
-        bc.SetRank(p.bvs);
+        SerializableItem bc = SerializableItem.Create(SourceComparer.ToText(p.TypeBytes), baseline);
+        bc.SetRank(p.Length);
         // Rank is set before LoadRecord runs, so the loaded data can see or override it.
         bc.LoadRecord(p);
         return bc;
@@ -45,7 +45,7 @@ internal abstract class SerializableItem
     public DataBuffer ToRecord(int id, bool modularComp)
     {
 
-        return new DataBuffer(id, SourceComparer.cvc(Name), modularComp);
+        return new DataBuffer(id, SourceComparer.ToBytes(Name), modularComp);
     }
 
 
@@ -147,9 +147,9 @@ internal abstract class SerializableItem
         Name = type;
         Context = baseline;
         // These three flags are derived only from the name and are fixed for the item's lifetime.
-        IsTemporary = SourceComparer.cvh(type);
-        IsSystem = SourceComparer.cvi(type);
-        IsHidden = SourceComparer.cvj(type);
+        IsTemporary = SourceComparer.IsFirstUpper(type);
+        IsSystem = SourceComparer.IsSecondUpper(type);
+        IsHidden = SourceComparer.IsFourthNotUpper(type);
         SetModified(false);
 
         // Order and rank of -1 mark an item that has not been placed yet; FromRecord overwrites
@@ -233,7 +233,7 @@ internal abstract class SerializableItem
         }
         else
         {
-            rt.bvz(os);
+            rt.WriteTo(os);
         }
     }
 
@@ -241,6 +241,11 @@ internal abstract class SerializableItem
     {
         Primary = 1,
         Secondary = 2,
-        Tertiary = 3
+        Tertiary = 3,
+        Byte = 4,
+        Float = 5,
+        Header = 6,
+        Short = 7,
+        Number = 8
     }
 }

@@ -29,7 +29,7 @@ internal sealed class ShortEntry : ValueKey
 
         // Both reading and writing require Context.alu. Without it a DataException is thrown
         // before anything changes.
-        if (!Context.alu)
+        if (!Context.IsIndexed)
         {
             throw new DataException(StringTable.buo(-1373902232));
         }
@@ -40,7 +40,7 @@ internal sealed class ShortEntry : ValueKey
         for (int i = 0; i < _values.Length; i++)
         {
             // Value i occupies bytes i*2 and i*2+1, so three values give a 6-byte record.
-            BinaryCodec.ud(_values[i], msgbytes.Data, i * 2);
+            BinaryCodec.WriteInt2(_values[i], msgbytes.Data, i * 2);
         }
 
         return msgbytes;
@@ -48,7 +48,7 @@ internal sealed class ShortEntry : ValueKey
 
     public override void LoadRecord(DataBuffer mp)
     {
-        if (!Context.alu)
+        if (!Context.IsIndexed)
         {
             throw new DataException(StringTable.buo(-1373902232));
         }
@@ -59,7 +59,7 @@ internal sealed class ShortEntry : ValueKey
 
         for (int i = 0; i < _values.Length; i++)
         {
-            _values[i] = BinaryCodec.ub(mp.Data, i * 2);
+            _values[i] = BinaryCodec.ReadInt2(mp.Data, i * 2);
         }
     }
     public override void CopyFrom(SerializableItem item)

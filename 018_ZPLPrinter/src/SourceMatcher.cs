@@ -7,9 +7,9 @@ internal sealed class SourceMatcher : FilterBase
         this.source = source;
     }
 
-    public bool MatchesSource(SerializableItem item)
+    public bool Accepts(SerializableItem item)
     {
         // Passes the candidate item first and the stored reference second.
-        return SourceComparer.cvs(item, source);
+        return SourceComparer.IsEqualNode(item, source);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Neodynamic.SDK.ZPLPrinter;
 using SkiaSharp;
 
 /// <summary>

@@ -19,6 +19,14 @@ internal sealed class TextRun
         this.text = text ?? string.Empty;
     }
 
+    public TextRun(string text, bool bold, bool italic, bool underline, bool strikeout) : this(text)
+    {
+        Bold = bold;
+        Italic = italic;
+        Underline = underline;
+        Strikeout = strikeout;
+    }
+
     private TextRun(TextRun style, string text, bool lineBreak)
     {
         this.text = text;

@@ -1,13 +1,19 @@
 internal sealed class TimeEntry : ValueKey
 {
+    public static readonly string KeyName = StringTable.buo(-1373901318);
+
     private double number;
 
-    public override SerializableItem.ItemKind GetValueKind()
+    public TimeEntry(ReaderContext context) : base(KeyName, context)
+    {
+    }
+
+    public override SerializableItem.ItemKind GetKind()
     {
         return SerializableItem.ItemKind.Number;
     }
 
-    public override DataBuffer ToRecord()
+    public override DataBuffer GetRecord()
     {
         DataBuffer buffer = ToRecord(4, true);
         // Stored as number * 100000 in a 4-byte int, rounded by adding 0.5. For example, 1.234567
@@ -16,7 +22,7 @@ internal sealed class TimeEntry : ValueKey
         return buffer;
     }
 
-    public override void FromRecord(DataBuffer buffer)
+    public override void LoadRecord(DataBuffer buffer)
     {
         if (buffer.Length != 4)
             throw new DataException(StringTable.Get(-1373902213) + (buffer == null ? null : buffer.ToString()));

@@ -33,32 +33,32 @@ internal sealed class SourceComparer{
 
 	//Converts string to byte[] with the primary encoding
 	public static byte[] ToBytes(String val) {
-		return BinaryCodec.tr.GetBytes( val );
+		return BinaryCodec.Latin1.GetBytes( val );
 	}
 
 	//Converts byte[] to string with the primary encoding
 	public static String ToText(byte[] val) {
-		return BinaryCodec.tr.GetString(val, 0, val.Length);
+		return BinaryCodec.Latin1.GetString(val, 0, val.Length);
 	}
 
 	//Converts byte[] to string with the primary encoding based on offset/count
 	public static String ToText(byte[] val, int offset, int count){
-		return BinaryCodec.tr.GetString(val, offset, count);
+		return BinaryCodec.Latin1.GetString(val, offset, count);
 	}
 
 	//Converts string to byte[] with the alternate encoding
 	public static byte[] ToBytesAlt(String val) {
-		return BinaryCodec.ts.GetBytes( val );
+		return BinaryCodec.Utf8.GetBytes( val );
 	}
 
 	//Converts byte[] to string with the alternate encoding
 	public static String ToTextAlt(byte[] val) {
-		return BinaryCodec.ts.GetString(val, 0, val.Length);
+		return BinaryCodec.Utf8.GetString(val, 0, val.Length);
 	}
 
 	//Converts byte[] to string with the alternate encoding based on offset/count
 	public static String ToTextAlt(byte[] val, int offset, int count){
-		return BinaryCodec.ts.GetString(val, offset, count);
+		return BinaryCodec.Utf8.GetString(val, offset, count);
 	}
 
 	//Writes to the stream the bytes given
@@ -119,10 +119,10 @@ internal sealed class SourceComparer{
 		try {
 			MemoryStream source = new MemoryStream(data, offset, count);
 			Stream input = source;
-			if(!compress){ input = StreamFactory.ov(source); }
+			if(!compress){ input = StreamFactory.CreateInflater(source); }
 			MemoryStream result = new MemoryStream();
 			Stream output = result;
-			if(compress){ output = StreamFactory.ow(result); }
+			if(compress){ output = StreamFactory.CreateDeflater(result); }
 			// Exactly one side is wrapped: the source when compress is false, the result when it
 			// is true.
 			CopyStream(input, output);
@@ -181,8 +181,8 @@ internal sealed class SourceComparer{
 		// When objB is not valid, a matching name and type are enough for equality.
 		if(!objB.IsValid()) { return true; }
 		// The type check above guarantees the cast of objB succeeds.
-		if(objA is LeafNode) { return ((LeafNode)objA).djb().Equals(((LeafNode)objB).djb()); }
-		return objA is ByteEntry && ((ByteEntry)objA).dkl().Equals(((ByteEntry)objB).dkl());
+		if(objA is LeafNode) { return ((LeafNode)objA).GetKey().Equals(((LeafNode)objB).GetKey()); }
+		return objA is ByteEntry && ((ByteEntry)objA).GetPaletteName().Equals(((ByteEntry)objB).GetPaletteName());
 	}
 
 	public static bool IsLhNode(SerializableItem obj){

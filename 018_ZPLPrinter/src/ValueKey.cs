@@ -5,6 +5,10 @@ using System;
 /// </summary>
 internal abstract class ValueKey:SerializableItem
 {
+	protected ValueKey(string name, ReaderContext context) : base(name, context)
+	{
+	}
+
 	public sealed override bool IsValid()
 	{
 		return false;

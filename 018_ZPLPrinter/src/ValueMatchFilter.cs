@@ -12,7 +12,7 @@ internal sealed class ValueMatchFilter : FilterBase
     /// <summary>
     /// Match is exact, case-sensitive and ordinal. A null Name throws.
     /// </summary>
-    public bool Matches(SerializableItem b)
+    public bool Accepts(SerializableItem b)
     {
         return b.Name.Equals(_guardBarChar);
     }

@@ -25,7 +25,7 @@ internal sealed class ZlibCompressStream : o
         }
 
         deflate.WriteByte(value);
-        checksum.dso(value);
+        checksum.Update(value);
     }
 
     public override void Write(byte[] buffer, int offset, int count)
@@ -48,7 +48,7 @@ internal sealed class ZlibCompressStream : o
         }
 
         deflate.Write(buffer, offset, count);
-        checksum.dso(buffer, offset, count);
+        checksum.Update(buffer, offset, count);
     }
 
     public void Finish()
@@ -73,19 +73,19 @@ internal sealed class ZlibCompressStream : o
         else
         {
             // .NET Deflate stream does not write anything if no bytes were written so we provide an empty final deflate block
-            st.WriteByte(3);
-            st.WriteByte(0);
+            rawStream.WriteByte(3);
+            rawStream.WriteByte(0);
         }
 
         // The trailer is the checksum of the uncompressed bytes, most significant byte first.
-        uint sum = checksum.dsr();
-        st.WriteByte((byte)(sum >> 24));
-        st.WriteByte((byte)(sum >> 16));
-        st.WriteByte((byte)(sum >> 8));
-        st.WriteByte((byte)sum);
-        if (!su)
+        uint sum = checksum.GetValue();
+        rawStream.WriteByte((byte)(sum >> 24));
+        rawStream.WriteByte((byte)(sum >> 16));
+        rawStream.WriteByte((byte)(sum >> 8));
+        rawStream.WriteByte((byte)sum);
+        if (!leaveOpen)
         {
-            st.Dispose();
+            rawStream.Dispose();
         }
     }
 
@@ -97,17 +97,17 @@ internal sealed class ZlibCompressStream : o
         }
 
         System.IO.Compression.CompressionLevel level = System.IO.Compression.CompressionLevel.Optimal;
-        if (sv >= 1 && sv <= 5)
+        if (compressLevel >= 1 && compressLevel <= 5)
         {
             level = System.IO.Compression.CompressionLevel.Fastest;
         }
-        else if (sv == 0)
+        else if (compressLevel == 0)
         {
             level = System.IO.Compression.CompressionLevel.NoCompression;
         }
 
         // leaveOpen is true so disposing the deflater leaves st open for the trailer.
-        deflate = new System.IO.Compression.DeflateStream(st, level, true);
+        deflate = new System.IO.Compression.DeflateStream(rawStream, level, true);
     }
 
     // RFC 1950 - ZLIB Compressed Data Format Specification version 3.3
@@ -122,15 +122,15 @@ internal sealed class ZlibCompressStream : o
         int cmf = 120; // 78 deflate, 32k window
         // The top two bits carry the level hint: 218 is 3, 156 is 2, 94 is 1, 1 is 0.
         int flags = 218;
-        if (sv >= 5 && sv <= 6)
+        if (compressLevel >= 5 && compressLevel <= 6)
         {
             flags = 156;
         }
-        else if (sv >= 3 && sv <= 4)
+        else if (compressLevel >= 3 && compressLevel <= 4)
         {
             flags = 94;
         }
-        else if (sv <= 2)
+        else if (compressLevel <= 2)
         {
             flags = 1;
         }
@@ -143,8 +143,8 @@ internal sealed class ZlibCompressStream : o
             flags += 31;
         }
 
-        st.WriteByte((byte)cmf);
-        st.WriteByte((byte)flags);
+        rawStream.WriteByte((byte)cmf);
+        rawStream.WriteByte((byte)flags);
     }
 
     public override void Flush()
