@@ -67,3 +67,6 @@ internal enum CodeSet { A, B, C }
 
 /// <summary>Class of a character in Codablock F encodation.</summary>
 internal enum CharClass { Standard, Numeric, Extended, Special }
+
+/// <summary>How graphic data is written.</summary>
+internal enum GlyphKind { Invalid, Hex, PlainHex, CompressedHex, Base64 }

@@ -11,6 +11,11 @@ internal static class BarcodeMath
         return new string(chars);
     }
 
+    internal static bool IsUpperAsciiLetter(char value)
+    {
+        return value >= 'A' && value <= 'Z';
+    }
+
     internal static int[] ToIntArray(byte[] bytes)
     {
         // A null array maps to null rather than throwing.

@@ -47,9 +47,9 @@ internal abstract partial class CharTables
 
 	public static char GetCharByLabel(string e)
 	{
-		if (CharTables.day.ContainsKey(e))
+		if (CharTables.ReverseLabels.ContainsKey(e))
 		{
-			return CharTables.day[e];
+			return CharTables.ReverseLabels[e];
 		}
 		// U+FFFF is a noncharacter, so it marks an unknown label.
 		return '\uFFFF';

@@ -744,8 +744,8 @@ abstract class BracketMirror
                         return '⌋';
                     case '⌋':
                         return '⌊';
-                    case '〈':
-                        return '〉';
+                    case '\u2329':
+                        return '\u232A';
                 }
             }
         }
@@ -753,8 +753,8 @@ abstract class BracketMirror
         {
             switch (xopen)
             {
-                case '〉':
-                    return '〈';
+                case '\u232A':
+                    return '\u2329';
                 case '❨':
                     return '❩';
                 case '❩':

@@ -288,7 +288,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             // IsSupported stays false.
             errorLevel = 0;
         }
-        base.ParseInput();
+        base.Validate();
         // Layout runs after base.ParseInput and normalises Content to 12 digits, so an 11-digit
         // input gains its check digit here.
         Layout();

@@ -56,7 +56,7 @@ internal static class PlaceholderImage
             paint.TextSize = Math.Min(width, height) * 0.2F; //set font size to 20% of the bitmap's width/height (whatever is smallest) 
             paint.IsAntialias = isAntialias;
 
-            var sampleText = System.Text.Encoding.ASCII.GetString(Marker.TextBytes);
+            var sampleText = System.Text.Encoding.ASCII.GetString(Marker.BracketedLabel);
             
             //measure the text
             var val1 = paint.MeasureText(sampleText);

@@ -203,7 +203,7 @@ internal sealed class RenderContext2
                 decoded = Inflate(decoded);
             return decoded;
         }
-        return DecodeAsciiHex(trimmed, graphic.BytesPerRow);
+        return GlyphRegistry.ToBytes(GlyphRegistry.ExpandRepeated(trimmed, graphic.BytesPerRow));
     }
 
     private static byte[] Inflate(byte[] zlibData)
@@ -216,61 +216,6 @@ internal sealed class RenderContext2
             inflater.CopyTo(output);
             return output.ToArray();
         }
-    }
-
-    internal static byte[] DecodeAsciiHex(string data, int bytesPerRow)
-    {
-        int rowDigits = bytesPerRow * 2;
-        List<byte> result = new List<byte>();
-        StringBuilder row = new StringBuilder(rowDigits);
-        string previous = new string('0', rowDigits);
-        int repeat = 0;
-
-        Action flush = () =>
-        {
-            string digits = row.ToString().PadRight(rowDigits, '0').Substring(0, rowDigits);
-            for (int i = 0; i < rowDigits; i += 2)
-                result.Add(Convert.ToByte(digits.Substring(i, 2), 16));
-            previous = digits;
-            row.Clear();
-        };
-
-        foreach (char c in data)
-        {
-            if (c >= 'G' && c <= 'Y')
-                repeat += c - 'G' + 1;
-            else if (c >= 'g' && c <= 'z')
-                repeat += (c - 'g' + 1) * 20;
-            else if (Uri.IsHexDigit(c))
-            {
-                row.Append(char.ToUpperInvariant(c), Math.Max(1, repeat));
-                repeat = 0;
-                while (row.Length >= rowDigits)
-                {
-                    string rest = row.ToString().Substring(rowDigits);
-                    row.Length = rowDigits;
-                    flush();
-                    row.Append(rest);
-                }
-            }
-            else if (c == ',' || c == '!')
-            {
-                row.Append(c == ',' ? '0' : 'F', Math.Max(0, rowDigits - row.Length));
-                repeat = 0;
-                flush();
-            }
-            else if (c == ':')
-            {
-                if (row.Length > 0)
-                    flush();
-                row.Append(previous);
-                flush();
-                repeat = 0;
-            }
-        }
-        if (row.Length > 0)
-            flush();
-        return result.ToArray();
     }
 
     private SKBitmap StoredGraphic(string name)

@@ -45,7 +45,7 @@ internal abstract class SerializableItem
     public DataBuffer ToRecord(int id, bool modularComp)
     {
 
-        return new DataBuffer(id, SourceComparer.ToBytes(Name), modularComp);
+        return new DataBuffer(id, Name, modularComp);
     }
 
 

@@ -288,6 +288,33 @@ internal sealed class DataBuffer
 
 internal static class GlyphRegistry
 {
+    /// <summary>
+    /// Hex (plain or compressed) or Base64 graphic data.
+    /// </summary>
+    public static GlyphKind getEncoding(string text)
+    {
+        GlyphKind kind = ClassifyHexText(text);
+        return kind == GlyphKind.Invalid ? GlyphKind.Base64 : GlyphKind.Hex;
+    }
+
+    /// <summary>
+    /// The hex text of the image a Base64 block holds, as a one-item list; null when the text is
+    /// not Base64.
+    /// </summary>
+    public static List<string> GetImagesUnicodesFromBase64String(string text)
+    {
+        byte[] data;
+        try
+        {
+            data = Convert.FromBase64String(text);
+        }
+        catch (FormatException)
+        {
+            return null;
+        }
+        return new List<string> { string.Concat(ToHexLines(data, Math.Max(1, data.Length)).ToArray()) };
+    }
+
     public static GlyphKind ClassifyHexText(string text)
     {
         // Digits and A-F in either case are plain hex. Any G-Y, g-z, ',', '!' or ':' marks the
