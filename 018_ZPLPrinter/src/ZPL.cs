@@ -383,8 +383,7 @@ internal static class GlyphRegistry
 
         void FlushRow()
         {
-            // Every row comes out exactly width characters long: short rows are padded with '0'
-            // and long ones are cut off.
+            // Every row comes out exactly width characters long: short rows are padded with '0'.
             while (builder.Length < width)
             {
                 builder.Append('0');
@@ -458,6 +457,14 @@ internal static class GlyphRegistry
             {
                 builder.Append(char.ToUpperInvariant(letter));
                 index++;
+            }
+            // A row ends when it is full; characters past its width start the next row.
+            while (builder.Length >= width)
+            {
+                string rest = builder.ToString(width, builder.Length - width);
+                builder.Length = width;
+                FlushRow();
+                builder.Append(rest);
             }
         }
         // A last row without a closing ',' or '!' is still emitted, padded with zeros.
