@@ -1,1 +1,2 @@
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Neodynamic.SDK.ZPLPrinter.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ZPLPrinterExample")]

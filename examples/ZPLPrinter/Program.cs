@@ -14,7 +14,8 @@ using SkiaSharp;
 // font, a graphic and a format in the printer's memory, saves the printer as JSON and restores it,
 // and prints ZPL through CUPS to a raw queue whose printer is a TCP listener on 127.0.0.1:<port>
 // (cupsd is started when it is not running). Steps that a hidden string table stops print the
-// reason. Usage: ZPLPrinterExample.exe <port> [output folder]
+// reason; the renderer is also driven with the commands the parser would make (it is internal to
+// the assembly, which lets this example in). Usage: ZPLPrinterExample.exe <port> [output folder]
 internal static class Program
 {
     private const string Label = "^XA^PW406^LL300^FO20,20^GB366,260,4^FS^FO40,40^A0N,40,30^FDShip to: Lot 7^FS^FO40,100^BY2^BCN,80,Y,N,N^FD12345678^FS^XZ";
@@ -39,6 +40,22 @@ internal static class Program
                     Console.WriteLine("{0}: {1} page(s), {2} ({3} bytes)", format, pages.Count, file, pages[0].Length);
                 });
             }
+
+            // 1 without the parser: the label's commands as the parser would make them, drawn by the
+            // renderer and saved with SkiaSharp (the pages above stop at the parser and at the trial
+            // pattern's text); then the barcode alone, which stops at the engine's hidden settings
+            Run("render without parser", () =>
+            {
+                SKBitmap label = RenderCommands(new ZPLCmdFO { X = 20, Y = 20 }, new ZPLCmdGB { Width = 366, Height = 260, Thickness = 4 }, new ZPLCmdFS(),
+                    new ZPLCmdFO { X = 40, Y = 40 }, new ZPLCmdAAt { Orientation = 'N', Height = 40, Drive = "E:", FileName = "SANS", FileExtension = ".TTF" }, new ZPLCmdFD { A = "Ship to: Lot 7" }, new ZPLCmdFS(),
+                    new ZPLCmdFO { X = 40, Y = 100 }, new ZPLCmdGF { Format = 'A', TotalByteCount = 192, DataByteCount = 192, BytesPerRow = 8, Data = "VF:::::::,,,,,,,,M0HFM0:::::::" }, new ZPLCmdFS());
+                string file = Path.Combine(folder, "renderer.png");
+                using (SKImage image = SKImage.FromBitmap(label))
+                using (SKData data = image.Encode(SKEncodedImageFormat.Png, 100))
+                    File.WriteAllBytes(file, data.ToArray());
+                Console.WriteLine("renderer: {0}x{1} label, {2}", label.Width, label.Height, file);
+            });
+            Run("render barcode", () => RenderCommands(new ZPLCmdFO { X = 40, Y = 100 }, new ZplBarcodeDefaultsCmd(), new Code128BarcodeCommand { Orientation = 'N', Height = 80 }, new ZPLCmdFD { A = "12345678" }, new ZPLCmdFS()));
 
             // 3: fonts, graphics and formats in the printer's memory
             Run("store font", () =>
@@ -84,6 +101,23 @@ internal static class Program
         // 5: print through CUPS
         Run("cups", () => PrintThroughCups(port));
         return 0;
+    }
+
+    private static SKBitmap RenderCommands(params ZPLCmd[] commands)
+    {
+        ZplRenderer renderer = new ZplRenderer();
+        renderer.ResetState();
+        renderer.ForegroundColor = SKColors.Black;
+        renderer.EraseColor = SKColors.White;
+        renderer.Resources.ZplFonts["E:SANS.TTF"] = File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf");
+        ZPLFormat format = new ZPLFormat();
+        format.Commands.Add(new ZPLCmdXA());
+        format.Commands.Add(new ZPLCmdPW { Width = 406 });
+        format.Commands.Add(new ZPLCmdLL { Length = 300 });
+        format.Commands.AddRange(commands);
+        renderer.Formats = new List<ZPLFormat> { format };
+        renderer.RenderLabel();
+        return renderer.LabelBitmap;
     }
 
     private static byte[] Logo()
