@@ -43,8 +43,8 @@ internal sealed class BarcodeRenderer
 					// The top margin (0.225 of the text size) and the line gap must match
 					// DrawCaption so measured and drawn heights agree.
 					layout.SetMarginTop(paint.TextSize * 0.225f);
-					layout.SetAscent(global::FontMetricsHelper.GetAscent(paint));
-					layout.SetLineGap(global::FontMetricsHelper.GetDescent(paint));
+					layout.SetAscent(global::FontMetricsHelper.GetAscentHeight(paint));
+					layout.SetLineGap(global::FontMetricsHelper.GetDescentOffset(paint));
 					int lineCount = 0;
 					float height = layout.GetLayoutHeight(paint, maxWidth, out lineCount);
 					result = new SkiaSharp.SKSize(maxWidth, height);
@@ -54,7 +54,7 @@ internal sealed class BarcodeRenderer
 			paint.SubpixelText = true;
 			SkiaSharp.SKRect bounds = default(SkiaSharp.SKRect);
 			paint.MeasureText(text, ref bounds);
-			result = new SkiaSharp.SKSize(bounds.Width, global::FontMetricsHelper.GetAscent(paint) + global::FontMetricsHelper.GetDescent(paint));
+			result = new SkiaSharp.SKSize(bounds.Width, global::FontMetricsHelper.GetAscentHeight(paint) + global::FontMetricsHelper.GetDescentOffset(paint));
 		}
 		return result;
 	}
@@ -382,7 +382,7 @@ internal sealed class BarcodeRenderer
 					{
 						if (bar.IsFilled())
 						{
-							if (barcode.GetFrameStyle() == DotShape.Circle)
+							if (barcode.GetFrameStyle() == FrameStyle.Circle)
 							{
 								canvas.DrawOval(barRect, paint);
 							}
@@ -756,8 +756,8 @@ internal sealed class BarcodeRenderer
 					layout.Fonts = Context;
 					layout.GetRuns().Add(new TextRun(visibleText, typeface.FontStyle == SkiaSharp.SKFontStyle.Bold || typeface.FontStyle == SkiaSharp.SKFontStyle.BoldItalic, typeface.FontStyle == SkiaSharp.SKFontStyle.Italic || typeface.FontStyle == SkiaSharp.SKFontStyle.BoldItalic, underline, strikeout));
 					layout.SetMarginTop(paint.TextSize * 0.225f);
-					layout.SetAscent(global::FontMetricsHelper.GetAscent(paint));
-					layout.SetLineGap(global::FontMetricsHelper.GetDescent(paint));
+					layout.SetAscent(global::FontMetricsHelper.GetAscentHeight(paint));
+					layout.SetLineGap(global::FontMetricsHelper.GetDescentOffset(paint));
 					if (placement.ToString().Contains(global::StringTable.Get(-1373936178)))
 					{
 						layout.SetAlignment(0);
@@ -838,7 +838,7 @@ internal sealed class BarcodeRenderer
 					location.X = 0f - (float)barcode.ExtendedWidth;
 					box.Width = (float)barcode.ExtendedWidth;
 					DrawCaption(global::StringTable.Get(-1373936230), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.BelowLeft, dpi, box, location, 0f, true, false, false);
-					if (barcode.GetSupplement() == SupplementType.None)
+					if (barcode.GetSupplement() == SupplementMode.None)
 					{
 						location.X = (float)(barcode.GetCanvas().GetSymbolEnd() - global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth())) * scaleX;
 						box.Width = (float)barcode.ExtendedWidth;
@@ -857,7 +857,7 @@ internal sealed class BarcodeRenderer
 				location.X = (float)(barcode.GetCanvas().GetRightGroupStart() + global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth())) * scaleX;
 				box.Width = (float)(barcode.GetCanvas().GetRightGroupEnd() - barcode.GetCanvas().GetRightGroupStart() - global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth()) * 3.0) * scaleX;
 				DrawCaption(barcode.EncodedOutput.Substring(7, 6), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), barcode.GetCaptionBelowPosition(), dpi, box, location, 0f, true, barcode.GetForceChecksum(), barcode.GetUseWhitespace());
-				if (barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementType.None && barcode.GetSupplement() == SupplementType.None)
+				if (barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementMode.None && barcode.GetSupplement() == SupplementMode.None)
 				{
 					location.X = (float)(barcode.GetCanvas().GetSymbolEnd() - global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetModuleWidth())) * scaleX;
 					box.Width = (float)barcode.ExtendedWidth;
@@ -905,7 +905,7 @@ internal sealed class BarcodeRenderer
 				location.X = barSize.Width;
 				// The supplement sits above its bars. Subtracting ascent/dpi moves the
 				// baseline-based layout up by one ascent.
-				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscent(paint) / dpi;
+				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscentHeight(paint) / dpi;
 				box.Width = (float)barcode.ExtendedWidth;
 				box.Height = markerSize.Height;
 				DrawCaption(global::StringTable.Get(-1373936238), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.AboveRight, dpi, box, location, 0f, true, false, false);
@@ -916,7 +916,7 @@ internal sealed class BarcodeRenderer
 				// The supplement text starts after the main symbol end plus the edge width, and
 				// fills the rest of the bar width.
 				location.X = (float)(barcode.GetCanvas().GetSymbolEnd() + global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetEdgeWidth())) * scaleX;
-				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscent(paint) / dpi;
+				location.Y = (float)(global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), (double)barcode.GetExtraSpacing() - (double)barcode.GetLeftMargin()) + compositeOffset) - global::FontMetricsHelper.GetAscentHeight(paint) / dpi;
 				box.Width = barSize.Width - location.X;
 				box.Height = supplementSize.Height;
 				DrawCaption(barcode.GetSupplementText(), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), barcode.GetCaptionBelowPosition(), dpi, box, location, 0f, true, barcode.GetForceChecksum(), barcode.GetUseWhitespace());
@@ -958,7 +958,7 @@ internal sealed class BarcodeRenderer
 					location.X = 0f;
 					box.Width = (float)barcode.ExtendedWidth;
 					DrawCaption(global::StringTable.Get(-1373936230), canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.BelowLeft, dpi, box, location, 0f, true, false, false);
-					if (barcode.GetSupplement() == SupplementType.None)
+					if (barcode.GetSupplement() == SupplementMode.None)
 					{
 						location.X = (float)(barcode.GetCanvas().GetSymbolEnd() + barcode.ExtendedWidth) * scaleX;
 						box.Width = (float)barcode.ExtendedWidth;
@@ -966,7 +966,7 @@ internal sealed class BarcodeRenderer
 					}
 				}
 			}
-			else if ((barcode.GetSymbology() == BarcodeSymbology.Ean13 || barcode.GetSymbology() == BarcodeSymbology.Jan13 || barcode.GetSymbology() == BarcodeSymbology.Ean99 || barcode.GetSymbology() == BarcodeSymbology.Isbn || barcode.GetSymbology() == BarcodeSymbology.Ismn || barcode.GetSymbology() == BarcodeSymbology.Issn || barcode.GetSymbology() == BarcodeSymbology.UpcA || barcode.GetSymbology() == BarcodeSymbology.UpcE || barcode.GetSymbology() == BarcodeSymbology.Ean13CCA || barcode.GetSymbology() == BarcodeSymbology.Ean13CCB) && barcode.GetSymbology() != BarcodeSymbology.UpcA && barcode.GetSymbology() != BarcodeSymbology.UpcE && barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementType.None && barcode.GetSupplement() == SupplementType.None)
+			else if ((barcode.GetSymbology() == BarcodeSymbology.Ean13 || barcode.GetSymbology() == BarcodeSymbology.Jan13 || barcode.GetSymbology() == BarcodeSymbology.Ean99 || barcode.GetSymbology() == BarcodeSymbology.Isbn || barcode.GetSymbology() == BarcodeSymbology.Ismn || barcode.GetSymbology() == BarcodeSymbology.Issn || barcode.GetSymbology() == BarcodeSymbology.UpcA || barcode.GetSymbology() == BarcodeSymbology.UpcE || barcode.GetSymbology() == BarcodeSymbology.Ean13CCA || barcode.GetSymbology() == BarcodeSymbology.Ean13CCB) && barcode.GetSymbology() != BarcodeSymbology.UpcA && barcode.GetSymbology() != BarcodeSymbology.UpcE && barcode.GetSuppressTerminator() && barcode.GetSupplement() == SupplementMode.None && barcode.GetSupplement() == SupplementMode.None)
 			{
 				location.X = (float)(barcode.GetCanvas().GetSymbolEnd() + barcode.ExtendedWidth) * scaleX;
 				box.Width = (float)barcode.ExtendedWidth;
@@ -1032,7 +1032,7 @@ internal sealed class BarcodeRenderer
 			// Auto mode turns a justified placement into centred placement above or below. The
 			// text itself is drawn piece by piece later. Other modes draw the whole string at once
 			// here.
-			if (barcode.GetTextAlignment() == TextAlignmentMode.Auto)
+			if (barcode.GetTextAlignment() == FormatKind.Auto)
 			{
 				if (barcode.GetCaptionBelowPosition().ToString().EndsWith(global::StringTable.Get(-1373936164)))
 				{
@@ -1111,7 +1111,7 @@ internal sealed class BarcodeRenderer
 				checkBox.Top = location.Y + Math.Abs(paint.FontMetrics.Descent) / dpi;
 				checkBox.Right = checkBox.Left + checkSize.Width;
 				checkBox.Bottom = checkBox.Top + checkSize.Height - Math.Abs(paint.FontMetrics.Descent) / dpi;
-				if (barcode.GetTextAlignment() == TextAlignmentMode.Auto)
+				if (barcode.GetTextAlignment() == FormatKind.Auto)
 				{
 					DrawCaption(checkText, canvas, paint, barcode.GetTypeface(), barcode.GetBarColor(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), CaptionPlacement.BelowLeft, dpi, checkSize, new SkiaSharp.SKPoint(checkBox.Left, location.Y), textOffset, true, false, false);
 					SkiaSharp.SKSize digitSize = MeasureTextInches(global::StringTable.Get(-1373932764), barcode.GetTypeface(), barcode.GetTextPointSize(), barcode.GetUseCustomPattern(), 0f);
@@ -1231,7 +1231,7 @@ internal sealed class BarcodeRenderer
 			lineWidth = 0f;
 		}
 		float x = location.X;
-		float baseline = location.Y + global::FontMetricsHelper.GetAscent(paint);
+		float baseline = location.Y + global::FontMetricsHelper.GetAscentHeight(paint);
 		float lineOffset = 0f;
 		float lineHeight = paint.TextSize * 1.225f;
 		for (int i = 0; i < lines.Length; i++)
@@ -1275,7 +1275,7 @@ internal sealed class BarcodeRenderer
 					strikeoutPaint.IsAntialias = false;
 					strikeoutPaint.IsStroke = true;
 					strikeoutPaint.StrokeWidth = (float)(int)(paint.TextSize * 0.1f + 0.5f);
-					float strikeoutOffset = (0f - global::FontMetricsHelper.GetAscent(paint)) / 3f;
+					float strikeoutOffset = (0f - global::FontMetricsHelper.GetAscentHeight(paint)) / 3f;
 					canvas.DrawLine(location.X, baseline + lineOffset + strikeoutOffset, location.X + area.Width, baseline + lineOffset + strikeoutOffset, strikeoutPaint);
 				}
 			}

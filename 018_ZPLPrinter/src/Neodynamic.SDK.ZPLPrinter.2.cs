@@ -35,7 +35,7 @@ internal sealed class CodeEncoder : BarcodeBase2 {
         int divisor = 2013571;
         // When dio is positive, the value is moved by subtracting 10^13 and adding 2015133531096
         // before the split. The two halves then depend on that shifted value.
-        if (dio > 0) {
+        if (CompositeLevel > 0) {
             value -= 10000000000000L;
             value += 2015133531096L;
         }
@@ -129,6 +129,8 @@ internal sealed class CodeEncoder : BarcodeBase2 {
     }
 }
 internal sealed class GzipReadStream : StreamBase {
+    public GzipReadStream(System.IO.Stream stream, bool leaveOpen) : base(stream, leaveOpen) {
+    }
     private System.IO.Compression.DeflateStream deflateStream;
     private bool headerRead;
     private bool closed;
@@ -155,7 +157,7 @@ internal sealed class GzipReadStream : StreamBase {
             if (checksum == null) {
                 checksum = new byte[4];
                 for (int i = 0; i < 4; i++) {
-                    checksum[i] = (byte)axy.ReadByte();
+                    checksum[i] = (byte)rawStream.ReadByte();
                 }
             }
         }
@@ -180,13 +182,13 @@ internal sealed class GzipReadStream : StreamBase {
         if (checksum == null) {
             checksum = new byte[4];
             for (int i = 0; i < 4; i++) {
-                checksum[i] = (byte)axy.ReadByte();
+                checksum[i] = (byte)rawStream.ReadByte();
             }
         }
         // The inner stream is disposed only when axz is false. The inflater is opened with
         // leaveOpen true, so disposing it never closes axy.
-        if (!axz) {
-            axy.Dispose();
+        if (!leaveOpen) {
+            rawStream.Dispose();
         }
     }
     private void CreateDeflateStream() {
@@ -195,7 +197,7 @@ internal sealed class GzipReadStream : StreamBase {
         }
         // leaveOpen is true so that the trailer bytes can still be read from axy after inflation
         // ends.
-        deflateStream = new System.IO.Compression.DeflateStream(axy, System.IO.Compression.CompressionMode.Decompress, true);
+        deflateStream = new System.IO.Compression.DeflateStream(rawStream, System.IO.Compression.CompressionMode.Decompress, true);
     }
     private void ReadHeader() {
         if (headerRead) {
@@ -204,8 +206,8 @@ internal sealed class GzipReadStream : StreamBase {
         headerRead = true;
         // The header is two bytes: method/info, then flags. If either is missing, parsing stops
         // silently and no exception is raised.
-        int methodFlags = axy.ReadByte();
-        int flags = axy.ReadByte();
+        int methodFlags = rawStream.ReadByte();
+        int flags = rawStream.ReadByte();
         if (methodFlags == -1 || flags == -1) {
             return;
         }
@@ -221,7 +223,7 @@ internal sealed class GzipReadStream : StreamBase {
         if (hasDictionary) {
             dictionaryId = new byte[4];
             for (int i = 0; i < 4; i++) {
-                dictionaryId[i] = (byte)axy.ReadByte();
+                dictionaryId[i] = (byte)rawStream.ReadByte();
             }
         }
     }
@@ -249,7 +251,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         InitPatterns();
     }
     private static string validChars = StringTable.buo(-1373936205);
-    internal override void ParseInput() {
+    internal override void Validate() {
         if (Content == null || Content.Length == 0) {
             throw new BarcodeException(10000);
         }
@@ -259,7 +261,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         String[] parts = Content.Split(new char[]{'|'});
         base.Content = parts[0];
         compositeData = (parts.Length > 1) ? parts[1] : String.Empty;
-        if (BarcodeBase3.xu(Content, validChars)) {
+        if (BarcodeBase3.MatchesPattern(Content, validChars)) {
             // Accepted lengths are 6, 11 and 12. Eleven digits get a computed check digit, twelve
             // must already carry a correct one, and six are expanded later.
             if (Content.Length != 6) {
@@ -268,7 +270,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 }
             }
             if (Content.Length == 11) {
-                we(true);
+                SetShowBorder(true);
             } else if (Content.Length != 6 && !IsValidCheckDigit(Content)) {
                 throw new BarcodeException(11000);
             }
@@ -276,17 +278,17 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             throw new BarcodeException(11000);
         }
         if (compositeData.Length > 0) {
-            if (axo()) {
+            if (GetUseMatrixMode()) {
                 Code128Encoder.ValidateSegments(compositeData);
             } else if (!Code128Encoder.IsValidCharset(compositeData)) {
                 throw new BarcodeException(11001);
             }
         } else {
             // With no add-on data, errorLevel is forced to 0 so Layout skips the stacked part and
-            // HasError stays false.
+            // IsSupported stays false.
             errorLevel = 0;
         }
-        base.ParseInput();
+        base.Validate();
         // Layout runs after base.ParseInput and normalises Content to 12 digits, so an 11-digit
         // input gains its check digit here.
         Layout();
@@ -295,7 +297,7 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         if (value.Length == 12) {
             // The check digit is computed over the first 11 characters and compared as a character
             // with the twelfth.
-            return char.Parse(BarcodeBase.axq(value.Substring(0, 11)).ToString(System.Globalization.CultureInfo.InvariantCulture)) == value[11];
+            return char.Parse(BarcodeBase.ComputeCheckDigit(value.Substring(0, 11)).ToString(System.Globalization.CultureInfo.InvariantCulture)) == value[11];
         } else {
             throw new BarcodeException(11000);
         }
@@ -306,18 +308,18 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         double y, x, baseline;
         BarGroup originalBars;
         int index;
-        double offset = vt() / 13d;
-        baseline = wv();
+        double offset = GetModuleWidth() / 13d;
+        baseline = GetScale();
         if (Content.Length == 11) {
-            Content = Content + BarcodeBase.axq(Content).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            Content = Content + BarcodeBase.ComputeCheckDigit(Content).ToString(System.Globalization.CultureInfo.InvariantCulture);
         } else if (Content.Length == 6) {
             Content = PostnetRenderer.ExpandCode(Content);
         }
-        if (wj()) {
-            xk(true);
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+        if (GetShowCaptionBelow()) {
+            SetUseTallBars(true);
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         } else {
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         }
         String pattern = String.Empty;
         // Digits 0..5 use the left pattern table and 6..11 the right. The centre guard is inserted
@@ -327,58 +329,58 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 // Depending on axm/axn, a digit shifts the baseline by a thirteenth of vt() in
                 // opposite directions on the two halves. It is reset to the base value after each
                 // digit.
-                if (BarcodeBase.axm(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline - offset);
-                } else if (BarcodeBase.axn(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline + offset);
+                if (BarcodeBase.IsGuardStartDigit(Content[i]) && GetAutoCheckDigit()) {
+                    SetScale(baseline - offset);
+                } else if (BarcodeBase.IsGuardEndDigit(Content[i]) && GetAutoCheckDigit()) {
+                    SetScale(baseline + offset);
                 }
                 pattern = (String)leftPatterns[Content[i]];
-                xb(pattern, StringTable.buo(-1373936216));
-                if (i == 0 && wj()) {
-                    xk(false);
-                    wy().ajl(wn());
+                AddPattern(pattern, StringTable.buo(-1373936216));
+                if (i == 0 && GetShowCaptionBelow()) {
+                    SetUseTallBars(false);
+                    GetCanvas().SetLeftGroupStart(GetX());
                 }
             } else {
-                if (BarcodeBase.axm(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline + offset);
-                } else if (BarcodeBase.axn(Content[i]) && __n63e5a4b8ee8560341bc4ddc3()) {
-                    ww(baseline - offset);
+                if (BarcodeBase.IsGuardStartDigit(Content[i]) && GetAutoCheckDigit()) {
+                    SetScale(baseline + offset);
+                } else if (BarcodeBase.IsGuardEndDigit(Content[i]) && GetAutoCheckDigit()) {
+                    SetScale(baseline - offset);
                 }
                 pattern = (String)rightPatterns[Content[i]];
-                if (i == 11 && wj()) {
-                    wy().ajr(wn());
-                    xk(true);
+                if (i == 11 && GetShowCaptionBelow()) {
+                    GetCanvas().SetRightGroupEnd(GetX());
+                    SetUseTallBars(true);
                 }
-                xb(pattern, StringTable.buo(-1373936574));
+                AddPattern(pattern, StringTable.buo(-1373936574));
             }
-            ww(baseline);
+            SetScale(baseline);
             if (i == 5) {
-                if (wj()) {
-                    wy().ajn(wn());
-                    xk(true);
-                    xb(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
-                    xk(false);
-                    wy().ajp(wn());
+                if (GetShowCaptionBelow()) {
+                    GetCanvas().SetLeftGroupEnd(GetX());
+                    SetUseTallBars(true);
+                    AddPattern(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
+                    SetUseTallBars(false);
+                    GetCanvas().SetRightGroupStart(GetX());
                 } else {
-                    xb(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
+                    AddPattern(StringTable.buo(-1373936297), StringTable.buo(-1373936317));
                 }
             }
         }
-        if (wj()) {
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
-            xk(false);
+        if (GetShowCaptionBelow()) {
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            SetUseTallBars(false);
         } else {
-            xb(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
+            AddPattern(StringTable.buo(-1373936222), StringTable.buo(-1373936513));
         }
-        wy().ajt(wn());
-        if (axc() != 0) {
-            axr(axi());
+        GetCanvas().SetSymbolEnd(GetX());
+        if (GetSupplement() != 0) {
+            RenderBarcode(GetSupplementText());
         }
-        if (wb()) {
-            if (wd() && vz()) {
-                vo((vp() != null) ? Content + vp().ToString() : Content);
+        if (GetShowCaption()) {
+            if (GetShowBorder() && GetInverted()) {
+                SetHumanReadableText((GetChecksum() != null) ? Content + GetChecksum().ToString() : Content);
             } else {
-                vo(Content);
+                SetHumanReadableText(Content);
             }
         }
         if (errorLevel > 0) {
@@ -388,16 +390,16 @@ internal sealed class UpcEanBarcode : BarcodeBase {
             if (errorLevel == 1) {
                 try {
                     composite = new FullPageLayout();
-                    ((FullPageLayout)composite).amr = 4;
+                    ((FullPageLayout)composite).Options = 4;
                     composite.Content = compositeData;
-                    composite.vu(vt());
-                    composite.vw(vv());
-                    composite.ParseInput();
-                    if (composite.wz().Count > 0) {
+                    composite.SetModuleWidth(GetModuleWidth());
+                    composite.SetMagnification(GetMagnification());
+                    composite.Validate();
+                    if (composite.GetAttributes().Count > 0) {
                         // Keys from the add-on are copied into this symbol's table. Hashtable.Add
                         // throws if a key already exists.
-                        foreach (Object key in composite.wz().Keys) {
-                            wz().Add(key, composite.wz()[key]);
+                        foreach (Object key in composite.GetAttributes().Keys) {
+                            GetAttributes().Add(key, composite.GetAttributes()[key]);
                         }
                     }
                 } catch {
@@ -405,56 +407,56 @@ internal sealed class UpcEanBarcode : BarcodeBase {
                 }
             }
             if (errorLevel == 2) {
-                composite = new CompactPageLayout();
-                ((CompactPageLayout)composite).agb = 4;
+                composite = new BlockEncoder();
+                ((BlockEncoder)composite).Density = 4;
                 composite.Content = compositeData;
-                composite.vu(vt());
-                composite.vw(vv());
-                composite.ParseInput();
-                if (composite.wz().Count > 0) {
-                    foreach (Object key in composite.wz().Keys) {
-                        wz().Add(key, composite.wz()[key]);
+                composite.SetModuleWidth(GetModuleWidth());
+                composite.SetMagnification(GetMagnification());
+                composite.Validate();
+                if (composite.GetAttributes().Count > 0) {
+                    foreach (Object key in composite.GetAttributes().Keys) {
+                        GetAttributes().Add(key, composite.GetAttributes()[key]);
                     }
                 }
             }
             // The main bars are moved aside, the add-on is placed first, and three rows of two
             // separator bars, each 2*vt() high, go between them. The main bars are then shifted
             // down by the add-on height plus 6*vt().
-            if (composite.wy().aje().Count > 0) {
+            if (composite.GetCanvas().GetBars().Count > 0) {
                 originalBars = new BarGroup();
-                originalBars.aje().AddRange(wy().aje());
-                wy().aje().Clear();
+                originalBars.GetBars().AddRange(GetCanvas().GetBars());
+                GetCanvas().GetBars().Clear();
                 Bar bar;
-                BarMetrics metrics = composite.wy().ajf();
-                x = metrics.dla() - wy().ajs() - vt();
-                y = metrics.dlc();
-                wy().aje().AddRange(composite.wy().aje());
-                wy().aje().Add(new Bar(x, y, vt(), 2d * vt(), true));
-                wy().aje().Add(new Bar(metrics.dla() - vt() * 2d, y, vt(), 2d * vt(), true));
-                y += vt() * 2d;
-                wy().aje().Add(new Bar(x - vt(), y, vt(), 2d * vt(), true));
-                wy().aje().Add(new Bar(metrics.dla() - vt(), y, vt(), 2d * vt(), true));
-                y += vt() * 2d;
-                wy().aje().Add(new Bar(x, y, vt(), 2d * vt(), true));
-                wy().aje().Add(new Bar(metrics.dla() - vt() * 2d, y, vt(), 2d * vt(), true));
-                y += vt() * 2d;
-                for (index = 0; index < originalBars.aje().Count; index++) {
-                    bar = originalBars.aje()[index];
-                    bar.bpw(bar.bpv() + x);
-                    bar.bpy(bar.bpx() + y);
-                    originalBars.aje()[index] = bar;
+                BarMetrics metrics = composite.GetCanvas().GetSize();
+                x = metrics.GetWidth() - GetCanvas().GetSymbolEnd() - GetModuleWidth();
+                y = metrics.GetHeight();
+                GetCanvas().GetBars().AddRange(composite.GetCanvas().GetBars());
+                GetCanvas().GetBars().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                y += GetModuleWidth() * 2d;
+                GetCanvas().GetBars().Add(new Bar(x - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(metrics.GetWidth() - GetModuleWidth(), y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                y += GetModuleWidth() * 2d;
+                GetCanvas().GetBars().Add(new Bar(x, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                GetCanvas().GetBars().Add(new Bar(metrics.GetWidth() - GetModuleWidth() * 2d, y, GetModuleWidth(), 2d * GetModuleWidth(), true));
+                y += GetModuleWidth() * 2d;
+                for (index = 0; index < originalBars.GetBars().Count; index++) {
+                    bar = originalBars.GetBars()[index];
+                    bar.SetX(bar.GetX() + x);
+                    bar.SetY(bar.GetY() + y);
+                    originalBars.GetBars()[index] = bar;
                 }
-                wy().aje().AddRange(originalBars.aje());
-                BarGroup group = wy();
+                GetCanvas().GetBars().AddRange(originalBars.GetBars());
+                BarGroup group = GetCanvas();
                 // Every guard and position marker of the group is shifted by the same x as the
                 // bars, so they stay aligned with the moved symbol.
-                group.ajp(group.ajo() + x);
-                group.ajn(group.ajm() + x);
-                group.ajl(group.ajk() + x);
-                group.ajt(group.ajs() + x);
-                group.ajr(group.ajq() + x);
-                group.ajj(group.aji() + x);
-                group.ajh(group.ajg() + x);
+                group.SetRightGroupStart(group.GetRightGroupStart() + x);
+                group.SetLeftGroupEnd(group.GetLeftGroupEnd() + x);
+                group.SetLeftGroupStart(group.GetLeftGroupStart() + x);
+                group.SetSymbolEnd(group.GetSymbolEnd() + x);
+                group.SetRightGroupEnd(group.GetRightGroupEnd() + x);
+                group.SetSupplementEnd(group.GetSupplementEnd() + x);
+                group.SetSupplementStart(group.GetSupplementStart() + x);
             }
         }
     }
@@ -486,10 +488,8 @@ internal sealed class UpcEanBarcode : BarcodeBase {
         rightPatterns.Add('8', StringTable.buo(-1373936961));
         rightPatterns.Add('9', StringTable.buo(-1373936982));
     }
-    public override bool HasError {
-        get {
-            return errorLevel > 0;
-        }
+    public override bool IsSupported() {
+        return errorLevel > 0;
     }
 }
 internal sealed class PrefixedBarcode : Code128Encoder {
@@ -505,21 +505,21 @@ internal sealed class PrefixedBarcode : Code128Encoder {
             rawContent = value;
             // The value is checked against requiredPrefix before it is stored in base.Content. A
             // rejected value still leaves rawContent overwritten.
-            if (!BarcodeBase3.xu(rawContent, requiredPrefix)) {
+            if (!BarcodeBase3.MatchesPattern(rawContent, requiredPrefix)) {
                 throw new BarcodeException(11000);
             }
             base.Content = value;
         }
     }
     protected override void BuildBarcode() {
-        we(true);
+        SetShowBorder(true);
         char startChar = 'Ó';
         // The start character is prepended only at build time, so Content never shows it.
         base.Content = startChar.ToString() + rawContent;
         base.BuildBarcode();
-        if (wb()) {
+        if (GetShowCaption()) {
             // The human-readable text uses rawContent, without the start character.
-            vo(rawContent);
+            SetHumanReadableText(rawContent);
         }
     }
 }

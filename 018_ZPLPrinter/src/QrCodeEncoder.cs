@@ -217,12 +217,12 @@ internal class QrCodeEncoder : BarcodeBase3
 							}
 							catch
 							{
-								throw new BarcodeException(14001, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14001]);
+								throw new BarcodeException(14001, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14001]);
 							}
 
 						}
 						else
-							throw new BarcodeException(14001, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14001]);
+							throw new BarcodeException(14001, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14001]);
 
 					}
 					//if decimal
@@ -238,12 +238,12 @@ internal class QrCodeEncoder : BarcodeBase3
 							}
 							catch
 							{
-								throw new BarcodeException(14002, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14002]);
+								throw new BarcodeException(14002, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14002]);
 							}
 
 						}
 						else
-							throw new BarcodeException(14002, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14002]);
+							throw new BarcodeException(14002, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14002]);
 					}
 					else if (text[i + 1] == 'h')
 					{
@@ -257,7 +257,7 @@ internal class QrCodeEncoder : BarcodeBase3
 							}
 							catch
 							{
-								throw new BarcodeException(14003, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14003]);
+								throw new BarcodeException(14003, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14003]);
 							}
 
 							if (hex <= 0xFF)
@@ -266,11 +266,11 @@ internal class QrCodeEncoder : BarcodeBase3
 								i += 3;
 							}
 							else
-								throw new BarcodeException(14003, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14003]);
+								throw new BarcodeException(14003, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14003]);
 
 						}
 						else
-							throw new BarcodeException(14003, BarcodeException.GetMessages()[14000] + " " + BarcodeException.GetMessages()[14003]);
+							throw new BarcodeException(14003, BarcodeException.GetErrorMessages()[14000] + " " + BarcodeException.GetErrorMessages()[14003]);
 					}
 					else if (text[i + 1] == '~')
 					{
@@ -393,10 +393,10 @@ internal class QrCodeEncoder : BarcodeBase3
 			{
 				BitBuffer rsencode = new BitBuffer();
 
-				rsencode.SetPolynomial(polynomial);
-				rsencode.Initialize(eloop, 1);
+				rsencode.InitTables(polynomial);
+				rsencode.BuildGenerator(eloop, 1);
 
-				rsencode.Encode(ref dbuff, dlen);
+				rsencode.ComputeParity(ref dbuff, dlen);
 
 			}
 			int matrixSize = symbolTable[this.symbolIndex, 1];
@@ -405,14 +405,14 @@ internal class QrCodeEncoder : BarcodeBase3
 
 			BuildSymbol(matrixSize, codewordSize, IsCompact(), modeMessage, dbuff);
 
-			this.GetProperties().Add("ecc", (AztecOptions)(this.symbolIndex + 1));
+			this.GetAttributes().Add("ecc", (AztecOptions)(this.symbolIndex + 1));
 		}
 		else
 		{
 			if ((this.fixedByte > -1) && (this.fixedByte < 256))
 			{
 				BitBuffer rsencode = new BitBuffer();
-				rsencode.SetPolynomial(19);
+				rsencode.InitTables(19);
 
 				// With no text but a fixed byte in 0..255, an 11 by 11 symbol is built from that
 				// byte alone; the byte is split into two 4-bit words, five check words are
@@ -423,8 +423,8 @@ internal class QrCodeEncoder : BarcodeBase3
 				runeCodes[0] = System.Convert.ToInt32(format.Substring(0, 4), 2);
 				runeCodes[1] = System.Convert.ToInt32(format.Substring(4, 4), 2);
 
-				rsencode.Initialize(5, 1);
-				rsencode.Encode(ref runeCodes, 2);
+				rsencode.BuildGenerator(5, 1);
+				rsencode.ComputeParity(ref runeCodes, 2);
 
 
 				//Xor the symbol encoding data with the mask pattern
@@ -1353,7 +1353,7 @@ internal class QrCodeEncoder : BarcodeBase3
 		int[] rsc_r;
 
 		BitBuffer rsencode = new BitBuffer();
-		rsencode.SetPolynomial(19);
+		rsencode.InitTables(19);
 
 		StringBuilder codeword = new StringBuilder();
 		rsc_r = null;
@@ -1370,8 +1370,8 @@ internal class QrCodeEncoder : BarcodeBase3
 				rsc_r[0] = System.Convert.ToInt32(message.Substring(0, 4), 2);
 				rsc_r[1] = System.Convert.ToInt32(message.Substring(4, 4), 2);
 
-				rsencode.Initialize(5, 1);
-				rsencode.Encode(ref rsc_r, 2);
+				rsencode.BuildGenerator(5, 1);
+				rsencode.ComputeParity(ref rsc_r, 2);
 				for (int a = 0; a < 7; a++)
 				{
 					codeword.Append(ToBinary(rsc_r[a] ^ 10, 4, true));
@@ -1392,8 +1392,8 @@ internal class QrCodeEncoder : BarcodeBase3
 				rsc_r[0] = System.Convert.ToInt32(message.Substring(0, 4), 2);
 				rsc_r[1] = System.Convert.ToInt32(message.Substring(4, 4), 2);
 
-				rsencode.Initialize(5, 1);
-				rsencode.Encode(ref rsc_r, 2);
+				rsencode.BuildGenerator(5, 1);
+				rsencode.ComputeParity(ref rsc_r, 2);
 
 				for (int a = 0; a < 7; a++)
 				{
@@ -1418,8 +1418,8 @@ internal class QrCodeEncoder : BarcodeBase3
 			rsc_r[2] = System.Convert.ToInt32(temp.Substring(8, 4), 2);
 			rsc_r[3] = System.Convert.ToInt32(temp.Substring(12, 4), 2);
 
-			rsencode.Initialize(6, 1);
-			rsencode.Encode(ref rsc_r, 4);
+			rsencode.BuildGenerator(6, 1);
+			rsencode.ComputeParity(ref rsc_r, 4);
 
 			for (int a = 0; a < 10; a++)
 			{
@@ -1481,7 +1481,7 @@ internal class QrCodeEncoder : BarcodeBase3
 			int rows = this.matrix.GetLength(0);
 			int cols = this.matrix.GetLength(1);
 
-			if (GetBarWidthAdjustment() == 0)
+			if (GetScale() == 0)
 			{
 				for (row = 0; row < rows; row++)
 				{
@@ -1492,7 +1492,7 @@ internal class QrCodeEncoder : BarcodeBase3
 						module = this.matrix[col, row];
 						if (module == 1 || module == 3)
 						{
-							AddModule(x + moduleSize * col, y + moduleSize * row, moduleSize);
+							AddSpacerElement(x + moduleSize * col, y + moduleSize * row, moduleSize);
 						}
 						this.currentX = x + moduleSize * col;
 					}
@@ -1503,7 +1503,7 @@ internal class QrCodeEncoder : BarcodeBase3
 
 			// With a bar width adjustment each dark module grows upward and to the right only
 			// where the neighbour in that direction is light, so touching modules do not overlap.
-			y += GetBarWidthAdjustment();
+			y += GetScale();
 			above = 0;
 			right = 0;
 			aboveRight = 0;
@@ -1544,26 +1544,26 @@ internal class QrCodeEncoder : BarcodeBase3
 
 						if (above == 0 && right == 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetBarWidthAdjustment(), moduleSize + GetBarWidthAdjustment(), moduleSize + GetBarWidthAdjustment()));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetScale(), moduleSize + GetScale(), moduleSize + GetScale()));
 						}
 						else if (above == 0 && right != 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetBarWidthAdjustment(), moduleSize, moduleSize + GetBarWidthAdjustment()));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row - GetScale(), moduleSize, moduleSize + GetScale()));
 						}
 						else if (above != 0 && right == 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetBarWidthAdjustment(), moduleSize));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetScale(), moduleSize));
 						}
 						else if (aboveRight == 0)
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetBarWidthAdjustment(), moduleSize));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize + GetScale(), moduleSize));
 							// When the modules above and to the right are dark but the diagonal
 							// one is light, a thin strip fills the notch at that corner.
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col + moduleSize + GetBarWidthAdjustment(), y + moduleSize * row - GetBarWidthAdjustment(), Math.Abs(GetBarWidthAdjustment()), moduleSize + GetBarWidthAdjustment()));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col + moduleSize + GetScale(), y + moduleSize * row - GetScale(), Math.Abs(GetScale()), moduleSize + GetScale()));
 						}
 						else
 						{
-							BarCollector.GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize, moduleSize));
+							GetCanvas().GetBars().Add(new Bar(x + moduleSize * col, y + moduleSize * row, moduleSize, moduleSize));
 						}
 					}
 					this.currentX = x + moduleSize * col;

@@ -14,13 +14,13 @@ internal sealed class GS1AztecSymbol : QrCodeEncoder{
 	public void SetFlag(bool state){ flag = state; }
 
 	protected override void DrawModules(){
-		if(GetFlag()){ Code128Encoder.ValidateSegments(__na95e0224fe2b45f02758370d()); }
+		if(GetFlag()){ Code128Encoder.ValidateSegments(GetCode()); }
 		// Runs before the expansion below so it sees the text still in bracket form.
-		if(wb() && String.IsNullOrEmpty(vn())){ vo(Code128Encoder.ContractBracketCodes(__na95e0224fe2b45f02758370d())); }
+		if(GetShowCaption() && String.IsNullOrEmpty(GetEncodedOutput())){ SetHumanReadableText(Code128Encoder.ContractBracketCodes(GetCode())); }
 		SetEscapeSequences(true);
-		string val = Code128Encoder.ExpandBracketCodes(__na95e0224fe2b45f02758370d());
+		string val = Code128Encoder.ExpandBracketCodes(GetCode());
 		// Every 'È' becomes the same text that prefixes the whole value.
-		__n3b6ff070b11c3fc4305a0b64(StringTable.buo(-1373938614) + val.Replace('È'.ToString(), StringTable.buo(-1373938614)));
+		SetValue(StringTable.buo(-1373938614) + val.Replace('È'.ToString(), StringTable.buo(-1373938614)));
 		base.DrawModules();
 	}
 }
@@ -33,32 +33,32 @@ internal sealed class SourceComparer{
 
 	//Converts string to byte[] with the primary encoding
 	public static byte[] ToBytes(String val) {
-		return BinaryCodec.tr.GetBytes( val );
+		return BinaryCodec.Latin1.GetBytes( val );
 	}
 
 	//Converts byte[] to string with the primary encoding
 	public static String ToText(byte[] val) {
-		return BinaryCodec.tr.GetString(val, 0, val.Length);
+		return BinaryCodec.Latin1.GetString(val, 0, val.Length);
 	}
 
 	//Converts byte[] to string with the primary encoding based on offset/count
 	public static String ToText(byte[] val, int offset, int count){
-		return BinaryCodec.tr.GetString(val, offset, count);
+		return BinaryCodec.Latin1.GetString(val, offset, count);
 	}
 
 	//Converts string to byte[] with the alternate encoding
 	public static byte[] ToBytesAlt(String val) {
-		return BinaryCodec.ts.GetBytes( val );
+		return BinaryCodec.Utf8.GetBytes( val );
 	}
 
 	//Converts byte[] to string with the alternate encoding
 	public static String ToTextAlt(byte[] val) {
-		return BinaryCodec.ts.GetString(val, 0, val.Length);
+		return BinaryCodec.Utf8.GetString(val, 0, val.Length);
 	}
 
 	//Converts byte[] to string with the alternate encoding based on offset/count
 	public static String ToTextAlt(byte[] val, int offset, int count){
-		return BinaryCodec.ts.GetString(val, offset, count);
+		return BinaryCodec.Utf8.GetString(val, offset, count);
 	}
 
 	//Writes to the stream the bytes given
@@ -119,10 +119,10 @@ internal sealed class SourceComparer{
 		try {
 			MemoryStream source = new MemoryStream(data, offset, count);
 			Stream input = source;
-			if(!compress){ input = StreamFactory.ov(source); }
+			if(!compress){ input = StreamFactory.CreateInflater(source); }
 			MemoryStream result = new MemoryStream();
 			Stream output = result;
-			if(compress){ output = StreamFactory.ow(result); }
+			if(compress){ output = StreamFactory.CreateDeflater(result); }
 			// Exactly one side is wrapped: the source when compress is false, the result when it
 			// is true.
 			CopyStream(input, output);
@@ -181,8 +181,8 @@ internal sealed class SourceComparer{
 		// When objB is not valid, a matching name and type are enough for equality.
 		if(!objB.IsValid()) { return true; }
 		// The type check above guarantees the cast of objB succeeds.
-		if(objA is LeafNode) { return ((LeafNode)objA).djb().Equals(((LeafNode)objB).djb()); }
-		return objA is ByteEntry && ((ByteEntry)objA).dkl().Equals(((ByteEntry)objB).dkl());
+		if(objA is LeafNode) { return ((LeafNode)objA).GetKey().Equals(((LeafNode)objB).GetKey()); }
+		return objA is ByteEntry && ((ByteEntry)objA).GetPaletteName().Equals(((ByteEntry)objB).GetPaletteName());
 	}
 
 	public static bool IsLhNode(SerializableItem obj){
@@ -219,8 +219,8 @@ internal sealed class KeyedHasher{
 		BigNumber second = new BigNumber(secondBytes);
 		// Both sides are reduced by the same modulus, so the signature is accepted only when they
 		// match exactly.
-		BigNumber left = Mod(publicKey.sf(first, modulus) * first.sf(second, modulus), modulus);
-		BigNumber right = generator.sf(new BigNumber(data), modulus);
+		BigNumber left = Mod(publicKey.ModPow(first, modulus) * first.ModPow(second, modulus), modulus);
+		BigNumber right = generator.ModPow(new BigNumber(data), modulus);
 		return left == right;
 	}
 
@@ -236,34 +236,34 @@ internal sealed class KeyedHasher{
 }
 
 internal sealed class Matrix2of5Symbol : GlyphWriterBase{
-	protected override void OnExecute(){
-		xb(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
-		xb(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
-		for(int i = 0; i < __na95e0224fe2b45f02758370d().Length; i++){
+	protected override void WriteEntries(){
+		AddPattern(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
+		AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
+		for(int i = 0; i < GetCode().Length; i++){
 			// Each input char maps to its own pattern, always followed by the same separator pair.
-			xb((string)buc[__na95e0224fe2b45f02758370d()[i]], StringTable.buo(-1373931210));
-			xb(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
+			AddPattern((string)byteTable[GetCode()[i]], StringTable.buo(-1373931210));
+			AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
 		}
-		if(wd()){
+		if(GetShowBorder()){
 			try{
 				// char.Parse needs exactly one char, so the value must be a single digit 0 to 9 or
 				// a FormatException is thrown.
-				char checkDigit = char.Parse(bue().ToString(CultureInfo.InvariantCulture));
-				xb((string)buc[checkDigit], StringTable.buo(-1373931210));
-				xb(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
-				vq(checkDigit);
+				char checkDigit = char.Parse(getUCCDigit().ToString(CultureInfo.InvariantCulture));
+				AddPattern((string)byteTable[checkDigit], StringTable.buo(-1373931210));
+				AddPattern(StringTable.buo(-1373929955), StringTable.buo(-1373936567));
+				SetChecksum(checkDigit);
 			}catch(Exception ex){
 				throw ex;
 			}
 		}
-		xb(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
-		if(wb()){
+		AddPattern(StringTable.buo(-1373931890), StringTable.buo(-1373931210));
+		if(GetShowCaption()){
 			// The check digit is appended to the stored text only when both conditions hold.
-			if(wd() && vz()){
-				vo(__na95e0224fe2b45f02758370d() + vp().ToString());
+			if(GetShowBorder() && GetInverted()){
+				SetHumanReadableText(GetCode() + GetChecksum().ToString());
 				return;
 			}
-			vo(__na95e0224fe2b45f02758370d());
+			SetHumanReadableText(GetCode());
 		}
 	}
 }

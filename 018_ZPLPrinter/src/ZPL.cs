@@ -288,6 +288,33 @@ internal sealed class DataBuffer
 
 internal static class GlyphRegistry
 {
+    /// <summary>
+    /// Hex (plain or compressed) or Base64 graphic data.
+    /// </summary>
+    public static GlyphKind getEncoding(string text)
+    {
+        GlyphKind kind = ClassifyHexText(text);
+        return kind == GlyphKind.Invalid ? GlyphKind.Base64 : GlyphKind.Hex;
+    }
+
+    /// <summary>
+    /// The hex text of the image a Base64 block holds, as a one-item list; null when the text is
+    /// not Base64.
+    /// </summary>
+    public static List<string> GetImagesUnicodesFromBase64String(string text)
+    {
+        byte[] data;
+        try
+        {
+            data = Convert.FromBase64String(text);
+        }
+        catch (FormatException)
+        {
+            return null;
+        }
+        return new List<string> { string.Concat(ToHexLines(data, Math.Max(1, data.Length)).ToArray()) };
+    }
+
     public static GlyphKind ClassifyHexText(string text)
     {
         // Digits and A-F in either case are plain hex. Any G-Y, g-z, ',', '!' or ':' marks the
@@ -356,8 +383,7 @@ internal static class GlyphRegistry
 
         void FlushRow()
         {
-            // Every row comes out exactly width characters long: short rows are padded with '0'
-            // and long ones are cut off.
+            // Every row comes out exactly width characters long: short rows are padded with '0'.
             while (builder.Length < width)
             {
                 builder.Append('0');
@@ -431,6 +457,14 @@ internal static class GlyphRegistry
             {
                 builder.Append(char.ToUpperInvariant(letter));
                 index++;
+            }
+            // A row ends when it is full; characters past its width start the next row.
+            while (builder.Length >= width)
+            {
+                string rest = builder.ToString(width, builder.Length - width);
+                builder.Length = width;
+                FlushRow();
+                builder.Append(rest);
             }
         }
         // A last row without a closing ',' or '!' is still emitted, padded with zeros.
@@ -669,7 +703,7 @@ internal sealed class PlesseySymbol : BarcodeBase3
 
     public PlesseySymbol()
     {
-        this.SetChecksumSupported(true);
+        this.SetShowBorder(true);
     }
 
     private static string barStyle = StringTable.Get(-1373929891);
@@ -686,7 +720,7 @@ internal sealed class PlesseySymbol : BarcodeBase3
         {
             throw new BarcodeException(10000);
         }
-        if (!BarcodeBase3.IsValidText(this.GetCode(), PlesseySymbol.validCharacters))
+        if (!BarcodeBase3.MatchesPattern(this.GetCode(), PlesseySymbol.validCharacters))
         {
             throw new BarcodeException(11000);
         }
@@ -773,16 +807,16 @@ internal sealed class PlesseySymbol : BarcodeBase3
                 break;
             }
         }
-        this.SetChecksumText(low + high);
+        this.SetChecksum(low + high);
         this.AddPattern(StringTable.Get(-1373943307), StringTable.Get(-1373931570));
-        if (this.IsTextVisible())
+        if (this.GetShowCaption())
         {
-            if (this.IsChecksumVisible() && this.HasChecksum())
+            if (this.GetInverted() && this.GetShowBorder())
             {
-                this.SetDisplayText(this.GetCode() + this.GetChecksum().ToString());
+                this.SetHumanReadableText(this.GetCode() + this.GetChecksum().ToString());
                 return;
             }
-            this.SetDisplayText(this.GetCode());
+            this.SetHumanReadableText(this.GetCode());
         }
     }
 }
@@ -819,7 +853,7 @@ internal sealed class FallbackLayoutEncoder : Pdf417Symbol
         {
             bytes[index] = Convert.ToByte(bits.Substring(index * 8, 8), 2);
         }
-        this.Codewords.AddRange(this.CompactBytes(bytes));
+        this.Codewords.AddRange(this.EncodeBytes(bytes));
         int eccCount, missing;
         int used = this.Codewords.Count;
         eccCount = layout.EccCount;
@@ -835,8 +869,8 @@ internal sealed class FallbackLayoutEncoder : Pdf417Symbol
         this.SetSecurityLevel((SecurityLevel)level);
         this.RowCount = rows;
         this.ColumnCount = layout.Columns;
-        this.GetProperties().Add(StringTable.Get(-1373929841), this.RowCount);
-        this.GetProperties().Add(StringTable.Get(-1373929821), this.ColumnCount);
+        this.GetAttributes().Add(StringTable.Get(-1373929841), this.RowCount);
+        this.GetAttributes().Add(StringTable.Get(-1373929821), this.ColumnCount);
         // Row and column counts are recorded before this limit of 928 codewords is checked.
         if (this.ColumnCount * this.RowCount > 928)
         {
