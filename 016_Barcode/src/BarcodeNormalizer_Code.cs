@@ -1,5 +1,6 @@
 using System;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 #region Code39Barcode
 internal sealed class Code39Barcode : BarcodeBase

@@ -1,5 +1,6 @@
 using System;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class BitPatternWriter : BarcodeBase
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class BitmapFormatConverter
 {

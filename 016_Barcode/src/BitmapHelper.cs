@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// GDI+ stores 24- and 32-bit pixels as B, G, R(, A) bytes. Rows start Stride bytes apart because

@@ -1,5 +1,6 @@
 using System.Text;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class ChecksumBarcode : LinearBarcodeBase
 {

@@ -1,4 +1,5 @@
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Validation runs on the text with its check character already appended. The text is accepted only

@@ -2,6 +2,7 @@ using Neodynamic.SDK.Barcode;
 using System;
 using System.Collections;
 using System.Globalization;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class CodabarBarcode : BarcodeBase
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Globalization;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class Code11Barcode : BarcodeBase
 {

@@ -1,5 +1,6 @@
 using Neodynamic.SDK.Barcode;
 using System;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class Code128Barcode : Code128Encoder
 {

@@ -2,6 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using System.Collections;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Code 39 encoder: start pattern, one pattern per character or per expanded sequence in full-ASCII

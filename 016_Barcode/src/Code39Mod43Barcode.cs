@@ -1,4 +1,5 @@
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 
 sealed class Code39Mod43Barcode : Code39Barcode2

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+namespace Neodynamic.SDK.Barcode;
 
 sealed class Code39Utility
 {

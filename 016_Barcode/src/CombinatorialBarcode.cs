@@ -1,6 +1,7 @@
 using System.Text;
 
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Barcode whose bars and spaces follow the width combination selected by the numeric value.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class CompositeBarcode : BarcodeBase
 {

@@ -1,3 +1,4 @@
+namespace Neodynamic.SDK.Barcode;
 /// <summary>
 /// Mutable struct: a setter called on a copy leaves the original unchanged.
 /// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class ElementHolder
 {

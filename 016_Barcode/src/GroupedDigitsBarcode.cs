@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class GroupedDigitsBarcode : Code39Barcode2
 {

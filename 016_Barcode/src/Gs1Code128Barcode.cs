@@ -1,4 +1,5 @@
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Code 128 based barcode built from a dash-separated numeric value

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 sealed class Gs1Code39Barcode : Code128Encoder
 {

@@ -1,5 +1,6 @@
 using System;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Data Matrix symbol whose data is given either as a single value or as

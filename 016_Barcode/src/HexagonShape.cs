@@ -1,4 +1,5 @@
 using System;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Writes the relative outline of a single hexagonal module. Its two sizes depend on whether

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
+namespace Neodynamic.SDK.Barcode;
 
 struct MaxiCodeParams
 {

@@ -3,6 +3,7 @@ using System.Collections;
 
 using System.Globalization;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Base class for linear barcodes which map each digit to a bar pattern through a lookup table

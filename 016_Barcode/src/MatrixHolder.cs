@@ -1,3 +1,4 @@
+namespace Neodynamic.SDK.Barcode;
 /// <summary>
 /// Each setter stores the array reference it is given without copying it. Later changes to that
 /// array show through the getter, and null is accepted.

@@ -1,4 +1,5 @@
 using System;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Shared scratch buffer filled by ParseCodewords and read by ComputeCheckCodewords in every Encode

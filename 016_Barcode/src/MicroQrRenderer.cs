@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 
 internal sealed class MicroQrRenderer : QRCodeDataBase

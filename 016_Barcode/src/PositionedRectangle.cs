@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Text;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class PositionedRectangle : DimensionedBarcode
 {

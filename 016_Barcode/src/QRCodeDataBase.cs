@@ -1,3 +1,4 @@
+namespace Neodynamic.SDK.Barcode;
 internal abstract class QRCodeDataBase : BarcodeBase
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+namespace Neodynamic.SDK.Barcode;
 
 sealed class Resources
 {

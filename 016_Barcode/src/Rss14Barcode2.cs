@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class Rss14Barcode2 : MicroPdf417Base
 {

@@ -1,3 +1,4 @@
+namespace Neodynamic.SDK.Barcode;
 internal sealed class SegmentLayout : BarcodeBase
 {
     private int segmentCount = 10;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 sealed class SpacedChecksumBarcode : Code128Encoder
 {

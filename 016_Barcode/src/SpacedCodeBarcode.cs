@@ -1,4 +1,5 @@
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 
 internal sealed partial class SpacedCodeBarcode : BarcodeBase

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Writes a bounding box, an optional joined text header, a block for each text line, and then each

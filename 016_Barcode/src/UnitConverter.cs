@@ -1,4 +1,5 @@
 using System;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class UnitConverter
 {

@@ -16,6 +16,7 @@ using System.Xml.Serialization;
 using System.Resources;
 
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 
 internal sealed class DigitExpander : EanUpcBase

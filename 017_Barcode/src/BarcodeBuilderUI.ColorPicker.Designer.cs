@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class ColorPicker : UserControl
 {

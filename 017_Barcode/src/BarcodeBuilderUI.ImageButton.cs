@@ -1,3 +1,4 @@
+namespace Neodynamic.SDK.Barcode;
 #region Using Directives
 using System;
 using System.Drawing;

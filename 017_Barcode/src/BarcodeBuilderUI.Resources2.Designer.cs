@@ -1,3 +1,4 @@
+namespace Neodynamic.SDK.Barcode;
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
 internal sealed class Resources2

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
  
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
  
 internal sealed partial class BarcodeSettingsControl : UserControl
 {

@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed partial class BarcodeSettingsControl : UserControl
 {

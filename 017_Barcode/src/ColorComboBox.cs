@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+namespace Neodynamic.SDK.Barcode;
 
 
 /// <summary>

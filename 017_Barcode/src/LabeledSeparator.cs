@@ -1,3 +1,4 @@
+namespace Neodynamic.SDK.Barcode;
 /// <summary>
 /// Draws a caption followed by a two-tone horizontal rule to divide a form into sections.
 /// </summary>

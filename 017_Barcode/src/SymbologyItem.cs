@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// One entry in the barcode catalogue. It pairs a display name and a title with the barcode type it
