@@ -35,10 +35,10 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             // If no symbology item is selected, the barcode keeps the symbology it already has.
             if (SampleList.SelectedItem is SymbologyItem)
                 Barcode.Symbology = (SampleList.SelectedItem as SymbologyItem).GetSymbology();
-            Barcode.AddChecksum = checkBoxAddChecksum.Checked;
+            Barcode.AddChecksum = addChecksumCheckBox.Checked;
             Barcode.AntiAlias = checkBoxAntiAlias.Checked;
-            Barcode.BackColor = PrimaryOptions.getColor();
-            Barcode.BarColor = SecondaryOptions.getColor();
+            Barcode.BackColor = PrimaryOptions.GetColor();
+            Barcode.BarColor = SecondaryOptions.GetColor();
             Barcode.BarHeight = instanceCUnitBarHeight.GetValue();
             Barcode.BarRatio = (double)numericBarRatio.Value;
             Barcode.BarWidth = instanceCUnitBarWidth.GetValue();
@@ -51,7 +51,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             Barcode.Code = symbologyTextBox.Text;
             Barcode.Code128CharSet = (Code128)Enum.Parse(typeof(Code128), comboBoxCode128CharSet.Text);
             Barcode.Code16kMode = (Code16k)Enum.Parse(typeof(Code16k), comboBoxCode16KMode.Text);
-            Barcode.CodeAlignment = instanceFontEditControlBarcodeFont.GetAlignment();
+            Barcode.CodeAlignment = leftPreview.GetAlignment();
             Barcode.DataMatrixEncoding = (DataMatrixEncoding)Enum.Parse(typeof(DataMatrixEncoding), comboBoxDataMatrixEncoding.Text);
             Barcode.DataMatrixFormat = (DataMatrixFormat)Enum.Parse(typeof(DataMatrixFormat), comboBoxDataMatrixFormat.Text);
             // One shared module-size field feeds the module size of every 2D type, so all of them
@@ -71,9 +71,9 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             Barcode.EanUpcSupplementSeparation = instanceCUnitSuppSeparation.GetValue();
             Barcode.EanUpcSupplementTopMargin = instanceCUnitSuppTopMargin.GetValue();
             Barcode.Extended = checkBoxExtended.Checked;
-            Barcode.Font = instanceFontEditControlBarcodeFont.GetFont();
-            Barcode.ForeColor = instanceFontEditControlBarcodeFont.GetColor();
-            Barcode.GuardBar = checkBoxGuardBar.Checked;
+            Barcode.Font = leftPreview.GetFont();
+            Barcode.ForeColor = leftPreview.GetColor();
+            Barcode.GuardBar = guardBarCheckBox.Checked;
             Barcode.GuardBarHeight = instanceCUnitGuardBarHeight.GetValue();
             Barcode.Pdf417Columns = (int)numericPdf417Columns.Value;
             Barcode.Pdf417Rows = (int)numericPdf417Rows.Value;
@@ -93,9 +93,9 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             Barcode.QuietZoneWidth = instanceCUnitQuietZoneWidth.GetValue();
             Barcode.Rotate = GetRotate();
             Barcode.Text = textBoxText.Text;
-            Barcode.TextAlignment = instanceFontLabel.GetAlignment();
-            Barcode.TextFont = instanceFontLabel.GetFont();
-            Barcode.TextForeColor = instanceFontLabel.GetColor();
+            Barcode.TextAlignment = rightPreview.GetAlignment();
+            Barcode.TextFont = rightPreview.GetFont();
+            Barcode.TextForeColor = rightPreview.GetColor();
             Barcode.TopMargin = instanceCUnitTop.GetValue();
             Barcode.UpcESystem = (UpcE)Enum.Parse(typeof(UpcE), comboBoxUpceSystem.Text);
             Barcode.QRCodeByteEncodingName = FirstSymbologyList.Text;
@@ -166,14 +166,14 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
             Barcode.Pharmacode2DTriggerMark = (Pharmacode2DTriggerMark)Enum.Parse(typeof(Pharmacode2DTriggerMark), comboBoxPh2DTriggerMark.Text);
             Barcode.Pharmacode2DColorFields = (Pharmacode2DColorFields)Enum.Parse(typeof(Pharmacode2DColorFields), comboBoxPh2DColorFields.Text);
-            Barcode.Pharmacode2DColorField1 = comboBoxPh2DColor1.getColor();
-            Barcode.Pharmacode2DColorField2 = comboBoxPh2DColor2.getColor();
-            Barcode.Pharmacode2DColorField3 = comboBoxPh2DColor3.getColor();
-            Barcode.Pharmacode2DColorField4 = comboBoxPh2DColor4.getColor();
-            Barcode.Pharmacode2DColorField5 = comboBoxPh2DColor5.getColor();
-            Barcode.Pharmacode2DColorField6 = comboBoxPh2DColor6.getColor();
-            Barcode.Pharmacode2DColorField7 = comboBoxPh2DColor7.getColor();
-            Barcode.Pharmacode2DColorField8 = comboBoxPh2DColor8.getColor();
+            Barcode.Pharmacode2DColorField1 = firstColorsFirstPicker.GetColor();
+            Barcode.Pharmacode2DColorField2 = firstColorsSecondPicker.GetColor();
+            Barcode.Pharmacode2DColorField3 = firstColorsThirdPicker.GetColor();
+            Barcode.Pharmacode2DColorField4 = firstColorsFourthPicker.GetColor();
+            Barcode.Pharmacode2DColorField5 = secondColorsFirstPicker.GetColor();
+            Barcode.Pharmacode2DColorField6 = secondColorsSecondPicker.GetColor();
+            Barcode.Pharmacode2DColorField7 = secondColorsThirdPicker.GetColor();
+            Barcode.Pharmacode2DColorField8 = secondColorsFourthPicker.GetColor();
 
 
             Barcode.JABCodeColors = Int32.Parse(comboBoxJABCodeColors.Text);                
@@ -195,7 +195,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
                 Barcode.Height = primarySettings.GetValue();
 
             Barcode.BorderWidth = instanceCUnitBorderWidth.GetValue();
-            Barcode.BorderColor = TertiaryOptions.getColor();
+            Barcode.BorderColor = TertiaryOptions.GetColor();
             Barcode.BorderRadius = instanceCUnitBorderRadius.GetValue();
             // A magnification factor of zero is written when the box is unchecked, and
             // ShowBarcodeSettings reads zero back as unchecked.
@@ -215,7 +215,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
             // The value in ModuleSizeInput is passed as the image scale; the size refill below
             // divides by that same value.
-            _bcUImage.SetImage(Barcode.GetBarcodeImage((float)ModuleSizeInput.Value));
+            PreviewBox.SetImage(Barcode.GetBarcodeImage((float)ModuleSizeInput.Value));
 
             if (checkBoxAutoSize.Checked)
             {
@@ -223,8 +223,8 @@ internal sealed partial class BarcodeSettingsControl : UserControl
                 // height divided by the preview scale is treated as points, then converted to the
                 // barcode unit and rounded to two places. For example, a 300 px high image at
                 // scale 2 gives 150 points, which is 52.92 in millimetres.
-                primarySettings.SetValue(Math.Round(UnitConverter.Convert(BarcodeUnit.Point, _bcUImage.GetImage().Height / (double)ModuleSizeInput.Value, Barcode.BarcodeUnit), 2));
-                secondarySettings.SetValue(Math.Round(UnitConverter.Convert(BarcodeUnit.Point, _bcUImage.GetImage().Width / (double)ModuleSizeInput.Value, Barcode.BarcodeUnit), 2));
+                primarySettings.SetValue(Math.Round(BarcodeUtils2.ConvertUnits(BarcodeUnit.Point, PreviewBox.GetImage().Height / (double)ModuleSizeInput.Value, Barcode.BarcodeUnit), 2));
+                secondarySettings.SetValue(Math.Round(BarcodeUtils2.ConvertUnits(BarcodeUnit.Point, PreviewBox.GetImage().Width / (double)ModuleSizeInput.Value, Barcode.BarcodeUnit), 2));
             }
 
             // The hint labels only show when OutputSettings has entries.
@@ -240,7 +240,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         }
         catch (Exception ex)
         {                
-            _bcUImage.SetImage(CreateErrorImage(ex.Message));
+            PreviewBox.SetImage(CreateErrorImage(ex.Message));
             labelHints.Visible = labelHintsTitle.Visible = false;
             SecondResultLink.Visible = true;
                             
@@ -278,10 +278,10 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     {
         _bMenuInitializationCompleted = false;
 
-        checkBoxAddChecksum.Checked = Barcode.AddChecksum;
+        addChecksumCheckBox.Checked = Barcode.AddChecksum;
         checkBoxAntiAlias.Checked = Barcode.AntiAlias;
-        PrimaryOptions.setColor(Barcode.BackColor);
-        SecondaryOptions.setColor(Barcode.BarColor);
+        PrimaryOptions.SetColor(Barcode.BackColor);
+        SecondaryOptions.SetColor(Barcode.BarColor);
         instanceCUnitBarHeight.SetValue(Barcode.BarHeight);
         numericBarRatio.Value = (decimal)Barcode.BarRatio;
         instanceCUnitBarWidth.SetValue(Barcode.BarWidth);
@@ -294,7 +294,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         symbologyTextBox.Text = Barcode.Code;
         comboBoxCode128CharSet.Text = Barcode.Code128CharSet.ToString();
         comboBoxCode16KMode.Text = Barcode.Code16kMode.ToString();
-        instanceFontEditControlBarcodeFont.SetAlignment(Barcode.CodeAlignment);
+        leftPreview.SetAlignment(Barcode.CodeAlignment);
         comboBoxDataMatrixEncoding.Text = Barcode.DataMatrixEncoding.ToString();
         comboBoxDataMatrixFormat.Text = Barcode.DataMatrixFormat.ToString();
 
@@ -385,9 +385,9 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         instanceCUnitSuppSeparation.SetValue(Barcode.EanUpcSupplementSeparation);
         instanceCUnitSuppTopMargin.SetValue(Barcode.EanUpcSupplementTopMargin);
         checkBoxExtended.Checked = Barcode.Extended;
-        instanceFontEditControlBarcodeFont.SetFont(Barcode.Font);
-        instanceFontEditControlBarcodeFont.SetColor(Barcode.ForeColor);
-        checkBoxGuardBar.Checked = Barcode.GuardBar;
+        leftPreview.SetFont(Barcode.Font);
+        leftPreview.SetColor(Barcode.ForeColor);
+        guardBarCheckBox.Checked = Barcode.GuardBar;
         instanceCUnitGuardBarHeight.SetValue(Barcode.GuardBarHeight);
         instanceCUnitGuardBarHeight.Enabled = Barcode.GuardBar;
 
@@ -420,9 +420,9 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         // the initialization flag is false.
         SelectSymbologyItem(Barcode.Symbology);
         textBoxText.Text = Barcode.Text;
-        instanceFontLabel.SetAlignment(Barcode.TextAlignment);
-        instanceFontLabel.SetFont(Barcode.TextFont);
-        instanceFontLabel.SetColor(Barcode.TextForeColor);
+        rightPreview.SetAlignment(Barcode.TextAlignment);
+        rightPreview.SetFont(Barcode.TextFont);
+        rightPreview.SetColor(Barcode.TextForeColor);
         instanceCUnitTop.SetValue(Barcode.TopMargin);
         comboBoxUpceSystem.Text = Barcode.UpcESystem.ToString();
 
@@ -485,14 +485,14 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
         comboBoxPh2DTriggerMark.Text = Barcode.Pharmacode2DTriggerMark.ToString();
         comboBoxPh2DColorFields.Text = Barcode.Pharmacode2DColorFields.ToString();
-        comboBoxPh2DColor1.setColor( Barcode.Pharmacode2DColorField1);
-        comboBoxPh2DColor2.setColor( Barcode.Pharmacode2DColorField2);
-        comboBoxPh2DColor3.setColor( Barcode.Pharmacode2DColorField3);
-        comboBoxPh2DColor4.setColor( Barcode.Pharmacode2DColorField4);
-        comboBoxPh2DColor5.setColor( Barcode.Pharmacode2DColorField5);
-        comboBoxPh2DColor6.setColor( Barcode.Pharmacode2DColorField6);
-        comboBoxPh2DColor7.setColor( Barcode.Pharmacode2DColorField7);
-        comboBoxPh2DColor8.setColor( Barcode.Pharmacode2DColorField8);
+        firstColorsFirstPicker.SetColor( Barcode.Pharmacode2DColorField1);
+        firstColorsSecondPicker.SetColor( Barcode.Pharmacode2DColorField2);
+        firstColorsThirdPicker.SetColor( Barcode.Pharmacode2DColorField3);
+        firstColorsFourthPicker.SetColor( Barcode.Pharmacode2DColorField4);
+        secondColorsFirstPicker.SetColor( Barcode.Pharmacode2DColorField5);
+        secondColorsSecondPicker.SetColor( Barcode.Pharmacode2DColorField6);
+        secondColorsThirdPicker.SetColor( Barcode.Pharmacode2DColorField7);
+        secondColorsFourthPicker.SetColor( Barcode.Pharmacode2DColorField8);
 
         comboBoxJABCodeColors.Text = Barcode.JABCodeColors.ToString();
         numericJABCodeSymbolCount.Value = Barcode.JABCodeSymbolCount;
@@ -507,11 +507,11 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         secondarySettings.SetValue(Barcode.Width);
         primarySettings.SetValue(Barcode.Height);
 
-        instanceFontEditControlBarcodeFont.SetFont(Barcode.Font);
-        instanceFontLabel.SetFont(Barcode.TextFont);
+        leftPreview.SetFont(Barcode.Font);
+        rightPreview.SetFont(Barcode.TextFont);
 
         instanceCUnitBorderWidth.SetValue(Barcode.BorderWidth);
-        TertiaryOptions.setColor(Barcode.BorderColor);
+        TertiaryOptions.SetColor(Barcode.BorderColor);
         instanceCUnitBorderRadius.SetValue(Barcode.BorderRadius);
         heightCheckBox.Checked = Barcode.EanUpcMagnificationFactor > 0 ;
         // The spinner is left as it is when the factor is zero, so a later check shows its
@@ -531,11 +531,11 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         //-> create preview barcode image
         try
         {
-            _bcUImage.SetImage(Barcode.GetBarcodeImage((float)ModuleSizeInput.Value));
+            PreviewBox.SetImage(Barcode.GetBarcodeImage((float)ModuleSizeInput.Value));
         }
         catch (Exception Error)
         {
-            _bcUImage.SetImage(CreateErrorImage(Error.Message));
+            PreviewBox.SetImage(CreateErrorImage(Error.Message));
         }
 
         // Live rendering is only re-enabled after every field has been filled.
@@ -548,11 +548,11 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     Rotate GetRotate()
     {
         Rotate rotate = Rotate.Rotate0;
-        if (radioButtonRotate90.Checked)
+        if (rotate90Radio.Checked)
             rotate = Rotate.Rotate90;
-        else if (radioButtonRotate180.Checked)
+        else if (rotate180Radio.Checked)
             rotate = Rotate.Rotate180;
-        else if (radioButtonRotate270.Checked)
+        else if (rotate270Radio.Checked)
             rotate = Rotate.Rotate270;
 
         return rotate;
@@ -564,13 +564,13 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     void SetRotate(Rotate rt)
     {
         if (rt == Rotate.Rotate90)
-            radioButtonRotate90.Checked = true;
+            rotate90Radio.Checked = true;
         else if (rt == Rotate.Rotate180)
-            radioButtonRotate180.Checked = true;
+            rotate180Radio.Checked = true;
         else if (rt == Rotate.Rotate270)
-            radioButtonRotate270.Checked = true;
+            rotate270Radio.Checked = true;
         else
-            radioButtonRotate0.Checked = true;
+            rotateNoneRadio.Checked = true;
     }
 
     /// <summary>
@@ -610,14 +610,14 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
     void OnAddChecksumChanged(object sender, EventArgs e)
     {
-        checkBoxDisplayChecksum.Enabled = checkBoxAddChecksum.Checked;
+        checkBoxDisplayChecksum.Enabled = addChecksumCheckBox.Checked;
 
         RenderBarcode();
     }
 
     void OnGuardBarChanged(object sender, EventArgs e)
     {
-        instanceCUnitGuardBarHeight.Enabled = checkBoxGuardBar.Checked;
+        instanceCUnitGuardBarHeight.Enabled = guardBarCheckBox.Checked;
 
         RenderBarcode();
     }

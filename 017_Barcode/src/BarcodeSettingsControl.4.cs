@@ -619,9 +619,9 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         rightPreview.Name = ResourceLookup.GetString(1844425492);
         rightPreview.Size = new Size(317, 166);
         rightPreview.TabIndex = 1;
-        rightPreview.SetTextAlignment(default(Alignment));
-        rightPreview.SetTextFont(new Font(ResourceLookup.GetString(1844425486), 6f));
-        rightPreview.SetTextColor(Color.Black);
+        rightPreview.SetAlignment(default(Alignment));
+        rightPreview.SetFont(new Font(ResourceLookup.GetString(1844425486), 6f));
+        rightPreview.SetColor(Color.Black);
         rightPreview.AddAlignmentChangedHandler(new EventHandler(OnFormatChanged));
         rightPreview.AddFontChangedHandler(new EventHandler(OnFormatChanged));
         rightPreview.AddColorChangedHandler(new EventHandler(OnFormatChanged));
@@ -633,9 +633,9 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         leftPreview.Name = ResourceLookup.GetString(1844425534);
         leftPreview.Size = new Size(317, 166);
         leftPreview.TabIndex = 0;
-        leftPreview.SetTextAlignment(default(Alignment));
-        leftPreview.SetTextFont(new Font(ResourceLookup.GetString(1844425486), 6f));
-        leftPreview.SetTextColor(Color.Black);
+        leftPreview.SetAlignment(default(Alignment));
+        leftPreview.SetFont(new Font(ResourceLookup.GetString(1844425486), 6f));
+        leftPreview.SetColor(Color.Black);
         leftPreview.AddAlignmentChangedHandler(new EventHandler(OnFormatChanged));
         leftPreview.AddFontChangedHandler(new EventHandler(OnFormatChanged));
         leftPreview.AddColorChangedHandler(new EventHandler(OnFormatChanged));

@@ -90,8 +90,8 @@ namespace Neodynamic.SDK.Barcode
                 // This holds 0.33 mm expressed in the current BarcodeUnit and becomes the base
                 // BarWidth, despite its name. All later sums are in that unit, so adding it to
                 // barheight is consistent.
-                double barheight_in_mm = UnitConverter.ConvertUnits(BarcodeUnit.Millimeter, 0.33, BarcodeUnit);
-                double barheight = UnitConverter.ConvertUnits(BarcodeUnit.Millimeter, eanupc_height_in_mm, BarcodeUnit);
+                double barheight_in_mm = BarcodeUtils2.ConvertUnits(BarcodeUnit.Millimeter, 0.33, BarcodeUnit);
+                double barheight = BarcodeUtils2.ConvertUnits(BarcodeUnit.Millimeter, eanupc_height_in_mm, BarcodeUnit);
 
                 // The guard bars extend 5 modules past the normal bar height. This is computed
                 // before scaling, so the extra length grows with the factor as well.
@@ -100,7 +100,7 @@ namespace Neodynamic.SDK.Barcode
 
                 // The border is 1/10 inch per unit of magnification, converted to the current
                 // unit. For example, factor 1.5 gives 0.15 in.
-                double border = UnitConverter.ConvertUnits(BarcodeUnit.Inch, magnificationFactor / 10f, BarcodeUnit);
+                double border = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, magnificationFactor / 10f, BarcodeUnit);
 
                 // These are the only four sizes scaled unconditionally. Border and font depend on
                 // the checks below.

@@ -363,7 +363,7 @@ namespace Neodynamic.SDK.Barcode
             
             // barsAreaSize is given in BarcodeUnit and converted to inches per axis before
             // rendering. SizeF.Empty in the other overloads means no separate bars area.
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
 
             SaveImageToFile(filename, format, dpi, dpi, barsAreaPixels);
 		}
@@ -417,7 +417,7 @@ namespace Neodynamic.SDK.Barcode
 		{
             this.savedDpi = dpi;
             
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
 
             SaveImageToStream(stream, format, dpi, dpi, barsAreaPixels);
         }
@@ -555,7 +555,7 @@ namespace Neodynamic.SDK.Barcode
         {
             // Unlike the PCX overloads, the EPS path converts barsAreaSize to inches here, because
             // WriteEpsToStream receives the converted size directly.
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             this.WriteEpsToStream(stream, encoding, barsAreaPixels, null);
         }
 
@@ -569,7 +569,7 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="encoding">The text encoding to use</param>
         public void SaveEps(string filename, Encoding encoding, SizeF barsAreaSize)
         {            
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             using (FileStream fileStream = new FileStream(filename, FileMode.Create))
             {
                 this.WriteEpsToStream(fileStream, encoding, barsAreaPixels, null);
@@ -608,7 +608,7 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="encoding">The text encoding to use</param>
         public void SaveEps(Stream stream, Encoding encoding, EpsCmykBarcodeColors cmykBarcodeColors, SizeF barsAreaSize)
         {
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             this.WriteEpsToStream(stream, encoding, barsAreaPixels, cmykBarcodeColors);
         }
 
@@ -622,7 +622,7 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="encoding">The text encoding to use</param>
         public void SaveEps(string filename, Encoding encoding, EpsCmykBarcodeColors cmykBarcodeColors, SizeF barsAreaSize)
         {
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             using (FileStream fileStream = new FileStream(filename, FileMode.Create))
             {
                 this.WriteEpsToStream(fileStream, encoding, barsAreaPixels, cmykBarcodeColors);
@@ -691,7 +691,7 @@ namespace Neodynamic.SDK.Barcode
             
             // This is the single place where this family converts barsAreaSize to inches, and
             // every shorter overload funnels into it.
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             return RenderBitmapWithResolution(ImageFormat.Bmp, xDpi, yDpi, barsAreaPixels);
         }
 
@@ -769,7 +769,7 @@ namespace Neodynamic.SDK.Barcode
         {
             this.savedDpi = xDpi;
             
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
 
             // Rendered with the converted bars area. The image and stream are both released before
             // the byte array is returned.

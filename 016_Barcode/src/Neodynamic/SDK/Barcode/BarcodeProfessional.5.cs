@@ -59,8 +59,8 @@ namespace Neodynamic.SDK.Barcode
             if (this.SnapsToDevicePixels)
             {
                 ConvertUnitsTo(graphic.DpiX);
-                tmpPt = new PointF((float)(UnitConverter.SnapToResolution(tmpPt.X, this.BarcodeUnit, graphic.DpiX)), (float)(UnitConverter.SnapToResolution(tmpPt.Y, this.BarcodeUnit, graphic.DpiY)));
-                tmpSize = new SizeF((float)(UnitConverter.SnapToResolution(tmpSize.Width, this.BarcodeUnit, graphic.DpiX)), (float)(UnitConverter.SnapToResolution(tmpSize.Height, this.BarcodeUnit, graphic.DpiY)));
+                tmpPt = new PointF((float)(BarcodeUtils2.SnapToResolution(tmpPt.X, this.BarcodeUnit, graphic.DpiX)), (float)(BarcodeUtils2.SnapToResolution(tmpPt.Y, this.BarcodeUnit, graphic.DpiY)));
+                tmpSize = new SizeF((float)(BarcodeUtils2.SnapToResolution(tmpSize.Width, this.BarcodeUnit, graphic.DpiX)), (float)(BarcodeUtils2.SnapToResolution(tmpSize.Height, this.BarcodeUnit, graphic.DpiY)));
             }
 
             //prepare the barcode information before start drawing
@@ -111,7 +111,7 @@ namespace Neodynamic.SDK.Barcode
                             }
 
                             //make the default bar width as one dot of the saved resolution
-                            engine.SetBarWidth(UnitConverter.ConvertUnits(BarcodeUnit.Inch, 1d / savedDpi, engine.GetUnit()));
+                            engine.SetBarWidth(BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, 1d / savedDpi, engine.GetUnit()));
 
                             // All module-like sizes start at one dot of savedDpi, so the trial
                             // Build measures the symbol in dot units. The scale factors computed
@@ -145,7 +145,7 @@ namespace Neodynamic.SDK.Barcode
                             {
                                 // Bearer bars are taken out of the measured height, so the height
                                 // factor scales only the symbol itself.
-                                symbolSize.SetY(symbolSize.GetY() - UnitConverter.ToInches(engine.GetUnit(), engine.GetBearerBarWidth() * 2d));
+                                symbolSize.SetY(symbolSize.GetY() - BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetBearerBarWidth() * 2d));
 
                                 if (this.BearerBarStyle == Neodynamic.SDK.Barcode.BearerBarStyle.Frame)
                                 {
@@ -158,7 +158,7 @@ namespace Neodynamic.SDK.Barcode
                             // one-dot modules. For example, 2 in left and a 0.5 in trial symbol
                             // give 4, so every one-dot width becomes four dots. The bearer width
                             // is deducted here only for the Frame style.
-                            double barcodeFinalWidth = UnitConverter.ToInches(engine.GetUnit(), engine.GetWidth() - engine.GetSideMargin() * 2d - bearerHeight - engine.GetQuietzone().Left - engine.GetQuietzone().Right - engine.GetFrameWidth() * 2d) / symbolSize.GetX();
+                            double barcodeFinalWidth = BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetWidth() - engine.GetSideMargin() * 2d - bearerHeight - engine.GetQuietzone().Left - engine.GetQuietzone().Right - engine.GetFrameWidth() * 2d) / symbolSize.GetX();
                             // Zero or less means the margins, quiet zones and frame use up the
                             // whole width.
                             if (barcodeFinalWidth <= 0d)
@@ -187,7 +187,7 @@ namespace Neodynamic.SDK.Barcode
                                 textHeight = stringSize.Height;
                             }
 
-                            textHeight = UnitConverter.ConvertUnits(BarcodeUnit.Inch, textHeight, engine.GetUnit());
+                            textHeight = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, textHeight, engine.GetUnit());
 
                             //Text below bar code (caption)
                             double textHeightCaption = 0d;
@@ -228,14 +228,14 @@ namespace Neodynamic.SDK.Barcode
                                 }
                             }
 
-                            textHeightCaption = UnitConverter.ConvertUnits(BarcodeUnit.Inch, textHeightCaption, engine.GetUnit());
+                            textHeightCaption = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, textHeightCaption, engine.GetUnit());
 
                             // This is the vertical scale factor. It is the height left after
                             // offsets, both text heights, quiet zones and frame, divided by the
                             // trial symbol height, which had its bearer bars removed above. A
                             // result of zero or less means nothing is left for the bars, so it
                             // throws.
-                            double barcodeFinalHeight = UnitConverter.ToInches(engine.GetUnit(), engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / symbolSize.GetY();
+                            double barcodeFinalHeight = BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / symbolSize.GetY();
                             // This is read before the bar height is rescaled, so that the total
                             // bar height can later keep the same surplus over the bar height.
                             double extraBarHeight = engine.GetTotalBarHeight() - engine.GetBarHeight();
@@ -373,7 +373,7 @@ namespace Neodynamic.SDK.Barcode
 
                                     // A bar height below one dot at savedDpi cannot be printed, so
                                     // it is rejected before the general check for zero or less.
-                                    if (UnitConverter.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
+                                    if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
                                         throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
 
                                     if (engine.GetBarHeight() <= 0d)
@@ -406,7 +406,7 @@ namespace Neodynamic.SDK.Barcode
                                         engine.SetBarHeight((engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - engine.GetBarWidth() * (rowCount + 1d) - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / rowCount);
                                     }
 
-                                    if (UnitConverter.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
+                                    if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
                                         throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
 
                                     if (engine.GetBarHeight() <= 0d)
@@ -420,7 +420,7 @@ namespace Neodynamic.SDK.Barcode
                                     engine.SetBarHeight(engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d);
                                     engine.SetTotalBarHeight(engine.GetBarHeight() + extraBarHeight);
 
-                                    if (UnitConverter.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
+                                    if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
                                         throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
 
                                     if (engine.GetBarHeight() <= 0d)
@@ -446,8 +446,8 @@ namespace Neodynamic.SDK.Barcode
                             {
                                 // MaxiCode is not rescaled, so the requested size in inches must
                                 // be at least the measured symbol size on both axes.
-                                if (UnitConverter.ToInches(engine.GetUnit(), engine.GetWidth()) < symbolSize.GetX() ||
-                                    UnitConverter.ToInches(engine.GetUnit(), engine.GetHeight()) < symbolSize.GetY())
+                                if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetWidth()) < symbolSize.GetX() ||
+                                    BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetHeight()) < symbolSize.GetY())
                                 {
                                     throw new BarcodeException(17000, LocalizedText.GetString(-1709349317));
                                 }
@@ -456,7 +456,7 @@ namespace Neodynamic.SDK.Barcode
                             {
                                 // The tall bar must stay at least one dot of savedDpi after
                                 // scaling.
-                                if (UnitConverter.ToInches(engine.GetUnit(), engine.GetTallBarHeight()) < 1d / savedDpi)
+                                if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetTallBarHeight()) < 1d / savedDpi)
                                     throw new BarcodeException(17000, LocalizedText.GetString(-1709349317));
                             }
                             else if (engine.GetSymbology() == Symbology.AustraliaPost || engine.GetSymbology() == Symbology.JapanPost ||
@@ -464,13 +464,13 @@ namespace Neodynamic.SDK.Barcode
                                 || engine.GetSymbology() == Symbology.UspsIntelligentMail || engine.GetSymbology() == Symbology.UspsOneCode4CB)
                             {
                                 // The long bar must stay at least one dot of savedDpi.
-                                if (UnitConverter.ToInches(engine.GetUnit(), engine.GetLongBarHeight()) < 1d / savedDpi)
+                                if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetLongBarHeight()) < 1d / savedDpi)
                                     throw new BarcodeException(17000, LocalizedText.GetString(-1709349317));
                             }
 
                             // This check applies to every symbology: the final bar width must be
                             // at least one dot of savedDpi.
-                            if (UnitConverter.ToInches(engine.GetUnit(), engine.GetBarWidth()) < 1d / savedDpi)
+                            if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetBarWidth()) < 1d / savedDpi)
                                 throw new BarcodeException(17000, LocalizedText.GetString(-1709349317));
                         }
                     }
@@ -539,24 +539,24 @@ namespace Neodynamic.SDK.Barcode
             //Render background first, then render the barcode, as this last one may use a background image
             float borderWidth;
             // The side margin is counted on both sides and is deducted from the width only.
-            float margin = (float)(UnitConverter.ToInches(engine.GetUnit(), engine.GetSideMargin())) * 2f;
+            float margin = (float)(BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetSideMargin())) * 2f;
 
             SizeF barcodeSize = SizeF.Empty;
 
             // An empty area leaves barcodeSize empty, which MeasureBarcode receives as it is.
             if (barsAreaSize != SizeF.Empty)
             {
-                barcodeSize = new SizeF((float)UnitConverter.ToInches(engine.GetUnit(), barsAreaSize.Width) - margin, (float)UnitConverter.ToInches(engine.GetUnit(), barsAreaSize.Height));
+                barcodeSize = new SizeF((float)BarcodeUtils2.ToInches(engine.GetUnit(), barsAreaSize.Width) - margin, (float)BarcodeUtils2.ToInches(engine.GetUnit(), barsAreaSize.Height));
             }
 
-            borderWidth = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.BorderWidth));
+            borderWidth = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.BorderWidth));
 
             if (this.SnapsToDevicePixels)
             {
-                margin = (float)(UnitConverter.SnapToResolution(margin, this.BarcodeUnit, graphic.DpiX));
-                barcodeSize = new SizeF((float)(UnitConverter.SnapToResolution(barcodeSize.Width, this.BarcodeUnit, graphic.DpiX)), (float)(UnitConverter.SnapToResolution(barcodeSize.Height, this.BarcodeUnit, graphic.DpiY)));
+                margin = (float)(BarcodeUtils2.SnapToResolution(margin, this.BarcodeUnit, graphic.DpiX));
+                barcodeSize = new SizeF((float)(BarcodeUtils2.SnapToResolution(barcodeSize.Width, this.BarcodeUnit, graphic.DpiX)), (float)(BarcodeUtils2.SnapToResolution(barcodeSize.Height, this.BarcodeUnit, graphic.DpiY)));
 
-                borderWidth = (float)(UnitConverter.SnapToResolution(borderWidth, this.BarcodeUnit, graphic.DpiX));
+                borderWidth = (float)(BarcodeUtils2.SnapToResolution(borderWidth, this.BarcodeUnit, graphic.DpiX));
 
                 ConvertUnitsTo(graphic.DpiX);
             }
@@ -591,13 +591,13 @@ namespace Neodynamic.SDK.Barcode
                 {
                     // In proportional-fit mode the box is exactly Width by Height, and the border
                     // is drawn inside it.
-                    bWidth = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width));
-                    bHeight = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height));
+                    bWidth = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width));
+                    bHeight = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height));
                 }
                 else
                 {
-                    bHeight = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width));
-                    bWidth = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height));
+                    bHeight = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width));
+                    bWidth = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height));
                 }
             }
             else
@@ -605,13 +605,13 @@ namespace Neodynamic.SDK.Barcode
                 if (engine.GetRotation() == Rotate.Normal || engine.GetRotation() == Rotate.Degree180)
                 {
                     // In fixed mode the border is added outside Width and Height.
-                    bWidth = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2;
-                    bHeight = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2;
+                    bWidth = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2;
+                    bHeight = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2;
                 }
                 else
                 {
-                    bHeight = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2;
-                    bWidth = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2;
+                    bHeight = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2;
+                    bWidth = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2;
                 }
             }
 
@@ -624,7 +624,7 @@ namespace Neodynamic.SDK.Barcode
             graphic.PageScale = pageScale;
 
             // pt is given in BarcodeUnit and is converted to inches to match the page unit.
-            PointF enclPt = new PointF((float)UnitConverter.ToInches(this.BarcodeUnit, pt.X), (float)UnitConverter.ToInches(this.BarcodeUnit, pt.Y));
+            PointF enclPt = new PointF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, pt.X), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, pt.Y));
 
             //draw background covering the area
             using (SolidBrush bgBrush = new SolidBrush(this.BackColor))
@@ -642,28 +642,28 @@ namespace Neodynamic.SDK.Barcode
                     {
                         // This centers the barcode in the box. For example, a 2 in width with a
                         // 1.5 in barcode gives a 0.25 in offset.
-                        newPoint.X = enclPt.X + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width)) - (float)origin.GetX()) / 2;
-                        newPoint.Y = enclPt.Y + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height)) - (float)origin.GetY()) / 2;
+                        newPoint.X = enclPt.X + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) - (float)origin.GetX()) / 2;
+                        newPoint.Y = enclPt.Y + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height)) - (float)origin.GetY()) / 2;
                     }
                     else
                     {
                         // When rotated, the measured X runs along the page's vertical axis, so the
                         // offsets swap.
-                        newPoint.Y = enclPt.Y + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width)) - (float)origin.GetX()) / 2;
-                        newPoint.X = enclPt.X + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height)) - (float)origin.GetY()) / 2;
+                        newPoint.Y = enclPt.Y + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) - (float)origin.GetX()) / 2;
+                        newPoint.X = enclPt.X + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height)) - (float)origin.GetY()) / 2;
                     }
                 }
                 else
                 {
                     if (engine.GetRotation() == Rotate.Normal || engine.GetRotation() == Rotate.Degree180)
                     {
-                        newPoint.X = enclPt.X + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2 - (float)origin.GetX()) / 2;
-                        newPoint.Y = enclPt.Y + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2 - (float)origin.GetY()) / 2;
+                        newPoint.X = enclPt.X + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2 - (float)origin.GetX()) / 2;
+                        newPoint.Y = enclPt.Y + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2 - (float)origin.GetY()) / 2;
                     }
                     else
                     {
-                        newPoint.Y = enclPt.Y + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2 - (float)origin.GetX()) / 2;
-                        newPoint.X = enclPt.X + ((float)(UnitConverter.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2 - (float)origin.GetY()) / 2;
+                        newPoint.Y = enclPt.Y + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2 - (float)origin.GetX()) / 2;
+                        newPoint.X = enclPt.X + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2 - (float)origin.GetY()) / 2;
                     }
                 }
             }
@@ -700,7 +700,7 @@ namespace Neodynamic.SDK.Barcode
 
                     using (Metafile mf = new Metafile(sr, tmpHdc, EmfType.EmfOnly))
                     {
-                        float margin = (float)(UnitConverter.ToInches(engine.GetUnit(), engine.GetSideMargin())) * 2f;
+                        float margin = (float)(BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetSideMargin())) * 2f;
 
                         SizeF tmpSourceRectSize = SizeF.Empty;
 
@@ -709,14 +709,14 @@ namespace Neodynamic.SDK.Barcode
                             tmpSourceRectSize = new SizeF(SourceRectSize.Width - margin, SourceRectSize.Height);
                         }
 
-                        float tmpBorderWidth = (float)(UnitConverter.ToInches(this.BarcodeUnit, this.BorderWidth));
+                        float tmpBorderWidth = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.BorderWidth));
 
                         if (this.SnapsToDevicePixels)
                         {
-                            margin = (float)(UnitConverter.SnapToResolution(margin, this.BarcodeUnit, dpi));
-                            tmpSourceRectSize = new SizeF((float)(UnitConverter.SnapToResolution(tmpSourceRectSize.Width, this.BarcodeUnit, dpi)), (float)(UnitConverter.SnapToResolution(tmpSourceRectSize.Height, this.BarcodeUnit, dpi)));
+                            margin = (float)(BarcodeUtils2.SnapToResolution(margin, this.BarcodeUnit, dpi));
+                            tmpSourceRectSize = new SizeF((float)(BarcodeUtils2.SnapToResolution(tmpSourceRectSize.Width, this.BarcodeUnit, dpi)), (float)(BarcodeUtils2.SnapToResolution(tmpSourceRectSize.Height, this.BarcodeUnit, dpi)));
 
-                            tmpBorderWidth = (float)(UnitConverter.SnapToResolution(tmpBorderWidth, this.BarcodeUnit, dpi));
+                            tmpBorderWidth = (float)(BarcodeUtils2.SnapToResolution(tmpBorderWidth, this.BarcodeUnit, dpi));
 
                             ConvertUnitsTo(dpi);
                         }

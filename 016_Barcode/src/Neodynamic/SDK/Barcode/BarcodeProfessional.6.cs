@@ -36,7 +36,7 @@ namespace Neodynamic.SDK.Barcode
         private Bitmap RenderBitmapWithResolution(ImageFormat imgFormat, float resolutionX, float resolutionY, SizeF maxSize)
         {
             // Recalculate new maxSize based on the quiet zone width
-            float qzHorDisp = (float)UnitConverter.ToInches(engine.GetUnit(), engine.GetQuietZoneWidth()) * 2;
+            float qzHorDisp = (float)BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetQuietZoneWidth()) * 2;
             System.Drawing.SizeF maxSizeWithoutQuietZone = System.Drawing.SizeF.Empty;
             if (maxSize != System.Drawing.SizeF.Empty)
             {
@@ -55,16 +55,16 @@ namespace Neodynamic.SDK.Barcode
             engine.SetImageRotation(Rotate.None);
 
             // the border width in inches
-            float borderWidth = (float)UnitConverter.ToInches(BarcodeUnit, BorderWidth);
+            float borderWidth = (float)BarcodeUtils2.ToInches(BarcodeUnit, BorderWidth);
             // Snapping rewrites the barcode's size properties in place through ConvertUnitsTo. The
             // snapped values stay on the properties after this render.
             if (SnapsToDevicePixels)
             {
                 // Adjust Quiet Zone
-                qzHorDisp = (float)UnitConverter.SnapToResolution(qzHorDisp, BarcodeUnit, resolutionX);
-                maxSizeWithoutQuietZone = new SizeF((float)UnitConverter.SnapToResolution(maxSizeWithoutQuietZone.Width, BarcodeUnit, resolutionX), (float)UnitConverter.SnapToResolution(maxSizeWithoutQuietZone.Height, BarcodeUnit, resolutionY));
+                qzHorDisp = (float)BarcodeUtils2.SnapToResolution(qzHorDisp, BarcodeUnit, resolutionX);
+                maxSizeWithoutQuietZone = new SizeF((float)BarcodeUtils2.SnapToResolution(maxSizeWithoutQuietZone.Width, BarcodeUnit, resolutionX), (float)BarcodeUtils2.SnapToResolution(maxSizeWithoutQuietZone.Height, BarcodeUnit, resolutionY));
                 // Adjust border
-                borderWidth = (float)UnitConverter.SnapToResolution(borderWidth, BarcodeUnit, resolutionX);
+                borderWidth = (float)BarcodeUtils2.SnapToResolution(borderWidth, BarcodeUnit, resolutionX);
                 // Adjust all sizes to the resolution
                 ConvertUnitsTo(resolutionX);
             }
@@ -85,19 +85,19 @@ namespace Neodynamic.SDK.Barcode
             }
             else if (fitProportional)
             {
-                imgWidth = (float)UnitConverter.ToInches(BarcodeUnit, Width);
-                imgHeight = (float)UnitConverter.ToInches(BarcodeUnit, Height);
+                imgWidth = (float)BarcodeUtils2.ToInches(BarcodeUnit, Width);
+                imgHeight = (float)BarcodeUtils2.ToInches(BarcodeUnit, Height);
             }
             else
             {
-                imgWidth = (float)UnitConverter.ToInches(BarcodeUnit, Width) + borderWidth * 2;
-                imgHeight = (float)UnitConverter.ToInches(BarcodeUnit, Height) + borderWidth * 2;
+                imgWidth = (float)BarcodeUtils2.ToInches(BarcodeUnit, Width) + borderWidth * 2;
+                imgHeight = (float)BarcodeUtils2.ToInches(BarcodeUnit, Height) + borderWidth * 2;
             }
 
             // Convert inches to whole pixels for the bitmap size, e.g. 1.25 in at 96 dpi gives 120
             // px.
-            int intImgWidth = UnitConverter.MultiplyRounded(imgWidth, resolutionX);
-            int intImgHeight = UnitConverter.MultiplyRounded(imgHeight, resolutionY);
+            int intImgWidth = BarcodeUtils2.MultiplyRounded(imgWidth, resolutionX);
+            int intImgHeight = BarcodeUtils2.MultiplyRounded(imgHeight, resolutionY);
 
             bmpRet = new Bitmap(intImgWidth, intImgHeight);
             // Set the resolution before Graphics.FromImage. With PageUnit set to Inch, the
@@ -132,16 +132,16 @@ namespace Neodynamic.SDK.Barcode
                     {
                         // Under proportional fit the barcode is centred in Width/Height alone,
                         // matching the image size chosen above.
-                        pBarCode.X = ((float)UnitConverter.ToInches(BarcodeUnit, Width) - (float)origin.GetWidth()) / 2;
-                        pBarCode.Y = ((float)UnitConverter.ToInches(BarcodeUnit, Height) - (float)origin.GetHeight()) / 2;
+                        pBarCode.X = ((float)BarcodeUtils2.ToInches(BarcodeUnit, Width) - (float)origin.GetWidth()) / 2;
+                        pBarCode.Y = ((float)BarcodeUtils2.ToInches(BarcodeUnit, Height) - (float)origin.GetHeight()) / 2;
                     }
                     else
                     {
                         // Centre the barcode in Width/Height plus the border on both sides. For
                         // example, Width 2 in, border 0.1 in and barcode 1.5 in give X = (2 + 0.2
                         // - 1.5) / 2 = 0.35 in.
-                        pBarCode.X = (((float)UnitConverter.ToInches(BarcodeUnit, Width)) + borderWidth * 2 - (float)origin.GetWidth()) / 2;
-                        pBarCode.Y = (((float)UnitConverter.ToInches(BarcodeUnit, Height)) + borderWidth * 2 - (float)origin.GetHeight()) / 2;
+                        pBarCode.X = (((float)BarcodeUtils2.ToInches(BarcodeUnit, Width)) + borderWidth * 2 - (float)origin.GetWidth()) / 2;
+                        pBarCode.Y = (((float)BarcodeUtils2.ToInches(BarcodeUnit, Height)) + borderWidth * 2 - (float)origin.GetHeight()) / 2;
                     }
                 }
 
@@ -367,7 +367,7 @@ namespace Neodynamic.SDK.Barcode
                 if (Width > 0 & Height > 0)
                 {
                     // Despite the variable name, these bounds are in inches.
-                    boundsInSpecificUnit = new SizeF((float)UnitConverter.ToInches(BarcodeUnit, Width), (float)UnitConverter.ToInches(BarcodeUnit, Height));
+                    boundsInSpecificUnit = new SizeF((float)BarcodeUtils2.ToInches(BarcodeUnit, Width), (float)BarcodeUtils2.ToInches(BarcodeUnit, Height));
                 }
             }
 
@@ -387,7 +387,7 @@ namespace Neodynamic.SDK.Barcode
             // the current settings.
             LayoutBarcode();
 
-            float qzHorDisp = (float)UnitConverter.ToInches(engine.GetUnit(), engine.GetQuietZoneWidth()) * 2;
+            float qzHorDisp = (float)BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetQuietZoneWidth()) * 2;
             System.Drawing.SizeF maxSizeWithoutQuietZone = System.Drawing.SizeF.Empty;
             if (size != System.Drawing.SizeF.Empty)
             {
@@ -439,50 +439,50 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="newMeasureUnit">New measure unit</param>
         private void ConvertUnits(BarcodeUnit oldMeasureUnit, BarcodeUnit newMeasureUnit)
         {
-            AztecCodeModuleSize = UnitConverter.ConvertUnits(oldMeasureUnit, AztecCodeModuleSize, newMeasureUnit);
-            BarcodePadding.Bottom = UnitConverter.ConvertUnits(oldMeasureUnit, BarcodePadding.Bottom, newMeasureUnit);
-            BarcodePadding.Left = UnitConverter.ConvertUnits(oldMeasureUnit, BarcodePadding.Left, newMeasureUnit);
-            BarcodePadding.Right = UnitConverter.ConvertUnits(oldMeasureUnit, BarcodePadding.Right, newMeasureUnit);
-            BarcodePadding.Top = UnitConverter.ConvertUnits(oldMeasureUnit, BarcodePadding.Top, newMeasureUnit);
-            BarHeight = UnitConverter.ConvertUnits(oldMeasureUnit, BarHeight, newMeasureUnit);
-            BarWidth = UnitConverter.ConvertUnits(oldMeasureUnit, BarWidth, newMeasureUnit);
-            BearerBarWidth = UnitConverter.ConvertUnits(oldMeasureUnit, BearerBarWidth, newMeasureUnit);
-            BorderWidth = UnitConverter.ConvertUnits(oldMeasureUnit, BorderWidth, newMeasureUnit);
-            BottomMargin = UnitConverter.ConvertUnits(oldMeasureUnit, BottomMargin, newMeasureUnit);
-            DataMatrixModuleSize = UnitConverter.ConvertUnits(oldMeasureUnit, DataMatrixModuleSize, newMeasureUnit);
-            EanUpcSupplementSeparation = UnitConverter.ConvertUnits(oldMeasureUnit, EanUpcSupplementSeparation, newMeasureUnit);
-            EanUpcSupplementTopMargin = UnitConverter.ConvertUnits(oldMeasureUnit, EanUpcSupplementTopMargin, newMeasureUnit);
-            GuardBarHeight = UnitConverter.ConvertUnits(oldMeasureUnit, GuardBarHeight, newMeasureUnit);
-            Height = UnitConverter.ConvertUnits(oldMeasureUnit, Height, newMeasureUnit);
-            PharmacodeBarsSpacing = UnitConverter.ConvertUnits(oldMeasureUnit, PharmacodeBarsSpacing, newMeasureUnit);
-            PharmacodeThickBarWidth = UnitConverter.ConvertUnits(oldMeasureUnit, PharmacodeThickBarWidth, newMeasureUnit);
-            PharmacodeThinBarWidth = UnitConverter.ConvertUnits(oldMeasureUnit, PharmacodeThinBarWidth, newMeasureUnit);
+            AztecCodeModuleSize = BarcodeUtils2.ConvertUnits(oldMeasureUnit, AztecCodeModuleSize, newMeasureUnit);
+            BarcodePadding.Bottom = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BarcodePadding.Bottom, newMeasureUnit);
+            BarcodePadding.Left = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BarcodePadding.Left, newMeasureUnit);
+            BarcodePadding.Right = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BarcodePadding.Right, newMeasureUnit);
+            BarcodePadding.Top = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BarcodePadding.Top, newMeasureUnit);
+            BarHeight = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BarHeight, newMeasureUnit);
+            BarWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BarWidth, newMeasureUnit);
+            BearerBarWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BearerBarWidth, newMeasureUnit);
+            BorderWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BorderWidth, newMeasureUnit);
+            BottomMargin = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BottomMargin, newMeasureUnit);
+            DataMatrixModuleSize = BarcodeUtils2.ConvertUnits(oldMeasureUnit, DataMatrixModuleSize, newMeasureUnit);
+            EanUpcSupplementSeparation = BarcodeUtils2.ConvertUnits(oldMeasureUnit, EanUpcSupplementSeparation, newMeasureUnit);
+            EanUpcSupplementTopMargin = BarcodeUtils2.ConvertUnits(oldMeasureUnit, EanUpcSupplementTopMargin, newMeasureUnit);
+            GuardBarHeight = BarcodeUtils2.ConvertUnits(oldMeasureUnit, GuardBarHeight, newMeasureUnit);
+            Height = BarcodeUtils2.ConvertUnits(oldMeasureUnit, Height, newMeasureUnit);
+            PharmacodeBarsSpacing = BarcodeUtils2.ConvertUnits(oldMeasureUnit, PharmacodeBarsSpacing, newMeasureUnit);
+            PharmacodeThickBarWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, PharmacodeThickBarWidth, newMeasureUnit);
+            PharmacodeThinBarWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, PharmacodeThinBarWidth, newMeasureUnit);
             // Only one of the Planet and Postnet pairs is converted on each call.
             if (Symbology == Symbology.Planet)
             {
-                PlanetHeightShortBar = UnitConverter.ConvertUnits(oldMeasureUnit, PlanetHeightShortBar, newMeasureUnit);
-                PlanetHeightTallBar = UnitConverter.ConvertUnits(oldMeasureUnit, PlanetHeightTallBar, newMeasureUnit);
+                PlanetHeightShortBar = BarcodeUtils2.ConvertUnits(oldMeasureUnit, PlanetHeightShortBar, newMeasureUnit);
+                PlanetHeightTallBar = BarcodeUtils2.ConvertUnits(oldMeasureUnit, PlanetHeightTallBar, newMeasureUnit);
             }
             else
             {
-                PostnetHeightShortBar = UnitConverter.ConvertUnits(oldMeasureUnit, PostnetHeightShortBar, newMeasureUnit);
-                PostnetHeightTallBar = UnitConverter.ConvertUnits(oldMeasureUnit, PostnetHeightTallBar, newMeasureUnit);
+                PostnetHeightShortBar = BarcodeUtils2.ConvertUnits(oldMeasureUnit, PostnetHeightShortBar, newMeasureUnit);
+                PostnetHeightTallBar = BarcodeUtils2.ConvertUnits(oldMeasureUnit, PostnetHeightTallBar, newMeasureUnit);
             }
-            Postal4StateBarsSpacing = UnitConverter.ConvertUnits(oldMeasureUnit, Postal4StateBarsSpacing, newMeasureUnit);
-            Postal4StateTrackerBarHeight = UnitConverter.ConvertUnits(oldMeasureUnit, Postal4StateTrackerBarHeight, newMeasureUnit);
-            Postal4StateTrackerBarWidth = UnitConverter.ConvertUnits(oldMeasureUnit, Postal4StateTrackerBarWidth, newMeasureUnit);
-            QRCodeModuleSize = UnitConverter.ConvertUnits(oldMeasureUnit, QRCodeModuleSize, newMeasureUnit);
-            QuietZoneWidth = UnitConverter.ConvertUnits(oldMeasureUnit, QuietZoneWidth, newMeasureUnit);
-            TopMargin = UnitConverter.ConvertUnits(oldMeasureUnit, TopMargin, newMeasureUnit);
-            Width = UnitConverter.ConvertUnits(oldMeasureUnit, Width, newMeasureUnit);
-            MICRCharHeight = UnitConverter.ConvertUnits(oldMeasureUnit, MICRCharHeight, newMeasureUnit);
-            HanXinCodeModuleSize = UnitConverter.ConvertUnits(oldMeasureUnit, HanXinCodeModuleSize, newMeasureUnit);
-            DotCodeModuleSize = UnitConverter.ConvertUnits(oldMeasureUnit, DotCodeModuleSize, newMeasureUnit);
-            BorderRadius = UnitConverter.ConvertUnits(oldMeasureUnit, BorderRadius, newMeasureUnit);
-            JABCodeModuleSize = UnitConverter.ConvertUnits(oldMeasureUnit, JABCodeModuleSize, newMeasureUnit);
-            UltracodeModuleSize = UnitConverter.ConvertUnits(oldMeasureUnit, UltracodeModuleSize, newMeasureUnit);
-            Tlc39MicroPdf417BarWidth = UnitConverter.ConvertUnits(oldMeasureUnit, Tlc39MicroPdf417BarWidth, newMeasureUnit);
-            Tlc39MicroPdf417RowBarHeight = UnitConverter.ConvertUnits(oldMeasureUnit, Tlc39MicroPdf417RowBarHeight, newMeasureUnit);
+            Postal4StateBarsSpacing = BarcodeUtils2.ConvertUnits(oldMeasureUnit, Postal4StateBarsSpacing, newMeasureUnit);
+            Postal4StateTrackerBarHeight = BarcodeUtils2.ConvertUnits(oldMeasureUnit, Postal4StateTrackerBarHeight, newMeasureUnit);
+            Postal4StateTrackerBarWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, Postal4StateTrackerBarWidth, newMeasureUnit);
+            QRCodeModuleSize = BarcodeUtils2.ConvertUnits(oldMeasureUnit, QRCodeModuleSize, newMeasureUnit);
+            QuietZoneWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, QuietZoneWidth, newMeasureUnit);
+            TopMargin = BarcodeUtils2.ConvertUnits(oldMeasureUnit, TopMargin, newMeasureUnit);
+            Width = BarcodeUtils2.ConvertUnits(oldMeasureUnit, Width, newMeasureUnit);
+            MICRCharHeight = BarcodeUtils2.ConvertUnits(oldMeasureUnit, MICRCharHeight, newMeasureUnit);
+            HanXinCodeModuleSize = BarcodeUtils2.ConvertUnits(oldMeasureUnit, HanXinCodeModuleSize, newMeasureUnit);
+            DotCodeModuleSize = BarcodeUtils2.ConvertUnits(oldMeasureUnit, DotCodeModuleSize, newMeasureUnit);
+            BorderRadius = BarcodeUtils2.ConvertUnits(oldMeasureUnit, BorderRadius, newMeasureUnit);
+            JABCodeModuleSize = BarcodeUtils2.ConvertUnits(oldMeasureUnit, JABCodeModuleSize, newMeasureUnit);
+            UltracodeModuleSize = BarcodeUtils2.ConvertUnits(oldMeasureUnit, UltracodeModuleSize, newMeasureUnit);
+            Tlc39MicroPdf417BarWidth = BarcodeUtils2.ConvertUnits(oldMeasureUnit, Tlc39MicroPdf417BarWidth, newMeasureUnit);
+            Tlc39MicroPdf417RowBarHeight = BarcodeUtils2.ConvertUnits(oldMeasureUnit, Tlc39MicroPdf417RowBarHeight, newMeasureUnit);
         }
 
         /// <summary>
@@ -491,49 +491,49 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="resolution">The resolution (dpi)</param>
         private void ConvertUnitsTo(double resolution)
         {
-            AztecCodeModuleSize = UnitConverter.SnapToResolution(AztecCodeModuleSize, this.BarcodeUnit, resolution);
-            BarcodePadding.Bottom = UnitConverter.SnapToResolution(BarcodePadding.Bottom, this.BarcodeUnit, resolution);
-            BarcodePadding.Left = UnitConverter.SnapToResolution(BarcodePadding.Left, this.BarcodeUnit, resolution);
-            BarcodePadding.Right = UnitConverter.SnapToResolution(BarcodePadding.Right, this.BarcodeUnit, resolution);
-            BarcodePadding.Top = UnitConverter.SnapToResolution(BarcodePadding.Top, this.BarcodeUnit, resolution);
-            BarHeight = UnitConverter.SnapToResolution(BarHeight, this.BarcodeUnit, resolution);
-            BarWidth = UnitConverter.SnapToResolution(BarWidth, this.BarcodeUnit, resolution);
-            BearerBarWidth = UnitConverter.SnapToResolution(BearerBarWidth, this.BarcodeUnit, resolution);
-            BorderWidth = UnitConverter.SnapToResolution(BorderWidth, this.BarcodeUnit, resolution);
-            BottomMargin = UnitConverter.SnapToResolution(BottomMargin, this.BarcodeUnit, resolution);
-            DataMatrixModuleSize = UnitConverter.SnapToResolution(DataMatrixModuleSize, this.BarcodeUnit, resolution);
-            EanUpcSupplementSeparation = UnitConverter.SnapToResolution(EanUpcSupplementSeparation, this.BarcodeUnit, resolution);
-            EanUpcSupplementTopMargin = UnitConverter.SnapToResolution(EanUpcSupplementTopMargin, this.BarcodeUnit, resolution);
-            GuardBarHeight = UnitConverter.SnapToResolution(GuardBarHeight, this.BarcodeUnit, resolution);
-            Height = UnitConverter.SnapToResolution(Height, this.BarcodeUnit, resolution);
-            PharmacodeBarsSpacing = UnitConverter.SnapToResolution(PharmacodeBarsSpacing, this.BarcodeUnit, resolution);
-            PharmacodeThickBarWidth = UnitConverter.SnapToResolution(PharmacodeThickBarWidth, this.BarcodeUnit, resolution);
-            PharmacodeThinBarWidth = UnitConverter.SnapToResolution(PharmacodeThinBarWidth, this.BarcodeUnit, resolution);
+            AztecCodeModuleSize = BarcodeUtils2.SnapToResolution(AztecCodeModuleSize, this.BarcodeUnit, resolution);
+            BarcodePadding.Bottom = BarcodeUtils2.SnapToResolution(BarcodePadding.Bottom, this.BarcodeUnit, resolution);
+            BarcodePadding.Left = BarcodeUtils2.SnapToResolution(BarcodePadding.Left, this.BarcodeUnit, resolution);
+            BarcodePadding.Right = BarcodeUtils2.SnapToResolution(BarcodePadding.Right, this.BarcodeUnit, resolution);
+            BarcodePadding.Top = BarcodeUtils2.SnapToResolution(BarcodePadding.Top, this.BarcodeUnit, resolution);
+            BarHeight = BarcodeUtils2.SnapToResolution(BarHeight, this.BarcodeUnit, resolution);
+            BarWidth = BarcodeUtils2.SnapToResolution(BarWidth, this.BarcodeUnit, resolution);
+            BearerBarWidth = BarcodeUtils2.SnapToResolution(BearerBarWidth, this.BarcodeUnit, resolution);
+            BorderWidth = BarcodeUtils2.SnapToResolution(BorderWidth, this.BarcodeUnit, resolution);
+            BottomMargin = BarcodeUtils2.SnapToResolution(BottomMargin, this.BarcodeUnit, resolution);
+            DataMatrixModuleSize = BarcodeUtils2.SnapToResolution(DataMatrixModuleSize, this.BarcodeUnit, resolution);
+            EanUpcSupplementSeparation = BarcodeUtils2.SnapToResolution(EanUpcSupplementSeparation, this.BarcodeUnit, resolution);
+            EanUpcSupplementTopMargin = BarcodeUtils2.SnapToResolution(EanUpcSupplementTopMargin, this.BarcodeUnit, resolution);
+            GuardBarHeight = BarcodeUtils2.SnapToResolution(GuardBarHeight, this.BarcodeUnit, resolution);
+            Height = BarcodeUtils2.SnapToResolution(Height, this.BarcodeUnit, resolution);
+            PharmacodeBarsSpacing = BarcodeUtils2.SnapToResolution(PharmacodeBarsSpacing, this.BarcodeUnit, resolution);
+            PharmacodeThickBarWidth = BarcodeUtils2.SnapToResolution(PharmacodeThickBarWidth, this.BarcodeUnit, resolution);
+            PharmacodeThinBarWidth = BarcodeUtils2.SnapToResolution(PharmacodeThinBarWidth, this.BarcodeUnit, resolution);
             if (Symbology == Symbology.Planet)
             {
-                PlanetHeightShortBar = UnitConverter.SnapToResolution(PlanetHeightShortBar, this.BarcodeUnit, resolution);
-                PlanetHeightTallBar = UnitConverter.SnapToResolution(PlanetHeightTallBar, this.BarcodeUnit, resolution);
+                PlanetHeightShortBar = BarcodeUtils2.SnapToResolution(PlanetHeightShortBar, this.BarcodeUnit, resolution);
+                PlanetHeightTallBar = BarcodeUtils2.SnapToResolution(PlanetHeightTallBar, this.BarcodeUnit, resolution);
             }
             else
             {
-                PostnetHeightShortBar = UnitConverter.SnapToResolution(PostnetHeightShortBar, this.BarcodeUnit, resolution);
-                PostnetHeightTallBar = UnitConverter.SnapToResolution(PostnetHeightTallBar, this.BarcodeUnit, resolution);
+                PostnetHeightShortBar = BarcodeUtils2.SnapToResolution(PostnetHeightShortBar, this.BarcodeUnit, resolution);
+                PostnetHeightTallBar = BarcodeUtils2.SnapToResolution(PostnetHeightTallBar, this.BarcodeUnit, resolution);
             }
-            Postal4StateBarsSpacing = UnitConverter.SnapToResolution(Postal4StateBarsSpacing, this.BarcodeUnit, resolution);
-            Postal4StateTrackerBarHeight = UnitConverter.SnapToResolution(Postal4StateTrackerBarHeight, this.BarcodeUnit, resolution);
-            Postal4StateTrackerBarWidth = UnitConverter.SnapToResolution(Postal4StateTrackerBarWidth, this.BarcodeUnit, resolution);
-            QRCodeModuleSize = UnitConverter.SnapToResolution(QRCodeModuleSize, this.BarcodeUnit, resolution);
-            QuietZoneWidth = UnitConverter.SnapToResolution(QuietZoneWidth, this.BarcodeUnit, resolution);
-            TopMargin = UnitConverter.SnapToResolution(TopMargin, this.BarcodeUnit, resolution);
-            Width = UnitConverter.SnapToResolution(Width, this.BarcodeUnit, resolution);
-            MICRCharHeight = UnitConverter.SnapToResolution(MICRCharHeight, this.BarcodeUnit, resolution);
-            HanXinCodeModuleSize = UnitConverter.SnapToResolution(HanXinCodeModuleSize, this.BarcodeUnit, resolution);
-            DotCodeModuleSize = UnitConverter.SnapToResolution(DotCodeModuleSize, this.BarcodeUnit, resolution);
-            BorderRadius = UnitConverter.SnapToResolution(BorderRadius, this.BarcodeUnit, resolution);
-            JABCodeModuleSize = UnitConverter.SnapToResolution(JABCodeModuleSize, this.BarcodeUnit, resolution);
-            UltracodeModuleSize = UnitConverter.SnapToResolution(UltracodeModuleSize, this.BarcodeUnit, resolution);
-            Tlc39MicroPdf417BarWidth = UnitConverter.SnapToResolution(Tlc39MicroPdf417BarWidth, this.BarcodeUnit, resolution);
-            Tlc39MicroPdf417RowBarHeight = UnitConverter.SnapToResolution(Tlc39MicroPdf417RowBarHeight, this.BarcodeUnit, resolution);
+            Postal4StateBarsSpacing = BarcodeUtils2.SnapToResolution(Postal4StateBarsSpacing, this.BarcodeUnit, resolution);
+            Postal4StateTrackerBarHeight = BarcodeUtils2.SnapToResolution(Postal4StateTrackerBarHeight, this.BarcodeUnit, resolution);
+            Postal4StateTrackerBarWidth = BarcodeUtils2.SnapToResolution(Postal4StateTrackerBarWidth, this.BarcodeUnit, resolution);
+            QRCodeModuleSize = BarcodeUtils2.SnapToResolution(QRCodeModuleSize, this.BarcodeUnit, resolution);
+            QuietZoneWidth = BarcodeUtils2.SnapToResolution(QuietZoneWidth, this.BarcodeUnit, resolution);
+            TopMargin = BarcodeUtils2.SnapToResolution(TopMargin, this.BarcodeUnit, resolution);
+            Width = BarcodeUtils2.SnapToResolution(Width, this.BarcodeUnit, resolution);
+            MICRCharHeight = BarcodeUtils2.SnapToResolution(MICRCharHeight, this.BarcodeUnit, resolution);
+            HanXinCodeModuleSize = BarcodeUtils2.SnapToResolution(HanXinCodeModuleSize, this.BarcodeUnit, resolution);
+            DotCodeModuleSize = BarcodeUtils2.SnapToResolution(DotCodeModuleSize, this.BarcodeUnit, resolution);
+            BorderRadius = BarcodeUtils2.SnapToResolution(BorderRadius, this.BarcodeUnit, resolution);
+            JABCodeModuleSize = BarcodeUtils2.SnapToResolution(JABCodeModuleSize, this.BarcodeUnit, resolution);
+            UltracodeModuleSize = BarcodeUtils2.SnapToResolution(UltracodeModuleSize, this.BarcodeUnit, resolution);
+            Tlc39MicroPdf417BarWidth = BarcodeUtils2.SnapToResolution(Tlc39MicroPdf417BarWidth, this.BarcodeUnit, resolution);
+            Tlc39MicroPdf417RowBarHeight = BarcodeUtils2.SnapToResolution(Tlc39MicroPdf417RowBarHeight, this.BarcodeUnit, resolution);
         }
 
         #endregion

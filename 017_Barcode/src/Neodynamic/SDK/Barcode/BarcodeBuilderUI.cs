@@ -307,8 +307,8 @@ namespace Neodynamic.SDK.Barcode
             double x = e.MarginBounds.X / 100.0;
             double y = e.MarginBounds.Y / 100.0;
 
-            x = UnitConverter.pk(BarcodeUnit.Inch, x, this.Barcode.BarcodeUnit);
-            y = UnitConverter.pk(BarcodeUnit.Inch, y, this.Barcode.BarcodeUnit);
+            x = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, x, this.Barcode.BarcodeUnit);
+            y = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, y, this.Barcode.BarcodeUnit);
             PointF p = new PointF((float)x, (float)y);
             // The barcode is drawn once, at the top-left of the margins. HasMorePages is never
             // set, so every print job is a single page.
