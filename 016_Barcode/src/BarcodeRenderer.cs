@@ -57,8 +57,8 @@ internal sealed class BarcodeRenderer
 
         SizeF textArea = SizeF.Empty;
         textArea.Width = (float)symbolSize.GetWidth();
-        if (options.GetTextCoversPadding())
-            textArea.Width += (float)options.SidePadding;
+        if (options.GetUseQuietZoneForText())
+            textArea.Width += (float)options.BearerFrameOffset;
 
         SizeF textSize = SizeF.Empty;
         SizeF codeSize = SizeF.Empty;
@@ -74,12 +74,12 @@ internal sealed class BarcodeRenderer
 
             // An alternative text that is only whitespace is ignored, and the encoded Result is
             // shown instead.
-            if (options.GetAlternativeText() != null && options.GetAlternativeText().Trim() != string.Empty)
-                codeText = options.GetAlternativeText();
+            if (options.GetNoticeText() != null && options.GetNoticeText().Trim() != string.Empty)
+                codeText = options.GetNoticeText();
             else
                 codeText = options.Result;
 
-            if (options.GetDisplayCode() && codeText != null && codeText.Length > 0)
+            if (options.GetAddChecksum() && codeText != null && codeText.Length > 0)
                 codeSize = MeasureText(codeText, g, codeFont, textArea, false);
 
             PointF origin = location;
@@ -123,43 +123,43 @@ internal sealed class BarcodeRenderer
             PointF textLocation = PointF.Empty;
             // When text covers the padding, it starts at x 0 and gets the padding as extra width.
             // Otherwise it starts after the padding.
-            if (!options.GetTextCoversPadding())
-                textLocation.X += (float)options.SidePadding;
+            if (!options.GetUseQuietZoneForText())
+                textLocation.X += (float)options.BearerFrameOffset;
             else
-                textExtraWidth = (float)options.SidePadding;
+                textExtraWidth = (float)options.BearerFrameOffset;
 
             // Alignments matching this prefix are drawn before the translation below, so they land
             // above the bars.
-            if (textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+            if (textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
             {
-                DrawText(options.GetText(), g, textFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetTextForeColor(), options.GetAntiAliasText(), options.GetTextAlignment(), options.GetTextRenderingHint());
+                DrawText(options.GetText(), g, textFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetTextForeColor(), options.GetTextAntiAlias(), options.GetTopAlignment(), options.GetTextRenderingHint());
             }
-            if (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+            if (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
             {
                 // ISBT 128 check boxes and EAN/UPC digit groups have their own layouts; everything
                 // else is drawn as one string.
                 if (options.GetSymbology() == Symbology.Isbt128 || options.GetSymbology() == Symbology.Isbt128DataMatrix)
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), ref options, new SizeF(symbolWidth, symbolHeight));
-                else if (options.UseEanUpcTextLayout)
+                else if (options.IsEanUpc)
                     DrawEanUpcTextAbove(g, codeFont, ref options, new SizeF(symbolWidth, symbolHeight), scaleX, scaleY);
                 else
-                    DrawText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                    DrawText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
             }
 
             float textHeight = 0f;
             if (textSize != SizeF.Empty && codeSize == SizeF.Empty)
             {
-                if (options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                if (options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                     textHeight += textSize.Height;
             }
             else if (textSize == SizeF.Empty && codeSize != SizeF.Empty)
             {
-                if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                     textHeight += codeSize.Height;
             }
             else
             {
-                if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                     textHeight += codeSize.Height;
                 else
                     textHeight += textSize.Height;
@@ -169,8 +169,8 @@ internal sealed class BarcodeRenderer
             // applies only when some text is above.
             float offsetTop = textHeight;
             if (textHeight > 0f)
-                offsetTop += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetTopTextMargin());
-            g.TranslateTransform((float)options.SidePadding, offsetTop);
+                offsetTop += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetTopMargin());
+            g.TranslateTransform((float)options.BearerFrameOffset, offsetTop);
 
             // The scale applies only around the bars. Text above was already drawn unscaled, and
             // the scale is undone before the text below, so a requested size never stretches
@@ -180,7 +180,7 @@ internal sealed class BarcodeRenderer
 
             // A Bottom logo is drawn before the bars so the modules paint over it. A Top logo is
             // drawn after the bars, finders and bullseye.
-            if (!string.IsNullOrEmpty(options.GetLogoImage()) && options.GetLogoPosition() == LogoPosition.Bottom)
+            if (!string.IsNullOrEmpty(options.GetLogoSource()) && options.GetLogoPosition() == LogoPosition.Bottom)
                 DrawLogo(g, options, new SizeF(symbolWidth, symbolHeight));
 
             using (Brush barBrush = CreateBarBrush(g, options))
@@ -321,7 +321,7 @@ internal sealed class BarcodeRenderer
                         // The MICR character is picked by bar index, so the i-th bar must belong
                         // to the i-th MICR character. HighQuality smoothing is set only for this
                         // glyph, and the previous mode is restored afterwards.
-                        MicreRenderer.DrawCharacter(g, barBrush, options.GetMicrCharacters()[i], (float)bar.GetX(), (float)bar.GetY(), (float)bar.GetWidth(), (float)bar.GetHeight());
+                        MicreRenderer.DrawCharacter(g, barBrush, options.GetCode()[i], (float)bar.GetX(), (float)bar.GetY(), (float)bar.GetWidth(), (float)bar.GetHeight());
                         g.SmoothingMode = previousMode;
                     }
                     else if ((symbology == Symbology.Pharmacode2D && bar.GetColor() != 0) || symbology == Symbology.JABCode || symbology == Symbology.Ultracode)
@@ -364,7 +364,7 @@ internal sealed class BarcodeRenderer
                     DrawMaxiCodeBullseye(g, ref options, PointF.Empty, new SizeF(symbolWidth, symbolHeight));
 
                 // Drawn after the modules, finders and MaxiCode bullseye, so the logo covers them.
-                if (!string.IsNullOrEmpty(options.GetLogoImage()) && options.GetLogoPosition() == LogoPosition.Top)
+                if (!string.IsNullOrEmpty(options.GetLogoSource()) && options.GetLogoPosition() == LogoPosition.Top)
                     DrawLogo(g, options, new SizeF(symbolWidth, symbolHeight));
 
                 // The Swiss cross and the DIN corner are painted over the modules, so they must
@@ -397,42 +397,42 @@ internal sealed class BarcodeRenderer
                 g.ScaleTransform(1f / scaleX, 1f / scaleY);
 
             textLocation.X = 0f;
-            if (options.GetTextCoversPadding())
-                textLocation.X -= (float)options.SidePadding;
+            if (options.GetUseQuietZoneForText())
+                textLocation.X -= (float)options.BearerFrameOffset;
             textLocation.Y = symbolHeight;
 
-            if ((textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
-                || (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980))))
+            if ((textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+                || (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980))))
             {
-                textLocation.Y += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomTextMargin());
+                textLocation.Y += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomMargin());
             }
 
-            if (textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+            if (textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
             {
-                DrawText(options.GetText(), g, textFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetTextForeColor(), options.GetAntiAliasText(), options.GetTextAlignment(), options.GetTextRenderingHint());
+                DrawText(options.GetText(), g, textFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetTextForeColor(), options.GetTextAntiAlias(), options.GetTopAlignment(), options.GetTextRenderingHint());
             }
-            if (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+            if (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
             {
                 if (options.GetSymbology() == Symbology.Isbt128 || options.GetSymbology() == Symbology.Isbt128DataMatrix)
                 {
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), ref options, new SizeF(symbolWidth, symbolHeight));
                 }
-                else if (options.GetGuardBarsExtended() && options.UseEanUpcTextLayout)
+                else if (options.GetExtendedGuardBars() && options.IsEanUpc)
                 {
-                    if (options.GetAlternativeText() != null && options.GetAlternativeText().Trim() != string.Empty)
-                        DrawText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                    if (options.GetNoticeText() != null && options.GetNoticeText().Trim() != string.Empty)
+                        DrawText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
                     else
                         DrawEanUpcTextBelow(g, codeFont, ref options, new SizeF(symbolWidth, symbolHeight), scaleX, scaleY);
                 }
                 else
                 {
-                    DrawText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                    DrawText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + textExtraWidth, 0f), options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
                 }
             }
 
             // Bearer bars and ITF-14 marks come last, after the stretch was undone, so their sizes
             // stay in plain inches.
-            if (options.ShowBearerBars)
+            if (options.HasBearerBars)
                 DrawBearerBars(g, ref options, new SizeF(symbolWidth, symbolHeight));
 
             if (options.GetSymbology() == Symbology.Itf14)
@@ -489,13 +489,13 @@ internal sealed class BarcodeRenderer
             // The result is in inches multiplied by scale; DrawBarcode divides the measured size
             // by its page scale to get inches back. Width adds the side padding twice, once per
             // side, plus the left and right quiet zones.
-            result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + options.SidePadding * 2d + BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Left + options.GetQuietzone().Right)) * scale);
+            result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + options.BearerFrameOffset * 2d + BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Left + options.GetQuietzone().Right)) * scale);
             result.SetHeight(result.GetHeight() + (symbolSize.GetHeight() + BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Top + options.GetQuietzone().Bottom)) * scale);
 
             SizeF textArea = SizeF.Empty;
             textArea.Width = (float)symbolSize.GetWidth() * scale;
-            if (options.GetTextCoversPadding())
-                textArea.Width += (float)options.SidePadding * scale;
+            if (options.GetUseQuietZoneForText())
+                textArea.Width += (float)options.BearerFrameOffset * scale;
 
             SizeF textSize = SizeF.Empty;
             SizeF codeSize = SizeF.Empty;
@@ -516,12 +516,12 @@ internal sealed class BarcodeRenderer
                 }
 
                 string codeText;
-                if (options.GetAlternativeText() != null && options.GetAlternativeText().Trim() != string.Empty)
-                    codeText = options.GetAlternativeText();
+                if (options.GetNoticeText() != null && options.GetNoticeText().Trim() != string.Empty)
+                    codeText = options.GetNoticeText();
                 else
                     codeText = options.Result;
 
-                if (options.GetDisplayCode() && codeText != null && codeText.Length > 0)
+                if (options.GetAddChecksum() && codeText != null && codeText.Length > 0)
                 {
                     codeSize = MeasureText(codeText, g, codeFont, textArea, true);
                     codeSize.Height *= scale;
@@ -535,17 +535,17 @@ internal sealed class BarcodeRenderer
                 float textHeight = 0f;
                 if (textSize != SizeF.Empty && codeSize == SizeF.Empty)
                 {
-                    if (options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                    if (options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                         textHeight += textSize.Height;
                 }
                 else if (textSize == SizeF.Empty && codeSize != SizeF.Empty)
                 {
-                    if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                    if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                         textHeight += codeSize.Height;
                 }
                 else
                 {
-                    if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                    if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                         textHeight += codeSize.Height;
                     else
                         textHeight += textSize.Height;
@@ -553,23 +553,23 @@ internal sealed class BarcodeRenderer
 
                 result.SetHeight(result.GetHeight() + textHeight);
                 if (textHeight > 0f)
-                    result.SetHeight(result.GetHeight() + (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetTopTextMargin()) * scale);
+                    result.SetHeight(result.GetHeight() + (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetTopMargin()) * scale);
 
-                if ((textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
-                    || (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980))))
+                if ((textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+                    || (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980))))
                 {
-                    result.SetHeight(result.GetHeight() + (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomTextMargin()) * scale);
+                    result.SetHeight(result.GetHeight() + (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomMargin()) * scale);
                 }
 
                 // Below the symbol, the caption and the code line start at the same y, so only the
                 // taller of the two is reserved.
                 textHeight = 0f;
-                if (textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+                if (textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
                     textHeight = textSize.Height;
 
-                if (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+                if (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
                 {
-                    if (options.GetGuardBarsExtended() && options.UseEanUpcTextLayout && (options.GetAlternativeText() == null || options.GetAlternativeText().Trim() == string.Empty))
+                    if (options.GetExtendedGuardBars() && options.IsEanUpc && (options.GetNoticeText() == null || options.GetNoticeText().Trim() == string.Empty))
                     {
                         // With extended guard bars the EAN/UPC digits hang beside the guard bars,
                         // inside height that is already counted, so only the part reaching below
@@ -627,8 +627,8 @@ internal sealed class BarcodeRenderer
                 // ×3.125, so a 10 pt font becomes 31.25 pt. A FontDpi of 0 gives an em size of 0,
                 // which Font rejects, and the catch then returns null.
                 float dpiScale = 1f;
-                if (options.FontDpi > -1f)
-                    dpiScale = options.FontDpi / 96f;
+                if (options.ScaleFactor > -1f)
+                    dpiScale = options.ScaleFactor / 96f;
                 return new Font(options.GetFontName(), (float)options.GetFontSize() * dpiScale, style);
             }
         }
@@ -645,19 +645,19 @@ internal sealed class BarcodeRenderer
             if (options != null)
             {
                 FontStyle style = FontStyle.Regular;
-                if (options.GetCaptionFontBold())
+                if (options.GetNoticeFontBold())
                     style = FontStyle.Bold;
-                if (options.GetCaptionFontItalic())
+                if (options.GetNoticeFontItalic())
                     style |= FontStyle.Italic;
-                if (options.GetCaptionFontUnderline())
+                if (options.GetNoticeFontUnderline())
                     style |= FontStyle.Underline;
-                if (options.GetCaptionFontStrikeout())
+                if (options.GetNoticeFontStrikeout())
                     style |= FontStyle.Strikeout;
 
                 float dpiScale = 1f;
-                if (options.FontDpi > -1f)
-                    dpiScale = options.FontDpi / 96f;
-                return new Font(options.GetCaptionFontName(), (float)options.GetCaptionFontSize() * dpiScale, style);
+                if (options.ScaleFactor > -1f)
+                    dpiScale = options.ScaleFactor / 96f;
+                return new Font(options.GetNoticeFontName(), (float)options.GetNoticeFontSize() * dpiScale, style);
             }
         }
         catch
@@ -842,7 +842,7 @@ internal sealed class BarcodeRenderer
         if (!IsCompositeEanUpc(options.GetSymbology()))
             return 0d;
         double symbolHeight = options.GetRenderState().GetSize().GetHeight();
-        double guardHeight = options.GetGuardBarsExtended() ? options.GetGuardBarHeight() : 0d;
+        double guardHeight = options.GetExtendedGuardBars() ? options.GetGuardBarHeight() : 0d;
         return symbolHeight - BarcodeUtils2.ToInches(options.GetUnit(), Math.Max(guardHeight, options.GetBarHeight()));
     }
 
@@ -858,7 +858,7 @@ internal sealed class BarcodeRenderer
         {
             Symbology symbology = options.GetSymbology();
             SizeF guardSize = SizeF.Empty;
-            if (options.GetShowGuardCharacters())
+            if (options.GetQuietZoneMark())
                 guardSize = MeasureText(ResourceStrings.Get(-1709367992), g, font, SizeF.Empty, false);
 
             double barHeight = options.GetBarHeight();
@@ -869,14 +869,14 @@ internal sealed class BarcodeRenderer
             {
                 SymbolSize symbolSize = options.GetRenderState().GetSize();
                 barHeight = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, symbolSize.GetHeight(), options.GetUnit());
-                if (options.GetGuardBarsExtended())
+                if (options.GetExtendedGuardBars())
                 {
                     if (options.GetGuardBarHeight() - options.GetBarHeight() > 0d)
                         barHeight = barHeight - (options.GetGuardBarHeight() - options.GetBarHeight());
                 }
             }
 
-            PointF textLocation = new PointF(0f, (float)(BarcodeUtils2.ToInches(options.GetUnit(), barHeight) * scaleY + BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomTextMargin())));
+            PointF textLocation = new PointF(0f, (float)(BarcodeUtils2.ToInches(options.GetUnit(), barHeight) * scaleY + BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomMargin())));
             SizeF sampleSize = MeasureText(ResourceStrings.Get(-1709364662), g, font, SizeF.Empty, false);
             SizeF textArea = new SizeF(0f, sampleSize.Height);
 
@@ -884,82 +884,82 @@ internal sealed class BarcodeRenderer
             {
                 textLocation.X = (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetLeftDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                DrawText(options.Result.Substring(0, 4), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                DrawText(options.Result.Substring(0, 4), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
-                DrawText(options.Result.Substring(4, 4), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
-                if (options.GetShowGuardCharacters())
+                DrawText(options.Result.Substring(4, 4), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
+                if (options.GetQuietZoneMark())
                 {
-                    textLocation.X = -(float)options.SidePadding;
-                    textArea.Width = (float)options.SidePadding;
-                    DrawText(ResourceStrings.Get(-1709368016), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowLeft, options.GetTextRenderingHint());
+                    textLocation.X = -(float)options.BearerFrameOffset;
+                    textArea.Width = (float)options.BearerFrameOffset;
+                    DrawText(ResourceStrings.Get(-1709368016), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
                     if (options.GetSupplement() == SupplementType.None)
                     {
                         textLocation.X = (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                        textArea.Width = (float)options.SidePadding;
-                        DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowRight, options.GetTextRenderingHint());
+                        textArea.Width = (float)options.BearerFrameOffset;
+                        DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowRight, options.GetTextRenderingHint());
                     }
                 }
             }
             else if (IsEan13Family(symbology))
             {
                 // The leading digit sits inside the left side padding.
-                textLocation.X = -(float)options.SidePadding;
-                textArea.Width = (float)options.SidePadding;
-                DrawText(options.Result.Substring(0, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowLeft, options.GetTextRenderingHint());
+                textLocation.X = -(float)options.BearerFrameOffset;
+                textArea.Width = (float)options.BearerFrameOffset;
+                DrawText(options.Result.Substring(0, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetLeftDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                DrawText(options.Result.Substring(1, 6), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                DrawText(options.Result.Substring(1, 6), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
-                DrawText(options.Result.Substring(7, 6), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
-                if (options.GetShowGuardCharacters() && options.GetSupplement() == SupplementType.None)
+                DrawText(options.Result.Substring(7, 6), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
+                if (options.GetQuietZoneMark() && options.GetSupplement() == SupplementType.None)
                 {
                     textLocation.X = (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                    textArea.Width = (float)options.SidePadding;
-                    DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowRight, options.GetTextRenderingHint());
+                    textArea.Width = (float)options.BearerFrameOffset;
+                    DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowRight, options.GetTextRenderingHint());
                 }
             }
             else if (IsUpcAFamily(symbology))
             {
-                textLocation.X = -(float)options.SidePadding;
-                textArea.Width = (float)options.SidePadding;
-                DrawText(options.Result.Substring(0, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowLeft, options.GetTextRenderingHint());
+                textLocation.X = -(float)options.BearerFrameOffset;
+                textArea.Width = (float)options.BearerFrameOffset;
+                DrawText(options.Result.Substring(0, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetLeftDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                DrawText(options.Result.Substring(1, 5), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                DrawText(options.Result.Substring(1, 5), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
-                DrawText(options.Result.Substring(6, 5), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                DrawText(options.Result.Substring(6, 5), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                textArea.Width = (float)options.SidePadding;
-                DrawText(options.Result.Substring(11, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowRight, options.GetTextRenderingHint());
+                textArea.Width = (float)options.BearerFrameOffset;
+                DrawText(options.Result.Substring(11, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowRight, options.GetTextRenderingHint());
             }
             else if (IsUpcEFamily(symbology))
             {
-                textLocation.X = -(float)options.SidePadding;
-                textArea.Width = (float)options.SidePadding;
-                DrawText(options.Result.Substring(0, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowLeft, options.GetTextRenderingHint());
+                textLocation.X = -(float)options.BearerFrameOffset;
+                textArea.Width = (float)options.BearerFrameOffset;
+                DrawText(options.Result.Substring(0, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                DrawText(options.Result.Substring(1, 6), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                DrawText(options.Result.Substring(1, 6), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
                 textLocation.X = (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                textArea.Width = (float)options.SidePadding;
-                DrawText(options.Result.Substring(7, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowRight, options.GetTextRenderingHint());
+                textArea.Width = (float)options.BearerFrameOffset;
+                DrawText(options.Result.Substring(7, 1), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowRight, options.GetTextRenderingHint());
             }
 
             double compositeOffset = GetCompositeTextOffset(options);
 
-            if (options.GetShowGuardCharacters() && options.GetSupplement() != SupplementType.None)
+            if (options.GetQuietZoneMark() && options.GetSupplement() != SupplementType.None)
             {
                 textLocation.X = size.Width;
                 // Add-on text sits above the add-on bars. Its y is the supplement top margin less
                 // the top text margin, moved down by the composite part and then raised by the
                 // text's own height.
-                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopTextMargin()) + compositeOffset) - guardSize.Height;
-                textArea.Width = (float)options.SidePadding;
+                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + compositeOffset) - guardSize.Height;
+                textArea.Width = (float)options.BearerFrameOffset;
                 textArea.Height = guardSize.Height;
-                DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.AboveRight, options.GetTextRenderingHint());
+                DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.AboveRight, options.GetTextRenderingHint());
             }
             if (options.GetSupplement() != SupplementType.None)
             {
@@ -967,10 +967,10 @@ internal sealed class BarcodeRenderer
                 // The add-on text starts after the main symbol plus the add-on gap and runs to the
                 // right edge of size.
                 textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementSeparation())) * scaleX;
-                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopTextMargin()) + compositeOffset) - supplementSize.Height;
+                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + compositeOffset) - supplementSize.Height;
                 textArea.Width = size.Width - textLocation.X;
                 textArea.Height = supplementSize.Height;
-                DrawText(options.GetSupplementCode(), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                DrawText(options.GetSupplementCode(), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
             }
         }
         catch
@@ -984,61 +984,61 @@ internal sealed class BarcodeRenderer
         {
             Symbology symbology = options.GetSymbology();
             SizeF guardSize = SizeF.Empty;
-            if (options.GetShowGuardCharacters())
+            if (options.GetQuietZoneMark())
                 guardSize = MeasureText(ResourceStrings.Get(-1709367992), g, font, SizeF.Empty, false);
 
             PointF textLocation = PointF.Empty;
             SizeF sampleSize = MeasureText(ResourceStrings.Get(-1709364662), g, font, SizeF.Empty, false);
             SizeF textArea = new SizeF(0f, sampleSize.Height);
-            textLocation.X = (float)options.SidePadding;
+            textLocation.X = (float)options.BearerFrameOffset;
             textArea.Width = (float)options.GetRenderState().GetSymbolEnd() * scaleX;
             // Above the bars, the full Result is drawn as one run across the symbol rather than in
             // groups.
-            DrawText(options.Result, g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+            DrawText(options.Result, g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
 
             if (IsEan8Family(symbology))
             {
-                if (options.GetShowGuardCharacters())
+                if (options.GetQuietZoneMark())
                 {
                     textLocation.X = 0f;
-                    textArea.Width = (float)options.SidePadding;
-                    DrawText(ResourceStrings.Get(-1709368016), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowLeft, options.GetTextRenderingHint());
+                    textArea.Width = (float)options.BearerFrameOffset;
+                    DrawText(ResourceStrings.Get(-1709368016), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
                     if (options.GetSupplement() == SupplementType.None)
                     {
-                        textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + options.SidePadding) * scaleX;
-                        textArea.Width = (float)options.SidePadding;
-                        DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowRight, options.GetTextRenderingHint());
+                        textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + options.BearerFrameOffset) * scaleX;
+                        textArea.Width = (float)options.BearerFrameOffset;
+                        DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowRight, options.GetTextRenderingHint());
                     }
                 }
             }
             else if (IsEan13Family(symbology) || symbology == Symbology.UpcA || symbology == Symbology.UpcE)
             {
-                if (symbology != Symbology.UpcA && symbology != Symbology.UpcE && options.GetShowGuardCharacters() && options.GetSupplement() == SupplementType.None)
+                if (symbology != Symbology.UpcA && symbology != Symbology.UpcE && options.GetQuietZoneMark() && options.GetSupplement() == SupplementType.None)
                 {
-                    textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + options.SidePadding) * scaleX;
-                    textArea.Width = (float)options.SidePadding;
-                    DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowRight, options.GetTextRenderingHint());
+                    textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + options.BearerFrameOffset) * scaleX;
+                    textArea.Width = (float)options.BearerFrameOffset;
+                    DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowRight, options.GetTextRenderingHint());
                 }
             }
 
             double compositeOffset = GetCompositeTextOffset(options);
 
-            if (options.GetShowGuardCharacters() && options.GetSupplement() != SupplementType.None)
+            if (options.GetQuietZoneMark() && options.GetSupplement() != SupplementType.None)
             {
-                textLocation.X = size.Width + (float)options.SidePadding;
-                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopTextMargin()) + compositeOffset);
-                textArea.Width = (float)options.SidePadding;
+                textLocation.X = size.Width + (float)options.BearerFrameOffset;
+                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + compositeOffset);
+                textArea.Width = (float)options.BearerFrameOffset;
                 textArea.Height = guardSize.Height;
-                DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), Alignment.AboveRight, options.GetTextRenderingHint());
+                DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.AboveRight, options.GetTextRenderingHint());
             }
             if (options.GetSupplement() != SupplementType.None)
             {
                 SizeF supplementSize = MeasureText(options.GetSupplementCode(), g, font, SizeF.Empty, false);
-                textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementSeparation()) + options.SidePadding) * scaleX;
-                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopTextMargin()) + compositeOffset);
-                textArea.Width = size.Width - textLocation.X + (float)options.SidePadding;
+                textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementSeparation()) + options.BearerFrameOffset) * scaleX;
+                textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + compositeOffset);
+                textArea.Width = size.Width - textLocation.X + (float)options.BearerFrameOffset;
                 textArea.Height = supplementSize.Height;
-                DrawText(options.GetSupplementCode(), g, font, textLocation, textArea, options.GetForeColor(), options.GetAntiAliasText(), options.GetCodeAlignment(), options.GetTextRenderingHint());
+                DrawText(options.GetSupplementCode(), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
             }
         }
         catch
@@ -1052,7 +1052,7 @@ internal sealed class BarcodeRenderer
         {
             if (options.GetSymbology() == Symbology.Isbt128 || options.GetSymbology() == Symbology.Isbt128DataMatrix)
             {
-                Alignment alignment = options.GetCodeAlignment();
+                Alignment alignment = options.GetBottomAlignment();
                 SizeF codeSize = MeasureText(options.Result, g, font, SizeF.Empty, false);
                 // The table is indexed by the data-structure enum value; the check character is
                 // the last character of Result.
@@ -1069,9 +1069,9 @@ internal sealed class BarcodeRenderer
                 // below. Other structures draw Result whole here.
                 if (options.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
                 {
-                    if (options.GetCodeAlignment().ToString().EndsWith(ResourceStrings.Get(-1709368008)))
+                    if (options.GetBottomAlignment().ToString().EndsWith(ResourceStrings.Get(-1709368008)))
                     {
-                        if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                        if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                             alignment = Alignment.AboveCenter;
                         else
                             alignment = Alignment.BelowCenter;
@@ -1079,13 +1079,13 @@ internal sealed class BarcodeRenderer
                 }
                 else
                 {
-                    DrawText(options.Result, g, font, location, area, options.GetForeColor(), options.GetAntiAliasText(), alignment, options.GetTextRenderingHint());
+                    DrawText(options.Result, g, font, location, area, options.GetForeColor(), options.GetTextAntiAlias(), alignment, options.GetTextRenderingHint());
                 }
 
                 if (showCheckCharacter)
                 {
                     if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368008)))
-                        codeSize.Width = symbolArea.Width + (float)(options.GetTextCoversPadding() ? options.SidePadding : 0d);
+                        codeSize.Width = symbolArea.Width + (float)(options.GetUseQuietZoneForText() ? options.BearerFrameOffset : 0d);
 
                     using (Pen boxPen = new Pen(options.GetForeColor(), 0.010416667f))
                     {
@@ -1093,32 +1093,32 @@ internal sealed class BarcodeRenderer
                         if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368008)))
                         {
                             box.X = codeSize.Width - checkSize.Width;
-                            if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
-                                box.X += (float)options.SidePadding;
+                            if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                                box.X += (float)options.BearerFrameOffset;
                         }
                         else if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368026)))
                         {
-                            if (options.GetTextCoversPadding())
-                                box.X = symbolArea.Width - checkSize.Width + (float)options.SidePadding;
+                            if (options.GetUseQuietZoneForText())
+                                box.X = symbolArea.Width - checkSize.Width + (float)options.BearerFrameOffset;
                             else
                                 box.X = symbolArea.Width - checkSize.Width;
                             if (alignment.ToString().StartsWith(ResourceStrings.Get(-1709367960)))
-                                box.X += (float)options.SidePadding;
+                                box.X += (float)options.BearerFrameOffset;
                         }
                         else if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368046)))
                         {
-                            if (options.GetTextCoversPadding())
+                            if (options.GetUseQuietZoneForText())
                                 box.X = codeSize.Width - checkSize.Width;
                             else
-                                box.X = codeSize.Width - checkSize.Width + (float)options.SidePadding;
+                                box.X = codeSize.Width - checkSize.Width + (float)options.BearerFrameOffset;
                             if (alignment == Alignment.BelowLeft)
-                                box.X -= (float)options.SidePadding;
+                                box.X -= (float)options.BearerFrameOffset;
                         }
                         else if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368035)))
                         {
                             box.X = (symbolArea.Width - codeSize.Width) / 2f + codeSize.Width - checkSize.Width;
                             if (alignment.ToString().StartsWith(ResourceStrings.Get(-1709367960)))
-                                box.X += (float)options.SidePadding;
+                                box.X += (float)options.BearerFrameOffset;
                         }
                         box.Y = location.Y;
                         box.Width = checkSize.Width;
@@ -1126,7 +1126,7 @@ internal sealed class BarcodeRenderer
 
                         if (options.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
                         {
-                            DrawText(checkCharacter, g, font, box.Location, SizeF.Empty, options.GetForeColor(), options.GetAntiAliasText(), Alignment.BelowLeft, options.GetTextRenderingHint());
+                            DrawText(checkCharacter, g, font, box.Location, SizeF.Empty, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
 
                             SizeF sampleSize = MeasureText(ResourceStrings.Get(-1709364662), g, font, SizeF.Empty, false);
                             // DS001 needs a Result of at least 18 characters: the donation number
@@ -1219,13 +1219,13 @@ internal sealed class BarcodeRenderer
                     // The pen is centred on its path, so the frame is inset by half the bar width
                     // to keep the stroke inside, and it spans both side paddings. Example: 0.1 in
                     // bars give a frame starting 0.05 in in that is 0.1 in narrower.
-                    RectangleF frame = new RectangleF(halfWidth - (float)options.SidePadding, halfWidth, (float)(size.Width + options.SidePadding * 2d - barWidth), (float)(size.Height - barWidth));
+                    RectangleF frame = new RectangleF(halfWidth - (float)options.BearerFrameOffset, halfWidth, (float)(size.Width + options.BearerFrameOffset * 2d - barWidth), (float)(size.Height - barWidth));
                     g.DrawRectangle(pen, frame.X, frame.Y, frame.Width, frame.Height);
                 }
                 else if (options.GetBearerBarStyle() == BearerBarStyle.HorizontalRules)
                 {
-                    g.DrawLine(pen, -(float)options.SidePadding, halfWidth, (float)(size.Width + options.SidePadding), halfWidth);
-                    g.DrawLine(pen, -(float)options.SidePadding, (float)size.Height - halfWidth, (float)(size.Width + options.SidePadding), (float)size.Height - halfWidth);
+                    g.DrawLine(pen, -(float)options.BearerFrameOffset, halfWidth, (float)(size.Width + options.BearerFrameOffset), halfWidth);
+                    g.DrawLine(pen, -(float)options.BearerFrameOffset, (float)size.Height - halfWidth, (float)(size.Width + options.BearerFrameOffset), (float)size.Height - halfWidth);
                 }
             }
         }
@@ -1233,23 +1233,23 @@ internal sealed class BarcodeRenderer
 
     private void DrawItf14Hmarks(Graphics g, ref RenderOptions options, SizeF size)
     {
-        int leftMark = (int)options.GetItf14LeftHmark();
-        int rightMark = (int)options.GetItf14RightHmark();
+        int leftMark = (int)options.GetItfLeftHmark();
+        int rightMark = (int)options.GetItfRightHmark();
         if (leftMark != 0 || rightMark != 0)
         {
             float margin = 0.11811024f;
             // With snapping enabled, every dimension goes through BarcodeUtils2.SnapToResolution
             // at the device's horizontal DPI.
-            if (options.GetSnapToDeviceResolution())
+            if (options.GetSnapsToDevicePixels())
                 margin = (float)BarcodeUtils2.SnapToResolution(margin, options.GetUnit(), g.DpiX);
             float lineWidth = 0.031496063f;
-            if (options.GetSnapToDeviceResolution())
+            if (options.GetSnapsToDevicePixels())
                 lineWidth = (float)BarcodeUtils2.SnapToResolution(lineWidth, options.GetUnit(), g.DpiX);
             float lineHeight = 0.39370078f;
-            if (options.GetSnapToDeviceResolution())
+            if (options.GetSnapsToDevicePixels())
                 lineHeight = (float)BarcodeUtils2.SnapToResolution(lineHeight, options.GetUnit(), g.DpiX);
             float joinHeight = 0.03937008f;
-            if (options.GetSnapToDeviceResolution())
+            if (options.GetSnapsToDevicePixels())
                 joinHeight = (float)BarcodeUtils2.SnapToResolution(joinHeight, options.GetUnit(), g.DpiX);
 
             if (leftMark != 0)
@@ -1257,35 +1257,35 @@ internal sealed class BarcodeRenderer
                 // The mark's integer value is taken as tenths of a millimetre: divide by 10 for
                 // millimetres, then by 25.4 for inches. Example: 20 gives about 0.0787 in.
                 float joinWidth = leftMark / 10f / 25.4f;
-                if (options.GetSnapToDeviceResolution())
+                if (options.GetSnapsToDevicePixels())
                     joinWidth = (float)BarcodeUtils2.SnapToResolution(joinWidth, options.GetUnit(), g.DpiX);
                 using (Brush brush = CreateBarBrush(g, options))
                 {
                     // Left mark: two vertical lines joined by a horizontal bar joinWidth long. It
                     // starts margin in from the outer edge of the left side padding and is centred
                     // vertically.
-                    RectangleF rect = new RectangleF(margin - (float)options.SidePadding, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
+                    RectangleF rect = new RectangleF(margin - (float)options.BearerFrameOffset, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
                     g.FillRectangle(brush, rect);
-                    rect = new RectangleF(margin + lineWidth - (float)options.SidePadding, (size.Height - joinHeight) / 2f, joinWidth, joinHeight);
+                    rect = new RectangleF(margin + lineWidth - (float)options.BearerFrameOffset, (size.Height - joinHeight) / 2f, joinWidth, joinHeight);
                     g.FillRectangle(brush, rect);
-                    rect = new RectangleF(margin + lineWidth + joinWidth - (float)options.SidePadding, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
+                    rect = new RectangleF(margin + lineWidth + joinWidth - (float)options.BearerFrameOffset, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
                     g.FillRectangle(brush, rect);
                 }
             }
             if (rightMark != 0)
             {
                 float joinWidth = rightMark / 10f / 25.4f;
-                if (options.GetSnapToDeviceResolution())
+                if (options.GetSnapsToDevicePixels())
                     joinWidth = (float)BarcodeUtils2.SnapToResolution(joinWidth, options.GetUnit(), g.DpiX);
                 using (Brush brush = CreateBarBrush(g, options))
                 {
                     // The right mark mirrors the left one and ends margin in from the outer edge
                     // of the right side padding.
-                    RectangleF rect = new RectangleF(size.Width + (float)options.SidePadding - margin - lineWidth * 2f - joinWidth, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
+                    RectangleF rect = new RectangleF(size.Width + (float)options.BearerFrameOffset - margin - lineWidth * 2f - joinWidth, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
                     g.FillRectangle(brush, rect);
-                    rect = new RectangleF(size.Width + (float)options.SidePadding - margin - lineWidth - joinWidth, (size.Height - joinHeight) / 2f, joinWidth, joinHeight);
+                    rect = new RectangleF(size.Width + (float)options.BearerFrameOffset - margin - lineWidth - joinWidth, (size.Height - joinHeight) / 2f, joinWidth, joinHeight);
                     g.FillRectangle(brush, rect);
-                    rect = new RectangleF(size.Width + (float)options.SidePadding - margin - lineWidth, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
+                    rect = new RectangleF(size.Width + (float)options.BearerFrameOffset - margin - lineWidth, (size.Height - lineHeight) / 2f, lineWidth, lineHeight);
                     g.FillRectangle(brush, rect);
                 }
             }
@@ -1417,8 +1417,8 @@ internal sealed class BarcodeRenderer
 
                 SizeF textArea = SizeF.Empty;
                 textArea.Width = (float)symbolSize.GetWidth();
-                if (options.GetTextCoversPadding())
-                    textArea.Width += (float)options.SidePadding;
+                if (options.GetUseQuietZoneForText())
+                    textArea.Width += (float)options.BearerFrameOffset;
 
                 SizeF textSize = SizeF.Empty;
                 SizeF codeSize = SizeF.Empty;
@@ -1439,12 +1439,12 @@ internal sealed class BarcodeRenderer
                             layout.GetTextLines().Add(textFontName);
                     }
 
-                    if (options.GetAlternativeText() != null && options.GetAlternativeText().Trim() != string.Empty)
-                        codeText = options.GetAlternativeText();
+                    if (options.GetNoticeText() != null && options.GetNoticeText().Trim() != string.Empty)
+                        codeText = options.GetNoticeText();
                     else
                         codeText = options.Result;
 
-                    if (options.GetDisplayCode() && codeText != null && codeText.Length > 0)
+                    if (options.GetAddChecksum() && codeText != null && codeText.Length > 0)
                     {
                         codeSize = MeasureText(codeText, g, codeFont, textArea, false);
                         if (!layout.GetTextLines().Contains(codeFontName))
@@ -1539,9 +1539,9 @@ internal sealed class BarcodeRenderer
                         double width = layout.GetWidth();
                         double height = layout.GetHeight();
                         double radius = 0d;
-                        if (options.GetBorderCornerRadius() > 0d)
+                        if (options.GetBorderRadius() > 0d)
                         {
-                            radius = UnitConverter.InchesToPoints(BarcodeUtils2.ToInches(options.GetUnit(), options.GetBorderCornerRadius()));
+                            radius = UnitConverter.InchesToPoints(BarcodeUtils2.ToInches(options.GetUnit(), options.GetBorderRadius()));
                             // The radius is clamped to half the shorter side; nothing larger fits.
                             if (radius >= Math.Min(width, height) / 2d)
                                 radius = Math.Min(width, height) / 2d;
@@ -1572,7 +1572,7 @@ internal sealed class BarcodeRenderer
                             // straight edges along that side vanish. A square page becomes a
                             // circle, a wide page loses its left and right edges, and a tall one
                             // loses its top and bottom.
-                            if (UnitConverter.InchesToPoints(BarcodeUtils2.ToInches(options.GetUnit(), options.GetBorderCornerRadius())) >= Math.Min(width, height) / 2d)
+                            if (UnitConverter.InchesToPoints(BarcodeUtils2.ToInches(options.GetUnit(), options.GetBorderRadius())) >= Math.Min(width, height) / 2d)
                             {
                                 if (width == height)
                                 {
@@ -1685,12 +1685,12 @@ internal sealed class BarcodeRenderer
 
                     float textExtraWidth = 0f;
                     PointF textLocation = PointF.Empty;
-                    if (!options.GetTextCoversPadding())
-                        textLocation.X += (float)options.SidePadding;
+                    if (!options.GetUseQuietZoneForText())
+                        textLocation.X += (float)options.BearerFrameOffset;
                     else
-                        textExtraWidth = (float)options.SidePadding;
+                        textExtraWidth = (float)options.BearerFrameOffset;
 
-                    if (textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                    if (textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                     {
                         layout.GetElements().Add(colorModel == ColorModel.Rgb
                             ? CreateRgbColorOperator(colorModel, options.GetTextForeColor())
@@ -1699,9 +1699,9 @@ internal sealed class BarcodeRenderer
                         // bottom. SizeInPoints / 72 is the em size in inches, reduced by the extra
                         // line height from GetTextExtraHeight.
                         float textDescent = textFont.SizeInPoints / 72f - GetTextExtraHeight(g, textFont);
-                        AddCharacterElements(ref layout, LayoutCharacters(g, options.GetText(), textFont, new PointF(left + textLocation.X, (float)(totalSize.GetHeight() - (top + textDescent))), textArea.Width + textExtraWidth, options.GetTextAlignment()), textFont, textFontName);
+                        AddCharacterElements(ref layout, LayoutCharacters(g, options.GetText(), textFont, new PointF(left + textLocation.X, (float)(totalSize.GetHeight() - (top + textDescent))), textArea.Width + textExtraWidth, options.GetTopAlignment()), textFont, textFontName);
                     }
-                    if (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                    if (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                     {
                         layout.GetElements().Add(colorModel == ColorModel.Rgb
                             ? CreateRgbColorOperator(colorModel, options.GetForeColor())
@@ -1710,23 +1710,23 @@ internal sealed class BarcodeRenderer
                         if (options.GetSymbology() == Symbology.Isbt128)
                             AddEpsIsbt128Text(ref layout, codeFontName, g, codeFont, new PointF(left + textLocation.X, (float)(totalSize.GetHeight() - (top + codeDescent))), new SizeF(textArea.Width + textExtraWidth, textArea.Height), ref options, new SizeF(symbolWidth, symbolHeight));
                         else
-                            AddCharacterElements(ref layout, LayoutCharacters(g, codeText, codeFont, new PointF(left + textLocation.X, (float)(totalSize.GetHeight() - (top + codeDescent))), textArea.Width + textExtraWidth, options.GetCodeAlignment()), codeFont, codeFontName);
+                            AddCharacterElements(ref layout, LayoutCharacters(g, codeText, codeFont, new PointF(left + textLocation.X, (float)(totalSize.GetHeight() - (top + codeDescent))), textArea.Width + textExtraWidth, options.GetBottomAlignment()), codeFont, codeFontName);
                     }
 
                     float textHeight = 0f;
                     if (textSize != SizeF.Empty && codeSize == SizeF.Empty)
                     {
-                        if (options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                        if (options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                             textHeight += textSize.Height;
                     }
                     else if (textSize == SizeF.Empty && codeSize != SizeF.Empty)
                     {
-                        if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                        if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                             textHeight += codeSize.Height;
                     }
                     else
                     {
-                        if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                        if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                             textHeight += codeSize.Height;
                         else
                             textHeight += textSize.Height;
@@ -1734,10 +1734,10 @@ internal sealed class BarcodeRenderer
 
                     float offsetTop = textHeight;
                     if (textHeight > 0f)
-                        offsetTop += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetTopTextMargin());
+                        offsetTop += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetTopMargin());
                     // From here on, left and top are the symbol's origin in top-down inches, and
                     // each element flips them.
-                    left += (float)options.SidePadding;
+                    left += (float)options.BearerFrameOffset;
                     top += offsetTop;
 
                     EpsColorOperator barColor = colorModel == ColorModel.Rgb
@@ -1830,17 +1830,17 @@ internal sealed class BarcodeRenderer
                         AddEpsDinSpecCorner(ref options, new SizeF(symbolWidth, symbolHeight), totalSize.GetHeight() - top, ref layout, cmykColors != null, barColor);
 
                     textLocation.X = 0f;
-                    if (options.GetTextCoversPadding())
-                        textLocation.X -= (float)options.SidePadding;
+                    if (options.GetUseQuietZoneForText())
+                        textLocation.X -= (float)options.BearerFrameOffset;
                     textLocation.Y = symbolHeight;
 
-                    if ((textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
-                        || (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980))))
+                    if ((textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+                        || (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980))))
                     {
-                        textLocation.Y += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomTextMargin());
+                        textLocation.Y += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBottomMargin());
                     }
 
-                    if (textSize != SizeF.Empty && options.GetTextAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+                    if (textSize != SizeF.Empty && options.GetTopAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
                     {
                         layout.GetElements().Add(colorModel == ColorModel.Rgb
                             ? CreateRgbColorOperator(colorModel, options.GetTextForeColor())
@@ -1848,9 +1848,9 @@ internal sealed class BarcodeRenderer
                         float textDescent = textFont.SizeInPoints / 72f - GetTextExtraHeight(g, textFont);
                         // The caption below is also offset by the bottom and top quiet zones,
                         // because the total height includes both.
-                        AddCharacterElements(ref layout, LayoutCharacters(g, options.GetText(), textFont, new PointF(left + textLocation.X, (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Bottom) + (float)(totalSize.GetHeight() - (top + textLocation.Y + textDescent + BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Top)))), textArea.Width + textExtraWidth, options.GetTextAlignment()), textFont, textFontName);
+                        AddCharacterElements(ref layout, LayoutCharacters(g, options.GetText(), textFont, new PointF(left + textLocation.X, (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Bottom) + (float)(totalSize.GetHeight() - (top + textLocation.Y + textDescent + BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Top)))), textArea.Width + textExtraWidth, options.GetTopAlignment()), textFont, textFontName);
                     }
-                    if (codeSize != SizeF.Empty && options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
+                    if (codeSize != SizeF.Empty && options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367980)))
                     {
                         layout.GetElements().Add(colorModel == ColorModel.Rgb
                             ? CreateRgbColorOperator(colorModel, options.GetForeColor())
@@ -1861,22 +1861,22 @@ internal sealed class BarcodeRenderer
                         {
                             AddEpsIsbt128Text(ref layout, codeFontName, g, codeFont, codeLocation, new SizeF(textArea.Width + textExtraWidth, textArea.Height), ref options, new SizeF(symbolWidth, symbolHeight));
                         }
-                        else if (options.GetGuardBarsExtended() && options.UseEanUpcTextLayout)
+                        else if (options.GetExtendedGuardBars() && options.IsEanUpc)
                         {
                             // An alternative text replaces the grouped EAN/UPC digits with a
                             // single text run.
-                            if (options.GetAlternativeText() != null && options.GetAlternativeText().Trim() != string.Empty)
-                                AddCharacterElements(ref layout, LayoutCharacters(g, codeText, codeFont, codeLocation, textArea.Width + textExtraWidth, options.GetCodeAlignment()), codeFont, codeFontName);
+                            if (options.GetNoticeText() != null && options.GetNoticeText().Trim() != string.Empty)
+                                AddCharacterElements(ref layout, LayoutCharacters(g, codeText, codeFont, codeLocation, textArea.Width + textExtraWidth, options.GetBottomAlignment()), codeFont, codeFontName);
                             else
                                 AddEpsEanUpcText(ref layout, codeFontName, g, codeFont, ref options, new PointF(left, (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Bottom)), new SizeF(symbolWidth, symbolHeight), new SizeF((float)totalSize.GetWidth(), (float)totalSize.GetHeight()), scaleX, scaleY, top);
                         }
                         else
                         {
-                            AddCharacterElements(ref layout, LayoutCharacters(g, codeText, codeFont, codeLocation, textArea.Width + textExtraWidth, options.GetCodeAlignment()), codeFont, codeFontName);
+                            AddCharacterElements(ref layout, LayoutCharacters(g, codeText, codeFont, codeLocation, textArea.Width + textExtraWidth, options.GetBottomAlignment()), codeFont, codeFontName);
                         }
                     }
 
-                    if (options.ShowBearerBars)
+                    if (options.HasBearerBars)
                     {
                         layout.GetElements().Add(colorModel == ColorModel.Rgb
                             ? CreateRgbColorOperator(colorModel, options.GetBarColor())
@@ -1909,7 +1909,7 @@ internal sealed class BarcodeRenderer
             // The area starts after the left quiet zone and spans the symbol plus both side
             // paddings. top is the symbol's top edge in y-up coordinates, so top − area.Height is
             // its bottom.
-            RectangleF area = new RectangleF((float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Left), 0f, (float)(size.Width + options.SidePadding * 2d), (float)size.Height);
+            RectangleF area = new RectangleF((float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Left), 0f, (float)(size.Width + options.BearerFrameOffset * 2d), (float)size.Height);
 
             // Bottom and top rules are always drawn; Frame adds the two vertical sides.
             AddEpsRectangle(layout, area.X, top - area.Height, area.Width, barWidth, fillElement);
@@ -1924,13 +1924,13 @@ internal sealed class BarcodeRenderer
 
     private void AddEpsItf14Hmarks(ref RenderOptions options, SizeF size, double top, ref SymbolLayout layout)
     {
-        int leftMark = (int)options.GetItf14LeftHmark();
-        int rightMark = (int)options.GetItf14RightHmark();
+        int leftMark = (int)options.GetItfLeftHmark();
+        int rightMark = (int)options.GetItfRightHmark();
         if (leftMark != 0 || rightMark != 0)
         {
             LayoutElement fillElement = new LayoutElement();
             fillElement.SetContent(ResourceStrings.Get(-1709368054));
-            RectangleF area = new RectangleF((float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Left), 0f, (float)(size.Width + options.SidePadding * 2d), (float)size.Height);
+            RectangleF area = new RectangleF((float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Left), 0f, (float)(size.Width + options.BearerFrameOffset * 2d), (float)size.Height);
             float margin = 0.11811024f;
             float lineWidth = 0.031496063f;
             float lineHeight = 0.39370078f;
@@ -1959,7 +1959,7 @@ internal sealed class BarcodeRenderer
         {
             float crossSize = 0.27559057f;
             // The cross is centred across the symbol plus both side paddings.
-            float x = (size.Width + (float)options.SidePadding * 2f - crossSize) / 2f;
+            float x = (size.Width + (float)options.BearerFrameOffset * 2f - crossSize) / 2f;
             float y = (float)top - size.Height + (size.Height - crossSize) / 2f;
 
             EpsColorOperator white;
@@ -2000,7 +2000,7 @@ internal sealed class BarcodeRenderer
     {
         if (size.Width > 0f && size.Height > 0f)
         {
-            float right = size.Width + (float)options.SidePadding;
+            float right = size.Width + (float)options.BearerFrameOffset;
             float bottom = (float)top - size.Height;
             double module = options.GetRenderState().GetBars()[0].GetHeight();
             Coordinate[] points = new Coordinate[3];
@@ -2210,7 +2210,7 @@ internal sealed class BarcodeRenderer
         {
             if (options.GetSymbology() == Symbology.Isbt128)
             {
-                Alignment alignment = options.GetCodeAlignment();
+                Alignment alignment = options.GetBottomAlignment();
                 SizeF codeSize = MeasureText(options.Result, g, font, SizeF.Empty, false);
                 bool showCheckCharacter = Isbt128Tables.ShowsCheckCharacter[(int)options.GetIsbt128DataStructure()];
                 string checkCharacter = string.Empty;
@@ -2223,9 +2223,9 @@ internal sealed class BarcodeRenderer
 
                 if (options.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
                 {
-                    if (options.GetCodeAlignment().ToString().EndsWith(ResourceStrings.Get(-1709368008)))
+                    if (options.GetBottomAlignment().ToString().EndsWith(ResourceStrings.Get(-1709368008)))
                     {
-                        if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                        if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
                             alignment = Alignment.AboveCenter;
                         else
                             alignment = Alignment.BelowCenter;
@@ -2233,40 +2233,40 @@ internal sealed class BarcodeRenderer
                 }
                 else
                 {
-                    AddCharacterElements(ref layout, LayoutCharacters(g, options.Result, font, location, area.Width, options.GetCodeAlignment()), font, fontName);
+                    AddCharacterElements(ref layout, LayoutCharacters(g, options.Result, font, location, area.Width, options.GetBottomAlignment()), font, fontName);
                 }
 
                 if (showCheckCharacter)
                 {
                     if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368008)))
-                        codeSize.Width = symbolArea.Width + (float)(options.GetTextCoversPadding() ? options.SidePadding : 0d);
+                        codeSize.Width = symbolArea.Width + (float)(options.GetUseQuietZoneForText() ? options.BearerFrameOffset : 0d);
 
                     RectangleF box = RectangleF.Empty;
                     if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368008)))
                     {
                         box.X = codeSize.Width - checkSize.Width;
-                        if (options.GetCodeAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
-                            box.X += (float)options.SidePadding;
+                        if (options.GetBottomAlignment().ToString().StartsWith(ResourceStrings.Get(-1709367960)))
+                            box.X += (float)options.BearerFrameOffset;
                     }
                     else if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368026)))
                     {
-                        if (options.GetTextCoversPadding())
-                            box.X = symbolArea.Width - checkSize.Width + (float)options.SidePadding;
+                        if (options.GetUseQuietZoneForText())
+                            box.X = symbolArea.Width - checkSize.Width + (float)options.BearerFrameOffset;
                         else
                             box.X = symbolArea.Width - checkSize.Width;
-                        box.X += (float)options.SidePadding;
+                        box.X += (float)options.BearerFrameOffset;
                     }
                     else if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368046)))
                     {
-                        if (options.GetTextCoversPadding())
+                        if (options.GetUseQuietZoneForText())
                             box.X = codeSize.Width - checkSize.Width;
                         else
-                            box.X = codeSize.Width - checkSize.Width + (float)options.SidePadding;
+                            box.X = codeSize.Width - checkSize.Width + (float)options.BearerFrameOffset;
                     }
                     else if (alignment.ToString().EndsWith(ResourceStrings.Get(-1709368035)))
                     {
                         box.X = (symbolArea.Width - codeSize.Width) / 2f + codeSize.Width - checkSize.Width;
-                        box.X += (float)options.SidePadding;
+                        box.X += (float)options.BearerFrameOffset;
                     }
                     box.X += (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetQuietzone().Left);
                     box.Y = location.Y;
@@ -2339,12 +2339,12 @@ internal sealed class BarcodeRenderer
             Symbology symbology = options.GetSymbology();
             float fontHeight = font.SizeInPoints / 72f;
             SizeF guardSize = SizeF.Empty;
-            if (options.GetShowGuardCharacters())
+            if (options.GetQuietZoneMark())
                 guardSize = MeasureText(ResourceStrings.Get(-1709367992), g, font, SizeF.Empty, false);
 
             // The text y is measured up from the page bottom: down from the top by the bar height,
             // the bottom text margin and one em, then lifted by the extra line height.
-            float textY = totalArea.Height - top - (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBarHeight() + options.GetBottomTextMargin()) - fontHeight + GetTextExtraHeight(g, font);
+            float textY = totalArea.Height - top - (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetBarHeight() + options.GetBottomMargin()) - fontHeight + GetTextExtraHeight(g, font);
             PointF textLocation = new PointF(origin.X, textY);
             SizeF sampleSize = MeasureText(ResourceStrings.Get(-1709364662), g, font, SizeF.Empty, false);
             SizeF textArea = new SizeF(0f, sampleSize.Height);
@@ -2353,74 +2353,74 @@ internal sealed class BarcodeRenderer
             {
                 textLocation.X = origin.X + (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetLeftDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(0, 4), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(0, 4), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(4, 4), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
-                if (options.GetShowGuardCharacters())
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(4, 4), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
+                if (options.GetQuietZoneMark())
                 {
-                    textLocation.X = origin.X - (float)options.SidePadding;
-                    textArea.Width = (float)options.SidePadding;
+                    textLocation.X = origin.X - (float)options.BearerFrameOffset;
+                    textArea.Width = (float)options.BearerFrameOffset;
                     AddCharacterElements(ref layout, LayoutCharacters(g, ResourceStrings.Get(-1709368016), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontName);
                     if (options.GetSupplement() == SupplementType.None)
                     {
                         textLocation.X = origin.X + (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                        textArea.Width = (float)options.SidePadding;
+                        textArea.Width = (float)options.BearerFrameOffset;
                         AddCharacterElements(ref layout, LayoutCharacters(g, ResourceStrings.Get(-1709367992), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontName);
                     }
                 }
             }
             else if (IsEan13Family(symbology))
             {
-                textLocation.X = origin.X - (float)options.SidePadding;
-                textArea.Width = (float)options.SidePadding;
+                textLocation.X = origin.X - (float)options.BearerFrameOffset;
+                textArea.Width = (float)options.BearerFrameOffset;
                 AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetLeftDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(1, 6), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(1, 6), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(7, 6), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
-                if (options.GetShowGuardCharacters() && options.GetSupplement() == SupplementType.None)
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(7, 6), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
+                if (options.GetQuietZoneMark() && options.GetSupplement() == SupplementType.None)
                 {
                     textLocation.X = origin.X + (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                    textArea.Width = (float)options.SidePadding;
+                    textArea.Width = (float)options.BearerFrameOffset;
                     AddCharacterElements(ref layout, LayoutCharacters(g, ResourceStrings.Get(-1709367992), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontName);
                 }
             }
             else if (IsUpcAFamily(symbology))
             {
-                textLocation.X = origin.X - (float)options.SidePadding;
-                textArea.Width = (float)options.SidePadding;
+                textLocation.X = origin.X - (float)options.BearerFrameOffset;
+                textArea.Width = (float)options.BearerFrameOffset;
                 AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetLeftDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(1, 5), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(1, 5), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(6, 5), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(6, 5), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                textArea.Width = (float)options.SidePadding;
+                textArea.Width = (float)options.BearerFrameOffset;
                 AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(11, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontName);
             }
             else if (IsUpcEFamily(symbology))
             {
-                textLocation.X = origin.X - (float)options.SidePadding;
-                textArea.Width = (float)options.SidePadding;
+                textLocation.X = origin.X - (float)options.BearerFrameOffset;
+                textArea.Width = (float)options.BearerFrameOffset;
                 AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetLeftDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetLeftDataStart()) * scaleX;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(1, 6), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(1, 6), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
                 textLocation.X = origin.X + (float)options.GetRenderState().GetSymbolEnd() * scaleX;
-                textArea.Width = (float)options.SidePadding;
+                textArea.Width = (float)options.BearerFrameOffset;
                 AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(7, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontName);
             }
 
-            if (options.GetShowGuardCharacters() && options.GetSupplement() != SupplementType.None)
+            if (options.GetQuietZoneMark() && options.GetSupplement() != SupplementType.None)
             {
                 textLocation.X = origin.X + symbolArea.Width;
-                textLocation.Y = totalArea.Height - top - (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopTextMargin()) + GetTextExtraHeight(g, font);
-                textArea.Width = (float)options.SidePadding;
+                textLocation.Y = totalArea.Height - top - (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + GetTextExtraHeight(g, font);
+                textArea.Width = (float)options.BearerFrameOffset;
                 textArea.Height = guardSize.Height;
                 AddCharacterElements(ref layout, LayoutCharacters(g, ResourceStrings.Get(-1709367992), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontName);
             }
@@ -2428,10 +2428,10 @@ internal sealed class BarcodeRenderer
             {
                 SizeF supplementSize = MeasureText(options.GetSupplementCode(), g, font, SizeF.Empty, false);
                 textLocation.X = origin.X + (float)(options.GetRenderState().GetSymbolEnd() + BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementSeparation())) * scaleX;
-                textLocation.Y = totalArea.Height - top - (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopTextMargin()) + GetTextExtraHeight(g, font);
+                textLocation.Y = totalArea.Height - top - (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + GetTextExtraHeight(g, font);
                 textArea.Width = origin.X + symbolArea.Width - textLocation.X;
                 textArea.Height = supplementSize.Height;
-                AddCharacterElements(ref layout, LayoutCharacters(g, options.GetSupplementCode(), font, textLocation, textArea.Width, options.GetCodeAlignment()), font, fontName);
+                AddCharacterElements(ref layout, LayoutCharacters(g, options.GetSupplementCode(), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
             }
         }
         catch
@@ -2522,7 +2522,7 @@ internal sealed class BarcodeRenderer
         float offsetX = 0f;
         float offsetY = 0f;
         // Compact mode uses smaller cells drawn at an offset inside each cell.
-        if (options.GetMaxiCodeCompact())
+        if (options.GetMaxiCodeStructuredAppend())
         {
             hexagonWidth = 0.029515749f;
             rowHeight = 0.0328084f;
@@ -2561,12 +2561,12 @@ internal sealed class BarcodeRenderer
 
     private Brush CreateBarBrush(Graphics g, RenderOptions options)
     {
-        if (!string.IsNullOrEmpty(options.GetBarTexture()))
+        if (!string.IsNullOrEmpty(options.GetLogoFormat()))
         {
             // The texture tiles in inch page units; the 1/DPI scale maps one image pixel to one
             // device pixel. Invalid base64 throws FormatException, which DrawBarcode does not
             // catch.
-            TextureBrush textureBrush = new TextureBrush(Image.FromStream(new MemoryStream(Convert.FromBase64String(options.GetBarTexture()))), WrapMode.Tile);
+            TextureBrush textureBrush = new TextureBrush(Image.FromStream(new MemoryStream(Convert.FromBase64String(options.GetLogoFormat()))), WrapMode.Tile);
             textureBrush.Transform = new Matrix(1f / g.DpiX, 0f, 0f, 1f / g.DpiY, 0f, 0f);
             return textureBrush;
         }
@@ -2575,7 +2575,7 @@ internal sealed class BarcodeRenderer
 
     private void DrawLogo(Graphics g, RenderOptions options, SizeF size)
     {
-        using (Image logo = Image.FromStream(new MemoryStream(Convert.FromBase64String(options.GetLogoImage()))))
+        using (Image logo = Image.FromStream(new MemoryStream(Convert.FromBase64String(options.GetLogoSource()))))
         {
             // The logo width is LogoSize percent of the symbol width, and the height keeps the
             // image's aspect at 96 pixels per inch. Example: a 2 in symbol, LogoSize 25 and a
@@ -2586,7 +2586,7 @@ internal sealed class BarcodeRenderer
 
             ColorMatrix colorMatrix = new ColorMatrix();
             // Matrix33 scales alpha, so a LogoOpacity of 40 draws the logo at 40% opacity.
-            colorMatrix.Matrix33 = options.GetLogoOpacity() / 100f;
+            colorMatrix.Matrix33 = options.GetLogoTransparency() / 100f;
             ImageAttributes attributes = new ImageAttributes();
             attributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 

@@ -20,13 +20,13 @@ namespace Neodynamic.SDK.Barcode
         /// </summary>            
             public double PostnetHeightTallBar
             {
-                get { return engine.GetPostnetHeightTallBar(); }
+                get { return engine.GetTallBarHeight(); }
                 set 
                 {
                     // Zero and negative heights are rejected. Because a comparison with NaN is
                     // false, a NaN value is rejected as well.
                     if (value > 0)
-                        engine.SetPostnetHeightTallBar(value); 
+                        engine.SetTallBarHeight(value); 
                     else
                         throw(new ArgumentException(LocalizedText.GetString(-1709347179)));
 
@@ -43,13 +43,13 @@ namespace Neodynamic.SDK.Barcode
             public double Postal4StateTrackerBarHeight
             {
                 
-                get { return engine.GetPostal4StateTrackerBarHeight(); }
+                get { return engine.GetPostalShortBarHeight(); }
                 set 
                 {
                     // Same rule as the other sizes: the value must be strictly greater than zero,
                     // so 0 and NaN throw.
                     if (value > 0)
-                        engine.SetPostal4StateTrackerBarHeight(value); 
+                        engine.SetPostalShortBarHeight(value); 
                     else
                         throw(new ArgumentException(LocalizedText.GetString(-1709347179)));
 
@@ -61,12 +61,12 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public double Postal4StateTrackerBarWidth
             {
-                get { return engine.GetPostal4StateTrackerBarWidth(); }
+                get { return engine.GetPostalBarWidth(); }
                 set 
                 {
                     // The width must be strictly positive; 0 and NaN throw.
                     if (value > 0)
-                        engine.SetPostal4StateTrackerBarWidth(value); 
+                        engine.SetPostalBarWidth(value); 
                     else
                         throw(new ArgumentException(LocalizedText.GetString(-1709347179)));
 
@@ -96,8 +96,8 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public bool Postal4StateAddStartStopChar
             {
-                get { return engine.GetPostal4StateAddStartStopChar(); }
-                set { engine.SetPostal4StateAddStartStopChar(value); }
+                get { return engine.GetShowCheckChar(); }
+                set { engine.SetShowCheckChar(value); }
             }
 
 
@@ -111,10 +111,10 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public string QRCodeByteEncodingName 
             {
-                get { return engine.GetQRCodeByteEncodingName(); }
+                get { return engine.GetQRCodeEncodingName(); }
                 // Passed to the engine as given; this setter does no validation, unlike
                 // DataMatrixByteEncodingName.
-                set { engine.SetQRCodeByteEncodingName(value); }
+                set { engine.SetQRCodeEncodingName(value); }
                 
             }
         
@@ -132,8 +132,8 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public QRCodeErrorCorrectionLevel QRCodeErrorCorrectionLevel 
             {
-                get { return engine.GetQRCodeErrorCorrectionLevel(); }
-                set { engine.SetQRCodeErrorCorrectionLevel(value); }
+                get { return engine.GetQRCodeErrorCorrection(); }
+                set { engine.SetQRCodeErrorCorrection(value); }
             }    
 
        /// <summary>
@@ -166,8 +166,8 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public bool QRCodeProcessTilde
             {
-                get { return engine.GetQRCodeProcessTilde(); }
-                set { engine.SetQRCodeProcessTilde(value); }
+                get { return engine.GetProcessTilde(); }
+                set { engine.SetProcessTilde(value); }
             }
             
        /// <summary>
@@ -284,8 +284,8 @@ namespace Neodynamic.SDK.Barcode
        /// Specifies the Alignment to be used to print the human readable text appearing below/above the barcode.
        /// </summary>            
             public Alignment TextAlignment {
-                get { return engine.GetTextAlignment(); }
-                set { engine.SetTextAlignment(value); }
+                get { return engine.GetTopAlignment(); }
+                set { engine.SetTopAlignment(value); }
             }
        
        /// <summary>
@@ -329,19 +329,19 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public FIM UspsFimPattern
             {
-                get { return engine.GetUspsFimPattern(); }
-                set { engine.SetUspsFimPattern(value); }
+                get { return engine.GetFim(); }
+                set { engine.SetFim(value); }
             }
 
        /// <summary>
        /// Specifies the number of horizontal bars
        /// </summary>            
             public int UspsHorizontalBarsCount {
-                get { return engine.GetUspsHorizontalBarsCount(); }
+                get { return engine.GetHorizontalBarsCount(); }
                 set {
                     // At least one bar is required; 0 and negative counts throw.
                     if (value > 0) {
-                        engine.SetUspsHorizontalBarsCount(value);
+                        engine.SetHorizontalBarsCount(value);
                     } else {
                         throw (new ArgumentException(LocalizedText.GetString(-1709350298)));
                     }
@@ -370,8 +370,8 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public string Pdf417ByteEncodingName 
             {
-                get { return engine.GetPdf417ByteEncodingName(); }
-                set { engine.SetPdf417ByteEncodingName(value); }
+                get { return engine.GetPdf417EncodingName(); }
+                set { engine.SetPdf417EncodingName(value); }
             }
 
        #endregion
@@ -383,8 +383,8 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public string AztecCodeByteEncodingName 
             {
-                get { return engine.GetAztecCodeByteEncodingName(); }
-                set { engine.SetAztecCodeByteEncodingName(value); }
+                get { return engine.GetAztecMessageId(); }
+                set { engine.SetAztecMessageId(value); }
             }
             
        #endregion
@@ -395,12 +395,12 @@ namespace Neodynamic.SDK.Barcode
        /// Gets or sets the number of symbols when generating structured append sequence.
        /// </summary>            
             public int DataMatrixSymbolCount {
-                get { return engine.GetDataMatrixSymbolCount(); }
+                get { return engine.GetStructuredAppendCount(); }
                 set {
                     // Count is limited to 1 through 16 inclusive; unlike the index, zero is not
                     // accepted here.
                     if (value >= 1 && value <= 16) {
-                        engine.SetDataMatrixSymbolCount(value);
+                        engine.SetStructuredAppendCount(value);
                     } else {
                         throw (new ArgumentException(LocalizedText.GetString(-1709350366)));
                     }
@@ -410,7 +410,7 @@ namespace Neodynamic.SDK.Barcode
        /// Gets or sets the index position of the barcode when generating structured append sequences. Valid values are from 1 to 16. Set to 0 to disable structured append sequences. 
        /// </summary>            
             public int DataMatrixSymbolIndex {
-                get { return engine.GetDataMatrixSymbolIndex(); }
+                get { return engine.GetStructuredAppendIndex(); }
                 set {
                     // The bound against the symbol count is checked first, so an index past the
                     // count gets its own message even when it is within 1 to 16. With a count of
@@ -426,7 +426,7 @@ namespace Neodynamic.SDK.Barcode
                     // The check above uses the current DataMatrixSymbolCount, so setting the count
                     // before the index avoids rejecting a valid index against an older, smaller
                     // count.
-                    engine.SetDataMatrixSymbolIndex(value);
+                    engine.SetStructuredAppendIndex(value);
                 }
             }
 
@@ -434,14 +434,14 @@ namespace Neodynamic.SDK.Barcode
        /// Gets or sets the file identifier when generating structured append DataMatrix barcodes.
        /// </summary>            
             public string DataMatrixFileId {
-                get { return engine.GetDataMatrixFileId(); }
+                get { return engine.GetStructuredAppendFileId(); }
                 set {
                     string sVal = value;
                     // The file identifier is stored only when BarcodeRendererBase.IsNotEmpty
                     // accepts it; otherwise an ArgumentException is thrown and the previous
                     // identifier is kept.
                     if (BarcodeRendererBase.IsNotEmpty(sVal)) {
-                        engine.SetDataMatrixFileId(value);
+                        engine.SetStructuredAppendFileId(value);
                     } else {
                         throw (new ArgumentException(LocalizedText.GetString(-1709349567)));
                     }
@@ -452,7 +452,7 @@ namespace Neodynamic.SDK.Barcode
        /// Gets or sets a string specifying the byte encoding name used to encode non-digit/alphanumeric characters in the input data stream. For ECI support set this property's value with an ECI encoding i.e. 'ECI000003' which implements UTF-8.
        /// </summary>            
             public string DataMatrixByteEncodingName {
-                get { return engine.GetDataMatrixByteEncodingName(); }
+                get { return engine.GetDataMatrixExtraData(); }
                 set {
                     // The Encoding is looked up only to validate the string; the caller's string
                     // is what gets stored, not the Encoding object.
@@ -472,7 +472,7 @@ namespace Neodynamic.SDK.Barcode
                     }
 
                     // This is reached only after one of the two lookups has succeeded.
-                    engine.SetDataMatrixByteEncodingName(value);
+                    engine.SetDataMatrixExtraData(value);
                 }
             }
 
@@ -494,28 +494,28 @@ namespace Neodynamic.SDK.Barcode
        /// Gets or sets MICR (Magnetic Ink Character Recognition) character height in mm.
        /// </summary>            
             public double MICRCharHeight {
-                get { return engine.GetMICRCharHeight(); }
+                get { return engine.GetMicrBarHeight(); }
                 // Passed to the engine with no positivity check here, unlike the other sizes in
                 // mm.
-                set { engine.SetMICRCharHeight(value); }
+                set { engine.SetMicrBarHeight(value); }
             }
 
        /// <summary>
        /// Gets or sets a list of character widths separator by commas for variable length human readable fonts. I.e. '10.2,10.0,10.2,10.0,10.2',
        /// </summary>            
             public string MICRCharWidths {
-                get { return engine.GetMICRCharWidths(); }
+                get { return engine.GetMicrBarWidths(); }
                 // The comma-separated list is stored as a string; it is not parsed or checked
                 // here.
-                set { engine.SetMICRCharWidths(value); }
+                set { engine.SetMicrBarWidths(value); }
             }
 
        /// <summary>
        /// Gets or sets a list of character spacing separated by commas for fix length human readable fonts. I.e. '20.2,20.0,20.2,20.0,20.2'
        /// </summary>            
             public string MICRCharSpacing {
-                get { return engine.GetMICRCharSpacing(); }
-                set { engine.SetMICRCharSpacing(value); }
+                get { return engine.GetMicrSpaceWidths(); }
+                set { engine.SetMicrSpaceWidths(value); }
             }
 
 
@@ -525,8 +525,8 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public bool AztecCodeProcessTilde
             {
-                get { return engine.GetAztecCodeProcessTilde(); }
-                set { engine.SetAztecCodeProcessTilde(value); }
+                get { return engine.GetProcessTilde(); }
+                set { engine.SetProcessTilde(value); }
             }
 
 

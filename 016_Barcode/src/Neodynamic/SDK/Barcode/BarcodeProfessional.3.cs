@@ -19,13 +19,13 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.EanUpcAutoBWAfor1278DigitsEnabled;
+                return engine.GetAutoFit();
             }
             set
             {
                 // This is a plain pass-through to the engine with no validation. Any value is
                 // accepted.
-                engine.EanUpcAutoBWAfor1278DigitsEnabled = value;
+                engine.SetAutoFit(value);
             }
         }
 
@@ -137,11 +137,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.HibcUseIsoIec15434Encoding;
+                return engine.GetHibcAddChecksum();
             }
             set
             {
-                engine.HibcUseIsoIec15434Encoding = value;
+                engine.SetHibcAddChecksum(value);
             }
         }
 
@@ -156,13 +156,13 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.CodeFormatPattern;
+                return engine.GetCodeFormat();
             }
             set
             {
                 // The pattern is stored without checks. An invalid pattern is not rejected at
                 // assignment time.
-                engine.CodeFormatPattern = value;
+                engine.SetCodeFormat(value);
             }
         }
 
@@ -177,11 +177,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.TextFormatPattern;
+                return engine.GetTextFormat();
             }
             set
             {
-                engine.TextFormatPattern = value;
+                engine.SetTextFormat(value);
             }
         }
 
@@ -196,11 +196,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.SnapsToDevicePixels;
+                return engine.GetSnapsToDevicePixels();
             }
             set
             {
-                engine.SnapsToDevicePixels = value;
+                engine.SetSnapsToDevicePixels(value);
             }
         }
         /// <summary>
@@ -214,11 +214,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.HanXinCodeByteEncodingName;
+                return engine.GetHanXinEncodingName();
             }
             set
             {
-                engine.HanXinCodeByteEncodingName = value;
+                engine.SetHanXinEncodingName(value);
             }
         }
 
@@ -234,11 +234,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.HanXinCodeEncoding;
+                return engine.GetHanXinEncoding();
             }
             set
             {
-                engine.HanXinCodeEncoding = value;
+                engine.SetHanXinEncoding(value);
             }
         }
 
@@ -253,11 +253,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.HanXinCodeErrorCorrectionLevel;
+                return engine.GetHanXinErrorCorrection();
             }
             set
             {
-                engine.HanXinCodeErrorCorrectionLevel = value;
+                engine.SetHanXinErrorCorrection(value);
             }
         }
 
@@ -272,11 +272,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.HanXinCodeVersion;
+                return engine.GetHanXinVersion();
             }
             set
             {
-                engine.HanXinCodeVersion = value;
+                engine.SetHanXinVersion(value);
             }
         }
 
@@ -291,7 +291,7 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.HanXinCodeModuleSize;
+                return engine.GetHanXinModuleSize();
             }
             set
             {
@@ -301,7 +301,7 @@ namespace Neodynamic.SDK.Barcode
                 {
                     throw new ArgumentException(ArgumentExceptionMessages.Invalid_moduleSize);
                 }
-                engine.HanXinCodeModuleSize = value;
+                engine.SetHanXinModuleSize(value);
             }
         }
 
@@ -316,11 +316,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.HanXinCodeProcessTilde;
+                return engine.GetHanXinProcessTilde();
             }
             set
             {
-                engine.HanXinCodeProcessTilde = value;
+                engine.SetHanXinProcessTilde(value);
             }
         }
         #endregion
@@ -336,11 +336,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.Itf14LeftHMark;
+                return engine.GetItfLeftHmark();
             }
             set
             {
-                engine.Itf14LeftHMark = value;
+                engine.SetItfLeftHmark(value);
             }
         }
 
@@ -355,11 +355,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.Itf14RightHMark;
+                return engine.GetItfRightHmark();
             }
             set
             {
-                engine.Itf14RightHMark = value;
+                engine.SetItfRightHmark(value);
             }
         }
 
@@ -379,7 +379,7 @@ namespace Neodynamic.SDK.Barcode
             {
                 // There is no setter, so this table is the engine's own instance and cannot be
                 // replaced through this property.
-                return engine.OutputSettings;
+                return engine.GetRenderInfo();
             }
         }
 
@@ -394,13 +394,13 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.ArtBarImagePattern;
+                return engine.GetLogoFormat();
             }
             set
             {
                 // The value goes through ResolveImageData before it is stored. The getter returns
                 // the stored result, which need not equal the string that was assigned.
-                engine.ArtBarImagePattern = ResolveImageData(value);
+                engine.SetLogoFormat(ResolveImageData(value));
             }
         }
 
@@ -416,13 +416,13 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.ArtLogoImage;
+                return engine.GetLogoSource();
             }
             set
             {
                 // The file name is resolved the same way as ArtBarImagePattern. Reading the
                 // property back may give the resolved form rather than the input.
-                engine.ArtLogoImage = ResolveImageData(value);
+                engine.SetLogoSource(ResolveImageData(value));
             }
         }
 
@@ -438,11 +438,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.ArtLogoImagePosition;
+                return engine.GetLogoPosition();
             }
             set
             {
-                engine.ArtLogoImagePosition = value;
+                engine.SetLogoPosition(value);
             }
         }
 
@@ -457,11 +457,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.ArtLogoImagePercentage;
+                return engine.GetLogoSize();
             }
             set
             {
-                engine.ArtLogoImagePercentage = value;
+                engine.SetLogoSize(value);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.ArtLogoImageOpacity;
+                return engine.GetLogoTransparency();
             }
             set
             {
@@ -487,7 +487,7 @@ namespace Neodynamic.SDK.Barcode
                 {
                     throw new ArgumentOutOfRangeException(ArgumentExceptionMessages.Opacity_outofRange);
                 }
-                engine.ArtLogoImageOpacity = value;
+                engine.SetLogoTransparency(value);
             }
         }
 
@@ -506,11 +506,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.GS1DataStrictValidation;
+                return engine.GetGs1Enabled();
             }
             set
             {
-                engine.GS1DataStrictValidation = value;
+                engine.SetGs1Enabled(value);
             }
         }
         #endregion
@@ -530,7 +530,7 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.DotCodeModuleSize;
+                return engine.GetDotCodeModuleSize();
             }
             set
             {
@@ -539,7 +539,7 @@ namespace Neodynamic.SDK.Barcode
                 {
                     throw new ArgumentException(ArgumentExceptionMessages.Invalid_moduleSize);
                 }
-                engine.DotCodeModuleSize = value;
+                engine.SetDotCodeModuleSize(value);
             }
         }
 
@@ -554,11 +554,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.DotCodeProcessTilde;
+                return engine.GetProcessTilde();
             }
             set
             {
-                engine.DotCodeProcessTilde = value;
+                engine.SetProcessTilde(value);
             }
         }
 
@@ -574,7 +574,7 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.DotCodeColumns;
+                return engine.GetDotCodeColumns();
             }
             set
             {
@@ -585,7 +585,7 @@ namespace Neodynamic.SDK.Barcode
                     throw new ArgumentException(ArgumentExceptionMessages.DotCode_Columns);
                 }
 
-                engine.DotCodeColumns = value;
+                engine.SetDotCodeColumns(value);
             }
         }
 
@@ -600,7 +600,7 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.DotCodeRows;
+                return engine.GetDotCodeRows();
             }
             set
             {
@@ -611,7 +611,7 @@ namespace Neodynamic.SDK.Barcode
                     throw new ArgumentException(ArgumentExceptionMessages.DotCode_Rows);
                 }
 
-                engine.DotCodeRows = value;
+                engine.SetDotCodeRows(value);
             }
         }
 
@@ -626,11 +626,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.DotCodeAspectRatio;
+                return engine.GetDotCodeEncodingName();
             }
             set
             {
-                engine.DotCodeAspectRatio = value;
+                engine.SetDotCodeEncodingName(value);
             }
         }
 
@@ -645,11 +645,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.DotCodeModuleShape;
+                return engine.GetDotCodeModuleShape();
             }
             set
             {
-                engine.DotCodeModuleShape = value;
+                engine.SetDotCodeModuleShape(value);
             }
         }
 
@@ -689,11 +689,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.BorderRadius;
+                return engine.GetBorderRadius();
             }
             set
             {
-                engine.BorderRadius = value;
+                engine.SetBorderRadius(value);
             }
         }
         #endregion
@@ -711,11 +711,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.DataMatrixIncludeRectFormatsInAutoMode;
+                return engine.GetUseDotModules();
             }
             set
             {
-                engine.DataMatrixIncludeRectFormatsInAutoMode = value;
+                engine.SetUseDotModules(value);
             }
         }
 
@@ -734,11 +734,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.Pharmacode2DTriggerMark;
+                return engine.GetPharmacode2DTriggerMark();
             }
             set
             {
-                engine.Pharmacode2DTriggerMark = value;
+                engine.SetPharmacode2DTriggerMark(value);
             }
         }
 
@@ -753,11 +753,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.Pharmacode2DColorFields;
+                return engine.GetPharmacode2DColorFields();
             }
             set
             {
-                engine.Pharmacode2DColorFields = value;
+                engine.SetPharmacode2DColorFields(value);
             }
         }
 
@@ -777,13 +777,13 @@ namespace Neodynamic.SDK.Barcode
                 // name. A value set as Color.Red reads back with the same ARGB value, but
                 // System.Drawing's Color equality against Color.Red is false. Compare with
                 // ToArgb() instead.
-                return Color.FromArgb(engine.Pharmacode2DColorField1);
+                return Color.FromArgb(engine.GetPharmacode2DColor1());
             }
             set
             {
                 // Only the ARGB value survives the round trip; the colour name and its
                 // known-colour status are lost.
-                engine.Pharmacode2DColorField1 = value.ToArgb();
+                engine.SetPharmacode2DColor1(value.ToArgb());
             }
         }
 
@@ -801,11 +801,11 @@ namespace Neodynamic.SDK.Barcode
             {
                 // The same ARGB round trip as field 1 applies: compare the read-back value by
                 // ToArgb(), not by Color equality with a named colour.
-                return Color.FromArgb(engine.Pharmacode2DColorField2);
+                return Color.FromArgb(engine.GetPharmacode2DColor2());
             }
             set
             {
-                engine.Pharmacode2DColorField2 = value.ToArgb();
+                engine.SetPharmacode2DColor2(value.ToArgb());
             }
         }
 
@@ -823,11 +823,11 @@ namespace Neodynamic.SDK.Barcode
             {
                 // The stored value is a packed ARGB integer. Named-colour identity is lost, as
                 // with the other colour fields.
-                return Color.FromArgb(engine.Pharmacode2DColorField3);
+                return Color.FromArgb(engine.GetPharmacode2DColor3());
             }
             set
             {
-                engine.Pharmacode2DColorField3 = value.ToArgb();
+                engine.SetPharmacode2DColor3(value.ToArgb());
             }
         }
 
@@ -845,11 +845,11 @@ namespace Neodynamic.SDK.Barcode
             {
                 // ARGB round trip. The returned Color carries no name even if a named colour was
                 // assigned.
-                return Color.FromArgb(engine.Pharmacode2DColorField4);
+                return Color.FromArgb(engine.GetPharmacode2DColor4());
             }
             set
             {
-                engine.Pharmacode2DColorField4 = value.ToArgb();
+                engine.SetPharmacode2DColor4(value.ToArgb());
             }
         }
 
@@ -866,11 +866,11 @@ namespace Neodynamic.SDK.Barcode
             get
             {
                 // ARGB round trip. Equality checks against named colours should use ToArgb().
-                return Color.FromArgb(engine.Pharmacode2DColorField5);
+                return Color.FromArgb(engine.GetPharmacode2DColor5());
             }
             set
             {
-                engine.Pharmacode2DColorField5 = value.ToArgb();
+                engine.SetPharmacode2DColor5(value.ToArgb());
             }
         }
 
@@ -887,11 +887,11 @@ namespace Neodynamic.SDK.Barcode
             get
             {
                 // ARGB round trip, as with the other Pharmacode 2D colour fields.
-                return Color.FromArgb(engine.Pharmacode2DColorField6);
+                return Color.FromArgb(engine.GetPharmacode2DColor6());
             }
             set
             {
-                engine.Pharmacode2DColorField6 = value.ToArgb();
+                engine.SetPharmacode2DColor6(value.ToArgb());
             }
         }
 
@@ -909,11 +909,11 @@ namespace Neodynamic.SDK.Barcode
             {
                 // ARGB round trip. The alpha channel is kept, so a transparent colour stays
                 // transparent.
-                return Color.FromArgb(engine.Pharmacode2DColorField7);
+                return Color.FromArgb(engine.GetPharmacode2DColor7());
             }
             set
             {
-                engine.Pharmacode2DColorField7 = value.ToArgb();
+                engine.SetPharmacode2DColor7(value.ToArgb());
             }
         }
 

@@ -24,11 +24,11 @@ namespace Neodynamic.SDK.Barcode
                 // an unnamed Color. Setting Color.Red and reading it back gives the same ARGB
                 // value, but it does not compare equal to Color.Red with ==, because Color
                 // equality also checks the name.
-                return Color.FromArgb(engine.GetPharmacode2DColorField8());
+                return Color.FromArgb(engine.GetPharmacode2DColor8());
             }
             set
             {
-                engine.SetPharmacode2DColorField8(value.ToArgb());
+                engine.SetPharmacode2DColor8(value.ToArgb());
             }
         }
 
@@ -37,7 +37,7 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public int ChannelCode
 		{
-			get{ return engine.GetChannelCode(); }
+			get{ return engine.GetChannelCodeChannels(); }
 			set
             {
                 // The valid range is 3 through 8 inclusive. Values on either side throw the same
@@ -48,7 +48,7 @@ namespace Neodynamic.SDK.Barcode
                 if (value > 8)
                     throw new ArgumentException(LocalizedText.GetString(-1709349018));
 
-                engine.SetChannelCode(value);
+                engine.SetChannelCodeChannels(value);
             }
 		}
 
@@ -62,11 +62,11 @@ namespace Neodynamic.SDK.Barcode
                 // Only strictly positive sizes reach the engine. Zero, negatives and NaN all fail
                 // this comparison and throw, so the previous size stays in effect.
                 if(value > 0)
-                    engine.SetJABCodeModuleSize(value);
+                    engine.SetJabModuleSize(value);
                 else
                     throw new ArgumentException(LocalizedText.GetString(-1709347179));
             }
-			get{ return engine.GetJABCodeModuleSize(); }
+			get{ return engine.GetJabModuleSize(); }
 		}
 
 		/// <summary>
@@ -74,8 +74,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public int JABCodeColors
 		{
-			set{ engine.SetJABCodeColors(value); }
-			get{ return engine.GetJABCodeColors(); }
+			set{ engine.SetJabColorCount(value); }
+			get{ return engine.GetJabColorCount(); }
 		}
 
 		/// <summary>
@@ -83,8 +83,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public int JABCodeSymbolCount
 		{
-			set { engine.SetJABCodeSymbolCount(value); }
-			get { return engine.GetJABCodeSymbolCount(); }
+			set { engine.SetJabSymbolCount(value); }
+			get { return engine.GetJabSymbolCount(); }
 		}
 
 		/// <summary>
@@ -92,8 +92,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public string JABCodeSymbolEccLevel
 		{
-			set { engine.SetJABCodeSymbolEccLevel(value); }
-			get { return engine.GetJABCodeSymbolEccLevel(); }
+			set { engine.SetJabSymbolEccLevels(value); }
+			get { return engine.GetJabSymbolEccLevels(); }
 		}
 
 		/// <summary>
@@ -101,8 +101,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public string JABCodeSymbolVersion
 		{
-			set { engine.SetJABCodeSymbolVersion(value); }
-			get { return engine.GetJABCodeSymbolVersion(); }
+			set { engine.SetJabSymbolVersions(value); }
+			get { return engine.GetJabSymbolVersions(); }
 		}
 
 		/// <summary>
@@ -110,8 +110,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public string JABCodeSymbolPosition
 		{
-			set { engine.SetJABCodeSymbolPosition(value); }
-			get { return engine.GetJABCodeSymbolPosition(); }
+			set { engine.SetJabSymbolPositions(value); }
+			get { return engine.GetJabSymbolPositions(); }
 		}
 
 		/// <summary>
@@ -119,8 +119,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public bool Code11TwoDigitsChecksum
 		{
-			set { engine.SetCode11TwoDigitsChecksum(value); }
-			get { return engine.GetCode11TwoDigitsChecksum(); }
+			set { engine.SetCode11TwoCheckDigits(value); }
+			get { return engine.GetCode11TwoCheckDigits(); }
 		}
 
 		/// <summary>
@@ -128,8 +128,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public double Tlc39MicroPdf417BarWidth
 		{
-			set { engine.SetTlc39MicroPdf417BarWidth(value); }
-			get { return engine.GetTlc39MicroPdf417BarWidth(); }
+			set { engine.SetTlc39Width(value); }
+			get { return engine.GetTlc39Width(); }
 		}
 
 		/// <summary>
@@ -137,8 +137,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public double Tlc39MicroPdf417RowBarHeight
 		{
-			set { engine.SetTlc39MicroPdf417RowBarHeight(value); }
-			get { return engine.GetTlc39MicroPdf417RowBarHeight(); }
+			set { engine.SetTlc39Height(value); }
+			get { return engine.GetTlc39Height(); }
 		}
 
         /// <summary>
@@ -312,12 +312,12 @@ namespace Neodynamic.SDK.Barcode
 		{
 			if(font != null)
 			{
-                engine.SetSecondaryFontName(font.Name);
-                engine.SetSecondaryFontSize(font.SizeInPoints);
-                engine.SetSecondaryFontBold(font.Bold);
-                engine.SetSecondaryFontUnderline(font.Underline);
-                engine.SetSecondaryFontStrikeout(font.Strikeout);
-                engine.SetSecondaryFontItalic(font.Italic);
+                engine.SetNoticeFontName(font.Name);
+                engine.SetNoticeFontSize(font.SizeInPoints);
+                engine.SetNoticeFontBold(font.Bold);
+                engine.SetNoticeFontUnderline(font.Underline);
+                engine.SetNoticeFontStrikeout(font.Strikeout);
+                engine.SetNoticeFontItalic(font.Italic);
 			}
 		}
 

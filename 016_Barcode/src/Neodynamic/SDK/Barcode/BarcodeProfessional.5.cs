@@ -117,22 +117,22 @@ namespace Neodynamic.SDK.Barcode
                             // Build measures the symbol in dot units. The scale factors computed
                             // below then turn these into final sizes.
                             double barWidth = engine.GetBarWidth();
-                            engine.SetMinimumBarWidth(barWidth);
-                            engine.SetModuleSize(barWidth);
-                            engine.SetMatrixModuleSize(barWidth);
-                            engine.SetDotSize(barWidth);
-                            engine.SetCellSize(barWidth);
-                            engine.SetHexModuleSize(barWidth);
-                            engine.SetGridModuleSize(barWidth);
-                            engine.SetSymbolModuleSize(barWidth);
+                            engine.SetPostalBarWidth(barWidth);
+                            engine.SetQRCodeModuleSize(barWidth);
+                            engine.SetDataMatrixModuleSize(barWidth);
+                            engine.SetDotCodeModuleSize(barWidth);
+                            engine.SetAztecModuleSize(barWidth);
+                            engine.SetHanXinModuleSize(barWidth);
+                            engine.SetJabModuleSize(barWidth);
+                            engine.SetUltracodeModuleSize(barWidth);
 
                             //keep the wide to narrow ratio
-                            double wideRatio = engine.GetWideWidth() / engine.GetNarrowWidth();
+                            double wideRatio = engine.GetPharmacodeWideBarWidth() / engine.GetPharmacodeNarrowBarWidth();
                             // The ratio is read before the narrow width is overwritten, so that
                             // the wide width keeps its proportion. For example, wide 3 and narrow
                             // 1 give a ratio of 3, so the widths become 1 dot and 3 dots.
-                            engine.SetNarrowWidth(engine.GetBarWidth());
-                            engine.SetWideWidth(engine.GetNarrowWidth() * wideRatio);
+                            engine.SetPharmacodeNarrowBarWidth(engine.GetBarWidth());
+                            engine.SetPharmacodeWideBarWidth(engine.GetPharmacodeNarrowBarWidth() * wideRatio);
 
                             // This trial build uses the one-dot sizes only to measure the natural
                             // symbol size. The final build happens after all sizes are fitted.
@@ -158,7 +158,7 @@ namespace Neodynamic.SDK.Barcode
                             // one-dot modules. For example, 2 in left and a 0.5 in trial symbol
                             // give 4, so every one-dot width becomes four dots. The bearer width
                             // is deducted here only for the Frame style.
-                            double barcodeFinalWidth = BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetWidth() - engine.GetSideMargin() * 2d - bearerHeight - engine.GetQuietzone().Left - engine.GetQuietzone().Right - engine.GetFrameWidth() * 2d) / symbolSize.GetX();
+                            double barcodeFinalWidth = BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetWidth() - engine.GetTextSpacing() * 2d - bearerHeight - engine.GetQuietzone().Left - engine.GetQuietzone().Right - engine.GetBorderWidth() * 2d) / symbolSize.GetX();
                             // Zero or less means the margins, quiet zones and frame use up the
                             // whole width.
                             if (barcodeFinalWidth <= 0d)
@@ -166,11 +166,11 @@ namespace Neodynamic.SDK.Barcode
 
                             // Widths that run along the horizontal axis are scaled by the width
                             // factor.
-                            engine.SetMinimumBarWidth(engine.GetMinimumBarWidth() * barcodeFinalWidth);
-                            engine.SetLineThickness(engine.GetLineThickness() * barcodeFinalWidth);
-                            engine.SetMediumBarWidth(engine.GetMediumBarWidth() * barcodeFinalWidth);
-                            engine.SetNarrowWidth(engine.GetNarrowWidth() * barcodeFinalWidth);
-                            engine.SetWideWidth(engine.GetWideWidth() * barcodeFinalWidth);
+                            engine.SetPostalBarWidth(engine.GetPostalBarWidth() * barcodeFinalWidth);
+                            engine.SetPharmacodeGapWidth(engine.GetPharmacodeGapWidth() * barcodeFinalWidth);
+                            engine.SetTlc39Width(engine.GetTlc39Width() * barcodeFinalWidth);
+                            engine.SetPharmacodeNarrowBarWidth(engine.GetPharmacodeNarrowBarWidth() * barcodeFinalWidth);
+                            engine.SetPharmacodeWideBarWidth(engine.GetPharmacodeWideBarWidth() * barcodeFinalWidth);
 
                             //Calculation of the max text height that would be printed
                             //Human Readable Interpretation (HRI)
@@ -192,20 +192,20 @@ namespace Neodynamic.SDK.Barcode
                             //Text below bar code (caption)
                             double textHeightCaption = 0d;
 
-                            if (engine.GetDisplayCode())
+                            if (engine.GetAddChecksum())
                             {
                                 string textCaption;
 
                                 // A custom text is used only when it is not blank. Whitespace-only
                                 // text falls back to engine.Result.
-                                if (engine.GetCustomText() != null && engine.GetCustomText().Trim() != string.Empty)
-                                    textCaption = engine.GetCustomText();
+                                if (engine.GetNoticeText() != null && engine.GetNoticeText().Trim() != string.Empty)
+                                    textCaption = engine.GetNoticeText();
                                 else
                                     textCaption = engine.Result;
 
                                 if (textCaption != null && textCaption.Length > 0)
                                 {
-                                    if (engine.GetSymbology() == Symbology.Isbt128 && string.IsNullOrEmpty(engine.GetCustomText()))
+                                    if (engine.GetSymbology() == Symbology.Isbt128 && string.IsNullOrEmpty(engine.GetNoticeText()))
                                     {
                                         SizeF stringSize = layoutOptions.MeasureText(textCaption,
                                                                          g,
@@ -235,10 +235,10 @@ namespace Neodynamic.SDK.Barcode
                             // trial symbol height, which had its bearer bars removed above. A
                             // result of zero or less means nothing is left for the bars, so it
                             // throws.
-                            double barcodeFinalHeight = BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / symbolSize.GetY();
+                            double barcodeFinalHeight = BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d) / symbolSize.GetY();
                             // This is read before the bar height is rescaled, so that the total
                             // bar height can later keep the same surplus over the bar height.
-                            double extraBarHeight = engine.GetTotalBarHeight() - engine.GetBarHeight();
+                            double extraBarHeight = engine.GetGuardBarHeight() - engine.GetBarHeight();
 
                             if (barcodeFinalHeight <= 0d)
                                 throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
@@ -247,19 +247,19 @@ namespace Neodynamic.SDK.Barcode
                             // height factor.
                             engine.SetShortBarHeight(engine.GetShortBarHeight() * barcodeFinalHeight);
                             engine.SetTallBarHeight(engine.GetTallBarHeight() * barcodeFinalHeight);
-                            engine.SetLongBarHeight(engine.GetLongBarHeight() * barcodeFinalHeight);
+                            engine.SetPostalTallBarHeight(engine.GetPostalTallBarHeight() * barcodeFinalHeight);
 
                             //Updating module sizes according min of the barcode final width and height
-                            double moduleSize = engine.GetModuleSize() * (barcodeFinalWidth <= barcodeFinalHeight ? barcodeFinalWidth : barcodeFinalHeight);
+                            double moduleSize = engine.GetQRCodeModuleSize() * (barcodeFinalWidth <= barcodeFinalHeight ? barcodeFinalWidth : barcodeFinalHeight);
                             // Square modules take the smaller of the two factors so they fit both
                             // ways. For example, factors 4 and 2.5 give modules of 2.5 dots.
-                            engine.SetModuleSize(moduleSize);
-                            engine.SetMatrixModuleSize(moduleSize);
-                            engine.SetDotSize(moduleSize);
-                            engine.SetCellSize(moduleSize);
-                            engine.SetHexModuleSize(moduleSize);
-                            engine.SetGridModuleSize(moduleSize);
-                            engine.SetSymbolModuleSize(moduleSize);
+                            engine.SetQRCodeModuleSize(moduleSize);
+                            engine.SetDataMatrixModuleSize(moduleSize);
+                            engine.SetDotCodeModuleSize(moduleSize);
+                            engine.SetAztecModuleSize(moduleSize);
+                            engine.SetHanXinModuleSize(moduleSize);
+                            engine.SetJabModuleSize(moduleSize);
+                            engine.SetUltracodeModuleSize(moduleSize);
 
                             if (engine.GetSymbology() == Symbology.UspsHorizontalBars)
                             {
@@ -272,14 +272,14 @@ namespace Neodynamic.SDK.Barcode
                             {
                                 engine.SetBarWidth(engine.GetBarWidth() * barcodeFinalWidth);
 
-                                if (engine.GetSymbolInfo()[LocalizedText.GetString(-1709373405)] != null)
+                                if (engine.GetRenderInfo()[LocalizedText.GetString(-1709373405)] != null)
                                 {
-                                    double rowCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709373405)];
+                                    double rowCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709373405)];
 
                                     // All rows, plus three bar widths between each pair of rows,
                                     // must fit in the vertical budget. For example, 4 rows need 4
                                     // bar heights plus 9 bar widths.
-                                    if (engine.GetBarHeight() * rowCount + engine.GetBarWidth() * 3d * (rowCount - 1d) > engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d)
+                                    if (engine.GetBarHeight() * rowCount + engine.GetBarWidth() * 3d * (rowCount - 1d) > engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d)
                                     {
                                         throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
                                     }
@@ -288,18 +288,18 @@ namespace Neodynamic.SDK.Barcode
                                 {
                                     // There are two rows with three bar widths of separation
                                     // between them. Each row gets half of the remaining height.
-                                    engine.SetBarHeight((engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - engine.GetBarWidth() * 3d - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / 2d);
+                                    engine.SetBarHeight((engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - engine.GetBarWidth() * 3d - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d) / 2d);
                                     // A row must be at least one bar width tall.
                                     if (engine.GetBarHeight() < engine.GetBarWidth())
                                     {
                                         throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
                                     }
 
-                                    if (engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709348977)) > -1 && engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)] != null)
+                                    if (engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709348977)) > -1 && engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)] != null)
                                     {
-                                        double modulesCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)];
+                                        double modulesCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)];
                                         double separator = engine.GetBarWidth();
-                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - engine.GetBarWidth() * 3d - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / 2d);
+                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - engine.GetBarWidth() * 3d - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d) / 2d);
                                     }
 
                                     if (engine.GetBarHeight() <= 0d)
@@ -307,14 +307,14 @@ namespace Neodynamic.SDK.Barcode
                                 }
                                 else
                                 {
-                                    if (engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709348977)) > -1 && engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)] != null)
+                                    if (engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709348977)) > -1 && engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)] != null)
                                     {
-                                        double modulesCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)];
+                                        double modulesCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)];
                                         double separator = engine.GetBarWidth();
                                         engine.SetBarHeight(engine.GetBarHeight() * barcodeFinalHeight);
                                         // At least 14 bar widths of height must remain after the
                                         // separator and module rows, otherwise this throws.
-                                        if (engine.GetBarWidth() * 14d > engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - engine.GetBarWidth() - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d)
+                                        if (engine.GetBarWidth() * 14d > engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - engine.GetBarWidth() - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d)
                                         {
                                             throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
                                         }
@@ -324,7 +324,7 @@ namespace Neodynamic.SDK.Barcode
                                         engine.SetBarHeight(engine.GetBarHeight() * barcodeFinalHeight);
                                         // At least 14 bar widths of height must remain inside the
                                         // vertical budget.
-                                        if (engine.GetBarWidth() * 14d > engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d)
+                                        if (engine.GetBarWidth() * 14d > engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d)
                                         {
                                             throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
                                         }
@@ -346,11 +346,11 @@ namespace Neodynamic.SDK.Barcode
                                 }
 
                                 // The total bar height keeps the surplus it had before fitting.
-                                engine.SetTotalBarHeight(engine.GetBarHeight() + extraBarHeight);
+                                engine.SetGuardBarHeight(engine.GetBarHeight() + extraBarHeight);
 
-                                if (engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709348977)) > -1 && engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)] != null)
+                                if (engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709348977)) > -1 && engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)] != null)
                                 {
-                                    double modulesCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)];
+                                    double modulesCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)];
                                     double separator = 0d;
 
                                     if (engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709349256)) > -1 || engine.GetSymbology().ToString().IndexOf(LocalizedText.GetString(-1709349278)) > -1)
@@ -368,8 +368,8 @@ namespace Neodynamic.SDK.Barcode
                                     // The bars take all the vertical space left after the
                                     // separator and the module rows. Each module row is the bar
                                     // width times the bar ratio times the module count.
-                                    engine.SetBarHeight(engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d);
-                                    engine.SetTotalBarHeight(engine.GetBarHeight() + extraBarHeight);
+                                    engine.SetBarHeight(engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d);
+                                    engine.SetGuardBarHeight(engine.GetBarHeight() + extraBarHeight);
 
                                     // A bar height below one dot at savedDpi cannot be printed, so
                                     // it is rejected before the general check for zero or less.
@@ -385,25 +385,25 @@ namespace Neodynamic.SDK.Barcode
 
                                     if (engine.GetSymbology() == Symbology.Code16k)
                                     {
-                                        rowCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709361927)];
+                                        rowCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709361927)];
                                         // Code16k separates its rows with the bearer bar width and
                                         // uses rowCount + 1 separators. For example, 1 in of
                                         // height, 2 rows and 0.02 in separators leave (1 - 0.06) /
                                         // 2 = 0.47 in per row, before the other deductions.
-                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - engine.GetBearerBarWidth() * (rowCount + 1d) - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / rowCount);
+                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - engine.GetBearerBarWidth() * (rowCount + 1d) - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d) / rowCount);
                                     }
                                     else if (engine.GetSymbology() == Symbology.Code49)
                                     {
-                                        rowCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709367245)];
+                                        rowCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709367245)];
                                         // Code49 and Codablock use the bar width as the row
                                         // separator. The symbol info must hold the row count, or
                                         // the cast to int fails.
-                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - engine.GetBarWidth() * (rowCount + 1d) - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / rowCount);
+                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - engine.GetBarWidth() * (rowCount + 1d) - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d) / rowCount);
                                     }
                                     else if (engine.GetSymbology() == Symbology.CodablockF || engine.GetSymbology() == Symbology.HibcLicCodablockF || engine.GetSymbology() == Symbology.HibcPasCodablockF)
                                     {
-                                        rowCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709362485)];
-                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - engine.GetBarWidth() * (rowCount + 1d) - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / rowCount);
+                                        rowCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709362485)];
+                                        engine.SetBarHeight((engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - engine.GetBarWidth() * (rowCount + 1d) - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d) / rowCount);
                                     }
 
                                     if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
@@ -412,13 +412,13 @@ namespace Neodynamic.SDK.Barcode
                                     if (engine.GetBarHeight() <= 0d)
                                         throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
                                 }
-                                else if (engine.GetSymbology() == Symbology.Tlc39 && engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)] != null)
+                                else if (engine.GetSymbology() == Symbology.Tlc39 && engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)] != null)
                                 {
-                                    double modulesCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)];
+                                    double modulesCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)];
                                     double separator = engine.GetBarWidth();
 
-                                    engine.SetBarHeight(engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d);
-                                    engine.SetTotalBarHeight(engine.GetBarHeight() + extraBarHeight);
+                                    engine.SetBarHeight(engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - separator - engine.GetBarWidth() * engine.GetBarRatio() * modulesCount - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d);
+                                    engine.SetGuardBarHeight(engine.GetBarHeight() + extraBarHeight);
 
                                     if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetBarHeight()) < 1d / savedDpi)
                                         throw new BarcodeException(17000, LocalizedText.GetString(-1709348924));
@@ -431,11 +431,11 @@ namespace Neodynamic.SDK.Barcode
                             if (engine.GetSymbology() == Symbology.Pdf417 || engine.GetSymbology() == Symbology.CompactPdf417 ||
                                 engine.GetSymbology() == Symbology.MacroPdf417 || engine.GetSymbology() == Symbology.MicroPdf417)
                             {
-                                double columnsBarcodeCount = (int)engine.GetSymbolInfo()[LocalizedText.GetString(-1709359867)];
+                                double columnsBarcodeCount = (int)engine.GetRenderInfo()[LocalizedText.GetString(-1709359867)];
                                 // The bar ratio becomes the row height divided by the bar width.
                                 // For example, 0.6 in available, a divisor of 20 and a 0.01 in bar
                                 // width give a ratio of 3.
-                                engine.SetBarRatio((engine.GetHeight() - engine.GetTopOffset() - engine.GetBottomOffset() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetFrameWidth() * 2d) / columnsBarcodeCount / engine.GetBarWidth());
+                                engine.SetBarRatio((engine.GetHeight() - engine.GetTopMargin() - engine.GetBottomMargin() - textHeight - textHeightCaption - engine.GetQuietzone().Top - engine.GetQuietzone().Bottom - engine.GetBorderWidth() * 2d) / columnsBarcodeCount / engine.GetBarWidth());
 
                                 // A ratio under 2 means rows would be shorter than two bar widths,
                                 // so this throws.
@@ -464,7 +464,7 @@ namespace Neodynamic.SDK.Barcode
                                 || engine.GetSymbology() == Symbology.UspsIntelligentMail || engine.GetSymbology() == Symbology.UspsOneCode4CB)
                             {
                                 // The long bar must stay at least one dot of savedDpi.
-                                if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetLongBarHeight()) < 1d / savedDpi)
+                                if (BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetPostalTallBarHeight()) < 1d / savedDpi)
                                     throw new BarcodeException(17000, LocalizedText.GetString(-1709349317));
                             }
 
@@ -500,7 +500,7 @@ namespace Neodynamic.SDK.Barcode
 
             // Symbologies that use the special license, and owners containing Resources.Title,
             // validate against the 1D license data. All others use the 2D data.
-            if (BarcodeEngine.UsesSpecialLicense(this.Symbology))
+            if (RenderOptions.UsesSpecialLicense(this.Symbology))
             {
                 pass = LicenseData.DEFAULT_PASSWORD_1D;
                 sig = LicenseData.DEFAULT_SIGNATURE_1D;
@@ -539,7 +539,7 @@ namespace Neodynamic.SDK.Barcode
             //Render background first, then render the barcode, as this last one may use a background image
             float borderWidth;
             // The side margin is counted on both sides and is deducted from the width only.
-            float margin = (float)(BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetSideMargin())) * 2f;
+            float margin = (float)(BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetTextSpacing())) * 2f;
 
             SizeF barcodeSize = SizeF.Empty;
 
@@ -572,7 +572,7 @@ namespace Neodynamic.SDK.Barcode
             float bHeight = 0;
             if (autoSizeEnabled)
             {
-                if (engine.GetRotation() == Rotate.Normal || engine.GetRotation() == Rotate.Degree180)
+                if (engine.GetRotate() == Rotate.Normal || engine.GetRotate() == Rotate.Degree180)
                 {
                     // In auto-size mode the box is the measured barcode plus a border on each
                     // side.
@@ -587,7 +587,7 @@ namespace Neodynamic.SDK.Barcode
             }
             else if (fitProportional)
             {
-                if (engine.GetRotation() == Rotate.Normal || engine.GetRotation() == Rotate.Degree180)
+                if (engine.GetRotate() == Rotate.Normal || engine.GetRotate() == Rotate.Degree180)
                 {
                     // In proportional-fit mode the box is exactly Width by Height, and the border
                     // is drawn inside it.
@@ -602,7 +602,7 @@ namespace Neodynamic.SDK.Barcode
             }
             else
             {
-                if (engine.GetRotation() == Rotate.Normal || engine.GetRotation() == Rotate.Degree180)
+                if (engine.GetRotate() == Rotate.Normal || engine.GetRotate() == Rotate.Degree180)
                 {
                     // In fixed mode the border is added outside Width and Height.
                     bWidth = (float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2;
@@ -638,7 +638,7 @@ namespace Neodynamic.SDK.Barcode
             {
                 if (fitProportional)
                 {
-                    if (engine.GetRotation() == Rotate.Normal || engine.GetRotation() == Rotate.Degree180)
+                    if (engine.GetRotate() == Rotate.Normal || engine.GetRotate() == Rotate.Degree180)
                     {
                         // This centers the barcode in the box. For example, a 2 in width with a
                         // 1.5 in barcode gives a 0.25 in offset.
@@ -655,7 +655,7 @@ namespace Neodynamic.SDK.Barcode
                 }
                 else
                 {
-                    if (engine.GetRotation() == Rotate.Normal || engine.GetRotation() == Rotate.Degree180)
+                    if (engine.GetRotate() == Rotate.Normal || engine.GetRotate() == Rotate.Degree180)
                     {
                         newPoint.X = enclPt.X + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Width)) + borderWidth * 2 - (float)origin.GetX()) / 2;
                         newPoint.Y = enclPt.Y + ((float)(BarcodeUtils2.ToInches(this.BarcodeUnit, this.Height)) + borderWidth * 2 - (float)origin.GetY()) / 2;
@@ -689,7 +689,7 @@ namespace Neodynamic.SDK.Barcode
         {
             // TargetDpi applies only while writing. The finally block resets it to -1 even when
             // layout throws.
-            engine.TargetDpi = dpi;
+            engine.ScaleFactor = dpi;
 
             try
             {
@@ -700,7 +700,7 @@ namespace Neodynamic.SDK.Barcode
 
                     using (Metafile mf = new Metafile(sr, tmpHdc, EmfType.EmfOnly))
                     {
-                        float margin = (float)(BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetSideMargin())) * 2f;
+                        float margin = (float)(BarcodeUtils2.ToInches(engine.GetUnit(), engine.GetTextSpacing())) * 2f;
 
                         SizeF tmpSourceRectSize = SizeF.Empty;
 
@@ -777,7 +777,7 @@ namespace Neodynamic.SDK.Barcode
             }
             finally
             {
-                engine.TargetDpi = -1f;
+                engine.ScaleFactor = -1f;
             }
         }
 

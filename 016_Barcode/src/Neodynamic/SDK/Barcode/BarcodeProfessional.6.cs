@@ -51,8 +51,8 @@ namespace Neodynamic.SDK.Barcode
             // Capture the requested rotation and clear it on the engine so layout and drawing
             // happen unrotated. The finished bitmap is turned with RotateFlip afterwards, and the
             // engine setting is put back.
-            Rotate imgRot = engine.GetImageRotation();
-            engine.SetImageRotation(Rotate.None);
+            Rotate imgRot = engine.GetRotate();
+            engine.SetRotate(Rotate.None);
 
             // the border width in inches
             float borderWidth = (float)BarcodeUtils2.ToInches(BarcodeUnit, BorderWidth);
@@ -162,7 +162,7 @@ namespace Neodynamic.SDK.Barcode
 
             }
 
-            engine.SetImageRotation(imgRot);
+            engine.SetRotate(imgRot);
 
             // A 90 or 270 degree RotateFlip swaps the bitmap's pixel width and height. A 180
             // degree turn keeps them.

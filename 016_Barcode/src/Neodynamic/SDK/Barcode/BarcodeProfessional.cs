@@ -54,7 +54,7 @@ namespace Neodynamic.SDK.Barcode
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private double rotationAngle;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private BarcodeEngine engine = new BarcodeEngine();
+        private RenderOptions engine = new RenderOptions();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private BarcodeLayout layoutOptions = new BarcodeLayout();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -164,11 +164,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetAntiAlias();
+                return this.engine.GetTextAntiAlias();
             }
             set
             {
-                this.engine.SetAntiAlias(value);
+                this.engine.SetTextAntiAlias(value);
             }
         }
 
@@ -238,11 +238,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetAztecRune();
+                return this.engine.GetAztecLayers();
             }
             set
             {
-                this.engine.SetAztecRune(value);
+                this.engine.SetAztecLayers(value);
             }
         }
 
@@ -602,11 +602,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetDataMatrixProcessTilde();
+                return this.engine.GetProcessTilde();
             }
             set
             {
-                this.engine.SetDataMatrixProcessTilde(value);
+                this.engine.SetProcessTilde(value);
             }
         }
 
@@ -626,11 +626,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetDisplayCode();
+                return this.engine.GetAddChecksum();
             }
             set
             {
-                this.engine.SetDisplayCode(value);
+                this.engine.SetAddChecksum(value);
             }
         }
 
@@ -638,11 +638,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetDisplayLightMarginIndicator();
+                return this.engine.GetQuietZoneMark();
             }
             set
             {
-                this.engine.SetDisplayLightMarginIndicator(value);
+                this.engine.SetQuietZoneMark(value);
             }
         }
     }

@@ -14,51 +14,51 @@ namespace Neodynamic.SDK.Barcode
 		{
 			get
 			{
-				return this.engine.zj();
+				return this.engine.GetDisplayStartStopChar();
 			}
 			set
 			{
-				this.engine.zk(value);
+				this.engine.SetDisplayStartStopChar(value);
 			}
 		}
 		public bool Extended
 		{
 			get
 			{
-				return this.engine.zr();
+				return this.engine.GetCode39FullAsciiMode();
 			}
 			set
 			{
-				this.engine.zs(value);
+				this.engine.SetCode39FullAsciiMode(value);
 			}
 		}
 		public bool GuardBar
 		{
 			get
 			{
-				return this.engine.yr();
+				return this.engine.GetExtendedGuardBars();
 			}
 			set
 			{
-				this.engine.ys(value);
+				this.engine.SetExtendedGuardBars(value);
 			}
 		}
 		public double GuardBarHeight
 		{
 			get
 			{
-				return this.engine.yt();
+				return this.engine.GetGuardBarHeight();
 			}
 			set
 			{
-				this.engine.yu(value);
+				this.engine.SetGuardBarHeight(value);
 			}
 		}
 		public double Height
 		{
 			get
 			{
-				return this.engine.yl();
+				return this.engine.GetHeight();
 			}
 			set
 			{
@@ -68,7 +68,7 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709347179));
 				}
-				this.engine.ym(value);
+				this.engine.SetHeight(value);
 			}
 		}
 		public bool Monochrome
@@ -87,18 +87,18 @@ namespace Neodynamic.SDK.Barcode
 		{
 			get
 			{
-				return this.engine.wl();
+				return this.engine.GetMsiChecksum();
 			}
 			set
 			{
-				this.engine.wm(value);
+				this.engine.SetMsiChecksum(value);
 			}
 		}
 		public double PharmacodeBarsSpacing
 		{
 			get
 			{
-				return this.engine.acb();
+				return this.engine.GetPharmacodeGapWidth();
 			}
 			set
 			{
@@ -106,14 +106,14 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709347179));
 				}
-				this.engine.acc(value);
+				this.engine.SetPharmacodeGapWidth(value);
 			}
 		}
 		public double PharmacodeThickBarWidth
 		{
 			get
 			{
-				return this.engine.abz();
+				return this.engine.GetPharmacodeWideBarWidth();
 			}
 			set
 			{
@@ -121,14 +121,14 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709347179));
 				}
-				this.engine.aca(value);
+				this.engine.SetPharmacodeWideBarWidth(value);
 			}
 		}
 		public double PharmacodeThinBarWidth
 		{
 			get
 			{
-				return this.engine.abx();
+				return this.engine.GetPharmacodeNarrowBarWidth();
 			}
 			set
 			{
@@ -136,7 +136,7 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709347179));
 				}
-				this.engine.aby(value);
+				this.engine.SetPharmacodeNarrowBarWidth(value);
 			}
 		}
 		/// <summary>
@@ -147,7 +147,7 @@ namespace Neodynamic.SDK.Barcode
 		{
 			get
 			{
-				return this.engine.yp();
+				return this.engine.GetShortBarHeight();
 			}
 			set
 			{
@@ -155,14 +155,14 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709347179));
 				}
-				this.engine.yq(value);
+				this.engine.SetShortBarHeight(value);
 			}
 		}
 		public double PlanetHeightTallBar
 		{
 			get
 			{
-				return this.engine.yn();
+				return this.engine.GetTallBarHeight();
 			}
 			set
 			{
@@ -170,14 +170,14 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709347179));
 				}
-				this.engine.yo(value);
+				this.engine.SetTallBarHeight(value);
 			}
 		}
 		public double PostnetHeightShortBar
 		{
 			get
 			{
-				return this.engine.yp();
+				return this.engine.GetShortBarHeight();
 			}
 			set
 			{
@@ -185,18 +185,18 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709347179));
 				}
-				this.engine.yq(value);
+				this.engine.SetShortBarHeight(value);
 			}
 		}
 		public Supplement EanUpcSupplement
 		{
 			get
 			{
-				return this.engine.aaf();
+				return this.engine.GetSupplement();
 			}
 			set
 			{
-				this.engine.aag(value);
+				this.engine.SetSupplement(value);
 			}
 		}
 
@@ -204,7 +204,7 @@ namespace Neodynamic.SDK.Barcode
 		{
 			get
 			{
-				return this.engine.aal();
+				return this.engine.GetSupplementCode();
 			}
 			set
 			{
@@ -212,14 +212,14 @@ namespace Neodynamic.SDK.Barcode
 				// Matching codes are truncated before they reach the engine.
 				if (value != null && System.Text.RegularExpressions.Regex.IsMatch(value, LocalizedText.bqj(-1709367399)))
 				{
-					this.engine.aam(BarcodeProfessional.TruncateSupplementText(value));
+					this.engine.SetSupplementCode(BarcodeProfessional.TruncateSupplementText(value));
 					return;
 				}
 				// Null or empty input is replaced by a fixed default, not cleared. Any other
 				// non-matching text throws.
 				if (string.IsNullOrEmpty(value))
 				{
-					this.engine.aam(BarcodeProfessional.TruncateSupplementText(LocalizedText.bqj(-1709364662)));
+					this.engine.SetSupplementCode(BarcodeProfessional.TruncateSupplementText(LocalizedText.bqj(-1709364662)));
 					return;
 				}
 				throw new System.ArgumentException(LocalizedText.bqj(-1709350552));
@@ -229,139 +229,139 @@ namespace Neodynamic.SDK.Barcode
 		{
 			get
 			{
-				return this.engine.aaj();
+				return this.engine.GetSupplementSeparation();
 			}
 			set
 			{
-				this.engine.aak(value);
+				this.engine.SetSupplementSeparation(value);
 			}
 		}
 		public double EanUpcSupplementTopMargin
 		{
 			get
 			{
-				return this.engine.aah();
+				return this.engine.GetSupplementTopMargin();
 			}
 			set
 			{
-				this.engine.aai(value);
+				this.engine.SetSupplementTopMargin(value);
 			}
 		}
 		public bool HibcFormatHumanReadableText
 		{
 			get
 			{
-				return this.engine.acv();
+				return this.engine.GetHibcHumanReadable();
 			}
 			set
 			{
-				this.engine.acw(value);
+				this.engine.SetHibcHumanReadable(value);
 			}
 		}
 		public string HumanReadableText
 		{
 			get
 			{
-				return this.engine.adm();
+				return this.engine.GetNoticeText();
 			}
 			set
 			{
-				this.engine.adn(value);
+				this.engine.SetNoticeText(value);
 			}
 		}
 		public Isbt128DataStructure Isbt128DataStructure
 		{
 			get
 			{
-				return this.engine.act();
+				return this.engine.GetIsbt128DataStructure();
 			}
 			set
 			{
-				this.engine.acu(value);
+				this.engine.SetIsbt128DataStructure(value);
 			}
 		}
 		public MaxiCodeModes MaxiCodeMode
 		{
 			get
 			{
-				return this.engine.adq();
+				return this.engine.GetMaxiCodeMode();
 			}
 			set
 			{
-				this.engine.adr(value);
+				this.engine.SetMaxiCodeMode(value);
 			}
 		}
 		public bool MaxiCodeProcessTilde
 		{
 			get
 			{
-				return this.engine.ads();
+				return this.engine.GetProcessTilde();
 			}
 			set
 			{
-				this.engine.adt(value);
+				this.engine.SetProcessTilde(value);
 			}
 		}
 		public bool MaxiCodeDrawPixelBasedSymbol
 		{
 			get
 			{
-				return this.engine.agi();
+				return this.engine.GetMaxiCodeStructuredAppend();
 			}
 			set
 			{
-				this.engine.agj(value);
+				this.engine.SetMaxiCodeStructuredAppend(value);
 			}
 		}
 		public int MaxiCodeSymbolIndex
 		{
 			get
 			{
-				return this.engine.adu();
+				return this.engine.GetMaxiCodeSymbolIndex();
 			}
 			set
 			{
-				this.engine.adv(value);
+				this.engine.SetMaxiCodeSymbolIndex(value);
 			}
 		}
 		public int MaxiCodeSymbolCount
 		{
 			get
 			{
-				return this.engine.adw();
+				return this.engine.GetMaxiCodeSymbolCount();
 			}
 			set
 			{
-				this.engine.adx(value);
+				this.engine.SetMaxiCodeSymbolCount(value);
 			}
 		}
 		public MicroPdf417Version MicroPdf417Version
 		{
 			get
 			{
-				return this.engine.acr();
+				return this.engine.GetMicroPdf417Version();
 			}
 			set
 			{
-				this.engine.acs(value);
+				this.engine.SetMicroPdf417Version(value);
 			}
 		}
 		public MicroQRCodeVersion MicroQRCodeVersion
 		{
 			get
 			{
-				return this.engine.ady();
+				return this.engine.GetMicroQRCodeVersion();
 			}
 			set
 			{
-				this.engine.adz(value);
+				this.engine.SetMicroQRCodeVersion(value);
 			}
 		}
 		public double Pdf417AspectRatio
 		{
 			get
 			{
-				return this.engine.acp();
+				return this.engine.GetPdf417ErrorCorrectionRatio();
 			}
 			set
 			{
@@ -370,14 +370,14 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709350597));
 				}
-				this.engine.acq(value);
+				this.engine.SetPdf417ErrorCorrectionRatio(value);
 			}
 		}
 		public int Pdf417Columns
 		{
 			get
 			{
-				return this.engine.aar();
+				return this.engine.GetPdf417Columns();
 			}
 			set
 			{
@@ -386,36 +386,36 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709350406));
 				}
-				this.engine.aas(value);
+				this.engine.SetPdf417Columns(value);
 			}
 		}
 		public Pdf417CompactionType Pdf417CompactionType
 		{
 			get
 			{
-				return this.engine.aav();
+				return this.engine.GetPdf417CompactionType();
 			}
 			set
 			{
-				this.engine.aaw(value);
+				this.engine.SetPdf417CompactionType(value);
 			}
 		}
 		public Pdf417ErrorCorrection Pdf417ErrorCorrectionLevel
 		{
 			get
 			{
-				return this.engine.aat();
+				return this.engine.GetPdf417ErrorCorrection();
 			}
 			set
 			{
-				this.engine.aau(value);
+				this.engine.SetPdf417ErrorCorrection(value);
 			}
 		}
 		public string Pdf417FileId
 		{
 			get
 			{
-				return this.engine.acn();
+				return this.engine.GetPdf417SegmentData();
 			}
 			set
 			{
@@ -425,14 +425,14 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709350472));
 				}
-				this.engine.aco(value);
+				this.engine.SetPdf417SegmentData(value);
 			}
 		}
 		public int Pdf417Rows
 		{
 			get
 			{
-				return this.engine.aap();
+				return this.engine.GetPdf417Rows();
 			}
 			set
 			{
@@ -440,7 +440,7 @@ namespace Neodynamic.SDK.Barcode
 				// rejected.
 				if (value == 0 || (value <= 90 && value >= 3))
 				{
-					this.engine.aaq(value);
+					this.engine.SetPdf417Rows(value);
 					return;
 				}
 				throw new System.ArgumentException(LocalizedText.bqj(-1709350901));
@@ -450,7 +450,7 @@ namespace Neodynamic.SDK.Barcode
 		{
 			get
 			{
-				return this.engine.acl();
+				return this.engine.GetPdf417FileId();
 			}
 			set
 			{
@@ -460,14 +460,14 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709350772));
 				}
-				this.engine.acm(value);
+				this.engine.SetPdf417FileId(value);
 			}
 		}
 		public int Pdf417SegmentIndex
 		{
 			get
 			{
-				return this.engine.acj();
+				return this.engine.GetPdf417SegmentIndex();
 			}
 			set
 			{
@@ -482,18 +482,18 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new System.ArgumentException(LocalizedText.bqj(-1709349920));
 				}
-				this.engine.ack(value);
+				this.engine.SetPdf417SegmentIndex(value);
 			}
 		}
 		public bool Pdf417Truncated
 		{
 			get
 			{
-				return this.engine.aax();
+				return this.engine.GetPdf417SimpleLayout();
 			}
 			set
 			{
-				this.engine.aay(value);
+				this.engine.SetPdf417SimpleLayout(value);
 			}
 		}
 	}

@@ -7,7 +7,7 @@ namespace Neodynamic.SDK.Barcode {
 /// setters call SetEnabled(true) only when the value actually changes. Setters for purely visual
 /// settings, such as colours, fonts, offsets and scale, never touch the enabled flag.
 /// </summary>
-internal sealed class RenderOptions
+internal sealed partial class RenderOptions
 {
     private string text;
     private string code;
