@@ -681,8 +681,8 @@ internal sealed class BarcodeRenderer
                 float dpiScale = 1f;
                 // Only the height is divided by the DPI factor, and only when adjustForDpi is set.
                 // MeasureBarcode passes true; the drawing paths pass false.
-                if (adjustForDpi && currentBarcode.FontDpi > -1f)
-                    dpiScale = currentBarcode.FontDpi / 96f;
+                if (adjustForDpi && currentBarcode.ScaleFactor > -1f)
+                    dpiScale = currentBarcode.ScaleFactor / 96f;
                 measured.Height /= dpiScale;
                 return measured;
             }

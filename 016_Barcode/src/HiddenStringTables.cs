@@ -36,3 +36,24 @@ internal static class LocalizedText
 		return GetString(id);
 	}
 }
+
+/// <summary>
+/// The licence data that RenderOptions.TryLoadLicense and the key decoder read: the app-settings
+/// names of owner and key, the advanced-licence marker, the trial notice (its text, caption and
+/// least font size) and the key alphabet. None of it is in the sources.
+/// </summary>
+internal static class LicenseConstants
+{
+	internal static string OwnerSettingName { get { throw Missing("OwnerSettingName"); } }
+	internal static string KeySettingName { get { throw Missing("KeySettingName"); } }
+	internal static string AdvancedMarker { get { throw Missing("AdvancedMarker"); } }
+	internal static double NoticeFontSize { get { throw Missing("NoticeFontSize"); } }
+	internal static byte[] NoticeText { get { throw Missing("NoticeText"); } }
+	internal static byte[] NoticeCaption { get { throw Missing("NoticeCaption"); } }
+	internal static string KeyAlphabet { get { throw Missing("KeyAlphabet"); } }
+
+	private static System.NotSupportedException Missing(string name)
+	{
+		return new System.NotSupportedException("Licence data 'LicenseConstants." + name + "' (part 016) is not in the sources");
+	}
+}

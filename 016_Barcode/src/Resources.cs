@@ -11,6 +11,8 @@ sealed class Resources
 
     public static readonly string Title;
 
+    public static readonly byte[] WatermarkText;
+
     /// <summary>
     /// Name and Description are not readonly and can change at run time.
     /// </summary>

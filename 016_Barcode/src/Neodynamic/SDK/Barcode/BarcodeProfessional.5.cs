@@ -499,29 +499,29 @@ namespace Neodynamic.SDK.Barcode
             byte[] mkey = null;
 
             // Symbologies that use the special license, and owners containing Resources.Title,
-            // validate against the 1D license data. All others use the 2D data.
+            // validate against the advanced key parts. All others use the standard ones.
             if (RenderOptions.UsesSpecialLicense(this.Symbology))
             {
-                pass = LicenseData.DEFAULT_PASSWORD_1D;
-                sig = LicenseData.DEFAULT_SIGNATURE_1D;
-                mkey = LicenseData.DEFAULT_ENCRYPTED_KEY_1D;
+                pass = LicenseValidator.AdvancedKeyPart1;
+                sig = LicenseValidator.AdvancedKeyPart2;
+                mkey = LicenseValidator.AdvancedKeyPart3;
             }
-            else if (this.LicenseOwner != null && this.LicenseOwner.IndexOf(Resources.Title) != -1)
+            else if (LicenseOwner != null && LicenseOwner.IndexOf(Resources.Title) != -1)
             {
-                pass = LicenseData.DEFAULT_PASSWORD_1D;
-                sig = LicenseData.DEFAULT_SIGNATURE_1D;
-                mkey = LicenseData.DEFAULT_ENCRYPTED_KEY_1D;
+                pass = LicenseValidator.AdvancedKeyPart1;
+                sig = LicenseValidator.AdvancedKeyPart2;
+                mkey = LicenseValidator.AdvancedKeyPart3;
             }
             else
             {
-                pass = LicenseData.DEFAULT_PASSWORD_2D;
-                sig = LicenseData.DEFAULT_SIGNATURE_2D;
-                mkey = LicenseData.DEFAULT_ENCRYPTED_KEY_2D;
+                pass = LicenseValidator.StandardKeyPart1;
+                sig = LicenseValidator.StandardKeyPart2;
+                mkey = LicenseValidator.StandardKeyPart3;
             }
 
             // When validation returns true, the text, its color and its font are replaced with
             // values from Resources.
-            if (LicenseData.ValidateMKey(this.LicenseOwner, this.LicenseKey, pass, sig, mkey))
+            if (LicenseValidator.Check(LicenseOwner, LicenseKey, pass, sig, mkey))
             {
                 this.TextForeColor = BarColor;
                 this.Text = System.Text.Encoding.UTF8.GetString(Resources.KeyBytes);

@@ -80,7 +80,7 @@ namespace Neodynamic.SDK.Barcode
 		writer.WriteStartElement ("BarcodePadding");
 		// The padding is written as a single text value produced by its own ToXmlString, not as
 		// child elements.
-		writer.WriteString (this.BarcodePadding.ToXmlString());
+		writer.WriteString (this.BarcodePadding.ToCsv());
 		writer.WriteEndElement ();
 		writer.WriteStartElement ("BarcodeUnit");
 		writer.WriteString (this.BarcodeUnit.ToString());

@@ -86,7 +86,7 @@ namespace Neodynamic.SDK.Barcode{
 			if (xReader.HasValue){
 				// Padding is applied through FromString on the current BarcodePadding, not by
 				// assigning a new value.
-				BarcodePadding.FromString(xReader.ReadString());
+				BarcodePadding.ParseMargins(xReader.ReadString());
 				xReader.ReadEndElement();
 			}
 			xReader.ReadStartElement(Property.BarcodeUnit.ToString());

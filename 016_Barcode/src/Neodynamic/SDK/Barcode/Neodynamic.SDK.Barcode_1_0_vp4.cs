@@ -212,14 +212,14 @@ namespace Neodynamic.SDK.Barcode
 				// Matching codes are truncated before they reach the engine.
 				if (value != null && System.Text.RegularExpressions.Regex.IsMatch(value, LocalizedText.bqj(-1709367399)))
 				{
-					this.engine.SetSupplementCode(BarcodeProfessional.TruncateSupplementText(value));
+					this.engine.SetSupplementCode(this.TruncateSupplementText(value));
 					return;
 				}
 				// Null or empty input is replaced by a fixed default, not cleared. Any other
 				// non-matching text throws.
 				if (string.IsNullOrEmpty(value))
 				{
-					this.engine.SetSupplementCode(BarcodeProfessional.TruncateSupplementText(LocalizedText.bqj(-1709364662)));
+					this.engine.SetSupplementCode(this.TruncateSupplementText(LocalizedText.bqj(-1709364662)));
 					return;
 				}
 				throw new System.ArgumentException(LocalizedText.bqj(-1709350552));
