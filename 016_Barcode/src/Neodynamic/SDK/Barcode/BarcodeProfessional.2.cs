@@ -43,13 +43,13 @@ namespace Neodynamic.SDK.Barcode
             public double Postal4StateTrackerBarHeight
             {
                 
-                get { return engine.GetPostalShortBarHeight(); }
+                get { return engine.GetPostalTallBarHeight(); }
                 set 
                 {
                     // Same rule as the other sizes: the value must be strictly greater than zero,
                     // so 0 and NaN throw.
                     if (value > 0)
-                        engine.SetPostalShortBarHeight(value); 
+                        engine.SetPostalTallBarHeight(value); 
                     else
                         throw(new ArgumentException(LocalizedText.GetString(-1709347179)));
 
@@ -61,12 +61,12 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public double Postal4StateTrackerBarWidth
             {
-                get { return engine.GetPostalBarWidth(); }
+                get { return engine.GetPostalShortBarHeight(); }
                 set 
                 {
                     // The width must be strictly positive; 0 and NaN throw.
                     if (value > 0)
-                        engine.SetPostalBarWidth(value); 
+                        engine.SetPostalShortBarHeight(value); 
                     else
                         throw(new ArgumentException(LocalizedText.GetString(-1709347179)));
 
@@ -78,13 +78,13 @@ namespace Neodynamic.SDK.Barcode
        /// </summary>            
             public double Postal4StateBarsSpacing
             {
-                get { return engine.GetPostal4StateBarsSpacing(); }
+                get { return engine.GetPostalBarWidth(); }
                 set
                 {
                     // The spacing must be strictly positive; a spacing of 0 throws rather than
                     // letting the bars touch.
                     if (value > 0)
-                        engine.SetPostal4StateBarsSpacing(value); 
+                        engine.SetPostalBarWidth(value); 
                     else
                         throw(new ArgumentException(LocalizedText.GetString(-1709347179)));
 

@@ -138,7 +138,7 @@ namespace Neodynamic.SDK.Barcode
                             // symbol size. The final build happens after all sizes are fitted.
                             engine.Build();
 
-                            PointD symbolSize = engine.GetRenderState().GetSize();
+                            SymbolSize symbolSize = engine.GetRenderState().GetSize();
                             double bearerHeight = 0d;
 
                             if (engine.HasBearerBars)
@@ -678,7 +678,7 @@ namespace Neodynamic.SDK.Barcode
                     // An inset pen keeps the stroke inside the rectangle, so the border never
                     // grows the box beyond bWidth by bHeight.
                     p.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
-                    graphic.DrawPath(p, BarcodeLayout.CreateRoundRectPath(new RectangleF(enclPt.X, enclPt.Y, bWidth, bHeight), (float)this.BorderRadius));
+                    graphic.DrawPath(p, BarcodeRenderer.CreateRoundRectPath(new RectangleF(enclPt.X, enclPt.Y, bWidth, bHeight), (float)this.BorderRadius));
                 }
             }
 
@@ -766,7 +766,7 @@ namespace Neodynamic.SDK.Barcode
                                 using (Pen p = new Pen(BorderColor, tmpBorderWidth))
                                 {
                                     p.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
-                                    targetGraphic.DrawPath(p, BarcodeLayout.CreateRoundRectPath(new RectangleF(0, 0, bWidth, bHeight), (float)this.BorderRadius));
+                                    targetGraphic.DrawPath(p, BarcodeRenderer.CreateRoundRectPath(new RectangleF(0, 0, bWidth, bHeight), (float)this.BorderRadius));
                                 }
                             }
                         }

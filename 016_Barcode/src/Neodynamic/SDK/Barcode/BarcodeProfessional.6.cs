@@ -156,7 +156,7 @@ namespace Neodynamic.SDK.Barcode
                         // Inset keeps the stroke inside the rectangle, so the outer half of the
                         // border line is not cut off at the bitmap edge.
                         p.Alignment = PenAlignment.Inset;
-                        g.DrawPath(p, BarcodeLayout.CreateRoundRectPath(new RectangleF(0, 0, imgWidth, imgHeight), (float)BorderRadius));
+                        g.DrawPath(p, BarcodeRenderer.CreateRoundRectPath(new RectangleF(0, 0, imgWidth, imgHeight), (float)BorderRadius));
                     }
                 }
 

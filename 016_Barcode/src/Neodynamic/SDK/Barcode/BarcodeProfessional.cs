@@ -56,13 +56,13 @@ namespace Neodynamic.SDK.Barcode
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private RenderOptions engine = new RenderOptions();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private BarcodeLayout layoutOptions = new BarcodeLayout();
+        private BarcodeRenderer layoutOptions = new BarcodeRenderer();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool autoSizeEnabled = true;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private TiffCompression tiffCompressionMode = TiffCompression.LZW;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private PointD origin = new PointD(0d, 0d);
+        private SymbolSize origin = new SymbolSize(0d, 0d);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private float savedDpi = 96f;
 
@@ -352,11 +352,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetBarWidthAdjustment();
+                return this.engine.GetExtraSpacing();
             }
             set
             {
-                this.engine.SetBarWidthAdjustment(value);
+                this.engine.SetExtraSpacing(value);
             }
         }
 

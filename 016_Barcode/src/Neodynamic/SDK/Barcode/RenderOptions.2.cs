@@ -2,8 +2,8 @@ namespace Neodynamic.SDK.Barcode {
 /// <summary>
 /// The settings of BarcodeProfessional (and of BarcodeRenderer) that the rest of RenderOptions has no
 /// field for: the requested size and margins, the border, the bar colour, the quiet-zone width and
-/// text placement, device-pixel snapping, the bar width adjustment and the 4-state bar spacing.
-/// Like the other setters, only the ones that change the encoded bars enable the barcode.
+/// text placement and device-pixel snapping. None of them changes the encoded bars, so, like the
+/// other visual setters, they leave the enabled flag alone.
 /// </summary>
 internal sealed partial class RenderOptions
 {
@@ -17,8 +17,6 @@ internal sealed partial class RenderOptions
     private double quietZoneWidth;
     private bool useQuietZoneForText;
     private bool snapsToDevicePixels;
-    private double barWidthAdjustment;
-    private double postal4StateBarsSpacing;
 
     public double GetWidth()
     {
@@ -120,32 +118,5 @@ internal sealed partial class RenderOptions
         this.snapsToDevicePixels = value;
     }
 
-    public double GetBarWidthAdjustment()
-    {
-        return this.barWidthAdjustment;
-    }
-
-    public void SetBarWidthAdjustment(double value)
-    {
-        if (this.barWidthAdjustment != value)
-        {
-            this.barWidthAdjustment = value;
-            this.SetEnabled(true);
-        }
-    }
-
-    public double GetPostal4StateBarsSpacing()
-    {
-        return this.postal4StateBarsSpacing;
-    }
-
-    public void SetPostal4StateBarsSpacing(double value)
-    {
-        if (this.postal4StateBarsSpacing != value)
-        {
-            this.postal4StateBarsSpacing = value;
-            this.SetEnabled(true);
-        }
-    }
 }
 }
