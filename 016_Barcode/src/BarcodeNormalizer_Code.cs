@@ -57,18 +57,18 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
         SetCodeSet(Code128.C);
     }
 
-    public override string GetData()
+    public override string GetText()
     {
-        return base.GetData();
+        return base.GetText();
     }
 
-    public override void SetData(string value)
+    public override void SetText(string value)
     {
         if (BarcodeBase.ValidateDataToEncode(value, "^[ -~]+$"))
         {
             // The raw value is kept here for building the caption after rendering.
             appIdDataToEncode = value;
-            base.SetData(value);
+            base.SetText(value);
         }
         else
         {

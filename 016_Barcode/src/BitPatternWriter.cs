@@ -15,9 +15,9 @@ internal sealed class BitPatternWriter : BarcodeBase
         return Convert.ToString(odds[(int)mode], 2);
     }
 
-    internal override void WriteBits()
+    internal override void Validate()
     {
-        base.WriteBits();
+        base.Validate();
 
         string s = GetBitString(GetPattern());
 

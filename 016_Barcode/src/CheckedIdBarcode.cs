@@ -16,7 +16,7 @@ internal sealed class CheckedIdBarcode : BarcodeBase
     /// Empty or null data throws 10000; data that fails the pattern throws 11000. Bars are built
     /// only after both checks pass.
     /// </summary>
-    internal override void ValidateCheckedId()
+    internal override void Validate()
     {
 
 
@@ -27,7 +27,7 @@ internal sealed class CheckedIdBarcode : BarcodeBase
             throw new BarcodeException(11000);
 
 
-        base.ValidateCheckedId();
+        base.Validate();
         BuildBars();
     }
 

@@ -21,12 +21,12 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
         this._UseChecksum = value;
     }
 
-    public override string GetChecksumData()
+    public override string GetText()
     {
-        return base.GetChecksumData();
+        return base.GetText();
     }
 
-    public override void SetChecksumData(string value)
+    public override void SetText(string value)
     {
         // The data is checked after its check character is appended, so the patterns must accept
         // that extra character.
@@ -35,7 +35,7 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
         if (BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709374937)) || BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709374785)) ||
             BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709374118)) || BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709373962)))
         {
-            base.SetChecksumData(_CheckedData);
+            base.SetText(_CheckedData);
         }
         else
             throw new BarcodeException(11000);
@@ -52,7 +52,7 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
         c9Data.Append(_CheckedData);
         c9Data.Append(Code39Utility.ComputeCheckCharacter(c9Data.ToString()));
 
-        base.SetChecksumData(c9Data.ToString());
+        base.SetText(c9Data.ToString());
 
         base.ApplyChecksum();
         // The caption is set only when bnk() is true; with the checksum on, it is the
@@ -61,10 +61,10 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
         {
             if (_UseChecksum)
             {
-                bmx(Code39Utility.ToHumanReadable(base.GetChecksumData()));
+                bmx(Code39Utility.ToHumanReadable(base.GetText()));
                 return;
             }
-            bmx(base.GetChecksumData());
+            bmx(base.GetText());
         }
     }
 

@@ -41,7 +41,7 @@ internal sealed class CodabarBarcode : BarcodeBase
         _stopChar = CodabarStartStopChar.B;
     }
 
-    internal override void EncodeCodabar()
+    internal override void Validate()
     {
         if (GetTextToEncode() == null || GetTextToEncode().Length == 0) throw new BarcodeException(10000); //EMPTY_STRING_ERR
 
@@ -50,7 +50,7 @@ internal sealed class CodabarBarcode : BarcodeBase
         if (!StringCompare(_startChar.ToString(CultureInfo.InvariantCulture) + GetTextToEncode() + _stopChar.ToString(CultureInfo.InvariantCulture), CPARSESTRING))
             throw new BarcodeException(11000); //INVALID_BARCODE_VALUE
 
-        base.EncodeCodabar();
+        base.Validate();
 
         char Start = 'A';     
         switch (_startChar)

@@ -16,7 +16,7 @@ internal sealed class Code11Barcode : BarcodeBase
     private static string _BarStyle = ResourceStrings.bqj(-1709361384);
     private static string _PatternData = ResourceStrings.bqj(-1709348307);
 
-    internal override void ValidateCode11()
+    internal override void Validate()
     {
 
 
@@ -27,7 +27,7 @@ internal sealed class Code11Barcode : BarcodeBase
             throw new BarcodeException(11000);
 
 
-        base.ValidateCode11();
+        base.Validate();
         BuildCode11();
     }
 

@@ -32,7 +32,7 @@ internal sealed class CompositeBarcode : BarcodeBase
         this.height = height;
     }
 
-    internal override void Layout()
+    internal override void Validate()
     {
         if (this.GetDigits() == null || this.GetDigits().Length == 0)
         {
@@ -54,7 +54,7 @@ internal sealed class CompositeBarcode : BarcodeBase
         {
             throw new Neodynamic.SDK.Barcode.BarcodeException(11000);
         }
-        base.Layout();
+        base.Validate();
         double offsetY = 0.0;
         if (secondary.Length > 0)
         {

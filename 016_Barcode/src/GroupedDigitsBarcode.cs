@@ -13,19 +13,19 @@ internal sealed class GroupedDigitsBarcode : Code39Barcode2
         QuietZoneWidth = 0.2;
     }
 
-    public override string GetDigits()
+    public override string GetText()
     {
-        return base.GetDigits();
+        return base.GetText();
     }
 
-    public override void SetDigits(string value)
+    public override void SetText(string value)
     {
         //check input format, ignore hyphen
         if (Regex.IsMatch(value, UPC_REG))
         {
             //remove hypens
             string s = value.Replace(HYPEN_SEP, string.Empty);
-            base.SetDigits(s);
+            base.SetText(s);
             return;
         }
 

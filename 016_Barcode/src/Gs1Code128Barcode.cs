@@ -21,19 +21,19 @@ sealed class Gs1Code128Barcode : Code128Encoder
 
     #region properties...
 
-    public override string Data()
+    public override string GetText()
     {
-        return base.Data();
+        return base.GetText();
     }
 
-    public override void SetData(string value)
+    public override void SetText(string value)
     {
         // Accepts two digits followed by three dash-prefixed groups of three digits, e.g.
         // "12-345-678-901".
         if (bpd(value, "[0-9]{2}(-[0-9]{3}){3}"))
         {
             rawValue = value;
-            base.SetData(value);
+            base.SetText(value);
 
         }
         else
@@ -59,7 +59,7 @@ sealed class Gs1Code128Barcode : Code128Encoder
 
         // Data is rewritten just before rendering, so the stored value differs from what SetData
         // received.
-        base.SetData(@"(" + rawValue.Substring(0, 2) + @")(" + rawValue.Substring(2, 8) + @"(" + rawValue.Substring(10, 3));
+        base.SetText(@"(" + rawValue.Substring(0, 2) + @")(" + rawValue.Substring(2, 8) + @"(" + rawValue.Substring(10, 3));
 
         base.RenderBars();
 

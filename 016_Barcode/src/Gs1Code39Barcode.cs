@@ -24,22 +24,22 @@ sealed class Gs1Code39Barcode : Code128Encoder
 		_autoFormat = value;
 	}
 
-	public override string GetContent()
+	public override string GetText()
 	{
-		return base.GetContent();
+		return base.GetText();
 	}
 
 	/// <summary>
 	/// A parenthesised part of the input is replaced by its computed check character before the
 	/// pattern checks.
 	/// </summary>
-	public override void SetContent(string value)
+	public override void SetText(string value)
 	{
 		mData = Code39Utility.AppendCheckCharacter(value, ResourceStrings.bqj(-1709363658));
 
 		if (BarcodeBase.bpd(mData, ResourceStrings.bqj(-1709375433)) || BarcodeBase.bpd(mData, ResourceStrings.bqj(-1709375479)) || BarcodeBase.bpd(mData, ResourceStrings.bqj(-1709374617)))
 		{
-			base.SetContent(mData);
+			base.SetText(mData);
 		}
 		else
 		{
@@ -159,7 +159,7 @@ sealed class Gs1Code39Barcode : Code128Encoder
 		// nothing.
 		sb.Append(Code39Utility.ComputeCheckCharacter(sb.ToString()));
 
-		base.SetContent(sb.ToString());
+		base.SetText(sb.ToString());
 
 		base.RenderBars();
 
@@ -167,15 +167,15 @@ sealed class Gs1Code39Barcode : Code128Encoder
 		{
 			// Delimiters are added to the content only after bars are rendered, so they appear in
 			// the caption alone.
-			base.SetContent(ResourceStrings.bqj(-1709367260) + base.GetContent() + ResourceStrings.bqj(-1709367260));
+			base.SetText(ResourceStrings.bqj(-1709367260) + base.GetText() + ResourceStrings.bqj(-1709367260));
 
 			if (_autoFormat)
 			{
-				bmx(Code39Utility.ToHumanReadable(base.GetContent()));
+				bmx(Code39Utility.ToHumanReadable(base.GetText()));
 			}
 			else
 			{
-				bmx(base.GetContent());
+				bmx(base.GetText());
 			}
 
 		}

@@ -8,12 +8,12 @@ namespace Neodynamic.SDK.Barcode;
 /// </summary>
 internal sealed class Gs1DataMatrix : BarcodeRendererBase
 {
-    public override string GetGs1Data()
+    public override string GetText()
     {
-        return base.GetGs1Data();
+        return base.GetText();
     }
 
-    public override void SetGs1Data(string value)
+    public override void SetText(string value)
     {
         DoEncode(value);
     }
@@ -42,13 +42,13 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                 if (s.Length == 8)
                 {
                     j = BarcodeBase.bpa(ResourceStrings.bqj(-1709371034) + s);
-                    base.SetGs1Data(ResourceStrings.bqj(-1709348070) + s + j.ToString().PadLeft(2, '0'));
+                    base.SetText(ResourceStrings.bqj(-1709348070) + s + j.ToString().PadLeft(2, '0'));
                     return;
                 }
                 else if (s.Length == 10)
                 {
                     j = BarcodeBase.bpa(s);
-                    base.SetGs1Data(ResourceStrings.bqj(-1709348091) + s + j.ToString().PadLeft(2, '0'));
+                    base.SetText(ResourceStrings.bqj(-1709348091) + s + j.ToString().PadLeft(2, '0'));
                     return;
                 }
                 else
@@ -59,7 +59,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                     j = BarcodeBase.bpa(s.Substring(0, 10));
                     if (j.ToString().PadLeft(2, '0') == s.Substring(10))
                     {
-                        base.SetGs1Data(ResourceStrings.bqj(-1709348091) + s);
+                        base.SetText(ResourceStrings.bqj(-1709348091) + s);
                         return;
                     }
                     else
@@ -106,19 +106,19 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                     if (s.Length == 8)
                     {
                         j = BarcodeBase.bpa(ResourceStrings.bqj(-1709371034) + s);
-                        base.SetGs1Data(base.GetGs1Data() + ch + ResourceStrings.bqj(-1709371034) + s + j.ToString().PadLeft(2, '0'));
+                        base.SetText(base.GetText() + ch + ResourceStrings.bqj(-1709371034) + s + j.ToString().PadLeft(2, '0'));
                     }
                     else if (s.Length == 10)
                     {
                         j = BarcodeBase.bpa(s);
-                        base.SetGs1Data(base.GetGs1Data() + ch + s + j.ToString().PadLeft(2, '0'));
+                        base.SetText(base.GetText() + ch + s + j.ToString().PadLeft(2, '0'));
                     }
                     else
                     {
                         j = BarcodeBase.bpa(s.Substring(0, 10));
                         if (j.ToString().PadLeft(2, '0') == s.Substring(10))
                         {
-                            base.SetGs1Data(base.GetGs1Data() + ch + s);
+                            base.SetText(base.GetText() + ch + s);
                         }
                         else
                             throw new BarcodeException(11000);
@@ -127,7 +127,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
 
                     // The delimiter is added only between pairs, never after the last one.
                     if (i < Fnc1Chars.Length - 2)
-                        base.SetGs1Data(base.GetGs1Data() + delimDat);
+                        base.SetText(base.GetText() + delimDat);
 
                     FirstAIFound = true;
 
@@ -149,11 +149,11 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                 if (System.Text.RegularExpressions.Regex.IsMatch(s, ResourceStrings.bqj(-1709347849)))
                 {
                     // This value is stored upper-cased, so its case on input does not matter.
-                    base.SetGs1Data(base.GetGs1Data() + ch + s.ToUpper());
+                    base.SetText(base.GetText() + ch + s.ToUpper());
 
                     if (i < Fnc1Chars.Length - 2)
                     {
-                        base.SetGs1Data(base.GetGs1Data() + delimDat);
+                        base.SetText(base.GetText() + delimDat);
                     }
 
                     SecondAIFound = true;
@@ -173,10 +173,10 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
 
                 if (System.Text.RegularExpressions.Regex.IsMatch(s, ResourceStrings.bqj(-1709347883)))
                 {
-                    base.SetGs1Data(base.GetGs1Data() + ch + s);
+                    base.SetText(base.GetText() + ch + s);
                     if (i < Fnc1Chars.Length - 2)
                     {
-                        base.SetGs1Data(base.GetGs1Data() + delimDat);
+                        base.SetText(base.GetText() + delimDat);
                     }
 
                     ThirdAIFound = true;
@@ -199,9 +199,9 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
 
                 if (System.Text.RegularExpressions.Regex.IsMatch(s, ResourceStrings.bqj(-1709347921)))
                 {
-                    base.SetGs1Data(base.GetGs1Data() + ch + s.ToUpper());
+                    base.SetText(base.GetText() + ch + s.ToUpper());
                     if (i < Fnc1Chars.Length - 2)
-                        base.SetGs1Data(base.GetGs1Data() + delimDat);
+                        base.SetText(base.GetText() + delimDat);
                     FourthAIFound = true;
                 }
                 else
@@ -220,11 +220,11 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
 
                 if (System.Text.RegularExpressions.Regex.IsMatch(s, ResourceStrings.bqj(-1709348236)))
                 {
-                    base.SetGs1Data(base.GetGs1Data() + ch + s);
+                    base.SetText(base.GetText() + ch + s);
 
                     if (i < Fnc1Chars.Length - 2)
                     {
-                        base.SetGs1Data(base.GetGs1Data() + delimDat);
+                        base.SetText(base.GetText() + delimDat);
                     }
 
                     FifthAIFound = true;
@@ -246,11 +246,11 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                 if (System.Text.RegularExpressions.Regex.IsMatch(s, ResourceStrings.bqj(-1709348297)))
                 {
 
-                    base.SetGs1Data(base.GetGs1Data() + ch + s.ToUpper());
+                    base.SetText(base.GetText() + ch + s.ToUpper());
 
                     if (i < Fnc1Chars.Length - 2)
                     {
-                        base.SetGs1Data(base.GetGs1Data() + delimDat);
+                        base.SetText(base.GetText() + delimDat);
                     }
                     SixthAIFound = true;
 
@@ -286,7 +286,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
     {
         bsu(true);
 
-        base.SetGs1Data(ResourceStrings.bqj(-1709368918) + base.GetGs1Data());
+        base.SetText(ResourceStrings.bqj(-1709368918) + base.GetText());
 
         base.Prepare();
 

@@ -21,6 +21,15 @@ internal static class ResourceStrings
 	{
 		return GetString(id);
 	}
+
+	/// <summary>
+	/// The Deutsche Post modulo-11 weights that BarcodeBase.CalculateMod11Checksum (ported from
+	/// part 001, where they are read from that part's table) reads.
+	/// </summary>
+	internal static string Mod11Weights
+	{
+		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Modulus 11 weights"); }
+	}
 }
 
 internal static class LocalizedText

@@ -27,16 +27,16 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 		_dataStructure = value;
 	}
 
-	public override string GetContent()
+	public override string GetText()
 	{
-		return base.GetContent();
+		return base.GetText();
 	}
 
 	/// <summary>
 	/// An identifier prefix from aky, chosen by data structure, is stripped when present so either
 	/// form of the value is accepted.
 	/// </summary>
-	public override void SetContent(string value)
+	public override void SetText(string value)
 	{
 		string num = Isbt128Tables.aky[(int)_dataStructure];
 
@@ -127,14 +127,14 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 			}
 
 			_displayText = value;
-			base.SetContent(value);
+			base.SetText(value);
 		}
 		else
 		{
 			if (BarcodeBase.bpd(num2, Isbt128Tables.akz[(int)_dataStructure]))
 			{
 				_displayText = num2;
-				base.SetContent(num2);
+				base.SetText(num2);
 			}
 			else
 			{
@@ -168,11 +168,11 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 
 		if (_dataStructure == Isbt128DataStructure.AdditionalExpandedDataThreeCharacterQualifiersHumanReadableInterpretations)
 		{
-			base.SetContent(_displayText);
+			base.SetText(_displayText);
 		}
 		else
 		{
-			base.SetContent(Isbt128Tables.aky[num] + _displayText);
+			base.SetText(Isbt128Tables.aky[num] + _displayText);
 		}
 
 		base.Encode();

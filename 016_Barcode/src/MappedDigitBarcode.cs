@@ -18,16 +18,16 @@ class MappedDigitBarcode : BarcodeBase
     #endregion
 
     #region properties...
-    public override string Data()
+    public override string GetText()
     {
         // String.Replace is literal, so this removes only the exact text "[a-z]", not lowercase
         // letters.
-        return base.Data().Replace("[a-z]", string.Empty);
+        return base.GetText().Replace("[a-z]", string.Empty);
     }
 
-    public override void SetData(string value)
+    public override void SetText(string value)
     {
-        base.SetData(value);
+        base.SetText(value);
     }
     #endregion
 

@@ -50,14 +50,14 @@ internal sealed class PharmacodeBarcode : BarcodeBase
         _BarSpace = value;
     }
 
-    internal override void EncodeNumeric()
+    internal override void Validate()
     {
         if (GetTextToEncode() == null || GetTextToEncode().Length == 0) throw new BarcodeException(10000); //EMPTY_STRING_ERR
 
         if (!IsValidValue(GetTextToEncode()))
             throw new BarcodeException(11000); //INVALID_BARCODE_VALUE
 
-        base.EncodeNumeric();
+        base.Validate();
         EncodeBars();
     }
 

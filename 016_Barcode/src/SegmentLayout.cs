@@ -21,9 +21,9 @@ internal sealed class SegmentLayout : BarcodeBase
         throw new System.ArgumentException(ResourceStrings.bqj(-1709335040));
     }
 
-    internal override void Populate()
+    internal override void Validate()
     {
-        base.Populate();
+        base.Validate();
         // Uses 2n-1 slots and fills only the even ones, so n bands with gaps between them. With
         // n=10 that is 19 slots and bands at 0, 2, … 18.
         int num = 2 * GetSegmentCount() - 1;

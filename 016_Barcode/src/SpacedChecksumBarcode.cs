@@ -18,7 +18,7 @@ sealed class SpacedChecksumBarcode : Code128Encoder
 	/// Input must be at least 28 characters long, and its first character must fall in 32..127 by
 	/// its low byte; the rest must match the pattern.
 	/// </summary>
-	public override void SetContent(string value)
+	public override void SetText(string value)
 	{
 
 		if (value == null)
@@ -36,7 +36,7 @@ sealed class SpacedChecksumBarcode : Code128Encoder
 		else if (BarcodeBase.bpd(value.Substring(1), ResourceStrings.bqj(-1709368977)))
 		{
 			_data = value;
-			base.SetContent(value);
+			base.SetText(value);
 		}
 		else
 		{
@@ -45,9 +45,9 @@ sealed class SpacedChecksumBarcode : Code128Encoder
 
 	}
 
-	public override string GetContent()
+	public override string GetText()
 	{
-		return base.GetContent();
+		return base.GetText();
 	}
 
 	protected override void RenderBars()

@@ -17,7 +17,7 @@ internal sealed partial class SpacedCodeBarcode : BarcodeBase
     static string _BarStyle = ResourceStrings.bqj(-1709359645);
     static string _PatternData = ResourceStrings.bqj(-1709347280);
     
-    internal override void ValidateLength()
+    internal override void Validate()
     {
         if (nd() == null || nd().Length == 0)
 	        throw new BarcodeException(10000);
@@ -29,7 +29,7 @@ internal sealed partial class SpacedCodeBarcode : BarcodeBase
         if (nd().Length > 65)
             throw new BarcodeException(10000);
 
-        base.ValidateLength();
+        base.Validate();
         jl();
     }
 

@@ -15,31 +15,31 @@ sealed class TelepenBarcode : BarcodeBase
 	static string pattern1;
 	static string pattern2;
 
-	public override string GetContent()
+	public override string GetText()
 	{
-		return base.GetContent();
+		return base.GetText();
 	}
 
 	/// <summary>
 	/// Numeric mode packs two digits per byte, so odd-length input gets one character prepended to
 	/// make the length even.
 	/// </summary>
-	public override void SetContent(string value)
+	public override void SetText(string value)
 	{
 		if (this.GetEncoding() == TelepenEncoding.Numeric)
 		{
 			if (value.Length % 2 != 0)
 			{
-				base.SetContent(ResourceStrings.bqj(-1709364662) + value);
+				base.SetText(ResourceStrings.bqj(-1709364662) + value);
 			}
 			else
 			{
-				base.SetContent(value);
+				base.SetText(value);
 			}
 		}
 		else
 		{
-			base.SetContent(value);
+			base.SetText(value);
 		}
 	}
 

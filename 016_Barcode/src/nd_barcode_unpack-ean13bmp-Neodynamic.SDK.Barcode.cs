@@ -599,12 +599,12 @@ internal sealed class SupplementBarcode : BarcodeBase
 						ResourceStrings.bqj(-1709346729) };
 		this.code = string.Empty;
 	}
-	public override string Data()
+	public override string GetText()
 	{
-		return base.Data();
+		return base.GetText();
 	}
 
-	public override void SetData(string value)
+	public override void SetText(string value)
 	{
 		// The value is kept only in this field; Data() still returns the base value.
 		this.code = value;

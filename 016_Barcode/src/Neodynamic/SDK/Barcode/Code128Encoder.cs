@@ -38,7 +38,7 @@ namespace Neodynamic.SDK.Barcode
 			codeSet = value;
 		}
 
-		internal override void jk()
+		internal override void Validate()
 		{
 
 			if (nd() == null || nd().Length == 0)
@@ -47,7 +47,7 @@ namespace Neodynamic.SDK.Barcode
 			if (!MatchesSetPattern(nd()))
 				throw new BarcodeException(BarcodeError.DataCanNotContainsInvalidCharacter);
 
-			base.jk();
+			base.Validate();
 			RenderBars();
 
 		}

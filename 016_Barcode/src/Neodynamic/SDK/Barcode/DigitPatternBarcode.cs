@@ -17,7 +17,7 @@ namespace Neodynamic.SDK.Barcode
         public static string ValidationPattern = ResourceStrings.bqj(-1709367399); 
 
 		//methods...
-		internal override void jk()
+		internal override void Validate()
 		{
 			if (nd() == null || nd().Length == 0)
 				throw new BarcodeException(BarcodeError.InputDataCanNotBeEqualToNullOrNothingOrEmpty);
@@ -25,7 +25,7 @@ namespace Neodynamic.SDK.Barcode
 			if (BarcodeBase.bpd(nd(), ValidationPattern) == false)
 				throw new BarcodeException(BarcodeError.DataCanNotContainsInvalidCharacter);
 
-			base.jk();
+			base.Validate();
 			RenderDigits();
 			
 		}
