@@ -16,11 +16,11 @@ internal sealed class Code39Barcode : BarcodeBase
     //     Overwrite the inherited Validate function
     internal override void Validate()
     {
-        if (GetData() == null || GetData().Length == 0)
+        if (GetText() == null || GetText().Length == 0)
             throw new BarcodeException(BarcodeExceptionEnums.DataToEncodeValueCannotBeEmpty);
         else
         {
-            if (!BarcodeBase.ValidateDataToEncode(GetData(), RegularExpression))
+            if (!BarcodeBase.ValidateDataToEncode(GetText(), RegularExpression))
                 throw new BarcodeException(BarcodeExceptionEnums.InvalidDataToEncodeValueToGenerateThisBarcode);
         }
 
@@ -35,13 +35,13 @@ internal sealed class Code39Barcode : BarcodeBase
     {
         // Lower-case letters are queued as capitals, but the caption below keeps the original
         // casing.
-        string dataToEncode = GetData().ToUpperInvariant();
+        string dataToEncode = GetText().ToUpperInvariant();
 
         for (int i = 0; i < dataToEncode.Length; i++)
-            AppendEncodedValue(dataToEncode[i]);
+            AddFourStateBar(dataToEncode[i]);
 
-        if (GetAddChecksumToEncodedValues())
-            SetHumanReadableText(GetData());
+        if (GetDisplayCode())
+            SetHumanReadableText(GetText());
     }
 }
 #endregion
@@ -53,7 +53,7 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
     public Code128FormattedBarcode()
         : base()
     {
-        SetAddChecksumToEncodedValues(true);
+        SetShowText(true);
         SetCodeSet(Code128.C);
     }
 
@@ -81,7 +81,7 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
         base.RenderBars();
         // The caption slices the stored value at fixed offsets, so it needs at least 10 characters
         // or Substring throws. For example, "0123456789AB" becomes "01)23)456789)AB".
-        if (GetAddChecksumToEncodedValues())
+        if (GetDisplayCode())
             SetHumanReadableText(appIdDataToEncode.Substring(0, 2) + ")" + appIdDataToEncode.Substring(2, 2) + ")" + appIdDataToEncode.Substring(4, 6) + ")" + appIdDataToEncode.Substring(10));
     }
 }

@@ -1784,12 +1784,12 @@ internal sealed class BarcodeRenderer
                             if (bar.IsDark())
                             {
                                 HexagonShape hexagon = new HexagonShape(options);
-                                hexagon.SetX(UnitConverter.InchesToPoints(left + bar.GetX()));
+                                hexagon.SetWidth(UnitConverter.InchesToPoints(left + bar.GetX()));
                                 // The y position is flipped to PostScript's upward axis. Example:
                                 // total height 1.2 in, top 0.3 in and a bar at y 0.1 in that is
                                 // 0.5 in high give 1.2 − 0.3 − 0.1 − 0.5 = 0.3 in from the page
                                 // bottom.
-                                hexagon.SetY(UnitConverter.InchesToPoints(totalSize.GetHeight() - top - bar.GetY() - bar.GetHeight()));
+                                hexagon.SetHeight(UnitConverter.InchesToPoints(totalSize.GetHeight() - top - bar.GetY() - bar.GetHeight()));
                                 hexagon.SetOffsetX(UnitConverter.InchesToPoints(bar.GetWidth()));
                                 hexagon.SetOffsetY(UnitConverter.InchesToPoints(bar.GetHeight()));
                                 layout.GetElements().Add(hexagon);
@@ -1801,8 +1801,8 @@ internal sealed class BarcodeRenderer
                             if (bar.IsDark())
                             {
                                 PositionedRectangle dot = new PositionedRectangle();
-                                dot.SetX(UnitConverter.InchesToPoints(left + bar.GetX()));
-                                dot.SetY(UnitConverter.InchesToPoints(totalSize.GetHeight() - top - bar.GetY() - bar.GetHeight()));
+                                dot.SetWidth(UnitConverter.InchesToPoints(left + bar.GetX()));
+                                dot.SetHeight(UnitConverter.InchesToPoints(totalSize.GetHeight() - top - bar.GetY() - bar.GetHeight()));
                                 dot.SetHeight2(UnitConverter.InchesToPoints(bar.GetWidth()));
                                 dot.SetWidth2(UnitConverter.InchesToPoints(bar.GetHeight()));
                                 layout.GetElements().Add(dot);

@@ -7,6 +7,16 @@ namespace Neodynamic.SDK.Barcode;
 /// GDI+ stores 24- and 32-bit pixels as B, G, R(, A) bytes. Rows start Stride bytes apart because
 /// each row may be padded.
 /// </summary>
+/// <summary>Which channels of a bitmap ReadChannels and WriteChannels copy.</summary>
+internal enum ChannelMask
+{
+	All,
+	Red,
+	Green,
+	Blue,
+	Alpha
+}
+
 internal sealed class BitmapHelper
 {
 	public static BitmapData LockBitmap(Bitmap bitmap)

@@ -7,19 +7,19 @@ internal sealed class ChecksumBarcodeEncoder : Code39Barcode2
 
     public ChecksumBarcodeEncoder()
     {
-        base.QuietZone = false;
+        base.SetShowText(false);
     }
 
     internal override void Validate()
     {
         // Empty and null Data are rejected before the digit check.
-        if (this.Data == null || this.Data.Length == 0)
+        if (this.GetText() == null || this.GetText().Length == 0)
         {
-            throw new BarcodeException(BarcodeException.ExceptionType.NullOrEmptyData);
+            throw new BarcodeException(BarcodeExceptionType.UndefinedTextToEncode);
         }
-        else if (!BarcodeBase.CharsExists(this.Data, validChars))
+        else if (!BarcodeBase.CharsExists(this.GetText(), validChars))
         {
-            throw new BarcodeException(BarcodeException.ExceptionType.InvalidBarcodeData);
+            throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
         }
         else
         {
@@ -27,8 +27,8 @@ internal sealed class ChecksumBarcodeEncoder : Code39Barcode2
 
             // Data is overwritten with check char and "+", so a second Validate call on the same
             // instance would fail the digit check because of the appended "+".
-            string d = this.Data + this.ComputeCheckChar().ToString() + "+";
-            this.Data = d;
+            string d = this.GetText() + this.ComputeCheckChar().ToString() + "+";
+            this.SetText(d);
             this.Encode();
         }
     }

@@ -31,7 +31,7 @@ sealed class Code39Mod43Barcode : Code39Barcode2
 		string content = base.GetContent();
 		char checkChar = ComputeCheckChar();
 
-		base.SetContent(string.Concat(content, checkChar.ToString(), ResourceStrings.bqj(-1709370210)));
+		base.SetText(string.Concat(content, checkChar.ToString(), ResourceStrings.bqj(-1709370210)));
 
 		Encode();
 	}

@@ -3,7 +3,7 @@ namespace Neodynamic.SDK.Barcode;
 
 internal sealed class ElementHolder
 {
-    private List<Element> _ChildInfos = new List<Element>();
+    private List<LayoutElement> _ChildInfos = new List<LayoutElement>();
 
     public ElementHolder()
     {
@@ -12,7 +12,7 @@ internal sealed class ElementHolder
     /// <summary>
     /// Returns the live list, so callers' changes show up in this holder.
     /// </summary>
-    internal List<Element> GetElements()
+    internal List<LayoutElement> GetElements()
     {
         return this._ChildInfos;
     }

@@ -48,7 +48,7 @@ internal sealed class HexagonShape : DimensionedBarcode
 		double hexHeight = UnitConverter.InchesToPoints(0.0401574803);
 		double marginX = 0.0;
 		double marginY = 0.0;
-		if (this.options.IsReducedSize())
+		if (this.options.GetMaxiCodeStructuredAppend())
 		{
 			hexWidth = UnitConverter.InchesToPoints(0.029515748843550682);
 			hexHeight = UnitConverter.InchesToPoints(0.03280840069055557);

@@ -26,6 +26,16 @@ internal static class ResourceStrings
 	/// The Deutsche Post modulo-11 weights that BarcodeBase.CalculateMod11Checksum (ported from
 	/// part 001, where they are read from that part's table) reads.
 	/// </summary>
+	/// <summary>
+	/// The PostScript colour, line-width and stroke operators of the EPS elements written for this
+	/// part (EpsColorOperator, EpsBullseye): the part reads all its operators from this table, and
+	/// the ids of these are not known.
+	/// </summary>
+	internal static string EpsOperators
+	{
+		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; EPS colour and stroke operators"); }
+	}
+
 	internal static string Mod11Weights
 	{
 		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Modulus 11 weights"); }

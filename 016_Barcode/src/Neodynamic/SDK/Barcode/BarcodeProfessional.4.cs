@@ -802,7 +802,7 @@ namespace Neodynamic.SDK.Barcode
             
             // The cast requires the rendered Image to be a Bitmap; any other Image subtype throws
             // InvalidCastException.
-            return BitmapConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi));
+            return BitmapFormatConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi));
 		}
 
         /// <summary>
@@ -817,7 +817,7 @@ namespace Neodynamic.SDK.Barcode
             
             // The unconverted barsAreaSize goes to GetBarcodeImage(float, SizeF), whose chain
             // converts it from BarcodeUnit exactly once.
-            return BitmapConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi, barsAreaSize));
+            return BitmapFormatConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi, barsAreaSize));
         }
 
         #endregion

@@ -205,16 +205,16 @@ namespace Neodynamic.SDK.Barcode
                           if (Monochrome)
                           {
                               using (Bitmap bmpRGB = bmpSaveFormat)
-                              using (Bitmap bmpRGBGif = BitmapConverter.FloydSteinbergDither(bmpRGB, false, false))
+                              using (Bitmap bmpRGBGif = BitmapFormatConverter.FloydSteinbergDither(bmpRGB, false, false))
                               {
-                                  return BitmapConverter.ToMonochrome(bmpRGBGif);
+                                  return BitmapFormatConverter.ToMonochrome(bmpRGBGif);
                               }
                           }
                           else
                           {
                               using (Bitmap bmpRGB = bmpSaveFormat)
                               {
-                                  return BitmapConverter.FloydSteinbergDither(bmpRGB, false, false);
+                                  return BitmapFormatConverter.FloydSteinbergDither(bmpRGB, false, false);
                               }
                           }
                       }
@@ -224,16 +224,16 @@ namespace Neodynamic.SDK.Barcode
                           if (Monochrome)
                           {
                               using (Bitmap bmpRGB = bmpSaveFormat)
-                              using (Bitmap bmpRGBGif = BitmapConverter.QuantizeToPalette(bmpRGB))
+                              using (Bitmap bmpRGBGif = BitmapFormatConverter.QuantizeToPalette(bmpRGB))
                               {
-                                  return BitmapConverter.ToMonochrome(bmpRGBGif);
+                                  return BitmapFormatConverter.ToMonochrome(bmpRGBGif);
                               }
                           }
                           else
                           {
                               using (Bitmap bmpRGB = bmpSaveFormat)
                               {
-                                  return BitmapConverter.QuantizeToPalette(bmpRGB);
+                                  return BitmapFormatConverter.QuantizeToPalette(bmpRGB);
                               }
                           }
                       }          
@@ -247,7 +247,7 @@ namespace Neodynamic.SDK.Barcode
               {
                   using (Bitmap bmpRGB = bmpRet)
                   {
-                      return BitmapConverter.ToMonochrome(bmpRGB);
+                      return BitmapFormatConverter.ToMonochrome(bmpRGB);
                   }
               }
               else
@@ -280,14 +280,14 @@ namespace Neodynamic.SDK.Barcode
                     compressionBilevel = true;
                 }
 
-                ImageCodecInfo tiffCodec = BitmapConverter.FindTiffCodec();
+                ImageCodecInfo tiffCodec = BitmapFormatConverter.FindTiffCodec();
                 // The stream path renders with resolutionX on both axes.
                 using (Bitmap bmp = RenderBitmap(imgFormat, resolutionX, maxSize))
                 using (EncoderParameters encoderParams = new EncoderParameters(1))
                 {
                     // The only encoder parameter is the compression, mapped from
                     // tiffCompressionMode.
-                    EncoderParameter compressionParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)BitmapConverter.MapTiffCompression(tiffCompressionMode));
+                    EncoderParameter compressionParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)BitmapFormatConverter.MapTiffCompression(tiffCompressionMode));
                     encoderParams.Param[0] = compressionParam;
                     bmp.Save(stream, tiffCodec, encoderParams);
                 }
@@ -326,11 +326,11 @@ namespace Neodynamic.SDK.Barcode
                     compressionBilevel = true;
                 }
 
-                ImageCodecInfo tiffCodec = BitmapConverter.FindTiffCodec();
+                ImageCodecInfo tiffCodec = BitmapFormatConverter.FindTiffCodec();
                 using (Bitmap bmp = RenderBitmapWithResolution(imgFormat, resolutionX, resolutionY, maxSize))
                 using (EncoderParameters encoderParams = new EncoderParameters(1))
                 {
-                    EncoderParameter compressionParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)BitmapConverter.MapTiffCompression(tiffCompressionMode));
+                    EncoderParameter compressionParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)BitmapFormatConverter.MapTiffCompression(tiffCompressionMode));
                     encoderParams.Param[0] = compressionParam;
                     bmp.Save(fileName, tiffCodec, encoderParams);
                 }
