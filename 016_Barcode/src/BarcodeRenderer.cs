@@ -893,7 +893,7 @@ internal sealed class BarcodeRenderer
                     textLocation.X = -(float)options.BearerFrameOffset;
                     textArea.Width = (float)options.BearerFrameOffset;
                     DrawText(ResourceStrings.Get(-1709368016), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
-                    if (options.GetSupplement() == SupplementType.None)
+                    if (options.GetSupplement() == Supplement.None)
                     {
                         textLocation.X = (float)options.GetRenderState().GetSymbolEnd() * scaleX;
                         textArea.Width = (float)options.BearerFrameOffset;
@@ -913,7 +913,7 @@ internal sealed class BarcodeRenderer
                 textLocation.X = (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
                 DrawText(options.Result.Substring(7, 6), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), options.GetBottomAlignment(), options.GetTextRenderingHint());
-                if (options.GetQuietZoneMark() && options.GetSupplement() == SupplementType.None)
+                if (options.GetQuietZoneMark() && options.GetSupplement() == Supplement.None)
                 {
                     textLocation.X = (float)options.GetRenderState().GetSymbolEnd() * scaleX;
                     textArea.Width = (float)options.BearerFrameOffset;
@@ -950,7 +950,7 @@ internal sealed class BarcodeRenderer
 
             double compositeOffset = GetCompositeTextOffset(options);
 
-            if (options.GetQuietZoneMark() && options.GetSupplement() != SupplementType.None)
+            if (options.GetQuietZoneMark() && options.GetSupplement() != Supplement.None)
             {
                 textLocation.X = size.Width;
                 // Add-on text sits above the add-on bars. Its y is the supplement top margin less
@@ -961,7 +961,7 @@ internal sealed class BarcodeRenderer
                 textArea.Height = guardSize.Height;
                 DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.AboveRight, options.GetTextRenderingHint());
             }
-            if (options.GetSupplement() != SupplementType.None)
+            if (options.GetSupplement() != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(options.GetSupplementCode(), g, font, SizeF.Empty, false);
                 // The add-on text starts after the main symbol plus the add-on gap and runs to the
@@ -1003,7 +1003,7 @@ internal sealed class BarcodeRenderer
                     textLocation.X = 0f;
                     textArea.Width = (float)options.BearerFrameOffset;
                     DrawText(ResourceStrings.Get(-1709368016), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.BelowLeft, options.GetTextRenderingHint());
-                    if (options.GetSupplement() == SupplementType.None)
+                    if (options.GetSupplement() == Supplement.None)
                     {
                         textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + options.BearerFrameOffset) * scaleX;
                         textArea.Width = (float)options.BearerFrameOffset;
@@ -1013,7 +1013,7 @@ internal sealed class BarcodeRenderer
             }
             else if (IsEan13Family(symbology) || symbology == Symbology.UpcA || symbology == Symbology.UpcE)
             {
-                if (symbology != Symbology.UpcA && symbology != Symbology.UpcE && options.GetQuietZoneMark() && options.GetSupplement() == SupplementType.None)
+                if (symbology != Symbology.UpcA && symbology != Symbology.UpcE && options.GetQuietZoneMark() && options.GetSupplement() == Supplement.None)
                 {
                     textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + options.BearerFrameOffset) * scaleX;
                     textArea.Width = (float)options.BearerFrameOffset;
@@ -1023,7 +1023,7 @@ internal sealed class BarcodeRenderer
 
             double compositeOffset = GetCompositeTextOffset(options);
 
-            if (options.GetQuietZoneMark() && options.GetSupplement() != SupplementType.None)
+            if (options.GetQuietZoneMark() && options.GetSupplement() != Supplement.None)
             {
                 textLocation.X = size.Width + (float)options.BearerFrameOffset;
                 textLocation.Y = (float)(BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + compositeOffset);
@@ -1031,7 +1031,7 @@ internal sealed class BarcodeRenderer
                 textArea.Height = guardSize.Height;
                 DrawText(ResourceStrings.Get(-1709367992), g, font, textLocation, textArea, options.GetForeColor(), options.GetTextAntiAlias(), Alignment.AboveRight, options.GetTextRenderingHint());
             }
-            if (options.GetSupplement() != SupplementType.None)
+            if (options.GetSupplement() != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(options.GetSupplementCode(), g, font, SizeF.Empty, false);
                 textLocation.X = (float)(options.GetRenderState().GetSymbolEnd() + BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementSeparation()) + options.BearerFrameOffset) * scaleX;
@@ -2362,7 +2362,7 @@ internal sealed class BarcodeRenderer
                     textLocation.X = origin.X - (float)options.BearerFrameOffset;
                     textArea.Width = (float)options.BearerFrameOffset;
                     AddCharacterElements(ref layout, LayoutCharacters(g, ResourceStrings.Get(-1709368016), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontName);
-                    if (options.GetSupplement() == SupplementType.None)
+                    if (options.GetSupplement() == Supplement.None)
                     {
                         textLocation.X = origin.X + (float)options.GetRenderState().GetSymbolEnd() * scaleX;
                         textArea.Width = (float)options.BearerFrameOffset;
@@ -2381,7 +2381,7 @@ internal sealed class BarcodeRenderer
                 textLocation.X = origin.X + (float)options.GetRenderState().GetRightDataStart() * scaleX;
                 textArea.Width = (float)(options.GetRenderState().GetRightDataEnd() - options.GetRenderState().GetRightDataStart()) * scaleX;
                 AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(7, 6), font, textLocation, textArea.Width, options.GetBottomAlignment()), font, fontName);
-                if (options.GetQuietZoneMark() && options.GetSupplement() == SupplementType.None)
+                if (options.GetQuietZoneMark() && options.GetSupplement() == Supplement.None)
                 {
                     textLocation.X = origin.X + (float)options.GetRenderState().GetSymbolEnd() * scaleX;
                     textArea.Width = (float)options.BearerFrameOffset;
@@ -2416,7 +2416,7 @@ internal sealed class BarcodeRenderer
                 AddCharacterElements(ref layout, LayoutCharacters(g, options.Result.Substring(7, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontName);
             }
 
-            if (options.GetQuietZoneMark() && options.GetSupplement() != SupplementType.None)
+            if (options.GetQuietZoneMark() && options.GetSupplement() != Supplement.None)
             {
                 textLocation.X = origin.X + symbolArea.Width;
                 textLocation.Y = totalArea.Height - top - (float)BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementTopMargin() - options.GetTopMargin()) + GetTextExtraHeight(g, font);
@@ -2424,7 +2424,7 @@ internal sealed class BarcodeRenderer
                 textArea.Height = guardSize.Height;
                 AddCharacterElements(ref layout, LayoutCharacters(g, ResourceStrings.Get(-1709367992), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontName);
             }
-            if (options.GetSupplement() != SupplementType.None)
+            if (options.GetSupplement() != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(options.GetSupplementCode(), g, font, SizeF.Empty, false);
                 textLocation.X = origin.X + (float)(options.GetRenderState().GetSymbolEnd() + BarcodeUtils2.ToInches(options.GetUnit(), options.GetSupplementSeparation())) * scaleX;

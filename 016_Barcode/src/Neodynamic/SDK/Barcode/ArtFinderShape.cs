@@ -30,6 +30,7 @@ namespace Neodynamic.SDK.Barcode
         /// <summary>
         /// Specifies to draw finder shape cells using circles.
         /// </summary>
-        Circle
+        Circle,
+        Square = Rect
     }
 }

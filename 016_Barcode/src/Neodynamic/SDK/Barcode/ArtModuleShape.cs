@@ -46,6 +46,7 @@ namespace Neodynamic.SDK.Barcode
         /// <summary>
         /// Specifies to draw module cells using rotated squares.
         /// </summary>
-        Diamond
+        Diamond,
+        Square = Rect
     }
 }

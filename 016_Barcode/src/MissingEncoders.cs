@@ -1,0 +1,1133 @@
+// Encoders that RenderOptions.Build creates but that no file of part 016 holds (see README):
+// each keeps the settings Build hands it, so the settings and Build run, and encoding throws
+// NotSupportedException naming the symbology.
+namespace Neodynamic.SDK.Barcode;
+
+internal static class MissingEncoder
+{
+	internal static System.NotSupportedException NotSupported(string symbology)
+	{
+		return new System.NotSupportedException("The " + symbology + " encoder is not in part 016");
+	}
+}
+
+/// <summary>The Data Matrix (ECC 200) encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal class BarcodeRendererBase : BarcodeBase
+{
+	private DataMatrixEncoding encoding;
+	private DataMatrixFormat format;
+	private double moduleSize;
+	private bool processTilde;
+	private int structuredAppendCount;
+	private int structuredAppendIndex;
+	private string structuredAppendFileId;
+	private string extraData;
+	internal bool UseDotModules;
+
+	public void SetEncoding(DataMatrixEncoding value)
+	{
+		encoding = value;
+	}
+
+	public void SetFormat(DataMatrixFormat value)
+	{
+		format = value;
+	}
+
+	public void SetModuleSize(double value)
+	{
+		moduleSize = value;
+	}
+
+	public void SetProcessTilde(bool value)
+	{
+		processTilde = value;
+	}
+
+	public void SetStructuredAppendCount(int value)
+	{
+		structuredAppendCount = value;
+	}
+
+	public void SetStructuredAppendIndex(int value)
+	{
+		structuredAppendIndex = value;
+	}
+
+	public void SetStructuredAppendFileId(string value)
+	{
+		structuredAppendFileId = value;
+	}
+
+	public void SetExtraData(string value)
+	{
+		extraData = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Data Matrix (ECC 200)");
+	}
+}
+
+/// <summary>The HIBC LIC Data Matrix encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcLicDataMatrixBarcode : BarcodeRendererBase
+{
+	private bool addChecksum;
+
+	public void SetAddChecksum(bool value)
+	{
+		addChecksum = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC LIC Data Matrix");
+	}
+}
+
+/// <summary>The HIBC PAS Data Matrix encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcPasDataMatrixBarcode : BarcodeRendererBase
+{
+	private bool addChecksum;
+
+	public void SetAddChecksum(bool value)
+	{
+		addChecksum = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC PAS Data Matrix");
+	}
+}
+
+/// <summary>The Deutsche Post Premiumadress / Response Plus PostMatrix encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class PostMatrixBarcode : BarcodeRendererBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Deutsche Post Premiumadress / Response Plus PostMatrix");
+	}
+}
+
+/// <summary>The GS1 Data Matrix encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class FlaggedBarcode : BarcodeRendererBase
+{
+	private bool enabled;
+
+	public void SetEnabled(bool value)
+	{
+		enabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 Data Matrix");
+	}
+}
+
+/// <summary>The DIN SPEC 91406 Data Matrix encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class DinSpecDataMatrixBarcode : BarcodeRendererBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("DIN SPEC 91406 Data Matrix");
+	}
+}
+
+/// <summary>The Royal Mail Mailmark CMDM encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class MailmarkCmdmBarcode : BarcodeRendererBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Royal Mail Mailmark CMDM");
+	}
+}
+
+/// <summary>The Aztec Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal class BarcodeBase2 : BarcodeBase
+{
+	private AztecCodeFormat format;
+	private int errorCorrection;
+	private int layers;
+	private double moduleSize;
+	private string messageId;
+	private bool readerInitialization;
+
+	public void SetFormat(AztecCodeFormat value)
+	{
+		format = value;
+	}
+
+	public void SetErrorCorrection(int value)
+	{
+		errorCorrection = value;
+	}
+
+	public void SetLayers(int value)
+	{
+		layers = value;
+	}
+
+	public void SetModuleSize(double value)
+	{
+		moduleSize = value;
+	}
+
+	public void SetMessageId(string value)
+	{
+		messageId = value;
+	}
+
+	public void SetReaderInitialization(bool value)
+	{
+		readerInitialization = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Aztec Code");
+	}
+}
+
+/// <summary>The HIBC LIC Aztec Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcLicAztecBarcode : BarcodeBase2
+{
+	private bool addChecksum;
+
+	public void SetAddChecksum(bool value)
+	{
+		addChecksum = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC LIC Aztec Code");
+	}
+}
+
+/// <summary>The GS1 Aztec Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Gs1AztecBarcode : BarcodeBase2
+{
+	private bool gs1Enabled;
+
+	public void SetGs1Enabled(bool value)
+	{
+		gs1Enabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 Aztec Code");
+	}
+}
+
+/// <summary>The QR Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal class InputProcessorBase : QRCodeDataBase
+{
+	private QRCodeMask mask;
+	private QRCodeVersion version;
+
+	public void SetMask(QRCodeMask value)
+	{
+		mask = value;
+	}
+
+	public void SetVersion(QRCodeVersion value)
+	{
+		version = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("QR Code");
+	}
+}
+
+/// <summary>The HIBC PAS QR Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcPasQRCodeBarcode : InputProcessorBase
+{
+	private bool addChecksum;
+
+	public void SetAddChecksum(bool value)
+	{
+		addChecksum = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC PAS QR Code");
+	}
+}
+
+/// <summary>The EPC QR Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class EpcQRCodeBarcode : InputProcessorBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("EPC QR Code");
+	}
+}
+
+/// <summary>The DIN SPEC 91406 QR Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class DinSpecQRCodeBarcode : InputProcessorBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("DIN SPEC 91406 QR Code");
+	}
+}
+
+/// <summary>The rectangular Micro QR Code (rMQR) encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal class RectMicroQRCodeBarcode : QRCodeDataBase
+{
+	private RectMicroQRCodeVersion rectVersion;
+
+	public void SetRectVersion(RectMicroQRCodeVersion value)
+	{
+		rectVersion = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("rectangular Micro QR Code (rMQR)");
+	}
+}
+
+/// <summary>The GS1 rMQR encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Gs1RectMicroQRCodeBarcode : RectMicroQRCodeBarcode
+{
+	private bool gs1Enabled;
+
+	public void SetGs1Enabled(bool value)
+	{
+		gs1Enabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 rMQR");
+	}
+}
+
+/// <summary>The EAN/UPC encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal class EanUpcBase : BarcodeBase
+{
+	private Supplement supplement;
+	private double supplementTopMargin;
+	private double supplementSeparation;
+	private string supplementCode;
+	private bool quietZoneMark;
+	private bool gs1Enabled;
+	private bool compositeFlag;
+	internal int CompositeMode;
+
+	public void SetSupplement(Supplement value)
+	{
+		supplement = value;
+	}
+
+	public void SetSupplementTopMargin(double value)
+	{
+		supplementTopMargin = value;
+	}
+
+	public void SetSupplementSeparation(double value)
+	{
+		supplementSeparation = value;
+	}
+
+	public void SetSupplementCode(string value)
+	{
+		supplementCode = value;
+	}
+
+	public void SetQuietZoneMark(bool value)
+	{
+		quietZoneMark = value;
+	}
+
+	public void SetGs1Enabled(bool value)
+	{
+		gs1Enabled = value;
+	}
+
+	public void SetCompositeFlag(bool value)
+	{
+		compositeFlag = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("EAN/UPC");
+	}
+}
+
+/// <summary>The EAN-13 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Ean13Barcode : EanUpcBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("EAN-13");
+	}
+}
+
+/// <summary>The EAN-8 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Ean8Barcode : EanUpcBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("EAN-8");
+	}
+}
+
+/// <summary>The EAN/UPC 2- and 5-digit add-on encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class EanUpcAddOnBarcode : EanUpcBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("EAN/UPC 2- and 5-digit add-on");
+	}
+}
+
+/// <summary>The GS1-128 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class AddOnValidator : Code128Encoder
+{
+	private bool gs1Enabled;
+	internal int CompositeMode;
+
+	public void SetGs1Enabled(bool value)
+	{
+		gs1Enabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1-128");
+	}
+}
+
+/// <summary>The Codablock F encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal class LinearBarcodeBase : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Codablock F");
+	}
+}
+
+/// <summary>The HIBC LIC Codablock F encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcLicCodablockFBarcode : LinearBarcodeBase
+{
+	private bool humanReadable;
+
+	public void SetHumanReadable(bool value)
+	{
+		humanReadable = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC LIC Codablock F");
+	}
+}
+
+/// <summary>The GS1 DataBar Omnidirectional / Truncated encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Rss14Barcode : BarcodeBase
+{
+	private bool linkEnabled;
+	internal int LinkageType;
+
+	public void SetLinkEnabled(bool value)
+	{
+		linkEnabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 DataBar Omnidirectional / Truncated");
+	}
+}
+
+/// <summary>The GS1 DataBar Stacked encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Rss14StackedBarcode : BarcodeBase
+{
+	private bool linkEnabled;
+	internal int LinkageType;
+
+	public void SetLinkEnabled(bool value)
+	{
+		linkEnabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 DataBar Stacked");
+	}
+}
+
+/// <summary>The GS1 DataBar Stacked Omnidirectional encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Rss14StackedOmniBarcode : BarcodeBase
+{
+	private bool linkEnabled;
+	internal int LinkageType;
+
+	public void SetLinkEnabled(bool value)
+	{
+		linkEnabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 DataBar Stacked Omnidirectional");
+	}
+}
+
+/// <summary>The GS1 DataBar Limited encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class RssLimitedBarcode : BarcodeBase
+{
+	private bool linkEnabled;
+	internal int LinkageType;
+
+	public void SetLinkEnabled(bool value)
+	{
+		linkEnabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 DataBar Limited");
+	}
+}
+
+/// <summary>The GS1 DataBar Expanded encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class RssExpandedBarcode : BarcodeBase
+{
+	private bool linkEnabled;
+	internal int LinkageType;
+
+	public void SetLinkEnabled(bool value)
+	{
+		linkEnabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 DataBar Expanded");
+	}
+}
+
+/// <summary>The GS1 DataBar Expanded Stacked encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class RssExpandedStackedBarcode : BarcodeBase
+{
+	private bool linkEnabled;
+	private int segmentsPerRow;
+	internal int LinkageType;
+
+	public void SetLinkEnabled(bool value)
+	{
+		linkEnabled = value;
+	}
+
+	public void SetSegmentsPerRow(int value)
+	{
+		segmentsPerRow = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("GS1 DataBar Expanded Stacked");
+	}
+}
+
+/// <summary>The Ultracode encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class UltracodeBarcode : BarcodeBase
+{
+	private double moduleSize;
+	internal int ErrorCorrectionLevel;
+
+	public void SetModuleSize(double value)
+	{
+		moduleSize = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Ultracode");
+	}
+}
+
+/// <summary>The Code 11 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Code11Symbol : BarcodeBase
+{
+	internal bool UseTwoCheckDigits;
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Code 11");
+	}
+}
+
+/// <summary>The Code 16K encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Code16kBarcode : BarcodeBase
+{
+	private Code16k mode;
+
+	public void SetMode(Code16k value)
+	{
+		mode = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Code 16K");
+	}
+}
+
+/// <summary>The Code 93 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Code93Barcode : BarcodeBase
+{
+	private bool fullAsciiMode;
+
+	public void SetFullAsciiMode(bool value)
+	{
+		fullAsciiMode = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Code 93");
+	}
+}
+
+/// <summary>The MSI encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class MsiBarcode : BarcodeBase
+{
+	private MsiChecksum checksumMode;
+
+	public void SetChecksumMode(MsiChecksum value)
+	{
+		checksumMode = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("MSI");
+	}
+}
+
+/// <summary>The Interleaved 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal class Interleaved2of5Barcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Interleaved 2 of 5");
+	}
+}
+
+/// <summary>The ITF-14 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Itf14Barcode : Interleaved2of5Barcode
+{
+	private ItfHmark leftHmark;
+	private ItfHmark rightHmark;
+
+	public void SetLeftHmark(ItfHmark value)
+	{
+		leftHmark = value;
+	}
+
+	public void SetRightHmark(ItfHmark value)
+	{
+		rightHmark = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("ITF-14");
+	}
+}
+
+/// <summary>The Deutsche Post Identcode encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class IdentcodeBarcode : Interleaved2of5Barcode
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Deutsche Post Identcode");
+	}
+}
+
+/// <summary>The Deutsche Post Leitcode encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class LeitcodeBarcode : Interleaved2of5Barcode
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Deutsche Post Leitcode");
+	}
+}
+
+/// <summary>The OPC encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class OpcBarcode : Interleaved2of5Barcode
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("OPC");
+	}
+}
+
+/// <summary>The Italian Post 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class ItalianPost25Barcode : Interleaved2of5Barcode
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Italian Post 2 of 5");
+	}
+}
+
+/// <summary>The HIBC LIC Code 39 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcLic39Barcode : Code39Barcode2
+{
+	private bool humanReadable;
+	private bool fullAsciiMode;
+
+	public void SetHumanReadable(bool value)
+	{
+		humanReadable = value;
+	}
+
+	public void SetFullAsciiMode(bool value)
+	{
+		fullAsciiMode = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC LIC Code 39");
+	}
+}
+
+/// <summary>The HIBC PAS Code 39 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcPas39Barcode : Code39Barcode2
+{
+	private bool humanReadable;
+	private bool fullAsciiMode;
+
+	public void SetHumanReadable(bool value)
+	{
+		humanReadable = value;
+	}
+
+	public void SetFullAsciiMode(bool value)
+	{
+		fullAsciiMode = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC PAS Code 39");
+	}
+}
+
+/// <summary>The HIBC PAS Code 128 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HibcPas128Barcode : Code128Encoder
+{
+	private bool humanReadable;
+
+	public void SetHumanReadable(bool value)
+	{
+		humanReadable = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("HIBC PAS Code 128");
+	}
+}
+
+/// <summary>The ISBT 128 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Isbt128Tables : Code128Encoder
+{
+	private Isbt128DataStructure dataStructure;
+
+	public void SetDataStructure(Isbt128DataStructure value)
+	{
+		dataStructure = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("ISBT 128");
+	}
+}
+
+/// <summary>The USPS Intelligent Mail encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class IntelligentMailBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("USPS Intelligent Mail");
+	}
+}
+
+/// <summary>The Royal Mail 4-State (RM4SCC) encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class RoyalMailBarcode : BarcodeBase
+{
+	private bool showCheckChar;
+
+	public void SetShowCheckChar(bool value)
+	{
+		showCheckChar = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Royal Mail 4-State (RM4SCC)");
+	}
+}
+
+/// <summary>The Japan Post 4-State encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class JapanPostBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Japan Post 4-State");
+	}
+}
+
+/// <summary>The Royal Mail Mailmark 4-State encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Mailmark4StateBarcode : BarcodeBase
+{
+	private bool longFormat;
+
+	public void SetLongFormat(bool value)
+	{
+		longFormat = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Royal Mail Mailmark 4-State");
+	}
+}
+
+/// <summary>The MaxiCode encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class MaxiCodeBarcode : BarcodeBase
+{
+	private bool structuredAppend;
+	private int symbolCount;
+	private int symbolIndex;
+
+	public void SetStructuredAppend(bool value)
+	{
+		structuredAppend = value;
+	}
+
+	public void SetSymbolCount(int value)
+	{
+		symbolCount = value;
+	}
+
+	public void SetSymbolIndex(int value)
+	{
+		symbolIndex = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("MaxiCode");
+	}
+}
+
+/// <summary>The DotCode encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class DotCodeBarcode : BarcodeBase
+{
+	private double moduleSize;
+	private bool mirror;
+	private int rows;
+	private int columns;
+	private string encodingName;
+	private bool gs1Enabled;
+
+	public void SetModuleSize(double value)
+	{
+		moduleSize = value;
+	}
+
+	public void SetMirror(bool value)
+	{
+		mirror = value;
+	}
+
+	public void SetRows(int value)
+	{
+		rows = value;
+	}
+
+	public void SetColumns(int value)
+	{
+		columns = value;
+	}
+
+	public void SetEncodingName(string value)
+	{
+		encodingName = value;
+	}
+
+	public void SetGs1Enabled(bool value)
+	{
+		gs1Enabled = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("DotCode");
+	}
+}
+
+/// <summary>The JAB Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class JabCodeBarcode : BarcodeBase
+{
+	private double moduleSize;
+	private int colorCount;
+	private int symbolCount;
+	private string symbolPositions;
+	private string symbolVersions;
+	private string symbolEccLevels;
+
+	public void SetModuleSize(double value)
+	{
+		moduleSize = value;
+	}
+
+	public void SetColorCount(int value)
+	{
+		colorCount = value;
+	}
+
+	public void SetSymbolCount(int value)
+	{
+		symbolCount = value;
+	}
+
+	public void SetSymbolPositions(string value)
+	{
+		symbolPositions = value;
+	}
+
+	public void SetSymbolVersions(string value)
+	{
+		symbolVersions = value;
+	}
+
+	public void SetSymbolEccLevels(string value)
+	{
+		symbolEccLevels = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("JAB Code");
+	}
+}
+
+/// <summary>The Han Xin Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class HanXinBarcode : BarcodeBase
+{
+	private HanXinCodeEncoding encoding;
+	private HanXinCodeVersion version;
+	private HanXinCodeErrorCorrectionLevel errorCorrection;
+	private double moduleSize;
+	private string encodingName;
+	private bool processTilde;
+
+	public void SetEncoding(HanXinCodeEncoding value)
+	{
+		encoding = value;
+	}
+
+	public void SetVersion(HanXinCodeVersion value)
+	{
+		version = value;
+	}
+
+	public void SetErrorCorrection(HanXinCodeErrorCorrectionLevel value)
+	{
+		errorCorrection = value;
+	}
+
+	public void SetModuleSize(double value)
+	{
+		moduleSize = value;
+	}
+
+	public void SetEncodingName(string value)
+	{
+		encodingName = value;
+	}
+
+	public void SetProcessTilde(bool value)
+	{
+		processTilde = value;
+	}
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Han Xin Code");
+	}
+}
+
+/// <summary>The Code 32 (Italian Pharmacode) encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Code32Barcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Code 32 (Italian Pharmacode)");
+	}
+}
+
+/// <summary>The Code 49 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Code49Barcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Code 49");
+	}
+}
+
+/// <summary>The Datalogic 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class DataLogic2of5Barcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Datalogic 2 of 5");
+	}
+}
+
+/// <summary>The DHL Airway Bill encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class DhlAwbBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("DHL Airway Bill");
+	}
+}
+
+/// <summary>The FedEx Ground 96 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class FedExGround96Barcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("FedEx Ground 96");
+	}
+}
+
+/// <summary>The IATA 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class Iata2of5Barcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("IATA 2 of 5");
+	}
+}
+
+/// <summary>The Kodak Patch Code encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class PatchCodeBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Kodak Patch Code");
+	}
+}
+
+/// <summary>The Pharmacode two-track encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class PharmacodeTwoTrackBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Pharmacode two-track");
+	}
+}
+
+/// <summary>The Code 39 Tri-Optic encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class TriOpticBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("Code 39 Tri-Optic");
+	}
+}
+
+/// <summary>The USPS Intelligent Mail Container encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class UspsContainerBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("USPS Intelligent Mail Container");
+	}
+}
+
+/// <summary>The USPS PIC (UCC/EAN-128) encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class UspsPicBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("USPS PIC (UCC/EAN-128)");
+	}
+}
+
+/// <summary>The USPS PIC Code 128 encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class UspsPicCode128Barcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("USPS PIC Code 128");
+	}
+}
+
+/// <summary>The VICS BOL encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class VicsBolBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("VICS BOL");
+	}
+}
+
+/// <summary>The VICS SCAC PRO encoder: keeps the settings Build hands it; encoding throws.</summary>
+internal sealed class VicsScacProBarcode : BarcodeBase
+{
+
+	internal override void Validate()
+	{
+		throw MissingEncoder.NotSupported("VICS SCAC PRO");
+	}
+}
