@@ -75,7 +75,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
         throw new BarcodeException(11000);
     }
 
-    protected override void Render()
+    protected override void Validate()
     {
         StringBuilder builder = new StringBuilder();
         int i;
@@ -214,7 +214,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
         // The built string is rendered first; the text is replaced only afterwards, so the
         // human-readable line can differ from what was encoded.
         base.SetText(builder.ToString());
-        base.Render();
+        base.Validate();
 
         if (bnk())
         {
@@ -360,7 +360,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
         }
         else if (GetText().Length == 6)
         {
-            SetText(DigitExpander.bxj(GetText()));
+            SetText(DigitExpander.ExpandToFullCode(GetText()));
         }
 
         if (bns())
@@ -601,7 +601,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
         rightPatterns.Add('9', ResourceStrings.bqj(-1709361371));
     }
 
-    public override bool HasComposite()
+    public override bool IsEnabled()
     {
         return CompositeMode > 0;
     }
@@ -745,7 +745,7 @@ internal sealed class PatternBarcode : BarcodeBase
         }
     }
 
-    public override bool HasComposite()
+    public override bool IsEnabled()
     {
         return true;
     }

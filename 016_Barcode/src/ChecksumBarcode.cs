@@ -43,7 +43,7 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
     }
 
 
-    protected override void ApplyChecksum()
+    protected override void Validate()
     {
         // The stored data is wrapped in a leading marker and a second check character computed
         // over marker plus data.
@@ -54,7 +54,7 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
 
         base.SetText(c9Data.ToString());
 
-        base.ApplyChecksum();
+        base.Validate();
         // The caption is set only when bnk() is true; with the checksum on, it is the
         // human-readable form of the full data.
         if (bnk())

@@ -54,7 +54,7 @@ internal sealed class ChecksumBarcode2 : BarcodeBase2
 	/// <summary>
 	/// The check character is computed over the prefix plus code, after the prefix is prepended.
 	/// </summary>
-	protected override void BuildBarcode()
+	protected override void Validate()
 	{
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(ResourceStrings.GetString(-1709374914));
 		stringBuilder.Append(this.code);
@@ -69,7 +69,7 @@ internal sealed class ChecksumBarcode2 : BarcodeBase2
 			base.SetText(ResourceStrings.GetString(-1709374901) + marker + ResourceStrings.GetString(-1709374923) + ResourceStrings.GetString(-1709374893) + base.GetText() + marker + suffix);
 			this.SetRawMode(true);
 		}
-		base.BuildBarcode();
+		base.Validate();
 		// The display text gets the delimiter on both sides. ShowText chooses between the
 		// converted readable form and the raw delimited text.
 		if (this.GetDisplayCode())

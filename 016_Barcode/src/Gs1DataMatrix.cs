@@ -282,13 +282,13 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
     /// <summary>
     /// Adds the prefix before the base preparation, so the base class sees the prefixed data.
     /// </summary>
-    protected override void Prepare()
+    protected override void Validate()
     {
         bsu(true);
 
         base.SetText(ResourceStrings.bqj(-1709368918) + base.GetText());
 
-        base.Prepare();
+        base.Validate();
 
 
         DataMatrixFormat dmf = (DataMatrixFormat)boi()[ResourceStrings.bqj(-1709368932)];

@@ -150,7 +150,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 	/// Check characters are computed before the content is reset, so the caption can append them
 	/// after base encoding.
 	/// </summary>
-	protected override void Encode()
+	protected override void Validate()
 	{
 		int num = (int)_dataStructure;
 
@@ -175,7 +175,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 			base.SetText(Isbt128Tables.aky[num] + _displayText);
 		}
 
-		base.Encode();
+		base.Validate();
 
 		if (bnk())
 		{

@@ -45,12 +45,12 @@ internal sealed class MicroQrRenderer : QRCodeDataBase
 	/// <summary>
 	/// Verify barcode data
 	/// </summary>
-	internal override void Render()
+	internal override void Validate()
 	{
         // A null or empty text throws before any layout or encoding work starts.
         if (this.GetText() == null || this.GetText().Length == 0) throw new BarcodeException(10000);
 
-		base.Render();
+		base.Validate();
 
         this.DrawModules();
 	}

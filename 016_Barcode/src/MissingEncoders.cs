@@ -23,6 +23,39 @@ internal class BarcodeRendererBase : BarcodeBase
 	private string structuredAppendFileId;
 	private string extraData;
 	internal bool UseDotModules;
+	// the symbol's data rows and columns, and the bar collection, as the Pharmacode 2D renderer reads them
+	protected int _numberOfDigits;
+	protected int _columns;
+	internal BarCollection RenderContext { get { return GetRenderState(); } }
+
+	/// <summary>True when the file identifier of a structured-append symbol is given.</summary>
+	internal static bool IsNotEmpty(string value)
+	{
+		return !string.IsNullOrEmpty(value);
+	}
+
+	/// <summary>The module size (inches).</summary>
+	internal double GetModuleThickness()
+	{
+		return moduleSize;
+	}
+
+	/// <summary>The bar width adjustment that every rectangle is reduced by.</summary>
+	internal double GetMinimumModuleSize()
+	{
+		return GetExtraSpacing();
+	}
+
+	internal BarCollection GetLayout()
+	{
+		return GetRenderState();
+	}
+
+	/// <summary>Replaces the symbol's bars with the given ones.</summary>
+	internal void AddBars(BarCollection bars)
+	{
+		SetRenderState(bars);
+	}
 
 	public void SetEncoding(DataMatrixEncoding value)
 	{
@@ -157,6 +190,13 @@ internal class BarcodeBase2 : BarcodeBase
 	private double moduleSize;
 	private string messageId;
 	private bool readerInitialization;
+	private bool rawMode;
+
+	/// <summary>The text is encoded as it stands (its escapes already processed).</summary>
+	internal void SetRawMode(bool value)
+	{
+		rawMode = value;
+	}
 
 	public void SetFormat(AztecCodeFormat value)
 	{
@@ -231,6 +271,34 @@ internal class InputProcessorBase : QRCodeDataBase
 {
 	private QRCodeMask mask;
 	private QRCodeVersion version;
+	private bool noZeroQuietZoneAllowed;
+	private bool rawMode;
+
+	/// <summary>The text is encoded as it stands (its escapes already processed).</summary>
+	internal void bca(bool value)
+	{
+		rawMode = value;
+	}
+
+	internal string GetCode()
+	{
+		return GetText();
+	}
+
+	internal void SetBarText(string value)
+	{
+		SetText(value);
+	}
+
+	internal bool IsNumeric()
+	{
+		return IsAllDigits(GetText());
+	}
+
+	/// <summary>Prepares the text; the GS1 QR Code handler checks and converts it first.</summary>
+	protected virtual void ProcessInput()
+	{
+	}
 
 	public void SetMask(QRCodeMask value)
 	{
@@ -240,6 +308,11 @@ internal class InputProcessorBase : QRCodeDataBase
 	public void SetVersion(QRCodeVersion value)
 	{
 		version = value;
+	}
+
+	public void SetNoZeroQuietZoneAllowed(bool value)
+	{
+		noZeroQuietZoneAllowed = value;
 	}
 
 	internal override void Validate()
@@ -328,6 +401,44 @@ internal class EanUpcBase : BarcodeBase
 	private bool compositeFlag;
 	internal int CompositeMode;
 
+	// the names the EAN/UPC encoders read the settings by: the GS1 check of the composite data,
+	// the bar width adjustment of the digits 1, 2, 7 and 8 (CompositeFlag), and the add-on
+	internal bool cdj() { return gs1Enabled; }
+	internal bool cdf() { return compositeFlag; }
+	internal Supplement ccv() { return supplement; }
+	internal string cdb() { return supplementCode; }
+
+	/// <summary>Adds the 2- or 5-digit add-on after the symbol.</summary>
+	internal void cdm(string code)
+	{
+		throw MissingEncoder.NotSupported("EAN/UPC 2- and 5-digit add-on");
+	}
+
+	/// <summary>The EAN/UPC check digit of the digits given (weights 3 and 1 from the right).</summary>
+	internal static int cdl(string value)
+	{
+		return CalculateModulus10Checksum(value);
+	}
+
+	internal static int ComputeCheckDigit(string value)
+	{
+		return cdl(value);
+	}
+
+	/// <summary>
+	/// The two digit pairs whose bars the automatic bar width adjustment narrows or widens by a
+	/// thirteenth of a module: 1 and 7, 2 and 8 (their edge-to-edge widths are alike).
+	/// </summary>
+	internal static bool cdh(char digit)
+	{
+		return digit == '1' || digit == '7';
+	}
+
+	internal static bool cdi(char digit)
+	{
+		return digit == '2' || digit == '8';
+	}
+
 	public void SetSupplement(Supplement value)
 	{
 		supplement = value;
@@ -405,6 +516,15 @@ internal sealed class AddOnValidator : Code128Encoder
 	private bool gs1Enabled;
 	internal int CompositeMode;
 
+	// The GS1 helpers that the EAN/UPC, composite, GS1 QR Code and DataBar encoders call: checks
+	// of GS1 element strings, their FNC1 form and their compaction for the composite part.
+	internal static void asr(string data) { throw MissingEncoder.NotSupported("GS1 element string check"); }
+	internal static bool ari(string data) { throw MissingEncoder.NotSupported("GS1 element string check"); }
+	internal static string ara(string data) { throw MissingEncoder.NotSupported("GS1 element string compaction"); }
+	internal static void Check(string data) { asr(data); }
+	internal static string EncodeFnc1(string data) { throw MissingEncoder.NotSupported("GS1 FNC1 form"); }
+	internal static string Prepare(string data) { throw MissingEncoder.NotSupported("GS1 element string form"); }
+
 	public void SetGs1Enabled(bool value)
 	{
 		gs1Enabled = value;
@@ -419,6 +539,11 @@ internal sealed class AddOnValidator : Code128Encoder
 /// <summary>The Codablock F encoder: keeps the settings Build hands it; encoding throws.</summary>
 internal class LinearBarcodeBase : BarcodeBase
 {
+	/// <summary>The human-readable text (set by the HIBC encoders).</summary>
+	internal void SetHumanReadableText(string value)
+	{
+		SetResult(value);
+	}
 
 	internal override void Validate()
 	{
@@ -762,6 +887,14 @@ internal sealed class HibcPas128Barcode : Code128Encoder
 internal sealed class Isbt128Tables : Code128Encoder
 {
 	private Isbt128DataStructure dataStructure;
+	// The ISBT 128 data structures (data identifier, content pattern, whether a check character
+	// follows and is shown) and the ISO 7064 check character, as the ISBT 128 Data Matrix encoder
+	// and the renderer read them.
+	internal static string[] aky { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
+	internal static string[] akz { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
+	internal static bool[] akx { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
+	internal static bool[] ShowsCheckCharacter { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
+	internal static string alb(string data) { throw MissingEncoder.NotSupported("ISBT 128 check character"); }
 
 	public void SetDataStructure(Isbt128DataStructure value)
 	{

@@ -54,7 +54,7 @@ internal sealed class DigitExpander : EanUpcBase
 		this.numberSystem = value;
 	}
 
-	internal override void Prepare()
+	internal override void Validate()
 	{
 		if (base.Data() == null || base.Data().Length == 0)
 		{
@@ -115,7 +115,7 @@ internal sealed class DigitExpander : EanUpcBase
 		}
 
 
-		base.Prepare();
+		base.Validate();
 		this.EncodeBars();
 
 
@@ -285,10 +285,10 @@ internal sealed class DigitExpander : EanUpcBase
 					//Add-On 2 digits
 					addOn = new Rss14Barcode2();
 					((Rss14Barcode2)addOn).Mode = 2;
-					addOn.SetData(this.addOnCode);
+					addOn.SetText(this.addOnCode);
 					addOn.bnd(this.bnc());
 					addOn.bnf(this.bne());
-					addOn.Prepare();
+					addOn.Encode();
 
 					if (addOn.boi().Count > 0)
 					{
@@ -312,10 +312,10 @@ internal sealed class DigitExpander : EanUpcBase
 				//Add-On 5 digits
 				addOn = new MicroPdf417Barcode();
 				((MicroPdf417Barcode)addOn).Columns = 2;
-				addOn.SetData(this.addOnCode);
+				addOn.SetText(this.addOnCode);
 				addOn.bnd(this.bnc());
 				addOn.bnf(this.bne());
-				addOn.Prepare();
+				addOn.Encode();
 
 				if (addOn.boi().Count > 0)
 				{
@@ -571,7 +571,7 @@ internal sealed class DigitExpander : EanUpcBase
 	}
 
 	//Add-On
-	public override bool HasAddOn()
+	public override bool IsEnabled()
 	{
 		return this.addOnMode > 0;
 	}
@@ -614,9 +614,9 @@ internal sealed class SupplementBarcode : BarcodeBase
 		}
 	}
 
-	internal override void Prepare()
+	internal override void Validate()
 	{
-		base.Prepare();
+		base.Validate();
 		// The code must parse to 1 through 6, since labels holds six entries.
 		int index = int.Parse(this.code) - 1;
 		this.bok(this.labels[index], AddOnPrefix);

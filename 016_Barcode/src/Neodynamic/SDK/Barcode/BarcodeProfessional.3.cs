@@ -19,13 +19,13 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return engine.GetAutoFit();
+                return engine.GetCompositeFlag();
             }
             set
             {
                 // This is a plain pass-through to the engine with no validation. Any value is
                 // accepted.
-                engine.SetAutoFit(value);
+                engine.SetCompositeFlag(value);
             }
         }
 
