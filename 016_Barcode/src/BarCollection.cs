@@ -59,7 +59,10 @@ internal sealed class BarCollection
 	public double GetSymbolEnd() { return symbolEnd; }
 
 	internal List<BarRect> dzr() { return bars; }
+	internal List<BarRect> GetItems() { return bars; }
+	internal List<BarRect> GetShapes() { return bars; }
 	internal SymbolSize dzs() { return GetSize(); }
+	internal SymbolSize GetSymbolSize() { return GetSize(); }
 	public double dzt() { return firstStart; }
 	public void dzu(double value) { firstStart = value; }
 	public double dzv() { return firstEnd; }

@@ -51,6 +51,8 @@ internal struct BarRect
 	public void SetHeight(double value) { height = value; }
 	public bool IsDark() { return dark; }
 	public int GetColor() { return color; }
+	public int GetColorIndex() { return color; }
+	public void SetColorIndex(int value) { color = value; }
 
 	// the names the EAN/UPC and composite encoders use for the same members
 	public double due() { return left; }

@@ -75,7 +75,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
         throw new BarcodeException(11000);
     }
 
-    protected override void Validate()
+    internal override void Validate()
     {
         StringBuilder builder = new StringBuilder();
         int i;

@@ -367,8 +367,10 @@ internal abstract class BarcodeBase
 		return Regex.IsMatch(value, pattern);
 	}
 
-	// GetText
+	// GetText, SetText, Encode
 	internal string nd() { return GetText(); }
+	internal void ne(string value) { SetText(value); }
+	internal void jk() { Encode(); }
 	internal string GetCodeToEncode() { return GetText(); }
 	internal string GetTextToEncode() { return GetText(); }
 	internal string GetContent() { return GetText(); }
@@ -426,6 +428,10 @@ internal abstract class BarcodeBase
 	internal double boe() { return GetExtraSpacing(); }
 	internal void bof(double value) { SetExtraSpacing(value); }
 	// bars, info and layout
+	internal BarCollection RenderContext { get { return GetRenderState(); } }
+	internal Hashtable GetInfoData() { return GetRenderInfo(); }
+	internal double GetQuietZone() { return GetExtraSpacing(); }
+	internal void AddSquare(double x, double y, double size) { renderState.GetBars().Add(new BarRect(x, y, size, size)); }
 	internal void bog(BarCollection value) { SetRenderState(value); }
 	internal BarCollection boh() { return GetRenderState(); }
 	internal Hashtable boi() { return GetRenderInfo(); }

@@ -43,7 +43,7 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
     }
 
 
-    protected override void Validate()
+    internal override void Validate()
     {
         // The stored data is wrapped in a leading marker and a second check character computed
         // over marker plus data.

@@ -54,7 +54,7 @@ internal sealed class ChecksumBarcode2 : BarcodeBase2
 	/// <summary>
 	/// The check character is computed over the prefix plus code, after the prefix is prepended.
 	/// </summary>
-	protected override void Validate()
+	internal override void Validate()
 	{
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(ResourceStrings.GetString(-1709374914));
 		stringBuilder.Append(this.code);

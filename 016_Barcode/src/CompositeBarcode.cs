@@ -34,13 +34,13 @@ internal sealed class CompositeBarcode : BarcodeBase
 
     internal override void Validate()
     {
-        if (this.GetDigits() == null || this.GetDigits().Length == 0)
+        if (this.GetText() == null || this.GetText().Length == 0)
         {
             throw new Neodynamic.SDK.Barcode.BarcodeException(10000);
         }
         // Text before the first '|' is the primary part and text after it the secondary part;
         // anything after a second '|' is ignored.
-        string[] parts = this.GetDigits().Split(new char[]
+        string[] parts = this.GetText().Split(new char[]
         {
             '|'
         });
@@ -61,11 +61,11 @@ internal sealed class CompositeBarcode : BarcodeBase
             // Commas in the secondary text become GS (0x1D) separators before the stacked code is
             // built.
             secondary = secondary.Replace(',', '\u001d');
-            ho stacked = new ho();
-            stacked.SetDigits(secondary);
+            MicroPdf417Barcode stacked = new MicroPdf417Barcode();
+            stacked.SetText(secondary);
             stacked.bnd(this.GetWidth());
             stacked.bnf(this.GetHeight() / this.GetWidth());
-            stacked.Layout();
+            stacked.Encode();
             List<BarRect> stackedBars = stacked.boh().dzr();
             int count = stackedBars.Count;
             for (int i = 0; i < count; i++)
@@ -82,7 +82,7 @@ internal sealed class CompositeBarcode : BarcodeBase
             offsetY = stacked.bnc() * stacked.bne() * rows + this.bnc();
         }
         Code39Barcode2 linear = new Code39Barcode2();
-        linear.SetDigits(primary);
+        linear.SetText(primary);
         linear.bnd(this.bnc());
         linear.bnf(this.bne());
         linear.bnb(this.bna());
@@ -103,7 +103,7 @@ internal sealed class CompositeBarcode : BarcodeBase
         // bars.
         double linearEnd = linear.boh().dzs().dzf();
         linear.bnx(0.0);
-        linear.SetDigits(ResourceStrings.bqj(-1709363911));
+        linear.SetText(ResourceStrings.bqj(-1709363911));
         double growth = 0.25;
         // Height grows by 25%. The marks are raised by half the growth (12.5% of this.bna()), so
         // they overhang the linear bars equally above and below.

@@ -5,10 +5,16 @@ namespace Neodynamic.SDK.Barcode;
 
 internal sealed class GroupedDigitsBarcode : Code39Barcode2
 {
+    // 19 digits, which the caller may group with hyphens; the caption shows them grouped
+    private const string UPC_REG = "^[0-9-]+$";
+    private const string HYPEN_SEP = "-";
+    private const string TEXT_PREFIX = "";
+    private int TextMargin;
+    private double QuietZoneWidth;
 
     public GroupedDigitsBarcode()
     {
-        CreateCheckDigit = false;
+        SetShowText(false);
         TextMargin = 3;
         QuietZoneWidth = 0.2;
     }
@@ -29,17 +35,17 @@ internal sealed class GroupedDigitsBarcode : Code39Barcode2
             return;
         }
 
-        throw new BarcodeException(BarcodeExceptionMessages.USPS_Base_InvalidInputData);
+        throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
     }
 
     protected override void Encode()
     {
         base.Encode();
 
-        if (UseCheckDigit)
+        if (GetShowText())
         {
             // Splits the 19 stored digits as 5-6-6-2, for example 12345-678901-234567-89.
-            this.BarcodeText = TEXT_PREFIX + this.GetDigits().Substring(0, 5) + HYPEN_SEP + this.GetDigits().Substring(5, 6) + HYPEN_SEP + this.GetDigits().Substring(11, 6) + HYPEN_SEP + this.GetDigits().Substring(17, 2);
+            SetResult(TEXT_PREFIX + this.GetText().Substring(0, 5) + HYPEN_SEP + this.GetText().Substring(5, 6) + HYPEN_SEP + this.GetText().Substring(11, 6) + HYPEN_SEP + this.GetText().Substring(17, 2));
         }
     }
 }

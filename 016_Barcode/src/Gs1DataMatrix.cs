@@ -282,7 +282,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
     /// <summary>
     /// Adds the prefix before the base preparation, so the base class sees the prefixed data.
     /// </summary>
-    protected override void Validate()
+    internal override void Validate()
     {
         bsu(true);
 

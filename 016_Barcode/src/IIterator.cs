@@ -5,13 +5,13 @@ namespace Neodynamic.SDK.Barcode;
 
 struct MaxiCodeParams
 {
-    public int Start;
+    public int PrimaryLength;
 
-    public int Length;
+    public int DataLength;
 
-    public int Index;
+    public int SymbolMode;
 
-    public char Delimiter;
+    public char CodeSet;
 }
 
 interface IIterator

@@ -150,7 +150,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 	/// Check characters are computed before the content is reset, so the caption can append them
 	/// after base encoding.
 	/// </summary>
-	protected override void Validate()
+	internal override void Validate()
 	{
 		int num = (int)_dataStructure;
 

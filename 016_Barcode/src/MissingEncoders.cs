@@ -26,7 +26,13 @@ internal class BarcodeRendererBase : BarcodeBase
 	// the symbol's data rows and columns, and the bar collection, as the Pharmacode 2D renderer reads them
 	protected int _numberOfDigits;
 	protected int _columns;
-	internal BarCollection RenderContext { get { return GetRenderState(); } }
+	private bool gs1Mode;
+
+	/// <summary>Encodes the data as GS1 (FNC1 first).</summary>
+	internal void bsu(bool value)
+	{
+		gs1Mode = value;
+	}
 
 	/// <summary>True when the file identifier of a structured-append symbol is given.</summary>
 	internal static bool IsNotEmpty(string value)
@@ -503,6 +509,12 @@ internal sealed class Ean8Barcode : EanUpcBase
 /// <summary>The EAN/UPC 2- and 5-digit add-on encoder: keeps the settings Build hands it; encoding throws.</summary>
 internal sealed class EanUpcAddOnBarcode : EanUpcBase
 {
+	private int digits;
+
+	public EanUpcAddOnBarcode(int digits)
+	{
+		this.digits = digits;
+	}
 
 	internal override void Validate()
 	{
@@ -697,6 +709,12 @@ internal sealed class Code11Symbol : BarcodeBase
 {
 	internal bool UseTwoCheckDigits;
 
+	/// <summary>The check digits computed (BarcodeUtils.GetCode11Checksum).</summary>
+	internal object bpx()
+	{
+		return GetTag();
+	}
+
 	internal override void Validate()
 	{
 		throw MissingEncoder.NotSupported("Code 11");
@@ -723,6 +741,11 @@ internal sealed class Code16kBarcode : BarcodeBase
 internal sealed class Code93Barcode : BarcodeBase
 {
 	private bool fullAsciiMode;
+	/// <summary>The check characters computed (BarcodeUtils.GetCode93Checksum).</summary>
+	internal string dwn()
+	{
+		return (string)GetTag();
+	}
 
 	public void SetFullAsciiMode(bool value)
 	{
@@ -965,6 +988,12 @@ internal sealed class MaxiCodeBarcode : BarcodeBase
 	private bool structuredAppend;
 	private int symbolCount;
 	private int symbolIndex;
+	private int mode;
+
+	public MaxiCodeBarcode(int mode)
+	{
+		this.mode = mode;
+	}
 
 	public void SetStructuredAppend(bool value)
 	{
@@ -1262,5 +1291,33 @@ internal sealed class VicsScacProBarcode : BarcodeBase
 	internal override void Validate()
 	{
 		throw MissingEncoder.NotSupported("VICS SCAC PRO");
+	}
+}
+
+/// <summary>Draws one MICR E-13B character in the given cell: its glyph shapes are in no file of this part.</summary>
+internal static class MicreRenderer
+{
+	internal static void DrawCharacter(System.Drawing.Graphics g, System.Drawing.Brush brush, char character, float x, float y, float width, float height)
+	{
+		throw MissingEncoder.NotSupported("MICR E-13B glyph");
+	}
+}
+
+/// <summary>
+/// The GS1 Composite (CC-A/CC-B) codeword encoder that the MicroPDF417 and DataBar composite
+/// parts call: it turns compacted GS1 data into codewords for the given component type and width.
+/// </summary>
+internal static class BinaryEncoder
+{
+	internal sealed class CodewordResult
+	{
+		internal string cav;
+		internal int cax;
+		internal int cay;
+	}
+
+	internal static CodewordResult cag(string data, int componentType, int columns)
+	{
+		throw MissingEncoder.NotSupported("GS1 Composite component");
 	}
 }

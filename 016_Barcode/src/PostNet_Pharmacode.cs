@@ -6,9 +6,9 @@ internal sealed class Pharmacode2DRenderer : BarcodeRendererBase
     public Pharmacode2DTriggerMark TriggerMark = Pharmacode2DTriggerMark.Left;
     public Pharmacode2DColorFields ColorFields = Pharmacode2DColorFields.Standard;
     public int[] ColorIndexes = new int[8];
-    protected override void BuildGeometry()
+    internal override void Validate()
     {
-        base.BuildGeometry();
+        base.Validate();
         // num is the horizontal offset of the symbol, the room reserved to its left. num2 below is
         // the matching vertical offset above it. Both feed every rectangle that follows, so they
         // must be fixed before anything is added.

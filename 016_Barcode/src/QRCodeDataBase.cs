@@ -1,5 +1,5 @@
 namespace Neodynamic.SDK.Barcode;
-internal abstract class QRCodeDataBase : BarcodeBase
+internal abstract partial class QRCodeDataBase : BarcodeBase
 {
     /// <summary>
     /// Negative means no ECI designator is pending; this class never changes it from -1.

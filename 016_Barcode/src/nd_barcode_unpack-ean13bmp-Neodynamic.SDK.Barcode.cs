@@ -67,7 +67,7 @@ internal sealed class DigitExpander : EanUpcBase
 
 		// Text before the first '|' is the main code and the second part is the add-on. Any
 		// further parts are ignored.
-		base.SetData(splitCode[0]);
+		base.SetText(splitCode[0]);
 
 		this.addOnCode = splitCode.Length > 1 ? splitCode[1] : string.Empty;
 

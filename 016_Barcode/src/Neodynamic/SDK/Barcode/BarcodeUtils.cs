@@ -72,7 +72,7 @@ namespace Neodynamic.SDK.Barcode
         {
             CheckedIdBarcode a4s = new CheckedIdBarcode();
             a4s.ne(code);
-            a4s.ValidateCheckedId();
+            a4s.Validate();
             return a4s.CheckDigit;
         }
 
@@ -95,8 +95,8 @@ namespace Neodynamic.SDK.Barcode
         /// </summary>
         public static string GetCode93Checksum(string code)
         {
-            Code93Checksum c93 = new Code93Checksum();
-            c93.dwl(RequiresExtendedCharset(code));
+            Code93Barcode c93 = new Code93Barcode();
+            c93.SetFullAsciiMode(RequiresExtendedCharset(code));
             c93.ne(code);
             c93.jk();
             string val = c93.dwn();
@@ -191,16 +191,48 @@ namespace Neodynamic.SDK.Barcode
         }
 
         /// <summary>
+        /// Checks a Vehicle Identification Number: 17 characters from 0-9 and A-Z without I, O and
+        /// Q, whose ninth character is the check digit (ISO 3779 / 49 CFR 565: each character's
+        /// value times its position weight, summed modulo 11, 10 written as X). Throws
+        /// BarcodeException 11000 when the number does not pass.
+        /// </summary>
+        internal static void VinChecksumValidation(string vin)
+        {
+            const string letters = "ABCDEFGHJKLMNPRSTUVWXYZ";
+            int[] letterValues = { 1, 2, 3, 4, 5, 6, 7, 8, 1, 2, 3, 4, 5, 7, 9, 2, 3, 4, 5, 6, 7, 8, 9 };
+            int[] weights = { 8, 7, 6, 5, 4, 3, 2, 10, 0, 9, 8, 7, 6, 5, 4, 3, 2 };
+            if (vin == null || vin.Length != 17)
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+            int sum = 0;
+            for (int i = 0; i < 17; i++)
+            {
+                char c = vin[i];
+                int value;
+                if (c >= '0' && c <= '9')
+                    value = c - '0';
+                else if (letters.IndexOf(c) >= 0)
+                    value = letterValues[letters.IndexOf(c)];
+                else
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+                sum += value * weights[i];
+            }
+            int check = sum % 11;
+            char expected = check == 10 ? 'X' : (char)('0' + check);
+            if (vin[8] != expected)
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+        }
+
+        /// <summary>
         /// Returns the checksum for Code 11 barcode symbology
         /// </summary>
         /// <param name="code">Data to encode</param>
         /// <param name="twoDigitsChecksum">true if two digits checksums should be calculated; Otherwise, false to calculate one digit checksum. Default is false.</param>
         public static string GetCode11Checksum(string code, bool twoDigitsChecksum)
         {
-            Code11Checksum c11 = new Code11Checksum();
+            Code11Symbol c11 = new Code11Symbol();
             // Set before ne and jk run, so the number of check digits is fixed when the data is
             // processed.
-            c11.bpw = twoDigitsChecksum;
+            c11.UseTwoCheckDigits = twoDigitsChecksum;
             c11.ne(code);
             c11.jk();
             return c11.bpx().ToString();

@@ -212,6 +212,14 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="top">Top margin</param>
         /// <param name="right">Right margin</param>
         /// <param name="bottom">Bottom margin</param>
+        /// <summary>
+        /// The same margin on every side (RenderOptions starts its quiet zone at 0).
+        /// </summary>
+        internal Margin(double all)
+            : this(all, all, all, all)
+        {
+        }
+
         public Margin(double left, double top, double right, double bottom)
         {
             // The constructor rejects negatives with ArgumentException, while the property setters

@@ -1301,7 +1301,7 @@ namespace Neodynamic.SDK.Barcode
 		}
 		
 		[SpecialName]
-		public override bool IsSupported()
+		public override bool IsEnabled()
 		{
 			return true;
 		}

@@ -3552,7 +3552,7 @@ internal sealed partial class RenderOptions
                         ((global::Neodynamic.SDK.Barcode.DigitExpander)ab).SetSupplementTopMargin(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetSupplementTopMargin()));
                         ((global::Neodynamic.SDK.Barcode.DigitExpander)ab).SetSupplementSeparation(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetSupplementSeparation()));
                         ((global::Neodynamic.SDK.Barcode.DigitExpander)ab).SetSupplementCode(this.GetSupplementCode());
-                        ((global::Neodynamic.SDK.Barcode.DigitExpander)ab).SetUpcESystem(this.GetUpcESystem());
+                        ((global::Neodynamic.SDK.Barcode.DigitExpander)ab).SetNumberSystem(this.GetUpcESystem());
                         ((global::Neodynamic.SDK.Barcode.DigitExpander)ab).SetQuietZoneMark(this.GetQuietZoneMark());
                         ((global::Neodynamic.SDK.Barcode.DigitExpander)ab).SetGs1Enabled(this.GetGs1Enabled());
                         ab.SetBarHeight(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetBarHeight()));
@@ -4460,7 +4460,7 @@ internal sealed partial class RenderOptions
             // Code 39 disables AddChecksum through the setter instead of on the encoder.
             ab.SetDisplayStartStopChar(this.GetDisplayStartStopChar());
             ab.SetDisplayChecksum(this.GetDisplayChecksum());
-            ab.SetAddChecksum(this.GetAddChecksum());
+            ab.SetDisplayCode(this.GetAddChecksum());
             ab.SetExtendedGuardBars(this.GetExtendedGuardBars());
             ab.SetGuardBarHeight(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetGuardBarHeight()));
             ab.SetExtraSpacing(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetExtraSpacing()));
