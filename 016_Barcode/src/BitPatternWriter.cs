@@ -4,7 +4,7 @@ namespace Neodynamic.SDK.Barcode;
 
 internal sealed class BitPatternWriter : BarcodeBase
 {
-    static int[] odds = new int[] { 56, 52, 50, 49, 44, 38, 35, 42, 41, 37 };
+    static int[] odds = new int[] { 403, 365, 427, 471 };
 
     FIM _mode = FIM.A;
 

@@ -28,9 +28,8 @@ sealed class Gs1Code128Barcode : Code128Encoder
 
     public override void SetText(string value)
     {
-        // Accepts two digits followed by three dash-prefixed groups of three digits, e.g.
-        // "12-345-678-901".
-        if (bpd(value, "[0-9]{2}(-[0-9]{3}){3}"))
+        // Accepts the plain 12 digits (a 13th is the check digit) that RenderBars slices.
+        if (bpd(value, "^[0-9]{12,13}$"))
         {
             rawValue = value;
             base.SetText(value);

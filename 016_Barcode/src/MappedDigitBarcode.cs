@@ -14,7 +14,10 @@ class MappedDigitBarcode : BarcodeBase
     internal Hashtable DigitMap;
 
     #region constructors...
-
+    public MappedDigitBarcode()
+    {
+        InitializeDigitMap();
+    }
     #endregion
 
     #region properties...
@@ -138,16 +141,16 @@ class MappedDigitBarcode : BarcodeBase
     internal virtual void InitializeDigitMap()
     {
         DigitMap = new Hashtable();
-        DigitMap.Add('0', "17101");
-        DigitMap.Add('1', "21011");
-        DigitMap.Add('2', "21003");
-        DigitMap.Add('3', "21031");
-        DigitMap.Add('4', "21013");
-        DigitMap.Add('5', "21033");
-        DigitMap.Add('6', "71101");
-        DigitMap.Add('7', "21053");
-        DigitMap.Add('8', "21035");
-        DigitMap.Add('9', "21055");
+        DigitMap.Add('0', "11000");
+        DigitMap.Add('1', "00011");
+        DigitMap.Add('2', "00101");
+        DigitMap.Add('3', "00110");
+        DigitMap.Add('4', "01001");
+        DigitMap.Add('5', "01010");
+        DigitMap.Add('6', "01100");
+        DigitMap.Add('7', "10001");
+        DigitMap.Add('8', "10010");
+        DigitMap.Add('9', "10100");
 
 
     }

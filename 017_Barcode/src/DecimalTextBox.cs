@@ -116,7 +116,7 @@ internal sealed class DecimalTextBox: System.Windows.Forms.TextBox
 
 	public void EnableDecimalEntry(bool value)
 	{
-		this.isNumericUpDownMode = true;
+		this.isNumericUpDownMode = value;
 	}
 
 	protected override void OnTextChanged(EventArgs e)

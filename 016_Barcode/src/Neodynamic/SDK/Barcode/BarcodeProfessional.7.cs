@@ -182,7 +182,7 @@ namespace Neodynamic.SDK.Barcode
 		writer.WriteStartElement ("Extended");
 		writer.WriteString (this.Extended.ToString ());
 		writer.WriteEndElement ();
-		writer.WriteStartElement ("Font");
+		writer.WriteStartElement ("FontName");
 		// The font is stored as three elements: name, size and style. Font must not be null,
 		// because its members are read directly. A null Font throws NullReferenceException and
 		// leaves the output unfinished. TextFont below follows the same rule.
@@ -360,7 +360,7 @@ namespace Neodynamic.SDK.Barcode
 		writer.WriteStartElement ("TextAlignment");
 		writer.WriteString (this.TextAlignment.ToString());
 		writer.WriteEndElement ();
-		writer.WriteStartElement ("TextFont");
+		writer.WriteStartElement ("TextFontName");
 		// The text font is split into name, size and style just like Font. Its size is also stored
 		// in points.
 		writer.WriteString (this.TextFont.Name);

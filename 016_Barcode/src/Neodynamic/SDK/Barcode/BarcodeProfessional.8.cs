@@ -25,12 +25,10 @@ namespace Neodynamic.SDK.Barcode{
 			// Accepts a root element of any name. Like every ReadStartElement here, it first skips
 			// the XML declaration, comments and whitespace through MoveToContent.
 			xReader.ReadStartElement();
-			// This first property element is not closed after its value. It holds a nested "value"
-			// element followed by every other property element, which is why two ReadEndElement
-			// calls are needed at the very end.
+			// Then the element that WriteProperties wraps every property element in; it and the root
+			// are closed by the two ReadEndElement calls at the very end.
+			xReader.ReadStartElement("BarcodeProfessional");
 			xReader.ReadStartElement(Property.AddChecksum.ToString());
-			// "value" is a literal element name, not a Property member.
-			xReader.ReadStartElement("value");
 				// Boolean.Parse accepts only "True" or "False" in any letter case, with
 				// surrounding whitespace allowed. "1", "yes" or empty text throw FormatException.
 				// Elements read without a HasValue check must always hold text.
@@ -615,16 +613,6 @@ namespace Neodynamic.SDK.Barcode{
 				DataMatrixIncludeRectFormatsInAutoMode = Boolean.Parse(xReader.ReadString());
 				xReader.ReadEndElement();
 			}
-			xReader.ReadStartElement(Property.Pharmacode2DTriggerMark.ToString());
-			if (xReader.HasValue){
-				Pharmacode2DTriggerMark = (Pharmacode2DTriggerMark)Enum.Parse(typeof(Pharmacode2DTriggerMark), xReader.ReadString());
-				xReader.ReadEndElement();
-			}
-			xReader.ReadStartElement(Property.Pharmacode2DColorFields.ToString());
-			if (xReader.HasValue){
-				Pharmacode2DColorFields = (Pharmacode2DColorFields)Enum.Parse(typeof(Pharmacode2DColorFields), xReader.ReadString());
-				xReader.ReadEndElement();
-			}
 			xReader.ReadStartElement(Property.Pharmacode2DColorField1.ToString());
 			if (xReader.HasValue){
 				Pharmacode2DColorField1 = System.Drawing.Color.FromArgb(Int32.Parse(xReader.ReadString()));
@@ -663,6 +651,16 @@ namespace Neodynamic.SDK.Barcode{
 			xReader.ReadStartElement(Property.Pharmacode2DColorField8.ToString());
 			if (xReader.HasValue){
 				Pharmacode2DColorField8 = System.Drawing.Color.FromArgb(Int32.Parse(xReader.ReadString()));
+				xReader.ReadEndElement();
+			}
+			xReader.ReadStartElement(Property.Pharmacode2DColorFields.ToString());
+			if (xReader.HasValue){
+				Pharmacode2DColorFields = (Pharmacode2DColorFields)Enum.Parse(typeof(Pharmacode2DColorFields), xReader.ReadString());
+				xReader.ReadEndElement();
+			}
+			xReader.ReadStartElement(Property.Pharmacode2DTriggerMark.ToString());
+			if (xReader.HasValue){
+				Pharmacode2DTriggerMark = (Pharmacode2DTriggerMark)Enum.Parse(typeof(Pharmacode2DTriggerMark), xReader.ReadString());
 				xReader.ReadEndElement();
 			}
 			xReader.ReadStartElement((Property.ChannelCode.ToString()));
@@ -748,7 +746,7 @@ namespace Neodynamic.SDK.Barcode{
 				xReader.ReadEndElement();
 			}
 
-			// Closes the first property element, which encloses all the others, then the root
+			// Closes the wrapping element, which encloses all the property elements, then the root
 			// element opened at the start.
 			xReader.ReadEndElement();
 			xReader.ReadEndElement();

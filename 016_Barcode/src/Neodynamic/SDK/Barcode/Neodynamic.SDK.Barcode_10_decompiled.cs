@@ -163,6 +163,7 @@ namespace Neodynamic.SDK.Barcode
 			info.AddValue(LocalizedText.GetString(-1709354180), ArtLogoImagePercentage);
 			info.AddValue(LocalizedText.GetString(-1709354215), ArtLogoImagePosition);
 			info.AddValue(LocalizedText.GetString(-1709353996), MaxiCodeDrawPixelBasedSymbol);
+			info.AddValue(LocalizedText.GetString(-1709353855), GS1DataStrictValidation);
 			info.AddValue(LocalizedText.GetString(-1709354025), DotCodeModuleSize);
 			info.AddValue(LocalizedText.GetString(-1709354033), DotCodeProcessTilde);
 			info.AddValue(LocalizedText.GetString(-1709368703), DotCodeColumns);

@@ -257,9 +257,9 @@ namespace Neodynamic.SDK.Barcode
                         else if (saveFileDialog1.FilterIndex == 9) 
                             this.Barcode.TiffCompression = TiffCompression.TiffLzw;
 
-                        if (saveFileDialog1.FilterIndex == 11)
+                        if (saveFileDialog1.FilterIndex == 10)
                             this.Barcode.SaveEps(fs, Encoding.Default);
-                        else if (saveFileDialog1.FilterIndex == 12)
+                        else if (saveFileDialog1.FilterIndex == 11)
                             this.Barcode.SavePcx(fs);
                         else
                             this.Barcode.Save(fs, GetImageFormat(saveFileDialog1.FileName), this.newPreview1.GetModuleSize());
