@@ -1,5 +1,6 @@
 using System;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 #region Code39Barcode
 internal sealed class Code39Barcode : BarcodeBase
@@ -15,11 +16,11 @@ internal sealed class Code39Barcode : BarcodeBase
     //     Overwrite the inherited Validate function
     internal override void Validate()
     {
-        if (GetData() == null || GetData().Length == 0)
+        if (GetText() == null || GetText().Length == 0)
             throw new BarcodeException(BarcodeExceptionEnums.DataToEncodeValueCannotBeEmpty);
         else
         {
-            if (!BarcodeBase.ValidateDataToEncode(GetData(), RegularExpression))
+            if (!BarcodeBase.ValidateDataToEncode(GetText(), RegularExpression))
                 throw new BarcodeException(BarcodeExceptionEnums.InvalidDataToEncodeValueToGenerateThisBarcode);
         }
 
@@ -34,13 +35,13 @@ internal sealed class Code39Barcode : BarcodeBase
     {
         // Lower-case letters are queued as capitals, but the caption below keeps the original
         // casing.
-        string dataToEncode = GetData().ToUpperInvariant();
+        string dataToEncode = GetText().ToUpperInvariant();
 
         for (int i = 0; i < dataToEncode.Length; i++)
-            AppendEncodedValue(dataToEncode[i]);
+            AddFourStateBar(dataToEncode[i]);
 
-        if (GetAddChecksumToEncodedValues())
-            SetHumanReadableText(GetData());
+        if (GetDisplayCode())
+            SetHumanReadableText(GetText());
     }
 }
 #endregion
@@ -52,22 +53,22 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
     public Code128FormattedBarcode()
         : base()
     {
-        SetAddChecksumToEncodedValues(true);
+        SetShowText(true);
         SetCodeSet(Code128.C);
     }
 
-    public override string GetData()
+    public override string GetText()
     {
-        return base.GetData();
+        return base.GetText();
     }
 
-    public override void SetData(string value)
+    public override void SetText(string value)
     {
         if (BarcodeBase.ValidateDataToEncode(value, "^[ -~]+$"))
         {
             // The raw value is kept here for building the caption after rendering.
             appIdDataToEncode = value;
-            base.SetData(value);
+            base.SetText(value);
         }
         else
         {
@@ -80,7 +81,7 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
         base.RenderBars();
         // The caption slices the stored value at fixed offsets, so it needs at least 10 characters
         // or Substring throws. For example, "0123456789AB" becomes "01)23)456789)AB".
-        if (GetAddChecksumToEncodedValues())
+        if (GetDisplayCode())
             SetHumanReadableText(appIdDataToEncode.Substring(0, 2) + ")" + appIdDataToEncode.Substring(2, 2) + ")" + appIdDataToEncode.Substring(4, 6) + ")" + appIdDataToEncode.Substring(10));
     }
 }

@@ -1,9 +1,10 @@
 using System;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class BitPatternWriter : BarcodeBase
 {
-    static int[] odds = new int[] { 56, 52, 50, 49, 44, 38, 35, 42, 41, 37 };
+    static int[] odds = new int[] { 403, 365, 427, 471 };
 
     FIM _mode = FIM.A;
 
@@ -14,9 +15,9 @@ internal sealed class BitPatternWriter : BarcodeBase
         return Convert.ToString(odds[(int)mode], 2);
     }
 
-    internal override void WriteBits()
+    internal override void Validate()
     {
-        base.WriteBits();
+        base.Validate();
 
         string s = GetBitString(GetPattern());
 

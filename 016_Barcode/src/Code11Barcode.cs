@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Globalization;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class Code11Barcode : BarcodeBase
 {
@@ -15,7 +16,7 @@ internal sealed class Code11Barcode : BarcodeBase
     private static string _BarStyle = ResourceStrings.bqj(-1709361384);
     private static string _PatternData = ResourceStrings.bqj(-1709348307);
 
-    internal override void ValidateCode11()
+    internal override void Validate()
     {
 
 
@@ -26,7 +27,7 @@ internal sealed class Code11Barcode : BarcodeBase
             throw new BarcodeException(11000);
 
 
-        base.ValidateCode11();
+        base.Validate();
         BuildCode11();
     }
 

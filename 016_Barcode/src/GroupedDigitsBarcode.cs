@@ -1,44 +1,51 @@
 using System;
 using System.Text.RegularExpressions;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 internal sealed class GroupedDigitsBarcode : Code39Barcode2
 {
+    // 19 digits, which the caller may group with hyphens; the caption shows them grouped
+    private const string UPC_REG = "^[0-9-]+$";
+    private const string HYPEN_SEP = "-";
+    private const string TEXT_PREFIX = "";
+    private int TextMargin;
+    private double QuietZoneWidth;
 
     public GroupedDigitsBarcode()
     {
-        CreateCheckDigit = false;
+        SetShowText(false);
         TextMargin = 3;
         QuietZoneWidth = 0.2;
     }
 
-    public override string GetDigits()
+    public override string GetText()
     {
-        return base.GetDigits();
+        return base.GetText();
     }
 
-    public override void SetDigits(string value)
+    public override void SetText(string value)
     {
         //check input format, ignore hyphen
         if (Regex.IsMatch(value, UPC_REG))
         {
             //remove hypens
             string s = value.Replace(HYPEN_SEP, string.Empty);
-            base.SetDigits(s);
+            base.SetText(s);
             return;
         }
 
-        throw new BarcodeException(BarcodeExceptionMessages.USPS_Base_InvalidInputData);
+        throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
     }
 
     protected override void Encode()
     {
         base.Encode();
 
-        if (UseCheckDigit)
+        if (GetShowText())
         {
             // Splits the 19 stored digits as 5-6-6-2, for example 12345-678901-234567-89.
-            this.BarcodeText = TEXT_PREFIX + this.GetDigits().Substring(0, 5) + HYPEN_SEP + this.GetDigits().Substring(5, 6) + HYPEN_SEP + this.GetDigits().Substring(11, 6) + HYPEN_SEP + this.GetDigits().Substring(17, 2);
+            SetResult(TEXT_PREFIX + this.GetText().Substring(0, 5) + HYPEN_SEP + this.GetText().Substring(5, 6) + HYPEN_SEP + this.GetText().Substring(11, 6) + HYPEN_SEP + this.GetText().Substring(17, 2));
         }
     }
 }

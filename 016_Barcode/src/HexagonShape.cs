@@ -1,4 +1,5 @@
 using System;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Writes the relative outline of a single hexagonal module. Its two sizes depend on whether
@@ -47,7 +48,7 @@ internal sealed class HexagonShape : DimensionedBarcode
 		double hexHeight = UnitConverter.InchesToPoints(0.0401574803);
 		double marginX = 0.0;
 		double marginY = 0.0;
-		if (this.options.IsReducedSize())
+		if (this.options.GetMaxiCodeStructuredAppend())
 		{
 			hexWidth = UnitConverter.InchesToPoints(0.029515748843550682);
 			hexHeight = UnitConverter.InchesToPoints(0.03280840069055557);

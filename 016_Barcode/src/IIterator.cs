@@ -1,16 +1,17 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
+namespace Neodynamic.SDK.Barcode;
 
 struct MaxiCodeParams
 {
-    public int Start;
+    public int PrimaryLength;
 
-    public int Length;
+    public int DataLength;
 
-    public int Index;
+    public int SymbolMode;
 
-    public char Delimiter;
+    public char CodeSet;
 }
 
 interface IIterator

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 sealed class Isbt128Barcode : BarcodeRendererBase
 {
@@ -26,16 +27,16 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 		_dataStructure = value;
 	}
 
-	public override string GetContent()
+	public override string GetText()
 	{
-		return base.GetContent();
+		return base.GetText();
 	}
 
 	/// <summary>
 	/// An identifier prefix from aky, chosen by data structure, is stripped when present so either
 	/// form of the value is accepted.
 	/// </summary>
-	public override void SetContent(string value)
+	public override void SetText(string value)
 	{
 		string num = Isbt128Tables.aky[(int)_dataStructure];
 
@@ -126,14 +127,14 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 			}
 
 			_displayText = value;
-			base.SetContent(value);
+			base.SetText(value);
 		}
 		else
 		{
 			if (BarcodeBase.bpd(num2, Isbt128Tables.akz[(int)_dataStructure]))
 			{
 				_displayText = num2;
-				base.SetContent(num2);
+				base.SetText(num2);
 			}
 			else
 			{
@@ -149,7 +150,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 	/// Check characters are computed before the content is reset, so the caption can append them
 	/// after base encoding.
 	/// </summary>
-	protected override void Encode()
+	internal override void Validate()
 	{
 		int num = (int)_dataStructure;
 
@@ -167,14 +168,14 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 
 		if (_dataStructure == Isbt128DataStructure.AdditionalExpandedDataThreeCharacterQualifiersHumanReadableInterpretations)
 		{
-			base.SetContent(_displayText);
+			base.SetText(_displayText);
 		}
 		else
 		{
-			base.SetContent(Isbt128Tables.aky[num] + _displayText);
+			base.SetText(Isbt128Tables.aky[num] + _displayText);
 		}
 
-		base.Encode();
+		base.Validate();
 
 		if (bnk())
 		{

@@ -3,6 +3,7 @@ using System.Collections;
 
 using System.Globalization;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Base class for linear barcodes which map each digit to a bar pattern through a lookup table
@@ -13,20 +14,23 @@ class MappedDigitBarcode : BarcodeBase
     internal Hashtable DigitMap;
 
     #region constructors...
-
+    public MappedDigitBarcode()
+    {
+        InitializeDigitMap();
+    }
     #endregion
 
     #region properties...
-    public override string Data()
+    public override string GetText()
     {
         // String.Replace is literal, so this removes only the exact text "[a-z]", not lowercase
         // letters.
-        return base.Data().Replace("[a-z]", string.Empty);
+        return base.GetText().Replace("[a-z]", string.Empty);
     }
 
-    public override void SetData(string value)
+    public override void SetText(string value)
     {
-        base.SetData(value);
+        base.SetText(value);
     }
     #endregion
 
@@ -137,16 +141,16 @@ class MappedDigitBarcode : BarcodeBase
     internal virtual void InitializeDigitMap()
     {
         DigitMap = new Hashtable();
-        DigitMap.Add('0', "17101");
-        DigitMap.Add('1', "21011");
-        DigitMap.Add('2', "21003");
-        DigitMap.Add('3', "21031");
-        DigitMap.Add('4', "21013");
-        DigitMap.Add('5', "21033");
-        DigitMap.Add('6', "71101");
-        DigitMap.Add('7', "21053");
-        DigitMap.Add('8', "21035");
-        DigitMap.Add('9', "21055");
+        DigitMap.Add('0', "11000");
+        DigitMap.Add('1', "00011");
+        DigitMap.Add('2', "00101");
+        DigitMap.Add('3', "00110");
+        DigitMap.Add('4', "01001");
+        DigitMap.Add('5', "01010");
+        DigitMap.Add('6', "01100");
+        DigitMap.Add('7', "10001");
+        DigitMap.Add('8', "10010");
+        DigitMap.Add('9', "10100");
 
 
     }

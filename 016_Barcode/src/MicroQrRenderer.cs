@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 
 internal sealed class MicroQrRenderer : QRCodeDataBase
@@ -44,12 +45,12 @@ internal sealed class MicroQrRenderer : QRCodeDataBase
 	/// <summary>
 	/// Verify barcode data
 	/// </summary>
-	internal override void Render()
+	internal override void Validate()
 	{
         // A null or empty text throws before any layout or encoding work starts.
         if (this.GetText() == null || this.GetText().Length == 0) throw new BarcodeException(10000);
 
-		base.Render();
+		base.Validate();
 
         this.DrawModules();
 	}

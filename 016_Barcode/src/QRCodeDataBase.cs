@@ -1,4 +1,5 @@
-internal abstract class QRCodeDataBase : BarcodeBase
+namespace Neodynamic.SDK.Barcode;
+internal abstract partial class QRCodeDataBase : BarcodeBase
 {
     /// <summary>
     /// Negative means no ECI designator is pending; this class never changes it from -1.

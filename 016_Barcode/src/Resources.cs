@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+namespace Neodynamic.SDK.Barcode;
 
 sealed class Resources
 {
@@ -9,6 +10,8 @@ sealed class Resources
     public static readonly int DataLength;
 
     public static readonly string Title;
+
+    public static readonly byte[] WatermarkText;
 
     /// <summary>
     /// Name and Description are not readonly and can change at run time.

@@ -16,6 +16,7 @@ using System.Xml.Serialization;
 using System.Resources;
 
 using Neodynamic.SDK.Barcode;
+namespace Neodynamic.SDK.Barcode;
 
 
 internal sealed class DigitExpander : EanUpcBase
@@ -53,7 +54,7 @@ internal sealed class DigitExpander : EanUpcBase
 		this.numberSystem = value;
 	}
 
-	internal override void Prepare()
+	internal override void Validate()
 	{
 		if (base.Data() == null || base.Data().Length == 0)
 		{
@@ -66,7 +67,7 @@ internal sealed class DigitExpander : EanUpcBase
 
 		// Text before the first '|' is the main code and the second part is the add-on. Any
 		// further parts are ignored.
-		base.SetData(splitCode[0]);
+		base.SetText(splitCode[0]);
 
 		this.addOnCode = splitCode.Length > 1 ? splitCode[1] : string.Empty;
 
@@ -114,7 +115,7 @@ internal sealed class DigitExpander : EanUpcBase
 		}
 
 
-		base.Prepare();
+		base.Validate();
 		this.EncodeBars();
 
 
@@ -284,10 +285,10 @@ internal sealed class DigitExpander : EanUpcBase
 					//Add-On 2 digits
 					addOn = new Rss14Barcode2();
 					((Rss14Barcode2)addOn).Mode = 2;
-					addOn.SetData(this.addOnCode);
+					addOn.SetText(this.addOnCode);
 					addOn.bnd(this.bnc());
 					addOn.bnf(this.bne());
-					addOn.Prepare();
+					addOn.Encode();
 
 					if (addOn.boi().Count > 0)
 					{
@@ -311,10 +312,10 @@ internal sealed class DigitExpander : EanUpcBase
 				//Add-On 5 digits
 				addOn = new MicroPdf417Barcode();
 				((MicroPdf417Barcode)addOn).Columns = 2;
-				addOn.SetData(this.addOnCode);
+				addOn.SetText(this.addOnCode);
 				addOn.bnd(this.bnc());
 				addOn.bnf(this.bne());
-				addOn.Prepare();
+				addOn.Encode();
 
 				if (addOn.boi().Count > 0)
 				{
@@ -570,7 +571,7 @@ internal sealed class DigitExpander : EanUpcBase
 	}
 
 	//Add-On
-	public override bool HasAddOn()
+	public override bool IsEnabled()
 	{
 		return this.addOnMode > 0;
 	}
@@ -598,12 +599,12 @@ internal sealed class SupplementBarcode : BarcodeBase
 						ResourceStrings.bqj(-1709346729) };
 		this.code = string.Empty;
 	}
-	public override string Data()
+	public override string GetText()
 	{
-		return base.Data();
+		return base.GetText();
 	}
 
-	public override void SetData(string value)
+	public override void SetText(string value)
 	{
 		// The value is kept only in this field; Data() still returns the base value.
 		this.code = value;
@@ -613,9 +614,9 @@ internal sealed class SupplementBarcode : BarcodeBase
 		}
 	}
 
-	internal override void Prepare()
+	internal override void Validate()
 	{
-		base.Prepare();
+		base.Validate();
 		// The code must parse to 1 through 6, since labels holds six entries.
 		int index = int.Parse(this.code) - 1;
 		this.bok(this.labels[index], AddOnPrefix);

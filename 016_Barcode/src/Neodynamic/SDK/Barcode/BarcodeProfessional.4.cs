@@ -24,11 +24,11 @@ namespace Neodynamic.SDK.Barcode
                 // an unnamed Color. Setting Color.Red and reading it back gives the same ARGB
                 // value, but it does not compare equal to Color.Red with ==, because Color
                 // equality also checks the name.
-                return Color.FromArgb(engine.GetPharmacode2DColorField8());
+                return Color.FromArgb(engine.GetPharmacode2DColor8());
             }
             set
             {
-                engine.SetPharmacode2DColorField8(value.ToArgb());
+                engine.SetPharmacode2DColor8(value.ToArgb());
             }
         }
 
@@ -37,7 +37,7 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public int ChannelCode
 		{
-			get{ return engine.GetChannelCode(); }
+			get{ return engine.GetChannelCodeChannels(); }
 			set
             {
                 // The valid range is 3 through 8 inclusive. Values on either side throw the same
@@ -48,7 +48,7 @@ namespace Neodynamic.SDK.Barcode
                 if (value > 8)
                     throw new ArgumentException(LocalizedText.GetString(-1709349018));
 
-                engine.SetChannelCode(value);
+                engine.SetChannelCodeChannels(value);
             }
 		}
 
@@ -62,11 +62,11 @@ namespace Neodynamic.SDK.Barcode
                 // Only strictly positive sizes reach the engine. Zero, negatives and NaN all fail
                 // this comparison and throw, so the previous size stays in effect.
                 if(value > 0)
-                    engine.SetJABCodeModuleSize(value);
+                    engine.SetJabModuleSize(value);
                 else
                     throw new ArgumentException(LocalizedText.GetString(-1709347179));
             }
-			get{ return engine.GetJABCodeModuleSize(); }
+			get{ return engine.GetJabModuleSize(); }
 		}
 
 		/// <summary>
@@ -74,8 +74,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public int JABCodeColors
 		{
-			set{ engine.SetJABCodeColors(value); }
-			get{ return engine.GetJABCodeColors(); }
+			set{ engine.SetJabColorCount(value); }
+			get{ return engine.GetJabColorCount(); }
 		}
 
 		/// <summary>
@@ -83,8 +83,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public int JABCodeSymbolCount
 		{
-			set { engine.SetJABCodeSymbolCount(value); }
-			get { return engine.GetJABCodeSymbolCount(); }
+			set { engine.SetJabSymbolCount(value); }
+			get { return engine.GetJabSymbolCount(); }
 		}
 
 		/// <summary>
@@ -92,8 +92,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public string JABCodeSymbolEccLevel
 		{
-			set { engine.SetJABCodeSymbolEccLevel(value); }
-			get { return engine.GetJABCodeSymbolEccLevel(); }
+			set { engine.SetJabSymbolEccLevels(value); }
+			get { return engine.GetJabSymbolEccLevels(); }
 		}
 
 		/// <summary>
@@ -101,8 +101,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public string JABCodeSymbolVersion
 		{
-			set { engine.SetJABCodeSymbolVersion(value); }
-			get { return engine.GetJABCodeSymbolVersion(); }
+			set { engine.SetJabSymbolVersions(value); }
+			get { return engine.GetJabSymbolVersions(); }
 		}
 
 		/// <summary>
@@ -110,8 +110,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public string JABCodeSymbolPosition
 		{
-			set { engine.SetJABCodeSymbolPosition(value); }
-			get { return engine.GetJABCodeSymbolPosition(); }
+			set { engine.SetJabSymbolPositions(value); }
+			get { return engine.GetJabSymbolPositions(); }
 		}
 
 		/// <summary>
@@ -119,8 +119,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public bool Code11TwoDigitsChecksum
 		{
-			set { engine.SetCode11TwoDigitsChecksum(value); }
-			get { return engine.GetCode11TwoDigitsChecksum(); }
+			set { engine.SetCode11TwoCheckDigits(value); }
+			get { return engine.GetCode11TwoCheckDigits(); }
 		}
 
 		/// <summary>
@@ -128,8 +128,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public double Tlc39MicroPdf417BarWidth
 		{
-			set { engine.SetTlc39MicroPdf417BarWidth(value); }
-			get { return engine.GetTlc39MicroPdf417BarWidth(); }
+			set { engine.SetTlc39Width(value); }
+			get { return engine.GetTlc39Width(); }
 		}
 
 		/// <summary>
@@ -137,8 +137,8 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public double Tlc39MicroPdf417RowBarHeight
 		{
-			set { engine.SetTlc39MicroPdf417RowBarHeight(value); }
-			get { return engine.GetTlc39MicroPdf417RowBarHeight(); }
+			set { engine.SetTlc39Height(value); }
+			get { return engine.GetTlc39Height(); }
 		}
 
         /// <summary>
@@ -312,12 +312,12 @@ namespace Neodynamic.SDK.Barcode
 		{
 			if(font != null)
 			{
-                engine.SetSecondaryFontName(font.Name);
-                engine.SetSecondaryFontSize(font.SizeInPoints);
-                engine.SetSecondaryFontBold(font.Bold);
-                engine.SetSecondaryFontUnderline(font.Underline);
-                engine.SetSecondaryFontStrikeout(font.Strikeout);
-                engine.SetSecondaryFontItalic(font.Italic);
+                engine.SetNoticeFontName(font.Name);
+                engine.SetNoticeFontSize(font.SizeInPoints);
+                engine.SetNoticeFontBold(font.Bold);
+                engine.SetNoticeFontUnderline(font.Underline);
+                engine.SetNoticeFontStrikeout(font.Strikeout);
+                engine.SetNoticeFontItalic(font.Italic);
 			}
 		}
 
@@ -363,7 +363,7 @@ namespace Neodynamic.SDK.Barcode
             
             // barsAreaSize is given in BarcodeUnit and converted to inches per axis before
             // rendering. SizeF.Empty in the other overloads means no separate bars area.
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
 
             SaveImageToFile(filename, format, dpi, dpi, barsAreaPixels);
 		}
@@ -417,7 +417,7 @@ namespace Neodynamic.SDK.Barcode
 		{
             this.savedDpi = dpi;
             
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
 
             SaveImageToStream(stream, format, dpi, dpi, barsAreaPixels);
         }
@@ -555,7 +555,7 @@ namespace Neodynamic.SDK.Barcode
         {
             // Unlike the PCX overloads, the EPS path converts barsAreaSize to inches here, because
             // WriteEpsToStream receives the converted size directly.
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             this.WriteEpsToStream(stream, encoding, barsAreaPixels, null);
         }
 
@@ -569,7 +569,7 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="encoding">The text encoding to use</param>
         public void SaveEps(string filename, Encoding encoding, SizeF barsAreaSize)
         {            
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             using (FileStream fileStream = new FileStream(filename, FileMode.Create))
             {
                 this.WriteEpsToStream(fileStream, encoding, barsAreaPixels, null);
@@ -608,7 +608,7 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="encoding">The text encoding to use</param>
         public void SaveEps(Stream stream, Encoding encoding, EpsCmykBarcodeColors cmykBarcodeColors, SizeF barsAreaSize)
         {
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             this.WriteEpsToStream(stream, encoding, barsAreaPixels, cmykBarcodeColors);
         }
 
@@ -622,7 +622,7 @@ namespace Neodynamic.SDK.Barcode
         /// <param name="encoding">The text encoding to use</param>
         public void SaveEps(string filename, Encoding encoding, EpsCmykBarcodeColors cmykBarcodeColors, SizeF barsAreaSize)
         {
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             using (FileStream fileStream = new FileStream(filename, FileMode.Create))
             {
                 this.WriteEpsToStream(fileStream, encoding, barsAreaPixels, cmykBarcodeColors);
@@ -691,7 +691,7 @@ namespace Neodynamic.SDK.Barcode
             
             // This is the single place where this family converts barsAreaSize to inches, and
             // every shorter overload funnels into it.
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
             return RenderBitmapWithResolution(ImageFormat.Bmp, xDpi, yDpi, barsAreaPixels);
         }
 
@@ -769,7 +769,7 @@ namespace Neodynamic.SDK.Barcode
         {
             this.savedDpi = xDpi;
             
-            SizeF barsAreaPixels = new SizeF((float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)UnitConverter.ToInches(this.BarcodeUnit, barsAreaSize.Height));
+            SizeF barsAreaPixels = new SizeF((float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Width), (float)BarcodeUtils2.ToInches(this.BarcodeUnit, barsAreaSize.Height));
 
             // Rendered with the converted bars area. The image and stream are both released before
             // the byte array is returned.
@@ -802,7 +802,7 @@ namespace Neodynamic.SDK.Barcode
             
             // The cast requires the rendered Image to be a Bitmap; any other Image subtype throws
             // InvalidCastException.
-            return BitmapConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi));
+            return BitmapFormatConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi));
 		}
 
         /// <summary>
@@ -817,7 +817,7 @@ namespace Neodynamic.SDK.Barcode
             
             // The unconverted barsAreaSize goes to GetBarcodeImage(float, SizeF), whose chain
             // converts it from BarcodeUnit exactly once.
-            return BitmapConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi, barsAreaSize));
+            return BitmapFormatConverter.EncodePcx((Bitmap)GetBarcodeImage(dpi, barsAreaSize));
         }
 
         #endregion

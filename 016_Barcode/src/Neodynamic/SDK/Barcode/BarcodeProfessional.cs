@@ -54,15 +54,15 @@ namespace Neodynamic.SDK.Barcode
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private double rotationAngle;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private BarcodeEngine engine = new BarcodeEngine();
+        private RenderOptions engine = new RenderOptions();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private BarcodeLayout layoutOptions = new BarcodeLayout();
+        private BarcodeRenderer layoutOptions = new BarcodeRenderer();
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool autoSizeEnabled = true;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private TiffCompression tiffCompressionMode = TiffCompression.LZW;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private PointD origin = new PointD(0d, 0d);
+        private SymbolSize origin = new SymbolSize(0d, 0d);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private float savedDpi = 96f;
 
@@ -164,11 +164,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetAntiAlias();
+                return this.engine.GetTextAntiAlias();
             }
             set
             {
-                this.engine.SetAntiAlias(value);
+                this.engine.SetTextAntiAlias(value);
             }
         }
 
@@ -238,11 +238,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetAztecRune();
+                return this.engine.GetAztecLayers();
             }
             set
             {
-                this.engine.SetAztecRune(value);
+                this.engine.SetAztecLayers(value);
             }
         }
 
@@ -352,11 +352,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetBarWidthAdjustment();
+                return this.engine.GetExtraSpacing();
             }
             set
             {
-                this.engine.SetBarWidthAdjustment(value);
+                this.engine.SetExtraSpacing(value);
             }
         }
 
@@ -602,11 +602,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetDataMatrixProcessTilde();
+                return this.engine.GetProcessTilde();
             }
             set
             {
-                this.engine.SetDataMatrixProcessTilde(value);
+                this.engine.SetProcessTilde(value);
             }
         }
 
@@ -626,11 +626,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetDisplayCode();
+                return this.engine.GetAddChecksum();
             }
             set
             {
-                this.engine.SetDisplayCode(value);
+                this.engine.SetAddChecksum(value);
             }
         }
 
@@ -638,11 +638,11 @@ namespace Neodynamic.SDK.Barcode
         {
             get
             {
-                return this.engine.GetDisplayLightMarginIndicator();
+                return this.engine.GetQuietZoneMark();
             }
             set
             {
-                this.engine.SetDisplayLightMarginIndicator(value);
+                this.engine.SetQuietZoneMark(value);
             }
         }
     }

@@ -257,9 +257,9 @@ namespace Neodynamic.SDK.Barcode
                         else if (saveFileDialog1.FilterIndex == 9) 
                             this.Barcode.TiffCompression = TiffCompression.TiffLzw;
 
-                        if (saveFileDialog1.FilterIndex == 11)
+                        if (saveFileDialog1.FilterIndex == 10)
                             this.Barcode.SaveEps(fs, Encoding.Default);
-                        else if (saveFileDialog1.FilterIndex == 12)
+                        else if (saveFileDialog1.FilterIndex == 11)
                             this.Barcode.SavePcx(fs);
                         else
                             this.Barcode.Save(fs, GetImageFormat(saveFileDialog1.FileName), this.newPreview1.GetModuleSize());
@@ -307,8 +307,8 @@ namespace Neodynamic.SDK.Barcode
             double x = e.MarginBounds.X / 100.0;
             double y = e.MarginBounds.Y / 100.0;
 
-            x = UnitConverter.pk(BarcodeUnit.Inch, x, this.Barcode.BarcodeUnit);
-            y = UnitConverter.pk(BarcodeUnit.Inch, y, this.Barcode.BarcodeUnit);
+            x = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, x, this.Barcode.BarcodeUnit);
+            y = BarcodeUtils2.ConvertUnits(BarcodeUnit.Inch, y, this.Barcode.BarcodeUnit);
             PointF p = new PointF((float)x, (float)y);
             // The barcode is drawn once, at the top-left of the margins. HasMorePages is never
             // set, so every print job is a single page.
