@@ -35,4 +35,11 @@ internal sealed partial class ArgumentPack
         this.values = value;
     }
 
+    /// <summary>What the values draw (GlyphFactory's MICR glyphs, read by ShapeRenderer).</summary>
+    internal enum ArgumentInfo
+    {
+        Line,
+        Arc
+    }
+
 }

@@ -326,12 +326,12 @@ internal class AztecCodeGenerator : BarcodeBase
             int tryNo = (int)System.Math.Ceiling(300.0 / (100.0 - errorCorrectionPercent));
 
             //Basic format
-            if (format == AztecCodeFormat.Automatic)
+            if (format == AztecCodeFormat.Auto)
                 symbolIndex = 0;
             else symbolIndex = (int)(format) - 1;
             //Resize
             if (symbolSizes[symbolIndex, 4] < paddedText + tryNo * symbolSizes[symbolIndex, 3])
-                if (format == AztecCodeFormat.Automatic)
+                if (format == AztecCodeFormat.Auto)
                     symbolIndex = FindSymbolIndex(symbolIndex, paddedText, tryNo);
                 else symbolIndex = -1;
 

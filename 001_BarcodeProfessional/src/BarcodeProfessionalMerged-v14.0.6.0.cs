@@ -665,7 +665,7 @@ internal sealed class BarRectangle : TextHolder
         sb.Append(top.ToString(CultureInfo.InvariantCulture));
         sb.Append(' ');
         sb.Append(width.ToString(CultureInfo.InvariantCulture));
-        if (GetBarKind() == BarKind.aspectRatio)
+        if (GetBarKind() == BarKind.CMYK)
         {
             sb.Append(' ');
             sb.Append(height.ToString(CultureInfo.InvariantCulture));

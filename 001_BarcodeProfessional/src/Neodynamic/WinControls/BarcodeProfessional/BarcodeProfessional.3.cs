@@ -9,9 +9,6 @@ using System.Resources;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using System.Globalization;
-using Neodynamic.WinControls.BarcodeProfessional.MicroPdf417;
-using Neodynamic.WinControls.BarcodeProfessional.Hibc;
-using Neodynamic.WinControls.BarcodeProfessional.MicroQrCode;
 
 
 namespace Neodynamic.WinControls.BarcodeProfessional {

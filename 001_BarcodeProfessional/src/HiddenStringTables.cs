@@ -1,0 +1,11 @@
+// Hidden-string lookup (see README). Part 001's decoder (ResourceStrings.cs.cs) reads an embedded
+// string table that is not in the sources; per the build plan nothing is decoded and the decoder
+// stays out of the build: the lookup throws NotSupportedException naming its missing table.
+internal static class ResourceStrings
+{
+    /// <summary>Part 001's string table (ids about -1988.6M).</summary>
+    internal static string GetString(int id)
+    {
+        throw new System.NotSupportedException("Hidden string table 'ResourceStrings.GetString' (part 001) is not in the sources; id " + id);
+    }
+}
