@@ -48,8 +48,8 @@ internal sealed class BarcodeRenderer2
         textArea.Width = (float)barcodeSize.GetX();
         // With this flag set the quiet zone width coq is added to the text area, so text spans the
         // quiet zone as well.
-        if (settings.cui())
-            { textArea.Width += (float)settings.coq; }
+        if (settings.UseQuietZoneForText())
+            { textArea.Width += (float)settings.frameOffset; }
 
         SizeF captionSize = SizeF.Empty;
         SizeF codeTextSize = SizeF.Empty;
@@ -60,16 +60,16 @@ internal sealed class BarcodeRenderer2
         {
             using (Font captionFont = CreateBottomTextFont(ref settings))
             {
-                if (settings.crs() != null && settings.crs().Length > 0)
-                    { captionSize = MeasureText(settings.crs(), graphics, captionFont, textArea); }
+                if (settings.DisplayText() != null && settings.DisplayText().Length > 0)
+                    { captionSize = MeasureText(settings.DisplayText(), graphics, captionFont, textArea); }
 
                 // An override text that is non-blank replaces the encoded value cor as the
                 // human-readable text. Whitespace-only counts as blank.
                 string codeText;
-                if (settings.cyq() != null && settings.cyq().Trim() != string.Empty)
-                    { codeText = settings.cyq(); }
+                if (settings.TrailingText() != null && settings.TrailingText().Trim() != string.Empty)
+                    { codeText = settings.TrailingText(); }
                 else
-                    { codeText = settings.cor; }
+                    { codeText = settings.label; }
                 if (settings.ShowText() && codeText != null && codeText.Length > 0)
                     { codeTextSize = MeasureText(codeText, graphics, textFont, textArea); }
 
@@ -121,25 +121,25 @@ internal sealed class BarcodeRenderer2
                 PointF textOrigin = PointF.Empty;
                 // Without the flag, text starts after the left quiet zone. With it, text starts at
                 // the quiet-zone edge and gains extraWidth instead.
-                if (!settings.cui())
-                    { textOrigin.X += (float)settings.coq; }
+                if (!settings.UseQuietZoneForText())
+                    { textOrigin.X += (float)settings.frameOffset; }
                 else
-                    { extraWidth = (float)settings.coq; }
+                    { extraWidth = (float)settings.frameOffset; }
 
                 // Caption text is drawn here only when its alignment name starts with the "above"
                 // prefix resource. The "below" case is handled after the bars.
                 if (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
-                    { DrawText(settings.crs(), graphics, captionFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.cyc(), settings.cua(), settings.TextAlignment(), settings.czy()); }
-                if (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                    { DrawText(settings.DisplayText(), graphics, captionFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.CaptionColor(), settings.AntiAlias(), settings.TextAlignment(), settings.TextRenderingHint()); }
+                if (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                 {
                     // ISBT 128 text and EAN/UPC top text have their own layouts. Other symbologies
                     // draw the whole code text in one block.
                     if (settings.Symbology() == Symbology.Isbt128 || settings.Symbology() == Symbology.Isbt128DataMatrix)
                         { DrawIsbt128Text(graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
-                    else if (settings.cos)
+                    else if (settings.isEanUpc)
                         { DrawEanUpcTopText(graphics, textFont, ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY()), scaleX, scaleY); }
                     else
-                        { DrawText(codeText, graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.crw(), settings.cua(), settings.ctc(), settings.czy()); }
+                        { DrawText(codeText, graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint()); }
                 }
 
                 // Top text height is the code text height when code text is on top, otherwise the
@@ -153,23 +153,23 @@ internal sealed class BarcodeRenderer2
                 }
                 else if (captionSize == SizeF.Empty && codeTextSize != SizeF.Empty)
                 {
-                    if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                    if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                         { topTextHeight += codeTextSize.Height; }
                 }
                 else
                 {
-                    if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198))) { topTextHeight += codeTextSize.Height; }
+                    if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198))) { topTextHeight += codeTextSize.Height; }
                     else { topTextHeight += captionSize.Height; }
                 }
 
                 // The bars start after the left quiet zone and below any top text plus its gap
                 // ctk.
-                float shiftX = (float)settings.coq;
+                float shiftX = (float)settings.frameOffset;
                 float shiftY = topTextHeight;
                 // The gap is added only when some text sits above, so a text-less barcode starts
                 // at y = 0.
                 if (topTextHeight > 0F)
-                    { shiftY += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ctk()); }
+                    { shiftY += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.TopMargin()); }
 
                 graphics.TranslateTransform(shiftX, shiftY);
 
@@ -179,7 +179,7 @@ internal sealed class BarcodeRenderer2
                     { graphics.ScaleTransform(scaleX, scaleY); }
 
                 // A bottom-positioned logo is drawn before the bars so the bars paint over it.
-                if (!string.IsNullOrEmpty(settings.dbe()) && settings.dbg() == LogoPosition.Bottom)
+                if (!string.IsNullOrEmpty(settings.LogoImageData()) && settings.LogoPlacement() == LogoPosition.Bottom)
                     { DrawLogo(graphics, settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
 
                 using (Brush barBrush = CreateBarBrush(graphics, settings))
@@ -188,11 +188,11 @@ internal sealed class BarcodeRenderer2
                     byte mergeDirection = 1;
                     // Zebra shapes apply only to licensed symbologies. Otherwise the bars are left
                     // unmerged.
-                    if ((settings.dec() == ArtModuleShape.ZebraHorizontal || settings.dec() == ArtModuleShape.ZebraVertical) && BarcodeSettings.IsLicensedSymbology(settings.Symbology()))
+                    if ((settings.ModuleShape() == ArtModuleShape.ZebraHorizontal || settings.ModuleShape() == ArtModuleShape.ZebraVertical) && BarcodeSettings.IsLicensedSymbology(settings.Symbology()))
                         { useZebra = true; }
-                    if (settings.dec() == ArtModuleShape.ZebraVertical)
+                    if (settings.ModuleShape() == ArtModuleShape.ZebraVertical)
                         { mergeDirection = 1; }
-                    if (settings.dec() == ArtModuleShape.ZebraHorizontal)
+                    if (settings.ModuleShape() == ArtModuleShape.ZebraHorizontal)
                         { mergeDirection = 2; }
 
                     // The first module's size serves as the module size for QR finder detection
@@ -210,7 +210,7 @@ internal sealed class BarcodeRenderer2
                     // rounded rectangle.
                     if (useZebra)
                         { bars = MergeBars(settings.GetLayoutSettings().rj(), mergeDirection); }
-                    else if (MergeRuns && BarcodeSettings.IsLicensedSymbology(settings.Symbology()) && settings.dec() == ArtModuleShape.CellBased && settings.dee() == ArtFinderShape.CellBased &&
+                    else if (MergeRuns && BarcodeSettings.IsLicensedSymbology(settings.Symbology()) && settings.ModuleShape() == ArtModuleShape.CellBased && settings.FinderShape() == ArtFinderShape.CellBased &&
                         settings.Symbology() != Symbology.MaxiCode &&
                         settings.Symbology() != Symbology.DotCode &&
                         settings.Symbology() != Symbology.Pharmacode2D &&
@@ -247,7 +247,7 @@ internal sealed class BarcodeRenderer2
                             if (bar.GetBoolValue())
                                 { FillMaxiCodeHexagon(graphics, ref settings, barRect, barBrush); }
                         }
-                        else if ((settings.dec() != ArtModuleShape.CellBased || settings.dee() != ArtFinderShape.CellBased) && settings.Symbology() == Symbology.QRCode)
+                        else if ((settings.ModuleShape() != ArtModuleShape.CellBased || settings.FinderShape() != ArtFinderShape.CellBased) && settings.Symbology() == Symbology.QRCode)
                         {
                             bool isFinder = false;
                             // Any module that ends inside the 8×8-module corner box (top-left,
@@ -263,9 +263,9 @@ internal sealed class BarcodeRenderer2
 
                             if (!isFinder)
                             {
-                                if (settings.dec() == ArtModuleShape.Circle)
+                                if (settings.ModuleShape() == ArtModuleShape.Circle)
                                     { graphics.FillEllipse(barBrush, barRect); }
-                                else if (settings.dec() == ArtModuleShape.Dot)
+                                else if (settings.ModuleShape() == ArtModuleShape.Dot)
                                 {
                                     // Dot shape shrinks the cell by 10% on each side, so a
                                     // 0.02-inch module becomes a 0.016-inch dot with gaps between
@@ -273,9 +273,9 @@ internal sealed class BarcodeRenderer2
                                     barRect.Inflate((-barRect.Width) * 0.1F, (-barRect.Height) * 0.1F);
                                     graphics.FillEllipse(barBrush, barRect);
                                 }
-                                else if (settings.dec() == ArtModuleShape.RoundRect)
+                                else if (settings.ModuleShape() == ArtModuleShape.RoundRect)
                                     { graphics.FillPath(barBrush, CreateRoundedRectPath(barRect, barRect.Width * 0.2F)); }
-                                else if (settings.dec() == ArtModuleShape.Diamond)
+                                else if (settings.ModuleShape() == ArtModuleShape.Diamond)
                                 {
                                     GraphicsPath diamond = new GraphicsPath();
                                     diamond.AddLine(new PointF(barRect.Left + barRect.Width / 2F, barRect.Top), new PointF(barRect.Right, barRect.Top + barRect.Height / 2F));
@@ -284,7 +284,7 @@ internal sealed class BarcodeRenderer2
                                     diamond.CloseFigure();
                                     graphics.FillPath(barBrush, diamond);
                                 }
-                                else if (settings.dec() == ArtModuleShape.ZebraVertical || settings.dec() == ArtModuleShape.ZebraHorizontal)
+                                else if (settings.ModuleShape() == ArtModuleShape.ZebraVertical || settings.ModuleShape() == ArtModuleShape.ZebraHorizontal)
                                 {
                                     // Zebra strips shrink by 5% per side and use a radius of half
                                     // the shorter side, giving capsule ends.
@@ -301,7 +301,7 @@ internal sealed class BarcodeRenderer2
                         {
                             if (bar.GetBoolValue())
                             {
-                                if (settings.dca() == DotCodeShape.Circle)
+                                if (settings.DotCodeDotShape() == DotCodeModuleShape.Circle)
                                     { graphics.FillEllipse(barBrush, barRect); }
                                 else
                                     { graphics.FillRectangle(barBrush, barRect); }
@@ -316,7 +316,7 @@ internal sealed class BarcodeRenderer2
                                 { graphics.SmoothingMode = SmoothingMode.HighQuality; }
                             // The shape list cru() is indexed in step with the bar index. This
                             // holds because MICR bars are never merged above.
-                            ShapeRenderer.DrawShape(graphics, barBrush, settings.cru()[index], (float)bar.GetLeft(), (float)bar.GetTop(), (float)bar.GetWidth(), (float)bar.GetHeight());
+                            ShapeRenderer.DrawShape(graphics, barBrush, settings.Code()[index], (float)bar.GetLeft(), (float)bar.GetTop(), (float)bar.GetWidth(), (float)bar.GetHeight());
                             graphics.SmoothingMode = smoothingMode;
                         }
                         else if ((settings.Symbology() == Symbology.Pharmacode2D && bar.GetIntValue() != 0) ||
@@ -345,31 +345,31 @@ internal sealed class BarcodeRenderer2
                             // Top-left finder.
                             finderRect = new RectangleF(0f, 0f, (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f);
 
-                            if (settings.dee() == ArtFinderShape.CellBased)
+                            if (settings.FinderShape() == ArtFinderShape.CellBased)
                                 { graphics.DrawRectangle(pen, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
-                            else if (settings.dee() == ArtFinderShape.Circle)
+                            else if (settings.FinderShape() == ArtFinderShape.Circle)
                                 { graphics.DrawEllipse(pen, finderRect); }
-                            else if (settings.dee() == ArtFinderShape.RoundRect)
+                            else if (settings.FinderShape() == ArtFinderShape.RoundRect)
                                 { graphics.DrawPath(pen, CreateRoundedRectPath(finderRect, finderRect.Width * 0.2F)); }
 
                             // Top-right finder, placed so its right edge meets the barcode width.
                             finderRect = new RectangleF((float)barcodeSize.GetX() - (float)firstBar.GetWidth() * 7f, 0f, (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f);
 
-                            if (settings.dee() == ArtFinderShape.CellBased)
+                            if (settings.FinderShape() == ArtFinderShape.CellBased)
                                 { graphics.DrawRectangle(pen, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
-                            else if (settings.dee() == ArtFinderShape.Circle)
+                            else if (settings.FinderShape() == ArtFinderShape.Circle)
                                 { graphics.DrawEllipse(pen, finderRect); }
-                            else if (settings.dee() == ArtFinderShape.RoundRect)
+                            else if (settings.FinderShape() == ArtFinderShape.RoundRect)
                                 { graphics.DrawPath(pen, CreateRoundedRectPath(finderRect, finderRect.Width * 0.2F)); }
 
                             // Bottom-left finder.
                             finderRect = new RectangleF(0f, (float)barcodeSize.GetY() - (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f);
 
-                            if (settings.dee() == ArtFinderShape.CellBased)
+                            if (settings.FinderShape() == ArtFinderShape.CellBased)
                                 { graphics.DrawRectangle(pen, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
-                            else if (settings.dee() == ArtFinderShape.Circle)
+                            else if (settings.FinderShape() == ArtFinderShape.Circle)
                                 { graphics.DrawEllipse(pen, finderRect); }
-                            else if (settings.dee() == ArtFinderShape.RoundRect)
+                            else if (settings.FinderShape() == ArtFinderShape.RoundRect)
                                 { graphics.DrawPath(pen, CreateRoundedRectPath(finderRect, finderRect.Width * 0.2F)); }
                         }
 
@@ -377,29 +377,29 @@ internal sealed class BarcodeRenderer2
                         // ring.
                         finderRect = new RectangleF((float)firstBar.GetWidth() * 2f, (float)firstBar.GetWidth() * 2f, (float)firstBar.GetWidth() * 3f, (float)firstBar.GetWidth() * 3f);
 
-                        if (settings.dee() == ArtFinderShape.CellBased)
+                        if (settings.FinderShape() == ArtFinderShape.CellBased)
                             { graphics.FillRectangle(barBrush, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
-                        else if (settings.dee() == ArtFinderShape.Circle)
+                        else if (settings.FinderShape() == ArtFinderShape.Circle)
                             { graphics.FillEllipse(barBrush, finderRect); }
-                        else if (settings.dee() == ArtFinderShape.RoundRect)
+                        else if (settings.FinderShape() == ArtFinderShape.RoundRect)
                             { graphics.FillPath(barBrush, CreateRoundedRectPath(finderRect, finderRect.Width * 0.2F)); }
 
                         finderRect = new RectangleF((float)barcodeSize.GetX() - (float)firstBar.GetWidth() * 5f, (float)firstBar.GetWidth() * 2f, (float)firstBar.GetWidth() * 3f, (float)firstBar.GetWidth() * 3f);
 
-                        if (settings.dee() == ArtFinderShape.CellBased)
+                        if (settings.FinderShape() == ArtFinderShape.CellBased)
                             { graphics.FillRectangle(barBrush, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
-                        else if (settings.dee() == ArtFinderShape.Circle)
+                        else if (settings.FinderShape() == ArtFinderShape.Circle)
                             { graphics.FillEllipse(barBrush, finderRect); }
-                        else if (settings.dee() == ArtFinderShape.RoundRect)
+                        else if (settings.FinderShape() == ArtFinderShape.RoundRect)
                             { graphics.FillPath(barBrush, CreateRoundedRectPath(finderRect, finderRect.Width * 0.2F)); }
 
                         finderRect = new RectangleF((float)firstBar.GetWidth() * 2f, (float)barcodeSize.GetY() - (float)firstBar.GetWidth() * 5f, (float)firstBar.GetWidth() * 3f, (float)firstBar.GetWidth() * 3f);
 
-                        if (settings.dee() == ArtFinderShape.CellBased)
+                        if (settings.FinderShape() == ArtFinderShape.CellBased)
                             { graphics.FillRectangle(barBrush, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
-                        else if (settings.dee() == ArtFinderShape.Circle)
+                        else if (settings.FinderShape() == ArtFinderShape.Circle)
                             { graphics.FillEllipse(barBrush, finderRect); }
-                        else if (settings.dee() == ArtFinderShape.RoundRect)
+                        else if (settings.FinderShape() == ArtFinderShape.RoundRect)
                             { graphics.FillPath(barBrush, CreateRoundedRectPath(finderRect, finderRect.Width * 0.2F)); }
                     }
 
@@ -409,16 +409,16 @@ internal sealed class BarcodeRenderer2
                         { DrawMaxiCodeFinder(graphics, ref settings, PointF.Empty, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
 
                     // A background-positioned logo is drawn after the bars, so it covers them.
-                    if (!string.IsNullOrEmpty(settings.dbe()) && settings.dbg() == LogoPosition.Background)
+                    if (!string.IsNullOrEmpty(settings.LogoImageData()) && settings.LogoPlacement() == LogoPosition.Background)
                         { DrawLogo(graphics, settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
 
                     // The Swiss cross and DIN corner mark are drawn over the finished modules.
                     if (settings.Symbology() == Symbology.SwissQRCode)
-                        { DrawSwissCross(graphics, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY()), settings.cry(), settings.csa()); }
+                        { DrawSwissCross(graphics, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY()), settings.BackColor(), settings.ForeColor()); }
                     if (settings.Symbology() == Symbology.DINSpecQRCode || settings.Symbology() == Symbology.DINSpecDataMatrix)
                         { DrawDinSpecCorner(graphics, ref settings, barBrush); }
 
-                    if (settings.crd)
+                    if (settings.evaluationMode)
                     {
                         using (GraphicsPath graphicsPath = new GraphicsPath())
                         {
@@ -444,39 +444,39 @@ internal sealed class BarcodeRenderer2
                 // The bottom text origin is relative to the bar origin, one barcode height down.
                 // The quiet-zone offset is reversed when the text spans the quiet zone.
                 textOrigin.X = 0F;
-                if (settings.cui()) {
-                    textOrigin.X -= (float)settings.coq;
+                if (settings.UseQuietZoneForText()) {
+                    textOrigin.X -= (float)settings.frameOffset;
                 }
                 textOrigin.Y = (float)barcodeSize.GetY();
                 // The gap ctm below the bars is added once if either the caption or the code text
                 // is below.
                 if (
                         (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186))) ||
-                        (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
+                        (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                     ) {
-                    textOrigin.Y += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ctm());
+                    textOrigin.Y += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.BottomMargin());
                 }
                 if (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                 {
-                    DrawText(settings.crs(), graphics, captionFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.cyc(), settings.cua(), settings.TextAlignment(), settings.czy());
+                    DrawText(settings.DisplayText(), graphics, captionFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.CaptionColor(), settings.AntiAlias(), settings.TextAlignment(), settings.TextRenderingHint());
                 }
-                if (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
+                if (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                 {
                     if (settings.Symbology() == Symbology.Isbt128 || settings.Symbology() == Symbology.Isbt128DataMatrix)
                         { DrawIsbt128Text(graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
-                    else if (settings.ctw() && settings.cos)
+                    else if (settings.EanHumanReadable() && settings.isEanUpc)
                     {
-                        if (settings.cyq() != null && settings.cyq().Trim() != string.Empty)
-                            { DrawText(codeText, graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.crw(), settings.cua(), settings.ctc(), settings.czy()); }
+                        if (settings.TrailingText() != null && settings.TrailingText().Trim() != string.Empty)
+                            { DrawText(codeText, graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint()); }
                         else
                             { DrawEanUpcBottomText(graphics, textFont, ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY()), scaleX, scaleY); }
                     }
                     else
-                        { DrawText(codeText, graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.crw(), settings.cua(), settings.ctc(), settings.czy()); }
+                        { DrawText(codeText, graphics, textFont, textOrigin, new SizeF(textArea.Width + extraWidth, 0F), settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint()); }
                 }
                 // Bearer bars and ITF-14 markers are drawn last, over bars and text, in unscaled
                 // inches.
-                if (settings.cot)
+                if (settings.hasBearerBars)
                     { DrawBearerBars(graphics, ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
                 if (settings.Symbology() == Symbology.Itf14)
                     { DrawItf14Markers(graphics, ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
@@ -509,7 +509,7 @@ internal sealed class BarcodeRenderer2
             }
             // Width = bars + both quiet zones + left and right margins. For example, 2 + 2×0.1 +
             // 0.5 = 2.7 inches at scale 1.
-            result.SetX(result.GetX() + (barcodeSize.GetX() + settings.coq * 2d + BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Left + settings.Margin().Right)) * scale);
+            result.SetX(result.GetX() + (barcodeSize.GetX() + settings.frameOffset * 2d + BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Left + settings.Margin().Right)) * scale);
             result.SetY(result.GetY() + (barcodeSize.GetY() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Top + settings.Margin().Bottom)) * scale);
 
             SizeF textArea = SizeF.Empty;
@@ -517,8 +517,8 @@ internal sealed class BarcodeRenderer2
             SizeF codeTextSize = SizeF.Empty;
 
             textArea.Width = (float)barcodeSize.GetX() * scale;
-            if (settings.cui())
-                { textArea.Width += (float)settings.coq * scale; }
+            if (settings.UseQuietZoneForText())
+                { textArea.Width += (float)settings.frameOffset * scale; }
 
             // A 1×1 bitmap supplies a Graphics for text measurement only. Nothing is drawn on it.
             using (Bitmap bitmap = CreateMeasureBitmap())
@@ -534,21 +534,21 @@ internal sealed class BarcodeRenderer2
                             // is in the same units as the bar part.
                             graphics.PageScale = scale;
 
-                            if (settings.crs() != null && settings.crs().Length > 0)
+                            if (settings.DisplayText() != null && settings.DisplayText().Length > 0)
                             {
-                                captionSize = MeasureText(settings.crs(), graphics, captionFont, textArea);
+                                captionSize = MeasureText(settings.DisplayText(), graphics, captionFont, textArea);
                                 captionSize.Height *= scale;
                                 captionSize.Width *= scale;
                             }
 
                             string codeText;
-                            if (settings.cyq() != null && settings.cyq().Trim() != string.Empty)
+                            if (settings.TrailingText() != null && settings.TrailingText().Trim() != string.Empty)
                             {
-                                codeText = settings.cyq();
+                                codeText = settings.TrailingText();
                             }
                             else
                             {
-                                codeText = settings.cor;
+                                codeText = settings.label;
                             }
 
                             if (settings.ShowText() && codeText != null && codeText.Length > 0)
@@ -566,12 +566,12 @@ internal sealed class BarcodeRenderer2
                             }
                             else if (captionSize == SizeF.Empty && codeTextSize != SizeF.Empty)
                             {
-                                if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                                if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                                     { textHeight += codeTextSize.Height; }
                             }
                             else
                             {
-                                if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                                if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                                     { textHeight += codeTextSize.Height; }
                                 else
                                     { textHeight += captionSize.Height; }
@@ -580,26 +580,26 @@ internal sealed class BarcodeRenderer2
                             result.SetY(result.GetY() + textHeight);
 
                             if (textHeight > 0F)
-                                { result.SetY(result.GetY() + (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ctk()) * scale); }
+                                { result.SetY(result.GetY() + (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.TopMargin()) * scale); }
 
                             if (
                                     (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186))) ||
-                                    (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
+                                    (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                             ) {
-                                result.SetY(result.GetY() + (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ctm()) * scale);
+                                result.SetY(result.GetY() + (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.BottomMargin()) * scale);
                             }
 
                             textHeight = 0F;
                             if (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                                 { textHeight = captionSize.Height; }
-                            if (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
+                            if (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                             {
                                 // When EAN/UPC digits are shown below without an override text,
                                 // they hang from the guard-bar level. Only the part that extends
                                 // beyond the checksum margin adds height. For example, with digits
                                 // 0.15 tall and a margin of 0.1, only 0.05 is added, or the
                                 // caption height if that is larger.
-                                if (settings.ctw() && settings.cos && settings.cyq().Trim() == string.Empty)
+                                if (settings.EanHumanReadable() && settings.isEanUpc && settings.TrailingText().Trim() == string.Empty)
                                 {
                                     double digitsHeight = (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth()) * scaleY + MeasureText(ResourceStrings.GetString(-1988559624), graphics, textFont, SizeF.Empty).Height) * scale;
                                     double checksumHeight = BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ChecksumMargin()) * scaleY * scale;
@@ -641,9 +641,9 @@ internal sealed class BarcodeRenderer2
         {
             if (settings != null)
             {
-                if (settings.csk())
+                if (settings.FontBold())
                     { style = FontStyle.Bold; }
-                if (settings.csm())
+                if (settings.FontItalic())
                 {
                     // Italic is added to whatever style is already set, so Bold and Italic
                     // combine.
@@ -652,9 +652,9 @@ internal sealed class BarcodeRenderer2
                     else
                         { style |= FontStyle.Italic; }
                 }
-                if (settings.cso())
+                if (settings.FontUnderline())
                     { style |= FontStyle.Underline; }
-                if (settings.csq())
+                if (settings.FontStrikeout())
                     { style |= FontStyle.Strikeout; }
 
                 return new Font(settings.FontName(), (float)settings.BarHeight(), style);
@@ -674,21 +674,21 @@ internal sealed class BarcodeRenderer2
         {
             if (settings != null)
             {
-                if (settings.cye())
+                if (settings.CaptionFontBold())
                     { style = FontStyle.Bold; }
-                if (settings.cyg())
+                if (settings.CaptionFontItalic())
                 {
                     if (style == FontStyle.Regular)
                         { style = FontStyle.Italic; }
                     else
                         { style |= FontStyle.Italic; }
                 }
-                if (settings.cyi())
+                if (settings.CaptionFontUnderline())
                     { style |= FontStyle.Underline; }
-                if (settings.cyk())
+                if (settings.CaptionFontStrikeout())
                     { style |= FontStyle.Strikeout; }
 
-                return new Font(settings.cym(), (float)settings.cyo(), style);
+                return new Font(settings.CaptionFontName(), (float)settings.CaptionFontSize(), style);
             }
         }
         catch { }
@@ -857,7 +857,7 @@ internal sealed class BarcodeRenderer2
         try
         {
             SizeF markerSize = SizeF.Empty;
-            if (settings.cwm())
+            if (settings.ShowLightMarginIndicator())
             {
                 markerSize = MeasureText(ResourceStrings.GetString(-1988572166), graphics, font, SizeF.Empty);
             }
@@ -874,13 +874,13 @@ internal sealed class BarcodeRenderer2
             {
                 PointD layoutSize = settings.GetLayoutSettings().rk();
                 barHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, layoutSize.GetY(), settings.BarcodeUnit());
-                if (settings.ctw())
+                if (settings.EanHumanReadable())
                 {
                     if (settings.ChecksumMargin() - settings.NarrowBarWidth() > 0.0)
                         { barHeight = barHeight - (settings.ChecksumMargin() - settings.NarrowBarWidth()); }
                 }
             }
-            PointF textLocation = new PointF(0F, (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), barHeight) * scaleY + BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ctm())));
+            PointF textLocation = new PointF(0F, (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), barHeight) * scaleY + BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.BottomMargin())));
 
             SizeF digitSize = MeasureText(ResourceStrings.GetString(-1988559624), graphics, font, SizeF.Empty);
             SizeF textArea = new SizeF(0F, digitSize.Height);
@@ -893,74 +893,74 @@ internal sealed class BarcodeRenderer2
                 textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
                 // The substrings assume cor holds exactly the digits of the symbology (8 here). A
                 // shorter value throws, and the catch skips the rest of the text.
-                DrawText(settings.cor.Substring(0, 4), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.label.Substring(0, 4), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rt() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
-                DrawText(settings.cor.Substring(4, 4), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.label.Substring(4, 4), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
 
-                if (settings.cwm())
+                if (settings.ShowLightMarginIndicator())
                 {
                     // Leading items go in the left quiet zone, at −coq relative to the bar origin,
                     // with the quiet zone width as their box.
-                    textLocation.X = -(float)settings.coq;
-                    textArea.Width = (float)settings.coq;
-                    DrawText(ResourceStrings.GetString(-1988572286), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowLeft, settings.czy());
+                    textLocation.X = -(float)settings.frameOffset;
+                    textArea.Width = (float)settings.frameOffset;
+                    DrawText(ResourceStrings.GetString(-1988572286), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
 
                     // The trailing marker is drawn at rx(), the right end of the bars, only with
                     // automatic quiet-zone placement. Otherwise it moves up next to the supplement
                     // below.
-                    if (settings.cvk() == QuietZonePosition.Automatic)
+                    if (settings.LightMarginPosition() == QuietZonePosition.Automatic)
                     {
                         textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
-                        textArea.Width = (float)settings.coq;
-                        DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowRight, settings.czy());
+                        textArea.Width = (float)settings.frameOffset;
+                        DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                     }
                 }
             }
             else if (settings.Symbology() == Symbology.Ean13 || settings.Symbology() == Symbology.Jan13 || settings.Symbology() == Symbology.Ean99 || settings.Symbology() == Symbology.Isbn || settings.Symbology() == Symbology.Ismn || settings.Symbology() == Symbology.Issn || settings.Symbology() == Symbology.Ean13CCA || settings.Symbology() == Symbology.Ean13CCB)
             {
-                textLocation.X = -(float)settings.coq;
-                textArea.Width = (float)settings.coq;
-                DrawText(settings.cor.Substring(0, 1), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowLeft, settings.czy());
+                textLocation.X = -(float)settings.frameOffset;
+                textArea.Width = (float)settings.frameOffset;
+                DrawText(settings.label.Substring(0, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rp() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
-                DrawText(settings.cor.Substring(1, 6), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.label.Substring(1, 6), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rt() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
-                DrawText(settings.cor.Substring(7, 6), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
-                if (settings.cwm() && settings.cvk() == QuietZonePosition.Automatic)
+                DrawText(settings.label.Substring(7, 6), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
+                if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() == QuietZonePosition.Automatic)
                 {
                     textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
-                    textArea.Width = (float)settings.coq;
-                    DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowRight, settings.czy());
+                    textArea.Width = (float)settings.frameOffset;
+                    DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                 }
             }
             else if (settings.Symbology() == Symbology.UpcA || settings.Symbology() == Symbology.UpcACCA || settings.Symbology() == Symbology.UpcACCB)
             {
-                textLocation.X = -(float)settings.coq;
-                textArea.Width = (float)settings.coq;
-                DrawText(settings.cor.Substring(0, 1), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowLeft, settings.czy());
+                textLocation.X = -(float)settings.frameOffset;
+                textArea.Width = (float)settings.frameOffset;
+                DrawText(settings.label.Substring(0, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rp() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
-                DrawText(settings.cor.Substring(1, 5), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.label.Substring(1, 5), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rt() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
-                DrawText(settings.cor.Substring(6, 5), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.label.Substring(6, 5), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
-                textArea.Width = (float)settings.coq;
-                DrawText(settings.cor.Substring(11, 1), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowRight, settings.czy());
+                textArea.Width = (float)settings.frameOffset;
+                DrawText(settings.label.Substring(11, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
             }
             else if (settings.Symbology() == Symbology.UpcE || settings.Symbology() == Symbology.UpcECCA || settings.Symbology() == Symbology.UpcECCB)
             {
-                textLocation.X = -(float)settings.coq;
-                textArea.Width = (float)settings.coq;
-                DrawText(settings.cor.Substring(0, 1), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowLeft, settings.czy());
+                textLocation.X = -(float)settings.frameOffset;
+                textArea.Width = (float)settings.frameOffset;
+                DrawText(settings.label.Substring(0, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rp() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rp()) * scaleX;
-                DrawText(settings.cor.Substring(1, 6), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.label.Substring(1, 6), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
                 textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
-                textArea.Width = (float)settings.coq;
-                DrawText(settings.cor.Substring(7, 1), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowRight, settings.czy());
+                textArea.Width = (float)settings.frameOffset;
+                DrawText(settings.label.Substring(7, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
             }
 
             // The composite offset moves the supplement and marker down to the linear part of a
@@ -972,7 +972,7 @@ internal sealed class BarcodeRenderer2
                 double layoutHeight = layoutSize.GetY();
                 BarcodeUnit unit = settings.BarcodeUnit();
                 double checksumMargin;
-                if (!settings.ctw())
+                if (!settings.EanHumanReadable())
                     { checksumMargin = 0.0; }
                 else
                     { checksumMargin = settings.ChecksumMargin(); }
@@ -981,24 +981,24 @@ internal sealed class BarcodeRenderer2
 
             // With a supplement, the marker sits right of the barcode, raised by cvm() − ctk() and
             // aligned to end at that level.
-            if (settings.cwm() && settings.cvk() != QuietZonePosition.Automatic)
+            if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
                 textLocation.X = barcodeSize.Width;
-                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.cvm() - settings.ctk()) + compositeOffset) - markerSize.Height;
-                textArea.Width = (float)settings.coq;
+                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + compositeOffset) - markerSize.Height;
+                textArea.Width = (float)settings.frameOffset;
                 textArea.Height = markerSize.Height;
-                DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.AboveRight, settings.czy());
+                DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.AboveRight, settings.TextRenderingHint());
             }
-            if (settings.cvk() != QuietZonePosition.Automatic)
+            if (settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
                 SizeF supplementSize = MeasureText(settings.EanSupplementText(), graphics, font, SizeF.Empty);
                 // The supplement text starts past the main bars plus the supplement's left quiet
                 // zone.
                 textLocation.X = (float)(settings.GetLayoutSettings().rx() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft())) * scaleX;
-                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.cvm() - settings.ctk()) + compositeOffset) - supplementSize.Height;
+                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + compositeOffset) - supplementSize.Height;
                 textArea.Width = barcodeSize.Width - textLocation.X;
                 textArea.Height = supplementSize.Height;
-                DrawText(settings.EanSupplementText(), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.EanSupplementText(), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
             }
         }
         catch { }
@@ -1014,30 +1014,30 @@ internal sealed class BarcodeRenderer2
         try
         {
             SizeF markerSize = SizeF.Empty;
-            if (settings.cwm())
+            if (settings.ShowLightMarginIndicator())
             {
                 markerSize = MeasureText(ResourceStrings.GetString(-1988572166), graphics, font, SizeF.Empty);
             }
             PointF textLocation = PointF.Empty;
             SizeF digitSize = MeasureText(ResourceStrings.GetString(-1988559624), graphics, font, SizeF.Empty);
             SizeF textArea = new SizeF(0F, digitSize.Height);
-            textLocation.X = (float)settings.coq;
+            textLocation.X = (float)settings.frameOffset;
             textArea.Width = (float)settings.GetLayoutSettings().rx() * scaleX;
-            DrawText(settings.cor, graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+            DrawText(settings.label, graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
 
             if (settings.Symbology() == Symbology.Ean8 || settings.Symbology() == Symbology.Jan8 || settings.Symbology() == Symbology.EanVelocity || settings.Symbology() == Symbology.Ean8CCA || settings.Symbology() == Symbology.Ean8CCB)
             {
-                if (settings.cwm())
+                if (settings.ShowLightMarginIndicator())
                 {
                     textLocation.X = 0f;
-                    textArea.Width = (float)settings.coq;
-                    DrawText(ResourceStrings.GetString(-1988572286), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowLeft, settings.czy());
+                    textArea.Width = (float)settings.frameOffset;
+                    DrawText(ResourceStrings.GetString(-1988572286), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
 
-                    if (settings.cvk() == QuietZonePosition.Automatic)
+                    if (settings.LightMarginPosition() == QuietZonePosition.Automatic)
                     {
-                        textLocation.X = (float)(settings.GetLayoutSettings().rx() + settings.coq) * scaleX;
-                        textArea.Width = (float)settings.coq;
-                        DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowRight, settings.czy());
+                        textLocation.X = (float)(settings.GetLayoutSettings().rx() + settings.frameOffset) * scaleX;
+                        textArea.Width = (float)settings.frameOffset;
+                        DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                     }
                 }
             }
@@ -1045,11 +1045,11 @@ internal sealed class BarcodeRenderer2
                 settings.Symbology() == Symbology.Issn || settings.Symbology() == Symbology.UpcA || settings.Symbology() == Symbology.UpcE || settings.Symbology() == Symbology.Ean13CCA || settings.Symbology() == Symbology.Ean13CCB)
             {
                 // UPC-A and UPC-E take no trailing marker in top text.
-                if ((settings.Symbology() != Symbology.UpcA && settings.Symbology() != Symbology.UpcE) && settings.cwm() && settings.cvk() == QuietZonePosition.Automatic)
+                if ((settings.Symbology() != Symbology.UpcA && settings.Symbology() != Symbology.UpcE) && settings.ShowLightMarginIndicator() && settings.LightMarginPosition() == QuietZonePosition.Automatic)
                 {
-                    textLocation.X = (float)(settings.GetLayoutSettings().rx() + settings.coq) * scaleX;
-                    textArea.Width = (float)settings.coq;
-                    DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.BelowRight, settings.czy());
+                    textLocation.X = (float)(settings.GetLayoutSettings().rx() + settings.frameOffset) * scaleX;
+                    textArea.Width = (float)settings.frameOffset;
+                    DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                 }
             }
 
@@ -1060,28 +1060,28 @@ internal sealed class BarcodeRenderer2
                 double layoutHeight = layoutSize.GetY();
                 BarcodeUnit unit = settings.BarcodeUnit();
                 double checksumMargin;
-                if (!settings.ctw())
+                if (!settings.EanHumanReadable())
                     { checksumMargin = 0.0; }
                 else
                     { checksumMargin = settings.ChecksumMargin(); }
                 compositeOffset = layoutHeight - BarcodeHelpers.ToInches(unit, System.Math.Max(checksumMargin, settings.NarrowBarWidth()));
             }
-            if (settings.cwm() && settings.cvk() != QuietZonePosition.Automatic)
+            if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
-                textLocation.X = barcodeSize.Width + (float)settings.coq;
-                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.cvm() - settings.ctk()) + compositeOffset);
-                textArea.Width = (float)settings.coq;
+                textLocation.X = barcodeSize.Width + (float)settings.frameOffset;
+                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + compositeOffset);
+                textArea.Width = (float)settings.frameOffset;
                 textArea.Height = markerSize.Height;
-                DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), Alignment.AboveRight, settings.czy());
+                DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.AboveRight, settings.TextRenderingHint());
             }
-            if (settings.cvk() != QuietZonePosition.Automatic)
+            if (settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
                 SizeF supplementSize = MeasureText(settings.EanSupplementText(), graphics, font, SizeF.Empty);
-                textLocation.X = (float)(settings.GetLayoutSettings().rx() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft()) + settings.coq) * scaleX;
-                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.cvm() - settings.ctk()) + compositeOffset);
-                textArea.Width = barcodeSize.Width - textLocation.X + (float)settings.coq;
+                textLocation.X = (float)(settings.GetLayoutSettings().rx() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft()) + settings.frameOffset) * scaleX;
+                textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + compositeOffset);
+                textArea.Width = barcodeSize.Width - textLocation.X + (float)settings.frameOffset;
                 textArea.Height = supplementSize.Height;
-                DrawText(settings.EanSupplementText(), graphics, font, textLocation, textArea, settings.crw(), settings.cua(), settings.ctc(), settings.czy());
+                DrawText(settings.EanSupplementText(), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
             }
         }
         catch { }
@@ -1098,34 +1098,34 @@ internal sealed class BarcodeRenderer2
         {
             if (settings.Symbology() == Symbology.Isbt128 || settings.Symbology() == Symbology.Isbt128DataMatrix)
             {
-                Alignment alignment = settings.ctc();
-                SizeF textSize = MeasureText(settings.cor, graphics, font, SizeF.Empty);
+                Alignment alignment = settings.CodeAlignment();
+                SizeF textSize = MeasureText(settings.label, graphics, font, SizeF.Empty);
                 // The check-character table is indexed by the enum value cxy(), so the enum order
                 // must match that table.
-                bool hasCheck = Isbt128Encoder.hasCheckCharacter[(int)settings.cxy()];
+                bool hasCheck = Isbt128Encoder.hasCheckCharacter[(int)settings.Isbt128Structure()];
                 string checkText = string.Empty;
                 SizeF checkSize = SizeF.Empty;
 
                 if (hasCheck)
                 {
-                    checkText = settings.cor.Substring(settings.cor.Length - 1, 1);
+                    checkText = settings.label.Substring(settings.label.Length - 1, 1);
                     checkSize = MeasureText(checkText, graphics, font, SizeF.Empty);
                 }
 
                 // With an Undefined location, justified alignment becomes centred, and the parts
                 // are drawn separately below instead of as one string.
-                if (settings.cxy() == Isbt128DataMatrixExtraTextLocation.Undefined)
+                if (settings.Isbt128ExtraTextLocation() == Isbt128DataMatrixExtraTextLocation.Undefined)
                 {
-                    if (settings.ctc().ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
+                    if (settings.CodeAlignment().ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
                     {
-                        if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                        if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                             { alignment = Alignment.AboveCenter; }
                         else
                             { alignment = Alignment.BelowCenter; }
                     }
                 }
                 else
-                    { DrawText(settings.cor, graphics, font, location, area, settings.crw(), settings.cua(), alignment, settings.czy()); }
+                    { DrawText(settings.label, graphics, font, location, area, settings.TextColor(), settings.AntiAlias(), alignment, settings.TextRenderingHint()); }
 
                 if (hasCheck)
                 {
@@ -1133,51 +1133,51 @@ internal sealed class BarcodeRenderer2
                     // width, plus the quiet zone when text spans it. The check box then sits at
                     // the right edge.
                     if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
-                        { textSize.Width = pageSize.Width + (float)(settings.cui() ? settings.coq : 0d); }
+                        { textSize.Width = pageSize.Width + (float)(settings.UseQuietZoneForText() ? settings.frameOffset : 0d); }
 
                     // The pen is 0.010416667 inch, which is 1/96 inch, one pixel at 96 DPI.
-                    using (Pen pen = new Pen(settings.crw(), 0.010416667f))
+                    using (Pen pen = new Pen(settings.TextColor(), 0.010416667f))
                     {
                         RectangleF checkBox = RectangleF.Empty;
                         if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
                         {
                             checkBox.X = textSize.Width - checkSize.Width;
-                            if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
-                                { checkBox.X += (float)settings.coq; }
+                            if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                                { checkBox.X += (float)settings.frameOffset; }
                         }
                         else if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572268)))
                         {
-                            if (settings.cui())
-                                { checkBox.X = pageSize.Width - checkSize.Width + (float)settings.coq; }
+                            if (settings.UseQuietZoneForText())
+                                { checkBox.X = pageSize.Width - checkSize.Width + (float)settings.frameOffset; }
                             else
                                 { checkBox.X = pageSize.Width - checkSize.Width; }
                             if (alignment.ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
-                                { checkBox.X += (float)settings.coq; }
+                                { checkBox.X += (float)settings.frameOffset; }
                         }
                         else if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572256)))
                         {
-                            if (settings.cui())
+                            if (settings.UseQuietZoneForText())
                                 { checkBox.X = textSize.Width - checkSize.Width; }
                             else
-                                { checkBox.X = textSize.Width - checkSize.Width + (float)settings.coq; }
+                                { checkBox.X = textSize.Width - checkSize.Width + (float)settings.frameOffset; }
                             if (alignment == Alignment.BelowLeft)
-                                { checkBox.X -= (float)settings.coq; }
+                                { checkBox.X -= (float)settings.frameOffset; }
                         }
                         else if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572241)))
                         {
                             checkBox.X = (pageSize.Width - textSize.Width) / 2f + textSize.Width - checkSize.Width;
                             if (alignment.ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
-                                { checkBox.X += (float)settings.coq; }
+                                { checkBox.X += (float)settings.frameOffset; }
                         }
                         checkBox.Y = location.Y;
                         checkBox.Width = checkSize.Width;
                         checkBox.Height = checkSize.Height;
 
-                        if (settings.cxy() == Isbt128DataMatrixExtraTextLocation.Undefined)
+                        if (settings.Isbt128ExtraTextLocation() == Isbt128DataMatrixExtraTextLocation.Undefined)
                         {
-                            DrawText(checkText, graphics, font, checkBox.Location, SizeF.Empty, settings.crw(), settings.cua(), Alignment.BelowLeft, settings.czy());
+                            DrawText(checkText, graphics, font, checkBox.Location, SizeF.Empty, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
                             SizeF digitSize = MeasureText(ResourceStrings.GetString(-1988559624), graphics, font, SizeF.Empty);
-                            string flagText = settings.cor.Substring(16, 2);
+                            string flagText = settings.label.Substring(16, 2);
                             SizeF flagSize = MeasureText(flagText, graphics, font, SizeF.Empty);
                             RectangleF flagRect = new RectangleF(location, flagSize);
                             // Layout runs right to left: check box, one digit width gap, flag, one
@@ -1189,14 +1189,14 @@ internal sealed class BarcodeRenderer2
                                 verticalFormat.FormatFlags = StringFormatFlags.DirectionVertical;
                                 // For even font sizes the vertical flag is moved down 1/96 inch.
                                 float offset = (font.Size % 2f == 0f) ? 0.010416667f : 0f;
-                                using (SolidBrush brush = new SolidBrush(settings.crw()))
+                                using (SolidBrush brush = new SolidBrush(settings.TextColor()))
                                 {
                                     flagRect.Y += offset;
                                     graphics.DrawString(flagText, font, brush, flagRect, verticalFormat);
                                 }
                             }
 
-                            string mainText = settings.cor.Substring(0, 16);
+                            string mainText = settings.label.Substring(0, 16);
                             SizeF mainSize = MeasureText(mainText, graphics, font, SizeF.Empty);
                             RectangleF mainRect = new RectangleF(location, mainSize);
                             if (!alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572256)))
@@ -1206,7 +1206,7 @@ internal sealed class BarcodeRenderer2
 
                             using (StringFormat leftFormat = CreateStringFormat(Alignment.BelowLeft))
                             {
-                                using (SolidBrush brush = new SolidBrush(settings.crw()))
+                                using (SolidBrush brush = new SolidBrush(settings.TextColor()))
                                 {
                                     graphics.DrawString(mainText, font, brush, mainRect, leftFormat);
                                 }
@@ -1273,15 +1273,15 @@ internal sealed class BarcodeRenderer2
                     if (settings.BearerBarStyle() == BearerBarStyle.Frame)
                     {
                         // The frame spans the bars plus both quiet zones, starting at −coq.
-                        RectangleF frame = new RectangleF(half - (float)settings.coq, half, (float)(barcodeSize.Width + settings.coq * 2d - width), (float)(barcodeSize.Height - width));
+                        RectangleF frame = new RectangleF(half - (float)settings.frameOffset, half, (float)(barcodeSize.Width + settings.frameOffset * 2d - width), (float)(barcodeSize.Height - width));
                         graphics.DrawRectangle(pen, frame.X, frame.Y, frame.Width, frame.Height);
                         // Frame already covers the horizontal rules, so it returns early.
                         return;
                     }
                     if (settings.BearerBarStyle() == BearerBarStyle.HorizontalRules)
                     {
-                        graphics.DrawLine(pen, -(float)settings.coq, half, (float)(barcodeSize.Width + settings.coq), half);
-                        graphics.DrawLine(pen, -(float)settings.coq, (float)barcodeSize.Height - half, (float)(barcodeSize.Width + settings.coq), (float)barcodeSize.Height - half);
+                        graphics.DrawLine(pen, -(float)settings.frameOffset, half, (float)(barcodeSize.Width + settings.frameOffset), half);
+                        graphics.DrawLine(pen, -(float)settings.frameOffset, (float)barcodeSize.Height - half, (float)(barcodeSize.Width + settings.frameOffset), (float)barcodeSize.Height - half);
                     }
                 }
             }
@@ -1294,52 +1294,52 @@ internal sealed class BarcodeRenderer2
     /// </summary>
     private void DrawItf14Markers(Graphics graphics, ref BarcodeSettings settings, SizeF barcodeSize)
     {
-        if (settings.dau() != 0 || settings.daw() != 0)
+        if (settings.ItfStartHmark() != 0 || settings.ItfStopHmark() != 0)
         {
             float margin = 0.11811024f;
             // With grid snapping on, each size is rounded to the device pixel grid for the current
             // DpiX.
-            if (settings.day())
+            if (settings.SnapsToDevicePixels())
                 { margin = (float)BarcodeHelpers.RoundToGrid(margin, settings.BarcodeUnit(), (double)graphics.DpiX); }
             float stemWidth = 0.031496063f;
-            if (settings.day())
+            if (settings.SnapsToDevicePixels())
                 { stemWidth = (float)BarcodeHelpers.RoundToGrid(stemWidth, settings.BarcodeUnit(), (double)graphics.DpiX); }
             float stemHeight = 0.39370078f;
-            if (settings.day())
+            if (settings.SnapsToDevicePixels())
                 { stemHeight = (float)BarcodeHelpers.RoundToGrid(stemHeight, settings.BarcodeUnit(), (double)graphics.DpiX); }
             float lineHeight = 0.03937008f;
-            if (settings.day())
+            if (settings.SnapsToDevicePixels())
                 { lineHeight = (float)BarcodeHelpers.RoundToGrid(lineHeight, settings.BarcodeUnit(), (double)graphics.DpiX); }
-            if (settings.dau() != 0)
+            if (settings.ItfStartHmark() != 0)
             {
-                float length = (float)settings.dau() / 10f / 25.4f;
-                if (settings.day())
+                float length = (float)settings.ItfStartHmark() / 10f / 25.4f;
+                if (settings.SnapsToDevicePixels())
                     { length = (float)BarcodeHelpers.RoundToGrid(length, settings.BarcodeUnit(), (double)graphics.DpiX); }
                 using (Brush brush = CreateBarBrush(graphics, settings))
                 {
                     // The left marker starts at margin inside the left quiet zone and is centred
                     // vertically on the barcode.
-                    RectangleF markerRect = new RectangleF(margin - (float)settings.coq, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
+                    RectangleF markerRect = new RectangleF(margin - (float)settings.frameOffset, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
                     graphics.FillRectangle(brush, markerRect);
-                    markerRect = new RectangleF(margin + stemWidth - (float)settings.coq, (barcodeSize.Height - lineHeight) / 2f, length, lineHeight);
+                    markerRect = new RectangleF(margin + stemWidth - (float)settings.frameOffset, (barcodeSize.Height - lineHeight) / 2f, length, lineHeight);
                     graphics.FillRectangle(brush, markerRect);
-                    markerRect = new RectangleF(margin + stemWidth + length - (float)settings.coq, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
+                    markerRect = new RectangleF(margin + stemWidth + length - (float)settings.frameOffset, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
                     graphics.FillRectangle(brush, markerRect);
                 }
             }
-            if (settings.daw() != 0)
+            if (settings.ItfStopHmark() != 0)
             {
-                float length = (float)settings.daw() / 10f / 25.4f;
-                if (settings.day())
+                float length = (float)settings.ItfStopHmark() / 10f / 25.4f;
+                if (settings.SnapsToDevicePixels())
                     { length = (float)BarcodeHelpers.RoundToGrid(length, settings.BarcodeUnit(), (double)graphics.DpiX); }
                 using (Brush brush = CreateBarBrush(graphics, settings))
                 {
                     // The right marker is mirrored from the right edge of the right quiet zone.
-                    RectangleF markerRect = new RectangleF(barcodeSize.Width + (float)settings.coq - margin - stemWidth * 2f - length, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
+                    RectangleF markerRect = new RectangleF(barcodeSize.Width + (float)settings.frameOffset - margin - stemWidth * 2f - length, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
                     graphics.FillRectangle(brush, markerRect);
-                    markerRect = new RectangleF(barcodeSize.Width + (float)settings.coq - margin - stemWidth - length, (barcodeSize.Height - lineHeight) / 2f, length, lineHeight);
+                    markerRect = new RectangleF(barcodeSize.Width + (float)settings.frameOffset - margin - stemWidth - length, (barcodeSize.Height - lineHeight) / 2f, length, lineHeight);
                     graphics.FillRectangle(brush, markerRect);
-                    markerRect = new RectangleF(barcodeSize.Width + (float)settings.coq - margin - stemWidth, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
+                    markerRect = new RectangleF(barcodeSize.Width + (float)settings.frameOffset - margin - stemWidth, (barcodeSize.Height - stemHeight) / 2f, stemWidth, stemHeight);
                     graphics.FillRectangle(brush, markerRect);
                 }
             }
@@ -1363,8 +1363,8 @@ internal sealed class BarcodeRenderer2
                 { colorKind = BarKind.CMYK; }
 
             double borderWidth = 0.0;
-            if (settings.cte() > 0.0)
-                { borderWidth = UnitConverter.InchesToPoints(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.cte())); }
+            if (settings.BorderWidth() > 0.0)
+                { borderWidth = UnitConverter.InchesToPoints(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.BorderWidth())); }
 
             double outputWidth = UnitConverter.InchesToPoints(outputSize.Width);
             double outputHeight = UnitConverter.InchesToPoints(outputSize.Height);
@@ -1423,8 +1423,8 @@ internal sealed class BarcodeRenderer2
 
                     SizeF textArea = SizeF.Empty;
                     textArea.Width = (float)barcodeSize.GetX();
-                    if (settings.cui())
-                        { textArea.Width += (float)settings.coq; }
+                    if (settings.UseQuietZoneForText())
+                        { textArea.Width += (float)settings.frameOffset; }
 
                     SizeF captionSize = SizeF.Empty;
                     SizeF codeTextSize = SizeF.Empty;
@@ -1436,9 +1436,9 @@ internal sealed class BarcodeRenderer2
                             string textFontName = GetEpsFontName(textFont);
                             string captionFontName = GetEpsFontName(captionFont);
 
-                            if (settings.crs() != null && settings.crs().Length > 0)
+                            if (settings.DisplayText() != null && settings.DisplayText().Length > 0)
                             {
-                                captionSize = MeasureText(settings.crs(), graphics, captionFont, textArea);
+                                captionSize = MeasureText(settings.DisplayText(), graphics, captionFont, textArea);
                                 // Each font name is recorded once in the layout labels, presumably
                                 // for declaring the fonts the EPS output uses.
                                 if (!layout.GetLabels().Contains(captionFontName))
@@ -1446,10 +1446,10 @@ internal sealed class BarcodeRenderer2
                             }
 
                             string codeText;
-                            if (settings.cyq() != null && settings.cyq().Trim() != string.Empty)
-                                { codeText = settings.cyq(); }
+                            if (settings.TrailingText() != null && settings.TrailingText().Trim() != string.Empty)
+                                { codeText = settings.TrailingText(); }
                             else
-                                { codeText = settings.cor; }
+                                { codeText = settings.label; }
                             if (settings.ShowText() && codeText != null && codeText.Length > 0)
                             {
                                 codeTextSize = MeasureText(codeText, graphics, textFont, textArea);
@@ -1518,14 +1518,14 @@ internal sealed class BarcodeRenderer2
                             {
                                 // A fully transparent back colour means no background fill is
                                 // emitted.
-                                hasBackground = (settings.cry() != Color.Transparent);
+                                hasBackground = (settings.BackColor() != Color.Transparent);
                                 if (hasBackground)
                                 {
                                     color = new BarRectangle();
                                     color.SetBarKind(colorKind);
-                                    color.SetLeft(UnitConverter.ByteToFraction(settings.cry().R));
-                                    color.SetTop(UnitConverter.ByteToFraction(settings.cry().G));
-                                    color.SetWidth(UnitConverter.ByteToFraction(settings.cry().B));
+                                    color.SetLeft(UnitConverter.ByteToFraction(settings.BackColor().R));
+                                    color.SetTop(UnitConverter.ByteToFraction(settings.BackColor().G));
+                                    color.SetWidth(UnitConverter.ByteToFraction(settings.BackColor().B));
                                     layout.GetElements().Add(color);
                                 }
                             }
@@ -1580,9 +1580,9 @@ internal sealed class BarcodeRenderer2
                                 StringBuilder path = new StringBuilder();
 
                                 double cornerRadius = 0.0;
-                                if (settings.dcc() > 0.0)
+                                if (settings.BorderRadius() > 0.0)
                                 {
-                                    cornerRadius = UnitConverter.InchesToPoints(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.dcc()));
+                                    cornerRadius = UnitConverter.InchesToPoints(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.BorderRadius()));
                                     // The corner radius is capped at half the shorter page side.
                                     if (cornerRadius >= System.Math.Min(layout.GetWidth(), layout.GetHeight()) / 2.0)
                                         { cornerRadius = System.Math.Min(layout.GetWidth(), layout.GetHeight()) / 2.0; }
@@ -1628,7 +1628,7 @@ internal sealed class BarcodeRenderer2
                                     // A radius at the cap turns the border into a circle (square
                                     // page) or a capsule. The sides along the short dimension are
                                     // then left out.
-                                    if (UnitConverter.InchesToPoints(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.dcc())) >= System.Math.Min(layout.GetWidth(), layout.GetHeight()) / 2.0)
+                                    if (UnitConverter.InchesToPoints(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.BorderRadius())) >= System.Math.Min(layout.GetWidth(), layout.GetHeight()) / 2.0)
                                     {
                                         if (layout.GetWidth() == layout.GetHeight())
                                             { drawBottom = drawTop = drawRight = drawLeft = false; }
@@ -1856,10 +1856,10 @@ internal sealed class BarcodeRenderer2
 
                             float extraWidth = 0f;
                             PointF textOrigin = PointF.Empty;
-                            if (!settings.cui())
-                                { textOrigin.X += (float)settings.coq; }
+                            if (!settings.UseQuietZoneForText())
+                                { textOrigin.X += (float)settings.frameOffset; }
                             else
-                                { extraWidth = (float)settings.coq; }
+                                { extraWidth = (float)settings.frameOffset; }
 
                             if (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                             {
@@ -1867,9 +1867,9 @@ internal sealed class BarcodeRenderer2
                                 {
                                     color = new BarRectangle();
                                     color.SetBarKind(colorKind);
-                                    color.SetLeft(UnitConverter.ByteToFraction(settings.cyc().R));
-                                    color.SetTop(UnitConverter.ByteToFraction(settings.cyc().G));
-                                    color.SetWidth(UnitConverter.ByteToFraction(settings.cyc().B));
+                                    color.SetLeft(UnitConverter.ByteToFraction(settings.CaptionColor().R));
+                                    color.SetTop(UnitConverter.ByteToFraction(settings.CaptionColor().G));
+                                    color.SetWidth(UnitConverter.ByteToFraction(settings.CaptionColor().B));
                                     layout.GetElements().Add(color);
                                 }
                                 else
@@ -1884,17 +1884,17 @@ internal sealed class BarcodeRenderer2
                                 }
                                 // EPS y is measured from the bottom, so top-down inch positions
                                 // are converted as totalSize.Y − (y + height).
-                                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.crs(), captionFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + captionSize.Height))), textArea.Width + extraWidth, settings.TextAlignment()), captionFont, captionFontName);
+                                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.DisplayText(), captionFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + captionSize.Height))), textArea.Width + extraWidth, settings.TextAlignment()), captionFont, captionFontName);
                             }
-                            if (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                            if (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                             {
                                 if (colorKind == BarKind.RGB)
                                 {
                                     color = new BarRectangle();
                                     color.SetBarKind(colorKind);
-                                    color.SetLeft(UnitConverter.ByteToFraction(settings.crw().R));
-                                    color.SetTop(UnitConverter.ByteToFraction(settings.crw().G));
-                                    color.SetWidth(UnitConverter.ByteToFraction(settings.crw().B));
+                                    color.SetLeft(UnitConverter.ByteToFraction(settings.TextColor().R));
+                                    color.SetTop(UnitConverter.ByteToFraction(settings.TextColor().G));
+                                    color.SetWidth(UnitConverter.ByteToFraction(settings.TextColor().B));
                                     layout.GetElements().Add(color);
                                 }
                                 else
@@ -1910,7 +1910,7 @@ internal sealed class BarcodeRenderer2
                                 if (settings.Symbology() == Symbology.Isbt128)
                                     { AddEpsIsbt128Text(ref layout, textFontName, graphics, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + codeTextSize.Height))), new SizeF(textArea.Width + extraWidth, textArea.Height), ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY())); }
                                 else
-                                    { AddEpsTextItems(ref layout, LayoutCharacters(graphics, codeText, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + codeTextSize.Height))), textArea.Width + extraWidth, settings.ctc()), textFont, textFontName); }
+                                    { AddEpsTextItems(ref layout, LayoutCharacters(graphics, codeText, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + codeTextSize.Height))), textArea.Width + extraWidth, settings.CodeAlignment()), textFont, textFontName); }
                             }
 
                             float topTextHeight = 0f;
@@ -1921,12 +1921,12 @@ internal sealed class BarcodeRenderer2
                             }
                             else if (captionSize == SizeF.Empty && codeTextSize != SizeF.Empty)
                             {
-                                if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                                if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                                     { topTextHeight += codeTextSize.Height; }
                             }
                             else
                             {
-                                if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                                if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                                     { topTextHeight += codeTextSize.Height; }
                                 else
                                     { topTextHeight += captionSize.Height; }
@@ -1934,10 +1934,10 @@ internal sealed class BarcodeRenderer2
 
                             // The bars begin after the left quiet zone and below the top text, as
                             // in DrawBarcode.
-                            float shiftX = (float)settings.coq;
+                            float shiftX = (float)settings.frameOffset;
                             float shiftY = topTextHeight;
                             if (topTextHeight > 0f)
-                                { shiftY += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ctk()); }
+                                { shiftY += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.TopMargin()); }
                             x += shiftX;
                             y += shiftY;
 
@@ -1945,9 +1945,9 @@ internal sealed class BarcodeRenderer2
                             {
                                 color = new BarRectangle();
                                 color.SetBarKind(colorKind);
-                                color.SetLeft(UnitConverter.ByteToFraction(settings.csa().R));
-                                color.SetTop(UnitConverter.ByteToFraction(settings.csa().G));
-                                color.SetWidth(UnitConverter.ByteToFraction(settings.csa().B));
+                                color.SetLeft(UnitConverter.ByteToFraction(settings.ForeColor().R));
+                                color.SetTop(UnitConverter.ByteToFraction(settings.ForeColor().G));
+                                color.SetWidth(UnitConverter.ByteToFraction(settings.ForeColor().B));
                             }
                             else
                             {
@@ -2032,7 +2032,7 @@ internal sealed class BarcodeRenderer2
                                         layout.GetElements().Add(fillOperator);
                                     }
                                 }
-                                else if (settings.Symbology() == Symbology.DotCode && settings.dca() == DotCodeShape.Circle)
+                                else if (settings.Symbology() == Symbology.DotCode && settings.DotCodeDotShape() == DotCodeModuleShape.Circle)
                                 {
                                     if (bar.GetBoolValue())
                                     {
@@ -2070,14 +2070,14 @@ internal sealed class BarcodeRenderer2
                                 { AddEpsDinSpecCorner(ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY()), totalSize.GetY() - y, ref layout, cmykColors != null, barColor); }
 
                             textOrigin.X = 0f;
-                            if (settings.cui())
-                                { textOrigin.X -= (float)settings.coq; }
+                            if (settings.UseQuietZoneForText())
+                                { textOrigin.X -= (float)settings.frameOffset; }
                             textOrigin.Y = (float)barcodeSize.GetY();
                             if (
                                     (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186))) ||
-                                    (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
+                                    (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                                 ) {
-                                textOrigin.Y += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ctm());
+                                textOrigin.Y += (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.BottomMargin());
                             }
 
                             if (captionSize != SizeF.Empty && settings.TextAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
@@ -2086,9 +2086,9 @@ internal sealed class BarcodeRenderer2
                                 {
                                     color = new BarRectangle();
                                     color.SetBarKind(colorKind);
-                                    color.SetLeft(UnitConverter.ByteToFraction(settings.cyc().R));
-                                    color.SetTop(UnitConverter.ByteToFraction(settings.cyc().G));
-                                    color.SetWidth(UnitConverter.ByteToFraction(settings.cyc().B));
+                                    color.SetLeft(UnitConverter.ByteToFraction(settings.CaptionColor().R));
+                                    color.SetTop(UnitConverter.ByteToFraction(settings.CaptionColor().G));
+                                    color.SetWidth(UnitConverter.ByteToFraction(settings.CaptionColor().B));
                                     layout.GetElements().Add(color);
                                 }
                                 else
@@ -2104,17 +2104,17 @@ internal sealed class BarcodeRenderer2
                                 // Bottom caption y adds the bottom margin and subtracts the top
                                 // margin, so it is measured from the page bottom in the bottom-up
                                 // system.
-                                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.crs(), captionFont, new PointF(x + textOrigin.X, (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Bottom) + (float)(totalSize.GetY() - (y + textOrigin.Y + captionSize.Height + BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Top)))), textArea.Width + extraWidth, settings.TextAlignment()), captionFont, captionFontName);
+                                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.DisplayText(), captionFont, new PointF(x + textOrigin.X, (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Bottom) + (float)(totalSize.GetY() - (y + textOrigin.Y + captionSize.Height + BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Top)))), textArea.Width + extraWidth, settings.TextAlignment()), captionFont, captionFontName);
                             }
-                            if (codeTextSize != SizeF.Empty && settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
+                            if (codeTextSize != SizeF.Empty && settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572186)))
                             {
                                 if (colorKind == BarKind.RGB)
                                 {
                                     color = new BarRectangle();
                                     color.SetBarKind(colorKind);
-                                    color.SetLeft(UnitConverter.ByteToFraction(settings.crw().R));
-                                    color.SetTop(UnitConverter.ByteToFraction(settings.crw().G));
-                                    color.SetWidth(UnitConverter.ByteToFraction(settings.crw().B));
+                                    color.SetLeft(UnitConverter.ByteToFraction(settings.TextColor().R));
+                                    color.SetTop(UnitConverter.ByteToFraction(settings.TextColor().G));
+                                    color.SetWidth(UnitConverter.ByteToFraction(settings.TextColor().B));
                                     layout.GetElements().Add(color);
                                 }
                                 else
@@ -2131,25 +2131,25 @@ internal sealed class BarcodeRenderer2
                                 {
                                     AddEpsIsbt128Text(ref layout, textFontName, graphics, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + textOrigin.Y + codeTextSize.Height))), new SizeF(textArea.Width + extraWidth, textArea.Height), ref settings, new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY()));
                                 }
-                                else if (settings.ctw() && settings.cos)
+                                else if (settings.EanHumanReadable() && settings.isEanUpc)
                                 {
-                                    if (settings.cyq() != null && settings.cyq().Trim() != string.Empty)
-                                        { AddEpsTextItems(ref layout, LayoutCharacters(graphics, codeText, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + textOrigin.Y + codeTextSize.Height))), textArea.Width + extraWidth, settings.ctc()), textFont, textFontName); }
+                                    if (settings.TrailingText() != null && settings.TrailingText().Trim() != string.Empty)
+                                        { AddEpsTextItems(ref layout, LayoutCharacters(graphics, codeText, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + textOrigin.Y + codeTextSize.Height))), textArea.Width + extraWidth, settings.CodeAlignment()), textFont, textFontName); }
                                     else
                                         { AddEpsEanUpcBottomText(ref layout, textFontName, graphics, textFont, ref settings, new PointF(x + textOrigin.X, (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.Margin().Bottom)), new SizeF((float)barcodeSize.GetX(), (float)barcodeSize.GetY()), new SizeF((float)totalSize.GetX(), (float)totalSize.GetY()), scaleX, scaleY, y); }
                                 }
                                 else
-                                    { AddEpsTextItems(ref layout, LayoutCharacters(graphics, codeText, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + textOrigin.Y + codeTextSize.Height))), textArea.Width + extraWidth, settings.ctc()), textFont, textFontName); }
+                                    { AddEpsTextItems(ref layout, LayoutCharacters(graphics, codeText, textFont, new PointF(x + textOrigin.X, (float)(totalSize.GetY() - (y + textOrigin.Y + codeTextSize.Height))), textArea.Width + extraWidth, settings.CodeAlignment()), textFont, textFontName); }
                             }
-                            if (settings.cot)
+                            if (settings.hasBearerBars)
                             {
                                 if (colorKind == BarKind.RGB)
                                 {
                                     color = new BarRectangle();
                                     color.SetBarKind(colorKind);
-                                    color.SetLeft(UnitConverter.ByteToFraction(settings.csa().R));
-                                    color.SetTop(UnitConverter.ByteToFraction(settings.csa().G));
-                                    color.SetWidth(UnitConverter.ByteToFraction(settings.csa().B));
+                                    color.SetLeft(UnitConverter.ByteToFraction(settings.ForeColor().R));
+                                    color.SetTop(UnitConverter.ByteToFraction(settings.ForeColor().G));
+                                    color.SetWidth(UnitConverter.ByteToFraction(settings.ForeColor().B));
                                     layout.GetElements().Add(color);
                                 }
                                 else
@@ -2170,9 +2170,9 @@ internal sealed class BarcodeRenderer2
                                 {
                                     color = new BarRectangle();
                                     color.SetBarKind(colorKind);
-                                    color.SetLeft(UnitConverter.ByteToFraction(settings.csa().R));
-                                    color.SetTop(UnitConverter.ByteToFraction(settings.csa().G));
-                                    color.SetWidth(UnitConverter.ByteToFraction(settings.csa().B));
+                                    color.SetLeft(UnitConverter.ByteToFraction(settings.ForeColor().R));
+                                    color.SetTop(UnitConverter.ByteToFraction(settings.ForeColor().G));
+                                    color.SetWidth(UnitConverter.ByteToFraction(settings.ForeColor().B));
                                     layout.GetElements().Add(color);
                                 }
                                 else
@@ -2209,7 +2209,7 @@ internal sealed class BarcodeRenderer2
             TextHolder fillOperator = new TextHolder();
             fillOperator.SetText(ResourceStrings.GetString(-1988572232));
             double width = BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.BearerBarWidth());
-            RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.Margin().Left), 0f, (float)((double)barcodeSize.Width + settings.coq * 2.0), (float)((double)barcodeSize.Height));
+            RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.Margin().Left), 0f, (float)((double)barcodeSize.Width + settings.frameOffset * 2.0), (float)((double)barcodeSize.Height));
             BarcodeOffsets bar = new BarcodeOffsets();
             bar.SetX(UnitConverter.InchesToPoints(area.X));
             bar.SetY(UnitConverter.InchesToPoints(top - (double)area.Height));
@@ -2246,18 +2246,18 @@ internal sealed class BarcodeRenderer2
 
     private void AddEpsItf14Markers(ref BarcodeSettings settings, SizeF barcodeSize, double top, ref BarcodeLayout layout)
     {
-        if (settings.dau() != 0 || settings.daw() != 0)
+        if (settings.ItfStartHmark() != 0 || settings.ItfStopHmark() != 0)
         {
             TextHolder fillOperator = new TextHolder();
             fillOperator.SetText(ResourceStrings.GetString(-1988572232));
-            RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.Margin().Left), 0f, (float)((double)barcodeSize.Width + settings.coq * 2.0), (float)((double)barcodeSize.Height));
+            RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.Margin().Left), 0f, (float)((double)barcodeSize.Width + settings.frameOffset * 2.0), (float)((double)barcodeSize.Height));
             float margin = 0.11811024f;
             float stemWidth = 0.031496063f;
             float stemHeight = 0.39370078f;
             float lineHeight = 0.03937008f;
-            if (settings.dau() != 0)
+            if (settings.ItfStartHmark() != 0)
             {
-                float length = (float)settings.dau() / 10f / 25.4f;
+                float length = (float)settings.ItfStartHmark() / 10f / 25.4f;
                 BarcodeOffsets marker = new BarcodeOffsets();
                 marker.SetX(UnitConverter.InchesToPoints((double)(area.X + margin)));
                 marker.SetY(UnitConverter.InchesToPoints(top - (double)area.Height + (double)((area.Height - stemHeight) / 2f)));
@@ -2280,9 +2280,9 @@ internal sealed class BarcodeRenderer2
                 layout.GetElements().Add(marker);
                 layout.GetElements().Add(fillOperator);
             }
-            if (settings.daw() != 0)
+            if (settings.ItfStopHmark() != 0)
             {
-                float length = (float)settings.daw() / 10f / 25.4f;
+                float length = (float)settings.ItfStopHmark() / 10f / 25.4f;
                 BarcodeOffsets marker = new BarcodeOffsets();
                 // On the right side, x is measured from area.Width alone, without area.X, unlike
                 // the left side.
@@ -2319,7 +2319,7 @@ internal sealed class BarcodeRenderer2
         if (barcodeSize.Width > 0F && barcodeSize.Height > 0F)
         {
             float crossSize = 0.27559057f;
-            float x = (barcodeSize.Width + (float)settings.coq * 2f - crossSize) / 2f;
+            float x = (barcodeSize.Width + (float)settings.frameOffset * 2f - crossSize) / 2f;
             float y = (float)top - barcodeSize.Height + (barcodeSize.Height - crossSize) / 2f;
             BarRectangle white = null;
             if (!isCmyk)
@@ -2554,64 +2554,64 @@ internal sealed class BarcodeRenderer2
         {
             if (settings.Symbology() == Symbology.Isbt128)
             {
-                Alignment alignment = settings.ctc();
-                SizeF textSize = MeasureText(settings.cor, graphics, font, SizeF.Empty);
-                bool hasCheck = Isbt128Encoder.hasCheckCharacter[(int)settings.cxy()];
+                Alignment alignment = settings.CodeAlignment();
+                SizeF textSize = MeasureText(settings.label, graphics, font, SizeF.Empty);
+                bool hasCheck = Isbt128Encoder.hasCheckCharacter[(int)settings.Isbt128Structure()];
                 string checkText = string.Empty;
                 SizeF checkSize = SizeF.Empty;
 
                 if (hasCheck)
                 {
-                    checkText = settings.cor.Substring(settings.cor.Length - 1, 1);
+                    checkText = settings.label.Substring(settings.label.Length - 1, 1);
                     checkSize = MeasureText(checkText, graphics, font, SizeF.Empty);
                 }
 
-                if (settings.cxy() == Isbt128DataMatrixExtraTextLocation.Undefined)
+                if (settings.Isbt128ExtraTextLocation() == Isbt128DataMatrixExtraTextLocation.Undefined)
                 {
-                    if (settings.ctc().ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
+                    if (settings.CodeAlignment().ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
                     {
-                        if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                        if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
                             { alignment = Alignment.AboveCenter; }
                         else
                             { alignment = Alignment.BelowCenter; }
                     }
                 }
                 else
-                    { AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor, font, location, area.Width, settings.ctc()), font, fontKey); }
+                    { AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label, font, location, area.Width, settings.CodeAlignment()), font, fontKey); }
 
                 if (hasCheck)
                 {
                     if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
-                        { textSize.Width = pageSize.Width + (float)(settings.cui() ? settings.coq : 0d); }
+                        { textSize.Width = pageSize.Width + (float)(settings.UseQuietZoneForText() ? settings.frameOffset : 0d); }
 
                     RectangleF checkBox = RectangleF.Empty;
                     if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572278)))
                     {
                         checkBox.X = textSize.Width - checkSize.Width;
-                        if (settings.ctc().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
-                            { checkBox.X += (float)settings.coq; }
+                        if (settings.CodeAlignment().ToString().StartsWith(ResourceStrings.GetString(-1988572198)))
+                            { checkBox.X += (float)settings.frameOffset; }
                     }
                     else if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572268)))
                     {
-                        if (settings.cui())
-                            { checkBox.X = pageSize.Width - checkSize.Width + (float)settings.coq; }
+                        if (settings.UseQuietZoneForText())
+                            { checkBox.X = pageSize.Width - checkSize.Width + (float)settings.frameOffset; }
                         else
                             { checkBox.X = pageSize.Width - checkSize.Width; }
                         // In EPS the quiet zone is added for right alignment regardless of the
                         // above/below prefix.
-                        checkBox.X += (float)settings.coq;
+                        checkBox.X += (float)settings.frameOffset;
                     }
                     else if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572256)))
                     {
-                        if (settings.cui())
+                        if (settings.UseQuietZoneForText())
                             { checkBox.X = textSize.Width - checkSize.Width; }
                         else
-                            { checkBox.X = textSize.Width - checkSize.Width + (float)settings.coq; }
+                            { checkBox.X = textSize.Width - checkSize.Width + (float)settings.frameOffset; }
                     }
                     else if (alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572241)))
                     {
                         checkBox.X = (pageSize.Width - textSize.Width) / 2f + textSize.Width - checkSize.Width;
-                        checkBox.X += (float)settings.coq;
+                        checkBox.X += (float)settings.frameOffset;
                     }
                     // EPS has no margin translation of its own, so the left margin is added to the
                     // check box here.
@@ -2620,11 +2620,11 @@ internal sealed class BarcodeRenderer2
                     checkBox.Width = checkSize.Width;
                     checkBox.Height = checkSize.Height;
 
-                    if (settings.cxy() == Isbt128DataMatrixExtraTextLocation.Undefined)
+                    if (settings.Isbt128ExtraTextLocation() == Isbt128DataMatrixExtraTextLocation.Undefined)
                     {
                         layout.GetElements().Add(CreateEpsText(checkText, font, fontKey, checkBox.Location));
                         SizeF digitSize = MeasureText(ResourceStrings.GetString(-1988559624), graphics, font, SizeF.Empty);
-                        string flagText = settings.cor.Substring(16, 2);
+                        string flagText = settings.label.Substring(16, 2);
                         SizeF flagSize = MeasureText(flagText, graphics, font, SizeF.Empty);
                         RectangleF flagRect = new RectangleF(new PointF(location.X, checkBox.Y), flagSize);
                         flagRect.X = checkBox.X - digitSize.Width - flagSize.Width;
@@ -2650,7 +2650,7 @@ internal sealed class BarcodeRenderer2
                         moveBack.SetText(ResourceStrings.GetString(-1988572813) + backX + ResourceStrings.GetString(-1988563893) + value.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-1988572335));
                         layout.GetElements().Add(moveBack);
 
-                        string mainText = settings.cor.Substring(0, 16);
+                        string mainText = settings.label.Substring(0, 16);
                         SizeF mainSize = MeasureText(mainText, graphics, font, SizeF.Empty);
                         RectangleF mainRect = new RectangleF(new PointF(location.X, checkBox.Y), mainSize);
                         if (!alignment.ToString().EndsWith(ResourceStrings.GetString(-1988572256)))
@@ -2710,14 +2710,14 @@ internal sealed class BarcodeRenderer2
             float fontHeight = font.SizeInPoints / 72f;
 
             SizeF markerSize = SizeF.Empty;
-            if (settings.cwm())
+            if (settings.ShowLightMarginIndicator())
             {
                 markerSize = MeasureText(ResourceStrings.GetString(-1988572166), graphics, font, SizeF.Empty);
             }
 
             // Text y is in bottom-up inches: the total height minus the top offset, the bar height
             // and the gap, then the font height, then the baseline correction.
-            float textY = totalSize.Height - offsetY - (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() + settings.ctm()) - fontHeight + GetTextBaselineOffset(graphics, font);
+            float textY = totalSize.Height - offsetY - (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() + settings.BottomMargin()) - fontHeight + GetTextBaselineOffset(graphics, font);
             PointF textLocation = new PointF(origin.X, textY);
 
             SizeF digitSize = MeasureText(ResourceStrings.GetString(-1988559624), graphics, font, SizeF.Empty);
@@ -2727,87 +2727,87 @@ internal sealed class BarcodeRenderer2
             {
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(0, 4), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 4), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
 
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rt() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(4, 4), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(4, 4), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
 
-                if (settings.cwm())
+                if (settings.ShowLightMarginIndicator())
                 {
-                    textLocation.X = origin.X - (float)settings.coq;
-                    textArea.Width = (float)settings.coq;
+                    textLocation.X = origin.X - (float)settings.frameOffset;
+                    textArea.Width = (float)settings.frameOffset;
                     AddEpsTextItems(ref layout, LayoutCharacters(graphics, ResourceStrings.GetString(-1988572286), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
-                    if (settings.cvk() == QuietZonePosition.Automatic)
+                    if (settings.LightMarginPosition() == QuietZonePosition.Automatic)
                     {
                         textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
-                        textArea.Width = (float)settings.coq;
+                        textArea.Width = (float)settings.frameOffset;
                         AddEpsTextItems(ref layout, LayoutCharacters(graphics, ResourceStrings.GetString(-1988572166), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
                     }
                 }
             }
             else if (settings.Symbology() == Symbology.Ean13 || settings.Symbology() == Symbology.Jan13 || settings.Symbology() == Symbology.Ean99 || settings.Symbology() == Symbology.Isbn || settings.Symbology() == Symbology.Ismn || settings.Symbology() == Symbology.Issn || settings.Symbology() == Symbology.Ean13CCA || settings.Symbology() == Symbology.Ean13CCB)
             {
-                textLocation.X = origin.X - (float)settings.coq;
-                textArea.Width = (float)settings.coq;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
+                textLocation.X = origin.X - (float)settings.frameOffset;
+                textArea.Width = (float)settings.frameOffset;
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(1, 6), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(1, 6), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rt() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(7, 6), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
-                if (settings.cwm() && settings.cvk() == QuietZonePosition.Automatic)
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(7, 6), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
+                if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() == QuietZonePosition.Automatic)
                 {
                     textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
-                    textArea.Width = (float)settings.coq;
+                    textArea.Width = (float)settings.frameOffset;
                     AddEpsTextItems(ref layout, LayoutCharacters(graphics, ResourceStrings.GetString(-1988572166), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
                 }
             }
             else if (settings.Symbology() == Symbology.UpcA || settings.Symbology() == Symbology.UpcACCA || settings.Symbology() == Symbology.UpcACCB)
             {
-                textLocation.X = origin.X - (float)settings.coq;
-                textArea.Width = (float)settings.coq;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
+                textLocation.X = origin.X - (float)settings.frameOffset;
+                textArea.Width = (float)settings.frameOffset;
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(1, 5), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(1, 5), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rt() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(6, 5), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(6, 5), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
-                textArea.Width = (float)settings.coq;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(11, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
+                textArea.Width = (float)settings.frameOffset;
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(11, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
             }
             else if (settings.Symbology() == Symbology.UpcE || settings.Symbology() == Symbology.UpcECCA || settings.Symbology() == Symbology.UpcECCB)
             {
-                textLocation.X = origin.X - (float)settings.coq;
-                textArea.Width = (float)settings.coq;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
+                textLocation.X = origin.X - (float)settings.frameOffset;
+                textArea.Width = (float)settings.frameOffset;
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
                 textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rp()) * scaleX;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(1, 6), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(1, 6), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
                 textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
-                textArea.Width = (float)settings.coq;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.cor.Substring(7, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
+                textArea.Width = (float)settings.frameOffset;
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(7, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
             }
 
-            if (settings.cwm() && settings.cvk() != QuietZonePosition.Automatic)
+            if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
                 textLocation.X = origin.X + barcodeSize.Width;
-                textLocation.Y = totalSize.Height - offsetY - (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.cvm() - settings.ctk()) + GetTextBaselineOffset(graphics, font);
-                textArea.Width = (float)settings.coq;
+                textLocation.Y = totalSize.Height - offsetY - (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + GetTextBaselineOffset(graphics, font);
+                textArea.Width = (float)settings.frameOffset;
                 textArea.Height = markerSize.Height;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, ResourceStrings.GetString(-1988572166), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
             }
-            if (settings.cvk() != QuietZonePosition.Automatic)
+            if (settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
                 SizeF supplementSize = MeasureText(settings.EanSupplementText(), graphics, font, SizeF.Empty);
                 textLocation.X = origin.X + (float)(settings.GetLayoutSettings().rx() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft())) * scaleX;
-                textLocation.Y = totalSize.Height - offsetY - (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.cvm() - settings.ctk()) + GetTextBaselineOffset(graphics, font);
+                textLocation.Y = totalSize.Height - offsetY - (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + GetTextBaselineOffset(graphics, font);
                 textArea.Width = origin.X + barcodeSize.Width - textLocation.X;
                 textArea.Height = supplementSize.Height;
-                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.EanSupplementText(), font, textLocation, textArea.Width, settings.ctc()), font, fontKey);
+                AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.EanSupplementText(), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
             }
         }
         catch { }
@@ -2910,7 +2910,7 @@ internal sealed class BarcodeRenderer2
         float rowHeight = 0.040157482f;
         float offsetX = 0f;
         float offsetY = 0f;
-        if (settings.dbm())
+        if (settings.ShowLogo())
         {
             moduleWidth = 0.029515749f;
             rowHeight = 0.0328084f;
@@ -2936,31 +2936,31 @@ internal sealed class BarcodeRenderer2
     /// </summary>
     private Brush CreateBarBrush(Graphics graphics, BarcodeSettings settings)
     {
-        if (!string.IsNullOrEmpty(settings.dbc()))
+        if (!string.IsNullOrEmpty(settings.LogoImagePath()))
         {
-            TextureBrush textureBrush = new TextureBrush(Image.FromStream(new MemoryStream(Convert.FromBase64String(settings.dbc()))), WrapMode.Tile);
+            TextureBrush textureBrush = new TextureBrush(Image.FromStream(new MemoryStream(Convert.FromBase64String(settings.LogoImagePath()))), WrapMode.Tile);
             Matrix matrix = new Matrix(1f / graphics.DpiX, 0f, 0f, 1f / graphics.DpiY, 0f, 0f);
             textureBrush.Transform = matrix;
             return textureBrush;
         }
         else
-            { return new SolidBrush(settings.csa()); }
+            { return new SolidBrush(settings.ForeColor()); }
     }
 
     private void DrawLogo(Graphics graphics, BarcodeSettings settings, SizeF barcodeSize)
     {
-        using (Image image = Image.FromStream(new MemoryStream(Convert.FromBase64String(settings.dbe()))))
+        using (Image image = Image.FromStream(new MemoryStream(Convert.FromBase64String(settings.LogoImageData()))))
         {
             // The logo width is a percentage of the barcode width. Its height keeps the image
             // aspect, assuming 96 pixels per inch. For example, 25% of 2 inches gives 0.5 inch.
-            float logoWidth = barcodeSize.Width * settings.dbi() / 100f;
+            float logoWidth = barcodeSize.Width * settings.LogoSize() / 100f;
             float ratio = logoWidth / (image.Width / 96f);
             float logoHeight = image.Height / 96f * ratio;
             using (ImageAttributes imageAttributes = new ImageAttributes())
             {
                 ColorMatrix colorMatrix = new ColorMatrix();
                 // Matrix33 is the alpha multiplier, so dbk() is the opacity in percent.
-                colorMatrix.Matrix33 = settings.dbk() / 100f;
+                colorMatrix.Matrix33 = settings.LogoTransparency() / 100f;
                 imageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
                 // The logo is centred, and the translation is undone afterwards, leaving the
                 // transform as before.
@@ -3012,7 +3012,7 @@ internal sealed class BarcodeRenderer2
     {
         if (barcodeSize.Width > 0F && barcodeSize.Height > 0F)
         {
-            float right = barcodeSize.Width + (float)settings.coq;
+            float right = barcodeSize.Width + (float)settings.frameOffset;
             float bottom = (float)top - barcodeSize.Height;
             double moduleSize = settings.GetLayoutSettings().rj()[0].GetHeight();
             PointD2[] points = new PointD2[3];

@@ -9,7 +9,7 @@ using SymbologyKind = Neodynamic.WinControls.BarcodeProfessional.Symbology;
 using BearerBarStyleKind = Neodynamic.WinControls.BarcodeProfessional.BearerBarStyle;
 using Pdf417ErrorLevel = Neodynamic.WinControls.BarcodeProfessional.Pdf417ErrorCorrection;
 
-internal sealed class BarcodeSettings
+internal sealed partial class BarcodeSettings
 {
 
     public BarcodeSettings()

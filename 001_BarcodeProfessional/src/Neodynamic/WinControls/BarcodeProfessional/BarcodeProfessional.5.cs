@@ -14,8 +14,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 		private void ComputeLayout()
 		{
 			Graphics measureGraphics = null;
-			settings.Prefix = DefaultPrefix;
-			settings.Suffix = DefaultSuffix;
+			settings.SetCodeFormatPattern(CodeFormatPattern);
+			settings.SetTextFormatPattern(TextFormatPattern);
 			// Width and Height are control pixels; dividing by pixelsPerUnit gives inches, then
 			// converted to BarcodeUnit. For example, 300 px at 100 per inch is 3 inches.
 			settings.SetWidth(BarcodeHelpers.Convert(BarcodeUnit.Inch, (double)Width / (double)pixelsPerUnit, BarcodeUnit));
@@ -51,9 +51,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						settings.SetExtendedBarWidth(moduleSize);
 						settings.SetModuleSize(moduleSize);
 						settings.SetDataMatrixModuleSize(moduleSize);
-						settings.SetQrCodeModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetAztecModuleSize(moduleSize);
-						settings.SetMicroQrModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetDotCodeModuleSize(moduleSize);
 						settings.SetHanXinModuleSize(moduleSize);
 						// The height/width ratio must be read before the width is overwritten on
@@ -66,7 +66,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						settings.Generate();
 						PointD unitSize = settings.GetLayoutSettings().GetUnitSize();
 						bearerFrameWidth = 0;
-						if (settings.HasBearerBars)
+						if (settings.hasBearerBars)
 						{
 							// Bearer bars keep a fixed thickness, so they come off the unit height
 							// before scaling. In Frame style they also take width on both sides.
@@ -92,9 +92,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						settings.SetMatrixModuleWidth(settings.MatrixModuleWidth() * scaleX);
 						settings.SetMatrixModuleHeight(settings.MatrixModuleHeight() * scaleX);
 						textHeight = 0;
-						if (settings.GetText() != null && settings.GetText().Length > 0)
+						if (settings.DisplayText() != null && settings.DisplayText().Length > 0)
 						{
-							textHeight = renderer.MeasureText(settings.GetText(), measureGraphics, TextFont, SizeF.Empty).Height;
+							textHeight = renderer.MeasureText(settings.DisplayText(), measureGraphics, TextFont, SizeF.Empty).Height;
 						}
 						// MeasureText works in inches here because the measuring surface's
 						// PageUnit is Inch. The result must be converted before it is subtracted
@@ -103,9 +103,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						codeTextHeight = 0;
 						if (settings.ShowText())
 						{
-							if (settings.DisplayCode() != null && settings.DisplayCode().Trim() != string.Empty)
+							if (settings.ShowText() != null && settings.ShowText().Trim() != string.Empty)
 							{
-								codeText = settings.DisplayCode();
+								codeText = settings.ShowText();
 							}
 							else
 							{
@@ -113,7 +113,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 							}
 							if (codeText != null && codeText.Length > 0)
 							{
-								if (settings.Symbology() == Symbology.Isbt128 && string.IsNullOrEmpty(settings.DisplayCode()))
+								if (settings.Symbology() == Symbology.Isbt128 && string.IsNullOrEmpty(settings.ShowText()))
 								{
 									codeTextHeight = renderer.MeasureText(codeText, measureGraphics, Font, SizeF.Empty).Height;
 								}
@@ -136,17 +136,17 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 							throw new BarcodeException(17000, ResourceStrings.GetString(-1988590973));
 						}
 
-						settings.SetTallBarHeight(settings.TallBarHeight() * scaleY);
-						settings.SetShortBarHeight(settings.ShortBarHeight() * scaleY);
-						settings.SetTrackerBarHeight(settings.TrackerBarHeight() * scaleY);
+						settings.SetPostalTallBarHeight(settings.PostalTallBarHeight() * scaleY);
+						settings.SetPostalShortBarHeight(settings.PostalShortBarHeight() * scaleY);
+						settings.SetPostalLargeBarHeight(settings.PostalLargeBarHeight() * scaleY);
 						// The smaller scale keeps square modules inside both dimensions. For
 						// example, scaleX 1.6 and scaleY 2.2 give modules 1.6 times larger.
 						moduleSize = settings.ModuleSize() * (scaleX <= scaleY ? scaleX : scaleY);
 						settings.SetModuleSize(moduleSize);
 						settings.SetDataMatrixModuleSize(moduleSize);
-						settings.SetQrCodeModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetAztecModuleSize(moduleSize);
-						settings.SetMicroQrModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetDotCodeModuleSize(moduleSize);
 						settings.SetHanXinModuleSize(moduleSize);
 						// This symbology's bars run horizontally, so BarWidth follows the vertical
@@ -227,7 +227,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						{
 							settings.SetBarWidth(settings.BarWidth() * scaleX);
 							settings.SetNarrowBarWidth(settings.NarrowBarWidth() * scaleY);
-							if (settings.HasBearerBars)
+							if (settings.hasBearerBars)
 							{
 								// Bearer bars above and below take their thickness out of the bar
 								// height.
@@ -341,7 +341,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						}
 						else if (settings.Symbology() == Symbology.Postnet || settings.Symbology() == Symbology.Planet)
 						{
-							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ShortBarHeight()) < 1d / pixelsPerUnit)
+							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.PostalShortBarHeight()) < 1d / pixelsPerUnit)
 							{
 								throw new BarcodeException(17000, ResourceStrings.GetString(-1988591078));
 							}
@@ -354,7 +354,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 							|| settings.Symbology() == Symbology.UspsIntelligentMail
 							|| settings.Symbology() == Symbology.UspsOneCode4CB)
 						{
-							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.TrackerBarHeight()) < 1d / pixelsPerUnit)
+							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.PostalLargeBarHeight()) < 1d / pixelsPerUnit)
 							{
 								throw new BarcodeException(17000, ResourceStrings.GetString(-1988591078));
 							}

@@ -29,14 +29,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       // The quiet zone is converted to inches and doubled for both sides. It is taken off the
       // requested width only, so a 2.0 x 1.0 in request with a 0.1 in quiet zone leaves 1.8 x 1.0
       // in for the renderer.
-      float num = (float) BarcodeHelpers.ToInches(this.settings.GetBarcodeUnit(), this.settings.GetQuietZoneWidth()) * 2f;
+      float num = (float) BarcodeHelpers.ToInches(this.settings.BarcodeUnit(), this.settings.QuietZoneWidth()) * 2f;
       SizeF size = SizeF.Empty;
       if (sizeInUnits != SizeF.Empty)
         size = new System.Drawing.SizeF(sizeInUnits.Width - num, sizeInUnits.Height);
       // Rotation is cleared so the barcode is drawn upright into the bitmap. The stored value is
       // put back further down and applied by rotating the finished bitmap.
-      Neodynamic.WinControls.BarcodeProfessional.Rotate rotate = this.settings.GetRotate();
-      this.settings.SetRotate(Neodynamic.WinControls.BarcodeProfessional.Rotate.None);
+      Neodynamic.WinControls.BarcodeProfessional.Rotate rotate = this.settings.Rotation();
+      this.settings.SetRotation(Neodynamic.WinControls.BarcodeProfessional.Rotate.None);
       float num2 = (float) BarcodeHelpers.ToInches(this.BarcodeUnit, this.BorderWidth);
       // Snapping rounds the quiet zone, target size and border to whole device pixels. The
       // horizontal resolution is used for widths and the vertical resolution for the height.
@@ -124,7 +124,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       }
       // The setting is restored before the bitmap is turned. A 90 or 270 degree turn swaps the
       // bitmap's pixel width and height, and that includes the border.
-      this.settings.SetRotate(rotate);
+      this.settings.SetRotation(rotate);
       if (rotate == Neodynamic.WinControls.BarcodeProfessional.Rotate.Degree90)
         baseImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
       else if (rotate == Neodynamic.WinControls.BarcodeProfessional.Rotate.Degree270)
@@ -289,7 +289,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       this.ComputeLayout();
       // The quiet zone is subtracted from the requested width the same way as for bitmaps, so EPS
       // and image output get the same barcode area.
-      float num = (float) BarcodeHelpers.ToInches(this.settings.GetBarcodeUnit(), this.settings.GetQuietZoneWidth()) * 2f;
+      float num = (float) BarcodeHelpers.ToInches(this.settings.BarcodeUnit(), this.settings.QuietZoneWidth()) * 2f;
       SizeF eSize = SizeF.Empty;
       if (sizeInUnits != SizeF.Empty)
         eSize = new SizeF(sizeInUnits.Width - num, sizeInUnits.Height);
@@ -499,7 +499,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       this.settings.SetFontName(f.Name);
       // The size is stored in points whatever the Font's unit. A 12 pixel font on a 96 dpi display
       // is stored as 9.
-      this.settings.SetFontSize((double) f.SizeInPoints);
+      this.settings.SetBarHeight((double) f.SizeInPoints);
       this.settings.SetFontBold(f.Bold);
       this.settings.SetFontUnderline(f.Underline);
       this.settings.SetFontStrikeout(f.Strikeout);
@@ -514,12 +514,12 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       if (f == null)
         return;
       // Only the human-readable text font is set here; the control font is left alone.
-      this.settings.SetTextFontName(f.Name);
-      this.settings.SetTextFontSize((double) f.SizeInPoints);
-      this.settings.SetTextFontBold(f.Bold);
-      this.settings.SetTextFontUnderline(f.Underline);
-      this.settings.SetTextFontStrikeout(f.Strikeout);
-      this.settings.SetTextFontItalic(f.Italic);
+      this.settings.SetCaptionFontName(f.Name);
+      this.settings.SetCaptionFontSize((double) f.SizeInPoints);
+      this.settings.SetCaptionFontBold(f.Bold);
+      this.settings.SetCaptionFontUnderline(f.Underline);
+      this.settings.SetCaptionFontStrikeout(f.Strikeout);
+      this.settings.SetCaptionFontItalic(f.Italic);
       this.outputValid = false;
       this.Refresh();
     }

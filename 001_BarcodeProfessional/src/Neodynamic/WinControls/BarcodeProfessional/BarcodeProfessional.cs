@@ -50,11 +50,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [Category("Appearance"), DefaultValue(true)]
     public bool DisplayStartStopChar{
       get{
-        return this.settings.ShowStartStopChar();
+        return this.settings.DisplayStartStop();
       }
       set{
-        if (this.settings.ShowStartStopChar() != value){
-          this.settings.SetShowStartStopChar(value);
+        if (this.settings.DisplayStartStop() != value){
+          this.settings.SetDisplayStartStop(value);
           this.outputValid=false;
           Refresh();
         }
@@ -137,11 +137,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [Category("Symbology - EAN And UPC"), DefaultValue(true)]
     public bool GuardBar{
       get{
-        return this.settings.ShowGuardBar();
+        return this.settings.EanHumanReadable();
       }
       set{
-        if (this.settings.ShowGuardBar() != value){
-          this.settings.SetShowGuardBar(value);
+        if (this.settings.EanHumanReadable() != value){
+          this.settings.SetEanHumanReadable(value);
           this.outputValid=false;
           Refresh();
         }
@@ -180,11 +180,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(Supplement.None)]
     public Supplement EanUpcSupplement{
       get{
-        return this.settings.EanSupplement();
+        return this.settings.SupplementType();
       }
       set{
-        if (this.settings.EanSupplement() != value){
-          this.settings.SetEanSupplement(value);
+        if (this.settings.SupplementType() != value){
+          this.settings.SetSupplementType(value);
           this.outputValid=false;
           Refresh();
         }
@@ -251,11 +251,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.15)]
     public double EanUpcSupplementTopMargin{
       get{
-        return this.settings.EanSupplementTopMargin();
+        return this.settings.EanQuietZoneLeft();
       }
       set{
-        if (this.settings.EanSupplementTopMargin() != value){
-          this.settings.SetEanSupplementTopMargin(value);
+        if (this.settings.EanQuietZoneLeft() != value){
+          this.settings.SetEanQuietZoneLeft(value);
           this.outputValid=false;
           Refresh();
         }
@@ -302,11 +302,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(MsiChecksum.OneMod10)]
     public MsiChecksum MsiChecksum{
       get{
-        return this.settings.MsiChecksum();
+        return this.settings.MsiChecksumType();
       }
       set{
-        if (this.settings.MsiChecksum() != value){
-          this.settings.SetMsiChecksum(value);
+        if (this.settings.MsiChecksumType() != value){
+          this.settings.SetMsiChecksumType(value);
  
           this.outputValid=false;
           Refresh();
@@ -326,7 +326,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.0208)]
     public double PharmacodeThinBarWidth{
       get{
-        return this.settings.PharmacodeThinBarWidth();
+        return this.settings.PharmacodeNarrowBarWidth();
       }
       set{
         // Zero is rejected as well as negatives, so the width must be strictly positive. For
@@ -334,8 +334,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         if (value <= 0.0)
           throw new ArgumentException(ResourceStrings.GetString(-1988577258));
 
-        if (this.settings.PharmacodeThinBarWidth() != value){
-          this.settings.SetPharmacodeThinBarWidth(value);
+        if (this.settings.PharmacodeNarrowBarWidth() != value){
+          this.settings.SetPharmacodeNarrowBarWidth(value);
 
           this.outputValid=false;
           Refresh();
@@ -352,15 +352,15 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.0625)]
     public double PharmacodeThickBarWidth{
       get{
-        return this.settings.PharmacodeThickBarWidth();
+        return this.settings.PharmacodeWideBarWidth();
       }
       set{
         // The same strictly positive rule as the thin bar width: 0.0 throws.
         if (value <= 0.0)
           throw new ArgumentException(ResourceStrings.GetString(-1988577258));
 
-        if (this.settings.PharmacodeThickBarWidth() != value){
-          this.settings.SetPharmacodeThickBarWidth(value);
+        if (this.settings.PharmacodeWideBarWidth() != value){
+          this.settings.SetPharmacodeWideBarWidth(value);
 
           this.outputValid=false;
           Refresh();
@@ -377,11 +377,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.0417)]
     public double PharmacodeBarsSpacing{
       get{
-        return this.settings.PharmacodeBarsSpacing();
+        return this.settings.PharmacodeMediumBarWidth();
       }
       set{
-        if (this.settings.PharmacodeBarsSpacing() != value){
-          this.settings.SetPharmacodeBarsSpacing(value);
+        if (this.settings.PharmacodeMediumBarWidth() != value){
+          this.settings.SetPharmacodeMediumBarWidth(value);
  
           this.outputValid=false;
           Refresh();
@@ -402,7 +402,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.135)]
     public double PostnetHeightTallBar{
       get{
-        return this.settings.TallBarHeight();
+        return this.settings.PostalTallBarHeight();
       }
       set{
         // Zero is rejected, so a height must be strictly positive. The check runs before the
@@ -412,8 +412,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 
         // Postnet and Planet keep their tall bar height in the same setting, so setting
         // PostnetHeightTallBar to 0.2 also makes PlanetHeightTallBar read 0.2.
-        if (this.settings.TallBarHeight() != value){
-          this.settings.SetTallBarHeight(value);
+        if (this.settings.PostalTallBarHeight() != value){
+          this.settings.SetPostalTallBarHeight(value);
 
           this.outputValid=false;
           Refresh();
@@ -430,7 +430,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.06)]
     public double PostnetHeightShortBar{
       get{
-        return this.settings.ShortBarHeight();
+        return this.settings.PostalShortBarHeight();
       }
       set{
         if (value <= 0.0)
@@ -438,8 +438,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 
         // This short bar height is shared with PlanetHeightShortBar. Changing one changes the
         // other.
-        if (this.settings.ShortBarHeight() != value){
-          this.settings.SetShortBarHeight(value);
+        if (this.settings.PostalShortBarHeight() != value){
+          this.settings.SetPostalShortBarHeight(value);
 
           this.outputValid=false;
           Refresh();
@@ -459,7 +459,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.135)]
     public double PlanetHeightTallBar{
       get{
-        return this.settings.TallBarHeight();
+        return this.settings.PostalTallBarHeight();
       }
       set{
         if (value <= 0.0)
@@ -467,8 +467,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 
         // The same stored value as PostnetHeightTallBar. Assigning it here also redraws a Postnet
         // barcode with the new height.
-        if (this.settings.TallBarHeight() != value){
-          this.settings.SetTallBarHeight(value);
+        if (this.settings.PostalTallBarHeight() != value){
+          this.settings.SetPostalTallBarHeight(value);
 
           this.outputValid=false;
           Refresh();
@@ -485,15 +485,15 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.06)]
     public double PlanetHeightShortBar{
       get{
-        return this.settings.ShortBarHeight();
+        return this.settings.PostalShortBarHeight();
       }
       set{
         if (value <= 0.0)
           throw new ArgumentException(ResourceStrings.GetString(-1988577258));
 
         // The same stored value as PostnetHeightShortBar.
-        if (this.settings.ShortBarHeight() != value){
-          this.settings.SetShortBarHeight(value);
+        if (this.settings.PostalShortBarHeight() != value){
+          this.settings.SetPostalShortBarHeight(value);
 
           this.outputValid=false;
           Refresh();
@@ -514,11 +514,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(Isbt128DataStructure.DS001)]
     public Isbt128DataStructure Isbt128DataStructure{
       get{
-        return this.settings.Isbt128DataStructure();
+        return this.settings.Isbt128Structure();
       }
       set{
-        if (this.settings.Isbt128DataStructure() != value){
-          this.settings.SetIsbt128DataStructure(value);
+        if (this.settings.Isbt128Structure() != value){
+          this.settings.SetIsbt128Structure(value);
           
           this.outputValid=false;
           Refresh();
@@ -563,15 +563,15 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.08)]
     public double Postal4StateTrackerBarHeight{
       get{
-        return this.settings.TrackerBarHeight();
+        return this.settings.PostalLargeBarHeight();
       }
       set{
         // The tracker bar height must be strictly positive: 0.0 throws.
         if (value <= 0.0)
           throw new ArgumentException(ResourceStrings.GetString(-1988577258));
 
-        if (this.settings.TrackerBarHeight() != value){
-          this.settings.SetTrackerBarHeight(value);
+        if (this.settings.PostalLargeBarHeight() != value){
+          this.settings.SetPostalLargeBarHeight(value);
 
           this.outputValid=false;
           Refresh();
@@ -588,15 +588,15 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.0208)]
     public double Postal4StateTrackerBarWidth{
       get{
-        return this.settings.TrackerBarWidth();
+        return this.settings.PostalSpacerWidth();
       }
       set{
         // The tracker bar width must be strictly positive: 0.0 throws.
         if (value <= 0.0)
           throw new ArgumentException(ResourceStrings.GetString(-1988577258));
 
-        if (this.settings.TrackerBarWidth() != value){
-          this.settings.SetTrackerBarWidth(value);
+        if (this.settings.PostalSpacerWidth() != value){
+          this.settings.SetPostalSpacerWidth(value);
 
           this.outputValid=false;
           Refresh();
@@ -613,11 +613,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0.0313)]
     public double Postal4StateBarsSpacing{
       get{
-        return this.settings.Postal4StateBarsSpacing();
+        return this.settings.PostalCharSpacing();
       }
       set{
-        if (this.settings.Postal4StateBarsSpacing() != value){
-          this.settings.SetPostal4StateBarsSpacing(value);
+        if (this.settings.PostalCharSpacing() != value){
+          this.settings.SetPostalCharSpacing(value);
 
           this.outputValid=false;
           Refresh();
@@ -714,11 +714,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(Pdf417CompactionType.Auto)]
 		public Pdf417CompactionType Pdf417CompactionType{
 			get{
-        return this.settings.Pdf417CompactionType();
+        return this.settings.Pdf417Compaction();
 			}
 			set{
-        if (this.settings.Pdf417CompactionType() != value){
-          this.settings.SetPdf417CompactionType(value);
+        if (this.settings.Pdf417Compaction() != value){
+          this.settings.SetPdf417Compaction(value);
 
           this.outputValid=false;
           Refresh();
@@ -756,21 +756,21 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0)]
     public int Pdf417SegmentIndex{
       get{
-        return this.settings.SegmentIndex();
+        return this.settings.MacroSegmentIndex();
       }
       set{
         // Both checks run before the change test, so an out-of-range value throws even when it
         // equals the stored index. The index is checked against the count only while the count is
         // above 0. With a count of 5, indexes 0 to 4 pass and 5 throws. With a count of 0, only
         // the range 0 to 99998 applies.
-        if (this.settings.SegmentCount() > 0 && value >= this.settings.SegmentCount())
+        if (this.settings.MacroSegmentCount() > 0 && value >= this.settings.MacroSegmentCount())
           throw new System.ArgumentException(ResourceStrings.GetString(-1988577567)); 
 
         if (value < 0 || value > 99998)
           throw new System.ArgumentException(ResourceStrings.GetString(-1988577613)); 
 
-        if (this.settings.SegmentIndex() != value){
-          this.settings.SetSegmentIndex(value);
+        if (this.settings.MacroSegmentIndex() != value){
+          this.settings.SetMacroSegmentIndex(value);
 
           this.outputValid=false;
           Refresh();
@@ -788,7 +788,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(0)]
     public int Pdf417SegmentCount{
       get{
-        return this.settings.SegmentCount();
+        return this.settings.MacroSegmentCount();
       }
       set{
         // A count of 0, the default, switches off the index-against-count check in
@@ -797,8 +797,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         if (value > 99999)
           throw new System.ArgumentException(ResourceStrings.GetString(-1988577671)); 
         
-        if (this.settings.SegmentCount() != value){
-          this.settings.SetSegmentCount(value);
+        if (this.settings.MacroSegmentCount() != value){
+          this.settings.SetMacroSegmentCount(value);
 
           this.outputValid=false;
           Refresh();
@@ -875,11 +875,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(MicroPdf417Version.Auto)]
     public MicroPdf417Version MicroPdf417Version{
       get{
-        return this.settings.MicroPdf417Version();
+        return this.settings.MicroPdf417SymbolVersion();
       }
       set{
-        if (this.settings.MicroPdf417Version() != value){
-          this.settings.SetMicroPdf417Version(value);
+        if (this.settings.MicroPdf417SymbolVersion() != value){
+          this.settings.SetMicroPdf417SymbolVersion(value);
         	
           this.outputValid=false;
           Refresh();
@@ -900,11 +900,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(MicroQRCodeVersion.Auto)]
     public MicroQRCodeVersion MicroQRCodeVersion{
       get{
-        return this.settings.MicroQRCodeVersion();
+        return this.settings.MicroQRCodeSymbolVersion();
       }
       set{
-        if (this.settings.MicroQRCodeVersion() != value){
-          this.settings.SetMicroQRCodeVersion(value);
+        if (this.settings.MicroQRCodeSymbolVersion() != value){
+          this.settings.SetMicroQRCodeSymbolVersion(value);
           this.outputValid=false;
           Refresh();
         }
@@ -948,11 +948,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(false)]
     public bool MaxiCodeProcessTilde{
       get{
-        return this.settings.ProcessTilde(); 
+        return this.settings.MaxiCodeProcessTilde(); 
       }
       set{
-        if (this.settings.ProcessTilde() != value){
-          this.settings.SetProcessTilde(value);
+        if (this.settings.MaxiCodeProcessTilde() != value){
+          this.settings.SetMaxiCodeProcessTilde(value);
         
           this.outputValid=false;
           Refresh();
@@ -971,11 +971,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     public int MaxiCodeSymbolIndex{
          
       get{
-        return this.settings.MaxiCodeSymbolIndex();
+        return this.settings.MaxiCodeColumns();
       }
       set{
-        if (this.settings.MaxiCodeSymbolIndex() != value){
-          this.settings.SetMaxiCodeSymbolIndex(value);
+        if (this.settings.MaxiCodeColumns() != value){
+          this.settings.SetMaxiCodeColumns(value);
         
           this.outputValid=false;
           Refresh();
@@ -993,11 +993,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     [DefaultValue(1)]
     public int MaxiCodeSymbolCount{
       get{
-        return this.settings.MaxiCodeSymbolCount();    
+        return this.settings.MaxiCodeRows();    
       }
       set{
-        if (this.settings.MaxiCodeSymbolCount() != value){
-          this.settings.SetMaxiCodeSymbolCount(value);
+        if (this.settings.MaxiCodeRows() != value){
+          this.settings.SetMaxiCodeRows(value);
         
           this.outputValid=false;
           Refresh();

@@ -19,14 +19,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         {
             // Every getter reads straight from settings, with no copy kept on the control, so the
             // property and the settings object cannot disagree.
-            get { return this.settings.GetHanXinCodeByteEncodingName(); }
+            get { return this.settings.HanXinEncodingName(); }
             // Setters in this file follow one order: store the value, clear outputValid, then call
             // Refresh. Refresh repaints before it returns, so the flag must already read false by
             // then. The equality test skips all three steps when the current value is assigned
             // again, so reassigning costs no redraw.
-            set { if (this.settings.GetHanXinCodeByteEncodingName() != value)
+            set { if (this.settings.HanXinEncodingName() != value)
                 {
-                    this.settings.SetHanXinCodeByteEncodingName(value); this.outputValid = false; this.Refresh();
+                    this.settings.SetHanXinEncodingName(value); this.outputValid = false; this.Refresh();
                 } 
             }
         }
@@ -40,10 +40,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Category("Symbology - Han Xin Code")]
         public HanXinCodeEncoding HanXinCodeEncoding
         {
-            get { return this.settings.GetHanXinCodeEncoding(); }
-            set { if (this.settings.GetHanXinCodeEncoding() != value)
+            get { return this.settings.HanXinEncoding(); }
+            set { if (this.settings.HanXinEncoding() != value)
                 {
-                    this.settings.SetHanXinCodeEncoding(value); this.outputValid = false; this.Refresh();
+                    this.settings.SetHanXinEncoding(value); this.outputValid = false; this.Refresh();
                 } 
             }
         }
@@ -57,10 +57,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Category("Symbology - Han Xin Code")]
         public HanXinCodeErrorCorrectionLevel HanXinCodeErrorCorrectionLevel
         {
-            get { return this.settings.GetHanXinCodeErrorCorrectionLevel(); }
-            set { if (this.settings.GetHanXinCodeErrorCorrectionLevel() != value)
+            get { return this.settings.HanXinErrorLevel(); }
+            set { if (this.settings.HanXinErrorLevel() != value)
                 {
-                    this.settings.SetHanXinCodeErrorCorrectionLevel(value); this.outputValid = false; this.Refresh();
+                    this.settings.SetHanXinErrorLevel(value); this.outputValid = false; this.Refresh();
                 } 
             }
         }
@@ -74,10 +74,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Category("Symbology - Han Xin Code")]
         public HanXinCodeVersion HanXinCodeVersion
         {
-            get { return this.settings.GetHanXinCodeVersion(); }
-            set { if (this.settings.GetHanXinCodeVersion() != value)
+            get { return this.settings.HanXinVersion(); }
+            set { if (this.settings.HanXinVersion() != value)
                 {
-                    this.settings.SetHanXinCodeVersion(value); this.outputValid = false; this.Refresh();
+                    this.settings.SetHanXinVersion(value); this.outputValid = false; this.Refresh();
                 } 
             }
         }
@@ -90,14 +90,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Description("Gets or sets the module size. The unit of measure must be specified to BarcodeUnit property.")]
         public double HanXinCodeModuleSize
         {
-            get { return this.settings.GetHanXinCodeModuleSize(); }
+            get { return this.settings.HanXinModuleSize(); }
             // Zero and negative sizes throw before the equality test and before anything is
             // stored. The size is read in BarcodeUnit units, so the default 0.0417 means 0.0417 of
             // whatever unit is currently set.
             set { if (value <= 0) throw new ArgumentException(ResourceStrings.GetString(-1988577258));
-                if (this.settings.GetHanXinCodeModuleSize() != value)
+                if (this.settings.HanXinModuleSize() != value)
                 {
-                    this.settings.SetHanXinCodeModuleSize(value); this.outputValid = false; this.Refresh();
+                    this.settings.SetHanXinModuleSize(value); this.outputValid = false; this.Refresh();
                 } 
             }
         }
@@ -110,10 +110,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.DefaultValue(false)]
         public bool HanXinCodeProcessTilde
         {
-            get { return this.settings.GetHanXinCodeProcessTilde(); }
-            set { if (this.settings.GetHanXinCodeProcessTilde() != value)
+            get { return this.settings.HanXinProcessTilde(); }
+            set { if (this.settings.HanXinProcessTilde() != value)
                 {
-                    this.settings.SetHanXinCodeProcessTilde(value); this.outputValid = false; this.Refresh();
+                    this.settings.SetHanXinProcessTilde(value); this.outputValid = false; this.Refresh();
                 } 
             }
         }
@@ -130,9 +130,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.TypeConverter(typeof(ItfHmark))]
         public ItfHmark Itf14LeftHMark
         {
-            get { return this.settings.GetItf14LeftHMark(); }
+            get { return this.settings.ItfStartHmark(); }
             // The same guard as the Han Xin setters applies: an unchanged mark causes no redraw.
-            set { if (this.settings.GetItf14LeftHMark() != value) { this.settings.SetItf14LeftHMark(value); this.outputValid = false; this.Refresh(); } }
+            set { if (this.settings.ItfStartHmark() != value) { this.settings.SetItfStartHmark(value); this.outputValid = false; this.Refresh(); } }
         }
 		
 		/// <summary>
@@ -144,10 +144,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Description("Gets or sets the H mark type for the right side of ITF-14 barcode symbol. Default is None.")]
         public ItfHmark Itf14RightHMark
         {
-            get { return this.settings.GetItf14RightHMark(); }
+            get { return this.settings.ItfStopHmark(); }
             // An unchanged right mark is skipped in the same way, so only a real change clears the
             // output and redraws.
-            set { if (this.settings.GetItf14RightHMark() != value) { this.settings.SetItf14RightHMark(value); this.outputValid = false; this.Refresh(); } }
+            set { if (this.settings.ItfStopHmark() != value) { this.settings.SetItfStopHmark(value); this.outputValid = false; this.Refresh(); } }
         }
 
         #endregion
@@ -178,12 +178,12 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Category("Artistic Settings")]
         public string ArtBarImagePattern
         {
-            get { return this.settings.GetArtBarImagePattern(); }
+            get { return this.settings.LogoImagePath(); }
             set { 
                 // Resolution runs before anything is stored, so a bad path or bad Base64 throws
                 // and leaves the previous pattern, outputValid and the display as they were. There
                 // is no equality check, so every assignment re-reads the file and redraws.
-                this.settings.SetArtBarImagePattern(ResolveImageData(value));
+                this.settings.SetLogoImagePath(ResolveImageData(value));
                 this.outputValid = false;
                 this.Refresh();
             }
@@ -194,13 +194,13 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Category("Artistic Settings")]
         public string ArtLogoImage
         {
-            get { return this.settings.GetArtLogoImage(); }
+            get { return this.settings.LogoImageData(); }
             set
             {
                 // As with the bar pattern, resolving first means a failing value throws before the
                 // stored logo changes. Every assignment re-reads and re-encodes the source, even
                 // when it is unchanged.
-                this.settings.SetArtLogoImage(ResolveImageData(value)); 
+                this.settings.SetLogoImageData(ResolveImageData(value)); 
                 this.outputValid = false; 
                 this.Refresh();
             }
@@ -212,10 +212,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.TypeConverter(typeof(LogoPosition))]
         public LogoPosition ArtLogoImagePosition
         {
-            get { return this.settings.GetArtLogoImagePosition(); }
+            get { return this.settings.LogoPlacement(); }
             // This setter has no equality guard, so assigning the current position still clears
             // the output and repaints.
-            set { this.settings.SetArtLogoImagePosition(value); this.outputValid = false; this.Refresh(); }
+            set { this.settings.SetLogoPlacement(value); this.outputValid = false; this.Refresh(); }
         }
 
         [System.ComponentModel.DefaultValue(20)]
@@ -223,8 +223,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Description("Gets or sets the percentage used to resize the logo image based on the barcode symbol size. Default is 20.")]
         public int ArtLogoImagePercentage
         {
-            get { return this.settings.GetArtLogoImagePercentage(); }
-            set { this.settings.SetArtLogoImagePercentage(value); this.outputValid = false; this.Refresh(); }
+            get { return this.settings.LogoSize(); }
+            set { this.settings.SetLogoSize(value); this.outputValid = false; this.Refresh(); }
         }
 
         [System.ComponentModel.DefaultValue(100)]
@@ -232,13 +232,13 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Description("Gets or sets the opacity [from 1 to 100 (fully opaque)] of the image logo file. Default is 100.")]
         public int ArtLogoImageOpacity
         {
-            get { return this.settings.GetArtLogoImageOpacity(); }
+            get { return this.settings.LogoTransparency(); }
             set { 
                 // The range is inclusive at both ends. 1 and 100 are stored, while 0 and 101 throw
                 // ArgumentOutOfRangeException and keep the current opacity.
                 if (value >= 1 && value <= 100)
                 {
-                    this.settings.SetArtLogoImageOpacity(value);
+                    this.settings.SetLogoTransparency(value);
                     this.outputValid = false;
                     this.Refresh();
                 }
@@ -316,7 +316,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Description("Gets or sets whether the MaxiCode symbol is drawn by using a Pixel Based method; otherwise, a Vector based method is used.")]
         public bool MaxiCodeDrawPixelBasedSymbol
         {
-            get { return this.settings.GetMaxiCodeDrawPixelBasedSymbol(); }
+            get { return this.settings.MaxiCodeDrawPixelBasedSymbol(); }
             // There is no equality guard here, so each assignment forces regeneration even when
             // the drawing method is the same.
             set { this.settings.SetMaxiCodeDrawPixelBasedSymbol(value); this.outputValid = false; this.Refresh(); }
@@ -334,7 +334,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Description("Gets or sets the module size. The unit of measure must be specified to BarcodeUnit property.")]
         public double DotCodeModuleSize
         {
-            get { return this.settings.GetDotCodeModuleSize(); }
+            get { return this.settings.DotCodeModuleSize(); }
             set
             {
                 // Written as value > 0, the test rejects zero, negatives and NaN alike, and a
@@ -355,7 +355,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.DefaultValue(false)]
         public bool DotCodeProcessTilde
         {
-            get { return this.settings.GetDotCodeProcessTilde(); }
+            get { return this.settings.DotCodeProcessTilde(); }
             set { this.settings.SetDotCodeProcessTilde(value); this.outputValid = false; this.Refresh(); }
         }
         /// <summary>
@@ -366,7 +366,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Description("Gets or sets the number of columns to use for DotCode symbology. Default is zero i.e. auto.")]
         public int DotCodeColumns
         {
-            get { return this.settings.GetDotCodeColumns(); }
+            get { return this.settings.DotCodeAspectWidth(); }
             set
             {
                 // Only 0, meaning automatic, or a count above 5 is accepted. Values 1 through 5
@@ -374,7 +374,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 // throws.
                 if (value == 0 || value > 5)
                 {
-                    this.settings.SetDotCodeColumns(value);
+                    this.settings.SetDotCodeAspectWidth(value);
                     this.outputValid = false;
                     this.Refresh();
                 }
@@ -391,14 +391,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.DefaultValue(0)]
         public int DotCodeRows
         {
-            get { return this.settings.GetDotCodeRows(); }
+            get { return this.settings.DotCodeAspectHeight(); }
             set
             {
                 // Rows follow the same rule as columns: 0 for automatic or more than 5, anything
                 // else throws before storing.
                 if (value == 0 || value > 5)
                 {
-                    this.settings.SetDotCodeRows(value);
+                    this.settings.SetDotCodeAspectHeight(value);
                     this.outputValid = false;
                     this.Refresh();
                 }
@@ -414,7 +414,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Category("Symbology - DotCode")]
         public string DotCodeAspectRatio
         {
-            get { return this.settings.GetDotCodeAspectRatio(); }
+            get { return this.settings.DotCodeAspectRatio(); }
             set
             {
                 // The string is stored as given. Nothing here checks that it has the C:R form,
@@ -432,8 +432,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.DefaultValue(typeof(DotCodeModuleShape), "Circle")]
         public DotCodeModuleShape DotCodeModuleShape
         {
-            get { return this.settings.GetDotCodeModuleShape(); }
-            set { this.settings.SetDotCodeModuleShape(value); this.outputValid = false; this.Refresh(); }
+            get { return this.settings.DotCodeDotShape(); }
+            set { this.settings.SetDotCodeDotShape(value); this.outputValid = false; this.Refresh(); }
         }
 
         #endregion
@@ -466,7 +466,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.Category("Appearance")]
         public double BorderRadius
         {
-            get { return this.settings.GetBorderRadius(); }
+            get { return this.settings.BorderRadius(); }
             set { this.settings.SetBorderRadius(value); this.outputValid = false; this.Refresh(); }
         }
 
@@ -482,9 +482,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         [System.ComponentModel.DefaultValue(false)]
         public bool DataMatrixIncludeRectFormatsInAutoMode
         {
-            get { return this.settings.GetDataMatrixIncludeRectFormatsInAutoMode();  }
+            get { return this.settings.DataMatrixAllowRectangular();  }
             // Assigning this flag always regenerates the symbol, even when the value is unchanged.
-            set { this.settings.SetDataMatrixIncludeRectFormatsInAutoMode(value); this.outputValid = false; this.Refresh(); }
+            set { this.settings.SetDataMatrixAllowRectangular(value); this.outputValid = false; this.Refresh(); }
         }
 
         #endregion
@@ -496,8 +496,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Pharmacode2DTriggerMark  Pharmacode2DTriggerMark
         {
-            get { return this.settings.GetPharmacode2DTriggerMark(); }
-            set { this.settings.SetPharmacode2DTriggerMark(value); this.outputValid = false; this.Refresh(); }
+            get { return this.settings.Pharmacode2DTrigger(); }
+            set { this.settings.SetPharmacode2DTrigger(value); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -505,8 +505,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Pharmacode2DColorFields Pharmacode2DColorFields
         {
-            get { return this.settings.GetPharmacode2DColorFields(); }
-            set { this.settings.SetPharmacode2DColorFields(value); this.outputValid = false; this.Refresh(); }
+            get { return this.settings.Pharmacode2DFields(); }
+            set { this.settings.SetPharmacode2DFields(value); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             // assigning Color.Red (ARGB 0xFFFF0000, int -65536) reads back with the same channels
             // but does not compare equal to Color.Red, because Color equality also compares the
             // name state.
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField1()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField1()); }
             // ToArgb keeps the alpha byte, so a translucent colour stays translucent in the
             // palette.
             set { this.settings.SetPharmacode2DColorField1(value.ToArgb()); this.outputValid = false; this.Refresh(); }
@@ -529,7 +529,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField2
         {
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField2()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField2()); }
             set { this.settings.SetPharmacode2DColorField2(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
@@ -538,7 +538,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField3
         {
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField3()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField3()); }
             set { this.settings.SetPharmacode2DColorField3(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
@@ -547,7 +547,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField4
         {
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField4()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField4()); }
             set { this.settings.SetPharmacode2DColorField4(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
@@ -556,7 +556,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField5
         {
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField5()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField5()); }
             set { this.settings.SetPharmacode2DColorField5(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
@@ -565,7 +565,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField6
         {
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField6()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField6()); }
             set { this.settings.SetPharmacode2DColorField6(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
@@ -574,7 +574,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField7
         {
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField7()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField7()); }
             set { this.settings.SetPharmacode2DColorField7(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
@@ -583,7 +583,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField8
         {
-            get { return Color.FromArgb(this.settings.GetPharmacode2DColorField8()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DColorField8()); }
             set { this.settings.SetPharmacode2DColorField8(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
@@ -595,10 +595,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public int ChannelCode
         {
-            get { return this.settings.GetChannelCode(); }
+            get { return this.settings.ChannelCodeElementCount(); }
             // The check runs before storing, so only 3 through 8 inclusive reach settings. A value
             // of 2 or 9 throws and leaves the current channel code and the output unchanged.
-            set { if (value < 3 || value > 8) throw new ArgumentException(ResourceStrings.GetString(-1988578818)); this.settings.SetChannelCode(value); this.outputValid = false; this.Refresh(); }
+            set { if (value < 3 || value > 8) throw new ArgumentException(ResourceStrings.GetString(-1988578818)); this.settings.SetChannelCodeElementCount(value); this.outputValid = false; this.Refresh(); }
         }
         #endregion
 
@@ -608,14 +608,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public double JABCodeModuleSize
         {
-            get { return this.settings.GetJABCodeModuleSize(); }
+            get { return this.settings.JabCodeModuleSize(); }
             set
             {
                 // The same positive-only rule applies here: zero, negatives and NaN throw before
                 // anything is stored.
                 if (value > 0)
                 {
-                    this.settings.SetJABCodeModuleSize(value); this.outputValid = false; this.Refresh();
+                    this.settings.SetJabCodeModuleSize(value); this.outputValid = false; this.Refresh();
                 }
                 else
                     throw new ArgumentException(ResourceStrings.GetString(-1988577258));
@@ -626,10 +626,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public int JABCodeColors
         {
-            get { return this.settings.GetJABCodeColors(); }
+            get { return this.settings.JabCodeColorCount(); }
             set
             {
-                this.settings.SetJABCodeColors(value); this.outputValid = false; this.Refresh();
+                this.settings.SetJabCodeColorCount(value); this.outputValid = false; this.Refresh();
             }
         }
         /// <summary>
@@ -637,10 +637,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public int JABCodeSymbolCount
         {
-            get { return this.settings.GetJABCodeSymbolCount(); }
+            get { return this.settings.JabCodeSymbolCount(); }
             set
             {
-                this.settings.SetJABCodeSymbolCount(value); this.outputValid = false; this.Refresh();
+                this.settings.SetJabCodeSymbolCount(value); this.outputValid = false; this.Refresh();
             }
         }
         /// <summary>
@@ -648,10 +648,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public string JABCodeSymbolEccLevel
         {
-            get { return this.settings.GetJABCodeSymbolEccLevel(); }
+            get { return this.settings.JabCodeErrorCorrectionLevels(); }
             set
             {
-                this.settings.SetJABCodeSymbolEccLevel(value); this.outputValid = false; this.Refresh();
+                this.settings.SetJabCodeErrorCorrectionLevels(value); this.outputValid = false; this.Refresh();
             }
         }
 
@@ -660,10 +660,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public string JABCodeSymbolVersion
         {
-            get { return this.settings.GetJABCodeSymbolVersion(); }
+            get { return this.settings.JabCodeSymbolVersions(); }
             set
             {
-                this.settings.SetJABCodeSymbolVersion(value); this.outputValid = false; this.Refresh();
+                this.settings.SetJabCodeSymbolVersions(value); this.outputValid = false; this.Refresh();
             }
         }
         /// <summary>
@@ -671,10 +671,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public string JABCodeSymbolPosition
         {
-            get { return this.settings.GetJABCodeSymbolPosition(); }
+            get { return this.settings.JabCodeSymbolPositions(); }
             set
             {
-                this.settings.SetJABCodeSymbolPosition(value); this.outputValid = false; this.Refresh();
+                this.settings.SetJabCodeSymbolPositions(value); this.outputValid = false; this.Refresh();
             }
         }
         #endregion
@@ -686,8 +686,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public bool Code11TwoDigitsChecksum
         {
-            get { return this.settings.GetCode11TwoDigitsChecksum(); }
-            set { this.settings.SetCode11TwoDigitsChecksum(value); this.outputValid = false; this.Refresh(); }
+            get { return this.settings.Code11TwoCheckDigits(); }
+            set { this.settings.SetCode11TwoCheckDigits(value); this.outputValid = false; this.Refresh(); }
         }
 
         #endregion
@@ -699,16 +699,16 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public double Tlc39MicroPdf417BarWidth
         {
-            get { return this.settings.GetTlc39MicroPdf417BarWidth(); }
-            set { this.settings.SetTlc39MicroPdf417BarWidth(value); this.outputValid = false; this.Refresh(); }
+            get { return this.settings.Tlc39BarWidth(); }
+            set { this.settings.SetTlc39BarWidth(value); this.outputValid = false; this.Refresh(); }
         }
         /// <summary>
         /// Gets or sets the Row Bar Height for TLC39 Micro PDF417.
         /// </summary>
         public double Tlc39MicroPdf417RowBarHeight
         {
-            get { return this.settings.GetTlc39MicroPdf417RowBarHeight(); }
-            set { this.settings.SetTlc39MicroPdf417RowBarHeight(value); this.outputValid = false; this.Refresh(); }
+            get { return this.settings.Tlc39BarHeight(); }
+            set { this.settings.SetTlc39BarHeight(value); this.outputValid = false; this.Refresh(); }
         }
         #endregion
 
@@ -719,8 +719,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public RectMicroQRCodeVersion RectMicroQRCodeVersion
         {
-            get { return this.settings.GetRectMicroQRCodeVersion(); }
-            set { this.settings.SetRectMicroQRCodeVersion(value); }
+            get { return this.settings.RectMicroQRCodeSymbolVersion(); }
+            set { this.settings.SetRectMicroQRCodeSymbolVersion(value); }
         }
         #endregion
 
@@ -731,7 +731,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public double UltracodeModuleSize
         {
-            get { return this.settings.GetUltracodeModuleSize(); }
+            get { return this.settings.UltracodeModuleSize(); }
             set
             {
                 // Only a value greater than zero reaches settings; zero, negatives and NaN throw.
@@ -748,8 +748,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public UltracodeErrorCorrection UltracodeErrorCorrection
         {
-            get { return this.settings.GetUltracodeErrorCorrection(); }
-            set { this.settings.SetUltracodeErrorCorrection(value); }
+            get { return this.settings.UltracodeErrorLevel(); }
+            set { this.settings.SetUltracodeErrorLevel(value); }
         }
         #endregion
     }

@@ -40,7 +40,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             // tall, and compact mode makes it smaller and adds a small offset.
             double width = UnitConverter.InchesToPoints(0.0346456693), offset;
             double height = UnitConverter.InchesToPoints(0.0401574803), xOffset = 0, yOffset = 0;
-            if (settings.IsCompactMode())
+            if (settings.MaxiCodeDrawPixelBasedSymbol())
             {
                 width = UnitConverter.InchesToPoints(0.029515748843550682);
                 height = UnitConverter.InchesToPoints(0.03280840069055557);
