@@ -34,11 +34,11 @@ internal sealed class AlphanumericPatternEncoder : BarcodeBase {
     /// </summary>
     internal override void ResetShapes() {
         if(GetContent() == null || GetContent().Length == 0) {
-            throw new BarcodeException(BarcodeException.ExceptionLocation.NoTextSpecified);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         if(!BarcodeBase.IsMatchPattern(GetContent(), PATTERN_VALID_DATA)) {
-            throw new BarcodeException(BarcodeException.ExceptionLocation.NoValidText);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetShapes();
@@ -118,7 +118,7 @@ internal sealed class AlphanumericPatternEncoder : BarcodeBase {
 
             return CRCChar;
         } else {
-            throw new BarcodeException(BarcodeException.ExceptionLocation.NoTextSpecified);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
     }
 
@@ -160,7 +160,7 @@ internal sealed class AlphanumericPatternEncoder : BarcodeBase {
                 // The check character is stored in the tag so the label can append it later.
                 SetTag(t);
             } catch {
-                throw new BarcodeException(BarcodeException.ExceptionLocation.ChecksumCalculationFailed);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
             }
         }
 

@@ -1388,30 +1388,30 @@ internal class AztecCodeGenerator : BarcodeBase
                             // so adjoining rectangles overlap instead of leaving hairline seams.
                             if (bottom == 0 && north == 0)
                             {
-                                Shapes.rj().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k - GetQuietZone(), moduleSize + GetQuietZone(), moduleSize + GetQuietZone()));
+                                Shapes.GetBars().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k - GetQuietZone(), moduleSize + GetQuietZone(), moduleSize + GetQuietZone()));
                             }
                             else if (bottom == 0 && north != 0)
                             {
-                                Shapes.rj().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k - GetQuietZone(), moduleSize, moduleSize + GetQuietZone()));
+                                Shapes.GetBars().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k - GetQuietZone(), moduleSize, moduleSize + GetQuietZone()));
                             }
                             else if (bottom != 0 && north == 0)
                             {
-                                Shapes.rj().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k, moduleSize + GetQuietZone(), moduleSize));
+                                Shapes.GetBars().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k, moduleSize + GetQuietZone(), moduleSize));
                             }
                             else if (na == 0)
                             {
                                 // Upper and right neighbours are set but the upper-right one is
                                 // zero, so the module is widened right and a second strip fills
                                 // the corner gap above the right neighbour.
-                                Shapes.rj().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k, moduleSize + GetQuietZone(), moduleSize));
-                                Shapes.rj().Add(new BarRectangle2((left + moduleSize * j) + moduleSize + GetQuietZone(), top + moduleSize * k - GetQuietZone(), System.Math.Abs(GetQuietZone()), moduleSize + GetQuietZone()));
+                                Shapes.GetBars().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k, moduleSize + GetQuietZone(), moduleSize));
+                                Shapes.GetBars().Add(new BarRectangle2((left + moduleSize * j) + moduleSize + GetQuietZone(), top + moduleSize * k - GetQuietZone(), System.Math.Abs(GetQuietZone()), moduleSize + GetQuietZone()));
                             }
                             else
                             {
                                 // Interior module whose upper, right and upper-right neighbours
                                 // are all non-zero: a plain square is enough because the
                                 // neighbours' rectangles already close every gap.
-                                Shapes.rj().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k, moduleSize, moduleSize));
+                                Shapes.GetBars().Add(new BarRectangle2(left + moduleSize * j, top + moduleSize * k, moduleSize, moduleSize));
                             }
                         }
                         currentX = left + moduleSize * (j);

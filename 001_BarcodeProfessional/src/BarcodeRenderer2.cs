@@ -17,7 +17,7 @@ internal sealed class BarcodeRenderer2
 
     public void DrawBarcode(BarcodeSettings settings, Graphics graphics, PointF location, SizeF size)
     {
-        if (settings == null || settings.GetLayoutSettings().rj().Count <= 0 || graphics == null)
+        if (settings == null || settings.GetLayoutSettings().GetBars().Count <= 0 || graphics == null)
             { return; }
 
         // PageScale is captured before the unit change so the caller's scale survives the
@@ -29,7 +29,7 @@ internal sealed class BarcodeRenderer2
         graphics.PageUnit = GraphicsUnit.Inch;
         graphics.PageScale = pageScale;
 
-        PointD barcodeSize = settings.GetLayoutSettings().rk();
+        PointD barcodeSize = settings.GetLayoutSettings().GetBounds();
         float scaleX = 1F;
         float scaleY = 1F;
         // An explicit size stretches the barcode. scaleX/scaleY map the layout's own size to it.
@@ -198,8 +198,8 @@ internal sealed class BarcodeRenderer2
                     // The first module's size serves as the module size for QR finder detection
                     // and for the finder drawings.
                     BarRectangle2 firstBar;
-                    if (settings.GetLayoutSettings().rj().Count > 0)
-                        { firstBar = settings.GetLayoutSettings().rj()[0]; }
+                    if (settings.GetLayoutSettings().GetBars().Count > 0)
+                        { firstBar = settings.GetLayoutSettings().GetBars()[0]; }
                     else
                         { firstBar = default(BarRectangle2); }
 
@@ -209,8 +209,8 @@ internal sealed class BarcodeRenderer2
                     // Zebra shapes merge in a single direction only, so each stripe becomes one
                     // rounded rectangle.
                     if (useZebra)
-                        { bars = MergeBars(settings.GetLayoutSettings().rj(), mergeDirection); }
-                    else if (MergeRuns && BarcodeSettings.IsLicensedSymbology(settings.Symbology()) && settings.ModuleShape() == ArtModuleShape.CellBased && settings.FinderShape() == ArtFinderShape.CellBased &&
+                        { bars = MergeBars(settings.GetLayoutSettings().GetBars(), mergeDirection); }
+                    else if (MergeRuns && BarcodeSettings.IsLicensedSymbology(settings.Symbology()) && settings.ModuleShape() == ArtModuleShape.Rect && settings.FinderShape() == ArtFinderShape.Rect &&
                         settings.Symbology() != Symbology.MaxiCode &&
                         settings.Symbology() != Symbology.DotCode &&
                         settings.Symbology() != Symbology.Pharmacode2D &&
@@ -221,8 +221,8 @@ internal sealed class BarcodeRenderer2
                         // kept. For example, an L-shaped group of 3 cells may give 2 rectangles
                         // one way and 2 or 3 the other. On a tie the horizontal-first result is
                         // used.
-                        List<BarRectangle2> verticalFirst = MergeBars(MergeBars(settings.GetLayoutSettings().rj(), 1), 2);
-                        List<BarRectangle2> horizontalFirst = MergeBars(MergeBars(settings.GetLayoutSettings().rj(), 2), 1);
+                        List<BarRectangle2> verticalFirst = MergeBars(MergeBars(settings.GetLayoutSettings().GetBars(), 1), 2);
+                        List<BarRectangle2> horizontalFirst = MergeBars(MergeBars(settings.GetLayoutSettings().GetBars(), 2), 1);
 
                         if (verticalFirst.Count < horizontalFirst.Count)
                             { bars = verticalFirst; }
@@ -230,7 +230,7 @@ internal sealed class BarcodeRenderer2
                             { bars = horizontalFirst; }
                     }
                     else
-                        { bars = settings.GetLayoutSettings().rj(); }
+                        { bars = settings.GetLayoutSettings().GetBars(); }
 
                     int count = bars.Count;
                     for (int index = 0; index < count; index++)
@@ -247,7 +247,7 @@ internal sealed class BarcodeRenderer2
                             if (bar.GetBoolValue())
                                 { FillMaxiCodeHexagon(graphics, ref settings, barRect, barBrush); }
                         }
-                        else if ((settings.ModuleShape() != ArtModuleShape.CellBased || settings.FinderShape() != ArtFinderShape.CellBased) && settings.Symbology() == Symbology.QRCode)
+                        else if ((settings.ModuleShape() != ArtModuleShape.Rect || settings.FinderShape() != ArtFinderShape.Rect) && settings.Symbology() == Symbology.QRCode)
                         {
                             bool isFinder = false;
                             // Any module that ends inside the 8×8-module corner box (top-left,
@@ -345,7 +345,7 @@ internal sealed class BarcodeRenderer2
                             // Top-left finder.
                             finderRect = new RectangleF(0f, 0f, (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f);
 
-                            if (settings.FinderShape() == ArtFinderShape.CellBased)
+                            if (settings.FinderShape() == ArtFinderShape.Rect)
                                 { graphics.DrawRectangle(pen, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
                             else if (settings.FinderShape() == ArtFinderShape.Circle)
                                 { graphics.DrawEllipse(pen, finderRect); }
@@ -355,7 +355,7 @@ internal sealed class BarcodeRenderer2
                             // Top-right finder, placed so its right edge meets the barcode width.
                             finderRect = new RectangleF((float)barcodeSize.GetX() - (float)firstBar.GetWidth() * 7f, 0f, (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f);
 
-                            if (settings.FinderShape() == ArtFinderShape.CellBased)
+                            if (settings.FinderShape() == ArtFinderShape.Rect)
                                 { graphics.DrawRectangle(pen, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
                             else if (settings.FinderShape() == ArtFinderShape.Circle)
                                 { graphics.DrawEllipse(pen, finderRect); }
@@ -365,7 +365,7 @@ internal sealed class BarcodeRenderer2
                             // Bottom-left finder.
                             finderRect = new RectangleF(0f, (float)barcodeSize.GetY() - (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f, (float)firstBar.GetWidth() * 7f);
 
-                            if (settings.FinderShape() == ArtFinderShape.CellBased)
+                            if (settings.FinderShape() == ArtFinderShape.Rect)
                                 { graphics.DrawRectangle(pen, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
                             else if (settings.FinderShape() == ArtFinderShape.Circle)
                                 { graphics.DrawEllipse(pen, finderRect); }
@@ -377,7 +377,7 @@ internal sealed class BarcodeRenderer2
                         // ring.
                         finderRect = new RectangleF((float)firstBar.GetWidth() * 2f, (float)firstBar.GetWidth() * 2f, (float)firstBar.GetWidth() * 3f, (float)firstBar.GetWidth() * 3f);
 
-                        if (settings.FinderShape() == ArtFinderShape.CellBased)
+                        if (settings.FinderShape() == ArtFinderShape.Rect)
                             { graphics.FillRectangle(barBrush, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
                         else if (settings.FinderShape() == ArtFinderShape.Circle)
                             { graphics.FillEllipse(barBrush, finderRect); }
@@ -386,7 +386,7 @@ internal sealed class BarcodeRenderer2
 
                         finderRect = new RectangleF((float)barcodeSize.GetX() - (float)firstBar.GetWidth() * 5f, (float)firstBar.GetWidth() * 2f, (float)firstBar.GetWidth() * 3f, (float)firstBar.GetWidth() * 3f);
 
-                        if (settings.FinderShape() == ArtFinderShape.CellBased)
+                        if (settings.FinderShape() == ArtFinderShape.Rect)
                             { graphics.FillRectangle(barBrush, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
                         else if (settings.FinderShape() == ArtFinderShape.Circle)
                             { graphics.FillEllipse(barBrush, finderRect); }
@@ -395,7 +395,7 @@ internal sealed class BarcodeRenderer2
 
                         finderRect = new RectangleF((float)firstBar.GetWidth() * 2f, (float)barcodeSize.GetY() - (float)firstBar.GetWidth() * 5f, (float)firstBar.GetWidth() * 3f, (float)firstBar.GetWidth() * 3f);
 
-                        if (settings.FinderShape() == ArtFinderShape.CellBased)
+                        if (settings.FinderShape() == ArtFinderShape.Rect)
                             { graphics.FillRectangle(barBrush, finderRect.X, finderRect.Y, finderRect.Width, finderRect.Height); }
                         else if (settings.FinderShape() == ArtFinderShape.Circle)
                             { graphics.FillEllipse(barBrush, finderRect); }
@@ -495,9 +495,9 @@ internal sealed class BarcodeRenderer2
     {
         PointD result = default(PointD);
 
-        if (settings != null && settings.GetLayoutSettings().rj().Count > 0)
+        if (settings != null && settings.GetLayoutSettings().GetBars().Count > 0)
         {
-            PointD barcodeSize = settings.GetLayoutSettings().rk();
+            PointD barcodeSize = settings.GetLayoutSettings().GetBounds();
             float scaleY = 1F;
             if (size != SizeF.Empty)
             {
@@ -872,7 +872,7 @@ internal sealed class BarcodeRenderer2
                     settings.Symbology() == Symbology.UpcACCA || settings.Symbology() == Symbology.UpcACCB ||
                     settings.Symbology() == Symbology.UpcECCA || settings.Symbology() == Symbology.UpcECCB)
             {
-                PointD layoutSize = settings.GetLayoutSettings().rk();
+                PointD layoutSize = settings.GetLayoutSettings().GetBounds();
                 barHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, layoutSize.GetY(), settings.BarcodeUnit());
                 if (settings.EanHumanReadable())
                 {
@@ -889,13 +889,13 @@ internal sealed class BarcodeRenderer2
                 // The rp..rr and rt..rv layout positions bound the left and right digit groups
                 // between the guard bars. They are multiplied by scaleX because this text is drawn
                 // after the stretch was undone.
-                textLocation.X = (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetRowSpacing() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 // The substrings assume cor holds exactly the digits of the symbology (8 here). A
                 // shorter value throws, and the catch skips the rest of the text.
                 DrawText(settings.label.Substring(0, 4), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rt() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetFontSize() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetFontSize()) * scaleX;
                 DrawText(settings.label.Substring(4, 4), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
 
                 if (settings.ShowLightMarginIndicator())
@@ -911,7 +911,7 @@ internal sealed class BarcodeRenderer2
                     // below.
                     if (settings.LightMarginPosition() == QuietZonePosition.Automatic)
                     {
-                        textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
+                        textLocation.X = (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                         textArea.Width = (float)settings.frameOffset;
                         DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                     }
@@ -922,15 +922,15 @@ internal sealed class BarcodeRenderer2
                 textLocation.X = -(float)settings.frameOffset;
                 textArea.Width = (float)settings.frameOffset;
                 DrawText(settings.label.Substring(0, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetRowSpacing() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 DrawText(settings.label.Substring(1, 6), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rt() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetFontSize() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetFontSize()) * scaleX;
                 DrawText(settings.label.Substring(7, 6), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
                 if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() == QuietZonePosition.Automatic)
                 {
-                    textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
+                    textLocation.X = (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                     textArea.Width = (float)settings.frameOffset;
                     DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                 }
@@ -940,13 +940,13 @@ internal sealed class BarcodeRenderer2
                 textLocation.X = -(float)settings.frameOffset;
                 textArea.Width = (float)settings.frameOffset;
                 DrawText(settings.label.Substring(0, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetRowSpacing() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 DrawText(settings.label.Substring(1, 5), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rt() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetFontSize() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetFontSize()) * scaleX;
                 DrawText(settings.label.Substring(6, 5), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                 textArea.Width = (float)settings.frameOffset;
                 DrawText(settings.label.Substring(11, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
             }
@@ -955,10 +955,10 @@ internal sealed class BarcodeRenderer2
                 textLocation.X = -(float)settings.frameOffset;
                 textArea.Width = (float)settings.frameOffset;
                 DrawText(settings.label.Substring(0, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 DrawText(settings.label.Substring(1, 6), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
-                textLocation.X = (float)settings.GetLayoutSettings().rx() * scaleX;
+                textLocation.X = (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                 textArea.Width = (float)settings.frameOffset;
                 DrawText(settings.label.Substring(7, 1), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
             }
@@ -968,7 +968,7 @@ internal sealed class BarcodeRenderer2
             double compositeOffset = 0.0;
             if (settings.Symbology() == Symbology.Ean13CCA || settings.Symbology() == Symbology.Ean13CCB || settings.Symbology() == Symbology.Ean8CCA || settings.Symbology() == Symbology.Ean8CCB || settings.Symbology() == Symbology.UpcACCA || settings.Symbology() == Symbology.UpcACCB || settings.Symbology() == Symbology.UpcECCA || settings.Symbology() == Symbology.UpcECCB)
             {
-                PointD layoutSize = settings.GetLayoutSettings().rk();
+                PointD layoutSize = settings.GetLayoutSettings().GetBounds();
                 double layoutHeight = layoutSize.GetY();
                 BarcodeUnit unit = settings.BarcodeUnit();
                 double checksumMargin;
@@ -994,7 +994,7 @@ internal sealed class BarcodeRenderer2
                 SizeF supplementSize = MeasureText(settings.EanSupplementText(), graphics, font, SizeF.Empty);
                 // The supplement text starts past the main bars plus the supplement's left quiet
                 // zone.
-                textLocation.X = (float)(settings.GetLayoutSettings().rx() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft())) * scaleX;
+                textLocation.X = (float)(settings.GetLayoutSettings().GetRowHeight() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft())) * scaleX;
                 textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + compositeOffset) - supplementSize.Height;
                 textArea.Width = barcodeSize.Width - textLocation.X;
                 textArea.Height = supplementSize.Height;
@@ -1022,7 +1022,7 @@ internal sealed class BarcodeRenderer2
             SizeF digitSize = MeasureText(ResourceStrings.GetString(-1988559624), graphics, font, SizeF.Empty);
             SizeF textArea = new SizeF(0F, digitSize.Height);
             textLocation.X = (float)settings.frameOffset;
-            textArea.Width = (float)settings.GetLayoutSettings().rx() * scaleX;
+            textArea.Width = (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
             DrawText(settings.label, graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), settings.CodeAlignment(), settings.TextRenderingHint());
 
             if (settings.Symbology() == Symbology.Ean8 || settings.Symbology() == Symbology.Jan8 || settings.Symbology() == Symbology.EanVelocity || settings.Symbology() == Symbology.Ean8CCA || settings.Symbology() == Symbology.Ean8CCB)
@@ -1035,7 +1035,7 @@ internal sealed class BarcodeRenderer2
 
                     if (settings.LightMarginPosition() == QuietZonePosition.Automatic)
                     {
-                        textLocation.X = (float)(settings.GetLayoutSettings().rx() + settings.frameOffset) * scaleX;
+                        textLocation.X = (float)(settings.GetLayoutSettings().GetRowHeight() + settings.frameOffset) * scaleX;
                         textArea.Width = (float)settings.frameOffset;
                         DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                     }
@@ -1047,7 +1047,7 @@ internal sealed class BarcodeRenderer2
                 // UPC-A and UPC-E take no trailing marker in top text.
                 if ((settings.Symbology() != Symbology.UpcA && settings.Symbology() != Symbology.UpcE) && settings.ShowLightMarginIndicator() && settings.LightMarginPosition() == QuietZonePosition.Automatic)
                 {
-                    textLocation.X = (float)(settings.GetLayoutSettings().rx() + settings.frameOffset) * scaleX;
+                    textLocation.X = (float)(settings.GetLayoutSettings().GetRowHeight() + settings.frameOffset) * scaleX;
                     textArea.Width = (float)settings.frameOffset;
                     DrawText(ResourceStrings.GetString(-1988572166), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowRight, settings.TextRenderingHint());
                 }
@@ -1056,7 +1056,7 @@ internal sealed class BarcodeRenderer2
             double compositeOffset = 0.0;
             if (settings.Symbology() == Symbology.Ean13CCA || settings.Symbology() == Symbology.Ean13CCB || settings.Symbology() == Symbology.Ean8CCA || settings.Symbology() == Symbology.Ean8CCB || settings.Symbology() == Symbology.UpcACCA || settings.Symbology() == Symbology.UpcACCB || settings.Symbology() == Symbology.UpcECCA || settings.Symbology() == Symbology.UpcECCB)
             {
-                PointD layoutSize = settings.GetLayoutSettings().rk();
+                PointD layoutSize = settings.GetLayoutSettings().GetBounds();
                 double layoutHeight = layoutSize.GetY();
                 BarcodeUnit unit = settings.BarcodeUnit();
                 double checksumMargin;
@@ -1077,7 +1077,7 @@ internal sealed class BarcodeRenderer2
             if (settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
                 SizeF supplementSize = MeasureText(settings.EanSupplementText(), graphics, font, SizeF.Empty);
-                textLocation.X = (float)(settings.GetLayoutSettings().rx() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft()) + settings.frameOffset) * scaleX;
+                textLocation.X = (float)(settings.GetLayoutSettings().GetRowHeight() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft()) + settings.frameOffset) * scaleX;
                 textLocation.Y = (float)(BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + compositeOffset);
                 textArea.Width = barcodeSize.Width - textLocation.X + (float)settings.frameOffset;
                 textArea.Height = supplementSize.Height;
@@ -1354,7 +1354,7 @@ internal sealed class BarcodeRenderer2
     {
         BarcodeLayout layout = null;
 
-        if (settings != null && settings.GetLayoutSettings().rj().Count > 0)
+        if (settings != null && settings.GetLayoutSettings().GetBars().Count > 0)
         {
             BarKind colorKind;
             if (cmykColors == null)
@@ -1409,7 +1409,7 @@ internal sealed class BarcodeRenderer2
 
                     graphics.PageUnit = GraphicsUnit.Inch;
 
-                    PointD barcodeSize = settings.GetLayoutSettings().rk();
+                    PointD barcodeSize = settings.GetLayoutSettings().GetBounds();
                     float scaleX = 1F;
                     float scaleY = 1F;
                     if (size != SizeF.Empty)
@@ -1964,14 +1964,14 @@ internal sealed class BarcodeRenderer2
                             BarRectangle barColor = color;
                             BarRectangle currentColor = color;
 
-                            int count = settings.GetLayoutSettings().rj().Count;
+                            int count = settings.GetLayoutSettings().GetBars().Count;
                             for (int index = 0; index < count; index++)
                             {
                                 // Only this local copy of the bar is stretched by the requested
                                 // size. The copy is safe only if BarRectangle2 is a value type;
                                 // for a reference type, SetLeft/SetWidth would change the stored
                                 // layout bars.
-                                BarRectangle2 bar = settings.GetLayoutSettings().rj()[index];
+                                BarRectangle2 bar = settings.GetLayoutSettings().GetBars()[index];
                                 bar.SetLeft(bar.GetLeft() * scaleX);
                                 bar.SetTop(bar.GetTop() * scaleY);
                                 bar.SetWidth(bar.GetWidth() * scaleX);
@@ -2725,12 +2725,12 @@ internal sealed class BarcodeRenderer2
 
             if (settings.Symbology() == Symbology.Ean8 || settings.Symbology() == Symbology.Jan8 || settings.Symbology() == Symbology.EanVelocity || settings.Symbology() == Symbology.Ean8CCA || settings.Symbology() == Symbology.Ean8CCB)
             {
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetRowSpacing() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 4), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
 
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rt() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetFontSize() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetFontSize()) * scaleX;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(4, 4), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
 
                 if (settings.ShowLightMarginIndicator())
@@ -2740,7 +2740,7 @@ internal sealed class BarcodeRenderer2
                     AddEpsTextItems(ref layout, LayoutCharacters(graphics, ResourceStrings.GetString(-1988572286), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
                     if (settings.LightMarginPosition() == QuietZonePosition.Automatic)
                     {
-                        textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
+                        textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                         textArea.Width = (float)settings.frameOffset;
                         AddEpsTextItems(ref layout, LayoutCharacters(graphics, ResourceStrings.GetString(-1988572166), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
                     }
@@ -2751,15 +2751,15 @@ internal sealed class BarcodeRenderer2
                 textLocation.X = origin.X - (float)settings.frameOffset;
                 textArea.Width = (float)settings.frameOffset;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetRowSpacing() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(1, 6), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rt() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetFontSize() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetFontSize()) * scaleX;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(7, 6), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
                 if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() == QuietZonePosition.Automatic)
                 {
-                    textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
+                    textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                     textArea.Width = (float)settings.frameOffset;
                     AddEpsTextItems(ref layout, LayoutCharacters(graphics, ResourceStrings.GetString(-1988572166), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
                 }
@@ -2769,13 +2769,13 @@ internal sealed class BarcodeRenderer2
                 textLocation.X = origin.X - (float)settings.frameOffset;
                 textArea.Width = (float)settings.frameOffset;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rr() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetRowSpacing() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(1, 5), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rt() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rt()) * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetFontSize() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetFontSize()) * scaleX;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(6, 5), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                 textArea.Width = (float)settings.frameOffset;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(11, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
             }
@@ -2784,10 +2784,10 @@ internal sealed class BarcodeRenderer2
                 textLocation.X = origin.X - (float)settings.frameOffset;
                 textArea.Width = (float)settings.frameOffset;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(0, 1), font, textLocation, textArea.Width, Alignment.BelowLeft), font, fontKey);
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rp() * scaleX;
-                textArea.Width = (float)(settings.GetLayoutSettings().rv() - settings.GetLayoutSettings().rp()) * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetQuietZone() * scaleX;
+                textArea.Width = (float)(settings.GetLayoutSettings().GetMagnification() - settings.GetLayoutSettings().GetQuietZone()) * scaleX;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(1, 6), font, textLocation, textArea.Width, settings.CodeAlignment()), font, fontKey);
-                textLocation.X = origin.X + (float)settings.GetLayoutSettings().rx() * scaleX;
+                textLocation.X = origin.X + (float)settings.GetLayoutSettings().GetRowHeight() * scaleX;
                 textArea.Width = (float)settings.frameOffset;
                 AddEpsTextItems(ref layout, LayoutCharacters(graphics, settings.label.Substring(7, 1), font, textLocation, textArea.Width, Alignment.BelowRight), font, fontKey);
             }
@@ -2803,7 +2803,7 @@ internal sealed class BarcodeRenderer2
             if (settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
                 SizeF supplementSize = MeasureText(settings.EanSupplementText(), graphics, font, SizeF.Empty);
-                textLocation.X = origin.X + (float)(settings.GetLayoutSettings().rx() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft())) * scaleX;
+                textLocation.X = origin.X + (float)(settings.GetLayoutSettings().GetRowHeight() + BarcodeHelpers.ToInches(settings.BarcodeUnit(), (double)settings.EanQuietZoneLeft())) * scaleX;
                 textLocation.Y = totalSize.Height - offsetY - (float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.NarrowBarWidth() - settings.TopMargin()) + GetTextBaselineOffset(graphics, font);
                 textArea.Width = origin.X + barcodeSize.Width - textLocation.X;
                 textArea.Height = supplementSize.Height;
@@ -2999,8 +2999,8 @@ internal sealed class BarcodeRenderer2
     /// </summary>
     private void DrawDinSpecCorner(Graphics graphics, ref BarcodeSettings settings, Brush brush)
     {
-        double moduleSize = settings.GetLayoutSettings().rj()[0].GetHeight();
-        PointD barcodeSize = settings.GetLayoutSettings().rk();
+        double moduleSize = settings.GetLayoutSettings().GetBars()[0].GetHeight();
+        PointD barcodeSize = settings.GetLayoutSettings().GetBounds();
         PointF[] points = new PointF[3];
         points[0] = new PointF((float)(barcodeSize.GetX() - moduleSize * 7.0), (float)(barcodeSize.GetY() - moduleSize));
         points[1] = new PointF((float)(barcodeSize.GetX() - moduleSize), (float)(barcodeSize.GetY() - moduleSize));
@@ -3014,7 +3014,7 @@ internal sealed class BarcodeRenderer2
         {
             float right = barcodeSize.Width + (float)settings.frameOffset;
             float bottom = (float)top - barcodeSize.Height;
-            double moduleSize = settings.GetLayoutSettings().rj()[0].GetHeight();
+            double moduleSize = settings.GetLayoutSettings().GetBars()[0].GetHeight();
             PointD2[] points = new PointD2[3];
             points[0] = new PointD2(UnitConverter.InchesToPoints((double)right - moduleSize * 7.0), UnitConverter.InchesToPoints((double)bottom + moduleSize));
             points[1] = new PointD2(UnitConverter.InchesToPoints((double)right - moduleSize), UnitConverter.InchesToPoints((double)bottom + moduleSize));

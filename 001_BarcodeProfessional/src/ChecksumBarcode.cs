@@ -41,7 +41,7 @@ internal sealed class ChecksumBarcode : Code128Barcode5
             || BarcodeBase.IsMatchPattern(_Data, ResourceStrings.GetString(-1988569988))
             || BarcodeBase.IsMatchPattern(_Data, ResourceStrings.GetString(-1988570149))
             || BarcodeBase.IsMatchPattern(_Data, ResourceStrings.GetString(-1988570185))))
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.SetContent(_Data);
     }

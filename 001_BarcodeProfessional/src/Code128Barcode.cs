@@ -26,19 +26,19 @@ internal sealed class Code128Barcode : Code128Encoder
     public override void SetContent(string value)
     {
         if (value == null)
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         // At least 28 characters are required, since the label spacing positions run up to 27.
         if (value.Length < 28)
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         // The first character only needs to be printable ASCII; the pattern check starts at index
         // 1.
         if ((byte)value[0] < 32 || (byte)value[0] > 127)
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         if (!BarcodeBase.IsMatchPattern(value.Substring(1), ResourceStrings.GetString(-1988571171)))
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         _Data = value;
         base.SetContent(value);

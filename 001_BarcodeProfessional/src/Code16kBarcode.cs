@@ -240,8 +240,8 @@ internal sealed partial class Code16kBarcode : BarcodeBase
         AddPattern(this.symbolPatterns[secondCheck], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
         AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetBarHeight(), this.currentY);
 
-        GetShapes().GetRectangles().Add(new BarRectangle2(0d, 0d, GetCursorX(), GetModuleWidth2()));
-        GetShapes().GetRectangles().Add(new BarRectangle2(0d, this.currentY + GetBarHeight(), GetCursorX(), GetModuleWidth2()));
+        GetShapes().GetBars().Add(new BarRectangle2(0d, 0d, GetCursorX(), GetModuleWidth2()));
+        GetShapes().GetBars().Add(new BarRectangle2(0d, this.currentY + GetBarHeight(), GetCursorX(), GetModuleWidth2()));
         this.rowCount = row;
         GetProperties().Add(ResourceStrings.GetString(-1988566453), this.rowCount);
     }
@@ -255,7 +255,7 @@ internal sealed partial class Code16kBarcode : BarcodeBase
         AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetBarHeight(), this.currentY);
         this.currentY += GetBarHeight();
         row++;
-        GetShapes().GetRectangles().Add(new BarRectangle2(0.1, this.currentY, GetCursorX() - 0.1, GetModuleWidth2()));
+        GetShapes().GetBars().Add(new BarRectangle2(0.1, this.currentY, GetCursorX() - 0.1, GetModuleWidth2()));
         this.currentY += GetModuleWidth2();
         SetCursorX(0.1);
         AddPattern(this.startPatterns[row - 1], ResourceStrings.GetString(-1988566080), GetBarHeight(), this.currentY);

@@ -40,7 +40,7 @@ internal sealed class CompositeBarcode2 : Code128Barcode5
         if (!(BarcodeBase.IsMatchPattern(_IdentifierData, ResourceStrings.GetString(-1988569356))
             || BarcodeBase.IsMatchPattern(_IdentifierData, ResourceStrings.GetString(-1988569430))
             || BarcodeBase.IsMatchPattern(_IdentifierData, ResourceStrings.GetString(-1988569660))))
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.SetContent(_IdentifierData);
     }

@@ -86,13 +86,13 @@ internal sealed class CompositeBarcode3 : BarcodeBase
             additionalSym.SetWideRatio(GetBarHeight3() / GetBarWidth());
             additionalSym.ResetShapes();
 
-            for (int cnt = 0; cnt < additionalSym.GetShapes().rj().Count; cnt++)
+            for (int cnt = 0; cnt < additionalSym.GetShapes().GetBars().Count; cnt++)
             {
                 // Shifts the 2D block right by one module.
-                additionalSym.GetShapes().rj()[cnt] = new BarRectangle2(additionalSym.GetShapes().rj()[cnt].GetLeft() + GetModuleWidth(), additionalSym.GetShapes().rj()[cnt].GetTop(), additionalSym.GetShapes().rj()[cnt].GetWidth(), additionalSym.GetShapes().rj()[cnt].GetHeight(), additionalSym.GetShapes().rj()[cnt].GetBoolValue());
+                additionalSym.GetShapes().GetBars()[cnt] = new BarRectangle2(additionalSym.GetShapes().GetBars()[cnt].GetLeft() + GetModuleWidth(), additionalSym.GetShapes().GetBars()[cnt].GetTop(), additionalSym.GetShapes().GetBars()[cnt].GetWidth(), additionalSym.GetShapes().GetBars()[cnt].GetHeight(), additionalSym.GetShapes().GetBars()[cnt].GetBoolValue());
             }
 
-            GetShapes().rj().AddRange(additionalSym.GetShapes().rj());
+            GetShapes().GetBars().AddRange(additionalSym.GetShapes().GetBars());
 
             int numofEC = (int)additionalSym.GetProperties()[ResourceStrings.GetString(-1988564041)];
 
@@ -110,14 +110,14 @@ internal sealed class CompositeBarcode3 : BarcodeBase
         if (ypos > 0)
         {
             //align it to the bottom
-            for (t = 0; t < dataPart.GetShapes().rj().Count; t++)
+            for (t = 0; t < dataPart.GetShapes().GetBars().Count; t++)
             {
-                dataPart.GetShapes().rj()[t] = new BarRectangle2(dataPart.GetShapes().rj()[t].GetLeft(), dataPart.GetShapes().rj()[t].GetTop() + ypos, dataPart.GetShapes().rj()[t].GetWidth(), dataPart.GetShapes().rj()[t].GetHeight(), dataPart.GetShapes().rj()[t].GetBoolValue());
+                dataPart.GetShapes().GetBars()[t] = new BarRectangle2(dataPart.GetShapes().GetBars()[t].GetLeft(), dataPart.GetShapes().GetBars()[t].GetTop() + ypos, dataPart.GetShapes().GetBars()[t].GetWidth(), dataPart.GetShapes().GetBars()[t].GetHeight(), dataPart.GetShapes().GetBars()[t].GetBoolValue());
             }
         }
 
-        GetShapes().rj().AddRange(dataPart.GetShapes().rj());
-        double dataWidth = dataPart.GetShapes().rk().cek();
+        GetShapes().GetBars().AddRange(dataPart.GetShapes().GetBars());
+        double dataWidth = dataPart.GetShapes().GetBounds().cek();
 
         dataPart.SetCursorX(0);
         dataPart.SetContent(ResourceStrings.GetString(-1988559989));
@@ -132,7 +132,7 @@ internal sealed class CompositeBarcode3 : BarcodeBase
         // modules past the linear part.
         for (int cnt = 5; cnt < 10; cnt++)
         {
-            GetShapes().rj().Add(new BarRectangle2(dataWidth + offset + dataPart.GetShapes().rj()[cnt].GetLeft() - dataPart.GetShapes().rj()[5].GetLeft(), dataPart.GetShapes().rj()[cnt].GetTop() + ypos - GetBarHeight() * j / 2, dataPart.GetShapes().rj()[cnt].GetWidth(), dataPart.GetShapes().rj()[cnt].GetHeight(), dataPart.GetShapes().rj()[cnt].GetBoolValue()));
+            GetShapes().GetBars().Add(new BarRectangle2(dataWidth + offset + dataPart.GetShapes().GetBars()[cnt].GetLeft() - dataPart.GetShapes().GetBars()[5].GetLeft(), dataPart.GetShapes().GetBars()[cnt].GetTop() + ypos - GetBarHeight() * j / 2, dataPart.GetShapes().GetBars()[cnt].GetWidth(), dataPart.GetShapes().GetBars()[cnt].GetHeight(), dataPart.GetShapes().GetBars()[cnt].GetBoolValue()));
         }
 
         OnRendered();

@@ -243,26 +243,26 @@ internal class DataMatrixBarcode : BarcodeBase
                         }
 
                         if ((( above == 0 ) && ( right == 0 ))) {
-                            this.Shapes.rj().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row) - (this.GetQuietZone())), (this.moduleSize + (this.GetQuietZone())), (this.moduleSize + (this.GetQuietZone()))));
+                            this.Shapes.GetBars().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row) - (this.GetQuietZone())), (this.moduleSize + (this.GetQuietZone())), (this.moduleSize + (this.GetQuietZone()))));
                         }
                         else {
                             if ((( above == 0 ) && ( right != 0 ))) {
-                                this.Shapes.rj().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row) - (this.GetQuietZone())), this.moduleSize, (this.moduleSize + (this.GetQuietZone()))));
+                                this.Shapes.GetBars().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row) - (this.GetQuietZone())), this.moduleSize, (this.moduleSize + (this.GetQuietZone()))));
                             }
                             else {
                                 if ((( above != 0 ) && ( right == 0 ))) {
-                                    this.Shapes.rj().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row)), (this.moduleSize + (this.GetQuietZone())), this.moduleSize));
+                                    this.Shapes.GetBars().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row)), (this.moduleSize + (this.GetQuietZone())), this.moduleSize));
                                 }
                                 else {
                                     // If the above-right neighbor is light, an extra strip fills
                                     // the corner notch left by widening both the above and right
                                     // neighbors.
                                     if (aboveRight == 0) {
-                                        this.Shapes.rj().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row)), (this.moduleSize + (this.GetQuietZone())), this.moduleSize));
-                                        this.Shapes.rj().Add(new BarRectangle2(originX + (this.moduleSize * col) + this.moduleSize + this.GetQuietZone(), originY + (this.moduleSize * row) - this.GetQuietZone(), System.Math.Abs(this.GetQuietZone()), this.moduleSize + this.GetQuietZone()));
+                                        this.Shapes.GetBars().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row)), (this.moduleSize + (this.GetQuietZone())), this.moduleSize));
+                                        this.Shapes.GetBars().Add(new BarRectangle2(originX + (this.moduleSize * col) + this.moduleSize + this.GetQuietZone(), originY + (this.moduleSize * row) - this.GetQuietZone(), System.Math.Abs(this.GetQuietZone()), this.moduleSize + this.GetQuietZone()));
                                     }
                                     else {
-                                        this.Shapes.rj().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row)), this.moduleSize, this.moduleSize));
+                                        this.Shapes.GetBars().Add(new BarRectangle2((originX + (this.moduleSize * col)), (originY + (this.moduleSize * row)), this.moduleSize, this.moduleSize));
                                     }
 
                                 }

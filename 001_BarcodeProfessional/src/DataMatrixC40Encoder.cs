@@ -16,21 +16,21 @@ internal sealed class DataMatrixC40Encoder : DataMatrixBarcode {
     /// </summary>
     internal override void ResetShapes() {
         if(GetContent() == null || GetContent().Length == 0) {
-            throw new BarcodeException(BarcodeException.ExceptionLocation.NoTextSpecified);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         // Input must match the valid-data pattern, start with 'J' and hold 45 to 90 characters;
         // anything else is rejected before any shapes are built.
         if(BarcodeBase.IsMatchPattern(GetContent(), PATTERN_VALID_DATA)) {
             if(GetContent()[0] != 'J') {
-                throw new BarcodeException(BarcodeException.ExceptionLocation.NoValidText);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
 
             if(GetContent().Length < 45 || GetContent().Length > 90) {
-                throw new BarcodeException(BarcodeException.ExceptionLocation.NoValidText);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         } else {
-            throw new BarcodeException(BarcodeException.ExceptionLocation.NoValidText);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         // A fresh layer is created on every call so bars from a previous content value never carry

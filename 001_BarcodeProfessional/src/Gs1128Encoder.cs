@@ -1,3 +1,4 @@
+using Neodynamic.WinControls.BarcodeProfessional;
 using System;
 
 

@@ -1,3 +1,4 @@
+using Neodynamic.WinControls.BarcodeProfessional;
 /// <summary>
 /// Encodes text into a Han Xin Code symbol and builds the rectangles of its dark modules.
 /// </summary>
@@ -531,26 +532,26 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                     // from being stretched twice.
                     if (!IsDataBit(above) && !IsDataBit(right))
                     {
-                        Shapes.GetItems().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row - GetQuietZone(), ModuleSize + GetQuietZone(), ModuleSize + GetQuietZone()));
+                        Shapes.GetBars().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row - GetQuietZone(), ModuleSize + GetQuietZone(), ModuleSize + GetQuietZone()));
                     }
                     else if (!IsDataBit(above) && IsDataBit(right))
                     {
-                        Shapes.GetItems().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row - GetQuietZone(), ModuleSize, ModuleSize + GetQuietZone()));
+                        Shapes.GetBars().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row - GetQuietZone(), ModuleSize, ModuleSize + GetQuietZone()));
                     }
                     else if (IsDataBit(above) && !IsDataBit(right))
                     {
-                        Shapes.GetItems().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row, ModuleSize + GetQuietZone(), ModuleSize));
+                        Shapes.GetBars().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row, ModuleSize + GetQuietZone(), ModuleSize));
                     }
                     else if (!IsDataBit(aboveRight))
                     {
-                        Shapes.GetItems().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row, ModuleSize + GetQuietZone(), ModuleSize));
+                        Shapes.GetBars().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row, ModuleSize + GetQuietZone(), ModuleSize));
                         // Math.Abs keeps the strip width positive when GetQuietZone returns a
                         // negative value.
-                        Shapes.GetItems().Add(new BarRectangle2(left + ModuleSize * col + ModuleSize + GetQuietZone(), top + ModuleSize * row - GetQuietZone(), System.Math.Abs(GetQuietZone()), ModuleSize + GetQuietZone()));
+                        Shapes.GetBars().Add(new BarRectangle2(left + ModuleSize * col + ModuleSize + GetQuietZone(), top + ModuleSize * row - GetQuietZone(), System.Math.Abs(GetQuietZone()), ModuleSize + GetQuietZone()));
                     }
                     else
                     {
-                        Shapes.GetItems().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row, ModuleSize, ModuleSize));
+                        Shapes.GetBars().Add(new BarRectangle2(left + ModuleSize * col, top + ModuleSize * row, ModuleSize, ModuleSize));
                     }
                 }
             }

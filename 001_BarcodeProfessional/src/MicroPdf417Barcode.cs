@@ -109,12 +109,12 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
     {
         if (GetContent() == null || GetContent().Length == 0)
         {
-            throw new BarcodeException(BarcodeException.ni.EmptyData);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         if (!BarcodeBase.IsMatchPattern(GetContent(), dataPattern))
         {
-            throw new BarcodeException(BarcodeException.ni.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetShapes();
@@ -239,7 +239,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             catch
             {
                 //PMSG is wrong
-                throw new BarcodeException(BarcodeException.ni.InvalidData);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
 
@@ -720,7 +720,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             if ((result.Length + extra) > 84)
             {
                 //String is too long for Maxicode
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
 
@@ -729,7 +729,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             if ((result.Length + extra) > 93)
             {
                 //String is too long for Maxicode
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
 
@@ -738,7 +738,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             if ((result.Length + extra) > 77)
             {
                 //String is too long for Maxicode
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
 

@@ -207,7 +207,7 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
             // chosen.
             if (this.Codewords.Count > 126)
             {
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             int cwn = Codewords.Count;
@@ -215,7 +215,7 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
 
             if (requiredVersion == 0)
             {
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             // A version of 0 means none was set, so the smallest fitting version is used. A
@@ -226,7 +226,7 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
             }
             else if ((SelectedVersion < requiredVersion))
             {
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             GetProperties().Add(ResourceStrings.GetString(-1988583322), SelectedVersion);
@@ -309,7 +309,7 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
         // values are read below.
         if (!BuildCodewords())//DataEncoding
         {
-            throw new BarcodeException(BarcodeException.ni.Mpdf417EncodingError);
+            throw new BarcodeException(BarcodeException.CODE_GEN_FAILED);
         }
 
         int versionIndex = (int)SelectedVersion - 1;

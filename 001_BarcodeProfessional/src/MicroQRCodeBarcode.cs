@@ -37,7 +37,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
     {
         // Null or empty text fails before any drawing.
         if (ng() == null || ng().Length == 0)
-            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.DataMissing);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         base.Render();
         DrawModules();
@@ -111,7 +111,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     {
                         // Because y was advanced by yg(), subtracting it puts the top of an
                         // extended cell in row 0 at 0.
-                        RenderContext.rj().Add(new BarRectangle2(
+                        RenderContext.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row) - yg(),
                                         ModuleSize + yg(),
@@ -119,7 +119,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     }
                     else if (!IsKnownModeIndicator(topModule) && IsKnownModeIndicator(rightModule))
                     {
-                        RenderContext.rj().Add(new BarRectangle2(
+                        RenderContext.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row) - yg(),
                                         ModuleSize,
@@ -128,7 +128,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     }
                     else if (IsKnownModeIndicator(topModule) && !IsKnownModeIndicator(rightModule))
                     {
-                        RenderContext.rj().Add(new BarRectangle2(
+                        RenderContext.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row),
                                         ModuleSize + yg(),
@@ -139,13 +139,13 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     {
                         // When the top and right neighbours are drawn but the top-right one is
                         // not, a separate strip fills that corner.
-                        RenderContext.rj().Add(new BarRectangle2(
+                        RenderContext.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row),
                                         ModuleSize + yg(),
                                         ModuleSize));
 
-                        RenderContext.rj().Add(new BarRectangle2(
+                        RenderContext.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col) + ModuleSize + yg(),
                                         y + (ModuleSize * row) - yg(),
                                         Math.Abs(yg()),
@@ -155,7 +155,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     else
                     {
                         // When all three neighbours are drawn, only the plain square is drawn.
-                        RenderContext.rj().Add(new BarRectangle2(
+                        RenderContext.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row),
                                         ModuleSize,
@@ -193,7 +193,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
         // ParsedValues being null after parsing means the text could not be represented, and
         // BuildSymbol stops here.
         if (ParsedValues == null)
-            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.Unable_to_encode_input_under_current_ECI);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 
         List<int> bitLengths = new List<int>();
@@ -798,7 +798,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
 
         if (version == MicroQRCodeVersion.Auto)
         {
-            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
 
         // When the version is Auto, BuildSymbol stores the version it picks. A later build then
@@ -816,7 +816,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                 //has enough capacity?
                 if ((numericCount > 5) || (alphanumericCount != 0) || (byteCount != 0) || (kanjiCount != 0))
                 {
-                    throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
             else if (microVersion == MicroQRCodeVersion.M2) // using M2
@@ -859,7 +859,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                         }
                         else
                         {
-                            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                         }
 
                     }
@@ -871,18 +871,18 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                         }
                         else
                         {
-                            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                         }
                     }
                     else
                     {
-                        throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                     }
 
                 }
                 else
                 {
-                    throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
             else if (microVersion == MicroQRCodeVersion.M3) //using M3
@@ -941,7 +941,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                         }
                         else
                         {
-                            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                         }
 
                     }
@@ -953,18 +953,18 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                         }
                         else
                         {
-                            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                         }
                     }
                     else
                     {
-                        throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                     }
 
                 }
                 else
                 {
-                    throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
             else if (microVersion == MicroQRCodeVersion.M4) //using M4
@@ -1027,7 +1027,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                         }
                         else
                         {
-                            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                         }
 
                     }
@@ -1043,7 +1043,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                         }
                         else
                         {
-                            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                         }
                     }
                     else if ((dataBits + headerBits) <= 128) //level Q
@@ -1054,18 +1054,18 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                         }
                         else
                         {
-                            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                         }
                     }
                     else
                     {
-                        throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                     }
 
                 }
                 else
                 {
-                    throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
 
@@ -1253,7 +1253,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
         // padding is added.
         if (totalBits > capacityBits)
         {
-            throw new BarcodeException(BarcodeException.enumExceptionErrorCode.InputValueTooLongForQRVersion);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
 
 

@@ -29,6 +29,17 @@ internal partial struct BarRectangle2
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private int intValue;
 
+	public BarRectangle2(double left, double top, double width, double height)
+	{
+		this.left = left;
+		this.top = top;
+		this.width = width;
+		this.height = height;
+		boolValue = false;
+		hasIntValue = false;
+		intValue = 0;
+	}
+
 	public BarRectangle2(double left, double top, double width, double height, bool boolValue)
 	{
 		this.left = left;

@@ -150,24 +150,24 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 				// upward and rightward by the quiet zone value.
 				if (!IsKnownModeIndicator(above) && !IsKnownModeIndicator(right))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize + GetQuietZone(), ModuleSize + GetQuietZone()));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize + GetQuietZone(), ModuleSize + GetQuietZone()));
 				}
 				else if (!IsKnownModeIndicator(above) && IsKnownModeIndicator(right))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize, ModuleSize + GetQuietZone()));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize, ModuleSize + GetQuietZone()));
 				}
 				else if (IsKnownModeIndicator(above) && !IsKnownModeIndicator(right))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
 				}
 				else if (!IsKnownModeIndicator(aboveRight))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2 + ModuleSize + GetQuietZone(), y + ModuleSize * num - GetQuietZone(), Math.Abs(GetQuietZone()), ModuleSize + GetQuietZone()));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2 + ModuleSize + GetQuietZone(), y + ModuleSize * num - GetQuietZone(), Math.Abs(GetQuietZone()), ModuleSize + GetQuietZone()));
 				}
 				else
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize, ModuleSize));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize, ModuleSize));
 				}
 			}
 

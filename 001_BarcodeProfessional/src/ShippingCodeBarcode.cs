@@ -29,7 +29,7 @@ internal sealed class ShippingCodeBarcode : Code128Encoder
         // Validation uses the upper-cased copy, but the base receives the original casing.
         _Data = value.ToUpperInvariant();
         if (!BarcodeBase.IsMatchPattern(_Data, ValidationPattern))
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.SetContent(value);
     }
@@ -70,7 +70,7 @@ internal sealed class ShippingCodeBarcode : Code128Encoder
         else if (value.Length == 15)
             code = value;
         else
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidChecksumData);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 
         StringBuilder digits = new StringBuilder();
         for (int i = 0; i < code.Length; i++)
@@ -88,7 +88,7 @@ internal sealed class ShippingCodeBarcode : Code128Encoder
             else if (code[i] == 'Z')
                 digits.Append('0');
             else
-                throw new BarcodeException(BarcodeException.ErrorID.InvalidChecksumData);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
         }
 
         // Any character outside 0-9 and A-Z throws before the checksum runs.

@@ -63,10 +63,10 @@ internal sealed class WidthBarcode : BarcodeBase
     internal override void ResetShapes()
     {
         if (GetContent() == null || GetContent().Length == 0)
-            throw new BarcodeException(BarcodeException.ErrorID.NoBarcodeData);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         if (!IsValidFormat(GetContent()))
-            throw new BarcodeException(BarcodeException.ErrorID.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         // Base shapes are reset before the bars are added, so a rebuild never stacks bars on old
         // ones.

@@ -1,3 +1,4 @@
+using Neodynamic.WinControls.BarcodeProfessional;
 using System;
 /// <summary>
 /// Computes the modulo-43 check character from the position of each character in charset.

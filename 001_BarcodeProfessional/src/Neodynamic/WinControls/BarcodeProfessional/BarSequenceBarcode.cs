@@ -40,7 +40,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             {
                 if (isBar)
                 {
-                    GetShapes().GetItems().Add(new BarRectangle2(0, i * GetModuleWidth(), GetBarHeight(), GetModuleWidth()));
+                    GetShapes().GetBars().Add(new BarRectangle2(0, i * GetModuleWidth(), GetBarHeight(), GetModuleWidth()));
                 }
 
                 isBar = !isBar;

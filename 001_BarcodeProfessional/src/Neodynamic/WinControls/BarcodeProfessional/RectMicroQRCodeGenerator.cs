@@ -140,26 +140,26 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                             // square grows upward and to the right by the quiet-zone amount.
                             if (!this.IsKnownModeIndicator(yU) && !this.IsKnownModeIndicator(yD))
                             {
-                               this.Shapes.GetItems().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y - this.GetQuietZone(), ModuleSize + this.GetQuietZone(), ModuleSize + this.GetQuietZone()));
+                               this.Shapes.GetBars().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y - this.GetQuietZone(), ModuleSize + this.GetQuietZone(), ModuleSize + this.GetQuietZone()));
                             }
                             else if (!this.IsKnownModeIndicator(yU) && this.IsKnownModeIndicator(yD))
                             {
-                                this.Shapes.GetItems().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y - this.GetQuietZone(), ModuleSize, ModuleSize + this.GetQuietZone()));
+                                this.Shapes.GetBars().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y - this.GetQuietZone(), ModuleSize, ModuleSize + this.GetQuietZone()));
                             }
                             else if (this.IsKnownModeIndicator(yU) && !this.IsKnownModeIndicator(yD))
                             {
-                                this.Shapes.GetItems().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y, ModuleSize + this.GetQuietZone(), ModuleSize));
+                                this.Shapes.GetBars().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y, ModuleSize + this.GetQuietZone(), ModuleSize));
                             }
                             else if (!this.IsKnownModeIndicator(yUU))
                             {
                                 //diagonal
                                 //x - y
-                                this.Shapes.GetItems().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y, ModuleSize + this.GetQuietZone(), ModuleSize));
+                                this.Shapes.GetBars().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y, ModuleSize + this.GetQuietZone(), ModuleSize));
                                 //y
-                                this.Shapes.GetItems().Add(new BarRectangle2(xPos + ModuleSize * x + ModuleSize + this.GetQuietZone(), yPos + ModuleSize * y - this.GetQuietZone(), Math.Abs(this.GetQuietZone()), ModuleSize + this.GetQuietZone()));
+                                this.Shapes.GetBars().Add(new BarRectangle2(xPos + ModuleSize * x + ModuleSize + this.GetQuietZone(), yPos + ModuleSize * y - this.GetQuietZone(), Math.Abs(this.GetQuietZone()), ModuleSize + this.GetQuietZone()));
                             }
                             else
-                                this.Shapes.GetItems().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y, ModuleSize, ModuleSize));
+                                this.Shapes.GetBars().Add(new BarRectangle2(xPos + ModuleSize * x, yPos + ModuleSize * y, ModuleSize, ModuleSize));
                         }
 
                     }
