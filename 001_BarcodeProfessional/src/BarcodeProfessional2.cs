@@ -35,10 +35,10 @@ internal sealed class UpperCaseEncoder : BarcodeBase {
 
 	internal override void ResetShapes() {
 		if (GetContent() == null || GetContent().Length == 0) {
-			throw new BarcodeException(BarcodeException.Errors[BarcodeException.CODE_NULL_OR_EMPTY]);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!BarcodeBase.IsMatchPattern(GetContent(), validChars)) {
-			throw new BarcodeException(BarcodeException.Errors[BarcodeException.CODE_NOT_VALID]);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		EncodeText();
@@ -64,7 +64,7 @@ internal sealed class CheckedBarEncoder : BarcodeRenderer {
 		if (Regex.IsMatch(value, ResourceStrings.GetString(-1988569342))) {
 			base.SetContent(value);
 		} else {
-			throw new BarcodeException(BarcodeException.Errors[BarcodeException.CODE_NOT_VALID]);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 	}
 
@@ -111,10 +111,10 @@ internal sealed class RunEncoder : BarcodeBase {
 
 	internal override void ResetShapes() {
 		if (GetContent() == null || GetContent().Length == 0) {
-			throw new BarcodeException(BarcodeException.Errors[BarcodeException.CODE_NULL_OR_EMPTY]);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!IsValidNumber(GetContent())) {
-			throw new BarcodeException(BarcodeException.Errors[BarcodeException.CODE_NOT_VALID]);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		EncodeRuns();

@@ -4385,7 +4385,7 @@ internal sealed partial class BarcodeSettings
     private string pdf417EncodingName = ResourceStrings.GetString(-1988564014);
     private Isbt128DataStructure isbt128Structure;
     private bool hibcFormatText = true;
-    private Margin margin = new Margin(0d);
+    private Margin margin = new Margin(0d, 0d, 0d, 0d);
     private Color captionColor = Color.Black;
     private bool captionFontBold;
     private bool captionFontItalic;

@@ -117,7 +117,7 @@ internal sealed class CompositeBarcode3 : BarcodeBase
         }
 
         GetShapes().GetBars().AddRange(dataPart.GetShapes().GetBars());
-        double dataWidth = dataPart.GetShapes().GetBounds().cek();
+        double dataWidth = dataPart.GetShapes().GetBounds().GetX();
 
         dataPart.SetCursorX(0);
         dataPart.SetContent(ResourceStrings.GetString(-1988559989));

@@ -33,20 +33,20 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
         microVersion = value;
     }
 
-    internal override void Render()
+    internal override void ResetShapes()
     {
         // Null or empty text fails before any drawing.
-        if (ng() == null || ng().Length == 0)
+        if (GetContent() == null || GetContent().Length == 0)
             throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
-        base.Render();
+        base.ResetShapes();
         DrawModules();
     }
 
 
     /// <summary>
     /// This builds the symbol and adds one rectangle per drawn cell, with a different rectangle
-    /// layout when yg() is nonzero.
+    /// layout when GetQuietZone() is nonzero.
     /// </summary>
     protected void DrawModules()
     {
@@ -57,7 +57,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
         int row, col;
         int module = 0; //QR code value on the current cell
 
-        if (yg() == 0) //NO SHADOW
+        if (GetQuietZone() == 0) //NO SHADOW
         {
             for (row = 0; row < MaskPattern; row++)
             {
@@ -66,7 +66,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     module = ModuleBits[row * Version + col];
                     if (IsKnownModeIndicator(module))
                     {
-                        yo(x + (ModuleSize * col), y + (ModuleSize * row), ModuleSize);
+                        AddRectangle(x + (ModuleSize * col), y + (ModuleSize * row), ModuleSize);
                     }
                 }
                 rowOffset += ModuleSize;
@@ -75,7 +75,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
         }
 
         //SHADOW
-        y += yg();
+        y += GetQuietZone();
         int topModule = 0, rightModule = 0;
         int topRightModule = 0;
 
@@ -109,29 +109,29 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     // are not drawn, so extensions of adjacent cells do not overlap.
                     if (!IsKnownModeIndicator(topModule) && !IsKnownModeIndicator(rightModule))
                     {
-                        // Because y was advanced by yg(), subtracting it puts the top of an
+                        // Because y was advanced by GetQuietZone(), subtracting it puts the top of an
                         // extended cell in row 0 at 0.
-                        RenderContext.GetBars().Add(new BarRectangle2(
+                        Shapes.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
-                                        y + (ModuleSize * row) - yg(),
-                                        ModuleSize + yg(),
-                                        ModuleSize + yg()));
+                                        y + (ModuleSize * row) - GetQuietZone(),
+                                        ModuleSize + GetQuietZone(),
+                                        ModuleSize + GetQuietZone()));
                     }
                     else if (!IsKnownModeIndicator(topModule) && IsKnownModeIndicator(rightModule))
                     {
-                        RenderContext.GetBars().Add(new BarRectangle2(
+                        Shapes.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
-                                        y + (ModuleSize * row) - yg(),
+                                        y + (ModuleSize * row) - GetQuietZone(),
                                         ModuleSize,
-                                        ModuleSize + yg()));
+                                        ModuleSize + GetQuietZone()));
 
                     }
                     else if (IsKnownModeIndicator(topModule) && !IsKnownModeIndicator(rightModule))
                     {
-                        RenderContext.GetBars().Add(new BarRectangle2(
+                        Shapes.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row),
-                                        ModuleSize + yg(),
+                                        ModuleSize + GetQuietZone(),
                                         ModuleSize));
 
                     }
@@ -139,23 +139,23 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
                     {
                         // When the top and right neighbours are drawn but the top-right one is
                         // not, a separate strip fills that corner.
-                        RenderContext.GetBars().Add(new BarRectangle2(
+                        Shapes.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row),
-                                        ModuleSize + yg(),
+                                        ModuleSize + GetQuietZone(),
                                         ModuleSize));
 
-                        RenderContext.GetBars().Add(new BarRectangle2(
-                                        x + (ModuleSize * col) + ModuleSize + yg(),
-                                        y + (ModuleSize * row) - yg(),
-                                        Math.Abs(yg()),
-                                        ModuleSize + yg()));
+                        Shapes.GetBars().Add(new BarRectangle2(
+                                        x + (ModuleSize * col) + ModuleSize + GetQuietZone(),
+                                        y + (ModuleSize * row) - GetQuietZone(),
+                                        Math.Abs(GetQuietZone()),
+                                        ModuleSize + GetQuietZone()));
 
                     }
                     else
                     {
                         // When all three neighbours are drawn, only the plain square is drawn.
-                        RenderContext.GetBars().Add(new BarRectangle2(
+                        Shapes.GetBars().Add(new BarRectangle2(
                                         x + (ModuleSize * col),
                                         y + (ModuleSize * row),
                                         ModuleSize,
@@ -188,7 +188,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
         LastEciIndex = (int)microVersion;
 
 
-        ParseEscapedText(ng());
+        ParseEscapedText(GetContent());
 
         // ParsedValues being null after parsing means the text could not be represented, and
         // BuildSymbol stops here.
@@ -1260,9 +1260,9 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
         // versionNumber is compared with 1 to 4 for M1 to M4 below, and indexes the row block of
         // BlockTable.
         int versionNumber = (int)microVersion;
-        yk().Add(ResourceStrings.GetString(-1988575264), microVersion);
+        GetProperties().Add(ResourceStrings.GetString(-1988575264), microVersion);
 
-        yk().Add(ResourceStrings.GetString(-1988583297), errorLevel);
+        GetProperties().Add(ResourceStrings.GetString(-1988583297), errorLevel);
 
 
         StringBuilder bitString = new StringBuilder();
@@ -1568,7 +1568,7 @@ internal sealed class MicroQRCodeBarcode : QrCodeEncoderBase
 
 
 
-        dyx(ref ModuleBits, size, 0, 0);
+        PlaceFinderPattern(ref ModuleBits, size, 0, 0);
 
         // This runs after the timing loop, so the cells at row 7 column 0 and row 0 column 7 end
         // with the separator value 0x08 instead of a timing value.

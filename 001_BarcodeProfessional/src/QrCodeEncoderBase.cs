@@ -472,6 +472,33 @@ internal abstract class QrCodeEncoderBase : BarcodeBase
         return value == '1' ? 1 : 0;
     }
 
+    /// <summary>
+    /// Places a 7x7 finder pattern with its top-left module at (row, column) of a matrix whose rows
+    /// are stride modules long: dark modules 3, light 2 (finder flag 2), and the one-module light
+    /// separator (8) around it wherever that falls inside the matrix.
+    /// </summary>
+    protected void PlaceFinderPattern(ref int[] modules, int stride, int row, int column)
+    {
+        int rows = modules.Length / stride;
+        for (int r = row - 1; r <= row + 7; r++)
+        {
+            for (int c = column - 1; c <= column + 7; c++)
+            {
+                if (r < 0 || c < 0 || r >= rows || c >= stride)
+                    continue;
+                int dr = r - row, dc = c - column;
+                if (dr < 0 || dc < 0 || dr > 6 || dc > 6)
+                {
+                    modules[r * stride + c] = 8;
+                    continue;
+                }
+                bool ring = dr == 0 || dr == 6 || dc == 0 || dc == 6;
+                bool core = dr >= 2 && dr <= 4 && dc >= 2 && dc <= 4;
+                modules[r * stride + c] = ring || core ? 3 : 2;
+            }
+        }
+    }
+
     protected bool IsKnownModeIndicator(int value)
     {
         return value == 3 || value == 17 || value == 1 || value == 129 || value == 65 || value == 5 || value == 33;

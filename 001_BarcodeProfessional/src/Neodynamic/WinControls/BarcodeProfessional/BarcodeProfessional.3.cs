@@ -95,7 +95,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional {
 
 
 				writer.WriteStartElement("BarcodePadding");
-				writer.WriteString(this.BarcodePadding.ToXmlString());
+				writer.WriteString(this.BarcodePadding.ToConfigString());
 				writer.WriteEndElement();
 
 

@@ -96,7 +96,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 // The padding object is updated in place through SetFromString rather than
                 // replaced. The text must be in the format that method parses. An empty entry
                 // leaves the current padding untouched.
-                BarcodePadding.SetFromString(reader.ReadString());
+                BarcodePadding.ParseFromString(reader.ReadString());
                 reader.ReadEndElement();
             }
 

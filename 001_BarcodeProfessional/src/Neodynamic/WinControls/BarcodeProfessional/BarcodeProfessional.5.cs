@@ -26,9 +26,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				{
 					ApplyMagnificationFactor();
 				}
-				// Fitting only happens when the barcode follows the control size. With AutoSize2
+				// Fitting only happens when the barcode follows the control size. With AutoSize
 				// the control follows the barcode instead.
-				if (SizeToControl && !AutoSize2)
+				if (SizeToControl && !AutoSize)
 				{
 					double scaleX, scaleY, textHeight, codeTextHeight, bearerFrameWidth, checksumOffset, moduleSize, matrixRatio, rowCount, separatorHeight;
 					string codeText;
@@ -64,7 +64,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						// This pass only measures. Its unit size is the denominator of scaleX and
 						// scaleY.
 						settings.Generate();
-						PointD unitSize = settings.GetLayoutSettings().GetUnitSize();
+						PointD unitSize = settings.GetLayoutSettings().GetBounds();
 						bearerFrameWidth = 0;
 						if (settings.hasBearerBars)
 						{
@@ -103,17 +103,17 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						codeTextHeight = 0;
 						if (settings.ShowText())
 						{
-							if (settings.ShowText() != null && settings.ShowText().Trim() != string.Empty)
+							if (settings.TrailingText() != null && settings.TrailingText().Trim() != string.Empty)
 							{
-								codeText = settings.ShowText();
+								codeText = settings.TrailingText();
 							}
 							else
 							{
-								codeText = settings.Code;
+								codeText = settings.Code();
 							}
 							if (codeText != null && codeText.Length > 0)
 							{
-								if (settings.Symbology() == Symbology.Isbt128 && string.IsNullOrEmpty(settings.ShowText()))
+								if (settings.Symbology() == Symbology.Isbt128 && string.IsNullOrEmpty(settings.TrailingText()))
 								{
 									codeTextHeight = renderer.MeasureText(codeText, measureGraphics, Font, SizeF.Empty).Height;
 								}
@@ -407,7 +407,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			lastLayout = renderer.MeasureBarcode(settings, 1f, sizeToUsePixelUnitExcludingBorder);
 			totalWidth = 0;
 			totalHeight = 0;
-			if (AutoSize2)
+			if (AutoSize)
 			{
 				// At 90 and 270 degrees the measured width and height swap on the page.
 				if (settings.Rotation() == Rotate.None || settings.Rotation() == Rotate.Degree180)
@@ -464,7 +464,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			}
 
 			originalTopLeftForBackColor = new PointF(originalTopLeft.X + borderWidth, originalTopLeft.Y + borderWidth);
-			if (!AutoSize2)
+			if (!AutoSize)
 			{
 				if (SizeToControl)
 				{

@@ -53,14 +53,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       this.lastLayout = this.renderer.MeasureBarcode(this.settings, 1f, size);
       float width;
       float height;
-      // There are three sizing modes. AutoSize2 wraps the measured barcode plus a border on each
+      // There are three sizing modes. AutoSize wraps the measured barcode plus a border on each
       // side. SizeToControl keeps the control size and draws the border inside it. Otherwise a
       // border is added outside the control size. With pixelsPerUnit 96, Width 192 and a 0.05
       // border, the three widths are barcode+0.1, 2 and 2.1.
-      if (this.AutoSize2)
+      if (this.AutoSize)
       {
-        width = (float) this.lastLayout.GetWidth() + num2 * 2f;
-        height = (float) this.lastLayout.GetHeight() + num2 * 2f;
+        width = (float) this.lastLayout.GetX() + num2 * 2f;
+        height = (float) this.lastLayout.GetY() + num2 * 2f;
       }
       else if (this.SizeToControl)
       {
@@ -78,7 +78,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       // allocated above.
       baseImage.SetResolution(hResoltion, vResoltion);
       Graphics graphics = Graphics.FromImage((System.Drawing.Image) baseImage);
-      // The default origin is inset by one border width. Only AutoSize2 keeps it as is, because
+      // The default origin is inset by one border width. Only AutoSize keeps it as is, because
       // the branches below recompute it.
       System.Drawing.PointF origin = new System.Drawing.PointF(num2, num2);
       try
@@ -87,21 +87,21 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         graphics.Clear(this.BackColor);
         using (System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(this.BackColor))
           graphics.FillRectangle((System.Drawing.Brush) solidBrush, new System.Drawing.RectangleF(0.0f, 0.0f, width, height));
-        if (!this.AutoSize2)
+        if (!this.AutoSize)
         {
           if (this.SizeToControl)
           {
             // This centers the barcode in the available area. A 2 in area holding a 1.6 in barcode
             // gives X = 0.2.
-            origin.X = (this.Width / this.pixelsPerUnit - (float) this.lastLayout.GetWidth()) / 2f;
-            origin.Y = (this.Height / this.pixelsPerUnit - (float) this.lastLayout.GetHeight()) / 2f;
+            origin.X = (this.Width / this.pixelsPerUnit - (float) this.lastLayout.GetX()) / 2f;
+            origin.Y = (this.Height / this.pixelsPerUnit - (float) this.lastLayout.GetY()) / 2f;
           }
           else
           {
             // This centers the barcode across the control size plus both border widths, so the
             // border does not push the barcode off center.
-            origin.X = (this.Width / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetWidth()) / 2f;
-            origin.Y = (this.Height / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetHeight()) / 2f;
+            origin.X = (this.Width / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetX()) / 2f;
+            origin.Y = (this.Height / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetY()) / 2f;
           }
         }
         this.DrawBarcode(graphics, origin, size);
@@ -271,10 +271,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       if (this.Symbology == Neodynamic.WinControls.BarcodeProfessional.Symbology.MICRE13B)
         throw new System.Exception(ResourceStrings.GetString(-1988591166));
       SizeF sizeF = SizeF.Empty;
-      // A size is passed only when AutoSize2 is off and both dimensions are positive; otherwise it
+      // A size is passed only when AutoSize is off and both dimensions are positive; otherwise it
       // stays Empty. The factor is 1/96, so pixels become inches at 96 dpi, and 288 x 96 pixels
       // gives 3 x 1 in.
-      if (!this.AutoSize2 && this.Width > 0 && this.Height > 0)
+      if (!this.AutoSize && this.Width > 0 && this.Height > 0)
         sizeF = new SizeF((float) ((double) this.Width * 0.010416666666666666), (float) ((double) this.Height * 0.010416666666666666));
       string source = this.GetEpsContent(sizeInUnits, colors, sizeF);
       // Encoding.GetBytes writes no preamble, so no byte-order mark precedes the EPS text. The
@@ -480,7 +480,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       bool flag = true;
       try
       {
-        this.settings.Validate();
+        this.settings.Generate();
       }
       catch
       {
