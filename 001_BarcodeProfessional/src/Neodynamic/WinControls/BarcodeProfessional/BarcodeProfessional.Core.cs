@@ -1341,6 +1341,42 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       }
     }
 
+    /// <summary>
+    /// Gets or sets the shape of the modules of 2D symbologies.
+    /// </summary>
+    [Description("Gets or sets the shape of the modules of 2D symbologies.")]
+    [Category("Appearance"), DefaultValue(typeof(ArtModuleShape), "Rect")]
+    public ArtModuleShape ArtModuleShape{
+      get{
+        return this.settings.ModuleShape();
+      }
+      set{
+        if (this.settings.ModuleShape() != value){
+          this.settings.SetModuleShape(value);
+          this.outputValid=false;
+          Refresh();
+        }
+      }
+    }
+
+    /// <summary>
+    /// Gets or sets the shape of the finder patterns of 2D symbologies.
+    /// </summary>
+    [Description("Gets or sets the shape of the finder patterns of 2D symbologies.")]
+    [Category("Appearance"), DefaultValue(typeof(ArtFinderShape), "Rect")]
+    public ArtFinderShape ArtFinderShape{
+      get{
+        return this.settings.FinderShape();
+      }
+      set{
+        if (this.settings.FinderShape() != value){
+          this.settings.SetFinderShape(value);
+          this.outputValid=false;
+          Refresh();
+        }
+      }
+    }
+
     #endregion
 
     #region "Images and EPS"
