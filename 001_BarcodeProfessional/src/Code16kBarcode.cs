@@ -26,6 +26,47 @@ internal sealed partial class Code16kBarcode : BarcodeBase
         SetCursorX(0.1);
     }
 
+    /// <summary>
+    /// Code 16K uses the Code 128 symbol patterns; modes 0 and 1 map symbol values to the
+    /// characters of Code 128 sets A and B, mode 2 to digit pairs. Each of the 16 rows has its own
+    /// start and stop pattern, taken from the eight start/stop patterns of the standard.
+    /// </summary>
+    private void InitializeTables()
+    {
+        this.symbolPatterns = new string[] {
+            "212222", "222122", "222221", "121223", "121322", "131222", "122213", "122312", "132212", "221213",
+            "221312", "231212", "112232", "122132", "122231", "113222", "123122", "123221", "223211", "221132",
+            "221231", "213212", "223112", "312131", "311222", "321122", "321221", "312212", "322112", "322211",
+            "212123", "212321", "232121", "111323", "131123", "131321", "112313", "132113", "132311", "211313",
+            "231113", "231311", "112133", "112331", "132131", "113123", "113321", "133121", "313121", "211331",
+            "231131", "213113", "213311", "213131", "311123", "311321", "331121", "312113", "312311", "332111",
+            "314111", "221411", "431111", "111224", "111422", "121124", "121421", "141122", "141221", "112214",
+            "112412", "122114", "122411", "142112", "142211", "241211", "221114", "413111", "241112", "134111",
+            "111242", "121142", "121241", "114212", "124112", "124211", "411212", "421112", "421211", "212141",
+            "214121", "412121", "111143", "111341", "131141", "114113", "114311", "411113", "411311", "113141",
+            "114131", "311141", "411131", "211412", "211214", "211232", "2331112" };
+        this.mode0Values = new int[96];
+        this.mode1Values = new int[96];
+        for (int i = 0; i < 96; i++)
+        {
+            this.mode0Values[i] = i < 64 ? i + 32 : i - 64;
+            this.mode1Values[i] = i + 32;
+        }
+        this.mode2Values = new int[100];
+        for (int i = 0; i < 100; i++)
+            this.mode2Values[i] = i;
+        string[] edges = { "3211", "2221", "2122", "1411", "1132", "1231", "1114", "3112" };
+        int[] startIndex = { 0, 1, 2, 3, 4, 5, 6, 7, 0, 1, 2, 3, 4, 5, 6, 7 };
+        int[] stopIndex = { 0, 1, 2, 3, 4, 5, 6, 7, 4, 5, 6, 7, 0, 1, 2, 3 };
+        this.startPatterns = new string[16];
+        this.stopPatterns = new string[16];
+        for (int row = 0; row < 16; row++)
+        {
+            this.startPatterns[row] = edges[startIndex[row]];
+            this.stopPatterns[row] = edges[stopIndex[row]];
+        }
+    }
+
     //Regular expressions used to check the data of each mode
     private static string Mode0Pattern = ResourceStrings.GetString(-1988566280);
     private static string Mode1Pattern = ResourceStrings.GetString(-1988566387);
@@ -152,9 +193,8 @@ internal sealed partial class Code16kBarcode : BarcodeBase
                     shifted = false;
                     int symbolIndex = int.Parse(digits) + 16;
                     AddPattern(this.symbolPatterns[symbolIndex], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
-                    // The checksum reuses the earlier value (100) rather than symbolIndex.
-                    checkSum1 += value * weight;
-                    checkSum2 += value * (weight + 1);
+                    checkSum1 += symbolIndex * weight;
+                    checkSum2 += symbolIndex * (weight + 1);
                 }
             }
             else
