@@ -295,94 +295,6 @@ internal sealed partial class BarcodeSettings
         isbt128ExtraTextLocation = value;
     }
 
-    /// <summary>Colour of Pharmacode 2D colour field 1.</summary>
-    public Color Pharmacode2DColorField1()
-    {
-        return this.pharmacode2DColorField1;
-    }
-
-    public void SetPharmacode2DColorField1(Color value)
-    {
-        pharmacode2DColorField1 = value;
-    }
-
-    /// <summary>Colour of Pharmacode 2D colour field 2.</summary>
-    public Color Pharmacode2DColorField2()
-    {
-        return this.pharmacode2DColorField2;
-    }
-
-    public void SetPharmacode2DColorField2(Color value)
-    {
-        pharmacode2DColorField2 = value;
-    }
-
-    /// <summary>Colour of Pharmacode 2D colour field 3.</summary>
-    public Color Pharmacode2DColorField3()
-    {
-        return this.pharmacode2DColorField3;
-    }
-
-    public void SetPharmacode2DColorField3(Color value)
-    {
-        pharmacode2DColorField3 = value;
-    }
-
-    /// <summary>Colour of Pharmacode 2D colour field 4.</summary>
-    public Color Pharmacode2DColorField4()
-    {
-        return this.pharmacode2DColorField4;
-    }
-
-    public void SetPharmacode2DColorField4(Color value)
-    {
-        pharmacode2DColorField4 = value;
-    }
-
-    /// <summary>Colour of Pharmacode 2D colour field 5.</summary>
-    public Color Pharmacode2DColorField5()
-    {
-        return this.pharmacode2DColorField5;
-    }
-
-    public void SetPharmacode2DColorField5(Color value)
-    {
-        pharmacode2DColorField5 = value;
-    }
-
-    /// <summary>Colour of Pharmacode 2D colour field 6.</summary>
-    public Color Pharmacode2DColorField6()
-    {
-        return this.pharmacode2DColorField6;
-    }
-
-    public void SetPharmacode2DColorField6(Color value)
-    {
-        pharmacode2DColorField6 = value;
-    }
-
-    /// <summary>Colour of Pharmacode 2D colour field 7.</summary>
-    public Color Pharmacode2DColorField7()
-    {
-        return this.pharmacode2DColorField7;
-    }
-
-    public void SetPharmacode2DColorField7(Color value)
-    {
-        pharmacode2DColorField7 = value;
-    }
-
-    /// <summary>Colour of Pharmacode 2D colour field 8.</summary>
-    public Color Pharmacode2DColorField8()
-    {
-        return this.pharmacode2DColorField8;
-    }
-
-    public void SetPharmacode2DColorField8(Color value)
-    {
-        pharmacode2DColorField8 = value;
-    }
-
     private double width;
     private double height;
     private double frameWidth;
@@ -408,12 +320,4 @@ internal sealed partial class BarcodeSettings
     private string dotCodeAspectRatio = string.Empty;
     private QuietZonePosition lightMarginPosition = QuietZonePosition.Automatic;
     private Isbt128DataMatrixExtraTextLocation isbt128ExtraTextLocation = Isbt128DataMatrixExtraTextLocation.Undefined;
-    private Color pharmacode2DColorField1 = Color.Empty;
-    private Color pharmacode2DColorField2 = Color.Empty;
-    private Color pharmacode2DColorField3 = Color.Empty;
-    private Color pharmacode2DColorField4 = Color.Empty;
-    private Color pharmacode2DColorField5 = Color.Empty;
-    private Color pharmacode2DColorField6 = Color.Empty;
-    private Color pharmacode2DColorField7 = Color.Empty;
-    private Color pharmacode2DColorField8 = Color.Empty;
 }

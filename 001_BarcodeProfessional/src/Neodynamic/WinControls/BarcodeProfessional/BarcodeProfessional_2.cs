@@ -518,10 +518,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             // assigning Color.Red (ARGB 0xFFFF0000, int -65536) reads back with the same channels
             // but does not compare equal to Color.Red, because Color equality also compares the
             // name state.
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField1()); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DGreen()); }
             // ToArgb keeps the alpha byte, so a translucent colour stays translucent in the
             // palette.
-            set { this.settings.SetPharmacode2DColorField1(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            set { this.settings.SetPharmacode2DGreen(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -529,8 +529,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField2
         {
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField2()); }
-            set { this.settings.SetPharmacode2DColorField2(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DBrown()); }
+            set { this.settings.SetPharmacode2DBrown(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -538,8 +538,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField3
         {
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField3()); }
-            set { this.settings.SetPharmacode2DColorField3(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DBlack()); }
+            set { this.settings.SetPharmacode2DBlack(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -547,8 +547,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField4
         {
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField4()); }
-            set { this.settings.SetPharmacode2DColorField4(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DWhite()); }
+            set { this.settings.SetPharmacode2DWhite(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -556,8 +556,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField5
         {
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField5()); }
-            set { this.settings.SetPharmacode2DColorField5(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DBlue()); }
+            set { this.settings.SetPharmacode2DBlue(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -565,8 +565,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField6
         {
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField6()); }
-            set { this.settings.SetPharmacode2DColorField6(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DRed()); }
+            set { this.settings.SetPharmacode2DRed(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -574,8 +574,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField7
         {
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField7()); }
-            set { this.settings.SetPharmacode2DColorField7(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DOrange()); }
+            set { this.settings.SetPharmacode2DOrange(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         /// <summary>
@@ -583,8 +583,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public Color Pharmacode2DColorField8
         {
-            get { return Color.FromArgb(this.settings.Pharmacode2DColorField8()); }
-            set { this.settings.SetPharmacode2DColorField8(value.ToArgb()); this.outputValid = false; this.Refresh(); }
+            get { return Color.FromArgb(this.settings.Pharmacode2DYellow()); }
+            set { this.settings.SetPharmacode2DYellow(value.ToArgb()); this.outputValid = false; this.Refresh(); }
         }
 
         #endregion
