@@ -25,10 +25,14 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
     private int[] codewords = new int[144];
 
     /// <summary>
-    /// Never assigned in the code shown, so it stays 0 and none of the mode branches run unless it
-    /// is set elsewhere.
+    /// The MaxiCode mode (2 to 6), given to the constructor.
     /// </summary>
     private int mode;
+
+    public MicroPdf417Barcode(int mode)
+    {
+        this.mode = mode;
+    }
 
     #region Maxicode Mode Constants
 

@@ -1,6 +1,7 @@
 // Encoders that BarcodeSettings.Generate creates, or that other encoders derive from, and that
 // no file of part 001 holds. Ported from the twins in part 015 (plain pattern tables) onto 001's
-// BarcodeBase, or written from their callers; those out of reach throw NotSupportedException.
+// BarcodeBase, or written from their callers; those out of reach (DotCode, JAB Code, Ultracode)
+// throw NotSupportedException.
 using System;
 using System.Collections;
 using System.Globalization;
@@ -92,4 +93,52 @@ internal class LuhnChecksumEncoder : BarcodeBase
             AddPattern("n", "w");
         }
     }
+}
+
+// DotCode, JAB Code and Ultracode are in no part and no served package encodes them: each stand-in
+// keeps the settings BarcodeSettings passes to it and stops with NotSupportedException.
+
+/// <summary>DotCode (stand-in: the encoder is in no part).</summary>
+internal sealed class DotCodeBarcode : BarcodeBase
+{
+    private double moduleSize;
+    private bool useAspectRatio;
+    private int aspectWidth;
+    private int aspectHeight;
+    private string encodingName;
+    private bool rawInput;
+    public void SetModuleSize(double value) { moduleSize = value; }
+    public void SetUseAspectRatio(bool value) { useAspectRatio = value; }
+    public void SetAspectWidth(int value) { aspectWidth = value; }
+    public void SetAspectHeight(int value) { aspectHeight = value; }
+    public void SetEncodingName(string value) { encodingName = value; }
+    public void SetRawInput(bool value) { rawInput = value; }
+    internal override void ResetShapes() { throw new NotSupportedException("The DotCode encoder is not in the sources."); }
+}
+
+/// <summary>JAB Code (stand-in: the encoder is in no part).</summary>
+internal sealed class JabCodeBarcode : BarcodeBase
+{
+    private double moduleSize;
+    private int colorCount;
+    private int symbolCount;
+    private string symbolVersions;
+    private string symbolPositions;
+    private string errorCorrectionLevels;
+    public void SetModuleSize(double value) { moduleSize = value; }
+    public void SetColorCount(int value) { colorCount = value; }
+    public void SetSymbolCount(int value) { symbolCount = value; }
+    public void SetSymbolVersions(string value) { symbolVersions = value; }
+    public void SetSymbolPositions(string value) { symbolPositions = value; }
+    public void SetErrorCorrectionLevels(string value) { errorCorrectionLevels = value; }
+    internal override void ResetShapes() { throw new NotSupportedException("The JAB Code encoder is not in the sources."); }
+}
+
+/// <summary>Ultracode (stand-in: the encoder is in no part).</summary>
+internal sealed class UltracodeBarcode : BarcodeBase
+{
+    private double moduleSize;
+    internal int ErrorCorrectionLevel;
+    public void SetModuleSize(double value) { moduleSize = value; }
+    internal override void ResetShapes() { throw new NotSupportedException("The Ultracode encoder is not in the sources."); }
 }

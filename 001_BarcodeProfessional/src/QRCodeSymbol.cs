@@ -1742,6 +1742,23 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 	}
 
 	/// <summary>
+	/// The 18 version information bits, most significant first: the 6-bit version followed by the
+	/// 12-bit remainder of the (18, 6) BCH code with generator polynomial 0x1F25.
+	/// </summary>
+	private string GetVersionInformation(int version)
+	{
+		int remainder = version << 12;
+		for (int bit = 17; bit >= 12; bit--)
+		{
+			if ((remainder & (1 << bit)) != 0)
+			{
+				remainder ^= 0x1F25 << (bit - 12);
+			}
+		}
+		return ToPaddedBinary((version << 12) | remainder, 18);
+	}
+
+	/// <summary>
 	/// Version information cells use 33 for dark and 32 for light.
 	/// </summary>
 	private int GetVersionModule(char a_Bit)

@@ -499,6 +499,22 @@ internal abstract class QrCodeEncoderBase : BarcodeBase
         }
     }
 
+    /// <summary>
+    /// Places a 5x5 alignment pattern centred at (row, column): dark ring (5), light ring (4) and
+    /// a dark centre.
+    /// </summary>
+    protected void PlaceAlignmentPattern(ref int[] modules, int stride, int row, int column)
+    {
+        for (int dr = -2; dr <= 2; dr++)
+        {
+            for (int dc = -2; dc <= 2; dc++)
+            {
+                bool dark = Math.Max(Math.Abs(dr), Math.Abs(dc)) != 1;
+                modules[(row + dr) * stride + column + dc] = dark ? 5 : 4;
+            }
+        }
+    }
+
     protected bool IsKnownModeIndicator(int value)
     {
         return value == 3 || value == 17 || value == 1 || value == 129 || value == 65 || value == 5 || value == 33;

@@ -133,6 +133,39 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			Gs1128Barcode2.ValidateAiSequence(gs1Data);
 		}
 
+		/// <summary>
+		/// Checks the check character (position 9) of a 17-character vehicle identification number:
+		/// letters are transliterated to digits, weighted 8, 7, 6, 5, 4, 3, 2, 10, 0, 9 ... 2 and
+		/// summed mod 11, where 10 is written 'X'. I, O and Q are not allowed. Throws 11000 if the
+		/// number or its check character is not valid.
+		/// </summary>
+		public static void VinChecksumValidation(string vin)
+		{
+			const string values = "0123456789.ABCDEFGH.JKLMN.P.R.STUVWXYZ";
+			int[] weights = { 8, 7, 6, 5, 4, 3, 2, 10, 0, 9, 8, 7, 6, 5, 4, 3, 2 };
+			if (vin == null || vin.Length != 17)
+			{
+				throw new BarcodeException(11000);
+			}
+			int sum = 0;
+			for (int i = 0; i < 17; i++)
+			{
+				int index = values.IndexOf(char.ToUpperInvariant(vin[i]));
+				if (index < 0 || values[index] == '.')
+				{
+					throw new BarcodeException(11000);
+				}
+				// Digits count as themselves; A-H, J-R and S-Z run from 1 to 9 each.
+				int value = index < 10 ? index : (index - 11) % 9 + 1;
+				sum += value * weights[i];
+			}
+			int check = sum % 11;
+			if (char.ToUpperInvariant(vin[8]) != (check == 10 ? 'X' : (char)('0' + check)))
+			{
+				throw new BarcodeException(11000);
+			}
+		}
+
 		public static string GetCode11Checksum(string code, bool twoDigitsChecksum)
 		{
 			Code11Barcode barcode = new Code11Barcode();

@@ -175,7 +175,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				AddPattern(ResourceStrings.GetString(-1988605324), ResourceStrings.GetString(-1988566349));
 			}
 			GetShapes().SetRowHeight(GetCursorX());
-			if (GetSupplementType() != BarcodePosition.Topleft)
+			if (GetSupplementType() != Supplement.None)
 				EncodeSupplement(GetSupplementValue());
 			// supplementMode is cleared only when there is no add-on; otherwise its incoming value
 			// picks the stacked symbol.

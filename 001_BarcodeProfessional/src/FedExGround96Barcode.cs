@@ -1,0 +1,32 @@
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// FedEx Ground 96 symbol, a GS1-128 symbol of 22 digits: 21 given digits get a check digit taken
+/// from characters 7 to 20. Created by BarcodeSettings; written after the twin in the MVC library,
+/// whose validation pattern and caption format are hidden strings: here 21 or 22 digits are
+/// accepted and the caption groups the digits 7, 7 and the rest.
+/// </summary>
+internal sealed class FedExGround96Barcode : Gs1128Barcode2
+{
+    public override bool IsValidInput(string value)
+    {
+        return Regex.IsMatch(value, @"^\d{21,22}$");
+    }
+
+    protected override void BuildBars()
+    {
+        string original = GetContent();
+        if (GetContent().Length == 21)
+        {
+            SetContent(GetContent() + BarcodeBase.CalculateEanChecksum(GetContent().Substring(7)).ToString());
+        }
+        base.BuildBars();
+        // Restores the given data so the readable text excludes the check digit.
+        SetContent(original);
+        if (GetShowGuards())
+        {
+            EncodedData = string.Join(" ", GetContent().Substring(0, 7), GetContent().Substring(7, 7), GetContent().Substring(14));
+            SetLabel(EncodedData);
+        }
+    }
+}
