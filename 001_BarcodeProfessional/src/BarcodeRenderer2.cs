@@ -2300,7 +2300,7 @@ internal sealed class BarcodeRenderer2
                 layout.GetElements().Add(marker);
                 layout.GetElements().Add(fillOperator);
                 marker = new BarcodeOffsets();
-                marker.SetX(UnitConverter.InchesToPoints((double)(area.Width - margin)));
+                marker.SetX(UnitConverter.InchesToPoints((double)(area.Width - margin - stemWidth)));
                 marker.SetY(UnitConverter.InchesToPoints(top - (double)area.Height + (double)((area.Height - stemHeight) / 2f)));
                 marker.SetWidth(UnitConverter.InchesToPoints((double)stemWidth));
                 marker.SetHeight(UnitConverter.InchesToPoints((double)stemHeight));

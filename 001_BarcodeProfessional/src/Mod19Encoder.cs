@@ -87,18 +87,17 @@ internal sealed class Mod19Encoder : BarcodeBase {
 
         text = this.GetContent().ToUpperInvariant();
 
-        // Content has already been validated as letters and digits, so these hyphen checks find
-        // nothing. Index 7 needs at least 8 characters, so short valid inputs such as "A1B" throw
-        // here.
-        if ((text[3] == '-')) {
+        // A hyphen after the postal code's third or (once that is removed) seventh character is
+        // dropped.
+        if ((text.Length > 3 && text[3] == '-')) {
 
-            text = text.Remove(3);
+            text = text.Remove(3, 1);
 
         }
 
-        if ((text[7] == '-')) {
+        if ((text.Length > 7 && text[7] == '-')) {
 
-            text = text.Remove(7);
+            text = text.Remove(7, 1);
 
         }
 
@@ -180,10 +179,10 @@ internal sealed class Mod19Encoder : BarcodeBase {
 
             // The symbol's position in this alphabet is both its pattern index and its weight in
             // the check sum.
-            chars.Append(this.symbolPatterns["0123a456789abcd-".IndexOf(symbols[index])]);
+            chars.Append(this.symbolPatterns["0123456789-abcdefgh".IndexOf(symbols[index])]);
 
             sum = (sum 
-                        + "0123a456789abcd-".IndexOf(symbols[index]));
+                        + "0123456789-abcdefgh".IndexOf(symbols[index]));
 
         }
 
@@ -218,7 +217,7 @@ internal sealed class Mod19Encoder : BarcodeBase {
 
         }
 
-        chars.Append(this.symbolPatterns["0123a456789abcd-".IndexOf(checkChar)]);
+        chars.Append(this.symbolPatterns["0123456789-abcdefgh".IndexOf(checkChar)]);
 
         chars.Append("1311");
 

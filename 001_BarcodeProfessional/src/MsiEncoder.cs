@@ -13,7 +13,7 @@ using System.Text;
 
 
 /// <summary>
-/// MSI-style encoder for six or seven digits, or one to five digits, a hyphen, then one to two
+/// Korea Post encoder for six digits, three digits, a hyphen and three digits, or one to six
 /// digits.
 /// </summary>
 internal sealed class MsiEncoder : BarcodeBase {
@@ -22,7 +22,7 @@ internal sealed class MsiEncoder : BarcodeBase {
 
     }
 
-    private static string validationPattern = @"^(([\d]{6,7})|(([\d]{1,5})[-]([\d]{1,2})))$";
+    private static string validationPattern = @"^(([0-9]{6})|([0-9]{3}\-[0-9]{3})|([0-9]{1,6}))$";
 
     private string[] digitPatterns = new string[] {
             "MMU100",
@@ -63,8 +63,7 @@ internal sealed class MsiEncoder : BarcodeBase {
 
         StringBuilder widths = new StringBuilder();
 
-        // The hyphen is removed and the result is right-padded to 6 digits. Only the first six
-        // digits are summed and drawn, so a seventh digit is never encoded.
+        // The hyphen is removed and the result is right-padded to 6 digits.
         string digits = this.GetContent().Replace("-", String.Empty).PadRight(6, '0');
 
         int sum = 0;

@@ -16,9 +16,10 @@ using System.Text.RegularExpressions;
 internal sealed class SsccEncoder : Gs1128Barcode2 {
 
     /// <summary>
-    /// Allows digits, the lowercase letters a to d, and the hyphen.
+    /// VICS SCAC PRO: ten digits, an optional space, four digits and four letters, or twelve
+    /// digits.
     /// </summary>
-    private static string validationPattern = @"^[\dabcd-]+$";
+    private static string validationPattern = @"^[0-9]{10}[ ]?[0-9]{4}[A-Za-z]{4}$|^[0-9]{12}$";
 
     public override bool IsValidInput(string value) {
 

@@ -93,29 +93,28 @@ internal sealed class SupplementEncoder : EanBarcodeBase {
 
             }
 
-            // The value mod 4 picks the code set for each digit. For example, 34 gives 34 % 4 = 2,
-            // so the pattern is "GL". Only 'E' selects the even table in the checks below, so
-            // every pattern set here takes the odd table.
-            string parity = "LL";
+            // The value mod 4 picks the code set for each digit ('O' odd, 'E' even). For example,
+            // 34 gives 34 % 4 = 2, so the pattern is "EO".
+            string parity = "OO";
 
             if (((number % 4) 
                         == 1)) {
 
-                parity = "LG";
+                parity = "OE";
 
             }
 
             if (((number % 4) 
                         == 2)) {
 
-                parity = "GL";
+                parity = "EO";
 
             }
 
             if (((number % 4) 
                         == 3)) {
 
-                parity = "GG";
+                parity = "EE";
 
             }
 

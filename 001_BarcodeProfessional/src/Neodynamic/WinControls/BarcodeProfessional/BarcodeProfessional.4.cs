@@ -124,12 +124,12 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             BarWidthAdjustment = double.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
             reader.ReadEndElement();
 
-            reader.ReadStartElement(ResourceStrings.GetString(-1988579266));
-            BearerBarWidth = double.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
-            reader.ReadEndElement();
-
             reader.ReadStartElement(ResourceStrings.GetString(-1988579291));
             BearerBarStyle = (BearerBarStyle)Enum.Parse(typeof(BearerBarStyle), reader.ReadString());
+            reader.ReadEndElement();
+
+            reader.ReadStartElement(ResourceStrings.GetString(-1988579266));
+            BearerBarWidth = double.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
             reader.ReadEndElement();
 
             reader.ReadStartElement(ResourceStrings.GetString(-1988587565));
@@ -281,6 +281,12 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             GuardBarHeight = double.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
             reader.ReadEndElement();
 
+            reader.ReadStartElement(ResourceStrings.GetString(-1988588145));
+            // Height and Width are parsed as whole integers. A value such as "120.5" throws
+            // FormatException.
+            Height = int.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
+            reader.ReadEndElement();
+
             reader.ReadStartElement(ResourceStrings.GetString(-1988588179));
             if (!reader.HasValue)
             {
@@ -291,12 +297,6 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 EanUpcSupplementCode = reader.ReadString();
                 reader.ReadEndElement();
             }
-
-            reader.ReadStartElement(ResourceStrings.GetString(-1988588145));
-            // Height and Width are parsed as whole integers. A value such as "120.5" throws
-            // FormatException.
-            Height = int.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
-            reader.ReadEndElement();
 
             reader.ReadStartElement(ResourceStrings.GetString(-1988588136));
             HibcFormatHumanReadableText = bool.Parse(reader.ReadString());
@@ -345,14 +345,6 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             MsiChecksum = (MsiChecksum)Enum.Parse(typeof(MsiChecksum), reader.ReadString());
             reader.ReadEndElement();
 
-            reader.ReadStartElement(ResourceStrings.GetString(-1988588382));
-            Pdf417SegmentCount = int.Parse(reader.ReadString());
-            reader.ReadEndElement();
-
-            reader.ReadStartElement(ResourceStrings.GetString(-1988588357));
-            Pdf417SegmentIndex = int.Parse(reader.ReadString());
-            reader.ReadEndElement();
-
             // An empty file ID neither keeps the previous value nor clears it. It is replaced by a
             // fixed default from the resource table.
             reader.ReadStartElement(ResourceStrings.GetString(-1988588401));
@@ -365,6 +357,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 Pdf417FileId = reader.ReadString();
                 reader.ReadEndElement();
             }
+
+            reader.ReadStartElement(ResourceStrings.GetString(-1988588382));
+            Pdf417SegmentCount = int.Parse(reader.ReadString());
+            reader.ReadEndElement();
+
+            reader.ReadStartElement(ResourceStrings.GetString(-1988588357));
+            Pdf417SegmentIndex = int.Parse(reader.ReadString());
+            reader.ReadEndElement();
 
             reader.ReadStartElement(ResourceStrings.GetString(-1988576349));
             Pdf417AspectRatio = double.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
@@ -479,12 +479,12 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             Rotate = (Rotate)Enum.Parse(typeof(Rotate), reader.ReadString());
             reader.ReadEndElement();
 
-            reader.ReadStartElement(ResourceStrings.GetString(-1988567242));
-            SegmentsPerRow = int.Parse(reader.ReadString());
-            reader.ReadEndElement();
-
             reader.ReadStartElement(ResourceStrings.GetString(-1988589045));
             Symbology = (Symbology)Enum.Parse(typeof(Symbology), reader.ReadString());
+            reader.ReadEndElement();
+
+            reader.ReadStartElement(ResourceStrings.GetString(-1988567242));
+            SegmentsPerRow = int.Parse(reader.ReadString());
             reader.ReadEndElement();
 
             reader.ReadStartElement(ResourceStrings.GetString(-1988589029));
