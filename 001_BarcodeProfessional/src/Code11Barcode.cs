@@ -4,8 +4,8 @@ using System.Collections;
 using System.Globalization;
 
 /// <summary>
-/// Code 11: digits and dashes with one check digit (two for values over 10 characters), and with
-/// UseSecondCheckDigit the C and K check digits. Created by BarcodeSettings and
+/// Code 11: digits and dashes with one check digit (two for values over 10 characters, or with
+/// UseSecondCheckDigit). Created by BarcodeSettings and
 /// BarcodeUtils.GetCode11Checksum; ported from the report item's twin.
 /// </summary>
 internal sealed class Code11Barcode : BarcodeBase
@@ -43,27 +43,11 @@ internal sealed class Code11Barcode : BarcodeBase
 		base.ResetShapes();
 		OnEncode();
 	}
-	public string GetEncodedData()
-	{
-		string original;
-		original = GetContent();
-		// The tag ends up holding the check digits once when they are not included, and twice when
-		// UseSecondCheckDigit is set.
-		SetTag("");
-		if (UseSecondCheckDigit)
-		{
-			SetTag(ComputeCheckDigits());
-			base.SetContent(base.GetContent()+ComputeCheckDigits());
-		}
-		SetTag(GetTag()+ComputeCheckDigits());
-		base.SetContent(original);
-		return GetTag().ToString();
-	}
 	/// <summary>
 	/// Weights run from 1 to 10 from the right, and a dash counts as 10. A remainder of 10 is
 	/// written as "-". Texts longer than 10 characters get a second digit, which is seeded with the
-	/// first remainder and uses weights starting at 2 that wrap after 9. Example: "12" gives 2*1 +
-	/// 1*2 = 4.
+	/// first remainder and uses weights starting at 2 that wrap after 9; UseSecondCheckDigit
+	/// forces the second digit for shorter texts too. Example: "12" gives 2*1 + 1*2 = 4.
 	/// </summary>
 	public string ComputeCheckDigits()
 	{
@@ -84,7 +68,7 @@ internal sealed class Code11Barcode : BarcodeBase
 		}
 		int firstCheck = sum % 11;
 		string firstDigit = firstCheck == 10 ? "-" : firstCheck.ToString(CultureInfo.InvariantCulture);
-		if (GetContent().Length <= 10)
+		if (GetContent().Length <= 10 && !UseSecondCheckDigit)
 		{
 			return firstDigit;
 		}
@@ -108,12 +92,12 @@ internal sealed class Code11Barcode : BarcodeBase
 		AddPattern("nnwwnn", colorPattern);
 		string text;
 		text = GetContent();
-		// Check digits are appended to the encoded text only when reversed mode is on.
+		// Check digits are appended to the encoded text only when inverted (add checksum) is on.
 		if (GetInverted())
 		{
 			try
 			{
-				SetTag(GetEncodedData());
+				SetTag(ComputeCheckDigits());
 				text+=GetTag().ToString();
 			}
 			catch (Exception ex)

@@ -37,16 +37,16 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.AntiAlias = checkL.Checked;
 				((Control)barcode).BackColor = basicSettings.GetColor();
 				barcode.BarColor = secondarySettings.GetColor();
-				barcode.BarHeight = optionsA.GetDoubleValue();
+				barcode.BarHeight = optionsA.GetAmount();
 				barcode.BarRatio = (double)numericA.Value;
-				barcode.BarWidth = optionsB.GetDoubleValue();
+				barcode.BarWidth = optionsB.GetAmount();
 				barcode.BarWidthAdjustment = (double) numericK.Value;
 				// Each combo's text must be exactly the name of an enum member. Enum.Parse is
 				// case-sensitive here and throws on empty or unknown text, which sends the pass to
 				// the catch block.
 				barcode.BearerBarStyle = (BearerBarStyle)(Enum.Parse( typeof(BearerBarStyle), comboJ.Text ) );
-				barcode.BearerBarWidth = optionsJ.GetDoubleValue();
-				barcode.BottomMargin = optionsO.GetDoubleValue();
+				barcode.BearerBarWidth = optionsJ.GetAmount();
+				barcode.BottomMargin = optionsO.GetAmount();
 				barcode.CodabarStartChar = (CodabarStartStopChar)(Enum.Parse( typeof(CodabarStartStopChar), comboA.Text ) );
 				barcode.CodabarStopChar = (CodabarStartStopChar)(Enum.Parse( typeof(CodabarStartStopChar), comboB.Text ) );
 				barcode.Code = symbologyNameBox.Text;
@@ -55,7 +55,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.CodeAlignment = bindingB.GetAlignment();
 				barcode.DataMatrixEncoding = (DataMatrixEncoding)(Enum.Parse( typeof(DataMatrixEncoding), comboE.Text ) );
 				barcode.DataMatrixFormat = (DataMatrixFormat)(Enum.Parse( typeof(DataMatrixFormat), comboF.Text ) );
-				barcode.DataMatrixModuleSize = optionsE.GetDoubleValue();
+				barcode.DataMatrixModuleSize = optionsE.GetAmount();
 				barcode.DataMatrixProcessTilde = checkC.Checked;
 				barcode.DisplayChecksum = checkI.Checked;
 				barcode.DisplayCode = showLinksCheck.Checked;
@@ -65,13 +65,13 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// Blank or whitespace-only input is replaced by a looked-up resource string rather
 				// than left empty. Non-blank input is stored untrimmed.
 				barcode.EanUpcSupplementCode = textA.Text.Trim() == String.Empty? ResourceStrings.LookupString(-1963403630): textA.Text;
-				barcode.EanUpcSupplementSeparation = optionsK.GetDoubleValue();
-				barcode.EanUpcSupplementTopMargin = optionsL.GetDoubleValue();
+				barcode.EanUpcSupplementSeparation = optionsK.GetAmount();
+				barcode.EanUpcSupplementTopMargin = optionsL.GetAmount();
 				barcode.Extended = checkA.Checked;
 				((Control)barcode).Font = bindingB.GetFont();
 				((Control)barcode).ForeColor = bindingB.GetColor();
 				barcode.GuardBar = checkF.Checked;
-				barcode.GuardBarHeight = optionsI.GetDoubleValue();
+				barcode.GuardBarHeight = optionsI.GetAmount();
 				barcode.Pdf417Columns = (int)numericB.Value;
 				barcode.Pdf417Rows = (int)numericC.Value;
 				barcode.Pdf417CompactionType = (Pdf417CompactionType)(Enum.Parse( typeof(Pdf417CompactionType), comboG.Text ));
@@ -80,21 +80,21 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// The same two inputs feed both the Planet and the Postnet bar heights.
 				// LoadBarcodeToInputs fills them from whichever pair matches the current
 				// symbology.
-				barcode.PlanetHeightShortBar = optionsD.GetDoubleValue();
-				barcode.PlanetHeightTallBar = optionsC.GetDoubleValue();
+				barcode.PlanetHeightShortBar = optionsD.GetAmount();
+				barcode.PlanetHeightTallBar = optionsC.GetAmount();
 				barcode.Postal4StateAddStartStopChar = checkE.Checked;
-				barcode.Postal4StateBarsSpacing = optionsH.GetDoubleValue();
-				barcode.Postal4StateTrackerBarHeight = optionsG.GetDoubleValue();
-				barcode.Postal4StateTrackerBarWidth = optionsF.GetDoubleValue();
-				barcode.PostnetHeightShortBar = optionsD.GetDoubleValue();
-				barcode.PostnetHeightTallBar = optionsC.GetDoubleValue();
-				barcode.QuietZoneWidth = optionsM.GetDoubleValue();
+				barcode.Postal4StateBarsSpacing = optionsH.GetAmount();
+				barcode.Postal4StateTrackerBarHeight = optionsG.GetAmount();
+				barcode.Postal4StateTrackerBarWidth = optionsF.GetAmount();
+				barcode.PostnetHeightShortBar = optionsD.GetAmount();
+				barcode.PostnetHeightTallBar = optionsC.GetAmount();
+				barcode.QuietZoneWidth = optionsM.GetAmount();
 				barcode.Rotate = GetSelectedRotate();
 				barcode.Text = textB.Text;
 				barcode.TextAlignment = bindingA.GetAlignment(); 
 				barcode.TextFont = bindingA.GetFont();
 				barcode.TextForeColor = bindingA.GetColor();
-				barcode.TopMargin = optionsN.GetDoubleValue();
+				barcode.TopMargin = optionsN.GetAmount();
 				barcode.UpcESystem = (UpcE)(Enum.Parse( typeof(UpcE), comboI.Text ) );
 				barcode.QRCodeByteEncodingName = sampleNameCombo.Text;
 				barcode.QRCodeEncoding = (QRCodeEncoding)(Enum.Parse( typeof(QRCodeEncoding), comboL.Text ) );
@@ -104,17 +104,17 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// module size, and the same applies to checkC for every ProcessTilde flag.
 				// LoadBarcodeToInputs reads them back from the family of the current symbology
 				// only.
-				barcode.QRCodeModuleSize = optionsE.GetDoubleValue();
+				barcode.QRCodeModuleSize = optionsE.GetAmount();
 				barcode.MicroQRCodeVersion = (MicroQRCodeVersion)(Enum.Parse( typeof(MicroQRCodeVersion), comboT.Text ) );
 				barcode.UspsFimPattern = (FIM)(Enum.Parse( typeof(FIM), comboO.Text ) );
 				barcode.UspsHorizontalBarsCount = (int)numericD.Value;
 				barcode.TelepenEncoding = (TelepenEncoding)(Enum.Parse( typeof(TelepenEncoding), comboP.Text ));
-				barcode.PharmacodeBarsSpacing = optionsR.GetDoubleValue();
-				barcode.PharmacodeThickBarWidth = optionsP.GetDoubleValue();
-				barcode.PharmacodeThinBarWidth = optionsQ.GetDoubleValue();
+				barcode.PharmacodeBarsSpacing = optionsR.GetAmount();
+				barcode.PharmacodeThickBarWidth = optionsP.GetAmount();
+				barcode.PharmacodeThinBarWidth = optionsQ.GetAmount();
 				barcode.AztecCodeErrorCorrection = (int)numericE.Value;
 				barcode.AztecCodeFormat = (AztecCodeFormat) (Enum.Parse( typeof(AztecCodeFormat), comboQ.Text ));
-				barcode.AztecCodeModuleSize = optionsE.GetDoubleValue();
+				barcode.AztecCodeModuleSize = optionsE.GetAmount();
 				barcode.Pdf417AspectRatio = (double)numericF.Value;
 				barcode.Pdf417FileId = textD.Text;
 				barcode.Pdf417SegmentCount = (int)numericH.Value;
@@ -127,7 +127,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// The argument order is optionsV, optionsT, optionsU, optionsS.
 				// LoadBarcodeToInputs maps them as Left, Top, Right and Bottom, so this order must
 				// stay in step with that mapping.
-				barcode.BarcodePadding = new Neodynamic.WinControls.BarcodeProfessional.Margin(optionsV.GetDoubleValue(), optionsT.GetDoubleValue(), optionsU.GetDoubleValue(), optionsS.GetDoubleValue());
+				barcode.BarcodePadding = new Neodynamic.WinControls.BarcodeProfessional.Margin(optionsV.GetAmount(), optionsT.GetAmount(), optionsU.GetAmount(), optionsS.GetAmount());
 				barcode.MsiChecksum = (MsiChecksum) (Enum.Parse( typeof(MsiChecksum), comboU.Text ));
 				barcode.MaxiCodeMode = (MaxiCodeModes) (Enum.Parse( typeof(MaxiCodeModes), comboV.Text ));
 				barcode.MaxiCodeSymbolCount = (int)numericJ.Value;
@@ -142,7 +142,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.HanXinCodeEncoding = (HanXinCodeEncoding)Enum.Parse(typeof(HanXinCodeEncoding), comboZ.Text);
 				barcode.HanXinCodeErrorCorrectionLevel = (HanXinCodeErrorCorrectionLevel)Enum.Parse(typeof(HanXinCodeErrorCorrectionLevel), comboAC.Text);
 				barcode.HanXinCodeVersion = (HanXinCodeVersion)Enum.Parse(typeof(HanXinCodeVersion), comboAB.Text);
-				barcode.HanXinCodeModuleSize = optionsE.GetDoubleValue();
+				barcode.HanXinCodeModuleSize = optionsE.GetAmount();
 				barcode.HanXinCodeProcessTilde = checkC.Checked;
 				barcode.SnapsToDevicePixels = checkN.Checked;
 				barcode.ArtBarImagePattern = secondFileNameBox.Text;
@@ -158,7 +158,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				}
 				barcode.GS1DataStrictValidation = checkQ.Checked;
 				barcode.MaxiCodeDrawPixelBasedSymbol = checkP.Checked;
-				barcode.DotCodeModuleSize = optionsE.GetDoubleValue();
+				barcode.DotCodeModuleSize = optionsE.GetAmount();
 				barcode.DotCodeProcessTilde = checkC.Checked;
 				barcode.DotCodeColumns = (int) numericQ.Value;
 				barcode.DotCodeRows = (int) numericP.Value;
@@ -170,11 +170,11 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// in BarcodeUnit; it is converted to the base unit, multiplied by the preview
 				// scale and rounded away from zero. Example: a base value of 2.5 at scale 1 gives
 				// a width of 3.
-				if (optionsX.GetDoubleValue() > 0)
-					((Control)barcode).Width = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsX.GetDoubleValue()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
+				if (optionsX.GetAmount() > 0)
+					((Control)barcode).Width = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsX.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
 
-				if (optionsW.GetDoubleValue() > 0)
-					((Control)barcode).Height = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsW.GetDoubleValue()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
+				if (optionsW.GetAmount() > 0)
+					((Control)barcode).Height = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsW.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
 
 				barcode.DataMatrixIncludeRectFormatsInAutoMode = checkS.Checked;
 				barcode.ChannelCode = (int) numericS.Value;
@@ -191,16 +191,16 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// int.Parse throws if the combo text is not an integer, which ends the pass in the
 				// catch block.
 				barcode.JABCodeColors = int.Parse(comboAH.Text);
-				barcode.JABCodeModuleSize = optionsE.GetDoubleValue();
+				barcode.JABCodeModuleSize = optionsE.GetAmount();
 				barcode.JABCodeSymbolCount = (int) numericT.Value;
 				barcode.JABCodeSymbolEccLevel = textH.Text;
 				barcode.JABCodeSymbolPosition = textJ.Text;
 				barcode.JABCodeSymbolVersion = textI.Text;
-				barcode.Tlc39MicroPdf417RowBarHeight = optionsAA.GetDoubleValue();
-				barcode.Tlc39MicroPdf417BarWidth = optionsAB.GetDoubleValue();
-				barcode.BorderWidth = optionsZ.GetDoubleValue();
+				barcode.Tlc39MicroPdf417RowBarHeight = optionsAA.GetAmount();
+				barcode.Tlc39MicroPdf417BarWidth = optionsAB.GetAmount();
+				barcode.BorderWidth = optionsZ.GetAmount();
 				barcode.BorderColor = basicPanel.GetColor();
-				barcode.BorderRadius = optionsY.GetDoubleValue();
+				barcode.BorderRadius = optionsY.GetAmount();
 				// Zero is the value that means "no magnification". LoadBarcodeToInputs reads any
 				// value above zero as the checkbox being on.
 				if (checkR.Checked)
@@ -210,7 +210,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 
 				barcode.RectMicroQRCodeVersion = (RectMicroQRCodeVersion)Enum.Parse(typeof(RectMicroQRCodeVersion), comboAI.Text);
 				barcode.UltracodeErrorCorrection = (UltracodeErrorCorrection)Enum.Parse(typeof(UltracodeErrorCorrection), comboAJ.Text);
-				barcode.UltracodeModuleSize = optionsE.GetDoubleValue();
+				barcode.UltracodeModuleSize = optionsE.GetAmount();
 				barcode.QRCodeMask = (QRCodeMask)Enum.Parse(typeof(QRCodeMask), comboAK.Text);
 				barcode.ArtFinderShape = (ArtFinderShape)Enum.Parse(typeof(ArtFinderShape), comboAM.Text);
 				barcode.ArtModuleShape = (ArtModuleShape)Enum.Parse(typeof(ArtModuleShape), comboAL.Text);
@@ -225,8 +225,8 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// drawn.
 				if (radioF.Checked)
 				{
-					optionsW.SetDoubleValue(Math.Round(UnitConverter.ConvertUnit(BarcodeUnit.Inch, optionsCacheField.GetImage().Height / (double) scaleNumeric.Value, barcode.BarcodeUnit), 2));
-					optionsX.SetDoubleValue(Math.Round(UnitConverter.ConvertUnit(BarcodeUnit.Inch, optionsCacheField.GetImage().Width / (double) scaleNumeric.Value, barcode.BarcodeUnit), 2));
+					optionsW.SetAmount(Math.Round(UnitConverter.ConvertUnit(BarcodeUnit.Inch, optionsCacheField.GetImage().Height / (double) scaleNumeric.Value, barcode.BarcodeUnit), 2));
+					optionsX.SetAmount(Math.Round(UnitConverter.ConvertUnit(BarcodeUnit.Inch, optionsCacheField.GetImage().Width / (double) scaleNumeric.Value, barcode.BarcodeUnit), 2));
 				}
 				// The output-settings labels are hidden when the collection is null or empty. The
 				// loop below still walks OutputSettings, so it relies on the collection not being
@@ -293,16 +293,16 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.checkL.Checked = this.barcode.AntiAlias;
 		this.basicSettings.SetColor(((Control)this.barcode).BackColor);
 		this.secondarySettings.SetColor(this.barcode.BarColor);
-		this.optionsA.SetDoubleValue(this.barcode.BarHeight);
+		this.optionsA.SetAmount(this.barcode.BarHeight);
 		// NumericUpDown.Value throws if the value is outside the control's Minimum and Maximum. A
 		// barcode value outside the designer range makes this method throw before isInitialized is
 		// set back to true.
 		this.numericA.Value = (decimal) this.barcode.BarRatio;
-		this.optionsB.SetDoubleValue(this.barcode.BarWidth);
+		this.optionsB.SetAmount(this.barcode.BarWidth);
 		this.numericK.Value = (decimal) this.barcode.BarWidthAdjustment;
 		this.comboJ.Text = this.barcode.BearerBarStyle.ToString();
-		this.optionsJ.SetDoubleValue(this.barcode.BearerBarWidth);
-		this.optionsO.SetDoubleValue(this.barcode.BottomMargin);
+		this.optionsJ.SetAmount(this.barcode.BearerBarWidth);
+		this.optionsO.SetAmount(this.barcode.BottomMargin);
 		this.comboA.Text = this.barcode.CodabarStartChar.ToString();
 		this.comboB.Text = this.barcode.CodabarStopChar.ToString();
 		this.symbologyNameBox.Text = this.barcode.Code;
@@ -315,40 +315,40 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		// current symbology. Any symbology not listed falls back to the DataMatrix properties.
 		if (this.barcode.Symbology == Symbology.DataMatrix || this.barcode.Symbology == Symbology.GS1DataMatrix || this.barcode.Symbology == Symbology.Isbt128DataMatrix || this.barcode.Symbology == Symbology.Ppn || this.barcode.Symbology == Symbology.DeutschePostDataMatrix || this.barcode.Symbology == Symbology.HibcLicDataMatrix || this.barcode.Symbology == Symbology.HibcPasDataMatrix || this.barcode.Symbology == Symbology.IfaDataMatrix || this.barcode.Symbology == Symbology.Mailmark2D || this.barcode.Symbology == Symbology.GS1DigitalLinkDataMatrix || this.barcode.Symbology == Symbology.UicDataMatrix || this.barcode.Symbology == Symbology.DigitalStampDataMatrix)
 		{
-			this.optionsE.SetDoubleValue(this.barcode.DataMatrixModuleSize);
+			this.optionsE.SetAmount(this.barcode.DataMatrixModuleSize);
 			this.checkC.Checked = this.barcode.DataMatrixProcessTilde;
 		}
-		else if (this.barcode.Symbology == Symbology.QRCode || this.barcode.Symbology == Symbology.MicroQRCode || this.barcode.Symbology == Symbology.GS1QRCode || this.barcode.Symbology == Symbology.HibcLicQRCode || this.barcode.Symbology == Symbology.HibcPasQRCode || this.barcode.Symbology == Symbology.GS1DigitalLinkQRCode || this.barcode.Symbology == Symbology.SwissQRCode || this.barcode.Symbology == Symbology.RectMicroQRCode || this.barcode.Symbology == Symbology.EpcQRCode)
+		else if (this.barcode.Symbology == Symbology.QRCode || this.barcode.Symbology == Symbology.MicroQRCode || this.barcode.Symbology == Symbology.GS1QRCode || this.barcode.Symbology == Symbology.HibcLicQRCode || this.barcode.Symbology == Symbology.HibcPasQRCode || this.barcode.Symbology == Symbology.GS1DigitalLinkQRCode || this.barcode.Symbology == Symbology.SwissQRCode || this.barcode.Symbology == Symbology.RectMicroQRCode || this.barcode.Symbology == Symbology.EPCQRCode)
 		{
-			this.optionsE.SetDoubleValue(this.barcode.QRCodeModuleSize);
+			this.optionsE.SetAmount(this.barcode.QRCodeModuleSize);
 			this.checkC.Checked = this.barcode.QRCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.AztecCode || this.barcode.Symbology == Symbology.HibcLicAztecCode || this.barcode.Symbology == Symbology.HibcPasAztecCode || this.barcode.Symbology == Symbology.AztecRune)
 		{
-			this.optionsE.SetDoubleValue(this.barcode.AztecCodeModuleSize);
+			this.optionsE.SetAmount(this.barcode.AztecCodeModuleSize);
 			this.checkC.Checked = this.barcode.AztecCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.HanXinCode)
 		{
-			this.optionsE.SetDoubleValue(this.barcode.HanXinCodeModuleSize);
+			this.optionsE.SetAmount(this.barcode.HanXinCodeModuleSize);
 			this.checkC.Checked = this.barcode.HanXinCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.DotCode)
 		{
-			this.optionsE.SetDoubleValue(this.barcode.DotCodeModuleSize);
+			this.optionsE.SetAmount(this.barcode.DotCodeModuleSize);
 			this.checkC.Checked = this.barcode.DotCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.JABCode)
 		{
-			this.optionsE.SetDoubleValue(this.barcode.JABCodeModuleSize);
+			this.optionsE.SetAmount(this.barcode.JABCodeModuleSize);
 		}
 		else if (this.barcode.Symbology == Symbology.Ultracode)
 		{
-			this.optionsE.SetDoubleValue(this.barcode.UltracodeModuleSize);
+			this.optionsE.SetAmount(this.barcode.UltracodeModuleSize);
 		}
 		else
 		{
-			this.optionsE.SetDoubleValue(this.barcode.DataMatrixModuleSize);
+			this.optionsE.SetAmount(this.barcode.DataMatrixModuleSize);
 			this.checkC.Checked = this.barcode.DataMatrixProcessTilde;
 		}
 
@@ -368,13 +368,13 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.checkB.Checked = barcode.DisplayStartStopChar;
 		this.comboK.Text = this.barcode.EanUpcSupplement.ToString();
 		this.textA.Text = this.barcode.EanUpcSupplementCode;
-		this.optionsK.SetDoubleValue(this.barcode.EanUpcSupplementSeparation);
-		this.optionsL.SetDoubleValue(this.barcode.EanUpcSupplementTopMargin);
+		this.optionsK.SetAmount(this.barcode.EanUpcSupplementSeparation);
+		this.optionsL.SetAmount(this.barcode.EanUpcSupplementTopMargin);
 		this.checkA.Checked = this.barcode.Extended;
 		this.bindingB.SetFont(((Control)this.barcode).Font);
 		this.bindingB.SetColor(((Control)this.barcode).ForeColor);
 		this.checkF.Checked = this.barcode.GuardBar;
-		this.optionsI.SetDoubleValue(this.barcode.GuardBarHeight);
+		this.optionsI.SetAmount(this.barcode.GuardBarHeight);
 		this.optionsI.Enabled = this.barcode.GuardBar;
 		this.numericB.Value = (decimal) this.barcode.Pdf417Columns;
 		this.numericC.Value = (decimal) this.barcode.Pdf417Rows;
@@ -384,21 +384,21 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 
 		if (this.barcode.Symbology == Symbology.Planet)
 		{
-			this.optionsD.SetDoubleValue(this.barcode.PlanetHeightShortBar);
-			this.optionsC.SetDoubleValue(this.barcode.PlanetHeightTallBar);
+			this.optionsD.SetAmount(this.barcode.PlanetHeightShortBar);
+			this.optionsC.SetAmount(this.barcode.PlanetHeightTallBar);
 		}
 		else
 		{
-			this.optionsD.SetDoubleValue(this.barcode.PostnetHeightShortBar);
-			this.optionsC.SetDoubleValue(this.barcode.PostnetHeightTallBar);
+			this.optionsD.SetAmount(this.barcode.PostnetHeightShortBar);
+			this.optionsC.SetAmount(this.barcode.PostnetHeightTallBar);
 		}
 
 		this.checkE.Checked = this.barcode.Postal4StateAddStartStopChar;
-		this.optionsH.SetDoubleValue(this.barcode.Postal4StateBarsSpacing);
-		this.optionsG.SetDoubleValue(this.barcode.Postal4StateTrackerBarHeight);
-		this.optionsF.SetDoubleValue(this.barcode.Postal4StateTrackerBarWidth);
+		this.optionsH.SetAmount(this.barcode.Postal4StateBarsSpacing);
+		this.optionsG.SetAmount(this.barcode.Postal4StateTrackerBarHeight);
+		this.optionsF.SetAmount(this.barcode.Postal4StateTrackerBarWidth);
 
-		this.optionsM.SetDoubleValue(this.barcode.QuietZoneWidth);
+		this.optionsM.SetAmount(this.barcode.QuietZoneWidth);
 		this.SetSelectedRotate(this.barcode.Rotate);
 		// Selecting the list item can raise a selection event. Because isInitialized is false,
 		// that event does not rewrite the barcode.
@@ -407,15 +407,15 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.bindingA.SetAlignment(this.barcode.TextAlignment);
 		this.bindingA.SetFont(this.barcode.TextFont);
 		this.bindingA.SetColor(this.barcode.TextForeColor);
-		this.optionsN.SetDoubleValue(this.barcode.TopMargin);
+		this.optionsN.SetAmount(this.barcode.TopMargin);
 		this.comboI.Text = this.barcode.UpcESystem.ToString();
 		this.comboO.Text = this.barcode.UspsFimPattern.ToString();
 		this.numericD.Value = (decimal) this.barcode.UspsHorizontalBarsCount;
 		this.comboP.Text = this.barcode.TelepenEncoding.ToString();
 
-		this.optionsR.SetDoubleValue(this.barcode.PharmacodeBarsSpacing);
-		this.optionsP.SetDoubleValue(this.barcode.PharmacodeThickBarWidth);
-		this.optionsQ.SetDoubleValue(this.barcode.PharmacodeThinBarWidth);
+		this.optionsR.SetAmount(this.barcode.PharmacodeBarsSpacing);
+		this.optionsP.SetAmount(this.barcode.PharmacodeThickBarWidth);
+		this.optionsQ.SetAmount(this.barcode.PharmacodeThinBarWidth);
 
 		this.comboQ.Text = this.barcode.AztecCodeFormat.ToString();
 		this.numericE.Value = (decimal) this.barcode.AztecCodeErrorCorrection;
@@ -434,10 +434,10 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.checkM.Checked = this.barcode.MaxiCodeProcessTilde;
 		this.numericL.Value = (decimal) this.barcode.SegmentsPerRow;
 
-		this.optionsS.SetDoubleValue(this.barcode.BarcodePadding.Bottom);
-		this.optionsV.SetDoubleValue(this.barcode.BarcodePadding.Left);
-		this.optionsU.SetDoubleValue(this.barcode.BarcodePadding.Right);
-		this.optionsT.SetDoubleValue(this.barcode.BarcodePadding.Top);
+		this.optionsS.SetAmount(this.barcode.BarcodePadding.Bottom);
+		this.optionsV.SetAmount(this.barcode.BarcodePadding.Left);
+		this.optionsU.SetAmount(this.barcode.BarcodePadding.Right);
+		this.optionsT.SetAmount(this.barcode.BarcodePadding.Top);
 
 		this.comboX.Text = this.barcode.Itf14LeftHMark.ToString();
 		this.comboY.Text = this.barcode.Itf14RightHMark.ToString();
@@ -466,17 +466,17 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		// This is the inverse of the size conversion in ApplyInputsToBarcode: pixels divided by
 		// the scale, read as inches, then shown in BarcodeUnit. A scale of zero would divide by
 		// zero.
-		this.optionsX.SetDoubleValue(UnitConverter.ConvertUnit(BarcodeUnit.Inch, ((Control)this.barcode).Width / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
-		this.optionsW.SetDoubleValue(UnitConverter.ConvertUnit(BarcodeUnit.Inch, ((Control)this.barcode).Height / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
+		this.optionsX.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, ((Control)this.barcode).Width / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
+		this.optionsW.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, ((Control)this.barcode).Height / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
 
 		// Both fonts are set a second time after the size fields, leaving the final font values as
 		// the last ones written.
 		this.bindingB.SetFont(((Control)this.barcode).Font);
 		this.bindingA.SetFont(this.barcode.TextFont);
 
-		this.optionsZ.SetDoubleValue(this.barcode.BorderWidth);
+		this.optionsZ.SetAmount(this.barcode.BorderWidth);
 		this.basicPanel.SetColor(this.barcode.BorderColor);
-		this.optionsY.SetDoubleValue(this.barcode.BorderRadius);
+		this.optionsY.SetAmount(this.barcode.BorderRadius);
 		this.checkR.Checked = (this.barcode.EanUpcMagnificationFactor > 0);
 		// When the factor is zero, the numeric input keeps its previous value, which reappears if
 		// the box is checked later.
@@ -504,8 +504,8 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.textJ.Text = this.barcode.JABCodeSymbolPosition;
 		this.textI.Text = this.barcode.JABCodeSymbolVersion;
 
-		this.optionsAA.SetDoubleValue(this.barcode.Tlc39MicroPdf417RowBarHeight);
-		this.optionsAB.SetDoubleValue(this.barcode.Tlc39MicroPdf417BarWidth);
+		this.optionsAA.SetAmount(this.barcode.Tlc39MicroPdf417RowBarHeight);
+		this.optionsAB.SetAmount(this.barcode.Tlc39MicroPdf417BarWidth);
 
 		this.comboAI.Text = this.barcode.RectMicroQRCodeVersion.ToString();
 		this.comboAJ.Text = this.barcode.UltracodeErrorCorrection.ToString();

@@ -60,9 +60,9 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     {
         if (un == BarcodeUnit.Inch)
             return ResourceStrings.LookupString(-1963403355);
-        else if (un == BarcodeUnit.Mm)
+        else if (un == BarcodeUnit.Millimeter)
             return ResourceStrings.LookupString(-1963403348);
-        else if (un == BarcodeUnit.Cm)
+        else if (un == BarcodeUnit.Centimeter)
             return ResourceStrings.LookupString(-1963403373);
         else
             return ResourceStrings.LookupString(-1963403366);
@@ -203,13 +203,13 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
 
     private void RefreshSymbologyInfo()
     {
-        // For Code39 and Code128 these assignments fire the controls' change handlers, so the
-        // barcode is updated before the key is shown.
-        if (this.barcode.Symbology == Symbology.Code39)
+        // For Channel Code and Swiss QR Code these assignments fire the controls' change handlers,
+        // so the barcode is updated before the key is shown.
+        if (this.barcode.Symbology == Symbology.ChannelCode)
         {
             this.numericS.Value = 8;
         }
-        else if (this.barcode.Symbology == Symbology.Code128)
+        else if (this.barcode.Symbology == Symbology.SwissQRCode)
         {
             this.checkC.Checked = true;
         }

@@ -4,402 +4,91 @@ using System.Drawing;
 using System.Windows.Forms;
 
 internal sealed partial class BarcodeSettingsPanel : UserControl {
-    private System.Windows.Forms.TabPage basicTab;
-    private System.Windows.Forms.GroupBox groupE;
-    private ColorPickerBox basicPanel;
-    private LabeledTextBox optionsY;
-    private LabeledTextBox optionsZ;
-    private System.Windows.Forms.Label labelBM;
-    private System.Windows.Forms.Label labelBN;
-    private BarcodePreview bindingA;
-    private BarcodePreview bindingB;
-    private System.Windows.Forms.CheckBox checkL;
-    private System.Windows.Forms.CheckBox checkK;
-    private System.Windows.Forms.GroupBox modeGroup;
-    private System.Windows.Forms.RadioButton modeRadioA;
     /// <summary>
     /// Checked by default. Each of the four mode radios refreshes the preview on CheckedChanged, so
     /// one switch raises the refresh twice: once for the radio that clears and once for the one
     /// that sets.
     /// </summary>
-    private System.Windows.Forms.RadioButton modeRadioB;
-    private System.Windows.Forms.RadioButton modeRadioC;
-    private System.Windows.Forms.RadioButton modeRadioD;
-    private System.Windows.Forms.Label modeLabelA;
-    private System.Windows.Forms.Label modeLabelB;
-    private SeparatorLabel settingSectionC;
-    private SeparatorLabel settingSectionB;
-    private SeparatorLabel settingSectionA;
-    private ColorPickerBox basicSettings;
-    private ColorPickerBox secondarySettings;
-    private System.Windows.Forms.TabPage linksTab;
-    private System.Windows.Forms.Button buttonD;
-    private System.Windows.Forms.Panel otherUnitsPanel;
     /// <summary>
     /// optionsX and optionsW start disabled and have their own text handlers, not the preview
     /// refresh. customUnitRadio toggles them through HandleCustomUnitToggled. Because they sit in
     /// otherUnitsPanel, its radios form a group separate from modeGroup.
     /// </summary>
-    private LabeledTextBox optionsW;
-    private LabeledTextBox optionsX;
-    private System.Windows.Forms.RadioButton customUnitRadio;
     /// <summary>
     /// Checked by default, and it has no handler of its own. Changes show up only through
     /// customUnitRadio's CheckedChanged.
     /// </summary>
-    private System.Windows.Forms.RadioButton radioF;
-    private System.Windows.Forms.Label labelBE;
-    private System.Windows.Forms.Label labelBF;
-    private System.Windows.Forms.Label labelBG;
-    private System.Windows.Forms.Label labelBH;
-    private SeparatorLabel settingSectionD;
-    private System.Windows.Forms.CheckBox showLinksCheck;
-    private System.Windows.Forms.LinkLabel sampleLinkLabel;
-    private System.Windows.Forms.PictureBox samplePictureBox;
     /// <summary>
     /// This FlowLayoutPanel places its children in the order they are added, wrapping at its width
     /// and scrolling when they overflow. The Location values given to the children only record the
     /// designer's layout. To move an option, change the Add order.
     /// </summary>
-    private System.Windows.Forms.FlowLayoutPanel optionsFlowPanel;
-    private LabeledTextBox optionsA;
-    private LabeledTextBox optionsB;
-    private System.Windows.Forms.Panel panelA;
-    private System.Windows.Forms.NumericUpDown numericA;
-    private System.Windows.Forms.Label labelA;
-    private LabeledTextBox optionsAB;
-    private LabeledTextBox optionsAA;
-    private System.Windows.Forms.Panel panelAZ;
     /// <summary>
     /// The start value of 8 is also the Maximum; the Minimum is 3.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown numericS;
-    private System.Windows.Forms.Label labelBP;
-    private System.Windows.Forms.Panel panelAJ;
     /// <summary>
     /// Runs from 2 to 22 and starts at 4. The step of 2 keeps arrow changes on even numbers, but a
     /// typed odd value within the range is still accepted.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown numericL;
-    private System.Windows.Forms.Label labelAL;
-    private LabeledTextBox optionsC;
-    private LabeledTextBox optionsD;
-    private System.Windows.Forms.Panel panelAF;
-    private System.Windows.Forms.ComboBox comboV;
-    private System.Windows.Forms.Label labelAH;
-    private System.Windows.Forms.CheckBox checkM;
-    private System.Windows.Forms.Panel panelAG;
-    private System.Windows.Forms.NumericUpDown numericI;
-    private System.Windows.Forms.Label labelAI;
-    private System.Windows.Forms.Panel panelAH;
-    private System.Windows.Forms.NumericUpDown numericJ;
-    private System.Windows.Forms.Label labelAJ;
-    private System.Windows.Forms.CheckBox checkP;
-    private System.Windows.Forms.Panel panelAE;
-    private System.Windows.Forms.ComboBox comboU;
-    private System.Windows.Forms.Label labelAG;
-    private System.Windows.Forms.Panel panelAM;
-    private System.Windows.Forms.ComboBox comboX;
-    private System.Windows.Forms.Label labelAQ;
-    private System.Windows.Forms.Panel panelAN;
-    private System.Windows.Forms.ComboBox comboY;
-    private System.Windows.Forms.Label labelAR;
-    private System.Windows.Forms.Panel panelB;
-    private System.Windows.Forms.ComboBox comboA;
-    private System.Windows.Forms.Label labelB;
-    private System.Windows.Forms.Panel panelC;
-    private System.Windows.Forms.ComboBox comboB;
-    private System.Windows.Forms.Label labelC;
-    private System.Windows.Forms.Panel panelS;
-    private System.Windows.Forms.ComboBox comboO;
-    private System.Windows.Forms.Label labelU;
-    private System.Windows.Forms.Panel panelT;
-    private System.Windows.Forms.NumericUpDown numericD;
-    private System.Windows.Forms.Label labelV;
-    private System.Windows.Forms.Panel panelU;
-    private System.Windows.Forms.ComboBox comboP;
-    private System.Windows.Forms.Label labelW;
-    private System.Windows.Forms.CheckBox checkA;
-    private System.Windows.Forms.CheckBox checkB;
-    private System.Windows.Forms.CheckBox checkJ;
-    private System.Windows.Forms.CheckBox checkO;
-    private System.Windows.Forms.Panel panelD;
-    private System.Windows.Forms.ComboBox comboC;
-    private System.Windows.Forms.Label labelD;
-    private System.Windows.Forms.Panel panelE;
-    private System.Windows.Forms.ComboBox comboD;
-    private System.Windows.Forms.Label labelE;
-    private System.Windows.Forms.Panel panelAC;
-    private System.Windows.Forms.ComboBox comboS;
-    private System.Windows.Forms.Label labelAE;
-    private System.Windows.Forms.Panel panelP;
     /// <summary>
     /// This combo runs UpdateEncodingDependentControls rather than the plain preview refresh, so
     /// other controls may depend on its selection.
     /// </summary>
-    private System.Windows.Forms.ComboBox comboL;
-    private System.Windows.Forms.Label labelR;
-    private System.Windows.Forms.Panel panelAK;
     /// <summary>
     /// No items are added here, so SelectedIndex stays -1 until items are supplied. The same is
     /// true of comboAI, comboAK, sampleSourceCombo, comboAJ, comboAM and comboAL.
     /// </summary>
-    private System.Windows.Forms.ComboBox sampleNameCombo;
-    private System.Windows.Forms.Label labelAM;
-    private System.Windows.Forms.Panel panelBH;
-    private System.Windows.Forms.ComboBox comboAI;
-    private System.Windows.Forms.Label labelBX;
-    private System.Windows.Forms.Panel panelAD;
-    private System.Windows.Forms.ComboBox comboT;
-    private System.Windows.Forms.Label labelAF;
-    private System.Windows.Forms.Panel panelQ;
-    private System.Windows.Forms.ComboBox comboM;
-    private System.Windows.Forms.Label labelS;
-    private System.Windows.Forms.Panel panelR;
-    private System.Windows.Forms.ComboBox comboN;
-    private System.Windows.Forms.Label labelT;
-    private System.Windows.Forms.Panel panelBJ;
-    private System.Windows.Forms.ComboBox comboAK;
-    private System.Windows.Forms.Label labelBZ;
-    private System.Windows.Forms.Panel panelAO;
-    private System.Windows.Forms.ComboBox comboZ;
-    private System.Windows.Forms.Label labelAS;
-    private System.Windows.Forms.Panel panelAP;
-    private System.Windows.Forms.ComboBox sampleSourceCombo;
-    private System.Windows.Forms.Label labelAT;
-    private System.Windows.Forms.Panel panelAQ;
-    private System.Windows.Forms.ComboBox comboAB;
-    private System.Windows.Forms.Label labelAU;
-    private System.Windows.Forms.Panel panelAR;
-    private System.Windows.Forms.ComboBox comboAC;
-    private System.Windows.Forms.Label labelAV;
-    private System.Windows.Forms.Panel panelV;
-    private System.Windows.Forms.ComboBox comboQ;
-    private System.Windows.Forms.Label labelX;
-    private System.Windows.Forms.Panel panelW;
-    private System.Windows.Forms.NumericUpDown numericE;
-    private System.Windows.Forms.Label labelY;
-    private System.Windows.Forms.Panel panelF;
-    private System.Windows.Forms.ComboBox comboE;
-    private System.Windows.Forms.Label labelF;
-    private System.Windows.Forms.Panel panelG;
-    private System.Windows.Forms.ComboBox comboF;
-    private System.Windows.Forms.Label labelG;
-    private LabeledTextBox optionsE;
-    private System.Windows.Forms.CheckBox checkS;
-    private System.Windows.Forms.CheckBox checkC;
-    private System.Windows.Forms.CheckBox checkQ;
-    private System.Windows.Forms.Panel panelAB;
-    private System.Windows.Forms.ComboBox comboR;
-    private System.Windows.Forms.Label labelAD;
-    private System.Windows.Forms.Panel panelH;
-    private System.Windows.Forms.NumericUpDown numericB;
-    private System.Windows.Forms.Label labelH;
-    private System.Windows.Forms.Panel panelI;
-    private System.Windows.Forms.NumericUpDown numericC;
-    private System.Windows.Forms.Label labelI;
-    private System.Windows.Forms.Panel panelJ;
-    private System.Windows.Forms.ComboBox comboG;
-    private System.Windows.Forms.Label labelJ;
-    private System.Windows.Forms.Panel panelK;
-    private System.Windows.Forms.ComboBox comboH;
-    private System.Windows.Forms.Label labelK;
-    private System.Windows.Forms.CheckBox checkD;
-    private System.Windows.Forms.Panel panelX;
     /// <summary>
     /// Runs from 0 to 1 in 0.1 steps, shown with two decimals.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown numericF;
-    private System.Windows.Forms.Label labelZ;
-    private System.Windows.Forms.Panel panelZ;
     /// <summary>
     /// numericG's Maximum is 99998 and numericH's is 99999. Both start at the default of 0.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown numericG;
-    private System.Windows.Forms.Label labelAB;
-    private System.Windows.Forms.Panel panelAA;
-    private System.Windows.Forms.NumericUpDown numericH;
-    private System.Windows.Forms.Label labelAC;
-    private System.Windows.Forms.Panel panelY;
-    private System.Windows.Forms.TextBox textD;
-    private System.Windows.Forms.Label labelAA;
-    private LabeledTextBox optionsF;
-    private LabeledTextBox optionsG;
-    private System.Windows.Forms.Panel panelAI;
     /// <summary>
     /// Four decimal places with a 0.001 step. The Minimum is -100 and the Maximum is left at the
     /// NumericUpDown default.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown numericK;
-    private System.Windows.Forms.Label labelAK;
-    private System.Windows.Forms.Panel panelAY;
-    private System.Windows.Forms.CheckBox checkR;
     /// <summary>
     /// Starts disabled. HandleLimitToggled, run by checkR, is what changes that. The range is 0.80
     /// to 2.00 in 0.05 steps, starting at 1.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown limitNumeric;
-    private System.Windows.Forms.Label labelBO;
-    private LabeledTextBox optionsH;
-    private System.Windows.Forms.CheckBox checkE;
     /// <summary>
     /// Runs UpdateGuardBarEnabled instead of refreshing the preview directly.
     /// </summary>
-    private System.Windows.Forms.CheckBox checkF;
-    private LabeledTextBox optionsI;
-    private System.Windows.Forms.CheckBox checkG;
-    private System.Windows.Forms.Panel panelL;
-    private System.Windows.Forms.ComboBox comboI;
-    private System.Windows.Forms.Label labelL;
     /// <summary>
     /// The group boxes get ResumeLayout(false) with no PerformLayout afterward. Their children are
     /// laid out later, when the parents' PerformLayout runs.
     /// </summary>
-    private System.Windows.Forms.GroupBox groupA;
-    private LabeledTextBox optionsJ;
-    private System.Windows.Forms.Panel panelM;
-    private System.Windows.Forms.ComboBox comboJ;
-    private System.Windows.Forms.Label labelM;
     /// <summary>
     /// Runs UpdateChecksumEnabled instead of refreshing the preview directly.
     /// </summary>
-    private System.Windows.Forms.CheckBox checkH;
-    private System.Windows.Forms.CheckBox checkI;
-    private System.Windows.Forms.GroupBox groupB;
-    private System.Windows.Forms.Panel panelN;
-    private System.Windows.Forms.ComboBox comboK;
-    private System.Windows.Forms.Label labelN;
-    private System.Windows.Forms.Panel panelO;
     /// <summary>
     /// MaxLength caps typed input at 5 characters. Text set from code is not cut to that length.
     /// </summary>
-    private System.Windows.Forms.TextBox textA;
-    private System.Windows.Forms.Label labelO;
-    private LabeledTextBox optionsK;
-    private LabeledTextBox optionsL;
-    private LabeledTextBox optionsP;
-    private LabeledTextBox optionsQ;
-    private LabeledTextBox optionsR;
-    private System.Windows.Forms.Panel panelBA;
-    private System.Windows.Forms.ComboBox comboAF;
-    private System.Windows.Forms.Label labelBQ;
-    private System.Windows.Forms.Panel panelBB;
-    private System.Windows.Forms.ComboBox comboAG;
-    private System.Windows.Forms.Label labelBR;
-    private System.Windows.Forms.GroupBox groupF;
-    private ColorPickerBox panelSettingA;
-    private ColorPickerBox panelSettingB;
-    private ColorPickerBox panelSettingC;
-    private ColorPickerBox panelSettingD;
-    private System.Windows.Forms.GroupBox groupG;
-    private ColorPickerBox panelSettingE;
-    private ColorPickerBox panelSettingF;
-    private ColorPickerBox panelSettingG;
-    private ColorPickerBox panelSettingH;
-    private System.Windows.Forms.Panel panelAU;
     /// <summary>
     /// numericP and numericQ both run from 0 to 200 but have different handlers:
     /// HandleSymbologyChanged and HandleTextChanged.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown numericP;
-    private System.Windows.Forms.Label labelBI;
-    private System.Windows.Forms.Panel panelAV;
-    private System.Windows.Forms.NumericUpDown numericQ;
-    private System.Windows.Forms.Label labelBJ;
-    private System.Windows.Forms.Panel panelAW;
-    private System.Windows.Forms.TextBox textG;
-    private System.Windows.Forms.Label labelBK;
-    private System.Windows.Forms.Panel panelAX;
-    private System.Windows.Forms.ComboBox comboAE;
-    private System.Windows.Forms.Label labelBL;
-    private System.Windows.Forms.Panel panelBC;
-    private System.Windows.Forms.ComboBox comboAH;
-    private System.Windows.Forms.Label labelBS;
-    private System.Windows.Forms.Panel panelBD;
-    private System.Windows.Forms.NumericUpDown numericT;
-    private System.Windows.Forms.Label labelBT;
-    private System.Windows.Forms.Panel panelBE;
-    private System.Windows.Forms.TextBox textH;
-    private System.Windows.Forms.Label labelBU;
-    private System.Windows.Forms.Panel panelBF;
-    private System.Windows.Forms.TextBox textI;
-    private System.Windows.Forms.Label labelBV;
-    private System.Windows.Forms.Panel panelBG;
-    private System.Windows.Forms.TextBox textJ;
-    private System.Windows.Forms.Label labelBW;
-    private System.Windows.Forms.Panel panelBI;
-    private System.Windows.Forms.ComboBox comboAJ;
-    private System.Windows.Forms.Label labelBY;
-    private System.Windows.Forms.GroupBox groupC;
-    private LabeledTextBox optionsM;
-    private LabeledTextBox optionsN;
-    private LabeledTextBox optionsO;
-    private System.Windows.Forms.GroupBox groupD;
-    private LabeledTextBox optionsS;
-    private LabeledTextBox optionsT;
-    private LabeledTextBox optionsU;
-    private LabeledTextBox optionsV;
-    private System.Windows.Forms.TextBox textB;
-    private System.Windows.Forms.Label labelP;
-    private System.Windows.Forms.TextBox symbologyNameBox;
-    private System.Windows.Forms.Label labelQ;
-    private System.Windows.Forms.ListBox sampleList;
-    private System.Windows.Forms.Label sampleListLabel;
-    private SeparatorLabel settingSectionG;
     /// <summary>
     /// linksTab is added to the tab control first, so it is tab 0 and the one shown at start
     /// (SelectedIndex = 0). Its TabIndex of 0 does not decide this; the order of Controls.Add does.
     /// </summary>
-    private System.Windows.Forms.TabControl tabControl;
-    private System.Windows.Forms.TabPage secondTab;
-    private System.Windows.Forms.Label labelBD;
-    private System.Windows.Forms.Button buttonB;
-    private System.Windows.Forms.TextBox secondFileNameBox;
-    private System.Windows.Forms.Label labelBC;
-    private SeparatorLabel settingSectionF;
     /// <summary>
     /// numericN and numericO start at 1 and step by 5, so the arrows give 1, 6, 11 and so on.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown numericO;
-    private System.Windows.Forms.Label labelBA;
-    private System.Windows.Forms.NumericUpDown numericN;
-    private System.Windows.Forms.Label labelBB;
-    private System.Windows.Forms.ComboBox comboAD;
-    private System.Windows.Forms.Label labelAZ;
-    private System.Windows.Forms.Button buttonA;
-    private System.Windows.Forms.TextBox fileNameBox;
-    private System.Windows.Forms.Label labelAY;
-    private SeparatorLabel settingSectionE;
-    private System.Windows.Forms.Panel panelAS;
-    private System.Windows.Forms.Label labelAW;
-    private System.Windows.Forms.Label labelAX;
-    private System.Windows.Forms.Panel panelAL;
-    private System.Windows.Forms.LinkLabel sampleLinkLabelTwo;
-    private System.Windows.Forms.Label labelAO;
-    private System.Windows.Forms.Label labelAP;
-    private System.Windows.Forms.CheckBox checkN;
     /// <summary>
     /// Runs from 72 to 2400 and starts at 96. The 100 step keeps the offset from the start value,
     /// so the arrows give 96, 196, 296 and so on. Typed values do not have to fit that step.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown scaleNumeric;
-    private System.Windows.Forms.Label labelAN;
     /// <summary>
     /// This control, panelAL and buttonC are added straight to the UserControl before tabControl.
     /// Controls added earlier sit in front, so they draw over the lower part of the tab area at
     /// about y 349. Changing the Add order would hide them behind the tabs.
     /// </summary>
-    private ImagePanel optionsCacheField;
     /// <summary>
     /// buttonC starts hidden and has a fixed red, flat look. Only HandleHelpClick is wired to it
     /// here.
     /// </summary>
-    private System.Windows.Forms.Button buttonC;
-    private SeparatorLabel settingSectionH;
-    private System.Windows.Forms.ComboBox comboAM;
-    private System.Windows.Forms.Label labelCB;
-    private System.Windows.Forms.ComboBox comboAL;
-    private System.Windows.Forms.Label labelCA;
 
     /// <summary>
     /// Builds the whole panel. Every container is suspended and every NumericUpDown and the
@@ -3066,7 +2755,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl {
         tabControl.SelectedIndex = 0;
         tabControl.Size = new Size(900, 600);
         tabControl.TabIndex = 0;
-        tabControl.SelectedIndexChanged += new EventHandler(HandleTabChanged);
+        tabControl.SelectedIndexChanged += new EventHandler(HandleValueChanged);
         secondTab.Controls.Add(comboAL);
         secondTab.Controls.Add(labelCA);
         secondTab.Controls.Add(comboAM);

@@ -511,6 +511,70 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     }
 
     /// <summary>
+    /// Hides every option control, then shows the ones whose settings the symbology reads: the
+    /// bar and margin settings of every symbology, and the groups whose symbology family appears
+    /// in the symbology's name (Pdf417 also covers MicroPdf417 and CompactPdf417, DataMatrix the
+    /// Data Matrix variants, and so on).
+    /// </summary>
+    private void ShowSymbologyOptions(Symbology symbology)
+    {
+        HideOptionControls();
+        string name = symbology.ToString();
+        object[] families = new object[]
+        {
+            string.Empty, new Control[] { optionsA, optionsB, panelA, panelAI, checkH, checkI, groupA, groupC, groupD },
+            "Codabar", new Control[] { panelB, panelC, checkB },
+            "Code39", new Control[] { checkA, checkB },
+            "Code93", new Control[] { checkA },
+            "128", new Control[] { panelE },
+            "Code16k", new Control[] { panelD },
+            "Msi", new Control[] { panelAE },
+            "Itf14", new Control[] { panelAM, panelAN },
+            "Postnet", new Control[] { optionsC, optionsD },
+            "Planet", new Control[] { optionsC, optionsD },
+            "MaxiCode", new Control[] { panelAF, checkM, panelAG, panelAH, checkP },
+            "UspsFim", new Control[] { panelS },
+            "UspsHorizontalBars", new Control[] { panelT },
+            "Telepen", new Control[] { panelU },
+            "Hibc", new Control[] { checkJ, checkO },
+            "Isbt128", new Control[] { panelAC },
+            "QRCode", new Control[] { panelP, panelAK, panelQ, panelR, panelBJ, optionsE, checkC },
+            "MicroQRCode", new Control[] { panelAD },
+            "RectMicroQRCode", new Control[] { panelBH },
+            "HanXin", new Control[] { panelAO, panelAP, panelAQ, panelAR, optionsE, checkC },
+            "Aztec", new Control[] { panelV, panelW, optionsE, checkC },
+            "DataMatrix", new Control[] { panelF, panelG, optionsE, checkS, checkC },
+            "GS1", new Control[] { checkQ },
+            "MicroPdf417", new Control[] { panelAB },
+            "Pdf417", new Control[] { panelH, panelI, panelJ, panelK, checkD, panelX, panelZ, panelAA, panelY },
+            "Tlc39", new Control[] { optionsAB, optionsAA },
+            "ChannelCode", new Control[] { panelAZ },
+            "ExpandedStacked", new Control[] { panelAJ },
+            "Mailmark4State", new Control[] { optionsF, optionsG, optionsH, checkE },
+            "AustraliaPost", new Control[] { optionsF, optionsG, optionsH, checkE },
+            "RoyalMail", new Control[] { optionsF, optionsG, optionsH, checkE },
+            "Ean", new Control[] { checkF, optionsI, checkG, panelAY, groupB },
+            "Upc", new Control[] { checkF, optionsI, checkG, panelAY, groupB },
+            "UpcE", new Control[] { panelL },
+            "Pharmacode", new Control[] { optionsP, optionsQ, optionsR },
+            "Pharmacode2D", new Control[] { panelBA, panelBB, groupF, groupG },
+            "DotCode", new Control[] { panelAU, panelAV, panelAW, panelAX, optionsE, checkC },
+            "JABCode", new Control[] { panelBC, panelBD, panelBE, panelBF, panelBG, optionsE },
+            "Ultracode", new Control[] { panelBI, optionsE }
+        };
+        for (int i = 0; i < families.Length; i += 2)
+        {
+            if (name.Contains((string)families[i]))
+            {
+                foreach (Control control in (Control[])families[i + 1])
+                {
+                    control.Visible = true;
+                }
+            }
+        }
+    }
+
+    /// <summary>
     /// Runs on a list selection change. A null or non-BarcodeSymbologyInfo item, as when the list
     /// is cleared, leaves the links and options untouched.
     /// </summary>

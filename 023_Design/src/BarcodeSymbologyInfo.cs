@@ -356,6 +356,24 @@ internal sealed class BarcodeSymbologyInfo : IComparable
     }
 
     /// <summary>
+    /// Draws a preview of the symbology with the given code, sized to fit the given area in
+    /// inches, as the symbology drop-down shows it.
+    /// </summary>
+    public static System.Drawing.Image RenderImage(Symbology symbology, string code, System.Drawing.SizeF size)
+    {
+        using (BarcodeProfessional barcode = new BarcodeProfessional())
+        {
+            barcode.Symbology = symbology;
+            barcode.Code = code;
+            barcode.BarcodeUnit = BarcodeUnit.Inch;
+            barcode.FitProportional = true;
+            barcode.Width = (int)(size.Width * 96f);
+            barcode.Height = (int)(size.Height * 96f);
+            return barcode.GetBarcodeImage(96f);
+        }
+    }
+
+    /// <summary>
     /// Returns the resource text for a Symbology value, with several values sharing one text. Any
     /// value not listed below, for example 79 or a value outside the cases, returns string.Empty
     /// rather than throwing. Callers should treat an empty result as no key.

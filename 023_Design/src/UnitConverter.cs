@@ -25,19 +25,19 @@ internal sealed class UnitConverter
                     break;
                 }
 
-            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mil:
+            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mils:
                 {
                     result = (value / 1000d);
                     break;
                 }
 
-            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.CM:
+            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Centimeter:
                 {
                     result = (value / 2.54d);
                     break;
                 }
 
-            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.MM:
+            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Millimeter:
                 {
                     result = (value / 25.4d);
                     break;
@@ -74,19 +74,19 @@ internal sealed class UnitConverter
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mil:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mils:
                             {
                                 result = (value * 1000d);
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.CM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Centimeter:
                             {
                                 result = (value * 2.54d);
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.MM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Millimeter:
                             {
                                 result = (value * 25.4d);
                                 break;
@@ -95,7 +95,7 @@ internal sealed class UnitConverter
                     break;
                 }
 
-            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mil:
+            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mils:
                 {
                     switch (targetUnit)
                     {
@@ -105,19 +105,19 @@ internal sealed class UnitConverter
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mil:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mils:
                             {
                                 result = value;
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.CM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Centimeter:
                             {
                                 result = (value * 0.00254d);
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.MM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Millimeter:
                             {
                                 result = (value * 0.0254d);
                                 break;
@@ -126,7 +126,7 @@ internal sealed class UnitConverter
                     break;
                 }
 
-            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.CM:
+            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Centimeter:
                 {
                     switch (targetUnit)
                     {
@@ -138,19 +138,19 @@ internal sealed class UnitConverter
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mil:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mils:
                             {
                                 result = (value * 393.700787d);
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.CM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Centimeter:
                             {
                                 result = value;
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.MM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Millimeter:
                             {
                                 result = (value * 10d);
                                 break;
@@ -159,7 +159,7 @@ internal sealed class UnitConverter
                     break;
                 }
 
-            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.MM:
+            case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Millimeter:
                 {
                     switch (targetUnit)
                     {
@@ -169,19 +169,19 @@ internal sealed class UnitConverter
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mil:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Mils:
                             {
                                 result = (value * 39.3700787d);
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.CM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Centimeter:
                             {
                                 result = (value * 0.1d);
                                 break;
                             }
 
-                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.MM:
+                        case Neodynamic.WinControls.BarcodeProfessional.BarcodeUnit.Millimeter:
                             {
                                 result = value;
                                 break;

@@ -11,8 +11,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 	/// </summary>
 	public class BarcodeUtils
 	{
+		// Read where it is used, so that the helpers which need no hidden string still run while the
+		// string table is missing.
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private static readonly string modulus10Pattern = ResourceStrings.GetString(-1988572902);
+		private static string modulus10Pattern => ResourceStrings.GetString(-1988572902);
 
 		public static int GetAustraliaPostDomesticEParcelChecksum(string code)
 		{

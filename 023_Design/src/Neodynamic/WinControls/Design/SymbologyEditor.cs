@@ -104,7 +104,7 @@ namespace Neodynamic.WinControls.Design
             protected override void OnClick(EventArgs e)
             {
                 base.OnClick(e);
-                selectedSymbology = ((SymbologyItem)(SelectedItem)).GetSymbology();
+                selectedSymbology = ((BarcodeSymbologyInfo)(SelectedItem)).GetSymbology();
                 editorService.CloseDropDown();
             }
 
@@ -132,14 +132,14 @@ namespace Neodynamic.WinControls.Design
 
                     e.DrawBackground();
 
-                    SymbologyItem s = (Items[e.Index] as SymbologyItem);
+                    BarcodeSymbologyInfo s = (Items[e.Index] as BarcodeSymbologyInfo);
 
 
                     // The preview has its own catch so that a failed render still leaves the name
                     // and description drawn.
                     try
                     {
-                        Image img = SymbologyItem.RenderImage(s.GetSymbology(), SymbologyItem.GetSampleCode(s.GetSymbology()), new SizeF(1.1F, 0.6F));
+                        Image img = BarcodeSymbologyInfo.RenderImage(s.GetSymbology(), BarcodeSymbologyInfo.GetSymbologyKey(s.GetSymbology()), new SizeF(1.1F, 0.6F));
                         if (img != null)
                             e.Graphics.DrawImage(img, e.Bounds.X + 5, e.Bounds.Y + 7);
                     }
@@ -150,7 +150,7 @@ namespace Neodynamic.WinControls.Design
                     // Text starts 120 pixels in, which leaves room for the preview drawn 5 pixels
                     // from the left edge.
                     e.Graphics.DrawString(s.GetName(), new Font(Strings.Decode(-894951725), 8, FontStyle.Bold), new SolidBrush(clrTitle), e.Bounds.X + 120, e.Bounds.Y + 3);
-                    e.Graphics.DrawString(s.GetDescription(), new Font(Strings.Decode(-894954574), 8), new SolidBrush(clrText), e.Bounds.X + 120, e.Bounds.Y + 20);
+                    e.Graphics.DrawString(s.GetCaption(), new Font(Strings.Decode(-894954574), 8), new SolidBrush(clrText), e.Bounds.X + 120, e.Bounds.Y + 20);
 
                 }
                 catch
