@@ -87,7 +87,7 @@ internal sealed class ColorPickerBox : System.Windows.Forms.UserControl
     public void SetAllowDithered(bool allow)
     {
         allowDithered = allow;
-        colorComboBox.rv(allowDithered);
+        colorComboBox.PopulatePalette(allowDithered);
     }
 
     private void OnDialogButtonClick(object sender, System.EventArgs e)
@@ -230,7 +230,7 @@ internal sealed class ColorPickerBox : System.Windows.Forms.UserControl
         colorComboBox.FormattingEnabled = true;
         colorComboBox.Location = new Point(28, 1);
         colorComboBox.Name = ResourceStrings.LookupString(-1963419161);
-        colorComboBox.rv(Color.Empty);
+        colorComboBox.SelectColor(Color.Empty);
         colorComboBox.Size = new System.Drawing.Size(98, 21);
         colorComboBox.TabIndex = 1;
         colorComboBox.TextChanged += new System.EventHandler(OnComboTextChanged);
