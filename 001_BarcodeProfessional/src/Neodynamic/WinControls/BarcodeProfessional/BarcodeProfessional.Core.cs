@@ -15,6 +15,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
   /// Core of the control: its settings, painting, the core properties and the public image, EPS,
   /// serialization and XML methods. The other partials (.2 to .7, _2) hold the rest and call these.
   /// </summary>
+  [Designer("Neodynamic.WinControls.Design.BarcodeProfessionalDesigner, Neodynamic.WinControls.Design")]
   public partial class BarcodeProfessional : Control, ISerializable, IXmlSerializable, ICloneable{
 
     private BarcodeSettings settings = new BarcodeSettings();
@@ -230,6 +231,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     /// </summary>
     [Description("Gets or sets the barcode symbology.")]
     [Category("Barcode"), DefaultValue(typeof(Symbology), "Code128")]
+    [Editor("Neodynamic.WinControls.Design.SymbologyEditor, Neodynamic.WinControls.Design", typeof(System.Drawing.Design.UITypeEditor))]
     public Symbology Symbology{
       get{
         return this.settings.Symbology();
