@@ -1,0 +1,53 @@
+using Neodynamic.WinControls.BarcodeProfessional;
+using Xunit;
+
+// The control, its settings and most encoders read the hidden string table first (see README),
+// so these tests run the jobs and encoders that get past it.
+public class ChecksumUtilityTests
+{
+    [Fact]
+    public void Code11ChecksumHasOneDigitOrForcedTwo()
+    {
+        // Weights 1.. from the right, '-' counts 10: 5 + 8 + 30 + 12 + 10 + 6 = 71, 71 % 11 = 5.
+        Assert.Equal("5", BarcodeUtils.GetCode11Checksum("123-45", false));
+        // K over the data and C with weights 1..9: 5 + 10 + 12 + 40 + 15 + 12 + 7 = 101 -> 2.
+        Assert.Equal("52", BarcodeUtils.GetCode11Checksum("123-45", true));
+    }
+
+    [Fact]
+    public void VinCheckCharacterIsValidated()
+    {
+        BarcodeUtils.VinChecksumValidation("1M8GDM9AXKP042788");
+        Assert.Equal(11000, Assert.Throws<BarcodeException>(() => BarcodeUtils.VinChecksumValidation("1M8GDM9A1KP042788")).ErrorCode);
+        Assert.Throws<BarcodeException>(() => BarcodeUtils.VinChecksumValidation("1M8GDM9AXKP04278"));
+    }
+}
+
+public class EncoderFaultTests
+{
+    [Fact]
+    public void IntelligentMailBarsMatchTheUspsExamples()
+    {
+        // The bar/character maps and the 2-of-13 and 5-of-13 tables were never filled.
+        Assert.Equal("ATTFATTDTTADTAATTDTDTATTDAFDDFADFDFTFFFFFTATFAAAATDFFTDAADFTFDTDT", IntelligentMailEncoder.Encode("01234567094987654321", ""));
+        Assert.Equal("AADTFFDFTDADTAADAATFDTDDAAADDTDTTDAFADADDDTFFFDDTTTADFAAADFTDAADA", IntelligentMailEncoder.Encode("01234567094987654321", "01234567891"));
+        PostalBarcodeEncoder barcode = new PostalBarcodeEncoder();
+        barcode.SetContent("0123456709498765432101234567891");
+        barcode.ResetShapes();
+        Assert.Equal(65, barcode.GetShapes().GetBars().Count);
+    }
+
+    [Theory]
+    [InlineData("123-456", true)]
+    [InlineData("12345", true)]
+    [InlineData("1234567", false)]
+    public void KoreaPostAcceptsTheHyphenatedForm(string code, bool valid)
+    {
+        MsiEncoder barcode = new MsiEncoder();
+        barcode.SetContent(code);
+        if (valid)
+            barcode.ResetShapes();
+        else
+            Assert.Equal(11000, Assert.Throws<BarcodeException>(() => barcode.ResetShapes()).ErrorCode);
+    }
+}
