@@ -9,7 +9,7 @@ using SymbologyKind = Neodynamic.WinControls.BarcodeProfessional.Symbology;
 using BearerBarStyleKind = Neodynamic.WinControls.BarcodeProfessional.BearerBarStyle;
 using Pdf417ErrorLevel = Neodynamic.WinControls.BarcodeProfessional.Pdf417ErrorCorrection;
 
-internal sealed class BarcodeSettings
+internal sealed partial class BarcodeSettings
 {
 
     public BarcodeSettings()
@@ -4385,7 +4385,7 @@ internal sealed class BarcodeSettings
     private string pdf417EncodingName = ResourceStrings.GetString(-1988564014);
     private Isbt128DataStructure isbt128Structure;
     private bool hibcFormatText = true;
-    private Margin margin = new Margin(0d);
+    private Margin margin = new Margin(0d, 0d, 0d, 0d);
     private Color captionColor = Color.Black;
     private bool captionFontBold;
     private bool captionFontItalic;

@@ -25,10 +25,14 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
     private int[] codewords = new int[144];
 
     /// <summary>
-    /// Never assigned in the code shown, so it stays 0 and none of the mode branches run unless it
-    /// is set elsewhere.
+    /// The MaxiCode mode (2 to 6), given to the constructor.
     /// </summary>
     private int mode;
+
+    public MicroPdf417Barcode(int mode)
+    {
+        this.mode = mode;
+    }
 
     #region Maxicode Mode Constants
 
@@ -109,12 +113,12 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
     {
         if (GetContent() == null || GetContent().Length == 0)
         {
-            throw new BarcodeException(BarcodeException.ni.EmptyData);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         if (!BarcodeBase.IsMatchPattern(GetContent(), dataPattern))
         {
-            throw new BarcodeException(BarcodeException.ni.InvalidData);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetShapes();
@@ -239,7 +243,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             catch
             {
                 //PMSG is wrong
-                throw new BarcodeException(BarcodeException.ni.InvalidData);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
 
@@ -720,7 +724,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             if ((result.Length + extra) > 84)
             {
                 //String is too long for Maxicode
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
 
@@ -729,7 +733,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             if ((result.Length + extra) > 93)
             {
                 //String is too long for Maxicode
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
 
@@ -738,7 +742,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
             if ((result.Length + extra) > 77)
             {
                 //String is too long for Maxicode
-                throw new BarcodeException(BarcodeException.ni.Mpdf417DataTooLong);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
 

@@ -150,24 +150,24 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 				// upward and rightward by the quiet zone value.
 				if (!IsKnownModeIndicator(above) && !IsKnownModeIndicator(right))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize + GetQuietZone(), ModuleSize + GetQuietZone()));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize + GetQuietZone(), ModuleSize + GetQuietZone()));
 				}
 				else if (!IsKnownModeIndicator(above) && IsKnownModeIndicator(right))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize, ModuleSize + GetQuietZone()));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num - GetQuietZone(), ModuleSize, ModuleSize + GetQuietZone()));
 				}
 				else if (IsKnownModeIndicator(above) && !IsKnownModeIndicator(right))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
 				}
 				else if (!IsKnownModeIndicator(aboveRight))
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2 + ModuleSize + GetQuietZone(), y + ModuleSize * num - GetQuietZone(), Math.Abs(GetQuietZone()), ModuleSize + GetQuietZone()));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize + GetQuietZone(), ModuleSize));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2 + ModuleSize + GetQuietZone(), y + ModuleSize * num - GetQuietZone(), Math.Abs(GetQuietZone()), ModuleSize + GetQuietZone()));
 				}
 				else
 				{
-					Shapes.GetItems().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize, ModuleSize));
+					Shapes.GetBars().Add(new BarRectangle2(x + ModuleSize * num2, y + ModuleSize * num, ModuleSize, ModuleSize));
 				}
 			}
 
@@ -1739,6 +1739,23 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 		}
 
 		return stringBuilder.ToString();
+	}
+
+	/// <summary>
+	/// The 18 version information bits, most significant first: the 6-bit version followed by the
+	/// 12-bit remainder of the (18, 6) BCH code with generator polynomial 0x1F25.
+	/// </summary>
+	private string GetVersionInformation(int version)
+	{
+		int remainder = version << 12;
+		for (int bit = 17; bit >= 12; bit--)
+		{
+			if ((remainder & (1 << bit)) != 0)
+			{
+				remainder ^= 0x1F25 << (bit - 12);
+			}
+		}
+		return ToPaddedBinary((version << 12) | remainder, 18);
 	}
 
 	/// <summary>

@@ -9,9 +9,6 @@ using System.Resources;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using System.Globalization;
-using Neodynamic.WinControls.BarcodeProfessional.MicroPdf417;
-using Neodynamic.WinControls.BarcodeProfessional.Hibc;
-using Neodynamic.WinControls.BarcodeProfessional.MicroQrCode;
 
 
 namespace Neodynamic.WinControls.BarcodeProfessional {
@@ -98,7 +95,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional {
 
 
 				writer.WriteStartElement("BarcodePadding");
-				writer.WriteString(this.BarcodePadding.ToXmlString());
+				writer.WriteString(this.BarcodePadding.ToConfigString());
 				writer.WriteEndElement();
 
 

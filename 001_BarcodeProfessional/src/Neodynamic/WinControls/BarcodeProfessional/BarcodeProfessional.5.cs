@@ -14,8 +14,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 		private void ComputeLayout()
 		{
 			Graphics measureGraphics = null;
-			settings.Prefix = DefaultPrefix;
-			settings.Suffix = DefaultSuffix;
+			settings.SetCodeFormatPattern(CodeFormatPattern);
+			settings.SetTextFormatPattern(TextFormatPattern);
 			// Width and Height are control pixels; dividing by pixelsPerUnit gives inches, then
 			// converted to BarcodeUnit. For example, 300 px at 100 per inch is 3 inches.
 			settings.SetWidth(BarcodeHelpers.Convert(BarcodeUnit.Inch, (double)Width / (double)pixelsPerUnit, BarcodeUnit));
@@ -26,9 +26,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				{
 					ApplyMagnificationFactor();
 				}
-				// Fitting only happens when the barcode follows the control size. With AutoSize2
+				// Fitting only happens when the barcode follows the control size. With AutoSize
 				// the control follows the barcode instead.
-				if (SizeToControl && !AutoSize2)
+				if (SizeToControl && !AutoSize)
 				{
 					double scaleX, scaleY, textHeight, codeTextHeight, bearerFrameWidth, checksumOffset, moduleSize, matrixRatio, rowCount, separatorHeight;
 					string codeText;
@@ -51,9 +51,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						settings.SetExtendedBarWidth(moduleSize);
 						settings.SetModuleSize(moduleSize);
 						settings.SetDataMatrixModuleSize(moduleSize);
-						settings.SetQrCodeModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetAztecModuleSize(moduleSize);
-						settings.SetMicroQrModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetDotCodeModuleSize(moduleSize);
 						settings.SetHanXinModuleSize(moduleSize);
 						// The height/width ratio must be read before the width is overwritten on
@@ -64,9 +64,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						// This pass only measures. Its unit size is the denominator of scaleX and
 						// scaleY.
 						settings.Generate();
-						PointD unitSize = settings.GetLayoutSettings().GetUnitSize();
+						PointD unitSize = settings.GetLayoutSettings().GetBounds();
 						bearerFrameWidth = 0;
-						if (settings.HasBearerBars)
+						if (settings.hasBearerBars)
 						{
 							// Bearer bars keep a fixed thickness, so they come off the unit height
 							// before scaling. In Frame style they also take width on both sides.
@@ -92,9 +92,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						settings.SetMatrixModuleWidth(settings.MatrixModuleWidth() * scaleX);
 						settings.SetMatrixModuleHeight(settings.MatrixModuleHeight() * scaleX);
 						textHeight = 0;
-						if (settings.GetText() != null && settings.GetText().Length > 0)
+						if (settings.DisplayText() != null && settings.DisplayText().Length > 0)
 						{
-							textHeight = renderer.MeasureText(settings.GetText(), measureGraphics, TextFont, SizeF.Empty).Height;
+							textHeight = renderer.MeasureText(settings.DisplayText(), measureGraphics, TextFont, SizeF.Empty).Height;
 						}
 						// MeasureText works in inches here because the measuring surface's
 						// PageUnit is Inch. The result must be converted before it is subtracted
@@ -103,17 +103,17 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						codeTextHeight = 0;
 						if (settings.ShowText())
 						{
-							if (settings.DisplayCode() != null && settings.DisplayCode().Trim() != string.Empty)
+							if (settings.TrailingText() != null && settings.TrailingText().Trim() != string.Empty)
 							{
-								codeText = settings.DisplayCode();
+								codeText = settings.TrailingText();
 							}
 							else
 							{
-								codeText = settings.Code;
+								codeText = settings.Code();
 							}
 							if (codeText != null && codeText.Length > 0)
 							{
-								if (settings.Symbology() == Symbology.Isbt128 && string.IsNullOrEmpty(settings.DisplayCode()))
+								if (settings.Symbology() == Symbology.Isbt128 && string.IsNullOrEmpty(settings.TrailingText()))
 								{
 									codeTextHeight = renderer.MeasureText(codeText, measureGraphics, Font, SizeF.Empty).Height;
 								}
@@ -136,17 +136,17 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 							throw new BarcodeException(17000, ResourceStrings.GetString(-1988590973));
 						}
 
-						settings.SetTallBarHeight(settings.TallBarHeight() * scaleY);
-						settings.SetShortBarHeight(settings.ShortBarHeight() * scaleY);
-						settings.SetTrackerBarHeight(settings.TrackerBarHeight() * scaleY);
+						settings.SetPostalTallBarHeight(settings.PostalTallBarHeight() * scaleY);
+						settings.SetPostalShortBarHeight(settings.PostalShortBarHeight() * scaleY);
+						settings.SetPostalLargeBarHeight(settings.PostalLargeBarHeight() * scaleY);
 						// The smaller scale keeps square modules inside both dimensions. For
 						// example, scaleX 1.6 and scaleY 2.2 give modules 1.6 times larger.
 						moduleSize = settings.ModuleSize() * (scaleX <= scaleY ? scaleX : scaleY);
 						settings.SetModuleSize(moduleSize);
 						settings.SetDataMatrixModuleSize(moduleSize);
-						settings.SetQrCodeModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetAztecModuleSize(moduleSize);
-						settings.SetMicroQrModuleSize(moduleSize);
+						settings.SetQRCodeModuleSize(moduleSize);
 						settings.SetDotCodeModuleSize(moduleSize);
 						settings.SetHanXinModuleSize(moduleSize);
 						// This symbology's bars run horizontally, so BarWidth follows the vertical
@@ -227,7 +227,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						{
 							settings.SetBarWidth(settings.BarWidth() * scaleX);
 							settings.SetNarrowBarWidth(settings.NarrowBarWidth() * scaleY);
-							if (settings.HasBearerBars)
+							if (settings.hasBearerBars)
 							{
 								// Bearer bars above and below take their thickness out of the bar
 								// height.
@@ -341,7 +341,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						}
 						else if (settings.Symbology() == Symbology.Postnet || settings.Symbology() == Symbology.Planet)
 						{
-							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.ShortBarHeight()) < 1d / pixelsPerUnit)
+							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.PostalShortBarHeight()) < 1d / pixelsPerUnit)
 							{
 								throw new BarcodeException(17000, ResourceStrings.GetString(-1988591078));
 							}
@@ -354,7 +354,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 							|| settings.Symbology() == Symbology.UspsIntelligentMail
 							|| settings.Symbology() == Symbology.UspsOneCode4CB)
 						{
-							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.TrackerBarHeight()) < 1d / pixelsPerUnit)
+							if (BarcodeHelpers.ToInches(settings.BarcodeUnit(), settings.PostalLargeBarHeight()) < 1d / pixelsPerUnit)
 							{
 								throw new BarcodeException(17000, ResourceStrings.GetString(-1988591078));
 							}
@@ -407,7 +407,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			lastLayout = renderer.MeasureBarcode(settings, 1f, sizeToUsePixelUnitExcludingBorder);
 			totalWidth = 0;
 			totalHeight = 0;
-			if (AutoSize2)
+			if (AutoSize)
 			{
 				// At 90 and 270 degrees the measured width and height swap on the page.
 				if (settings.Rotation() == Rotate.None || settings.Rotation() == Rotate.Degree180)
@@ -464,7 +464,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			}
 
 			originalTopLeftForBackColor = new PointF(originalTopLeft.X + borderWidth, originalTopLeft.Y + borderWidth);
-			if (!AutoSize2)
+			if (!AutoSize)
 			{
 				if (SizeToControl)
 				{

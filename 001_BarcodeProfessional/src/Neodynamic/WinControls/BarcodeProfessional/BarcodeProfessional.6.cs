@@ -29,14 +29,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       // The quiet zone is converted to inches and doubled for both sides. It is taken off the
       // requested width only, so a 2.0 x 1.0 in request with a 0.1 in quiet zone leaves 1.8 x 1.0
       // in for the renderer.
-      float num = (float) BarcodeHelpers.ToInches(this.settings.GetBarcodeUnit(), this.settings.GetQuietZoneWidth()) * 2f;
+      float num = (float) BarcodeHelpers.ToInches(this.settings.BarcodeUnit(), this.settings.QuietZoneWidth()) * 2f;
       SizeF size = SizeF.Empty;
       if (sizeInUnits != SizeF.Empty)
         size = new System.Drawing.SizeF(sizeInUnits.Width - num, sizeInUnits.Height);
       // Rotation is cleared so the barcode is drawn upright into the bitmap. The stored value is
       // put back further down and applied by rotating the finished bitmap.
-      Neodynamic.WinControls.BarcodeProfessional.Rotate rotate = this.settings.GetRotate();
-      this.settings.SetRotate(Neodynamic.WinControls.BarcodeProfessional.Rotate.None);
+      Neodynamic.WinControls.BarcodeProfessional.Rotate rotate = this.settings.Rotation();
+      this.settings.SetRotation(Neodynamic.WinControls.BarcodeProfessional.Rotate.None);
       float num2 = (float) BarcodeHelpers.ToInches(this.BarcodeUnit, this.BorderWidth);
       // Snapping rounds the quiet zone, target size and border to whole device pixels. The
       // horizontal resolution is used for widths and the vertical resolution for the height.
@@ -53,14 +53,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       this.lastLayout = this.renderer.MeasureBarcode(this.settings, 1f, size);
       float width;
       float height;
-      // There are three sizing modes. AutoSize2 wraps the measured barcode plus a border on each
+      // There are three sizing modes. AutoSize wraps the measured barcode plus a border on each
       // side. SizeToControl keeps the control size and draws the border inside it. Otherwise a
       // border is added outside the control size. With pixelsPerUnit 96, Width 192 and a 0.05
       // border, the three widths are barcode+0.1, 2 and 2.1.
-      if (this.AutoSize2)
+      if (this.AutoSize)
       {
-        width = (float) this.lastLayout.GetWidth() + num2 * 2f;
-        height = (float) this.lastLayout.GetHeight() + num2 * 2f;
+        width = (float) this.lastLayout.GetX() + num2 * 2f;
+        height = (float) this.lastLayout.GetY() + num2 * 2f;
       }
       else if (this.SizeToControl)
       {
@@ -78,7 +78,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       // allocated above.
       baseImage.SetResolution(hResoltion, vResoltion);
       Graphics graphics = Graphics.FromImage((System.Drawing.Image) baseImage);
-      // The default origin is inset by one border width. Only AutoSize2 keeps it as is, because
+      // The default origin is inset by one border width. Only AutoSize keeps it as is, because
       // the branches below recompute it.
       System.Drawing.PointF origin = new System.Drawing.PointF(num2, num2);
       try
@@ -87,21 +87,21 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         graphics.Clear(this.BackColor);
         using (System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(this.BackColor))
           graphics.FillRectangle((System.Drawing.Brush) solidBrush, new System.Drawing.RectangleF(0.0f, 0.0f, width, height));
-        if (!this.AutoSize2)
+        if (!this.AutoSize)
         {
           if (this.SizeToControl)
           {
             // This centers the barcode in the available area. A 2 in area holding a 1.6 in barcode
             // gives X = 0.2.
-            origin.X = (this.Width / this.pixelsPerUnit - (float) this.lastLayout.GetWidth()) / 2f;
-            origin.Y = (this.Height / this.pixelsPerUnit - (float) this.lastLayout.GetHeight()) / 2f;
+            origin.X = (this.Width / this.pixelsPerUnit - (float) this.lastLayout.GetX()) / 2f;
+            origin.Y = (this.Height / this.pixelsPerUnit - (float) this.lastLayout.GetY()) / 2f;
           }
           else
           {
             // This centers the barcode across the control size plus both border widths, so the
             // border does not push the barcode off center.
-            origin.X = (this.Width / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetWidth()) / 2f;
-            origin.Y = (this.Height / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetHeight()) / 2f;
+            origin.X = (this.Width / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetX()) / 2f;
+            origin.Y = (this.Height / this.pixelsPerUnit + num2 * 2f - (float) this.lastLayout.GetY()) / 2f;
           }
         }
         this.DrawBarcode(graphics, origin, size);
@@ -124,7 +124,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       }
       // The setting is restored before the bitmap is turned. A 90 or 270 degree turn swaps the
       // bitmap's pixel width and height, and that includes the border.
-      this.settings.SetRotate(rotate);
+      this.settings.SetRotation(rotate);
       if (rotate == Neodynamic.WinControls.BarcodeProfessional.Rotate.Degree90)
         baseImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
       else if (rotate == Neodynamic.WinControls.BarcodeProfessional.Rotate.Degree270)
@@ -271,10 +271,10 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       if (this.Symbology == Neodynamic.WinControls.BarcodeProfessional.Symbology.MICRE13B)
         throw new System.Exception(ResourceStrings.GetString(-1988591166));
       SizeF sizeF = SizeF.Empty;
-      // A size is passed only when AutoSize2 is off and both dimensions are positive; otherwise it
+      // A size is passed only when AutoSize is off and both dimensions are positive; otherwise it
       // stays Empty. The factor is 1/96, so pixels become inches at 96 dpi, and 288 x 96 pixels
       // gives 3 x 1 in.
-      if (!this.AutoSize2 && this.Width > 0 && this.Height > 0)
+      if (!this.AutoSize && this.Width > 0 && this.Height > 0)
         sizeF = new SizeF((float) ((double) this.Width * 0.010416666666666666), (float) ((double) this.Height * 0.010416666666666666));
       string source = this.GetEpsContent(sizeInUnits, colors, sizeF);
       // Encoding.GetBytes writes no preamble, so no byte-order mark precedes the EPS text. The
@@ -289,7 +289,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       this.ComputeLayout();
       // The quiet zone is subtracted from the requested width the same way as for bitmaps, so EPS
       // and image output get the same barcode area.
-      float num = (float) BarcodeHelpers.ToInches(this.settings.GetBarcodeUnit(), this.settings.GetQuietZoneWidth()) * 2f;
+      float num = (float) BarcodeHelpers.ToInches(this.settings.BarcodeUnit(), this.settings.QuietZoneWidth()) * 2f;
       SizeF eSize = SizeF.Empty;
       if (sizeInUnits != SizeF.Empty)
         eSize = new SizeF(sizeInUnits.Width - num, sizeInUnits.Height);
@@ -480,7 +480,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       bool flag = true;
       try
       {
-        this.settings.Validate();
+        this.settings.Generate();
       }
       catch
       {
@@ -499,7 +499,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       this.settings.SetFontName(f.Name);
       // The size is stored in points whatever the Font's unit. A 12 pixel font on a 96 dpi display
       // is stored as 9.
-      this.settings.SetFontSize((double) f.SizeInPoints);
+      this.settings.SetBarHeight((double) f.SizeInPoints);
       this.settings.SetFontBold(f.Bold);
       this.settings.SetFontUnderline(f.Underline);
       this.settings.SetFontStrikeout(f.Strikeout);
@@ -514,12 +514,12 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       if (f == null)
         return;
       // Only the human-readable text font is set here; the control font is left alone.
-      this.settings.SetTextFontName(f.Name);
-      this.settings.SetTextFontSize((double) f.SizeInPoints);
-      this.settings.SetTextFontBold(f.Bold);
-      this.settings.SetTextFontUnderline(f.Underline);
-      this.settings.SetTextFontStrikeout(f.Strikeout);
-      this.settings.SetTextFontItalic(f.Italic);
+      this.settings.SetCaptionFontName(f.Name);
+      this.settings.SetCaptionFontSize((double) f.SizeInPoints);
+      this.settings.SetCaptionFontBold(f.Bold);
+      this.settings.SetCaptionFontUnderline(f.Underline);
+      this.settings.SetCaptionFontStrikeout(f.Strikeout);
+      this.settings.SetCaptionFontItalic(f.Italic);
       this.outputValid = false;
       this.Refresh();
     }
