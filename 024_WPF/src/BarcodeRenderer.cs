@@ -328,10 +328,10 @@ internal sealed class BarcodeRenderer
     bool IsTextAbove()
     {
         //The HRT is drawn above barcode Image
-        if (this.barcode.brg() != null && this.barcode.brg().Length > 0 && (this.barcode.bsy() == Alignment.AboveCenter
-            || this.barcode.bsy() == Alignment.AboveLeft
-            || this.barcode.bsy() == Alignment.AboveRight
-            || this.barcode.bsy() == Alignment.AboveJustify))
+        if (this.barcode.GetText() != null && this.barcode.GetText().Length > 0 && (this.barcode.GetTextAlignment() == Alignment.AboveCenter
+            || this.barcode.GetTextAlignment() == Alignment.AboveLeft
+            || this.barcode.GetTextAlignment() == Alignment.AboveRight
+            || this.barcode.GetTextAlignment() == Alignment.AboveJustify))
             return true;
         return false;
     }
@@ -339,10 +339,10 @@ internal sealed class BarcodeRenderer
     bool IsCodeAbove()
     {
         //The HRI is drawn above barcode Image
-        if (this.barcode.bri() != null && this.barcode.bri().Length > 0 && (this.barcode.bta() == Alignment.AboveCenter
-            || this.barcode.bta() == Alignment.AboveLeft
-            || this.barcode.bta() == Alignment.AboveRight
-            || this.barcode.bta() == Alignment.AboveJustify))
+        if (this.barcode.GetCode() != null && this.barcode.GetCode().Length > 0 && (this.barcode.GetCodeAlignment() == Alignment.AboveCenter
+            || this.barcode.GetCodeAlignment() == Alignment.AboveLeft
+            || this.barcode.GetCodeAlignment() == Alignment.AboveRight
+            || this.barcode.GetCodeAlignment() == Alignment.AboveJustify))
             return true;
         return false;
     }
@@ -350,10 +350,10 @@ internal sealed class BarcodeRenderer
     bool IsTextBelow()
     {
         //The HRT is drawn below barcode Image
-        if (this.barcode.brg() != null && this.barcode.brg().Length > 0 && (this.barcode.bsy() == Alignment.BelowCenter
-            || this.barcode.bsy() == Alignment.BelowLeft
-            || this.barcode.bsy() == Alignment.BelowRight
-            || this.barcode.bsy() == Alignment.BelowJustify))
+        if (this.barcode.GetText() != null && this.barcode.GetText().Length > 0 && (this.barcode.GetTextAlignment() == Alignment.BelowCenter
+            || this.barcode.GetTextAlignment() == Alignment.BelowLeft
+            || this.barcode.GetTextAlignment() == Alignment.BelowRight
+            || this.barcode.GetTextAlignment() == Alignment.BelowJustify))
             return true;
         return false;
     }
@@ -361,10 +361,10 @@ internal sealed class BarcodeRenderer
     bool IsCodeBelow()
     {
         //The HRI is drawn below barcode Image
-        if (this.barcode.bri() != null && this.barcode.bri().Length > 0 && (this.barcode.bta() == Alignment.BelowCenter
-            || this.barcode.bta() == Alignment.BelowLeft
-            || this.barcode.bta() == Alignment.BelowRight
-            || this.barcode.bta() == Alignment.BelowJustify))
+        if (this.barcode.GetCode() != null && this.barcode.GetCode().Length > 0 && (this.barcode.GetCodeAlignment() == Alignment.BelowCenter
+            || this.barcode.GetCodeAlignment() == Alignment.BelowLeft
+            || this.barcode.GetCodeAlignment() == Alignment.BelowRight
+            || this.barcode.GetCodeAlignment() == Alignment.BelowJustify))
             return true;
         return false;
     }
@@ -375,10 +375,10 @@ internal sealed class BarcodeRenderer
         using (DrawingContext dc = s.RenderOpen())
         {
             // Returns null when no bearer bars are set; DrawBarcode tests for null before drawing.
-            if (barcode.btu() == BearerBarStyle.None)
+            if (barcode.GetBearerBarStyle() == BearerBarStyle.None)
                 return null;
 
-            double pxWidth = UnitConverter.ToInchFromUnit(barcode.bra(), this.barcode.btw());
+            double pxWidth = UnitConverter.ToInchFromUnit(barcode.GetBarcodeUnit(), this.barcode.GetBearerBarWidth());
 
             Rect topBkBar = new Rect(0, 0, drawingVisualSize.Width, pxWidth);
             // Bars have the configured thickness along the inside edges of the given area. The
@@ -388,7 +388,7 @@ internal sealed class BarcodeRenderer
             Rect leftBkBar = new Rect(0, 0, pxWidth, drawingVisualSize.Height);
             Rect rightBkBar = new Rect(drawingVisualSize.Width - pxWidth, 0, pxWidth, drawingVisualSize.Height);
 
-            if (!this.barcode.btq())
+            if (!this.barcode.GetOptionA())
             {
                 //Create guidelines
                 GuidelineSet gl = new GuidelineSet();
@@ -403,7 +403,7 @@ internal sealed class BarcodeRenderer
                 gl.GuidelinesY.Add(bottomBkBar.Y);
                 gl.GuidelinesY.Add(bottomBkBar.Bottom);
 
-                if (barcode.btu() == BearerBarStyle.Frame)
+                if (barcode.GetBearerBarStyle() == BearerBarStyle.Frame)
                 {
                     gl.GuidelinesX.Add(leftBkBar.X);
                     gl.GuidelinesX.Add(leftBkBar.Width);
@@ -421,9 +421,9 @@ internal sealed class BarcodeRenderer
                 dc.PushGuidelineSet(gl);
             }
 
-            SolidColorBrush p = new SolidColorBrush(barcode.brq());
+            SolidColorBrush p = new SolidColorBrush(barcode.GetTextColor());
 
-            if (barcode.btu() == BearerBarStyle.Frame)
+            if (barcode.GetBearerBarStyle() == BearerBarStyle.Frame)
             {
                 try
                 {
@@ -438,7 +438,7 @@ internal sealed class BarcodeRenderer
                     return null;
                 }
             }
-            else if (barcode.btu() == BearerBarStyle.HorizontalRules)
+            else if (barcode.GetBearerBarStyle() == BearerBarStyle.HorizontalRules)
             {
                 //Draw horizontal rules only
                 dc.DrawRectangle(p, null, topBkBar);
@@ -469,7 +469,7 @@ internal sealed class BarcodeRenderer
 
             using (DrawingContext dc = wc.RenderOpen())
             {
-                if (!this.barcode.btq())
+                if (!this.barcode.GetOptionA())
                 {
                     //Create guidelines
                     GuidelineSet gl = new GuidelineSet();
@@ -493,7 +493,7 @@ internal sealed class BarcodeRenderer
 
                     dc.PushGuidelineSet(gl);
                 }
-                SolidColorBrush p = new SolidColorBrush(barcode.brq());
+                SolidColorBrush p = new SolidColorBrush(barcode.GetTextColor());
 
                 dc.DrawRectangle(p, null, leftRect);
                 dc.DrawRectangle(p, null, centerRect);
@@ -524,7 +524,7 @@ internal sealed class BarcodeRenderer
         using (DrawingContext dc = wc.RenderOpen())
         {
             //Create guidelines
-            if (!this.barcode.btq())
+            if (!this.barcode.GetOptionA())
             {
                 GuidelineSet gl = new GuidelineSet();
 
@@ -553,7 +553,7 @@ internal sealed class BarcodeRenderer
                 dc.PushGuidelineSet(gl);
             }
 
-            SolidColorBrush p = new SolidColorBrush(barcode.brq());
+            SolidColorBrush p = new SolidColorBrush(barcode.GetTextColor());
 
             dc.DrawRectangle(Brushes.White, null, outWhiteRect);
             dc.DrawRectangle(p, null, blackRect);
@@ -569,7 +569,7 @@ internal sealed class BarcodeRenderer
     /// </summary>
     void DrawDefaultContent(DrawingContext dc)
     {
-        dc.DrawRectangle(barcode.bro(), null, new Rect(0, 0, 50, 5));
+        dc.DrawRectangle(barcode.GetBackground(), null, new Rect(0, 0, 50, 5));
         defaultContentDrawn = true;
     }
 
@@ -586,7 +586,7 @@ internal sealed class BarcodeRenderer
             //if drawing the barcode fails, the default content is drawn instead
             try
             {
-                if ((this.barcode as BarcodeSettings).cdz() && (this.barcode as BarcodeSettings).bqw().aar().Count > 0)
+                if ((this.barcode as BarcodeSettings).TryBuild() && (this.barcode as BarcodeSettings).GetLayout().GetItems().Count > 0)
                 {
                     DrawBarcode(dc);
                 }
@@ -616,27 +616,27 @@ internal sealed class BarcodeRenderer
         {
             try
             {
-                if (this.barcode.cda() == ArtModuleShape.ZebraHorizontal)
+                if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraHorizontal)
                 {
-                    if (this.barcode.cea() == true)
+                    if (this.barcode.IsAdvancedSymbology() == true)
                         mergeModules = true;
                 }
-                if (this.barcode.cda() == ArtModuleShape.ZebraVertical)
+                if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraVertical)
                 {
-                    if (this.barcode.cea() == true)
+                    if (this.barcode.IsAdvancedSymbology() == true)
                         mergeModules = true;
                 }
 
                 byte mergeDirection = 1;
 
-                if (this.barcode.cda() == ArtModuleShape.ZebraVertical)
+                if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraVertical)
                     mergeDirection = 1;
 
-                if (this.barcode.cda() == ArtModuleShape.ZebraHorizontal)
+                if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraHorizontal)
                     mergeDirection = 2;
 
-                Rect2 maxMod = this.barcode.bqw().aar().Count > 0 ? this.barcode.bqw().aar()[0] : default(Rect2);
-                Point2D symbolSize = this.barcode.bqw().aas();
+                Rect2 maxMod = this.barcode.GetLayout().GetItems().Count > 0 ? this.barcode.GetLayout().GetItems()[0] : default(Rect2);
+                Point2D symbolSize = this.barcode.GetLayout().ComputeBounds();
 
                 bool finderFound = false;
 
@@ -647,38 +647,38 @@ internal sealed class BarcodeRenderer
                 {
                     // Zebra shapes draw each merged run as one rounded bar. Direction 1 gives
                     // vertical bars and direction 2 gives horizontal bars.
-                    modules = MergeModules(this.barcode.bqw().aar(), mergeDirection);
+                    modules = MergeModules(this.barcode.GetLayout().GetItems(), mergeDirection);
                 }
-                else if (this.useSplitLayout && this.barcode.cea() == true && this.barcode.cda() == ArtModuleShape.Box && this.barcode.cdc() == ArtFinderShape.Box && (this.barcode.bui() != Symbology.MaxiCode && this.barcode.bui() != Symbology.DotCode && this.barcode.bui() != Symbology.Pharmacode2D && this.barcode.bui() != Symbology.JABCode && this.barcode.bui() != Symbology.Ultracode))
+                else if (this.useSplitLayout && this.barcode.IsAdvancedSymbology() == true && this.barcode.GetArtModuleShape() == ArtModuleShape.Box && this.barcode.GetArtFinderShape() == ArtFinderShape.Box && (this.barcode.GetSymbology() != Symbology.MaxiCode && this.barcode.GetSymbology() != Symbology.DotCode && this.barcode.GetSymbology() != Symbology.Pharmacode2D && this.barcode.GetSymbology() != Symbology.JABCode && this.barcode.GetSymbology() != Symbology.Ultracode))
                 {
                     // Merging columns then rows and merging rows then columns can give different
                     // rectangle counts. Both are built and the smaller list is kept; both cover
                     // the same dark area.
-                    List<Rect2> m5 = MergeModules(MergeModules(this.barcode.bqw().aar(), 1), 2);
+                    List<Rect2> m5 = MergeModules(MergeModules(this.barcode.GetLayout().GetItems(), 1), 2);
 
-                    List<Rect2> rt7 = MergeModules(MergeModules(this.barcode.bqw().aar(), 2), 1);
+                    List<Rect2> rt7 = MergeModules(MergeModules(this.barcode.GetLayout().GetItems(), 2), 1);
 
                     modules = m5.Count < rt7.Count ? m5 : rt7;
                 }
                 else
                 {
-                    modules = this.barcode.bqw().aar();
+                    modules = this.barcode.GetLayout().GetItems();
                 }
 
                 // Pixel snapping guidelines along each module edge keep bars sharp on screen. They
                 // are skipped when the flag is set.
-                if (this.barcode.btq() == false)
+                if (this.barcode.GetOptionA() == false)
                 {
                     //Create guidelines
                     GuidelineSet gl = new GuidelineSet();
 
                     gl.GuidelinesY.Add(0);
-                    gl.GuidelinesY.Add(this.barcode.bsm());
+                    gl.GuidelinesY.Add(this.barcode.GetBarHeight());
 
                     for (int kw = 0; kw < modules.Count; kw++)
                     {
                         Rect2 mc = modules[kw];
-                        if (this.barcode.btq() == false)
+                        if (this.barcode.GetOptionA() == false)
                         {
                             gl.GuidelinesX.Add(mc.GetX());
                             gl.GuidelinesX.Add(mc.GetX() + mc.GetWidth());
@@ -691,21 +691,21 @@ internal sealed class BarcodeRenderer
                     dc.PushGuidelineSet(gl);
                 }
 
-                if ((this.barcode as BarcodeSettings).cdz() && modules.Count > 0)
+                if ((this.barcode as BarcodeSettings).TryBuild() && modules.Count > 0)
                 {
-                    SolidColorBrush p = new SolidColorBrush(this.barcode.brq());
+                    SolidColorBrush p = new SolidColorBrush(this.barcode.GetTextColor());
                     p.Freeze();
 
-                    if (this.barcode.bui() == Symbology.MaxiCode)
+                    if (this.barcode.GetSymbology() == Symbology.MaxiCode)
                     {
                         dc.DrawGeometry(p, null, CreateMaxiCodeGeometry(modules, ref this.barcode));
 
                         //Draw circles in the center
                         DrawMaxiCodeBullseye(dc, p);
                     }
-                    else if (this.barcode.bui() == Symbology.MICRE13B)
+                    else if (this.barcode.GetSymbology() == Symbology.MICRE13B)
                     {
-                        dc.DrawGeometry(p, null, CreateMicrGeometry(modules, this.barcode.bri()));
+                        dc.DrawGeometry(p, null, CreateMicrGeometry(modules, this.barcode.GetCode()));
                     }
                     else
                     {
@@ -715,9 +715,9 @@ internal sealed class BarcodeRenderer
                             // Custom shapes apply only to QR Code modules. Any other symbology
                             // falls through to the plain drawing below, even when art shapes are
                             // set.
-                            if (this.barcode.cda() != ArtModuleShape.Box || this.barcode.cdc() != ArtFinderShape.Box)
+                            if (this.barcode.GetArtModuleShape() != ArtModuleShape.Box || this.barcode.GetArtFinderShape() != ArtFinderShape.Box)
                             {
-                                if (this.barcode.bui() == Symbology.QRCode)
+                                if (this.barcode.GetSymbology() == Symbology.QRCode)
                                 {
                                     //identify finder patterns to draw them in a different shape
                                     isFinder = false;
@@ -741,29 +741,29 @@ internal sealed class BarcodeRenderer
 
                                     if (isFinder == false)
                                     {
-                                        if (this.barcode.cda() == ArtModuleShape.Circle)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.Circle)
                                         {
                                             dc.DrawEllipse(p, null, new Point(mc.GetX() + mc.GetWidth() / 2, mc.GetY() + mc.GetHeight() / 2), mc.GetWidth() / 2, mc.GetHeight() / 2);
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.Dot)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.Dot)
                                         {
                                             // The dot is 80% of the module cell, leaving a visible
                                             // gap between neighbouring dots.
                                             dc.DrawEllipse(p, null, new Point(mc.GetX() + mc.GetWidth() / 2, mc.GetY() + mc.GetHeight() / 2), mc.GetWidth() / 2 * 0.8, mc.GetHeight() / 2 * 0.8);
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.RoundRect)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.RoundRect)
                                         {
                                             dc.DrawRoundedRectangle(p, null, new Rect(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight()), mc.GetWidth() * 0.2, mc.GetHeight() * 0.2);
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.Diamond)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.Diamond)
                                         {
                                             dc.DrawGeometry(p, null, CreateDiamondGeometry(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight()));
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.ZebraVertical || this.barcode.cda() == ArtModuleShape.ZebraHorizontal)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraVertical || this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraHorizontal)
                                         {
                                             Rect rect = new Rect(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight());
                                             // Shrinks the bar by 5% per side so neighbouring zebra
@@ -784,11 +784,11 @@ internal sealed class BarcodeRenderer
                                     continue;
                                 }
                             }
-                            if (this.barcode.bui() == Symbology.DotCode && this.barcode.cay() == DotcodeMatrixType.Standard)
+                            if (this.barcode.GetSymbology() == Symbology.DotCode && this.barcode.GetDotCodeModuleShape() == DotcodeMatrixType.Standard)
                             {
                                 dc.DrawEllipse(p, null, new Point(mc.GetX() + mc.GetWidth() / 2, mc.GetY() + mc.GetHeight() / 2), mc.GetWidth() / 2, mc.GetHeight() / 2);
                             }
-                            else if ((this.barcode.bui() == Symbology.Pharmacode2D && mc.GetIndex() != 0) || this.barcode.bui() == Symbology.JABCode || this.barcode.bui() == Symbology.Ultracode)
+                            else if ((this.barcode.GetSymbology() == Symbology.Pharmacode2D && mc.GetIndex() != 0) || this.barcode.GetSymbology() == Symbology.JABCode || this.barcode.GetSymbology() == Symbology.Ultracode)
                             {
                                 SolidColorBrush p2 = new SolidColorBrush(Utilities.ColorFromArgb(mc.GetIndex()));
                                 p2.Freeze();
@@ -801,7 +801,7 @@ internal sealed class BarcodeRenderer
 
                         }
                         // The DIN spec variants add a solid corner triangle to the symbol.
-                        if (this.barcode.bui() == Symbology.DINSpecQRCode || this.barcode.bui() == Symbology.DINSpecDataMatrix)
+                        if (this.barcode.GetSymbology() == Symbology.DINSpecQRCode || this.barcode.GetSymbology() == Symbology.DINSpecDataMatrix)
                         {
                             dc.DrawGeometry(p, null, CreateDinSpecCornerGeometry(ref this.barcode));
                         }
@@ -815,15 +815,15 @@ internal sealed class BarcodeRenderer
                             g.Freeze();
                             Rect c1Rect = new Rect(maxMod.GetWidth() / 2, maxMod.GetWidth() / 2, maxMod.GetWidth() * 6, maxMod.GetWidth() * 6);
 
-                            if (this.barcode.cdc() == ArtFinderShape.Box)
+                            if (this.barcode.GetArtFinderShape() == ArtFinderShape.Box)
                             {
                                 dc.DrawRectangle(null, g, c1Rect);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.Circle)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.Circle)
                             {
                                 dc.DrawEllipse(null, g, new Point(c1Rect.X + c1Rect.Width / 2, c1Rect.Y + c1Rect.Height / 2), c1Rect.Width / 2, c1Rect.Height / 2);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.RoundRect)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.RoundRect)
                             {
                                 dc.DrawRoundedRectangle(null, g, c1Rect, c1Rect.Width * 0.2, c1Rect.Height * 0.2);
                             }
@@ -832,30 +832,30 @@ internal sealed class BarcodeRenderer
                             // width, which mirrors the half module inset on the left.
                             c1Rect = new Rect(symbolSize.GetCoordX() - maxMod.GetWidth() * 6.5, maxMod.GetWidth() / 2, maxMod.GetWidth() * 6, maxMod.GetWidth() * 6);
 
-                            if (this.barcode.cdc() == ArtFinderShape.Box)
+                            if (this.barcode.GetArtFinderShape() == ArtFinderShape.Box)
                             {
                                 dc.DrawRectangle(null, g, c1Rect);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.Circle)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.Circle)
                             {
                                 dc.DrawEllipse(null, g, new Point(c1Rect.X + c1Rect.Width / 2, c1Rect.Y + c1Rect.Height / 2), c1Rect.Width / 2, c1Rect.Height / 2);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.RoundRect)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.RoundRect)
                             {
                                 dc.DrawRoundedRectangle(null, g, c1Rect, c1Rect.Width * 0.2, c1Rect.Height * 0.2);
                             }
 
                             c1Rect = new Rect(maxMod.GetWidth() / 2, symbolSize.GetCoordY() - maxMod.GetWidth() * 6.5, maxMod.GetWidth() * 6, maxMod.GetWidth() * 6);
 
-                            if (this.barcode.cdc() == ArtFinderShape.Box)
+                            if (this.barcode.GetArtFinderShape() == ArtFinderShape.Box)
                             {
                                 dc.DrawRectangle(null, g, c1Rect);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.Circle)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.Circle)
                             {
                                 dc.DrawEllipse(null, g, new Point(c1Rect.X + c1Rect.Width / 2, c1Rect.Y + c1Rect.Height / 2), c1Rect.Width / 2, c1Rect.Height / 2);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.RoundRect)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.RoundRect)
                             {
                                 dc.DrawRoundedRectangle(null, g, c1Rect, c1Rect.Width * 0.2, c1Rect.Height * 0.2);
                             }
@@ -863,43 +863,43 @@ internal sealed class BarcodeRenderer
 
                             //center pattern filled
                             c1Rect = new Rect(maxMod.GetWidth() * 2, maxMod.GetWidth() * 2, maxMod.GetWidth() * 3, maxMod.GetWidth() * 3);
-                            if (this.barcode.cdc() == ArtFinderShape.Box)
+                            if (this.barcode.GetArtFinderShape() == ArtFinderShape.Box)
                             {
                                 dc.DrawRectangle(p, null, c1Rect);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.Circle)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.Circle)
                             {
                                 dc.DrawEllipse(p, null, new Point(c1Rect.X + c1Rect.Width / 2, c1Rect.Y + c1Rect.Height / 2), c1Rect.Width / 2, c1Rect.Height / 2);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.RoundRect)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.RoundRect)
                             {
                                 dc.DrawRoundedRectangle(p, null, c1Rect, c1Rect.Width * 0.2, c1Rect.Height * 0.2);
                             }
 
                             c1Rect = new Rect(symbolSize.GetCoordX() - maxMod.GetWidth() * 5, maxMod.GetWidth() * 2, maxMod.GetWidth() * 3, maxMod.GetWidth() * 3);
-                            if (this.barcode.cdc() == ArtFinderShape.Box)
+                            if (this.barcode.GetArtFinderShape() == ArtFinderShape.Box)
                             {
                                 dc.DrawRectangle(p, null, c1Rect);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.Circle)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.Circle)
                             {
                                 dc.DrawEllipse(p, null, new Point(c1Rect.X + c1Rect.Width / 2, c1Rect.Y + c1Rect.Height / 2), c1Rect.Width / 2, c1Rect.Height / 2);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.RoundRect)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.RoundRect)
                             {
                                 dc.DrawRoundedRectangle(p, null, c1Rect, c1Rect.Width * 0.2, c1Rect.Height * 0.2);
                             }
 
                             c1Rect = new Rect(maxMod.GetWidth() * 2, symbolSize.GetCoordY() - maxMod.GetWidth() * 5, maxMod.GetWidth() * 3, maxMod.GetWidth() * 3);
-                            if (this.barcode.cdc() == ArtFinderShape.Box)
+                            if (this.barcode.GetArtFinderShape() == ArtFinderShape.Box)
                             {
                                 dc.DrawRectangle(p, null, c1Rect);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.Circle)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.Circle)
                             {
                                 dc.DrawEllipse(p, null, new Point(c1Rect.X + c1Rect.Width / 2, c1Rect.Y + c1Rect.Height / 2), c1Rect.Width / 2, c1Rect.Height / 2);
                             }
-                            else if (this.barcode.cdc() == ArtFinderShape.RoundRect)
+                            else if (this.barcode.GetArtFinderShape() == ArtFinderShape.RoundRect)
                             {
                                 dc.DrawRoundedRectangle(p, null, c1Rect, c1Rect.Width * 0.2, c1Rect.Height * 0.2);
                             }
@@ -939,7 +939,7 @@ internal sealed class BarcodeRenderer
 
         // This flag switches to a smaller hexagon, shifted by an offset, so neighbouring hexagons
         // leave a gap.
-        if (barcode.cak())
+        if (barcode.GetOptionC())
         {
             h = UnitConverter.ToInch(0.029515748843550682);
             w = UnitConverter.ToInch(0.03280840069055557);
@@ -1019,8 +1019,8 @@ internal sealed class BarcodeRenderer
 
     StreamGeometry CreateDinSpecCornerGeometry(ref BarcodeSettings barcode, bool freeze, bool leftTopCorner) // DinQRCode and DinDataMatrix only
     {
-        double mw = barcode.bqw().aar()[0].GetHeight();
-        Point2D size = barcode.bqw().aas();
+        double mw = barcode.GetLayout().GetItems()[0].GetHeight();
+        Point2D size = barcode.GetLayout().ComputeBounds();
 
         StreamGeometry corner = new StreamGeometry();
         corner.FillRule = FillRule.EvenOdd;
@@ -1093,14 +1093,14 @@ internal sealed class BarcodeRenderer
         bool splitText = false;
         // With split text on and no override text, EAN/UPC code text is forced below and the other
         // text above. The digits are then drawn in groups between the guard bars.
-        if (this.barcode.btm())
+        if (this.barcode.GetDisplayCode())
         {
-            if (string.IsNullOrEmpty(this.barcode.bxw()))
+            if (string.IsNullOrEmpty(this.barcode.GetCustomText()))
             {
-                if (IsEanUpcSymbology(this.barcode.bui()))
+                if (IsEanUpcSymbology(this.barcode.GetSymbology()))
                 {
-                    this.barcode.btb(Alignment.BelowCenter);
-                    this.barcode.bsz(Alignment.AboveCenter);
+                    this.barcode.SetCodeAlignment(Alignment.BelowCenter);
+                    this.barcode.SetTextAlignment(Alignment.AboveCenter);
                     splitText = true;
                 }
             }
@@ -1109,272 +1109,272 @@ internal sealed class BarcodeRenderer
         // Fit mode: the module sizes are worked out from the target width and height instead of
         // the reverse. Whenever the available area is too small to print reliably, an exception is
         // thrown.
-        if (this.barcode.cba())
+        if (this.barcode.GetOptionD())
         {
-            if (IsPdf417Symbology(this.barcode.bui()))
+            if (IsPdf417Symbology(this.barcode.GetSymbology()))
             {
-                if (this.barcode.bvm() == 0 && this.barcode.bvk() == 0)
-                    this.barcode.bvn(3);
+                if (this.barcode.GetPdf417Columns() == 0 && this.barcode.GetPdf417Rows() == 0)
+                    this.barcode.SetPdf417Columns(3);
             }
             // Starts from one unit per module so the layout can be measured at unit scale and then
             // scaled.
-            this.barcode.bsp(UnitConverter.ToUnitless(this.barcode.bra(), 1d));
+            this.barcode.SetBarWidth(UnitConverter.ToUnitless(this.barcode.GetBarcodeUnit(), 1d));
 
-            double baseModule = this.barcode.bso();
-            this.barcode.bvx(baseModule);
-            this.barcode.but(baseModule);
-            this.barcode.cab(baseModule);
-            this.barcode.bur(baseModule);
-            this.barcode.bup(baseModule);
-            this.barcode.ccb(baseModule);
-            this.barcode.ccv(baseModule);
+            double baseModule = this.barcode.GetBarWidth();
+            this.barcode.SetPostalBarWidth(baseModule);
+            this.barcode.SetQrCodeModuleSize(baseModule);
+            this.barcode.SetHanXinModuleSize(baseModule);
+            this.barcode.SetDataMatrixModuleSize(baseModule);
+            this.barcode.SetAztecModuleSize(baseModule);
+            this.barcode.SetJabCodeModuleSize(baseModule);
+            this.barcode.SetUltracodeModuleSize(baseModule);
 
             // Keeps the ratio between the two values while the first is reset to the base module.
-            double aspect = this.barcode.bww() / this.barcode.bwu();
-            this.barcode.bwv(this.barcode.bso());
-            this.barcode.bwx(this.barcode.bwu() * aspect);
+            double aspect = this.barcode.GetPharmacodeWideBarWidth() / this.barcode.GetPharmacodeNarrowBarWidth();
+            this.barcode.SetPharmacodeNarrowBarWidth(this.barcode.GetBarWidth());
+            this.barcode.SetPharmacodeWideBarWidth(this.barcode.GetPharmacodeNarrowBarWidth() * aspect);
             // Rebuilds the layout with unit modules so the extent read next reflects the base
             // sizes.
-            this.barcode.cdx();
+            this.barcode.Build();
 
-            Point2D symbolExtent = this.barcode.bqw().aas();
+            Point2D symbolExtent = this.barcode.GetLayout().ComputeBounds();
             // Bearer bars are not part of the symbol height to be fitted. Twice the bar thickness,
             // top and bottom, is removed before scaling.
-            if (this.barcode.bos)
-                symbolExtent.SetCoordY(symbolExtent.GetCoordY() - UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.btw() * 2d));
+            if (this.barcode.hasBearerBars)
+                symbolExtent.SetCoordY(symbolExtent.GetCoordY() - UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBearerBarWidth() * 2d));
 
-            Thickness margins = this.barcode.bsu();
+            Thickness margins = this.barcode.GetQuietZone();
             // Scale that makes the unit symbol fill the width inside the margins. Example: 2 in of
             // usable width over a 1 in unit symbol gives scaleX = 2.
-            double scaleX = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bte() - margins.Left - margins.Right) / symbolExtent.GetCoordX();
-            this.barcode.bvx(this.barcode.bvw() * scaleX);
-            this.barcode.bvz(this.barcode.bvy() * scaleX);
-            this.barcode.bwz(this.barcode.bwy() * scaleX);
-            this.barcode.bwv(this.barcode.bwu() * scaleX);
-            this.barcode.bwx(this.barcode.bww() * scaleX);
+            double scaleX = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetScaleX() - margins.Left - margins.Right) / symbolExtent.GetCoordX();
+            this.barcode.SetPostalBarWidth(this.barcode.GetPostalBarWidth() * scaleX);
+            this.barcode.SetPostalBarSpacing(this.barcode.GetPostalBarSpacing() * scaleX);
+            this.barcode.SetPharmacodeSpaceWidth(this.barcode.GetPharmacodeSpaceWidth() * scaleX);
+            this.barcode.SetPharmacodeNarrowBarWidth(this.barcode.GetPharmacodeNarrowBarWidth() * scaleX);
+            this.barcode.SetPharmacodeWideBarWidth(this.barcode.GetPharmacodeWideBarWidth() * scaleX);
 
-            double availableSize = this.barcode.bte();
+            double availableSize = this.barcode.GetScaleX();
             // Square matrix symbols are limited by the smaller side, so text width does not exceed
             // the square symbol.
-            if (IsSquareMatrixSymbology(this.barcode.bui()))
-                availableSize = Math.Min(this.barcode.bte(), this.barcode.btg());
+            if (IsSquareMatrixSymbology(this.barcode.GetSymbology()))
+                availableSize = Math.Min(this.barcode.GetScaleX(), this.barcode.GetScaleY());
 
-            double textWidth = UnitConverter.ToInchFromUnit(this.barcode.bra(), availableSize);
-            if (!this.barcode.bty())
-                textWidth -= UnitConverter.ToInchFromUnit(this.barcode.bra(), margins.Left + margins.Right);
+            double textWidth = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), availableSize);
+            if (!this.barcode.GetOptionB())
+                textWidth -= UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), margins.Left + margins.Right);
 
             double topTextHeight = 0d;
-            if (this.barcode.brg() != null && this.barcode.brg().Length > 0)
+            if (this.barcode.GetText() != null && this.barcode.GetText().Length > 0)
             {
-                topTextHeight = CreateTextVisual(this.barcode.brg(), this.barcode.bsy(), textWidth, this.barcode.brm(), this.barcode.bro(), this.barcode.byo(), this.barcode.bse(), this.barcode.bsc(), this.barcode.bsi(), this.barcode.bsk(), this.barcode.bsg()).ContentBounds.Height;
+                topTextHeight = CreateTextVisual(this.barcode.GetText(), this.barcode.GetTextAlignment(), textWidth, this.barcode.GetTextForeground(), this.barcode.GetBackground(), this.barcode.GetTextFontUnit(), this.barcode.GetTextFontSize(), this.barcode.GetTextFont(), this.barcode.GetTextFontStyle(), this.barcode.GetTextFontWeight(), this.barcode.GetTextFontStretch()).ContentBounds.Height;
             }
             // Text heights are measured now because they take away from the height left for bars.
-            topTextHeight = UnitConverter.ToUnitless(this.barcode.bra(), topTextHeight);
+            topTextHeight = UnitConverter.ToUnitless(this.barcode.GetBarcodeUnit(), topTextHeight);
 
             double codeTextHeight = 0d;
-            if (this.barcode.bsw())
+            if (this.barcode.GetDisplayChecksum())
             {
                 string measuredText;
-                if (this.barcode.bxw() != null && this.barcode.bxw().Trim() != string.Empty)
-                    measuredText = this.barcode.bxw();
+                if (this.barcode.GetCustomText() != null && this.barcode.GetCustomText().Trim() != string.Empty)
+                    measuredText = this.barcode.GetCustomText();
                 else
-                    measuredText = this.barcode.boq;
+                    measuredText = this.barcode.codeCaption;
 
                 if (measuredText != null && measuredText.Length > 0)
                 {
-                    if (this.barcode.bui() == Symbology.Isbt128 && string.IsNullOrEmpty(this.barcode.bxw()))
-                        codeTextHeight = CreateIsbt128TextVisual(measuredText, this.barcode.bta(), textWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw()).ContentBounds.Height;
+                    if (this.barcode.GetSymbology() == Symbology.Isbt128 && string.IsNullOrEmpty(this.barcode.GetCustomText()))
+                        codeTextHeight = CreateIsbt128TextVisual(measuredText, this.barcode.GetCodeAlignment(), textWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch()).ContentBounds.Height;
                     else
-                        codeTextHeight = CreateTextVisual(measuredText, this.barcode.bta(), textWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw()).ContentBounds.Height;
+                        codeTextHeight = CreateTextVisual(measuredText, this.barcode.GetCodeAlignment(), textWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch()).ContentBounds.Height;
                 }
             }
-            codeTextHeight = UnitConverter.ToUnitless(this.barcode.bra(), codeTextHeight);
+            codeTextHeight = UnitConverter.ToUnitless(this.barcode.GetBarcodeUnit(), codeTextHeight);
 
             // Height left for the symbol after margins and both text bands. Everything scaled
             // vertically divides this figure.
-            double freeHeight = this.barcode.btg() - margins.Top - margins.Bottom - topTextHeight - codeTextHeight;
-            double scaleY = UnitConverter.ToInchFromUnit(this.barcode.bra(), freeHeight) / symbolExtent.GetCoordY();
-            double barHeightDelta = this.barcode.bto() - this.barcode.bsm();
-            this.barcode.btj(this.barcode.bti() * scaleY);
-            this.barcode.btl(this.barcode.btk() * scaleY);
-            this.barcode.bvv(this.barcode.bvu() * scaleY);
+            double freeHeight = this.barcode.GetScaleY() - margins.Top - margins.Bottom - topTextHeight - codeTextHeight;
+            double scaleY = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), freeHeight) / symbolExtent.GetCoordY();
+            double barHeightDelta = this.barcode.GetGuardBarHeight() - this.barcode.GetBarHeight();
+            this.barcode.SetPostalTallBarHeight(this.barcode.GetPostalTallBarHeight() * scaleY);
+            this.barcode.SetPostalShortBarHeight(this.barcode.GetPostalShortBarHeight() * scaleY);
+            this.barcode.SetPostalHeight(this.barcode.GetPostalHeight() * scaleY);
 
             // Sizes that must stay square use the smaller of the two scales, so the result fits
             // both ways.
-            double scaledValue = this.barcode.bus() * (scaleX <= scaleY ? scaleX : scaleY);
-            this.barcode.but(scaledValue);
-            this.barcode.cab(scaledValue);
-            this.barcode.bur(scaledValue);
-            this.barcode.bup(scaledValue);
-            this.barcode.ccb(scaledValue);
+            double scaledValue = this.barcode.GetQrCodeModuleSize() * (scaleX <= scaleY ? scaleX : scaleY);
+            this.barcode.SetQrCodeModuleSize(scaledValue);
+            this.barcode.SetHanXinModuleSize(scaledValue);
+            this.barcode.SetDataMatrixModuleSize(scaledValue);
+            this.barcode.SetAztecModuleSize(scaledValue);
+            this.barcode.SetJabCodeModuleSize(scaledValue);
 
             string rowsKey = StringTable.GetCachedString(-809524650);
             string tooSmallMessage = StringTable.GetCachedString(-809532749);
 
-            if (this.barcode.bui() == Symbology.UspsHorizontalBars)
+            if (this.barcode.GetSymbology() == Symbology.UspsHorizontalBars)
             {
-                this.barcode.bsp(this.barcode.bso() * scaleY);
-                this.barcode.bsn(this.barcode.bsm() * scaleX);
+                this.barcode.SetBarWidth(this.barcode.GetBarWidth() * scaleY);
+                this.barcode.SetBarHeight(this.barcode.GetBarHeight() * scaleX);
             }
-            else if (this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809532726)) > -1)
+            else if (this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809532726)) > -1)
             {
-                this.barcode.bsp(this.barcode.bso() * scaleX);
-                if (this.barcode.cai()[StringTable.GetCachedString(-809532716)] != null)
+                this.barcode.SetBarWidth(this.barcode.GetBarWidth() * scaleX);
+                if (this.barcode.GetProperties()[StringTable.GetCachedString(-809532716)] != null)
                 {
                     // The row count comes from a keyed value and is cast to int, so that value
                     // must be present and boxed as int.
-                    double rows = (int)this.barcode.cai()[StringTable.GetCachedString(-809532716)];
+                    double rows = (int)this.barcode.GetProperties()[StringTable.GetCachedString(-809532716)];
                     // Stacked rows plus separators, three modules each, must fit in the free
                     // height, otherwise the request is refused.
-                    if (this.barcode.bsm() * rows + this.barcode.bso() * 3d * (rows - 1d) > freeHeight)
+                    if (this.barcode.GetBarHeight() * rows + this.barcode.GetBarWidth() * 3d * (rows - 1d) > freeHeight)
                         throw new Exception(tooSmallMessage);
                 }
-                else if (this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809532780)) > -1)
+                else if (this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809532780)) > -1)
                 {
                     // Row height is what is left after a three module separator, split over two
                     // rows.
-                    this.barcode.bsn((this.barcode.btg() - margins.Top - margins.Bottom - this.barcode.bso() * 3d - topTextHeight - codeTextHeight) / 2d);
-                    if (this.barcode.bsm() < this.barcode.bso())
+                    this.barcode.SetBarHeight((this.barcode.GetScaleY() - margins.Top - margins.Bottom - this.barcode.GetBarWidth() * 3d - topTextHeight - codeTextHeight) / 2d);
+                    if (this.barcode.GetBarHeight() < this.barcode.GetBarWidth())
                         throw new Exception(tooSmallMessage);
 
-                    if (this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809533074)) > -1 && this.barcode.cai()[rowsKey] != null)
+                    if (this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809533074)) > -1 && this.barcode.GetProperties()[rowsKey] != null)
                     {
-                        double rowCount = (int)this.barcode.cai()[rowsKey];
-                        double separator = this.barcode.bso();
+                        double rowCount = (int)this.barcode.GetProperties()[rowsKey];
+                        double separator = this.barcode.GetBarWidth();
                         // When extra rows are present, their height (module times row factor per
                         // row) and one more separator also come out of the free height before
                         // halving.
-                        this.barcode.bsn((this.barcode.btg() - margins.Bottom - margins.Top - this.barcode.bso() * 3d - separator - this.barcode.bso() * this.barcode.bsq() * rowCount - topTextHeight - codeTextHeight) / 2d);
+                        this.barcode.SetBarHeight((this.barcode.GetScaleY() - margins.Bottom - margins.Top - this.barcode.GetBarWidth() * 3d - separator - this.barcode.GetBarWidth() * this.barcode.GetBarRatio() * rowCount - topTextHeight - codeTextHeight) / 2d);
                     }
                 }
-                else if (this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809533074)) > -1 && this.barcode.cai()[rowsKey] != null)
+                else if (this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809533074)) > -1 && this.barcode.GetProperties()[rowsKey] != null)
                 {
-                    double rowCount = (int)this.barcode.cai()[rowsKey];
-                    double separator = this.barcode.bso();
-                    this.barcode.bsn(this.barcode.bsm() * scaleY);
+                    double rowCount = (int)this.barcode.GetProperties()[rowsKey];
+                    double separator = this.barcode.GetBarWidth();
+                    this.barcode.SetBarHeight(this.barcode.GetBarHeight() * scaleY);
                     // Fourteen modules of height plus separators and rows must fit, otherwise the
                     // symbol is refused.
-                    if (this.barcode.bso() * 14d > this.barcode.btg() - margins.Top - margins.Bottom - this.barcode.bso() - separator - this.barcode.bso() * this.barcode.bsq() * rowCount - topTextHeight - codeTextHeight)
+                    if (this.barcode.GetBarWidth() * 14d > this.barcode.GetScaleY() - margins.Top - margins.Bottom - this.barcode.GetBarWidth() - separator - this.barcode.GetBarWidth() * this.barcode.GetBarRatio() * rowCount - topTextHeight - codeTextHeight)
                         throw new Exception(tooSmallMessage);
-                    if (this.barcode.bsm() <= 0d)
+                    if (this.barcode.GetBarHeight() <= 0d)
                         throw new BarcodeException(17000, tooSmallMessage);
                 }
                 else
                 {
-                    this.barcode.bsn(this.barcode.bsm() * scaleY);
-                    if (this.barcode.bso() * 14d > freeHeight)
+                    this.barcode.SetBarHeight(this.barcode.GetBarHeight() * scaleY);
+                    if (this.barcode.GetBarWidth() * 14d > freeHeight)
                         throw new Exception(tooSmallMessage);
-                    if (this.barcode.bsm() <= 0d)
+                    if (this.barcode.GetBarHeight() <= 0d)
                         throw new BarcodeException(17000, tooSmallMessage);
                 }
             }
             else
             {
-                this.barcode.bsp(this.barcode.bso() * scaleX);
-                this.barcode.bsn(this.barcode.bsm() * scaleY);
+                this.barcode.SetBarWidth(this.barcode.GetBarWidth() * scaleX);
+                this.barcode.SetBarHeight(this.barcode.GetBarHeight() * scaleY);
                 // In fit mode the bar height loses twice the bearer thickness so the bars stay
                 // inside the fitted area.
-                if (this.barcode.bos)
-                    this.barcode.bsn(this.barcode.bsm() - this.barcode.btw() * 2d);
+                if (this.barcode.hasBearerBars)
+                    this.barcode.SetBarHeight(this.barcode.GetBarHeight() - this.barcode.GetBearerBarWidth() * 2d);
                 // Keeps the fixed difference between this value and the bar height measured before
                 // scaling, so it moves with the bar height.
-                this.barcode.btp(this.barcode.bsm() + barHeightDelta);
+                this.barcode.SetGuardBarHeight(this.barcode.GetBarHeight() + barHeightDelta);
 
-                if (this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809533074)) > -1 && this.barcode.cai()[rowsKey] != null)
+                if (this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809533074)) > -1 && this.barcode.GetProperties()[rowsKey] != null)
                 {
-                    double rowCount = (int)this.barcode.cai()[rowsKey];
+                    double rowCount = (int)this.barcode.GetProperties()[rowsKey];
                     double extraSpace = 0d;
                     // The spacing reserved above the rows depends on the symbology name: 6 modules
                     // for some and 1 module for another.
-                    if (this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809533067)) > -1 || this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809533117)) > -1)
-                        extraSpace = this.barcode.bso() * 6d;
-                    else if (this.barcode.bui().ToString().IndexOf(StringTable.GetCachedString(-809533111)) > -1)
-                        extraSpace = this.barcode.bso();
+                    if (this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809533067)) > -1 || this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809533117)) > -1)
+                        extraSpace = this.barcode.GetBarWidth() * 6d;
+                    else if (this.barcode.GetSymbology().ToString().IndexOf(StringTable.GetCachedString(-809533111)) > -1)
+                        extraSpace = this.barcode.GetBarWidth();
 
-                    this.barcode.bsn(this.barcode.btg() - margins.Bottom - margins.Top - extraSpace - this.barcode.bso() * this.barcode.bsq() * rowCount - topTextHeight - codeTextHeight);
-                    this.barcode.btp(this.barcode.bsm() + barHeightDelta);
+                    this.barcode.SetBarHeight(this.barcode.GetScaleY() - margins.Bottom - margins.Top - extraSpace - this.barcode.GetBarWidth() * this.barcode.GetBarRatio() * rowCount - topTextHeight - codeTextHeight);
+                    this.barcode.SetGuardBarHeight(this.barcode.GetBarHeight() + barHeightDelta);
                     // A stacked bar height below half an inch is rejected as too small.
-                    if (UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bsm()) < 0.5)
+                    if (UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarHeight()) < 0.5)
                         throw new Exception(tooSmallMessage);
-                    if (this.barcode.bsm() <= 0d)
+                    if (this.barcode.GetBarHeight() <= 0d)
                         throw new BarcodeException(17000, tooSmallMessage);
                 }
-                else if (this.barcode.bui() == Symbology.Code16k || this.barcode.bui() == Symbology.Code49 || this.barcode.bui() == Symbology.CodablockF || this.barcode.bui() == Symbology.HibcLicCodablockF || this.barcode.bui() == Symbology.HibcPasCodablockF)
+                else if (this.barcode.GetSymbology() == Symbology.Code16k || this.barcode.GetSymbology() == Symbology.Code49 || this.barcode.GetSymbology() == Symbology.CodablockF || this.barcode.GetSymbology() == Symbology.HibcLicCodablockF || this.barcode.GetSymbology() == Symbology.HibcPasCodablockF)
                 {
                     double rows = 1d;
-                    if (this.barcode.bui() == Symbology.Code16k)
+                    if (this.barcode.GetSymbology() == Symbology.Code16k)
                     {
-                        rows = (int)this.barcode.cai()[StringTable.GetCachedString(-809518709)];
+                        rows = (int)this.barcode.GetProperties()[StringTable.GetCachedString(-809518709)];
                         // Stacked symbologies: free height minus one separator per row gap and per
                         // edge (rows + 1), split evenly among rows. Example: 1 in free, 4 rows,
                         // 0.02 in separators gives (1 - 0.1) / 4 = 0.225 in per row.
-                        this.barcode.bsn((this.barcode.btg() - margins.Bottom - margins.Top - this.barcode.btw() * (rows + 1d) - topTextHeight - codeTextHeight) / rows);
+                        this.barcode.SetBarHeight((this.barcode.GetScaleY() - margins.Bottom - margins.Top - this.barcode.GetBearerBarWidth() * (rows + 1d) - topTextHeight - codeTextHeight) / rows);
                     }
-                    else if (this.barcode.bui() == Symbology.Code49)
+                    else if (this.barcode.GetSymbology() == Symbology.Code49)
                     {
-                        rows = (int)this.barcode.cai()[StringTable.GetCachedString(-809519679)];
-                        this.barcode.bsn((this.barcode.btg() - margins.Bottom - margins.Top - this.barcode.bso() * (rows + 1d) - topTextHeight - codeTextHeight) / rows);
+                        rows = (int)this.barcode.GetProperties()[StringTable.GetCachedString(-809519679)];
+                        this.barcode.SetBarHeight((this.barcode.GetScaleY() - margins.Bottom - margins.Top - this.barcode.GetBarWidth() * (rows + 1d) - topTextHeight - codeTextHeight) / rows);
                     }
-                    else if (this.barcode.bui() == Symbology.CodablockF || this.barcode.bui() == Symbology.HibcLicCodablockF || this.barcode.bui() == Symbology.HibcPasCodablockF)
+                    else if (this.barcode.GetSymbology() == Symbology.CodablockF || this.barcode.GetSymbology() == Symbology.HibcLicCodablockF || this.barcode.GetSymbology() == Symbology.HibcPasCodablockF)
                     {
-                        rows = (int)this.barcode.cai()[StringTable.GetCachedString(-809518312)];
-                        this.barcode.bsn((this.barcode.btg() - margins.Bottom - margins.Top - this.barcode.bso() * (rows + 1d) - topTextHeight - codeTextHeight) / rows);
+                        rows = (int)this.barcode.GetProperties()[StringTable.GetCachedString(-809518312)];
+                        this.barcode.SetBarHeight((this.barcode.GetScaleY() - margins.Bottom - margins.Top - this.barcode.GetBarWidth() * (rows + 1d) - topTextHeight - codeTextHeight) / rows);
                     }
-                    if (UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bsm()) < 0.5)
+                    if (UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarHeight()) < 0.5)
                         throw new BarcodeException(17000, tooSmallMessage);
-                    if (this.barcode.bsm() <= 0d)
+                    if (this.barcode.GetBarHeight() <= 0d)
                         throw new BarcodeException(17000, tooSmallMessage);
                 }
-                else if (this.barcode.bui() == Symbology.Tlc39 && this.barcode.cai()[rowsKey] != null)
+                else if (this.barcode.GetSymbology() == Symbology.Tlc39 && this.barcode.GetProperties()[rowsKey] != null)
                 {
-                    double rowCount = (int)this.barcode.cai()[rowsKey];
-                    double separator = this.barcode.bso();
-                    this.barcode.bsn(this.barcode.btg() - margins.Bottom - margins.Top - separator - this.barcode.bso() * this.barcode.bsq() * rowCount - topTextHeight - codeTextHeight);
-                    this.barcode.btp(this.barcode.bsm() + barHeightDelta);
+                    double rowCount = (int)this.barcode.GetProperties()[rowsKey];
+                    double separator = this.barcode.GetBarWidth();
+                    this.barcode.SetBarHeight(this.barcode.GetScaleY() - margins.Bottom - margins.Top - separator - this.barcode.GetBarWidth() * this.barcode.GetBarRatio() * rowCount - topTextHeight - codeTextHeight);
+                    this.barcode.SetGuardBarHeight(this.barcode.GetBarHeight() + barHeightDelta);
                     // This symbology needs at least 2 in of bar height.
-                    if (UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bsm()) < 2d)
+                    if (UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarHeight()) < 2d)
                         throw new BarcodeException(17000, tooSmallMessage);
-                    if (this.barcode.bsm() <= 0d)
+                    if (this.barcode.GetBarHeight() <= 0d)
                         throw new BarcodeException(17000, tooSmallMessage);
                 }
             }
 
             string sizeMessage = StringTable.GetCachedString(-809533126);
-            if (IsPdf417Symbology(this.barcode.bui()))
+            if (IsPdf417Symbology(this.barcode.GetSymbology()))
             {
                 // PDF417 needs the row count; a missing entry fails the unboxing here and the
                 // fallback placeholder is drawn.
-                double rowCount = (int)this.barcode.cai()[rowsKey];
+                double rowCount = (int)this.barcode.GetProperties()[rowsKey];
                 // PDF417 row height is set as a multiple of the module: free height / rows /
                 // module. Example: 1 in, 10 rows, 0.02 in module gives 5. Rows lower than 2
                 // modules are refused.
-                this.barcode.bsr(freeHeight / rowCount / this.barcode.bso());
-                if (this.barcode.bsq() < 2d)
+                this.barcode.SetBarRatio(freeHeight / rowCount / this.barcode.GetBarWidth());
+                if (this.barcode.GetBarRatio() < 2d)
                     throw new Exception(StringTable.GetCachedString(-809533097));
             }
-            else if (this.barcode.bui() == Symbology.MaxiCode)
+            else if (this.barcode.GetSymbology() == Symbology.MaxiCode)
             {
                 // MaxiCode has a fixed physical size and cannot be scaled, so a smaller target is
                 // refused.
-                if (UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bte()) < symbolExtent.GetCoordX() || UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.btg()) < symbolExtent.GetCoordY())
+                if (UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetScaleX()) < symbolExtent.GetCoordX() || UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetScaleY()) < symbolExtent.GetCoordY())
                     throw new Exception(sizeMessage);
             }
-            else if (this.barcode.bui() == Symbology.Postnet || this.barcode.bui() == Symbology.Planet)
+            else if (this.barcode.GetSymbology() == Symbology.Postnet || this.barcode.GetSymbology() == Symbology.Planet)
             {
-                if (UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.btk()) < 0.5)
+                if (UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetPostalShortBarHeight()) < 0.5)
                     throw new Exception(sizeMessage);
             }
-            else if (this.barcode.bui() == Symbology.AustraliaPost || this.barcode.bui() == Symbology.JapanPost || this.barcode.bui() == Symbology.RoyalMail || this.barcode.bui() == Symbology.RoyalTpgPostKix || this.barcode.bui() == Symbology.SingaporePost || this.barcode.bui() == Symbology.UspsIntelligentMail || this.barcode.bui() == Symbology.UspsOneCode4CB)
+            else if (this.barcode.GetSymbology() == Symbology.AustraliaPost || this.barcode.GetSymbology() == Symbology.JapanPost || this.barcode.GetSymbology() == Symbology.RoyalMail || this.barcode.GetSymbology() == Symbology.RoyalTpgPostKix || this.barcode.GetSymbology() == Symbology.SingaporePost || this.barcode.GetSymbology() == Symbology.UspsIntelligentMail || this.barcode.GetSymbology() == Symbology.UspsOneCode4CB)
             {
-                if (UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bvu()) < 0.5)
+                if (UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetPostalHeight()) < 0.5)
                     throw new Exception(sizeMessage);
             }
             // Every symbology needs a module of at least half a unit once converted, otherwise the
             // symbol is refused.
-            if (UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bso()) < 0.5)
+            if (UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarWidth()) < 0.5)
                 throw new Exception(sizeMessage);
             // Rebuilds the layout with the final fitted sizes before drawing.
-            this.barcode.cdx();
+            this.barcode.Build();
         }
 
         DrawingVisual symbolVisual = CreateSymbolVisual();
@@ -1390,9 +1390,9 @@ internal sealed class BarcodeRenderer
         DrawingVisual rightGuard = null;
         Rect symbolBounds = symbolVisual.ContentBounds;
         double textAreaWidth = symbolBounds.Width;
-        double guardGap = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bso()) * 2d;
+        double guardGap = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarWidth()) * 2d;
         ScaleTransform scaleTransform = null;
-        Size targetSize = this.barcode.byk();
+        Size targetSize = this.barcode.GetSize();
         // A target size is used only when both sides are positive. In that case the symbol is
         // stretched on each axis on its own, and every text position below multiplies layout
         // values by resizeX or resizeY to match.
@@ -1401,42 +1401,42 @@ internal sealed class BarcodeRenderer
         double resizeY = 0d;
         if (isResized)
         {
-            resizeX = UnitConverter.ToInchFromUnit(this.barcode.bra(), targetSize.Width) / symbolBounds.Width;
-            resizeY = UnitConverter.ToInchFromUnit(this.barcode.bra(), targetSize.Height) / symbolBounds.Height;
+            resizeX = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), targetSize.Width) / symbolBounds.Width;
+            resizeY = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), targetSize.Height) / symbolBounds.Height;
             scaleTransform = new ScaleTransform(resizeX, resizeY);
             // Bounds are scaled so that text width and total size follow the stretched symbol.
             symbolBounds.Transform(scaleTransform.Value);
             textAreaWidth = symbolBounds.Width;
         }
-        Thickness objectMargin = this.barcode.bqt;
+        Thickness objectMargin = this.barcode.quietZoneInches;
         // With this flag, text spans the margins as well as the symbol.
-        textAreaWidth += this.barcode.bty() ? objectMargin.Left + objectMargin.Right : 0d;
-        var layout = this.barcode.bqw();
+        textAreaWidth += this.barcode.GetOptionB() ? objectMargin.Left + objectMargin.Right : 0d;
+        var layout = this.barcode.GetLayout();
 
-        if (this.barcode.brg() != null && this.barcode.brg().Length > 0)
+        if (this.barcode.GetText() != null && this.barcode.GetText().Length > 0)
         {
-            topText = CreateTextVisual(this.barcode.brg(), this.barcode.bsy(), textAreaWidth, this.barcode.brm(), this.barcode.bro(), this.barcode.byo(), this.barcode.bse(), this.barcode.bsc(), this.barcode.bsi(), this.barcode.bsk(), this.barcode.bsg());
+            topText = CreateTextVisual(this.barcode.GetText(), this.barcode.GetTextAlignment(), textAreaWidth, this.barcode.GetTextForeground(), this.barcode.GetBackground(), this.barcode.GetTextFontUnit(), this.barcode.GetTextFontSize(), this.barcode.GetTextFont(), this.barcode.GetTextFontStyle(), this.barcode.GetTextFontWeight(), this.barcode.GetTextFontStretch());
         }
-        if (this.barcode.bsw())
+        if (this.barcode.GetDisplayChecksum())
         {
             string displayText;
-            if (this.barcode.bxw() != null && this.barcode.bxw().Trim() != string.Empty)
-                displayText = this.barcode.bxw();
+            if (this.barcode.GetCustomText() != null && this.barcode.GetCustomText().Trim() != string.Empty)
+                displayText = this.barcode.GetCustomText();
             else
-                displayText = this.barcode.boq;
+                displayText = this.barcode.codeCaption;
 
-            if (this.barcode.bui() == Symbology.Isbt128 && string.IsNullOrEmpty(this.barcode.bxw()))
+            if (this.barcode.GetSymbology() == Symbology.Isbt128 && string.IsNullOrEmpty(this.barcode.GetCustomText()))
             {
-                codeText = CreateIsbt128TextVisual(displayText, this.barcode.bta(), textAreaWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                codeText = CreateIsbt128TextVisual(displayText, this.barcode.GetCodeAlignment(), textAreaWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
             }
             else if (splitText)
             {
                 // Each digit group is centered over its bar area minus a two module gap on each
                 // side. Example: area 42 modules with a 1 unit module gives 42 - 2 = 40 units of
                 // text width after the module conversion.
-                double leftGroupWidth = layout.aaz() - layout.aax() - guardGap;
-                double rightGroupWidth = layout.abd() - layout.abb() - guardGap;
-                double upcEGroupWidth = layout.abd() - layout.aax() - guardGap;
+                double leftGroupWidth = layout.GetBottomMargin() - layout.GetRightMargin() - guardGap;
+                double rightGroupWidth = layout.GetGuardRight() - layout.GetGuardLeft() - guardGap;
+                double upcEGroupWidth = layout.GetGuardRight() - layout.GetRightMargin() - guardGap;
                 if (isResized)
                 {
                     leftGroupWidth *= resizeX;
@@ -1444,60 +1444,60 @@ internal sealed class BarcodeRenderer
                     upcEGroupWidth *= resizeX;
                 }
 
-                if (this.barcode.bui() == Symbology.Ean8 || this.barcode.bui() == Symbology.Jan8 || this.barcode.bui() == Symbology.Ean8CCA || this.barcode.bui() == Symbology.Ean8CCB)
+                if (this.barcode.GetSymbology() == Symbology.Ean8 || this.barcode.GetSymbology() == Symbology.Jan8 || this.barcode.GetSymbology() == Symbology.Ean8CCA || this.barcode.GetSymbology() == Symbology.Ean8CCB)
                 {
-                    leftGroup = CreateTextVisual(displayText.Substring(0, 4), Alignment.BelowJustify, leftGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    rightGroup = CreateTextVisual(displayText.Substring(4), Alignment.BelowJustify, rightGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    leftGroup = CreateTextVisual(displayText.Substring(0, 4), Alignment.BelowJustify, leftGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    rightGroup = CreateTextVisual(displayText.Substring(4), Alignment.BelowJustify, rightGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
-                else if (this.barcode.bui() == Symbology.UpcA || this.barcode.bui() == Symbology.UpcACCA || this.barcode.bui() == Symbology.UpcACCB)
+                else if (this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB)
                 {
                     // UPC-A shows the first and last digits outside the bars at normal spacing,
                     // and the 5 + 5 middle digits justified.
-                    firstDigit = CreateTextVisual(displayText.Substring(0, 1), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    leftGroup = CreateTextVisual(displayText.Substring(1, 5), Alignment.BelowJustify, leftGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    rightGroup = CreateTextVisual(displayText.Substring(6, 5), Alignment.BelowJustify, rightGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    lastDigit = CreateTextVisual(displayText.Substring(11), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    firstDigit = CreateTextVisual(displayText.Substring(0, 1), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    leftGroup = CreateTextVisual(displayText.Substring(1, 5), Alignment.BelowJustify, leftGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    rightGroup = CreateTextVisual(displayText.Substring(6, 5), Alignment.BelowJustify, rightGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    lastDigit = CreateTextVisual(displayText.Substring(11), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
-                else if (IsUpcESymbology(this.barcode.bui()))
+                else if (IsUpcESymbology(this.barcode.GetSymbology()))
                 {
-                    firstDigit = CreateTextVisual(displayText.Substring(0, 1), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    leftGroup = CreateTextVisual(displayText.Substring(1, 6), Alignment.BelowJustify, upcEGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    firstDigit = CreateTextVisual(displayText.Substring(0, 1), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    leftGroup = CreateTextVisual(displayText.Substring(1, 6), Alignment.BelowJustify, upcEGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                     // UPC-E puts its last digit outside the bars, so only the 6 middle digits are
                     // justified.
-                    rightGroup = CreateTextVisual(displayText.Substring(7), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    rightGroup = CreateTextVisual(displayText.Substring(7), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
                 else
                 {
-                    firstDigit = CreateTextVisual(displayText.Substring(0, 1), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    leftGroup = CreateTextVisual(displayText.Substring(1, 6), Alignment.BelowJustify, leftGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    rightGroup = CreateTextVisual(displayText.Substring(7), Alignment.BelowJustify, rightGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    firstDigit = CreateTextVisual(displayText.Substring(0, 1), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    leftGroup = CreateTextVisual(displayText.Substring(1, 6), Alignment.BelowJustify, leftGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    rightGroup = CreateTextVisual(displayText.Substring(7), Alignment.BelowJustify, rightGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
             }
             else
             {
-                codeText = CreateTextVisual(displayText, this.barcode.bta(), textAreaWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                codeText = CreateTextVisual(displayText, this.barcode.GetCodeAlignment(), textAreaWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
             }
         }
-        if (IsEanUpcSymbology(this.barcode.bui()))
+        if (IsEanUpcSymbology(this.barcode.GetSymbology()))
         {
-            if (this.barcode.bsw() && this.barcode.bva() != SupplementType.None && this.barcode.bvg() != null && this.barcode.bvg().Length > 0)
+            if (this.barcode.GetDisplayChecksum() && this.barcode.GetSupplement() != SupplementType.None && this.barcode.GetSupplementCode() != null && this.barcode.GetSupplementCode().Length > 0)
             {
                 // The supplement text is justified across the supplement bars, less four guard
                 // gaps.
-                supplementText = CreateTextVisual(this.barcode.bvg(), Alignment.AboveJustify, layout.aav() - layout.aat() - guardGap * 4d, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                supplementText = CreateTextVisual(this.barcode.GetSupplementCode(), Alignment.AboveJustify, layout.GetTopMargin() - layout.GetLeftMargin() - guardGap * 4d, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
             }
         }
-        if (this.barcode.bwc())
+        if (this.barcode.GetSupplementShowText())
         {
-            if (this.barcode.bui() == Symbology.Ean8 || this.barcode.bui() == Symbology.Jan8 || this.barcode.bui() == Symbology.Ean8CCA || this.barcode.bui() == Symbology.Ean8CCB || this.barcode.bui() == Symbology.EanVelocity)
+            if (this.barcode.GetSymbology() == Symbology.Ean8 || this.barcode.GetSymbology() == Symbology.Jan8 || this.barcode.GetSymbology() == Symbology.Ean8CCA || this.barcode.GetSymbology() == Symbology.Ean8CCB || this.barcode.GetSymbology() == Symbology.EanVelocity)
             {
-                leftGuard = CreateGuardLabelVisual(false, this.barcode.brk(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                rightGuard = CreateGuardLabelVisual(true, this.barcode.brk(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                leftGuard = CreateGuardLabelVisual(false, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                rightGuard = CreateGuardLabelVisual(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
             }
-            if (this.barcode.bui() == Symbology.Ean13 || this.barcode.bui() == Symbology.Isbn || this.barcode.bui() == Symbology.Ismn || this.barcode.bui() == Symbology.Issn || this.barcode.bui() == Symbology.Jan13 || this.barcode.bui() == Symbology.Ean99 || this.barcode.bui() == Symbology.Ean13CCA || this.barcode.bui() == Symbology.Ean13CCB
-                || ((this.barcode.bui() == Symbology.UpcE || this.barcode.bui() == Symbology.UpcA || this.barcode.bui() == Symbology.UpcECCA || this.barcode.bui() == Symbology.UpcECCB || this.barcode.bui() == Symbology.UpcACCA || this.barcode.bui() == Symbology.UpcACCB) && this.barcode.bva() != SupplementType.None))
+            if (this.barcode.GetSymbology() == Symbology.Ean13 || this.barcode.GetSymbology() == Symbology.Isbn || this.barcode.GetSymbology() == Symbology.Ismn || this.barcode.GetSymbology() == Symbology.Issn || this.barcode.GetSymbology() == Symbology.Jan13 || this.barcode.GetSymbology() == Symbology.Ean99 || this.barcode.GetSymbology() == Symbology.Ean13CCA || this.barcode.GetSymbology() == Symbology.Ean13CCB
+                || ((this.barcode.GetSymbology() == Symbology.UpcE || this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcECCA || this.barcode.GetSymbology() == Symbology.UpcECCB || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB) && this.barcode.GetSupplement() != SupplementType.None))
             {
-                rightGuard = CreateGuardLabelVisual(true, this.barcode.brk(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                rightGuard = CreateGuardLabelVisual(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
             }
         }
 
@@ -1512,22 +1512,22 @@ internal sealed class BarcodeRenderer
 
         Size totalSize = CalculateTotalSize(symbolBounds.Size, topTextSize, codeTextSize, objectMargin);
         // Background covers symbol, margins and both text bands, rounded up to whole units.
-        background = CreateBackgroundVisual(totalSize, this.barcode.bro());
+        background = CreateBackgroundVisual(totalSize, this.barcode.GetBackground());
 
         // Rotation turns about the origin, so each case first shifts the canvas by the rotated
         // extent to keep the result in positive coordinates. Example, 90°: a 100 × 40 drawing
         // turned 90° lands at x from -40 to 0, and the 40 (height) shift brings it back to 0..40.
-        if (this.barcode.bss() == Rotate.Degree90)
+        if (this.barcode.GetRotation() == Rotate.Degree90)
         {
             dc.PushTransform(new TranslateTransform(totalSize.Height, 0d));
             dc.PushTransform(new RotateTransform(90d));
         }
-        else if (this.barcode.bss() == Rotate.Degree180)
+        else if (this.barcode.GetRotation() == Rotate.Degree180)
         {
             dc.PushTransform(new TranslateTransform(totalSize.Width, totalSize.Height));
             dc.PushTransform(new RotateTransform(180d));
         }
-        else if (this.barcode.bss() == Rotate.Degree270)
+        else if (this.barcode.GetRotation() == Rotate.Degree270)
         {
             dc.PushTransform(new TranslateTransform(0d, totalSize.Width));
             dc.PushTransform(new RotateTransform(270d));
@@ -1542,7 +1542,7 @@ internal sealed class BarcodeRenderer
         if (isResized)
             dc.PushTransform(scaleTransform);
         dc.DrawDrawing(symbolVisual.Drawing);
-        if (this.barcode.bqv)
+        if (this.barcode.evaluationMode)
         {
             DrawingVisual watermark = CreateTextVisual(Encoding.UTF8.GetString(LookupTables.EncodingTableOne), new SolidColorBrush(Utilities.RandomColor()), Brushes.Transparent, FontUnit.Pixel, Math.Min(symbolSize.Width, symbolSize.Height) / 3d, new FontFamily(Encoding.UTF8.GetString(LookupTables.EncodingTableTwo)), FontStyles.Normal, FontWeights.Bold, FontStretches.Normal);
             dc.PushTransform(new TranslateTransform((symbolSize.Width - watermark.ContentBounds.Width) / 2d, (symbolSize.Height - watermark.ContentBounds.Height) / 2d));
@@ -1555,7 +1555,7 @@ internal sealed class BarcodeRenderer
             dc.Pop();
         dc.Pop();
 
-        if (this.barcode.bos)
+        if (this.barcode.hasBearerBars)
         {
             // Bearer bars span margins plus symbol width and the symbol's height, and are placed
             // at the symbol's top.
@@ -1568,15 +1568,15 @@ internal sealed class BarcodeRenderer
                 dc.Pop();
             }
         }
-        if (this.barcode.bui() == Symbology.Itf14)
+        if (this.barcode.GetSymbology() == Symbology.Itf14)
         {
             Size markArea = new Size(objectMargin.Left + objectMargin.Right + symbolBounds.Width, symbolBounds.Height);
             // Each carton mark is set a fixed distance in from its outer edge and centered
             // vertically on the symbol.
             double markOffset = UnitConverter.ToInchFromUnit(BarcodeUnit.Inch, 0.11811023950576782);
-            if (this.barcode.cac() != ItfHmark.None)
+            if (this.barcode.GetItf14StartHmark() != ItfHmark.None)
             {
-                DrawingVisual leftMark = CreateHMarkVisual(this.barcode.cac(), markArea);
+                DrawingVisual leftMark = CreateHMarkVisual(this.barcode.GetItf14StartHmark(), markArea);
                 if (leftMark != null)
                 {
                     dc.PushTransform(new TranslateTransform(markOffset, symbolTop + (markArea.Height - leftMark.ContentBounds.Height) / 2d));
@@ -1584,9 +1584,9 @@ internal sealed class BarcodeRenderer
                     dc.Pop();
                 }
             }
-            if (this.barcode.cae() != ItfHmark.None)
+            if (this.barcode.GetItf14StopHmark() != ItfHmark.None)
             {
-                DrawingVisual rightMark = CreateHMarkVisual(this.barcode.cae(), markArea);
+                DrawingVisual rightMark = CreateHMarkVisual(this.barcode.GetItf14StopHmark(), markArea);
                 if (rightMark != null)
                 {
                     dc.PushTransform(new TranslateTransform(markArea.Width - rightMark.ContentBounds.Width - markOffset, symbolTop + (markArea.Height - rightMark.ContentBounds.Height) / 2d));
@@ -1595,7 +1595,7 @@ internal sealed class BarcodeRenderer
                 }
             }
         }
-        if (this.barcode.bui() == Symbology.SwissQRCode)
+        if (this.barcode.GetSymbology() == Symbology.SwissQRCode)
         {
             DrawingVisual swissCross = CreateSwissCrossVisual();
             if (swissCross != null)
@@ -1619,10 +1619,10 @@ internal sealed class BarcodeRenderer
             double leftGuardX = 0d;
             // The right guard label is aligned to the background's right edge, less one unit.
             double rightGuardX = background.ContentBounds.Width - 1d;
-            double moduleWidth = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bso());
+            double moduleWidth = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarWidth());
             double posX = 0d;
             double posY = 0d;
-            if (this.barcode.bsw())
+            if (this.barcode.GetDisplayChecksum())
             {
                 if (splitText)
                 {
@@ -1632,7 +1632,7 @@ internal sealed class BarcodeRenderer
                     // Guard bars can be taller than data bars. The digits are drawn at the data
                     // bar bottom, so the extra guard height is taken off. A negative difference
                     // counts as zero.
-                    double barHeightDiff = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bto() - this.barcode.bsm());
+                    double barHeightDiff = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetGuardBarHeight() - this.barcode.GetBarHeight());
                     if (barHeightDiff < 0d)
                         barHeightDiff = 0d;
 
@@ -1644,7 +1644,7 @@ internal sealed class BarcodeRenderer
 
                     if (firstDigit != null)
                     {
-                        if (!this.barcode.bwc())
+                        if (!this.barcode.GetSupplementShowText())
                             posX = objectMargin.Left - firstDigit.ContentBounds.Width - firstDigit.ContentBounds.X - moduleWidth;
                         dc.PushTransform(new TranslateTransform(posX, posY + offsetY));
                         dc.DrawDrawing(firstDigit.Drawing);
@@ -1656,15 +1656,15 @@ internal sealed class BarcodeRenderer
                         // The group's left edge is its bar area start plus one module. It is then
                         // moved back by half the spare width so the justified text is centered in
                         // that area.
-                        if (IsUpcESymbology(this.barcode.bui()))
-                            posX = objectMargin.Left + (layout.aax() + moduleWidth) * resizeX - ((layout.abd() - layout.aax() - moduleWidth * 2d) * resizeX - leftGroup.ContentBounds.Width) / 2d;
+                        if (IsUpcESymbology(this.barcode.GetSymbology()))
+                            posX = objectMargin.Left + (layout.GetRightMargin() + moduleWidth) * resizeX - ((layout.GetGuardRight() - layout.GetRightMargin() - moduleWidth * 2d) * resizeX - leftGroup.ContentBounds.Width) / 2d;
                         else
-                            posX = objectMargin.Left + (layout.aax() + moduleWidth) * resizeX - ((layout.aaz() - layout.aax() - moduleWidth * 2d) * resizeX - leftGroup.ContentBounds.Width) / 2d;
+                            posX = objectMargin.Left + (layout.GetRightMargin() + moduleWidth) * resizeX - ((layout.GetBottomMargin() - layout.GetRightMargin() - moduleWidth * 2d) * resizeX - leftGroup.ContentBounds.Width) / 2d;
                     }
-                    else if (IsUpcESymbology(this.barcode.bui()))
-                        posX = objectMargin.Left + layout.aax() + moduleWidth - ((layout.abd() - layout.aax() - moduleWidth * 2d) - leftGroup.ContentBounds.Width) / 2d;
+                    else if (IsUpcESymbology(this.barcode.GetSymbology()))
+                        posX = objectMargin.Left + layout.GetRightMargin() + moduleWidth - ((layout.GetGuardRight() - layout.GetRightMargin() - moduleWidth * 2d) - leftGroup.ContentBounds.Width) / 2d;
                     else
-                        posX = objectMargin.Left + layout.aax() + moduleWidth - ((layout.aaz() - layout.aax() - moduleWidth * 2d) - leftGroup.ContentBounds.Width) / 2d;
+                        posX = objectMargin.Left + layout.GetRightMargin() + moduleWidth - ((layout.GetBottomMargin() - layout.GetRightMargin() - moduleWidth * 2d) - leftGroup.ContentBounds.Width) / 2d;
 
                     dc.PushTransform(new TranslateTransform(posX, posY + offsetY));
                     dc.DrawDrawing(leftGroup.Drawing);
@@ -1672,25 +1672,25 @@ internal sealed class BarcodeRenderer
 
                     if (isResized)
                     {
-                        if (IsUpcESymbology(this.barcode.bui()))
+                        if (IsUpcESymbology(this.barcode.GetSymbology()))
                         {
-                            posX = objectMargin.Left + (layout.abf() + moduleWidth) * resizeX;
+                            posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
                             // Without a supplement, the label at the right is pushed into the
                             // right margin so it stays clear of the guard label.
-                            if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                                 posX += objectMargin.Right - rightGroup.ContentBounds.Width - rightGroup.ContentBounds.X - moduleWidth * resizeX;
                         }
                         else
-                            posX = objectMargin.Left + layout.abb() * resizeX - ((layout.abd() - layout.abb() - moduleWidth * 2d) * resizeX - rightGroup.ContentBounds.Width) / 2d;
+                            posX = objectMargin.Left + layout.GetGuardLeft() * resizeX - ((layout.GetGuardRight() - layout.GetGuardLeft() - moduleWidth * 2d) * resizeX - rightGroup.ContentBounds.Width) / 2d;
                     }
-                    else if (IsUpcESymbology(this.barcode.bui()))
+                    else if (IsUpcESymbology(this.barcode.GetSymbology()))
                     {
-                        posX = objectMargin.Left + layout.abf() + moduleWidth;
-                        if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                        posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
+                        if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                             posX += objectMargin.Right - rightGroup.ContentBounds.Width - rightGroup.ContentBounds.X - moduleWidth;
                     }
                     else
-                        posX = objectMargin.Left + layout.abb() - ((layout.abd() - layout.abb() - moduleWidth * 2d) - rightGroup.ContentBounds.Width) / 2d;
+                        posX = objectMargin.Left + layout.GetGuardLeft() - ((layout.GetGuardRight() - layout.GetGuardLeft() - moduleWidth * 2d) - rightGroup.ContentBounds.Width) / 2d;
 
                     dc.PushTransform(new TranslateTransform(posX, posY + offsetY));
                     dc.DrawDrawing(rightGroup.Drawing);
@@ -1700,14 +1700,14 @@ internal sealed class BarcodeRenderer
                     {
                         if (isResized)
                         {
-                            posX = objectMargin.Left + (layout.abf() + moduleWidth) * resizeX;
-                            if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                            posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                                 posX += objectMargin.Right - lastDigit.ContentBounds.Width - lastDigit.ContentBounds.X - moduleWidth * resizeX;
                         }
                         else
                         {
-                            posX = objectMargin.Left + layout.abf() + moduleWidth;
-                            if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                            posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                                 posX += objectMargin.Right - lastDigit.ContentBounds.Width - lastDigit.ContentBounds.X - moduleWidth;
                         }
                         dc.PushTransform(new TranslateTransform(posX, posY + offsetY));
@@ -1725,12 +1725,12 @@ internal sealed class BarcodeRenderer
                     offsetX -= codeText.ContentBounds.Left;
                     // Center and right alignments are found from the alignment name ending; any
                     // other alignment keeps the left offset.
-                    if (this.barcode.bta().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
+                    if (this.barcode.GetCodeAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
                         offsetX += (textAreaWidth - codeText.ContentBounds.Width) / 2d;
-                    else if (this.barcode.bta().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
+                    else if (this.barcode.GetCodeAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
                         offsetX += textAreaWidth - codeText.ContentBounds.Width;
 
-                    if (this.barcode.bty())
+                    if (this.barcode.GetOptionB())
                         offsetX -= objectMargin.Left;
 
                     if (IsCodeBelow())
@@ -1757,13 +1757,13 @@ internal sealed class BarcodeRenderer
             {
                 double supplementDelta = 0d;
                 if (splitText)
-                    supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bto() - this.barcode.bvc());
+                    supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetGuardBarHeight() - this.barcode.GetSupplementTopMargin());
                 else
-                    supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bsm() - this.barcode.bvc());
+                    supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarHeight() - this.barcode.GetSupplementTopMargin());
 
                 if (isResized)
                 {
-                    posX = objectMargin.Left + layout.aat() * resizeX + ((layout.aav() - layout.aat()) * resizeX - supplementText.ContentBounds.Width) / 2d;
+                    posX = objectMargin.Left + layout.GetLeftMargin() * resizeX + ((layout.GetTopMargin() - layout.GetLeftMargin()) * resizeX - supplementText.ContentBounds.Width) / 2d;
                     // The supplement text sits just above the supplement bars, whose top is lower
                     // than the symbol top by supplementDelta. The extra 1 unit keeps it off the
                     // bars.
@@ -1771,7 +1771,7 @@ internal sealed class BarcodeRenderer
                 }
                 else
                 {
-                    posX = objectMargin.Left + layout.aat() + ((layout.aav() - layout.aat()) - supplementText.ContentBounds.Width) / 2d;
+                    posX = objectMargin.Left + layout.GetLeftMargin() + ((layout.GetTopMargin() - layout.GetLeftMargin()) - supplementText.ContentBounds.Width) / 2d;
                     posY = objectMargin.Top + (symbolSize.Height - supplementDelta) - supplementText.ContentBounds.Height - supplementText.ContentBounds.Top - 1d;
                 }
                 if (IsTextAbove())
@@ -1782,9 +1782,9 @@ internal sealed class BarcodeRenderer
                 // The right guard label lines up with the supplement text when one is drawn.
                 rightGuardY = posY;
             }
-            if (this.barcode.bwc())
+            if (this.barcode.GetSupplementShowText())
             {
-                if (IsEanUpcSymbology(this.barcode.bui()))
+                if (IsEanUpcSymbology(this.barcode.GetSymbology()))
                 {
                     if (leftGuard != null)
                     {
@@ -1807,12 +1807,12 @@ internal sealed class BarcodeRenderer
             {
                 offsetY = -topText.ContentBounds.Top;
                 offsetX = -topText.ContentBounds.Left;
-                if (this.barcode.bsy().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
+                if (this.barcode.GetTextAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
                     offsetX += (textAreaWidth - topText.ContentBounds.Width) / 2d;
-                else if (this.barcode.bsy().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
+                else if (this.barcode.GetTextAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
                     offsetX += textAreaWidth - topText.ContentBounds.Width;
 
-                if (this.barcode.bty())
+                if (this.barcode.GetOptionB())
                     offsetX -= objectMargin.Left;
 
                 if (IsTextBelow())
@@ -1840,8 +1840,8 @@ internal sealed class BarcodeRenderer
         // 90°, and the last character is boxed. The text must be at least 18 characters long here.
         // Otherwise the last two characters are dropped from the left part and only the last one
         // is shown, boxed.
-        int structureIndex = (int)this.barcode.bxs();
-        if (this.barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC || Isbt128Barcode2.requiresCheck[structureIndex])
+        int structureIndex = (int)this.barcode.GetIsbt128DataStructure();
+        if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC || Isbt128Barcode2.requiresCheck[structureIndex])
         {
             DrawingVisual result = new DrawingVisual();
             using (DrawingContext dc = result.RenderOpen())
@@ -1851,7 +1851,7 @@ internal sealed class BarcodeRenderer
                 DrawingVisual middle = null;
                 double oneCharScaleY = 1d;
 
-                if (this.barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
                 {
                     left = CreateTextVisual(text.Substring(0, 15), foreBrush, bkBrush, ordinalFontUnit, fontSize, fontFamily, fontStyle, fontWeight, fontStretch);
                     string subC = text.Substring(16, 2);
@@ -1876,7 +1876,7 @@ internal sealed class BarcodeRenderer
                     Rect frame = lastChar.ContentBounds;
                     // The box around the last character sits 2 units outside its ink.
                     frame.Inflate(2d, 2d);
-                    if (!this.barcode.btq())
+                    if (!this.barcode.GetOptionA())
                     {
                         GuidelineSet gl = new GuidelineSet();
                         gl.GuidelinesX.Add(frame.Left);
@@ -1894,7 +1894,7 @@ internal sealed class BarcodeRenderer
                 if (alignment != Alignment.AboveLeft && alignment != Alignment.BelowLeft)
                 {
                     double totalWidth;
-                    if (this.barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                    if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
                         totalWidth = left.ContentBounds.Width + setA.ContentBounds.Width * oneCharScaleY + middle.ContentBounds.Width * oneCharScaleY + setA.ContentBounds.Width;
                     else
                         totalWidth = left.ContentBounds.Width + setA.ContentBounds.Width;
@@ -1907,7 +1907,7 @@ internal sealed class BarcodeRenderer
                 }
 
                 dc.PushTransform(new TranslateTransform(offset, 0d));
-                if (this.barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
                 {
                     dc.DrawDrawing(left.Drawing);
                     dc.PushTransform(new TranslateTransform(left.ContentBounds.Width + setA.ContentBounds.Width * oneCharScaleY, left.ContentBounds.Top));
@@ -1964,9 +1964,9 @@ internal sealed class BarcodeRenderer
     public Geometry CreateGeometry()
     {
         Geometry geometry = null;
-        if (this.barcode.cdz())
+        if (this.barcode.TryBuild())
         {
-            if (this.barcode.bqw().aar().Count > 0)
+            if (this.barcode.GetLayout().GetItems().Count > 0)
             {
                 geometry = CreateCompositeGeometry();
             }
@@ -1982,14 +1982,14 @@ internal sealed class BarcodeRenderer
     {
         GeometryGroup gg = new GeometryGroup();
         bool splitText = false;
-        if (this.barcode.btm())
+        if (this.barcode.GetDisplayCode())
         {
-            if (string.IsNullOrEmpty(this.barcode.bxw()))
+            if (string.IsNullOrEmpty(this.barcode.GetCustomText()))
             {
-                if (IsEanUpcSymbology(this.barcode.bui()))
+                if (IsEanUpcSymbology(this.barcode.GetSymbology()))
                 {
-                    this.barcode.btb(Alignment.BelowCenter);
-                    this.barcode.bsz(Alignment.AboveCenter);
+                    this.barcode.SetCodeAlignment(Alignment.BelowCenter);
+                    this.barcode.SetTextAlignment(Alignment.AboveCenter);
                     splitText = true;
                 }
             }
@@ -2010,45 +2010,45 @@ internal sealed class BarcodeRenderer
 
             Rect symbolBounds = symbolGeometry.Bounds;
             double textAreaWidth = symbolBounds.Width;
-            double guardGap = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bso()) * 2d;
+            double guardGap = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarWidth()) * 2d;
             ScaleTransform scaleTransform = null;
-            Size targetSize = this.barcode.byk();
+            Size targetSize = this.barcode.GetSize();
             bool isResized = targetSize.Width > 0d && targetSize.Height > 0d;
             double resizeX = 0d;
             double resizeY = 0d;
             if (isResized)
             {
-                resizeX = UnitConverter.ToInchFromUnit(this.barcode.bra(), targetSize.Width) / symbolBounds.Width;
-                resizeY = UnitConverter.ToInchFromUnit(this.barcode.bra(), targetSize.Height) / symbolBounds.Height;
+                resizeX = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), targetSize.Width) / symbolBounds.Width;
+                resizeY = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), targetSize.Height) / symbolBounds.Height;
                 scaleTransform = new ScaleTransform(resizeX, resizeY);
                 symbolBounds.Transform(scaleTransform.Value);
                 textAreaWidth = symbolBounds.Width;
             }
-            Thickness objectMargin = this.barcode.bqt;
-            textAreaWidth += this.barcode.bty() ? objectMargin.Left + objectMargin.Right : 0d;
-            var layout = this.barcode.bqw();
+            Thickness objectMargin = this.barcode.quietZoneInches;
+            textAreaWidth += this.barcode.GetOptionB() ? objectMargin.Left + objectMargin.Right : 0d;
+            var layout = this.barcode.GetLayout();
 
-            if (this.barcode.brg() != null && this.barcode.brg().Length > 0)
+            if (this.barcode.GetText() != null && this.barcode.GetText().Length > 0)
             {
-                topText = CreateTextGeometry(this.barcode.brg(), this.barcode.bsy(), textAreaWidth, this.barcode.brm(), this.barcode.bro(), this.barcode.byo(), this.barcode.bse(), this.barcode.bsc(), this.barcode.bsi(), this.barcode.bsk(), this.barcode.bsg());
+                topText = CreateTextGeometry(this.barcode.GetText(), this.barcode.GetTextAlignment(), textAreaWidth, this.barcode.GetTextForeground(), this.barcode.GetBackground(), this.barcode.GetTextFontUnit(), this.barcode.GetTextFontSize(), this.barcode.GetTextFont(), this.barcode.GetTextFontStyle(), this.barcode.GetTextFontWeight(), this.barcode.GetTextFontStretch());
             }
             string displayText = string.Empty;
-            if (this.barcode.bsw())
+            if (this.barcode.GetDisplayChecksum())
             {
-                if (this.barcode.bxw() != null && this.barcode.bxw().Trim() != string.Empty)
-                    displayText = this.barcode.bxw();
+                if (this.barcode.GetCustomText() != null && this.barcode.GetCustomText().Trim() != string.Empty)
+                    displayText = this.barcode.GetCustomText();
                 else
-                    displayText = this.barcode.boq;
+                    displayText = this.barcode.codeCaption;
 
-                if (this.barcode.bui() == Symbology.Isbt128 && string.IsNullOrEmpty(this.barcode.bxw()))
+                if (this.barcode.GetSymbology() == Symbology.Isbt128 && string.IsNullOrEmpty(this.barcode.GetCustomText()))
                 {
-                    codeText = CreateIsbt128TextGeometry(displayText, this.barcode.bta(), textAreaWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    codeText = CreateIsbt128TextGeometry(displayText, this.barcode.GetCodeAlignment(), textAreaWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
                 else if (splitText)
                 {
-                    double leftGroupWidth = layout.aaz() - layout.aax() - guardGap;
-                    double rightGroupWidth = layout.abd() - layout.abb() - guardGap;
-                    double upcEGroupWidth = layout.abd() - layout.aax() - guardGap;
+                    double leftGroupWidth = layout.GetBottomMargin() - layout.GetRightMargin() - guardGap;
+                    double rightGroupWidth = layout.GetGuardRight() - layout.GetGuardLeft() - guardGap;
+                    double upcEGroupWidth = layout.GetGuardRight() - layout.GetRightMargin() - guardGap;
                     if (isResized)
                     {
                         leftGroupWidth *= resizeX;
@@ -2056,54 +2056,54 @@ internal sealed class BarcodeRenderer
                         upcEGroupWidth *= resizeX;
                     }
 
-                    if (this.barcode.bui() == Symbology.Ean8 || this.barcode.bui() == Symbology.Jan8 || this.barcode.bui() == Symbology.Ean8CCA || this.barcode.bui() == Symbology.Ean8CCB)
+                    if (this.barcode.GetSymbology() == Symbology.Ean8 || this.barcode.GetSymbology() == Symbology.Jan8 || this.barcode.GetSymbology() == Symbology.Ean8CCA || this.barcode.GetSymbology() == Symbology.Ean8CCB)
                     {
-                        leftGroup = CreateTextGeometry(displayText.Substring(0, 4), Alignment.BelowJustify, leftGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        rightGroup = CreateTextGeometry(displayText.Substring(4), Alignment.BelowJustify, rightGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                        leftGroup = CreateTextGeometry(displayText.Substring(0, 4), Alignment.BelowJustify, leftGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        rightGroup = CreateTextGeometry(displayText.Substring(4), Alignment.BelowJustify, rightGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                     }
-                    else if (this.barcode.bui() == Symbology.UpcA || this.barcode.bui() == Symbology.UpcACCA || this.barcode.bui() == Symbology.UpcACCB)
+                    else if (this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB)
                     {
-                        firstDigit = CreateTextGeometry(displayText.Substring(0, 1), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        leftGroup = CreateTextGeometry(displayText.Substring(1, 5), Alignment.BelowJustify, leftGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        rightGroup = CreateTextGeometry(displayText.Substring(6, 5), Alignment.BelowJustify, rightGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        lastDigit = CreateTextGeometry(displayText.Substring(11), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                        firstDigit = CreateTextGeometry(displayText.Substring(0, 1), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        leftGroup = CreateTextGeometry(displayText.Substring(1, 5), Alignment.BelowJustify, leftGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        rightGroup = CreateTextGeometry(displayText.Substring(6, 5), Alignment.BelowJustify, rightGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        lastDigit = CreateTextGeometry(displayText.Substring(11), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                     }
-                    else if (IsUpcESymbology(this.barcode.bui()))
+                    else if (IsUpcESymbology(this.barcode.GetSymbology()))
                     {
-                        firstDigit = CreateTextGeometry(displayText.Substring(0, 1), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        leftGroup = CreateTextGeometry(displayText.Substring(1, 6), Alignment.BelowJustify, upcEGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        rightGroup = CreateTextGeometry(displayText.Substring(7), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                        firstDigit = CreateTextGeometry(displayText.Substring(0, 1), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        leftGroup = CreateTextGeometry(displayText.Substring(1, 6), Alignment.BelowJustify, upcEGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        rightGroup = CreateTextGeometry(displayText.Substring(7), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                     }
                     else
                     {
-                        firstDigit = CreateTextGeometry(displayText.Substring(0, 1), this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        leftGroup = CreateTextGeometry(displayText.Substring(1, 6), Alignment.BelowJustify, leftGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                        rightGroup = CreateTextGeometry(displayText.Substring(7), Alignment.BelowJustify, rightGroupWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                        firstDigit = CreateTextGeometry(displayText.Substring(0, 1), this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        leftGroup = CreateTextGeometry(displayText.Substring(1, 6), Alignment.BelowJustify, leftGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                        rightGroup = CreateTextGeometry(displayText.Substring(7), Alignment.BelowJustify, rightGroupWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                     }
                 }
                 else
                 {
-                    codeText = CreateTextGeometry(displayText, this.barcode.bta(), textAreaWidth, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    codeText = CreateTextGeometry(displayText, this.barcode.GetCodeAlignment(), textAreaWidth, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
             }
-            if (IsEanUpcSymbology(this.barcode.bui()))
+            if (IsEanUpcSymbology(this.barcode.GetSymbology()))
             {
-                if (this.barcode.bsw() && this.barcode.bva() != SupplementType.None && this.barcode.bvg() != null && this.barcode.bvg().Length > 0)
+                if (this.barcode.GetDisplayChecksum() && this.barcode.GetSupplement() != SupplementType.None && this.barcode.GetSupplementCode() != null && this.barcode.GetSupplementCode().Length > 0)
                 {
-                    supplementText = CreateTextGeometry(this.barcode.bvg(), Alignment.AboveJustify, layout.aav() - layout.aat() - guardGap * 4d, this.barcode.brk(), this.barcode.bro(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    supplementText = CreateTextGeometry(this.barcode.GetSupplementCode(), Alignment.AboveJustify, layout.GetTopMargin() - layout.GetLeftMargin() - guardGap * 4d, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
             }
-            if (this.barcode.bwc())
+            if (this.barcode.GetSupplementShowText())
             {
-                if (this.barcode.bui() == Symbology.Ean8 || this.barcode.bui() == Symbology.Jan8 || this.barcode.bui() == Symbology.Ean8CCA || this.barcode.bui() == Symbology.Ean8CCB || this.barcode.bui() == Symbology.EanVelocity)
+                if (this.barcode.GetSymbology() == Symbology.Ean8 || this.barcode.GetSymbology() == Symbology.Jan8 || this.barcode.GetSymbology() == Symbology.Ean8CCA || this.barcode.GetSymbology() == Symbology.Ean8CCB || this.barcode.GetSymbology() == Symbology.EanVelocity)
                 {
-                    leftGuard = CreateGuardLabelGeometry(false, this.barcode.brk(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
-                    rightGuard = CreateGuardLabelGeometry(true, this.barcode.brk(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    leftGuard = CreateGuardLabelGeometry(false, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
+                    rightGuard = CreateGuardLabelGeometry(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
-                if (this.barcode.bui() == Symbology.Ean13 || this.barcode.bui() == Symbology.Isbn || this.barcode.bui() == Symbology.Ismn || this.barcode.bui() == Symbology.Issn || this.barcode.bui() == Symbology.Jan13 || this.barcode.bui() == Symbology.Ean99 || this.barcode.bui() == Symbology.Ean13CCA || this.barcode.bui() == Symbology.Ean13CCB
-                    || ((this.barcode.bui() == Symbology.UpcE || this.barcode.bui() == Symbology.UpcA || this.barcode.bui() == Symbology.UpcECCA || this.barcode.bui() == Symbology.UpcECCB || this.barcode.bui() == Symbology.UpcACCA || this.barcode.bui() == Symbology.UpcACCB) && this.barcode.bva() != SupplementType.None))
+                if (this.barcode.GetSymbology() == Symbology.Ean13 || this.barcode.GetSymbology() == Symbology.Isbn || this.barcode.GetSymbology() == Symbology.Ismn || this.barcode.GetSymbology() == Symbology.Issn || this.barcode.GetSymbology() == Symbology.Jan13 || this.barcode.GetSymbology() == Symbology.Ean99 || this.barcode.GetSymbology() == Symbology.Ean13CCA || this.barcode.GetSymbology() == Symbology.Ean13CCB
+                    || ((this.barcode.GetSymbology() == Symbology.UpcE || this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcECCA || this.barcode.GetSymbology() == Symbology.UpcECCB || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB) && this.barcode.GetSupplement() != SupplementType.None))
                 {
-                    rightGuard = CreateGuardLabelGeometry(true, this.barcode.brk(), this.barcode.bym(), this.barcode.bru(), this.barcode.brs(), this.barcode.bry(), this.barcode.bsa(), this.barcode.brw());
+                    rightGuard = CreateGuardLabelGeometry(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
             }
 
@@ -2128,13 +2128,13 @@ internal sealed class BarcodeRenderer
             symbolGeometry.Transform = symbolTransform;
             gg.Children.Add(symbolGeometry);
 
-            if (this.barcode.bqv)
+            if (this.barcode.evaluationMode)
             {
                 Geometry watermark = CreateTextGeometry(Encoding.UTF8.GetString(LookupTables.EncodingTableOne), new SolidColorBrush(Utilities.RandomColor()), Brushes.Transparent, FontUnit.Pixel, Math.Min(symbolSize.Width, symbolSize.Height) / 3d, new FontFamily(StringTable.GetCachedString(-809532935)), FontStyles.Normal, FontWeights.Bold, FontStretches.Normal);
                 watermark.Transform = new TranslateTransform((symbolSize.Width - watermark.Bounds.Width) / 2d, (symbolSize.Height - watermark.Bounds.Height) / 2d);
                 gg.Children.Add(watermark);
             }
-            if (this.barcode.bos)
+            if (this.barcode.hasBearerBars)
             {
                 Size bearerSize = new Size(objectMargin.Left + objectMargin.Right + symbolBounds.Width, symbolBounds.Height);
                 Geometry bearerBar = CreateBearerBarGeometry(bearerSize);
@@ -2144,22 +2144,22 @@ internal sealed class BarcodeRenderer
                     gg.Children.Add(bearerBar);
                 }
             }
-            if (this.barcode.bui() == Symbology.Itf14)
+            if (this.barcode.GetSymbology() == Symbology.Itf14)
             {
                 Size markArea = new Size(objectMargin.Left + objectMargin.Right + symbolBounds.Width, symbolBounds.Height);
                 double markOffset = UnitConverter.ToInchFromUnit(BarcodeUnit.Inch, 0.11811023950576782);
-                if (this.barcode.cac() != ItfHmark.None)
+                if (this.barcode.GetItf14StartHmark() != ItfHmark.None)
                 {
-                    Geometry leftMark = CreateHMarkGeometry(this.barcode.cac(), markArea);
+                    Geometry leftMark = CreateHMarkGeometry(this.barcode.GetItf14StartHmark(), markArea);
                     if (leftMark != null)
                     {
                         leftMark.Transform = new TranslateTransform(markOffset, symbolTop + (markArea.Height - leftMark.Bounds.Height) / 2d);
                         gg.Children.Add(leftMark);
                     }
                 }
-                if (this.barcode.cae() != ItfHmark.None)
+                if (this.barcode.GetItf14StopHmark() != ItfHmark.None)
                 {
-                    Geometry rightMark = CreateHMarkGeometry(this.barcode.cae(), markArea);
+                    Geometry rightMark = CreateHMarkGeometry(this.barcode.GetItf14StopHmark(), markArea);
                     if (rightMark != null)
                     {
                         rightMark.Transform = new TranslateTransform(markArea.Width - rightMark.Bounds.Width - markOffset, symbolTop + (markArea.Height - rightMark.Bounds.Height) / 2d);
@@ -2167,7 +2167,7 @@ internal sealed class BarcodeRenderer
                     }
                 }
             }
-            if (this.barcode.bui() == Symbology.SwissQRCode)
+            if (this.barcode.GetSymbology() == Symbology.SwissQRCode)
             {
                 Geometry swissCross = CreateSwissCrossGeometry();
                 if (swissCross != null)
@@ -2177,12 +2177,12 @@ internal sealed class BarcodeRenderer
                     gg.Children.Add(swissCross);
                 }
             }
-            if (this.barcode.bui() == Symbology.DINSpecQRCode || this.barcode.bui() == Symbology.DINSpecDataMatrix)
+            if (this.barcode.GetSymbology() == Symbology.DINSpecQRCode || this.barcode.GetSymbology() == Symbology.DINSpecDataMatrix)
             {
                 Geometry corner = CreateDinSpecCornerGeometry(ref this.barcode, false, true);
                 if (corner != null)
                 {
-                    double moduleHeight = this.barcode.bqw().aar()[0].GetHeight();
+                    double moduleHeight = this.barcode.GetLayout().GetItems()[0].GetHeight();
                     Size cornerArea = new Size(objectMargin.Left + objectMargin.Right + symbolBounds.Width, symbolBounds.Height);
                     // The geometry path builds the top left triangle and then moves it 7 modules
                     // in from the right and bottom edges. This puts it over the same area the
@@ -2200,17 +2200,17 @@ internal sealed class BarcodeRenderer
                 double rightGuardY = 0d;
                 double leftGuardX = 0d;
                 double rightGuardX = totalSize.Width - 1d;
-                double moduleWidth = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bso());
+                double moduleWidth = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarWidth());
                 double posX = 0d;
                 double posY = 0d;
-                if (this.barcode.bsw())
+                if (this.barcode.GetDisplayChecksum())
                 {
                     if (splitText)
                     {
                         if (IsTextAbove())
                             offsetY = GetTopTextHeight(topTextSize, codeTextSize) - leftGroup.Bounds.Top;
 
-                        double barHeightDiff = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bto() - this.barcode.bsm());
+                        double barHeightDiff = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetGuardBarHeight() - this.barcode.GetBarHeight());
                         if (barHeightDiff < 0d)
                             barHeightDiff = 0d;
 
@@ -2222,7 +2222,7 @@ internal sealed class BarcodeRenderer
 
                         if (firstDigit != null)
                         {
-                            if (!this.barcode.bwc())
+                            if (!this.barcode.GetSupplementShowText())
                                 posX = objectMargin.Left - firstDigit.Bounds.Width - firstDigit.Bounds.X - moduleWidth;
                             firstDigit.Transform = new TranslateTransform(posX, posY + offsetY);
                             gg.Children.Add(firstDigit);
@@ -2230,38 +2230,38 @@ internal sealed class BarcodeRenderer
 
                         if (isResized)
                         {
-                            if (IsUpcESymbology(this.barcode.bui()))
-                                posX = objectMargin.Left + (layout.aax() + moduleWidth) * resizeX - ((layout.abd() - layout.aax() - moduleWidth * 2d) * resizeX - leftGroup.Bounds.Width) / 2d;
+                            if (IsUpcESymbology(this.barcode.GetSymbology()))
+                                posX = objectMargin.Left + (layout.GetRightMargin() + moduleWidth) * resizeX - ((layout.GetGuardRight() - layout.GetRightMargin() - moduleWidth * 2d) * resizeX - leftGroup.Bounds.Width) / 2d;
                             else
-                                posX = objectMargin.Left + (layout.aax() + moduleWidth) * resizeX - ((layout.aaz() - layout.aax() - moduleWidth * 2d) * resizeX - leftGroup.Bounds.Width) / 2d;
+                                posX = objectMargin.Left + (layout.GetRightMargin() + moduleWidth) * resizeX - ((layout.GetBottomMargin() - layout.GetRightMargin() - moduleWidth * 2d) * resizeX - leftGroup.Bounds.Width) / 2d;
                         }
-                        else if (IsUpcESymbology(this.barcode.bui()))
-                            posX = objectMargin.Left + layout.aax() + moduleWidth - ((layout.abd() - layout.aax() - moduleWidth * 2d) - leftGroup.Bounds.Width) / 2d;
+                        else if (IsUpcESymbology(this.barcode.GetSymbology()))
+                            posX = objectMargin.Left + layout.GetRightMargin() + moduleWidth - ((layout.GetGuardRight() - layout.GetRightMargin() - moduleWidth * 2d) - leftGroup.Bounds.Width) / 2d;
                         else
-                            posX = objectMargin.Left + layout.aax() + moduleWidth - ((layout.aaz() - layout.aax() - moduleWidth * 2d) - leftGroup.Bounds.Width) / 2d;
+                            posX = objectMargin.Left + layout.GetRightMargin() + moduleWidth - ((layout.GetBottomMargin() - layout.GetRightMargin() - moduleWidth * 2d) - leftGroup.Bounds.Width) / 2d;
 
                         leftGroup.Transform = new TranslateTransform(posX, posY + offsetY);
                         gg.Children.Add(leftGroup);
 
                         if (isResized)
                         {
-                            if (IsUpcESymbology(this.barcode.bui()))
+                            if (IsUpcESymbology(this.barcode.GetSymbology()))
                             {
-                                posX = objectMargin.Left + (layout.abf() + moduleWidth) * resizeX;
-                                if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                                posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
+                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                                     posX += objectMargin.Right - rightGroup.Bounds.Width - rightGroup.Bounds.X - moduleWidth * resizeX;
                             }
                             else
-                                posX = objectMargin.Left + layout.abb() * resizeX - ((layout.abd() - layout.abb() - moduleWidth * 2d) * resizeX - rightGroup.Bounds.Width) / 2d;
+                                posX = objectMargin.Left + layout.GetGuardLeft() * resizeX - ((layout.GetGuardRight() - layout.GetGuardLeft() - moduleWidth * 2d) * resizeX - rightGroup.Bounds.Width) / 2d;
                         }
-                        else if (IsUpcESymbology(this.barcode.bui()))
+                        else if (IsUpcESymbology(this.barcode.GetSymbology()))
                         {
-                            posX = objectMargin.Left + layout.abf() + moduleWidth;
-                            if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                            posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                                 posX += objectMargin.Right - rightGroup.Bounds.Width - rightGroup.Bounds.X - moduleWidth;
                         }
                         else
-                            posX = objectMargin.Left + layout.abb() - ((layout.abd() - layout.abb() - moduleWidth * 2d) - rightGroup.Bounds.Width) / 2d;
+                            posX = objectMargin.Left + layout.GetGuardLeft() - ((layout.GetGuardRight() - layout.GetGuardLeft() - moduleWidth * 2d) - rightGroup.Bounds.Width) / 2d;
 
                         rightGroup.Transform = new TranslateTransform(posX, posY + offsetY);
                         gg.Children.Add(rightGroup);
@@ -2270,14 +2270,14 @@ internal sealed class BarcodeRenderer
                         {
                             if (isResized)
                             {
-                                posX = objectMargin.Left + (layout.abf() + moduleWidth) * resizeX;
-                                if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                                posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
+                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                                     posX += objectMargin.Right - lastDigit.Bounds.Width - lastDigit.Bounds.X - moduleWidth * resizeX;
                             }
                             else
                             {
-                                posX = objectMargin.Left + layout.abf() + moduleWidth;
-                                if (this.barcode.bwc() && this.barcode.bva() == SupplementType.None)
+                                posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
+                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
                                     posX += objectMargin.Right - lastDigit.Bounds.Width - lastDigit.Bounds.X - moduleWidth;
                             }
                             lastDigit.Transform = new TranslateTransform(posX, posY + offsetY);
@@ -2290,12 +2290,12 @@ internal sealed class BarcodeRenderer
                     {
                         offsetY -= codeText.Bounds.Top;
                         offsetX -= codeText.Bounds.Left;
-                        if (this.barcode.bta().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
+                        if (this.barcode.GetCodeAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
                             offsetX += (textAreaWidth - codeText.Bounds.Width) / 2d;
-                        else if (this.barcode.bta().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
+                        else if (this.barcode.GetCodeAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
                             offsetX += textAreaWidth - codeText.Bounds.Width;
 
-                        if (this.barcode.bty())
+                        if (this.barcode.GetOptionB())
                             offsetX -= objectMargin.Left;
 
                         if (IsCodeBelow())
@@ -2319,18 +2319,18 @@ internal sealed class BarcodeRenderer
                 {
                     double supplementDelta = 0d;
                     if (splitText)
-                        supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bto() - this.barcode.bvc());
+                        supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetGuardBarHeight() - this.barcode.GetSupplementTopMargin());
                     else
-                        supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.bra(), this.barcode.bsm() - this.barcode.bvc());
+                        supplementDelta = UnitConverter.ToInchFromUnit(this.barcode.GetBarcodeUnit(), this.barcode.GetBarHeight() - this.barcode.GetSupplementTopMargin());
 
                     if (isResized)
                     {
-                        posX = objectMargin.Left + layout.aat() * resizeX + ((layout.aav() - layout.aat()) * resizeX - supplementText.Bounds.Width) / 2d;
+                        posX = objectMargin.Left + layout.GetLeftMargin() * resizeX + ((layout.GetTopMargin() - layout.GetLeftMargin()) * resizeX - supplementText.Bounds.Width) / 2d;
                         posY = objectMargin.Top + (symbolSize.Height - supplementDelta * resizeY) - supplementText.Bounds.Height - supplementText.Bounds.Top - 1d;
                     }
                     else
                     {
-                        posX = objectMargin.Left + layout.aat() + ((layout.aav() - layout.aat()) - supplementText.Bounds.Width) / 2d;
+                        posX = objectMargin.Left + layout.GetLeftMargin() + ((layout.GetTopMargin() - layout.GetLeftMargin()) - supplementText.Bounds.Width) / 2d;
                         posY = objectMargin.Top + (symbolSize.Height - supplementDelta) - supplementText.Bounds.Height - supplementText.Bounds.Top - 1d;
                     }
                     if (IsTextAbove())
@@ -2339,9 +2339,9 @@ internal sealed class BarcodeRenderer
                     gg.Children.Add(supplementText);
                     rightGuardY = posY;
                 }
-                if (this.barcode.bwc())
+                if (this.barcode.GetSupplementShowText())
                 {
-                    if (IsEanUpcSymbology(this.barcode.bui()))
+                    if (IsEanUpcSymbology(this.barcode.GetSymbology()))
                     {
                         if (leftGuard != null)
                         {
@@ -2360,12 +2360,12 @@ internal sealed class BarcodeRenderer
                 {
                     offsetY = -topText.Bounds.Top;
                     offsetX = -topText.Bounds.Left;
-                    if (this.barcode.bsy().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
+                    if (this.barcode.GetTextAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532958)))
                         offsetX += (textAreaWidth - topText.Bounds.Width) / 2d;
-                    else if (this.barcode.bsy().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
+                    else if (this.barcode.GetTextAlignment().ToString().EndsWith(StringTable.GetCachedString(-809532947)))
                         offsetX += textAreaWidth - topText.Bounds.Width;
 
-                    if (this.barcode.bty())
+                    if (this.barcode.GetOptionB())
                         offsetX -= objectMargin.Left;
 
                     if (IsTextBelow())
@@ -2392,54 +2392,54 @@ internal sealed class BarcodeRenderer
     private Geometry CreateSymbolGeometry()
     {
         Geometry geometry = null;
-        if (this.barcode.cdz())
+        if (this.barcode.TryBuild())
         {
-            if (this.barcode.bqw().aar().Count > 0)
+            if (this.barcode.GetLayout().GetItems().Count > 0)
             {
                 bool mergeModules = false;
                 byte mergeDirection = 1;
-                if (this.barcode.cda() == ArtModuleShape.ZebraHorizontal || this.barcode.cda() == ArtModuleShape.ZebraVertical)
+                if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraHorizontal || this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraVertical)
                 {
-                    if (this.barcode.cea())
+                    if (this.barcode.IsAdvancedSymbology())
                         mergeModules = true;
                 }
-                if (this.barcode.cda() == ArtModuleShape.ZebraVertical)
+                if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraVertical)
                     mergeDirection = 1;
-                if (this.barcode.cda() == ArtModuleShape.ZebraHorizontal)
+                if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraHorizontal)
                     mergeDirection = 2;
 
-                Rect2 maxMod = this.barcode.bqw().aar().Count > 0 ? this.barcode.bqw().aar()[0] : default(Rect2);
-                Point2D symbolSize = this.barcode.bqw().aas();
+                Rect2 maxMod = this.barcode.GetLayout().GetItems().Count > 0 ? this.barcode.GetLayout().GetItems()[0] : default(Rect2);
+                Point2D symbolSize = this.barcode.GetLayout().ComputeBounds();
                 bool finderFound = false;
                 List<Rect2> modules = null;
 
                 if (mergeModules)
                 {
-                    modules = MergeModules(this.barcode.bqw().aar(), mergeDirection);
+                    modules = MergeModules(this.barcode.GetLayout().GetItems(), mergeDirection);
                 }
-                else if (this.useSplitLayout && this.barcode.cea() && this.barcode.cda() == ArtModuleShape.Box && this.barcode.cdc() == ArtFinderShape.Box && this.barcode.bui() != Symbology.MaxiCode && this.barcode.bui() != Symbology.DotCode && this.barcode.bui() != Symbology.Pharmacode2D && this.barcode.bui() != Symbology.JABCode && this.barcode.bui() != Symbology.Ultracode)
+                else if (this.useSplitLayout && this.barcode.IsAdvancedSymbology() && this.barcode.GetArtModuleShape() == ArtModuleShape.Box && this.barcode.GetArtFinderShape() == ArtFinderShape.Box && this.barcode.GetSymbology() != Symbology.MaxiCode && this.barcode.GetSymbology() != Symbology.DotCode && this.barcode.GetSymbology() != Symbology.Pharmacode2D && this.barcode.GetSymbology() != Symbology.JABCode && this.barcode.GetSymbology() != Symbology.Ultracode)
                 {
-                    List<Rect2> m5 = MergeModules(MergeModules(this.barcode.bqw().aar(), 1), 2);
-                    List<Rect2> rt7 = MergeModules(MergeModules(this.barcode.bqw().aar(), 2), 1);
+                    List<Rect2> m5 = MergeModules(MergeModules(this.barcode.GetLayout().GetItems(), 1), 2);
+                    List<Rect2> rt7 = MergeModules(MergeModules(this.barcode.GetLayout().GetItems(), 2), 1);
                     modules = m5.Count < rt7.Count ? m5 : rt7;
                 }
                 else
                 {
-                    modules = this.barcode.bqw().aar();
+                    modules = this.barcode.GetLayout().GetItems();
                 }
 
-                if (this.barcode.bui() == Symbology.MaxiCode)
+                if (this.barcode.GetSymbology() == Symbology.MaxiCode)
                 {
                     GeometryGroup maxi = new GeometryGroup();
                     maxi.Children.Add(CreateMaxiCodeGeometry(modules, ref this.barcode));
                     maxi.Children.Add(CreateMaxiCodeBullseyeGeometry());
                     geometry = maxi;
                 }
-                else if (this.barcode.bui() == Symbology.MICRE13B)
+                else if (this.barcode.GetSymbology() == Symbology.MICRE13B)
                 {
-                    geometry = CreateMicrGeometry(modules, this.barcode.bri(), false);
+                    geometry = CreateMicrGeometry(modules, this.barcode.GetCode(), false);
                 }
-                else if (this.barcode.bui() == Symbology.DotCode && this.barcode.cay() == DotcodeMatrixType.Standard)
+                else if (this.barcode.GetSymbology() == Symbology.DotCode && this.barcode.GetDotCodeModuleShape() == DotcodeMatrixType.Standard)
                 {
                     GeometryGroup dots = new GeometryGroup();
                     for (int kw = 0; kw < modules.Count; kw++)
@@ -2459,9 +2459,9 @@ internal sealed class BarcodeRenderer
                         for (int kw = 0; kw < modules.Count; kw++)
                         {
                             Rect2 mc = modules[kw];
-                            if (this.barcode.cda() != ArtModuleShape.Box || this.barcode.cdc() != ArtFinderShape.Box)
+                            if (this.barcode.GetArtModuleShape() != ArtModuleShape.Box || this.barcode.GetArtFinderShape() != ArtFinderShape.Box)
                             {
-                                if (this.barcode.bui() == Symbology.QRCode)
+                                if (this.barcode.GetSymbology() == Symbology.QRCode)
                                 {
                                     bool isFinder = false;
                                     if (mc.GetX() + mc.GetWidth() < 8 * maxMod.GetWidth() && mc.GetY() + mc.GetHeight() < 8 * maxMod.GetHeight())
@@ -2473,12 +2473,12 @@ internal sealed class BarcodeRenderer
 
                                     if (!isFinder)
                                     {
-                                        if (this.barcode.cda() == ArtModuleShape.Circle)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.Circle)
                                         {
                                             PathGeometryExtensions.AppendGeometry(ctx, new EllipseGeometry(new Rect(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight())));
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.Dot)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.Dot)
                                         {
                                             Rect dotRect = new Rect(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight());
                                             // Here the dot shrinks by 10% of the module per side,
@@ -2487,17 +2487,17 @@ internal sealed class BarcodeRenderer
                                             PathGeometryExtensions.AppendGeometry(ctx, new EllipseGeometry(dotRect));
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.RoundRect)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.RoundRect)
                                         {
                                             PathGeometryExtensions.AppendGeometry(ctx, new RectangleGeometry(new Rect(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight()), mc.GetWidth() * 0.2, mc.GetHeight() * 0.2));
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.Diamond)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.Diamond)
                                         {
                                             PathGeometryExtensions.AppendGeometry(ctx, CreateDiamondGeometry(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight()));
                                             continue;
                                         }
-                                        if (this.barcode.cda() == ArtModuleShape.ZebraVertical || this.barcode.cda() == ArtModuleShape.ZebraHorizontal)
+                                        if (this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraVertical || this.barcode.GetArtModuleShape() == ArtModuleShape.ZebraHorizontal)
                                         {
                                             Rect rect = new Rect(mc.GetX(), mc.GetY(), mc.GetWidth(), mc.GetHeight());
                                             rect.Inflate(-mc.GetWidth() * 0.05, -mc.GetHeight() * 0.05);
@@ -2536,11 +2536,11 @@ internal sealed class BarcodeRenderer
                                     if (level > 0)
                                         ring.Inflate(-maxMod.GetWidth(), -maxMod.GetWidth());
 
-                                    if (this.barcode.cdc() == ArtFinderShape.Box)
+                                    if (this.barcode.GetArtFinderShape() == ArtFinderShape.Box)
                                         PathGeometryExtensions.AppendGeometry(ctx, new RectangleGeometry(ring));
-                                    else if (this.barcode.cdc() == ArtFinderShape.Circle)
+                                    else if (this.barcode.GetArtFinderShape() == ArtFinderShape.Circle)
                                         PathGeometryExtensions.AppendGeometry(ctx, new EllipseGeometry(ring));
-                                    else if (this.barcode.cdc() == ArtFinderShape.RoundRect)
+                                    else if (this.barcode.GetArtFinderShape() == ArtFinderShape.RoundRect)
                                         PathGeometryExtensions.AppendGeometry(ctx, new RectangleGeometry(ring, ring.Width * 0.2, ring.Height * 0.2));
                                 }
                             }
@@ -2725,7 +2725,7 @@ internal sealed class BarcodeRenderer
 
     Geometry CreateIsbt128TextGeometry(string text, Alignment alignment, double maxTextWidth, Brush foreBrush, Brush bkBrush, FontUnit ordinalFontUnit, double fontSize, FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, FontStretch fontStretch)
     {
-        if (barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC || Isbt128Barcode2.requiresCheck[(int)barcode.bxs()])
+        if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC || Isbt128Barcode2.requiresCheck[(int)barcode.GetIsbt128DataStructure()])
         {
             GeometryGroup cont = new GeometryGroup();
 
@@ -2735,7 +2735,7 @@ internal sealed class BarcodeRenderer
 
             Geometry setA = CreateTextGeometry(StringTable.GetCachedString(-809520413), foreBrush, bkBrush, ordinalFontUnit, fontSize, fontFamily, fontStyle, fontWeight, fontStretch);
 
-            if (barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+            if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
             {
                 left = CreateTextGeometry(text.Substring(0, 15), foreBrush, bkBrush, ordinalFontUnit, fontSize, fontFamily, fontStyle, fontWeight, fontStretch);
                 String subC = text.Substring(16, 2);
@@ -2776,7 +2776,7 @@ internal sealed class BarcodeRenderer
             if (alignment != Alignment.AboveLeft && alignment != Alignment.BelowLeft)
             {
                 double totalWidth;
-                if (barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
                     totalWidth = left.Bounds.Width + setA.Bounds.Width * oneCharScaleY + middle.Bounds.Width * oneCharScaleY + setA.Bounds.Width;
                 else
                     totalWidth = left.Bounds.Width + setA.Bounds.Width;
@@ -2794,7 +2794,7 @@ internal sealed class BarcodeRenderer
 
             TranslateTransform tt = null;
 
-            if (barcode.bxs() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+            if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
             {
                 TransformGroup tg1 = new TransformGroup();
 
@@ -2838,17 +2838,17 @@ internal sealed class BarcodeRenderer
     {
         GeometryGroup gg = new GeometryGroup();
 
-        if (barcode.btu() == BearerBarStyle.None)
+        if (barcode.GetBearerBarStyle() == BearerBarStyle.None)
             return null;
 
-        double pxWidth = UnitConverter.ToInchFromUnit(barcode.bra(), this.barcode.btw());
+        double pxWidth = UnitConverter.ToInchFromUnit(barcode.GetBarcodeUnit(), this.barcode.GetBearerBarWidth());
 
         Rect topBkBar = new Rect(0, 0, sourceGeometrySize.Width, pxWidth);
         Rect bottomBkBar = new Rect(0, sourceGeometrySize.Height - pxWidth, sourceGeometrySize.Width, pxWidth);
         Rect leftBkBar = new Rect(0, 0, pxWidth, sourceGeometrySize.Height);
         Rect rightBkBar = new Rect(sourceGeometrySize.Width - pxWidth, 0, pxWidth, sourceGeometrySize.Height);
 
-        if (barcode.btu() == BearerBarStyle.Frame)
+        if (barcode.GetBearerBarStyle() == BearerBarStyle.Frame)
         {
             try
             {
@@ -2863,7 +2863,7 @@ internal sealed class BarcodeRenderer
                 return null;
             }
         }
-        else if (barcode.btu() == BearerBarStyle.HorizontalRules)
+        else if (barcode.GetBearerBarStyle() == BearerBarStyle.HorizontalRules)
         {
             //Draw horizontal rules only
             gg.Children.Add(new RectangleGeometry(topBkBar));

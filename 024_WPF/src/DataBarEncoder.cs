@@ -24,12 +24,9 @@ internal class DataBarEncoder : Rss14Barcode
     protected int rowModulus;
     protected int[] selectedSequence;
 
-    protected override int ElementCount
+    protected override int ElementCount()
     {
-        get
-        {
-            return 4;
-        }
+        return 4;
     }
 
     internal override void ResetElements()

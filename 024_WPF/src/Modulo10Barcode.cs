@@ -26,12 +26,12 @@ internal class Modulo10Barcode : BarcodeSymbology
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.DataNotValid);
+            throw new BarcodeException(BarcodeException.ExceptionType.DataNotValid);
         }
 
         if (!MatchesPattern(GetText(), validChars))
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.DataContainsInvalidChar);
+            throw new BarcodeException(BarcodeException.ExceptionType.DataContainsInvalidChar);
         }
 
         base.ResetElements();
@@ -62,7 +62,7 @@ internal class Modulo10Barcode : BarcodeSymbology
         }
         else
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.DataNotValid);
+            throw new BarcodeException(BarcodeException.ExceptionType.DataNotValid);
         }
 
     }
@@ -90,7 +90,7 @@ internal class Modulo10Barcode : BarcodeSymbology
             }
             catch
             {
-                throw new BarcodeException(BarcodeException.ErrorCode.UPCAddOnCheckSumNotDetermine);
+                throw new BarcodeException(BarcodeException.ExceptionType.UPCAddOnCheckSumNotDetermine);
             }
         }
 

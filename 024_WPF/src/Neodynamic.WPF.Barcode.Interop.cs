@@ -52,6 +52,17 @@ internal partial struct Rect2
 
 	private int index;
 
+	public Rect2(double x, double y, double width, double height)
+	{
+		this.x = x;
+		this.y = y;
+		this.width = width;
+		this.height = height;
+		flag = false;
+		hasIndex = false;
+		index = 0;
+	}
+
 	public Rect2(double x, double y, double width, double height, bool flag)
 	{
 		this.x = x;
@@ -354,6 +365,13 @@ internal sealed class Code : Code39Encoder
 }
 internal sealed partial class CommandInvocation
 {
+	/// <summary>The drawing commands of the glyph outlines (GlyphFactory).</summary>
+	internal enum Command
+	{
+		Line,
+		Arc
+	}
+
 	private Command command;
 
 	private object[] arguments;

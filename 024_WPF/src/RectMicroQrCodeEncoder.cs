@@ -139,26 +139,26 @@ internal class RectMicroQrCodeEncoder : BarcodeDataParser
                     // when those neighbours are light, so touching dark modules keep joining.
                     if (!IsSupportedMode(topByteValue) && !IsSupportedMode(rightByteValue))
                     {
-                        this.elements.aar().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i) - this.GetBarGap(), this.Ratio + this.GetBarGap(), this.Ratio + this.GetBarGap()));
+                        this.elements.GetItems().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i) - this.GetBarGap(), this.Ratio + this.GetBarGap(), this.Ratio + this.GetBarGap()));
                     }
                     else if (!IsSupportedMode(topByteValue) && IsSupportedMode(rightByteValue))
                     {
-                        this.elements.aar().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i) - this.GetBarGap(), this.Ratio, this.Ratio + this.GetBarGap()));
+                        this.elements.GetItems().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i) - this.GetBarGap(), this.Ratio, this.Ratio + this.GetBarGap()));
                     }
                     else if (IsSupportedMode(topByteValue) && !IsSupportedMode(rightByteValue))
                     {
-                        this.elements.aar().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i), this.Ratio + this.GetBarGap(), this.Ratio));
+                        this.elements.GetItems().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i), this.Ratio + this.GetBarGap(), this.Ratio));
                     }
                     else if (!IsSupportedMode(topRightSquare))
                     {
                         //Square and Small Rectangle 
-                        this.elements.aar().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i), this.Ratio + this.GetBarGap(), this.Ratio));
-                        this.elements.aar().Add(new Rect2(offsetLeft + (this.Ratio * j) + this.Ratio + this.GetBarGap(), offsetTop + (this.Ratio * i) - this.GetBarGap(), Math.Abs(this.GetBarGap()), this.Ratio + this.GetBarGap()));
+                        this.elements.GetItems().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i), this.Ratio + this.GetBarGap(), this.Ratio));
+                        this.elements.GetItems().Add(new Rect2(offsetLeft + (this.Ratio * j) + this.Ratio + this.GetBarGap(), offsetTop + (this.Ratio * i) - this.GetBarGap(), Math.Abs(this.GetBarGap()), this.Ratio + this.GetBarGap()));
                     }
                     else
                     {
                         //Draw a traditional square.
-                        this.elements.aar().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i), this.Ratio, this.Ratio));
+                        this.elements.GetItems().Add(new Rect2(offsetLeft + (this.Ratio * j), offsetTop + (this.Ratio * i), this.Ratio, this.Ratio));
                     }
                 }
             }

@@ -10,11 +10,11 @@ internal sealed class SignatureVerifier
 
 {
 
-    private LargeNumber m_modulus;
+    private BigNumber m_modulus;
 
-    private LargeNumber m_generator;
+    private BigNumber m_generator;
 
-    private LargeNumber m_publicKey;
+    private BigNumber m_publicKey;
 
 
 
@@ -34,11 +34,11 @@ internal sealed class SignatureVerifier
 
     {
 
-        m_modulus = new LargeNumber(modulus);
+        m_modulus = new BigNumber(modulus);
 
-        m_generator = new LargeNumber(generator);
+        m_generator = new BigNumber(generator);
 
-        m_publicKey = new LargeNumber(publicKey);
+        m_publicKey = new BigNumber(publicKey);
 
     }
 
@@ -62,14 +62,14 @@ internal sealed class SignatureVerifier
 
         Array.Copy(signature, half, secondHalf, 0, secondHalf.Length);
 
-        LargeNumber r = new LargeNumber(firstHalf);
+        BigNumber r = new BigNumber(firstHalf);
 
-        LargeNumber s = new LargeNumber(secondHalf);
+        BigNumber s = new BigNumber(secondHalf);
 
         // The signature is accepted when y^r * r^s mod p equals g^data mod p.
-        LargeNumber left = Mod(m_publicKey.ModPow(r, m_modulus) * r.ModPow(s, m_modulus), m_modulus);
+        BigNumber left = Mod(m_publicKey.ModPow(r, m_modulus) * r.ModPow(s, m_modulus), m_modulus);
 
-        LargeNumber right = m_generator.ModPow(new LargeNumber(data), m_modulus);
+        BigNumber right = m_generator.ModPow(new BigNumber(data), m_modulus);
 
         return left == right;
 
@@ -79,15 +79,15 @@ internal sealed class SignatureVerifier
 
     //Positive remainder of value divided by modulus
 
-    private LargeNumber Mod(LargeNumber value, LargeNumber modulus)
+    private BigNumber Mod(BigNumber value, BigNumber modulus)
 
     {
 
-        LargeNumber result = value % modulus;
+        BigNumber result = value % modulus;
 
         // The sign of % follows the dividend, so a negative remainder is shifted into the range 0
         // to modulus-1.
-        if (result < (LargeNumber)0)
+        if (result < (BigNumber)0)
 
         {
 

@@ -504,7 +504,7 @@ namespace Neodynamic.WPF
             barcodeBuilder.FontSize = this.FontSize;
             barcodeBuilder.FontStretch = this.FontStretch;
             barcodeBuilder.FontStyle = this.FontStyle;
-            barcodeBuilder.FontUnit = (BarcodeFontUnit)this.FontUnit;
+            barcodeBuilder.FontUnit = (FontUnit)this.FontUnit;
             barcodeBuilder.FontWeight = this.FontWeight;
             barcodeBuilder.Foreground = this.Foreground;
             barcodeBuilder.GuardBar = this.GuardBar;
@@ -543,12 +543,12 @@ namespace Neodynamic.WPF
             // keeps its own Rotate value, because the saved bitmap gets rotated or flipped after
             // rendering instead.
             if (!isDirty)
-                barcodeBuilder.Rotate = (BarcodeRotateFlipType)this.Rotate;
+                barcodeBuilder.Rotate = (Rotate)this.Rotate;
             barcodeBuilder.TelepenEncoding = (TelepenEncoding)this.TelepenEncoding;
             barcodeBuilder.Text = this.Text;
             barcodeBuilder.TextAlignment = this.TextAlignment;
             barcodeBuilder.UpcESystem = this.UpcESystem;
-            barcodeBuilder.UspsFimPattern = (UspsFimPattern)this.UspsFimPattern;
+            barcodeBuilder.UspsFimPattern = (FIM)this.UspsFimPattern;
             barcodeBuilder.UspsHorizontalBarsCount = this.UspsHorizontalBarsCount;
             barcodeBuilder.AztecCodeErrorCorrection = this.AztecCodeErrorCorrection;
             barcodeBuilder.AztecCodeFormat = (AztecCodeFormat)this.AztecCodeFormat;

@@ -305,4 +305,107 @@ namespace Neodynamic.WPF
         V39 = 39,
         V40 = 40,
     }
+
+    // The enums below are used by this part and not declared in it: copied from part 020
+    // (Neodynamic.WebControls.BarcodeProfessional) and the printing library (007), or written
+    // from their callers. Where callers spell one member in two ways, the second spelling is an
+    // alias of the same value.
+
+    /// <summary>
+    /// The engine's names first (in the family's order), then the names the designer and the
+    /// control use, as aliases of the same values.
+    /// </summary>
+    public enum Symbology
+    {
+        Codabar, Code11, Code16k, Code39, Code93, Code128, DataMatrix, Ean8, Ean13, Industrial2of5, Interleaved2of5, Isbn, Msi, Pdf417, Planet, Postnet, UccEan128, UpcA, UpcE, UspsOneCode4CB, RoyalMail, AustraliaPost, RoyalTpgPostKix, Sscc18, Pzn, DeutschePostLeitcode, DeutschePostIdentcode, UspsTrayLabel, UspsSackLabel, EanVelocity, SingaporePost, Jan8, Jan13, SwissPostParcel, Opc, Ean99, Itf14, Scc14, Issn, Ismn, NumlyNumber, QRCode, UspsFim, UspsHorizontalBars, Telepen, Pharmacode, Semacode, Code32, UspsPicUccEan128, FedExGround96, AztecCode, CompactPdf417, MacroPdf417, MicroPdf417, VicsBol, VicsScacPro, ItalianPost25, Isbt128, HibcLic39, HibcLic128, HibcPas39, HibcPas128, UspsIntelligentMail, EanUpcAddOn2, EanUpcAddOn5, UspsPicCode128, GS1DataBarOmnidirectional, GS1DataBar14, Rss14, GS1DataBarTruncated, GS1DataBar14Truncated, Rss14Truncated, GS1DataBarStacked, GS1DataBar14Stacked, Rss14Stacked, GS1DataBarStackedOmnidirectional, GS1DataBar14StackedOmnidirectional, Rss14StackedOmnidirectional, GS1DataBarLimited, RssLimited = 80, GS1DataBarExpanded, RssExpanded, GS1DataBarExpandedStacked, RssExpandedStacked, GS1128, MaxiCode, MicroQRCode, Matrix2of5, DanishPostal39, FrenchPostal39AR, IATA2of5, AustraliaPostDomesticEParcelBarcode, UspsIntelligentMailContainerBarcode, KodakPatchCode, GS1DataMatrix, Ean13CCA, Ean13CCB, Ean8CCA, Ean8CCB, UpcACCA, UpcACCB, UpcECCA, UpcECCB, UccEan128CCA, UccEan128CCB, UccEan128CCC, GS1128CCA, GS1128CCB, GS1128CCC, GS1DataBarOmnidirectionalCCA, GS1DataBar14CCA, Rss14CCA, GS1DataBarOmnidirectionalCCB, GS1DataBar14CCB, Rss14CCB, GS1DataBarTruncatedCCA, GS1DataBar14TruncatedCCA, Rss14TruncatedCCA, GS1DataBarTruncatedCCB, GS1DataBar14TruncatedCCB, Rss14TruncatedCCB, GS1DataBarLimitedCCA, RssLimitedCCA, GS1DataBarLimitedCCB, RssLimitedCCB, GS1DataBarStackedCCA, GS1DataBar14StackedCCA, Rss14StackedCCA, GS1DataBarStackedCCB, GS1DataBar14StackedCCB, Rss14StackedCCB, GS1DataBarStackedOmnidirectionalCCA, GS1DataBar14StackedOmnidirectionalCCA, Rss14StackedOmnidirectionalCCA, GS1DataBarStackedOmnidirectionalCCB, GS1DataBar14StackedOmnidirectionalCCB, Rss14StackedOmnidirectionalCCB, GS1DataBarExpandedCCA, RssExpandedCCA, GS1DataBarExpandedCCB, RssExpandedCCB, GS1DataBarExpandedStackedCCA, RssExpandedStackedCCA, GS1DataBarExpandedStackedCCB, RssExpandedStackedCCB, Ean14 = 147, Dun14Itf, Dun14Ean, GS1QRCode, Ppn, IFAsecurPharm, DhlAwb, HibcLicDataMatrix, HibcLicQRCode, HibcLicAztecCode, HibcPasDataMatrix, HibcPasQRCode, HibcPasAztecCode, Isbt128DataMatrix, DeutschePostResponsePlusPostMatrix, DeutschePostBzl, UspsIntelligentMailPackageBarcode, HanXinCode, JapanPost, KoreaPost, DataLogic2of5, MailmarkCMDM, Mailmark4StateC, Mailmark4StateL, DotCode, GS1AztecCode, SwissQRCode, Pharmacode2D, ChannelCode, JABCode, Plessey, Code49, CodablockF, Tlc39,
+        DAFT, DINSpecDataMatrix, DINSpecQRCode, DPDCode, EPCQRCode, GS1RectMicroQRCode, HibcLicCodablockF, HibcPasCodablockF, MICRE13B, PharmacodeTwoTrack, RectMicroQRCode, TriOptic, Ultracode, VINCode39, VINDataMatrix, VINQRCode,
+        AustraliaPost4CB = AustraliaPost, AustraliaPostDemesticEParcel = AustraliaPostDomesticEParcelBarcode, Code16K = Code16k, CompactPDF417 = CompactPdf417, DanishPostal = DanishPostal39, EAN128_CCA = UccEan128CCA, EAN128_CCB = UccEan128CCB, EAN13 = Ean13, EAN13_CC_A = Ean13CCA, EAN13_CC_B = Ean13CCB, EAN8 = Ean8, EAN8_CC_A = Ean8CCA, EAN8_CC_B = Ean8CCB, EAN99 = Ean99, EANUPCAddOn2digit = EanUpcAddOn2, EANUPCAddOn5digit = EanUpcAddOn5, EANVelocity = EanVelocity, FedExGround = FedExGround96, FrenchPostal = FrenchPostal39AR, GS1128_CCA = GS1128CCA, GS1128_CCB = GS1128CCB, GS1DataBar14StackedOmnidirectional_CC_A = GS1DataBar14StackedOmnidirectionalCCA, GS1DataBar14StackedOmnidirectional_CC_B = GS1DataBar14StackedOmnidirectionalCCB, GS1DataBar14Stacked_CC_A = GS1DataBar14StackedCCA, GS1DataBar14Stacked_CC_B = GS1DataBar14StackedCCB, GS1DataBar14Truncated_CC_A = GS1DataBar14TruncatedCCA, GS1DataBar14Truncated_CC_B = GS1DataBar14TruncatedCCB, GS1DataBar14_CC_A = GS1DataBar14CCA, GS1DataBar14_CC_B = GS1DataBar14CCB, GS1DataBarExpandedStacked_CC_A = GS1DataBarExpandedStackedCCA, GS1DataBarExpandedStacked_CC_B = GS1DataBarExpandedStackedCCB, GS1DataBarExpanded_CC_A = GS1DataBarExpandedCCA, GS1DataBarExpanded_CC_B = GS1DataBarExpandedCCB, GS1DataBarLimited_CC_A = GS1DataBarLimitedCCA, GS1DataBarLimited_CC_B = GS1DataBarLimitedCCB, GS1DataBarOmnidirectional_CC_A = GS1DataBarOmnidirectionalCCA, GS1DataBarOmnidirectional_CC_B = GS1DataBarOmnidirectionalCCB, GS1DataBarStackedOmnidirectional_CC_A = GS1DataBarStackedOmnidirectionalCCA, GS1DataBarStackedOmnidirectional_CC_B = GS1DataBarStackedOmnidirectionalCCB, GS1DataBarStacked_CC_A = GS1DataBarStackedCCA, GS1DataBarStacked_CC_B = GS1DataBarStackedCCB, GS1DataBarTruncated_CC_A = GS1DataBarTruncatedCCA, GS1DataBarTruncated_CC_B = GS1DataBarTruncatedCCB, GS1_128 = GS1128, GS1_128_CC_A = GS1128CCA, GS1_128_CC_B = GS1128CCB, GS1_128_CC_C = GS1128CCC, HIBCLIC128 = HibcLic128, HIBCLIC39 = HibcLic39, HIBCPAS128 = HibcPas128, HIBCPAS39 = HibcPas39, IATA2Of5 = IATA2of5, ISBN = Isbn, ISBT128 = Isbt128, ISMN = Ismn, ISSN = Issn, ITF14 = Itf14, Industrial2Of5 = Industrial2of5, Interleaved2Of5 = Interleaved2of5, JAN13 = Jan13, JAN8 = Jan8, KIX = RoyalTpgPostKix, MICR = MICRE13B, MSI = Msi, MacroPDF417 = MacroPdf417, Matrix2Of5 = Matrix2of5, MicroPDF417 = MicroPdf417, OPC = Opc, PDF417 = Pdf417, PZN = Pzn, RM4SCC = RoyalMail, RSS14 = Rss14, RSS14Stacked = Rss14Stacked, RSS14StackedOmnidirectional = Rss14StackedOmnidirectional, RSS14StackedOmnidirectional_CC_A = Rss14StackedOmnidirectionalCCA, RSS14StackedOmnidirectional_CC_B = Rss14StackedOmnidirectionalCCB, RSS14Stacked_CC_A = Rss14StackedCCA, RSS14Stacked_CC_B = Rss14StackedCCB, RSS14Truncated = Rss14Truncated, RSS14_CC_A = Rss14CCA, RSS14_CC_B = Rss14CCB, RSS14_Truncated_CC_A = Rss14TruncatedCCA, RSS14_Truncated_CC_B = Rss14TruncatedCCB, RSSExpanded = RssExpanded, RSSExpandedStacked = RssExpandedStacked, RSSExpandedStacked_CC_A = RssExpandedStackedCCA, RSSExpandedStacked_CC_B = RssExpandedStackedCCB, RSSExpanded_CC_A = RssExpandedCCA, RSSExpanded_CC_B = RssExpandedCCB, RSSLimited = RssLimited, RSSLimited_CC_A = RssLimitedCCA, RSSLimited_CC_B = RssLimitedCCB, SCC14 = Scc14, SSCC18 = Sscc18, Singapore4CB = SingaporePost, SwissPostparcel = SwissPostParcel, UCCEAN128 = UccEan128, UCCEAN128_CC_A = UccEan128CCA, UCCEAN128_CC_B = UccEan128CCB, UCCEAN128_CC_C = UccEan128CCC, UPCA = UpcA, UPCA_CCA = UpcACCA, UPCA_CCB = UpcACCB, UPCA_CC_A = UpcACCA, UPCA_CC_B = UpcACCB, UPCE = UpcE, UPCE_CC_A = UpcECCA, UPCE_CC_B = UpcECCB, USPSFim = UspsFim, USPSHorizontalBars = UspsHorizontalBars, USPSIntelligentMail = UspsIntelligentMail, USPSIntelligentMailContainer = UspsIntelligentMailContainerBarcode, USPSOneCode4CB = UspsOneCode4CB, USPSPICCode128 = UspsPicCode128, USPSPackageIdentificationCode23 = UspsPicUccEan128, USPSSackLabel = UspsSackLabel, USPSTrayLabel = UspsTrayLabel, VICSBOL = VicsBol, VICSBOLSCACPro = VicsScacPro
+    }
+
+    public enum ArtFinderShape
+    {
+        Rect, RoundRect, Circle, Box = Rect
+    }
+
+    public enum ArtModuleShape
+    {
+        Rect, RoundRect, Dot, Circle, ZebraHorizontal, ZebraVertical, Diamond, Box = Rect
+    }
+
+    public enum DataMatrixEncoding
+    {
+        Auto, Ascii, C40, Text, Base256, AnsiX12, EDIFACT
+    }
+
+    public enum DataMatrixFormat
+    {
+        Auto, AutoDMRE, C10X10, C12X12, C8X18, C14X14, C8X32, C16X16, C12X26, C18X18, C20X20, C12X36,
+        C22X22, C16X36, C24X24, C26X26, C16X48, C32X32, C36X36, C40X40, C44X44, C48X48, C52X52,
+        C64X64, C72X72, C80X80, C88X88, C96X96, C104X104, C120X120, C132X132, C144X144, DMRE8X48,
+        DMRE8X64, DMRE12X64, DMRE24X32, DMRE26X32, DMRE24X36, DMRE16X64, DMRE26X40,
+        DMRE24X48, DMRE26X48, DMRE24X64, DMRE26X64, Ecc0, Ecc80
+    }
+
+    public enum DotCodeModuleShape
+    {
+        Circle, Square
+    }
+
+    public enum ErrorBehavior
+    {
+        BlankImage, ErrorDescriptionImage, ThrowException
+    }
+
+    public enum HanXinCodeEncoding
+    {
+        Auto, Numeric, Text, BinaryByte, ChineseReg1, ChineseReg2, GB18030Bytes2, GB18030Bytes4
+    }
+
+    public enum HanXinCodeErrorCorrectionLevel
+    {
+        L1, L2, L3, L4
+    }
+
+    public enum HanXinCodeVersion { Automatic, V1, V2, V3, V4, V5, V6, V7, V8, V9, V10, V11, V12, V13, V14, V15, V16, V17, V18, V19, V20, V21, V22, V23, V24, V25, V26, V27, V28, V29, V30, V31, V32, V33, V34, V35, V36, V37, V38, V39, V40, V41, V42, V43, V44, V45, V46, V47, V48, V49, V50, V51, V52, V53, V54, V55, V56, V57, V58, V59, V60, V61, V62, V63, V64, V65, V66, V67, V68, V69, V70, V71, V72, V73, V74, V75, V76, V77, V78, V79, V80, V81, V82, V83, V84 }
+
+    public enum Isbt128DataStructure
+    {
+        DS001, DS002, DS003, DS004, DS005, DS006, DS007, DS008, DS009, DS010,
+        DS011, DS012, DS013, DS014, DS015, DS016, DS017, DS018, DS019, DS020,
+        DS021, DS022, DS023, DS024, DS025, DS026, DS027, DS028, DS029, DS030,
+        DS031, DS032, DS033, DS034
+    }
+
+    public enum ItfHmark { None, Portrait, Landscape }
+
+    public enum Pharmacode2DColorFields
+    {
+        None, Standard, ExtraColorsVariantA, ExtraColorsVariantB
+    }
+
+    public enum Pharmacode2DTriggerMark
+    {
+        None, Left, Right, Top, Bottom
+    }
+
+    public enum QRCodeMask
+    {
+        Auto, Mask0, Mask1, Mask2, Mask3, Mask4, Mask5, Mask6, Mask7
+    }
+
+    public enum RectMicroQRCodeVersion { Auto, R7x43, R7x59, R7x77, R7x99, R7x139, R9x43, R9x59, R9x77, R9x99, R9x139, R11x27, R11x43, R11x59, R11x77, R11x99, R11x139, R13x27, R13x43, R13x59, R13x77, R13x99, R13x139, R15x43, R15x59, R15x77, R15x99, R15x139, R17x43, R17x59, R17x77, R17x99, R17x139 }
+
+    public enum Rotate
+    {
+        None, Degree90, Degree180, Degree270
+    }
+
+    public enum TelepenEncoding { Ascii, Numeric, AlphaNumeric }
+
+    /// <summary>
+    /// Level1 is 0: the engine adds one to get the level number.
+    /// </summary>
+    public enum UltracodeErrorCorrection { Level1, Level2, Level3, Level4, Level5 }
+
+    public enum UpcE { System0, System1 }
 }

@@ -1,0 +1,3 @@
+// The global-namespace engine files use the public enums and the classes of Neodynamic.WPF
+// without a using directive of their own.
+global using Neodynamic.WPF;
