@@ -407,7 +407,7 @@ namespace Neodynamic.WPF
                 // BarcodeAlignment, and vertical placement is always centred. When the drawing is
                 // larger than RenderSize, the offsets go negative and the barcode spills past the
                 // element's edges.
-                if (this.Stretch == BarcodeStretch.None)
+                if (this.Stretch == Stretch.None)
                 {
                     //verify Alignment
                     if (this.BarcodeAlignment == BarcodeAlignment.Left)
@@ -659,7 +659,7 @@ namespace Neodynamic.WPF
 
             // The encoder type comes from ImageSettings. The image is written to the caller's
             // stream at its current position, and the stream is neither closed nor rewound here.
-            UnitConverter.CreateEncoder(ImageSettings, UnitConverter.RotateFlipImage(bf, Rotate)).Save(str);
+            UnitConverter.CreateEncoder(ImageSettings, UnitConverter.RotateBitmap(bf, Rotate)).Save(str);
 
             // Clearing the flag lets later builds for on-screen rendering take Rotate from the
             // property again.
