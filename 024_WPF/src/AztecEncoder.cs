@@ -1227,27 +1227,27 @@ internal class AztecEncoder : BarcodeSymbology
 							// With nothing dark above or to the right, the rectangle grows by the
 							// bar gap up and right so it meets later neighbours; the same pattern
 							// applies in the branches below.
-							elements.GetRectangles().Add(new Rect2(x + moduleSize * column, y + moduleSize * row - GetBarGap(), moduleSize + GetBarGap(), moduleSize + GetBarGap()));
+							elements.GetItems().Add(new Rect2(x + moduleSize * column, y + moduleSize * row - GetBarGap(), moduleSize + GetBarGap(), moduleSize + GetBarGap()));
 						}
 						else if (above == 0 && right != 0)
 						{
-							elements.GetRectangles().Add(new Rect2(x + moduleSize * column, y + moduleSize * row - GetBarGap(), moduleSize, moduleSize + GetBarGap()));
+							elements.GetItems().Add(new Rect2(x + moduleSize * column, y + moduleSize * row - GetBarGap(), moduleSize, moduleSize + GetBarGap()));
 						}
 						else if (above != 0 && right == 0)
 						{
-							elements.GetRectangles().Add(new Rect2(x + moduleSize * column, y + moduleSize * row, moduleSize + GetBarGap(), moduleSize));
+							elements.GetItems().Add(new Rect2(x + moduleSize * column, y + moduleSize * row, moduleSize + GetBarGap(), moduleSize));
 						}
 						else if (aboveRight == 0)
 						{
-							elements.GetRectangles().Add(new Rect2(x + moduleSize * column, y + moduleSize * row, moduleSize + GetBarGap(), moduleSize));
+							elements.GetItems().Add(new Rect2(x + moduleSize * column, y + moduleSize * row, moduleSize + GetBarGap(), moduleSize));
 							// When the module above is dark, the module to the right is dark and
 							// the upper-right one is light, this extra strip fills the gap notch
 							// at the corner so the dark area stays joined.
-							elements.GetRectangles().Add(new Rect2(x + moduleSize * column + moduleSize + GetBarGap(), y + moduleSize * row - GetBarGap(), Math.Abs(GetBarGap()), moduleSize + GetBarGap()));
+							elements.GetItems().Add(new Rect2(x + moduleSize * column + moduleSize + GetBarGap(), y + moduleSize * row - GetBarGap(), Math.Abs(GetBarGap()), moduleSize + GetBarGap()));
 						}
 						else
 						{
-							elements.GetRectangles().Add(new Rect2(x + moduleSize * column, y + moduleSize * row, moduleSize, moduleSize));
+							elements.GetItems().Add(new Rect2(x + moduleSize * column, y + moduleSize * row, moduleSize, moduleSize));
 						}
 					}
 					symbolWidth = x + moduleSize * column;

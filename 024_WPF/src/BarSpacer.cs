@@ -78,7 +78,7 @@ internal sealed class BarSpacer : BarcodeSymbology
 
                 // Each bar starts at x = 0 with its y at i module widths, and it is as wide as the
                 // bar height and one module width high.
-                EnsureElements().GetRectangles().Add(new Rect2(0d, i * GetModuleWidth(), GetBarHeight(), GetModuleWidth()));
+                EnsureElements().GetItems().Add(new Rect2(0d, i * GetModuleWidth(), GetBarHeight(), GetModuleWidth()));
 
             }
 

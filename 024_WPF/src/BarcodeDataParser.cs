@@ -874,4 +874,33 @@ internal abstract class BarcodeDataParser : BarcodeSymbology
 
     }
 
+
+    /// <summary>
+    /// Writes a 7x7 finder pattern with its top-left corner at column x0, row y0 of a row-major
+    /// matrix of the given width: dark modules 3, light ones 2 (ported from part 018's
+    /// PlaceFinderPattern).
+    /// </summary>
+    protected void FillFinderPattern(ref int[] matrix, int width, int x0, int y0)
+
+    {
+
+        for (int y = 0; y < 7; y++)
+
+        {
+
+            for (int x = 0; x < 7; x++)
+
+            {
+
+                // The outer ring and the 3x3 centre are dark; the ring between them is light.
+                bool dark = x == 0 || x == 6 || y == 0 || y == 6 || (x >= 2 && x <= 4 && y >= 2 && y <= 4);
+
+                matrix[(y + y0) * width + (x + x0)] = dark ? 3 : 2;
+
+            }
+
+        }
+
+    }
+
 }

@@ -284,7 +284,7 @@ internal sealed class BarcodeEncoderWithAddOn : SupplementRenderer
 			if (this.FallbackMode == 2)
 			{
 				MicroPdf417Encoder microBarcode = new MicroPdf417Encoder();
-				microBarcode.bit = 4;
+				microBarcode.columnCount = 4;
 				compBarcode = microBarcode;
 				compBarcode.SetText(this.strAddon);
 				compBarcode.SetModuleWidth(this.GetModuleWidth());

@@ -1480,7 +1480,7 @@ internal sealed class BarcodeRenderer
         }
         if (IsEanUpcSymbology(this.barcode.GetSymbology()))
         {
-            if (this.barcode.GetDisplayChecksum() && this.barcode.GetSupplement() != SupplementType.None && this.barcode.GetSupplementCode() != null && this.barcode.GetSupplementCode().Length > 0)
+            if (this.barcode.GetDisplayChecksum() && this.barcode.GetSupplement() != Supplement.None && this.barcode.GetSupplementCode() != null && this.barcode.GetSupplementCode().Length > 0)
             {
                 // The supplement text is justified across the supplement bars, less four guard
                 // gaps.
@@ -1495,7 +1495,7 @@ internal sealed class BarcodeRenderer
                 rightGuard = CreateGuardLabelVisual(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
             }
             if (this.barcode.GetSymbology() == Symbology.Ean13 || this.barcode.GetSymbology() == Symbology.Isbn || this.barcode.GetSymbology() == Symbology.Ismn || this.barcode.GetSymbology() == Symbology.Issn || this.barcode.GetSymbology() == Symbology.Jan13 || this.barcode.GetSymbology() == Symbology.Ean99 || this.barcode.GetSymbology() == Symbology.Ean13CCA || this.barcode.GetSymbology() == Symbology.Ean13CCB
-                || ((this.barcode.GetSymbology() == Symbology.UpcE || this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcECCA || this.barcode.GetSymbology() == Symbology.UpcECCB || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB) && this.barcode.GetSupplement() != SupplementType.None))
+                || ((this.barcode.GetSymbology() == Symbology.UpcE || this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcECCA || this.barcode.GetSymbology() == Symbology.UpcECCB || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB) && this.barcode.GetSupplement() != Supplement.None))
             {
                 rightGuard = CreateGuardLabelVisual(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
             }
@@ -1677,7 +1677,7 @@ internal sealed class BarcodeRenderer
                             posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
                             // Without a supplement, the label at the right is pushed into the
                             // right margin so it stays clear of the guard label.
-                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                                 posX += objectMargin.Right - rightGroup.ContentBounds.Width - rightGroup.ContentBounds.X - moduleWidth * resizeX;
                         }
                         else
@@ -1686,7 +1686,7 @@ internal sealed class BarcodeRenderer
                     else if (IsUpcESymbology(this.barcode.GetSymbology()))
                     {
                         posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
-                        if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                        if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                             posX += objectMargin.Right - rightGroup.ContentBounds.Width - rightGroup.ContentBounds.X - moduleWidth;
                     }
                     else
@@ -1701,13 +1701,13 @@ internal sealed class BarcodeRenderer
                         if (isResized)
                         {
                             posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
-                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                                 posX += objectMargin.Right - lastDigit.ContentBounds.Width - lastDigit.ContentBounds.X - moduleWidth * resizeX;
                         }
                         else
                         {
                             posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
-                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                                 posX += objectMargin.Right - lastDigit.ContentBounds.Width - lastDigit.ContentBounds.X - moduleWidth;
                         }
                         dc.PushTransform(new TranslateTransform(posX, posY + offsetY));
@@ -2088,7 +2088,7 @@ internal sealed class BarcodeRenderer
             }
             if (IsEanUpcSymbology(this.barcode.GetSymbology()))
             {
-                if (this.barcode.GetDisplayChecksum() && this.barcode.GetSupplement() != SupplementType.None && this.barcode.GetSupplementCode() != null && this.barcode.GetSupplementCode().Length > 0)
+                if (this.barcode.GetDisplayChecksum() && this.barcode.GetSupplement() != Supplement.None && this.barcode.GetSupplementCode() != null && this.barcode.GetSupplementCode().Length > 0)
                 {
                     supplementText = CreateTextGeometry(this.barcode.GetSupplementCode(), Alignment.AboveJustify, layout.GetTopMargin() - layout.GetLeftMargin() - guardGap * 4d, this.barcode.GetBarColor(), this.barcode.GetBackground(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
@@ -2101,7 +2101,7 @@ internal sealed class BarcodeRenderer
                     rightGuard = CreateGuardLabelGeometry(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
                 if (this.barcode.GetSymbology() == Symbology.Ean13 || this.barcode.GetSymbology() == Symbology.Isbn || this.barcode.GetSymbology() == Symbology.Ismn || this.barcode.GetSymbology() == Symbology.Issn || this.barcode.GetSymbology() == Symbology.Jan13 || this.barcode.GetSymbology() == Symbology.Ean99 || this.barcode.GetSymbology() == Symbology.Ean13CCA || this.barcode.GetSymbology() == Symbology.Ean13CCB
-                    || ((this.barcode.GetSymbology() == Symbology.UpcE || this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcECCA || this.barcode.GetSymbology() == Symbology.UpcECCB || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB) && this.barcode.GetSupplement() != SupplementType.None))
+                    || ((this.barcode.GetSymbology() == Symbology.UpcE || this.barcode.GetSymbology() == Symbology.UpcA || this.barcode.GetSymbology() == Symbology.UpcECCA || this.barcode.GetSymbology() == Symbology.UpcECCB || this.barcode.GetSymbology() == Symbology.UpcACCA || this.barcode.GetSymbology() == Symbology.UpcACCB) && this.barcode.GetSupplement() != Supplement.None))
                 {
                     rightGuard = CreateGuardLabelGeometry(true, this.barcode.GetBarColor(), this.barcode.GetFontUnit(), this.barcode.GetFontSize(), this.barcode.GetFont(), this.barcode.GetFontStyle(), this.barcode.GetFontWeight(), this.barcode.GetFontStretch());
                 }
@@ -2248,7 +2248,7 @@ internal sealed class BarcodeRenderer
                             if (IsUpcESymbology(this.barcode.GetSymbology()))
                             {
                                 posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
-                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                                     posX += objectMargin.Right - rightGroup.Bounds.Width - rightGroup.Bounds.X - moduleWidth * resizeX;
                             }
                             else
@@ -2257,7 +2257,7 @@ internal sealed class BarcodeRenderer
                         else if (IsUpcESymbology(this.barcode.GetSymbology()))
                         {
                             posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
-                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                            if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                                 posX += objectMargin.Right - rightGroup.Bounds.Width - rightGroup.Bounds.X - moduleWidth;
                         }
                         else
@@ -2271,13 +2271,13 @@ internal sealed class BarcodeRenderer
                             if (isResized)
                             {
                                 posX = objectMargin.Left + (layout.GetGuardTop() + moduleWidth) * resizeX;
-                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                                     posX += objectMargin.Right - lastDigit.Bounds.Width - lastDigit.Bounds.X - moduleWidth * resizeX;
                             }
                             else
                             {
                                 posX = objectMargin.Left + layout.GetGuardTop() + moduleWidth;
-                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == SupplementType.None)
+                                if (this.barcode.GetSupplementShowText() && this.barcode.GetSupplement() == Supplement.None)
                                     posX += objectMargin.Right - lastDigit.Bounds.Width - lastDigit.Bounds.X - moduleWidth;
                             }
                             lastDigit.Transform = new TranslateTransform(posX, posY + offsetY);

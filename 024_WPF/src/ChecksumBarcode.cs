@@ -169,7 +169,7 @@ internal sealed class ChecksumBarcode : BarcodeSymbology
 				strChecksum = String.Empty;
 				val = -1;
 
-				if (this.Checksum() == MsiChecksum.Mod10)
+				if (this.Checksum() == MsiChecksum.OneMod10)
 				{
 					strChecksum = ComputeMod10Checksum(GetText()).ToString();
 				}

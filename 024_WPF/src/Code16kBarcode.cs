@@ -305,8 +305,8 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
         AddPattern(_secDivs[currentRow - 1], StringTable.GetCachedString(-809518658), GetBarHeight(), _yposprev);
 
         //Border 
-        EnsureElements().GetRectangles().Add(new Rect2(0, 0, GetXPosition(), GetModuleWidth2()));
-        EnsureElements().GetRectangles().Add(new Rect2(0, _yposprev + GetBarHeight(), GetXPosition(), GetModuleWidth2()));
+        EnsureElements().GetItems().Add(new Rect2(0, 0, GetXPosition(), GetModuleWidth2()));
+        EnsureElements().GetItems().Add(new Rect2(0, _yposprev + GetBarHeight(), GetXPosition(), GetModuleWidth2()));
         // The row count is only valid after rendering and is published as a property for the
         // control.
         _rows = currentRow;
@@ -321,7 +321,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
         currentRow += 1;
         // The separator spans from the left quiet zone to the current end of the row, one module
         // thick.
-        EnsureElements().GetRectangles().Add(new Rect2(GetQuietZone().Left, _yposprev, GetXPosition() - GetQuietZone().Left, GetModuleWidth2()));
+        EnsureElements().GetItems().Add(new Rect2(GetQuietZone().Left, _yposprev, GetXPosition() - GetQuietZone().Left, GetModuleWidth2()));
         _yposprev += GetModuleWidth2();
         SetXPosition(GetQuietZone().Left);
         // Each new row restarts at the left quiet zone with its own start pattern.

@@ -73,14 +73,14 @@ internal sealed class CompositeBarcode : BarcodeSymbology
             // this product is the row height used for offsetY below.
             composite.SetWideRatio(this.BarHeight() / this.ModuleWidth());
             composite.ResetElements();
-            int compositeCount = composite.EnsureElements().aar().Count;
+            int compositeCount = composite.EnsureElements().GetItems().Count;
             for (index = 0; index < compositeCount; index++)
             {
-                Rect2 rect = composite.EnsureElements().aar()[index];
+                Rect2 rect = composite.EnsureElements().GetItems()[index];
                 // The composite is shifted right by one module of the outer symbol.
-                composite.EnsureElements().aar()[index] = new Rect2(rect.GetX() + base.GetModuleWidth(), rect.GetY(), rect.GetWidth(), rect.GetHeight(), rect.GetFlag());
+                composite.EnsureElements().GetItems()[index] = new Rect2(rect.GetX() + base.GetModuleWidth(), rect.GetY(), rect.GetWidth(), rect.GetHeight(), rect.GetFlag());
             }
-            base.EnsureElements().aar().AddRange(composite.EnsureElements().aar());
+            base.EnsureElements().GetItems().AddRange(composite.EnsureElements().GetItems());
             int rows = (int) composite.GetProperties()[StringTable.GetCachedString(-809524650)];
             // The linear part starts below the composite rows plus a one-module gap; for example 4
             // rows of height 2.0 with a module of 1.0 gives an offsetY of 9.0.
@@ -96,17 +96,17 @@ internal sealed class CompositeBarcode : BarcodeSymbology
         // With no composite, offsetY stays 0 and the linear bars keep their own positions.
         if (offsetY > 0.0)
         {
-            int linearCount = linear.EnsureElements().aar().Count;
+            int linearCount = linear.EnsureElements().GetItems().Count;
             for (index = 0; index < linearCount; index++)
             {
-                Rect2 rect = linear.EnsureElements().aar()[index];
-                linear.EnsureElements().aar()[index] = new Rect2(rect.GetX(), rect.GetY() + offsetY, rect.GetWidth(), rect.GetHeight(), rect.GetFlag());
+                Rect2 rect = linear.EnsureElements().GetItems()[index];
+                linear.EnsureElements().GetItems()[index] = new Rect2(rect.GetX(), rect.GetY() + offsetY, rect.GetWidth(), rect.GetHeight(), rect.GetFlag());
             }
         }
-        base.EnsureElements().aar().AddRange(linear.EnsureElements().aar());
+        base.EnsureElements().GetItems().AddRange(linear.EnsureElements().GetItems());
         // The right edge of the linear part is captured before the encoder is reused below,
         // because ResetElements rebuilds its element list.
-        double startX = linear.EnsureElements().aas().acm();
+        double startX = linear.EnsureElements().ComputeBounds().GetCoordX();
         linear.SetXPosition(0.0);
         linear.SetText(StringTable.GetCachedString(-809520437));
         double extraHeight = 0.25;
@@ -120,8 +120,8 @@ internal sealed class CompositeBarcode : BarcodeSymbology
         // part's right edge.
         for (index = 5; index < 10; index++)
         {
-            Rect2 rect = linear.EnsureElements().aar()[index];
-            base.EnsureElements().aar().Add(new Rect2(((startX + gap) + rect.GetX()) - linear.EnsureElements().aar()[5].GetX(), (rect.GetY() + offsetY) - ((base.GetBarHeight() * extraHeight) / 2.0), rect.GetWidth(), rect.GetHeight(), rect.GetFlag()));
+            Rect2 rect = linear.EnsureElements().GetItems()[index];
+            base.EnsureElements().GetItems().Add(new Rect2(((startX + gap) + rect.GetX()) - linear.EnsureElements().GetItems()[5].GetX(), (rect.GetY() + offsetY) - ((base.GetBarHeight() * extraHeight) / 2.0), rect.GetWidth(), rect.GetHeight(), rect.GetFlag()));
         }
         this.EncodeSymbols();
     }

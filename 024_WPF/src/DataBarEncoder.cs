@@ -146,7 +146,7 @@ internal class DataBarEncoder : Rss14Barcode
             if (CompositeType == 2)
             {
                 compositeBC = new MicroPdf417Encoder();
-                ((MicroPdf417Encoder)compositeBC).bit = EncodingVariant();
+                ((MicroPdf417Encoder)compositeBC).columnCount = EncodingVariant();
                 compositeBC.SetText(CompositeData);
                 compositeBC.SetModuleWidth(GetModuleWidth());
                 compositeBC.SetWideRatio(GetWideRatio());

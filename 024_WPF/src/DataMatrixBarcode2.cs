@@ -262,24 +262,24 @@ internal class DataMatrixBarcode2 : BarcodeSymbology
 					}
 					if (num3 == 0 && num4 == 0)
 					{
-						elements.GetRectangles().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k - GetBarGap(), barcode_size + GetBarGap(), barcode_size + GetBarGap()));
+						elements.GetItems().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k - GetBarGap(), barcode_size + GetBarGap(), barcode_size + GetBarGap()));
 					}
 					else if (num3 == 0 && num4 != 0)
 					{
-						elements.GetRectangles().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k - GetBarGap(), barcode_size, barcode_size + GetBarGap()));
+						elements.GetItems().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k - GetBarGap(), barcode_size, barcode_size + GetBarGap()));
 					}
 					else if (num3 != 0 && num4 == 0)
 					{
-						elements.GetRectangles().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k, barcode_size + GetBarGap(), barcode_size));
+						elements.GetItems().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k, barcode_size + GetBarGap(), barcode_size));
 					}
 					else if (num5 == 0)
 					{
-						elements.GetRectangles().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k, barcode_size + GetBarGap(), barcode_size));
-						elements.GetRectangles().Add(new Rect2(num + barcode_size * (double)l + barcode_size + GetBarGap(), num2 + barcode_size * (double)k - GetBarGap(), Math.Abs(GetBarGap()), barcode_size + GetBarGap()));
+						elements.GetItems().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k, barcode_size + GetBarGap(), barcode_size));
+						elements.GetItems().Add(new Rect2(num + barcode_size * (double)l + barcode_size + GetBarGap(), num2 + barcode_size * (double)k - GetBarGap(), Math.Abs(GetBarGap()), barcode_size + GetBarGap()));
 					}
 					else
 					{
-						elements.GetRectangles().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k, barcode_size, barcode_size));
+						elements.GetItems().Add(new Rect2(num + barcode_size * (double)l, num2 + barcode_size * (double)k, barcode_size, barcode_size));
 					}
 					actual_x = num + barcode_size * (double)l;
 				}

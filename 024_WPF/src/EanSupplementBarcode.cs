@@ -36,11 +36,11 @@ using Neodynamic.WPF;
             string digits = this.GetText().PadLeft(this.digitCount, '0').Substring(0, this.digitCount);
 
             if (this.digitCount == 2)
-                this.SupplementType = Supplement.Digits2;
+                this.SupplementType(Supplement.Digits2);
             else
-                this.SupplementType = Supplement.Digits5;
+                this.SupplementType(Supplement.Digits5);
 
-            if (this.SupplementType == Supplement.Digits2)
+            if (this.SupplementType() == Supplement.Digits2)
             {
                 int value;
                 try

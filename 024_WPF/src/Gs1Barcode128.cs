@@ -548,7 +548,7 @@ internal class Gs1Barcode128 : BarcodeSymbology
 				{
 					MicroPdf417Encoder micro = new MicroPdf417Encoder();
 					// Fixed setting for this level, passed to MicroPdf417Encoder as it stands.
-					micro.bit = 4;
+					micro.columnCount = 4;
 					composite = micro;
 					composite.SetText(_compositeMessage);
 					composite.SetModuleWidth(GetModuleWidth());

@@ -214,7 +214,7 @@ internal sealed class Pdf417Encoder2 : MicroPdf417Barcode2
         {
             Codewords = new System.Collections.ArrayList();
             int selected, i;
-            string bits = SymbolTables.Select(Gs1Barcode128.ExpandAiCodes(GetText()), 1, columnCount).Bits;
+            string bits = SymbolTables.Encode(Gs1Barcode128.ExpandAiCodes(GetText()), 1, columnCount).Bits;
             Codewords.AddRange(EncodeBitString(bits));
             int dataCount = Codewords.Count;
             selected = -1;
@@ -381,9 +381,9 @@ internal sealed class TruncatedPdf417 : Pdf417Encoder
             throw new System.ArgumentException();
         }
 
-        spec = SymbolTables.Select(Gs1Barcode128.ExpandAiCodes(GetText()), 3, (short)columns);
+        spec = SymbolTables.Encode(Gs1Barcode128.ExpandAiCodes(GetText()), 3, (short)columns);
         int j;
-        int dataCapacity = columns * spec.RowCount - spec.EccCount;
+        int dataCapacity = columns * spec.Rows - spec.EccCodewords;
         Codewords = new System.Collections.ArrayList();
         // The first codeword is the data capacity, which counts this codeword and the mode
         // codeword 920 that follows.
@@ -401,7 +401,7 @@ internal sealed class TruncatedPdf417 : Pdf417Encoder
         Codewords.AddRange(EncodeBinary(bytes));
         int eccCount, padCount;
         int used = Codewords.Count;
-        eccCount = spec.EccCount;
+        eccCount = spec.EccCodewords;
         eccLevel = 0;
         // Finds the level whose count is 2^(level+1); for example, an eccCount of 8 gives level 2.
         // If no power matches, the loop ends with level 9.
@@ -415,7 +415,7 @@ internal sealed class TruncatedPdf417 : Pdf417Encoder
 
         SetErrorLevel((Neodynamic.WPF.Pdf417ErrorCorrection)eccLevel);
         Columns = columns;
-        Rows = spec.RowCount;
+        Rows = spec.Rows;
         GetProperties().Add(StringTable.GetCachedString(-809524670), Columns);
         GetProperties().Add(StringTable.GetCachedString(-809524650), Rows);
         // This returns before padding, and the properties above have already been added.
@@ -501,12 +501,12 @@ internal sealed class RssExpandedStacked2 : DataBarEncoder
         bool isLast;
         int finderStart;
         string code = BuildCodeString();
-        pattern = BuildPattern(code, false);
+        pattern = EncodeBinaryPattern(code, false);
         // Two characters are trimmed from each end before the pattern is split into rows.
         pattern = pattern.Substring(2, pattern.Length-4);
         // A composite symbol needs at least four segments per row, and this changes the stored
         // setting for later calls.
-        if (isComposite)
+        if (IsComposite)
         {
             if (segmentsPerRow == 2)
             {
@@ -760,18 +760,18 @@ internal sealed class RssExpandedStacked2 : DataBarEncoder
         }
 
         double offsetX;
-        if (compositeType >0)
+        if (CompositeType >0)
         {
             composite = null;
-            if (compositeType == 1)
+            if (CompositeType == 1)
             {
                 // Any exception while building the PDF417-style block, including when no symbol
                 // size fits, switches to the MicroPDF417 block.
                 try
                 {
                     composite = new Pdf417Encoder2();
-                    ((Pdf417Encoder2)composite).columnCount = GetCompositeColumns();
-                    composite.SetText(compositeData);
+                    ((Pdf417Encoder2)composite).columnCount = EncodingVariant();
+                    composite.SetText(CompositeData);
                     composite.SetModuleWidth(GetModuleWidth());
                     composite.SetWideRatio(GetWideRatio());
                     composite.ResetElements();
@@ -785,15 +785,15 @@ internal sealed class RssExpandedStacked2 : DataBarEncoder
                 }
                 catch
                 {
-                    compositeType = 2;
+                    CompositeType = 2;
                 }
             }
 
-            if (compositeType == 2)
+            if (CompositeType == 2)
             {
                 composite = new MicroPdf417Encoder();
-                ((MicroPdf417Encoder)composite).columnCount = GetCompositeColumns();
-                composite.SetText(compositeData);
+                ((MicroPdf417Encoder)composite).columnCount = EncodingVariant();
+                composite.SetText(CompositeData);
                 composite.SetModuleWidth(GetModuleWidth());
                 composite.SetWideRatio(GetWideRatio());
                 composite.ResetElements();

@@ -125,7 +125,7 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 					{
 						//draw one square for above and right
 
-						elements.aar().Add(new Rect2(myX + this.Ratio * j,	//x
+						elements.GetItems().Add(new Rect2(myX + this.Ratio * j,	//x
 						                            myA + this.Ratio * i - this.GetBarGap(), 	//y
 						                            this.Ratio + this.GetBarGap(),	//width
 						                            this.Ratio + this.GetBarGap() 	//height
@@ -136,7 +136,7 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 					{
 						//draw one square for above				
 
-						elements.aar().Add(new Rect2(myX + this.Ratio * j, //x
+						elements.GetItems().Add(new Rect2(myX + this.Ratio * j, //x
 						                            myA + this.Ratio * i - this.GetBarGap(), //y
 						                            this.Ratio, //width
 						                            this.Ratio + this.GetBarGap() //height
@@ -147,7 +147,7 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 					{
 						//draw one square for right			
 
-						elements.aar().Add(new Rect2(myX + this.Ratio * j, 				//x
+						elements.GetItems().Add(new Rect2(myX + this.Ratio * j, 				//x
 						                            myA + this.Ratio * i, 				//y
 						                            this.Ratio + this.GetBarGap(), 	//width
 						                            this.Ratio  											//height
@@ -158,13 +158,13 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 					{
 						//draw two squares for right and upper right corner at once
 						
-						elements.aar().Add(new Rect2(myX + this.Ratio * j, 												//x
+						elements.GetItems().Add(new Rect2(myX + this.Ratio * j, 												//x
 						                            myA + this.Ratio * i, 												//y
 						                            this.Ratio + this.GetBarGap(), 	//width
 						                            this.Ratio									//height
 						                            ));
 
-						elements.aar().Add(new Rect2(myX + this.Ratio * j + 
+						elements.GetItems().Add(new Rect2(myX + this.Ratio * j + 
 						                            this.Ratio + this.GetBarGap(), 	//x
 						                            myA + this.Ratio * i - this.GetBarGap(), 	//y	
 						                            Math.Abs(this.GetBarGap()), 													//width
@@ -174,7 +174,7 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 					else
 					{
 						//draw normal square
-						elements.aar().Add(new Rect2(myX + this.Ratio * j, 				//x
+						elements.GetItems().Add(new Rect2(myX + this.Ratio * j, 				//x
 						                            myA + this.Ratio * i, 					//y
 						                            this.Ratio, 											//width
 						                            this.Ratio												//height
@@ -1295,9 +1295,9 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 			qrTimingSwitch = !qrTimingSwitch;
 		}
 
-		bei(ref ErrorCodewordCounts, moduleDim, 0, 0);
-		bei(ref ErrorCodewordCounts, moduleDim, 0, moduleDim - 7);
-		bei(ref ErrorCodewordCounts, moduleDim, moduleDim - 7, 0);
+		FillFinderPattern(ref ErrorCodewordCounts, moduleDim, 0, 0);
+		FillFinderPattern(ref ErrorCodewordCounts, moduleDim, 0, moduleDim - 7);
+		FillFinderPattern(ref ErrorCodewordCounts, moduleDim, moduleDim - 7, 0);
 
 		if (iVersion > 1)
 		{

@@ -1141,7 +1141,7 @@ internal class RectMicroQrCodeEncoder : BarcodeDataParser
             }
         }
 
-        bei(ref ErrorCodewordCounts, width, 0, 0);
+        FillFinderPattern(ref ErrorCodewordCounts, width, 0, 0);
 
         // Bottom right alignment pattern
         byte[] alignment = new byte[] { 31, 17, 21, 17, 31 };

@@ -216,7 +216,7 @@ internal class Rss14Barcode : BarcodeSymbology {
             if (CompositeType == 2) {
                 UPCSupplemental = new MicroPdf417Encoder();
 
-                ((MicroPdf417Encoder)UPCSupplemental).bit = EncodingVariant();
+                ((MicroPdf417Encoder)UPCSupplemental).columnCount = EncodingVariant();
 
                 UPCSupplemental.SetText(CompositeData);
                 UPCSupplemental.SetModuleWidth(GetModuleWidth());

@@ -171,6 +171,35 @@ namespace Neodynamic.WPF
 
 
 
+		/// <summary>
+		/// Checks a 17-character VIN: its ninth character must be the check character of ISO 3779
+		/// (transliterated values times the position weights, modulo 11, 10 written as X).
+		/// </summary>
+		internal static void VinChecksumValidation(string vin)
+		{
+			const string letters = "ABCDEFGHJKLMNPRSTUVWXYZ";
+			int[] letterValues = { 1, 2, 3, 4, 5, 6, 7, 8, 1, 2, 3, 4, 5, 7, 9, 2, 3, 4, 5, 6, 7, 8, 9 };
+			int[] weights = { 8, 7, 6, 5, 4, 3, 2, 10, 0, 9, 8, 7, 6, 5, 4, 3, 2 };
+			if (vin == null || vin.Length != 17)
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+			int sum = 0;
+			for (int i = 0; i < 17; i++)
+			{
+				char c = vin[i];
+				int value;
+				if (c >= '0' && c <= '9')
+					value = c - '0';
+				else if (letters.IndexOf(c) >= 0)
+					value = letterValues[letters.IndexOf(c)];
+				else
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+				sum += value * weights[i];
+			}
+			int check = sum % 11;
+			if (vin[8] != (check == 10 ? 'X' : (char)('0' + check)))
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+		}
+
 		public static void GS1DataStrictValidation(string gs1Data)
 		{
 			Gs1Barcode128.ValidateApplicationIdentifiers(gs1Data);

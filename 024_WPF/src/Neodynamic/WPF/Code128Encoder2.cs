@@ -29,7 +29,7 @@ namespace Neodynamic.WPF
 		{
 			// Text that fails the pattern check is refused with error 11000 and is not stored.
 			// rawText and the base text therefore always change together.
-			if (Neodynamic.WPF.BarcodeSymbology.MatchesPattern(text, StringTable.GetCachedString(-809506543)))
+			if (BarcodeSymbology.MatchesPattern(text, StringTable.GetCachedString(-809506543)))
 			{
 				rawText = text;
 				base.SetText(text);

@@ -244,7 +244,7 @@ namespace Neodynamic.WPF
 				if (CompositeType == 2)
 				{
 						addOn = new MicroPdf417Encoder();
-						((MicroPdf417Encoder)addOn).bit = EncodingVariant();
+						((MicroPdf417Encoder)addOn).columnCount = EncodingVariant();
 						addOn.SetText(CompositeData);
 						addOn.SetModuleWidth(GetModuleWidth());
 						addOn.SetWideRatio(GetWideRatio());

@@ -262,7 +262,7 @@ namespace Neodynamic.WPF
 				if (ComponentMode == 2)
 				{
 					clsBarCode = new MicroPdf417Encoder();
-					((MicroPdf417Encoder)clsBarCode).bit = 3;
+					((MicroPdf417Encoder)clsBarCode).columnCount = 3;
 					clsBarCode.SetText(mCodeFlagData);
 					clsBarCode.SetModuleWidth(GetModuleWidth());
 					clsBarCode.SetWideRatio(GetWideRatio());

@@ -18,6 +18,6 @@ namespace Neodynamic.WPF
         public TiffCompressOption TiffCompression { get; set; } = TiffCompressOption.Default;
         public float WmpImageQualityLevel { get; set; } = 0.9f;
         public bool WmpLossless { get; set; }
-        public int WmpQualityLevel { get; set; } = 10;
+        public byte WmpQualityLevel { get; set; } = 10;
     }
 }

@@ -33,6 +33,12 @@ namespace Neodynamic.WPF
 
 		private bool mExtendedECI;
 
+		/// <summary>The MaxiCode mode, 2 to 6 (MaxiCodeModes as its integer value).</summary>
+		public Pdf417Barcode(int mode)
+		{
+			mEncodeMode = mode;
+		}
+
 		public bool IsEscapeEnabled()
 		{
 			return mExtractFilter;

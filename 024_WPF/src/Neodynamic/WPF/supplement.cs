@@ -232,7 +232,7 @@ namespace Neodynamic.WPF
 			this.SetXPosition(this.GetXPosition() + characterGap);
 
 			double startX = this.GetXPosition();
-			EnsureElements().aau(startX);
+			EnsureElements().SetLeftMargin(startX);
 			// The alt bar height is changed below for this supplement only. It is saved here and
 			// put back at the end so the main symbol keeps its height.
 			double savedBarHeight = this.GetAltBarHeight();
@@ -438,7 +438,7 @@ namespace Neodynamic.WPF
 			}
 		
 			// The element is closed at the current X, after the final digit pattern.
-			EnsureElements().aaw(GetXPosition());
+			EnsureElements().SetTopMargin(GetXPosition());
 			SetAltBarHeight(savedBarHeight);
 		}
 
