@@ -784,7 +784,7 @@ internal sealed class BarcodeRenderer
                                     continue;
                                 }
                             }
-                            if (this.barcode.GetSymbology() == Symbology.DotCode && this.barcode.GetDotCodeModuleShape() == DotcodeMatrixType.Standard)
+                            if (this.barcode.GetSymbology() == Symbology.DotCode && this.barcode.GetDotCodeModuleShape() == DotCodeModuleShape.Circle)
                             {
                                 dc.DrawEllipse(p, null, new Point(mc.GetX() + mc.GetWidth() / 2, mc.GetY() + mc.GetHeight() / 2), mc.GetWidth() / 2, mc.GetHeight() / 2);
                             }
@@ -1841,7 +1841,7 @@ internal sealed class BarcodeRenderer
         // Otherwise the last two characters are dropped from the left part and only the last one
         // is shown, boxed.
         int structureIndex = (int)this.barcode.GetIsbt128DataStructure();
-        if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC || Isbt128Barcode2.requiresCheck[structureIndex])
+        if (this.barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001 || Isbt128Barcode2.requiresCheck[structureIndex])
         {
             DrawingVisual result = new DrawingVisual();
             using (DrawingContext dc = result.RenderOpen())
@@ -1851,7 +1851,7 @@ internal sealed class BarcodeRenderer
                 DrawingVisual middle = null;
                 double oneCharScaleY = 1d;
 
-                if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                if (this.barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
                 {
                     left = CreateTextVisual(text.Substring(0, 15), foreBrush, bkBrush, ordinalFontUnit, fontSize, fontFamily, fontStyle, fontWeight, fontStretch);
                     string subC = text.Substring(16, 2);
@@ -1894,7 +1894,7 @@ internal sealed class BarcodeRenderer
                 if (alignment != Alignment.AboveLeft && alignment != Alignment.BelowLeft)
                 {
                     double totalWidth;
-                    if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                    if (this.barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
                         totalWidth = left.ContentBounds.Width + setA.ContentBounds.Width * oneCharScaleY + middle.ContentBounds.Width * oneCharScaleY + setA.ContentBounds.Width;
                     else
                         totalWidth = left.ContentBounds.Width + setA.ContentBounds.Width;
@@ -1907,7 +1907,7 @@ internal sealed class BarcodeRenderer
                 }
 
                 dc.PushTransform(new TranslateTransform(offset, 0d));
-                if (this.barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                if (this.barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
                 {
                     dc.DrawDrawing(left.Drawing);
                     dc.PushTransform(new TranslateTransform(left.ContentBounds.Width + setA.ContentBounds.Width * oneCharScaleY, left.ContentBounds.Top));
@@ -2439,7 +2439,7 @@ internal sealed class BarcodeRenderer
                 {
                     geometry = CreateMicrGeometry(modules, this.barcode.GetCode(), false);
                 }
-                else if (this.barcode.GetSymbology() == Symbology.DotCode && this.barcode.GetDotCodeModuleShape() == DotcodeMatrixType.Standard)
+                else if (this.barcode.GetSymbology() == Symbology.DotCode && this.barcode.GetDotCodeModuleShape() == DotCodeModuleShape.Circle)
                 {
                     GeometryGroup dots = new GeometryGroup();
                     for (int kw = 0; kw < modules.Count; kw++)
@@ -2725,7 +2725,7 @@ internal sealed class BarcodeRenderer
 
     Geometry CreateIsbt128TextGeometry(string text, Alignment alignment, double maxTextWidth, Brush foreBrush, Brush bkBrush, FontUnit ordinalFontUnit, double fontSize, FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, FontStretch fontStretch)
     {
-        if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC || Isbt128Barcode2.requiresCheck[(int)barcode.GetIsbt128DataStructure()])
+        if (barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001 || Isbt128Barcode2.requiresCheck[(int)barcode.GetIsbt128DataStructure()])
         {
             GeometryGroup cont = new GeometryGroup();
 
@@ -2735,7 +2735,7 @@ internal sealed class BarcodeRenderer
 
             Geometry setA = CreateTextGeometry(StringTable.GetCachedString(-809520413), foreBrush, bkBrush, ordinalFontUnit, fontSize, fontFamily, fontStyle, fontWeight, fontStretch);
 
-            if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+            if (barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
             {
                 left = CreateTextGeometry(text.Substring(0, 15), foreBrush, bkBrush, ordinalFontUnit, fontSize, fontFamily, fontStyle, fontWeight, fontStretch);
                 String subC = text.Substring(16, 2);
@@ -2776,7 +2776,7 @@ internal sealed class BarcodeRenderer
             if (alignment != Alignment.AboveLeft && alignment != Alignment.BelowLeft)
             {
                 double totalWidth;
-                if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+                if (barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
                     totalWidth = left.Bounds.Width + setA.Bounds.Width * oneCharScaleY + middle.Bounds.Width * oneCharScaleY + setA.Bounds.Width;
                 else
                     totalWidth = left.Bounds.Width + setA.Bounds.Width;
@@ -2794,7 +2794,7 @@ internal sealed class BarcodeRenderer
 
             TranslateTransform tt = null;
 
-            if (barcode.GetIsbt128DataStructure() == Ean128SubsetC_CodeSubset.CodeSubsetC)
+            if (barcode.GetIsbt128DataStructure() == Isbt128DataStructure.DS001)
             {
                 TransformGroup tg1 = new TransformGroup();
 

@@ -171,7 +171,7 @@ internal sealed class ExtendedBarcode : QrCodeBarcode
                     }
 
                     if (numeric)
-                        CodeSetWriter.Write(fullData, third, 2);
+                        CodeSetWriter.AppendEncoded(fullData, third, 2);
                     else
                         fullData.Append(third);
                 }

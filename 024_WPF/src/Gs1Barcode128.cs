@@ -829,7 +829,7 @@ internal class Gs1Barcode128 : BarcodeSymbology
 			sb.Append('f');
 			string aiTemp = WriteStringCharacters(str, dataNumber, 2);
 			dataNumber += aiTemp[0];
-			CodeSetWriter.eac(sb, aiTemp, 1);
+			CodeSetWriter.AppendEncoded(sb, aiTemp, 1);
 		}
 		else if (q < 32)
 		{
@@ -867,7 +867,7 @@ internal class Gs1Barcode128 : BarcodeSymbology
 
 						var aiTemp = WriteStringCharacters(str, dataNumber, 4);
 						dataNumber += aiTemp[0];
-						CodeSetWriter.eac(sb, aiTemp, 1);
+						CodeSetWriter.AppendEncoded(sb, aiTemp, 1);
 					}
 					else
 					{
@@ -895,7 +895,7 @@ internal class Gs1Barcode128 : BarcodeSymbology
 
 						var aiTemp = WriteStringCharacters(str, dataNumber, 4);
 						dataNumber += aiTemp[0];
-						CodeSetWriter.eac(sb, aiTemp, 1);
+						CodeSetWriter.AppendEncoded(sb, aiTemp, 1);
 					}
 					else
 					{
@@ -919,7 +919,7 @@ internal class Gs1Barcode128 : BarcodeSymbology
 					{
 						var aiTemp = WriteStringCharacters(str, dataNumber, 2);
 						dataNumber = dataNumber + aiTemp[0];
-						CodeSetWriter.eac(sb, aiTemp, 1);
+						CodeSetWriter.AppendEncoded(sb, aiTemp, 1);
 					}
 					else
 					{
@@ -1113,7 +1113,7 @@ internal class Gs1Barcode128 : BarcodeSymbology
 						var tempString = WriteStringCharacters(temp, dataNumber, 2);
 						dataNumber = dataNumber + tempString[0];
 
-						CodeSetWriter.eac(sb, tempString, 1);
+						CodeSetWriter.AppendEncoded(sb, tempString, 1);
 					}
 					else
 					{

@@ -114,7 +114,7 @@ internal sealed class HibcEncoder : Code39Encoder
 				}
 				if (field.StartsWith("="))
 				{
-					CodeSetWriter.eac(stringBuilder, field, 2);
+					CodeSetWriter.AppendEncoded(stringBuilder, field, 2);
 				}
 				else
 				{

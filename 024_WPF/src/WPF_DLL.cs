@@ -85,7 +85,7 @@ internal sealed class SymbolTables {
                 bits.Append(StringTable.GetCachedString(-809533308));
                 consumed = 2;
             }
-            CodeSetWriter.eac(payload, SymbolTables.source, consumed);
+            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, consumed);
         } else if (method == 3) {
             // Searches from index 2 so the first two characters, which select method 3, are not
             // matched as the separator.
@@ -195,7 +195,7 @@ internal sealed class SymbolTables {
                             bits.Append(StringTable.GetCachedString(-809531614));
                             consumed++;
                         }
-                        CodeSetWriter.eac(payload, SymbolTables.source, consumed);
+                        CodeSetWriter.AppendEncoded(payload, SymbolTables.source, consumed);
                     } else if (tailMode == 1) {
                         for (i = 0; i < tail.Length; i++) {
                             bits.Append(EncodeAlphanumeric(tail[i]));
@@ -205,7 +205,7 @@ internal sealed class SymbolTables {
                             bits.Append(EncodeAlphanumeric('È'));
                             consumed++;
                         }
-                        CodeSetWriter.eac(payload, SymbolTables.source, consumed);
+                        CodeSetWriter.AppendEncoded(payload, SymbolTables.source, consumed);
                     } else {
                         payload.Append(tail);
                         if (fnc1Index > -1) {
@@ -215,10 +215,10 @@ internal sealed class SymbolTables {
                             // The offset counts 2 method characters, the tail, the separator and
                             // the 2 or 4 characters that set the flag. It assumes the prefix adds
                             // nothing beyond what tail.Length counts.
-                            CodeSetWriter.eac(payload, SymbolTables.source, 2 + tail.Length + 1 + 2);
+                            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, 2 + tail.Length + 1 + 2);
                         }
                         if (secondTerminator) {
-                            CodeSetWriter.eac(payload, SymbolTables.source, 2 + tail.Length + 1 + 4);
+                            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, 2 + tail.Length + 1 + 4);
                         }
                     }
                 } else {
@@ -964,7 +964,7 @@ internal sealed class HibcAztecBarcode : AztecEncoder {
                         builder.Insert(builder.ToString().LastIndexOf(StringTable.GetCachedString(-809519349)) + 1, StringTable.GetCachedString(-809519162));
                     }
                     if (dateField.StartsWith(StringTable.GetCachedString(-809527865))) {
-                        CodeSetWriter.eac(builder, dateField, 2);
+                        CodeSetWriter.AppendEncoded(builder, dateField, 2);
                     } else {
                         builder.Append(dateField);
                     }

@@ -601,7 +601,7 @@ namespace Neodynamic.WPF
             barcodeBuilder.HanXinCodeProcessTilde = this.HanXinCodeProcessTilde;
             barcodeBuilder.Itf14LeftHMark = this.Itf14LeftHMark;
             barcodeBuilder.Itf14RightHMark = this.Itf14RightHMark;
-            barcodeBuilder.ErrorBehavior = (BarcodeErrorBehavior)this.ErrorBehavior;
+            barcodeBuilder.ErrorBehavior = (ErrorBehavior)this.ErrorBehavior;
             barcodeBuilder.MaxiCodeDrawPixelBasedSymbol = this.MaxiCodeDrawPixelBasedSymbol;
             barcodeBuilder.GS1DataStrictValidation = this.GS1DataStrictValidation;
             barcodeBuilder.DotCodeAspectRatio = this.DotCodeAspectRatio;

@@ -6,7 +6,8 @@ namespace Neodynamic.WPF
     /// <summary>
     /// The dependency properties behind the control's properties (BarcodeProfessional.cs to .4.cs),
     /// with the defaults their DefaultValue attributes and the engine's settings give. A change
-    /// marks the barcode for a rebuild and a new measure and render.
+    /// marks the barcode for a rebuild and a new measure and render. The barcode's visual, which
+    /// measuring and saving the image read, comes from a builder made from these properties.
     /// </summary>
     public partial class BarcodeProfessional
     {
@@ -172,5 +173,11 @@ namespace Neodynamic.WPF
         public static readonly DependencyProperty QRCodeMaskProperty = DependencyProperty.Register("QRCodeMask", typeof(QRCodeMask), typeof(BarcodeProfessional), new FrameworkPropertyMetadata(QRCodeMask.Auto, BarcodeMetadataOptions, OnBarcodePropertyChanged));
         public static readonly DependencyProperty ArtModuleShapeProperty = DependencyProperty.Register("ArtModuleShape", typeof(ArtModuleShape), typeof(BarcodeProfessional), new FrameworkPropertyMetadata(ArtModuleShape.Rect, BarcodeMetadataOptions, OnBarcodePropertyChanged));
         public static readonly DependencyProperty ArtFinderShapeProperty = DependencyProperty.Register("ArtFinderShape", typeof(ArtFinderShape), typeof(BarcodeProfessional), new FrameworkPropertyMetadata(ArtFinderShape.Rect, BarcodeMetadataOptions, OnBarcodePropertyChanged));
+
+        private DrawingVisual getBarcodeVisual()
+        {
+            BuildBarcodeBuilder();
+            return barcodeBuilder.GetBarcodeVisual();
+        }
     }
 }
