@@ -2494,10 +2494,10 @@ internal sealed class BarcodeSettings {
         case Symbology.VINCode39:
           symbol = new Code39Encoder();
           if(GetSymbology() == Symbology.HibcLic39) {
-            symbol = new dj();
-            ((dj)symbol).SetIncludeChecksum(GetHibcFormatText());
+            symbol = new HibcEncoder();
+            ((HibcEncoder)symbol).SetIncludeChecksum(GetHibcFormatText());
             symbol.SetInverted(false);
-            ((dj)symbol).SetExtendedMode(true);
+            ((HibcEncoder)symbol).SetExtendedMode(true);
           } else if(GetSymbology() == Symbology.HibcPas39) {
             symbol = new CompositeEncodedBarcode();
             ((CompositeEncodedBarcode)symbol).SetEnabled(GetHibcFormatText());
@@ -2749,7 +2749,7 @@ internal sealed class BarcodeSettings {
         case Symbology.Postnet:
           symbol = new Modulo10Barcode();
           if(GetSymbology() == Symbology.Planet) {
-            symbol = new id();
+            symbol = new AlternateDigitBarcode();
           }
           symbol.SetInverted(GetAddChecksum());
           ((Modulo10Barcode)symbol).SetTallBarHeight(ToInch(GetPostalTallBarHeight()));
@@ -3275,14 +3275,14 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.HibcLicAztecCode:
-          symbol = new an();
-          ((an)symbol).SetFormat(GetAztecCodeFormat());
-          ((an)symbol).SetErrorCorrectionPercent(GetAztecErrorCorrection());
-          ((an)symbol).SetModuleSize(ToInch(GetAztecModuleSize()));
-          ((an)symbol).SetEncodingName(GetAztecEncodingName());
-          ((an)symbol).SetFnc1Enabled(GetAztecFnc1());
-          ((an)symbol).wv(GetHibcExtended());
-          ((an)symbol).wt(GetHibcFormatText());
+          symbol = new HibcAztecBarcode();
+          ((HibcAztecBarcode)symbol).SetFormat(GetAztecCodeFormat());
+          ((HibcAztecBarcode)symbol).SetErrorCorrectionPercent(GetAztecErrorCorrection());
+          ((HibcAztecBarcode)symbol).SetModuleSize(ToInch(GetAztecModuleSize()));
+          ((HibcAztecBarcode)symbol).SetEncodingName(GetAztecEncodingName());
+          ((HibcAztecBarcode)symbol).SetFnc1Enabled(GetAztecFnc1());
+          ((HibcAztecBarcode)symbol).SetIsoFormat(GetHibcExtended());
+          ((HibcAztecBarcode)symbol).SetFormatCaption(GetHibcFormatText());
           symbol.SetText(GetCode());
           break;
         case Symbology.HibcPasDataMatrix:
@@ -3352,13 +3352,13 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.HanXinCode:
-          symbol = new c();
-          ((c)symbol).jt(GetHanXinEncoding());
-          ((c)symbol).jv(GetHanXinVersion());
-          ((c)symbol).jx(GetHanXinErrorCorrectionLevel());
-          ((c)symbol).jr(ToInch(GetHanXinModuleSize()));
-          ((c)symbol).jp(GetHanXinEncodingName());
-          ((c)symbol).jz(GetHanXinProcessTilde());
+          symbol = new HanXinCodeBarcode();
+          ((HanXinCodeBarcode)symbol).SetEncoding(GetHanXinEncoding());
+          ((HanXinCodeBarcode)symbol).SetVersion(GetHanXinVersion());
+          ((HanXinCodeBarcode)symbol).SetErrorCorrectionLevel(GetHanXinErrorCorrectionLevel());
+          ((HanXinCodeBarcode)symbol).SetModuleSize(ToInch(GetHanXinModuleSize()));
+          ((HanXinCodeBarcode)symbol).SetEncodingName(GetHanXinEncodingName());
+          ((HanXinCodeBarcode)symbol).SetProcessTilde(GetHanXinProcessTilde());
           symbol.SetText(GetCode());
           break;
         case Symbology.JapanPost:
@@ -3399,13 +3399,13 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.DotCode:
-          symbol = new ap();
-          ((ap)symbol).yg(ToInch(GetDotCodeModuleSize()));
-          ((ap)symbol).yi(GetDotCodeProcessTilde());
-          ((ap)symbol).yk(GetDotCodeRows());
-          ((ap)symbol).ym(GetDotCodeColumns());
-          ((ap)symbol).yo(GetDotCodeEncodingName());
-          ((ap)symbol).yq(GetGs1Mode());
+          symbol = new DotCodeBarcode();
+          ((DotCodeBarcode)symbol).SetModuleSize(ToInch(GetDotCodeModuleSize()));
+          ((DotCodeBarcode)symbol).SetProcessTilde(GetDotCodeProcessTilde());
+          ((DotCodeBarcode)symbol).SetRows(GetDotCodeRows());
+          ((DotCodeBarcode)symbol).SetColumns(GetDotCodeColumns());
+          ((DotCodeBarcode)symbol).SetAspectRatio(GetDotCodeEncodingName());
+          ((DotCodeBarcode)symbol).SetGs1Mode(GetGs1Mode());
           symbol.SetText(GetCode());
           break;
         case Symbology.GS1AztecCode:
@@ -3449,13 +3449,13 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.JABCode:
-          symbol = new j();
-          ((j)symbol).nx(ToInch(GetJabCodeModuleSize()));
-          ((j)symbol).nz(GetJabCodeColorCount());
-          ((j)symbol).ob(GetJabCodeSymbolCount());
-          ((j)symbol).od(GetJabCodeOption1());
-          ((j)symbol).og(GetJabCodeOption3());
-          ((j)symbol).oj(GetJabCodeOption2());
+          symbol = new JabCodeBarcode();
+          ((JabCodeBarcode)symbol).SetModuleSize(ToInch(GetJabCodeModuleSize()));
+          ((JabCodeBarcode)symbol).SetColorCount(GetJabCodeColorCount());
+          ((JabCodeBarcode)symbol).SetSymbolCount(GetJabCodeSymbolCount());
+          ((JabCodeBarcode)symbol).SetSymbolEccLevels(GetJabCodeOption1());
+          ((JabCodeBarcode)symbol).SetSymbolVersions(GetJabCodeOption3());
+          ((JabCodeBarcode)symbol).SetSymbolPositions(GetJabCodeOption2());
           symbol.SetText(GetCode());
           break;
         case Symbology.Plessey:
@@ -3572,9 +3572,9 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.Ultracode:
-          symbol = new cy();
-          ((cy)symbol).avz(ToInch(GetUltracodeModuleSize()));
-          ((cy)symbol).avx = (int)GetUltracodeErrorCorrection() + 1;
+          symbol = new UltracodeBarcode();
+          ((UltracodeBarcode)symbol).SetModuleSize(ToInch(GetUltracodeModuleSize()));
+          ((UltracodeBarcode)symbol).ErrorCorrectionLevel = (int)GetUltracodeErrorCorrection() + 1;
           symbol.SetText(GetCode());
           break;
       }

@@ -33,7 +33,8 @@ internal sealed class HibcEncoder : Code39Encoder
 		// The stored value is the input after the '@' check-digit step, so WriteSymbol reads that
 		// form and not the raw text.
 		data = Code39Helper.ApplyCheckDigit(value, "@");
-		if (BarcodeSymbology.MatchesPattern(data, "USPS") || BarcodeSymbology.MatchesPattern(data, "MAILMARKER") || BarcodeSymbology.MatchesPattern(data, "MSCT"))
+		// The HIBC data patterns, as its Code 128 twin (CompositeSymbology) checks them.
+		if (BarcodeSymbology.MatchesPattern(data, StringTable.GetCachedString(-809527396)) || BarcodeSymbology.MatchesPattern(data, StringTable.GetCachedString(-809527726)) || BarcodeSymbology.MatchesPattern(data, StringTable.GetCachedString(-809527636)))
 		{
 			base.SetText(data);
 			return;

@@ -11,6 +11,12 @@ internal class Modulo10Barcode : BarcodeSymbology
 
     static string validChars = "0123456789-";
 
+    public Modulo10Barcode()
+    {
+        // The digit patterns are loaded here, so a subclass's own table (Planet) replaces them.
+        InitializeDigitPatterns();
+    }
+
     public override string GetText()
     {
         return base.GetText().Replace(StringTable.GetCachedString(-809518142), string.Empty);
@@ -116,18 +122,19 @@ internal class Modulo10Barcode : BarcodeSymbology
 
     internal virtual void InitializeDigitPatterns()
     {
-        // RenderBars looks up every data character here, so this must run before rendering.
+        // RenderBars looks up every data character here, so this must run before rendering. Each
+        // digit is five bars, two of them tall (Postnet).
         DigitPatterns = new Hashtable();
-        DigitPatterns.Add('0', "0001101");
-        DigitPatterns.Add('1', "0011001");
-        DigitPatterns.Add('2', "0010011");
-        DigitPatterns.Add('3', "0111101");
-        DigitPatterns.Add('4', "0100011");
-        DigitPatterns.Add('5', "0110001");
-        DigitPatterns.Add('6', "0101111");
-        DigitPatterns.Add('7', "0000101");
-        DigitPatterns.Add('8', "0010001");
-        DigitPatterns.Add('9', "0001001");
+        DigitPatterns.Add('0', "11000");
+        DigitPatterns.Add('1', "00011");
+        DigitPatterns.Add('2', "00101");
+        DigitPatterns.Add('3', "00110");
+        DigitPatterns.Add('4', "01001");
+        DigitPatterns.Add('5', "01010");
+        DigitPatterns.Add('6', "01100");
+        DigitPatterns.Add('7', "10001");
+        DigitPatterns.Add('8', "10010");
+        DigitPatterns.Add('9', "10100");
     }
 }
 #pragma warning restore 1591

@@ -9,6 +9,11 @@ namespace Neodynamic.WPF
 		protected Hashtable charPatterns;
 		public static String ValidPattern = StringTable.GetCachedString(-809532967);
 
+		public TableBarcode()
+		{
+			InitPatterns();
+		}
+
 		internal override void ResetElements()
 		{
 			if (string.ReferenceEquals(GetText(), null) || GetText().Length == 0)
