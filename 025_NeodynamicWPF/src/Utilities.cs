@@ -8,7 +8,7 @@ namespace Neodynamic.WPF
         public static string GetHelpPath()
         {
             // Reads the InstallDir value under the product key; a missing key or value gives null.
-            var installDir = RegistryUtility.GetStringValue(Registry.LocalMachine, "Software\\Neodynamic\\WinControls\\Barcode Professional 4.0 for WPF\\InstallDir", null);
+            var installDir = RegistryUtility.GetStringValue(Registry.LocalMachine, "Software\\Neodynamic\\WinControls\\Barcode Professional 4.0 for WPF", "InstallDir");
             if (installDir != null)
             {
                 var res = installDir + "\\Help\\BarcodeWPFHelp.chm";
