@@ -2,9 +2,6 @@ using System;
 using Microsoft.Windows.Design.Metadata;
 using Microsoft.Windows.Design.PropertyEditing;
 
-// The designer loads the attribute table of the type this attribute names.
-[assembly: ProvideMetadata(typeof(Neodynamic.WPF.RegisterMetadata))]
-
 namespace Neodynamic.WPF
 {
     class RegisterMetadata : IProvideAttributeTable
