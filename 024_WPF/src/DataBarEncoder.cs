@@ -24,12 +24,9 @@ internal class DataBarEncoder : Rss14Barcode
     protected int rowModulus;
     protected int[] selectedSequence;
 
-    protected override int ElementCount
+    protected override int ElementCount()
     {
-        get
-        {
-            return 4;
-        }
+        return 4;
     }
 
     internal override void ResetElements()
@@ -149,7 +146,7 @@ internal class DataBarEncoder : Rss14Barcode
             if (CompositeType == 2)
             {
                 compositeBC = new MicroPdf417Encoder();
-                ((MicroPdf417Encoder)compositeBC).bit = EncodingVariant();
+                ((MicroPdf417Encoder)compositeBC).columnCount = EncodingVariant();
                 compositeBC.SetText(CompositeData);
                 compositeBC.SetModuleWidth(GetModuleWidth());
                 compositeBC.SetWideRatio(GetWideRatio());

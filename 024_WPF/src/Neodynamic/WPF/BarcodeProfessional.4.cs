@@ -407,7 +407,7 @@ namespace Neodynamic.WPF
                 // BarcodeAlignment, and vertical placement is always centred. When the drawing is
                 // larger than RenderSize, the offsets go negative and the barcode spills past the
                 // element's edges.
-                if (this.Stretch == BarcodeStretch.None)
+                if (this.Stretch == Stretch.None)
                 {
                     //verify Alignment
                     if (this.BarcodeAlignment == BarcodeAlignment.Left)
@@ -504,7 +504,7 @@ namespace Neodynamic.WPF
             barcodeBuilder.FontSize = this.FontSize;
             barcodeBuilder.FontStretch = this.FontStretch;
             barcodeBuilder.FontStyle = this.FontStyle;
-            barcodeBuilder.FontUnit = (BarcodeFontUnit)this.FontUnit;
+            barcodeBuilder.FontUnit = (FontUnit)this.FontUnit;
             barcodeBuilder.FontWeight = this.FontWeight;
             barcodeBuilder.Foreground = this.Foreground;
             barcodeBuilder.GuardBar = this.GuardBar;
@@ -543,12 +543,12 @@ namespace Neodynamic.WPF
             // keeps its own Rotate value, because the saved bitmap gets rotated or flipped after
             // rendering instead.
             if (!isDirty)
-                barcodeBuilder.Rotate = (BarcodeRotateFlipType)this.Rotate;
+                barcodeBuilder.Rotate = (Rotate)this.Rotate;
             barcodeBuilder.TelepenEncoding = (TelepenEncoding)this.TelepenEncoding;
             barcodeBuilder.Text = this.Text;
             barcodeBuilder.TextAlignment = this.TextAlignment;
             barcodeBuilder.UpcESystem = this.UpcESystem;
-            barcodeBuilder.UspsFimPattern = (UspsFimPattern)this.UspsFimPattern;
+            barcodeBuilder.UspsFimPattern = (FIM)this.UspsFimPattern;
             barcodeBuilder.UspsHorizontalBarsCount = this.UspsHorizontalBarsCount;
             barcodeBuilder.AztecCodeErrorCorrection = this.AztecCodeErrorCorrection;
             barcodeBuilder.AztecCodeFormat = (AztecCodeFormat)this.AztecCodeFormat;
@@ -601,7 +601,7 @@ namespace Neodynamic.WPF
             barcodeBuilder.HanXinCodeProcessTilde = this.HanXinCodeProcessTilde;
             barcodeBuilder.Itf14LeftHMark = this.Itf14LeftHMark;
             barcodeBuilder.Itf14RightHMark = this.Itf14RightHMark;
-            barcodeBuilder.ErrorBehavior = (BarcodeErrorBehavior)this.ErrorBehavior;
+            barcodeBuilder.ErrorBehavior = (ErrorBehavior)this.ErrorBehavior;
             barcodeBuilder.MaxiCodeDrawPixelBasedSymbol = this.MaxiCodeDrawPixelBasedSymbol;
             barcodeBuilder.GS1DataStrictValidation = this.GS1DataStrictValidation;
             barcodeBuilder.DotCodeAspectRatio = this.DotCodeAspectRatio;
@@ -659,7 +659,7 @@ namespace Neodynamic.WPF
 
             // The encoder type comes from ImageSettings. The image is written to the caller's
             // stream at its current position, and the stream is neither closed nor rewound here.
-            UnitConverter.CreateEncoder(ImageSettings, UnitConverter.RotateFlipImage(bf, Rotate)).Save(str);
+            UnitConverter.CreateEncoder(ImageSettings, UnitConverter.RotateBitmap(bf, Rotate)).Save(str);
 
             // Clearing the flag lets later builds for on-screen rendering take Rotate from the
             // property again.
