@@ -36,18 +36,18 @@ internal static class QQ
 }
 
 /// <summary>
-/// Key holder of the appSettings names, query-string parts and content strings. The obfuscated
-/// members' values are not in the sources; only the licence keys have readable names.
+/// Key holder of the appSettings names (the licence owner and key among them), query-string parts
+/// and content strings. The members' values are not in the sources.
 /// </summary>
 internal static class AppSettingKeys
 {
-    internal const string LicenseOwner = "ImageDrawLicenseOwner";
-    internal const string LicenseKey = "ImageDrawLicenseKey";
-
     static string Missing(string member)
     {
         throw new NotSupportedException("Hidden key holder 'AppSettingKeys." + member + "' (part 022) is not in the sources");
     }
+
+    internal static string LicenseOwner { get { return Missing("LicenseOwner"); } }
+    internal static string LicenseKey { get { return Missing("LicenseKey"); } }
 
     internal static string ol { get { return Missing("ol"); } }
     internal static string om { get { return Missing("om"); } }

@@ -11,6 +11,11 @@ using Xunit;
 // that reach them.
 public class FaultTests
 {
+    public FaultTests()
+    {
+        ImageDrawJobTests.Unlicensed();
+    }
+
     // A text span written as markup loads back: the loader reads the child elements the writer
     // writes.
     [Fact]

@@ -12,6 +12,19 @@ using Xunit;
 // calls, and the example site on the web host, whose pages stop at the hidden string tables.
 public class ImageDrawJobTests
 {
+    // Without an owner and key the licence check reads their appSettings names, which are hidden;
+    // these no key table accepts, so the check fails and the trial notice is drawn.
+    internal static void Unlicensed()
+    {
+        ImageDraw.LicenseOwner = "Unlicensed";
+        ImageDraw.LicenseKey = "NONE";
+    }
+
+    public ImageDrawJobTests()
+    {
+        Unlicensed();
+    }
+
     internal static ImageDraw ShapeAndText()
     {
         ImageDraw draw = new ImageDraw();

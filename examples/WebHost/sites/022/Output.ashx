@@ -8,6 +8,10 @@ public class Output : IHttpHandler
 {
     public void ProcessRequest(HttpContext context)
     {
+        // No licence: without an owner and key the check reads their hidden appSettings names, so
+        // an owner and key are set that no key table accepts; the trial notice is drawn.
+        ImageDraw.LicenseOwner = "Unlicensed";
+        ImageDraw.LicenseKey = "NONE";
         ImageDraw draw = new ImageDraw();
         draw.Canvas.Width = 300;
         draw.Canvas.Height = 150;
