@@ -17,8 +17,8 @@ namespace Neodynamic.SDK.Web.Tests
 		[Fact]
 		public void NetworkAndInstalledPrintersReadBackTheirFields()
 		{
-			var np = (NetworkPrinter)RoundTrip(new NetworkPrinter(IPAddress.Parse("10.0.0.5"), 9100));
-			Assert.Equal(IPAddress.Parse("10.0.0.5"), np.IPAddress);
+			var np = (NetworkPrinter)RoundTrip(new NetworkPrinter(IPAddress.Parse("127.0.0.1"), 9100));
+			Assert.Equal(IPAddress.Parse("127.0.0.1"), np.IPAddress);
 			Assert.Equal(9100, np.Port);
 
 			var ip = (InstalledPrinter)RoundTrip(new InstalledPrinter("Zebra", true, "Tray 2", null));
