@@ -121,7 +121,7 @@ internal sealed class BarcodeRenderer
                 float angle = 0;
                 // Rotation pivots around the origin. The extra translate moves the rotated symbol
                 // back into the positive quadrant, using the size returned by MeasureBarcode.
-                if (barcode.GetRotation() != Rotate.Degree0)
+                if (barcode.GetRotation() != Rotate.None)
                 {
                     // MeasureBarcode multiplies by pageScale, so its results are divided by
                     // pageScale below to get plain inches again.

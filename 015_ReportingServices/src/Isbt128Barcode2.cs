@@ -110,7 +110,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
             _data = sData;
 
         //For AddAdditionalData data Structional type (this data type can have a dynamic length)
-        if (_inx == (int)Isbt128DataStructure.DataStructure22)
+        if (_inx == (int)Isbt128DataStructure.DS023)
         {
             //take len parameter (2 first chars for 22 structional is how many params are supported)
             int rightLen = 0;
@@ -198,7 +198,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
             string _data = data;
 
             //If ISBT128 struct type 0, then leave out the last two chars for calcs
-            if (idx == (int)Isbt128DataStructure.DataStructure0)
+            if (idx == (int)Isbt128DataStructure.DS001)
             {
                 // For structure 0 the last two characters are left out of the check calculation.
                 _data = data.Substring(0, data.Length - 2);
@@ -207,7 +207,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
             checkCharacter = ComputeCheckCharacter(_data);
         }
 
-        if (idx == (int)Isbt128DataStructure.DataStructure22)
+        if (idx == (int)Isbt128DataStructure.DS023)
         {
             base.SetText(data);
         }
@@ -220,7 +220,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
         {
             string indetifier = "{0}";
 
-            if (idx == (int)Isbt128DataStructure.DataStructure0)
+            if (idx == (int)Isbt128DataStructure.DS001)
             {
                 indetifier = "{0} {1} {2} {3}  {4}";
 

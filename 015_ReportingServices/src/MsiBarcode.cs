@@ -142,7 +142,7 @@ internal sealed class MsiBarcode : BarcodeEncoder
             {
                 string checksumAdditional = string.Empty;
                 int checksum = -1;
-                if (GetChecksum() == MsiChecksum.Mod10)
+                if (GetChecksum() == MsiChecksum.OneMod10)
                 {
                     checksum = this.ComputeMod10(GetText());
                     checksumAdditional = checksum.ToString();

@@ -224,7 +224,7 @@ sealed class ElementStringEncoder : DataMatrixBarcode
         DataMatrixFormat format = (DataMatrixFormat)GetCache()["DataMatrixFormat"];
         // Formats in this range cannot carry this data, so the encoder asks for the generic Data
         // Matrix instead.
-        if (format >= DataMatrixFormat.COL16x36 && format <= DataMatrixFormat.COL2x104)
+        if (format >= DataMatrixFormat.DMRE8X48 && format <= DataMatrixFormat.DMRE26X64)
             throw new BarcodeException((int)BarcodeException.ErrorIds.RequiresGenericDataMatrix);
     }
 }

@@ -376,7 +376,7 @@ namespace Neodynamic.ReportingServices
                 this.Symbology == Symbology.UpcACCB ||
                 this.Symbology == Symbology.UpcECCA ||
                 this.Symbology == Symbology.UpcECCB) &&
-                this.EanUpcSupplement != Supplement.NoSupplement
+                this.EanUpcSupplement != Supplement.None
                 && this.EanUpcSupplementCode.IsExpression)
             {
                 flag = true;
