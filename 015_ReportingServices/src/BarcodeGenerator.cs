@@ -3790,24 +3790,24 @@ internal sealed partial class BarcodeGenerator
 			case Neodynamic.ReportingServices.Symbology.MacroPdf417:
 				encoder = new Pdf417Encoder3();
 				((Pdf417Encoder3)encoder).SetCompactionType(GetPdfCompaction());
-				((Pdf417Encoder3)encoder).SetErrorCorrection(GetPdfErrorCorrection());
+				((Pdf417Encoder3)encoder).SetErrorCorrectionLevel(GetPdfErrorCorrection());
 				((Pdf417Encoder3)encoder).SetRows(GetPdfRows());
 				((Pdf417Encoder3)encoder).SetColumns(GetPdfColumns());
-				((Pdf417Encoder3)encoder).SetCompact(GetPdfCompact());
-				((Pdf417Encoder3)encoder).SetShaded(GetArtShaded());
+				((Pdf417Encoder3)encoder).SetTruncated(GetPdfCompact());
+				((Pdf417Encoder3)encoder).SetEnableEscapeSequences(GetArtShaded());
 				// Compact PDF417 forces compact mode regardless of the PdfCompact setting.
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.CompactPdf417)
 				{
-					((Pdf417Encoder3)encoder).SetCompact(true);
+					((Pdf417Encoder3)encoder).SetTruncated(true);
 				}
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.MacroPdf417)
 				{
-					((Pdf417Encoder3)encoder).SetSegmentIndex(GetMacroSegmentIndex());
-					((Pdf417Encoder3)encoder).SetFileId(GetMacroFileId());
-					((Pdf417Encoder3)encoder).SetFileName(GetMacroFileName());
+					((Pdf417Encoder3)encoder).SetSegmentCount(GetMacroSegmentIndex());
+					((Pdf417Encoder3)encoder).SetSegmentIndex(GetMacroFileId());
+					((Pdf417Encoder3)encoder).SetFileId(GetMacroFileName());
 				}
 				((Pdf417Encoder3)encoder).SetAspectRatio(GetPdf417Ratio());
-				((Pdf417Encoder3)encoder).SetSegmentText(GetPdf417Segment());
+				((Pdf417Encoder3)encoder).SetEncodingName(GetPdf417Segment());
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetWideRatio(GetOffset());
 				encoder.SetModuleWidth(UnitConversion.ToInches(GetUnit(), GetHeight()));
@@ -3817,11 +3817,11 @@ internal sealed partial class BarcodeGenerator
 				encoder = new MicroPdf417Encoder();
 				((MicroPdf417Encoder)encoder).SetVersion(GetMicroPdfVersion());
 				((MicroPdf417Encoder)encoder).SetCompactionType(GetPdfCompaction());
-				((MicroPdf417Encoder)encoder).SetSegmentIndex(GetMacroSegmentIndex());
-				((MicroPdf417Encoder)encoder).SetFileId(GetMacroFileId());
-				((MicroPdf417Encoder)encoder).SetFileName(GetMacroFileName());
-				((MicroPdf417Encoder)encoder).SetSegmentText(GetPdf417Segment());
-				((MicroPdf417Encoder)encoder).SetShaded(GetArtShaded());
+				((MicroPdf417Encoder)encoder).SetSegmentCount(GetMacroSegmentIndex());
+				((MicroPdf417Encoder)encoder).SetSegmentIndex(GetMacroFileId());
+				((MicroPdf417Encoder)encoder).SetFileId(GetMacroFileName());
+				((MicroPdf417Encoder)encoder).SetEncodingName(GetPdf417Segment());
+				((MicroPdf417Encoder)encoder).SetEnableEscapeSequences(GetArtShaded());
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetWideRatio(GetOffset());
 				encoder.SetModuleWidth(UnitConversion.ToInches(GetUnit(), GetHeight()));
@@ -4794,7 +4794,7 @@ internal sealed partial class BarcodeGenerator
 			case Neodynamic.ReportingServices.Symbology.RectMicroQRCode:
 				encoder = new RectMicroQrCodeBarcode();
 				((RectMicroQrCodeBarcode)encoder).SetEncodingMode(GetQrEncoding());
-				((RectMicroQrCodeBarcode)encoder).SetRectVersion(GetRectMicroVersion());
+				((RectMicroQrCodeBarcode)encoder).SetVersion(GetRectMicroVersion());
 				((RectMicroQrCodeBarcode)encoder).SetErrorCorrectionLevel(GetQrErrorCorrection());
 				((RectMicroQrCodeBarcode)encoder).SetMarginRatio(UnitConversion.ToInches(GetUnit(), GetQuietZone()));
 				((RectMicroQrCodeBarcode)encoder).SetEncodingName(GetQrCharset());
@@ -4804,7 +4804,7 @@ internal sealed partial class BarcodeGenerator
 			case Neodynamic.ReportingServices.Symbology.GS1RectMicroQRCode:
 				encoder = new Gs1128Barcode();
 				((Gs1128Barcode)encoder).SetEncodingMode(GetQrEncoding());
-				((Gs1128Barcode)encoder).SetRectVersion(GetRectMicroVersion());
+				((Gs1128Barcode)encoder).SetVersion(GetRectMicroVersion());
 				((Gs1128Barcode)encoder).SetErrorCorrectionLevel(GetQrErrorCorrection());
 				((Gs1128Barcode)encoder).SetMarginRatio(UnitConversion.ToInches(GetUnit(), GetQuietZone()));
 				((Gs1128Barcode)encoder).SetEncodingName(GetQrCharset());

@@ -400,7 +400,7 @@ internal sealed class BarcodeRenderer
                                 //en DotCode los modulos son circulos, salvo que el estilo sea cuadrado
                                 if (bar.Flag)
                                 {
-                                    if (barcode.GetDotShape() == DotCodeStyle.Round)
+                                    if (barcode.GetDotShape() == DotCodeModuleShape.Circle)
                                         graphics.FillEllipse(brush, rect);
                                     else
                                         graphics.FillRectangle(brush, rect);

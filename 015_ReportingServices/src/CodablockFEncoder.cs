@@ -1028,3 +1028,9 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 		return true;
 	}
 }
+
+/// <summary>The Code 128 code set a Codablock F row is written in.</summary>
+internal enum CodeMode { A, B, C }
+
+/// <summary>How a character can be written: in either set A or B, as a digit, or only through a shift to A or B.</summary>
+internal enum CharClass { AorB, Numeric, ShiftA, ShiftB }

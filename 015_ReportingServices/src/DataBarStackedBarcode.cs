@@ -21,18 +21,18 @@ internal sealed class DataBarStackedBarcode:DataBarBase
 		}
 		throw new ArgumentOutOfRangeException("SegmentsPerRow", "It must be an even number ranging from 2 up to 22.");
 	}
-	protected override void OnEncode()
+	protected override void BuildSymbol()
 	{
 		int i;
-		dgf = Gs1BarcodeEncoder.NormalizeAiData(GetText());
-		dgu = segmentsPerRow;
-		string source = dgw();
-		string pattern = axp(source, false);
+		normalizedData = Gs1BarcodeEncoder.NormalizeAiData(GetText());
+		stackedColumns = segmentsPerRow;
+		string source = EncodeSegments();
+		string pattern = ToBitPattern(source, false);
 		// Strips two characters from each end of the full pattern before it is split into rows.
 		pattern = pattern.Substring(2, (pattern.Length-4));
 		// With a composite part, two segments per row is raised to four. This permanently changes
 		// the stored setting.
-		if ((awk == true) && ((segmentsPerRow == 2)))
+		if ((hasLinkage == true) && ((segmentsPerRow == 2)))
 		{
 			segmentsPerRow = 4;
 		}
@@ -41,8 +41,8 @@ internal sealed class DataBarStackedBarcode:DataBarBase
 		int rowCount;
 		// Rows are the number of pairs divided by pairs per row, rounded up. Example: 5 pairs at 2
 		// per row gives 3 rows.
-		rowCount = dgt.Length/pairsPerRow;
-		if ((((dgt.Length%pairsPerRow)>0)))
+		rowCount = finderValues.Length/pairsPerRow;
+		if ((((finderValues.Length%pairsPerRow)>0)))
 		{
 			rowCount+=1;
 		}
@@ -75,7 +75,7 @@ internal sealed class DataBarStackedBarcode:DataBarBase
 			{
 				if (i == (rowCount-1))
 				{
-					if ((isLast&&((dgt.Length-i*pairsPerRow)%2!=0)))
+					if ((isLast&&((finderValues.Length-i*pairsPerRow)%2!=0)))
 					{
 						shiftLastRow = true;
 					}
@@ -271,15 +271,15 @@ internal sealed class DataBarStackedBarcode:DataBarBase
 		// The value 1 tries a PDF417 composite, and any failure falls back to a MicroPDF417
 		// composite (value 2). Failures in the fallback propagate. Cache keys copied from the
 		// composite must not already exist here, or Add throws.
-		if ((axf>0))
+		if ((CompositeMode>0))
 		{
 			BarcodeEncoder composite = null;
-			if ((axf == 1))
+			if ((CompositeMode == 1))
 			{
 				try
 				{
-					composite = new Pdf417Encoder { SecurityLevel = __n560e82431d6ab47c4f8d1a9a() };
-					composite.SetText(axg);
+					composite = new Pdf417Encoder { SecurityLevel = GetCompositeSecurityLevel() };
+					composite.SetText(compositeData);
 					composite.SetModuleWidth(GetModuleWidth());
 					composite.SetWideRatio(GetWideRatio());
 					composite.Initialize();
@@ -293,13 +293,13 @@ internal sealed class DataBarStackedBarcode:DataBarBase
 				}
 				catch
 				{
-					axf = 2;
+					CompositeMode = 2;
 				}
 			}
-			if (axf == 2)
+			if (CompositeMode == 2)
 			{
-				composite = new BinaryMicroPdf417Encoder { encodingMode = __n560e82431d6ab47c4f8d1a9a() };
-				composite.SetText(axg);
+				composite = new BinaryMicroPdf417Encoder { encodingMode = GetCompositeSecurityLevel() };
+				composite.SetText(compositeData);
 				composite.SetModuleWidth(GetModuleWidth());
 				composite.SetWideRatio(GetWideRatio());
 				composite.Initialize();
@@ -408,7 +408,7 @@ internal sealed class DataBarStackedBarcode:DataBarBase
 		int length;
 		length = source.Length;
 		// A finder starts at 19 or 21 depending on the pair's value, plus 1 for a shifted row.
-		finderStart = ((dgt[pairIndex] == 1 ? 19 : 21)+(shifted ? 1 : 0));
+		finderStart = ((finderValues[pairIndex] == 1 ? 19 : 21)+(shifted ? 1 : 0));
 		int finderEnd;
 		finderEnd = finderStart+12;
 		bool alternate;
@@ -422,7 +422,7 @@ internal sealed class DataBarStackedBarcode:DataBarBase
 				{
 					finderStart+=49;
 					pairIndex+=1;
-					if (pairIndex<dgt.Length)
+					if (pairIndex<finderValues.Length)
 					{
 						finderEnd = finderStart+12;
 					}

@@ -107,7 +107,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
     /// <summary>
     /// Sets what DataMatrix encoding perform
     /// </summary>
-    public void SetEncodingMode(DataMatrixEncoding value)
+    public void SetEncoding(DataMatrixEncoding value)
     {
         this._encoding = value;
     }
@@ -123,7 +123,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
     /// <summary>
     /// Sets flag indicating whether "~" escape sequences are processed.
     /// </summary>
-    public void SetUseEscapeSequences(bool value)
+    public void SetProcessTilde(bool value)
     {
         this._EnableExtendedEncoding = value;
     }
@@ -139,7 +139,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
     /// <summary>
     /// Sets the position of this symbol in a structured symbol series.
     /// </summary>
-    public void SetStructuredIndex(int value)
+    public void SetColumns(int value)
     {
         this.structuredIndex = value;
     }
@@ -155,7 +155,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
     /// <summary>
     /// Sets total number of structured symbols used to store this message.
     /// </summary>
-    public void SetStructuredCount(int value)
+    public void SetRows(int value)
     {
         this.structuredCount = value;
     }
@@ -171,7 +171,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
     /// <summary>
     /// Sets the file identification of a structured symbol series.
     /// </summary>
-    public void SetFileId(string value)
+    public void SetRegion(string value)
     {
         this.fileId = value;
     }
@@ -187,7 +187,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
     /// <summary>
     /// Sets the name or code page of the encoding used to convert the value to bytes.
     /// </summary>
-    public void SetEncodingName(string value)
+    public void SetMacroExtension(string value)
     {
         this._strEncoding = value;
 

@@ -379,11 +379,11 @@ internal  sealed class BarShapeRenderer
 					for (int j = 0; j < num; j++)
 					{
 						segment = list[i].GetElements()[j];
-						if (segment.GetKind() == EncodingRequest.BarcodeKind.ChoordinatesEx)
+						if (segment.GetKind() == EncodingRequest.BarcodeKind.Arc)
 						{
 							AddArcSegment(graphicsPath, segment);
 						}
-						else if (segment.GetKind() == EncodingRequest.BarcodeKind.CoordinatesSimple)
+						else if (segment.GetKind() == EncodingRequest.BarcodeKind.Line)
 						{
 							AddLineSegment(graphicsPath, segment);
 						}

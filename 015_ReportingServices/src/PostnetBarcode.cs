@@ -12,6 +12,11 @@ internal class PostnetBarcode : BarcodeEncoder
     internal Hashtable BarPatterns;
     private static string digitsPattern = "^\\d{1,}$";
 
+    public PostnetBarcode()
+    {
+        InitializePatterns();
+    }
+
     public override string GetText()
     {
         // Hyphens are stripped here, so every caller that validates, sums or renders sees digits
@@ -124,5 +129,27 @@ internal class PostnetBarcode : BarcodeEncoder
         BarPatterns.Add('7', "10001");
         BarPatterns.Add('8', "10010");
         BarPatterns.Add('9', "10100");
+    }
+}
+
+/// <summary>
+/// PLANET: POSTNET's framing and check digit with each digit's tall and short bars swapped.
+/// </summary>
+internal sealed class DigitPatternTable : PostnetBarcode
+{
+    internal override void InitializePatterns()
+    {
+        BarPatterns = new Hashtable();
+
+        BarPatterns.Add('0', "00111");
+        BarPatterns.Add('1', "11100");
+        BarPatterns.Add('2', "11010");
+        BarPatterns.Add('3', "11001");
+        BarPatterns.Add('4', "10110");
+        BarPatterns.Add('5', "10101");
+        BarPatterns.Add('6', "10011");
+        BarPatterns.Add('7', "01110");
+        BarPatterns.Add('8', "01101");
+        BarPatterns.Add('9', "01011");
     }
 }

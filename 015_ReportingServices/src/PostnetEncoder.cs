@@ -7,11 +7,16 @@ internal class PostnetEncoder : BarcodeEncoder
 {
 	/// <summary>
 	/// Maps each digit character to a five-element pattern of 'w' and 'n'; filled by
-	/// InitializePatterns, and RenderBars assumes every digit is present.
+	/// InitializePatterns when the encoder is made, and RenderBars assumes every digit is present.
 	/// </summary>
 	protected Hashtable BarPatterns;
 
 	public static string NumericPattern = "^\\d{1,}$";
+
+	public PostnetEncoder()
+	{
+		InitializePatterns();
+	}
 
 	internal override void Initialize()
 	{

@@ -332,7 +332,9 @@ internal sealed class EncodingRequest
 		Stacked,
 		Matrix,
 		Composite,
-		DataBar
+		DataBar,
+		Arc,
+		Line
 	}
 
 	private EncodingRequest.BarcodeKind kind;

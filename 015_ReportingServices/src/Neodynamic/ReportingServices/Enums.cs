@@ -208,7 +208,7 @@ namespace Neodynamic.ReportingServices
 
     public enum Pdf417ErrorCorrection
     {
-        Level0, Level1, Level2, Level3, Level4, Level5, Level6, Level7, Level8
+        Level1, Level2, Level3, Level4, Level5, Level6, Level7, Level8
     }
 
     public enum Pharmacode2DColorFields
@@ -266,7 +266,7 @@ namespace Neodynamic.ReportingServices
 
     public enum UltracodeErrorCorrection
     {
-        Level0, Level1, Level2, Level3, Level4, Level5
+        Level1, Level2, Level3, Level4, Level5
     }
 
     public enum UpcE

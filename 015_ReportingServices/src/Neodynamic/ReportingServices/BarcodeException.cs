@@ -1,0 +1,116 @@
+// Ported from part 001's BarcodeException; the names of codes that the encoders here use
+// (ErrorIds, ErrorCode, ex, BarcodeErrorId) stand for codes of the table below.
+using System;
+using System.Collections.Generic;
+
+namespace Neodynamic.ReportingServices
+{
+    /// <summary>
+    /// An encoder error; its message comes from the code's entry in Errors or is given.
+    /// </summary>
+    public class BarcodeException : Exception
+    {
+        /// <summary>
+        /// The message is looked up in Errors, so a code with no entry there throws
+        /// KeyNotFoundException while the exception itself is being built.
+        /// </summary>
+        public BarcodeException(int errorCode)
+            : base(Errors[errorCode])
+        {
+        }
+        /// <summary>
+        /// Use this overload to attach a custom message; the code need not exist in Errors.
+        /// </summary>
+        public BarcodeException(int errorCode, string message)
+            : base(message)
+        {
+        }
+        /// <summary>
+        /// Codes are grouped by thousands per failure area; subcodes add to the group base, such as
+        /// 14001 to 14006 under 14000.
+        /// </summary>
+        public const int CODE_NULL_OR_EMPTY = 10000;
+        public const int CODE_NOT_VALID = 11000;
+        public const int CODE_NOT_VALID_IN_CC = 11001;
+        public const int CODE_NOT_VALID_IN_EAN_UPC_SUPPLEMENT = 11002;
+        public const int REED_SOLOMON_GEN_FAILED = 12000;
+        public const int CHECKSUM_GEN_FAILED = 13000;
+        public const int PROCESS_TILDE_FAILED = 14000;
+        public const int PROCESS_TILDE_FAILED_INVALID_ECI = 14001;
+        public const int PROCESS_TILDE_FAILED_INVALID_CHAR_DEC = 14002;
+        public const int PROCESS_TILDE_FAILED_INVALID_CHAR_HEX = 14003;
+        public const int PROCESS_TILDE_FAILED_INVALID_DM_PR = 14004;
+        public const int PROCESS_TILDE_FAILED_INVALID_DM_MACRO = 14005;
+        public const int PROCESS_TILDE_FAILED_INVALID_CHAR_KANJI = 14006;
+        public const int DATA_OVERFLOW = 15000;
+        public const int CODE_GEN_FAILED = 16000;
+        public const int SETTING_NOT_VALID = 17000;
+        public const int DATAMATRIX_INVALID_FILE_ID = 20000;
+        /// <summary>
+        /// GS1_INVALID_DATA has no entry in Errors, so it can only be raised through the overload
+        /// that takes a message.
+        /// </summary>
+        public const int GS1_INVALID_DATA = 30000;
+
+        internal static class ErrorIds
+        {
+            public const int InvalidValue = CODE_NOT_VALID;
+            public const int RequiresGenericDataMatrix = SETTING_NOT_VALID;
+        }
+
+        internal static class ErrorCode
+        {
+            public const int ValueToEncodeEmpty = CODE_NULL_OR_EMPTY;
+            public const int InvalidCharProvided = CODE_NOT_VALID;
+            public const int EAN128ChecksumError = CHECKSUM_GEN_FAILED;
+        }
+
+        internal static class ex
+        {
+            public const int DataMissing = CODE_NULL_OR_EMPTY;
+            public const int DataFormatInvalid = CODE_NOT_VALID;
+            public const int GenericException = CODE_GEN_FAILED;
+        }
+
+        [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+        private static Dictionary<int, string> errors;
+        public static Dictionary<int, string> Errors
+        {
+            get { return errors; }
+        }
+
+        /// <summary>
+        /// Runs once before first use, so the table is filled before any single-argument
+        /// constructor reads it.
+        /// </summary>
+        static BarcodeException()
+        {
+            // Dictionary.Add throws on a duplicate key, so each code may be registered only once.
+            errors = new Dictionary<int, string>();
+
+            errors.Add(CODE_NULL_OR_EMPTY, "Barcode's code can not be null or empty");
+            errors.Add(CODE_NOT_VALID, "Barcode's code is invalid for the selected symbology");
+            errors.Add(CODE_NOT_VALID_IN_CC, "Code is invalid in Composite Component.");
+            errors.Add(CODE_NOT_VALID_IN_EAN_UPC_SUPPLEMENT, "Barcode's code must be digits and 2 or 5 in length");
+            errors.Add(REED_SOLOMON_GEN_FAILED, "Reed Solomon error correction failed");
+            errors.Add(CHECKSUM_GEN_FAILED, "Check sum generation failed");
+            errors.Add(PROCESS_TILDE_FAILED, "Processing Tilde Commands failed");
+            errors.Add(PROCESS_TILDE_FAILED_INVALID_ECI, "Processing Tilde Commands failed due to invalid ECI");
+            errors.Add(PROCESS_TILDE_FAILED_INVALID_CHAR_DEC, "Processing Tilde Commands failed due to invalid Int Char");
+            errors.Add(PROCESS_TILDE_FAILED_INVALID_CHAR_HEX, "Processing Tilde Commands failed due to invalid HEX Char");
+            errors.Add(PROCESS_TILDE_FAILED_INVALID_DM_PR, "Processing Tilde Commands failed due to invalid Data Matrix Product ID ");
+            errors.Add(PROCESS_TILDE_FAILED_INVALID_DM_MACRO, "Processing Tilde Commands failed due to invalid Data Matrix Macro Function ");
+            errors.Add(PROCESS_TILDE_FAILED_INVALID_CHAR_KANJI, "Processing Tilde Commands failed due to invalid Kanji Char");
+            errors.Add(DATA_OVERFLOW, "Total datalength exceeds current symbol capacity");
+            errors.Add(CODE_GEN_FAILED, "Code generation failed due to an unexpected error.");
+            errors.Add(DATAMATRIX_INVALID_FILE_ID, "Code has an invalid File Identifier");
+            errors.Add(SETTING_NOT_VALID, "Barcode setting validation failed.");
+        }
+    }
+
+    internal static class BarcodeErrorId
+    {
+        public const int Generation_InputStrIsEmpty = BarcodeException.CODE_NULL_OR_EMPTY;
+        public const int Generation_TooMuchDataToEncode = BarcodeException.DATA_OVERFLOW;
+    }
+}
