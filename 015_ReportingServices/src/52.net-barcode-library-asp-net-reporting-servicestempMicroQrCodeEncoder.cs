@@ -213,24 +213,24 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 						}
 						if (!this.IsFunctionCode(above) && !this.IsFunctionCode(right))
 						{
-							this.bars.qc().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row - this.GetTrailingGap(), this.MarginRatio + this.GetTrailingGap(), this.MarginRatio + this.GetTrailingGap()));
+							this.bars.GetElements().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row - this.GetTrailingGap(), this.MarginRatio + this.GetTrailingGap(), this.MarginRatio + this.GetTrailingGap()));
 						}
 						else if (!this.IsFunctionCode(above) && this.IsFunctionCode(right))
 						{
-							this.bars.qc().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row - this.GetTrailingGap(), this.MarginRatio, this.MarginRatio + this.GetTrailingGap()));
+							this.bars.GetElements().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row - this.GetTrailingGap(), this.MarginRatio, this.MarginRatio + this.GetTrailingGap()));
 						}
 						else if (this.IsFunctionCode(above) && !this.IsFunctionCode(right))
 						{
-							this.bars.qc().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row, this.MarginRatio + this.GetTrailingGap(), this.MarginRatio));
+							this.bars.GetElements().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row, this.MarginRatio + this.GetTrailingGap(), this.MarginRatio));
 						}
 						else if (!this.IsFunctionCode(aboveRight))
 						{
-							this.bars.qc().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row, this.MarginRatio + this.GetTrailingGap(), this.MarginRatio));
-							this.bars.qc().Add(new BoundingBox(x + this.MarginRatio * col + this.MarginRatio + this.GetTrailingGap(), y + this.MarginRatio * row - this.GetTrailingGap(), Math.Abs(this.GetTrailingGap()), this.MarginRatio + this.GetTrailingGap()));
+							this.bars.GetElements().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row, this.MarginRatio + this.GetTrailingGap(), this.MarginRatio));
+							this.bars.GetElements().Add(new BoundingBox(x + this.MarginRatio * col + this.MarginRatio + this.GetTrailingGap(), y + this.MarginRatio * row - this.GetTrailingGap(), Math.Abs(this.GetTrailingGap()), this.MarginRatio + this.GetTrailingGap()));
 						}
 						else
 						{
-							this.bars.qc().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row, this.MarginRatio, this.MarginRatio));
+							this.bars.GetElements().Add(new BoundingBox(x + this.MarginRatio * col, y + this.MarginRatio * row, this.MarginRatio, this.MarginRatio));
 						}
 					}
 				}
@@ -1402,7 +1402,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 				this.DataBits[i * size] = (dark ? 17 : 16);
 				dark = !dark;
 			}
-			this.enz(ref this.DataBits, size, 0, 0);
+			this.SetLocator(ref this.DataBits, size, 0, 0);
 			// Row 7 and column 7 get the separator, value 8. Row 8 and column 8 are reserved for
 			// format info, value 64, and PlaceFormatInfo fills them in later.
 			for (int i = 0; i < 7; i++)

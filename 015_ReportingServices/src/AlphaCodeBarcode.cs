@@ -7,7 +7,7 @@ internal sealed class AlphaCodeBarcode : Gs1BarcodeEncoder
 {
     private static string allowedPattern = @"^[A-Z]{4}[0-9A-Z]*$";
 
-    public override bool IsDataValid(string dataToEncode)
+    public override bool IsValid(string dataToEncode)
     {
         //validate that data only contains allowed characters
         return Regex.IsMatch(dataToEncode, allowedPattern);

@@ -1298,24 +1298,24 @@ internal class AztecCode2 : BarcodeEncoder
                         q = (n > 0) && (h < (x - 1)) ? _aztecCodeMatrix[h + 1, n - 1] : 0;
                         if (p == 0 && g == 0)
                         {
-                            bars.qc().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n - GetTrailingGap(), moduleSize + GetTrailingGap(), moduleSize + GetTrailingGap()));
+                            bars.GetElements().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n - GetTrailingGap(), moduleSize + GetTrailingGap(), moduleSize + GetTrailingGap()));
                         }
                         else if (p == 0 && g != 0)
                         {
-                            bars.qc().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n - GetTrailingGap(), moduleSize, moduleSize + GetTrailingGap()));
+                            bars.GetElements().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n - GetTrailingGap(), moduleSize, moduleSize + GetTrailingGap()));
                         }
                         else if (p != 0 && g == 0)
                         {
-                            bars.qc().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n, moduleSize + GetTrailingGap(), moduleSize));
+                            bars.GetElements().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n, moduleSize + GetTrailingGap(), moduleSize));
                         }
                         else if (q == 0)
                         {
-                            bars.qc().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n, moduleSize + GetTrailingGap(), moduleSize));
-                            bars.qc().Add(new BoundingBox(xpos + moduleSize * h + moduleSize + GetTrailingGap(), ypos + moduleSize * n - GetTrailingGap(), Math.Abs(GetTrailingGap()), moduleSize + GetTrailingGap()));
+                            bars.GetElements().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n, moduleSize + GetTrailingGap(), moduleSize));
+                            bars.GetElements().Add(new BoundingBox(xpos + moduleSize * h + moduleSize + GetTrailingGap(), ypos + moduleSize * n - GetTrailingGap(), Math.Abs(GetTrailingGap()), moduleSize + GetTrailingGap()));
                         }
                         else
                         {
-                            bars.qc().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n, moduleSize, moduleSize));
+                            bars.GetElements().Add(new BoundingBox(xpos + moduleSize * h, ypos + moduleSize * n, moduleSize, moduleSize));
                         }
                     }
                     currentX = xpos + moduleSize * h;

@@ -17,7 +17,7 @@ internal sealed class PostalRouteBarcode : Gs1BarcodeEncoder {
         /// </summary>
         private static string dataPattern = @"^((420\d{5}(91|92|93|94|95)(\d{19}|\d{20}))|(420\d{9}(92|93|94|95)(\d{19}|\d{20}))|(420\d{5}(92|93)(\d{23}|\d{24}))|((91|92|93|94|95)(\d{19}|\d{20}))|((92|93)(\d{23}|\d{24})))$";
 
-        public override Boolean IsValidData(System.String value) {
+        public override Boolean IsValid(System.String value) {
             return (System.Text.RegularExpressions.Regex.IsMatch(value, dataPattern));
         }
 
@@ -262,7 +262,7 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
 
             base.GetOrCreateBars().SetQuietZone(this.GetCursorX());
 
-            if (base.get_Supplement() != SupplementType.None)
+            if (base.get_Supplement() != Supplement.None)
                 base.DrawSupplement(base.get_Text());
 
             if ((base.GetShowCheck())) {
@@ -393,12 +393,12 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
 /// </summary>
 internal sealed class GuardedBarcode : BarcodeLayoutBase {
 
-        internal override void AddGuardBars() {
-            base.AddGuardBars();
+        internal override void Initialize() {
+            base.Initialize();
 
             Point2D dm = base.GetOrCreateBars().ComputeBounds();
-            System.Double s = GetModuleSize() * 5;
-            System.Double interChar = this.GetModuleSize();
+            System.Double s = GetMarginRatio() * 5;
+            System.Double interChar = this.GetMarginRatio();
             // moves bars to allow place left guard
             System.Int32 count = base.GetOrCreateBars().GetElements().Count;
             // Every existing element moves 5 modules right and down before the frame is inserted.
@@ -411,10 +411,10 @@ internal sealed class GuardedBarcode : BarcodeLayoutBase {
             // The frame spans dm.X + 10 modules: the symbol plus 5 modules on each side. The
             // bottom edge is at dm.Y + 9 modules, and the sides are 8 modules taller than the
             // symbol.
-            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(0, dm.GetY() + (this.GetModuleSize() * 9), dm.GetX() + (this.GetModuleSize() * 10), interChar));
-            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(dm.GetX() + (this.GetModuleSize() * 9), interChar, this.GetModuleSize(), dm.GetY() + (this.GetModuleSize() * 8)));
-            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(0, interChar, this.GetModuleSize(), dm.GetY() + (this.GetModuleSize() * 8)));
-            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(0, 0, dm.GetX() + (this.GetModuleSize() * 10), this.GetModuleSize()));
+            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(0, dm.GetY() + (this.GetMarginRatio() * 9), dm.GetX() + (this.GetMarginRatio() * 10), interChar));
+            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(dm.GetX() + (this.GetMarginRatio() * 9), interChar, this.GetMarginRatio(), dm.GetY() + (this.GetMarginRatio() * 8)));
+            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(0, interChar, this.GetMarginRatio(), dm.GetY() + (this.GetMarginRatio() * 8)));
+            base.GetOrCreateBars().GetElements().Insert(0, new BoundingBox(0, 0, dm.GetX() + (this.GetMarginRatio() * 10), this.GetMarginRatio()));
         }
 
     }

@@ -4030,7 +4030,7 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.Pzn:
-				encoder = new PznBarcode();
+				encoder = new Neodynamic.ReportingServices.PznBarcode();
 				encoder.SetIsReversed(GetShowBorder());
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetWideRatio(GetOffset());
@@ -4738,8 +4738,8 @@ internal sealed partial class BarcodeGenerator
 			case Neodynamic.ReportingServices.Symbology.HibcPasCodablockF:
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.HibcLicCodablockF)
 				{
-					encoder = new SpecialTextBarcode();
-					((SpecialTextBarcode)encoder).SetHumanReadable(GetHibcMode());
+					encoder = new Neodynamic.ReportingServices.Barcode.SpecialTextBarcode();
+					((Neodynamic.ReportingServices.Barcode.SpecialTextBarcode)encoder).SetHumanReadable(GetHibcMode());
 				}
 				else if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.HibcPasCodablockF)
 				{

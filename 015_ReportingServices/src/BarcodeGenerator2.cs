@@ -2267,7 +2267,7 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 						// The symbol is built once at the one-pixel base size. symbolSize is its
 						// measured extent in inches.
 						settings.BuildSymbology();
-						Point2D symbolSize = settings.GetRenderOptions().qd();
+						Point2D symbolSize = settings.GetRenderOptions().ComputeBounds();
 						double frameWidth = 0d;
 						if (settings.HasBearerBar)
 						{

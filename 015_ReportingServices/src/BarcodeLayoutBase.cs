@@ -51,13 +51,13 @@ internal partial class BarcodeLayoutBase : QrCodeBase
 
     #region Protected Methods
 
-    internal override void Render()
+    internal override void Initialize()
     {
         // Null or empty data throws 10000 before any layout is done.
-        if (GetData() == null || GetData().Length == 0)
+        if (GetText() == null || GetText().Length == 0)
             throw new BarcodeException(10000);
 
-        base.Render();
+        base.Initialize();
 
         DrawModules();
     }
@@ -80,7 +80,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
 
         // With no reduction every dark cell is drawn as a square of side MarginRatio. Otherwise
         // boxes are collected with their edges adjusted.
-        if (GetBarWidthReduction() == 0.0)
+        if (GetTrailingGap() == 0.0)
         {
             for (row = 0; row < RowCount; row++)
             {
@@ -88,7 +88,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
                 {
                     current = DataBits[row * ColumnCount + col];
                     if (IsFunctionCode(current))
-                        DrawModule(x + MarginRatio * col, y + MarginRatio * row, MarginRatio);
+                        AddBar(x + MarginRatio * col, y + MarginRatio * row, MarginRatio);
                 }
                 _topTextMargin += MarginRatio;
             }
@@ -96,7 +96,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         else
         {
             // The reduction shifts the whole grid vertically before any box is placed.
-            y += GetBarWidthReduction();
+            y += GetTrailingGap();
             T = 0;
             R = 0;
             TR = 0;
@@ -123,19 +123,19 @@ internal partial class BarcodeLayoutBase : QrCodeBase
                         // neighbour that fails IsFunctionCode. Cells on row 0 or the last column
                         // count those missing neighbours as 0.
                         if (!IsFunctionCode(T) && !IsFunctionCode(R))
-                            BarCollector.GetBars().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row - GetBarWidthReduction(), MarginRatio + GetBarWidthReduction(), MarginRatio + GetBarWidthReduction()));
+                            GetOrCreateBars().GetElements().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row - GetTrailingGap(), MarginRatio + GetTrailingGap(), MarginRatio + GetTrailingGap()));
                         else if (!IsFunctionCode(T) && IsFunctionCode(R))
-                            BarCollector.GetBars().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row - GetBarWidthReduction(), MarginRatio, MarginRatio + GetBarWidthReduction()));
+                            GetOrCreateBars().GetElements().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row - GetTrailingGap(), MarginRatio, MarginRatio + GetTrailingGap()));
                         else if (IsFunctionCode(T) && !IsFunctionCode(R))
-                            BarCollector.GetBars().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row, MarginRatio + GetBarWidthReduction(), MarginRatio));
+                            GetOrCreateBars().GetElements().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row, MarginRatio + GetTrailingGap(), MarginRatio));
                         else if (!IsFunctionCode(TR))
                         {
-                            BarCollector.GetBars().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row, MarginRatio + GetBarWidthReduction(), MarginRatio));
-                            BarCollector.GetBars().Add(new BoundingBox(x + MarginRatio * col + MarginRatio + GetBarWidthReduction(), y + MarginRatio * row - GetBarWidthReduction(), Math.Abs(GetBarWidthReduction()), MarginRatio + GetBarWidthReduction()));
+                            GetOrCreateBars().GetElements().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row, MarginRatio + GetTrailingGap(), MarginRatio));
+                            GetOrCreateBars().GetElements().Add(new BoundingBox(x + MarginRatio * col + MarginRatio + GetTrailingGap(), y + MarginRatio * row - GetTrailingGap(), Math.Abs(GetTrailingGap()), MarginRatio + GetTrailingGap()));
                         }
                         else
                         {
-                            BarCollector.GetBars().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row, MarginRatio, MarginRatio));
+                            GetOrCreateBars().GetElements().Add(new BoundingBox(x + MarginRatio * col, y + MarginRatio * row, MarginRatio, MarginRatio));
                         }
                     }
                 }
@@ -944,7 +944,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
     private void MakeBarcodeData()
     {
         EciValue = (int)_CodeVersion;
-        ParseEscapes(GetData());
+        ParseEscapes(GetText());
 
         if (EncodedSegments == null)
             throw new BarcodeException(10000);
@@ -1002,7 +1002,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             _CodeVersion = selectVersion(out modeStr, out len, out tw_cw);
         }
 
-        GetDataBitsMap().Add("QRCodeVersion", _CodeVersion);
+        GetCache().Add("QRCodeVersion", _CodeVersion);
 
         int version = (int)_CodeVersion;
         // Count-field placeholders get their real widths now that the version is fixed.

@@ -29,7 +29,7 @@ internal sealed class BarcodeRenderer
     public void DrawBarcode(BarcodeGenerator barcode, Graphics graphics, PointF location, SizeF targetSize)
     {
         //imprimir el codigo de barras
-        if (barcode != null && barcode.GetRenderOptions().qc().Count > 0 && graphics != null)
+        if (barcode != null && barcode.GetRenderOptions().GetElements().Count > 0 && graphics != null)
         {
             // The caller's PageScale is read before the container opens, so it can be restored
             // after PageUnit is switched to inches.
@@ -46,7 +46,7 @@ internal sealed class BarcodeRenderer
 
             // From here on, barcodeSize is in the same units as the values passed to SetX and
             // SetY. When targetSize is given, it is overwritten with the target size.
-            Point2D barcodeSize = barcode.GetRenderOptions().qd();
+            Point2D barcodeSize = barcode.GetRenderOptions().ComputeBounds();
 
             // The factors stay at 1 unless a target size is given, so ScaleTransform is only
             // applied when stretching.
@@ -108,10 +108,10 @@ internal sealed class BarcodeRenderer
 
                 //Dibujar los textos y el codigo de barras
                 PointF origin = location;
-                // The canvas offsets from dfu() and dfy() are converted from the barcode's unit
+                // The canvas offsets from GetLeftMargin() and GetTopMargin() are converted from the barcode's unit
                 // into inches before the origin moves.
-                origin.X += (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfu());
-                origin.Y += (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfy());
+                origin.X += (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetLeftMargin());
+                origin.Y += (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetTopMargin());
 
                 graphics.TranslateTransform(origin.X, origin.Y);
 
@@ -132,7 +132,7 @@ internal sealed class BarcodeRenderer
                         // After a 90 degree turn the symbol extends toward negative X, so it is
                         // shifted right by its measured height minus the canvas offsets already
                         // applied.
-                        rotationX = (float)measured.GetY() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfu() + barcode.GetCanvas().dfw());
+                        rotationX = (float)measured.GetY() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetLeftMargin() + barcode.GetCanvas().GetRightMargin());
                         rotationY = 0;
                         angle = 90f;
                     }
@@ -141,14 +141,14 @@ internal sealed class BarcodeRenderer
                         rotationX = 0;
                         // After a 270 degree turn the symbol extends toward negative Y, so it is
                         // shifted down by its measured width minus the canvas offsets.
-                        rotationY = (float)measured.GetX() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfy() + barcode.GetCanvas().dga());
+                        rotationY = (float)measured.GetX() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetTopMargin() + barcode.GetCanvas().GetBottomMargin());
                         angle = 270f;
                     }
                     else if (barcode.GetRotation() == Rotate.Degree180)
                     {
                         // A 180 degree turn needs shifts on both axes.
-                        rotationX = (float)measured.GetX() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfu() + barcode.GetCanvas().dfw());
-                        rotationY = (float)measured.GetY() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfy() + barcode.GetCanvas().dga());
+                        rotationX = (float)measured.GetX() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetLeftMargin() + barcode.GetCanvas().GetRightMargin());
+                        rotationY = (float)measured.GetY() / pageScale - (float)UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetTopMargin() + barcode.GetCanvas().GetBottomMargin());
                         angle = 180f;
                     }
 
@@ -271,10 +271,10 @@ internal sealed class BarcodeRenderer
                     // geometry. The Count check cannot fail here because the outer if already
                     // required Count > 0.
                     BoundingBox firstBar;
-                    if (barcode.GetRenderOptions().qc().Count <= 0)
+                    if (barcode.GetRenderOptions().GetElements().Count <= 0)
                         firstBar = default(BoundingBox);
                     else
-                        firstBar = barcode.GetRenderOptions().qc()[0];
+                        firstBar = barcode.GetRenderOptions().GetElements()[0];
 
                     // Becomes true only when styled QR finder modules were skipped, so the finders
                     // must be redrawn as whole shapes after the loop.
@@ -285,7 +285,7 @@ internal sealed class BarcodeRenderer
                     // capsule.
                     if (zebra)
                     {
-                        bars = GroupBars(barcode.GetRenderOptions().qc(), direction);
+                        bars = GroupBars(barcode.GetRenderOptions().GetElements(), direction);
                     }
                     else if (MergeModules && BarcodeGenerator.IsCompositeCapable(barcode.GetBarcodeType())
                         && barcode.GetArtModule() == ArtModuleShape.Square && barcode.GetArtFinder() == ArtFinderShape.Square
@@ -297,13 +297,13 @@ internal sealed class BarcodeRenderer
 
                         // Both merge orders are tried, and the one giving fewer rectangles is
                         // kept. Ties go to the row-first result.
-                        byColumns = GroupBars(GroupBars(barcode.GetRenderOptions().qc(), 1), 2);
-                        byRows = GroupBars(GroupBars(barcode.GetRenderOptions().qc(), 2), 1);
+                        byColumns = GroupBars(GroupBars(barcode.GetRenderOptions().GetElements(), 1), 2);
+                        byRows = GroupBars(GroupBars(barcode.GetRenderOptions().GetElements(), 2), 1);
                         bars = (byColumns.Count < byRows.Count) ? byColumns : byRows;
                     }
                     else
                     {
-                        bars = barcode.GetRenderOptions().qc();
+                        bars = barcode.GetRenderOptions().GetElements();
                     }
 
                     // bars may be shorter than qc() after merging. The MICR branch indexes
@@ -654,9 +654,9 @@ internal sealed class BarcodeRenderer
         // default(Point2D) starts at zero, and each addition below accumulates onto it.
         Point2D result = default(Point2D);
 
-        if (barcode != null && barcode.GetRenderOptions().qc().Count > 0)
+        if (barcode != null && barcode.GetRenderOptions().GetElements().Count > 0)
         {
-            Point2D barcodeSize = barcode.GetRenderOptions().qd();
+            Point2D barcodeSize = barcode.GetRenderOptions().ComputeBounds();
 
             // Only the vertical factor is needed, for the EAN text drop below the bars.
             float scaleY = 1f;
@@ -669,9 +669,9 @@ internal sealed class BarcodeRenderer
 
             // The width is the bars plus the quiet span on both sides plus the horizontal canvas
             // offsets.
-            result.SetX(result.GetX() + (barcodeSize.GetX() + barcode.BarcodeSpan * 2d + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfu() + barcode.GetCanvas().dfw())) * scale);
+            result.SetX(result.GetX() + (barcodeSize.GetX() + barcode.BarcodeSpan * 2d + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetLeftMargin() + barcode.GetCanvas().GetRightMargin())) * scale);
             // The height is the bars plus the vertical canvas offsets, before any text is added.
-            result.SetY(result.GetY() + (barcodeSize.GetY() + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().dfy() + barcode.GetCanvas().dga())) * scale);
+            result.SetY(result.GetY() + (barcodeSize.GetY() + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetCanvas().GetTopMargin() + barcode.GetCanvas().GetBottomMargin())) * scale);
 
             SizeF textArea = SizeF.Empty;
             textArea.Width = (float)barcodeSize.GetX() * scale;
@@ -1060,7 +1060,7 @@ internal sealed class BarcodeRenderer
                 barcode.GetBarcodeType() == Symbology.UpcECCA || barcode.GetBarcodeType() == Symbology.UpcECCB)
             {
                 //en caso de compuestos, el texto va debajo del simbolo completo
-                Point2D compositeSize = barcode.GetRenderOptions().qd();
+                Point2D compositeSize = barcode.GetRenderOptions().ComputeBounds();
                 textTop = UnitConversion.ConvertUnit(BarcodeUnit.Inch, compositeSize.GetY(), barcode.GetUnit());
 
                 if (barcode.GetTextBelow())
@@ -1082,16 +1082,16 @@ internal sealed class BarcodeRenderer
             if (barcode.GetBarcodeType() == Symbology.Ean8 || barcode.GetBarcodeType() == Symbology.Jan8 ||
                 barcode.GetBarcodeType() == Symbology.EanVelocity || barcode.GetBarcodeType() == Symbology.Ean8CCA || barcode.GetBarcodeType() == Symbology.Ean8CCB)
             {
-                // The qi()..qk() and qm()..qo() pairs bound the two digit groups. They are
+                // The GetOriginX()..GetOriginY() and GetSpacing()..GetMargin() pairs bound the two digit groups. They are
                 // multiplied by scaleX because this text is drawn unscaled.
-                position.X = (float)barcode.GetRenderOptions().qi() * scaleX;
-                area.Width = (float)(barcode.GetRenderOptions().qk() - barcode.GetRenderOptions().qi()) * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetOriginX() * scaleX;
+                area.Width = (float)(barcode.GetRenderOptions().GetOriginY() - barcode.GetRenderOptions().GetOriginX()) * scaleX;
 
                 DrawText(barcode.ResultData.Substring(0, 4), graphics, font, position, area,
                     barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
-                position.X = (float)barcode.GetRenderOptions().qm() * scaleX;
-                area.Width = (float)(barcode.GetRenderOptions().qo() - barcode.GetRenderOptions().qm()) * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetSpacing() * scaleX;
+                area.Width = (float)(barcode.GetRenderOptions().GetMargin() - barcode.GetRenderOptions().GetSpacing()) * scaleX;
 
                 DrawText(barcode.ResultData.Substring(4, 4), graphics, font, position, area,
                     barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
@@ -1103,9 +1103,9 @@ internal sealed class BarcodeRenderer
                     area.Width = (float)barcode.BarcodeSpan;
                     DrawText("<", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowLeft, barcode.GetTextHint());
 
-                    if (barcode.GetSupplemental() == ArtLabelLocation.None)
+                    if (barcode.GetSupplemental() == Supplement.None)
                     {
-                        position.X = (float)barcode.GetRenderOptions().qq() * scaleX;
+                        position.X = (float)barcode.GetRenderOptions().GetQuietZone() * scaleX;
                         area.Width = (float)barcode.BarcodeSpan;
                         DrawText(">", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowRight, barcode.GetTextHint());
                     }
@@ -1120,20 +1120,20 @@ internal sealed class BarcodeRenderer
                 area.Width = (float)barcode.BarcodeSpan;
                 DrawText(barcode.ResultData.Substring(0, 1), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowLeft, barcode.GetTextHint());
 
-                position.X = (float)barcode.GetRenderOptions().qi() * scaleX;
-                area.Width = (float)(barcode.GetRenderOptions().qk() - barcode.GetRenderOptions().qi()) * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetOriginX() * scaleX;
+                area.Width = (float)(barcode.GetRenderOptions().GetOriginY() - barcode.GetRenderOptions().GetOriginX()) * scaleX;
 
                 DrawText(barcode.ResultData.Substring(1, 6), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
-                position.X = (float)barcode.GetRenderOptions().qm() * scaleX;
-                area.Width = (float)(barcode.GetRenderOptions().qo() - barcode.GetRenderOptions().qm()) * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetSpacing() * scaleX;
+                area.Width = (float)(barcode.GetRenderOptions().GetMargin() - barcode.GetRenderOptions().GetSpacing()) * scaleX;
 
                 DrawText(barcode.ResultData.Substring(7, 6), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
                 //el signo > cuando no hay suplemento
-                if (barcode.GetCompact() && barcode.GetSupplemental() == ArtLabelLocation.None && barcode.GetSupplemental() == ArtLabelLocation.None)
+                if (barcode.GetCompact() && barcode.GetSupplemental() == Supplement.None && barcode.GetSupplemental() == Supplement.None)
                 {
-                    position.X = (float)barcode.GetRenderOptions().qq() * scaleX;
+                    position.X = (float)barcode.GetRenderOptions().GetQuietZone() * scaleX;
                     area.Width = (float)barcode.BarcodeSpan;
                     DrawText(">", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowRight, barcode.GetTextHint());
                 }
@@ -1144,18 +1144,18 @@ internal sealed class BarcodeRenderer
                 area.Width = (float)barcode.BarcodeSpan;
                 DrawText(barcode.ResultData.Substring(0, 1), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowLeft, barcode.GetTextHint());
 
-                position.X = (float)barcode.GetRenderOptions().qi() * scaleX;
-                area.Width = (float)(barcode.GetRenderOptions().qk() - barcode.GetRenderOptions().qi()) * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetOriginX() * scaleX;
+                area.Width = (float)(barcode.GetRenderOptions().GetOriginY() - barcode.GetRenderOptions().GetOriginX()) * scaleX;
 
                 DrawText(barcode.ResultData.Substring(1, 5), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
-                position.X = (float)barcode.GetRenderOptions().qm() * scaleX;
-                area.Width = (float)(barcode.GetRenderOptions().qo() - barcode.GetRenderOptions().qm()) * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetSpacing() * scaleX;
+                area.Width = (float)(barcode.GetRenderOptions().GetMargin() - barcode.GetRenderOptions().GetSpacing()) * scaleX;
 
                 DrawText(barcode.ResultData.Substring(6, 5), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
                 // The UPC-A check digit is drawn right of the bars, starting at qq().
-                position.X = (float)barcode.GetRenderOptions().qq() * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetQuietZone() * scaleX;
                 area.Width = (float)barcode.BarcodeSpan;
                 DrawText(barcode.ResultData.Substring(11, 1), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowRight, barcode.GetTextHint());
             }
@@ -1165,12 +1165,12 @@ internal sealed class BarcodeRenderer
                 area.Width = (float)barcode.BarcodeSpan;
                 DrawText(barcode.ResultData.Substring(0, 1), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowLeft, barcode.GetTextHint());
 
-                position.X = (float)barcode.GetRenderOptions().qi() * scaleX;
-                area.Width = (float)(barcode.GetRenderOptions().qo() - barcode.GetRenderOptions().qi()) * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetOriginX() * scaleX;
+                area.Width = (float)(barcode.GetRenderOptions().GetMargin() - barcode.GetRenderOptions().GetOriginX()) * scaleX;
 
                 DrawText(barcode.ResultData.Substring(1, 6), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
-                position.X = (float)barcode.GetRenderOptions().qq() * scaleX;
+                position.X = (float)barcode.GetRenderOptions().GetQuietZone() * scaleX;
                 area.Width = (float)barcode.BarcodeSpan;
                 DrawText(barcode.ResultData.Substring(7, 1), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowRight, barcode.GetTextHint());
             }
@@ -1182,12 +1182,12 @@ internal sealed class BarcodeRenderer
                 barcode.GetBarcodeType() == Symbology.UpcACCA || barcode.GetBarcodeType() == Symbology.UpcACCB ||
                 barcode.GetBarcodeType() == Symbology.UpcECCA || barcode.GetBarcodeType() == Symbology.UpcECCB)
             {
-                Point2D compositeSize = barcode.GetRenderOptions().qd();
+                Point2D compositeSize = barcode.GetRenderOptions().ComputeBounds();
 
                 compositeOffset = compositeSize.GetY() - UnitConversion.ToInches(barcode.GetUnit(), Math.Max(barcode.GetTextBelow() ? barcode.GetThickness() : 0d, barcode.GetXDimension()));
             }
 
-            if (barcode.GetCompact() && barcode.GetSupplemental() != ArtLabelLocation.None)
+            if (barcode.GetCompact() && barcode.GetSupplemental() != Supplement.None)
             {
                 position.X = size.Width;
                 // GetSupplementGap() - GetSpacing() is converted as one value. The '>' sits above
@@ -1200,13 +1200,13 @@ internal sealed class BarcodeRenderer
                 DrawText(">", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.AboveRight, barcode.GetTextHint());
             }
 
-            if (barcode.GetSupplemental() != ArtLabelLocation.None)
+            if (barcode.GetSupplemental() != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.GetSupplementText(), graphics, font, SizeF.Empty);
 
                 // The supplement text starts past qq() plus GetSupplementHeight() converted to
                 // inches, scaled horizontally with the bars.
-                position.X = (float)(barcode.GetRenderOptions().qq() + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementHeight())) * scaleX;
+                position.X = (float)(barcode.GetRenderOptions().GetQuietZone() + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementHeight())) * scaleX;
                 position.Y = (float)(UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementGap() - barcode.GetSpacing()) + compositeOffset) - supplementSize.Height;
 
                 // The width is what remains of size from that position. It can go negative if the
@@ -1243,7 +1243,7 @@ internal sealed class BarcodeRenderer
             // Here the frame is not shifted by BarcodeSpan, so every x position adds the span
             // itself.
             position.X = (float)barcode.BarcodeSpan;
-            area.Width = (float)barcode.GetRenderOptions().qq() * scaleX;
+            area.Width = (float)barcode.GetRenderOptions().GetQuietZone() * scaleX;
 
             DrawText(barcode.ResultData, graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
@@ -1256,9 +1256,9 @@ internal sealed class BarcodeRenderer
                     area.Width = (float)barcode.BarcodeSpan;
                     DrawText("<", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowCenter, barcode.GetTextHint());
 
-                    if (barcode.GetSupplemental() == ArtLabelLocation.None)
+                    if (barcode.GetSupplemental() == Supplement.None)
                     {
-                        position.X = (float)(barcode.GetRenderOptions().qq() + barcode.BarcodeSpan) * scaleX;
+                        position.X = (float)(barcode.GetRenderOptions().GetQuietZone() + barcode.BarcodeSpan) * scaleX;
                         area.Width = (float)barcode.BarcodeSpan;
                         DrawText(">", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowRight, barcode.GetTextHint());
                     }
@@ -1269,9 +1269,9 @@ internal sealed class BarcodeRenderer
             {
                 // UPC-A and UPC-E are excluded from the '>' sign. The duplicated supplement test
                 // is equivalent to testing it once.
-                if ((barcode.GetBarcodeType() != Symbology.UpcA && barcode.GetBarcodeType() != Symbology.UpcE) && barcode.GetCompact() && (barcode.GetSupplemental() == ArtLabelLocation.None && barcode.GetSupplemental() == ArtLabelLocation.None))
+                if ((barcode.GetBarcodeType() != Symbology.UpcA && barcode.GetBarcodeType() != Symbology.UpcE) && barcode.GetCompact() && (barcode.GetSupplemental() == Supplement.None && barcode.GetSupplemental() == Supplement.None))
                 {
-                    position.X = (float)(barcode.GetRenderOptions().qq() + barcode.BarcodeSpan) * scaleX;
+                    position.X = (float)(barcode.GetRenderOptions().GetQuietZone() + barcode.BarcodeSpan) * scaleX;
                     area.Width = (float)barcode.BarcodeSpan;
                     DrawText(">", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowRight, barcode.GetTextHint());
                 }
@@ -1284,11 +1284,11 @@ internal sealed class BarcodeRenderer
                 barcode.GetBarcodeType() == Symbology.UpcACCA || barcode.GetBarcodeType() == Symbology.UpcACCB ||
                 barcode.GetBarcodeType() == Symbology.UpcECCA || barcode.GetBarcodeType() == Symbology.UpcECCB)
             {
-                Point2D compositeSize = barcode.GetRenderOptions().qd();
+                Point2D compositeSize = barcode.GetRenderOptions().ComputeBounds();
                 compositeOffset = compositeSize.GetY() - UnitConversion.ToInches(barcode.GetUnit(), Math.Max(barcode.GetTextBelow() ? barcode.GetThickness() : 0d, barcode.GetXDimension()));
             }
 
-            if (barcode.GetCompact() && barcode.GetSupplemental() != ArtLabelLocation.None)
+            if (barcode.GetCompact() && barcode.GetSupplemental() != Supplement.None)
             {
                 position.X = size.Width + (float)barcode.BarcodeSpan;
                 // Unlike the grouped version, the marker height is not subtracted, so the '>'
@@ -1301,12 +1301,12 @@ internal sealed class BarcodeRenderer
                 DrawText(">", graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.AboveRight, barcode.GetTextHint());
             }
 
-            if (barcode.GetSupplemental() != ArtLabelLocation.None)
+            if (barcode.GetSupplemental() != Supplement.None)
             {
                 //imprimir el texto del suplemento
                 SizeF supplementSize = MeasureText(barcode.GetSupplementText(), graphics, font, SizeF.Empty);
 
-                position.X = (float)(barcode.GetRenderOptions().qq() + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementHeight()) + barcode.BarcodeSpan) * scaleX;
+                position.X = (float)(barcode.GetRenderOptions().GetQuietZone() + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementHeight()) + barcode.BarcodeSpan) * scaleX;
                 position.Y = (float)(UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementGap() - barcode.GetSpacing()) + compositeOffset);
 
                 // Adds the span back, because position.X already includes it.
@@ -1348,7 +1348,7 @@ internal sealed class BarcodeRenderer
 
                 // For DIN, the plain text is not drawn. Justified alignment is turned into left
                 // alignment, since the parts are placed one by one.
-                if (barcode.GetIsbtStructure() == Collator.DIN)
+                if (barcode.GetIsbtStructure() == Isbt128DataStructure.DS001)
                 {
                     if (barcode.GetLabelAlignment().ToString().EndsWith("Justify"))
                     {
@@ -1424,7 +1424,7 @@ internal sealed class BarcodeRenderer
                         box.Width = checkSize.Width;
                         box.Height = checkSize.Height;
 
-                        if (barcode.GetIsbtStructure() == Collator.DIN)
+                        if (barcode.GetIsbtStructure() == Isbt128DataStructure.DS001)
                         {
                             DrawText(checkCharacter, graphics, font, box.Location, SizeF.Empty,
                                 barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowLeft, barcode.GetTextHint());
@@ -1794,9 +1794,9 @@ internal sealed class BarcodeRenderer
     //DIN SPEC: marca triangular en la esquina inferior derecha
     private void DrawDinSpecCorner(Graphics graphics, ref BarcodeGenerator barcode, Brush brush)
     {
-        double moduleHeight = barcode.GetRenderOptions().qc()[0].Height;
+        double moduleHeight = barcode.GetRenderOptions().GetElements()[0].Height;
 
-        Point2D size = barcode.GetRenderOptions().qd();
+        Point2D size = barcode.GetRenderOptions().ComputeBounds();
 
         PointF[] points = new PointF[3];
 

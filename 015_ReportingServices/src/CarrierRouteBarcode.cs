@@ -52,7 +52,7 @@ internal sealed class CarrierRouteBarcode : Code39Barcode
             base.SetText(_data);
             return;
         }
-        throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void BuildBars()

@@ -22,7 +22,7 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 	
 	public Code16kBarcode ()
 	{
-		xn ();
+		InitTables ();
 		mode = Code16k.Mode0;
 		rowY = 0.0;
 		SetBarWidth (0.15);
@@ -197,8 +197,8 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 		AddPatternStyled (stopPatterns[rows - 1], "wbwb", GetBarWidth (), rowY);
 		// Thin separator bars of height moduleWidth2 run above the first row and below the last
 		// one.
-		GetOrCreateBars ().qc ().Add (new BoundingBox (0, 0, GetCursorX (), GetModuleWidth2 ()));			
-		GetOrCreateBars ().qc ().Add (new BoundingBox (0, rowY + GetBarWidth (), GetCursorX (), GetModuleWidth2 ()));
+		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0, 0, GetCursorX (), GetModuleWidth2 ()));			
+		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0, rowY + GetBarWidth (), GetCursorX (), GetModuleWidth2 ()));
 		
 		rowCount = rows;
 		GetCache ().Add ("Code16kRows", rowCount);
@@ -213,15 +213,15 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 		AddPatternStyled (stopPatterns[row - 1], "wbwb", GetBarWidth (), rowY);
 		rowY += GetBarWidth ();
 		row++;
-		GetOrCreateBars ().qc ().Add (new BoundingBox (0.1, rowY, GetCursorX () - 0.1, GetModuleWidth2 ()));
+		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0.1, rowY, GetCursorX () - 0.1, GetModuleWidth2 ()));
 		rowY += GetModuleWidth2 ();
 		SetCursorX (0.1);
 		AddPatternStyled (startPatterns[row - 1], "bwbwb", GetBarWidth (), rowY);
 		return row;
 	}
 	
-	public override bool HasValidInput
+	public override bool HasValidInput ()
 		{
-			get{ return  true;}
+			return  true;
 		}
 }

@@ -45,11 +45,11 @@ internal sealed class Code93Barcode : BarcodeEncoder
   {
     if (GetText() == null || GetText().Length == 0)
     {
-      throw new Neodynamic.ReportingServices.BarcodeException(Err.DataPropInvalid);
+      throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NULL_OR_EMPTY);
     }
     if (!IsValidData(GetText()))
     {
-      throw new Neodynamic.ReportingServices.BarcodeException(Err.DataInvalid);
+      throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
     }
 
     base.Initialize();
@@ -133,7 +133,7 @@ internal sealed class Code93Barcode : BarcodeEncoder
 
       if (!found)
       {
-        throw new Neodynamic.ReportingServices.BarcodeException(Err.CheckSumInvalid);
+        throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
       }
       else
       {
@@ -153,14 +153,14 @@ internal sealed class Code93Barcode : BarcodeEncoder
 
         if (!found)
         {
-          throw new Neodynamic.ReportingServices.BarcodeException(Err.CheckSumInvalid);
+          throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
         else
           return checkDigit1 + checkDigit2;
       }
     }
     else
-      throw new Neodynamic.ReportingServices.BarcodeException(Err.CheckSumInvalid);
+      throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
   }
 
   protected void DrawBars()
@@ -430,7 +430,7 @@ internal sealed class MailItemCode128 : Code128Barcode
     }
     else
     {
-      throw new Neodynamic.ReportingServices.BarcodeException(Err.DataInvalid);
+      throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
     }
   }
 

@@ -63,7 +63,7 @@ internal sealed class CompositeCarrierBarcode : AztecCode2
             base.SetText(_data);
             return;
         }
-        throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void DrawModules()

@@ -281,20 +281,20 @@ internal class DataMatrixBarcode : BarcodeEncoder
                     double top = y + moduleSize * row;
 
                     if (above == 0 && right == 0)
-                        bars.GetBoxes().Add(new BoundingBox(left, top - gap, moduleSize + gap, moduleSize + gap));
+                        bars.GetElements().Add(new BoundingBox(left, top - gap, moduleSize + gap, moduleSize + gap));
                     else if (above == 0 && right != 0)
-                        bars.GetBoxes().Add(new BoundingBox(left, top - gap, moduleSize, moduleSize + gap));
+                        bars.GetElements().Add(new BoundingBox(left, top - gap, moduleSize, moduleSize + gap));
                     else if (above != 0 && right == 0)
-                        bars.GetBoxes().Add(new BoundingBox(left, top, moduleSize + gap, moduleSize));
+                        bars.GetElements().Add(new BoundingBox(left, top, moduleSize + gap, moduleSize));
                     else if (aboveRight == 0)
                     {
-                        bars.GetBoxes().Add(new BoundingBox(left, top, moduleSize + gap, moduleSize));
+                        bars.GetElements().Add(new BoundingBox(left, top, moduleSize + gap, moduleSize));
                         // When the modules above and to the right are both dark but the one
                         // diagonally up-right is not, an extra strip fills the corner notch.
-                        bars.GetBoxes().Add(new BoundingBox(left + moduleSize + gap, top - gap, Math.Abs(gap), moduleSize + gap));
+                        bars.GetElements().Add(new BoundingBox(left + moduleSize + gap, top - gap, Math.Abs(gap), moduleSize + gap));
                     }
                     else
-                        bars.GetBoxes().Add(new BoundingBox(left, top, moduleSize, moduleSize));
+                        bars.GetElements().Add(new BoundingBox(left, top, moduleSize, moduleSize));
 
                     lastX = left;
                 }

@@ -13,7 +13,7 @@ internal sealed class ExtendedCodeBarcode:Gs1BarcodeEncoder
 		pattern = "^(96(\\d{19}|\\d{20}))$";
 		validPattern = pattern;
 	}
-	public override bool __nefa02dc6f516ab0a9b62a366(string value)
+	public override bool IsValid(string value)
 	{
 		return Regex.IsMatch(value, validPattern);
 	}

@@ -76,7 +76,7 @@ internal sealed class Gs1Barcode : BarcodeLayoutBase
     }
     #endregion
 
-    protected override void RenderModules()
+    protected override void DrawModules()
     {
         string GS = "~d029"; // group separator
         string RS = "~d030"; // record separator
@@ -85,7 +85,7 @@ internal sealed class Gs1Barcode : BarcodeLayoutBase
         StringBuilder rawval = new StringBuilder();
         if (GetParenthesized())
         {
-            this.SetEciMode(true);
+            this.SetEscapeSequences(true);
 
             // Message header: "[)>" then record separator, format "06", then group separator; the
             // trailer below closes with record separator and end of transmission.
@@ -208,7 +208,7 @@ internal sealed class Gs1Barcode : BarcodeLayoutBase
 
         base.SetText(rawval.ToString());
 
-        base.RenderModules();
+        base.DrawModules();
 
         if (GetShowCheck())
         {

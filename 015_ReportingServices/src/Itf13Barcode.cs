@@ -57,7 +57,7 @@ internal sealed class Itf13Barcode : Interleaved2Of5Barcode
 		
 		try
 		{
-			int num = this.dho();
+			int num = this.ComputeCheckDigit();
 			// char.Parse accepts only a single character, so any computed value outside 0 to 9
 			// throws.
 			char value = char.Parse(num.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -74,8 +74,8 @@ internal sealed class Itf13Barcode : Interleaved2Of5Barcode
 		// spaces between them.
 		for (int index = 0; index < text.Length; index = index + 2)
 		{
-			string pattern = (string) dhm[text[index]];
-			string pattern2 = (string) dhm[text[index + 1]];
+			string pattern = (string) BarPatterns[text[index]];
+			string pattern2 = (string) BarPatterns[text[index + 1]];
 			
 			for (int i = 0; i < 5; i++)
 			{

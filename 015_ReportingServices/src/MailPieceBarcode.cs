@@ -62,7 +62,7 @@ internal sealed class MailPieceBarcode : AztecCode2
                 base.SetText(value);
                 return;
             }
-            throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         _data = Code39Checksum.AppendCheckChar(value, "+");
@@ -73,7 +73,7 @@ internal sealed class MailPieceBarcode : AztecCode2
             base.SetText(_data);
             return;
         }
-        throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void DrawModules()

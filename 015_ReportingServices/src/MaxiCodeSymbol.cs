@@ -20,6 +20,12 @@ internal sealed class MaxiCodeSymbol : BarcodeEncoder
     private int secondaryLevel;
     private bool isAppended;
 
+    /// <summary>The mode (2 to 6) is fixed when the symbol is made.</summary>
+    public MaxiCodeSymbol(int mode)
+    {
+        this.mode = mode;
+    }
+
     public bool GetEscapeFlag()
     {
         return escapeFlag;

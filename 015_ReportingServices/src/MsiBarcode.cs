@@ -44,13 +44,13 @@ internal sealed class MsiBarcode : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.ValueToEncodeEmpty);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         //perform regex checking
         if (!IsMatchPattern(GetText(), _validPattern))
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.Initialize();
@@ -93,7 +93,7 @@ internal sealed class MsiBarcode : BarcodeEncoder
         }
         else
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.ValueToEncodeEmpty);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
     }
 
@@ -121,7 +121,7 @@ internal sealed class MsiBarcode : BarcodeEncoder
         }
         else
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.ValueToEncodeEmpty);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
     }
 
@@ -180,7 +180,7 @@ internal sealed class MsiBarcode : BarcodeEncoder
             }
             catch (Exception)
             {
-                throw new BarcodeException(BarcodeException.ErrorCode.EAN128ChecksumError);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
             }
         }
 

@@ -270,7 +270,7 @@ separatorX += GetModuleWidth();
 
 internal sealed class NineDigitCodeRules : Code39Barcode
 {
-public override bool IsValidText(string text)
+public override bool IsValidData(string text)
 {
 var value = text;
 // Only exactly nine ASCII-decimal-style digits are accepted; the check character is the first

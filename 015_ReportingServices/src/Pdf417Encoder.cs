@@ -202,7 +202,7 @@ internal sealed class Pdf417Encoder : MicroPdf417Encoder
         {
             this.Codewords = new System.Collections.ArrayList();
 
-            string text = Code128Encoder.EncodeData(Gs1BarcodeEncoder.NormalizeAiData(this.GetText()), 1, this.SecurityLevel).elo;
+            string text = Code128Encoder.EncodeData(Gs1BarcodeEncoder.NormalizeAiData(this.GetText()), 1, this.SecurityLevel).Bits;
             this.Codewords.AddRange(ConvertBitString(text));
 
             l = this.Codewords.Count;

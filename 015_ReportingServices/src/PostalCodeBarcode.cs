@@ -23,7 +23,7 @@ internal sealed class PostalCodeBarcode : Interleaved2Of5Barcode
             base.SetText(value);
             return;
         }
-        throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void RenderBars()

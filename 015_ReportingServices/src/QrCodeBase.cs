@@ -524,6 +524,48 @@ internal abstract class QrCodeBase : BarcodeEncoder
             return mLen + (mMv * (version - 1));
         }
     }
+        /// <summary>
+    /// Writes a 7x7 finder pattern (dark ring, light ring, dark 3x3 core) with its upper-left
+    /// module at (xOff, yOff) of a row-major matrix of the given width; 3 marks a dark function
+    /// module and 2 a light one. Ported from part 007's QrCodeEncoderBase.DrawFinderPattern.
+    /// </summary>
+    protected void SetLocator(ref int[] matrix, int width, int xOff, int yOff)
+    {
+        for (int dy = 0; dy < 7; dy++)
+            for (int dx = 0; dx < 7; dx++)
+            {
+                bool dark = dx == 0 || dx == 6 || dy == 0 || dy == 6 || (dx >= 2 && dx <= 4 && dy >= 2 && dy <= 4);
+                matrix[(dy + yOff) * width + (dx + xOff)] = dark ? 3 : 2;
+            }
+    }
+
+    /// <summary>
+    /// Writes a 5x5 alignment pattern (dark ring, light ring, dark centre) centred on (row, col),
+    /// with the finder pattern's module values.
+    /// </summary>
+    protected void SetAlignmentPattern(ref int[] matrix, int width, int row, int col)
+    {
+        for (int dy = -2; dy <= 2; dy++)
+            for (int dx = -2; dx <= 2; dx++)
+            {
+                bool dark = Math.Max(Math.Abs(dx), Math.Abs(dy)) != 1;
+                matrix[(row + dy) * width + (col + dx)] = dark ? 3 : 2;
+            }
+    }
+
+    /// <summary>
+    /// The 18-bit version information of QR Code versions 7 to 40 as '0'/'1' characters, most
+    /// significant bit first: the 6-bit version and its 12-bit BCH(18,6) remainder (generator
+    /// 0x1F25).
+    /// </summary>
+    protected string GetVersionInformation(int version)
+    {
+        int remainder = version << 12;
+        for (int bit = 17; bit >= 12; bit--)
+            if ((remainder & (1 << bit)) != 0)
+                remainder ^= 0x1F25 << (bit - 12);
+        return Convert.ToString((version << 12) | remainder, 2).PadLeft(18, '0');
+    }
     #endregion
     
 }

@@ -41,12 +41,12 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
     /// <summary>
     /// Building the rectangles here means any encoding failure surfaces as a validation error.
     /// </summary>
-    internal override void ValidateInput()
+    internal override void Initialize()
     {
-        if (GetDataToEncode() == null || GetDataToEncode().Length == 0)
-            throw new BarcodeException(BarcodeErrorId.Generation_InputStrIsEmpty);
+        if (GetText() == null || GetText().Length == 0)
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
-        base.ValidateInput();
+        base.Initialize();
         BuildRectangles();
     }
 
@@ -65,7 +65,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         Y = _currentY;
         int top, right, topRight;
         int module = 0;
-        if (GetBarWidthAdjustment() == 0)
+        if (GetTrailingGap() == 0)
         {
             for (j = 0; j < RowCount; j++)
             {
@@ -74,7 +74,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
                     module = DataBits[j * ColumnCount + i];
                     if (IsFunctionCode(module))
                     {
-                        AddBarcodeRect(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio);
+                        AddBar(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio);
                     }
                 }
                 _currentY += MarginRatio;
@@ -86,7 +86,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         // adjustment. Edges shared with a drawn neighbour stay joined. For example, with
         // MarginRatio 1 and adjustment -0.1, an isolated module at column 2, row 3 becomes x 2 to
         // 2.9 and y 3 to 3.9.
-        double decalWhiteSpace = GetBarWidthAdjustment();
+        double decalWhiteSpace = GetTrailingGap();
         Y += decalWhiteSpace;
         top = 0;
         right = 0;
@@ -131,24 +131,24 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
                     // changes.
                     if (!IsFunctionCode(top) && !IsFunctionCode(right))
                     {
-                        BarCollector.GetBars().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j - decalWhiteSpace, MarginRatio + decalWhiteSpace, MarginRatio + decalWhiteSpace));
+                        GetOrCreateBars().GetElements().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j - decalWhiteSpace, MarginRatio + decalWhiteSpace, MarginRatio + decalWhiteSpace));
                     }
                     else if (!IsFunctionCode(top) && IsFunctionCode(right))
                     {
-                        BarCollector.GetBars().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j - decalWhiteSpace, MarginRatio, MarginRatio + decalWhiteSpace));
+                        GetOrCreateBars().GetElements().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j - decalWhiteSpace, MarginRatio, MarginRatio + decalWhiteSpace));
                     }
                     else if (IsFunctionCode(top) && !IsFunctionCode(right))
                     {
-                        BarCollector.GetBars().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio + decalWhiteSpace, MarginRatio));
+                        GetOrCreateBars().GetElements().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio + decalWhiteSpace, MarginRatio));
                     }
                     else if (!IsFunctionCode(topRight))
                     {
-                        BarCollector.GetBars().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio + decalWhiteSpace, MarginRatio));
-                        BarCollector.GetBars().Add(new BoundingBox(X + MarginRatio * i + MarginRatio + decalWhiteSpace, Y + MarginRatio * j - decalWhiteSpace, Math.Abs(decalWhiteSpace), MarginRatio + decalWhiteSpace));
+                        GetOrCreateBars().GetElements().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio + decalWhiteSpace, MarginRatio));
+                        GetOrCreateBars().GetElements().Add(new BoundingBox(X + MarginRatio * i + MarginRatio + decalWhiteSpace, Y + MarginRatio * j - decalWhiteSpace, Math.Abs(decalWhiteSpace), MarginRatio + decalWhiteSpace));
                     }
                     else
                     {
-                        BarCollector.GetBars().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio, MarginRatio));
+                        GetOrCreateBars().GetElements().Add(new BoundingBox(X + MarginRatio * i, Y + MarginRatio * j, MarginRatio, MarginRatio));
                     }
                 }
             }
@@ -938,10 +938,10 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         // EciValue carries the requested version number here. A value of 0 means no version was
         // fixed.
         EciValue = (int)_version;
-        ParseEscapes(GetDataToEncode());
+        ParseEscapes(GetText());
         if (EncodedSegments == null)
         {
-            throw new BarcodeException(BarcodeErrorId.Generation_InputStrIsEmpty);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         List<int> bitLengths = new List<int>();
@@ -961,12 +961,12 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
             }
             catch (Exception)
             {
-                throw new BarcodeException(BarcodeErrorId.Generation_TooMuchDataToEncode);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             if (optimalVersion == RectMicroQRCodeVersion.Auto)
             {
-                throw new BarcodeException(BarcodeErrorId.Generation_TooMuchDataToEncode);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             if (EciValue == 0)
@@ -980,7 +980,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
                 // the smallest fitting version.
                 if (DataCapacityBits[qr_setting_ecc, (int)optimalVersion] > DataCapacityBits[qr_setting_ecc, EciValue])
                 {
-                    throw new BarcodeException(BarcodeErrorId.Generation_TooMuchDataToEncode);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
                 _version = (RectMicroQRCodeVersion)EciValue;
             }
@@ -990,7 +990,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
             _version = BuildSegmentsByMode(out bitLengths, out bitValues, out __estimatedOutputBits);
             if (_version == RectMicroQRCodeVersion.Auto)
             {
-                throw new BarcodeException(BarcodeErrorId.Generation_TooMuchDataToEncode);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
             if (EciValue > 0)
             {
@@ -1000,7 +1000,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
                 }
                 else
                 {
-                    throw new BarcodeException(BarcodeErrorId.Generation_TooMuchDataToEncode);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
         }
@@ -1009,7 +1009,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         // larger than the fitting version's capacity.
         __estimatedOutputBits = DataCapacityBits[qr_setting_ecc, (int)_version];
 
-        GetProperties().Add("RectMicroQRCodeVersion", _version);
+        GetCache().Add("RectMicroQRCodeVersion", _version);
 
         /* Begin Determine character count indicator length */
         n = (int)_version;
@@ -1220,7 +1220,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         }
 
         //Finder pattern
-        PlaceFinderPattern(ref DataBits, width, 0, 0);
+        SetLocator(ref DataBits, width, 0, 0);
 
         //Finder sub pattern
         byte[] subFinder = new byte[] { 31, 17, 21, 17, 31 };

@@ -26,12 +26,12 @@ internal sealed class ReferenceNumberBarcode : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.ValueToEncodeEmpty);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         if (!IsMatchPattern(GetText(), _validPattern))
         {
-            throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.Initialize();

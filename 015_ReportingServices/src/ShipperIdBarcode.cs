@@ -21,7 +21,7 @@ internal sealed class ShipperIdBarcode : Gs1BarcodeEncoder
     {
     }
 
-    public override bool ValidateUserValue(String txt)
+    public override bool IsValid(String txt)
     {
         if (System.Text.RegularExpressions.Regex.IsMatch(txt, _regex_ean128))
         {

@@ -59,7 +59,7 @@ internal sealed class ShippingLabelBarcode2 : BarcodeLayoutBase
         throw new Neodynamic.ReportingServices.BarcodeException(11000);
     }
 
-    protected override void Render()
+    protected override void DrawModules()
     {
         System.Text.StringBuilder text = new System.Text.StringBuilder("+/");
         text.Append(_data);
@@ -82,10 +82,10 @@ internal sealed class ShippingLabelBarcode2 : BarcodeLayoutBase
             parts[5] = recordSeparator;
             parts[6] = endOfTransmission;
             base.SetText(string.Concat(parts));
-            SetProcessTilde(true);
+            SetEscapeSequences(true);
         }
 
-        base.Render();
+        base.DrawModules();
 
         if (GetShowCheck())
         {

@@ -35,7 +35,7 @@ internal sealed class SsccBarcode : Code128Barcode
             base.SetText(value);
             return;
         }
-        throw new BarcodeException(BarcodeException.ErrorCode.InvalidCharProvided);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void Render()

@@ -31,7 +31,7 @@ internal sealed class TextChecksumBarcode:DataMatrixBarcode
 				SetResult(Gs1BarcodeEncoder.FormatAiString(GetText()));
 			}
 		}
-		erf(true);
+		SetProcessTilde(true);
 		string data = Gs1BarcodeEncoder.NormalizeAiData(GetText());
 		// Data starts with ~1, and each È separator becomes ~1.
 		SetText("~1" + data.Replace("È", "~1"));

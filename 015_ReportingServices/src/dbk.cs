@@ -22,7 +22,7 @@ internal sealed class BinaryMicroPdf417Encoder : MicroPdf417Encoder
 		Codewords = new ArrayList();
 		// The stream starts with codeword 920 ahead of the binary-compacted data.
 		Codewords.Add(920);
-		string bits = Code128Encoder.EncodeData(Gs1BarcodeEncoder.NormalizeAiData(GetText()), 2, encodingMode).BitString;
+		string bits = Code128Encoder.EncodeData(Gs1BarcodeEncoder.NormalizeAiData(GetText()), 2, encodingMode).Bits;
 		// Trailing bits that do not complete a byte are dropped.
 		int byteCount = bits.Length / 8;
 		byte[] data = new byte[byteCount];

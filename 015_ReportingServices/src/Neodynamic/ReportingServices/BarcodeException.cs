@@ -1,5 +1,4 @@
-// Ported from part 001's BarcodeException; the names of codes that the encoders here use
-// (ErrorIds, ErrorCode, ex, BarcodeErrorId) stand for codes of the table below.
+// Ported from part 001's BarcodeException.
 using System;
 using System.Collections.Generic;
 
@@ -52,26 +51,6 @@ namespace Neodynamic.ReportingServices
         /// </summary>
         public const int GS1_INVALID_DATA = 30000;
 
-        internal static class ErrorIds
-        {
-            public const int InvalidValue = CODE_NOT_VALID;
-            public const int RequiresGenericDataMatrix = SETTING_NOT_VALID;
-        }
-
-        internal static class ErrorCode
-        {
-            public const int ValueToEncodeEmpty = CODE_NULL_OR_EMPTY;
-            public const int InvalidCharProvided = CODE_NOT_VALID;
-            public const int EAN128ChecksumError = CHECKSUM_GEN_FAILED;
-        }
-
-        internal static class ex
-        {
-            public const int DataMissing = CODE_NULL_OR_EMPTY;
-            public const int DataFormatInvalid = CODE_NOT_VALID;
-            public const int GenericException = CODE_GEN_FAILED;
-        }
-
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private static Dictionary<int, string> errors;
         public static Dictionary<int, string> Errors
@@ -106,11 +85,5 @@ namespace Neodynamic.ReportingServices
             errors.Add(DATAMATRIX_INVALID_FILE_ID, "Code has an invalid File Identifier");
             errors.Add(SETTING_NOT_VALID, "Barcode setting validation failed.");
         }
-    }
-
-    internal static class BarcodeErrorId
-    {
-        public const int Generation_InputStrIsEmpty = BarcodeException.CODE_NULL_OR_EMPTY;
-        public const int Generation_TooMuchDataToEncode = BarcodeException.DATA_OVERFLOW;
     }
 }
