@@ -735,6 +735,19 @@ internal  sealed class ReportHelpers
 		return CreateFont(fontfamilystr, fontweightstr, fontsizestr, fontstylestr, textdecorationstr);
 	}
 
+	/// <summary>
+	/// The font of a report item style as the designer edits it; an expression counts as unset.
+	/// </summary>
+	public static System.Drawing.Font CreateFont(Microsoft.ReportingServices.RdlObjectModel.Style style)
+	{
+		string fontfamilystr = style.FontFamily.IsExpression ? string.Empty : style.FontFamily.Value;
+		string fontweightstr = style.FontWeight.IsExpression ? string.Empty : style.FontWeight.Value.ToString();
+		string fontsizestr = style.FontSize.IsExpression || style.FontSize.Value.Value <= 0 ? "10" : style.FontSize.Value.ToPoints().ToString();
+		string fontstylestr = style.FontStyle.IsExpression ? string.Empty : style.FontStyle.Value.ToString();
+		string textdecorationstr = style.TextDecoration.IsExpression ? string.Empty : style.TextDecoration.Value.ToString();
+		return CreateFont(fontfamilystr, fontweightstr, fontsizestr, fontstylestr, textdecorationstr);
+	}
+
 	public static System.Drawing.Font CreateFont(string fontfamilystr, string fontweightstr, string fontsizestr, string fontstylestr, string textdecorationstr)
 	{
 		string fontfamilystr2 = fontfamilystr;

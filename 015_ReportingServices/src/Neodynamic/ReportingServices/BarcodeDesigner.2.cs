@@ -71,8 +71,8 @@ namespace Neodynamic.ReportingServices
             {
                 // Dividing the pixel count by 96.0 gives units of 96 per inch. For example, 192
                 // pixels becomes 2.0.
-                fkz.BarHeight = UnitConverter.InchToPixel(base.Height) / 96.0;
-                fkz.ModuleSize = UnitConverter.InchToPixel(base.Width) / 96.0;
+                generator.SetRightPadding(UnitConverter.InchToPixel(base.Height) / 96.0);
+                generator.SetTopPadding(UnitConverter.InchToPixel(base.Width) / 96.0);
                 // Proportional fitting runs only after both BarHeight and ModuleSize are assigned,
                 // so it sees the new values.
                 if (FitProportional) this.UpdateFitProportional();
@@ -251,15 +251,15 @@ namespace Neodynamic.ReportingServices
 
             ReportColor c = default(ReportColor);
 
-            // The report style and fkz receive the same colors, so the stored style and the
+            // The report style and generator receive the same colors, so the stored style and the
             // on-screen drawing start out matching.
             c.Color = Color.Black;
             base.Style.Color = c;
-            fkz.ForeColor = Color.Black;
+            generator.SetCachedColor(Color.Black);
 
             c.Color = Color.White;
             base.Style.BackgroundColor = c;
-            fkz.BackgroundColor = Color.White;
+            generator.SetBackgroundColor(Color.White);
 
             c.Color = Color.Black;
             BarColor = c;
@@ -270,19 +270,19 @@ namespace Neodynamic.ReportingServices
             // the 8-point FontSize written to the style above.
             float emSize = 8;
             using (Font font = new Font("Arial", emSize))
-                fkz.Font = font;
-            // The style alignment and fkz.Align are set together so the designer properties and
+                generator.SetFont(font);
+            // The style alignment and the generator text alignment are set together so the designer properties and
             // the drawing agree from the start.
             base.Style.TextAlign = new ReportExpression<TextAlignments>(TextAlignments.Center);
             base.Style.VerticalAlign = new ReportExpression<VerticalAlignments>(VerticalAlignments.Top);
-            fkz.Align = Neodynamic.ReportingServices.Alignment.AboveCenter;
+            generator.SetTextAlignment(Neodynamic.ReportingServices.Alignment.AboveCenter);
             CodeAlign = new ReportExpression<TextAlignments>(TextAlignments.Center);
             CodeVerticalAlign = new ReportExpression<VerticalAlignments>(VerticalAlignments.Bottom);
-            fkz.CodeAlign = Neodynamic.ReportingServices.Alignment.BelowCenter;
+            generator.SetLabelAlignment(Neodynamic.ReportingServices.Alignment.BelowCenter);
 
             using (Font font1 = new Font("Arial", emSize))
-                fkz.CodeFont = font1;
-            fkz.CodeForeColor = Color.Black;
+                generator.SetAlternateFont(font1);
+            generator.SetForeColor(Color.Black);
 
             BarWidthAdjustment = 0.0;
 
@@ -323,7 +323,7 @@ namespace Neodynamic.ReportingServices
 
             CodeEncoding = CodeEncoding.Text;
 
-            fla = true;
+            valuesLoaded = true;
 
         }
 

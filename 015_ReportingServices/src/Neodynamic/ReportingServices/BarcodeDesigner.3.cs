@@ -94,11 +94,11 @@ namespace Neodynamic.ReportingServices
         {
             base.Dispose(disposing);
 
-            if (fkz != null)
+            if (generator != null)
             {
-                fkz.Dispose();
+                generator.Dispose();
                 // Clearing the field keeps a repeated Dispose call from disposing it twice.
-                fkz = null;
+                generator = null;
             }
         }   
     }

@@ -50,43 +50,43 @@ namespace Neodynamic.ReportingServices
                 {
                     // Each step below depends on the one before it. If any style read throws, the
                     // remaining settings in this block are skipped silently.
-                    gz bottomSettings = fkz.dnl();
-                    bottomSettings.efn(Style.PaddingBottom.Value.ToInches());
-                    gz topSettings = fkz.dnl();
-                    topSettings.efl(Style.PaddingTop.Value.ToInches());
-                    gz leftSettings = fkz.dnl();
-                    leftSettings.efh(Style.PaddingLeft.Value.ToInches());
-                    gz rightSettings = fkz.dnl();
-                    rightSettings.efj(Style.PaddingRight.Value.ToInches());
+                    PageMargins bottomSettings = generator.QuietZoneSettings();
+                    bottomSettings.SetBottomMargin(Style.PaddingBottom.Value.ToInches());
+                    PageMargins topSettings = generator.QuietZoneSettings();
+                    topSettings.SetTopMargin(Style.PaddingTop.Value.ToInches());
+                    PageMargins leftSettings = generator.QuietZoneSettings();
+                    leftSettings.SetLeftMargin(Style.PaddingLeft.Value.ToInches());
+                    PageMargins rightSettings = generator.QuietZoneSettings();
+                    rightSettings.SetRightMargin(Style.PaddingRight.Value.ToInches());
 
-                    fkz.dnk(Style.BackgroundColor.Value.Color);
-                    fkz.dog(Style.Color.Value.Color);
-                    fkz.dok(Style.Color.Value.Color);
-                    fkz.dtu(flw());
-                    fkz.dpc(flx());
-                    using (Font font = dy.buv(Style))
+                    generator.SetBackgroundColor(Style.BackgroundColor.Value.Color);
+                    generator.SetForeColor(Style.Color.Value.Color);
+                    generator.SetCachedColor(Style.Color.Value.Color);
+                    generator.SetTextAlignment(GetTextAlignment());
+                    generator.SetLabelAlignment(GetCodeAlignment());
+                    using (Font font = ReportHelpers.CreateFont(Style))
                     {
-                        fkz.doe(font);
-                        fkz.doi(font);
+                        generator.SetFont(font);
+                        generator.SetAlternateFont(font);
                     }
 
                 }
                 catch { }
 
                 //Register the developer's license settings...
-                gj.dms(LicenseOwner);
-                gj.dmu(LicenseKey);
+                BarcodeGenerator2.SetPrimaryCaptionValue(LicenseOwner);
+                BarcodeGenerator2.SetLicenseCode(LicenseKey);
 
-                // flm runs once per designer instance. fla is set only after flm returns, so if
-                // flm throws it runs again on the next draw.
-                if (!fla)
+                // LoadValues runs once per designer instance. valuesLoaded is set only after it returns, so if
+                // it throws it runs again on the next draw.
+                if (!valuesLoaded)
                 {
-                    this.flm();
-                    fla = true;
+                    this.LoadValues();
+                    valuesLoaded = true;
                 }
 
                 //Init options...          
-                fkz.dmq().cdi = true;
+                generator.GetSettings().SkipPrecheck = true;
 
                 int iLeft = this.GetBorderWidth("Left");
                 int iRight = this.GetBorderWidth("Right");
@@ -98,10 +98,10 @@ namespace Neodynamic.ReportingServices
                 int innerRegionY = (iTop + iBottom) / 2;
 
                 // This is built from the item's Height, the average of the top and bottom borders,
-                // and the top and bottom padding, and it is passed to dqi. Example: height 96,
+                // and the top and bottom padding, and it is passed to SetRightPadding. Example: height 96,
                 // borders 2 and 2 (average 2), padding 4 + 4 gives 106, or about 1.1 inch after
                 // dividing by 96.
-                int adjustedWidth = dy.but(this.Height)+ innerRegionY;
+                int adjustedWidth = UnitConverter.InchToPixel(this.Height)+ innerRegionY;
                 try
                 {
                     int auxWidth = adjustedWidth;
@@ -112,8 +112,8 @@ namespace Neodynamic.ReportingServices
                 catch { }
 
                 // This mirrors the line above for the Width, the left and right borders and the
-                // left and right padding; the result goes to dui.
-                int adjustedHeight = dy.but(this.Width) + innerRegionX;
+                // left and right padding; the result goes to SetTopPadding.
+                int adjustedHeight = UnitConverter.InchToPixel(this.Width) + innerRegionX;
                 try
                 {
                     int auxWidth = adjustedHeight;
@@ -128,26 +128,26 @@ namespace Neodynamic.ReportingServices
                 if (!AutoSize && this.FitProportional && adjustedHeight > 0 && adjustedWidth > 0)
                 {
                     //adjusting and calculating aspect ratio to fit barcode resulting image within the ReportItem rectangle...
-                    fkz.dui((double)adjustedHeight / 96f);
-                    fkz.dqi((double)adjustedWidth / 96f);
-                    barcodeImg = fkz.dzx(Dpi);
+                    generator.SetTopPadding((double)adjustedHeight / 96f);
+                    generator.SetRightPadding((double)adjustedWidth / 96f);
+                    barcodeImg = generator.GetImage(Dpi);
                 }
                 else
                 {
                     //adjusting to default...
-                    fkz.dna(true);
+                    generator.SetAutoSize(true);
 
                     // FitBarsAreaToSize is used only when both of its dimensions are above zero.
                     // That image is produced at 96 dpi.
                     if (this.HasFitBarsAreaSize())
                     {
-                        barcodeImg = fkz.dzx(96,
+                        barcodeImg = generator.GetImage(96,
                             new SizeF((float)this.FitBarsAreaToSize.Width.Value,
                                 (float)this.FitBarsAreaToSize.Height.Value));
                     }
                     else
                     {
-                        barcodeImg = fkz.dzx(Dpi);
+                        barcodeImg = generator.GetImage(Dpi);
                     }
                 }
 
@@ -181,10 +181,10 @@ namespace Neodynamic.ReportingServices
                     // 120) / 2 - 1 - 4 = 35. If no alignment matches, the image stays at (0,0).
                     if (this.BarcodeAlignment == BarcodeAlignment.MiddleCenter)
                     {
-                        x = (dy.but(this.Width) - barcodeImgWidth) / 2 - iLeft / 2;
+                        x = (UnitConverter.InchToPixel(this.Width) - barcodeImgWidth) / 2 - iLeft / 2;
                         try { x -= Style.PaddingLeft.Value.ToIntPixels(); }
                         catch { }
-                        y = (dy.but(this.Height) - barcodeImgHeight) / 2 - iTop / 2;
+                        y = (UnitConverter.InchToPixel(this.Height) - barcodeImgHeight) / 2 - iTop / 2;
                         try { y -= Style.PaddingTop.Value.ToIntPixels(); }
                         catch { }
                     }
@@ -194,22 +194,22 @@ namespace Neodynamic.ReportingServices
                         // Unlike the neighbouring lines, this padding read is not wrapped in a
                         // try. A failure here goes to the error handling at the end of the method.
                         x += Style.PaddingLeft.Value.ToIntPixels();
-                        y = (dy.but(this.Height) - barcodeImgHeight) / 2 - iTop / 2;
+                        y = (UnitConverter.InchToPixel(this.Height) - barcodeImgHeight) / 2 - iTop / 2;
                         try { y -= Style.PaddingTop.Value.ToIntPixels(); }
                         catch { }
                     }
                     else if (BarcodeAlignment == BarcodeAlignment.MiddleRight)
                     {
-                        x = dy.but(this.Width) - barcodeImgWidth - iLeft / 2;
+                        x = UnitConverter.InchToPixel(this.Width) - barcodeImgWidth - iLeft / 2;
                         try { x -= Style.PaddingLeft.Value.ToIntPixels(); }
                         catch { }
-                        y = (dy.but(this.Height) - barcodeImgHeight) / 2 - iTop / 2;
+                        y = (UnitConverter.InchToPixel(this.Height) - barcodeImgHeight) / 2 - iTop / 2;
                         try { y -= Style.PaddingTop.Value.ToIntPixels(); }
                         catch { }
                     }
                     else if (BarcodeAlignment == BarcodeAlignment.TopCenter)
                     {
-                        x = (dy.but(this.Width) - barcodeImgWidth) / 2 - iLeft / 2;
+                        x = (UnitConverter.InchToPixel(this.Width) - barcodeImgWidth) / 2 - iLeft / 2;
                         try { x -= Style.PaddingLeft.Value.ToIntPixels(); }
                         catch { }
                         y = iTop / 2;
@@ -228,7 +228,7 @@ namespace Neodynamic.ReportingServices
                     }
                     else if (BarcodeAlignment == BarcodeAlignment.TopRight)
                     {
-                        x = dy.but(this.Width) - barcodeImgWidth - iLeft / 2;
+                        x = UnitConverter.InchToPixel(this.Width) - barcodeImgWidth - iLeft / 2;
                         try { x -= Style.PaddingLeft.Value.ToIntPixels(); }
                         catch { }
                         y = iTop / 2;
@@ -236,10 +236,10 @@ namespace Neodynamic.ReportingServices
                     }
                     else if (BarcodeAlignment == BarcodeAlignment.BottomCenter)
                     {
-                        x = (dy.but(this.Width) - barcodeImgWidth) / 2 - iLeft / 2;
+                        x = (UnitConverter.InchToPixel(this.Width) - barcodeImgWidth) / 2 - iLeft / 2;
                         try { x -= Style.PaddingLeft.Value.ToIntPixels(); }
                         catch { }
-                        y = dy.but(this.Height) - barcodeImgHeight + iTop / 2;
+                        y = UnitConverter.InchToPixel(this.Height) - barcodeImgHeight + iTop / 2;
                         try { y += Style.PaddingTop.Value.ToIntPixels(); }
                         catch { }
                     }
@@ -247,16 +247,16 @@ namespace Neodynamic.ReportingServices
                     {
                         x = iLeft / 2;
                         x += Style.PaddingLeft.Value.ToIntPixels();
-                        y = dy.but(this.Height) - barcodeImgHeight + iTop / 2;
+                        y = UnitConverter.InchToPixel(this.Height) - barcodeImgHeight + iTop / 2;
                         try { y += Style.PaddingTop.Value.ToIntPixels(); }
                         catch { }
                     }
                     else if (BarcodeAlignment == BarcodeAlignment.BottomRight)
                     {
-                        x = dy.but(this.Width) - barcodeImgWidth - iLeft / 2;
+                        x = UnitConverter.InchToPixel(this.Width) - barcodeImgWidth - iLeft / 2;
                         try { x -= Style.PaddingLeft.Value.ToIntPixels(); }
                         catch { }
-                        y = dy.but(this.Height) - barcodeImgHeight + iTop / 2;
+                        y = UnitConverter.InchToPixel(this.Height) - barcodeImgHeight + iTop / 2;
                         try { y += Style.PaddingTop.Value.ToIntPixels(); }
                         catch { }
                     }
@@ -272,14 +272,14 @@ namespace Neodynamic.ReportingServices
                     {
                         // The pixel position is converted to inches at 96 px per inch. Example: x
                         // = 48 becomes 0.5.
-                        fkz.dzy(graphics, new PointF((float)x / 96, (float)y / 96),
+                        generator.DrawBarcode(graphics, new PointF((float)x / 96, (float)y / 96),
                             new SizeF((float)this.FitBarsAreaToSize.Width.Value,
                                 (float)this.FitBarsAreaToSize.Height.Value));
                     }
                     else if (Dpi == 96f)
                     {
-                        // At 96 dpi, fkz.dzy draws directly and the scaled bitmap is not used.
-                        fkz.dzy(graphics, new PointF((float)x / 96, (float)y / 96));
+                        // At 96 dpi, generator.DrawBarcode draws directly and the scaled bitmap is not used.
+                        generator.DrawBarcode(graphics, new PointF((float)x / 96, (float)y / 96));
                     }
                     else
                     {
@@ -294,7 +294,7 @@ namespace Neodynamic.ReportingServices
                     graphics.EndContainer(container);
                 }
 
-                if (this.UsesExpressionValues() && flh != null)
+                if (this.UsesExpressionValues() && expressionMarker != null)
                 {
                     GraphicsContainer container = graphics.BeginContainer();
                     graphics.ResetTransform();
@@ -302,8 +302,8 @@ namespace Neodynamic.ReportingServices
                     // The marker goes at (2,2) with its size divided by the horizontal scale of
                     // the designer transform, because the transform was reset above. Example: a 16
                     // px marker at scale 2 is drawn 8 px wide.
-                    graphics.DrawImage(flh, new RectangleF(2, 2, flh.Width / drawParams.Transform.Elements[0], flh.Height / drawParams.Transform.Elements[0]),
-                        new RectangleF(0, 0, flh.Width, flh.Height), GraphicsUnit.Pixel);
+                    graphics.DrawImage(expressionMarker, new RectangleF(2, 2, expressionMarker.Width / drawParams.Transform.Elements[0], expressionMarker.Height / drawParams.Transform.Elements[0]),
+                        new RectangleF(0, 0, expressionMarker.Width, expressionMarker.Height), GraphicsUnit.Pixel);
 
                     graphics.EndContainer(container);
                 }
@@ -320,7 +320,7 @@ namespace Neodynamic.ReportingServices
                 }
                 else if (this.ErrorBehavior == ErrorBehavior.ErrorDescriptionImage)
                 {
-                    using (Bitmap errorImg = hh.ekm(ex.Message))
+                    using (Bitmap errorImg = ErrorImageFactory.CreateErrorImage(ex.Message))
                     {
                         graphics.DrawImage(errorImg, new Rectangle(0, 0, errorImg.Width, errorImg.Height),
                             0, 0, errorImg.Width, errorImg.Height, GraphicsUnit.Pixel);
@@ -456,13 +456,13 @@ namespace Neodynamic.ReportingServices
         }
 
         /// <summary>
-        /// This maps the alignment from fkz.dtt onto the item style. Above maps to Top, Below maps
+        /// This maps the alignment from generator.TextAlignment() onto the item style. Above maps to Top, Below maps
         /// to Bottom, and Justify maps to General. Style properties that hold expressions are left
         /// untouched, and unmatched values change nothing.
         /// </summary>
         private void ApplyCodeAlignmentToStyle()
         {
-            switch (fkz.dtt())
+            switch (generator.TextAlignment())
             {
                 case Alignment.AboveCenter:
                     if (!this.Style.TextAlign.IsExpression)
@@ -550,7 +550,7 @@ namespace Neodynamic.ReportingServices
         }
 
         /// <summary>
-        /// This takes its alignment from fkz.dpb, not from dtt. Unmatched values fall back to
+        /// This takes its alignment from generator.LabelAlignment(), not from TextAlignment(). Unmatched values fall back to
         /// Center and Bottom, and the strings reuse the alignment names from the method above.
         /// </summary>
         private void ApplyCodeAlignmentToCustomProperties()
@@ -558,7 +558,7 @@ namespace Neodynamic.ReportingServices
             string str = "Center";
             string str2 = "Bottom";
 
-            switch (fkz.dpb())
+            switch (generator.LabelAlignment())
             {
                 case Alignment.AboveCenter:
                     str = "Center";
