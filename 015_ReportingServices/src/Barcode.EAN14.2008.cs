@@ -131,6 +131,10 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
 
         internal short RenderMode;
 
+        public BarPatternBarcode() {
+            LoadPatterns();
+        }
+
         private string compositeData;
 
         internal override void Initialize() {

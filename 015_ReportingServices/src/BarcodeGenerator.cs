@@ -180,7 +180,7 @@ internal sealed partial class BarcodeGenerator
 
 	private Neodynamic.ReportingServices.MsiChecksum checksumMode;
 
-	private PageMargins canvas;
+	private PageMargins canvas = new PageMargins(0, 0, 0, 0);
 
 	private System.Drawing.Color cachedColor;
 

@@ -466,6 +466,11 @@ internal class Code39Barcode : BarcodeEncoder
 			NumericPattern = "^\\d{1,}$";
 		}
 
+		public Ean13Barcode3()
+		{
+			InitPatterns();
+		}
+
 		internal override void Initialize()
 		{
 			if (GetText() == null || GetText().Length == 0)

@@ -19,6 +19,11 @@ internal sealed class Ean13Barcode:UpcEanBarcode
 	internal short AddOnType;
 	private string supplementText;
 
+	public Ean13Barcode()
+	{
+		InitializeEncodingTables();
+	}
+
 				            
 	#endregion
 

@@ -30,6 +30,11 @@ internal sealed class UpcEBarcode : UpcEanBarcode
         digitsPattern = "^\\d{1,}$";
     }
 
+    public UpcEBarcode()
+    {
+        LoadPatterns();
+    }
+
     public UpcE GetVariant()
     {
         return variant;
