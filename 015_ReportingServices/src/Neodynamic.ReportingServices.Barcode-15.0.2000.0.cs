@@ -30,7 +30,7 @@ internal  sealed class SymbolProfile
 	private static int[] level1Widths = new int[32]
 	{
 		4, 5, 6, 7, 7, 5, 6, 7, 7, 8,
-		5, 6, 7, 7, 8, 8, 5, 7, 7, 8,
+		4, 6, 7, 7, 8, 8, 5, 6, 7, 7,
 		8, 8, 7, 7, 8, 8, 9, 7, 8, 8,
 		8, 9
 	};

@@ -135,7 +135,7 @@ sealed class ElementStringEncoder : DataMatrixBarcode
 
                     // Six digits as year, month, day; month 00 and day 00 pass the pattern, and
                     // day is not checked against the month.
-                    if (Regex.IsMatch(data, @"^(\d{2}(0\d{1}|11|12)(0\d{1}|1\d{1}|2\d{1}|30|31))$"))
+                    if (Regex.IsMatch(data, @"^(\d{2}(0\d{1}|1[0-2])(0\d{1}|1\d{1}|2\d{1}|30|31))$"))
                     {
                         base.SetText(base.GetText() + code + data);
 
@@ -170,7 +170,7 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                         throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
 
                     // Eight digit form of the same date check, with a four digit year.
-                    if (Regex.IsMatch(data, @"^(\d{4}(0\d{1}|11|12)(0\d{1}|1\d{1}|2\d{1}|30|31))$"))
+                    if (Regex.IsMatch(data, @"^(\d{4}(0\d{1}|1[0-2])(0\d{1}|1\d{1}|2\d{1}|30|31))$"))
                     {
                         base.SetText(base.GetText() + code + data);
 

@@ -15,29 +15,30 @@ namespace Neodynamic.ReportingServices
                     return Alignment.AboveCenter;
 
                 Alignment alignment = Alignment.BelowLeft;
-                // Only Middle puts the text above the bars; Top, Bottom or any other value puts it
-                // below. Left and unlisted alignments keep this Left result.
-                if (this.Style.VerticalAlign.Value == VerticalAlignments.Middle)
+                // Top puts the text above the bars, as the designer writes it for the Above
+                // alignments; Middle, Bottom or any other value puts it below. Left and unlisted
+                // alignments keep this Left result.
+                if (this.Style.VerticalAlign.Value == VerticalAlignments.Top)
                     alignment = Alignment.AboveLeft;
 
                 switch (this.Style.TextAlign.Value)
                 {
-                    // Default is treated as Center. For example, Middle with Right gives
-                    // AboveRight, while Top with Right gives BelowRight.
+                    // Default is treated as Center. For example, Top with Right gives
+                    // AboveRight, while Bottom with Right gives BelowRight.
                     case TextAlignments.Default:
                     case TextAlignments.Center:
-                        if (this.Style.VerticalAlign.Value == VerticalAlignments.Middle)
+                        if (this.Style.VerticalAlign.Value == VerticalAlignments.Top)
                             alignment = Alignment.AboveCenter;
                         else alignment = Alignment.BelowCenter;
                         break;
                     case TextAlignments.Right:
-                        if (this.Style.VerticalAlign.Value == VerticalAlignments.Middle)
+                        if (this.Style.VerticalAlign.Value == VerticalAlignments.Top)
                             alignment = Alignment.AboveRight;
                         else alignment = Alignment.BelowRight;
                         break;
                     // General maps to the Justify variants.
                     case TextAlignments.General:
-                        if (this.Style.VerticalAlign.Value == VerticalAlignments.Middle)
+                        if (this.Style.VerticalAlign.Value == VerticalAlignments.Top)
                             alignment = Alignment.AboveJustify;
                         else alignment = Alignment.BelowJustify;
                         break;
@@ -60,24 +61,24 @@ namespace Neodynamic.ReportingServices
                     return Alignment.BelowCenter;
 
                 Alignment alignment = Alignment.BelowLeft;
-                if (this.CodeVerticalAlign.Value == VerticalAlignments.Middle)
+                if (this.CodeVerticalAlign.Value == VerticalAlignments.Top)
                     alignment = Alignment.AboveLeft;
 
                 switch (this.CodeAlign.Value)
                 {
                     case TextAlignments.Default:
                     case TextAlignments.Center:
-                        if (this.CodeVerticalAlign.Value == VerticalAlignments.Middle)
+                        if (this.CodeVerticalAlign.Value == VerticalAlignments.Top)
                             alignment = Alignment.AboveCenter;
                         else alignment = Alignment.BelowCenter;
                         break;
                     case TextAlignments.Right:
-                        if (this.CodeVerticalAlign.Value == VerticalAlignments.Middle)
+                        if (this.CodeVerticalAlign.Value == VerticalAlignments.Top)
                             alignment = Alignment.AboveRight;
                         else alignment = Alignment.BelowRight;
                         break;
                     case TextAlignments.General:
-                        if (this.CodeVerticalAlign.Value == VerticalAlignments.Middle)
+                        if (this.CodeVerticalAlign.Value == VerticalAlignments.Top)
                             alignment = Alignment.AboveJustify;
                         else alignment = Alignment.BelowJustify;
                         break;

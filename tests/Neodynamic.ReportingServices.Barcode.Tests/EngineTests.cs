@@ -1,0 +1,62 @@
+using Microsoft.ReportingServices.RdlObjectModel;
+using Neodynamic.ReportingServices;
+using Xunit;
+using ZXing;
+
+/// <summary>The encoders ported or mended here, and the faults mended in part 015.</summary>
+public class EngineTests
+{
+    // The check digits that AddChecksum adds are read back with the data.
+    [Theory]
+    [InlineData(Symbology.Ean13, "590123412345", BarcodeFormat.EAN_13, "5901234123457")]
+    [InlineData(Symbology.Interleaved2of5, "1234567", BarcodeFormat.ITF, "12345670")]
+    [InlineData(Symbology.GS1DataBar14, "0950110153000", BarcodeFormat.RSS_14, "09501101530003")]
+    [InlineData(Symbology.GS1DataBarExpanded, "(01)98898765432106(3202)012345", BarcodeFormat.RSS_EXPANDED, "(01)98898765432106(3202)012345")]
+    public void PortedEncodersDecode(Symbology symbology, string code, BarcodeFormat format, string expected)
+    {
+        BarcodeDesigner designer = ReportItemTests.NewItem();
+        designer.Symbology = symbology;
+        designer.Code = code;
+        Assert.Equal(expected, ReportItemTests.Preview(designer, format));
+    }
+
+    [Fact]
+    public void VinIsCheckedBeforeEncoding()
+    {
+        BarcodeDesigner designer = ReportItemTests.NewItem();
+        designer.Symbology = Symbology.VINCode39;
+        designer.Code = "1M8GDM9AXKP042788";
+        Assert.Equal("1M8GDM9AXKP042788", ReportItemTests.Preview(designer, BarcodeFormat.CODE_39));
+        designer.Code = "1M8GDM9A1KP042788";
+        Assert.Throws<BarcodeException>(() => ReportItemTests.Preview(designer, BarcodeFormat.CODE_39));
+    }
+
+    [Fact]
+    public void TextSetToTopIsDrawnAboveTheBars()
+    {
+        BarcodeDesigner designer = ReportItemTests.NewItem();
+        Assert.Equal(Alignment.AboveCenter, designer.GetTextAlignment());
+        Assert.Equal(Alignment.BelowCenter, designer.GetCodeAlignment());
+        designer.CodeVerticalAlign = new ReportExpression<VerticalAlignments>(VerticalAlignments.Top);
+        designer.CodeAlign = new ReportExpression<TextAlignments>(TextAlignments.Right);
+        Assert.Equal(Alignment.AboveRight, designer.GetCodeAlignment());
+    }
+
+    [Fact]
+    public void RectMicroQrNumericCountFieldsFollowTheStandard()
+    {
+        // R11x27, R13x43 and R13x77 are versions 11, 18 and 20.
+        Assert.Equal(4, SymbolProfile.Level1.GetWidth(11));
+        Assert.Equal(6, SymbolProfile.Level1.GetWidth(18));
+        Assert.Equal(7, SymbolProfile.Level1.GetWidth(20));
+    }
+
+    [Fact]
+    public void PpnAcceptsOctoberDates()
+    {
+        ElementStringEncoder ppn = new ElementStringEncoder();
+        ppn.SetText("9N#110375286414#D#251015#16D#20251031");
+        Assert.Contains("D251015", ppn.GetText());
+        Assert.Contains("16D20251031", ppn.GetText());
+    }
+}
