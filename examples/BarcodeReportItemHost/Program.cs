@@ -39,7 +39,12 @@ static class Program
         designer.Width = new ReportSize(2, SizeTypes.Inch);
         designer.Height = new ReportSize(1, SizeTypes.Inch);
         designer.InitializeNewComponent();
-        ((Neodynamic.ReportingServices.BarcodeDesigner)designer).ErrorBehavior = Neodynamic.ReportingServices.ErrorBehavior.ErrorDescriptionImage;
+        // What a user sets in the property grid: errors drawn as a message, and no code text under
+        // the bars (Mono's libgdiplus ignores the page unit when it measures and draws text, so the
+        // engine's text, laid out in inches, would stretch the image; README).
+        Neodynamic.ReportingServices.BarcodeDesigner barcodeDesigner = (Neodynamic.ReportingServices.BarcodeDesigner)designer;
+        barcodeDesigner.ErrorBehavior = Neodynamic.ReportingServices.ErrorBehavior.ErrorDescriptionImage;
+        barcodeDesigner.DisplayCode = false;
         Console.WriteLine("New item: Symbology=" + designer.CustomProperties["Symbology"] + " Code=" + designer.CustomProperties["Code"]);
 
         using (Bitmap preview = new Bitmap(designer.Width.ToIntPixels(), designer.Height.ToIntPixels()))
