@@ -30,7 +30,7 @@ internal  sealed class SymbolProfile
 	private static int[] level1Widths = new int[32]
 	{
 		4, 5, 6, 7, 7, 5, 6, 7, 7, 8,
-		5, 6, 7, 7, 8, 8, 5, 7, 7, 8,
+		4, 6, 7, 7, 8, 8, 5, 6, 7, 7,
 		8, 8, 7, 7, 8, 8, 9, 7, 8, 8,
 		8, 9
 	};
@@ -379,11 +379,11 @@ internal  sealed class BarShapeRenderer
 					for (int j = 0; j < num; j++)
 					{
 						segment = list[i].GetElements()[j];
-						if (segment.GetKind() == EncodingRequest.BarcodeKind.ChoordinatesEx)
+						if (segment.GetKind() == EncodingRequest.BarcodeKind.Arc)
 						{
 							AddArcSegment(graphicsPath, segment);
 						}
-						else if (segment.GetKind() == EncodingRequest.BarcodeKind.CoordinatesSimple)
+						else if (segment.GetKind() == EncodingRequest.BarcodeKind.Line)
 						{
 							AddLineSegment(graphicsPath, segment);
 						}
@@ -732,6 +732,19 @@ internal  sealed class ReportHelpers
 		{
 			textdecorationstr = c.Style["TextDecoration"].ToString();
 		}
+		return CreateFont(fontfamilystr, fontweightstr, fontsizestr, fontstylestr, textdecorationstr);
+	}
+
+	/// <summary>
+	/// The font of a report item style as the designer edits it; an expression counts as unset.
+	/// </summary>
+	public static System.Drawing.Font CreateFont(Microsoft.ReportingServices.RdlObjectModel.Style style)
+	{
+		string fontfamilystr = style.FontFamily.IsExpression ? string.Empty : style.FontFamily.Value;
+		string fontweightstr = style.FontWeight.IsExpression ? string.Empty : style.FontWeight.Value.ToString();
+		string fontsizestr = style.FontSize.IsExpression || style.FontSize.Value.Value <= 0 ? "10" : style.FontSize.Value.ToPoints().ToString();
+		string fontstylestr = style.FontStyle.IsExpression ? string.Empty : style.FontStyle.Value.ToString();
+		string textdecorationstr = style.TextDecoration.IsExpression ? string.Empty : style.TextDecoration.Value.ToString();
 		return CreateFont(fontfamilystr, fontweightstr, fontsizestr, fontstylestr, textdecorationstr);
 	}
 
