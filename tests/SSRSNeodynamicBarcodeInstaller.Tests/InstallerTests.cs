@@ -30,7 +30,7 @@ public class InstallerTests
         setup.SetValue("Version", "9.00.1399.06");
         Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\VisualStudio\10.0").SetValue("InstallDir", root + "/IDE/");
         // Utilities joins with backslashes: mono.runsettings sets MONO_IOMAP so that Mono maps them.
-        Directory.CreateDirectory(root + "/Reporting Services/ReportServer");
+        Directory.CreateDirectory(root + "/Reporting Services/ReportServer/bin");
         Directory.CreateDirectory(root + "/IDE/PrivateAssemblies");
 
         string server = Utilities.GetSQLServer2005Path();
@@ -52,6 +52,7 @@ public class InstallerTests
         Assert.Equal(1, Count(designer + Utilities.RSReportDesigner, Utilities.RSReportDesignerBarcodeReportItemPath));
         Assert.Equal(1, Count(designer + Utilities.RSReportDesigner, Utilities.RSReportDesignerBarcodeReportItemDesignerPath));
         Assert.Equal(1, Count(designer + Utilities.RSPreviewPolicy, Utilities.RSPreviewCodeGroupBarcodePath));
+        Assert.True(File.Exists(server + "bin/" + MainForm.BarcodeDLL) && File.Exists(designer + MainForm.BarcodeDLL));
 
         log = MainForm.Run(SSRSNeodynamicBarcodeInstaller.Action.UnRegister, installs);
         Assert.All(log, line => Assert.EndsWith(": done", line));
@@ -59,6 +60,7 @@ public class InstallerTests
         Assert.Equal(0, Count(server + Utilities.RSsrvpolicy, Utilities.RSsrvpolicyCodeGroupBarcodePath));
         Assert.Equal(0, Count(designer + Utilities.RSReportDesigner, "//ReportItem"));
         Assert.Equal(0, Count(designer + Utilities.RSPreviewPolicy, Utilities.RSPreviewCodeGroupBarcodePath));
+        Assert.False(File.Exists(server + "bin/" + MainForm.BarcodeDLL) || File.Exists(designer + MainForm.BarcodeDLL));
         Directory.Delete(root, true);
     }
 }
