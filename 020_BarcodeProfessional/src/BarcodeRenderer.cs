@@ -83,9 +83,9 @@ internal sealed class BarcodeRenderer
         using (Font codeFont = CreateLabelFont(ref barcode))
         using (Font dataFont = CreateDataFont(ref barcode))
         {
-            if (barcode.DataText() != null && barcode.DataText().Length > 0)
+            if (barcode.DataText != null && barcode.DataText.Length > 0)
             {
-                dataTextSize = MeasureText(barcode.DataText(), g, dataFont, textArea);
+                dataTextSize = MeasureText(barcode.DataText, g, dataFont, textArea);
             }
             string codeText = GetCodeText(barcode);
             if (barcode.DisplayCode() && codeText != null && codeText.Length > 0)
@@ -96,41 +96,41 @@ internal sealed class BarcodeRenderer
             // The quiet zone is applied first so that rotation and all later offsets are measured
             // from the symbol's own top-left corner rather than from the canvas edge.
             PointF origin = location;
-            origin.X += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left);
-            origin.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Top);
+            origin.X += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left);
+            origin.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top);
             g.TranslateTransform(origin.X, origin.Y);
 
             // After rotating, the drawing would fall outside the positive quadrant. The
             // translation moves it back by the rotated extent less the quiet zone, which the
             // earlier translation has already applied. MeasureBarcode returns page-scaled units,
             // so dividing by pageScale returns to inches.
-            if (barcode.Rotation() != Rotate.Degree0)
+            if (barcode.Rotation != Rotate.Degree0)
             {
                 SymbolMetrics fullSize = MeasureBarcode(barcode, pageScale, size);
                 float offsetX = 0f;
                 float offsetY = 0f;
                 float angle = 0f;
-                if (barcode.Rotation() == Rotate.Degree90)
+                if (barcode.Rotation == Rotate.Degree90)
                 {
                     // At 90 degrees the symbol's height becomes its horizontal extent. The rotated
                     // content therefore has to be pushed right by the full height, less the left
                     // and right quiet zones.
-                    offsetX = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left + barcode.Quietzone2().Right);
+                    offsetX = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right);
                     angle = 90f;
                 }
-                else if (barcode.Rotation() == Rotate.Degree270)
+                else if (barcode.Rotation == Rotate.Degree270)
                 {
                     // At 270 degrees the symbol's width becomes its vertical extent. The content
                     // is pushed down by the full width, less the top and bottom quiet zones.
-                    offsetY = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Top + barcode.Quietzone2().Bottom);
+                    offsetY = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top + barcode.Quietzone2.Bottom);
                     angle = 270f;
                 }
-                else if (barcode.Rotation() == Rotate.Degree180)
+                else if (barcode.Rotation == Rotate.Degree180)
                 {
                     // At 180 degrees both axes flip, so the shift covers both the width and the
                     // height.
-                    offsetX = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left + barcode.Quietzone2().Right);
-                    offsetY = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Top + barcode.Quietzone2().Bottom);
+                    offsetX = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right);
+                    offsetY = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top + barcode.Quietzone2.Bottom);
                     angle = 180f;
                 }
                 g.TranslateTransform(offsetX, offsetY);
@@ -154,15 +154,15 @@ internal sealed class BarcodeRenderer
             // Data text and code text each choose "above" or "below" through their own alignment
             // value. AboveAlignment controls the data text and BelowAlignment controls the code
             // text, whatever the property names suggest.
-            if (dataTextSize != SizeF.Empty && IsAbove(barcode.AboveAlignment()))
+            if (dataTextSize != SizeF.Empty && IsAbove(barcode.AboveAlignment))
             {
-                DrawText(barcode.DataText(), g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.TextForeColor(), barcode.TextAntiAlias(), barcode.AboveAlignment(), barcode.TextRendering());
+                DrawText(barcode.DataText, g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.TextForeColor(), barcode.TextAntiAlias(), barcode.AboveAlignment, barcode.TextRendering());
             }
-            if (codeTextSize != SizeF.Empty && IsAbove(barcode.BelowAlignment()))
+            if (codeTextSize != SizeF.Empty && IsAbove(barcode.BelowAlignment))
             {
                 // ISBT 128 captions have their own layout: the check character is boxed, and DS001
                 // data also gets a vertical flag pair.
-                if (barcode.Symbology2() == Symbology.Isbt128 || barcode.Symbology2() == Symbology.Isbt128DataMatrix)
+                if (barcode.Symbology2 == Symbology.Isbt128 || barcode.Symbology2 == Symbology.Isbt128DataMatrix)
                 {
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), ref barcode, symbolBox);
                 }
@@ -174,7 +174,7 @@ internal sealed class BarcodeRenderer
                 }
                 else
                 {
-                    DrawCodeText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode, barcode.BelowAlignment());
+                    DrawCodeText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode, barcode.BelowAlignment);
                 }
             }
 
@@ -187,7 +187,7 @@ internal sealed class BarcodeRenderer
             // symbol without a top caption gets no gap.
             if (aboveHeight > 0f)
             {
-                barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.TopTextMargin());
+                barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopTextMargin());
             }
             // From here on, the origin is the top-left corner of the bars. Module coordinates are
             // given relative to that corner.
@@ -210,9 +210,9 @@ internal sealed class BarcodeRenderer
             // marker in this block and is disposed at the end of it.
             using (Brush barBrush = CreateBarBrush(g, barcode))
             {
-                Symbology symbology = barcode.Symbology2();
-                ArtModuleShape moduleShape = barcode.ArtModuleShape2();
-                ArtFinderShape finderShape = barcode.ArtFinderShape2();
+                Symbology symbology = barcode.Symbology2;
+                ArtModuleShape moduleShape = barcode.ArtModuleShape2;
+                ArtFinderShape finderShape = barcode.ArtFinderShape2;
 
                 bool zebra = false;
                 // Zebra shapes join runs of modules into capsules. They are honoured only for
@@ -263,7 +263,7 @@ internal sealed class BarcodeRenderer
                 for (int i = 0; i < moduleCount; i++)
                 {
                     ModuleRectangle module = modules[i];
-                    RectangleF rect = new RectangleF((float)module.GetX(), (float)module.GetY(), (float)module.GetWidth(), (float)module.GetHeight());
+                    RectangleF rect = new RectangleF((float)module.GetLeft(), (float)module.GetTop(), (float)module.GetWidth(), (float)module.GetHeight());
 
                     // Each branch below sends one module to the drawing that suits its symbology.
                     // The order matters: MaxiCode and QR art are checked before the plain
@@ -272,7 +272,7 @@ internal sealed class BarcodeRenderer
                     {
                         // MaxiCode also delivers light cells. Only dark cells become hexagons; the
                         // background shows through elsewhere.
-                        if (module.IsDark())
+                        if (module.GetBoolValue())
                         {
                             DrawMaxiCodeHexagon(g, ref barcode, rect, barBrush);
                         }
@@ -302,7 +302,7 @@ internal sealed class BarcodeRenderer
                     }
                     else if (symbology == Symbology.DotCode)
                     {
-                        if (module.IsDark())
+                        if (module.GetBoolValue())
                         {
                             if (barcode.DotCodeShape() == DotCodeModuleShape.Circle)
                             {
@@ -326,12 +326,12 @@ internal sealed class BarcodeRenderer
                         }
                         // The caption array is indexed by module position, so it must have one
                         // entry per module.
-                        BarcodePainter.DrawBarcodeSymbol(g, barBrush, barcode.Caption22()[i], (float)module.GetX(), (float)module.GetY(), (float)module.GetWidth(), (float)module.GetHeight());
+                        BarcodePainter.DrawBarcodeSymbol(g, barBrush, barcode.Caption22[i], (float)module.GetLeft(), (float)module.GetTop(), (float)module.GetWidth(), (float)module.GetHeight());
                         g.SmoothingMode = previousMode;
                     }
-                    else if ((symbology == Symbology.Pharmacode2D && module.GetArgb() != 0) || symbology == Symbology.JABCode || symbology == Symbology.Ultracode)
+                    else if ((symbology == Symbology.Pharmacode2D && module.GetIntValue() != 0) || symbology == Symbology.JABCode || symbology == Symbology.Ultracode)
                     {
-                        using (SolidBrush colorBrush = new SolidBrush(Color.FromArgb(module.GetArgb())))
+                        using (SolidBrush colorBrush = new SolidBrush(Color.FromArgb(module.GetIntValue())))
                         {
                             g.FillRectangle(colorBrush, rect);
                         }
@@ -382,7 +382,7 @@ internal sealed class BarcodeRenderer
                 {
                     // The Swiss cross is drawn over the modules at the centre of the symbol, using
                     // the background colour as its light colour.
-                    DrawSwissCross(g, symbolBox, barcode.BackColor(), barcode.BarColor());
+                    DrawSwissCross(g, symbolBox, barcode.BackColor, barcode.BarColor());
                 }
                 if (symbology == Symbology.DINSpecQRCode || symbology == Symbology.DINSpecDataMatrix)
                 {
@@ -429,24 +429,24 @@ internal sealed class BarcodeRenderer
             textLocation.Y = (float)symbolSize.GetHeight();
             if (HasTextBelow(barcode, dataTextSize, codeTextSize))
             {
-                textLocation.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BottomTextMargin());
+                textLocation.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin());
             }
 
-            if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment()))
+            if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
             {
-                DrawText(barcode.DataText(), g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.TextForeColor(), barcode.TextAntiAlias(), barcode.AboveAlignment(), barcode.TextRendering());
+                DrawText(barcode.DataText, g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.TextForeColor(), barcode.TextAntiAlias(), barcode.AboveAlignment, barcode.TextRendering());
             }
-            if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment()))
+            if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment))
             {
-                if (barcode.Symbology2() == Symbology.Isbt128 || barcode.Symbology2() == Symbology.Isbt128DataMatrix)
+                if (barcode.Symbology2 == Symbology.Isbt128 || barcode.Symbology2 == Symbology.Isbt128DataMatrix)
                 {
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), ref barcode, symbolBox);
                 }
-                else if (barcode.ShowText2() && barcode.UseEanUpcTextLayout)
+                else if (barcode.ShowText2 && barcode.UseEanUpcTextLayout)
                 {
                     if (HasDisplayText(barcode))
                     {
-                        DrawCodeText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode, barcode.BelowAlignment());
+                        DrawCodeText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode, barcode.BelowAlignment);
                     }
                     else
                     {
@@ -455,7 +455,7 @@ internal sealed class BarcodeRenderer
                 }
                 else
                 {
-                    DrawCodeText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode, barcode.BelowAlignment());
+                    DrawCodeText(codeText, g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode, barcode.BelowAlignment);
                 }
             }
 
@@ -465,7 +465,7 @@ internal sealed class BarcodeRenderer
             {
                 DrawBearerBars(g, ref barcode, symbolBox);
             }
-            if (barcode.Symbology2() == Symbology.Itf14)
+            if (barcode.Symbology2 == Symbology.Itf14)
             {
                 DrawItf14Hmarks(g, ref barcode, symbolBox);
             }
@@ -500,8 +500,8 @@ internal sealed class BarcodeRenderer
         }
         // Side text is counted twice, once for each side of the bars. Example: 2 in of bars, 0.1
         // in of side text and 0.1 in of quiet zone per side give (2 + 0.2 + 0.2) × scale.
-        result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + barcode.SideTextWidth * 2d + BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left + barcode.Quietzone2().Right)) * scale);
-        result.SetHeight(result.GetHeight() + (symbolSize.GetHeight() + BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Top + barcode.Quietzone2().Bottom)) * scale);
+        result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + barcode.SideTextWidth * 2d + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right)) * scale);
+        result.SetHeight(result.GetHeight() + (symbolSize.GetHeight() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top + barcode.Quietzone2.Bottom)) * scale);
 
         SizeF textArea = SizeF.Empty;
         textArea.Width = (float)symbolSize.GetWidth() * scale;
@@ -524,9 +524,9 @@ internal sealed class BarcodeRenderer
             // surface. The measured sizes are then multiplied by scale to reach output units.
             g.PageUnit = GraphicsUnit.Inch;
             g.PageScale = scale;
-            if (barcode.DataText() != null && barcode.DataText().Length > 0)
+            if (barcode.DataText != null && barcode.DataText.Length > 0)
             {
-                dataTextSize = MeasureText(barcode.DataText(), g, dataFont, textArea);
+                dataTextSize = MeasureText(barcode.DataText, g, dataFont, textArea);
                 dataTextSize.Height *= scale;
                 dataTextSize.Width *= scale;
             }
@@ -542,30 +542,30 @@ internal sealed class BarcodeRenderer
             result.SetHeight(result.GetHeight() + aboveHeight);
             if (aboveHeight > 0f)
             {
-                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.TopTextMargin()) * scale);
+                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopTextMargin()) * scale);
             }
             // The bottom margin is added once, no matter which caption lies below.
             if (HasTextBelow(barcode, dataTextSize, codeTextSize))
             {
-                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BottomTextMargin()) * scale);
+                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin()) * scale);
             }
 
             float belowHeight = 0f;
-            if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment()))
+            if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
             {
                 belowHeight = dataTextSize.Height;
             }
-            if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment()))
+            if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment))
             {
                 // Retail digits sit partly beside the guard bars. Only the part of the text that
                 // extends below the guard bars adds height.
-                if (barcode.ShowText2() && barcode.UseEanUpcTextLayout && !HasDisplayText(barcode))
+                if (barcode.ShowText2 && barcode.UseEanUpcTextLayout && !HasDisplayText(barcode))
                 {
                     // textBottom is the bar height plus one digit's text height. guardBottom is
                     // the guard bar height. If the guards already reach past the text, nothing is
                     // added.
-                    double textBottom = (BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BarHeight()) * scaleY + MeasureText(ResourceStrings.GetString(2108218394), g, codeFont, SizeF.Empty).Height) * scale;
-                    double guardBottom = BarcodeHelpers.ToInches(barcode.Unit2(), barcode.GuardBarHeight()) * scaleY * scale;
+                    double textBottom = (BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarHeight) * scaleY + MeasureText(ResourceStrings.GetString(2108218394), g, codeFont, SizeF.Empty).Height) * scale;
+                    double guardBottom = BarcodeHelpers.ToInches(barcode.Unit2, barcode.GuardBarHeight()) * scaleY * scale;
                     if (textBottom > guardBottom)
                     {
                         // When data text is also below, the taller of the two is kept rather than
@@ -609,23 +609,23 @@ internal sealed class BarcodeRenderer
             if (barcode != null)
             {
                 FontStyle style = FontStyle.Regular;
-                if (barcode.ShowCheckDigit())
+                if (barcode.ShowCheckDigit)
                 {
                     style = FontStyle.Bold;
                 }
-                if (barcode.FontItalic())
+                if (barcode.FontItalic)
                 {
                     style |= FontStyle.Italic;
                 }
-                if (barcode.FontUnderline())
+                if (barcode.FontUnderline)
                 {
                     style |= FontStyle.Underline;
                 }
-                if (barcode.FontStrikeout())
+                if (barcode.FontStrikeout)
                 {
                     style |= FontStyle.Strikeout;
                 }
-                return new Font(barcode.FontName(), (float)barcode.ModuleWidth(), style);
+                return new Font(barcode.FontName, (float)barcode.ModuleWidth, style);
             }
         }
         catch
@@ -744,19 +744,19 @@ internal sealed class BarcodeRenderer
         float height = 0f;
         if (dataTextSize != SizeF.Empty && codeTextSize == SizeF.Empty)
         {
-            if (IsAbove(barcode.AboveAlignment()))
+            if (IsAbove(barcode.AboveAlignment))
             {
                 height += dataTextSize.Height;
             }
         }
         else if (dataTextSize == SizeF.Empty && codeTextSize != SizeF.Empty)
         {
-            if (IsAbove(barcode.BelowAlignment()))
+            if (IsAbove(barcode.BelowAlignment))
             {
                 height += codeTextSize.Height;
             }
         }
-        else if (IsAbove(barcode.BelowAlignment()))
+        else if (IsAbove(barcode.BelowAlignment))
         {
             height += codeTextSize.Height;
         }
@@ -769,8 +769,8 @@ internal sealed class BarcodeRenderer
 
     private static bool HasTextBelow(BarcodeSettings barcode, SizeF dataTextSize, SizeF codeTextSize)
     {
-        return (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment()))
-            || (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment()));
+        return (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
+            || (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment));
     }
 
     private static bool IsEan8Family(Symbology symbology)
@@ -811,10 +811,10 @@ internal sealed class BarcodeRenderer
     private static double GetCompositeOffset(BarcodeSettings barcode)
     {
         double offset = 0d;
-        if (IsCompositeEanUpc(barcode.Symbology2()))
+        if (IsCompositeEanUpc(barcode.Symbology2))
         {
-            double guardHeight = barcode.ShowText2() ? barcode.GuardBarHeight() : 0d;
-            offset = barcode.GetEncodedSymbol().GetSize().GetHeight() - BarcodeHelpers.ToInches(barcode.Unit2(), Math.Max(guardHeight, barcode.BarHeight()));
+            double guardHeight = barcode.ShowText2 ? barcode.GuardBarHeight() : 0d;
+            offset = barcode.GetEncodedSymbol().GetSize().GetHeight() - BarcodeHelpers.ToInches(barcode.Unit2, Math.Max(guardHeight, barcode.BarHeight));
         }
         return offset;
     }
@@ -920,7 +920,7 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawCodeText(string text, Graphics g, Font font, PointF location, SizeF area, BarcodeSettings barcode, Alignment alignment)
     {
-        DrawText(text, g, font, location, area, barcode.ForeColor(), barcode.TextAntiAlias(), alignment, barcode.TextRendering());
+        DrawText(text, g, font, location, area, barcode.ForeColor, barcode.TextAntiAlias(), alignment, barcode.TextRendering());
     }
 
     /// <summary>
@@ -1070,24 +1070,24 @@ internal sealed class BarcodeRenderer
             {
                 checkMarkSize = MeasureText(ResourceStrings.GetString(2108222232), g, font, SizeF.Empty);
             }
-            Symbology symbology = barcode.Symbology2();
-            double barHeight = barcode.BarHeight();
+            Symbology symbology = barcode.Symbology2;
+            double barHeight = barcode.BarHeight;
             // In composite symbols the encoded height includes the composite rows, so the digit
             // baseline is taken from it. The extra guard length is subtracted so that digits stay
             // level with the bar bottoms.
             if (IsCompositeEanUpc(symbology))
             {
                 SymbolMetrics encodedSize = barcode.GetEncodedSymbol().GetSize();
-                barHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, encodedSize.GetHeight(), barcode.Unit2());
-                if (barcode.ShowText2() && barcode.GuardBarHeight() - barcode.BarHeight() > 0d)
+                barHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, encodedSize.GetHeight(), barcode.Unit2);
+                if (barcode.ShowText2 && barcode.GuardBarHeight() - barcode.BarHeight > 0d)
                 {
-                    barHeight -= barcode.GuardBarHeight() - barcode.BarHeight();
+                    barHeight -= barcode.GuardBarHeight() - barcode.BarHeight;
                 }
             }
 
             // Digits start at the scaled bar height plus the bottom text margin. That margin is
             // not stretched.
-            PointF location = new PointF(0f, (float)(BarcodeHelpers.ToInches(barcode.Unit2(), barHeight) * scaleY + BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BottomTextMargin())));
+            PointF location = new PointF(0f, (float)(BarcodeHelpers.ToInches(barcode.Unit2, barHeight) * scaleY + BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin())));
             SizeF digitSize = MeasureText(ResourceStrings.GetString(2108218394), g, font, SizeF.Empty);
             SizeF area = new SizeF(0f, digitSize.Height);
             string digits = barcode.HumanReadableText;
@@ -1100,10 +1100,10 @@ internal sealed class BarcodeRenderer
                 area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
                 // EAN-8 text must have at least 8 characters, or Substring throws and the catch
                 // drops the remaining text.
-                DrawCodeText(digits.Substring(0, 4), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(digits.Substring(0, 4), g, font, location, area, barcode, barcode.BelowAlignment);
                 location.X = (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
-                DrawCodeText(digits.Substring(4, 4), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(digits.Substring(4, 4), g, font, location, area, barcode, barcode.BelowAlignment);
                 if (barcode.QuietZoneMarks())
                 {
                     // The left quiet-zone mark is drawn in the side text margin, to the left of
@@ -1130,10 +1130,10 @@ internal sealed class BarcodeRenderer
                 DrawCodeText(digits.Substring(0, 1), g, font, location, area, barcode, Alignment.BelowLeft);
                 location.X = (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
-                DrawCodeText(digits.Substring(1, 6), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(digits.Substring(1, 6), g, font, location, area, barcode, barcode.BelowAlignment);
                 location.X = (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
-                DrawCodeText(digits.Substring(7, 6), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(digits.Substring(7, 6), g, font, location, area, barcode, barcode.BelowAlignment);
                 if (barcode.QuietZoneMarks() && barcode.SupplementKind() == Supplement.None)
                 {
                     location.X = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
@@ -1150,10 +1150,10 @@ internal sealed class BarcodeRenderer
                 DrawCodeText(digits.Substring(0, 1), g, font, location, area, barcode, Alignment.BelowLeft);
                 location.X = (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
-                DrawCodeText(digits.Substring(1, 5), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(digits.Substring(1, 5), g, font, location, area, barcode, barcode.BelowAlignment);
                 location.X = (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
-                DrawCodeText(digits.Substring(6, 5), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(digits.Substring(6, 5), g, font, location, area, barcode, barcode.BelowAlignment);
                 location.X = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
                 area.Width = (float)barcode.SideTextWidth;
                 DrawCodeText(digits.Substring(11, 1), g, font, location, area, barcode, Alignment.BelowRight);
@@ -1167,7 +1167,7 @@ internal sealed class BarcodeRenderer
                 // UPC-E has one central group spanning from the left digit start to the right
                 // digit end, flanked by single digits. The text needs 8 characters.
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
-                DrawCodeText(digits.Substring(1, 6), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(digits.Substring(1, 6), g, font, location, area, barcode, barcode.BelowAlignment);
                 location.X = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
                 area.Width = (float)barcode.SideTextWidth;
                 DrawCodeText(digits.Substring(7, 1), g, font, location, area, barcode, Alignment.BelowRight);
@@ -1180,21 +1180,21 @@ internal sealed class BarcodeRenderer
                 // Supplement text is placed above the add-on by the supplement top margin less the
                 // top text margin, moved down by the composite offset, then raised by its own
                 // height.
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset) - checkMarkSize.Height;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset) - checkMarkSize.Height;
                 area.Width = (float)barcode.SideTextWidth;
                 area.Height = checkMarkSize.Height;
                 DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.AboveRight);
             }
             if (barcode.SupplementKind() != Supplement.None)
             {
-                SizeF supplementSize = MeasureText(barcode.DataPrefix2(), g, font, SizeF.Empty);
-                location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementSeparation())) * scaleX;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset) - supplementSize.Height;
+                SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
+                location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset) - supplementSize.Height;
                 // The supplement area runs from the add-on start to the right edge of the symbol
                 // box.
                 area.Width = symbolBox.Width - location.X;
                 area.Height = supplementSize.Height;
-                DrawCodeText(barcode.DataPrefix2(), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(barcode.DataPrefix2, g, font, location, area, barcode, barcode.BelowAlignment);
             }
         }
         catch
@@ -1221,9 +1221,9 @@ internal sealed class BarcodeRenderer
             // The text starts after the side margin and spans up to the encoded symbol end.
             location.X = (float)barcode.SideTextWidth;
             area.Width = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-            DrawCodeText(barcode.HumanReadableText, g, font, location, area, barcode, barcode.BelowAlignment());
+            DrawCodeText(barcode.HumanReadableText, g, font, location, area, barcode, barcode.BelowAlignment);
 
-            Symbology symbology = barcode.Symbology2();
+            Symbology symbology = barcode.Symbology2;
             if (IsEan8Family(symbology))
             {
                 if (barcode.QuietZoneMarks())
@@ -1253,19 +1253,19 @@ internal sealed class BarcodeRenderer
             if (barcode.QuietZoneMarks() && barcode.SupplementKind() != Supplement.None)
             {
                 location.X = symbolBox.Width + (float)barcode.SideTextWidth;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset);
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset);
                 area.Width = (float)barcode.SideTextWidth;
                 area.Height = checkMarkSize.Height;
                 DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.AboveRight);
             }
             if (barcode.SupplementKind() != Supplement.None)
             {
-                SizeF supplementSize = MeasureText(barcode.DataPrefix2(), g, font, SizeF.Empty);
-                location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementSeparation()) + barcode.SideTextWidth) * scaleX;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset);
+                SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
+                location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation) + barcode.SideTextWidth) * scaleX;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset);
                 area.Width = symbolBox.Width - location.X + (float)barcode.SideTextWidth;
                 area.Height = supplementSize.Height;
-                DrawCodeText(barcode.DataPrefix2(), g, font, location, area, barcode, barcode.BelowAlignment());
+                DrawCodeText(barcode.DataPrefix2, g, font, location, area, barcode, barcode.BelowAlignment);
             }
         }
         catch
@@ -1282,11 +1282,11 @@ internal sealed class BarcodeRenderer
     {
         try
         {
-            if (barcode.Symbology2() != Symbology.Isbt128 && barcode.Symbology2() != Symbology.Isbt128DataMatrix)
+            if (barcode.Symbology2 != Symbology.Isbt128 && barcode.Symbology2 != Symbology.Isbt128DataMatrix)
             {
                 return;
             }
-            Alignment alignment = barcode.BelowAlignment();
+            Alignment alignment = barcode.BelowAlignment;
             string digits = barcode.HumanReadableText;
             SizeF textSize = MeasureText(digits, g, font, SizeF.Empty);
             // The structure value indexes the check-digit table directly, so every structure must
@@ -1305,9 +1305,9 @@ internal sealed class BarcodeRenderer
             // and the full string is not drawn in one piece.
             if (usesDs001Layout)
             {
-                if (AlignmentEndsWith(barcode.BelowAlignment(), 2108222312))
+                if (AlignmentEndsWith(barcode.BelowAlignment, 2108222312))
                 {
-                    alignment = IsAbove(barcode.BelowAlignment()) ? Alignment.AboveCenter : Alignment.BelowCenter;
+                    alignment = IsAbove(barcode.BelowAlignment) ? Alignment.AboveCenter : Alignment.BelowCenter;
                 }
             }
             else
@@ -1326,7 +1326,7 @@ internal sealed class BarcodeRenderer
                 textSize.Width = symbolBox.Width + (float)(barcode.IsSideTextIncluded() ? barcode.SideTextWidth : 0d);
             }
             // The box pen has a fixed thin width in page inches.
-            using (Pen boxPen = new Pen(barcode.ForeColor(), 0.010416667f))
+            using (Pen boxPen = new Pen(barcode.ForeColor, 0.010416667f))
             {
                 RectangleF box = RectangleF.Empty;
                 if (AlignmentEndsWith(alignment, 2108222312))
@@ -1334,7 +1334,7 @@ internal sealed class BarcodeRenderer
                     // Each horizontal alignment puts the box over the last character of the
                     // caption as that alignment would place it, corrected for side text.
                     box.X = textSize.Width - checkSize.Width;
-                    if (IsAbove(barcode.BelowAlignment()))
+                    if (IsAbove(barcode.BelowAlignment))
                     {
                         box.X += (float)barcode.SideTextWidth;
                     }
@@ -1403,7 +1403,7 @@ internal sealed class BarcodeRenderer
                         // An even font size shifts the vertical flags down slightly. Odd sizes get
                         // no shift.
                         float shift = font.Size % 2f == 0f ? 0.010416667f : 0f;
-                        using (SolidBrush flagsBrush = new SolidBrush(barcode.ForeColor()))
+                        using (SolidBrush flagsBrush = new SolidBrush(barcode.ForeColor))
                         {
                             flagsRect.Y += shift;
                             g.DrawString(flags, font, flagsBrush, flagsRect, verticalFormat);
@@ -1420,7 +1420,7 @@ internal sealed class BarcodeRenderer
                         donationRect.X = flagsRect.X - spaceSize.Width - donationSize.Width;
                     }
                     using (StringFormat leftFormat = CreateStringFormat(Alignment.BelowLeft))
-                    using (SolidBrush donationBrush = new SolidBrush(barcode.ForeColor()))
+                    using (SolidBrush donationBrush = new SolidBrush(barcode.ForeColor))
                     {
                         g.DrawString(donationNumber, font, donationBrush, donationRect, leftFormat);
                     }
@@ -1475,24 +1475,24 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawBearerBars(Graphics g, ref BarcodeSettings barcode, SizeF symbolBox)
     {
-        if (barcode.BearerBarStyle2() == BearerBarStyle.None || barcode.BearerBarWidth() <= 0d)
+        if (barcode.BearerBarStyle2 == BearerBarStyle.None || barcode.BearerBarWidth <= 0d)
         {
             return;
         }
-        double barWidth = BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BearerBarWidth());
+        double barWidth = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BearerBarWidth);
         float halfWidth = (float)barWidth / 2f;
         float sideText = (float)barcode.SideTextWidth;
         using (Brush brush = CreateBarBrush(g, barcode))
         using (Pen pen = new Pen(brush, (float)barWidth))
         {
-            if (barcode.BearerBarStyle2() == BearerBarStyle.Frame)
+            if (barcode.BearerBarStyle2 == BearerBarStyle.Frame)
             {
                 // Example: a 2 in box, 0.1 in side text and a 0.05 in bar give a frame from X =
                 // 0.025 − 0.1, 2.15 in wide and 0.05 in shorter than the box.
                 RectangleF frame = new RectangleF(halfWidth - sideText, halfWidth, (float)(symbolBox.Width + barcode.SideTextWidth * 2d - barWidth), (float)(symbolBox.Height - barWidth));
                 g.DrawRectangle(pen, frame.X, frame.Y, frame.Width, frame.Height);
             }
-            else if (barcode.BearerBarStyle2() == BearerBarStyle.HorizontalRules)
+            else if (barcode.BearerBarStyle2 == BearerBarStyle.HorizontalRules)
             {
                 g.DrawLine(pen, -sideText, halfWidth, (float)(symbolBox.Width + barcode.SideTextWidth), halfWidth);
                 g.DrawLine(pen, -sideText, symbolBox.Height - halfWidth, (float)(symbolBox.Width + barcode.SideTextWidth), symbolBox.Height - halfWidth);
@@ -1517,22 +1517,22 @@ internal sealed class BarcodeRenderer
         // pixels.
         if (barcode.SnapToDpi())
         {
-            margin = (float)BarcodeHelpers.RoundToIncrement(margin, barcode.Unit2(), g.DpiX);
+            margin = (float)BarcodeHelpers.RoundToIncrement(margin, barcode.Unit2, g.DpiX);
         }
         float barWidth = 0.031496063f;
         if (barcode.SnapToDpi())
         {
-            barWidth = (float)BarcodeHelpers.RoundToIncrement(barWidth, barcode.Unit2(), g.DpiX);
+            barWidth = (float)BarcodeHelpers.RoundToIncrement(barWidth, barcode.Unit2, g.DpiX);
         }
         float barHeight = 0.39370078f;
         if (barcode.SnapToDpi())
         {
-            barHeight = (float)BarcodeHelpers.RoundToIncrement(barHeight, barcode.Unit2(), g.DpiX);
+            barHeight = (float)BarcodeHelpers.RoundToIncrement(barHeight, barcode.Unit2, g.DpiX);
         }
         float lineHeight = 0.03937008f;
         if (barcode.SnapToDpi())
         {
-            lineHeight = (float)BarcodeHelpers.RoundToIncrement(lineHeight, barcode.Unit2(), g.DpiX);
+            lineHeight = (float)BarcodeHelpers.RoundToIncrement(lineHeight, barcode.Unit2, g.DpiX);
         }
         float sideText = (float)barcode.SideTextWidth;
 
@@ -1543,7 +1543,7 @@ internal sealed class BarcodeRenderer
             float length = leftMark / 10f / 25.4f;
             if (barcode.SnapToDpi())
             {
-                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2(), g.DpiX);
+                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2, g.DpiX);
             }
             using (Brush brush = CreateBarBrush(g, barcode))
             {
@@ -1557,7 +1557,7 @@ internal sealed class BarcodeRenderer
             float length = rightMark / 10f / 25.4f;
             if (barcode.SnapToDpi())
             {
-                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2(), g.DpiX);
+                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2, g.DpiX);
             }
             using (Brush brush = CreateBarBrush(g, barcode))
             {
@@ -1584,7 +1584,7 @@ internal sealed class BarcodeRenderer
             double borderWidth = 0d;
             if (barcode.BorderWidth() > 0d)
             {
-                borderWidth = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BorderWidth()));
+                borderWidth = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderWidth()));
             }
             double canvasWidth = MathHelper.ToPoints(canvasSize.Width);
             double canvasHeight = MathHelper.ToPoints(canvasSize.Height);
@@ -1594,7 +1594,7 @@ internal sealed class BarcodeRenderer
             SymbolMetrics fullSize = MeasureBarcode(barcode, 1f, size);
             double originX = borderWidth;
             double originY = borderWidth;
-            bool upright = barcode.Rotation() == Rotate.Degree0 || barcode.Rotation() == Rotate.Degree180;
+            bool upright = barcode.Rotation == Rotate.Degree0 || barcode.Rotation == Rotate.Degree180;
             if (autoSize)
             {
                 double documentWidth = MathHelper.ToPoints(fullSize.GetWidth()) + borderWidth * 2d;
@@ -1664,9 +1664,9 @@ internal sealed class BarcodeRenderer
                 {
                     string codeFontName = GetEpsFontName(codeFont);
                     string dataFontName = GetEpsFontName(dataFont);
-                    if (barcode.DataText() != null && barcode.DataText().Length > 0)
+                    if (barcode.DataText != null && barcode.DataText.Length > 0)
                     {
-                        dataTextSize = MeasureText(barcode.DataText(), g, dataFont, textArea);
+                        dataTextSize = MeasureText(barcode.DataText, g, dataFont, textArea);
                         // Each font name is registered once, so the document header lists each one
                         // a single time.
                         if (!document.GetFonts().Contains(dataFontName))
@@ -1684,28 +1684,28 @@ internal sealed class BarcodeRenderer
                         }
                     }
 
-                    offsetX += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left);
-                    offsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Top);
+                    offsetX += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left);
+                    offsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top);
 
                     // The EPS rotation runs opposite to the GDI one: 90 becomes 270 and 270
                     // becomes 90, because the EPS Y axis grows upward. The translation then brings
                     // the page back into view.
-                    if (barcode.Rotation() != Rotate.Degree0)
+                    if (barcode.Rotation != Rotate.Degree0)
                     {
                         float rotateX = 0f;
                         float rotateY = 0f;
                         float angle = 0f;
-                        if (barcode.Rotation() == Rotate.Degree90)
+                        if (barcode.Rotation == Rotate.Degree90)
                         {
                             rotateX = autoSize ? (float)MathHelper.ToPoints(-fullSize.GetWidth()) : (float)(-canvasWidth);
                             angle = 270f;
                         }
-                        else if (barcode.Rotation() == Rotate.Degree270)
+                        else if (barcode.Rotation == Rotate.Degree270)
                         {
                             rotateY = autoSize ? (float)MathHelper.ToPoints(-fullSize.GetHeight()) : (float)(-canvasHeight);
                             angle = 90f;
                         }
-                        else if (barcode.Rotation() == Rotate.Degree180)
+                        else if (barcode.Rotation == Rotate.Degree180)
                         {
                             if (autoSize)
                             {
@@ -1731,10 +1731,10 @@ internal sealed class BarcodeRenderer
                     bool fillBackground;
                     if (colorMode == ColorMode.Rgb)
                     {
-                        fillBackground = barcode.BackColor() != Color.Transparent;
+                        fillBackground = barcode.BackColor != Color.Transparent;
                         if (fillBackground)
                         {
-                            document.GetElements().Add((TextBuffer)CreateRgbColor(colorMode, barcode.BackColor()));
+                            document.GetElements().Add((TextBuffer)CreateRgbColor(colorMode, barcode.BackColor));
                         }
                     }
                     else
@@ -1763,7 +1763,7 @@ internal sealed class BarcodeRenderer
                     if (borderWidth > 0d)
                     {
                         VectorColor borderColor = colorMode == ColorMode.Rgb
-                            ? CreateRgbColor(colorMode, barcode.BorderColor())
+                            ? CreateRgbColor(colorMode, barcode.BorderColor)
                             : CreateCmykColor(colorMode, cmykColors.BorderColor);
                         document.GetElements().Add((TextBuffer)borderColor);
                         document.GetElements().Add(CreateEpsBorder(barcode, document, borderWidth));
@@ -1789,26 +1789,26 @@ internal sealed class BarcodeRenderer
                         extraWidth = (float)barcode.SideTextWidth;
                     }
 
-                    if (dataTextSize != SizeF.Empty && IsAbove(barcode.AboveAlignment()))
+                    if (dataTextSize != SizeF.Empty && IsAbove(barcode.AboveAlignment))
                     {
                         document.GetElements().Add((TextBuffer)CreateTextColor(colorMode, barcode, cmykColors));
                         // EPS Y counts from the bottom, so a top caption sits at the full height
                         // minus its top offset and text height.
-                        AddEpsText(ref document, g, barcode.DataText(), dataFont, dataFontName,
+                        AddEpsText(ref document, g, barcode.DataText, dataFont, dataFontName,
                             new PointF(offsetX + textOffset.X, (float)(fullSize.GetHeight() - (offsetY + dataTextSize.Height))),
-                            textArea.Width + extraWidth, barcode.AboveAlignment());
+                            textArea.Width + extraWidth, barcode.AboveAlignment);
                     }
-                    if (codeTextSize != SizeF.Empty && IsAbove(barcode.BelowAlignment()))
+                    if (codeTextSize != SizeF.Empty && IsAbove(barcode.BelowAlignment))
                     {
                         document.GetElements().Add((TextBuffer)CreateForeColor(colorMode, barcode, cmykColors));
                         PointF codeLocation = new PointF(offsetX + textOffset.X, (float)(fullSize.GetHeight() - (offsetY + codeTextSize.Height)));
-                        if (barcode.Symbology2() == Symbology.Isbt128)
+                        if (barcode.Symbology2 == Symbology.Isbt128)
                         {
                             AddEpsIsbt128Text(ref document, codeFontName, g, codeFont, codeLocation, new SizeF(textArea.Width + extraWidth, textArea.Height), ref barcode, symbolBox);
                         }
                         else
                         {
-                            AddEpsText(ref document, g, codeText, codeFont, codeFontName, codeLocation, textArea.Width + extraWidth, barcode.BelowAlignment());
+                            AddEpsText(ref document, g, codeText, codeFont, codeFontName, codeLocation, textArea.Width + extraWidth, barcode.BelowAlignment);
                         }
                     }
 
@@ -1816,7 +1816,7 @@ internal sealed class BarcodeRenderer
                     float barsOffsetY = aboveHeight;
                     if (aboveHeight > 0f)
                     {
-                        barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.TopTextMargin());
+                        barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopTextMargin());
                     }
                     offsetX += (float)barcode.SideTextWidth;
                     offsetY += barsOffsetY;
@@ -1827,7 +1827,7 @@ internal sealed class BarcodeRenderer
                     document.GetElements().Add((TextBuffer)barColor);
                     VectorColor currentColor = barColor;
 
-                    Symbology symbology = barcode.Symbology2();
+                    Symbology symbology = barcode.Symbology2;
                     List<ModuleRectangle> modules = barcode.GetEncodedSymbol().GetModules();
                     int moduleCount = modules.Count;
                     for (int i = 0; i < moduleCount; i++)
@@ -1835,16 +1835,16 @@ internal sealed class BarcodeRenderer
                         ModuleRectangle module = modules[i];
                         // module is a copy (a value-type element); only the local value is scaled,
                         // and the list keeps the encoded sizes.
-                        module.SetX(module.GetX() * scaleX);
-                        module.SetY(module.GetY() * scaleY);
+                        module.SetLeft(module.GetLeft() * scaleX);
+                        module.SetTop(module.GetTop() * scaleY);
                         module.SetWidth(module.GetWidth() * scaleX);
                         module.SetHeight(module.GetHeight() * scaleY);
 
                         // A non-zero ARGB gives a module its own colour. In CMYK mode that colour
                         // is converted from its RGB channels, and alpha is dropped.
-                        if (module.GetArgb() != 0)
+                        if (module.GetIntValue() != 0)
                         {
-                            Color moduleColor = Color.FromArgb(module.GetArgb());
+                            Color moduleColor = Color.FromArgb(module.GetIntValue());
                             VectorColor color;
                             if (colorMode == ColorMode.Rgb)
                             {
@@ -1862,19 +1862,19 @@ internal sealed class BarcodeRenderer
                                 currentColor = color;
                             }
                         }
-                        else if (module.IsDark() && barColor != currentColor)
+                        else if (module.GetBoolValue() && barColor != currentColor)
                         {
                             document.GetElements().Add((TextBuffer)barColor);
                             currentColor = barColor;
                         }
 
-                        double moduleX = MathHelper.ToPoints(offsetX + module.GetX());
+                        double moduleX = MathHelper.ToPoints(offsetX + module.GetLeft());
                         // Flips the Y axis: the bottom edge of the module is measured from the
                         // full height.
-                        double moduleY = MathHelper.ToPoints(fullSize.GetHeight() - offsetY - module.GetY() - module.GetHeight());
+                        double moduleY = MathHelper.ToPoints(fullSize.GetHeight() - offsetY - module.GetTop() - module.GetHeight());
                         if (symbology == Symbology.MaxiCode)
                         {
-                            if (module.IsDark())
+                            if (module.GetBoolValue())
                             {
                                 TextPlacementBuilder hexagon = new TextPlacementBuilder(barcode);
                                 hexagon.SetX(moduleX);
@@ -1887,7 +1887,7 @@ internal sealed class BarcodeRenderer
                         }
                         else if (symbology == Symbology.DotCode && barcode.DotCodeShape() == DotCodeModuleShape.Circle)
                         {
-                            if (module.IsDark())
+                            if (module.GetBoolValue())
                             {
                                 PositionedElement dot = new PositionedElement();
                                 dot.SetX(moduleX);
@@ -1898,9 +1898,9 @@ internal sealed class BarcodeRenderer
                                 document.GetElements().Add(fillCommand);
                             }
                         }
-                        else if (module.GetArgb() != 0 || module.IsDark())
+                        else if (module.GetIntValue() != 0 || module.GetBoolValue())
                         {
-                            AddEpsRectangle(document, offsetX + module.GetX(), fullSize.GetHeight() - offsetY - module.GetY() - module.GetHeight(), module.GetWidth(), module.GetHeight(), fillCommand);
+                            AddEpsRectangle(document, offsetX + module.GetLeft(), fullSize.GetHeight() - offsetY - module.GetTop() - module.GetHeight(), module.GetWidth(), module.GetHeight(), fillCommand);
                         }
                     }
 
@@ -1930,45 +1930,45 @@ internal sealed class BarcodeRenderer
                     textOffset.Y = (float)symbolSize.GetHeight();
                     if (HasTextBelow(barcode, dataTextSize, codeTextSize))
                     {
-                        textOffset.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BottomTextMargin());
+                        textOffset.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin());
                     }
 
-                    if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment()))
+                    if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
                     {
                         document.GetElements().Add((TextBuffer)CreateTextColor(colorMode, barcode, cmykColors));
                         // Data text below is moved up by the bottom quiet zone and down by the top
                         // one, because fullSize includes both.
-                        AddEpsText(ref document, g, barcode.DataText(), dataFont, dataFontName,
-                            new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Bottom)
-                                + (float)(fullSize.GetHeight() - (offsetY + textOffset.Y + dataTextSize.Height + BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Top)))),
-                            textArea.Width + extraWidth, barcode.AboveAlignment());
+                        AddEpsText(ref document, g, barcode.DataText, dataFont, dataFontName,
+                            new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Bottom)
+                                + (float)(fullSize.GetHeight() - (offsetY + textOffset.Y + dataTextSize.Height + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top)))),
+                            textArea.Width + extraWidth, barcode.AboveAlignment);
                     }
-                    if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment()))
+                    if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment))
                     {
                         document.GetElements().Add((TextBuffer)CreateForeColor(colorMode, barcode, cmykColors));
                         PointF codeLocation = new PointF(offsetX + textOffset.X, (float)(fullSize.GetHeight() - (offsetY + textOffset.Y + codeTextSize.Height)));
-                        if (barcode.Symbology2() == Symbology.Isbt128)
+                        if (barcode.Symbology2 == Symbology.Isbt128)
                         {
                             AddEpsIsbt128Text(ref document, codeFontName, g, codeFont, codeLocation, new SizeF(textArea.Width + extraWidth, textArea.Height), ref barcode, symbolBox);
                         }
-                        else if (barcode.ShowText2() && barcode.UseEanUpcTextLayout)
+                        else if (barcode.ShowText2 && barcode.UseEanUpcTextLayout)
                         {
                             if (HasDisplayText(barcode))
                             {
-                                AddEpsText(ref document, g, codeText, codeFont, codeFontName, codeLocation, textArea.Width + extraWidth, barcode.BelowAlignment());
+                                AddEpsText(ref document, g, codeText, codeFont, codeFontName, codeLocation, textArea.Width + extraWidth, barcode.BelowAlignment);
                             }
                             else
                             {
                                 // The retail digit layout receives the fully flipped bar offset,
                                 // so it can compute its own baselines from the bar height.
                                 AddEpsEanUpcText(ref document, codeFontName, g, codeFont, ref barcode,
-                                    new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Bottom)),
+                                    new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Bottom)),
                                     symbolBox, new SizeF((float)fullSize.GetWidth(), (float)fullSize.GetHeight()), scaleX, scaleY, offsetY);
                             }
                         }
                         else
                         {
-                            AddEpsText(ref document, g, codeText, codeFont, codeFontName, codeLocation, textArea.Width + extraWidth, barcode.BelowAlignment());
+                            AddEpsText(ref document, g, codeText, codeFont, codeFontName, codeLocation, textArea.Width + extraWidth, barcode.BelowAlignment);
                         }
                     }
 
@@ -1979,7 +1979,7 @@ internal sealed class BarcodeRenderer
                         document.GetElements().Add((TextBuffer)CreateBarColor(colorMode, barcode, cmykColors));
                         AddEpsBearerBars(ref barcode, symbolBox, fullSize.GetHeight() - offsetY, ref document);
                     }
-                    if (barcode.Symbology2() == Symbology.Itf14)
+                    if (barcode.Symbology2 == Symbology.Itf14)
                     {
                         document.GetElements().Add((TextBuffer)CreateBarColor(colorMode, barcode, cmykColors));
                         AddEpsItf14Hmarks(ref barcode, symbolBox, fullSize.GetHeight() - offsetY, ref document);
@@ -2039,7 +2039,7 @@ internal sealed class BarcodeRenderer
     {
         if (mode == ColorMode.Rgb)
         {
-            return CreateRgbColor(mode, barcode.ForeColor());
+            return CreateRgbColor(mode, barcode.ForeColor);
         }
         return CreateCmykColor(mode, cmykColors.ForeColor);
     }
@@ -2068,7 +2068,7 @@ internal sealed class BarcodeRenderer
         double radius = 0d;
         if (barcode.BorderCornerRadius() > 0d)
         {
-            radius = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BorderCornerRadius()));
+            radius = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderCornerRadius()));
             if (radius >= Math.Min(width, height) / 2d)
             {
                 radius = Math.Min(width, height) / 2d;
@@ -2269,20 +2269,20 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void AddEpsBearerBars(ref BarcodeSettings barcode, SizeF symbolBox, double baseline, ref EpsDocument document)
     {
-        if (barcode.BearerBarStyle2() == BearerBarStyle.None || barcode.BearerBarWidth() <= 0d)
+        if (barcode.BearerBarStyle2 == BearerBarStyle.None || barcode.BearerBarWidth <= 0d)
         {
             return;
         }
         TextBuffer fillCommand = new TextBuffer();
         fillCommand.SetText(ResourceStrings.GetString(2108222298));
-        double barWidth = BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BearerBarWidth());
+        double barWidth = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BearerBarWidth);
         // The quiet zone is added again here because the baseline passed in already includes the
         // origin offset, while X does not.
-        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left), 0f, (float)(symbolBox.Width + barcode.SideTextWidth * 2d), (float)symbolBox.Height);
+        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.SideTextWidth * 2d), (float)symbolBox.Height);
 
         AddEpsRectangle(document, area.X, baseline - area.Height, area.Width, barWidth, fillCommand);
         AddEpsRectangle(document, area.X, baseline - barWidth, area.Width, barWidth, fillCommand);
-        if (barcode.BearerBarStyle2() == BearerBarStyle.Frame)
+        if (barcode.BearerBarStyle2 == BearerBarStyle.Frame)
         {
             AddEpsRectangle(document, area.X, baseline - area.Height, barWidth, area.Height, fillCommand);
             AddEpsRectangle(document, area.Width + area.X - barWidth, baseline - area.Height, barWidth, area.Height, fillCommand);
@@ -2303,7 +2303,7 @@ internal sealed class BarcodeRenderer
         }
         TextBuffer fillCommand = new TextBuffer();
         fillCommand.SetText(ResourceStrings.GetString(2108222298));
-        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left), 0f, (float)(symbolBox.Width + barcode.SideTextWidth * 2d), (float)symbolBox.Height);
+        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.SideTextWidth * 2d), (float)symbolBox.Height);
         float margin = 0.11811024f;
         float barWidth = 0.031496063f;
         float barHeight = 0.39370078f;
@@ -2568,11 +2568,11 @@ internal sealed class BarcodeRenderer
     {
         try
         {
-            if (barcode.Symbology2() != Symbology.Isbt128)
+            if (barcode.Symbology2 != Symbology.Isbt128)
             {
                 return;
             }
-            Alignment alignment = barcode.BelowAlignment();
+            Alignment alignment = barcode.BelowAlignment;
             string digits = barcode.HumanReadableText;
             SizeF textSize = MeasureText(digits, g, font, SizeF.Empty);
             bool hasCheckCharacter = Isbt128Barcode2.hasCheckDigit[(int)barcode.Isbt128Structure()];
@@ -2587,14 +2587,14 @@ internal sealed class BarcodeRenderer
             bool usesDs001Layout = barcode.Isbt128Structure() == Isbt128DataStructure.DS001;
             if (usesDs001Layout)
             {
-                if (AlignmentEndsWith(barcode.BelowAlignment(), 2108222312))
+                if (AlignmentEndsWith(barcode.BelowAlignment, 2108222312))
                 {
-                    alignment = IsAbove(barcode.BelowAlignment()) ? Alignment.AboveCenter : Alignment.BelowCenter;
+                    alignment = IsAbove(barcode.BelowAlignment) ? Alignment.AboveCenter : Alignment.BelowCenter;
                 }
             }
             else
             {
-                AddEpsText(ref document, g, digits, font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits, font, fontName, location, area.Width, barcode.BelowAlignment);
             }
 
             if (!hasCheckCharacter)
@@ -2610,7 +2610,7 @@ internal sealed class BarcodeRenderer
             if (AlignmentEndsWith(alignment, 2108222312))
             {
                 box.X = textSize.Width - checkSize.Width;
-                if (IsAbove(barcode.BelowAlignment()))
+                if (IsAbove(barcode.BelowAlignment))
                 {
                     box.X += (float)barcode.SideTextWidth;
                 }
@@ -2645,7 +2645,7 @@ internal sealed class BarcodeRenderer
             }
             // EPS coordinates include the left quiet zone, which the GDI version gets from its
             // transform.
-            box.X += (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Quietzone2().Left);
+            box.X += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left);
             box.Y = location.Y;
             box.Width = checkSize.Width;
             box.Height = checkSize.Height;
@@ -2711,21 +2711,21 @@ internal sealed class BarcodeRenderer
         try
         {
             float fontHeight = font.SizeInPoints / 72f;
-            float textY = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.BarHeight() + barcode.BottomTextMargin()) - fontHeight + GetTextBaselineOffset(g, font);
+            float textY = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarHeight + barcode.BottomTextMargin()) - fontHeight + GetTextBaselineOffset(g, font);
             PointF location = new PointF(origin.X, textY);
             SizeF digitSize = MeasureText(ResourceStrings.GetString(2108218394), g, font, SizeF.Empty);
             SizeF area = new SizeF(0f, digitSize.Height);
-            Symbology symbology = barcode.Symbology2();
+            Symbology symbology = barcode.Symbology2;
             string digits = barcode.HumanReadableText;
 
             if (IsEan8Family(symbology))
             {
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
-                AddEpsText(ref document, g, digits.Substring(0, 4), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits.Substring(0, 4), font, fontName, location, area.Width, barcode.BelowAlignment);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
-                AddEpsText(ref document, g, digits.Substring(4, 4), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits.Substring(4, 4), font, fontName, location, area.Width, barcode.BelowAlignment);
                 if (barcode.QuietZoneMarks())
                 {
                     location.X = origin.X - (float)barcode.SideTextWidth;
@@ -2746,10 +2746,10 @@ internal sealed class BarcodeRenderer
                 AddEpsText(ref document, g, digits.Substring(0, 1), font, fontName, location, area.Width, Alignment.BelowLeft);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
-                AddEpsText(ref document, g, digits.Substring(1, 6), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits.Substring(1, 6), font, fontName, location, area.Width, barcode.BelowAlignment);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
-                AddEpsText(ref document, g, digits.Substring(7, 6), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits.Substring(7, 6), font, fontName, location, area.Width, barcode.BelowAlignment);
                 if (barcode.QuietZoneMarks() && barcode.SupplementKind() == Supplement.None)
                 {
                     location.X = origin.X + (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
@@ -2764,10 +2764,10 @@ internal sealed class BarcodeRenderer
                 AddEpsText(ref document, g, digits.Substring(0, 1), font, fontName, location, area.Width, Alignment.BelowLeft);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
-                AddEpsText(ref document, g, digits.Substring(1, 5), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits.Substring(1, 5), font, fontName, location, area.Width, barcode.BelowAlignment);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
-                AddEpsText(ref document, g, digits.Substring(6, 5), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits.Substring(6, 5), font, fontName, location, area.Width, barcode.BelowAlignment);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
                 area.Width = (float)barcode.SideTextWidth;
                 AddEpsText(ref document, g, digits.Substring(11, 1), font, fontName, location, area.Width, Alignment.BelowRight);
@@ -2779,7 +2779,7 @@ internal sealed class BarcodeRenderer
                 AddEpsText(ref document, g, digits.Substring(0, 1), font, fontName, location, area.Width, Alignment.BelowLeft);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
                 area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
-                AddEpsText(ref document, g, digits.Substring(1, 6), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, digits.Substring(1, 6), font, fontName, location, area.Width, barcode.BelowAlignment);
                 location.X = origin.X + (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
                 area.Width = (float)barcode.SideTextWidth;
                 AddEpsText(ref document, g, digits.Substring(7, 1), font, fontName, location, area.Width, Alignment.BelowRight);
@@ -2788,16 +2788,16 @@ internal sealed class BarcodeRenderer
             if (barcode.QuietZoneMarks() && barcode.SupplementKind() != Supplement.None)
             {
                 location.X = origin.X + symbolBox.Width;
-                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementTopMargin() - barcode.TopTextMargin()) + GetTextBaselineOffset(g, font);
+                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + GetTextBaselineOffset(g, font);
                 area.Width = (float)barcode.SideTextWidth;
                 AddEpsText(ref document, g, ResourceStrings.GetString(2108222232), font, fontName, location, area.Width, Alignment.BelowRight);
             }
             if (barcode.SupplementKind() != Supplement.None)
             {
-                location.X = origin.X + (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementSeparation())) * scaleX;
-                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.SupplementTopMargin() - barcode.TopTextMargin()) + GetTextBaselineOffset(g, font);
+                location.X = origin.X + (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
+                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + GetTextBaselineOffset(g, font);
                 area.Width = origin.X + symbolBox.Width - location.X;
-                AddEpsText(ref document, g, barcode.DataPrefix2(), font, fontName, location, area.Width, barcode.BelowAlignment());
+                AddEpsText(ref document, g, barcode.DataPrefix2, font, fontName, location, area.Width, barcode.BelowAlignment);
             }
         }
         catch
@@ -2937,11 +2937,11 @@ internal sealed class BarcodeRenderer
         {
             // Example: a 2 in symbol at 20% gives a 0.4 in logo. A 200×100 px image, which is
             // 2.083 in wide at 96 px per inch, gives a ratio of 0.192 and a height of 0.2 in.
-            float logoWidth = symbolBox.Width * barcode.LogoSizePercent() / 100f;
+            float logoWidth = symbolBox.Width * barcode.LogoSizePercent / 100f;
             float ratio = logoWidth / (logo.Width / 96f);
             float logoHeight = logo.Height / 96f * ratio;
             System.Drawing.Imaging.ColorMatrix opacity = new System.Drawing.Imaging.ColorMatrix();
-            opacity.Matrix33 = barcode.LogoOpacity() / 100f;
+            opacity.Matrix33 = barcode.LogoOpacity / 100f;
             System.Drawing.Imaging.ImageAttributes attributes = new System.Drawing.Imaging.ImageAttributes();
             attributes.SetColorMatrix(opacity, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
             g.TranslateTransform((symbolBox.Width - logoWidth) / 2f, (symbolBox.Height - logoHeight) / 2f);

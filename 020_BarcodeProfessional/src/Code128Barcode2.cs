@@ -514,13 +514,13 @@ using Neodynamic.WebControls.BarcodeProfessional;
 				// Nothing is moved unless the composite produced bars. The linear bars are copied
 				// out, the collection is cleared, and everything is then rebuilt from the
 				// composite bars, the separator row and the shifted linear bars.
-				if(composite.GetBarCollection().cwm().Count > 0)
+				if(composite.GetBarCollection().GetRectangles().Count > 0)
 				{
 					BarCollection mainBars = new BarCollection();
-					mainBars.cwm().AddRange(GetBarCollection().cwm());
-					GetBarCollection().cwm().Clear();
+					mainBars.GetRectangles().AddRange(GetBarCollection().GetRectangles());
+					GetBarCollection().GetRectangles().Clear();
 
-					SymbolMetrics compositeBounds = composite.GetBarCollection().cwn();
+					SymbolMetrics compositeBounds = composite.GetBarCollection().GetSize();
 					// Composite C is shifted right by 7 modules. Levels 1 and 2 are right-aligned
 					// against the linear symbol instead.
 					double offsetX = 7d * GetModuleWidth();
@@ -530,44 +530,44 @@ using Neodynamic.WebControls.BarcodeProfessional;
 						// (13-9)/2 = 2 extra columns, which is 22 modules to pull back from the
 						// right edge.
 						int extraColumns = (symbolWidth - 9) / 2;
-						offsetX = mainBars.cwn().dtw() - extraColumns * GetModuleWidth() * 11d - 3d * GetModuleWidth() - compositeBounds.dtw();
+						offsetX = mainBars.GetSize().GetWidth() - extraColumns * GetModuleWidth() * 11d - 3d * GetModuleWidth() - compositeBounds.GetWidth();
 					}
-					double offsetY = compositeBounds.dty();
+					double offsetY = compositeBounds.GetHeight();
 
 					if(checksumLevel != 3)
 					{
-						for(int i = 0; i < composite.GetBarCollection().cwm().Count; i++)
+						for(int i = 0; i < composite.GetBarCollection().GetRectangles().Count; i++)
 						{
-							ModuleRectangle bar = composite.GetBarCollection().cwm()[i];
-							bar.cjb(bar.cja() + offsetX);
-							composite.GetBarCollection().cwm()[i] = bar;
+							ModuleRectangle bar = composite.GetBarCollection().GetRectangles()[i];
+							bar.SetLeft(bar.GetLeft() + offsetX);
+							composite.GetBarCollection().GetRectangles()[i] = bar;
 						}
 					}
 
-					GetBarCollection().cwm().AddRange(composite.GetBarCollection().cwm());
+					GetBarCollection().GetRectangles().AddRange(composite.GetBarCollection().GetRectangles());
 
 					double separatorX = (checksumLevel == 3) ? offsetX : 0d;
 					// The separator row fills each space between adjacent linear bars, one module
 					// high, at the composite's bottom edge.
-					for(int i = 0; i < mainBars.cwm().Count - 1; i++)
+					for(int i = 0; i < mainBars.GetRectangles().Count - 1; i++)
 					{
-						ModuleRectangle current = mainBars.cwm()[i];
-						ModuleRectangle next = mainBars.cwm()[i + 1];
-						GetBarCollection().cwm().Add(new ModuleRectangle(separatorX + current.cja() + current.cje(), offsetY, next.cja() - (current.cja() + current.cje()), GetModuleWidth(), true));
+						ModuleRectangle current = mainBars.GetRectangles()[i];
+						ModuleRectangle next = mainBars.GetRectangles()[i + 1];
+						GetBarCollection().GetRectangles().Add(new ModuleRectangle(separatorX + current.GetLeft() + current.GetWidth(), offsetY, next.GetLeft() - (current.GetLeft() + current.GetWidth()), GetModuleWidth(), true));
 					}
 
 					// The linear bars go one module below the separator row.
 					offsetY += GetModuleWidth();
-					for(int i = 0; i < mainBars.cwm().Count; i++)
+					for(int i = 0; i < mainBars.GetRectangles().Count; i++)
 					{
-						ModuleRectangle bar = mainBars.cwm()[i];
+						ModuleRectangle bar = mainBars.GetRectangles()[i];
 						if(checksumLevel == 3)
-							bar.cjb(bar.cja() + offsetX);
-						bar.cjd(bar.cjc() + offsetY);
-						mainBars.cwm()[i] = bar;
+							bar.SetLeft(bar.GetLeft() + offsetX);
+						bar.SetTop(bar.GetTop() + offsetY);
+						mainBars.GetRectangles()[i] = bar;
 					}
 
-					GetBarCollection().cwm().AddRange(mainBars.cwm());
+					GetBarCollection().GetRectangles().AddRange(mainBars.GetRectangles());
 				}
 			}
 		}

@@ -78,21 +78,21 @@ internal sealed class CompositeSymbol : BarcodeSymbology
 			sym.SetWideRatio(GetWideWidth() / GetNarrowWidth());
 			sym.ResetBarCollection();
 
-			int totalSymbols = sym.GetBarCollection().cwm().Count;
+			int totalSymbols = sym.GetBarCollection().GetRectangles().Count;
 			
 			// Each 2D module moves right by one module width; rebuilding the rectangle keeps every
 			// other field as it was.
 			for (int i=0; i < totalSymbols; i++)
 			{
-				ModuleRectangle db = sym.GetBarCollection().cwm()[i];
-				sym.GetBarCollection().cwm()[i] = new ModuleRectangle(db.cja() + GetModuleWidth(), 
-															 db.cjc(), 
-															 db.cje(), 
-															 db.cjg(), 
-															 db.cji());
+				ModuleRectangle db = sym.GetBarCollection().GetRectangles()[i];
+				sym.GetBarCollection().GetRectangles()[i] = new ModuleRectangle(db.GetLeft() + GetModuleWidth(), 
+															 db.GetTop(), 
+															 db.GetWidth(), 
+															 db.GetHeight(), 
+															 db.GetBoolValue());
 			}
 
-			GetBarCollection().cwm().AddRange(sym.GetBarCollection().cwm());
+			GetBarCollection().GetRectangles().AddRange(sym.GetBarCollection().GetRectangles());
 
 
 			int rowCount = (int)sym.GetProperties()[ResourceStrings.GetString(2108214101)];
@@ -115,24 +115,24 @@ internal sealed class CompositeSymbol : BarcodeSymbology
 		// With no 2D part the offset stays 0 and the linear bars keep their own positions.
 		if (offsetY > 0)
 		{
-			int totalMainSymbols = mainSymbol.GetBarCollection().cwm().Count;
+			int totalMainSymbols = mainSymbol.GetBarCollection().GetRectangles().Count;
 			
 			for (int i=0; i < totalMainSymbols; i++)
 			{
-				ModuleRectangle db = mainSymbol.GetBarCollection().cwm()[i];
-				mainSymbol.GetBarCollection().cwm()[i] = new ModuleRectangle(db.cja(), 
-															 db.cjc() + offsetY, 
-															 db.cje(), 
-															 db.cjg(), 
-															 db.cji());
+				ModuleRectangle db = mainSymbol.GetBarCollection().GetRectangles()[i];
+				mainSymbol.GetBarCollection().GetRectangles()[i] = new ModuleRectangle(db.GetLeft(), 
+															 db.GetTop() + offsetY, 
+															 db.GetWidth(), 
+															 db.GetHeight(), 
+															 db.GetBoolValue());
 			}
 		}
 
-		GetBarCollection().cwm().AddRange(mainSymbol.GetBarCollection().cwm());
+		GetBarCollection().GetRectangles().AddRange(mainSymbol.GetBarCollection().GetRectangles());
 
 		// Width is read before the encoder is reused below, because the second reset replaces its
 		// bars.
-		double mainWidth = mainSymbol.GetBarCollection().cwn().dtw();
+		double mainWidth = mainSymbol.GetBarCollection().GetSize().GetWidth();
 
 		mainSymbol.SetXPosition(0);
 		mainSymbol.SetValueText(ResourceStrings.GetString(2108218217));
@@ -148,13 +148,13 @@ internal sealed class CompositeSymbol : BarcodeSymbology
 		// and aligned to bar 5; the pass must yield at least ten bars or indexing fails.
 		for (int i = 5; i < 10; i++)
 		{
-			ModuleRectangle db = mainSymbol.GetBarCollection().cwm()[i];
-			ModuleRectangle first = mainSymbol.GetBarCollection().cwm()[5];
-			GetBarCollection().cwm().Add(new ModuleRectangle(mainWidth + gap + db.cja() - first.cja(), 
-														 db.cjc() + offsetY - GetNarrowBar() * heightFactor / 2, 
-														 db.cje(), 
-														 db.cjg(), 
-														 db.cji()));
+			ModuleRectangle db = mainSymbol.GetBarCollection().GetRectangles()[i];
+			ModuleRectangle first = mainSymbol.GetBarCollection().GetRectangles()[5];
+			GetBarCollection().GetRectangles().Add(new ModuleRectangle(mainWidth + gap + db.GetLeft() - first.GetLeft(), 
+														 db.GetTop() + offsetY - GetNarrowBar() * heightFactor / 2, 
+														 db.GetWidth(), 
+														 db.GetHeight(), 
+														 db.GetBoolValue()));
 		}
 
 		ApplyLayout();

@@ -21,6 +21,13 @@ internal struct ModuleRectangle
 	[System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 	private int circleSide;
 			
+	/// <summary>
+	/// A plain module or bar: drawn dark, neither marked rectangle nor circle by the caller.
+	/// </summary>
+	public ModuleRectangle(double x, double y, double width, double height) : this(x, y, width, height, true)
+	{
+	}
+
 	public ModuleRectangle(double x, double y, double width, double height, bool IsRect)
 	{
 		xCoor = x;

@@ -85,7 +85,7 @@ internal sealed class VariableWidthBarcode : BarcodeSymbology {
         // the next, not a gap after it. Zero entries fall back to a 0.091 width and a 0.125 step.
         for (i = 0; i < length; i++) {
             width = widths[i] > 0d ? widths[i] : 0.091;
-            GetBarCollection().cwm().Add(new ModuleRectangle(x, 0d, width, height));
+            GetBarCollection().GetRectangles().Add(new ModuleRectangle(x, 0d, width, height));
             x += spaces[i] != 0d ? spaces[i] : 0.125;
         }
     }

@@ -64,7 +64,7 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                 }
             }
         }
-        SymbolMetrics metrics = GetBarCollection().cwn();
+        SymbolMetrics metrics = GetBarCollection().GetSize();
         BarCollection bars = new BarCollection();
         if (TriggerMark != Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.None)
         {
@@ -73,17 +73,17 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                 // The thick bar sits at 0 and the thin bars at 0.05905... and 0.11811.... Each
                 // size is reduced by GetBarSpacing() so neighbouring modules keep that gap. The
                 // bars start at offsetY to line up with the symbol.
-                bars.cwm().Add(new ModuleRectangle(0.0, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                bars.cwm().Add(new ModuleRectangle(0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                bars.cwm().Add(new ModuleRectangle(0.11811023622047245, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
+                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                bars.GetRectangles().Add(new ModuleRectangle(0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                bars.GetRectangles().Add(new ModuleRectangle(0.11811023622047245, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
             }
             else
             {
                 if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top)
                 {
-                    bars.cwm().Add(new ModuleRectangle(offsetX, 0.0, metrics.dtw() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                    bars.cwm().Add(new ModuleRectangle(offsetX, 0.05905511811023623, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                    bars.cwm().Add(new ModuleRectangle(offsetX, 0.11811023622047245, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.0, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.11811023622047245, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                 }
                 else
                 {
@@ -94,17 +94,17 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                             // These mirror the left marks: a thin bar next to the symbol after a
                             // 3*dok() gap, and the thick bar outermost at +0.09842..., ending at
                             // +0.13779....
-                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0 + 0.0984251968503937, 0.0, 0.03937007874015748 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0 + 0.05905511811023623, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
+                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.0984251968503937, 0.0, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.05905511811023623, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                         }
                         else
                         {
                             if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.Standard)
                             {
-                                bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                             }
                             else
                             {
@@ -113,9 +113,9 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                                     // The right side cells end at offsetX + dtw + 5*dok(). Since
                                     // offsetX is 5*dok() here, that is dtw + 10*dok(), and adding
                                     // the 3*dok() gap gives 13.
-                                    bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 13.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                    bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 13.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                    bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 13.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 13.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 13.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 13.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                                 }
                                 else
                                 {
@@ -123,18 +123,18 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                                     {
                                         if (dnx == dny)
                                         {
-                                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                                         }
                                         else
                                         {
                                             // The outermost right column ends at offsetX + dtw +
                                             // 17*dok() = dtw + 34*dok(); adding the 3*dok() gap
                                             // gives 37.
-                                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 37.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 37.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
-                                            bars.cwm().Add(new ModuleRectangle(metrics.dtw() + dok() * 37.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.dty() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 37.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 37.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 37.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                                         }
                                     }
                                 }
@@ -147,9 +147,9 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                         {
                             if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.None)
                             {
-                                bars.cwm().Add(new ModuleRectangle(0.0, metrics.dty() + dok() * 3.0 + 0.0984251968503937, metrics.dtw() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                bars.cwm().Add(new ModuleRectangle(0.0, metrics.dty() + dok() * 3.0 + 0.05905511811023623, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                bars.cwm().Add(new ModuleRectangle(0.0, metrics.dty() + dok() * 3.0, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + dok() * 3.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + dok() * 3.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                             }
                             else
                             {
@@ -158,17 +158,17 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                                     // The lower cells end at offsetY + dty + 5*dok(), so 8*dok()
                                     // leaves a 3*dok() gap. Bar order is mirrored, with thin bars
                                     // nearest the symbol.
-                                    bars.cwm().Add(new ModuleRectangle(0.0, offsetY + metrics.dty() + dok() * 8.0 + 0.0984251968503937, metrics.dtw() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                    bars.cwm().Add(new ModuleRectangle(0.0, offsetY + metrics.dty() + dok() * 8.0 + 0.05905511811023623, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                    bars.cwm().Add(new ModuleRectangle(0.0, offsetY + metrics.dty() + dok() * 8.0, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                 }
                                 else
                                 {
                                     if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantA)
                                     {
-                                        bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 8.0 + 0.0984251968503937, metrics.dtw() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                        bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 8.0 + 0.05905511811023623, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                        bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 8.0, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                     }
                                     else
                                     {
@@ -178,18 +178,18 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                                             {
                                                 // The two lower rows reach offsetY + dty + 9*dok(),
                                                 // and the 3*dok() gap gives 12.
-                                                bars.cwm().Add(new ModuleRectangle(0.0, offsetY + metrics.dty() + dok() * 12.0 + 0.0984251968503937, metrics.dtw() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                                bars.cwm().Add(new ModuleRectangle(0.0, offsetY + metrics.dty() + dok() * 12.0 + 0.05905511811023623, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                                bars.cwm().Add(new ModuleRectangle(0.0, offsetY + metrics.dty() + dok() * 12.0, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 12.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 12.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 12.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                             }
                                             else
                                             {
                                                 // offsetY is 0 in this case (Bottom marks and
                                                 // VariantB with dnx != dny add nothing to it), so
                                                 // leaving it out matches the other branches.
-                                                bars.cwm().Add(new ModuleRectangle(offsetX, metrics.dty() + dok() * 8.0 + 0.0984251968503937, metrics.dtw() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                                bars.cwm().Add(new ModuleRectangle(offsetX, metrics.dty() + dok() * 8.0 + 0.05905511811023623, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                                bars.cwm().Add(new ModuleRectangle(offsetX, metrics.dty() + dok() * 8.0, metrics.dtw() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + dok() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + dok() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + dok() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                             }
                                         }
                                     }
@@ -209,10 +209,10 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                 // two halves.
                 if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.None || TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Left || TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Right)
                 {
-                    bars.cwm().Add(new ModuleRectangle(offsetX, 0.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                    bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, 0.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                    bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                    bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
                 }
                 else
                 {
@@ -220,19 +220,19 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                     {
                         // offsetY already includes the top marks, so the upper cells go 5*dok()
                         // above the symbol instead of at 0.
-                        bars.cwm().Add(new ModuleRectangle(offsetX, offsetY - dok() * 5.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                        bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY - dok() * 5.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                        bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                        bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
                     }
                     else
                     {
                         if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Bottom)
                         {
-                            bars.cwm().Add(new ModuleRectangle(offsetX, 0.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, 0.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
                         }
                     }
                 }
@@ -241,23 +241,23 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
             {
                 if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantA)
                 {
-                    bars.cwm().Add(new ModuleRectangle(offsetX, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - dok() * 5.0) : 0.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                    bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - dok() * 5.0) : 0.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                    bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                    bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - dok() * 5.0) : 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - dok() * 5.0) : 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
                     // When dnx == dny, each side is split into two half-height cells, with 6/7 on
                     // top and 4/5 below. Otherwise each side gets a single full-height cell.
                     if (dnx == dny)
                     {
-                        bars.cwm().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY + metrics.dty() / 2.0, dok() * 2.0 - GetBarSpacing(), metrics.dty() / 2.0 - GetBarSpacing(), CellColorIndexes[4]));
-                        bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() + dok() * 3.0, offsetY + metrics.dty() / 2.0, dok() * 2.0 - GetBarSpacing(), metrics.dty() / 2.0 - GetBarSpacing(), CellColorIndexes[5]));
-                        bars.cwm().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() / 2.0 - GetBarSpacing(), CellColorIndexes[6]));
-                        bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() / 2.0 - GetBarSpacing(), CellColorIndexes[7]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY + metrics.GetHeight() / 2.0, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[4]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY + metrics.GetHeight() / 2.0, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[5]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[6]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[7]));
                     }
                     else
                     {
-                        bars.cwm().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[4]));
-                        bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[5]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[4]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[5]));
                     }
                 }
                 else
@@ -268,28 +268,28 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                         {
                             // Two rows go above the symbol (at -5 and -9) and two below (at +3 and
                             // +7). Pairs run outward from 0/1 at the innermost row.
-                            bars.cwm().Add(new ModuleRectangle(offsetX, offsetY - dok() * 5.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY - dok() * 5.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY + metrics.dty() + dok() * 3.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX, offsetY - dok() * 9.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[4]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY - dok() * 9.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[5]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX, offsetY + metrics.dty() + dok() * 7.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[6]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() / 2.0, offsetY + metrics.dty() + dok() * 7.0, metrics.dtw() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[7]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - dok() * 9.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[4]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - dok() * 9.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[5]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 7.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[6]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 7.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[7]));
                         }
                         else
                         {
                             // Columns pair outward: left at -5, -9, -13 and -17, and right at +3,
                             // +7, +11 and +15 past the symbol's right edge. Even indexes go left,
                             // odd ones right.
-                            bars.cwm().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[0]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[1]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX - dok() * 9.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[2]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() + dok() * 7.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[3]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX - dok() * 13.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[4]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() + dok() * 11.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[5]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX - dok() * 17.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[6]));
-                            bars.cwm().Add(new ModuleRectangle(offsetX + metrics.dtw() + dok() * 15.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.dty() - GetBarSpacing(), CellColorIndexes[7]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[0]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[1]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 9.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[2]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 7.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[3]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 13.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[4]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 11.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[5]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 17.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[6]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 15.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[7]));
                         }
                     }
                 }
@@ -297,7 +297,7 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
         }
         // The symbol modules are added last. Flag and size are copied unchanged, and only left and
         // top move by the reserved offsets.
-        foreach (ModuleRectangle source in barCollection.cwm())
+        foreach (ModuleRectangle source in barCollection.GetRectangles())
         {
             ModuleRectangle rect = default(ModuleRectangle);
             rect.SetBoolValue(source.GetBoolValue());
@@ -305,7 +305,7 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
             rect.SetWidth(source.GetWidth());
             rect.SetTop(source.GetTop() + offsetY);
             rect.SetLeft(source.GetLeft() + offsetX);
-            bars.cwm().Add(rect);
+            bars.GetRectangles().Add(rect);
         }
         // The new collection replaces the current one. Marks and cells come before the symbol
         // modules in it.

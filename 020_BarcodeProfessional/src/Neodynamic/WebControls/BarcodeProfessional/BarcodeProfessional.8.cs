@@ -27,24 +27,24 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             // The margin counts once per side, so it is doubled and taken from the requested width
             // only; the height is left as given. Example: with a 0.1 in margin and a 2 in
             // requested width, 2 - 0.2 = 1.8 in is left for the barcode.
-            float _marginWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.Margin()) * 2f;
+            float _marginWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Margin) * 2f;
             SizeF _resizedBarcodeSizeTmp = System.Drawing.SizeF.Empty;
             // SizeF.Empty means no resize. The temporary size then stays Empty and is passed
             // through unchanged.
             if( resizedBarcodeSize != System.Drawing.SizeF.Empty ) {
                 _resizedBarcodeSizeTmp = new SizeF(
-                                  (float)BarcodeHelpers.ToInches(_barcode.Unit2(), resizedBarcodeSize.Width) - _marginWidth,
-                                  (float)BarcodeHelpers.ToInches(_barcode.Unit2(), resizedBarcodeSize.Height));
+                                  (float)BarcodeHelpers.ToInches(_barcode.Unit2, resizedBarcodeSize.Width) - _marginWidth,
+                                  (float)BarcodeHelpers.ToInches(_barcode.Unit2, resizedBarcodeSize.Height));
             }
 
-            float _customBorderWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.BorderWidth());
+            float _customBorderWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.BorderWidth());
             //if snapping is enabled, snap the units to a pixel on that monitor
             if( this.SnapsToDevicePixels ) {
                 // With snapping on, the target size and border width are rounded to whole device
                 // pixels, using DpiX for widths and DpiY for heights. ScaleDimensions must run
                 // before ApplyLayout so the layout sees the scaled values.
-                _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Width, _barcode.Unit2(), graphics.DpiX), (float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Height, _barcode.Unit2(), graphics.DpiY));
-                _customBorderWidth = (float)BarcodeHelpers.RoundToIncrement(_customBorderWidth, _barcode.Unit2(), graphics.DpiX);
+                _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Width, _barcode.Unit2, graphics.DpiX), (float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Height, _barcode.Unit2, graphics.DpiY));
+                _customBorderWidth = (float)BarcodeHelpers.RoundToIncrement(_customBorderWidth, _barcode.Unit2, graphics.DpiX);
                 //Modify the unit used to render the barcode adapted to the current DPI setting
                 ScaleDimensions(ref _barcode, graphics.DpiX);
             }
@@ -67,19 +67,19 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             if( this.AutoSize ) {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
-                if( _barcode.Rotation() == Rotate.Degree0 || _barcode.Rotation() == Rotate.Degree180 ) {
-                    _ImageWidth = (float)renderedBarcode.Width() + _customBorderWidth * 2;
-                    _ImageHeight = (float)renderedBarcode.Height() + _customBorderWidth * 2;
+                if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
+                    _ImageWidth = (float)renderedBarcode.GetWidth() + _customBorderWidth * 2;
+                    _ImageHeight = (float)renderedBarcode.GetHeight() + _customBorderWidth * 2;
                 }
                 else {
-                    _ImageHeight = (float)renderedBarcode.Width() + _customBorderWidth * 2;
-                    _ImageWidth = (float)renderedBarcode.Height() + _customBorderWidth * 2;
+                    _ImageHeight = (float)renderedBarcode.GetWidth() + _customBorderWidth * 2;
+                    _ImageWidth = (float)renderedBarcode.GetHeight() + _customBorderWidth * 2;
                 }
             }
             else if( this.FitProportional ) {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
-                if( _barcode.Rotation() == Rotate.Degree0 || _barcode.Rotation() == Rotate.Degree180 ) {
+                if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
                     _ImageWidth = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth());
                     _ImageHeight = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight());
                 }
@@ -91,13 +91,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             else {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
-                if( _barcode.Rotation() == Rotate.Degree0 || _barcode.Rotation() == Rotate.Degree180 ) {
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageWidth()) + _customBorderWidth * 2;
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageHeight()) + _customBorderWidth * 2;
+                if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2;
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2;
                 }
                 else {
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageWidth()) + _customBorderWidth * 2;
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageHeight()) + _customBorderWidth * 2;
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2;
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2;
                 }
             }
 
@@ -125,33 +125,33 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                 if( this.FitProportional ) {
                     //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                     //so, we need to sure it it in the proper orientation
-                    if( _barcode.Rotation() == Rotate.Degree0 || _barcode.Rotation() == Rotate.Degree180 ) {
+                    if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
                         // The measured barcode is centred in the configured box. Example: a 3 in
                         // wide box and a 2 in barcode give an offset of (3 - 2) / 2 = 0.5 in. Here
                         // the configured size is converted with BarcodeUnit, not Unit2.
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth()) - (float)renderedBarcode.Width()) / 2;
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight()) - (float)renderedBarcode.Height()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth()) - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight()) - (float)renderedBarcode.GetHeight()) / 2;
                     }
                     else {
                         // At 90 and 270 degrees the box's width lines up with the barcode's
                         // vertical axis, so the X and Y offsets are swapped.
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth()) - (float)renderedBarcode.Width()) / 2;
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight()) - (float)renderedBarcode.Height()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth()) - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight()) - (float)renderedBarcode.GetHeight()) / 2;
                     }
 
                 }
                 else {
                     //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                     //so, we need to sure it it in the proper orientation
-                    if( _barcode.Rotation() == Rotate.Degree0 || _barcode.Rotation() == Rotate.Degree180 ) {
+                    if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
                         // Both border bands are added to the box before centring, so the barcode
                         // sits in the middle of the whole image, border included.
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageWidth()) + _customBorderWidth * 2 - (float)renderedBarcode.Width()) / 2;
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageHeight()) + _customBorderWidth * 2 - (float)renderedBarcode.Height()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
                     }
                     else {
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageWidth()) + _customBorderWidth * 2 - (float)renderedBarcode.Width()) / 2;
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageHeight()) + _customBorderWidth * 2 - (float)renderedBarcode.Height()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
                     }
                 }
             }
@@ -200,7 +200,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 
                     BarcodeSettings _customBarcode = barcode.BuildImage();
                     SizeF rBarcodeSizeTmp = System.Drawing.SizeF.Empty;
-                    float _customBorderWidthTmp = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2(), _customBarcode.Margin()) * 2f;
+                    float _customBorderWidthTmp = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2, _customBarcode.Margin) * 2f;
 
                     if( resizedBarcodeSize != System.Drawing.SizeF.Empty ) {
                         // The doubled margin is taken from the requested width only, and the
@@ -209,7 +209,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                     }
 
 
-                    float _customBorderWidth = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2(), _customBarcode.BorderWidth());
+                    float _customBorderWidth = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2, _customBarcode.BorderWidth());
 
                     // The layout uses the requested device DPI, not the reference context's
                     // resolution.
@@ -223,13 +223,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 
                     //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                     //so, we need to sure it it in the proper orientation
-                    if( _customBarcode.Rotation() == Rotate.Degree90 || _customBarcode.Rotation() == Rotate.Degree270 ) {
-                        _ImageHeight = (float)renderedBarcode.Width() + _customBorderWidth * 2;
-                        _ImageWidth = (float)renderedBarcode.Height() + _customBorderWidth * 2;
+                    if( _customBarcode.Rotation == Rotate.Degree90 || _customBarcode.Rotation == Rotate.Degree270 ) {
+                        _ImageHeight = (float)renderedBarcode.GetWidth() + _customBorderWidth * 2;
+                        _ImageWidth = (float)renderedBarcode.GetHeight() + _customBorderWidth * 2;
                     }
                     else {
-                        _ImageWidth = (float)renderedBarcode.Width() + _customBorderWidth * 2;
-                        _ImageHeight = (float)renderedBarcode.Height() + _customBorderWidth * 2;
+                        _ImageWidth = (float)renderedBarcode.GetWidth() + _customBorderWidth * 2;
+                        _ImageHeight = (float)renderedBarcode.GetHeight() + _customBorderWidth * 2;
                     }
 
                     using( Graphics g = System.Drawing.Graphics.FromImage(_metafile) ) {
@@ -239,7 +239,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                         // enlarged by that factor.
                         g.PageScale = (refDPI / 96f);
 
-                        using( SolidBrush backBrush = new SolidBrush(_customBarcode.BackColor()) ) {
+                        using( SolidBrush backBrush = new SolidBrush(_customBarcode.BackColor) ) {
                             g.FillRectangle(backBrush, new RectangleF(0, 0, _ImageWidth, _ImageHeight));
                         }
 
@@ -249,8 +249,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                         DrawBarcode(_customBarcode, g, _imageTopLeftCornerPos, rBarcodeSizeTmp);
 
                         if( _customBorderWidth > 0 ) {
-                            if( _customBarcode.BorderColor().A > 0 ) {
-                                using( Pen borderPen = new Pen(_customBarcode.BorderColor(), _customBorderWidth) ) {
+                            if( _customBarcode.BorderColor.A > 0 ) {
+                                using( Pen borderPen = new Pen(_customBarcode.BorderColor, _customBorderWidth) ) {
                                     borderPen.Alignment = PenAlignment.Inset;
                                     g.DrawPath(borderPen, BarcodeRenderer.CreateRoundedRectPath(new RectangleF(0, 0, _ImageWidth, _ImageHeight), (float)_customBarcode.BorderRadius()));
                                 }
@@ -431,7 +431,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             if( !barcode.AutoSize ) {
                 // Barcode is not AutoSize, so using user defined size
                 if( _barcode.ImageWidth() > 0 && _barcode.ImageHeight() > 0 ) {
-                    _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageWidth()), (float)BarcodeHelpers.ToInches(_barcode.Unit2(), _barcode.ImageHeight()));
+                    _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()), (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()));
                 }
             }
 
@@ -460,7 +460,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             ApplyLayout(ref barcode, 96.0);
 
             // The margin counts once per side and is taken from the requested width only.
-            float _customBorderWidth = (float)BarcodeHelpers.ToInches(barcode.Unit2(), barcode.Margin()) * 2f;
+            float _customBorderWidth = (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Margin) * 2f;
 
             SizeF _resizedBarcodeSizeTmp = System.Drawing.SizeF.Empty;
             if( resizedBarcodeSize != System.Drawing.SizeF.Empty ) {

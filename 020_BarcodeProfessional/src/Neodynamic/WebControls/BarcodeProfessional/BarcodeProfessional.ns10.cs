@@ -16,7 +16,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // fitting.
             settings.CaptionOne = defaultCaptionOne;
             settings.CaptionTwo = defaultCaptionTwo;
-            if (settings.IncludeLabel2())
+            if (settings.IncludeLabel2)
             {
                 if (settings.HasFixedSize() && !settings.IsAutoSized())
                 {
@@ -24,33 +24,33 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     using (Graphics graphics = Graphics.FromImage(measureBitmap))
                     {
                         graphics.PageUnit = GraphicsUnit.Inch;
-                        if ((((settings.Symbology2() == Symbology.Pdf417) || (settings.Symbology2() == Symbology.CompactPdf417)) || (settings.Symbology2() == Symbology.MacroPdf417)) || (settings.Symbology2() == Symbology.MicroPdf417))
+                        if ((((settings.Symbology2 == Symbology.Pdf417) || (settings.Symbology2 == Symbology.CompactPdf417)) || (settings.Symbology2 == Symbology.MacroPdf417)) || (settings.Symbology2 == Symbology.MicroPdf417))
                         {
                             // When neither columns nor rows are set, columns default to 3 so the
                             // measuring render has a definite shape.
-                            if ((settings.Pdf417Columns() == 0) && (settings.Pdf417Rows() == 0))
+                            if ((settings.Pdf417Columns == 0) && (settings.Pdf417Rows == 0))
                             {
-                                settings.Pdf417Columns(3);
+                                settings.Pdf417Columns = 3;
                             }
                         }
                         // Fitting starts from a narrow bar one device pixel wide: 1/resolution
                         // inch in the settings unit, e.g. 1/300 in at 300 dpi. The symbol is
                         // measured at this base size and then every dimension is multiplied by the
                         // scale factors.
-                        settings.NarrowBarWidth(BarcodeHelpers.Convert(BarcodeUnit.Inch, 1.0 / resolution, settings.Unit2()));
-                        double narrowBarWidth = settings.NarrowBarWidth();
-                        settings.ModuleWidth(narrowBarWidth);
+                        settings.NarrowBarWidth = BarcodeHelpers.Convert(BarcodeUnit.Inch, 1.0 / resolution, settings.Unit2);
+                        double narrowBarWidth = settings.NarrowBarWidth;
+                        settings.ModuleWidth = narrowBarWidth;
                         settings.ModuleSize(narrowBarWidth);
                         settings.QrModuleSize(narrowBarWidth);
-                        settings.DataMatrixModuleSize(narrowBarWidth);
-                        settings.AztecModuleSize(narrowBarWidth);
+                        settings.DataMatrixModuleSize = narrowBarWidth;
+                        settings.AztecModuleSize = narrowBarWidth;
                         settings.MicroQrModuleSize(narrowBarWidth);
-                        settings.HanXinModuleSize(narrowBarWidth);
-                        settings.DotCodeModuleSize(narrowBarWidth);
+                        settings.HanXinModuleSize = narrowBarWidth;
+                        settings.DotCodeModuleSize = narrowBarWidth;
                         // Shapes keep their height-to-width ratio while their width is reset to
                         // one pixel.
                         double shapeRatio = settings.ShapeHeight() / settings.ShapeWidth();
-                        settings.ShapeWidth(settings.NarrowBarWidth());
+                        settings.ShapeWidth(settings.NarrowBarWidth);
                         settings.ShapeHeight(settings.ShapeWidth() * shapeRatio);
                         // Rendering at the base size lets Measure report the unscaled symbol.
                         settings.Render();
@@ -61,10 +61,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             // Bearer bars are taken out of the measured height so the vertical
                             // scale applies only to the symbol. Frame bearers also use up
                             // horizontal width.
-                            metrics.Height(metrics.Height() - BarcodeHelpers.ToInches(settings.Unit2(), settings.BearerBarWidth() * 2.0));
-                            if (settings.BearerBarStyle2() == BearerBarStyle.Frame)
+                            metrics.SetHeight(metrics.GetHeight() - BarcodeHelpers.ToInches(settings.Unit2, settings.BearerBarWidth * 2.0));
+                            if (settings.BearerBarStyle2 == BearerBarStyle.Frame)
                             {
-                                bearerBarsWidth = settings.BearerBarWidth() * 2.0;
+                                bearerBarsWidth = settings.BearerBarWidth * 2.0;
                             }
                         }
                         double borderWidths = settings.BorderWidth() * 2.0;
@@ -72,7 +72,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         // inches to match the measured metrics. Example: a 2.0 in area with 0.1
                         // margins and no quiet zones, bearers or border leaves 1.8 in. A 0.9 in
                         // symbol then gives scaleX 2.
-                        double scaleX = BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaWidth() - (settings.Margin() * 2.0) - bearerBarsWidth - settings.Quietzone2().Left - settings.Quietzone2().Right - borderWidths) / metrics.Width();
+                        double scaleX = BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth() - (settings.Margin * 2.0) - bearerBarsWidth - settings.Quietzone2.Left - settings.Quietzone2.Right - borderWidths) / metrics.GetWidth();
                         // A value of zero or less means margins, quiet zones, bearers and border
                         // already use the whole area width.
                         if (scaleX <= 0.0)
@@ -81,20 +81,20 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         }
                         // scaleX applies only to horizontal sizes. Heights are scaled by scaleY
                         // further down.
-                        settings.ModuleWidth(settings.ModuleWidth() * scaleX);
+                        settings.ModuleWidth = settings.ModuleWidth * scaleX;
                         settings.WideModuleWidth(settings.WideModuleWidth() * scaleX);
                         settings.SpacingWidth(settings.SpacingWidth() * scaleX);
                         settings.ShapeWidth(settings.ShapeWidth() * scaleX);
                         settings.ShapeHeight(settings.ShapeHeight() * scaleX);
                         double captionHeight = 0.0;
-                        if ((settings.DataText() != null) && (settings.DataText().Length > 0))
+                        if ((settings.DataText != null) && (settings.DataText.Length > 0))
                         {
                             // PageUnit is inches, so the measured text comes back in inches and is
                             // converted to the settings unit afterwards.
-                            SizeF captionSize = barcodeRenderer.MeasureText(settings.DataText(), graphics, barcodeRenderer.CreateDataFont(ref settings), SizeF.Empty);
+                            SizeF captionSize = barcodeRenderer.MeasureText(settings.DataText, graphics, barcodeRenderer.CreateDataFont(ref settings), SizeF.Empty);
                             captionHeight = captionSize.Height;
                         }
-                        captionHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, captionHeight, settings.Unit2());
+                        captionHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, captionHeight, settings.Unit2);
                         double textHeight = 0.0;
                         if (settings.DisplayCode())
                         {
@@ -111,7 +111,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             }
                             if ((text != null) && (text.Length > 0))
                             {
-                                if ((settings.Symbology2() == Symbology.Isbt128) && string.IsNullOrEmpty(settings.HumanReadableText()))
+                                if ((settings.Symbology2 == Symbology.Isbt128) && string.IsNullOrEmpty(settings.HumanReadableText()))
                                 {
                                     SizeF textSize = barcodeRenderer.MeasureText(text, graphics, barcodeRenderer.CreateLabelFont(ref settings), SizeF.Empty);
                                     textHeight = textSize.Height;
@@ -123,14 +123,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 }
                             }
                         }
-                        textHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, textHeight, settings.Unit2());
+                        textHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, textHeight, settings.Unit2);
                         // This is the area height less top and bottom spacing. Captions, text,
                         // quiet zones and border are subtracted where it is used.
                         double innerHeight = settings.AreaHeight() - settings.TopSpacing() - settings.BottomSpacing();
-                        double scaleY = BarcodeHelpers.ToInches(settings.Unit2(), innerHeight - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths) / metrics.Height();
+                        double scaleY = BarcodeHelpers.ToInches(settings.Unit2, innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / metrics.GetHeight();
                         // This is taken before any bar height is rescaled, so guard bars keep the
                         // same extra length above the new bar height.
-                        double guardExtension = settings.GuardBarHeight() - settings.BarHeight();
+                        double guardExtension = settings.GuardBarHeight() - settings.BarHeight;
                         if (scaleY <= 0.0)
                         {
                             throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
@@ -143,30 +143,30 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         double moduleSize = settings.ModuleSize() * ((scaleX <= scaleY) ? scaleX : scaleY);
                         settings.ModuleSize(moduleSize);
                         settings.QrModuleSize(moduleSize);
-                        settings.DataMatrixModuleSize(moduleSize);
-                        settings.AztecModuleSize(moduleSize);
+                        settings.DataMatrixModuleSize = moduleSize;
+                        settings.AztecModuleSize = moduleSize;
                         settings.MicroQrModuleSize(moduleSize);
-                        settings.HanXinModuleSize(moduleSize);
-                        settings.DotCodeModuleSize(moduleSize);
-                        string symbologyName = settings.Symbology2().ToString();
+                        settings.HanXinModuleSize = moduleSize;
+                        settings.DotCodeModuleSize = moduleSize;
+                        string symbologyName = settings.Symbology2.ToString();
                         // This symbology draws its bars horizontally, so the axes swap. Bar
                         // thickness follows the vertical scale and bar length follows the
                         // horizontal one.
-                        if (settings.Symbology2() == Symbology.UspsHorizontalBars)
+                        if (settings.Symbology2 == Symbology.UspsHorizontalBars)
                         {
-                            settings.NarrowBarWidth(settings.NarrowBarWidth() * scaleY);
-                            settings.BarHeight(settings.BarHeight() * scaleX);
+                            settings.NarrowBarWidth = settings.NarrowBarWidth * scaleY;
+                            settings.BarHeight = settings.BarHeight * scaleX;
                         }
                         else if (symbologyName.IndexOf(ResourceStrings.GetString(2108209073)) > -1)
                         {
-                            settings.NarrowBarWidth(settings.NarrowBarWidth() * scaleX);
-                            if (settings.Extras2()[ResourceStrings.GetString(2108227170)] != null)
+                            settings.NarrowBarWidth = settings.NarrowBarWidth * scaleX;
+                            if (settings.Extras2[ResourceStrings.GetString(2108227170)] != null)
                             {
                                 // The rows stack bar height plus a gap of three narrow bars
                                 // between neighbouring rows. Example: 4 rows of 0.2 with a 0.01
                                 // narrow bar need 0.8 + 0.09 = 0.89.
-                                double rows = (int) settings.Extras2()[ResourceStrings.GetString(2108227170)];
-                                if ((settings.BarHeight() * rows) + ((settings.NarrowBarWidth() * 3.0) * (rows - 1.0)) > innerHeight - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths)
+                                double rows = (int) settings.Extras2[ResourceStrings.GetString(2108227170)];
+                                if ((settings.BarHeight * rows) + ((settings.NarrowBarWidth * 3.0) * (rows - 1.0)) > innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
@@ -175,48 +175,48 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             {
                                 // Two bar rows share the height left after a gap of three narrow
                                 // bars, and each must be at least one narrow bar tall.
-                                settings.BarHeight((innerHeight - (settings.NarrowBarWidth() * 3.0) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths) / 2.0);
-                                if (settings.BarHeight() < settings.NarrowBarWidth())
+                                settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * 3.0) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / 2.0;
+                                if (settings.BarHeight < settings.NarrowBarWidth)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
-                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2()[ResourceStrings.GetString(2108214101)] != null))
+                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
                                 {
-                                    double compositeRows = (int) settings.Extras2()[ResourceStrings.GetString(2108214101)];
-                                    double separatorHeight = settings.NarrowBarWidth();
+                                    double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                                    double separatorHeight = settings.NarrowBarWidth;
                                     // NarrowBarWidth * ResolutionDpi is one composite row height.
                                     // This subtracts the separator and all composite rows, then
                                     // splits the rest between the two bar rows.
-                                    settings.BarHeight((innerHeight - (settings.NarrowBarWidth() * 3.0) - separatorHeight - ((settings.NarrowBarWidth() * settings.ResolutionDpi()) * compositeRows) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths) / 2.0);
+                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * 3.0) - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / 2.0;
                                 }
-                                if (settings.BarHeight() <= 0.0)
+                                if (settings.BarHeight <= 0.0)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
                             }
                             else
                             {
-                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2()[ResourceStrings.GetString(2108214101)] != null))
+                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
                                 {
-                                    double compositeRows = (int) settings.Extras2()[ResourceStrings.GetString(2108214101)];
-                                    double separatorHeight = settings.NarrowBarWidth();
-                                    settings.BarHeight(settings.BarHeight() * scaleY);
+                                    double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                                    double separatorHeight = settings.NarrowBarWidth;
+                                    settings.BarHeight = settings.BarHeight * scaleY;
                                     // The height left after separator and composite rows must be
                                     // at least 14 narrow-bar widths.
-                                    if ((settings.NarrowBarWidth() * 14.0) > innerHeight - settings.NarrowBarWidth() - separatorHeight - ((settings.NarrowBarWidth() * settings.ResolutionDpi()) * compositeRows) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths)
+                                    if ((settings.NarrowBarWidth * 14.0) > innerHeight - settings.NarrowBarWidth - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths)
                                     {
                                         throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                     }
                                 }
                                 else
                                 {
-                                    settings.BarHeight(settings.BarHeight() * scaleY);
-                                    if ((settings.NarrowBarWidth() * 14.0) > innerHeight - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths)
+                                    settings.BarHeight = settings.BarHeight * scaleY;
+                                    if ((settings.NarrowBarWidth * 14.0) > innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths)
                                     {
                                         throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                     }
                                 }
-                                if (settings.BarHeight() <= 0.0)
+                                if (settings.BarHeight <= 0.0)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
@@ -224,133 +224,133 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         }
                         else
                         {
-                            settings.NarrowBarWidth(settings.NarrowBarWidth() * scaleX);
-                            settings.BarHeight(settings.BarHeight() * scaleY);
+                            settings.NarrowBarWidth = settings.NarrowBarWidth * scaleX;
+                            settings.BarHeight = settings.BarHeight * scaleY;
                             if (settings.ShowBearerBars)
                             {
                                 // Bearer bars are drawn within the bar height, so it is reduced by
                                 // both of them.
-                                settings.BarHeight(settings.BarHeight() - (settings.BearerBarWidth() * 2.0));
+                                settings.BarHeight = settings.BarHeight - (settings.BearerBarWidth * 2.0);
                             }
-                            settings.GuardBarHeight(settings.BarHeight() + guardExtension);
-                            if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2()[ResourceStrings.GetString(2108214101)] != null))
+                            settings.GuardBarHeight(settings.BarHeight + guardExtension);
+                            if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
                             {
-                                double compositeRows = (int) settings.Extras2()[ResourceStrings.GetString(2108214101)];
+                                double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
                                 double separatorHeight = 0.0;
                                 // The separator is 6 narrow widths for the first two name matches,
                                 // 1 for the third, and 0 otherwise.
                                 if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209054)) > -1) || (symbologyName.IndexOf(ResourceStrings.GetString(2108209128)) > -1))
                                 {
-                                    separatorHeight = settings.NarrowBarWidth() * 6.0;
+                                    separatorHeight = settings.NarrowBarWidth * 6.0;
                                 }
                                 else if (symbologyName.IndexOf(ResourceStrings.GetString(2108209138)) > -1)
                                 {
-                                    separatorHeight = settings.NarrowBarWidth();
+                                    separatorHeight = settings.NarrowBarWidth;
                                 }
                                 // In composite mode the bars take all height left after the
                                 // separator and composite rows, not the scaled height.
-                                settings.BarHeight(innerHeight - separatorHeight - ((settings.NarrowBarWidth() * settings.ResolutionDpi()) * compositeRows) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths);
-                                settings.GuardBarHeight(settings.BarHeight() + guardExtension);
+                                settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths;
+                                settings.GuardBarHeight(settings.BarHeight + guardExtension);
                                 // A bar shorter than one device pixel cannot be drawn.
-                                if (BarcodeHelpers.ToInches(settings.Unit2(), settings.BarHeight()) < (1.0 / resolution))
+                                if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
-                                if (settings.BarHeight() <= 0.0)
+                                if (settings.BarHeight <= 0.0)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
                             }
-                            else if ((((settings.Symbology2() == Symbology.Code16k) || (settings.Symbology2() == Symbology.Code49)) || (settings.Symbology2() == Symbology.CodablockF)) || (settings.Symbology2() == Symbology.HibcLicCodablockF) || (settings.Symbology2() == Symbology.HibcPasCodablockF))
+                            else if ((((settings.Symbology2 == Symbology.Code16k) || (settings.Symbology2 == Symbology.Code49)) || (settings.Symbology2 == Symbology.CodablockF)) || (settings.Symbology2 == Symbology.HibcLicCodablockF) || (settings.Symbology2 == Symbology.HibcPasCodablockF))
                             {
                                 double rowCount = 1.0;
-                                if (settings.Symbology2() == Symbology.Code16k)
+                                if (settings.Symbology2 == Symbology.Code16k)
                                 {
-                                    rowCount = (int) settings.Extras2()[ResourceStrings.GetString(2108211881)];
+                                    rowCount = (int) settings.Extras2[ResourceStrings.GetString(2108211881)];
                                     // Code16k separates and frames its rows with bars of bearer
                                     // width, one more than the row count. Example: 3 rows, 1.0
                                     // free height and 0.02 bearers give (1.0 - 0.08) / 3 ≈ 0.307
                                     // per row.
-                                    settings.BarHeight((innerHeight - (settings.BearerBarWidth() * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths) / rowCount);
+                                    settings.BarHeight = (innerHeight - (settings.BearerBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / rowCount;
                                 }
-                                else if (settings.Symbology2() == Symbology.Code49)
+                                else if (settings.Symbology2 == Symbology.Code49)
                                 {
-                                    rowCount = (int) settings.Extras2()[ResourceStrings.GetString(2108216931)];
+                                    rowCount = (int) settings.Extras2[ResourceStrings.GetString(2108216931)];
                                     // This is the same split, with separators one narrow bar wide.
-                                    settings.BarHeight((innerHeight - (settings.NarrowBarWidth() * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths) / rowCount);
+                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / rowCount;
                                 }
-                                else if (((settings.Symbology2() == Symbology.CodablockF) || (settings.Symbology2() == Symbology.HibcLicCodablockF)) || (settings.Symbology2() == Symbology.HibcPasCodablockF))
+                                else if (((settings.Symbology2 == Symbology.CodablockF) || (settings.Symbology2 == Symbology.HibcLicCodablockF)) || (settings.Symbology2 == Symbology.HibcPasCodablockF))
                                 {
-                                    rowCount = (int) settings.Extras2()[ResourceStrings.GetString(2108212379)];
-                                    settings.BarHeight((innerHeight - (settings.NarrowBarWidth() * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths) / rowCount);
+                                    rowCount = (int) settings.Extras2[ResourceStrings.GetString(2108212379)];
+                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / rowCount;
                                 }
-                                if (BarcodeHelpers.ToInches(settings.Unit2(), settings.BarHeight()) < (1.0 / resolution))
+                                if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
-                                if (settings.BarHeight() <= 0.0)
+                                if (settings.BarHeight <= 0.0)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
                             }
-                            else if ((settings.Symbology2() == Symbology.Tlc39) && (settings.Extras2()[ResourceStrings.GetString(2108214101)] != null))
+                            else if ((settings.Symbology2 == Symbology.Tlc39) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
                             {
-                                double compositeRows = (int) settings.Extras2()[ResourceStrings.GetString(2108214101)];
-                                double separatorHeight = settings.NarrowBarWidth();
-                                settings.BarHeight(innerHeight - separatorHeight - ((settings.NarrowBarWidth() * settings.ResolutionDpi()) * compositeRows) - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths);
-                                settings.GuardBarHeight(settings.BarHeight() + guardExtension);
-                                if (BarcodeHelpers.ToInches(settings.Unit2(), settings.BarHeight()) < (1.0 / resolution))
+                                double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                                double separatorHeight = settings.NarrowBarWidth;
+                                settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths;
+                                settings.GuardBarHeight(settings.BarHeight + guardExtension);
+                                if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
-                                if (settings.BarHeight() <= 0.0)
+                                if (settings.BarHeight <= 0.0)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
                             }
                         }
-                        if ((((settings.Symbology2() == Symbology.Pdf417) || (settings.Symbology2() == Symbology.CompactPdf417)) || (settings.Symbology2() == Symbology.MacroPdf417)) || (settings.Symbology2() == Symbology.MicroPdf417))
+                        if ((((settings.Symbology2 == Symbology.Pdf417) || (settings.Symbology2 == Symbology.CompactPdf417)) || (settings.Symbology2 == Symbology.MacroPdf417)) || (settings.Symbology2 == Symbology.MicroPdf417))
                         {
-                            double pdfRows = (int) settings.Extras2()[ResourceStrings.GetString(2108214101)];
+                            double pdfRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
                             // ResolutionDpi holds the row height in narrow-bar widths here, not a
                             // printer resolution. Example: 1.0 of free height, 10 rows and a 0.01
                             // narrow bar give 1.0 / 10 / 0.01 = 10.
-                            settings.ResolutionDpi((innerHeight - captionHeight - textHeight - settings.Quietzone2().Top - settings.Quietzone2().Bottom - borderWidths) / pdfRows / settings.NarrowBarWidth());
+                            settings.ResolutionDpi = (innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / pdfRows / settings.NarrowBarWidth;
                             // Rows shorter than two narrow-bar widths are rejected as too small
                             // for the area.
-                            if (settings.ResolutionDpi() < 2.0)
+                            if (settings.ResolutionDpi < 2.0)
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108209148));
                             }
                         }
-                        else if (settings.Symbology2() == Symbology.MaxiCode)
+                        else if (settings.Symbology2 == Symbology.MaxiCode)
                         {
                             // MaxiCode keeps its measured size. The only check is that the area
                             // can hold it.
-                            if ((BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaWidth()) < metrics.Width()) || (BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaHeight()) < metrics.Height()))
+                            if ((BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth()) < metrics.GetWidth()) || (BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight()) < metrics.GetHeight()))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
                         }
-                        else if ((settings.Symbology2() == Symbology.Postnet) || (settings.Symbology2() == Symbology.Planet))
+                        else if ((settings.Symbology2 == Symbology.Postnet) || (settings.Symbology2 == Symbology.Planet))
                         {
                             // The short bar must span at least one device pixel.
-                            if (BarcodeHelpers.ToInches(settings.Unit2(), settings.ShortBarHeight()) < (1.0 / resolution))
+                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.ShortBarHeight()) < (1.0 / resolution))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
                         }
-                        else if ((((((settings.Symbology2() == Symbology.AustraliaPost) || (settings.Symbology2() == Symbology.JapanPost)) || (settings.Symbology2() == Symbology.RoyalMail)) || (settings.Symbology2() == Symbology.RoyalTpgPostKix)) || (settings.Symbology2() == Symbology.SingaporePost)) || (settings.Symbology2() == Symbology.UspsIntelligentMail) || (settings.Symbology2() == Symbology.UspsOneCode4CB))
+                        else if ((((((settings.Symbology2 == Symbology.AustraliaPost) || (settings.Symbology2 == Symbology.JapanPost)) || (settings.Symbology2 == Symbology.RoyalMail)) || (settings.Symbology2 == Symbology.RoyalTpgPostKix)) || (settings.Symbology2 == Symbology.SingaporePost)) || (settings.Symbology2 == Symbology.UspsIntelligentMail) || (settings.Symbology2 == Symbology.UspsOneCode4CB))
                         {
                             // The tracker bar must span at least one device pixel.
-                            if (BarcodeHelpers.ToInches(settings.Unit2(), settings.TrackerBarHeight()) < (1.0 / resolution))
+                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.TrackerBarHeight()) < (1.0 / resolution))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
                         }
                         // This applies to every symbology: a narrow bar under one device pixel
                         // cannot be rendered.
-                        if (BarcodeHelpers.ToInches(settings.Unit2(), settings.NarrowBarWidth()) < (1.0 / resolution))
+                        if (BarcodeHelpers.ToInches(settings.Unit2, settings.NarrowBarWidth) < (1.0 / resolution))
                         {
                             throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                         }
@@ -361,7 +361,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 // Clearing the flag makes the fitting run once per settings value. RenderBitmap
                 // calls ApplyLayout and then DrawBarcode calls it again; that second call only
                 // resets the captions.
-                settings.IncludeLabel2(false);
+                settings.IncludeLabel2 = false;
             }
         }
 
@@ -412,7 +412,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         {
             BarcodeSettings settings = control.BuildImage();
             Bitmap bitmap = null;
-            float margins = ((float) BarcodeHelpers.ToInches(settings.Unit2(), settings.Margin())) * 2f;
+            float margins = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Margin)) * 2f;
             SizeF barsAreaSize = SizeF.Empty;
             if (fitSize != SizeF.Empty)
             {
@@ -421,9 +421,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
             // The barcode is drawn unrotated and the finished bitmap is turned at the end. The
             // rotation is put back on the settings afterwards.
-            Rotate rotation = settings.Rotation();
-            settings.Rotation(Rotate.None);
-            float border = (float) BarcodeHelpers.ToInches(settings.Unit2(), settings.BorderWidth());
+            Rotate rotation = settings.Rotation;
+            settings.Rotation = Rotate.None;
+            float border = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.BorderWidth());
             // Snapping rounds margins, fit area and border to whole-pixel steps before layout.
             // Widths use dpiX and the fit height uses dpiY.
             if (control.SnapsToDevicePixels)
@@ -442,18 +442,18 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // outside the area.
             if (control.AutoSize)
             {
-                width = ((float) renderedBarcode.Width()) + (border * 2f);
-                height = ((float) renderedBarcode.Height()) + (border * 2f);
+                width = ((float) renderedBarcode.GetWidth()) + (border * 2f);
+                height = ((float) renderedBarcode.GetHeight()) + (border * 2f);
             }
             else if (control.FitProportional)
             {
-                width = (float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaWidth());
-                height = (float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaHeight());
+                width = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth());
+                height = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight());
             }
             else
             {
-                width = ((float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaWidth())) + (border * 2f);
-                height = ((float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaHeight())) + (border * 2f);
+                width = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth())) + (border * 2f);
+                height = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight())) + (border * 2f);
             }
             // Pixel size is inches times dpi, rounded up. Example: 2.01 in at 96 dpi is 192.96,
             // which becomes 193 pixels.
@@ -467,8 +467,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 graphics.PageUnit = GraphicsUnit.Inch;
                 // Clear covers the whole pixel grid, including the strip added by rounding up,
                 // which the fill rectangle may leave uncovered.
-                graphics.Clear(settings.BackColor());
-                using (SolidBrush backBrush = new SolidBrush(settings.BackColor()))
+                graphics.Clear(settings.BackColor);
+                using (SolidBrush backBrush = new SolidBrush(settings.BackColor))
                 {
                     graphics.FillRectangle(backBrush, new RectangleF(0f, 0f, width, height));
                 }
@@ -479,24 +479,24 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (control.FitProportional)
                     {
-                        location.X = (((float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaWidth())) - ((float) renderedBarcode.Width())) / 2f;
-                        location.Y = (((float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaHeight())) - ((float) renderedBarcode.Height())) / 2f;
+                        location.X = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth())) - ((float) renderedBarcode.GetWidth())) / 2f;
+                        location.Y = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight())) - ((float) renderedBarcode.GetHeight())) / 2f;
                     }
                     else
                     {
-                        location.X = ((((float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaWidth())) + (border * 2f)) - ((float) renderedBarcode.Width())) / 2f;
-                        location.Y = ((((float) BarcodeHelpers.ToInches(settings.Unit2(), settings.AreaHeight())) + (border * 2f)) - ((float) renderedBarcode.Height())) / 2f;
+                        location.X = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth())) + (border * 2f)) - ((float) renderedBarcode.GetWidth())) / 2f;
+                        location.Y = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight())) + (border * 2f)) - ((float) renderedBarcode.GetHeight())) / 2f;
                     }
                 }
                 DrawBarcode(settings, graphics, location, barsAreaSize);
                 if (border > 0f)
                 {
-                    Color borderColor = settings.BorderColor();
+                    Color borderColor = settings.BorderColor;
                     // A fully transparent border colour would draw nothing, so the border is
                     // skipped.
                     if (borderColor.A != 0)
                     {
-                        using (Pen borderPen = new Pen(settings.BorderColor(), border))
+                        using (Pen borderPen = new Pen(settings.BorderColor, border))
                         {
                             // Inset alignment keeps the whole stroke within width and height
                             // instead of half of it past the bitmap edge.
@@ -506,7 +506,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     }
                 }
             }
-            settings.Rotation(rotation);
+            settings.Rotation = rotation;
             // Quarter turns swap the bitmap's width and height, and the border turns with the
             // content.
             if (rotation == Rotate.Degree90)
@@ -523,12 +523,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
             if (bitmap != null)
             {
-                Color backColor = settings.BackColor();
+                Color backColor = settings.BackColor;
                 // Only PNG gets transparency from an alpha-zero background here. GIF with
                 // HighQualityGif takes the dithering path instead.
                 if ((backColor.A == 0) && (format == System.Drawing.Imaging.ImageFormat.Png))
                 {
-                    bitmap.MakeTransparent(settings.BackColor());
+                    bitmap.MakeTransparent(settings.BackColor);
                 }
                 else if ((format == System.Drawing.Imaging.ImageFormat.Gif) && control.HighQualityGif)
                 {
@@ -536,7 +536,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     // only the newly created dithered or monochrome bitmap.
                     using (bitmap)
                     {
-                        backColor = settings.BackColor();
+                        backColor = settings.BackColor;
                         // A transparent background goes through palette dithering, and an opaque
                         // one goes through plain dithering.
                         if (backColor.A == 0)

@@ -321,7 +321,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			}
 			// The bar collection records x positions at guard and half boundaries; the composite
 			// branch below shifts all of them by the same offset.
-			this.GetBarCollection().cwt((double)this.GetXPosition());
+			this.GetBarCollection().SetLeftDigitsStart((double)this.GetXPosition());
 			string text = string.Empty;
 			for (int i = 0; i < 8; i++)
 			{
@@ -356,7 +356,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				this.SetBarSpacing(num2);
 				if (i == 3)
 				{
-					this.GetBarCollection().cwv((double)this.GetXPosition());
+					this.GetBarCollection().SetLeftDigitsEnd((double)this.GetXPosition());
 					if (this.GetFitToWidth())
 					{
 						this.SetUseTallBars(true);
@@ -367,10 +367,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 					{
 						this.AddPattern(ResourceStrings.GetString(2108221905), ResourceStrings.GetString(2108221917));
 					}
-					this.GetBarCollection().cwx((double)this.GetXPosition());
+					this.GetBarCollection().SetRightDigitsStart((double)this.GetXPosition());
 				}
 			}
-			this.GetBarCollection().cwz((double)this.GetXPosition());
+			this.GetBarCollection().SetRightDigitsEnd((double)this.GetXPosition());
 			if (this.GetFitToWidth())
 			{
 				this.SetUseTallBars(true);
@@ -381,7 +381,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			{
 				this.AddPattern(ResourceStrings.GetString(2108221895), ResourceStrings.GetString(2108223386));
 			}
-			this.GetBarCollection().cxb((double)this.GetXPosition());
+			this.GetBarCollection().SetSymbolEnd((double)this.GetXPosition());
 			if (this.GetSupplement() != DisplayCode.None)
 			{
 				this.RenderDigits(this.GetText());
@@ -446,51 +446,51 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				// When the composite has modules, they go first, followed by three two-module-high
 				// rows of separator marks, and then the linear bars shifted right by num3 and down
 				// by six modules.
-				if (composite.GetBarCollection().cwm().Count > 0)
+				if (composite.GetBarCollection().GetRectangles().Count > 0)
 				{
 					double moduleWidth = this.GetModuleWidth();
 					BarCollection savedBars = new BarCollection();
-					savedBars.cwm().AddRange(this.GetBarCollection().cwm());
-					this.GetBarCollection().cwm().Clear();
-					SymbolMetrics metrics = composite.GetBarCollection().cwn();
+					savedBars.GetRectangles().AddRange(this.GetBarCollection().GetRectangles());
+					this.GetBarCollection().GetRectangles().Clear();
+					SymbolMetrics metrics = composite.GetBarCollection().GetSize();
 					// num3 aligns the linear symbol's right guard end with the composite's right
 					// edge, minus one module.
-					double num3 = metrics.dtw() - this.GetBarCollection().cxa() - moduleWidth;
-					double num4 = metrics.dty();
-					this.GetBarCollection().cwm().AddRange(composite.GetBarCollection().cwm());
-					this.GetBarCollection().cwm().Add(new ModuleRectangle(num3, num4, moduleWidth, 2.0 * moduleWidth, true));
-					this.GetBarCollection().cwm().Add(new ModuleRectangle(metrics.dtw() - moduleWidth * 2.0, num4, moduleWidth, 2.0 * moduleWidth, true));
+					double num3 = metrics.GetWidth() - this.GetBarCollection().GetSymbolEnd() - moduleWidth;
+					double num4 = metrics.GetHeight();
+					this.GetBarCollection().GetRectangles().AddRange(composite.GetBarCollection().GetRectangles());
+					this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(num3, num4, moduleWidth, 2.0 * moduleWidth, true));
+					this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() - moduleWidth * 2.0, num4, moduleWidth, 2.0 * moduleWidth, true));
 					num4 += moduleWidth * 2.0;
-					this.GetBarCollection().cwm().Add(new ModuleRectangle(num3 - moduleWidth, num4, moduleWidth, 2.0 * moduleWidth, true));
-					this.GetBarCollection().cwm().Add(new ModuleRectangle(metrics.dtw() - moduleWidth, num4, moduleWidth, 2.0 * moduleWidth, true));
+					this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(num3 - moduleWidth, num4, moduleWidth, 2.0 * moduleWidth, true));
+					this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() - moduleWidth, num4, moduleWidth, 2.0 * moduleWidth, true));
 					num4 += moduleWidth * 2.0;
-					this.GetBarCollection().cwm().Add(new ModuleRectangle(num3, num4, moduleWidth, 2.0 * moduleWidth, true));
-					this.GetBarCollection().cwm().Add(new ModuleRectangle(metrics.dtw() - moduleWidth * 2.0, num4, moduleWidth, 2.0 * moduleWidth, true));
+					this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(num3, num4, moduleWidth, 2.0 * moduleWidth, true));
+					this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() - moduleWidth * 2.0, num4, moduleWidth, 2.0 * moduleWidth, true));
 					num4 += moduleWidth * 2.0;
-					for (int j = 0; j < savedBars.cwm().Count; j++)
+					for (int j = 0; j < savedBars.GetRectangles().Count; j++)
 					{
-						ModuleRectangle module = savedBars.cwm()[j];
+						ModuleRectangle module = savedBars.GetRectangles()[j];
 						// ModuleRectangle is read, changed and written back, so the updated value
 						// is stored in the list.
-						module.cjb(module.cja() + num3);
-						module.cjd(module.cjc() + num4);
-						savedBars.cwm()[j] = module;
+						module.SetLeft(module.GetLeft() + num3);
+						module.SetTop(module.GetTop() + num4);
+						savedBars.GetRectangles()[j] = module;
 					}
-					this.GetBarCollection().cwm().AddRange(savedBars.cwm());
+					this.GetBarCollection().GetRectangles().AddRange(savedBars.GetRectangles());
 					BarCollection bars1 = this.GetBarCollection();
-					bars1.cwx(bars1.cww() + num3);
+					bars1.SetRightDigitsStart(bars1.GetRightDigitsStart() + num3);
 					BarCollection bars2 = this.GetBarCollection();
-					bars2.cwv(bars2.cwu() + num3);
+					bars2.SetLeftDigitsEnd(bars2.GetLeftDigitsEnd() + num3);
 					BarCollection bars3 = this.GetBarCollection();
-					bars3.cwt(bars3.cws() + num3);
+					bars3.SetLeftDigitsStart(bars3.GetLeftDigitsStart() + num3);
 					BarCollection bars4 = this.GetBarCollection();
-					bars4.cxb(bars4.cxa() + num3);
+					bars4.SetSymbolEnd(bars4.GetSymbolEnd() + num3);
 					BarCollection bars5 = this.GetBarCollection();
-					bars5.cwz(bars5.cwy() + num3);
+					bars5.SetRightDigitsEnd(bars5.GetRightDigitsEnd() + num3);
 					BarCollection bars6 = this.GetBarCollection();
-					bars6.cwr(bars6.cwq() + num3);
+					bars6.SetEndPosition(bars6.GetEndPosition() + num3);
 					BarCollection bars7 = this.GetBarCollection();
-					bars7.cwp(bars7.cwo() + num3);
+					bars7.SetStartPosition(bars7.GetStartPosition() + num3);
 				}
 			}
 		}

@@ -28,7 +28,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 	private double drawnHeight = 0.0;
 	private int[] unusedModules = null;
 	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding encodingMode = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding.Automatic;
-	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion symbolVersion = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion.Automatic;
+	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion symbolVersion = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion.Auto;
 
 	protected bool EscapeEnabled = false;
 
@@ -522,24 +522,24 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 
 					if (!(IsBlackModule(above)) && !(IsBlackModule(right)))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize + GetBarSpacing(), ModuleSize + GetBarSpacing()));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize + GetBarSpacing(), ModuleSize + GetBarSpacing()));
 					}
 					else if (!(IsBlackModule(above)) && IsBlackModule(right))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize, ModuleSize + GetBarSpacing()));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize, ModuleSize + GetBarSpacing()));
 					}
 					else if (IsBlackModule(above) && !(IsBlackModule(right)))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
 					}
 					else if (!(IsBlackModule(aboveRight)))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column + ModuleSize + GetBarSpacing(), y + ModuleSize * row - GetBarSpacing(), Math.Abs(GetBarSpacing()), ModuleSize + GetBarSpacing()));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column + ModuleSize + GetBarSpacing(), y + ModuleSize * row - GetBarSpacing(), Math.Abs(GetBarSpacing()), ModuleSize + GetBarSpacing()));
 					}
 					else
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize, ModuleSize));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize, ModuleSize));
 					}
 				}
 			}
