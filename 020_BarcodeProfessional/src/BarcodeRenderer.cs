@@ -35,7 +35,7 @@ internal sealed class BarcodeRenderer
         // A missing settings object, an empty module list or a null surface draws nothing. The
         // container has not been opened yet, so returning here leaves the graphics state
         // untouched.
-        if (barcode == null || barcode.GetEncodedSymbol().GetModules().Count <= 0 || g == null)
+        if (barcode == null || barcode.Bars.GetModules().Count <= 0 || g == null)
         {
             return;
         }
@@ -49,7 +49,7 @@ internal sealed class BarcodeRenderer
 
         // symbolSize is a copy; SetWidth and SetHeight below change only this local value, not the
         // encoded symbol.
-        SymbolMetrics symbolSize = barcode.GetEncodedSymbol().GetSize();
+        SymbolMetrics symbolSize = barcode.Bars.GetSize();
         float scaleX = 1f;
         float scaleY = 1f;
         // The scale factors map encoded inches onto the requested box. For example, an encoded
@@ -70,9 +70,9 @@ internal sealed class BarcodeRenderer
         // Captions are centred across the bars, plus the side text margin when side text is
         // included, so that a caption can run beyond the bars.
         textArea.Width = (float)symbolSize.GetWidth();
-        if (barcode.IsSideTextIncluded())
+        if (barcode.UseQuietZoneForText)
         {
-            textArea.Width += (float)barcode.SideTextWidth;
+            textArea.Width += (float)barcode.marginInches;
         }
 
         SizeF dataTextSize = SizeF.Empty;
@@ -88,7 +88,7 @@ internal sealed class BarcodeRenderer
                 dataTextSize = MeasureText(barcode.DataText, g, dataFont, textArea);
             }
             string codeText = GetCodeText(barcode);
-            if (barcode.DisplayCode() && codeText != null && codeText.Length > 0)
+            if (barcode.ShowChecksum && codeText != null && codeText.Length > 0)
             {
                 codeTextSize = MeasureText(codeText, g, codeFont, textArea);
             }
@@ -142,13 +142,13 @@ internal sealed class BarcodeRenderer
             // When side text is not counted in the caption width, captions start at the side text
             // margin so they line up with the bars. When it is counted, captions start at zero and
             // the caption area grows by the same amount instead.
-            if (!barcode.IsSideTextIncluded())
+            if (!barcode.UseQuietZoneForText)
             {
-                textLocation.X += (float)barcode.SideTextWidth;
+                textLocation.X += (float)barcode.marginInches;
             }
             else
             {
-                extraWidth = (float)barcode.SideTextWidth;
+                extraWidth = (float)barcode.marginInches;
             }
 
             // Data text and code text each choose "above" or "below" through their own alignment
@@ -156,7 +156,7 @@ internal sealed class BarcodeRenderer
             // text, whatever the property names suggest.
             if (dataTextSize != SizeF.Empty && IsAbove(barcode.AboveAlignment))
             {
-                DrawText(barcode.DataText, g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.TextForeColor(), barcode.TextAntiAlias(), barcode.AboveAlignment, barcode.TextRendering());
+                DrawText(barcode.DataText, g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.NoticeColor, barcode.AntiAlias, barcode.AboveAlignment, barcode.TextRenderingHint);
             }
             if (codeTextSize != SizeF.Empty && IsAbove(barcode.BelowAlignment))
             {
@@ -166,7 +166,7 @@ internal sealed class BarcodeRenderer
                 {
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), ref barcode, symbolBox);
                 }
-                else if (barcode.UseEanUpcTextLayout)
+                else if (barcode.isEanUpc)
                 {
                     // The retail layout above the bars writes the whole human-readable text once.
                     // Digit grouping applies only below the bars.
@@ -181,13 +181,13 @@ internal sealed class BarcodeRenderer
             // Only one caption's height can be reserved above the bars. When both captions are
             // present, the code text wins if it is above; otherwise the data text height is used.
             float aboveHeight = GetAboveTextHeight(barcode, dataTextSize, codeTextSize);
-            float barsOffsetX = (float)barcode.SideTextWidth;
+            float barsOffsetX = (float)barcode.marginInches;
             float barsOffsetY = aboveHeight;
             // The top text margin is added only when something was actually reserved above. A
             // symbol without a top caption gets no gap.
             if (aboveHeight > 0f)
             {
-                barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopTextMargin());
+                barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopMargin);
             }
             // From here on, the origin is the top-left corner of the bars. Module coordinates are
             // given relative to that corner.
@@ -201,7 +201,7 @@ internal sealed class BarcodeRenderer
 
             // Bottom placement draws the logo before the modules, so dark modules are painted over
             // the image.
-            if (!string.IsNullOrEmpty(barcode.LogoImage()) && barcode.LogoPlacement() == LogoPosition.Bottom)
+            if (!string.IsNullOrEmpty(barcode.LogoSource) && barcode.LogoPosition == LogoPosition.Bottom)
             {
                 DrawLogo(g, barcode, symbolBox);
             }
@@ -229,7 +229,7 @@ internal sealed class BarcodeRenderer
                 // therefore merges along rows.
                 byte mergeDirection = moduleShape == ArtModuleShape.ZebraHorizontal ? (byte)2 : (byte)1;
 
-                List<ModuleRectangle> allModules = barcode.GetEncodedSymbol().GetModules();
+                List<ModuleRectangle> allModules = barcode.Bars.GetModules();
                 // The first module's size is taken as the module pitch for the QR finder zones and
                 // finder drawing. This assumes all modules have the same size.
                 ModuleRectangle firstModule = allModules.Count > 0 ? allModules[0] : default(ModuleRectangle);
@@ -304,7 +304,7 @@ internal sealed class BarcodeRenderer
                     {
                         if (module.GetBoolValue())
                         {
-                            if (barcode.DotCodeShape() == DotCodeModuleShape.Circle)
+                            if (barcode.DotCodeModuleShape == DotCodeModuleShape.Circle)
                             {
                                 g.FillEllipse(barBrush, rect);
                             }
@@ -374,7 +374,7 @@ internal sealed class BarcodeRenderer
                 }
                 // Top placement draws the logo over the modules. Bottom placement, earlier, lets
                 // the modules cover the logo instead.
-                if (!string.IsNullOrEmpty(barcode.LogoImage()) && barcode.LogoPlacement() == LogoPosition.Top)
+                if (!string.IsNullOrEmpty(barcode.LogoSource) && barcode.LogoPosition == LogoPosition.Top)
                 {
                     DrawLogo(g, barcode, symbolBox);
                 }
@@ -382,7 +382,7 @@ internal sealed class BarcodeRenderer
                 {
                     // The Swiss cross is drawn over the modules at the centre of the symbol, using
                     // the background colour as its light colour.
-                    DrawSwissCross(g, symbolBox, barcode.BackColor, barcode.BarColor());
+                    DrawSwissCross(g, symbolBox, barcode.BackColor, barcode.BarColor);
                 }
                 if (symbology == Symbology.DINSpecQRCode || symbology == Symbology.DINSpecDataMatrix)
                 {
@@ -391,7 +391,7 @@ internal sealed class BarcodeRenderer
                 // The watermark text height is a third of the shorter side. A 1.5 in by 0.9 in
                 // symbol gives an em size of 0.3. It is centred on the bars and drawn in a random
                 // colour on each render.
-                if (barcode.ShowDemoWatermark)
+                if (barcode.licenseResult)
                 {
                     using (GraphicsPath watermark = new GraphicsPath())
                     using (StringFormat format = new StringFormat(StringFormat.GenericTypographic))
@@ -420,21 +420,21 @@ internal sealed class BarcodeRenderer
             // Text below starts at the bars' left edge. Included side text pulls it left by the
             // side margin so it covers the same span as the area above.
             textLocation.X = 0f;
-            if (barcode.IsSideTextIncluded())
+            if (barcode.UseQuietZoneForText)
             {
-                textLocation.X -= (float)barcode.SideTextWidth;
+                textLocation.X -= (float)barcode.marginInches;
             }
             // symbolSize already holds the resized height, so captions start right under the
             // stretched bars.
             textLocation.Y = (float)symbolSize.GetHeight();
             if (HasTextBelow(barcode, dataTextSize, codeTextSize))
             {
-                textLocation.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin());
+                textLocation.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin);
             }
 
             if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
             {
-                DrawText(barcode.DataText, g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.TextForeColor(), barcode.TextAntiAlias(), barcode.AboveAlignment, barcode.TextRendering());
+                DrawText(barcode.DataText, g, dataFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), barcode.NoticeColor, barcode.AntiAlias, barcode.AboveAlignment, barcode.TextRenderingHint);
             }
             if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment))
             {
@@ -442,7 +442,7 @@ internal sealed class BarcodeRenderer
                 {
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), ref barcode, symbolBox);
                 }
-                else if (barcode.ShowText2 && barcode.UseEanUpcTextLayout)
+                else if (barcode.ShowText2 && barcode.isEanUpc)
                 {
                     if (HasDisplayText(barcode))
                     {
@@ -461,7 +461,7 @@ internal sealed class BarcodeRenderer
 
             // Bearer bars and ITF-14 marks are drawn last, unscaled, around symbolBox, so they
             // cover the whole resized symbol.
-            if (barcode.HasBearerBars)
+            if (barcode.drawBearerBars)
             {
                 DrawBearerBars(g, ref barcode, symbolBox);
             }
@@ -483,12 +483,12 @@ internal sealed class BarcodeRenderer
     public SymbolMetrics MeasureBarcode(BarcodeSettings barcode, float scale, SizeF size)
     {
         SymbolMetrics result = default(SymbolMetrics);
-        if (barcode == null || barcode.GetEncodedSymbol().GetModules().Count <= 0)
+        if (barcode == null || barcode.Bars.GetModules().Count <= 0)
         {
             return result;
         }
 
-        SymbolMetrics symbolSize = barcode.GetEncodedSymbol().GetSize();
+        SymbolMetrics symbolSize = barcode.Bars.GetSize();
         // Only the vertical stretch matters here. It resizes the retail digit band height; the
         // width comes straight from size.
         float scaleY = 1f;
@@ -500,14 +500,14 @@ internal sealed class BarcodeRenderer
         }
         // Side text is counted twice, once for each side of the bars. Example: 2 in of bars, 0.1
         // in of side text and 0.1 in of quiet zone per side give (2 + 0.2 + 0.2) × scale.
-        result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + barcode.SideTextWidth * 2d + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right)) * scale);
+        result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + barcode.marginInches * 2d + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right)) * scale);
         result.SetHeight(result.GetHeight() + (symbolSize.GetHeight() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top + barcode.Quietzone2.Bottom)) * scale);
 
         SizeF textArea = SizeF.Empty;
         textArea.Width = (float)symbolSize.GetWidth() * scale;
-        if (barcode.IsSideTextIncluded())
+        if (barcode.UseQuietZoneForText)
         {
-            textArea.Width += (float)barcode.SideTextWidth * scale;
+            textArea.Width += (float)barcode.marginInches * scale;
         }
 
         SizeF dataTextSize = SizeF.Empty;
@@ -531,7 +531,7 @@ internal sealed class BarcodeRenderer
                 dataTextSize.Width *= scale;
             }
             string codeText = GetCodeText(barcode);
-            if (barcode.DisplayCode() && codeText != null && codeText.Length > 0)
+            if (barcode.ShowChecksum && codeText != null && codeText.Length > 0)
             {
                 codeTextSize = MeasureText(codeText, g, codeFont, textArea);
                 codeTextSize.Height *= scale;
@@ -542,12 +542,12 @@ internal sealed class BarcodeRenderer
             result.SetHeight(result.GetHeight() + aboveHeight);
             if (aboveHeight > 0f)
             {
-                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopTextMargin()) * scale);
+                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopMargin) * scale);
             }
             // The bottom margin is added once, no matter which caption lies below.
             if (HasTextBelow(barcode, dataTextSize, codeTextSize))
             {
-                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin()) * scale);
+                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin) * scale);
             }
 
             float belowHeight = 0f;
@@ -559,13 +559,13 @@ internal sealed class BarcodeRenderer
             {
                 // Retail digits sit partly beside the guard bars. Only the part of the text that
                 // extends below the guard bars adds height.
-                if (barcode.ShowText2 && barcode.UseEanUpcTextLayout && !HasDisplayText(barcode))
+                if (barcode.ShowText2 && barcode.isEanUpc && !HasDisplayText(barcode))
                 {
                     // textBottom is the bar height plus one digit's text height. guardBottom is
                     // the guard bar height. If the guards already reach past the text, nothing is
                     // added.
                     double textBottom = (BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarHeight) * scaleY + MeasureText(ResourceStrings.GetString(2108218394), g, codeFont, SizeF.Empty).Height) * scale;
-                    double guardBottom = BarcodeHelpers.ToInches(barcode.Unit2, barcode.GuardBarHeight()) * scaleY * scale;
+                    double guardBottom = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarcodeHeight) * scaleY * scale;
                     if (textBottom > guardBottom)
                     {
                         // When data text is also below, the taller of the two is kept rather than
@@ -645,23 +645,23 @@ internal sealed class BarcodeRenderer
             if (barcode != null)
             {
                 FontStyle style = FontStyle.Regular;
-                if (barcode.TextFontBold())
+                if (barcode.NoticeBold)
                 {
                     style = FontStyle.Bold;
                 }
-                if (barcode.TextFontItalic())
+                if (barcode.NoticeItalic)
                 {
                     style |= FontStyle.Italic;
                 }
-                if (barcode.TextFontUnderline())
+                if (barcode.NoticeUnderline)
                 {
                     style |= FontStyle.Underline;
                 }
-                if (barcode.TextFontStrikeout())
+                if (barcode.NoticeStrikeout)
                 {
                     style |= FontStyle.Strikeout;
                 }
-                return new Font(barcode.TextFontName(), (float)barcode.TextFontSize(), style);
+                return new Font(barcode.NoticeFontName, (float)barcode.NoticeFontSize, style);
             }
         }
         catch
@@ -701,14 +701,14 @@ internal sealed class BarcodeRenderer
     {
         if (HasDisplayText(barcode))
         {
-            return barcode.DisplayText();
+            return barcode.NoticeText;
         }
-        return barcode.HumanReadableText;
+        return barcode.customText;
     }
 
     private static bool HasDisplayText(BarcodeSettings barcode)
     {
-        return barcode.DisplayText() != null && barcode.DisplayText().Trim() != string.Empty;
+        return barcode.NoticeText != null && barcode.NoticeText.Trim() != string.Empty;
     }
 
     /// <summary>
@@ -813,8 +813,8 @@ internal sealed class BarcodeRenderer
         double offset = 0d;
         if (IsCompositeEanUpc(barcode.Symbology2))
         {
-            double guardHeight = barcode.ShowText2 ? barcode.GuardBarHeight() : 0d;
-            offset = barcode.GetEncodedSymbol().GetSize().GetHeight() - BarcodeHelpers.ToInches(barcode.Unit2, Math.Max(guardHeight, barcode.BarHeight));
+            double guardHeight = barcode.ShowText2 ? barcode.BarcodeHeight : 0d;
+            offset = barcode.Bars.GetSize().GetHeight() - BarcodeHelpers.ToInches(barcode.Unit2, Math.Max(guardHeight, barcode.BarHeight));
         }
         return offset;
     }
@@ -920,7 +920,7 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawCodeText(string text, Graphics g, Font font, PointF location, SizeF area, BarcodeSettings barcode, Alignment alignment)
     {
-        DrawText(text, g, font, location, area, barcode.ForeColor, barcode.TextAntiAlias(), alignment, barcode.TextRendering());
+        DrawText(text, g, font, location, area, barcode.ForeColor, barcode.AntiAlias, alignment, barcode.TextRenderingHint);
     }
 
     /// <summary>
@@ -1066,7 +1066,7 @@ internal sealed class BarcodeRenderer
         try
         {
             SizeF checkMarkSize = SizeF.Empty;
-            if (barcode.QuietZoneMarks())
+            if (barcode.ShowLightMargin)
             {
                 checkMarkSize = MeasureText(ResourceStrings.GetString(2108222232), g, font, SizeF.Empty);
             }
@@ -1077,119 +1077,119 @@ internal sealed class BarcodeRenderer
             // level with the bar bottoms.
             if (IsCompositeEanUpc(symbology))
             {
-                SymbolMetrics encodedSize = barcode.GetEncodedSymbol().GetSize();
+                SymbolMetrics encodedSize = barcode.Bars.GetSize();
                 barHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, encodedSize.GetHeight(), barcode.Unit2);
-                if (barcode.ShowText2 && barcode.GuardBarHeight() - barcode.BarHeight > 0d)
+                if (barcode.ShowText2 && barcode.BarcodeHeight - barcode.BarHeight > 0d)
                 {
-                    barHeight -= barcode.GuardBarHeight() - barcode.BarHeight;
+                    barHeight -= barcode.BarcodeHeight - barcode.BarHeight;
                 }
             }
 
             // Digits start at the scaled bar height plus the bottom text margin. That margin is
             // not stretched.
-            PointF location = new PointF(0f, (float)(BarcodeHelpers.ToInches(barcode.Unit2, barHeight) * scaleY + BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin())));
+            PointF location = new PointF(0f, (float)(BarcodeHelpers.ToInches(barcode.Unit2, barHeight) * scaleY + BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin)));
             SizeF digitSize = MeasureText(ResourceStrings.GetString(2108218394), g, font, SizeF.Empty);
             SizeF area = new SizeF(0f, digitSize.Height);
-            string digits = barcode.HumanReadableText;
+            string digits = barcode.customText;
 
             if (IsEan8Family(symbology))
             {
                 // Digit span positions come from the encoder in unscaled inches and are multiplied
                 // by scaleX to follow a resized symbol.
-                location.X = (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                location.X = (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetLeftDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 // EAN-8 text must have at least 8 characters, or Substring throws and the catch
                 // drops the remaining text.
                 DrawCodeText(digits.Substring(0, 4), g, font, location, area, barcode, barcode.BelowAlignment);
-                location.X = (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
+                location.X = (float)barcode.Bars.GetRightDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetRightDigitsStart()) * scaleX;
                 DrawCodeText(digits.Substring(4, 4), g, font, location, area, barcode, barcode.BelowAlignment);
-                if (barcode.QuietZoneMarks())
+                if (barcode.ShowLightMargin)
                 {
                     // The left quiet-zone mark is drawn in the side text margin, to the left of
                     // the bars.
-                    location.X = -(float)barcode.SideTextWidth;
-                    area.Width = (float)barcode.SideTextWidth;
+                    location.X = -(float)barcode.marginInches;
+                    area.Width = (float)barcode.marginInches;
                     DrawCodeText(ResourceStrings.GetString(2108222304), g, font, location, area, barcode, Alignment.BelowLeft);
                     // The right mark sits at the symbol end only when there is no add-on. With an
                     // add-on it moves above the supplement, further down.
-                    if (barcode.SupplementKind() == Supplement.None)
+                    if (barcode.Supplement == Supplement.None)
                     {
-                        location.X = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                        area.Width = (float)barcode.SideTextWidth;
+                        location.X = (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                        area.Width = (float)barcode.marginInches;
                         DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.BelowRight);
                     }
                 }
             }
             else if (IsEan13Family(symbology))
             {
-                location.X = -(float)barcode.SideTextWidth;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = -(float)barcode.marginInches;
+                area.Width = (float)barcode.marginInches;
                 // The first EAN-13 digit sits outside the bars, in the left margin. The remaining
                 // twelve split 6 and 6, so the text needs 13 characters.
                 DrawCodeText(digits.Substring(0, 1), g, font, location, area, barcode, Alignment.BelowLeft);
-                location.X = (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                location.X = (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetLeftDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 DrawCodeText(digits.Substring(1, 6), g, font, location, area, barcode, barcode.BelowAlignment);
-                location.X = (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
+                location.X = (float)barcode.Bars.GetRightDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetRightDigitsStart()) * scaleX;
                 DrawCodeText(digits.Substring(7, 6), g, font, location, area, barcode, barcode.BelowAlignment);
-                if (barcode.QuietZoneMarks() && barcode.SupplementKind() == Supplement.None)
+                if (barcode.ShowLightMargin && barcode.Supplement == Supplement.None)
                 {
-                    location.X = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                    area.Width = (float)barcode.SideTextWidth;
+                    location.X = (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                    area.Width = (float)barcode.marginInches;
                     DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.BelowRight);
                 }
             }
             else if (IsUpcAFamily(symbology))
             {
-                location.X = -(float)barcode.SideTextWidth;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = -(float)barcode.marginInches;
+                area.Width = (float)barcode.marginInches;
                 // UPC-A splits its 12 digits 1, 5, 5, 1: the number system digit on the left and
                 // the check digit on the right.
                 DrawCodeText(digits.Substring(0, 1), g, font, location, area, barcode, Alignment.BelowLeft);
-                location.X = (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                location.X = (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetLeftDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 DrawCodeText(digits.Substring(1, 5), g, font, location, area, barcode, barcode.BelowAlignment);
-                location.X = (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
+                location.X = (float)barcode.Bars.GetRightDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetRightDigitsStart()) * scaleX;
                 DrawCodeText(digits.Substring(6, 5), g, font, location, area, barcode, barcode.BelowAlignment);
-                location.X = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                area.Width = (float)barcode.marginInches;
                 DrawCodeText(digits.Substring(11, 1), g, font, location, area, barcode, Alignment.BelowRight);
             }
             else if (IsUpcEFamily(symbology))
             {
-                location.X = -(float)barcode.SideTextWidth;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = -(float)barcode.marginInches;
+                area.Width = (float)barcode.marginInches;
                 DrawCodeText(digits.Substring(0, 1), g, font, location, area, barcode, Alignment.BelowLeft);
-                location.X = (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
+                location.X = (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
                 // UPC-E has one central group spanning from the left digit start to the right
                 // digit end, flanked by single digits. The text needs 8 characters.
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 DrawCodeText(digits.Substring(1, 6), g, font, location, area, barcode, barcode.BelowAlignment);
-                location.X = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                area.Width = (float)barcode.marginInches;
                 DrawCodeText(digits.Substring(7, 1), g, font, location, area, barcode, Alignment.BelowRight);
             }
 
             double compositeOffset = GetCompositeOffset(barcode);
-            if (barcode.QuietZoneMarks() && barcode.SupplementKind() != Supplement.None)
+            if (barcode.ShowLightMargin && barcode.Supplement != Supplement.None)
             {
                 location.X = symbolBox.Width;
                 // Supplement text is placed above the add-on by the supplement top margin less the
                 // top text margin, moved down by the composite offset, then raised by its own
                 // height.
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset) - checkMarkSize.Height;
-                area.Width = (float)barcode.SideTextWidth;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset) - checkMarkSize.Height;
+                area.Width = (float)barcode.marginInches;
                 area.Height = checkMarkSize.Height;
                 DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.AboveRight);
             }
-            if (barcode.SupplementKind() != Supplement.None)
+            if (barcode.Supplement != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
-                location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset) - supplementSize.Height;
+                location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset) - supplementSize.Height;
                 // The supplement area runs from the add-on start to the right edge of the symbol
                 // box.
                 area.Width = symbolBox.Width - location.X;
@@ -1211,7 +1211,7 @@ internal sealed class BarcodeRenderer
         try
         {
             SizeF checkMarkSize = SizeF.Empty;
-            if (barcode.QuietZoneMarks())
+            if (barcode.ShowLightMargin)
             {
                 checkMarkSize = MeasureText(ResourceStrings.GetString(2108222232), g, font, SizeF.Empty);
             }
@@ -1219,51 +1219,51 @@ internal sealed class BarcodeRenderer
             SizeF digitSize = MeasureText(ResourceStrings.GetString(2108218394), g, font, SizeF.Empty);
             SizeF area = new SizeF(0f, digitSize.Height);
             // The text starts after the side margin and spans up to the encoded symbol end.
-            location.X = (float)barcode.SideTextWidth;
-            area.Width = (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-            DrawCodeText(barcode.HumanReadableText, g, font, location, area, barcode, barcode.BelowAlignment);
+            location.X = (float)barcode.marginInches;
+            area.Width = (float)barcode.Bars.GetSymbolEnd() * scaleX;
+            DrawCodeText(barcode.customText, g, font, location, area, barcode, barcode.BelowAlignment);
 
             Symbology symbology = barcode.Symbology2;
             if (IsEan8Family(symbology))
             {
-                if (barcode.QuietZoneMarks())
+                if (barcode.ShowLightMargin)
                 {
                     location.X = 0f;
-                    area.Width = (float)barcode.SideTextWidth;
+                    area.Width = (float)barcode.marginInches;
                     DrawCodeText(ResourceStrings.GetString(2108222304), g, font, location, area, barcode, Alignment.BelowLeft);
-                    if (barcode.SupplementKind() == Supplement.None)
+                    if (barcode.Supplement == Supplement.None)
                     {
                         // The side width is added before scaling here. The positions differ from
                         // the below-bars layout because the origin is not moved to the bars in
                         // this pass.
-                        location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + barcode.SideTextWidth) * scaleX;
-                        area.Width = (float)barcode.SideTextWidth;
+                        location.X = (float)(barcode.Bars.GetSymbolEnd() + barcode.marginInches) * scaleX;
+                        area.Width = (float)barcode.marginInches;
                         DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.BelowRight);
                     }
                 }
             }
-            else if (IsEan13Family(symbology) && barcode.QuietZoneMarks() && barcode.SupplementKind() == Supplement.None)
+            else if (IsEan13Family(symbology) && barcode.ShowLightMargin && barcode.Supplement == Supplement.None)
             {
-                location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + barcode.SideTextWidth) * scaleX;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = (float)(barcode.Bars.GetSymbolEnd() + barcode.marginInches) * scaleX;
+                area.Width = (float)barcode.marginInches;
                 DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.BelowRight);
             }
 
             double compositeOffset = GetCompositeOffset(barcode);
-            if (barcode.QuietZoneMarks() && barcode.SupplementKind() != Supplement.None)
+            if (barcode.ShowLightMargin && barcode.Supplement != Supplement.None)
             {
-                location.X = symbolBox.Width + (float)barcode.SideTextWidth;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset);
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = symbolBox.Width + (float)barcode.marginInches;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset);
+                area.Width = (float)barcode.marginInches;
                 area.Height = checkMarkSize.Height;
                 DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.AboveRight);
             }
-            if (barcode.SupplementKind() != Supplement.None)
+            if (barcode.Supplement != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
-                location.X = (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation) + barcode.SideTextWidth) * scaleX;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + compositeOffset);
-                area.Width = symbolBox.Width - location.X + (float)barcode.SideTextWidth;
+                location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation) + barcode.marginInches) * scaleX;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset);
+                area.Width = symbolBox.Width - location.X + (float)barcode.marginInches;
                 area.Height = supplementSize.Height;
                 DrawCodeText(barcode.DataPrefix2, g, font, location, area, barcode, barcode.BelowAlignment);
             }
@@ -1287,11 +1287,11 @@ internal sealed class BarcodeRenderer
                 return;
             }
             Alignment alignment = barcode.BelowAlignment;
-            string digits = barcode.HumanReadableText;
+            string digits = barcode.customText;
             SizeF textSize = MeasureText(digits, g, font, SizeF.Empty);
             // The structure value indexes the check-digit table directly, so every structure must
             // have an entry there.
-            bool hasCheckCharacter = Isbt128Barcode2.hasCheckDigit[(int)barcode.Isbt128Structure()];
+            bool hasCheckCharacter = Isbt128Barcode2.hasCheckDigit[(int)barcode.Isbt128DataStructure];
             string checkCharacter = string.Empty;
             SizeF checkSize = SizeF.Empty;
             if (hasCheckCharacter)
@@ -1300,7 +1300,7 @@ internal sealed class BarcodeRenderer
                 checkSize = MeasureText(checkCharacter, g, font, SizeF.Empty);
             }
 
-            bool usesDs001Layout = barcode.Isbt128Structure() == Isbt128DataStructure.DS001;
+            bool usesDs001Layout = barcode.Isbt128DataStructure == Isbt128DataStructure.DS001;
             // DS001 lays out its own pieces, so a spread alignment is narrowed to a centred one
             // and the full string is not drawn in one piece.
             if (usesDs001Layout)
@@ -1323,7 +1323,7 @@ internal sealed class BarcodeRenderer
             // box sits flush right.
             if (AlignmentEndsWith(alignment, 2108222312))
             {
-                textSize.Width = symbolBox.Width + (float)(barcode.IsSideTextIncluded() ? barcode.SideTextWidth : 0d);
+                textSize.Width = symbolBox.Width + (float)(barcode.UseQuietZoneForText ? barcode.marginInches : 0d);
             }
             // The box pen has a fixed thin width in page inches.
             using (Pen boxPen = new Pen(barcode.ForeColor, 0.010416667f))
@@ -1336,14 +1336,14 @@ internal sealed class BarcodeRenderer
                     box.X = textSize.Width - checkSize.Width;
                     if (IsAbove(barcode.BelowAlignment))
                     {
-                        box.X += (float)barcode.SideTextWidth;
+                        box.X += (float)barcode.marginInches;
                     }
                 }
                 else if (AlignmentEndsWith(alignment, 2108222326))
                 {
-                    if (barcode.IsSideTextIncluded())
+                    if (barcode.UseQuietZoneForText)
                     {
-                        box.X = symbolBox.Width - checkSize.Width + (float)barcode.SideTextWidth;
+                        box.X = symbolBox.Width - checkSize.Width + (float)barcode.marginInches;
                     }
                     else
                     {
@@ -1351,22 +1351,22 @@ internal sealed class BarcodeRenderer
                     }
                     if (IsAbove(alignment))
                     {
-                        box.X += (float)barcode.SideTextWidth;
+                        box.X += (float)barcode.marginInches;
                     }
                 }
                 else if (AlignmentEndsWith(alignment, 2108222274))
                 {
-                    if (barcode.IsSideTextIncluded())
+                    if (barcode.UseQuietZoneForText)
                     {
                         box.X = textSize.Width - checkSize.Width;
                     }
                     else
                     {
-                        box.X = textSize.Width - checkSize.Width + (float)barcode.SideTextWidth;
+                        box.X = textSize.Width - checkSize.Width + (float)barcode.marginInches;
                     }
                     if (alignment == Alignment.BelowLeft)
                     {
-                        box.X -= (float)barcode.SideTextWidth;
+                        box.X -= (float)barcode.marginInches;
                     }
                 }
                 else if (AlignmentEndsWith(alignment, 2108222285))
@@ -1377,7 +1377,7 @@ internal sealed class BarcodeRenderer
                     box.X = (symbolBox.Width - textSize.Width) / 2f + textSize.Width - checkSize.Width;
                     if (IsAbove(alignment))
                     {
-                        box.X += (float)barcode.SideTextWidth;
+                        box.X += (float)barcode.marginInches;
                     }
                 }
                 box.Y = location.Y;
@@ -1481,7 +1481,7 @@ internal sealed class BarcodeRenderer
         }
         double barWidth = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BearerBarWidth);
         float halfWidth = (float)barWidth / 2f;
-        float sideText = (float)barcode.SideTextWidth;
+        float sideText = (float)barcode.marginInches;
         using (Brush brush = CreateBarBrush(g, barcode))
         using (Pen pen = new Pen(brush, (float)barWidth))
         {
@@ -1489,13 +1489,13 @@ internal sealed class BarcodeRenderer
             {
                 // Example: a 2 in box, 0.1 in side text and a 0.05 in bar give a frame from X =
                 // 0.025 − 0.1, 2.15 in wide and 0.05 in shorter than the box.
-                RectangleF frame = new RectangleF(halfWidth - sideText, halfWidth, (float)(symbolBox.Width + barcode.SideTextWidth * 2d - barWidth), (float)(symbolBox.Height - barWidth));
+                RectangleF frame = new RectangleF(halfWidth - sideText, halfWidth, (float)(symbolBox.Width + barcode.marginInches * 2d - barWidth), (float)(symbolBox.Height - barWidth));
                 g.DrawRectangle(pen, frame.X, frame.Y, frame.Width, frame.Height);
             }
             else if (barcode.BearerBarStyle2 == BearerBarStyle.HorizontalRules)
             {
-                g.DrawLine(pen, -sideText, halfWidth, (float)(symbolBox.Width + barcode.SideTextWidth), halfWidth);
-                g.DrawLine(pen, -sideText, symbolBox.Height - halfWidth, (float)(symbolBox.Width + barcode.SideTextWidth), symbolBox.Height - halfWidth);
+                g.DrawLine(pen, -sideText, halfWidth, (float)(symbolBox.Width + barcode.marginInches), halfWidth);
+                g.DrawLine(pen, -sideText, symbolBox.Height - halfWidth, (float)(symbolBox.Width + barcode.marginInches), symbolBox.Height - halfWidth);
             }
         }
     }
@@ -1506,8 +1506,8 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawItf14Hmarks(Graphics g, ref BarcodeSettings barcode, SizeF symbolBox)
     {
-        int leftMark = (int)barcode.Itf14LeftHmark();
-        int rightMark = (int)barcode.Itf14RightHmark();
+        int leftMark = (int)barcode.Itf14LeftHMark;
+        int rightMark = (int)barcode.Itf14RightHMark;
         if (leftMark == 0 && rightMark == 0)
         {
             return;
@@ -1515,33 +1515,33 @@ internal sealed class BarcodeRenderer
         float margin = 0.11811024f;
         // With snap enabled, each length is rounded to the device DPI so the marks land on whole
         // pixels.
-        if (barcode.SnapToDpi())
+        if (barcode.SnapsToDevicePixels)
         {
             margin = (float)BarcodeHelpers.RoundToIncrement(margin, barcode.Unit2, g.DpiX);
         }
         float barWidth = 0.031496063f;
-        if (barcode.SnapToDpi())
+        if (barcode.SnapsToDevicePixels)
         {
             barWidth = (float)BarcodeHelpers.RoundToIncrement(barWidth, barcode.Unit2, g.DpiX);
         }
         float barHeight = 0.39370078f;
-        if (barcode.SnapToDpi())
+        if (barcode.SnapsToDevicePixels)
         {
             barHeight = (float)BarcodeHelpers.RoundToIncrement(barHeight, barcode.Unit2, g.DpiX);
         }
         float lineHeight = 0.03937008f;
-        if (barcode.SnapToDpi())
+        if (barcode.SnapsToDevicePixels)
         {
             lineHeight = (float)BarcodeHelpers.RoundToIncrement(lineHeight, barcode.Unit2, g.DpiX);
         }
-        float sideText = (float)barcode.SideTextWidth;
+        float sideText = (float)barcode.marginInches;
 
         if (leftMark != 0)
         {
             // The mark value is divided by 10 and then by 25.4 to give inches. For example, 50
             // gives 5 / 25.4 ≈ 0.197 in.
             float length = leftMark / 10f / 25.4f;
-            if (barcode.SnapToDpi())
+            if (barcode.SnapsToDevicePixels)
             {
                 length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2, g.DpiX);
             }
@@ -1555,7 +1555,7 @@ internal sealed class BarcodeRenderer
         if (rightMark != 0)
         {
             float length = rightMark / 10f / 25.4f;
-            if (barcode.SnapToDpi())
+            if (barcode.SnapsToDevicePixels)
             {
                 length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2, g.DpiX);
             }
@@ -1578,13 +1578,13 @@ internal sealed class BarcodeRenderer
     public string GetEpsCode(BarcodeSettings barcode, SizeF size, EpsCmykBarcodeColors cmykColors, SizeF canvasSize)
     {
         EpsDocument document = null;
-        if (barcode != null && barcode.GetEncodedSymbol().GetModules().Count > 0)
+        if (barcode != null && barcode.Bars.GetModules().Count > 0)
         {
             ColorMode colorMode = cmykColors == null ? ColorMode.Rgb : ColorMode.Cmyk;
             double borderWidth = 0d;
-            if (barcode.BorderWidth() > 0d)
+            if (barcode.BorderWidth > 0d)
             {
-                borderWidth = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderWidth()));
+                borderWidth = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderWidth));
             }
             double canvasWidth = MathHelper.ToPoints(canvasSize.Width);
             double canvasHeight = MathHelper.ToPoints(canvasSize.Height);
@@ -1637,7 +1637,7 @@ internal sealed class BarcodeRenderer
                 float offsetY = 0f;
                 g.PageUnit = GraphicsUnit.Inch;
 
-                SymbolMetrics symbolSize = barcode.GetEncodedSymbol().GetSize();
+                SymbolMetrics symbolSize = barcode.Bars.GetSize();
                 float scaleX = 1f;
                 float scaleY = 1f;
                 if (size != SizeF.Empty)
@@ -1651,9 +1651,9 @@ internal sealed class BarcodeRenderer
 
                 SizeF textArea = SizeF.Empty;
                 textArea.Width = (float)symbolSize.GetWidth();
-                if (barcode.IsSideTextIncluded())
+                if (barcode.UseQuietZoneForText)
                 {
-                    textArea.Width += (float)barcode.SideTextWidth;
+                    textArea.Width += (float)barcode.marginInches;
                 }
 
                 SizeF dataTextSize = SizeF.Empty;
@@ -1675,7 +1675,7 @@ internal sealed class BarcodeRenderer
                         }
                     }
                     string codeText = GetCodeText(barcode);
-                    if (barcode.DisplayCode() && codeText != null && codeText.Length > 0)
+                    if (barcode.ShowChecksum && codeText != null && codeText.Length > 0)
                     {
                         codeTextSize = MeasureText(codeText, g, codeFont, textArea);
                         if (!document.GetFonts().Contains(codeFontName))
@@ -1780,13 +1780,13 @@ internal sealed class BarcodeRenderer
 
                     float extraWidth = 0f;
                     PointF textOffset = PointF.Empty;
-                    if (!barcode.IsSideTextIncluded())
+                    if (!barcode.UseQuietZoneForText)
                     {
-                        textOffset.X += (float)barcode.SideTextWidth;
+                        textOffset.X += (float)barcode.marginInches;
                     }
                     else
                     {
-                        extraWidth = (float)barcode.SideTextWidth;
+                        extraWidth = (float)barcode.marginInches;
                     }
 
                     if (dataTextSize != SizeF.Empty && IsAbove(barcode.AboveAlignment))
@@ -1816,9 +1816,9 @@ internal sealed class BarcodeRenderer
                     float barsOffsetY = aboveHeight;
                     if (aboveHeight > 0f)
                     {
-                        barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopTextMargin());
+                        barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopMargin);
                     }
-                    offsetX += (float)barcode.SideTextWidth;
+                    offsetX += (float)barcode.marginInches;
                     offsetY += barsOffsetY;
 
                     // The current colour is tracked so that a colour command is emitted only when
@@ -1828,7 +1828,7 @@ internal sealed class BarcodeRenderer
                     VectorColor currentColor = barColor;
 
                     Symbology symbology = barcode.Symbology2;
-                    List<ModuleRectangle> modules = barcode.GetEncodedSymbol().GetModules();
+                    List<ModuleRectangle> modules = barcode.Bars.GetModules();
                     int moduleCount = modules.Count;
                     for (int i = 0; i < moduleCount; i++)
                     {
@@ -1885,7 +1885,7 @@ internal sealed class BarcodeRenderer
                                 document.GetElements().Add(fillCommand);
                             }
                         }
-                        else if (symbology == Symbology.DotCode && barcode.DotCodeShape() == DotCodeModuleShape.Circle)
+                        else if (symbology == Symbology.DotCode && barcode.DotCodeModuleShape == DotCodeModuleShape.Circle)
                         {
                             if (module.GetBoolValue())
                             {
@@ -1923,14 +1923,14 @@ internal sealed class BarcodeRenderer
                     }
 
                     textOffset.X = 0f;
-                    if (barcode.IsSideTextIncluded())
+                    if (barcode.UseQuietZoneForText)
                     {
-                        textOffset.X -= (float)barcode.SideTextWidth;
+                        textOffset.X -= (float)barcode.marginInches;
                     }
                     textOffset.Y = (float)symbolSize.GetHeight();
                     if (HasTextBelow(barcode, dataTextSize, codeTextSize))
                     {
-                        textOffset.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomTextMargin());
+                        textOffset.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin);
                     }
 
                     if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
@@ -1951,7 +1951,7 @@ internal sealed class BarcodeRenderer
                         {
                             AddEpsIsbt128Text(ref document, codeFontName, g, codeFont, codeLocation, new SizeF(textArea.Width + extraWidth, textArea.Height), ref barcode, symbolBox);
                         }
-                        else if (barcode.ShowText2 && barcode.UseEanUpcTextLayout)
+                        else if (barcode.ShowText2 && barcode.isEanUpc)
                         {
                             if (HasDisplayText(barcode))
                             {
@@ -1972,7 +1972,7 @@ internal sealed class BarcodeRenderer
                         }
                     }
 
-                    if (barcode.HasBearerBars)
+                    if (barcode.drawBearerBars)
                     {
                         // The bar colour is set again because captions may have changed the
                         // current colour.
@@ -2030,7 +2030,7 @@ internal sealed class BarcodeRenderer
     {
         if (mode == ColorMode.Rgb)
         {
-            return CreateRgbColor(mode, barcode.BarColor());
+            return CreateRgbColor(mode, barcode.BarColor);
         }
         return CreateCmykColor(mode, cmykColors.BarColor);
     }
@@ -2048,7 +2048,7 @@ internal sealed class BarcodeRenderer
     {
         if (mode == ColorMode.Rgb)
         {
-            return CreateRgbColor(mode, barcode.TextForeColor());
+            return CreateRgbColor(mode, barcode.NoticeColor);
         }
         return CreateCmykColor(mode, cmykColors.TextForeColor);
     }
@@ -2066,9 +2066,9 @@ internal sealed class BarcodeRenderer
         StringBuilder path = new StringBuilder();
 
         double radius = 0d;
-        if (barcode.BorderCornerRadius() > 0d)
+        if (barcode.BorderRadius > 0d)
         {
-            radius = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderCornerRadius()));
+            radius = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderRadius));
             if (radius >= Math.Min(width, height) / 2d)
             {
                 radius = Math.Min(width, height) / 2d;
@@ -2278,7 +2278,7 @@ internal sealed class BarcodeRenderer
         double barWidth = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BearerBarWidth);
         // The quiet zone is added again here because the baseline passed in already includes the
         // origin offset, while X does not.
-        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.SideTextWidth * 2d), (float)symbolBox.Height);
+        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.marginInches * 2d), (float)symbolBox.Height);
 
         AddEpsRectangle(document, area.X, baseline - area.Height, area.Width, barWidth, fillCommand);
         AddEpsRectangle(document, area.X, baseline - barWidth, area.Width, barWidth, fillCommand);
@@ -2295,15 +2295,15 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void AddEpsItf14Hmarks(ref BarcodeSettings barcode, SizeF symbolBox, double baseline, ref EpsDocument document)
     {
-        int leftMark = (int)barcode.Itf14LeftHmark();
-        int rightMark = (int)barcode.Itf14RightHmark();
+        int leftMark = (int)barcode.Itf14LeftHMark;
+        int rightMark = (int)barcode.Itf14RightHMark;
         if (leftMark == 0 && rightMark == 0)
         {
             return;
         }
         TextBuffer fillCommand = new TextBuffer();
         fillCommand.SetText(ResourceStrings.GetString(2108222298));
-        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.SideTextWidth * 2d), (float)symbolBox.Height);
+        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.marginInches * 2d), (float)symbolBox.Height);
         float margin = 0.11811024f;
         float barWidth = 0.031496063f;
         float barHeight = 0.39370078f;
@@ -2337,7 +2337,7 @@ internal sealed class BarcodeRenderer
         }
         // The cross is centred over the bars and both side margins.
         float crossSize = 0.27559057f;
-        float left = (symbolBox.Width + (float)barcode.SideTextWidth * 2f - crossSize) / 2f;
+        float left = (symbolBox.Width + (float)barcode.marginInches * 2f - crossSize) / 2f;
         float top = (float)baseline - symbolBox.Height + (symbolBox.Height - crossSize) / 2f;
 
         VectorColor white = new VectorColor();
@@ -2573,9 +2573,9 @@ internal sealed class BarcodeRenderer
                 return;
             }
             Alignment alignment = barcode.BelowAlignment;
-            string digits = barcode.HumanReadableText;
+            string digits = barcode.customText;
             SizeF textSize = MeasureText(digits, g, font, SizeF.Empty);
-            bool hasCheckCharacter = Isbt128Barcode2.hasCheckDigit[(int)barcode.Isbt128Structure()];
+            bool hasCheckCharacter = Isbt128Barcode2.hasCheckDigit[(int)barcode.Isbt128DataStructure];
             string checkCharacter = string.Empty;
             SizeF checkSize = SizeF.Empty;
             if (hasCheckCharacter)
@@ -2584,7 +2584,7 @@ internal sealed class BarcodeRenderer
                 checkSize = MeasureText(checkCharacter, g, font, SizeF.Empty);
             }
 
-            bool usesDs001Layout = barcode.Isbt128Structure() == Isbt128DataStructure.DS001;
+            bool usesDs001Layout = barcode.Isbt128DataStructure == Isbt128DataStructure.DS001;
             if (usesDs001Layout)
             {
                 if (AlignmentEndsWith(barcode.BelowAlignment, 2108222312))
@@ -2603,7 +2603,7 @@ internal sealed class BarcodeRenderer
             }
             if (AlignmentEndsWith(alignment, 2108222312))
             {
-                textSize.Width = symbolBox.Width + (float)(barcode.IsSideTextIncluded() ? barcode.SideTextWidth : 0d);
+                textSize.Width = symbolBox.Width + (float)(barcode.UseQuietZoneForText ? barcode.marginInches : 0d);
             }
 
             RectangleF box = RectangleF.Empty;
@@ -2612,36 +2612,36 @@ internal sealed class BarcodeRenderer
                 box.X = textSize.Width - checkSize.Width;
                 if (IsAbove(barcode.BelowAlignment))
                 {
-                    box.X += (float)barcode.SideTextWidth;
+                    box.X += (float)barcode.marginInches;
                 }
             }
             else if (AlignmentEndsWith(alignment, 2108222326))
             {
-                if (barcode.IsSideTextIncluded())
+                if (barcode.UseQuietZoneForText)
                 {
-                    box.X = symbolBox.Width - checkSize.Width + (float)barcode.SideTextWidth;
+                    box.X = symbolBox.Width - checkSize.Width + (float)barcode.marginInches;
                 }
                 else
                 {
                     box.X = symbolBox.Width - checkSize.Width;
                 }
-                box.X += (float)barcode.SideTextWidth;
+                box.X += (float)barcode.marginInches;
             }
             else if (AlignmentEndsWith(alignment, 2108222274))
             {
-                if (barcode.IsSideTextIncluded())
+                if (barcode.UseQuietZoneForText)
                 {
                     box.X = textSize.Width - checkSize.Width;
                 }
                 else
                 {
-                    box.X = textSize.Width - checkSize.Width + (float)barcode.SideTextWidth;
+                    box.X = textSize.Width - checkSize.Width + (float)barcode.marginInches;
                 }
             }
             else if (AlignmentEndsWith(alignment, 2108222285))
             {
                 box.X = (symbolBox.Width - textSize.Width) / 2f + textSize.Width - checkSize.Width;
-                box.X += (float)barcode.SideTextWidth;
+                box.X += (float)barcode.marginInches;
             }
             // EPS coordinates include the left quiet zone, which the GDI version gets from its
             // transform.
@@ -2711,91 +2711,91 @@ internal sealed class BarcodeRenderer
         try
         {
             float fontHeight = font.SizeInPoints / 72f;
-            float textY = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarHeight + barcode.BottomTextMargin()) - fontHeight + GetTextBaselineOffset(g, font);
+            float textY = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarHeight + barcode.BottomMargin) - fontHeight + GetTextBaselineOffset(g, font);
             PointF location = new PointF(origin.X, textY);
             SizeF digitSize = MeasureText(ResourceStrings.GetString(2108218394), g, font, SizeF.Empty);
             SizeF area = new SizeF(0f, digitSize.Height);
             Symbology symbology = barcode.Symbology2;
-            string digits = barcode.HumanReadableText;
+            string digits = barcode.customText;
 
             if (IsEan8Family(symbology))
             {
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                location.X = origin.X + (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetLeftDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 AddEpsText(ref document, g, digits.Substring(0, 4), font, fontName, location, area.Width, barcode.BelowAlignment);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
+                location.X = origin.X + (float)barcode.Bars.GetRightDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetRightDigitsStart()) * scaleX;
                 AddEpsText(ref document, g, digits.Substring(4, 4), font, fontName, location, area.Width, barcode.BelowAlignment);
-                if (barcode.QuietZoneMarks())
+                if (barcode.ShowLightMargin)
                 {
-                    location.X = origin.X - (float)barcode.SideTextWidth;
-                    area.Width = (float)barcode.SideTextWidth;
+                    location.X = origin.X - (float)barcode.marginInches;
+                    area.Width = (float)barcode.marginInches;
                     AddEpsText(ref document, g, ResourceStrings.GetString(2108222304), font, fontName, location, area.Width, Alignment.BelowLeft);
-                    if (barcode.SupplementKind() == Supplement.None)
+                    if (barcode.Supplement == Supplement.None)
                     {
-                        location.X = origin.X + (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                        area.Width = (float)barcode.SideTextWidth;
+                        location.X = origin.X + (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                        area.Width = (float)barcode.marginInches;
                         AddEpsText(ref document, g, ResourceStrings.GetString(2108222232), font, fontName, location, area.Width, Alignment.BelowRight);
                     }
                 }
             }
             else if (IsEan13Family(symbology))
             {
-                location.X = origin.X - (float)barcode.SideTextWidth;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = origin.X - (float)barcode.marginInches;
+                area.Width = (float)barcode.marginInches;
                 AddEpsText(ref document, g, digits.Substring(0, 1), font, fontName, location, area.Width, Alignment.BelowLeft);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                location.X = origin.X + (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetLeftDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 AddEpsText(ref document, g, digits.Substring(1, 6), font, fontName, location, area.Width, barcode.BelowAlignment);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
+                location.X = origin.X + (float)barcode.Bars.GetRightDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetRightDigitsStart()) * scaleX;
                 AddEpsText(ref document, g, digits.Substring(7, 6), font, fontName, location, area.Width, barcode.BelowAlignment);
-                if (barcode.QuietZoneMarks() && barcode.SupplementKind() == Supplement.None)
+                if (barcode.ShowLightMargin && barcode.Supplement == Supplement.None)
                 {
-                    location.X = origin.X + (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                    area.Width = (float)barcode.SideTextWidth;
+                    location.X = origin.X + (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                    area.Width = (float)barcode.marginInches;
                     AddEpsText(ref document, g, ResourceStrings.GetString(2108222232), font, fontName, location, area.Width, Alignment.BelowRight);
                 }
             }
             else if (IsUpcAFamily(symbology))
             {
-                location.X = origin.X - (float)barcode.SideTextWidth;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = origin.X - (float)barcode.marginInches;
+                area.Width = (float)barcode.marginInches;
                 AddEpsText(ref document, g, digits.Substring(0, 1), font, fontName, location, area.Width, Alignment.BelowLeft);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetLeftDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                location.X = origin.X + (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetLeftDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 AddEpsText(ref document, g, digits.Substring(1, 5), font, fontName, location, area.Width, barcode.BelowAlignment);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetRightDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetRightDigitsStart()) * scaleX;
+                location.X = origin.X + (float)barcode.Bars.GetRightDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetRightDigitsStart()) * scaleX;
                 AddEpsText(ref document, g, digits.Substring(6, 5), font, fontName, location, area.Width, barcode.BelowAlignment);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = origin.X + (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                area.Width = (float)barcode.marginInches;
                 AddEpsText(ref document, g, digits.Substring(11, 1), font, fontName, location, area.Width, Alignment.BelowRight);
             }
             else if (IsUpcEFamily(symbology))
             {
-                location.X = origin.X - (float)barcode.SideTextWidth;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = origin.X - (float)barcode.marginInches;
+                area.Width = (float)barcode.marginInches;
                 AddEpsText(ref document, g, digits.Substring(0, 1), font, fontName, location, area.Width, Alignment.BelowLeft);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetLeftDigitsStart() * scaleX;
-                area.Width = (float)(barcode.GetEncodedSymbol().GetRightDigitsEnd() - barcode.GetEncodedSymbol().GetLeftDigitsStart()) * scaleX;
+                location.X = origin.X + (float)barcode.Bars.GetLeftDigitsStart() * scaleX;
+                area.Width = (float)(barcode.Bars.GetRightDigitsEnd() - barcode.Bars.GetLeftDigitsStart()) * scaleX;
                 AddEpsText(ref document, g, digits.Substring(1, 6), font, fontName, location, area.Width, barcode.BelowAlignment);
-                location.X = origin.X + (float)barcode.GetEncodedSymbol().GetSymbolEnd() * scaleX;
-                area.Width = (float)barcode.SideTextWidth;
+                location.X = origin.X + (float)barcode.Bars.GetSymbolEnd() * scaleX;
+                area.Width = (float)barcode.marginInches;
                 AddEpsText(ref document, g, digits.Substring(7, 1), font, fontName, location, area.Width, Alignment.BelowRight);
             }
 
-            if (barcode.QuietZoneMarks() && barcode.SupplementKind() != Supplement.None)
+            if (barcode.ShowLightMargin && barcode.Supplement != Supplement.None)
             {
                 location.X = origin.X + symbolBox.Width;
-                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + GetTextBaselineOffset(g, font);
-                area.Width = (float)barcode.SideTextWidth;
+                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + GetTextBaselineOffset(g, font);
+                area.Width = (float)barcode.marginInches;
                 AddEpsText(ref document, g, ResourceStrings.GetString(2108222232), font, fontName, location, area.Width, Alignment.BelowRight);
             }
-            if (barcode.SupplementKind() != Supplement.None)
+            if (barcode.Supplement != Supplement.None)
             {
-                location.X = origin.X + (float)(barcode.GetEncodedSymbol().GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
-                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementTopMargin() - barcode.TopTextMargin()) + GetTextBaselineOffset(g, font);
+                location.X = origin.X + (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
+                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + GetTextBaselineOffset(g, font);
                 area.Width = origin.X + symbolBox.Width - location.X;
                 AddEpsText(ref document, g, barcode.DataPrefix2, font, fontName, location, area.Width, barcode.BelowAlignment);
             }
@@ -2890,7 +2890,7 @@ internal sealed class BarcodeRenderer
         float pitch = 0.040157482f;
         float shiftX = 0f;
         float shiftY = 0f;
-        if (barcode.MaxiCodeCompact())
+        if (barcode.MaxiCodeDrawPixelBasedSymbol)
         {
             width = 0.029515749f;
             pitch = 0.0328084f;
@@ -2916,14 +2916,14 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private Brush CreateBarBrush(Graphics g, BarcodeSettings barcode)
     {
-        if (!string.IsNullOrEmpty(barcode.BarTextureImage()))
+        if (!string.IsNullOrEmpty(barcode.LogoAlternateText))
         {
-            Image texture = Image.FromStream(new MemoryStream(Convert.FromBase64String(barcode.BarTextureImage())));
+            Image texture = Image.FromStream(new MemoryStream(Convert.FromBase64String(barcode.LogoAlternateText)));
             TextureBrush textureBrush = new TextureBrush(texture, WrapMode.Tile);
             textureBrush.Transform = new Matrix(1f / g.DpiX, 0f, 0f, 1f / g.DpiY, 0f, 0f);
             return textureBrush;
         }
-        return new SolidBrush(barcode.BarColor());
+        return new SolidBrush(barcode.BarColor);
     }
 
     /// <summary>
@@ -2933,7 +2933,7 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawLogo(Graphics g, BarcodeSettings barcode, SizeF symbolBox)
     {
-        using (Image logo = Image.FromStream(new MemoryStream(Convert.FromBase64String(barcode.LogoImage()))))
+        using (Image logo = Image.FromStream(new MemoryStream(Convert.FromBase64String(barcode.LogoSource))))
         {
             // Example: a 2 in symbol at 20% gives a 0.4 in logo. A 200×100 px image, which is
             // 2.083 in wide at 96 px per inch, gives a ratio of 0.192 and a height of 0.2 in.
@@ -2956,8 +2956,8 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawDinSpecMarker(Graphics g, ref BarcodeSettings barcode, Brush brush)
     {
-        double moduleSize = barcode.GetEncodedSymbol().GetModules()[0].GetHeight();
-        SymbolMetrics symbolSize = barcode.GetEncodedSymbol().GetSize();
+        double moduleSize = barcode.Bars.GetModules()[0].GetHeight();
+        SymbolMetrics symbolSize = barcode.Bars.GetSize();
         PointF[] triangle = new PointF[3];
         triangle[0] = new PointF((float)(symbolSize.GetWidth() - moduleSize * 7d), (float)(symbolSize.GetHeight() - moduleSize));
         triangle[1] = new PointF((float)(symbolSize.GetWidth() - moduleSize), (float)(symbolSize.GetHeight() - moduleSize));
@@ -2975,9 +2975,9 @@ internal sealed class BarcodeRenderer
         {
             return;
         }
-        float right = symbolBox.Width + (float)barcode.SideTextWidth;
+        float right = symbolBox.Width + (float)barcode.marginInches;
         float bottom = (float)baseline - symbolBox.Height;
-        double moduleSize = barcode.GetEncodedSymbol().GetModules()[0].GetHeight();
+        double moduleSize = barcode.Bars.GetModules()[0].GetHeight();
         Position[] points = new Position[3];
         points[0] = new Position(MathHelper.ToPoints(right - moduleSize * 7d), MathHelper.ToPoints(bottom + moduleSize));
         points[1] = new Position(MathHelper.ToPoints(right - moduleSize), MathHelper.ToPoints(bottom + moduleSize));

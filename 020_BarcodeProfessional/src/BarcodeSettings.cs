@@ -132,6 +132,18 @@ internal sealed class BarcodeSettings
     QRCodeMask qrCodeMask;
     ArtModuleShape artModuleShape;
     ArtFinderShape artFinderShape;
+    bool antiAlias;
+    Color barColor;
+    double borderWidth;
+    double borderRadius;
+    double topMargin;
+    double bottomMargin;
+    double width;
+    double height;
+    bool displayStartStopChar;
+    bool maxiCodeDrawPixelBasedSymbol;
+    bool snapsToDevicePixels;
+    bool useQuietZoneForText;
     /// <summary>
     /// When true, RenderLicense skips validation and reports licenseResult as false.
     /// </summary>
@@ -1378,6 +1390,80 @@ internal sealed class BarcodeSettings
     {
         get { return this.artFinderShape; }
         set { if (this.artFinderShape != value) { this.artFinderShape = value; this.IncludeLabel2 = true; } }
+    }
+
+    // Settings the control hands on (CreateOptions) and the layout and renderer read.
+
+    public bool AntiAlias
+    {
+        get { return this.antiAlias; }
+        set { this.antiAlias = value; }
+    }
+
+    public Color BarColor
+    {
+        get { return this.barColor; }
+        set { this.barColor = value; }
+    }
+
+    public double BorderWidth
+    {
+        get { return this.borderWidth; }
+        set { if (this.borderWidth != value) { this.borderWidth = value; this.IncludeLabel2 = true; } }
+    }
+
+    public double BorderRadius
+    {
+        get { return this.borderRadius; }
+        set { if (this.borderRadius != value) { this.borderRadius = value; this.IncludeLabel2 = true; } }
+    }
+
+    public double TopMargin
+    {
+        get { return this.topMargin; }
+        set { if (this.topMargin != value) { this.topMargin = value; this.IncludeLabel2 = true; } }
+    }
+
+    public double BottomMargin
+    {
+        get { return this.bottomMargin; }
+        set { if (this.bottomMargin != value) { this.bottomMargin = value; this.IncludeLabel2 = true; } }
+    }
+
+    public double Width
+    {
+        get { return this.width; }
+        set { if (this.width != value) { this.width = value; this.IncludeLabel2 = true; } }
+    }
+
+    public double Height
+    {
+        get { return this.height; }
+        set { if (this.height != value) { this.height = value; this.IncludeLabel2 = true; } }
+    }
+
+    public bool DisplayStartStopChar
+    {
+        get { return this.displayStartStopChar; }
+        set { if (this.displayStartStopChar != value) { this.displayStartStopChar = value; this.IncludeLabel2 = true; } }
+    }
+
+    public bool MaxiCodeDrawPixelBasedSymbol
+    {
+        get { return this.maxiCodeDrawPixelBasedSymbol; }
+        set { if (this.maxiCodeDrawPixelBasedSymbol != value) { this.maxiCodeDrawPixelBasedSymbol = value; this.IncludeLabel2 = true; } }
+    }
+
+    public bool SnapsToDevicePixels
+    {
+        get { return this.snapsToDevicePixels; }
+        set { if (this.snapsToDevicePixels != value) { this.snapsToDevicePixels = value; this.IncludeLabel2 = true; } }
+    }
+
+    public bool UseQuietZoneForText
+    {
+        get { return this.useQuietZoneForText; }
+        set { if (this.useQuietZoneForText != value) { this.useQuietZoneForText = value; this.IncludeLabel2 = true; } }
     }
 
     #endregion
@@ -3354,8 +3440,8 @@ internal sealed class BarcodeSettings
             // These settings apply to every symbology and must come after the switch, because they
             // act on whichever encoder was chosen.
             symbol.SetShowChecksum(this.ShowChecksum);
-            symbol.SetAutoSize(this.AutoSize);
-            symbol.SetShowLabel(this.DisplayChecksum);
+            symbol.SetAutoSize(this.DisplayChecksum);
+            symbol.SetShowLabel(this.DisplayStartStopChar);
             symbol.SetFitToWidth(this.ShowText2);
             symbol.SetBarHeight(BarcodeHelpers.ToInches(this.Unit2, this.BarcodeHeight));
             symbol.SetBarSpacing(BarcodeHelpers.ToInches(this.Unit2, this.Scale2));

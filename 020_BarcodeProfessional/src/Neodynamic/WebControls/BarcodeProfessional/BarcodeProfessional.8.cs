@@ -37,7 +37,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                                   (float)BarcodeHelpers.ToInches(_barcode.Unit2, resizedBarcodeSize.Height));
             }
 
-            float _customBorderWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.BorderWidth());
+            float _customBorderWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.BorderWidth);
             //if snapping is enabled, snap the units to a pixel on that monitor
             if( this.SnapsToDevicePixels ) {
                 // With snapping on, the target size and border width are rounded to whole device
@@ -80,24 +80,24 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
                 if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth());
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight());
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Width);
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Height);
                 }
                 else {
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth());
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight());
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Width);
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Height);
                 }
             }
             else {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
                 if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2;
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2;
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2;
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2;
                 }
                 else {
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2;
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2;
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2;
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2;
                 }
             }
 
@@ -129,14 +129,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                         // The measured barcode is centred in the configured box. Example: a 3 in
                         // wide box and a 2 in barcode give an offset of (3 - 2) / 2 = 0.5 in. Here
                         // the configured size is converted with BarcodeUnit, not Unit2.
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth()) - (float)renderedBarcode.GetWidth()) / 2;
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight()) - (float)renderedBarcode.GetHeight()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Width) - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Height) - (float)renderedBarcode.GetHeight()) / 2;
                     }
                     else {
                         // At 90 and 270 degrees the box's width lines up with the barcode's
                         // vertical axis, so the X and Y offsets are swapped.
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageWidth()) - (float)renderedBarcode.GetWidth()) / 2;
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.ImageHeight()) - (float)renderedBarcode.GetHeight()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Width) - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Height) - (float)renderedBarcode.GetHeight()) / 2;
                     }
 
                 }
@@ -146,12 +146,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                     if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
                         // Both border bands are added to the box before centring, so the barcode
                         // sits in the middle of the whole image, border included.
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
                     }
                     else {
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
                     }
                 }
             }
@@ -209,7 +209,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                     }
 
 
-                    float _customBorderWidth = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2, _customBarcode.BorderWidth());
+                    float _customBorderWidth = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2, _customBarcode.BorderWidth);
 
                     // The layout uses the requested device DPI, not the reference context's
                     // resolution.
@@ -252,7 +252,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                             if( _customBarcode.BorderColor.A > 0 ) {
                                 using( Pen borderPen = new Pen(_customBarcode.BorderColor, _customBorderWidth) ) {
                                     borderPen.Alignment = PenAlignment.Inset;
-                                    g.DrawPath(borderPen, BarcodeRenderer.CreateRoundedRectPath(new RectangleF(0, 0, _ImageWidth, _ImageHeight), (float)_customBarcode.BorderRadius()));
+                                    g.DrawPath(borderPen, BarcodeRenderer.CreateRoundedRectPath(new RectangleF(0, 0, _ImageWidth, _ImageHeight), (float)_customBarcode.BorderRadius));
                                 }
                             }
                         }
@@ -430,8 +430,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             // are positive. Otherwise it stays Empty and the EPS keeps its natural size.
             if( !barcode.AutoSize ) {
                 // Barcode is not AutoSize, so using user defined size
-                if( _barcode.ImageWidth() > 0 && _barcode.ImageHeight() > 0 ) {
-                    _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageWidth()), (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.ImageHeight()));
+                if( _barcode.Width > 0 && _barcode.Height > 0 ) {
+                    _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width), (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height));
                 }
             }
 

@@ -27,10 +27,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.Unit2 = barcodeInstance.BarcodeUnit;
             bpp.ShowBorder2 = barcodeInstance.AddChecksum;
             bpp.AntiAlias = barcodeInstance.AntiAlias;
-            bpp.AztecCodeModuleSize = barcodeInstance.AztecCodeModuleSize;
-            bpp.AztecCodeErrorCorrection = barcodeInstance.AztecCodeErrorCorrection;
+            bpp.AztecModuleSize = barcodeInstance.AztecModuleSize;
+            bpp.AztecErrorCorrection = barcodeInstance.AztecErrorCorrection;
             bpp.AztecCodeFormat = barcodeInstance.AztecCodeFormat;
-            bpp.AztecCodeRune = barcodeInstance.AztecCodeRune;
+            bpp.AztecCodeSize = barcodeInstance.AztecCodeSize;
             bpp.Caption2 = barcodeInstance.AztecCodeByteEncodingName;
             bpp.BackColor = barcodeInstance.BackColor;
             // The four padding properties fill Quietzone2 in left, top, right, bottom order.
@@ -61,65 +61,65 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.DataMatrixEncoding = barcodeInstance.DataMatrixEncoding;
             bpp.DataMatrixFormat = barcodeInstance.DataMatrixFormat;
             bpp.DataMatrixModuleSize = barcodeInstance.DataMatrixModuleSize;
-            bpp.DataMatrixProcessTilde = barcodeInstance.DataMatrixProcessTilde;
+            bpp.ProcessTilde = barcodeInstance.ProcessTilde;
             bpp.DisplayChecksum = barcodeInstance.DisplayChecksum;
-            bpp.DisplayCode = barcodeInstance.DisplayCode;
-            bpp.DisplayLightMarginIndicator = barcodeInstance.DisplayLightMarginIndicator;
+            bpp.ShowChecksum = barcodeInstance.ShowChecksum;
+            bpp.ShowLightMargin = barcodeInstance.ShowLightMargin;
             bpp.DisplayStartStopChar = barcodeInstance.DisplayStartStopChar;
-            bpp.EanUpcSupplement = barcodeInstance.EanUpcSupplement;
+            bpp.Supplement = barcodeInstance.Supplement;
             bpp.DataPrefix2 = barcodeInstance.EanUpcSupplementCode;
-            bpp.EanUpcSupplementSeparation = barcodeInstance.EanUpcSupplementSeparation;
-            bpp.EanUpcSupplementTopMargin = barcodeInstance.EanUpcSupplementTopMargin;
-            bpp.Extended = barcodeInstance.Extended;
-            bpp.FaceName = barcodeInstance.Font.Name;
+            bpp.EanUpcSpacing = barcodeInstance.EanUpcSpacing;
+            bpp.SupplementSeparation = barcodeInstance.SupplementSeparation;
+            bpp.ExtendedEncoding = barcodeInstance.ExtendedEncoding;
+            bpp.FontName = barcodeInstance.Font.Name;
             // Only the number of the font size is kept and its unit type is dropped, so "10pt" and
             // "10px" both give 10.
             bpp.ModuleWidth = barcodeInstance.Font.Size.Unit.Value;
             bpp.ForeColor = barcodeInstance.ForeColor;
             bpp.ShowText2 = barcodeInstance.GuardBar;
-            bpp.GuardBarHeight = barcodeInstance.GuardBarHeight;
+            bpp.BarcodeHeight = barcodeInstance.BarcodeHeight;
             bpp.Height = BarcodeHelpers.ConvertWebUnit(barcodeInstance.Height, barcodeInstance.BarcodeUnit);
             // Only Planet and Postnet set HeightShortBar and HeightTallBar. For any other
             // symbology both keep the BarcodeSettings defaults, which ScaleDimensions still
             // rescales.
             if (barcodeInstance.Symbology == Symbology.Planet)
             {
-                bpp.HeightShortBar = barcodeInstance.PlanetHeightShortBar;
-                bpp.HeightTallBar = barcodeInstance.PlanetHeightTallBar;
+                bpp.PostnetShortBarHeight = barcodeInstance.PlanetHeightShortBar;
+                bpp.PostnetTallBarHeight = barcodeInstance.PlanetHeightTallBar;
             }
             else if (barcodeInstance.Symbology == Symbology.Postnet)
             {
-                bpp.HeightShortBar = barcodeInstance.PostnetHeightShortBar;
-                bpp.HeightTallBar = barcodeInstance.PostnetHeightTallBar;
+                bpp.PostnetShortBarHeight = barcodeInstance.PostnetHeightShortBar;
+                bpp.PostnetTallBarHeight = barcodeInstance.PostnetHeightTallBar;
             }
-            bpp.HibcFormatHumanReadableText = barcodeInstance.HibcFormatHumanReadableText;
-            bpp.HumanReadableText = barcodeInstance.HumanReadableText;
+            bpp.HibcAddCheckChar = barcodeInstance.HibcAddCheckChar;
+            bpp.NoticeText = barcodeInstance.NoticeText;
             bpp.Isbt128DataStructure = barcodeInstance.Isbt128DataStructure;
-            bpp.Italic = barcodeInstance.Font.Italic;
+            bpp.FontItalic = barcodeInstance.Font.FontItalic;
             bpp.MaxiCodeMode2 = barcodeInstance.MaxiCodeMode;
             bpp.MaxiCodeProcessTilde = barcodeInstance.MaxiCodeProcessTilde;
-            bpp.MaxiCodeSymbolCount = barcodeInstance.MaxiCodeSymbolCount;
-            bpp.MaxiCodeSymbolIndex = barcodeInstance.MaxiCodeSymbolIndex;
+            bpp.MaxiCodeRows = barcodeInstance.MaxiCodeRows;
+            bpp.MaxiCodeColumns = barcodeInstance.MaxiCodeColumns;
             bpp.MicroPdf417Version = barcodeInstance.MicroPdf417Version;
             bpp.MicroQRCodeVersion = barcodeInstance.MicroQRCodeVersion;
             bpp.MsiChecksum2 = barcodeInstance.MsiChecksum;
-            bpp.Pdf417AspectRatio = barcodeInstance.Pdf417AspectRatio;
+            bpp.AspectRatio = barcodeInstance.AspectRatio;
             bpp.Pdf417Columns = barcodeInstance.Pdf417Columns;
             bpp.Pdf417CompactionType = barcodeInstance.Pdf417CompactionType;
             bpp.Pdf417ErrorCorrection2 = barcodeInstance.Pdf417ErrorCorrectionLevel;
-            bpp.Pdf417FileId = barcodeInstance.Pdf417FileId;
+            bpp.FileId = barcodeInstance.FileId;
             bpp.Pdf417Rows = barcodeInstance.Pdf417Rows;
-            bpp.Pdf417SegmentCount = barcodeInstance.Pdf417SegmentCount;
-            bpp.Pdf417SegmentIndex = barcodeInstance.Pdf417SegmentIndex;
+            bpp.SegmentCount = barcodeInstance.SegmentCount;
+            bpp.SegmentIndex = barcodeInstance.SegmentIndex;
             bpp.Pdf417Truncated = barcodeInstance.Pdf417Truncated;
-            bpp.Pdf417ByteEncodingName = barcodeInstance.Pdf417ByteEncodingName;
-            bpp.PharmacodeBarsSpacing = barcodeInstance.PharmacodeBarsSpacing;
+            bpp.Pdf417EncodingName = barcodeInstance.Pdf417EncodingName;
+            bpp.PharmacodeBarSpacing = barcodeInstance.PharmacodeBarSpacing;
             bpp.PharmacodeThickBarWidth = barcodeInstance.PharmacodeThickBarWidth;
             bpp.PharmacodeThinBarWidth = barcodeInstance.PharmacodeThinBarWidth;
-            bpp.Postal4StateAddStartStopChar = barcodeInstance.Postal4StateAddStartStopChar;
-            bpp.Postal4StateBarsSpacing = barcodeInstance.Postal4StateBarsSpacing;
-            bpp.Postal4StateTrackerBarHeight = barcodeInstance.Postal4StateTrackerBarHeight;
-            bpp.Postal4StateTrackerBarWidth = barcodeInstance.Postal4StateTrackerBarWidth;
+            bpp.PostalChecksum = barcodeInstance.PostalChecksum;
+            bpp.PostalBarWidth = barcodeInstance.PostalBarWidth;
+            bpp.PostalAscenderHeight = barcodeInstance.PostalAscenderHeight;
+            bpp.PostalTrackerHeight = barcodeInstance.PostalTrackerHeight;
             bpp.DataSuffix2 = barcodeInstance.QRCodeByteEncodingName;
             bpp.QRCodeEncoding = barcodeInstance.QRCodeEncoding;
             bpp.QRCodeErrorCorrection2 = barcodeInstance.QRCodeErrorCorrectionLevel;
@@ -128,91 +128,91 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.Margin = barcodeInstance.QuietZoneWidth;
             bpp.Rotation = barcodeInstance.Rotate;
             bpp.SegmentsPerRow = barcodeInstance.SegmentsPerRow;
-            bpp.Strikeout = barcodeInstance.Font.Strikeout;
+            bpp.FontStrikeout = barcodeInstance.Font.FontStrikeout;
             bpp.Symbology2 = barcodeInstance.Symbology;
             bpp.TelepenEncoding = barcodeInstance.TelepenEncoding;
             bpp.DataText = barcodeInstance.Text;
             bpp.AboveAlignment = barcodeInstance.TextAlignment;
-            bpp.TextBold = barcodeInstance.TextFont.Bold;
-            bpp.TextItalic = barcodeInstance.TextFont.Italic;
-            bpp.TextFaceName = barcodeInstance.TextFont.Name;
+            bpp.NoticeBold = barcodeInstance.TextFont.Bold;
+            bpp.NoticeItalic = barcodeInstance.TextFont.Italic;
+            bpp.NoticeFontName = barcodeInstance.TextFont.Name;
             // As with the Font size above, only the number of TextFont's size is kept, not its
             // unit type.
-            bpp.TextFontEmSize = barcodeInstance.TextFont.Size.Unit.Value;
-            bpp.TextStrikeout = barcodeInstance.TextFont.Strikeout;
-            bpp.TextUnderline = barcodeInstance.TextFont.Underline;
-            bpp.TextForeColor = barcodeInstance.TextForeColor;
+            bpp.NoticeFontSize = barcodeInstance.TextFont.Size.Unit.Value;
+            bpp.NoticeStrikeout = barcodeInstance.TextFont.Strikeout;
+            bpp.NoticeUnderline = barcodeInstance.TextFont.Underline;
+            bpp.NoticeColor = barcodeInstance.NoticeColor;
             bpp.TopMargin = barcodeInstance.TopMargin;
-            bpp.Underline = barcodeInstance.Font.Underline;
+            bpp.FontUnderline = barcodeInstance.Font.FontUnderline;
             bpp.UpcESystem = barcodeInstance.UpcESystem;
             bpp.UseQuietZoneForText = barcodeInstance.UseQuietZoneForText;
-            bpp.UspsFimPattern = barcodeInstance.UspsFimPattern;
-            bpp.UspsHorizontalBarsCount = barcodeInstance.UspsHorizontalBarsCount;
+            bpp.Fim = barcodeInstance.Fim;
+            bpp.HorizontalBarsCount = barcodeInstance.HorizontalBarsCount;
             bpp.Width = BarcodeHelpers.ConvertWebUnit(barcodeInstance.Width, barcodeInstance.BarcodeUnit);
             // IsBarcodeRenderable is evaluated once, while the settings are built. The stored
             // result is not refreshed if the control changes afterwards.
-            bpp.CodePage = barcodeInstance.IsBarcodeRenderable();
+            bpp.IncludeLabel2 = barcodeInstance.IsBarcodeRenderable();
             bpp.QRCodeProcessTilde = barcodeInstance.QRCodeProcessTilde;
-            bpp.DataMatrixFileId = barcodeInstance.DataMatrixFileId;
-            bpp.DataMatrixSymbolCount = barcodeInstance.DataMatrixSymbolCount;
-            bpp.DataMatrixSymbolIndex = barcodeInstance.DataMatrixSymbolIndex;
-            bpp.MICRCharHeight = barcodeInstance.MICRCharHeight;
-            bpp.MICRCharWidths = barcodeInstance.MICRCharWidths;
-            bpp.MICRCharSpacing = barcodeInstance.MICRCharSpacing;
-            bpp.AztecCodeProcessTilde = barcodeInstance.AztecCodeProcessTilde;
-            bpp.DataMatrixByteEncodingName = barcodeInstance.DataMatrixByteEncodingName;
-            bpp.EanUpcAutoBWAfor1278DigitsEnabled = barcodeInstance.EanUpcAutoBWAfor1278DigitsEnabled;
-            bpp.HibcUseIsoIec15434Encoding = barcodeInstance.HibcUseIsoIec15434Encoding;
-            bpp.CodeFormatPattern = barcodeInstance.CodeFormatPattern;
-            bpp.TextFormatPattern = barcodeInstance.TextFormatPattern;
+            bpp.StructuredAppendFileId = barcodeInstance.StructuredAppendFileId;
+            bpp.StructuredAppendCount = barcodeInstance.StructuredAppendCount;
+            bpp.StructuredAppendIndex = barcodeInstance.StructuredAppendIndex;
+            bpp.MicrQuietZone = barcodeInstance.MicrQuietZone;
+            bpp.MicrBarWidths = barcodeInstance.MicrBarWidths;
+            bpp.MicrSpaceWidths = barcodeInstance.MicrSpaceWidths;
+            bpp.AztecProcessTilde = barcodeInstance.AztecProcessTilde;
+            bpp.DataMatrixEncodingName = barcodeInstance.DataMatrixEncodingName;
+            bpp.AllowCorrection = barcodeInstance.AllowCorrection;
+            bpp.HibcStructured = barcodeInstance.HibcStructured;
+            bpp.CaptionFormat = barcodeInstance.CaptionFormat;
+            bpp.DataTextFormat = barcodeInstance.DataTextFormat;
             bpp.SnapsToDevicePixels = barcodeInstance.SnapsToDevicePixels;
-            bpp.HanXinCodeByteEncodingName = barcodeInstance.HanXinCodeByteEncodingName;
+            bpp.HanXinEncodingName = barcodeInstance.HanXinEncodingName;
             bpp.HanXinCodeEncoding2 = barcodeInstance.HanXinCodeEncoding;
             bpp.HanXinCodeErrorCorrectionLevel = barcodeInstance.HanXinCodeErrorCorrectionLevel;
-            bpp.HanXinCodeProcessTilde = barcodeInstance.HanXinCodeProcessTilde;
+            bpp.HanXinProcessTilde = barcodeInstance.HanXinProcessTilde;
             bpp.HanXinCodeVersion = barcodeInstance.HanXinCodeVersion;
-            bpp.HanXinCodeMergedModuleSize = barcodeInstance.HanXinCodeModuleSize;
+            bpp.HanXinModuleSize = barcodeInstance.HanXinCodeModuleSize;
             bpp.Itf14LeftHMark = barcodeInstance.Itf14LeftHMark;
             bpp.Itf14RightHMark = barcodeInstance.Itf14RightHMark;
-            bpp.ArtBarImagePattern = barcodeInstance.ArtBarImagePattern;
-            bpp.ArtLogoImage = barcodeInstance.ArtLogoImage;
-            bpp.ArtLogoImageOpacity = barcodeInstance.ArtLogoImageOpacity;
-            bpp.ArtLogoImagePercentage = barcodeInstance.ArtLogoImagePercentage;
-            bpp.ArtLogoImagePosition = barcodeInstance.ArtLogoImagePosition;
+            bpp.LogoAlternateText = barcodeInstance.LogoAlternateText;
+            bpp.LogoSource = barcodeInstance.LogoSource;
+            bpp.LogoOpacity = barcodeInstance.LogoOpacity;
+            bpp.LogoSizePercent = barcodeInstance.LogoSizePercent;
+            bpp.LogoPosition = barcodeInstance.LogoPosition;
             bpp.MaxiCodeDrawPixelBasedSymbol = barcodeInstance.MaxiCodeDrawPixelBasedSymbol;
-            bpp.GS1DataStrictValidation = barcodeInstance.GS1DataStrictValidation;
+            bpp.Gs1Escapes = barcodeInstance.Gs1Escapes;
             bpp.DotCodeColumns = barcodeInstance.DotCodeColumns;
             bpp.DotCodeModuleSize = barcodeInstance.DotCodeModuleSize;
-            bpp.DotCodeProcessTilde = barcodeInstance.DotCodeProcessTilde;
+            bpp.DotCodeMirror = barcodeInstance.DotCodeMirror;
             bpp.DotCodeRows = barcodeInstance.DotCodeRows;
-            bpp.DotCodeAspectRatio = barcodeInstance.DotCodeAspectRatio;
+            bpp.DotCodeModuleRatio = barcodeInstance.DotCodeModuleRatio;
             bpp.DotCodeModuleShape = barcodeInstance.DotCodeModuleShape;
             bpp.BorderRadius = barcodeInstance.BorderRadius;
             bpp.AutoSize = barcodeInstance.AutoSize;
-            bpp.FitProportional = barcodeInstance.FitProportional;
-            bpp.DataMatrixIncludeRectFormatsInAutoMode = barcodeInstance.DataMatrixIncludeRectFormatsInAutoMode;
+            bpp.AutoFit = barcodeInstance.AutoFit;
+            bpp.DataMatrixReverse = barcodeInstance.DataMatrixReverse;
             bpp.Pharmacode2DColorFields = barcodeInstance.Pharmacode2DColorFields;
             bpp.Pharmacode2DTriggerMark = barcodeInstance.Pharmacode2DTriggerMark;
             // Color.ToArgb packs alpha, red, green and blue into one int as 0xAARRGGBB, and a
             // named colour keeps only that value. For example, opaque red gives 0xFFFF0000.
-            bpp.Pharmacode2DColorField1 = barcodeInstance.Pharmacode2DColorField1.ToArgb();
-            bpp.Pharmacode2DColorField2 = barcodeInstance.Pharmacode2DColorField2.ToArgb();
-            bpp.Pharmacode2DColorField3 = barcodeInstance.Pharmacode2DColorField3.ToArgb();
-            bpp.Pharmacode2DColorField4 = barcodeInstance.Pharmacode2DColorField4.ToArgb();
-            bpp.Pharmacode2DColorField5 = barcodeInstance.Pharmacode2DColorField5.ToArgb();
-            bpp.Pharmacode2DColorField6 = barcodeInstance.Pharmacode2DColorField6.ToArgb();
-            bpp.Pharmacode2DColorField7 = barcodeInstance.Pharmacode2DColorField7.ToArgb();
-            bpp.Pharmacode2DColorField8 = barcodeInstance.Pharmacode2DColorField8.ToArgb();
-            bpp.ChannelCode = barcodeInstance.ChannelCode;
-            bpp.JABCodeColors = barcodeInstance.JABCodeColors;
-            bpp.JABCodeModuleSize = barcodeInstance.JABCodeModuleSize;
-            bpp.JABCodeSymbolCount = barcodeInstance.JABCodeSymbolCount;
-            bpp.JABCodeSymbolEccLevel = barcodeInstance.JABCodeSymbolEccLevel;
-            bpp.JABCodeSymbolPosition = barcodeInstance.JABCodeSymbolPosition;
-            bpp.JABCodeSymbolVersion = barcodeInstance.JABCodeSymbolVersion;
-            bpp.Code11TwoDigitsChecksum = barcodeInstance.Code11TwoDigitsChecksum;
-            bpp.Tlc39MicroPdf417BarWidth = barcodeInstance.Tlc39MicroPdf417BarWidth;
-            bpp.Tlc39MicroPdf417RowBarHeight = barcodeInstance.Tlc39MicroPdf417RowBarHeight;
+            bpp.Pharmacode2DColor1 = barcodeInstance.Pharmacode2DColor1.ToArgb();
+            bpp.Pharmacode2DColor2 = barcodeInstance.Pharmacode2DColor2.ToArgb();
+            bpp.Pharmacode2DColor3 = barcodeInstance.Pharmacode2DColor3.ToArgb();
+            bpp.Pharmacode2DColor4 = barcodeInstance.Pharmacode2DColor4.ToArgb();
+            bpp.Pharmacode2DColor5 = barcodeInstance.Pharmacode2DColor5.ToArgb();
+            bpp.Pharmacode2DColor6 = barcodeInstance.Pharmacode2DColor6.ToArgb();
+            bpp.Pharmacode2DColor7 = barcodeInstance.Pharmacode2DColor7.ToArgb();
+            bpp.Pharmacode2DColor8 = barcodeInstance.Pharmacode2DColor8.ToArgb();
+            bpp.ChannelCodeChannels = barcodeInstance.ChannelCodeChannels;
+            bpp.JabCodeColors = barcodeInstance.JabCodeColors;
+            bpp.JabCodeModuleSize = barcodeInstance.JabCodeModuleSize;
+            bpp.JabCodeSymbolCount = barcodeInstance.JabCodeSymbolCount;
+            bpp.JabCodeEncodingName = barcodeInstance.JabCodeEncodingName;
+            bpp.JabCodeSymbolPositions = barcodeInstance.JabCodeSymbolPositions;
+            bpp.JabCodeSymbolVersions = barcodeInstance.JabCodeSymbolVersions;
+            bpp.Code11TwoCheckDigits = barcodeInstance.Code11TwoCheckDigits;
+            bpp.Tlc39NarrowBarWidth = barcodeInstance.Tlc39NarrowBarWidth;
+            bpp.Tlc39BarHeight = barcodeInstance.Tlc39BarHeight;
             bpp.RectMicroQRCodeVersion = barcodeInstance.RectMicroQRCodeVersion;
             bpp.UltracodeErrorCorrection2 = barcodeInstance.UltracodeErrorCorrection;
             bpp.UltracodeModuleSize = barcodeInstance.UltracodeModuleSize;
@@ -236,7 +236,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             BarcodeUnit unit = settings.Unit2;
             Margin quietZone = settings.Quietzone2;
 
-            settings.AztecCodeModuleSize = BarcodeHelpers.RoundToIncrement(settings.AztecCodeModuleSize, unit, scale);
+            settings.AztecModuleSize = BarcodeHelpers.RoundToIncrement(settings.AztecModuleSize, unit, scale);
             quietZone.Bottom = BarcodeHelpers.RoundToIncrement(quietZone.Bottom, unit, scale);
             quietZone.Left = BarcodeHelpers.RoundToIncrement(quietZone.Left, unit, scale);
             quietZone.Right = BarcodeHelpers.RoundToIncrement(quietZone.Right, unit, scale);
@@ -247,36 +247,36 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             settings.BorderWidth = BarcodeHelpers.RoundToIncrement(settings.BorderWidth, unit, scale);
             settings.BottomMargin = BarcodeHelpers.RoundToIncrement(settings.BottomMargin, unit, scale);
             settings.DataMatrixModuleSize = BarcodeHelpers.RoundToIncrement(settings.DataMatrixModuleSize, unit, scale);
-            settings.EanUpcSupplementSeparation = BarcodeHelpers.RoundToIncrement(settings.EanUpcSupplementSeparation, unit, scale);
-            settings.EanUpcSupplementTopMargin = BarcodeHelpers.RoundToIncrement(settings.EanUpcSupplementTopMargin, unit, scale);
-            settings.GuardBarHeight = BarcodeHelpers.RoundToIncrement(settings.GuardBarHeight, unit, scale);
+            settings.EanUpcSpacing = BarcodeHelpers.RoundToIncrement(settings.EanUpcSpacing, unit, scale);
+            settings.SupplementSeparation = BarcodeHelpers.RoundToIncrement(settings.SupplementSeparation, unit, scale);
+            settings.BarcodeHeight = BarcodeHelpers.RoundToIncrement(settings.BarcodeHeight, unit, scale);
             // Height here and Width further down were converted into BarcodeUnit in CreateOptions,
             // so they are rounded in the same unit as the bar and module sizes.
             settings.Height = BarcodeHelpers.RoundToIncrement(settings.Height, unit, scale);
-            settings.PharmacodeBarsSpacing = BarcodeHelpers.RoundToIncrement(settings.PharmacodeBarsSpacing, unit, scale);
+            settings.PharmacodeBarSpacing = BarcodeHelpers.RoundToIncrement(settings.PharmacodeBarSpacing, unit, scale);
             settings.PharmacodeThickBarWidth = BarcodeHelpers.RoundToIncrement(settings.PharmacodeThickBarWidth, unit, scale);
             settings.PharmacodeThinBarWidth = BarcodeHelpers.RoundToIncrement(settings.PharmacodeThinBarWidth, unit, scale);
             // These two are rescaled whatever the symbology, including the defaults left when the
             // symbology is neither Planet nor Postnet.
-            settings.HeightShortBar = BarcodeHelpers.RoundToIncrement(settings.HeightShortBar, unit, scale);
-            settings.HeightTallBar = BarcodeHelpers.RoundToIncrement(settings.HeightTallBar, unit, scale);
-            settings.Postal4StateBarsSpacing = BarcodeHelpers.RoundToIncrement(settings.Postal4StateBarsSpacing, unit, scale);
-            settings.Postal4StateTrackerBarHeight = BarcodeHelpers.RoundToIncrement(settings.Postal4StateTrackerBarHeight, unit, scale);
-            settings.Postal4StateTrackerBarWidth = BarcodeHelpers.RoundToIncrement(settings.Postal4StateTrackerBarWidth, unit, scale);
+            settings.PostnetShortBarHeight = BarcodeHelpers.RoundToIncrement(settings.PostnetShortBarHeight, unit, scale);
+            settings.PostnetTallBarHeight = BarcodeHelpers.RoundToIncrement(settings.PostnetTallBarHeight, unit, scale);
+            settings.PostalBarWidth = BarcodeHelpers.RoundToIncrement(settings.PostalBarWidth, unit, scale);
+            settings.PostalAscenderHeight = BarcodeHelpers.RoundToIncrement(settings.PostalAscenderHeight, unit, scale);
+            settings.PostalTrackerHeight = BarcodeHelpers.RoundToIncrement(settings.PostalTrackerHeight, unit, scale);
             settings.QRCodeModuleSize = BarcodeHelpers.RoundToIncrement(settings.QRCodeModuleSize, unit, scale);
             // Margin holds QuietZoneWidth, which is separate from the Quietzone2 padding values
             // handled above.
             settings.Margin = BarcodeHelpers.RoundToIncrement(settings.Margin, unit, scale);
             settings.TopMargin = BarcodeHelpers.RoundToIncrement(settings.TopMargin, unit, scale);
             settings.Width = BarcodeHelpers.RoundToIncrement(settings.Width, unit, scale);
-            settings.MICRCharHeight = BarcodeHelpers.RoundToIncrement(settings.MICRCharHeight, unit, scale);
-            settings.HanXinCodeMergedModuleSize = BarcodeHelpers.RoundToIncrement(settings.HanXinCodeMergedModuleSize, unit, scale);
+            settings.MicrQuietZone = BarcodeHelpers.RoundToIncrement(settings.MicrQuietZone, unit, scale);
+            settings.HanXinModuleSize = BarcodeHelpers.RoundToIncrement(settings.HanXinModuleSize, unit, scale);
             settings.DotCodeModuleSize = BarcodeHelpers.RoundToIncrement(settings.DotCodeModuleSize, unit, scale);
             settings.BorderRadius = BarcodeHelpers.RoundToIncrement(settings.BorderRadius, unit, scale);
-            settings.JABCodeModuleSize = BarcodeHelpers.RoundToIncrement(settings.JABCodeModuleSize, unit, scale);
+            settings.JabCodeModuleSize = BarcodeHelpers.RoundToIncrement(settings.JabCodeModuleSize, unit, scale);
             settings.UltracodeModuleSize = BarcodeHelpers.RoundToIncrement(settings.UltracodeModuleSize, unit, scale);
-            settings.Tlc39MicroPdf417BarWidth = BarcodeHelpers.RoundToIncrement(settings.Tlc39MicroPdf417BarWidth, unit, scale);
-            settings.Tlc39MicroPdf417RowBarHeight = BarcodeHelpers.RoundToIncrement(settings.Tlc39MicroPdf417RowBarHeight, unit, scale);
+            settings.Tlc39NarrowBarWidth = BarcodeHelpers.RoundToIncrement(settings.Tlc39NarrowBarWidth, unit, scale);
+            settings.Tlc39BarHeight = BarcodeHelpers.RoundToIncrement(settings.Tlc39BarHeight, unit, scale);
         }
     }
 }

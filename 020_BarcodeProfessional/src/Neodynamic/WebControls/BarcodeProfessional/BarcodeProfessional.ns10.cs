@@ -14,11 +14,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         {
             // Captions are reset to the defaults on every call, including calls that skip the
             // fitting.
-            settings.CaptionOne = defaultCaptionOne;
-            settings.CaptionTwo = defaultCaptionTwo;
+            settings.licenseOwner = defaultCaptionOne;
+            settings.licenseKey = defaultCaptionTwo;
             if (settings.IncludeLabel2)
             {
-                if (settings.HasFixedSize() && !settings.IsAutoSized())
+                if (settings.AutoFit && !settings.AutoSize)
                 {
                     using (Bitmap measureBitmap = new Bitmap(1, 1))
                     using (Graphics graphics = Graphics.FromImage(measureBitmap))
@@ -39,24 +39,24 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         // scale factors.
                         settings.NarrowBarWidth = BarcodeHelpers.Convert(BarcodeUnit.Inch, 1.0 / resolution, settings.Unit2);
                         double narrowBarWidth = settings.NarrowBarWidth;
-                        settings.ModuleWidth = narrowBarWidth;
-                        settings.ModuleSize(narrowBarWidth);
-                        settings.QrModuleSize(narrowBarWidth);
+                        settings.PostalTrackerHeight = narrowBarWidth;
+                        settings.JabCodeModuleSize = narrowBarWidth;
+                        settings.QRCodeModuleSize = narrowBarWidth;
                         settings.DataMatrixModuleSize = narrowBarWidth;
                         settings.AztecModuleSize = narrowBarWidth;
-                        settings.MicroQrModuleSize(narrowBarWidth);
+                        settings.QRCodeModuleSize = narrowBarWidth;
                         settings.HanXinModuleSize = narrowBarWidth;
                         settings.DotCodeModuleSize = narrowBarWidth;
                         // Shapes keep their height-to-width ratio while their width is reset to
                         // one pixel.
-                        double shapeRatio = settings.ShapeHeight() / settings.ShapeWidth();
-                        settings.ShapeWidth(settings.NarrowBarWidth);
-                        settings.ShapeHeight(settings.ShapeWidth() * shapeRatio);
+                        double shapeRatio = settings.Tlc39BarHeight / settings.Tlc39NarrowBarWidth;
+                        settings.Tlc39NarrowBarWidth = settings.NarrowBarWidth;
+                        settings.Tlc39BarHeight = settings.Tlc39NarrowBarWidth * shapeRatio;
                         // Rendering at the base size lets Measure report the unscaled symbol.
                         settings.Render();
                         double bearerBarsWidth = 0.0;
-                        SymbolMetrics metrics = settings.Encoder().Measure();
-                        if (settings.ShowBearerBars)
+                        SymbolMetrics metrics = settings.Bars.GetSize();
+                        if (settings.drawBearerBars)
                         {
                             // Bearer bars are taken out of the measured height so the vertical
                             // scale applies only to the symbol. Frame bearers also use up
@@ -67,12 +67,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 bearerBarsWidth = settings.BearerBarWidth * 2.0;
                             }
                         }
-                        double borderWidths = settings.BorderWidth() * 2.0;
+                        double borderWidths = settings.BorderWidth * 2.0;
                         // The free width is worked out in the settings unit and converted to
                         // inches to match the measured metrics. Example: a 2.0 in area with 0.1
                         // margins and no quiet zones, bearers or border leaves 1.8 in. A 0.9 in
                         // symbol then gives scaleX 2.
-                        double scaleX = BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth() - (settings.Margin * 2.0) - bearerBarsWidth - settings.Quietzone2.Left - settings.Quietzone2.Right - borderWidths) / metrics.GetWidth();
+                        double scaleX = BarcodeHelpers.ToInches(settings.Unit2, settings.Width - (settings.Margin * 2.0) - bearerBarsWidth - settings.Quietzone2.Left - settings.Quietzone2.Right - borderWidths) / metrics.GetWidth();
                         // A value of zero or less means margins, quiet zones, bearers and border
                         // already use the whole area width.
                         if (scaleX <= 0.0)
@@ -81,11 +81,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         }
                         // scaleX applies only to horizontal sizes. Heights are scaled by scaleY
                         // further down.
-                        settings.ModuleWidth = settings.ModuleWidth * scaleX;
-                        settings.WideModuleWidth(settings.WideModuleWidth() * scaleX);
-                        settings.SpacingWidth(settings.SpacingWidth() * scaleX);
-                        settings.ShapeWidth(settings.ShapeWidth() * scaleX);
-                        settings.ShapeHeight(settings.ShapeHeight() * scaleX);
+                        settings.PostalTrackerHeight = settings.PostalTrackerHeight * scaleX;
+                        settings.PostalBarWidth = settings.PostalBarWidth * scaleX;
+                        settings.PharmacodeBarSpacing = settings.PharmacodeBarSpacing * scaleX;
+                        settings.Tlc39NarrowBarWidth = settings.Tlc39NarrowBarWidth * scaleX;
+                        settings.Tlc39BarHeight = settings.Tlc39BarHeight * scaleX;
                         double captionHeight = 0.0;
                         if ((settings.DataText != null) && (settings.DataText.Length > 0))
                         {
@@ -96,22 +96,22 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         }
                         captionHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, captionHeight, settings.Unit2);
                         double textHeight = 0.0;
-                        if (settings.DisplayCode())
+                        if (settings.ShowChecksum)
                         {
                             string text;
                             // Human-readable text that is only whitespace counts as absent, and
                             // Code is measured instead.
-                            if ((settings.HumanReadableText() != null) && (settings.HumanReadableText().Trim() != string.Empty))
+                            if ((settings.NoticeText != null) && (settings.NoticeText.Trim() != string.Empty))
                             {
-                                text = settings.HumanReadableText();
+                                text = settings.NoticeText;
                             }
                             else
                             {
-                                text = settings.Code;
+                                text = settings.Caption22;
                             }
                             if ((text != null) && (text.Length > 0))
                             {
-                                if ((settings.Symbology2 == Symbology.Isbt128) && string.IsNullOrEmpty(settings.HumanReadableText()))
+                                if ((settings.Symbology2 == Symbology.Isbt128) && string.IsNullOrEmpty(settings.NoticeText))
                                 {
                                     SizeF textSize = barcodeRenderer.MeasureText(text, graphics, barcodeRenderer.CreateLabelFont(ref settings), SizeF.Empty);
                                     textHeight = textSize.Height;
@@ -126,26 +126,26 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         textHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, textHeight, settings.Unit2);
                         // This is the area height less top and bottom spacing. Captions, text,
                         // quiet zones and border are subtracted where it is used.
-                        double innerHeight = settings.AreaHeight() - settings.TopSpacing() - settings.BottomSpacing();
+                        double innerHeight = settings.Height - settings.TopMargin - settings.BottomMargin;
                         double scaleY = BarcodeHelpers.ToInches(settings.Unit2, innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / metrics.GetHeight();
                         // This is taken before any bar height is rescaled, so guard bars keep the
                         // same extra length above the new bar height.
-                        double guardExtension = settings.GuardBarHeight() - settings.BarHeight;
+                        double guardExtension = settings.BarcodeHeight - settings.BarHeight;
                         if (scaleY <= 0.0)
                         {
                             throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                         }
-                        settings.TallBarHeight(settings.TallBarHeight() * scaleY);
-                        settings.ShortBarHeight(settings.ShortBarHeight() * scaleY);
-                        settings.TrackerBarHeight(settings.TrackerBarHeight() * scaleY);
+                        settings.PostnetTallBarHeight = settings.PostnetTallBarHeight * scaleY;
+                        settings.PostnetShortBarHeight = settings.PostnetShortBarHeight * scaleY;
+                        settings.PostalAscenderHeight = settings.PostalAscenderHeight * scaleY;
                         // The smaller scale keeps square 2D modules inside both dimensions.
                         // Example: scaleX 4 and scaleY 3 give modules three device pixels wide.
-                        double moduleSize = settings.ModuleSize() * ((scaleX <= scaleY) ? scaleX : scaleY);
-                        settings.ModuleSize(moduleSize);
-                        settings.QrModuleSize(moduleSize);
+                        double moduleSize = settings.JabCodeModuleSize * ((scaleX <= scaleY) ? scaleX : scaleY);
+                        settings.JabCodeModuleSize = moduleSize;
+                        settings.QRCodeModuleSize = moduleSize;
                         settings.DataMatrixModuleSize = moduleSize;
                         settings.AztecModuleSize = moduleSize;
-                        settings.MicroQrModuleSize(moduleSize);
+                        settings.QRCodeModuleSize = moduleSize;
                         settings.HanXinModuleSize = moduleSize;
                         settings.DotCodeModuleSize = moduleSize;
                         string symbologyName = settings.Symbology2.ToString();
@@ -226,13 +226,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         {
                             settings.NarrowBarWidth = settings.NarrowBarWidth * scaleX;
                             settings.BarHeight = settings.BarHeight * scaleY;
-                            if (settings.ShowBearerBars)
+                            if (settings.drawBearerBars)
                             {
                                 // Bearer bars are drawn within the bar height, so it is reduced by
                                 // both of them.
                                 settings.BarHeight = settings.BarHeight - (settings.BearerBarWidth * 2.0);
                             }
-                            settings.GuardBarHeight(settings.BarHeight + guardExtension);
+                            settings.BarcodeHeight = settings.BarHeight + guardExtension;
                             if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
                             {
                                 double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
@@ -250,7 +250,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 // In composite mode the bars take all height left after the
                                 // separator and composite rows, not the scaled height.
                                 settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths;
-                                settings.GuardBarHeight(settings.BarHeight + guardExtension);
+                                settings.BarcodeHeight = settings.BarHeight + guardExtension;
                                 // A bar shorter than one device pixel cannot be drawn.
                                 if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
                                 {
@@ -298,7 +298,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
                                 double separatorHeight = settings.NarrowBarWidth;
                                 settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths;
-                                settings.GuardBarHeight(settings.BarHeight + guardExtension);
+                                settings.BarcodeHeight = settings.BarHeight + guardExtension;
                                 if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
@@ -327,7 +327,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         {
                             // MaxiCode keeps its measured size. The only check is that the area
                             // can hold it.
-                            if ((BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth()) < metrics.GetWidth()) || (BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight()) < metrics.GetHeight()))
+                            if ((BarcodeHelpers.ToInches(settings.Unit2, settings.Width) < metrics.GetWidth()) || (BarcodeHelpers.ToInches(settings.Unit2, settings.Height) < metrics.GetHeight()))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
@@ -335,7 +335,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         else if ((settings.Symbology2 == Symbology.Postnet) || (settings.Symbology2 == Symbology.Planet))
                         {
                             // The short bar must span at least one device pixel.
-                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.ShortBarHeight()) < (1.0 / resolution))
+                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.PostnetShortBarHeight) < (1.0 / resolution))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
@@ -343,7 +343,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         else if ((((((settings.Symbology2 == Symbology.AustraliaPost) || (settings.Symbology2 == Symbology.JapanPost)) || (settings.Symbology2 == Symbology.RoyalMail)) || (settings.Symbology2 == Symbology.RoyalTpgPostKix)) || (settings.Symbology2 == Symbology.SingaporePost)) || (settings.Symbology2 == Symbology.UspsIntelligentMail) || (settings.Symbology2 == Symbology.UspsOneCode4CB))
                         {
                             // The tracker bar must span at least one device pixel.
-                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.TrackerBarHeight()) < (1.0 / resolution))
+                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.PostalAscenderHeight) < (1.0 / resolution))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
@@ -423,7 +423,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // rotation is put back on the settings afterwards.
             Rotate rotation = settings.Rotation;
             settings.Rotation = Rotate.None;
-            float border = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.BorderWidth());
+            float border = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.BorderWidth);
             // Snapping rounds margins, fit area and border to whole-pixel steps before layout.
             // Widths use dpiX and the fit height uses dpiY.
             if (control.SnapsToDevicePixels)
@@ -447,13 +447,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
             else if (control.FitProportional)
             {
-                width = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth());
-                height = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight());
+                width = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width);
+                height = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height);
             }
             else
             {
-                width = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth())) + (border * 2f);
-                height = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight())) + (border * 2f);
+                width = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width)) + (border * 2f);
+                height = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height)) + (border * 2f);
             }
             // Pixel size is inches times dpi, rounded up. Example: 2.01 in at 96 dpi is 192.96,
             // which becomes 193 pixels.
@@ -479,13 +479,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (control.FitProportional)
                     {
-                        location.X = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth())) - ((float) renderedBarcode.GetWidth())) / 2f;
-                        location.Y = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight())) - ((float) renderedBarcode.GetHeight())) / 2f;
+                        location.X = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width)) - ((float) renderedBarcode.GetWidth())) / 2f;
+                        location.Y = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height)) - ((float) renderedBarcode.GetHeight())) / 2f;
                     }
                     else
                     {
-                        location.X = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaWidth())) + (border * 2f)) - ((float) renderedBarcode.GetWidth())) / 2f;
-                        location.Y = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.AreaHeight())) + (border * 2f)) - ((float) renderedBarcode.GetHeight())) / 2f;
+                        location.X = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width)) + (border * 2f)) - ((float) renderedBarcode.GetWidth())) / 2f;
+                        location.Y = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height)) + (border * 2f)) - ((float) renderedBarcode.GetHeight())) / 2f;
                     }
                 }
                 DrawBarcode(settings, graphics, location, barsAreaSize);
@@ -501,7 +501,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             // Inset alignment keeps the whole stroke within width and height
                             // instead of half of it past the bitmap edge.
                             borderPen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
-                            graphics.DrawPath(borderPen, BarcodeRenderer.CreateRoundedRectPath(new RectangleF(0f, 0f, width, height), (float) settings.CornerRadius()));
+                            graphics.DrawPath(borderPen, BarcodeRenderer.CreateRoundedRectPath(new RectangleF(0f, 0f, width, height), (float) settings.BorderRadius));
                         }
                     }
                 }

@@ -51,7 +51,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             double marginX = 0;
             double marginY = 0;
 
-            if (settings.aqp())
+            if (settings.MaxiCodeDrawPixelBasedSymbol)
             {
                 width = MathHelper.dvs(0.029515748843550682);
                 height = MathHelper.dvs(0.03280840069055557);
