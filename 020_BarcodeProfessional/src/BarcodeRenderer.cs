@@ -35,7 +35,7 @@ internal sealed class BarcodeRenderer
         // A missing settings object, an empty module list or a null surface draws nothing. The
         // container has not been opened yet, so returning here leaves the graphics state
         // untouched.
-        if (barcode == null || barcode.Bars.GetModules().Count <= 0 || g == null)
+        if (barcode == null || barcode.Bars.GetRectangles().Count <= 0 || g == null)
         {
             return;
         }
@@ -104,7 +104,7 @@ internal sealed class BarcodeRenderer
             // translation moves it back by the rotated extent less the quiet zone, which the
             // earlier translation has already applied. MeasureBarcode returns page-scaled units,
             // so dividing by pageScale returns to inches.
-            if (barcode.Rotation != Rotate.Degree0)
+            if (barcode.Rotation != Rotate.None)
             {
                 SymbolMetrics fullSize = MeasureBarcode(barcode, pageScale, size);
                 float offsetX = 0f;
@@ -229,7 +229,7 @@ internal sealed class BarcodeRenderer
                 // therefore merges along rows.
                 byte mergeDirection = moduleShape == ArtModuleShape.ZebraHorizontal ? (byte)2 : (byte)1;
 
-                List<ModuleRectangle> allModules = barcode.Bars.GetModules();
+                List<ModuleRectangle> allModules = barcode.Bars.GetRectangles();
                 // The first module's size is taken as the module pitch for the QR finder zones and
                 // finder drawing. This assumes all modules have the same size.
                 ModuleRectangle firstModule = allModules.Count > 0 ? allModules[0] : default(ModuleRectangle);
@@ -240,7 +240,7 @@ internal sealed class BarcodeRenderer
                 {
                     modules = MergeModules(allModules, mergeDirection);
                 }
-                else if (SplitRows && BarcodeSettings.IsLicensedSymbology(symbology) && moduleShape == ArtModuleShape.Default && finderShape == ArtFinderShape.Default
+                else if (SplitRows && BarcodeSettings.IsLicensedSymbology(symbology) && moduleShape == ArtModuleShape.Rect && finderShape == ArtFinderShape.Rect
                     && symbology != Symbology.MaxiCode && symbology != Symbology.DotCode && symbology != Symbology.Pharmacode2D
                     && symbology != Symbology.JABCode && symbology != Symbology.Ultracode)
                 {
@@ -258,7 +258,7 @@ internal sealed class BarcodeRenderer
 
                 // artShapes is true when either the module shape or the finder shape departs from
                 // the default. Only QR Code uses it to split finder modules from data modules.
-                bool artShapes = moduleShape != ArtModuleShape.Default || finderShape != ArtFinderShape.Default;
+                bool artShapes = moduleShape != ArtModuleShape.Rect || finderShape != ArtFinderShape.Rect;
                 int moduleCount = modules.Count;
                 for (int i = 0; i < moduleCount; i++)
                 {
@@ -483,7 +483,7 @@ internal sealed class BarcodeRenderer
     public SymbolMetrics MeasureBarcode(BarcodeSettings barcode, float scale, SizeF size)
     {
         SymbolMetrics result = default(SymbolMetrics);
-        if (barcode == null || barcode.Bars.GetModules().Count <= 0)
+        if (barcode == null || barcode.Bars.GetRectangles().Count <= 0)
         {
             return result;
         }
@@ -879,7 +879,7 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private static void DrawFinderOutline(Graphics g, Pen pen, RectangleF bounds, ArtFinderShape shape)
     {
-        if (shape == ArtFinderShape.Default)
+        if (shape == ArtFinderShape.Rect)
         {
             g.DrawRectangle(pen, bounds.X, bounds.Y, bounds.Width, bounds.Height);
         }
@@ -898,7 +898,7 @@ internal sealed class BarcodeRenderer
 
     private static void FillFinderCenter(Graphics g, Brush brush, RectangleF bounds, ArtFinderShape shape)
     {
-        if (shape == ArtFinderShape.Default)
+        if (shape == ArtFinderShape.Rect)
         {
             g.FillRectangle(brush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
         }
@@ -1578,7 +1578,7 @@ internal sealed class BarcodeRenderer
     public string GetEpsCode(BarcodeSettings barcode, SizeF size, EpsCmykBarcodeColors cmykColors, SizeF canvasSize)
     {
         EpsDocument document = null;
-        if (barcode != null && barcode.Bars.GetModules().Count > 0)
+        if (barcode != null && barcode.Bars.GetRectangles().Count > 0)
         {
             ColorMode colorMode = cmykColors == null ? ColorMode.Rgb : ColorMode.Cmyk;
             double borderWidth = 0d;
@@ -1594,7 +1594,7 @@ internal sealed class BarcodeRenderer
             SymbolMetrics fullSize = MeasureBarcode(barcode, 1f, size);
             double originX = borderWidth;
             double originY = borderWidth;
-            bool upright = barcode.Rotation == Rotate.Degree0 || barcode.Rotation == Rotate.Degree180;
+            bool upright = barcode.Rotation == Rotate.None || barcode.Rotation == Rotate.Degree180;
             if (autoSize)
             {
                 double documentWidth = MathHelper.ToPoints(fullSize.GetWidth()) + borderWidth * 2d;
@@ -1690,7 +1690,7 @@ internal sealed class BarcodeRenderer
                     // The EPS rotation runs opposite to the GDI one: 90 becomes 270 and 270
                     // becomes 90, because the EPS Y axis grows upward. The translation then brings
                     // the page back into view.
-                    if (barcode.Rotation != Rotate.Degree0)
+                    if (barcode.Rotation != Rotate.None)
                     {
                         float rotateX = 0f;
                         float rotateY = 0f;
@@ -1828,7 +1828,7 @@ internal sealed class BarcodeRenderer
                     VectorColor currentColor = barColor;
 
                     Symbology symbology = barcode.Symbology2;
-                    List<ModuleRectangle> modules = barcode.Bars.GetModules();
+                    List<ModuleRectangle> modules = barcode.Bars.GetRectangles();
                     int moduleCount = modules.Count;
                     for (int i = 0; i < moduleCount; i++)
                     {
@@ -2956,7 +2956,7 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawDinSpecMarker(Graphics g, ref BarcodeSettings barcode, Brush brush)
     {
-        double moduleSize = barcode.Bars.GetModules()[0].GetHeight();
+        double moduleSize = barcode.Bars.GetRectangles()[0].GetHeight();
         SymbolMetrics symbolSize = barcode.Bars.GetSize();
         PointF[] triangle = new PointF[3];
         triangle[0] = new PointF((float)(symbolSize.GetWidth() - moduleSize * 7d), (float)(symbolSize.GetHeight() - moduleSize));
@@ -2977,7 +2977,7 @@ internal sealed class BarcodeRenderer
         }
         float right = symbolBox.Width + (float)barcode.marginInches;
         float bottom = (float)baseline - symbolBox.Height;
-        double moduleSize = barcode.Bars.GetModules()[0].GetHeight();
+        double moduleSize = barcode.Bars.GetRectangles()[0].GetHeight();
         Position[] points = new Position[3];
         points[0] = new Position(MathHelper.ToPoints(right - moduleSize * 7d), MathHelper.ToPoints(bottom + moduleSize));
         points[1] = new Position(MathHelper.ToPoints(right - moduleSize), MathHelper.ToPoints(bottom + moduleSize));

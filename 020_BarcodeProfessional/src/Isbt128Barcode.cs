@@ -52,7 +52,7 @@ internal sealed class Isbt128Barcode : BarcodeBase {
     }
     
     switch (_dataStructure) {
-      case Isbt128DataStructure.COMPOUND :            
+      case Isbt128DataStructure.DS023 :            
         int dataSeparatorCount = 0;
         try {
           // The first two characters give the expected item count; a non-numeric value leaves the

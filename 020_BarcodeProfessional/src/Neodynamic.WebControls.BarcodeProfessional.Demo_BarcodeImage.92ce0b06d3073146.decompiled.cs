@@ -1579,7 +1579,7 @@ internal sealed class BarcodeImageHandler
 					catch
 					{
 					}
-					global::System.Drawing.Imaging.ImageFormat imageFormat = global::Neodynamic.WebControls.BarcodeProfessional.BarcodeProfessional.GetImageFormat(barcodeImageFormat);
+					global::System.Drawing.Imaging.ImageFormat imageFormat = global::Neodynamic.WebControls.BarcodeProfessional.BarcodeProfessional.ToImageFormat(barcodeImageFormat);
 					response.ContentType = ResourceStrings.GetString(2108198466) + imageFormat.ToString().ToLower();
 					response.BinaryWrite(barcodeProfessional.GetBarcodeImage(imageFormat));
 				}

@@ -368,7 +368,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 					}
 					catch(Exception ex)
 					{
-						if(bc.ErrorBehavior == ErrorBehavior.NoImage)
+						if(bc.ErrorBehavior == ErrorBehavior.BlankImage)
 						{
 							using (System.Drawing.Bitmap img = BitmapUtils.CreateBlankImage())
 							{
@@ -515,7 +515,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				}
 				catch (Exception ex)
 				{
-					if(this.ErrorBehavior == ErrorBehavior.NoImage && this.EmbedAsBase64Image)
+					if(this.ErrorBehavior == ErrorBehavior.BlankImage && this.EmbedAsBase64Image)
 					{
                         using (System.Drawing.Bitmap img = BitmapUtils.CreateBlankImage())
                         {

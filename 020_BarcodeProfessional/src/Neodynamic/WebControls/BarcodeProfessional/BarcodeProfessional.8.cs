@@ -67,7 +67,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             if( this.AutoSize ) {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
-                if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
+                if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
                     _ImageWidth = (float)renderedBarcode.GetWidth() + _customBorderWidth * 2;
                     _ImageHeight = (float)renderedBarcode.GetHeight() + _customBorderWidth * 2;
                 }
@@ -79,7 +79,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             else if( this.FitProportional ) {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
-                if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
+                if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
                     _ImageWidth = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Width);
                     _ImageHeight = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Height);
                 }
@@ -91,7 +91,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             else {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
-                if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
+                if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
                     _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2;
                     _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2;
                 }
@@ -125,7 +125,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                 if( this.FitProportional ) {
                     //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                     //so, we need to sure it it in the proper orientation
-                    if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
+                    if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
                         // The measured barcode is centred in the configured box. Example: a 3 in
                         // wide box and a 2 in barcode give an offset of (3 - 2) / 2 = 0.5 in. Here
                         // the configured size is converted with BarcodeUnit, not Unit2.
@@ -143,7 +143,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                 else {
                     //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                     //so, we need to sure it it in the proper orientation
-                    if( _barcode.Rotation == Rotate.Degree0 || _barcode.Rotation == Rotate.Degree180 ) {
+                    if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
                         // Both border bands are added to the box before centring, so the barcode
                         // sits in the middle of the whole image, border included.
                         imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;

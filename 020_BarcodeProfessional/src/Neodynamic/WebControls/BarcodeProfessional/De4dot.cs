@@ -174,13 +174,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				}
 				int num = base.Codewords.Count;
 				MicroPdf417Version microPdf417Version = base.FindVersionFor(num);
-				if (microPdf417Version == MicroPdf417Version.NA)
+				if (microPdf417Version == MicroPdf417Version.Auto)
 				{
 					throw new BarcodeException(15000);
 				}
 				// An unset version takes the smallest fitting one; a preset version smaller than
 				// the one the data needs is rejected rather than enlarged.
-				if (base.CurrentVersion == MicroPdf417Version.NA)
+				if (base.CurrentVersion == MicroPdf417Version.Auto)
 				{
 					base.CurrentVersion = microPdf417Version;
 				}

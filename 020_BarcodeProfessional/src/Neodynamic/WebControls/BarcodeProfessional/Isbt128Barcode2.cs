@@ -110,7 +110,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
 
             //verifying special case of the ISBT21.
-            if (structureIndex == (int)Isbt128DataStructure.Iso21)
+            if (structureIndex == (int)Isbt128DataStructure.DS023)
             {
                 int itemCount = 0;
                 try
@@ -214,7 +214,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 checkCharacter = ComputeCheckCharacter(checkedData);
             }
 
-            if (structureIndex == (int)Isbt128DataStructure.Iso21)
+            if (structureIndex == (int)Isbt128DataStructure.DS023)
                 base.SetValueText(dataText);
             else
                 base.SetValueText(prefixes[structureIndex] + dataText);

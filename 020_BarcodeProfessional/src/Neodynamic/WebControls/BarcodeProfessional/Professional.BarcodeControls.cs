@@ -27,7 +27,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 
 	private double drawnHeight = 0.0;
 	private int[] unusedModules = null;
-	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding encodingMode = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding.Automatic;
+	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding encodingMode = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding.Auto;
 	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion symbolVersion = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion.Auto;
 
 	protected bool EscapeEnabled = false;
@@ -565,7 +565,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		
 		for (; position < length; position++)
 		{
-			if (encodingMode == HanXinCodeEncoding.Automatic)
+			if (encodingMode == HanXinCodeEncoding.Auto)
 			{
 				if (IsEciDesignator(InputCodes[position]))
 				{
