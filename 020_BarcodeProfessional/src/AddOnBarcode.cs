@@ -44,7 +44,7 @@ internal sealed class AddOnBarcode : BarcodeBase
     public override void SetContent(string value)
     {
         //checking if value is in valid format, otherwise raising exception
-        addOnData = TextHelper.pz(value, ResourceStrings.GetString(2108198054));
+        addOnData = TextHelper.StripPrefix(value, ResourceStrings.GetString(2108198054));
         if (BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108198063)) || 
                 BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108197671)) || 
                 BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108197698)) || 
@@ -68,7 +68,7 @@ internal sealed class AddOnBarcode : BarcodeBase
 
         builder.Append( addOnData );
 
-        builder.Append( TextHelper.pw( builder.ToString() ));
+        builder.Append( TextHelper.ComputeCheckCharacter( builder.ToString() ));
 
         base.SetContent(builder.ToString() );
 
@@ -94,10 +94,10 @@ internal sealed class AddOnBarcode : BarcodeBase
         if (vk())
         {
             base.SetContent(ResourceStrings.GetString(2108216948) + base.GetContent() + ResourceStrings.GetString(2108216948));
-            // showText picks whether the displayed text goes through TextHelper.py or is the raw
+            // showText picks whether the displayed text goes through TextHelper.FormatReadable or is the raw
             // content.
             if(showText)
-                ux( TextHelper.py(base.GetContent()));
+                ux( TextHelper.FormatReadable(base.GetContent()));
             else
                 ux(base.GetContent());
         }

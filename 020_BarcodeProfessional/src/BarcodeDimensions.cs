@@ -31,10 +31,10 @@ internal sealed class BarcodeDimensions : BarcodeElement
     /// Builds a text description from the base element plus height and width; the height is written
     /// once as-is and once negated, always in invariant culture so decimals use '.'.
     /// </summary>
-    protected internal override string Describe()
+    protected internal override string ReadText()
     {
         StringBuilder sb = new StringBuilder();
-        sb.Append(base.Describe());
+        sb.Append(base.ReadText());
         sb.Append(Environment.NewLine);
         sb.Append(ResourceStrings.GetString(2108222432));
         sb.Append(height.ToString(CultureInfo.InvariantCulture));

@@ -38,7 +38,7 @@ internal sealed class Code128Barcode3 : Code128Barcode5
         }
         else
         {
-            throw new BarcodeException(BarcodeException.eExceptionType.XValueDoesNotConformToBarcodeDataFormat);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
     }
 
@@ -459,7 +459,7 @@ internal sealed class DataBarEncoder : SymbolBase
         j = GetGroupIndex(intT2);
 
         if (i == -1 || j == -1)
-            throw new BarcodeException(BarcodeException.eExceptionType.XValueDoesNotConformToBarcodeDataFormat);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         // Within a group, the value minus the group offset is split into an outer part (quotient)
         // and an inner part (remainder) by the group multiplier.
@@ -720,12 +720,12 @@ internal sealed class ValidatedNumericBarcode : BarcodeSymbology
         // reset, so a failed call leaves the previous bars in place.
         if (GetValueText() == null || GetValueText().Length == 0)
         {
-            throw new BarcodeException(BarcodeException.eExceptionType.XInvalidOrEmptyInput);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         if (!BarcodeSymbology.IsMatchPattern(GetValueText(), strPostCodeCommon))
         {
-            throw new BarcodeException(BarcodeException.eExceptionType.XValueDoesNotConformToBarcodeDataFormat);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetBarCollection();

@@ -27,7 +27,7 @@ internal sealed class CheckedTextBarcode : Code128Barcode5 {
 	{
 		// valueText keeps the normalized form, and DrawBars builds the encoded text from it rather
 		// than from the base value text.
-		this.valueText = TextHelper.pz (value, ResourceStrings.GetString (2108198054));
+		this.valueText = TextHelper.StripPrefix (value, ResourceStrings.GetString (2108198054));
 		bool flag = BarcodeSymbology.IsMatchPattern (this.valueText, ResourceStrings.GetString (2108198063));
 		if (!flag) {
 			flag = BarcodeSymbology.IsMatchPattern (this.valueText, ResourceStrings.GetString (2108197671));
@@ -52,7 +52,7 @@ internal sealed class CheckedTextBarcode : Code128Barcode5 {
 		stringBuilder.Append (this.valueText);
 		// The check digit is computed over the prefix and the value together, so it changes if the
 		// prefix changes.
-		stringBuilder.Append (TextHelper.pw (stringBuilder.ToString ()));
+		stringBuilder.Append (TextHelper.ComputeCheckCharacter (stringBuilder.ToString ()));
 		base.SetValueText (stringBuilder.ToString ());
 		base.DrawBars ();
 		bool showChecksum = this.GetShowChecksum ();
@@ -61,7 +61,7 @@ internal sealed class CheckedTextBarcode : Code128Barcode5 {
 			base.SetValueText (ResourceStrings.GetString (2108216948) + base.GetValueText () + ResourceStrings.GetString (2108216948));
 			bool flag = this.addCheckDigit;
 			if (flag) {
-				this.SetCustomText (TextHelper.py (base.GetValueText ()));
+				this.SetCustomText (TextHelper.FormatReadable (base.GetValueText ()));
 			} else {
 				this.SetCustomText (base.GetValueText ());
 			}

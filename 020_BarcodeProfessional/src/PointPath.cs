@@ -26,7 +26,7 @@ internal sealed class PointPath : BarcodeElement
     /// point. Coordinates use the invariant culture, so the decimal separator does not depend on
     /// the server locale.
     /// </summary>
-    protected internal override string BuildPathText() {
+    protected internal override string ReadText() {
 	if (points != null && points.Length > 1) {
 	    StringBuilder stringBuilder = new StringBuilder();
 	    stringBuilder.Append(GetPoints()[0].GetX().ToString(

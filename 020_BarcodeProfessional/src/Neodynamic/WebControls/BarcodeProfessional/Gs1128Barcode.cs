@@ -31,7 +31,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         {
             // Validation runs on the text after pz has processed it, and that same text is what
             // BuildSymbol encodes.
-            dataText = TextHelper.pz(value, "\u00dd");
+            dataText = TextHelper.StripPrefix(value, "\u00dd");
             // Accepts only all-digit lengths of 5, 6, 7, 8, 12, 13 or 14.
             if (BarcodeSymbology.IsMatchPattern(dataText, "(^\\d{12}$|^\\d{7}$|^\\d{5}$)") || BarcodeSymbology.IsMatchPattern(dataText, "(^\\d{14}$|^\\d{8}$|^\\d{6}$)") || BarcodeSymbology.IsMatchPattern(dataText, "(^\\d{13}$|^\\d{8}$|^\\d{5}\\d{2}$)"))
             {
@@ -39,7 +39,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 return;
             }
 
-            throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         }
 
@@ -135,7 +135,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             // The output of pw on the built string is appended after that string and encoded along
             // with it.
-            sb.Append(TextHelper.pw(sb.ToString()));
+            sb.Append(TextHelper.ComputeCheckCharacter(sb.ToString()));
             base.SetText(sb.ToString());
 
             base.BuildSymbol();
@@ -143,7 +143,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             if (GetShowChecksum())
             {
                 if (appendCheckCharacter)
-                    SetCustomText(TextHelper.py(base.GetText()));
+                    SetCustomText(TextHelper.FormatReadable(base.GetText()));
                 else
                     SetCustomText(base.GetText());
 

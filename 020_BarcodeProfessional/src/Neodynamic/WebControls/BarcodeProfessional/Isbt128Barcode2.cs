@@ -125,13 +125,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
 
                 if (itemCount <= 0)
-                    throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 ArrayList items = new ArrayList();
                 string content = data.Substring(5);
                 // Character codes 61 and 38 are '=' and '&'.
                 if (!(content[0] == (char)61 || content[0] == (char)38))
-                    throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 string[] parts = content.Substring(1).Split(new char[] { '=' });
 
@@ -142,7 +142,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 
 
                 if (items.Count != itemCount)
-                    throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 int position = -1;
                 string itemData = null;
@@ -154,7 +154,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     position = content.IndexOf(o.ToString());
 
                     if (position < 1)
-                        throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     // An item that begins right after a delimiter is checked against patterns[0];
                     // otherwise the two characters before it must be a known prefix, whose index
@@ -168,13 +168,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     {
                         position = BarcodeSymbology.FindIndex(prefixes, content.Substring(position - 1, 2));
                         if (position < 1)
-                            throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                         itemData = o.ToString().Substring(1);
                     }
 
                     if (!BarcodeSymbology.IsMatchPattern(itemData, patterns[position]))
-                        throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
 
 
@@ -195,7 +195,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
 
 
-            throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         }
 

@@ -25,14 +25,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 		/// Markup is written from the center point with radius width/2. X and Y are overwritten
 		/// with the center, so calling this twice shifts the element.
 		/// </summary>
-		protected internal override string ToMarkup() {
+		protected internal override string ReadText() {
 			double centerY = GetY() + GetHeight() / 2.0;
 			double centerX = GetX() + GetWidth() / 2.0;
 			double radius = GetWidth() / 2.0;
 			StringBuilder markup = new StringBuilder();
 			SetX(centerX);
 			SetY(centerY);
-			markup.Append(base.ToMarkup());
+			markup.Append(base.ReadText());
 			markup.Append(System.Environment.NewLine);
 			// Invariant culture keeps '.' as the decimal separator whatever the server locale.
 			markup.Append(centerX.ToString(CultureInfo.InvariantCulture));

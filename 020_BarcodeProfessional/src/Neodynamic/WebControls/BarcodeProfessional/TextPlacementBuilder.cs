@@ -41,22 +41,22 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         /// line segments, closed at the end. Coordinates use the invariant culture so that decimals
         /// always use '.'.
         /// </summary>
-        protected internal override string BuildLayout()
+        protected internal override string ReadText()
         {
 			double value;
 
-            double width = MathHelper.dvs(0.0346456693);
-            double height = MathHelper.dvs(0.0401574803);
+            double width = MathHelper.ToPoints(0.0346456693);
+            double height = MathHelper.ToPoints(0.0401574803);
 
             double marginX = 0;
             double marginY = 0;
 
             if (settings.MaxiCodeDrawPixelBasedSymbol)
             {
-                width = MathHelper.dvs(0.029515748843550682);
-                height = MathHelper.dvs(0.03280840069055557);
-                marginX = MathHelper.dvs(0.003279527649283409);
-                marginY = MathHelper.dvs(0.0032808398827910423);
+                width = MathHelper.ToPoints(0.029515748843550682);
+                height = MathHelper.ToPoints(0.03280840069055557);
+                marginX = MathHelper.ToPoints(0.003279527649283409);
+                marginY = MathHelper.ToPoints(0.0032808398827910423);
             }
 
             // Vertical rise of each slanted edge: half the width times sin 30°, which is half the
@@ -68,10 +68,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             //move to the upper corner
             StringBuilder sb = new StringBuilder();
             
-			value = ebi() + marginX + width / 2;
+			value = GetX() + marginX + width / 2;
 			sb.Append(  value.ToString(CultureInfo.InvariantCulture)); 
 			sb.Append(' ');
-			value = ebk() + marginY + GetOffsetY();
+			value = GetY() + marginY + GetOffsetY();
 			sb.Append(  value.ToString(CultureInfo.InvariantCulture));
 			sb.Append("m");
 			sb.Append(Environment.NewLine);
