@@ -32,16 +32,16 @@ internal sealed class AddOnBarcode : BarcodeBase
         showAddOn = value;
     }
 
-    public override string GetContent()
+    public override string GetValueText()
     {
-        return base.GetContent();
+        return base.GetValueText();
     }
 
     /// <summary>
     /// The value is normalised first and must match one of the accepted patterns, otherwise error
     /// 11000 is raised.
     /// </summary>
-    public override void SetContent(string value)
+    public override void SetValueText(string value)
     {
         //checking if value is in valid format, otherwise raising exception
         addOnData = TextHelper.StripPrefix(value, ResourceStrings.GetString(2108198054));
@@ -50,7 +50,7 @@ internal sealed class AddOnBarcode : BarcodeBase
                 BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108197698)) || 
                 BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108197790)))
         {
-            base.SetContent( addOnData );
+            base.SetValueText( addOnData );
             return ;
 
         }
@@ -60,7 +60,7 @@ internal sealed class AddOnBarcode : BarcodeBase
         }
     }
 
-    protected override void ComposeText()
+    protected override void Encode()
     {
         // Content is rebuilt from the prefix plus the stored add-on data, and a computed suffix is
         // appended over the whole string.
@@ -70,7 +70,7 @@ internal sealed class AddOnBarcode : BarcodeBase
 
         builder.Append( TextHelper.ComputeCheckCharacter( builder.ToString() ));
 
-        base.SetContent(builder.ToString() );
+        base.SetValueText(builder.ToString() );
 
         // With the add-on shown, the composed text is wrapped in extra markers around the
         // separator before the base composition runs.
@@ -80,26 +80,26 @@ internal sealed class AddOnBarcode : BarcodeBase
 
             string suffix = ResourceStrings.GetString(2108197959);
 
-            base.SetContent(ResourceStrings.GetString(2108197971) + separator + ResourceStrings.GetString(2108197981) + ResourceStrings.GetString(2108198011) + base.GetContent() + separator + suffix);
+            base.SetValueText(ResourceStrings.GetString(2108197971) + separator + ResourceStrings.GetString(2108197981) + ResourceStrings.GetString(2108198011) + base.GetValueText() + separator + suffix);
 
-            dor(true);
+            SetProcessTilde(true);
         }
 
 
         // The base composition must see the fully wrapped content, so this call comes after the
         // wrapping and before the display text is set.
-        base.ComposeText();
+        base.Encode();
 
 
-        if (vk())
+        if (GetShowChecksum())
         {
-            base.SetContent(ResourceStrings.GetString(2108216948) + base.GetContent() + ResourceStrings.GetString(2108216948));
+            base.SetValueText(ResourceStrings.GetString(2108216948) + base.GetValueText() + ResourceStrings.GetString(2108216948));
             // showText picks whether the displayed text goes through TextHelper.FormatReadable or is the raw
             // content.
             if(showText)
-                ux( TextHelper.FormatReadable(base.GetContent()));
+                SetCustomText( TextHelper.FormatReadable(base.GetValueText()));
             else
-                ux(base.GetContent());
+                SetCustomText(base.GetValueText());
         }
     }
 

@@ -246,7 +246,7 @@ internal sealed class DataBarExpandedBarcode : BarcodeSymbology {
 
     ReedSolomonEncoder encoder = new ReedSolomonEncoder();
     encoder.SetPrimitivePolynomial(67);
-    encoder.InitializeGenerator(10, 1);
+    encoder.BuildGenerator(10, 1);
     encoder.Encode(ref buffer, 10);
 
     Array.Copy(buffer, 10, codewords, 10, 10);
@@ -282,7 +282,7 @@ internal sealed class DataBarExpandedBarcode : BarcodeSymbology {
 
     ReedSolomonEncoder encoder = new ReedSolomonEncoder();
     encoder.SetPrimitivePolynomial(67);
-    encoder.InitializeGenerator(errorCorrectionCount / 2, 1);
+    encoder.BuildGenerator(errorCorrectionCount / 2, 1);
     encoder.Encode(ref oddBuffer, dataCount / 2);
     encoder.Encode(ref evenBuffer, dataCount / 2);
 

@@ -13,7 +13,7 @@ internal sealed class DataMatrixCoder : BarcodeBase
 {
 	static string allowedChars = ResourceStrings.GetString(2108201151);
 
-	internal override void Encode()
+	internal override void ResetBarCollection()
 	{
 		if (GetValueText() == null || GetValueText().Length == 0) 
 			throw new BarcodeException(10000);
@@ -34,30 +34,30 @@ internal sealed class DataMatrixCoder : BarcodeBase
 
 		barCollection = new BarCollection();
 
-		ApplyLayout();
+		Encode();
 		
 	}
 
-	protected override void ApplyLayout()
+	protected override void Encode()
 	{
 		// Encoding is always forced to C40, whatever was set before.
-		dop(DataMatrixEncoding.C40);
+		SetEncoding(DataMatrixEncoding.C40);
 
 		// A size already set to one of the three allowed formats is kept; otherwise the size is
 		// picked from length: up to 51 gives 24x24, 52 to 70 gives 16x48, over 70 gives 32x32.
-		if (dom() != DataMatrixFormat.C24X24 
-			&& dom() != DataMatrixFormat.C32X32 
-			&& dom() != DataMatrixFormat.C16X48)
+		if (GetFormat() != DataMatrixFormat.C24X24 
+			&& GetFormat() != DataMatrixFormat.C32X32 
+			&& GetFormat() != DataMatrixFormat.C16X48)
 		{
-			don(DataMatrixFormat.C24X24);
+			SetFormat(DataMatrixFormat.C24X24);
 
 			if (GetValueText().Length > 51 && GetValueText().Length <= 70)
-				don(DataMatrixFormat.C16X48);
+				SetFormat(DataMatrixFormat.C16X48);
 			else if (GetValueText().Length > 70)
-				don(DataMatrixFormat.C32X32);
+				SetFormat(DataMatrixFormat.C32X32);
 		}
 
-		base.ApplyLayout();
+		base.Encode();
 	}
 }
 #endregion

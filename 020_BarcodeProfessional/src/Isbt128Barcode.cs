@@ -28,8 +28,8 @@ internal sealed class Isbt128Barcode : BarcodeBase {
   }
 
 
-  public override string GetData() {
-    return base.GetData();
+  public override string GetValueText() {
+    return base.GetValueText();
   }
 
 
@@ -37,7 +37,7 @@ internal sealed class Isbt128Barcode : BarcodeBase {
   /// The data structure must be set before the data, because the prefix and pattern are chosen by
   /// its index.
   /// </summary>
-  public override void SetData(string value) {
+  public override void SetValueText(string value) {
 
     string code;
     int iDataStructure = (int)_dataStructure;
@@ -119,14 +119,14 @@ internal sealed class Isbt128Barcode : BarcodeBase {
         // For compound data the whole value, prefix included, is stored, since it carries its own
         // identifiers.
         _codeWithCheckSum = value;
-        base.SetData(value);
+        base.SetValueText(value);
         
         return;
 
       default:
         if (BarcodeSymbology.IsMatchPattern(code, Isbt128Barcode2.patterns[iDataStructure])) {
           _codeWithCheckSum = code;
-          base.SetData(code);
+          base.SetValueText(code);
           return;
         }else 
           throw new BarcodeException(11000);
@@ -137,7 +137,7 @@ internal sealed class Isbt128Barcode : BarcodeBase {
 
 
 
-  protected override void EncodeText() {	
+  protected override void Encode() {	
 
     int iDataStructure = (int)_dataStructure;
     if (Isbt128Barcode2.hasCheckDigit[iDataStructure]) {
@@ -154,11 +154,11 @@ internal sealed class Isbt128Barcode : BarcodeBase {
     //CompoundData has it´s own format (identifier * & values)
     //The rest of data structures are coded including it´s identifiers
     if (iDataStructure == 22) {
-      base.SetData(_codeWithCheckSum);
+      base.SetValueText(_codeWithCheckSum);
     }else
-       base.SetData(Isbt128Barcode2.prefixes[iDataStructure] + _codeWithCheckSum);
+       base.SetValueText(Isbt128Barcode2.prefixes[iDataStructure] + _codeWithCheckSum);
 
-    base.EncodeText();
+    base.Encode();
 
     if (this.GetShowChecksum()) 
     {

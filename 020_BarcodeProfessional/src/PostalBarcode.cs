@@ -387,12 +387,12 @@ internal sealed class PostalBarcode : BarcodeSymbology
 	ReedSolomonEncoder encoder = new ReedSolomonEncoder();
 	// Parity is computed over the data codewords. The extra slot in encoded is sized by the
 	// encoder call and is not read into the symbols.
-	encoder.ckl(37);
+	encoder.SetPrimitivePolynomial(37);
 	int parityCount = isLongFormat ? 7 : 6;
-	encoder.ckm(parityCount, 1);
+	encoder.BuildGenerator(parityCount, 1);
 	int[] encoded = new int[codewords.Length + parityCount + 1];
 	Array.Copy(codewords, encoded, codewords.Length);
-	encoder.ckn(ref encoded, codewords.Length);
+	encoder.Encode(ref encoded, codewords.Length);
 	int symbolCount = isLongFormat ? 26 : 22;
 	// The header count becomes 8 or 10 here, and the test uses <=. So the first 9 or 11 symbols
 	// come from headerPatterns, matching the 9 or 11 base-30 codewords above.

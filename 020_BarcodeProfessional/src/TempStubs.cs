@@ -2,8 +2,6 @@
 internal class BigNumber {}
 internal class DelimitedBarcodeBase : BarcodeSymbology {}
 internal class DataSegment {}
-internal class ReedSolomonEncoder {}
-internal class BarcodeBase : BarcodeSymbology {}
 internal class CompositeEncoderA {}
 internal class CompositeEncoderC {}
 internal class Code93Encoder {}

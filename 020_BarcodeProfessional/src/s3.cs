@@ -9,58 +9,58 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
 
     /// <summary>
     /// This holds one colour index per calibration cell, and at least 8 entries are required.
-    /// Standard uses 0-3. ExtraColorsVariantA uses 0-7 when dnx equals dny and 0-5 otherwise.
+    /// Standard uses 0-3. ExtraColorsVariantA uses 0-7 when ModuleColumns equals ModuleRows and 0-5 otherwise.
     /// ExtraColorsVariantB always uses all 8.
     /// </summary>
     public int[] CellColorIndexes = new int[8];
 
-    protected override void BuildTriggerMarks()
+    protected override void Encode()
     {
         // The base runs first so that GetBarCollection() below returns the symbol whose metrics
         // size the marks and cells.
-        base.BuildTriggerMarks();
+        base.Encode();
         double offsetX = 0.0;
         if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Left)
         {
             // The three left bars span 0.11811... + 0.01968... = 0.13779..., which is 3.5 times
-            // 0.03937.... A gap of 3*dok() separates them from the symbol.
-            offsetX += 0.13779528439044952 + dok() * 3.0;
+            // 0.03937.... A gap of 3*GetModuleSize() separates them from the symbol.
+            offsetX += 0.13779528439044952 + GetModuleSize() * 3.0;
         }
         // Standard cells lie only above and below, so they add no x shift. VariantA adds one
-        // 2*dok() column plus a 3*dok() gap. VariantB with dnx != dny uses four columns per side,
-        // the outermost starting 17*dok() left of the symbol.
+        // 2*GetModuleSize() column plus a 3*GetModuleSize() gap. VariantB with ModuleColumns != ModuleRows uses four columns per side,
+        // the outermost starting 17*GetModuleSize() left of the symbol.
         if (ColorFields != Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.None && ColorFields != Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.Standard)
         {
             if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantA)
             {
-                offsetX += dok() * 5.0;
+                offsetX += GetModuleSize() * 5.0;
             }
             else
             {
-                if (dnx != dny)
+                if (ModuleColumns != ModuleRows)
                 {
-                    offsetX += dok() * 17.0;
+                    offsetX += GetModuleSize() * 17.0;
                 }
             }
         }
         double offsetY = 0.0;
         if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top)
         {
-            offsetY += 0.13779528439044952 + dok() * 3.0;
+            offsetY += 0.13779528439044952 + GetModuleSize() * 3.0;
         }
-        // Standard and VariantA reserve 5*dok() (a 2*dok() cell row plus a 3*dok() gap). VariantB
-        // with dnx == dny reserves 9*dok() for two rows at -5 and -9.
+        // Standard and VariantA reserve 5*GetModuleSize() (a 2*GetModuleSize() cell row plus a 3*GetModuleSize() gap). VariantB
+        // with ModuleColumns == ModuleRows reserves 9*GetModuleSize() for two rows at -5 and -9.
         if (ColorFields != Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.None)
         {
             if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.Standard || ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantA)
             {
-                offsetY += dok() * 5.0;
+                offsetY += GetModuleSize() * 5.0;
             }
             else
             {
-                if (dnx == dny)
+                if (ModuleColumns == ModuleRows)
                 {
-                    offsetY += dok() * 9.0;
+                    offsetY += GetModuleSize() * 9.0;
                 }
             }
         }
@@ -92,49 +92,49 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                         if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.None)
                         {
                             // These mirror the left marks: a thin bar next to the symbol after a
-                            // 3*dok() gap, and the thick bar outermost at +0.09842..., ending at
+                            // 3*GetModuleSize() gap, and the thick bar outermost at +0.09842..., ending at
                             // +0.13779....
-                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.0984251968503937, 0.0, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.05905511811023623, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0 + 0.0984251968503937, 0.0, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0 + 0.05905511811023623, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0, 0.0, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                         }
                         else
                         {
                             if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.Standard)
                             {
-                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                             }
                             else
                             {
                                 if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantA)
                                 {
-                                    // The right side cells end at offsetX + dtw + 5*dok(). Since
-                                    // offsetX is 5*dok() here, that is dtw + 10*dok(), and adding
-                                    // the 3*dok() gap gives 13.
-                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 13.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 13.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 13.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                    // The right side cells end at offsetX + dtw + 5*GetModuleSize(). Since
+                                    // offsetX is 5*GetModuleSize() here, that is dtw + 10*GetModuleSize(), and adding
+                                    // the 3*GetModuleSize() gap gives 13.
+                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 13.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 13.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 13.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                                 }
                                 else
                                 {
                                     if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantB)
                                     {
-                                        if (dnx == dny)
+                                        if (ModuleColumns == ModuleRows)
                                         {
-                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 3.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                                         }
                                         else
                                         {
                                             // The outermost right column ends at offsetX + dtw +
-                                            // 17*dok() = dtw + 34*dok(); adding the 3*dok() gap
+                                            // 17*GetModuleSize() = dtw + 34*GetModuleSize(); adding the 3*GetModuleSize() gap
                                             // gives 37.
-                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 37.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 37.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
-                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + dok() * 37.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 37.0 + 0.0984251968503937, offsetY, 0.03937007874015748 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 37.0 + 0.05905511811023623, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
+                                            bars.GetRectangles().Add(new ModuleRectangle(metrics.GetWidth() + GetModuleSize() * 37.0, offsetY, 0.01968503937007874 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing()));
                                         }
                                     }
                                 }
@@ -147,49 +147,49 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
                         {
                             if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.None)
                             {
-                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + dok() * 3.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + dok() * 3.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + GetModuleSize() * 3.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + GetModuleSize() * 3.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                bars.GetRectangles().Add(new ModuleRectangle(0.0, metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                             }
                             else
                             {
                                 if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.Standard)
                                 {
-                                    // The lower cells end at offsetY + dty + 5*dok(), so 8*dok()
-                                    // leaves a 3*dok() gap. Bar order is mirrored, with thin bars
+                                    // The lower cells end at offsetY + dty + 5*GetModuleSize(), so 8*GetModuleSize()
+                                    // leaves a 3*GetModuleSize() gap. Bar order is mirrored, with thin bars
                                     // nearest the symbol.
-                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + GetModuleSize() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + GetModuleSize() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                    bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + GetModuleSize() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                 }
                                 else
                                 {
                                     if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantA)
                                     {
-                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                     }
                                     else
                                     {
                                         if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantB)
                                         {
-                                            if (dnx == dny)
+                                            if (ModuleColumns == ModuleRows)
                                             {
-                                                // The two lower rows reach offsetY + dty + 9*dok(),
-                                                // and the 3*dok() gap gives 12.
-                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 12.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 12.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + dok() * 12.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                // The two lower rows reach offsetY + dty + 9*GetModuleSize(),
+                                                // and the 3*GetModuleSize() gap gives 12.
+                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + GetModuleSize() * 12.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + GetModuleSize() * 12.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(0.0, offsetY + metrics.GetHeight() + GetModuleSize() * 12.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                             }
                                             else
                                             {
                                                 // offsetY is 0 in this case (Bottom marks and
-                                                // VariantB with dnx != dny add nothing to it), so
+                                                // VariantB with ModuleColumns != ModuleRows add nothing to it), so
                                                 // leaving it out matches the other branches.
-                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + dok() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
-                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + dok() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
-                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + dok() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + GetModuleSize() * 8.0 + 0.0984251968503937, metrics.GetWidth() - GetBarSpacing(), 0.03937007874015748 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + GetModuleSize() * 8.0 + 0.05905511811023623, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
+                                                bars.GetRectangles().Add(new ModuleRectangle(offsetX, metrics.GetHeight() + GetModuleSize() * 8.0, metrics.GetWidth() - GetBarSpacing(), 0.01968503937007874 - GetBarSpacing()));
                                             }
                                         }
                                     }
@@ -204,35 +204,35 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
         {
             if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.Standard)
             {
-                // Without top marks, the upper cells sit at y 0, inside the 5*dok() reserved by
-                // offsetY. The lower cells go 3*dok() below the symbol. Each row splits dtw() into
+                // Without top marks, the upper cells sit at y 0, inside the 5*GetModuleSize() reserved by
+                // offsetY. The lower cells go 3*GetModuleSize() below the symbol. Each row splits dtw() into
                 // two halves.
                 if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.None || TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Left || TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Right)
                 {
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
                 }
                 else
                 {
                     if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top)
                     {
-                        // offsetY already includes the top marks, so the upper cells go 5*dok()
+                        // offsetY already includes the top marks, so the upper cells go 5*GetModuleSize()
                         // above the symbol instead of at 0.
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - GetModuleSize() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - GetModuleSize() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
                     }
                     else
                     {
                         if (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Bottom)
                         {
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
                         }
                     }
                 }
@@ -241,55 +241,55 @@ internal sealed class Pharmacode2DLayout : BarcodeBase {
             {
                 if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantA)
                 {
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - dok() * 5.0) : 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - dok() * 5.0) : 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
-                    // When dnx == dny, each side is split into two half-height cells, with 6/7 on
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - GetModuleSize() * 5.0) : 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, (TriggerMark == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DTriggerMark.Top) ? (offsetY - GetModuleSize() * 5.0) : 0.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                    bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                    // When ModuleColumns == ModuleRows, each side is split into two half-height cells, with 6/7 on
                     // top and 4/5 below. Otherwise each side gets a single full-height cell.
-                    if (dnx == dny)
+                    if (ModuleColumns == ModuleRows)
                     {
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY + metrics.GetHeight() / 2.0, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[4]));
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY + metrics.GetHeight() / 2.0, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[5]));
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[6]));
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[7]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - GetModuleSize() * 5.0, offsetY + metrics.GetHeight() / 2.0, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[4]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + GetModuleSize() * 3.0, offsetY + metrics.GetHeight() / 2.0, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[5]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - GetModuleSize() * 5.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[6]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + GetModuleSize() * 3.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() / 2.0 - GetBarSpacing(), CellColorIndexes[7]));
                     }
                     else
                     {
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[4]));
-                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[5]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX - GetModuleSize() * 5.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[4]));
+                        bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + GetModuleSize() * 3.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[5]));
                     }
                 }
                 else
                 {
                     if (ColorFields == Neodynamic.WebControls.BarcodeProfessional.Pharmacode2DColorFields.ExtraColorsVariantB)
                     {
-                        if (dnx == dny)
+                        if (ModuleColumns == ModuleRows)
                         {
                             // Two rows go above the symbol (at -5 and -9) and two below (at +3 and
                             // +7). Pairs run outward from 0/1 at the innermost row.
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - dok() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - dok() * 9.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[4]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - dok() * 9.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[5]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + dok() * 7.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[6]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + dok() * 7.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), dok() * 2.0 - GetBarSpacing(), CellColorIndexes[7]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - GetModuleSize() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[0]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - GetModuleSize() * 5.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[1]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[2]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + GetModuleSize() * 3.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[3]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY - GetModuleSize() * 9.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[4]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY - GetModuleSize() * 9.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[5]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX, offsetY + metrics.GetHeight() + GetModuleSize() * 7.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[6]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() / 2.0, offsetY + metrics.GetHeight() + GetModuleSize() * 7.0, metrics.GetWidth() / 2.0 - GetBarSpacing(), GetModuleSize() * 2.0 - GetBarSpacing(), CellColorIndexes[7]));
                         }
                         else
                         {
                             // Columns pair outward: left at -5, -9, -13 and -17, and right at +3,
                             // +7, +11 and +15 past the symbol's right edge. Even indexes go left,
                             // odd ones right.
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 5.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[0]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 3.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[1]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 9.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[2]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 7.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[3]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 13.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[4]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 11.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[5]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - dok() * 17.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[6]));
-                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + dok() * 15.0, offsetY, dok() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[7]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - GetModuleSize() * 5.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[0]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + GetModuleSize() * 3.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[1]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - GetModuleSize() * 9.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[2]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + GetModuleSize() * 7.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[3]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - GetModuleSize() * 13.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[4]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + GetModuleSize() * 11.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[5]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX - GetModuleSize() * 17.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[6]));
+                            bars.GetRectangles().Add(new ModuleRectangle(offsetX + metrics.GetWidth() + GetModuleSize() * 15.0, offsetY, GetModuleSize() * 2.0 - GetBarSpacing(), metrics.GetHeight() - GetBarSpacing(), CellColorIndexes[7]));
                         }
                     }
                 }

@@ -16,18 +16,18 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 
 		protected override void Encode() {
 			if (IsEnabled()) {
-				Code128Barcode2.ValidateEncodedData(GetData());
+				Code128Barcode2.ValidateEncodedData(GetValueText());
 			}
 			// Custom text is filled from the normalized data only when the checksum is shown and
 			// no custom text was set, so text set by the caller is kept.
 			if (GetShowChecksum() && string.IsNullOrEmpty(GetCustomText())) {
-				SetCustomText(Code128Barcode2.NormalizeDataString(GetData()));
+				SetCustomText(Code128Barcode2.NormalizeDataString(GetValueText()));
 			}
-			SetGs1Mode(true);
+			SetProcessTilde(true);
 			// Expansion must happen after the custom text is captured, because the text is built
 			// from the unexpanded data.
-			string expanded = Code128Barcode2.ExpandAiData(GetData());
-			SetData(ResourceStrings.GetString(2108222478) + expanded.Replace('È'.ToString(), ResourceStrings.GetString(2108222478)));
+			string expanded = Code128Barcode2.ExpandAiData(GetValueText());
+			SetValueText(ResourceStrings.GetString(2108222478) + expanded.Replace('È'.ToString(), ResourceStrings.GetString(2108222478)));
 			base.Encode();
 		}
 	}

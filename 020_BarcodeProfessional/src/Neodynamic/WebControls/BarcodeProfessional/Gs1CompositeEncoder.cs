@@ -2,11 +2,11 @@ using System;
 using System.Text.RegularExpressions;
 namespace Neodynamic.WebControls.BarcodeProfessional {
 	internal sealed class Gs1CompositeEncoder : BarcodeBase {
-		public override string GetData() {
-			return base.GetData();
+		public override string GetValueText() {
+			return base.GetValueText();
 		}
 
-		public override void SetData(string value) {
+		public override void SetValueText(string value) {
 			this.ParseData(value);
 		}
 
@@ -31,16 +31,16 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 					// 10-character value gets its two check digits appended. Any other matching
 					// length must already end in a correct zero-padded check.
 					if (single.Length == 8) {
-						base.SetData(ResourceStrings.GetString(2108200322) + single + (check = BarcodeSymbology.ComputeMod97Check(ResourceStrings.GetString(2108221221) + single)).ToString().PadLeft(2, '0'));
+						base.SetValueText(ResourceStrings.GetString(2108200322) + single + (check = BarcodeSymbology.ComputeMod97Check(ResourceStrings.GetString(2108221221) + single)).ToString().PadLeft(2, '0'));
 						return;
 					}
 					if (single.Length == 10) {
-						base.SetData(ResourceStrings.GetString(2108200333) + single + (check = BarcodeSymbology.ComputeMod97Check(single)).ToString().PadLeft(2, '0'));
+						base.SetValueText(ResourceStrings.GetString(2108200333) + single + (check = BarcodeSymbology.ComputeMod97Check(single)).ToString().PadLeft(2, '0'));
 						return;
 					}
 					check = BarcodeSymbology.ComputeMod97Check(single.Substring(0, 10));
 					if (check.ToString().PadLeft(2, '0') == single.Substring(10)) {
-						base.SetData(ResourceStrings.GetString(2108200333) + single);
+						base.SetValueText(ResourceStrings.GetString(2108200333) + single);
 						return;
 					}
 					throw new BarcodeException(11000);
@@ -69,14 +69,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 						}
 						if (Regex.IsMatch(value, ResourceStrings.GetString(2108200283))) {
 							if (value.Length == 8) {
-								base.SetData(base.GetData() + key + ResourceStrings.GetString(2108221221) + value + (check = BarcodeSymbology.ComputeMod97Check(ResourceStrings.GetString(2108221221) + value)).ToString().PadLeft(2, '0'));
+								base.SetValueText(base.GetValueText() + key + ResourceStrings.GetString(2108221221) + value + (check = BarcodeSymbology.ComputeMod97Check(ResourceStrings.GetString(2108221221) + value)).ToString().PadLeft(2, '0'));
 							} else {
 								if (value.Length == 10) {
-									base.SetData(base.GetData() + key + value + (check = BarcodeSymbology.ComputeMod97Check(value)).ToString().PadLeft(2, '0'));
+									base.SetValueText(base.GetValueText() + key + value + (check = BarcodeSymbology.ComputeMod97Check(value)).ToString().PadLeft(2, '0'));
 								} else {
 									check = BarcodeSymbology.ComputeMod97Check(value.Substring(0, 10));
 									if (check.ToString().PadLeft(2, '0') == value.Substring(10)) {
-										base.SetData(base.GetData() + key + value);
+										base.SetValueText(base.GetValueText() + key + value);
 									} else {
 										throw new BarcodeException(11000);
 									}
@@ -84,7 +84,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 							}
 							// The separator goes only between pairs, never after the last one.
 							if (i < parts.Length - 2) {
-								base.SetData(base.GetData() + separator);
+								base.SetValueText(base.GetValueText() + separator);
 							}
 							hasFirst = true;
 						} else {
@@ -96,9 +96,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 								throw new BarcodeException(11000);
 							}
 							if (Regex.IsMatch(value, ResourceStrings.GetString(2108200351))) {
-								base.SetData(base.GetData() + key + value.ToUpper());
+								base.SetValueText(base.GetValueText() + key + value.ToUpper());
 								if (i < parts.Length - 2) {
-									base.SetData(base.GetData() + separator);
+									base.SetValueText(base.GetValueText() + separator);
 								}
 								hasSecond = true;
 							} else {
@@ -110,9 +110,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 									throw new BarcodeException(11000);
 								}
 								if (Regex.IsMatch(value, ResourceStrings.GetString(2108200445))) {
-									base.SetData(base.GetData() + key + value);
+									base.SetValueText(base.GetValueText() + key + value);
 									if (i < parts.Length - 2) {
-										base.SetData(base.GetData() + separator);
+										base.SetValueText(base.GetValueText() + separator);
 									}
 									hasThird = true;
 								} else {
@@ -124,9 +124,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 										throw new BarcodeException(11000);
 									}
 									if (Regex.IsMatch(value, ResourceStrings.GetString(2108199991))) {
-										base.SetData(base.GetData() + key + value.ToUpper());
+										base.SetValueText(base.GetValueText() + key + value.ToUpper());
 										if (i < parts.Length - 2) {
-											base.SetData(base.GetData() + separator);
+											base.SetValueText(base.GetValueText() + separator);
 										}
 										hasFourth = true;
 									} else {
@@ -138,9 +138,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 											throw new BarcodeException(11000);
 										}
 										if (Regex.IsMatch(value, ResourceStrings.GetString(2108199964))) {
-											base.SetData(base.GetData() + key + value);
+											base.SetValueText(base.GetValueText() + key + value);
 											if (i < parts.Length - 2) {
-												base.SetData(base.GetData() + separator);
+												base.SetValueText(base.GetValueText() + separator);
 											}
 											hasFifth = true;
 										} else {
@@ -152,9 +152,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 												throw new BarcodeException(11000);
 											}
 											if (Regex.IsMatch(value, ResourceStrings.GetString(2108200031))) {
-												base.SetData(base.GetData() + key + value.ToUpper());
+												base.SetValueText(base.GetValueText() + key + value.ToUpper());
 												if (i < parts.Length - 2) {
-													base.SetData(base.GetData() + separator);
+													base.SetValueText(base.GetValueText() + separator);
 												}
 												hasSixth = true;
 											} else {
@@ -178,8 +178,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 		}
 
 		protected override void Encode() {
-			this.SetGs1Mode(true);
-			base.SetData(ResourceStrings.GetString(2108223482) + base.GetData());
+			this.SetProcessTilde(true);
+			base.SetValueText(ResourceStrings.GetString(2108223482) + base.GetValueText());
 			base.Encode();
 			// The format is read only after base encoding; values 18 to 31 inclusive are rejected.
 			Neodynamic.WebControls.BarcodeProfessional.DataMatrixFormat format = (Neodynamic.WebControls.BarcodeProfessional.DataMatrixFormat)this.GetProperties()[ResourceStrings.GetString(2108223436)];

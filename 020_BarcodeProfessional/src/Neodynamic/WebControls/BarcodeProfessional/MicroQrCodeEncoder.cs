@@ -1226,7 +1226,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     dataOffset += val_d1;
 
                     //generate the ECC bytes
-                    encoder.Initialize(val_d2, 0);
+                    encoder.BuildGenerator(val_d2, 0);
                     // Reed-Solomon over GF(256) with the polynomial 285 (0x11D); byTem holds the
                     // val_d1 data codewords and gets val_d2 check codewords after them.
                     encoder.Encode(ref byTem, val_d1);

@@ -1217,7 +1217,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		}
 		
 		ReedSolomonEncoder encoder = new ReedSolomonEncoder();
-		encoder.ckl(355);
+		encoder.SetPrimitivePolynomial(355);
 		
 		int errorLevel = (int)ErrorCorrectionLevel;
 		// The block table holds four rows per version, one per error correction level, so the row
@@ -1242,8 +1242,8 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 				block = new int[blockDataLength + blockEccLength];
 				Array.Copy(codewords, offset, block, 0, blockDataLength);
 				offset += blockDataLength;
-				encoder.ckm(blockEccLength, 1);
-				encoder.ckn(ref block, blockDataLength);
+				encoder.BuildGenerator(blockEccLength, 1);
+				encoder.Encode(ref block, blockDataLength);
 				blocks.AddRange(block);
 			}
 		}
@@ -1471,14 +1471,14 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		}
 		
 		encoder = new ReedSolomonEncoder();
-		encoder.ckl(19);
+		encoder.SetPrimitivePolynomial(19);
 		
 		blockDataLength = 3;
 		blockEccLength = 4;
 		block = new int[blockDataLength + blockEccLength];
 		Array.Copy(infoWords, 0, block, 0, blockDataLength);
-		encoder.ckm(blockEccLength, 1);
-		encoder.ckn(ref block, blockDataLength);
+		encoder.BuildGenerator(blockEccLength, 1);
+		encoder.Encode(ref block, blockDataLength);
 		
 		for (index = 3; index < block.Length; index++)
 		{
