@@ -755,6 +755,28 @@ internal abstract class QrCodeBase : BarcodeSymbology {
 		return System.Convert.ToByte (bits, 2);
 	}
 
+	/// <summary>
+	/// Writes a 7x7 finder pattern with its top-left corner at column x0, row y0: dark modules as 3
+	/// and light ones as 2, overwriting what the image held (IsControlMode counts 3 as dark).
+	/// </summary>
+	protected void AddFinderPattern (ref int[] image, int xsize, int x0, int y0)
+	{
+		int[] patterns = new int[] {
+			1, 1, 1, 1, 1, 1, 1,
+			1, 0, 0, 0, 0, 0, 1,
+			1, 0, 1, 1, 1, 0, 1,
+			1, 0, 1, 1, 1, 0, 1,
+			1, 0, 1, 1, 1, 0, 1,
+			1, 0, 0, 0, 0, 0, 1,
+			1, 1, 1, 1, 1, 1, 1
+		};
+		for (int yp = 0; yp < 7; yp++) {
+			for (int xp = 0; xp < 7; xp++) {
+				image [((yp + y0) * xsize) + (xp + x0)] = patterns [xp + (7 * yp)] == 1 ? 3 : 2;
+			}
+		}
+	}
+
 	protected int BinaryCharToBit (char c)
 	{
 		// Any character other than '1' counts as 0 bit.

@@ -1045,6 +1045,32 @@ internal sealed class ErrorCorrectionLevel
 
 	private static int[] codewordTable4;
 
+	/// <summary>
+	/// The QR Code modes (ISO/IEC 18004) and the rectangular Micro QR modes (ISO/IEC 23941), each
+	/// with its mode indicator and character count field widths. QR modes give the width for
+	/// versions 1-9, 10-26 and 27-40; rectangular Micro QR modes read their table per version
+	/// R7x43 to R17x139. ECI and FNC1 have no count field.
+	/// </summary>
+	static ErrorCorrectionLevel()
+	{
+		Level0 = new ErrorCorrectionLevel(false, 1u, 10, 12, 14);
+		Level1 = new ErrorCorrectionLevel(false, 2u, 9, 11, 13);
+		Level2 = new ErrorCorrectionLevel(false, 4u, 8, 16, 16);
+		Level3 = new ErrorCorrectionLevel(false, 8u, 8, 10, 12);
+		Level4 = new ErrorCorrectionLevel(false, 7u, 0, 0, 0);
+		Level5 = new ErrorCorrectionLevel(false, 5u, 0, 0, 0);
+		Level6 = new ErrorCorrectionLevel(true, 1u);
+		Level7 = new ErrorCorrectionLevel(true, 2u);
+		Level8 = new ErrorCorrectionLevel(true, 3u);
+		Level9 = new ErrorCorrectionLevel(true, 4u);
+		Level10 = new ErrorCorrectionLevel(true, 7u);
+		Level11 = new ErrorCorrectionLevel(true, 5u);
+		codewordTable1 = new int[] { 4, 5, 6, 7, 7, 5, 6, 7, 7, 8, 4, 6, 7, 7, 8, 8, 5, 6, 7, 7, 8, 8, 7, 7, 8, 8, 9, 7, 8, 8, 8, 9 };
+		codewordTable2 = new int[] { 3, 5, 5, 6, 6, 5, 5, 6, 6, 7, 4, 5, 6, 6, 7, 7, 5, 6, 6, 7, 7, 8, 6, 6, 7, 7, 8, 6, 7, 7, 8, 8 };
+		codewordTable3 = new int[] { 3, 4, 5, 5, 6, 4, 5, 5, 6, 6, 3, 5, 5, 6, 6, 7, 4, 5, 6, 6, 7, 7, 6, 6, 7, 7, 7, 6, 6, 7, 7, 8 };
+		codewordTable4 = new int[] { 2, 3, 4, 5, 5, 3, 4, 5, 5, 6, 2, 4, 5, 5, 6, 6, 3, 5, 5, 6, 6, 7, 5, 5, 6, 6, 7, 5, 6, 6, 6, 7 };
+	}
+
 	private ErrorCorrectionLevel(bool standard, uint id, params int[] counts)
 	{
 		levelId = id;

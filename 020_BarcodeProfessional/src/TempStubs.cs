@@ -1,7 +1,6 @@
 // TEMPORARY
 internal class BigNumber {}
 internal class DelimitedBarcodeBase : BarcodeSymbology {}
-internal class DataSegment {}
 internal class CompositeEncoderA {}
 internal class CompositeEncoderC {}
 internal class Code93Encoder {}

@@ -237,14 +237,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             int dataBits = 0, bdslSeekPos = 0, segmentLength = 0;
 
-            dataLength = this.dataRunes.Length;
+            dataLength = this.inputCodes.Length;
 
             //check for structured-append data first:
             dataBits = 0;
             // A structured-append marker is written as the ECI indicator plus an assignment value
             // of 8, 16 or 24 bits. The prefixes 0, 10 and 110 take 1, 2 and 3 bits, and the value
             // takes 7, 14 or 21.
-            if (this.dataRunes[dataBits] == StructuredAppendChar)
+            if (this.inputCodes[dataBits] == StructuredAppendChar)
             {
                 //add ECI header
                 bds.Add(3);
@@ -276,7 +276,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
 
             //check for FNC1 after Structured-Append Header
-            if (this.dataRunes[dataBits] == Fnc1Char)
+            if (this.inputCodes[dataBits] == Fnc1Char)
             {
                 //add FNC1 header
                 bds.Add(3);
@@ -297,7 +297,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                 if (this.encodingMode == QRCodeEncoding.Numeric)
                 {
-                    if (!this.IsNumeric(this.dataRunes[dataBits]))
+                    if (!this.IsNumeric(this.inputCodes[dataBits]))
                     {
                         this.version = this.SelectMode(dataBits);
                         enforceAuto = true;
@@ -305,7 +305,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
                 else if (this.encodingMode == QRCodeEncoding.AlphaNumeric)
                 {
-                    if (!this.IsAlphanumeric(this.dataRunes[dataBits]))
+                    if (!this.IsAlphanumeric(this.inputCodes[dataBits]))
                     {
                         this.version = this.SelectMode(dataBits);
                         enforceAuto = true;
@@ -313,7 +313,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
                 else if (this.encodingMode == QRCodeEncoding.Byte)
                 {
-                    if (this.IsKanji(this.dataRunes[dataBits]))
+                    if (this.IsKanji(this.inputCodes[dataBits]))
                     {
                         this.version = this.SelectMode(dataBits);
                         enforceAuto = true;
@@ -321,7 +321,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
                 else if (this.encodingMode == QRCodeEncoding.Kanji)
                 {
-                    if (!this.IsKanji(this.dataRunes[dataBits]))
+                    if (!this.IsKanji(this.inputCodes[dataBits]))
                     {
                         this.version = this.SelectMode(dataBits);
                         enforceAuto = true;
@@ -386,7 +386,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             while (dataBits < dataLength)
             {
-                if (this.dataRunes[dataBits] == StructuredAppendChar)
+                if (this.inputCodes[dataBits] == StructuredAppendChar)
                 {
                     //close the current segment
                     bds[bdslSeekPos] = -this.version;
@@ -451,17 +451,17 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                 if (this.version == NumericMode) //numeric encoding
                 {
-                    if (this.IsNumeric(this.dataRunes[dataBits]))
+                    if (this.IsNumeric(this.inputCodes[dataBits]))
                     {
-                        if ((dataBits + 1) < dataLength && this.IsNumeric(this.dataRunes[dataBits + 1]))
+                        if ((dataBits + 1) < dataLength && this.IsNumeric(this.inputCodes[dataBits + 1]))
                         {
-                            if ((dataBits + 2) < dataLength && this.IsNumeric(this.dataRunes[dataBits + 2]))
+                            if ((dataBits + 2) < dataLength && this.IsNumeric(this.inputCodes[dataBits + 2]))
                             {
                                 //add 3 data chars
                                 bds.Add(10);
                                 // Three digits are packed into 10 bits: "947" becomes 9*100 + 4*10
                                 // + 7 = 947.
-                                bdsl.Add((((this.dataRunes[dataBits]) - 48) * 100) + (((this.dataRunes[dataBits + 1]) - 48) * 10) + ((this.dataRunes[dataBits + 2]) - 48));
+                                bdsl.Add((((this.inputCodes[dataBits]) - 48) * 100) + (((this.inputCodes[dataBits + 1]) - 48) * 10) + ((this.inputCodes[dataBits + 2]) - 48));
                                 segmentLength += 3;
                                 dataBits += 3;
                             }
@@ -470,7 +470,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 //add 2 data chars
                                 bds.Add(7);
                                 // Two digits take 7 bits and one digit takes 4.
-                                bdsl.Add((((this.dataRunes[dataBits]) - 48) * 10) + ((this.dataRunes[dataBits + 1]) - 48));
+                                bdsl.Add((((this.inputCodes[dataBits]) - 48) * 10) + ((this.inputCodes[dataBits + 1]) - 48));
                                 segmentLength += 2;
                                 dataBits += 2;
                             }
@@ -479,7 +479,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         {
                             //add 1 data char
                             bds.Add(4);
-                            bdsl.Add((this.dataRunes[dataBits]) - 48);
+                            bdsl.Add((this.inputCodes[dataBits]) - 48);
                             segmentLength += 1;
                             dataBits += 1;
                         }
@@ -524,7 +524,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (this.encodingMode == QRCodeEncoding.AlphaNumeric)
                     {
-                        if (!this.IsAlphanumeric(this.dataRunes[dataBits]))
+                        if (!this.IsAlphanumeric(this.inputCodes[dataBits]))
                         {
                             this.version = this.SelectMode(dataBits);
                         }
@@ -536,13 +536,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                     if (this.version == AlphanumericMode)
                     {
-                        if ((dataBits + 1) < dataLength && this.IsAlphanumeric(this.dataRunes[dataBits + 1]))
+                        if ((dataBits + 1) < dataLength && this.IsAlphanumeric(this.inputCodes[dataBits + 1]))
                         {
                             //add 2 data chars
                             bds.Add(11);
                             // Two alphanumeric characters take 11 bits as v1*45 + v2. For example,
                             // values 10 and 11 give 461.
-                            bdsl.Add((this.GetAlphanumericValue(this.dataRunes[dataBits]) * 45) + this.GetAlphanumericValue(this.dataRunes[dataBits + 1]));
+                            bdsl.Add((this.GetAlphanumericValue(this.inputCodes[dataBits]) * 45) + this.GetAlphanumericValue(this.inputCodes[dataBits + 1]));
                             segmentLength += 2;
                             dataBits += 2;
                         }
@@ -550,7 +550,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         {
                             //add 1 data char
                             bds.Add(6);
-                            bdsl.Add(this.GetAlphanumericValue(this.dataRunes[dataBits]));
+                            bdsl.Add(this.GetAlphanumericValue(this.inputCodes[dataBits]));
                             segmentLength += 1;
                             dataBits += 1;
                         }
@@ -595,7 +595,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (this.encodingMode == QRCodeEncoding.Byte)
                     {
-                        if (this.IsKanji(this.dataRunes[dataBits]))
+                        if (this.IsKanji(this.inputCodes[dataBits]))
                         {
                             this.version = this.SelectMode(dataBits);
                         }
@@ -610,7 +610,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         //add the data value
                         bds.Add(8);
                         // FNC1 inside byte data is written as 0x1D.
-                        bdsl.Add((this.dataRunes[dataBits]) == Fnc1Char ? 0x1D : this.dataRunes[dataBits]);
+                        bdsl.Add((this.inputCodes[dataBits]) == Fnc1Char ? 0x1D : this.inputCodes[dataBits]);
                         segmentLength += 1;
                         dataBits += 1;
                     }
@@ -654,7 +654,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (this.encodingMode == QRCodeEncoding.Kanji)
                     {
-                        if (!this.IsKanji(this.dataRunes[dataBits]))
+                        if (!this.IsKanji(this.inputCodes[dataBits]))
                         {
                             this.version = this.SelectMode(dataBits);
                         }
@@ -667,7 +667,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     if (this.version == KanjiMode)
                     {
                         //add the data value
-                        int code = this.dataRunes[dataBits];
+                        int code = this.inputCodes[dataBits];
                         // A Kanji double-byte value is offset from 0x8140 or 0xC140, then packed
                         // into 13 bits as high byte * 0xC0 + low byte. For example, 0x935F becomes
                         // 0x121F and then 0x12*192 + 0x1F = 3487.
@@ -803,7 +803,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             int moduleLevel = -1;
             RectMicroQRCodeVersion qrVersion;
 
-            List<DataSegment> segments = this.BuildSegments(this.dataRunes, (int)this.errorCorrectionLevel, out moduleLevel);
+            List<DataSegment> segments = this.BuildSegments(this.inputCodes, (int)this.errorCorrectionLevel, out moduleLevel);
             // moduleLevel stays -1 if no segmentation was found; Auto is returned with empty lists
             // so the caller can raise its capacity error.
             if (moduleLevel == -1)
@@ -908,7 +908,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                     // k steps forward inside the loop by the number of characters packed into each
                     // group, so count is the number of characters, not the number of groups.
-                    for (int count = segment.GetCharCount(), k = 0; k < count; k++)
+                    for (int count = segment.GetLength(), k = 0; k < count; k++)
                     {
                         if (this.version == NumericMode)
                         {
@@ -918,7 +918,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 {
                                     //add 3 data chars
                                     bds.Add(10);
-                                    bdsl.Add(((this.dataRunes[dataPos] - 48) * 100) + ((this.dataRunes[dataPos + 1] - 48) * 10) + (this.dataRunes[dataPos + 2] - 48));
+                                    bdsl.Add(((this.inputCodes[dataPos] - 48) * 100) + ((this.inputCodes[dataPos + 1] - 48) * 10) + (this.inputCodes[dataPos + 2] - 48));
                                     segmentLength += 3;
                                     dataPos += 3;
                                     k += 2;
@@ -927,7 +927,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 {
                                     //add 2 data chars
                                     bds.Add(7);
-                                    bdsl.Add(((this.dataRunes[dataPos] - 48) * 10) + (this.dataRunes[dataPos + 1] - 48));
+                                    bdsl.Add(((this.inputCodes[dataPos] - 48) * 10) + (this.inputCodes[dataPos + 1] - 48));
                                     segmentLength += 2;
                                     dataPos += 2;
                                     k += 1;
@@ -937,7 +937,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             {
                                 //add 1 data char
                                 bds.Add(4);
-                                bdsl.Add(this.dataRunes[dataPos] - 48);
+                                bdsl.Add(this.inputCodes[dataPos] - 48);
                                 segmentLength += 1;
                                 dataPos += 1;
                             }
@@ -948,7 +948,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             {
                                 //add 2 data chars
                                 bds.Add(11);
-                                bdsl.Add((this.GetAlphanumericValue(this.dataRunes[dataPos]) * 45) + this.GetAlphanumericValue(this.dataRunes[dataPos + 1]));
+                                bdsl.Add((this.GetAlphanumericValue(this.inputCodes[dataPos]) * 45) + this.GetAlphanumericValue(this.inputCodes[dataPos + 1]));
                                 segmentLength += 2;
                                 dataPos += 2;
                                 k += 1;
@@ -957,7 +957,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             {
                                 //add 1 data char
                                 bds.Add(6);
-                                bdsl.Add(this.GetAlphanumericValue(this.dataRunes[dataPos]));
+                                bdsl.Add(this.GetAlphanumericValue(this.inputCodes[dataPos]));
                                 segmentLength += 1;
                                 dataPos += 1;
                             }
@@ -966,14 +966,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         {
                             //add the data value
                             bds.Add(8);
-                            bdsl.Add(this.dataRunes[dataPos] == Fnc1Char ? 0x1D : this.dataRunes[dataPos]);
+                            bdsl.Add(this.inputCodes[dataPos] == Fnc1Char ? 0x1D : this.inputCodes[dataPos]);
                             segmentLength += 1;
                             dataPos += 1;
                         }
                         else if (this.version == KanjiMode)
                         {
                             //add the data value
-                            code = this.dataRunes[dataPos];
+                            code = this.inputCodes[dataPos];
                             if (code >= 0x8140 && code <= 0x9FFC)
                                 code -= 0x8140;
                             else
@@ -1017,7 +1017,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             this.ParseEscapes(this.GetValueText());
 
-            if (this.dataRunes == null)
+            if (this.inputCodes == null)
                 throw new BarcodeException(10000);
 
             int i, maxRows, maxCols, val;
@@ -1318,7 +1318,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
             }
 
-            this.DrawFinderPattern(ref this.blockLengths, maxCols, 0, 0);
+            this.AddFinderPattern(ref this.blockLengths, maxCols, 0, 0);
 
             //cell pattern of dark(3), light(2) modules
             //for the bottom right finder sub-pattern
@@ -1593,7 +1593,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         {
             // The mode is chosen from the current mode and the next character; version -1 means no
             // mode has been picked yet.
-            int rune = this.dataRunes[start];
+            int rune = this.inputCodes[start];
 
             if (this.version == -1)
             {
@@ -1646,10 +1646,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             int num = 0;
 
             // Stops counting at 11 so long runs are not scanned to the end.
-            for (int i = start; i < this.dataRunes.Length; i++)
+            for (int i = start; i < this.inputCodes.Length; i++)
             {
                 if (num >= 11) break;
-                if (!this.IsAlphanumericSymbol(this.dataRunes[i])) break;
+                if (!this.IsAlphanumericSymbol(this.inputCodes[i])) break;
 
                 num += 1;
             }
@@ -1671,10 +1671,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         private bool HasNumericRun(int start, int requiredChars)
         {
             int num = 0;
-            for (int i = start; i < this.dataRunes.Length; i++)
+            for (int i = start; i < this.inputCodes.Length; i++)
             {
                 if (num >= requiredChars) break;
-                if (!this.IsNumeric(this.dataRunes[i])) break;
+                if (!this.IsNumeric(this.inputCodes[i])) break;
 
                 num += 1;
             }
@@ -1955,27 +1955,27 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     //build the segment for the finished run
                     if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level8))
                     {
-                        ktw.Add(DataSegment.CreateByte(c - start, true));
+                        ktw.Add(DataSegment.CreateByteSegment(c - start, true));
                     }
                     else if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level6))
                     {
-                        ktw.Add(DataSegment.CreateNumeric(c - start, true));
+                        ktw.Add(DataSegment.CreateNumericSegment(c - start, true));
                     }
                     else if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level7))
                     {
-                        ktw.Add(DataSegment.CreateAlphanumeric(c - start, true));
+                        ktw.Add(DataSegment.CreateAlphanumericSegment(c - start, true));
                     }
                     else if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level9))
                     {
-                        ktw.Add(DataSegment.CreateKanji(c - start, true));
+                        ktw.Add(DataSegment.CreateKanjiSegment(c - start, true));
                     }
                     else if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level10))
                     {
-                        ktw.Add(DataSegment.CreateEci(this.eciPositions[c], true));
+                        ktw.Add(DataSegment.CreateEciSegment(this.eciPositions[c], true));
                     }
                     else if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level11))
                     {
-                        ktw.Add(DataSegment.CreateFnc1(true));
+                        ktw.Add(DataSegment.CreateFnc1Segment(true));
                     }
 
                     if (c >= runes.Length)

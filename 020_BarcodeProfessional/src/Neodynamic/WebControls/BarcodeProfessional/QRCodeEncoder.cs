@@ -184,7 +184,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             List<int> switchValuesL = new List<int>();
             int switchPos = 0;
 
-            int EncData = dataValues.Length;
+            int EncData = inputCodes.Length;
             int numChars = 0;
             int k, i_kCount;
             int lsb, msb;
@@ -192,7 +192,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             // A leading -1002 marks an ECI designator; its value takes 8, 16 or 24 bits with
             // prefixes 0, 10 and 110, which is why the prefix and value widths are added together.
-            if (dataValues[switchPos] == -1002)
+            if (inputCodes[switchPos] == -1002)
             {
                 switchCodesL.Add(4);
                 switchValuesL.Add(7);
@@ -224,7 +224,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             // A leading -1001 emits the FNC1 first position header and consumes the marker, so it
             // is not encoded as data.
-            if (dataValues[switchPos] == -1001)
+            if (inputCodes[switchPos] == -1001)
             {
                 switchCodesL.Add(4);
                 switchValuesL.Add(5);
@@ -243,7 +243,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                 if (encodingMode == QRCodeEncoding.Numeric)
                 {
-                    if (!IsNumeric(dataValues[switchPos]))
+                    if (!IsNumeric(inputCodes[switchPos]))
                     {
                         version = ChooseMode(switchPos);
                         reevaluate = true;
@@ -251,7 +251,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
                 else if (encodingMode == QRCodeEncoding.AlphaNumeric)
                 {
-                    if (!IsAlphanumeric(dataValues[switchPos]))
+                    if (!IsAlphanumeric(inputCodes[switchPos]))
                     {
                         version = ChooseMode(switchPos);
                         reevaluate = true;
@@ -259,13 +259,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
                 else if (encodingMode == QRCodeEncoding.Byte)
                 {
-                    if (IsKanji(dataValues[switchPos]))
+                    if (IsKanji(inputCodes[switchPos]))
                     {
                         version = ChooseMode(switchPos);
                         reevaluate = true;
                     }
                 }
-                else if (encodingMode == QRCodeEncoding.Kanji && !IsKanji(dataValues[switchPos]))
+                else if (encodingMode == QRCodeEncoding.Kanji && !IsKanji(inputCodes[switchPos]))
                 {
                     version = ChooseMode(switchPos);
                     reevaluate = true;
@@ -321,7 +321,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             while (switchPos < EncData)
             {
-                if (dataValues[switchPos] == -1002)
+                if (inputCodes[switchPos] == -1002)
                 {
                     // Before an ECI header is inserted, the running segment is closed by storing
                     // its character count, so no count is lost when the mode restarts.
@@ -389,19 +389,19 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 // during that pass.
                 if (version == ModeNumeric)
                 {
-                    if (IsNumeric(dataValues[switchPos]))
+                    if (IsNumeric(inputCodes[switchPos]))
                     {
-                        if (switchPos + 1 < EncData && IsNumeric(dataValues[switchPos + 1]))
+                        if (switchPos + 1 < EncData && IsNumeric(inputCodes[switchPos + 1]))
                         {
 
-                            if (switchPos + 2 < EncData && IsNumeric(dataValues[switchPos + 2]))
+                            if (switchPos + 2 < EncData && IsNumeric(inputCodes[switchPos + 2]))
                             {
                                 // Three digits are packed into 10 bits, for example "123" gives
                                 // 1*100+2*10+3 = 123.
                                 switchCodesL.Add(10);
-                                switchValuesL.Add((dataValues[switchPos] - 48) * 100
-                                                + (dataValues[switchPos + 1] - 48) * 10
-                                                + (dataValues[switchPos + 2] - 48));
+                                switchValuesL.Add((inputCodes[switchPos] - 48) * 100
+                                                + (inputCodes[switchPos + 1] - 48) * 10
+                                                + (inputCodes[switchPos + 2] - 48));
 
 
                                 numChars += 3;
@@ -413,8 +413,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 // Two trailing digits take 7 bits and a single digit takes 4,
                                 // which matches the widths of the numeric groups.
                                 switchCodesL.Add(7);
-                                switchValuesL.Add((dataValues[switchPos] - 48) * 10
-                                                 + (dataValues[switchPos + 1] - 48));
+                                switchValuesL.Add((inputCodes[switchPos] - 48) * 10
+                                                 + (inputCodes[switchPos + 1] - 48));
 
                                 numChars += 2;
 
@@ -425,7 +425,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         {
 
                             switchCodesL.Add(4);
-                            switchValuesL.Add((dataValues[switchPos] - 48));
+                            switchValuesL.Add((inputCodes[switchPos] - 48));
 
                             numChars++;
 
@@ -477,7 +477,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (encodingMode == QRCodeEncoding.AlphaNumeric)
                     {
-                        if (!IsAlphanumeric(dataValues[switchPos]))
+                        if (!IsAlphanumeric(inputCodes[switchPos]))
                         {
                             version = ChooseMode(switchPos);
                         }
@@ -489,13 +489,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                     if (version == ModeAlphanumeric)
                     {
-                        if (switchPos + 1 < EncData && IsAlphanumeric(dataValues[switchPos + 1]))
+                        if (switchPos + 1 < EncData && IsAlphanumeric(inputCodes[switchPos + 1]))
                         {
 
                             // A pair of alphanumeric characters is packed as first*45+second in 11
                             // bits; a lone character takes 6 bits.
                             switchCodesL.Add(11);
-                            switchValuesL.Add(GetAlphanumericValue(dataValues[switchPos]) * 45 + GetAlphanumericValue(dataValues[switchPos + 1]));
+                            switchValuesL.Add(GetAlphanumericValue(inputCodes[switchPos]) * 45 + GetAlphanumericValue(inputCodes[switchPos + 1]));
 
                             numChars += 2;
 
@@ -505,7 +505,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         else
                         {
                             switchCodesL.Add(6);
-                            switchValuesL.Add((GetAlphanumericValue(dataValues[switchPos])));
+                            switchValuesL.Add((GetAlphanumericValue(inputCodes[switchPos])));
 
                             numChars++;
 
@@ -557,7 +557,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (encodingMode == QRCodeEncoding.Byte)
                     {
-                        if (IsKanji(dataValues[switchPos]))
+                        if (IsKanji(inputCodes[switchPos]))
                         {
                             version = ChooseMode(switchPos);
                         }
@@ -572,7 +572,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         switchCodesL.Add(8);
                         // Value -1001 stands for the FNC1 marker in the parsed data; inside byte
                         // mode it is written as the byte 0x1D.
-                        switchValuesL.Add(dataValues[switchPos] == -1001 ? 0x1D : dataValues[switchPos]);
+                        switchValuesL.Add(inputCodes[switchPos] == -1001 ? 0x1D : inputCodes[switchPos]);
 
                         numChars++;
 
@@ -619,7 +619,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (encodingMode == QRCodeEncoding.Kanji)
                     {
-                        if (!IsKanji(dataValues[switchPos]))
+                        if (!IsKanji(inputCodes[switchPos]))
                         {
                             version = ChooseMode(switchPos);
                         }
@@ -631,7 +631,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                     if (version == ModeKanji)
                     {
-                        k = dataValues[switchPos];
+                        k = inputCodes[switchPos];
                         // Two Shift JIS ranges are folded into one 13-bit value; 33088 is 0x8140,
                         // so 0x8140 becomes 0, and the other range is offset by 49472 (0xC140).
                         // The high byte is then multiplied by 192 and the low byte added.
@@ -811,7 +811,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             List<DataSegment> segments;
             int error;
 
-            segments = FindOptimalSegments(dataValues, (int)errorCorrectionLevel, out error);
+            segments = FindOptimalSegments(inputCodes, (int)errorCorrectionLevel, out error);
 
             if (error == -1)
             {
@@ -930,9 +930,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 if (kc + 2 < iKCount)
                                 {
                                     switchCodesL.Add(10);
-                                    switchValuesL.Add((dataValues[switchPos] - 48) * 100
-                                                    + (dataValues[switchPos + 1] - 48) * 10
-                                                    + (dataValues[switchPos + 2] - 48));
+                                    switchValuesL.Add((inputCodes[switchPos] - 48) * 100
+                                                    + (inputCodes[switchPos + 1] - 48) * 10
+                                                    + (inputCodes[switchPos + 2] - 48));
 
 
                                     numChars += 3;
@@ -943,8 +943,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 else
                                 {
                                     switchCodesL.Add(7);
-                                    switchValuesL.Add((dataValues[switchPos] - 48) * 10
-                                                     + (dataValues[switchPos + 1] - 48));
+                                    switchValuesL.Add((inputCodes[switchPos] - 48) * 10
+                                                     + (inputCodes[switchPos + 1] - 48));
 
                                     numChars += 2;
 
@@ -956,7 +956,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             {
 
                                 switchCodesL.Add(4);
-                                switchValuesL.Add((dataValues[switchPos] - 48));
+                                switchValuesL.Add((inputCodes[switchPos] - 48));
 
                                 numChars++;
 
@@ -969,7 +969,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             if (kc + 1 < iKCount)
                             {
                                 switchCodesL.Add(11);
-                                switchValuesL.Add(GetAlphanumericValue(dataValues[switchPos]) * 45 + GetAlphanumericValue(dataValues[switchPos + 1]));
+                                switchValuesL.Add(GetAlphanumericValue(inputCodes[switchPos]) * 45 + GetAlphanumericValue(inputCodes[switchPos + 1]));
 
                                 numChars += 2;
 
@@ -979,7 +979,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             else
                             {
                                 switchCodesL.Add(6);
-                                switchValuesL.Add((GetAlphanumericValue(dataValues[switchPos])));
+                                switchValuesL.Add((GetAlphanumericValue(inputCodes[switchPos])));
 
                                 numChars++;
 
@@ -990,13 +990,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         else if (version == ModeByte)
                         {
                             switchCodesL.Add(8);
-                            switchValuesL.Add(dataValues[switchPos] == -1001 ? 0x1D : dataValues[switchPos]);
+                            switchValuesL.Add(inputCodes[switchPos] == -1001 ? 0x1D : inputCodes[switchPos]);
                             numChars++;
                             switchPos++;
                         }
                         else if (version == ModeKanji)
                         {
-                            k = dataValues[switchPos];
+                            k = inputCodes[switchPos];
 
                             if (k >= 33088 && k <= 40956)
                             {
@@ -1051,7 +1051,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             ParseEscapes(GetValueText());
 
-            if (dataValues == null)
+            if (inputCodes == null)
                 throw new Neodynamic.WebControls.BarcodeProfessional.BarcodeException(10000);
 
             int bitPos;
@@ -1992,7 +1992,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             int aP;
 
-            aP = dataValues[iD];
+            aP = inputCodes[iD];
 
             if (version == ModeNone)
             {
@@ -2095,13 +2095,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         private bool HasAlphanumericRun(int iD)
         {
             int tmp = 0;
-            int r = dataValues.Length;
+            int r = inputCodes.Length;
 
             for (int i = iD; i < r; i++)
             {
                 if (tmp >= 11)
                     break;
-                if (!(IsAlphanumericSymbol(dataValues[i])))
+                if (!(IsAlphanumericSymbol(inputCodes[i])))
                     break;
                 tmp++;
             }
@@ -2122,13 +2122,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         private bool HasNumericRun(int iD, int lgtm)
         {
             int tmp = 0;
-            int r = dataValues.Length;
+            int r = inputCodes.Length;
 
             for (int i = iD; i < r; i++)
             {
                 if (tmp >= lgtm)
                     break;
-                if (!(IsNumeric(dataValues[i])))
+                if (!(IsNumeric(inputCodes[i])))
                     break;
                 tmp++;
             }
