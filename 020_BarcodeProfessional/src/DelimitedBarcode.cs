@@ -14,11 +14,11 @@ internal sealed class DelimitedBarcode : DelimitedBarcodeBase
     /// Label and drawing are switched off before the base validation so it runs with those settings
     /// already applied.
     /// </summary>
-    internal override void Validate()
+    internal override void ResetBarCollection()
     {
         SetIsDrawn(false);
         SetShowLabel(false);
-        clt(true);
-        base.Validate();
+        SetExtendedMode(true);
+        base.ResetBarCollection();
     }
 }

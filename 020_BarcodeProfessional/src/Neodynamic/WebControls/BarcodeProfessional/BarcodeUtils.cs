@@ -69,11 +69,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         public static string GetCode39Checksum(string code)
         {
             DelimitedBarcodeBase code39 = new DelimitedBarcodeBase();
-            code39.Extended = IsExtended(code);
+            code39.SetExtendedMode(IsExtended(code));
 
             code39.SetValueText(code);
             code39.ResetBarCollection();
-            return code39.ComputeChecksumChar().ToString();
+            return code39.CheckCharacter().ToString();
 
         }
 
@@ -84,8 +84,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         /// <returns>A string with the checksum characters.</returns>
         public static string GetCode93Checksum(string code)
         {
-            Code93Encoder code93 = new Code93Encoder();
-            code93.Extended = IsExtended(code);
+            Code93Barcode code93 = new Code93Barcode();
+            code93.SetExtendedMode(IsExtended(code));
 
             code93.SetValueText(code);
             code93.ResetBarCollection();
@@ -198,5 +198,32 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // but with a single check digit.
             return code11.BuildWithCheckDigits().ToString();
         }
+
+        /// <summary>
+        /// Checks a Vehicle Identification Number (ISO 3779, North American check digit): 17
+        /// characters without I, O and Q, whose ninth character is the check digit (0-9 or X) of
+        /// the weighted sum of the transliterated characters modulo 11. Throws error 11000 when
+        /// the number does not meet these rules.
+        /// </summary>
+        internal static void VinChecksumValidation(string vin)
+        {
+            const string values = "0123456789.ABCDEFGH..JKLMN.P.R..STUVWXYZ";
+            const string transliteration = "0123456789.12345678..12345.7.9..23456789";
+            int[] weights = { 8, 7, 6, 5, 4, 3, 2, 10, 0, 9, 8, 7, 6, 5, 4, 3, 2 };
+            if (vin == null || vin.Length != 17)
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+            int sum = 0;
+            for (int i = 0; i < 17; i++)
+            {
+                int index = values.IndexOf(vin[i]);
+                if (index < 0 || vin[i] == '.')
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+                sum += (transliteration[index] - '0') * weights[i];
+            }
+            int check = sum % 11;
+            if (vin[8] != (check == 10 ? 'X' : (char)('0' + check)))
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+        }
+
     }
 }

@@ -22,12 +22,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             appendCheckCharacter = e;
         }
 
-        public override string GetText()
+        public override string GetValueText()
         {
-            return base.GetText();
+            return base.GetValueText();
         }
 
-        public override void SetText(string value)
+        public override void SetValueText(string value)
         {
             // Validation runs on the text after pz has processed it, and that same text is what
             // BuildSymbol encodes.
@@ -35,7 +35,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // Accepts only all-digit lengths of 5, 6, 7, 8, 12, 13 or 14.
             if (BarcodeSymbology.IsMatchPattern(dataText, "(^\\d{12}$|^\\d{7}$|^\\d{5}$)") || BarcodeSymbology.IsMatchPattern(dataText, "(^\\d{14}$|^\\d{8}$|^\\d{6}$)") || BarcodeSymbology.IsMatchPattern(dataText, "(^\\d{13}$|^\\d{8}$|^\\d{5}\\d{2}$)"))
             {
-                base.SetText(dataText);
+                base.SetValueText(dataText);
                 return;
             }
 
@@ -43,11 +43,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
         }
 
-        protected override void BuildSymbol()
+        protected override void PrepareSymbol()
         {
             SetIsDrawn(false);
 
-            clt(false);
+            SetExtendedMode(false);
 
             StringBuilder sb = new StringBuilder();
             sb.Append('+');
@@ -136,16 +136,16 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // The output of pw on the built string is appended after that string and encoded along
             // with it.
             sb.Append(TextHelper.ComputeCheckCharacter(sb.ToString()));
-            base.SetText(sb.ToString());
+            base.SetValueText(sb.ToString());
 
-            base.BuildSymbol();
+            base.PrepareSymbol();
 
             if (GetShowChecksum())
             {
                 if (appendCheckCharacter)
-                    SetCustomText(TextHelper.FormatReadable(base.GetText()));
+                    SetCustomText(TextHelper.FormatReadable(base.GetValueText()));
                 else
-                    SetCustomText(base.GetText());
+                    SetCustomText(base.GetValueText());
 
             }
 
