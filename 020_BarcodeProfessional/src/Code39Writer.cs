@@ -3,13 +3,13 @@
 /// pattern.
 /// </summary>
 internal sealed class Code39Writer : BarcodeWriterBase {
-    protected override void RenderCode39Body() {
+    protected override void EncodeDigits() {
         AddPattern(ResourceStrings.GetString(2108223410), ResourceStrings.GetString(2108223421));
         int index = 0;
         while (index < GetValueText().Length) {
             // A character missing from the encoding table gives a null pattern rather than an
             // exception at this lookup.
-            AddPattern((string)ebd[GetValueText()[index]], ResourceStrings.GetString(2108212002));
+            AddPattern((string)charPatterns[GetValueText()[index]], ResourceStrings.GetString(2108212002));
             AddPattern(ResourceStrings.GetString(2108214221), ResourceStrings.GetString(2108223368));
             index++;
         }

@@ -10,37 +10,37 @@ internal sealed class TableDumper : BarcodeWriterBase
 
 	#region "Encoding overrides"
 
-	protected override void DumpTables()
+	protected override void EncodeDigits()
 	{
 		//Start Bar
-		AddBinaryString(ResourceStrings.GetString(2108223410), ResourceStrings.GetString(2108223421));
+		AddPattern(ResourceStrings.GetString(2108223410), ResourceStrings.GetString(2108223421));
 		string binS;
-		for (int I = 0; I < Data.Length; I++)
+		for (int I = 0; I < GetValueText().Length; I++)
 		{
-			// Each character's pattern comes from Code128_Bin; the loop below emits one entry per
+			// Each character's pattern comes from charPatterns; the loop below emits one entry per
 			// pattern digit, each followed by a separator entry.
-			binS = (string)Code128_Bin[Data[I]];
+			binS = (string)charPatterns[GetValueText()[I]];
 			for (int x = 0; x < (binS).Length; x++)
 			{
-				AddBinaryString(binS[x].ToString(CultureInfo.InvariantCulture), ResourceStrings.GetString(2108214154));
-				AddBinaryString(ResourceStrings.GetString(2108214221), ResourceStrings.GetString(2108223368));
+				AddPattern(binS[x].ToString(CultureInfo.InvariantCulture), ResourceStrings.GetString(2108214154));
+				AddPattern(ResourceStrings.GetString(2108214221), ResourceStrings.GetString(2108223368));
 			}
 		}
 
-		if (Checksum)
+		if (GetIsDrawn())
 		{
 			try
 			{
-				// The check value is turned into a character so it can be looked up in Code128_Bin
+				// The check value is turned into a character so it can be looked up in charPatterns
 				// like the data characters.
-				char check = char.Parse(CalcCheckDigit().ToString(CultureInfo.InvariantCulture));
-				string checkBin = (string)Code128_Bin[check];
+				char check = char.Parse(ComputeCheckDigit().ToString(CultureInfo.InvariantCulture));
+				string checkBin = (string)charPatterns[check];
 				for (int y = 0; y < checkBin.Length; y++)
 				{
-					AddBinaryString(checkBin[y].ToString(CultureInfo.InvariantCulture), ResourceStrings.GetString(2108214154));
-					AddBinaryString(ResourceStrings.GetString(2108214221), ResourceStrings.GetString(2108223368));
+					AddPattern(checkBin[y].ToString(CultureInfo.InvariantCulture), ResourceStrings.GetString(2108214154));
+					AddPattern(ResourceStrings.GetString(2108214221), ResourceStrings.GetString(2108223368));
 				}
-				SetChecksum(check);
+				SetTag(check);
 			}
 			catch (Exception e)
 			{
@@ -49,18 +49,18 @@ internal sealed class TableDumper : BarcodeWriterBase
 		}
 
 		//Stop Bar
-		AddBinaryString(ResourceStrings.GetString(2108223376), ResourceStrings.GetString(2108223386));
+		AddPattern(ResourceStrings.GetString(2108223376), ResourceStrings.GetString(2108223386));
 
-		if (ShowText)
+		if (GetShowChecksum())
 		{
 			// The check character appears in the label only when it was actually encoded.
-			if (Checksum && ShowCheckDigit)
+			if (GetIsDrawn() && GetAutoSize())
 			{
-				SetLabel(Data + CheckDigit.ToString());
+				SetCustomText(GetValueText() + GetTag().ToString());
 			}
 			else
 			{
-				SetLabel(Data);
+				SetCustomText(GetValueText());
 			}
 		}
 	}
