@@ -2210,6 +2210,25 @@ internal class BarcodeBase : BarcodeSymbology
         return result;
     }
 
+    /// <summary>
+    /// A structured append File ID is two 3-digit numbers, each from 001 to 254; anything
+    /// shorter or not numeric is rejected.
+    /// </summary>
+    internal static bool IsValidValue(string value)
+    {
+        try
+        {
+            int fileId1 = int.Parse(value.Substring(0, 3));
+            int fileId2 = int.Parse(value.Substring(3, 3));
+
+            return fileId1 >= 1 && fileId1 <= 254 && fileId2 >= 1 && fileId2 <= 254;
+        }
+        catch
+        {
+            return false;
+        }
+    }
+
     public override bool IsValid() {
         return true;
     }

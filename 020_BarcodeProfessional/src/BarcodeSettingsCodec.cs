@@ -14,7 +14,7 @@ internal sealed class BarcodeSettingsCodec {
     }
 
     public static string HashText(string text)  {
-        return ByteArrayFormatter.ckz(hasher.ComputeHash(Encoding.Unicode.GetBytes(text)));
+        return ByteArrayFormatter.ToHexString(hasher.ComputeHash(Encoding.Unicode.GetBytes(text)));
     }
 
     public static string SerializeBarcode(BarcodeProfessional barcode) {

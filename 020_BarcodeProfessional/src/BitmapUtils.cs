@@ -2,7 +2,7 @@ internal sealed class BitmapUtils {
     public static System.Drawing.Bitmap DitherBitmap(System.Drawing.Bitmap source) {
         // Delegates quantization: 255 colors at 8 bits.
         ColorQuantizer quantizer = new ColorQuantizer(255, 8);
-        return quantizer.avq(source);
+        return quantizer.ConvertToIndexed(source);
     }
     /// <summary>
     /// Reduces an image to the 6×6×6 web palette, with optional serpentine error diffusion. It

@@ -59,7 +59,7 @@ internal struct Margins {
   /// outside the decimal range or NaN.
   /// </summary>
   public static Margins FromDoubleRectangle(ModuleRectangle rectangle) {
-    return new Margins((decimal)rectangle.GetLeft(), (decimal)rectangle.GetTop(), (decimal)rectangle.GetRight(), (decimal)rectangle.GetBottom());
+    return new Margins((decimal)rectangle.GetLeft(), (decimal)rectangle.GetTop(), (decimal)rectangle.GetWidth(), (decimal)rectangle.GetHeight());
   }
 
 

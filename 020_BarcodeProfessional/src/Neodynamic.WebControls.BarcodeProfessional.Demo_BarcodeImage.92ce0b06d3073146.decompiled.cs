@@ -1586,7 +1586,7 @@ internal sealed class BarcodeImageHandler
 			}
 			catch (global::System.Exception ex)
 			{
-				if (barcodeProfessional.ErrorBehavior == global::Neodynamic.WebControls.BarcodeProfessional.ErrorBehavior.Ignore)
+				if (barcodeProfessional.ErrorBehavior == global::Neodynamic.WebControls.BarcodeProfessional.ErrorBehavior.BlankImage)
 				{
 					using (global::System.Drawing.Bitmap bitmap = BitmapUtils.CreateBlankImage())
 					{

@@ -1,5 +1,4 @@
 // TEMPORARY
-internal class BigNumber {}
 internal class CompositeEncoderA {}
 internal class CompositeEncoderC {}
 internal class SymbolBase : BarcodeSymbology {}

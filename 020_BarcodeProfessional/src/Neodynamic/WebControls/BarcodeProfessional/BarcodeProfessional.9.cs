@@ -95,7 +95,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.HibcAddCheckChar = barcodeInstance.HibcFormatHumanReadableText;
             bpp.NoticeText = barcodeInstance.HumanReadableText;
             bpp.Isbt128DataStructure = barcodeInstance.Isbt128DataStructure;
-            bpp.FontItalic = barcodeInstance.Font.FontItalic;
+            bpp.FontItalic = barcodeInstance.Font.Italic;
             bpp.MaxiCodeMode2 = barcodeInstance.MaxiCodeMode;
             bpp.MaxiCodeProcessTilde = barcodeInstance.MaxiCodeProcessTilde;
             bpp.MaxiCodeRows = barcodeInstance.MaxiCodeSymbolCount;
@@ -128,7 +128,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.Margin = barcodeInstance.QuietZoneWidth;
             bpp.Rotation = barcodeInstance.Rotate;
             bpp.SegmentsPerRow = barcodeInstance.SegmentsPerRow;
-            bpp.FontStrikeout = barcodeInstance.Font.FontStrikeout;
+            bpp.FontStrikeout = barcodeInstance.Font.Strikeout;
             bpp.Symbology2 = barcodeInstance.Symbology;
             bpp.TelepenEncoding = barcodeInstance.TelepenEncoding;
             bpp.DataText = barcodeInstance.Text;
@@ -143,7 +143,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.NoticeUnderline = barcodeInstance.TextFont.Underline;
             bpp.NoticeColor = barcodeInstance.TextForeColor;
             bpp.TopMargin = barcodeInstance.TopMargin;
-            bpp.FontUnderline = barcodeInstance.Font.FontUnderline;
+            bpp.FontUnderline = barcodeInstance.Font.Underline;
             bpp.UpcESystem = barcodeInstance.UpcESystem;
             bpp.UseQuietZoneForText = barcodeInstance.UseQuietZoneForText;
             bpp.Fim = barcodeInstance.UspsFimPattern;
