@@ -12,17 +12,17 @@ internal sealed class CodeFormatter : Code128Barcode2
 
 	protected override void BuildEncoding()
 	{
-		base.ni(ResourceStrings.GetString(2108193440) + nh());
+		base.SetValueText(ResourceStrings.GetString(2108193440) + GetValueText());
 		base.BuildEncoding();
-		if (vk())
+		if (GetShowChecksum())
 		{
-			string code = base.nh();
+			string code = base.GetValueText();
 			// Remove the function characters before formatting the readable text
 			string digits = code.Replace(((char)200).ToString(), string.Empty);
 			// digits must keep at least five characters once the char 200 markers are removed, or
 			// Substring throws; the first five are formatted apart from the rest.
 			encodedData = string.Format(ResourceStrings.GetString(2108193400), new object[] { ResourceStrings.GetString(2108221767) + digits.Substring(0, 5) + ResourceStrings.GetString(2108221775), digits.Substring(5) });
-			ux(encodedData);
+			SetCustomText(encodedData);
 		}
 	}
 }

@@ -31,7 +31,7 @@ internal sealed class MicroPdf417Encoder3 : MicroPdf417Encoder2
             int i, j;
 
             // Get the byte value of each group of 8 bits of the data to encode.
-            string asBin = er.cqr(Code128Barcode2.ExpandAiData(this.GetValueText()), 2, ColumnCount).crg;
+            string asBin = DataEncoder.Encode(Code128Barcode2.ExpandAiData(this.GetValueText()), 2, ColumnCount).Bits;
             // Any trailing bits short of a full byte are dropped by this integer division, e.g. 20
             // bits give 2 bytes.
             int byteCount = asBin.Length / 8;
