@@ -443,7 +443,7 @@ internal sealed class DataBarEncoder : SymbolBase
         int iValcode = 2013571;
         // With supplemental digits, a fixed offset is applied to the product number before
         // splitting; the two constants must stay paired.
-        if (iNumberOfSupplementalDigits > 0)
+        if (CompositeType > 0)
         {
             intProdNo = intProdNo - 10000000000000L;
             intProdNo = intProdNo + 2015133531096L;

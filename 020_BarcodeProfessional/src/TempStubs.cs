@@ -1,4 +1,3 @@
 // TEMPORARY
 internal class CompositeEncoderA {}
 internal class CompositeEncoderC {}
-internal class SymbolBase : BarcodeSymbology {}
