@@ -20,6 +20,13 @@ internal sealed class DataBarExpandedBarcode : BarcodeSymbology {
   private int rows;
   private bool structuredAppend;
 
+  /// <summary>
+  /// The settings create the symbol with its MaxiCode mode (2 to 6, the MaxiCodeModes value).
+  /// </summary>
+  public DataBarExpandedBarcode(int mode) {
+    this.mode = mode;
+  }
+
 
   public bool GetEscapeSequences() {
     return escapeSequences;

@@ -13,7 +13,7 @@ internal sealed class Ean13Barcode : EanUpcBarcode
     private Hashtable leftOddCodes;
     private Hashtable leftEvenCodes;
     private Hashtable rightCodes;
-    internal short SupplementMode;
+    internal short CompositeType;
 
     private string supplementData;
 
@@ -59,7 +59,7 @@ internal sealed class Ean13Barcode : EanUpcBarcode
                 throw new BarcodeException(11001);
         }
         else
-            this.SupplementMode = 0;
+            this.CompositeType = 0;
         base.ResetBarCollection();
         this.DrawBars();
     }
@@ -183,12 +183,12 @@ internal sealed class Ean13Barcode : EanUpcBarcode
             else
                 this.SetCustomText(this.GetValueText());
         }
-        if (this.SupplementMode <= 0)
+        if (this.CompositeType <= 0)
             return;
         BarcodeSymbology supplementBarcode = null;
         // Mode 1 tries PDF417 first; any exception during its build falls back to Micro PDF417
         // (mode 2).
-        if (this.SupplementMode == 1)
+        if (this.CompositeType == 1)
         {
             try
             {
@@ -205,10 +205,10 @@ internal sealed class Ean13Barcode : EanUpcBarcode
             }
             catch
             {
-                this.SupplementMode = 2;
+                this.CompositeType = 2;
             }
         }
-        if (this.SupplementMode == 2)
+        if (this.CompositeType == 2)
         {
             // The fallback has no catch, so a failure here reaches the caller.
             supplementBarcode = new MicroPdf417Encoder() { version = 4 };
@@ -309,5 +309,5 @@ internal sealed class Ean13Barcode : EanUpcBarcode
     /// <summary>
     /// Reports true only while a 2D part is in use.
     /// </summary>
-    public override bool IsValid() => this.SupplementMode > 0;
+    public override bool IsValid() => this.CompositeType > 0;
 }

@@ -815,7 +815,7 @@ internal sealed class ValidatedTextSymbology : DelimitedBarcodeBase
 	protected override void PrepareSymbol()
 	{
 		SetIsDrawn(value: false);
-		SetShowStartStop(false);
+		SetShowLabel(false);
 		// The check character is computed over prefix plus payload, so both must be in place
 		// before it is appended.
 		StringBuilder stringBuilder = new StringBuilder(ResourceStrings.GetString(2108198054));

@@ -12,7 +12,7 @@ internal sealed class UpcABarcode : EanUpcBarcode
 
 	private Hashtable rightPatterns;
 
-	internal short SupplementMode;
+	internal short CompositeType;
 
 	private static string validPattern = ResourceStrings.GetString(-1988572902);
 
@@ -72,7 +72,7 @@ internal sealed class UpcABarcode : EanUpcBarcode
 		}
 		else
 		{
-			SupplementMode = 0;
+			CompositeType = 0;
 		}
 		base.ResetBarCollection();
 		DrawBars();
@@ -199,13 +199,13 @@ internal sealed class UpcABarcode : EanUpcBarcode
 				SetCustomText(GetValueText());
 			}
 		}
-		// Only a positive SupplementMode stacks a 2D symbol above the linear bars.
-		if (SupplementMode <= 0)
+		// Only a positive CompositeType stacks a 2D symbol above the linear bars.
+		if (CompositeType <= 0)
 		{
 			return;
 		}
 		BarcodeSymbology symbol = null;
-		if (SupplementMode == 1)
+		if (CompositeType == 1)
 		{
 			try
 			{
@@ -228,10 +228,10 @@ internal sealed class UpcABarcode : EanUpcBarcode
 			catch
 			{
 				// If the PDF417 build fails for any reason, the code falls back to MicroPDF417.
-				SupplementMode = 2;
+				CompositeType = 2;
 			}
 		}
-		if (SupplementMode == 2)
+		if (CompositeType == 2)
 		{
 			symbol = new MicroPdf417Encoder();
 			((MicroPdf417Encoder)symbol).version = 4;
@@ -324,6 +324,6 @@ internal sealed class UpcABarcode : EanUpcBarcode
 	public override bool IsValid()
 	{
 		// Validity here means only that a 2D composite mode is active.
-		return SupplementMode > 0;
+		return CompositeType > 0;
 	}
 }

@@ -37,7 +37,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			return numberSystem;
 		}
 
-		public void SetNumberSystem(UpcE value)
+		public void SetUpcESystem(UpcE value)
 		{
 			numberSystem = value;
 		}

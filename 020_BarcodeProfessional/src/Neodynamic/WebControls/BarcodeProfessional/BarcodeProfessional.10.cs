@@ -31,6 +31,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 		/// The constructor rejects negative sides with an exception, while the property setters
 		/// below quietly clamp them to zero; both keep every side non-negative.
 		/// </summary>
+		/// <summary>
+		/// The same value on all four sides.
+		/// </summary>
+		public Margin(double all) : this(all, all, all, all)
+		{
+		}
+
 		public Margin(double left, double top, double right, double bottom)
 		{
 			if (left < 0)

@@ -7,7 +7,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
     // Properties that the control's own files read and write (CreateOptions, Clone, the settings
     // codec, the image tag) and that no piece of the class declared. Each keeps its value in
-    // ViewState under its own name, like TiffCompression.
+    // ViewState under its own name, like TiffCompression. ResolveBase64ImageData comes from the
+    // WinForms edition (part 001).
     public partial class BarcodeProfessional : WebControl
     {
         [Category("Barcode"), Description("Gets or sets what output type Barcode Professional will generate if an error occurs during barcode rendering. Default is BlankImage."), DefaultValue(typeof(ErrorBehavior), "BlankImage")]
@@ -316,6 +317,54 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 return o == null ? 8 : (int)o;
             }
             set { ViewState["JABCodeColors"] = value; }
+        }
+
+        /// <summary>
+        /// A path to an existing image file gives that image as Base64 PNG; any other text must
+        /// already be Base64 and is kept as given.
+        /// </summary>
+        private string ResolveBase64ImageData(string value)
+        {
+            // An existing file takes precedence over the Base64 reading, so a string that is both
+            // a valid file name and valid Base64 is loaded from disk. File.Exists returns false
+            // rather than throwing for null or malformed paths, so those inputs fall through to
+            // the Base64 branch.
+            if (System.IO.File.Exists(value))
+            {
+                // Disposing the image releases the lock that Image.FromFile holds on the file, so
+                // the caller can move or overwrite the file once the setter returns.
+                using (System.Drawing.Image img = System.Drawing.Image.FromFile(value))
+                {
+                    using (System.IO.MemoryStream imageStream = new System.IO.MemoryStream())
+                    {
+                        // Whatever the source format, the image is re-encoded as PNG. The stored
+                        // Base64 therefore differs from the bytes on disk, and the getter never
+                        // returns the path that was assigned.
+                        img.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
+                        return Convert.ToBase64String(imageStream.ToArray());
+                    }
+                    
+                }
+            }
+            else
+            {
+                try
+                {
+                    // The decoded bytes are discarded. The call only proves the string is Base64,
+                    // and the string is kept exactly as given; nothing here checks that the bytes
+                    // form an image.
+                    Convert.FromBase64String(value);
+                    return value;
+                }
+                catch
+                {
+                    // Any decoding failure, including the exception FromBase64String throws for
+                    // null, surfaces as an ArgumentException with the resource message in place of
+                    // the original exception.
+                    throw new System.ArgumentException(ResourceStrings.GetString(-1988578632));
+                }
+            }
+
         }
     }
 }

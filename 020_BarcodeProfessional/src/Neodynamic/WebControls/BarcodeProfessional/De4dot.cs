@@ -382,7 +382,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				this.AddPattern(ResourceStrings.GetString(2108221895), ResourceStrings.GetString(2108223386));
 			}
 			this.GetBarCollection().SetSymbolEnd((double)this.GetXPosition());
-			if (this.GetSupplement() != DisplayCode.None)
+			if (this.GetSupplement() != Supplement.None)
 			{
 				this.RenderDigits(this.GetText());
 			}
