@@ -54,8 +54,8 @@ internal sealed class Ean13Barcode : EanUpcBarcode
             // In add-on-only mode the extra data must be a valid AI sequence; otherwise only its
             // character set is checked.
             if (this.GetForceCheck())
-                Gs1128Barcode2.ValidateAiSequence(this.supplementData);
-            else if (!Gs1128Barcode2.IsValidCharset(this.supplementData))
+                Code128Barcode2.ValidateEncodedData(this.supplementData);
+            else if (!Code128Barcode2.IsValidCharset(this.supplementData))
                 throw new BarcodeException(11001);
         }
         else
@@ -192,7 +192,7 @@ internal sealed class Ean13Barcode : EanUpcBarcode
         {
             try
             {
-                supplementBarcode = new Pdf417Encoder() { ErrorLevel = 4 };
+                supplementBarcode = new CompositeEncoderA() { egd = 4 };
                 supplementBarcode.SetValueText(this.supplementData);
                 supplementBarcode.SetModuleWidth(this.GetModuleWidth());
                 supplementBarcode.SetWideRatio(this.GetWideRatio());
@@ -211,7 +211,7 @@ internal sealed class Ean13Barcode : EanUpcBarcode
         if (this.CompositeType == 2)
         {
             // The fallback has no catch, so a failure here reaches the caller.
-            supplementBarcode = new MicroPdf417Encoder() { version = 4 };
+            supplementBarcode = new MicroPdf417Encoder3() { ColumnCount = 4 };
             supplementBarcode.SetValueText(this.supplementData);
             supplementBarcode.SetModuleWidth(this.GetModuleWidth());
             supplementBarcode.SetWideRatio(this.GetWideRatio());
@@ -230,22 +230,22 @@ internal sealed class Ean13Barcode : EanUpcBarcode
         BarCollection mainLayer = new BarCollection();
         mainLayer.GetRectangles().AddRange(this.GetBarCollection().GetRectangles());
         this.GetBarCollection().GetRectangles().Clear();
-        PointD bounds = supplementBarcode.GetBarCollection().GetSize();
+        SymbolMetrics bounds = supplementBarcode.GetBarCollection().GetSize();
         // The horizontal shift lines the linear symbol up against the 2D part's bounds, less one
         // module and the row height value.
-        double offsetX = bounds.GetX() - this.GetBarCollection().GetSymbolEnd() - this.GetModuleWidth();
-        double offsetY = bounds.GetY();
+        double offsetX = bounds.GetWidth() - this.GetBarCollection().GetSymbolEnd() - this.GetModuleWidth();
+        double offsetY = bounds.GetHeight();
         this.GetBarCollection().GetRectangles().AddRange(supplementBarcode.GetBarCollection().GetRectangles());
         // These six rectangles form a three-step separator, each step two modules tall, between
         // the 2D part and the linear symbol; offsetY grows by two modules per step.
         this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(offsetX, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
-        this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - this.GetModuleWidth() * 2.0, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - this.GetModuleWidth() * 2.0, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
         offsetY += this.GetModuleWidth() * 2.0;
         this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(offsetX - this.GetModuleWidth(), offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
-        this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - this.GetModuleWidth(), offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - this.GetModuleWidth(), offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
         offsetY += this.GetModuleWidth() * 2.0;
         this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(offsetX, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
-        this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - this.GetModuleWidth() * 2.0, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        this.GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - this.GetModuleWidth() * 2.0, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
         offsetY += this.GetModuleWidth() * 2.0;
         // ModuleRectangle is copied, shifted and written back, so changing the local copy alone
         // would not move the bar.

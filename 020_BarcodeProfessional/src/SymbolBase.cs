@@ -101,10 +101,10 @@ internal class SymbolBase : BarcodeSymbology {
 
         if (CompositeData.Length > 0) {
             if (GetProcessGs1()) {
-                Gs1Barcode128.ValidateApplicationIdentifiers(CompositeData);
+                Code128Barcode2.ValidateEncodedData(CompositeData);
             }
             else {
-                if (!Gs1Barcode128.IsValidCharacters(CompositeData))
+                if (!Code128Barcode2.IsValidCharset(CompositeData))
                     throw new BarcodeException(11001);
             }
 
@@ -162,7 +162,7 @@ internal class SymbolBase : BarcodeSymbology {
             }
             else {
                 if (black) {
-                    barCollection.GetRectangles().Add(new Rect2(GetXPosition(), 0d, ((encodedData[k] - '0') * GetModuleWidth() + GetBarSpacing()), GetNarrowBar()));
+                    barCollection.GetRectangles().Add(new ModuleRectangle(GetXPosition(), 0d, ((encodedData[k] - '0') * GetModuleWidth() + GetBarSpacing()), GetNarrowBar()));
                 }
                 SetXPosition(GetXPosition() + (encodedData[k] - '0') * GetModuleWidth());
             }
@@ -193,8 +193,8 @@ internal class SymbolBase : BarcodeSymbology {
 
             if (CompositeType == 1) {
                 try {
-                    UPCSupplemental = new Pdf417Encoder2();
-                    ((Pdf417Encoder2)UPCSupplemental).columnCount = GetEncodingId();
+                    UPCSupplemental = new CompositeEncoderA();
+                    ((CompositeEncoderA)UPCSupplemental).egd = GetEncodingId();
                     UPCSupplemental.SetValueText(CompositeData);
                     UPCSupplemental.SetModuleWidth(GetModuleWidth());
                     UPCSupplemental.SetWideRatio(GetWideRatio());
@@ -214,9 +214,9 @@ internal class SymbolBase : BarcodeSymbology {
 
 
             if (CompositeType == 2) {
-                UPCSupplemental = new MicroPdf417Encoder();
+                UPCSupplemental = new MicroPdf417Encoder3();
 
-                ((MicroPdf417Encoder)UPCSupplemental).bit = GetEncodingId();
+                ((MicroPdf417Encoder3)UPCSupplemental).ColumnCount = GetEncodingId();
 
                 UPCSupplemental.SetValueText(CompositeData);
                 UPCSupplemental.SetModuleWidth(GetModuleWidth());
@@ -237,8 +237,8 @@ internal class SymbolBase : BarcodeSymbology {
                 gvRect.GetRectangles().AddRange(GetBarCollection().GetRectangles());
                 GetBarCollection().GetRectangles().Clear();
 
-                Point2D bb_main = UPCSupplemental.GetBarCollection().GetSize();
-                Point2D bb_gv = gvRect.GetSize();
+                SymbolMetrics bb_main = UPCSupplemental.GetBarCollection().GetSize();
+                SymbolMetrics bb_gv = gvRect.GetSize();
 
 
                 double xDelta = 0;
@@ -246,21 +246,21 @@ internal class SymbolBase : BarcodeSymbology {
 
                 // The narrower of the two parts is shifted right so their left edges align, with
                 // one module of margin.
-                if (bb_gv.GetCoordX() > bb_main.GetCoordX()) gvDelta = bb_gv.GetCoordX() - bb_main.GetCoordX() - GetModuleWidth();
-                else if (bb_gv.GetCoordX() < bb_main.GetCoordX()) xDelta = bb_main.GetCoordX() - bb_gv.GetCoordX() + GetModuleWidth();
+                if (bb_gv.GetWidth() > bb_main.GetWidth()) gvDelta = bb_gv.GetWidth() - bb_main.GetWidth() - GetModuleWidth();
+                else if (bb_gv.GetWidth() < bb_main.GetWidth()) xDelta = bb_main.GetWidth() - bb_gv.GetWidth() + GetModuleWidth();
                 else xDelta = GetModuleWidth();
 
 
-                double sGV_Y = bb_main.GetCoordY();
+                double sGV_Y = bb_main.GetHeight();
 
                 int gvc;
-                Rect2 r;
+                ModuleRectangle r;
 
                 if (gvDelta != 0) {
                     for (gvc = 0; gvc < UPCSupplemental.GetBarCollection().GetRectangles().Count; gvc++) {
 
                         r = UPCSupplemental.GetBarCollection().GetRectangles()[gvc];
-                        r.SetX(r.GetX() + gvDelta);
+                        r.SetLeft(r.GetLeft() + gvDelta);
                         UPCSupplemental.GetBarCollection().GetRectangles()[gvc] = r;
 
                     }
@@ -272,9 +272,9 @@ internal class SymbolBase : BarcodeSymbology {
 
                 for (var gv = 0; gv < gvRect.GetRectangles().Count; gv++) {
                     r = gvRect.GetRectangles()[gv];
-                    r.SetX(r.GetX() + xDelta);
+                    r.SetLeft(r.GetLeft() + xDelta);
                     // The linear part goes below the composite, one module under its bottom.
-                    r.SetY(r.GetY() + (sGV_Y + GetModuleWidth()));
+                    r.SetTop(r.GetTop() + (sGV_Y + GetModuleWidth()));
                     gvRect.GetRectangles()[gv] = r;
                 }
 
@@ -287,7 +287,7 @@ internal class SymbolBase : BarcodeSymbology {
 
                     if (GetEncodingId() == 3) {
                         if (encodedString[i2] == '0') {
-                            GetBarCollection().GetRectangles().Add(new Rect2(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
+                            GetBarCollection().GetRectangles().Add(new ModuleRectangle(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
                         }
                     }
 
@@ -295,7 +295,7 @@ internal class SymbolBase : BarcodeSymbology {
                         // Separator modules are the inverse of the linear row, except within
                         // finder ranges where alternation is forced so no two dark modules touch.
                         if (i2 <= 17 && encodedString[i2] == '0') {
-                            GetBarCollection().GetRectangles().Add(new Rect2(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
+                            GetBarCollection().GetRectangles().Add(new ModuleRectangle(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
                         }
 
                         else if (i2 > 17 && i2 <= 32) {
@@ -305,7 +305,7 @@ internal class SymbolBase : BarcodeSymbology {
                             }
 
                             if (encodedString[i2] == '0' & black) {
-                                GetBarCollection().GetRectangles().Add(new Rect2(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
+                                GetBarCollection().GetRectangles().Add(new ModuleRectangle(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
                             }
 
                             if (encodedString[i2] == '0')
@@ -313,7 +313,7 @@ internal class SymbolBase : BarcodeSymbology {
                         }
 
                         else if (i2 > 32 && i2 <= 64 && encodedString[i2] == '0') {
-                            GetBarCollection().GetRectangles().Add(new Rect2(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
+                            GetBarCollection().GetRectangles().Add(new ModuleRectangle(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
                         }
 
                         else if (i2 > 64 && i2 <= 77) {
@@ -323,7 +323,7 @@ internal class SymbolBase : BarcodeSymbology {
                             }
 
                             if (encodedString[i2] == '0' & black) {
-                                GetBarCollection().GetRectangles().Add(new Rect2(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
+                                GetBarCollection().GetRectangles().Add(new ModuleRectangle(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
                             }
 
                             if (encodedString[i2] == '0')
@@ -331,7 +331,7 @@ internal class SymbolBase : BarcodeSymbology {
                         }
 
                         else if (i2 > 77 && encodedString[i2] == '0') {
-                            GetBarCollection().GetRectangles().Add(new Rect2(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
+                            GetBarCollection().GetRectangles().Add(new ModuleRectangle(xStart, sGV_Y, GetModuleWidth(), GetModuleWidth(), true));
                         }
 
                     }
@@ -412,10 +412,10 @@ internal class SymbolBase : BarcodeSymbology {
         StringBuilder sb = new StringBuilder(ResourceStrings.GetString(-809533308));
         sb.Append(strLeftChecksumValue);
         sb.Append(strChecksum);
-        sb.Append(Utilities.Reverse(strRightChecksumValue));
+        sb.Append(BarcodeHelpers.Reverse(strRightChecksumValue));
         sb.Append(Group4Code);
-        sb.Append(Utilities.Reverse(RightCheckChar));
-        sb.Append(Utilities.Reverse(Group3Code));
+        sb.Append(BarcodeHelpers.Reverse(RightCheckChar));
+        sb.Append(BarcodeHelpers.Reverse(Group3Code));
         sb.Append(ResourceStrings.GetString(-809533308));
         return sb.ToString();
     }

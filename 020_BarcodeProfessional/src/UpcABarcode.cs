@@ -63,9 +63,9 @@ internal sealed class UpcABarcode : EanUpcBarcode
 		{
 			if (GetForceCheck())
 			{
-				Gs1128Barcode2.ValidateAiSequence(supplementData);
+				Code128Barcode2.ValidateEncodedData(supplementData);
 			}
-			else if (!Gs1128Barcode2.IsValidCharset(supplementData))
+			else if (!Code128Barcode2.IsValidCharset(supplementData))
 			{
 				throw new BarcodeException(11001);
 			}
@@ -209,8 +209,8 @@ internal sealed class UpcABarcode : EanUpcBarcode
 		{
 			try
 			{
-				symbol = new Pdf417Encoder();
-				((Pdf417Encoder)symbol).ErrorLevel = 4;
+				symbol = new CompositeEncoderA();
+				((CompositeEncoderA)symbol).egd = 4;
 				symbol.SetValueText(supplementData);
 				symbol.SetModuleWidth(GetModuleWidth());
 				symbol.SetWideRatio(GetWideRatio());
@@ -233,8 +233,8 @@ internal sealed class UpcABarcode : EanUpcBarcode
 		}
 		if (CompositeType == 2)
 		{
-			symbol = new MicroPdf417Encoder();
-			((MicroPdf417Encoder)symbol).version = 4;
+			symbol = new MicroPdf417Encoder3();
+			((MicroPdf417Encoder3)symbol).ColumnCount = 4;
 			symbol.SetValueText(supplementData);
 			symbol.SetModuleWidth(GetModuleWidth());
 			symbol.SetWideRatio(GetWideRatio());
@@ -257,22 +257,22 @@ internal sealed class UpcABarcode : EanUpcBarcode
 		BarCollection previousBars = new BarCollection();
 		previousBars.GetRectangles().AddRange(GetBarCollection().GetRectangles());
 		GetBarCollection().GetRectangles().Clear();
-		PointD bounds = symbol.GetBarCollection().GetSize();
+		SymbolMetrics bounds = symbol.GetBarCollection().GetSize();
 		// num3 is the horizontal offset applied to the linear bars, and it is worked out from the
 		// width of the 2D symbol.
-		double num3 = bounds.GetX() - GetBarCollection().GetSymbolEnd() - GetModuleWidth();
-		double num4 = bounds.GetY();
+		double num3 = bounds.GetWidth() - GetBarCollection().GetSymbolEnd() - GetModuleWidth();
+		double num4 = bounds.GetHeight();
 		GetBarCollection().GetRectangles().AddRange(symbol.GetBarCollection().GetRectangles());
 		// Six separator bars, each two modules tall, sit in three rows between the 2D symbol and
 		// the linear bars, and the middle row is shifted one module to the left.
 		GetBarCollection().GetRectangles().Add(new ModuleRectangle(num3, num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
-		GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - GetModuleWidth() * 2.0, num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
+		GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - GetModuleWidth() * 2.0, num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
 		num4 += GetModuleWidth() * 2.0;
 		GetBarCollection().GetRectangles().Add(new ModuleRectangle(num3 - GetModuleWidth(), num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
-		GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - GetModuleWidth(), num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
+		GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - GetModuleWidth(), num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
 		num4 += GetModuleWidth() * 2.0;
 		GetBarCollection().GetRectangles().Add(new ModuleRectangle(num3, num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
-		GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - GetModuleWidth() * 2.0, num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
+		GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - GetModuleWidth() * 2.0, num4, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
 		num4 += GetModuleWidth() * 2.0;
 		for (int j = 0; j < previousBars.GetRectangles().Count; j++)
 		{

@@ -22,7 +22,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 		private string supplementData = string.Empty;
 		private UpcE numberSystem;
 
-		internal short supplementMode;
+		internal short CompositeType;
 
 		private static string digitsPattern = ResourceStrings.GetString(-1988572902);
 
@@ -66,12 +66,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			if (supplementData.Length > 0)
 			{
 				if (GetForceCheck())
-					Gs1128Barcode2.ValidateAiSequence(supplementData);
-				else if (!Gs1128Barcode2.IsValidCharset(supplementData))
+					Code128Barcode2.ValidateEncodedData(supplementData);
+				else if (!Code128Barcode2.IsValidCharset(supplementData))
 					throw new BarcodeException(11001);
 			}
 			else
-				supplementMode = 0;
+				CompositeType = 0;
 			// base.ResetBarCollection runs before EncodeBars so that the bars are drawn on freshly reset
 			// shapes.
 			base.ResetBarCollection();
@@ -175,21 +175,21 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				AddPattern(ResourceStrings.GetString(-1988605324), ResourceStrings.GetString(-1988566349));
 			}
 			GetBarCollection().SetSymbolEnd(GetXPosition());
-			if (GetSupplement() != BarcodePosition.Topleft)
+			if (GetSupplement() != Supplement.None)
 				RenderDigits(GetText());
-			// supplementMode is cleared only when there is no add-on; otherwise its incoming value
+			// CompositeType is cleared only when there is no add-on; otherwise its incoming value
 			// picks the stacked symbol.
-			if (supplementMode <= 0)
+			if (CompositeType <= 0)
 				return;
 			BarcodeSymbology supplementBarcode = null;
-			if (supplementMode == 1)
+			if (CompositeType == 1)
 			{
 				try
 				{
 					// The full 2D symbol is tried first. If any step throws, it falls back to the
 					// micro symbol with mode 2.
-					supplementBarcode = new Pdf417Encoder();
-					((Pdf417Encoder) supplementBarcode).ErrorLevel = 2;
+					supplementBarcode = new CompositeEncoderA();
+					((CompositeEncoderA) supplementBarcode).egd = 2;
 					supplementBarcode.SetValueText(supplementData);
 					supplementBarcode.SetModuleWidth(GetModuleWidth());
 					supplementBarcode.SetWideRatio(GetWideRatio());
@@ -206,13 +206,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				}
 				catch
 				{
-					supplementMode = 2;
+					CompositeType = 2;
 				}
 			}
-			if (supplementMode == 2)
+			if (CompositeType == 2)
 			{
-				supplementBarcode = new MicroPdf417Encoder();
-				((MicroPdf417Encoder) supplementBarcode).version = 2;
+				supplementBarcode = new MicroPdf417Encoder3();
+				((MicroPdf417Encoder3) supplementBarcode).ColumnCount = 2;
 				supplementBarcode.SetValueText(supplementData);
 				supplementBarcode.SetModuleWidth(GetModuleWidth());
 				supplementBarcode.SetWideRatio(GetWideRatio());
@@ -231,22 +231,22 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			BarCollection mainLayer = new BarCollection();
 			mainLayer.GetRectangles().AddRange(GetBarCollection().GetRectangles());
 			GetBarCollection().GetRectangles().Clear();
-			PointD bounds = supplementBarcode.GetBarCollection().GetSize();
+			SymbolMetrics bounds = supplementBarcode.GetBarCollection().GetSize();
 			// x5 places the main symbol to the right of the add-on's bounds, less the recorded row
 			// height and one module.
-			double x5 = bounds.GetX() - GetBarCollection().GetSymbolEnd() - GetModuleWidth();
-			double y1 = bounds.GetY();
+			double x5 = bounds.GetWidth() - GetBarCollection().GetSymbolEnd() - GetModuleWidth();
+			double y1 = bounds.GetHeight();
 			GetBarCollection().GetRectangles().AddRange(supplementBarcode.GetBarCollection().GetRectangles());
 			// Three pairs of 1×2-module separator bars, stacked two modules apart, join the add-on
 			// to the main symbol.
 			GetBarCollection().GetRectangles().Add(new ModuleRectangle(x5, y1, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
-			GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - GetModuleWidth() * 2.0, y1, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
+			GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - GetModuleWidth() * 2.0, y1, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
 			double y2 = y1 + GetModuleWidth() * 2.0;
 			GetBarCollection().GetRectangles().Add(new ModuleRectangle(x5 - GetModuleWidth(), y2, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
-			GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - GetModuleWidth(), y2, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
+			GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - GetModuleWidth(), y2, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
 			double y3 = y2 + GetModuleWidth() * 2.0;
 			GetBarCollection().GetRectangles().Add(new ModuleRectangle(x5, y3, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
-			GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetX() - GetModuleWidth() * 2.0, y3, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
+			GetBarCollection().GetRectangles().Add(new ModuleRectangle(bounds.GetWidth() - GetModuleWidth() * 2.0, y3, GetModuleWidth(), 2.0 * GetModuleWidth(), true));
 			double y4 = y3 + GetModuleWidth() * 2.0;
 			// Moves every main bar by (x5, y4) so that it sits below the separators.
 			for (int index3 = 0; index3 < mainLayer.GetRectangles().Count; ++index3)
@@ -433,7 +433,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 		/// </summary>
 		public override bool IsValid()
 		{
-			return supplementMode > 0;
+			return CompositeType > 0;
 		}
 	}
 }

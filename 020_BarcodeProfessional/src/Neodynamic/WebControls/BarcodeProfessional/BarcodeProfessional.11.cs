@@ -1,3 +1,5 @@
+using System;
+
 namespace Neodynamic.WebControls.BarcodeProfessional
 {
     using System.ComponentModel;
