@@ -23,16 +23,9 @@ internal class HibcLicQRCodeBarcode : BarcodeSymbology { public void SetAddCheck
 internal class HibcPasAztecBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrection(object v) {} public void SetFormat(object v) {} public void SetModuleSize(object v) {} public void SetProcessTilde(object v) {} public void SetStructured(object v) {} }
 internal class HibcPasQRCodeBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} public void SetEncodingMode(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrectionLevel(object v) {} public void SetMask(object v) {} public void SetProcessEscapes(object v) {} public void SetQuietZone2(object v) {} public void SetStructured(object v) {} public void SetVersion(object v) {} }
 internal class HorizontalBarsBarcode : BarcodeSymbology { public void SetBarCount(object v) {} }
-internal class IdentcodeBarcode : BarcodeSymbology { }
 internal class ImContainerBarcode : BarcodeSymbology { }
-internal class Interleaved2of5Barcode : BarcodeSymbology { }
-internal class ItalianPost25Barcode : BarcodeSymbology { }
-internal class Itf14Barcode : BarcodeSymbology { public void SetLeftHMark(object v) {} public void SetRightHMark(object v) {} }
 internal class JabCodeEncoder : BarcodeSymbology { public void SetColorCount(object v) {} public void SetEncodingName(object v) {} public void SetModuleSize(object v) {} public void SetSymbolCount(object v) {} public void SetSymbolPositions(object v) {} public void SetSymbolVersions(object v) {} }
-internal class LeitcodeBarcode : BarcodeSymbology { }
-internal class Matrix2of5Barcode : BarcodeSymbology { }
 internal class MicroQRCodeSymbol : BarcodeSymbology { public void SetEncodingMode(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrectionLevel(object v) {} public void SetProcessEscapes(object v) {} public void SetQuietZone2(object v) {} public void SetVersion(object v) {} }
-internal class OpcBarcode : BarcodeSymbology { }
 internal class PatchCodeBarcode : BarcodeSymbology { }
 internal class PharmacodeBarcode : BarcodeSymbology { public void SetSpaceWidth(object v) {} public void SetThickBarWidth(object v) {} public void SetThinBarWidth(object v) {} }
 internal class PharmacodeTwoTrackBarcode : BarcodeSymbology { }
