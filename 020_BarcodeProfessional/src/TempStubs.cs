@@ -5,9 +5,6 @@ internal class HibcLicCodablockFBarcode : BarcodeSymbology { public void SetAddC
 internal class HibcPasCodablockFBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} }
 internal class Code16kSymbol : BarcodeSymbology { public void SetMode(object v) {} }
 internal class Code49Barcode : BarcodeSymbology { }
-internal class DaftBarcode : BarcodeSymbology { }
-internal class DanishPostal39Barcode : BarcodeSymbology { }
-internal class FrenchPostal39Barcode : BarcodeSymbology { }
 internal class DataBarExpandedStackedBarcode : BarcodeSymbology { public int CompositeType; public void SetProcessGs1(object v) {} public void SetSegmentsPerRow(object v) {} }
 internal class DataBarExpandedSymbol : BarcodeSymbology { public int CompositeType; public void SetProcessGs1(object v) {} }
 internal class DataBarStackedBarcode : BarcodeSymbology { public int CompositeType; public void SetProcessGs1(object v) {} }
@@ -22,17 +19,10 @@ internal class HibcLicDataMatrixBarcode : BarcodeSymbology { public bool IsRever
 internal class HibcLicQRCodeBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} public void SetEncodingMode(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrectionLevel(object v) {} public void SetMask(object v) {} public void SetProcessEscapes(object v) {} public void SetQuietZone2(object v) {} public void SetStructured(object v) {} public void SetVersion(object v) {} }
 internal class HibcPasAztecBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrection(object v) {} public void SetFormat(object v) {} public void SetModuleSize(object v) {} public void SetProcessTilde(object v) {} public void SetStructured(object v) {} }
 internal class HibcPasQRCodeBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} public void SetEncodingMode(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrectionLevel(object v) {} public void SetMask(object v) {} public void SetProcessEscapes(object v) {} public void SetQuietZone2(object v) {} public void SetStructured(object v) {} public void SetVersion(object v) {} }
-internal class HorizontalBarsBarcode : BarcodeSymbology { public void SetBarCount(object v) {} }
 internal class ImContainerBarcode : BarcodeSymbology { }
 internal class JabCodeEncoder : BarcodeSymbology { public void SetColorCount(object v) {} public void SetEncodingName(object v) {} public void SetModuleSize(object v) {} public void SetSymbolCount(object v) {} public void SetSymbolPositions(object v) {} public void SetSymbolVersions(object v) {} }
 internal class MicroQRCodeSymbol : BarcodeSymbology { public void SetEncodingMode(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrectionLevel(object v) {} public void SetProcessEscapes(object v) {} public void SetQuietZone2(object v) {} public void SetVersion(object v) {} }
-internal class PatchCodeBarcode : BarcodeSymbology { }
-internal class PharmacodeBarcode : BarcodeSymbology { public void SetSpaceWidth(object v) {} public void SetThickBarWidth(object v) {} public void SetThinBarWidth(object v) {} }
-internal class PharmacodeTwoTrackBarcode : BarcodeSymbology { }
-internal class PlanetBarcode : BarcodeSymbology { }
 internal class ResponsePlusBarcode : BarcodeSymbology { public bool IsReversed; public void SetEncoding(object v) {} public void SetEncodingName(object v) {} public void SetFileId(object v) {} public void SetFormat(object v) {} public void SetModuleSize(object v) {} public void SetProcessTilde(object v) {} public void SetSymbolCount(object v) {} public void SetSymbolIndex(object v) {} }
-internal class RoyalMailBarcode : BarcodeSymbology { public void SetIncludeChecksum(object v) {} }
-internal class TelepenBarcode : BarcodeSymbology { public void SetEncoding(object v) {} }
 internal class UltracodeEncoder : BarcodeSymbology { public int ErrorCorrectionLevel; public void SetModuleSize(object v) {} }
 internal class VicsBolBarcode : BarcodeSymbology { }
 internal class VicsScacProBarcode : BarcodeSymbology { }

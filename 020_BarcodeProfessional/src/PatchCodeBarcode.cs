@@ -1,0 +1,45 @@
+using System;
+
+internal sealed class PatchCodeBarcode : BarcodeSymbology
+{
+public PatchCodeBarcode() : base()
+{
+}
+
+// AVAILABLE PATTERNS
+private string[] patterns = new string[]{ ResourceStrings.GetString( -1988581614 ), 
+ResourceStrings.GetString( -1988581604 ), 
+ResourceStrings.GetString( -1988581586 ), 
+ResourceStrings.GetString( -1988581576 ), 
+ResourceStrings.GetString( -1988581686 ), 
+ResourceStrings.GetString( -1988581676 )};
+
+protected static string Prefix = ResourceStrings.GetString( -1988564169 );
+internal static string ValidationPattern = ResourceStrings.GetString( -1988581658 );
+
+public override string GetValueText()
+{
+string pb0 = base.GetValueText();
+return pb0;
+}
+
+// SELECTED VALUE
+private string selectedValue = string.Empty;
+
+public override void SetValueText( string p )
+{
+// TRY TO PARSE THE VALUE
+selectedValue = p;
+if ( !BarcodeSymbology.IsMatchPattern( selectedValue, ValidationPattern ) ) throw new Neodynamic.WebControls.BarcodeProfessional.BarcodeException( 11000 );
+}
+
+
+internal override void ResetBarCollection()
+{
+base.ResetBarCollection();
+// The value is taken as 1-based, so only 1 to 6 reach a pattern. Anything else depends on
+// ValidationPattern rejecting it.
+int i = int.Parse( selectedValue ) - 1;
+AddPattern( patterns[ i ], Prefix );
+}
+}
