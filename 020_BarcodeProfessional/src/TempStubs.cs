@@ -1,5 +1,4 @@
 // TEMPORARY
-internal class AztecCodeEncoder : BarcodeSymbology { public void SetEncodingName(object v) {} public void SetErrorCorrection(object v) {} public void SetFormat(object v) {} public void SetModuleSize(object v) {} public void SetProcessTilde(object v) {} public void SetSize(object v) {} }
 internal class CodablockFBarcode : BarcodeSymbology { }
 internal class HibcLicCodablockFBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} }
 internal class HibcPasCodablockFBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} }
@@ -10,9 +9,6 @@ internal class DataBarExpandedSymbol : BarcodeSymbology { public int CompositeTy
 internal class DataBarStackedBarcode : BarcodeSymbology { public int CompositeType; public void SetProcessGs1(object v) {} }
 internal class DataBarStackedOmniBarcode : BarcodeSymbology { public int CompositeType; public void SetProcessGs1(object v) {} }
 internal class DotCodeEncoder : BarcodeSymbology { public void SetColumns(object v) {} public void SetEncodingName(object v) {} public void SetMirror(object v) {} public void SetModuleSize(object v) {} public void SetProcessGs1(object v) {} public void SetRows(object v) {} }
-internal class Gs1AztecCodeBarcode : BarcodeSymbology { public void SetEncodingName(object v) {} public void SetErrorCorrection(object v) {} public void SetFormat(object v) {} public void SetModuleSize(object v) {} public void SetProcessGs1(object v) {} }
-internal class HibcLicAztecBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrection(object v) {} public void SetFormat(object v) {} public void SetModuleSize(object v) {} public void SetProcessTilde(object v) {} public void SetStructured(object v) {} }
-internal class HibcPasAztecBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrection(object v) {} public void SetFormat(object v) {} public void SetModuleSize(object v) {} public void SetProcessTilde(object v) {} public void SetStructured(object v) {} }
 internal class JabCodeEncoder : BarcodeSymbology { public void SetColorCount(object v) {} public void SetEncodingName(object v) {} public void SetModuleSize(object v) {} public void SetSymbolCount(object v) {} public void SetSymbolPositions(object v) {} public void SetSymbolVersions(object v) {} }
 internal class MicroQRCodeSymbol : BarcodeSymbology { public void SetEncodingMode(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrectionLevel(object v) {} public void SetProcessEscapes(object v) {} public void SetQuietZone2(object v) {} public void SetVersion(object v) {} }
 internal class UltracodeEncoder : BarcodeSymbology { public int ErrorCorrectionLevel; public void SetModuleSize(object v) {} }
