@@ -10,7 +10,6 @@ internal class DataBarStackedBarcode : BarcodeSymbology { public int CompositeTy
 internal class DataBarStackedOmniBarcode : BarcodeSymbology { public int CompositeType; public void SetProcessGs1(object v) {} }
 internal class DotCodeEncoder : BarcodeSymbology { public void SetColumns(object v) {} public void SetEncodingName(object v) {} public void SetMirror(object v) {} public void SetModuleSize(object v) {} public void SetProcessGs1(object v) {} public void SetRows(object v) {} }
 internal class JabCodeEncoder : BarcodeSymbology { public void SetColorCount(object v) {} public void SetEncodingName(object v) {} public void SetModuleSize(object v) {} public void SetSymbolCount(object v) {} public void SetSymbolPositions(object v) {} public void SetSymbolVersions(object v) {} }
-internal class MicroQRCodeSymbol : BarcodeSymbology { public void SetEncodingMode(object v) {} public void SetEncodingName(object v) {} public void SetErrorCorrectionLevel(object v) {} public void SetProcessEscapes(object v) {} public void SetQuietZone2(object v) {} public void SetVersion(object v) {} }
 internal class UltracodeEncoder : BarcodeSymbology { public int ErrorCorrectionLevel; public void SetModuleSize(object v) {} }
 internal class CompositeEncoderA : BarcodeSymbology { public short egd; }
 internal class CompositeEncoderC : BarcodeSymbology { public int tq; }
