@@ -1,7 +1,4 @@
 // TEMPORARY
-internal class CodablockFBarcode : BarcodeSymbology { }
-internal class HibcLicCodablockFBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} }
-internal class HibcPasCodablockFBarcode : BarcodeSymbology { public void SetAddCheckChar(object v) {} }
 internal class Code16kSymbol : BarcodeSymbology { public void SetMode(object v) {} }
 internal class Code49Barcode : BarcodeSymbology { }
 internal class DataBarExpandedStackedBarcode : BarcodeSymbology { public int CompositeType; public void SetProcessGs1(object v) {} public void SetSegmentsPerRow(object v) {} }
