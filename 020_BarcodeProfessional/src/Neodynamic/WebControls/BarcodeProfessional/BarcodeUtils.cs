@@ -161,7 +161,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         /// </summary>
         private static bool IsExtended(string code)
         {
-            string validChars = "$/ +%-.";
+            string validChars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789 -.$/+%";
             bool res = false;
 
             foreach (var ch in code)

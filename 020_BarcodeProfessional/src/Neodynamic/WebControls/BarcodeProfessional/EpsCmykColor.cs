@@ -53,12 +53,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         }
 
         /// <summary>
-        /// Values outside 0..1 are not clamped to the nearest bound; they become 1.0. For example,
-        /// -0.2 and 1.5 both give full ink, while 0 and 1 are kept.
+        /// Clamps a component to 0..1: -0.2 gives 0 and 1.5 gives 1.
         /// </summary>
         private double CheckAndFixValue(double value)
         {
-            return (value < 0 || value > 1) ? 1.0 : value;
+            return value < 0 ? 0 : (value > 1 ? 1 : value);
         }
 
         /// <summary>

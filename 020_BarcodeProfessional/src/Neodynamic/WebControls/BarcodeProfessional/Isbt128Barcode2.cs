@@ -11,10 +11,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional
     internal sealed class Isbt128Barcode2 : Code128Barcode5
     {
 		/// <summary>
-		/// Indexed by the data structure value, parallel to prefixes and patterns; it holds one
-		/// entry fewer than they do, so the last structure index would fall outside it.
+		/// Indexed by the data structure value, parallel to prefixes and patterns (23 entries each).
 		/// </summary>
-		static internal bool[] hasCheckDigit = { false, true, false, true, false, false, false, false, false, false, true, true, false, false, true, true, false, false, false, false, false, false };
+		static internal bool[] hasCheckDigit = { false, true, false, true, false, false, false, false, false, false, true, true, false, false, true, true, false, false, false, false, false, false, false };
 		// DataIdentifiers
 		static internal string[] prefixes = { "00", "01", "02", "10", "11", "13", "15", "17", "20", "21", "22", "240", "241", "250", "251", "30", "37", "90", "91", "92", "93", "=&", "&" };
 		//Pattern Codification
@@ -43,7 +42,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bool isDigit;
             bool isUpperCase = false;
 
-            string sb = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ-.$/+%";
+            string sb = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ*";
 
             for (j = 0; j < data.Length; j++)
             {
@@ -66,8 +65,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             }
 
-            // val is 0..36, so i is 1..36 when val >= 2, and 0 or 1 otherwise; it always indexes
-            // inside the 42-character table.
+            // val is 0..36, so i is 0..36 and indexes the 37-character ISO 7064 Mod 37-2 table.
             i = (38 - val) % 37;
 
             return sb[i].ToString();
