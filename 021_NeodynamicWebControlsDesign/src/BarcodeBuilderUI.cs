@@ -254,9 +254,9 @@ namespace Neodynamic.WebControls.Design
                     {
                         //set TIFF compression based on the selected filter
                         if (saveFileDialog1.FilterIndex == 5) //TIFF CCITT_3
-                            this.Barcode.TiffCompression = TiffCompression.CCITT_3;
+                            this.Barcode.TiffCompression = TiffCompression.CCITT3;
                         else if (saveFileDialog1.FilterIndex == 6) //TIFF CCITT_4
-                            this.Barcode.TiffCompression = TiffCompression.CCITT_4;
+                            this.Barcode.TiffCompression = TiffCompression.CCITT4;
                         else if (saveFileDialog1.FilterIndex == 7) //TIFF LZW
                             this.Barcode.TiffCompression = TiffCompression.LZW;
                         else if (saveFileDialog1.FilterIndex == 8) //TIFF RLE
@@ -408,11 +408,13 @@ namespace Neodynamic.WebControls.Design
             // 
             this.toolStripBarcodeUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.toolStripBarcodeUnit.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            // The items are the names of the control's BarcodeUnit members (Inch, Millimeter,
+            // Centimeter, Mils), which toolStripBarcodeUnit_SelectedIndexChanged parses.
             this.toolStripBarcodeUnit.Items.AddRange(new object[] {
             "Inch",
-            "Cm",
-            "Mm",
-            "Pixel"});
+            "Millimeter",
+            "Centimeter",
+            "Mils"});
             this.toolStripBarcodeUnit.Name = "toolStripBarcodeUnit";
             this.toolStripBarcodeUnit.Size = new System.Drawing.Size(121, 25);
             this.toolStripBarcodeUnit.SelectedIndexChanged += new System.EventHandler(this.toolStripBarcodeUnit_SelectedIndexChanged);
