@@ -27,7 +27,7 @@ internal sealed class CheckedTextBarcode : Code128Barcode5 {
 	{
 		// valueText keeps the normalized form, and DrawBars builds the encoded text from it rather
 		// than from the base value text.
-		this.valueText = TextHelper.pz (value, ResourceStrings.GetString (2108198054));
+		this.valueText = TextHelper.StripPrefix (value, ResourceStrings.GetString (2108198054));
 		bool flag = BarcodeSymbology.IsMatchPattern (this.valueText, ResourceStrings.GetString (2108198063));
 		if (!flag) {
 			flag = BarcodeSymbology.IsMatchPattern (this.valueText, ResourceStrings.GetString (2108197671));
@@ -52,7 +52,7 @@ internal sealed class CheckedTextBarcode : Code128Barcode5 {
 		stringBuilder.Append (this.valueText);
 		// The check digit is computed over the prefix and the value together, so it changes if the
 		// prefix changes.
-		stringBuilder.Append (TextHelper.pw (stringBuilder.ToString ()));
+		stringBuilder.Append (TextHelper.ComputeCheckCharacter (stringBuilder.ToString ()));
 		base.SetValueText (stringBuilder.ToString ());
 		base.DrawBars ();
 		bool showChecksum = this.GetShowChecksum ();
@@ -61,7 +61,7 @@ internal sealed class CheckedTextBarcode : Code128Barcode5 {
 			base.SetValueText (ResourceStrings.GetString (2108216948) + base.GetValueText () + ResourceStrings.GetString (2108216948));
 			bool flag = this.addCheckDigit;
 			if (flag) {
-				this.SetCustomText (TextHelper.py (base.GetValueText ()));
+				this.SetCustomText (TextHelper.FormatReadable (base.GetValueText ()));
 			} else {
 				this.SetCustomText (base.GetValueText ());
 			}
@@ -753,6 +753,28 @@ internal abstract class QrCodeBase : BarcodeSymbology {
 	protected byte ParseBinaryByte (string bits)
 	{
 		return System.Convert.ToByte (bits, 2);
+	}
+
+	/// <summary>
+	/// Writes a 7x7 finder pattern with its top-left corner at column x0, row y0: dark modules as 3
+	/// and light ones as 2, overwriting what the image held (IsControlMode counts 3 as dark).
+	/// </summary>
+	protected void AddFinderPattern (ref int[] image, int xsize, int x0, int y0)
+	{
+		int[] patterns = new int[] {
+			1, 1, 1, 1, 1, 1, 1,
+			1, 0, 0, 0, 0, 0, 1,
+			1, 0, 1, 1, 1, 0, 1,
+			1, 0, 1, 1, 1, 0, 1,
+			1, 0, 1, 1, 1, 0, 1,
+			1, 0, 0, 0, 0, 0, 1,
+			1, 1, 1, 1, 1, 1, 1
+		};
+		for (int yp = 0; yp < 7; yp++) {
+			for (int xp = 0; xp < 7; xp++) {
+				image [((yp + y0) * xsize) + (xp + x0)] = patterns [xp + (7 * yp)] == 1 ? 3 : 2;
+			}
+		}
 	}
 
 	protected int BinaryCharToBit (char c)

@@ -1579,14 +1579,14 @@ internal sealed class BarcodeImageHandler
 					catch
 					{
 					}
-					global::System.Drawing.Imaging.ImageFormat imageFormat = global::Neodynamic.WebControls.BarcodeProfessional.BarcodeProfessional.GetImageFormat(barcodeImageFormat);
+					global::System.Drawing.Imaging.ImageFormat imageFormat = global::Neodynamic.WebControls.BarcodeProfessional.BarcodeProfessional.ToImageFormat(barcodeImageFormat);
 					response.ContentType = ResourceStrings.GetString(2108198466) + imageFormat.ToString().ToLower();
 					response.BinaryWrite(barcodeProfessional.GetBarcodeImage(imageFormat));
 				}
 			}
 			catch (global::System.Exception ex)
 			{
-				if (barcodeProfessional.ErrorBehavior == global::Neodynamic.WebControls.BarcodeProfessional.ErrorBehavior.Ignore)
+				if (barcodeProfessional.ErrorBehavior == global::Neodynamic.WebControls.BarcodeProfessional.ErrorBehavior.BlankImage)
 				{
 					using (global::System.Drawing.Bitmap bitmap = BitmapUtils.CreateBlankImage())
 					{

@@ -11,10 +11,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional
     internal sealed class Isbt128Barcode2 : Code128Barcode5
     {
 		/// <summary>
-		/// Indexed by the data structure value, parallel to prefixes and patterns; it holds one
-		/// entry fewer than they do, so the last structure index would fall outside it.
+		/// Indexed by the data structure value, parallel to prefixes and patterns (23 entries each).
 		/// </summary>
-		static internal bool[] hasCheckDigit = { false, true, false, true, false, false, false, false, false, false, true, true, false, false, true, true, false, false, false, false, false, false };
+		static internal bool[] hasCheckDigit = { false, true, false, true, false, false, false, false, false, false, true, true, false, false, true, true, false, false, false, false, false, false, false };
 		// DataIdentifiers
 		static internal string[] prefixes = { "00", "01", "02", "10", "11", "13", "15", "17", "20", "21", "22", "240", "241", "250", "251", "30", "37", "90", "91", "92", "93", "=&", "&" };
 		//Pattern Codification
@@ -43,7 +42,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bool isDigit;
             bool isUpperCase = false;
 
-            string sb = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ-.$/+%";
+            string sb = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ*";
 
             for (j = 0; j < data.Length; j++)
             {
@@ -66,8 +65,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             }
 
-            // val is 0..36, so i is 1..36 when val >= 2, and 0 or 1 otherwise; it always indexes
-            // inside the 42-character table.
+            // val is 0..36, so i is 0..36 and indexes the 37-character ISO 7064 Mod 37-2 table.
             i = (38 - val) % 37;
 
             return sb[i].ToString();
@@ -110,7 +108,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
 
             //verifying special case of the ISBT21.
-            if (structureIndex == (int)Isbt128DataStructure.Iso21)
+            if (structureIndex == (int)Isbt128DataStructure.DS023)
             {
                 int itemCount = 0;
                 try
@@ -125,13 +123,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 }
 
                 if (itemCount <= 0)
-                    throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 ArrayList items = new ArrayList();
                 string content = data.Substring(5);
                 // Character codes 61 and 38 are '=' and '&'.
                 if (!(content[0] == (char)61 || content[0] == (char)38))
-                    throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 string[] parts = content.Substring(1).Split(new char[] { '=' });
 
@@ -142,7 +140,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 
 
                 if (items.Count != itemCount)
-                    throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 int position = -1;
                 string itemData = null;
@@ -154,7 +152,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     position = content.IndexOf(o.ToString());
 
                     if (position < 1)
-                        throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     // An item that begins right after a delimiter is checked against patterns[0];
                     // otherwise the two characters before it must be a known prefix, whose index
@@ -168,13 +166,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     {
                         position = BarcodeSymbology.FindIndex(prefixes, content.Substring(position - 1, 2));
                         if (position < 1)
-                            throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                         itemData = o.ToString().Substring(1);
                     }
 
                     if (!BarcodeSymbology.IsMatchPattern(itemData, patterns[position]))
-                        throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
 
 
@@ -195,7 +193,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
 
 
-            throw new BarcodeException(BarcodeException.ExceptionType.NumDataNotValid);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         }
 
@@ -214,7 +212,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 checkCharacter = ComputeCheckCharacter(checkedData);
             }
 
-            if (structureIndex == (int)Isbt128DataStructure.Iso21)
+            if (structureIndex == (int)Isbt128DataStructure.DS023)
                 base.SetValueText(dataText);
             else
                 base.SetValueText(prefixes[structureIndex] + dataText);

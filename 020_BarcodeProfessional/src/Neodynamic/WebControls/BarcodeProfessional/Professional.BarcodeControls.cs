@@ -27,8 +27,8 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 
 	private double drawnHeight = 0.0;
 	private int[] unusedModules = null;
-	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding encodingMode = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding.Automatic;
-	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion symbolVersion = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion.Automatic;
+	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding encodingMode = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeEncoding.Auto;
+	private Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion symbolVersion = Neodynamic.WebControls.BarcodeProfessional.HanXinCodeVersion.Auto;
 
 	protected bool EscapeEnabled = false;
 
@@ -522,24 +522,24 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 
 					if (!(IsBlackModule(above)) && !(IsBlackModule(right)))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize + GetBarSpacing(), ModuleSize + GetBarSpacing()));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize + GetBarSpacing(), ModuleSize + GetBarSpacing()));
 					}
 					else if (!(IsBlackModule(above)) && IsBlackModule(right))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize, ModuleSize + GetBarSpacing()));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row - GetBarSpacing(), ModuleSize, ModuleSize + GetBarSpacing()));
 					}
 					else if (IsBlackModule(above) && !(IsBlackModule(right)))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
 					}
 					else if (!(IsBlackModule(aboveRight)))
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column + ModuleSize + GetBarSpacing(), y + ModuleSize * row - GetBarSpacing(), Math.Abs(GetBarSpacing()), ModuleSize + GetBarSpacing()));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize + GetBarSpacing(), ModuleSize));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column + ModuleSize + GetBarSpacing(), y + ModuleSize * row - GetBarSpacing(), Math.Abs(GetBarSpacing()), ModuleSize + GetBarSpacing()));
 					}
 					else
 					{
-						barCollection.cwm().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize, ModuleSize));
+						barCollection.GetRectangles().Add(new ModuleRectangle(x + ModuleSize * column, y + ModuleSize * row, ModuleSize, ModuleSize));
 					}
 				}
 			}
@@ -565,7 +565,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		
 		for (; position < length; position++)
 		{
-			if (encodingMode == HanXinCodeEncoding.Automatic)
+			if (encodingMode == HanXinCodeEncoding.Auto)
 			{
 				if (IsEciDesignator(InputCodes[position]))
 				{
@@ -1217,7 +1217,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		}
 		
 		ReedSolomonEncoder encoder = new ReedSolomonEncoder();
-		encoder.ckl(355);
+		encoder.SetPrimitivePolynomial(355);
 		
 		int errorLevel = (int)ErrorCorrectionLevel;
 		// The block table holds four rows per version, one per error correction level, so the row
@@ -1242,8 +1242,8 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 				block = new int[blockDataLength + blockEccLength];
 				Array.Copy(codewords, offset, block, 0, blockDataLength);
 				offset += blockDataLength;
-				encoder.ckm(blockEccLength, 1);
-				encoder.ckn(ref block, blockDataLength);
+				encoder.BuildGenerator(blockEccLength, 1);
+				encoder.Encode(ref block, blockDataLength);
 				blocks.AddRange(block);
 			}
 		}
@@ -1471,14 +1471,14 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		}
 		
 		encoder = new ReedSolomonEncoder();
-		encoder.ckl(19);
+		encoder.SetPrimitivePolynomial(19);
 		
 		blockDataLength = 3;
 		blockEccLength = 4;
 		block = new int[blockDataLength + blockEccLength];
 		Array.Copy(infoWords, 0, block, 0, blockDataLength);
-		encoder.ckm(blockEccLength, 1);
-		encoder.ckn(ref block, blockDataLength);
+		encoder.BuildGenerator(blockEccLength, 1);
+		encoder.Encode(ref block, blockDataLength);
 		
 		for (index = 3; index < block.Length; index++)
 		{
