@@ -48,140 +48,210 @@ internal abstract class BarcodeBase
         gapWidth = 0.02;
     }
 
-    public string Caption
+    public string Caption()
     {
-        get { return caption; }
-        set { caption = value; }
+        return caption;
     }
 
-    public object Tag
+    public void Caption(string value)
     {
-        get { return tag; }
-        set { tag = value; }
+        caption = value;
+    }
+
+    public object Tag()
+    {
+        return tag;
+    }
+
+    public void Tag(object value)
+    {
+        tag = value;
     }
 
     /// <summary>
     /// Gets or sets the data to encode in the barcode.
     /// </summary>
-    public virtual string Content
+    public virtual string Content()
     {
-        get { return content; }
-        set { content = value; }
+        return content;
     }
 
-    public double Height
+    public virtual void Content(string value)
     {
-        get { return height; }
-        set { height = value; }
+        content = value;
     }
 
-    public double NarrowWidth
+    public double Height()
     {
-        get { return narrowWidth; }
-        set { narrowWidth = value; }
+        return height;
     }
 
-    public double WideRatio
+    public void Height(double value)
     {
-        get { return wideRatio; }
-        set { wideRatio = value; }
+        height = value;
     }
 
-    public bool ShowText
+    public double NarrowWidth()
     {
-        get { return showText; }
-        set { showText = value; }
+        return narrowWidth;
     }
 
-    public bool ShowDigits
+    public void NarrowWidth(double value)
     {
-        get { return showDigits; }
-        set { showDigits = value; }
+        narrowWidth = value;
     }
 
-    public bool ShowGuard
+    public double WideRatio()
     {
-        get { return showGuard; }
-        set { showGuard = value; }
+        return wideRatio;
     }
 
-    public bool Inverted
+    public void WideRatio(double value)
     {
-        get { return inverted; }
-        set { inverted = value; }
+        wideRatio = value;
+    }
+
+    public bool ShowText()
+    {
+        return showText;
+    }
+
+    public void ShowText(bool value)
+    {
+        showText = value;
+    }
+
+    public bool ShowDigits()
+    {
+        return showDigits;
+    }
+
+    public void ShowDigits(bool value)
+    {
+        showDigits = value;
+    }
+
+    public bool ShowGuard()
+    {
+        return showGuard;
+    }
+
+    public void ShowGuard(bool value)
+    {
+        showGuard = value;
+    }
+
+    public bool Inverted()
+    {
+        return inverted;
+    }
+
+    public void Inverted(bool value)
+    {
+        inverted = value;
     }
 
     /// <summary>
     /// Gets or sets the thickness of the bars; it also sets the height.
     /// </summary>
-    public double Thickness
+    public double Thickness()
     {
-        get { return thickness; }
-        set
-        {
-            thickness = value;
-            height = value;
-        }
+        return thickness;
     }
 
-    public double ShortBarHeight
+    public void Thickness(double value)
     {
-        get { return shortBarHeight; }
-        set { shortBarHeight = value; }
+        thickness = value;
+        height = value;
     }
 
-    public bool Centered
+    public double ShortBarHeight()
     {
-        get { return centered; }
-        set { centered = value; }
+        return shortBarHeight;
     }
 
-    public double TallBarWidth
+    public void ShortBarHeight(double value)
     {
-        get { return tallBarWidth; }
-        set { tallBarWidth = value; }
+        shortBarHeight = value;
     }
 
-    public double Cursor
+    public bool Centered()
     {
-        get { return cursor; }
-        set { cursor = value; }
+        return centered;
+    }
+
+    public void Centered(bool value)
+    {
+        centered = value;
+    }
+
+    public double TallBarWidth()
+    {
+        return tallBarWidth;
+    }
+
+    public void TallBarWidth(double value)
+    {
+        tallBarWidth = value;
+    }
+
+    public double Cursor()
+    {
+        return cursor;
+    }
+
+    public void Cursor(double value)
+    {
+        cursor = value;
     }
 
     /// <summary>
     /// Gets or sets the module width; the height becomes three times this value.
     /// </summary>
-    public double ModuleWidth
+    public double ModuleWidth()
     {
-        get { return moduleWidth; }
-        set
-        {
-            moduleWidth = value;
-            height = value * 3d;
-        }
+        return moduleWidth;
     }
 
-    public double GapWidth
+    public void ModuleWidth(double value)
     {
-        get { return gapWidth; }
-        set { gapWidth = value; }
+        moduleWidth = value;
+        height = value * 3d;
     }
 
-    public double SpaceWidth
+    public double GapWidth()
     {
-        get { return spaceWidth; }
-        set { spaceWidth = value; }
+        return gapWidth;
     }
 
-    public double Margin
+    public void GapWidth(double value)
     {
-        get { return margin; }
-        set { margin = value; }
+        gapWidth = value;
     }
 
-    internal BarLayout Bars
+    public double SpaceWidth()
     {
-        set { bars = value; }
+        return spaceWidth;
+    }
+
+    public void SpaceWidth(double value)
+    {
+        spaceWidth = value;
+    }
+
+    public double Margin()
+    {
+        return margin;
+    }
+
+    public void Margin(double value)
+    {
+        margin = value;
+    }
+
+    internal void Bars(BarLayout value)
+    {
+        bars = value;
     }
 
     /// <summary>
@@ -358,9 +428,9 @@ internal abstract class BarcodeBase
         return -1;
     }
 
-    internal bool UseTallBars
+    internal void UseTallBars(bool value)
     {
-        set { useTallBars = value; }
+        useTallBars = value;
     }
 
     /// <summary>
@@ -589,8 +659,8 @@ internal abstract class BarcodeBase
         return Regex.IsMatch(input, pattern);
     }
 
-    public virtual bool HasChecksum
+    public virtual bool HasChecksum()
     {
-        get { return false; }
+        return false;
     }
 }

@@ -3933,9 +3933,9 @@ internal sealed class BarcodeRenderer
 
             case Neodynamic.WinRT.Symbology.Telepen:
                 {
-                    // Auto encoding uses the same pattern as standard Code 39. The other encoding
+                    // ASCII encoding uses the same pattern as standard Code 39. The other encoding
                     // uses its own.
-                    if (this.GetTelepenEncoding() == Neodynamic.WinRT.TelepenEncoding.Auto)
+                    if (this.GetTelepenEncoding() == Neodynamic.WinRT.TelepenEncoding.Ascii)
                     {
                         valid = System.Text.RegularExpressions.Regex.IsMatch(text, ResourceStrings.GetString(1721517267));
                     }

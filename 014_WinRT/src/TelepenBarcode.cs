@@ -209,7 +209,7 @@ internal sealed class TelepenBarcode : BarcodeBase
     public new bool Caption(string a)
     {
         // ASCII mode validates with the full ASCII pattern; every other mode accepts digits only.
-        if (this._code47_encoding == Neodynamic.WinRT.TelepenEncoding.ASCII)
+        if (this._code47_encoding == Neodynamic.WinRT.TelepenEncoding.Ascii)
         {
             return Regex.IsMatch(a,  reForThreeBarCode39);
         }
@@ -251,7 +251,7 @@ internal sealed class TelepenBarcode : BarcodeBase
 
     private void BuildSymbolBytes()
     {
-        if (this.Caption() == Neodynamic.WinRT.TelepenEncoding.ASCII)
+        if (this.Caption() == Neodynamic.WinRT.TelepenEncoding.Ascii)
         {
             // UTF-8 bytes equal the characters only for ASCII, and any byte of 128 or more would
             // be outside CharacterPatterns.

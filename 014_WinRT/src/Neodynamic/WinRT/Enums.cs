@@ -317,3 +317,79 @@ namespace Neodynamic.WinRT
         H
     }
 }
+
+namespace Neodynamic.WinRT
+{
+    // Enums that the part uses and does not hold: Supplement, UpcE, TelepenEncoding and
+    // QRCodeVersion follow their twins in the other parts (007, 019, 024); the Symbology members
+    // are the ones this part's code names, in the order of part 019's enum.
+
+    /// <summary>
+    /// Used to specify the barcode symbology
+    /// </summary>
+    public enum Symbology
+    {
+        Code39, Codabar, Code11, Code128, SwissPostParcel, Isbt128,
+        HibcLic128, HibcPas128, UspsPicCode128, AustraliaPostDomesticEParcelBarcode, Code16k, HibcLic39,
+        HibcPas39, DanishPostal39, FrenchPostal39AR, Code93, DataMatrix, Semacode,
+        Ean13, Isbn, Jan13, Ean99, Issn, Ismn,
+        Ean13CCA, Ean13CCB, Ean8, EanVelocity, Jan8, Ean8CCA,
+        Ean8CCB, Industrial2of5, Matrix2of5, Interleaved2of5, DeutschePostLeitcode, DeutschePostIdentcode,
+        UspsTrayLabel, UspsSackLabel, Opc, Itf14, ItalianPost25, Msi,
+        Pdf417, CompactPdf417, MacroPdf417, MicroPdf417, Planet, Postnet,
+        UpcA, UpcACCA, UpcACCB, UpcE, UpcECCA, UpcECCB,
+        UccEan128, Sscc18, Scc14, UspsPicUccEan128, FedExGround96, VicsBol,
+        VicsScacPro, GS1128, UspsIntelligentMailContainerBarcode, UccEan128CCA, UccEan128CCB, UccEan128CCC,
+        GS1128CCA, GS1128CCB, GS1128CCC, UspsOneCode4CB, UspsIntelligentMail, RoyalMail,
+        RoyalTpgPostKix, SingaporePost, AustraliaPost, Pzn, NumlyNumber, QRCode,
+        UspsFim, UspsHorizontalBars, Telepen, Pharmacode, Code32, AztecCode,
+        EanUpcAddOn2, EanUpcAddOn5, GS1DataBarOmnidirectional, GS1DataBar14, Rss14, GS1DataBarTruncated,
+        GS1DataBar14Truncated, Rss14Truncated, GS1DataBarOmnidirectionalCCA, GS1DataBar14CCA, Rss14CCA, GS1DataBarOmnidirectionalCCB,
+        GS1DataBar14CCB, Rss14CCB, GS1DataBarTruncatedCCA, GS1DataBar14TruncatedCCA, Rss14TruncatedCCA, GS1DataBarTruncatedCCB,
+        GS1DataBar14TruncatedCCB, Rss14TruncatedCCB, GS1DataBarStacked, GS1DataBar14Stacked, Rss14Stacked, GS1DataBarStackedCCA,
+        GS1DataBar14StackedCCA, Rss14StackedCCA, GS1DataBarStackedCCB, GS1DataBar14StackedCCB, Rss14StackedCCB, GS1DataBarStackedOmnidirectional,
+        GS1DataBar14StackedOmnidirectional, Rss14StackedOmnidirectional, GS1DataBarStackedOmnidirectionalCCA, GS1DataBar14StackedOmnidirectionalCCA, Rss14StackedOmnidirectionalCCA, GS1DataBarStackedOmnidirectionalCCB,
+        GS1DataBar14StackedOmnidirectionalCCB, Rss14StackedOmnidirectionalCCB, GS1DataBarLimited, RssLimited, GS1DataBarLimitedCCA, RssLimitedCCA,
+        GS1DataBarLimitedCCB, RssLimitedCCB, GS1DataBarExpanded, RssExpanded, GS1DataBarExpandedCCA, RssExpandedCCA,
+        GS1DataBarExpandedCCB, RssExpandedCCB, GS1DataBarExpandedStacked, RssExpandedStacked, GS1DataBarExpandedStackedCCA, RssExpandedStackedCCA,
+        GS1DataBarExpandedStackedCCB, RssExpandedStackedCCB, MaxiCode, MicroQRCode, IATA2of5, KodakPatchCode,
+        GS1DataMatrix, MICRE13B
+    }
+
+    /// <summary>
+    /// Used to specify the EAN/UPC supplement
+    /// </summary>
+    public enum Supplement
+    {
+        None,
+        Digits2,
+        Digits5
+    }
+
+    /// <summary>
+    /// Used to specify the UPC-E number system
+    /// </summary>
+    public enum UpcE
+    {
+        System0,
+        System1
+    }
+
+    /// <summary>
+    /// Used to specify the Telepen encoding
+    /// </summary>
+    public enum TelepenEncoding
+    {
+        Ascii,
+        Numeric
+    }
+
+    /// <summary>
+    /// Used to specify the QR Code version
+    /// </summary>
+    public enum QRCodeVersion
+    {
+        Auto, V01, V02, V03, V04, V05, V06, V07, V08, V09, V10, V11, V12, V13, V14, V15, V16, V17, V18, V19, V20,
+        V21, V22, V23, V24, V25, V26, V27, V28, V29, V30, V31, V32, V33, V34, V35, V36, V37, V38, V39, V40
+    }
+}

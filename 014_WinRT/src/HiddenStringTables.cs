@@ -1,0 +1,13 @@
+// Hidden-string lookup (see README). Part 014 reads its texts, validation patterns and bar
+// pattern tables through ResourceStrings.GetString(id), whose decoder and data are not in the
+// sources; per the build plan nothing is decoded, so this lookup stands in for it and throws
+// NotSupportedException naming the missing table.
+
+internal static class ResourceStrings
+{
+    /// <summary>Part 014's string table (ids about 1721.50M-1721.53M).</summary>
+    internal static string GetString(int id)
+    {
+        throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 014) is not in the sources; id " + id);
+    }
+}
