@@ -1831,7 +1831,7 @@ namespace Neodynamic.WinRT
                 UpdateEngine();
 
                 //render barcode
-                if (this._barcodeEngine.vx())
+                if (this._barcodeEngine.IsValid())
                 {
                     UpdateUseLayoutRounding();
                     // The renderer receives the engine and the child canvas by reference and draws
@@ -1864,153 +1864,153 @@ namespace Neodynamic.WinRT
         }
 
         /// <summary>
-        /// The design-mode flag is set before rn() is called, so that check sees the current mode.
+        /// The design-mode flag is set before IsDirty() is called, so that check sees the current mode.
         /// </summary>
         private void UpdateUseLayoutRounding()
         {
             _barcodeEngine.flagC = DesignMode;
-            if (_barcodeEngine.rn())
+            if (_barcodeEngine.IsDirty())
             {
-                _barcodeEngine.tk();
-                _barcodeEngine.a(false);
+                _barcodeEngine.Render();
+                _barcodeEngine.SetDirty(false);
             }
         }
 
 		/// <summary>
 		/// Symbology must be set first. The Planet and Postnet branch below reads it back through
-		/// sj() to choose which pair of bar heights to send.
+		/// GetSymbology() to choose which pair of bar heights to send.
 		/// </summary>
 		private void UpdateEngine()
 		{
-			_barcodeEngine.a(this.Symbology);
-			_barcodeEngine.a(this.Code);
-			_barcodeEngine.c(this.AddChecksum);
-			_barcodeEngine.b(this.Background);
-			_barcodeEngine.a(this.BarcodeUnit);
-			_barcodeEngine.a(this.BarColor);
+			_barcodeEngine.SetSymbology(this.Symbology);
+			_barcodeEngine.SetCode(this.Code);
+			_barcodeEngine.SetAddChecksum(this.AddChecksum);
+			_barcodeEngine.SetBackBrush(this.Background);
+			_barcodeEngine.SetUnit(this.BarcodeUnit);
+			_barcodeEngine.SetNoticeColor(this.BarColor);
 			// Every length is passed through the unit converter, so with UseLayoutRounding on, the
 			// engine receives sizes that land on whole pixels. Ratios, counts, flags and font
 			// sizes go through unchanged.
-			_barcodeEngine.c(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.BarHeight));
-			_barcodeEngine.e(this.BarRatio);
-			_barcodeEngine.d(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.BarWidth));
-			_barcodeEngine.a(this.BearerBarStyle);
-			_barcodeEngine.k(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.BearerBarWidth));
-			_barcodeEngine.a(this.CodabarStartChar);
-			_barcodeEngine.b(this.CodabarStopChar);
-			_barcodeEngine.a(this.Code128CharSet);
-			_barcodeEngine.a(this.Code16kMode);
-			_barcodeEngine.a(this.CodeAlignment);
-			_barcodeEngine.a(this.DataMatrixEncoding);
-			_barcodeEngine.a(this.DataMatrixFormat);
-			_barcodeEngine.m(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.DataMatrixModuleSize));
-			_barcodeEngine.j(this.DataMatrixProcessTilde);
-			_barcodeEngine.f(this.DisplayChecksum);
-			_barcodeEngine.b(this.DisplayCode);
-			_barcodeEngine.m(this.DisplayLightMarginIndicator);
-			_barcodeEngine.h(this.DisplayStartStopChar);
-			_barcodeEngine.a(this.EanUpcSupplement);
-			_barcodeEngine.b(this.EanUpcSupplementCode);
-			_barcodeEngine.p(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.EanUpcSupplementSeparation));
-			_barcodeEngine.o(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.EanUpcSupplementTopMargin));
-			_barcodeEngine.i(this.Extended);
-			_barcodeEngine.a(this.FontFamily);
-			_barcodeEngine.b(this.FontSize);
-			_barcodeEngine.a(this.FontStretch);
-			_barcodeEngine.a(this.FontStyle);
-			_barcodeEngine.a(this.FontUnit);
-			_barcodeEngine.a(this.FontWeight);
-			_barcodeEngine.a(this.Foreground);
-			_barcodeEngine.d(this.GuardBar);
-			_barcodeEngine.j(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.GuardBarHeight));
-			_barcodeEngine.b(this.Pdf417Columns);
-			_barcodeEngine.a(this.Pdf417CompactionType);
-			_barcodeEngine.a(this.Pdf417ErrorCorrectionLevel);
-			_barcodeEngine.a(this.Pdf417Rows);
-			_barcodeEngine.k(this.Pdf417Truncated);
-			_barcodeEngine.v(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PharmacodeBarsSpacing));
-			_barcodeEngine.u(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PharmacodeThickBarWidth));
-			_barcodeEngine.t(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PharmacodeThinBarWidth));
+			_barcodeEngine.SetBarHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.BarHeight));
+			_barcodeEngine.SetBarRatio(this.BarRatio);
+			_barcodeEngine.SetBarWidth(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.BarWidth));
+			_barcodeEngine.SetBearerStyle(this.BearerBarStyle);
+			_barcodeEngine.SetBearerWidth(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.BearerBarWidth));
+			_barcodeEngine.SetCodabarStartChar(this.CodabarStartChar);
+			_barcodeEngine.SetCodabarStopChar(this.CodabarStopChar);
+			_barcodeEngine.SetCode128Charset(this.Code128CharSet);
+			_barcodeEngine.SetCode16kMode(this.Code16kMode);
+			_barcodeEngine.SetCodeAlignment(this.CodeAlignment);
+			_barcodeEngine.SetDataMatrixEncoding(this.DataMatrixEncoding);
+			_barcodeEngine.SetDataMatrixFormat(this.DataMatrixFormat);
+			_barcodeEngine.SetDataMatrixModuleSize(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.DataMatrixModuleSize));
+			_barcodeEngine.SetDataMatrixShowText(this.DataMatrixProcessTilde);
+			_barcodeEngine.SetShowDigits(this.DisplayChecksum);
+			_barcodeEngine.SetGuardBars(this.DisplayCode);
+			_barcodeEngine.SetAddOnTextVisible(this.DisplayLightMarginIndicator);
+			_barcodeEngine.SetShowText(this.DisplayStartStopChar);
+			_barcodeEngine.SetSupplement(this.EanUpcSupplement);
+			_barcodeEngine.SetSupplementCode(this.EanUpcSupplementCode);
+			_barcodeEngine.SetSupplementSpacing(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.EanUpcSupplementSeparation));
+			_barcodeEngine.SetSupplementHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.EanUpcSupplementTopMargin));
+			_barcodeEngine.SetStandardCharset(this.Extended);
+			_barcodeEngine.SetFontFamily(this.FontFamily);
+			_barcodeEngine.SetFontSize(this.FontSize);
+			_barcodeEngine.SetFontStretch(this.FontStretch);
+			_barcodeEngine.SetFontStyle(this.FontStyle);
+			_barcodeEngine.SetFontUnit(this.FontUnit);
+			_barcodeEngine.SetFontWeight(this.FontWeight);
+			_barcodeEngine.SetBarBrush(this.Foreground);
+			_barcodeEngine.SetCentered(this.GuardBar);
+			_barcodeEngine.SetTallBarWidth(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.GuardBarHeight));
+			_barcodeEngine.SetPdf417Columns(this.Pdf417Columns);
+			_barcodeEngine.SetPdf417Compaction(this.Pdf417CompactionType);
+			_barcodeEngine.SetPdf417ErrorCorrection(this.Pdf417ErrorCorrectionLevel);
+			_barcodeEngine.SetPdf417Rows(this.Pdf417Rows);
+			_barcodeEngine.SetPdf417Truncated(this.Pdf417Truncated);
+			_barcodeEngine.SetPharmaBarSpacing(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PharmacodeBarsSpacing));
+			_barcodeEngine.SetPharmaThickBarWidth(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PharmacodeThickBarWidth));
+			_barcodeEngine.SetPharmaThinBarWidth(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PharmacodeThinBarWidth));
 			
 			// Only one pair of short and tall bar heights reaches the engine. For Planet the
 			// Planet pair is sent, for Postnet the Postnet pair, and for any other symbology
 			// neither pair is sent, so the engine keeps whatever heights it already held.
-			if (_barcodeEngine.sj() == Symbology.Planet)
+			if (_barcodeEngine.GetSymbology() == Symbology.Planet)
 			{
-				_barcodeEngine.i(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PlanetHeightShortBar));
-				_barcodeEngine.h(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PlanetHeightTallBar));
+				_barcodeEngine.SetPostalShortBarHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PlanetHeightShortBar));
+				_barcodeEngine.SetPostalTallBarHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PlanetHeightTallBar));
 			}
-			else if (_barcodeEngine.sj() == Symbology.Postnet)
+			else if (_barcodeEngine.GetSymbology() == Symbology.Postnet)
 			{
-				_barcodeEngine.i(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PostnetHeightShortBar));
-				_barcodeEngine.h(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PostnetHeightTallBar));
+				_barcodeEngine.SetPostalShortBarHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PostnetHeightShortBar));
+				_barcodeEngine.SetPostalTallBarHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.PostnetHeightTallBar));
 			}
-			_barcodeEngine.l(this.Postal4StateAddStartStopChar);
-			_barcodeEngine.s(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.Postal4StateBarsSpacing));
-			_barcodeEngine.q(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.Postal4StateTrackerBarHeight));
-			_barcodeEngine.r(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.Postal4StateTrackerBarWidth));
-			_barcodeEngine.a(this.QRCodeEncoding);
-			_barcodeEngine.a(this.QRCodeErrorCorrectionLevel);
-			_barcodeEngine.n(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.QRCodeModuleSize));
-			_barcodeEngine.a(this.QRCodeVersion);
+			_barcodeEngine.SetFourStateChecksum(this.Postal4StateAddStartStopChar);
+			_barcodeEngine.SetStateBarGap(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.Postal4StateBarsSpacing));
+			_barcodeEngine.SetStateBarHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.Postal4StateTrackerBarHeight));
+			_barcodeEngine.SetStateBarWidth(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.Postal4StateTrackerBarWidth));
+			_barcodeEngine.SetQrEncoding(this.QRCodeEncoding);
+			_barcodeEngine.SetQrErrorCorrection(this.QRCodeErrorCorrectionLevel);
+			_barcodeEngine.SetQrModuleSize(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.QRCodeModuleSize));
+			_barcodeEngine.SetQrVersion(this.QRCodeVersion);
 			// Each quiet zone side is rounded on its own. Left and right can therefore land on
 			// different pixel counts even when they start out equal.
-			_barcodeEngine.a(new Thickness(
+			_barcodeEngine.SetQuietZone(new Thickness(
 				this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.QuietZone.Left), 
 				this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.QuietZone.Top), 
 				this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.QuietZone.Right), 
 				this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.QuietZone.Bottom)));
-			_barcodeEngine.a(this.TelepenEncoding);
-			_barcodeEngine.e(this.Text);
-			_barcodeEngine.b(this.TextAlignment);
-			_barcodeEngine.a(this.UpcESystem);
-			_barcodeEngine.a(this.UspsFimPattern);
-			_barcodeEngine.c(this.UspsHorizontalBarsCount);
-			_barcodeEngine.d(this.AztecCodeErrorCorrection);
-			_barcodeEngine.a(this.AztecCodeFormat);
-			_barcodeEngine.l(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.AztecCodeModuleSize));
-			_barcodeEngine.e(this.AztecCodeRune);
-			_barcodeEngine.g(this.Pdf417SegmentCount);
-			_barcodeEngine.f(this.Pdf417SegmentIndex);
-			_barcodeEngine.c(this.Pdf417FileId);
+			_barcodeEngine.SetTelepenEncoding(this.TelepenEncoding);
+			_barcodeEngine.SetNoticeText(this.Text);
+			_barcodeEngine.SetCaptionAlignment(this.TextAlignment);
+			_barcodeEngine.SetUpcENumberSystem(this.UpcESystem);
+			_barcodeEngine.SetFim(this.UspsFimPattern);
+			_barcodeEngine.SetHorizontalBarCount(this.UspsHorizontalBarsCount);
+			_barcodeEngine.SetAztecErrorCorrection(this.AztecCodeErrorCorrection);
+			_barcodeEngine.SetAztecFormat(this.AztecCodeFormat);
+			_barcodeEngine.SetAztecModuleSize(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.AztecCodeModuleSize));
+			_barcodeEngine.SetAztecCompactMessage(this.AztecCodeRune);
+			_barcodeEngine.SetMacroSegmentCount(this.Pdf417SegmentCount);
+			_barcodeEngine.SetMacroSegmentIndex(this.Pdf417SegmentIndex);
+			_barcodeEngine.SetMacroFileId(this.Pdf417FileId);
 			// The aspect ratio is a pure ratio, so it is sent without unit conversion.
-			_barcodeEngine.w(this.Pdf417AspectRatio);
-			_barcodeEngine.a(this.MicroPdf417Version);
-			_barcodeEngine.a(this.Isbt128DataStructure);
-			_barcodeEngine.n(this.HibcFormatHumanReadableText);
-			_barcodeEngine.g(this.UseQuietZoneForText);
+			_barcodeEngine.SetPdf417AspectRatio(this.Pdf417AspectRatio);
+			_barcodeEngine.SetMicroPdf417Version(this.MicroPdf417Version);
+			_barcodeEngine.SetIsbt128Structure(this.Isbt128DataStructure);
+			_barcodeEngine.SetHibcFormat(this.HibcFormatHumanReadableText);
+			_barcodeEngine.SetExtraFlag(this.UseQuietZoneForText);
 			// BarWidthAdjustment is sent without unit conversion, unlike the other lengths.
-			_barcodeEngine.a(this.BarWidthAdjustment);
-			_barcodeEngine.d(this.HumanReadableText);
-			_barcodeEngine.a(this.MicroQRCodeVersion);
-            _barcodeEngine.a(this.MsiChecksum);
-            _barcodeEngine.h(this.SegmentsPerRow);
+			_barcodeEngine.SetMargin(this.BarWidthAdjustment);
+			_barcodeEngine.SetExtraText(this.HumanReadableText);
+			_barcodeEngine.SetMicroQrVersion(this.MicroQRCodeVersion);
+            _barcodeEngine.SetMsiChecksum(this.MsiChecksum);
+            _barcodeEngine.SetExpandedSegments(this.SegmentsPerRow);
             
             
             // The caption font settings go through separate engine setters from the code-text font
             // settings above, so the two texts can be styled independently.
-            _barcodeEngine.b(this.TextFontFamily);
-            _barcodeEngine.x(this.TextFontSize);
-            _barcodeEngine.b(this.TextFontStretch);
-            _barcodeEngine.b(this.TextFontStyle);
-			_barcodeEngine.b(this.TextFontUnit);
-			_barcodeEngine.b(this.TextFontWeight);
-			_barcodeEngine.c(this.TextForeground);
+            _barcodeEngine.SetCaptionFontFamily(this.TextFontFamily);
+            _barcodeEngine.SetCaptionFontSize(this.TextFontSize);
+            _barcodeEngine.SetCaptionFontStretch(this.TextFontStretch);
+            _barcodeEngine.SetCaptionFontStyle(this.TextFontStyle);
+			_barcodeEngine.SetCaptionFontUnit(this.TextFontUnit);
+			_barcodeEngine.SetCaptionFontWeight(this.TextFontWeight);
+			_barcodeEngine.SetNoticeBrush(this.TextForeground);
 
-			_barcodeEngine.a(this.MaxiCodeMode);
-			_barcodeEngine.o(this.MaxiCodeProcessTilde);
-			_barcodeEngine.j(this.MaxiCodeSymbolCount);
-			_barcodeEngine.i(this.MaxiCodeSymbolIndex);
-			_barcodeEngine.q(this.AztecCodeProcessTilde);
-			_barcodeEngine.p(this.QRCodeProcessTilde);
-			_barcodeEngine.f(this.DataMatrixFileId);
-			_barcodeEngine.l(this.DataMatrixSymbolCount);
-			_barcodeEngine.k(this.DataMatrixSymbolIndex);
+			_barcodeEngine.SetMaxiCodeMode(this.MaxiCodeMode);
+			_barcodeEngine.SetMaxiCodeOption(this.MaxiCodeProcessTilde);
+			_barcodeEngine.SetMaxiCodeSymbolCount(this.MaxiCodeSymbolCount);
+			_barcodeEngine.SetMaxiCodeSymbolNumber(this.MaxiCodeSymbolIndex);
+			_barcodeEngine.SetAztecShowText(this.AztecCodeProcessTilde);
+			_barcodeEngine.SetQrShowText(this.QRCodeProcessTilde);
+			_barcodeEngine.SetGs1MatrixFileId(this.DataMatrixFileId);
+			_barcodeEngine.SetGs1MatrixCount(this.DataMatrixSymbolCount);
+			_barcodeEngine.SetGs1MatrixIndex(this.DataMatrixSymbolIndex);
 			// The MICR character height is converted like any other length. The width and spacing
 			// lists are strings and pass through unchanged.
-			_barcodeEngine.y(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.MICRCharHeight));
-			_barcodeEngine.h(this.MICRCharSpacing);
-			_barcodeEngine.g(this.MICRCharWidths);
+			_barcodeEngine.SetMicrBarHeight(this.ConvertFromBarcodeUnitToBarcodeEngineUnits(this.MICRCharHeight));
+			_barcodeEngine.SetMicrWidths(this.MICRCharSpacing);
+			_barcodeEngine.SetMicrHeights(this.MICRCharWidths);
 		}
 
 		/// <summary>
@@ -2079,7 +2079,7 @@ namespace Neodynamic.WinRT
 					// engine must therefore hold the current unit before any length is converted,
 					// which is why UpdateEngine sends BarcodeUnit ahead of the first converted
 					// length.
-					return UnitConverter.ConvertBarcodeUnits(BarcodeUnit.Inch, valueInInches, this._barcodeEngine.ro());
+					return UnitConverter.ConvertBarcodeUnits(BarcodeUnit.Inch, valueInInches, this._barcodeEngine.GetUnit());
 				}
 				else 
 					return value;

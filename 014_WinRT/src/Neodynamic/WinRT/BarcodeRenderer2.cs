@@ -38,15 +38,15 @@ namespace Neodynamic.WinRT
                 // When the caller gives no custom human-readable text for an EAN/UPC/JAN family
                 // symbology, the text and caption alignments are forced. The flag turns on the
                 // split digit-group layout further down.
-                if (renderer.ul() && string.IsNullOrEmpty(renderer.un()) && (renderer.sj() == Symbology.Ean13 || renderer.sj() == Symbology.Ean8 || renderer.sj() == Symbology.Ean99 || renderer.sj() == Symbology.EanVelocity || renderer.sj() == Symbology.Isbn || renderer.sj() == Symbology.Ismn || renderer.sj() == Symbology.Issn || renderer.sj() == Symbology.Jan13 || renderer.sj() == Symbology.Jan8 || renderer.sj() == Symbology.UpcA || renderer.sj() == Symbology.UpcE || renderer.sj() == Symbology.Ean13CCA || renderer.sj() == Symbology.Ean13CCB || renderer.sj() == Symbology.Ean8CCA || renderer.sj() == Symbology.Ean8CCB || renderer.sj() == Symbology.UpcACCA || renderer.sj() == Symbology.UpcACCB || renderer.sj() == Symbology.UpcECCA || renderer.sj() == Symbology.UpcECCB))
+                if (renderer.GetCentered() && string.IsNullOrEmpty(renderer.GetExtraText()) && (renderer.GetSymbology() == Symbology.Ean13 || renderer.GetSymbology() == Symbology.Ean8 || renderer.GetSymbology() == Symbology.Ean99 || renderer.GetSymbology() == Symbology.EanVelocity || renderer.GetSymbology() == Symbology.Isbn || renderer.GetSymbology() == Symbology.Ismn || renderer.GetSymbology() == Symbology.Issn || renderer.GetSymbology() == Symbology.Jan13 || renderer.GetSymbology() == Symbology.Jan8 || renderer.GetSymbology() == Symbology.UpcA || renderer.GetSymbology() == Symbology.UpcE || renderer.GetSymbology() == Symbology.Ean13CCA || renderer.GetSymbology() == Symbology.Ean13CCB || renderer.GetSymbology() == Symbology.Ean8CCA || renderer.GetSymbology() == Symbology.Ean8CCB || renderer.GetSymbology() == Symbology.UpcACCA || renderer.GetSymbology() == Symbology.UpcACCB || renderer.GetSymbology() == Symbology.UpcECCA || renderer.GetSymbology() == Symbology.UpcECCB))
                 {
-                    renderer.a(Alignment.BelowCenter);
-                    renderer.b(Alignment.AboveCenter);
+                    renderer.SetCodeAlignment(Alignment.BelowCenter);
+                    renderer.SetCaptionAlignment(Alignment.AboveCenter);
                     flag = true;
                 }
                 Path path = new Path();
                 path.StrokeThickness = 0.0;
-                path.Fill = new SolidColorBrush(renderer.rt());
+                path.Fill = new SolidColorBrush(renderer.GetNoticeColor());
                 PathGeometry geometry = BuildBarGeometry();
                 path.Data = geometry;
                 Canvas canvas = null;
@@ -60,24 +60,24 @@ namespace Neodynamic.WinRT
                 TextBlock textBlock2 = null;
                 Rect bounds = geometry.Bounds;
                 double width = bounds.Width;
-                // This is twice the value of d() converted to pixels. It is subtracted from each
+                // This is twice the bar width converted to pixels. It is subtracted from each
                 // guard segment's width, so the digit group fits between the guard bars.
-                num4 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.d()) * 2.0;
+                num4 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetBarWidth()) * 2.0;
                 double num6 = 1.0;
                 bool flag2 = false;
-                // This is the horizontal margin in pixels, included only when uu() is true. It
+                // This is the horizontal margin in pixels, included only when GetExtraFlag() is true. It
                 // widens the space used to lay out the caption and the full text.
-                num5 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.uu() ? (renderer.ry().Left + renderer.ry().Right) : 0.0);
+                num5 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetExtraFlag() ? (renderer.GetQuietZone().Left + renderer.GetQuietZone().Right) : 0.0);
                 width += num5;
-                if (renderer.uq() != null && renderer.uq().Length > 0)
+                if (renderer.GetNoticeText() != null && renderer.GetNoticeText().Length > 0)
                 {
-                    canvas = CreateTextCanvas(renderer.uq(), renderer.tv(), width, renderer.uk(), renderer.ug(), renderer.x(), renderer.tw(), renderer.ty(), renderer.tz(), renderer.tx());
+                    canvas = CreateTextCanvas(renderer.GetNoticeText(), renderer.GetCaptionAlignment(), width, renderer.GetNoticeBrush(), renderer.GetCaptionFontUnit(), renderer.GetCaptionFontSize(), renderer.GetCaptionFontFamily(), renderer.GetCaptionFontStyle(), renderer.GetCaptionFontWeight(), renderer.GetCaptionFontStretch());
                 }
-                if (renderer.tr())
+                if (renderer.GetGuardBars())
                 {
-                    if ((renderer.un() != null) && (renderer.un().Trim() != string.Empty))
+                    if ((renderer.GetExtraText() != null) && (renderer.GetExtraText().Trim() != string.Empty))
                     {
-                        text = renderer.un();
+                        text = renderer.GetExtraText();
                     }
                     else
                     {
@@ -85,76 +85,76 @@ namespace Neodynamic.WinRT
                     }
                     // The ISBT 128 layout is used only when the caller did not override the text.
                     // A custom text string gets the generic layout.
-                    if (renderer.sj() == Symbology.Isbt128 && string.IsNullOrEmpty(renderer.un()))
+                    if (renderer.GetSymbology() == Symbology.Isbt128 && string.IsNullOrEmpty(renderer.GetExtraText()))
                     {
-                        canvas2 = CreateIsbt128TextCanvas(text, renderer.rz(), width, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                        canvas2 = CreateIsbt128TextCanvas(text, renderer.GetCodeAlignment(), width, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                     }
                     else if (flag)
                     {
-                        if ((renderer.sj() == Symbology.Ean8) || (renderer.sj() == Symbology.Jan8) || (renderer.sj() == Symbology.Ean8CCA) || (renderer.sj() == Symbology.Ean8CCB))
+                        if ((renderer.GetSymbology() == Symbology.Ean8) || (renderer.GetSymbology() == Symbology.Jan8) || (renderer.GetSymbology() == Symbology.Ean8CCA) || (renderer.GetSymbology() == Symbology.Ean8CCB))
                         {
                             // EAN-8 has no leading or trailing digit outside the bars. The 8
                             // characters split into two groups of 4, one justified across each
                             // half between the guards.
-                            canvas7 = CreateTextCanvas(text.Substring(0, 4), Alignment.BelowJustify, flag2 ? (((renderer.a().d() - renderer.a().c()) - num4) * num6) : ((renderer.a().d() - renderer.a().c()) - num4), renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas4 = CreateTextCanvas(text.Substring(4), Alignment.BelowJustify, flag2 ? (((renderer.a().f() - renderer.a().e()) - num4) * num6) : ((renderer.a().f() - renderer.a().e()) - num4), renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                            canvas7 = CreateTextCanvas(text.Substring(0, 4), Alignment.BelowJustify, flag2 ? (((renderer.GetBars().MaxY() - renderer.GetBars().MaxX()) - num4) * num6) : ((renderer.GetBars().MaxY() - renderer.GetBars().MaxX()) - num4), renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas4 = CreateTextCanvas(text.Substring(4), Alignment.BelowJustify, flag2 ? (((renderer.GetBars().CenterY() - renderer.GetBars().CenterX()) - num4) * num6) : ((renderer.GetBars().CenterY() - renderer.GetBars().CenterX()) - num4), renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                         }
-                        else if ((renderer.sj() == Symbology.UpcA) || (renderer.sj() == Symbology.UpcACCA) || (renderer.sj() == Symbology.UpcACCB))
+                        else if ((renderer.GetSymbology() == Symbology.UpcA) || (renderer.GetSymbology() == Symbology.UpcACCA) || (renderer.GetSymbology() == Symbology.UpcACCB))
                         {
                             // UPC-A layout, 12 characters: digit 0 is centered left of the bars,
                             // digits 1–5 and 6–10 are justified over the two halves, and digit 11
                             // sits on the right.
-                            canvas3 = CreateTextCanvas(text.Substring(0, 1), Alignment.BelowCenter, 0.0, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas7 = CreateTextCanvas(text.Substring(1, 5), Alignment.BelowJustify, flag2 ? (((renderer.a().d() - renderer.a().c()) - num4) * num6) : ((renderer.a().d() - renderer.a().c()) - num4), renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas4 = CreateTextCanvas(text.Substring(6, 5), Alignment.BelowJustify, flag2 ? (((renderer.a().f() - renderer.a().e()) - num4) * num6) : ((renderer.a().f() - renderer.a().e()) - num4), renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas5 = CreateTextCanvas(text.Substring(11), Alignment.BelowCenter, 0.0, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                            canvas3 = CreateTextCanvas(text.Substring(0, 1), Alignment.BelowCenter, 0.0, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas7 = CreateTextCanvas(text.Substring(1, 5), Alignment.BelowJustify, flag2 ? (((renderer.GetBars().MaxY() - renderer.GetBars().MaxX()) - num4) * num6) : ((renderer.GetBars().MaxY() - renderer.GetBars().MaxX()) - num4), renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas4 = CreateTextCanvas(text.Substring(6, 5), Alignment.BelowJustify, flag2 ? (((renderer.GetBars().CenterY() - renderer.GetBars().CenterX()) - num4) * num6) : ((renderer.GetBars().CenterY() - renderer.GetBars().CenterX()) - num4), renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas5 = CreateTextCanvas(text.Substring(11), Alignment.BelowCenter, 0.0, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                         }
-                        else if ((renderer.sj() == Symbology.UpcE) || (renderer.sj() == Symbology.UpcECCA) || (renderer.sj() == Symbology.UpcECCB))
+                        else if ((renderer.GetSymbology() == Symbology.UpcE) || (renderer.GetSymbology() == Symbology.UpcECCA) || (renderer.GetSymbology() == Symbology.UpcECCB))
                         {
                             // UPC-E layout: digit 0 on the left, 6 digits over the single data
-                            // segment from c() to f(), and the remainder on the right.
-                            canvas3 = CreateTextCanvas(text.Substring(0, 1), Alignment.BelowCenter, 0.0, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas7 = CreateTextCanvas(text.Substring(1, 6), Alignment.BelowJustify, flag2 ? (((renderer.a().f() - renderer.a().c()) - num4) * num6) : ((renderer.a().f() - renderer.a().c()) - num4), renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas4 = CreateTextCanvas(text.Substring(7), Alignment.BelowCenter, 0.0, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                            // segment from MaxX() to CenterY(), and the remainder on the right.
+                            canvas3 = CreateTextCanvas(text.Substring(0, 1), Alignment.BelowCenter, 0.0, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas7 = CreateTextCanvas(text.Substring(1, 6), Alignment.BelowJustify, flag2 ? (((renderer.GetBars().CenterY() - renderer.GetBars().MaxX()) - num4) * num6) : ((renderer.GetBars().CenterY() - renderer.GetBars().MaxX()) - num4), renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas4 = CreateTextCanvas(text.Substring(7), Alignment.BelowCenter, 0.0, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                         }
                         else
                         {
                             // EAN-13 and related: digit 0 on the left, then 6 and 6 digits over
                             // the two halves. Text shorter than 7 characters throws here.
-                            canvas3 = CreateTextCanvas(text.Substring(0, 1), Alignment.BelowCenter, 0.0, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas7 = CreateTextCanvas(text.Substring(1, 6), Alignment.BelowJustify, flag2 ? (((renderer.a().d() - renderer.a().c()) - num4) * num6) : ((renderer.a().d() - renderer.a().c()) - num4), renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                            canvas4 = CreateTextCanvas(text.Substring(7), Alignment.BelowJustify, flag2 ? (((renderer.a().f() - renderer.a().e()) - num4) * num6) : ((renderer.a().f() - renderer.a().e()) - num4), renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                            canvas3 = CreateTextCanvas(text.Substring(0, 1), Alignment.BelowCenter, 0.0, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas7 = CreateTextCanvas(text.Substring(1, 6), Alignment.BelowJustify, flag2 ? (((renderer.GetBars().MaxY() - renderer.GetBars().MaxX()) - num4) * num6) : ((renderer.GetBars().MaxY() - renderer.GetBars().MaxX()) - num4), renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                            canvas4 = CreateTextCanvas(text.Substring(7), Alignment.BelowJustify, flag2 ? (((renderer.GetBars().CenterY() - renderer.GetBars().CenterX()) - num4) * num6) : ((renderer.GetBars().CenterY() - renderer.GetBars().CenterX()) - num4), renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                         }
                     }
                     else
                     {
-                        canvas2 = CreateTextCanvas(text, renderer.rz(), width, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                        canvas2 = CreateTextCanvas(text, renderer.GetCodeAlignment(), width, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                     }
                 }
                 // The add-on text is built only for the EAN/UPC family, only when text is shown
-                // and only when sn() is not Default.
-                if ((renderer.sj() == Symbology.Ean13 || renderer.sj() == Symbology.Ean8 || renderer.sj() == Symbology.Ean99 || renderer.sj() == Symbology.EanVelocity || renderer.sj() == Symbology.Isbn || renderer.sj() == Symbology.Ismn || renderer.sj() == Symbology.Issn || renderer.sj() == Symbology.Jan13 || renderer.sj() == Symbology.Jan8 || renderer.sj() == Symbology.UpcA || renderer.sj() == Symbology.UpcE || renderer.sj() == Symbology.Ean13CCA || renderer.sj() == Symbology.Ean13CCB || renderer.sj() == Symbology.Ean8CCA || renderer.sj() == Symbology.Ean8CCB || renderer.sj() == Symbology.UpcACCA || renderer.sj() == Symbology.UpcACCB || renderer.sj() == Symbology.UpcECCA || renderer.sj() == Symbology.UpcECCB) && renderer.tr() && renderer.sn() != BearerBarStyle.Default)
+                // and only when a supplement is set.
+                if ((renderer.GetSymbology() == Symbology.Ean13 || renderer.GetSymbology() == Symbology.Ean8 || renderer.GetSymbology() == Symbology.Ean99 || renderer.GetSymbology() == Symbology.EanVelocity || renderer.GetSymbology() == Symbology.Isbn || renderer.GetSymbology() == Symbology.Ismn || renderer.GetSymbology() == Symbology.Issn || renderer.GetSymbology() == Symbology.Jan13 || renderer.GetSymbology() == Symbology.Jan8 || renderer.GetSymbology() == Symbology.UpcA || renderer.GetSymbology() == Symbology.UpcE || renderer.GetSymbology() == Symbology.Ean13CCA || renderer.GetSymbology() == Symbology.Ean13CCB || renderer.GetSymbology() == Symbology.Ean8CCA || renderer.GetSymbology() == Symbology.Ean8CCB || renderer.GetSymbology() == Symbology.UpcACCA || renderer.GetSymbology() == Symbology.UpcACCB || renderer.GetSymbology() == Symbology.UpcECCA || renderer.GetSymbology() == Symbology.UpcECCB) && renderer.GetGuardBars() && renderer.GetSupplement() != Supplement.None)
                 {
-                    if (renderer.tt() != null && renderer.tt().Length > 0)
+                    if (renderer.GetSupplementCode() != null && renderer.GetSupplementCode().Length > 0)
                     {
                         // The width is the add-on segment, b() minus zj(), less four times the
                         // guard inset.
-                        canvas6 = CreateTextCanvas(renderer.tt(), Alignment.AboveJustify, renderer.a().b() - renderer.a().zj() - num4 * 4.0, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                        canvas6 = CreateTextCanvas(renderer.GetSupplementCode(), Alignment.AboveJustify, renderer.GetBars().MinY() - renderer.GetBars().MinX() - num4 * 4.0, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                     }
                 }
-                if (renderer.vo())
+                if (renderer.GetAddOnTextVisible())
                 {
                     // EAN-8 style symbologies get marks on both sides.
-                    if ((renderer.sj() == Symbology.Ean8) || (renderer.sj() == Symbology.Jan8) || (renderer.sj() == Symbology.Ean8CCA) || (renderer.sj() == Symbology.Ean8CCB) || (renderer.sj() == Symbology.EanVelocity))
+                    if ((renderer.GetSymbology() == Symbology.Ean8) || (renderer.GetSymbology() == Symbology.Jan8) || (renderer.GetSymbology() == Symbology.Ean8CCA) || (renderer.GetSymbology() == Symbology.Ean8CCB) || (renderer.GetSymbology() == Symbology.EanVelocity))
                     {
-                        textBlock = CreateQuietZoneMark(false, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
-                        textBlock2 = CreateQuietZoneMark(true, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                        textBlock = CreateQuietZoneMark(false, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
+                        textBlock2 = CreateQuietZoneMark(true, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                     }
                     // EAN-13 style get only the right-side mark. UPC variants get it only when
-                    // sn() is not Default, and then it replaces any earlier right mark.
-                    if (renderer.sj() == Symbology.Ean13 || renderer.sj() == Symbology.Isbn || renderer.sj() == Symbology.Ismn || renderer.sj() == Symbology.Issn || renderer.sj() == Symbology.Jan13 || renderer.sj() == Symbology.Ean99 || renderer.sj() == Symbology.Ean13CCA || renderer.sj() == Symbology.Ean13CCB || ((renderer.sj() == Symbology.UpcE || renderer.sj() == Symbology.UpcA || renderer.sj() == Symbology.UpcECCA || renderer.sj() == Symbology.UpcECCB || renderer.sj() == Symbology.UpcACCA || renderer.sj() == Symbology.UpcACCB) && renderer.sn() != BearerBarStyle.Default))
+                    // a supplement is set, and then it replaces any earlier right mark.
+                    if (renderer.GetSymbology() == Symbology.Ean13 || renderer.GetSymbology() == Symbology.Isbn || renderer.GetSymbology() == Symbology.Ismn || renderer.GetSymbology() == Symbology.Issn || renderer.GetSymbology() == Symbology.Jan13 || renderer.GetSymbology() == Symbology.Ean99 || renderer.GetSymbology() == Symbology.Ean13CCA || renderer.GetSymbology() == Symbology.Ean13CCB || ((renderer.GetSymbology() == Symbology.UpcE || renderer.GetSymbology() == Symbology.UpcA || renderer.GetSymbology() == Symbology.UpcECCA || renderer.GetSymbology() == Symbology.UpcECCB || renderer.GetSymbology() == Symbology.UpcACCA || renderer.GetSymbology() == Symbology.UpcACCB) && renderer.GetSupplement() != Supplement.None))
                     {
-                        textBlock2 = CreateQuietZoneMark(true, renderer.rs(), renderer.tj(), renderer.tq(), renderer.ru(), renderer.rw(), renderer.rx(), renderer.rv());
+                        textBlock2 = CreateQuietZoneMark(true, renderer.GetBarBrush(), renderer.GetFontUnit(), renderer.GetFontSize(), renderer.GetFontFamily(), renderer.GetFontStyle(), renderer.GetFontWeight(), renderer.GetFontStretch());
                     }
                 }
                 // Size.Empty means "no caption". GetTopTextHeight and GetBottomTextHeight treat it
@@ -173,16 +173,16 @@ namespace Neodynamic.WinRT
                 {
                     zero2 = new Size(canvas7.ActualWidth, canvas7.ActualHeight);
                 }
-                Size result = ComputeTotalSize(new Size(bounds.Width, bounds.Height), zero, zero2, renderer.ry());
+                Size result = ComputeTotalSize(new Size(bounds.Width, bounds.Height), zero, zero2, renderer.GetQuietZone());
                 // The bars start below the top margin plus any text or caption stacked above them.
                 // The bearer bars and finder rings reuse this same origin.
-                num = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Top);
+                num = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Top);
                 num += GetTopTextHeight(zero, zero2);
-                Point point = new Point(UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left), num);
+                Point point = new Point(UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left), num);
                 path.SetValue(Canvas.LeftProperty, point.X);
                 path.SetValue(Canvas.TopProperty, point.Y);
                 targetCanvas.Children.Add(path);
-                if (renderer.sj() == Symbology.MaxiCode)
+                if (renderer.GetSymbology() == Symbology.MaxiCode)
                 {
                     // The finder rings are drawn over the hexagon modules. That is why they are
                     // added after the bar path.
@@ -197,10 +197,10 @@ namespace Neodynamic.WinRT
                 }
                 // The bearer bar path spans the bar width plus both margins, so it starts at x = 0
                 // rather than at the bar origin.
-                if (renderer.hasBearerBar && renderer.sg() != BearerBarStyle.Default)
+                if (renderer.hasBearerBar && renderer.GetBearerStyle() != BearerBarStyle.None)
                 {
                     Size size = new Size();
-                    size.Width = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left + renderer.ry().Right) + bounds.Width;
+                    size.Width = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left + renderer.GetQuietZone().Right) + bounds.Width;
                     size.Height = bounds.Height;
                     Path element = CreateBearerBarPath(size);
                     if (element != null)
@@ -219,10 +219,10 @@ namespace Neodynamic.WinRT
                     // This is the right edge for the right-side mark, kept 1 px inside the total
                     // width.
                     double num10 = result.Width - 1.0;
-                    double num11 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.d());
+                    double num11 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetBarWidth());
                     num2 = 0.0;
                     num5 = 0.0;
-                    if (renderer.tr())
+                    if (renderer.GetGuardBars())
                     {
                         if (flag)
                         {
@@ -233,21 +233,19 @@ namespace Neodynamic.WinRT
                             // The digit row starts this far above the bar bottom, so the digits
                             // overlap the shortened data bars. A negative difference is clamped to
                             // 0.
-                            double num12 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.j() - renderer.c());
+                            double num12 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetTallBarWidth() - renderer.GetBarHeight());
                             if (num12 < 0.0)
                             {
                                 num12 = 0.0;
                             }
-                            // This adds raw Top + Bottom from ry() with no pixel conversion,
-                            // unlike the other margin uses.
-                            num5 = renderer.ry().Top + renderer.ry().Bottom;
+                            num5 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Top + renderer.GetQuietZone().Bottom);
                             if (!flag2)
                             {
                                 num5 += bounds.Height - num12;
                             }
                             if (canvas3 != null)
                             {
-                                if (renderer.vo())
+                                if (renderer.GetAddOnTextVisible())
                                 {
                                     // With quiet-zone marks shown, the leading digit sits at x
                                     // equal to half its width. Otherwise it is centered left of
@@ -256,7 +254,7 @@ namespace Neodynamic.WinRT
                                 }
                                 else
                                 {
-                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left) - canvas3.ActualWidth / 2.0 - num11;
+                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left) - canvas3.ActualWidth / 2.0 - num11;
                                 }
                                 canvas3.SetValue(Canvas.LeftProperty, num2);
                                 canvas3.SetValue(Canvas.TopProperty, (num5 + num3));
@@ -264,15 +262,15 @@ namespace Neodynamic.WinRT
                             }
                             if (!flag2)
                             {
-                                if (renderer.sj() == Symbology.UpcE || renderer.sj() == Symbology.UpcECCA || renderer.sj() == Symbology.UpcECCB)
+                                if (renderer.GetSymbology() == Symbology.UpcE || renderer.GetSymbology() == Symbology.UpcECCA || renderer.GetSymbology() == Symbology.UpcECCB)
                                 {
-                                    // This centers the first group between c() and the end of its
+                                    // This centers the first group between MaxX() and the end of its
                                     // segment, inset by the guard width on both sides.
-                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left) + renderer.a().c() + num11 - (renderer.a().f() - renderer.a().c() - num11 * 2.0 - canvas7.ActualWidth) / 2.0;
+                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left) + renderer.GetBars().MaxX() + num11 - (renderer.GetBars().CenterY() - renderer.GetBars().MaxX() - num11 * 2.0 - canvas7.ActualWidth) / 2.0;
                                 }
                                 else
                                 {
-                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left) + renderer.a().c() + num11 - (renderer.a().d() - renderer.a().c() - num11 * 2.0 - canvas7.ActualWidth) / 2.0;
+                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left) + renderer.GetBars().MaxX() + num11 - (renderer.GetBars().MaxY() - renderer.GetBars().MaxX() - num11 * 2.0 - canvas7.ActualWidth) / 2.0;
                                 }
                             }
                             canvas7.SetValue(Canvas.LeftProperty, num2);
@@ -280,19 +278,19 @@ namespace Neodynamic.WinRT
                             targetCanvas.Children.Add(canvas7);
                             if (!flag2)
                             {
-                                if (renderer.sj() == Symbology.UpcE || renderer.sj() == Symbology.UpcECCA || renderer.sj() == Symbology.UpcECCB)
+                                if (renderer.GetSymbology() == Symbology.UpcE || renderer.GetSymbology() == Symbology.UpcECCA || renderer.GetSymbology() == Symbology.UpcECCB)
                                 {
-                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left) + renderer.a().g() + canvas4.ActualWidth / 2.0 + num11;
-                                    if (renderer.vo() && renderer.sn() == BearerBarStyle.Default)
+                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left) + renderer.GetBars().Offset() + canvas4.ActualWidth / 2.0 + num11;
+                                    if (renderer.GetAddOnTextVisible() && renderer.GetSupplement() == Supplement.None)
                                     {
                                         // With no bearer style, the trailing group is pushed right
                                         // into the right margin, next to the quiet-zone mark.
-                                        num2 += UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Right) - canvas4.ActualWidth - 1.0;
+                                        num2 += UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Right) - canvas4.ActualWidth - 1.0;
                                     }
                                 }
                                 else
                                 {
-                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left) + renderer.a().e() - (renderer.a().f() - renderer.a().e() - num11 * 2.0 - canvas4.ActualWidth) / 2.0;
+                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left) + renderer.GetBars().CenterX() - (renderer.GetBars().CenterY() - renderer.GetBars().CenterX() - num11 * 2.0 - canvas4.ActualWidth) / 2.0;
                                 }
                             }
                             canvas4.SetValue(Canvas.LeftProperty, num2);
@@ -302,10 +300,10 @@ namespace Neodynamic.WinRT
                             {
                                 if (!flag2)
                                 {
-                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left) + renderer.a().g() + canvas5.ActualWidth / 2.0 + num11;
-                                    if (renderer.vo() && renderer.sn() == BearerBarStyle.Default)
+                                    num2 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left) + renderer.GetBars().Offset() + canvas5.ActualWidth / 2.0 + num11;
+                                    if (renderer.GetAddOnTextVisible() && renderer.GetSupplement() == Supplement.None)
                                     {
-                                        num2 += UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Right) - canvas5.ActualWidth - num11;
+                                        num2 += UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Right) - canvas5.ActualWidth - num11;
                                     }
                                 }
                                 canvas5.SetValue(Canvas.LeftProperty, num2);
@@ -325,17 +323,17 @@ namespace Neodynamic.WinRT
                                 }
                                 // The full text goes below the bars and both margins, and below
                                 // the caption when the caption is above.
-                                canvas2.SetValue(Canvas.TopProperty, UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Top + renderer.ry().Bottom) + bounds.Height + num3);
+                                canvas2.SetValue(Canvas.TopProperty, UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Top + renderer.GetQuietZone().Bottom) + bounds.Height + num3);
                             }
                             else
                             {
                                 canvas2.SetValue(Canvas.TopProperty, 0.0);
                             }
-                            // When uu() is true, the text canvas was already built over the
+                            // When GetExtraFlag() is true, the text canvas was already built over the
                             // bar-plus-margin width, so it stays at x = 0.
-                            if (!renderer.uu())
+                            if (!renderer.GetExtraFlag())
                             {
-                                canvas2.SetValue(Canvas.LeftProperty, UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left));
+                                canvas2.SetValue(Canvas.LeftProperty, UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left));
                             }
                             targetCanvas.Children.Add(canvas2);
                         }
@@ -348,16 +346,16 @@ namespace Neodynamic.WinRT
                             // This is the vertical gap between the add-on's bar bottom and the
                             // full bar height. It raises the add-on text to sit just above the
                             // shortened add-on bars.
-                            num13 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.j() - renderer.o());
+                            num13 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetTallBarWidth() - renderer.GetSupplementHeight());
                         }
                         else
                         {
-                            num13 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.c() - renderer.o());
+                            num13 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetBarHeight() - renderer.GetSupplementHeight());
                         }
                         if (!flag2)
                         {
-                            num2 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left) + renderer.a().zj() + (renderer.a().b() - renderer.a().zj() - canvas6.ActualWidth) / 2.0;
-                            num5 = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Top) + (bounds.Height - num13) - canvas6.ActualHeight;
+                            num2 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left) + renderer.GetBars().MinX() + (renderer.GetBars().MinY() - renderer.GetBars().MinX() - canvas6.ActualWidth) / 2.0;
+                            num5 = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Top) + (bounds.Height - num13) - canvas6.ActualHeight;
                         }
                         // Like the bars, the add-on text moves down by the height of whatever sits
                         // above the symbol.
@@ -370,9 +368,9 @@ namespace Neodynamic.WinRT
                         targetCanvas.Children.Add(canvas6);
                         num8 = num5;
                     }
-                    if (renderer.vo())
+                    if (renderer.GetAddOnTextVisible())
                     {
-                        if ((renderer.sj() == Symbology.Ean13 || renderer.sj() == Symbology.Ean8 || renderer.sj() == Symbology.Ean99 || renderer.sj() == Symbology.EanVelocity || renderer.sj() == Symbology.Isbn || renderer.sj() == Symbology.Ismn || renderer.sj() == Symbology.Issn || renderer.sj() == Symbology.Jan13 || renderer.sj() == Symbology.Jan8 || renderer.sj() == Symbology.UpcA || renderer.sj() == Symbology.UpcE || renderer.sj() == Symbology.Ean13CCA || renderer.sj() == Symbology.Ean13CCB || renderer.sj() == Symbology.Ean8CCA || renderer.sj() == Symbology.Ean8CCB || renderer.sj() == Symbology.UpcACCA || renderer.sj() == Symbology.UpcACCB || renderer.sj() == Symbology.UpcECCA || renderer.sj() == Symbology.UpcECCB))
+                        if ((renderer.GetSymbology() == Symbology.Ean13 || renderer.GetSymbology() == Symbology.Ean8 || renderer.GetSymbology() == Symbology.Ean99 || renderer.GetSymbology() == Symbology.EanVelocity || renderer.GetSymbology() == Symbology.Isbn || renderer.GetSymbology() == Symbology.Ismn || renderer.GetSymbology() == Symbology.Issn || renderer.GetSymbology() == Symbology.Jan13 || renderer.GetSymbology() == Symbology.Jan8 || renderer.GetSymbology() == Symbology.UpcA || renderer.GetSymbology() == Symbology.UpcE || renderer.GetSymbology() == Symbology.Ean13CCA || renderer.GetSymbology() == Symbology.Ean13CCB || renderer.GetSymbology() == Symbology.Ean8CCA || renderer.GetSymbology() == Symbology.Ean8CCB || renderer.GetSymbology() == Symbology.UpcACCA || renderer.GetSymbology() == Symbology.UpcACCB || renderer.GetSymbology() == Symbology.UpcECCA || renderer.GetSymbology() == Symbology.UpcECCB))
                         {
                             if (textBlock != null)
                             {
@@ -400,15 +398,15 @@ namespace Neodynamic.WinRT
                             {
                                 num3 += GetTopTextHeight(zero, zero2);
                             }
-                            canvas.SetValue(Canvas.TopProperty, UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Top + renderer.ry().Bottom) + bounds.Height + num3);
+                            canvas.SetValue(Canvas.TopProperty, UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Top + renderer.GetQuietZone().Bottom) + bounds.Height + num3);
                         }
                         else
                         {
                             canvas.SetValue(Canvas.TopProperty, 0.0);
                         }
-                        if (!renderer.uu())
+                        if (!renderer.GetExtraFlag())
                         {
-                            canvas.SetValue(Canvas.LeftProperty, UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.ry().Left));
+                            canvas.SetValue(Canvas.LeftProperty, UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetQuietZone().Left));
                         }
                         targetCanvas.Children.Add(canvas);
                     }
@@ -424,7 +422,7 @@ namespace Neodynamic.WinRT
             // Any failure building the geometry gives null, and Render then skips the bearer bars.
             try
             {
-                double num = UnitConverter.BarcodeUnitToPixels(renderer.ro(), renderer.k());
+                double num = UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), renderer.GetBearerWidth());
                 Rect startRectangle = new Rect(0.0, 0.0, size.Width, num);
                 Rect stopRectangle = new Rect(0.0, size.Height - num, size.Width, num);
                 Rect leftRectangle = new Rect(0.0, 0.0, num, size.Height);
@@ -434,14 +432,14 @@ namespace Neodynamic.WinRT
                 pathGeometry.Figures.Add(CreateRectangleFigure(startRectangle, true));
                 pathGeometry.Figures.Add(CreateRectangleFigure(stopRectangle, true));
                 // Frame adds the vertical sides. Otherwise only the top and bottom bars are drawn.
-                if (renderer.sg() == BearerBarStyle.Frame)
+                if (renderer.GetBearerStyle() == BearerBarStyle.Frame)
                 {
                     pathGeometry.Figures.Add(CreateRectangleFigure(leftRectangle, true));
                     pathGeometry.Figures.Add(CreateRectangleFigure(rightRectangle, true));
                 }
                 Path element = new Path();
                 element.StrokeThickness = 0.0;
-                element.Fill = new SolidColorBrush(renderer.rt());
+                element.Fill = new SolidColorBrush(renderer.GetNoticeColor());
                 element.Data = pathGeometry;
                 return element;
             }
@@ -455,24 +453,24 @@ namespace Neodynamic.WinRT
         {
             // This symbology builds one glyph shape per bar from the matching code character. The
             // bar list and rr() must be the same length, or the indexer throws.
-            if (renderer.sj() == Symbology.MICRE13B)
+            if (renderer.GetSymbology() == Symbology.MICRE13B)
             {
-                return BuildMicrGeometry(renderer.a().a(), renderer.rr());
+                return BuildMicrGeometry(renderer.GetBars().GetBars(), renderer.GetCode());
             }
             PathGeometry pathGeometry = new PathGeometry();
-            if (renderer.a().a() != null && renderer.a().a().Count > 0)
+            if (renderer.GetBars().GetBars() != null && renderer.GetBars().GetBars().Count > 0)
             {
-                for (int i = renderer.a().a().Count, j = 0; j < i; j++)
+                for (int i = renderer.GetBars().GetBars().Count, j = 0; j < i; j++)
                 {
-                    if (renderer.a().a()[j].IsVisible())
+                    if (renderer.GetBars().GetBars()[j].IsVisible())
                     {
-                        if (renderer.sj() == Symbology.MaxiCode)
+                        if (renderer.GetSymbology() == Symbology.MaxiCode)
                         {
-                            pathGeometry.Figures.Add(CreateHexagonFigure(renderer.a().a()[j]));
+                            pathGeometry.Figures.Add(CreateHexagonFigure(renderer.GetBars().GetBars()[j]));
                         }
                         else
                         {
-                            pathGeometry.Figures.Add(CreateBarFigure(renderer.a().a()[j]));
+                            pathGeometry.Figures.Add(CreateBarFigure(renderer.GetBars().GetBars()[j]));
                         }
                     }
                 }
@@ -578,7 +576,7 @@ namespace Neodynamic.WinRT
             Ellipse ellipse = new Ellipse();
             ellipse.Fill = null;
             ellipse.StrokeThickness = UnitConverter.InchesToPixels(0.026377953588962555);
-            ellipse.Stroke = new SolidColorBrush(renderer.rt());
+            ellipse.Stroke = new SolidColorBrush(renderer.GetNoticeColor());
             double num7 = UnitConverter.InchesToPixels(0.30472439527511597);
             ellipse.Width = num7;
             ellipse.Height = num7;
@@ -588,7 +586,7 @@ namespace Neodynamic.WinRT
             Ellipse ellipse2 = new Ellipse();
             ellipse2.Fill = null;
             ellipse2.StrokeThickness = UnitConverter.InchesToPixels(0.026377953588962555);
-            ellipse2.Stroke = new SolidColorBrush(renderer.rt());
+            ellipse2.Stroke = new SolidColorBrush(renderer.GetNoticeColor());
             double num8 = UnitConverter.InchesToPixels(0.19921259582042694);
             ellipse2.Width = num8;
             ellipse2.Height = num8;
@@ -598,7 +596,7 @@ namespace Neodynamic.WinRT
             Ellipse ellipse3 = new Ellipse();
             ellipse3.Fill = null;
             ellipse3.StrokeThickness = UnitConverter.InchesToPixels(0.026377953588962555);
-            ellipse3.Stroke = new SolidColorBrush(renderer.rt());
+            ellipse3.Stroke = new SolidColorBrush(renderer.GetNoticeColor());
             double num9 = UnitConverter.InchesToPixels(0.09291338920593262);
             ellipse3.Width = num9;
             ellipse3.Height = num9;
@@ -652,10 +650,10 @@ namespace Neodynamic.WinRT
 
         Canvas CreateIsbt128TextCanvas(string text, Alignment alignment, double width, Brush foreground, FontUnit fontUnit, double fontSize, FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, FontStretch fontStretch)
         {
-            int cycleCount = (int)renderer.sz();
+            int cycleCount = (int)renderer.GetIsbt128Structure();
             // Only structures with a check character, or a donation number, get the boxed layout.
             // Anything else falls through to the plain text canvas at the end.
-            if (renderer.sz() == Isbt128DataStructure.DonationIdentificationNumber || Isbt128Barcode.HasCheckChar[cycleCount])
+            if (renderer.GetIsbt128Structure() == Isbt128DataStructure.DS001 || Isbt128Barcode.HasCheckChar[cycleCount])
             {
                 double num5;
                 double num6;
@@ -664,7 +662,7 @@ namespace Neodynamic.WinRT
                 TextBlock textBlock2 = null;
                 TextBlock textBlock3;
                 double num = 1.0;
-                if (renderer.sz() == Isbt128DataStructure.DonationIdentificationNumber)
+                if (renderer.GetIsbt128Structure() == Isbt128DataStructure.DS001)
                 {
                     // This layout expects at least 18 characters. It takes characters 0–14 as the
                     // main block, skips index 15, takes 16–17 as the flag pair and uses the last
@@ -696,7 +694,7 @@ namespace Neodynamic.WinRT
                 // text.
                 border.SetValue(Canvas.TopProperty, -(border.Padding.Bottom + border.BorderThickness.Top));
                 textBlock3.SetValue(Canvas.LeftProperty, 0.0);
-                if (renderer.sz() == Isbt128DataStructure.DonationIdentificationNumber)
+                if (renderer.GetIsbt128Structure() == Isbt128DataStructure.DS001)
                 {
                     canvas.Children.Add(textBlock3);
                     TranslateTransform translateTransform = new TranslateTransform();
@@ -777,9 +775,9 @@ namespace Neodynamic.WinRT
 
         TextBlock CreateTextBlock(string text, Brush foreground, FontUnit fontUnit, double fontSize, FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, FontStretch fontStretch)
         {
-            // A fontSize of 0 or less falls back to 8 in Page units.
+            // A fontSize of 0 or less falls back to 8 in Point units.
             double num = (fontSize > 0.0) ? fontSize : 8.0;
-            FontUnit minimalReadableFontUnit = (fontSize > 0.0) ? fontUnit : FontUnit.Page;
+            FontUnit minimalReadableFontUnit = (fontSize > 0.0) ? fontUnit : FontUnit.Point;
             TextBlock textBlock = new TextBlock();
             textBlock.FontFamily = fontFamily;
             textBlock.FontSize = UnitConverter.FontUnitToPixels(minimalReadableFontUnit, num);
@@ -898,8 +896,8 @@ namespace Neodynamic.WinRT
             // each side. It is not their sum.
             double num = barsSize.Width;
             double num2 = barsSize.Height;
-            num += UnitConverter.BarcodeUnitToPixels(renderer.ro(), margin.Left + margin.Right);
-            num2 += UnitConverter.BarcodeUnitToPixels(renderer.ro(), margin.Top + margin.Bottom);
+            num += UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), margin.Left + margin.Right);
+            num2 += UnitConverter.BarcodeUnitToPixels(renderer.GetUnit(), margin.Top + margin.Bottom);
             num2 += GetTopTextHeight(captionSize, textSize);
             num2 += GetBottomTextHeight(captionSize, textSize);
             return new Size(num, num2);
@@ -915,14 +913,15 @@ namespace Neodynamic.WinRT
             }
             if (IsTextAbove() && !textSize.IsEmpty)
             {
-                // When vz() is true, symbologies whose names do not match the listed suffixes, and
-                // are not GS1DataMatrix, reserve text height only if custom text was supplied.
-                if (renderer.vz())
+                // For 2D and composite symbologies, those whose names do not match the listed
+                // suffixes, and are not GS1DataMatrix, reserve text height only if custom text was
+                // supplied.
+                if (renderer.Is2DOrComposite())
                 {
-                    string text = renderer.sj().ToString();
-                    if (!(text.EndsWith(ResourceStrings.GetString(1721521473)) || text.EndsWith(ResourceStrings.GetString(1721521531)) || text.EndsWith(ResourceStrings.GetString(1721521525)) || renderer.sj() == Symbology.GS1DataMatrix))
+                    string text = renderer.GetSymbology().ToString();
+                    if (!(text.EndsWith(ResourceStrings.GetString(1721521473)) || text.EndsWith(ResourceStrings.GetString(1721521531)) || text.EndsWith(ResourceStrings.GetString(1721521525)) || renderer.GetSymbology() == Symbology.GS1DataMatrix))
                     {
-                        if (renderer.un() != null && renderer.un().Length > 0)
+                        if (renderer.GetExtraText() != null && renderer.GetExtraText().Length > 0)
                         {
                             result2 = textSize.Height;
                         }
@@ -950,12 +949,12 @@ namespace Neodynamic.WinRT
             }
             if (IsTextBelow() && !textSize.IsEmpty)
             {
-                if (renderer.vz())
+                if (renderer.Is2DOrComposite())
                 {
-                    string text = renderer.sj().ToString();
-                    if (!(text.EndsWith(ResourceStrings.GetString(1721521473)) || text.EndsWith(ResourceStrings.GetString(1721521531)) || text.EndsWith(ResourceStrings.GetString(1721521525)) || renderer.sj() == Symbology.GS1DataMatrix))
+                    string text = renderer.GetSymbology().ToString();
+                    if (!(text.EndsWith(ResourceStrings.GetString(1721521473)) || text.EndsWith(ResourceStrings.GetString(1721521531)) || text.EndsWith(ResourceStrings.GetString(1721521525)) || renderer.GetSymbology() == Symbology.GS1DataMatrix))
                     {
-                        if (renderer.un() != null && renderer.un().Length > 0)
+                        if (renderer.GetExtraText() != null && renderer.GetExtraText().Length > 0)
                         {
                             result2 = textSize.Height;
                         }
@@ -975,8 +974,8 @@ namespace Neodynamic.WinRT
 
         bool IsCaptionAbove()
         {
-            // Default counts as above for both the caption and the text.
-            if (renderer.uq() != null && renderer.uq().Length > 0 && (renderer.tv() == Alignment.Default || renderer.tv() == Alignment.AboveLeft || renderer.tv() == Alignment.AboveRight || renderer.tv() == Alignment.AboveJustify))
+            // AboveCenter counts as above for both the caption and the text.
+            if (renderer.GetNoticeText() != null && renderer.GetNoticeText().Length > 0 && (renderer.GetCaptionAlignment() == Alignment.AboveCenter || renderer.GetCaptionAlignment() == Alignment.AboveLeft || renderer.GetCaptionAlignment() == Alignment.AboveRight || renderer.GetCaptionAlignment() == Alignment.AboveJustify))
             {
                 return true;
             }
@@ -985,7 +984,7 @@ namespace Neodynamic.WinRT
 
         bool IsTextAbove()
         {
-            if (renderer.rr() != null && renderer.rr().Length > 0 && (renderer.rz() == Alignment.Default || renderer.rz() == Alignment.AboveLeft || renderer.rz() == Alignment.AboveRight || renderer.rz() == Alignment.AboveJustify))
+            if (renderer.GetCode() != null && renderer.GetCode().Length > 0 && (renderer.GetCodeAlignment() == Alignment.AboveCenter || renderer.GetCodeAlignment() == Alignment.AboveLeft || renderer.GetCodeAlignment() == Alignment.AboveRight || renderer.GetCodeAlignment() == Alignment.AboveJustify))
             {
                 return true;
             }
@@ -994,7 +993,7 @@ namespace Neodynamic.WinRT
 
         bool IsCaptionBelow()
         {
-            if (renderer.uq() != null && renderer.uq().Length > 0 && (renderer.tv() == Alignment.BelowCenter || renderer.tv() == Alignment.BelowLeft || renderer.tv() == Alignment.BelowRight || renderer.tv() == Alignment.BelowJustify))
+            if (renderer.GetNoticeText() != null && renderer.GetNoticeText().Length > 0 && (renderer.GetCaptionAlignment() == Alignment.BelowCenter || renderer.GetCaptionAlignment() == Alignment.BelowLeft || renderer.GetCaptionAlignment() == Alignment.BelowRight || renderer.GetCaptionAlignment() == Alignment.BelowJustify))
             {
                 return true;
             }
@@ -1003,7 +1002,7 @@ namespace Neodynamic.WinRT
 
         bool IsTextBelow()
         {
-            if (renderer.rr() != null && renderer.rr().Length > 0 && (renderer.rz() == Alignment.BelowCenter || renderer.rz() == Alignment.BelowLeft || renderer.rz() == Alignment.BelowRight || renderer.rz() == Alignment.BelowJustify))
+            if (renderer.GetCode() != null && renderer.GetCode().Length > 0 && (renderer.GetCodeAlignment() == Alignment.BelowCenter || renderer.GetCodeAlignment() == Alignment.BelowLeft || renderer.GetCodeAlignment() == Alignment.BelowRight || renderer.GetCodeAlignment() == Alignment.BelowJustify))
             {
                 return true;
             }
