@@ -33,11 +33,11 @@ internal sealed class CheckDigitBarcode2 : BarcodeBase
     { 
         // This test uses &&, so it runs only when Content is null, and then evaluating Length
         // throws NullReferenceException.
-        if (base.Content == null && base.Content.Length == 0)
+        if (base.Content() == null && base.Content().Length == 0)
         {
             throw new ArgumentException(ResourceStrings.GetString(1721518272));
         }
-        if (!BarcodeBase.IsMatch(base.Content, _regExMsi))
+        if (!BarcodeBase.IsMatch(base.Content(), _regExMsi))
         {
             throw new ArgumentException(ResourceStrings.GetString(1721518253));
         }
@@ -161,14 +161,14 @@ internal sealed class CheckDigitBarcode2 : BarcodeBase
     { 
         AppendPattern(ResourceStrings.GetString(1721532371), ResourceStrings.GetString(1721532362));
 
-        for (int i = 0; i < Content.Length; i++)
+        for (int i = 0; i < Content().Length; i++)
         {
             // Every Content character has to be a digit key in _Binaries, otherwise
             // KeyNotFoundException is thrown.
-            AppendPattern(_Binaries[Content[i]], _patternStyle);
+            AppendPattern(_Binaries[Content()[i]], _patternStyle);
         }
 
-        if (Inverted == true)
+        if (Inverted() == true)
         {
             try
             {
@@ -178,21 +178,21 @@ internal sealed class CheckDigitBarcode2 : BarcodeBase
 
                 if (Caption() == MsiChecksum.Mod10)
                 {//the i calculate is opt to group "mod 10"
-                    pNum = Caption(Content);
+                    pNum = Caption(Content());
                     chksum = pNum.ToString();
                 }
                 else if (Caption() == MsiChecksum.TwoMod10)
                 {//the i calculate is opt to group "two mod 10"
                     // The second mod-10 digit is computed over the content followed by the first
                     // check digit.
-                    chksum = Caption(Content).ToString();
+                    chksum = Caption(Content()).ToString();
 
-                    pNum = Caption(Content + chksum);
+                    pNum = Caption(Content() + chksum);
                     chksum += pNum.ToString();
                 }
                 else if (Caption() == MsiChecksum.Mod11AndMod10)
                 {//the i calculate is opt to group "mod 11 and mod 10"
-                    pNum = ComputeWeightedMod11(Content);
+                    pNum = ComputeWeightedMod11(Content());
 
                     if (pNum > -1)
                     {
@@ -201,7 +201,7 @@ internal sealed class CheckDigitBarcode2 : BarcodeBase
 
                     // The mod-10 digit covers the content plus the mod-11 digit, or the content
                     // alone when that digit was -1.
-                    pNum = Caption(Content + chksum);
+                    pNum = Caption(Content() + chksum);
                     chksum += pNum.ToString();
                 }
 
@@ -211,7 +211,7 @@ internal sealed class CheckDigitBarcode2 : BarcodeBase
                 }
 
                 // Tag holds the check digits so that the caption can append them below.
-                base.Tag = chksum;
+                base.Tag(chksum);
 
             }
             catch (Exception ex)
@@ -223,15 +223,15 @@ internal sealed class CheckDigitBarcode2 : BarcodeBase
         AppendPattern(ResourceStrings.GetString(1721532357), ResourceStrings.GetString(1721521537));
 
         //Add readable text
-        if (ShowGuard)
+        if (ShowGuard())
         {
-            if (Inverted == true && ShowDigits == true)
+            if (Inverted() == true && ShowDigits() == true)
             {
-                base.Caption = Content + Tag.ToString();
+                base.Caption(Content() + Tag().ToString());
             }
             else
             {
-                base.Caption = Content;
+                base.Caption(Content());
             }
         }
     }

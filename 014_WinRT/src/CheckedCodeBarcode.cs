@@ -26,20 +26,20 @@ internal sealed class CheckedCodeBarcode : Code128Barcode
 
 	protected override void BuildSymbol()
 	{
-		int length = Content.Length;
+		int length = Content().Length;
 		// Adds the check digit to 16-digit input so the symbol always carries 17 digits.
 		if (length == 16)
 		{
 			//calculate the check digit
-			base.Content = Content + BarcodeBase.Ean13CheckDigit(Content).ToString();
+			base.Content(Content() + BarcodeBase.Ean13CheckDigit(Content()).ToString());
 		}
 
-		base.Content = ResourceStrings.GetString(1721500709) + Content;
+		base.Content(ResourceStrings.GetString(1721500709) + Content());
 
 		base.BuildSymbol();
 		if (ShowGuard())
 		{
-			String encoded = base.Content;
+			String encoded = base.Content();
 			char marker = '\u00C8';
 			// Separator characters are stripped before the caption is built; the first three
 			// characters are wrapped in brackets and the rest follow.

@@ -7,7 +7,7 @@ internal sealed class Code128CBarcode : TextBarcodeBase
     public Code128CBarcode()
     {
         // This symbol is always built with its check character.
-        this.Inverted = true;
+        this.Inverted(true);
         this.SetCharacterSet(Neodynamic.WinRT.Code128.C);
     }
 
@@ -32,7 +32,7 @@ internal sealed class Code128CBarcode : TextBarcodeBase
     protected override void ApplyEncoding()
     {
         base.ApplyEncoding();
-        if (this.ShowGuard)
+        if (this.ShowGuard())
         {
             string[] parts = new string[7];
             // The caption slices fixed positions 0-2, 2-4, 4-10 and 10 onward, so content shorter
@@ -44,7 +44,7 @@ internal sealed class Code128CBarcode : TextBarcodeBase
             parts[4] = this.rawContent.Substring(4, 6);
             parts[5] = ResourceStrings.GetString(1721524092);
             parts[6] = this.rawContent.Substring(10);
-            ((BarcodeBase)this).Caption = string.Concat(parts);
+            ((BarcodeBase)this).Caption(string.Concat(parts));
         }
     }
 }

@@ -41,13 +41,13 @@ internal class Code39Barcode : BarcodeBase
     {
         // The condition uses &&, so a null Content throws a NullReferenceException here rather
         // than the ArgumentException.
-        if (this.Content == null && this.Content.Length == 0)
+        if (this.Content() == null && this.Content().Length == 0)
         {
             throw new ArgumentException("A non-empty text value is mandatory.");
         }
         // Validation depends on the current mode: plain mode accepts only 0-9, A-Z, space and - .
         // $ / + %.
-        if (!this.Caption(this.Content))
+        if (!this.Caption(this.Content()))
         {
             throw new ArgumentException(ResourceStrings.GetString(1721518253));
         }
@@ -61,9 +61,9 @@ internal class Code39Barcode : BarcodeBase
     {
         // Every symbol starts with the '*' start character followed by one narrow space.
         this.AppendPattern(this.CharacterEncodings['*'], InterCharacterGap);
-        this.AppendBar(false, this.NarrowWidth);
+        this.AppendBar(false, this.NarrowWidth());
         int i;
-        for (i = 0; i < this.Content.Length; i = i + 1)
+        for (i = 0; i < this.Content().Length; i = i + 1)
         {
             if (this._fullASCIIMode)
             {
@@ -71,7 +71,7 @@ internal class Code39Barcode : BarcodeBase
                 // The character code is used as an index into the 128-entry table, so any
                 // character above 127 throws IndexOutOfRangeException; validation must reject
                 // those first.
-                string k = this._code39Pattern[(int)this.Content[i]];
+                string k = this._code39Pattern[(int)this.Content()[i]];
                 for (j = 0; j < k.Length; j = j + 1)
                 {
                     // Each full ASCII character expands to one or two plain symbols, for example
@@ -81,19 +81,19 @@ internal class Code39Barcode : BarcodeBase
             }
             else
             {
-                this.AppendSymbol(this.Content[i]);
+                this.AppendSymbol(this.Content()[i]);
             }
         }
         // The check character is added only when Inverted is set, and Tag keeps it for the
         // caption.
-        if (this.Inverted)
+        if (this.Inverted())
         {
             try
             {
                 char a = this.GetCheckCharacter();
                 this.AppendPattern(this.CharacterEncodings[a], InterCharacterGap);
-                this.AppendBar(false, this.NarrowWidth);
-                base.Tag = a;
+                this.AppendBar(false, this.NarrowWidth());
+                base.Tag(a);
             }
             catch (Exception ex)
             {
@@ -102,29 +102,29 @@ internal class Code39Barcode : BarcodeBase
         }
         // Stop character '*' closes the symbol with no trailing narrow space.
         this.AppendPattern(this.CharacterEncodings['*'], InterCharacterGap);
-        if (this.ShowGuard)
+        if (this.ShowGuard())
         {
-            string sequencyText = this.Content;
+            string sequencyText = this.Content();
             // The check character is shown in the caption only when both Inverted and ShowDigits
             // are set.
-            if ((this.Inverted && this.ShowDigits))
+            if ((this.Inverted() && this.ShowDigits()))
             {
-                sequencyText += this.Tag.ToString();
+                sequencyText += this.Tag().ToString();
             }
-            if (base.ShowText)
+            if (base.ShowText())
             {
                 // When ShowText is set the caption is wrapped in the same resource string on both
                 // sides.
                 sequencyText = ResourceStrings.GetString(1721517254) + sequencyText + ResourceStrings.GetString(1721517254);
             }
-            base.Caption = sequencyText;
+            base.Caption(sequencyText);
         }
     }
 
     private void AppendSymbol(char a)
     {
         this.AppendPattern(this.CharacterEncodings[a], InterCharacterGap);
-        this.AppendBar(false, this.NarrowWidth);
+        this.AppendBar(false, this.NarrowWidth());
     }
 
     public new bool Caption(string a)
@@ -142,19 +142,19 @@ internal class Code39Barcode : BarcodeBase
     /// </summary>
     protected internal virtual char GetCheckCharacter()
     {
-        if (this.Content != null && this.Content.Length > 0)
+        if (this.Content() != null && this.Content().Length > 0)
         {
             int num = 0;
             int i;
             string text;
             int j;
-            for (i = 0; i < this.Content.Length; i = i + 1)
+            for (i = 0; i < this.Content().Length; i = i + 1)
             {
                 if (this._fullASCIIMode)
                 {
                     // In full ASCII mode the sum uses the expanded symbols, so 'a' adds the values
                     // of both '+' and 'A'.
-                    text = this._code39Pattern[(int)this.Content[i]];
+                    text = this._code39Pattern[(int)this.Content()[i]];
                     for (j = 0; j < text.Length; j = j + 1)
                     {
                         // '*' characters are skipped so start and stop characters never count
@@ -165,9 +165,9 @@ internal class Code39Barcode : BarcodeBase
                         }
                     }
                 }
-                else if (this.Content[i] != '*')
+                else if (this.Content()[i] != '*')
                 {
-                    num = num + ResourceStrings.GetString(1721517310).IndexOf(this.Content[i]);
+                    num = num + ResourceStrings.GetString(1721517310).IndexOf(this.Content()[i]);
                 }
             }
             int num2 = num % 43;

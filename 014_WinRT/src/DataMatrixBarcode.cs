@@ -132,9 +132,9 @@ internal class DataMatrixBarcode : BarcodeBase
 
     internal override void Build()
     {
-        if (Content == null && Content.Length == 0)
+        if (Content() == null && Content().Length == 0)
             throw new ArgumentException(ResourceStrings.GetString(1721518272));
-        if (!BarcodeBase.IsMatch(Content, ValidDataPattern))
+        if (!BarcodeBase.IsMatch(Content(), ValidDataPattern))
             throw new ArgumentException(ResourceStrings.GetString(1721518253));
 
         base.Build();
@@ -154,7 +154,7 @@ internal class DataMatrixBarcode : BarcodeBase
         double top = currentTop;
         int row, col;
 
-        if (Margin == 0d)
+        if (Margin() == 0d)
         {
             for (row = 0; row < _symbolRows; row++)
             {
@@ -174,7 +174,7 @@ internal class DataMatrixBarcode : BarcodeBase
         // With a non-zero Margin, each dark module is extended up and right by Margin, depending
         // on which neighbours are dark, so adjacent modules overlap or leave gaps in a set
         // pattern.
-        top += Margin;
+        top += Margin();
         int above = 0;
         int right = 0;
         int aboveRight = 0;
@@ -207,20 +207,20 @@ internal class DataMatrixBarcode : BarcodeBase
                     // directions.
                     if (above == 0 && right == 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y - Margin, moduleSize + Margin, moduleSize + Margin));
+                        bars.Rectangles.Add(new ElementBounds(x, y - Margin(), moduleSize + Margin(), moduleSize + Margin()));
                     }
                     else if (above == 0 && right != 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y - Margin, moduleSize, moduleSize + Margin));
+                        bars.Rectangles.Add(new ElementBounds(x, y - Margin(), moduleSize, moduleSize + Margin()));
                     }
                     else if (above != 0 && right == 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y, moduleSize + Margin, moduleSize));
+                        bars.Rectangles.Add(new ElementBounds(x, y, moduleSize + Margin(), moduleSize));
                     }
                     else if (aboveRight == 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y, moduleSize + Margin, moduleSize));
-                        bars.Rectangles.Add(new ElementBounds(x + moduleSize + Margin, y - Margin, Math.Abs(Margin), moduleSize + Margin));
+                        bars.Rectangles.Add(new ElementBounds(x, y, moduleSize + Margin(), moduleSize));
+                        bars.Rectangles.Add(new ElementBounds(x + moduleSize + Margin(), y - Margin(), Math.Abs(Margin()), moduleSize + Margin()));
                     }
                     else
                     {
@@ -385,7 +385,7 @@ internal class DataMatrixBarcode : BarcodeBase
 
     private void EncodeField()
     {
-        AddtoDataMatrixStream(Content);
+        AddtoDataMatrixStream(Content());
 
         if (iDataDataMatrixStream == null)
             return;

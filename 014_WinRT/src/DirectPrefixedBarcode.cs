@@ -23,26 +23,24 @@ internal sealed class DirectPrefixedBarcode : Code39Barcode
         this._enableCS = a;
     }
 
-    public override string Content
+    public override string Content()
     {
-        get
-        {
-            return base.Content;
-        }
-        set
-        {
-            // The check character is embedded first, and the result must then match one of three
-            // accepted forms.
-            this.code93tDescription = CheckCharCalculator2.EmbedCheckChar(value, ResourceStrings.GetString(1721520723));
+        return base.Content();
+    }
 
-            if (BarcodeBase.IsMatch(this.code93tDescription, ResourceStrings.GetString(1721526187)) || BarcodeBase.IsMatch(this.code93tDescription, ResourceStrings.GetString(1721525885)) || BarcodeBase.IsMatch(this.code93tDescription, ResourceStrings.GetString(1721525915)))
-            {
-                base.Content = this.code93tDescription;
-            }
-            else
-            {
-                throw new Exception(ResourceStrings.GetString(1721525525));
-            }
+    public override void Content(string value)
+    {
+        // The check character is embedded first, and the result must then match one of three
+        // accepted forms.
+        this.code93tDescription = CheckCharCalculator2.EmbedCheckChar(value, ResourceStrings.GetString(1721520723));
+
+        if (BarcodeBase.IsMatch(this.code93tDescription, ResourceStrings.GetString(1721526187)) || BarcodeBase.IsMatch(this.code93tDescription, ResourceStrings.GetString(1721525885)) || BarcodeBase.IsMatch(this.code93tDescription, ResourceStrings.GetString(1721525915)))
+        {
+            base.Content(this.code93tDescription);
+        }
+        else
+        {
+            throw new Exception(ResourceStrings.GetString(1721525525));
         }
     }
 
@@ -52,7 +50,7 @@ internal sealed class DirectPrefixedBarcode : Code39Barcode
     /// </summary>
     protected override void ComputeCheckDigit()
     {
-        this.Inverted = false;
+        this.Inverted(false);
         base.ShowText(false);
 
         StringBuilder Code93Desc = new StringBuilder();
@@ -135,19 +133,19 @@ internal sealed class DirectPrefixedBarcode : Code39Barcode
         // The check character is computed over everything built so far, including the leading '+'.
         Code93Desc.Append(CheckCharCalculator2.ComputeCheckChar(Code93Desc.ToString()));
 
-        base.Content = Code93Desc.ToString();
+        base.Content(Code93Desc.ToString());
         // The base encoder then adds the start and stop characters around this content.
         base.ComputeCheckDigit();
 
-        if (this.ShowGuard)
+        if (this.ShowGuard())
         {
             if (this._enableCS)
             {
-                ((BarcodeBase)this).Caption = CheckCharCalculator2.ReplacePlaceholders(base.Content);
+                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.Content()));
             }
             else
             {
-                ((BarcodeBase)this).Caption = base.Content;
+                ((BarcodeBase)this).Caption(base.Content());
             }
         }
     }

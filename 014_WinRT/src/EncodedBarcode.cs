@@ -42,9 +42,9 @@ internal sealed class EncodedBarcode : BarcodeBase
 
     internal override void Build()
     {
-        if (Content == null && Content.Length == 0)
+        if (Content() == null && Content().Length == 0)
             throw new ArgumentException(ResourceStrings.GetString(1721518272));
-        if (!IsMatch(Content, validationPattern))
+        if (!IsMatch(Content(), validationPattern))
             throw new ArgumentException(ResourceStrings.GetString(1721518253));
 
         base.Build();
@@ -55,7 +55,7 @@ internal sealed class EncodedBarcode : BarcodeBase
     {
         // Generate returns null on any failure, in which case no bars are drawn but the caption is
         // still built.
-        string barString = Generate(Content, out check);
+        string barString = Generate(Content(), out check);
         if (barString != null)
         {
             for (int i = 0; i < barString.Length; i++)
@@ -66,16 +66,16 @@ internal sealed class EncodedBarcode : BarcodeBase
         string separator = ResourceStrings.GetString(1721519969);
         // The caption splits the text after two and ten characters; content shorter than ten
         // characters throws from Substring.
-        if (Content.Length > 10)
+        if (Content().Length > 10)
         {
-            formattedText = Content.Substring(0, 2) + separator + Content.Substring(2, 8) + separator + Content.Substring(10);
+            formattedText = Content().Substring(0, 2) + separator + Content().Substring(2, 8) + separator + Content().Substring(10);
         }
         else
         {
-            formattedText = Content.Substring(0, 2) + separator + Content.Substring(2, 8);
+            formattedText = Content().Substring(0, 2) + separator + Content().Substring(2, 8);
         }
-        base.Tag = separator + check;
-        base.Caption = formattedText;
+        base.Tag(separator + check);
+        base.Caption(formattedText);
     }
 
     /// <summary>

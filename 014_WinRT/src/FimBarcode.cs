@@ -28,7 +28,7 @@ internal sealed class FimBarcode : BarcodeBase
 
         for (int i = 0; i < binStr.Length; i++) 
         {
-            this.AppendBar(binStr[i] == '1', this.NarrowWidth);
+            this.AppendBar(binStr[i] == '1', this.NarrowWidth());
         }
     }
 }

@@ -28,7 +28,7 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
     }
 
     protected override void EncodeBars() {
-        this.Inverted = true;
+        this.Inverted(true);
 
         // Hexadecimal 0xCB or 203 in decimal
         char fnc1 = '\u00CB';
@@ -42,11 +42,11 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
 
         base.EncodeBars();
 
-        if (ShowGuard)
+        if (ShowGuard())
         {
             // Substring(8, 16) needs at least 24 characters in _content, so a shorter value throws
             // here when ShowGuard is set.
-            this.Caption = ResourceStrings.GetString(1721520020) + _content.Substring(8, 16);
+            this.Caption(ResourceStrings.GetString(1721520020) + _content.Substring(8, 16));
         }
     }
 

@@ -13,21 +13,22 @@ internal sealed class LicenseKeyFormatter : PostalBarcode
     ///<summary>
     ///Gets or sets the value to encode
     ///</summary>
-    public override string Content
+    public override string Content()
     {
-        get { return base.Content; }
-        set
+        return base.Content();
+    }
+
+    public override void Content(string value)
+    {
+        // Only 11 or 12 plain digits pass; anything else, including dashes, throws and leaves
+        // the stored value unchanged.
+        if (Regex.IsMatch(value, @"^[0-9]{11}$|^[0-9]{12}$"))
         {
-            // Only 11 or 12 plain digits pass; anything else, including dashes, throws and leaves
-            // the stored value unchanged.
-            if (Regex.IsMatch(value, @"^[0-9]{11}$|^[0-9]{12}$"))
-            {
-                base.Content = value;
-            }
-            else
-            {
-                throw new Exception("UPCA barcode value must consist of 11 or 12 numbers");
-            }
+            base.Content(value);
+        }
+        else
+        {
+            throw new Exception("UPCA barcode value must consist of 11 or 12 numbers");
         }
     }
 
@@ -37,10 +38,10 @@ internal sealed class LicenseKeyFormatter : PostalBarcode
     protected override void EncodeDigitPairs()
     {
         //Remove any dash
-        var chkValue = Content.Replace("-", String.Empty);
+        var chkValue = Content().Replace("-", String.Empty);
 
         //Calculate Check Digit, if Inverted = true
-        if (this.Inverted)
+        if (this.Inverted())
         {
             try
             {
@@ -81,7 +82,7 @@ internal sealed class LicenseKeyFormatter : PostalBarcode
 
         // The caption groups digits 5-3-3-2 and puts the rest after two spaces, so it needs at
         // least 13 characters.
-        if (ShowGuard)
-            this.Caption = chkValue.Substring(0, 5) + "-" + chkValue.Substring(5, 3) + "-" + chkValue.Substring(8, 3) + "-" + chkValue.Substring(11, 2) + "  " + chkValue.Substring(13);
+        if (ShowGuard())
+            this.Caption(chkValue.Substring(0, 5) + "-" + chkValue.Substring(5, 3) + "-" + chkValue.Substring(8, 3) + "-" + chkValue.Substring(11, 2) + "  " + chkValue.Substring(13));
     }
 }

@@ -8,20 +8,18 @@ internal sealed class LuhnBarcode : Code39Barcode
     public LuhnBarcode()
     {
         // This symbol is always built with its check digit.
-        this.Inverted = true;
+        this.Inverted(true);
     }
 
-    public override string Content
+    public override string Content()
     {
-        get
-        {
-            return base.Content;
-        }
-        set
-        {
-            base.Content = value;
-            this.ParseRoutingCode(value);
-        }
+        return base.Content();
+    }
+
+    public override void Content(string value)
+    {
+        base.Content(value);
+        this.ParseRoutingCode(value);
     }
 
     private void ParseRoutingCode(string a)
@@ -120,7 +118,7 @@ internal sealed class LuhnBarcode : Code39Barcode
     protected override void ComputeCheckDigit()
     {
         this.AppendPattern(base.CharacterEncodings['*'], Code39Barcode.InterCharacterGap);
-        base.AppendBar(false, base.NarrowWidth);
+        base.AppendBar(false, base.NarrowWidth());
 
         int i;
         string b;
@@ -151,10 +149,10 @@ internal sealed class LuhnBarcode : Code39Barcode
             char e = this.ToSymbolChar(d);
 
             this.AppendPattern(base.CharacterEncodings[e], Code39Barcode.InterCharacterGap);
-            this.AppendBar(false, base.NarrowWidth);
+            this.AppendBar(false, base.NarrowWidth());
         }
 
-        ((BarcodeBase)this).Caption = ResourceStrings.GetString(1721517069) + this.routingCode;
+        ((BarcodeBase)this).Caption(ResourceStrings.GetString(1721517069) + this.routingCode);
 
         this.AppendPattern(base.CharacterEncodings['*'], Code39Barcode.InterCharacterGap);
     }

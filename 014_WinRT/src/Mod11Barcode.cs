@@ -9,21 +9,21 @@ sealed class Mod11Barcode : Code39Barcode
 
     public Mod11Barcode()
     {
-        this.Inverted = false;
+        this.Inverted(false);
     }
 
     internal override void Build()
     {
-        if (base.Content == null && base.Content.Length == 0)
+        if (base.Content() == null && base.Content().Length == 0)
             throw new ArgumentException(ResourceStrings.GetString(1721518272));
-        if (!IsMatch(base.Content, _strPatternCode))
+        if (!IsMatch(base.Content(), _strPatternCode))
             throw new ArgumentException(ResourceStrings.GetString(1721518253));
 
         base.Build();
 
         // Appends the check character and a resource suffix to Content, so a second Build call
         // validates and extends the already suffixed text.
-        base.Content += ComputeCheckDigit() + ResourceStrings.GetString(1721526957);
+        base.Content(base.Content() + ComputeCheckDigit() + ResourceStrings.GetString(1721526957));
         ComputeCheckDigit();
     }
 
@@ -33,14 +33,14 @@ sealed class Mod11Barcode : Code39Barcode
     /// </summary>
     protected internal override char ComputeCheckDigit()
     {
-        if (base.Content != null && base.Content.Length > 0)
+        if (base.Content() != null && base.Content().Length > 0)
         {
             int[] codeWeight = { 3, 5, 7, 9, 8, 6, 2, 4 };
             int iSum = 0;
             for (int i = 0; i < 8; i++)
             {
-                if (UnitConverter.IsDigitCharacter(base.Content[i + 2]))
-                    iSum += int.Parse(base.Content.Substring(i + 2, 1)) * codeWeight[i];
+                if (UnitConverter.IsDigitCharacter(base.Content()[i + 2]))
+                    iSum += int.Parse(base.Content().Substring(i + 2, 1)) * codeWeight[i];
             }
             int iMod10 = iSum % 11;
             // A remainder of 0 maps to '5' and a result of 10 to '0', so the check is always one

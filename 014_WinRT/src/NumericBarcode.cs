@@ -9,7 +9,7 @@ internal sealed class NumericBarcode : BarcodeBase
 {
     public NumericBarcode()
     {
-        this.ShowGuard = false;
+        this.ShowGuard(false);
     }
     internal static string validationPattern = ResourceStrings.GetString(1721532215);
 
@@ -38,24 +38,22 @@ internal sealed class NumericBarcode : BarcodeBase
     /// <summary>
     /// Gets or sets the data to encode in the barcode. Each character is converted to uppercase. 
     /// </summary> 
-    public override string Content
+    public override string Content()
     {
-        get
-        {
-            return base.Content;
-        }
-        set
-        {
-            // A null value throws NullReferenceException from ToUpper.
-            base.Content = value.ToUpper();
-        }
+        return base.Content();
+    }
+
+    public override void Content(string value)
+    {
+        // A null value throws NullReferenceException from ToUpper.
+        base.Content(value.ToUpper());
     }
 
     internal override void Build()
     {
-        if (Content == null && Content.Length == 0)
+        if (Content() == null && Content().Length == 0)
             throw new ArgumentException(ResourceStrings.GetString(1721518272));
-        if (!IsValid(Content))
+        if (!IsValid(Content()))
             throw new ArgumentException(ResourceStrings.GetString(1721518253));
 
         base.Build();
@@ -80,8 +78,8 @@ internal sealed class NumericBarcode : BarcodeBase
         double[] yDims;
         double xpos = 0;
         // A non-positive Height falls back to 11.232 for every bar.
-        double height = (Height > 0 ? Height : 11.232);
-        codesLength = Content.Length;
+        double height = (Height() > 0 ? Height() : 11.232);
+        codesLength = Content().Length;
         xDims = new double[codesLength];
         // Copies the per-character advances, extra entries being ignored and the last one
         // repeating for any shortfall. Example: {10, 14} for four characters gives 10,14,14,14.

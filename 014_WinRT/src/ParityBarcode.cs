@@ -11,20 +11,18 @@ internal sealed class ParityBarcode : BarcodeBase
 	protected static String Prefix = ResourceStrings.GetString(1721519652);
 	internal static String AllowedChars = ResourceStrings.GetString(1721532241);
 
-	public override String Content
+	public override String Content()
 	{
-		get
+	    return base.Content();
+	}
+
+	public override void Content(String value)
+	{
+		// The value is kept only in a local field and never passed to the base class.
+		digit = value;
+		if (!BarcodeBase.IsMatch(digit, AllowedChars))
 		{
-			return base.Content;
-		}
-		set
-		{
-			// The value is kept only in a local field and never passed to the base class.
-			digit = value;
-			if (!BarcodeBase.IsMatch(digit, AllowedChars))
-			{
                 throw new Exception(ResourceStrings.GetString(1721532224));
-			}
 		}
 	}
 

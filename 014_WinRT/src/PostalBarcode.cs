@@ -10,33 +10,33 @@ internal class PostalBarcode : DigitBarcodeBase
         // An even length gets the prefix only when the check character is added, and an odd length
         // only when it is not, so with Inverted set the length becomes odd before the check
         // character is appended.
-        if (this.Content.Length % 2 == 0)
+        if (this.Content().Length % 2 == 0)
         {
-            if (this.Inverted == true)
+            if (this.Inverted() == true)
             { 
-                Content = ResourceStrings.GetString(1721524079) + Content;
+                Content(ResourceStrings.GetString(1721524079) + Content());
             }
         }
         else
         { 
-            if (this.Inverted == false)
+            if (this.Inverted() == false)
             { 
-                Content = ResourceStrings.GetString(1721524079) + Content;
+                Content(ResourceStrings.GetString(1721524079) + Content());
             }
         }
 
         char chCheckSum;
         string content;
 
-        if (Inverted == true)
+        if (Inverted() == true)
         {
             try
             {
                 // The check character is the first character of the current Caption; an empty
                 // Caption throws IndexOutOfRangeException here.
-                chCheckSum = this.Caption.ToString()[0];
-                content = Content + chCheckSum;
-                this.Tag = chCheckSum;
+                chCheckSum = this.Caption().ToString()[0];
+                content = Content() + chCheckSum;
+                this.Tag(chCheckSum);
 
             }
             catch (Exception ex)
@@ -46,7 +46,7 @@ internal class PostalBarcode : DigitBarcodeBase
         }
         else
         {
-            content = Content;
+            content = Content();
         }
 
         AppendPattern(ResourceStrings.GetString(1721526634), ResourceStrings.GetString(1721521595));
@@ -67,11 +67,11 @@ internal class PostalBarcode : DigitBarcodeBase
 
         AppendPattern(ResourceStrings.GetString(1721526559), ResourceStrings.GetString(1721521537));
 
-        if (ShowGuard) {
-            if (this.Inverted == true && this.ShowDigits == true) {
-                Caption = Content + Tag.ToString();
+        if (ShowGuard()) {
+            if (this.Inverted() == true && this.ShowDigits() == true) {
+                Caption(Content() + Tag().ToString());
             } else {
-                Caption = Content;
+                Caption(Content());
             }
 
         }

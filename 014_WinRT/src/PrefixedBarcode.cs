@@ -45,7 +45,7 @@ internal sealed class PrefixedBarcode : TextBarcodeBase
     protected override void ApplyEncoding()
     {
         // Unlike the Code 39 variant, this one sets Inverted to true before encoding.
-        this.Inverted = true;
+        this.Inverted(true);
 
         StringBuilder Code93Desc = new StringBuilder();
         Code93Desc.Append('+');
@@ -127,16 +127,16 @@ internal sealed class PrefixedBarcode : TextBarcodeBase
         // Content is wrapped in the resource strings only after encoding, so the wrapping affects
         // the caption but not the bars.
         base.ApplyEncoding();
-        if (this.ShowGuard)
+        if (this.ShowGuard())
         {
             base.SetContent(ResourceStrings.GetString(1721517254) + base.GetContent() + ResourceStrings.GetString(1721517254));
             if (this._enableCS)
             {
-                ((BarcodeBase)this).Caption = CheckCharCalculator2.ReplacePlaceholders(base.GetContent());
+                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.GetContent()));
             }
             else
             {
-                ((BarcodeBase)this).Caption = base.GetContent();
+                ((BarcodeBase)this).Caption(base.GetContent());
             }
         }
     }

@@ -7,34 +7,31 @@ sealed class ProductKeyBuilder : PostalBarcode
     {
     }
 
-    public override string Content
+    public override string Content()
     {
-        get
-        {
-            return base.Content;
-        }
+        return base.Content();
+    }
 
-        set
+    public override void Content(string value)
+    {
+        if (Regex.IsMatch(value, ResourceStrings.GetString(1721526948)))
         {
-            if (Regex.IsMatch(value, ResourceStrings.GetString(1721526948)))
-            {
-                base.Content = value;
-            }
-            else
-            {
-                throw new Exception(ResourceStrings.GetString(1721526613));
-            }
+            base.Content(value);
+        }
+        else
+        {
+            throw new Exception(ResourceStrings.GetString(1721526613));
         }
     }
 
     protected override void EncodeDigitPairs()
     {
-        string digits = Content.Replace(ResourceStrings.GetString(1721524092), string.Empty);
+        string digits = Content().Replace(ResourceStrings.GetString(1721524092), string.Empty);
         int count;
         int h;
         string firstPattern, secondPattern;
 
-        if (Inverted)
+        if (Inverted())
         {
             try
             {
@@ -63,7 +60,7 @@ sealed class ProductKeyBuilder : PostalBarcode
 
         AppendPattern(ResourceStrings.GetString(1721526559), ResourceStrings.GetString(1721521537));
 
-        if (ShowGuard)
+        if (ShowGuard())
         {
             string[] Res = new string[9];
             Res[0] = digits.Substring(0, 2);
@@ -75,7 +72,7 @@ sealed class ProductKeyBuilder : PostalBarcode
             Res[6] = digits.Substring(8, 3);
             Res[7] = ResourceStrings.GetString(1721519969);
             Res[8] = digits.Substring(11);
-            Caption = string.Concat(Res);
+            Caption(string.Concat(Res));
         }
     }
 }

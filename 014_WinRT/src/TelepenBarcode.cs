@@ -150,31 +150,29 @@ internal sealed class TelepenBarcode : BarcodeBase
     private static string reForThreeBarNumeric = "^[0-9]*$";
     private static string reForThreeBarCode39 = ResourceStrings.GetString(1721517267);
 
-    public override string Content
+    public override string Content()
     {
-        get
+        return base.Content();
+    }
+
+    public override void Content(string value)
+    {
+        if (this.Caption() == Neodynamic.WinRT.TelepenEncoding.Numeric)
         {
-            return base.Content;
-        }
-        set
-        {
-            if (this.Caption() == Neodynamic.WinRT.TelepenEncoding.Numeric)
+            // Numeric mode packs two digits per byte, so an odd-length value gets a leading
+            // "0", for example "123" becomes "0123".
+            if (value.Length % 2 != 0)
             {
-                // Numeric mode packs two digits per byte, so an odd-length value gets a leading
-                // "0", for example "123" becomes "0123".
-                if (value.Length % 2 != 0)
-                {
-                    base.Content = "0" + value;
-                }
-                else
-                {
-                    base.Content = value;
-                }
+                base.Content("0" + value);
             }
             else
             {
-                base.Content = value;
+                base.Content(value);
             }
+        }
+        else
+        {
+            base.Content(value);
         }
     }
 
@@ -192,12 +190,12 @@ internal sealed class TelepenBarcode : BarcodeBase
     {
         // The && means a null Content throws a NullReferenceException before this
         // ArgumentException.
-        if (this.Content == null && this.Content.Length == 0)
+        if (this.Content() == null && this.Content().Length == 0)
         {
             throw new ArgumentException("A non-empty text value is mandatory.");
         }
 
-        if (!this.Caption(this.Content))
+        if (!this.Caption(this.Content()))
         {
             throw new ArgumentException(ResourceStrings.GetString(1721518253));
         }
@@ -238,14 +236,14 @@ internal sealed class TelepenBarcode : BarcodeBase
                 int j;
                 for (j = 0; j < b.Length; j += 1)
                 {
-                    base.AppendBar(b[j] == '1', this.NarrowWidth);
+                    base.AppendBar(b[j] == '1', this.NarrowWidth());
                 }
             }
         }
 
-        if (this.ShowGuard)
+        if (this.ShowGuard())
         {
-            base.Caption = this.Content;
+            base.Caption(this.Content());
         }
     }
 
@@ -255,21 +253,21 @@ internal sealed class TelepenBarcode : BarcodeBase
         {
             // UTF-8 bytes equal the characters only for ASCII, and any byte of 128 or more would
             // be outside CharacterPatterns.
-            this.dataBytes = System.Text.Encoding.UTF8.GetBytes(this.Content);
+            this.dataBytes = System.Text.Encoding.UTF8.GetBytes(this.Content());
         }
         else
         {
-            this.dataBytes = new byte[this.Content.Length / 2];
+            this.dataBytes = new byte[this.Content().Length / 2];
 
             int i = 0;
-            for (int a = 0; a < this.Content.Length; a += 2)
+            for (int a = 0; a < this.Content().Length; a += 2)
             {
-                this.dataBytes[i] = this.PackDigitPair(this.Content[a], this.Content[a + 1]);
+                this.dataBytes[i] = this.PackDigitPair(this.Content()[a], this.Content()[a + 1]);
                 i++;
             }
         }
 
-        if (this.Inverted)
+        if (this.Inverted())
         {
             byte checksum = this.ComputeChecksum(this.dataBytes);
 

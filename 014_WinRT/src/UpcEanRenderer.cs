@@ -23,7 +23,7 @@ internal sealed class UpcEanRenderer : Ean13Encoder
 
 	internal override void Build()
 	{
-		if (Content == null && Content.Length == 0)
+		if (Content() == null && Content().Length == 0)
 			throw new System.ArgumentException(ResourceStrings.GetString(1721518272));
 
 		// The digit shift used to nudge the margin is one thirteenth of the narrow bar width; the
@@ -34,7 +34,7 @@ internal sealed class UpcEanRenderer : Ean13Encoder
 
 		String text;
 		// Left-pads short input with zeros and truncates long input to the supplement length.
-		text = Content.PadLeft(this.digitCount, '0').Substring(0, this.digitCount);
+		text = Content().PadLeft(this.digitCount, '0').Substring(0, this.digitCount);
 
 		if (this.digitCount == 2)
 		{

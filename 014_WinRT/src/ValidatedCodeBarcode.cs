@@ -19,12 +19,12 @@ internal sealed class ValidatedCodeBarcode : Code128Barcode
 	{
 		// The fixed prefix is added before encoding; the caption then brackets its first five
 		// characters once separators are removed.
-		base.Content = ResourceStrings.GetString(1721500921) + Content;
+		base.Content(ResourceStrings.GetString(1721500921) + Content());
 
         base.BuildSymbol();
 		if (ShowGuard())
 		{
-			String encoded = base.Content;
+			String encoded = base.Content();
 			char marker = '\u00C8';
 			String text = encoded.Replace(marker.ToString(), String.Empty);
 			DisplayText = string.Format(ResourceStrings.GetString(1721530430), ResourceStrings.GetString(1721501454) + text.Substring(0,5) + ResourceStrings.GetString(1721501446), text.Substring(5));
