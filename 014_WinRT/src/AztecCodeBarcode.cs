@@ -25,6 +25,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 
 	protected System.Collections.Generic.Dictionary<int, int> extendedValues;
 	protected bool escapeEnabled;
+	protected System.Text.Encoding m_encoding;
 
 
 	public AztecCodeBarcode() : base()
@@ -1478,26 +1479,26 @@ sealed class AztecCodeBarcode : BarcodeBase
 						// dark neighbour lies in that direction, so that adjacent modules overlap.
 						if (above == 0 && next == 0)
 						{
-							bars.Elements().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i - Margin(), gapBetweenBars_IN_PIXELS + Margin(), gapBetweenBars_IN_PIXELS + Margin()));
+							bars.GetBars().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i - Margin(), gapBetweenBars_IN_PIXELS + Margin(), gapBetweenBars_IN_PIXELS + Margin()));
 						}
 						else if (above == 0 && next != 0)
 						{
-							bars.Elements().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i - Margin(), gapBetweenBars_IN_PIXELS, gapBetweenBars_IN_PIXELS + Margin()));
+							bars.GetBars().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i - Margin(), gapBetweenBars_IN_PIXELS, gapBetweenBars_IN_PIXELS + Margin()));
 						}
 						else if (above != 0 && next == 0)
 						{
-							bars.Elements().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i, gapBetweenBars_IN_PIXELS + Margin(), gapBetweenBars_IN_PIXELS));
+							bars.GetBars().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i, gapBetweenBars_IN_PIXELS + Margin(), gapBetweenBars_IN_PIXELS));
 						}
 						else if (diagonal == 0)
 						{
-							bars.Elements().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i, gapBetweenBars_IN_PIXELS + Margin(), gapBetweenBars_IN_PIXELS));
+							bars.GetBars().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i, gapBetweenBars_IN_PIXELS + Margin(), gapBetweenBars_IN_PIXELS));
 							// When above and next are dark but the diagonal is light, the
 							// top-right notch is filled by a second rectangle.
-							bars.Elements().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j + gapBetweenBars_IN_PIXELS + Margin(), y + gapBetweenBars_IN_PIXELS * i - Margin(), Math.Abs(Margin()), gapBetweenBars_IN_PIXELS + Margin()));
+							bars.GetBars().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j + gapBetweenBars_IN_PIXELS + Margin(), y + gapBetweenBars_IN_PIXELS * i - Margin(), Math.Abs(Margin()), gapBetweenBars_IN_PIXELS + Margin()));
 						}
 						else
 						{
-							bars.Elements().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i, gapBetweenBars_IN_PIXELS, gapBetweenBars_IN_PIXELS));
+							bars.GetBars().Add(new ElementBounds(x + gapBetweenBars_IN_PIXELS * j, y + gapBetweenBars_IN_PIXELS * i, gapBetweenBars_IN_PIXELS, gapBetweenBars_IN_PIXELS));
 						}
 					}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Neodynamic.WinRT;
+using Neodynamic.WinRT.Barcode;
 using Windows.Foundation;
 using Windows.UI.Text;
 using Windows.UI.Xaml;
@@ -2237,8 +2238,8 @@ internal sealed class BarcodeRenderer
                             barcode = new AlternateDigitBarcode();
                         }
                         barcode.Inverted(GetAddChecksum());
-                        ((ChecksumBarcode)(barcode)).d(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalTallBarHeight()));
-                        ((ChecksumBarcode)(barcode)).e(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalShortBarHeight()));
+                        ((ChecksumBarcode)(barcode)).Thickness(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalTallBarHeight()));
+                        ((ChecksumBarcode)(barcode)).ShortBarHeight(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalShortBarHeight()));
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.Content(this.GetCode());
@@ -2448,9 +2449,9 @@ internal sealed class BarcodeRenderer
                     {
                         SerialGroupBarcode intelligentMail = new SerialGroupBarcode();
                         barcode = intelligentMail;
-                        intelligentMail.j(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
-                        intelligentMail.h(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
-                        intelligentMail.i(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
+                        intelligentMail.SpaceWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
+                        intelligentMail.ModuleWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
+                        intelligentMail.GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2461,9 +2462,9 @@ internal sealed class BarcodeRenderer
                     {
                         RoyalMailSymbol royalMail = new RoyalMailSymbol();
                         barcode = royalMail;
-                        royalMail.j(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
-                        royalMail.h(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
-                        royalMail.i(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
+                        royalMail.SpaceWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
+                        royalMail.ModuleWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
+                        royalMail.GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
                         if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.RoyalTpgPostKix)
                         {
                             // KIX never uses the four-state checksum or the check option, whatever
@@ -2483,9 +2484,9 @@ internal sealed class BarcodeRenderer
                 case Symbology.AustraliaPost:
                     {
                         barcode = new EncodedBarcode();
-                        ((EncodedBarcode)(barcode)).j(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
-                        ((EncodedBarcode)(barcode)).h(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
-                        ((EncodedBarcode)(barcode)).i(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
+                        ((EncodedBarcode)(barcode)).SpaceWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
+                        ((EncodedBarcode)(barcode)).ModuleWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
+                        ((EncodedBarcode)(barcode)).GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2504,7 +2505,7 @@ internal sealed class BarcodeRenderer
                 case Symbology.NumlyNumber:
                     {
                         barcode = new ActivationKeyFormatter();
-                        ((ActivationKeyFormatter)(barcode)).a(false);
+                        ((ActivationKeyFormatter)(barcode)).ShowText(false);
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
                         barcode.Content(this.GetCode());
                         break;
@@ -2527,7 +2528,7 @@ internal sealed class BarcodeRenderer
                     {
                         FimBarcode fimBarcode = new FimBarcode();
                         barcode = fimBarcode;
-                        fimBarcode.FimCode(GetFim());
+                        fimBarcode.FimCode = GetFim();
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
@@ -2885,7 +2886,7 @@ internal sealed class BarcodeRenderer
                                 // every other size.
                                 values.Add(UnitConverter.BarcodeUnitToPixels(GetUnit(), Convert.ToDouble(heightParts[index], CultureInfo.InvariantCulture)));
                             }
-                            micr.Heights(values.ToArray());
+                            micr.Heights = values.ToArray();
                         }
                         catch
                         {
@@ -2899,7 +2900,7 @@ internal sealed class BarcodeRenderer
                             {
                                 values.Add(UnitConverter.BarcodeUnitToPixels(GetUnit(), Convert.ToDouble(widthParts[index], CultureInfo.InvariantCulture)));
                             }
-                            micr.Widths(values.ToArray());
+                            micr.Widths = values.ToArray();
                         }
                         catch
                         {

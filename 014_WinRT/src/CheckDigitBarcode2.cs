@@ -176,7 +176,7 @@ internal sealed class CheckDigitBarcode2 : BarcodeBase
 
                 int pNum = -1;
 
-                if (Caption() == MsiChecksum.Mod10)
+                if (Caption() == MsiChecksum.OneMod10)
                 {//the i calculate is opt to group "mod 10"
                     pNum = Caption(Content());
                     chksum = pNum.ToString();

@@ -1,3 +1,5 @@
+using Neodynamic.WinRT.Barcode;
+
 /// <summary>
 /// Prefixed text code. The caption can have its placeholders replaced when addOnEnabled is set.
 /// </summary>

@@ -40,6 +40,7 @@ internal class DataMatrixBarcode : BarcodeBase
     double currentTop;
     double lastLeft;
     double moduleSize;
+    System.Text.Encoding textEncoding;
 
     public DataMatrixBarcode()
         : base()
@@ -207,24 +208,24 @@ internal class DataMatrixBarcode : BarcodeBase
                     // directions.
                     if (above == 0 && right == 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y - Margin(), moduleSize + Margin(), moduleSize + Margin()));
+                        bars.GetBars().Add(new ElementBounds(x, y - Margin(), moduleSize + Margin(), moduleSize + Margin()));
                     }
                     else if (above == 0 && right != 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y - Margin(), moduleSize, moduleSize + Margin()));
+                        bars.GetBars().Add(new ElementBounds(x, y - Margin(), moduleSize, moduleSize + Margin()));
                     }
                     else if (above != 0 && right == 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y, moduleSize + Margin(), moduleSize));
+                        bars.GetBars().Add(new ElementBounds(x, y, moduleSize + Margin(), moduleSize));
                     }
                     else if (aboveRight == 0)
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y, moduleSize + Margin(), moduleSize));
-                        bars.Rectangles.Add(new ElementBounds(x + moduleSize + Margin(), y - Margin(), Math.Abs(Margin()), moduleSize + Margin()));
+                        bars.GetBars().Add(new ElementBounds(x, y, moduleSize + Margin(), moduleSize));
+                        bars.GetBars().Add(new ElementBounds(x + moduleSize + Margin(), y - Margin(), Math.Abs(Margin()), moduleSize + Margin()));
                     }
                     else
                     {
-                        bars.Rectangles.Add(new ElementBounds(x, y, moduleSize, moduleSize));
+                        bars.GetBars().Add(new ElementBounds(x, y, moduleSize, moduleSize));
                     }
 
                     lastLeft = x;
@@ -1643,11 +1644,8 @@ internal class DataMatrixBarcode : BarcodeBase
         }
     }
 
-    public override bool HasChecksum
+    public override bool HasChecksum()
     {
-        get
-        {
-            return true;
-        }
+        return true;
     }
 }

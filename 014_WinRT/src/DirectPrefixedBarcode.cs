@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using Neodynamic.WinRT.Barcode;
 
 internal sealed class DirectPrefixedBarcode : Code39Barcode
 {

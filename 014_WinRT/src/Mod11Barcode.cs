@@ -23,7 +23,7 @@ sealed class Mod11Barcode : Code39Barcode
 
         // Appends the check character and a resource suffix to Content, so a second Build call
         // validates and extends the already suffixed text.
-        base.Content(base.Content() + ComputeCheckDigit() + ResourceStrings.GetString(1721526957));
+        base.Content(base.Content() + GetCheckCharacter() + ResourceStrings.GetString(1721526957));
         ComputeCheckDigit();
     }
 
@@ -31,7 +31,7 @@ sealed class Mod11Barcode : Code39Barcode
     /// Weights the eight characters after the first two by 3,5,7,9,8,6,2,4, skipping non-digits.
     /// Content shorter than ten characters throws IndexOutOfRangeException.
     /// </summary>
-    protected internal override char ComputeCheckDigit()
+    protected internal override char GetCheckCharacter()
     {
         if (base.Content() != null && base.Content().Length > 0)
         {

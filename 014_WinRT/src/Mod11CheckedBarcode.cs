@@ -22,11 +22,11 @@ internal sealed class Mod11CheckedBarcode : Code39Barcode
 
         base.Build();
 
-        base.Content(Content() + ComputeCheckDigit() + ResourceStrings.GetString(1721521783));
+        base.Content(Content() + GetCheckCharacter() + ResourceStrings.GetString(1721521783));
         ComputeCheckDigit();
     }
 
-    protected internal override char ComputeCheckDigit()
+    protected internal override char GetCheckCharacter()
     {
         if (Content() != null && Content().Length > 0)
         {

@@ -131,11 +131,8 @@ internal sealed class NumericBarcode : BarcodeBase
             xpos += (xDims[nI] != 0 ? xDims[nI] : 12);
         }
     }
-    public override bool HasChecksum
+    public override bool HasChecksum()
     {
-        get
-        {
-            return true;
-        }
+        return true;
     }
 }

@@ -1,3 +1,5 @@
+using Neodynamic.WinRT.Barcode;
+
 internal sealed class PlainBarcode : Code39Barcode
 {
     public PlainBarcode()

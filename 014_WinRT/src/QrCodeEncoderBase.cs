@@ -27,6 +27,7 @@ internal abstract class QrCodeEncoderBase : BarcodeBase
     protected QRCodeEncoding EncodingMode;
     protected QRCodeErrorCorrectionLevel ErrorCorrection = QRCodeErrorCorrectionLevel.M;
     protected bool EscapesEnabled;
+    protected Encoding TextEncoding;
 
     protected QrCodeEncoderBase()
     {

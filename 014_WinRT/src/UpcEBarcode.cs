@@ -522,12 +522,9 @@ internal sealed class UpcEBarcode : Ean13Encoder
     }
 
 
-    public override bool HasChecksum
+    public override bool HasChecksum()
     {
-        get
-        {
-            return ExtensionType > 0;
-        }
+        return ExtensionType > 0;
     }
 
 }

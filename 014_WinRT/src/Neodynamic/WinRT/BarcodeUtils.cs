@@ -51,7 +51,7 @@ namespace Neodynamic.WinRT
         {
             EncodedBarcode ap4StateBarcode = new EncodedBarcode();
 
-            ap4StateBarcode.Content = code;
+            ap4StateBarcode.Content(code);
             ap4StateBarcode.Build();
 
             // Build must run before reading check, because the check value is produced during the
@@ -70,7 +70,7 @@ namespace Neodynamic.WinRT
             // Full ASCII mode is switched on only when the code has a character outside the Code
             // 39 alphabet string; otherwise plain mode is used.
             Code39.ShowText(_IsCode39CheckSumSupported(code));
-            Code39.Content = code;
+            Code39.Content(code);
             Code39.Build();
             return Code39.GetCheckCharacter().ToString();
         }
@@ -85,7 +85,7 @@ namespace Neodynamic.WinRT
             Code93Barcode Code93 = new Code93Barcode();
             // Uses the same Code 39 alphabet test to pick the mode before building.
             Code93.ShowText(_IsCode39CheckSumSupported(code));
-            Code93.Content = code;
+            Code93.Content(code);
             Code93.Build();
             return Code93.ComputeCheckSymbols();
         }

@@ -36,7 +36,7 @@ namespace Neodynamic.WinRT.Barcode
 			var isBar = true;
 			for (var i = 0; i < elementCount; i++) {
 				if (isBar) {
-					this.GetBars().a().Add(new ElementBounds(0, i * this.NarrowWidth(), this.Height(), this.NarrowWidth()));
+					this.GetBars().GetBars().Add(new ElementBounds(0, i * this.NarrowWidth(), this.Height(), this.NarrowWidth()));
 				}
 				isBar = !isBar;
 			}
