@@ -323,20 +323,20 @@ internal sealed class Ean13Barcode2 : Ean13Encoder
 
                 // The horizontal shift is the add-on width minus the end-guard cursor minus one
                 // narrow width, so the two symbols' right edges line up.
-                UPCAWidth1 = clipSz.a() - GetBars().Offset() - this.NarrowWidth();
-                UPCAHeight = clipSz.b();
+                UPCAWidth1 = clipSz.Width() - GetBars().Offset() - this.NarrowWidth();
+                UPCAHeight = clipSz.Height();
                 GetBars().GetBars().AddRange(sBcr.GetBars().GetBars());
                 // Three rows of narrow-width marks, each 2 narrow widths high, are stacked under
                 // the add-on; the main symbol then starts below them.
                 GetBars().GetBars().Add(new ElementBounds(UPCAWidth1, UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
-                GetBars().GetBars().Add(new ElementBounds(clipSz.a() - 2 * this.NarrowWidth(), UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
+                GetBars().GetBars().Add(new ElementBounds(clipSz.Width() - 2 * this.NarrowWidth(), UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
                 UPCAHeight += 2 * this.NarrowWidth();
                 GetBars().GetBars().Add(new ElementBounds(UPCAWidth1 - this.NarrowWidth(), UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
-                GetBars().GetBars().Add(new ElementBounds(clipSz.a() - this.NarrowWidth(), UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
+                GetBars().GetBars().Add(new ElementBounds(clipSz.Width() - this.NarrowWidth(), UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
                 UPCAHeight += 2 * this.NarrowWidth();
 
                 GetBars().GetBars().Add(new ElementBounds(UPCAWidth1,UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
-                GetBars().GetBars().Add(new ElementBounds(clipSz.a() - 2 * this.NarrowWidth(),UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
+                GetBars().GetBars().Add(new ElementBounds(clipSz.Width() - 2 * this.NarrowWidth(),UPCAHeight, this.NarrowWidth(), 2 * this.NarrowWidth(), true));
                 UPCAHeight += 2 * this.NarrowWidth();
 
                 for (i = 0; i < Clip.GetBars().Count; i++)

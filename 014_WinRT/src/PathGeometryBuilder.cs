@@ -220,61 +220,61 @@ internal sealed class PathGeometryBuilder
             {
                 case '0':
                     {
-                        shapes = ShapeFactory.a(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitZero(x, y, w, h);
                         break;
                     }
 
                 case '1':
                     {
-                        shapes = ShapeFactory.b(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitNine(x, y, w, h);
                         break;
                     }
 
                 case '2':
                     {
-                        shapes = ShapeFactory.c(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitThree(x, y, w, h);
                         break;
                     }
 
                 case '3':
                     {
-                        shapes = ShapeFactory.d(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitEight(x, y, w, h);
                         break;
                     }
 
                 case '4':
                     {
-                        shapes = ShapeFactory.e(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitSeven(x, y, w, h);
                         break;
                     }
 
                 case '5':
                     {
-                        shapes = ShapeFactory.f(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitFive(x, y, w, h);
                         break;
                     }
 
                 case '6':
                     {
-                        shapes = ShapeFactory.g(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitSix(x, y, w, h);
                         break;
                     }
 
                 case '7':
                     {
-                        shapes = ShapeFactory.h(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitTwo(x, y, w, h);
                         break;
                     }
 
                 case '8':
                     {
-                        shapes = ShapeFactory.i(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitFour(x, y, w, h);
                         break;
                     }
 
                 case '9':
                     {
-                        shapes = ShapeFactory.j(x, y, w, h);
+                        shapes = ShapeFactory.BuildDigitOne(x, y, w, h);
                         break;
                     }
 
@@ -282,14 +282,14 @@ internal sealed class PathGeometryBuilder
                 case '#':
                 case '$':
                     {
-                        shapes = ShapeFactory.k(x, y, w, h);
+                        shapes = ShapeFactory.BuildColon(x, y, w, h);
                         break;
                     }
 
                 case 'C':
                 case '@':
                     {
-                        shapes = ShapeFactory.l(x, y, w, h);
+                        shapes = ShapeFactory.BuildDot(x, y, w, h);
                         break;
                     }
 
@@ -297,14 +297,14 @@ internal sealed class PathGeometryBuilder
                 case '[':
                 case ']':
                     {
-                        shapes = ShapeFactory.m(x, y, w, h);
+                        shapes = ShapeFactory.BuildUnderscore(x, y, w, h);
                         break;
                     }
 
                 case 'D':
                 case '-':
                     {
-                        shapes = ShapeFactory.n(x, y, w, h);
+                        shapes = ShapeFactory.BuildDash(x, y, w, h);
                         break;
                     }
             }

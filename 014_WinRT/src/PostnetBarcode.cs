@@ -266,9 +266,9 @@ internal sealed class PostnetBarcode : Ean13Encoder
 
                 // The main symbol's right edge is lined up with the composite, less one narrow
                 // width.
-                quietZone = (secondBarcodeRightMost.a() - GetBars().Offset()) - NarrowWidth();
+                quietZone = (secondBarcodeRightMost.Width() - GetBars().Offset()) - NarrowWidth();
 
-                dataWidth = secondBarcodeRightMost.b();
+                dataWidth = secondBarcodeRightMost.Height();
 
                 GetBars().GetBars().AddRange(composite.GetBars().GetBars());
 
@@ -276,15 +276,15 @@ internal sealed class PostnetBarcode : Ean13Encoder
                 // composite and the main bars. With NarrowWidth=1 and a composite height of 20,
                 // the rows sit at 20, 22 and 24, and the main bars start at 26.
                 GetBars().GetBars().Add(new ElementBounds(quietZone, dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
-                GetBars().GetBars().Add(new ElementBounds(secondBarcodeRightMost.a() - (2.0 * NarrowWidth()), dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
+                GetBars().GetBars().Add(new ElementBounds(secondBarcodeRightMost.Width() - (2.0 * NarrowWidth()), dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
                 dataWidth += 2.0 * NarrowWidth();
 
                 GetBars().GetBars().Add(new ElementBounds(quietZone - NarrowWidth(), dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
-                GetBars().GetBars().Add(new ElementBounds(secondBarcodeRightMost.a() - NarrowWidth(), dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
+                GetBars().GetBars().Add(new ElementBounds(secondBarcodeRightMost.Width() - NarrowWidth(), dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
                 dataWidth += 2.0 * NarrowWidth();
 
                 GetBars().GetBars().Add(new ElementBounds(quietZone, dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
-                GetBars().GetBars().Add(new ElementBounds(secondBarcodeRightMost.a() - (2.0 * NarrowWidth()), dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
+                GetBars().GetBars().Add(new ElementBounds(secondBarcodeRightMost.Width() - (2.0 * NarrowWidth()), dataWidth, NarrowWidth(), 2.0 * NarrowWidth(), true));
                 dataWidth += 2.0 * NarrowWidth();
 
                 // The original bars are moved right by quietZone and down below the separators.

@@ -51,7 +51,7 @@ internal sealed class SerialGroupBarcode : BarcodeBase
         // remainder go to the check routine as two parts.
         string FirstPart = Data.Substring(0, 20);
         string SecondPart = Data.Substring(20);
-        string StrData = CheckCharCalculator.a(FirstPart, SecondPart);
+        string StrData = CheckCharCalculator.EncodeBarcode(FirstPart, SecondPart);
 
         // A null result adds no characters, and the caption is still set.
         if (StrData != null)

@@ -441,10 +441,10 @@ internal class Code128Barcode : BarcodeBase
                     // halved, plus 3 modules. Example: EncodedLength 13 gives mod 2, so the offset
                     // is 25 narrow widths.
                     int mod = (int)(EncodedLength - 9) / 2;
-                    space = ck.GetBounds().Left() - (mod * NarrowWidth() * 11 + NarrowWidth() * 3 + cg.Left());
+                    space = ck.GetBounds().Width() - (mod * NarrowWidth() * 11 + NarrowWidth() * 3 + cg.Width());
                 }
 
-                double childTopPos = cg.Top();
+                double childTopPos = cg.Height();
 
                 //positioning child barcode on GS1-128...
                 if (Variant != 3)

@@ -229,7 +229,7 @@ namespace Neodynamic.WinRT.Barcode
             
 			// Supplement text is only added when a caption mode is set.
 			if ((int)Caption() != 0) {
-			    Increment(SupplementText());
+			    EncodeDigits(SupplementText());
 			}
             
 			if (ShowGuard())
@@ -285,8 +285,8 @@ namespace Neodynamic.WinRT.Barcode
 
 					// The add-on width, less the current offset and one narrow width, gives the
 					// horizontal shift for the main symbol.
-					double x = lsSize.a() - GetBars().Offset() - NarrowWidth();
-					double y = lsSize.b();
+					double x = lsSize.Width() - GetBars().Offset() - NarrowWidth();
+					double y = lsSize.Height();
 
 					GetBars().GetBars().AddRange(addon.GetBars().GetBars());
 
@@ -294,17 +294,17 @@ namespace Neodynamic.WinRT.Barcode
 					// between the add-on and the main symbol; y grows by that height after each
 					// pair.
 					GetBars().GetBars().Add(new ElementBounds(x, y, NarrowWidth(), 2 * NarrowWidth(), true));
-					GetBars().GetBars().Add(new ElementBounds(lsSize.a() - (NarrowWidth() * 2), y, NarrowWidth(), 2 * NarrowWidth(), true));
+					GetBars().GetBars().Add(new ElementBounds(lsSize.Width() - (NarrowWidth() * 2), y, NarrowWidth(), 2 * NarrowWidth(), true));
 
 					y += (NarrowWidth() * 2);
 
 					GetBars().GetBars().Add(new ElementBounds(x-NarrowWidth(), y, NarrowWidth(), 2 * NarrowWidth(), true));
-					GetBars().GetBars().Add(new ElementBounds(lsSize.a() - NarrowWidth(), y, NarrowWidth(), 2 * NarrowWidth(), true));
+					GetBars().GetBars().Add(new ElementBounds(lsSize.Width() - NarrowWidth(), y, NarrowWidth(), 2 * NarrowWidth(), true));
 
 					y += (NarrowWidth() * 2);
 
 					GetBars().GetBars().Add(new ElementBounds(x, y, NarrowWidth(), 2 * NarrowWidth(), true));
-					GetBars().GetBars().Add(new ElementBounds(lsSize.a()- (NarrowWidth()*2), y, NarrowWidth(), 2 * NarrowWidth(), true));
+					GetBars().GetBars().Add(new ElementBounds(lsSize.Width()- (NarrowWidth()*2), y, NarrowWidth(), 2 * NarrowWidth(), true));
 
 					y += (NarrowWidth() * 2);
 
