@@ -11,3 +11,15 @@ internal static class ResourceStrings
         throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 014) is not in the sources; id " + id);
     }
 }
+
+internal static class StringTable
+{
+    /// <summary>
+    /// Part 013's string table (ids about 1554.87M-1554.91M), read by the code ported from part
+    /// 013 (DigitBarcodeBase, DataBarBase, RoyalMailSymbol, PharmacodeSymbol, GS1DataMatrixSymbol).
+    /// </summary>
+    internal static string abv(int id)
+    {
+        throw new System.NotSupportedException("Hidden string table 'StringTable' (part 013) is not in the sources; id " + id);
+    }
+}

@@ -64,8 +64,8 @@ internal sealed class LicenseKeyFormatter : PostalBarcode
         {
 
             // Each digit selects a pattern that must hold at least five elements.
-            string patternLeft = databaseEncodings[chkValue[idx]];
-            string patternRight = databaseEncodings[chkValue[idx + 1]];
+            string patternLeft = digitPatterns[chkValue[idx]];
+            string patternRight = digitPatterns[chkValue[idx + 1]];
 
             //Interleave the patterns of both digits
             for (int strIndex = 0; strIndex < 5; strIndex++)

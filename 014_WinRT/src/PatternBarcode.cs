@@ -13,18 +13,18 @@ internal sealed class PatternBarcode : DigitBarcodeBase
     {
     }
 
-    protected override void Render()
+    protected override void EncodeDigitPairs()
     {
         this.AppendPattern(ResourceStrings.GetString(1721526634), ResourceStrings.GetString(1721521595));
         int i;
         int j;
         int k;
         string data;
-        // Every content character must be a key of fm ('0' to '9'); any other character throws
+        // Every content character must be a key of digitPatterns ('0' to '9'); any other character throws
         // KeyNotFoundException.
         for (i = 0; i <= Content().Length - 1; i++)
         {
-            data = fm[Content()[i]];
+            data = digitPatterns[Content()[i]];
             for (j = 0; j <= data.Length - 1; j++)
             {
                 // Each digit from the table entry becomes its own element, followed by the same
@@ -43,7 +43,7 @@ internal sealed class PatternBarcode : DigitBarcodeBase
                 // The check character is taken from the first character of the current caption, so
                 // the caption must hold it before Render runs; an empty caption throws here.
                 CD = this.Caption().ToString()[0];
-                fromCd = fm[CD];
+                fromCd = digitPatterns[CD];
                 for (k = 0; k <= fromCd.Length - 1; k++)
                 {
                     this.AppendPattern(fromCd[k].ToString(), ResourceStrings.GetString(1721519637));
@@ -73,18 +73,18 @@ internal sealed class PatternBarcode : DigitBarcodeBase
 
     }
 
-    protected override void InitializeTables()
+    protected override void LoadDigitMap()
     {
-        fm = new Dictionary<char, string>();
-        fm.Add('0', ResourceStrings.GetString(1721519297));
-        fm.Add('1', ResourceStrings.GetString(1721519337));
-        fm.Add('2', ResourceStrings.GetString(1721519333));
-        fm.Add('3', ResourceStrings.GetString(1721519249));
-        fm.Add('4', ResourceStrings.GetString(1721519245));
-        fm.Add('5', ResourceStrings.GetString(1721519289));
-        fm.Add('6', ResourceStrings.GetString(1721519285));
-        fm.Add('7', ResourceStrings.GetString(1721519265));
-        fm.Add('8', ResourceStrings.GetString(1721516893));
-        fm.Add('9', ResourceStrings.GetString(1721531253));
+        digitPatterns = new Dictionary<char, string>();
+        digitPatterns.Add('0', ResourceStrings.GetString(1721519297));
+        digitPatterns.Add('1', ResourceStrings.GetString(1721519337));
+        digitPatterns.Add('2', ResourceStrings.GetString(1721519333));
+        digitPatterns.Add('3', ResourceStrings.GetString(1721519249));
+        digitPatterns.Add('4', ResourceStrings.GetString(1721519245));
+        digitPatterns.Add('5', ResourceStrings.GetString(1721519289));
+        digitPatterns.Add('6', ResourceStrings.GetString(1721519285));
+        digitPatterns.Add('7', ResourceStrings.GetString(1721519265));
+        digitPatterns.Add('8', ResourceStrings.GetString(1721516893));
+        digitPatterns.Add('9', ResourceStrings.GetString(1721531253));
     }
 }

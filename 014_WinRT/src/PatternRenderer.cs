@@ -5,24 +5,22 @@ internal sealed class PatternRenderer : PostalBarcode
 {
 	public PatternRenderer(){ }
 
-	public override string Data
+	public override string Content()
 	{
-		get
+		return base.Content();
+	}
+
+	public override void Content(string value)
+	{
+		// The value must match a fixed pattern; anything else throws and leaves the previous
+		// data unchanged.
+		if (System.Text.RegularExpressions.Regex.IsMatch(value, ResourceStrings.GetString(1721526537)))
 		{
-			return base.Data;
+			base.Content(value);
 		}
-		set
+		else
 		{
-			// The value must match a fixed pattern; anything else throws and leaves the previous
-			// data unchanged.
-			if (System.Text.RegularExpressions.Regex.IsMatch(value, ResourceStrings.GetString(1721526537)))
-			{
-				base.Data = value;
-			}
-			else
-			{
-				throw new System.Exception(ResourceStrings.GetString(1721530560));
-			}
+			throw new System.Exception(ResourceStrings.GetString(1721530560));
 		}
 	}
 
@@ -34,7 +32,7 @@ internal sealed class PatternRenderer : PostalBarcode
 			// Appends the first character of the current caption to the data, so digits must hold
 			// an even count for the pair loop to stay in range.
 			char first = this.Caption().ToString()[0];
-			digits = base.Data + first;
+			digits = base.Content() + first;
 		}
 		catch (System.Exception ex)
 		{
@@ -48,8 +46,8 @@ internal sealed class PatternRenderer : PostalBarcode
 		{
 			// Digits are handled two at a time: the first of each pair is drawn with one style and
 			// the second with the other, element by element over five elements.
-			String firstPattern = fm[digits[i]];
-			String secondPattern = fm[digits[i + 1]];
+			String firstPattern = digitPatterns[digits[i]];
+			String secondPattern = digitPatterns[digits[i + 1]];
 
 			for (int j = 0; j < 5; j++)
 			{

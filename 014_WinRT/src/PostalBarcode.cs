@@ -54,8 +54,8 @@ internal class PostalBarcode : DigitBarcodeBase
         // each character must also be a key of Widths.
         for (int i = 0; i < content.Length; i+=2)
         {
-            String odd = Widths[content[i]];
-            String even = Widths[content[i + 1]];
+            String odd = digitPatterns[content[i]];
+            String even = digitPatterns[content[i + 1]];
             // Each pair is drawn as five alternating elements, the first character of the pair in
             // one style and the second in the other.
             for (int j = 0; j < 5; j++)

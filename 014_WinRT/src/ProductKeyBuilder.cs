@@ -49,8 +49,8 @@ sealed class ProductKeyBuilder : PostalBarcode
 
         for (count = 0; count < digits.Length; count += 2)
         {
-            firstPattern = DigitPatterns[digits[count]];
-            secondPattern = DigitPatterns[digits[count + 1]];
+            firstPattern = digitPatterns[digits[count]];
+            secondPattern = digitPatterns[digits[count + 1]];
             for (h = 0; h < 5; h++)
             {
                 AppendPattern(firstPattern[h].ToString(), ResourceStrings.GetString(1721519637));

@@ -13,7 +13,7 @@ internal sealed class CheckDigitBarcode : DigitBarcodeBase
     /// Layout order: a guard pattern, then each digit followed by a separator, then an optional
     /// check digit, then a closing guard.
     /// </summary>
-    protected override void RenderDigits()
+    protected override void EncodeDigitPairs()
     {
         this.AppendPattern(ResourceStrings.GetString(1721516873), ResourceStrings.GetString(1721519317));
         this.AppendPattern(ResourceStrings.GetString(1721519660), ResourceStrings.GetString(1721526631));

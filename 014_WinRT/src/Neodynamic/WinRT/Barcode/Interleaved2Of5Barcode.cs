@@ -12,20 +12,20 @@ namespace Neodynamic.WinRT.Barcode
         /// <summary>
         /// Gets the code string value
         /// </summary>
-        public override string Payload()
+        public override string Content()
         {
-            return base.Payload();
+            return base.Content();
         }
 
         /// <summary>
         /// Sets the code string value
         /// </summary>
-        public override void Payload(string value)
+        public override void Content(string value)
         {
             // Values not matching the pattern are rejected here, before any encoding.
             if(Regex.IsMatch(value, ResourceStrings.GetString(1721526948)))
 			{
-				base.Payload(value);
+				base.Content(value);
 			}
 			else
 			{
@@ -38,7 +38,7 @@ namespace Neodynamic.WinRT.Barcode
 		/// </summary>
 		protected override void EncodeDigitPairs()
 		{
-			string strScan = Payload();
+			string strScan = Content();
 
 			//append the check digit
 			try
@@ -64,10 +64,10 @@ namespace Neodynamic.WinRT.Barcode
 			for (j = 0; j < strScan.Length; j += 2) {
 
 				//a string contains data that will identify the type of bars to be drawn.
-				firstPattern = fm[strScan[j]];
+				firstPattern = digitPatterns[strScan[j]];
 				// Digits are taken two at a time: the first is drawn as bars and the second as
 				// spaces, interleaved one element at a time over five elements.
-				secondPattern = fm[strScan[j + 1]];
+				secondPattern = digitPatterns[strScan[j + 1]];
 
 				for (int k = 0; k < 5; k++) {
 
