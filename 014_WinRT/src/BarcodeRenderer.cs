@@ -2643,7 +2643,7 @@ internal sealed class BarcodeRenderer
                             this.GetSymbology() == Symbology.GS1DataBar14TruncatedCCA ||
                             this.GetSymbology() == Symbology.Rss14TruncatedCCA)
                         {
-                            ((DataBarBase)(barcode)).w = (1);
+                            ((DataBarBase)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBar14CCB ||
                                  this.GetSymbology() == Symbology.GS1DataBarOmnidirectionalCCB ||
@@ -2652,7 +2652,7 @@ internal sealed class BarcodeRenderer
                                  this.GetSymbology() == Symbology.GS1DataBar14TruncatedCCB ||
                                  this.GetSymbology() == Symbology.Rss14TruncatedCCB)
                         {
-                            ((DataBarBase)(barcode)).w = (2);
+                            ((DataBarBase)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2676,13 +2676,13 @@ internal sealed class BarcodeRenderer
                             this.GetSymbology() == Symbology.GS1DataBar14StackedCCA ||
                             this.GetSymbology() == Symbology.Rss14StackedCCA)
                         {
-                            ((Ean13Barcode)(barcode)).w = (1);
+                            ((Ean13Barcode)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarStackedCCB ||
                                  this.GetSymbology() == Symbology.GS1DataBar14StackedCCB ||
                                  this.GetSymbology() == Symbology.Rss14StackedCCB)
                         {
-                            ((Ean13Barcode)(barcode)).w = (2);
+                            ((Ean13Barcode)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2707,13 +2707,13 @@ internal sealed class BarcodeRenderer
                             this.GetSymbology() == Symbology.GS1DataBar14StackedOmnidirectionalCCA ||
                             this.GetSymbology() == Symbology.Rss14StackedOmnidirectionalCCA)
                         {
-                            ((Ean13ExtendedBarcode)(barcode)).w = (1);
+                            ((Ean13ExtendedBarcode)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarStackedOmnidirectionalCCB ||
                                  this.GetSymbology() == Symbology.GS1DataBar14StackedOmnidirectionalCCB ||
                                  this.GetSymbology() == Symbology.Rss14StackedOmnidirectionalCCB)
                         {
-                            ((Ean13ExtendedBarcode)(barcode)).w = (2);
+                            ((Ean13ExtendedBarcode)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2734,12 +2734,12 @@ internal sealed class BarcodeRenderer
                         if (this.GetSymbology() == Symbology.GS1DataBarLimitedCCA ||
                             this.GetSymbology() == Symbology.RssLimitedCCA)
                         {
-                            ((DataBarEncoder)(barcode)).w = (1);
+                            ((DataBarEncoder)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarLimitedCCB ||
                                  this.GetSymbology() == Symbology.RssLimitedCCB)
                         {
-                            ((DataBarEncoder)(barcode)).w = (2);
+                            ((DataBarEncoder)(barcode)).compositeType = (2);
                         }
                         break;
                     }

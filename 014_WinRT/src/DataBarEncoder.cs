@@ -71,9 +71,9 @@ internal sealed class DataBarEncoder : DataBarBase
     {
     }
 
-    protected override short CompositeColumns()
+    protected override short CodeVersion
     {
-        return 3;
+        get { return 3; }
     }
 
     protected override int CompositeOffset()
@@ -86,7 +86,7 @@ internal sealed class DataBarEncoder : DataBarBase
         // The value is split into two halves with base 2013571, which is one past the top of the
         // last group.
         int divisor = 2013571;
-        if (this.w > 0)
+        if (this.compositeType > 0)
         {
             // With an add-on present, the value is offset into a separate range before splitting.
             value = value - 10000000000000L + 2015133531096L;
@@ -109,14 +109,14 @@ internal sealed class DataBarEncoder : DataBarBase
         int leftEven = (leftValue - this.GroupStarts[leftGroup]) % this.GroupDivisors[leftGroup];
         int rightOdd = (rightValue - this.GroupStarts[rightGroup]) / this.GroupDivisors[rightGroup];
         int rightEven = (rightValue - this.GroupStarts[rightGroup]) % this.GroupDivisors[rightGroup];
-        iu = this.BuildElementPattern(1, leftGroup, leftOdd, leftEven);
-        iv = this.BuildElementPattern(2, rightGroup, rightOdd, rightEven);
-        int checksum = this.ComputeChecksum(new string[] { iu, iv });
-        this.u = this.SymbolPatterns[checksum];
+        PartOne = this.BuildElementPattern(1, leftGroup, leftOdd, leftEven);
+        PartTwo = this.BuildElementPattern(2, rightGroup, rightOdd, rightEven);
+        int checksum = this.ComputeChecksum(new string[] { PartOne, PartTwo });
+        PrefixCode = this.SymbolPatterns[checksum];
         var s = new StringBuilder(ResourceStrings.GetString(1721527150));
-        s.Append(iu);
-        s.Append(this.u);
-        s.Append(iv);
+        s.Append(PartOne);
+        s.Append(PrefixCode);
+        s.Append(PartTwo);
         s.Append(ResourceStrings.GetString(1721527150));
         return s.ToString();
     }
@@ -157,8 +157,8 @@ internal sealed class DataBarEncoder : DataBarBase
     protected override string BuildElementPattern(int side, int group, int oddValue, int evenValue)
     {
         // The odd and even widths interleave, starting with odd, into one width string per half.
-        int[] odd = this.a(oddValue, this.GroupOddCounts[group], this.OddWidths[group], Convert.ToInt32(true));
-        int[] even = this.a(evenValue, this.GroupEvenCounts[group], this.EvenWidths[group], Convert.ToInt32(false));
+        int[] odd = this.EncodeWidths(oddValue, this.GroupOddCounts[group], this.OddWidths[group], Convert.ToInt32(true));
+        int[] even = this.EncodeWidths(evenValue, this.GroupEvenCounts[group], this.EvenWidths[group], Convert.ToInt32(false));
         System.Text.StringBuilder pattern = new System.Text.StringBuilder();
         for (int i = 0; i < odd.Length; i++)
         {
@@ -175,7 +175,7 @@ internal sealed class DataBarEncoder : DataBarBase
         {
             for (short j = 0; j <= 13; j++)
             {
-                sum = sum + base.a(widths[i][j]) * this.CheckWeights[i, j];
+                sum = sum + base.DigitValue(widths[i][j]) * this.CheckWeights[i, j];
             }
         }
         // The checksum is the weighted sum of all 28 widths mod 89, and it picks one of the 89
