@@ -2469,12 +2469,12 @@ internal sealed class BarcodeRenderer
                         {
                             // KIX never uses the four-state checksum or the check option, whatever
                             // the settings.
-                            royalMail.a(false);
+                            royalMail.WithStartStop(false);
                             barcode.Inverted(false);
                         }
                         else
                         {
-                            royalMail.a(GetFourStateChecksum());
+                            royalMail.WithStartStop(GetFourStateChecksum());
                             barcode.Inverted(GetAddChecksum());
                         }
                         barcode.Content(this.GetCode());
@@ -2566,9 +2566,9 @@ internal sealed class BarcodeRenderer
                         barcode.Inverted(GetAddChecksum());
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
-                        pharmacode.b(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThickBarWidth()));
-                        pharmacode.a(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThinBarWidth()));
-                        pharmacode.c(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaBarSpacing()));
+                        pharmacode.WideBarWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThickBarWidth()));
+                        pharmacode.NarrowBarWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThinBarWidth()));
+                        pharmacode.GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaBarSpacing()));
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2859,12 +2859,12 @@ internal sealed class BarcodeRenderer
                     {
                         GS1DataMatrixSymbol gs1Matrix = new GS1DataMatrixSymbol();
                         barcode = gs1Matrix;
-                        gs1Matrix.a(GetDataMatrixEncoding());
-                        gs1Matrix.a(GetDataMatrixFormat());
-                        gs1Matrix.a(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetDataMatrixModuleSize()));
-                        gs1Matrix.b(GetGs1MatrixCount());
-                        gs1Matrix.a(GetGs1MatrixIndex());
-                        gs1Matrix.a(GetGs1MatrixFileId());
+                        gs1Matrix.SetEncoding(GetDataMatrixEncoding());
+                        gs1Matrix.SetFormat(GetDataMatrixFormat());
+                        gs1Matrix.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetDataMatrixModuleSize()));
+                        gs1Matrix.SetStructuredCount(GetGs1MatrixCount());
+                        gs1Matrix.SetStructuredIndex(GetGs1MatrixIndex());
+                        gs1Matrix.Caption(GetGs1MatrixFileId());
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -3956,7 +3956,7 @@ internal sealed class BarcodeRenderer
                     {
                         int number = int.Parse(text);
                         if (number < 3 || number > 131070) return false;
-                        int index = BarcodeBase.IndexOf2(PharmacodeSymbol.e, text);
+                        int index = BarcodeBase.IndexOf2(PharmacodeSymbol.ValidValues, text);
                         if (index > -1) return false;
                         else return true;
                     }

@@ -22,4 +22,10 @@ internal static class StringTable
     {
         throw new System.NotSupportedException("Hidden string table 'StringTable' (part 013) is not in the sources; id " + id);
     }
+
+    /// <summary>The same table, read under this name by the code ported from part 013.</summary>
+    internal static string Get(int id)
+    {
+        return abv(id);
+    }
 }
