@@ -1731,21 +1731,21 @@ internal sealed class BarcodeRenderer
                             // Set only on ISBT 128 and plain Code 128. The Swiss, USPS and
                             // Australian variants keep their encoders' own checksum settings.
                             barcode.Inverted(GetAddChecksum());
-                            ((TextBarcodeBase)(isbt)).a(this.GetCode128Charset());
+                            ((TextBarcodeBase)(isbt)).SetCodeSet(this.GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.HibcLic128)
                         {
                             PrefixedBarcode hibcLic = new PrefixedBarcode();
                             barcode = hibcLic;
                             hibcLic.SetEncodedOutput(GetHibcFormat());
-                            ((TextBarcodeBase)(hibcLic)).a(GetCode128Charset());
+                            ((TextBarcodeBase)(hibcLic)).SetCodeSet(GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.HibcPas128)
                         {
                             CheckedBarcode hibcPas = new CheckedBarcode();
                             barcode = hibcPas;
                             hibcPas.SetAddOnEnabled(GetHibcFormat());
-                            ((TextBarcodeBase)(hibcPas)).a(GetCode128Charset());
+                            ((TextBarcodeBase)(hibcPas)).SetCodeSet(GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.AustraliaPostDomesticEParcelBarcode)
                         {
@@ -1754,7 +1754,7 @@ internal sealed class BarcodeRenderer
                         else
                         {
                             barcode.Inverted(GetAddChecksum());
-                            ((TextBarcodeBase)(barcode)).a(GetCode128Charset());
+                            ((TextBarcodeBase)(barcode)).SetCodeSet(GetCode128Charset());
                         }
                         // Bearer bars add their width above and below the bars, so the height
                         // grows by twice the bearer width. For example, a 0.2 bar with a 0.05

@@ -23,12 +23,12 @@ internal sealed class CheckedBarcode : TextBarcodeBase
     private bool addOnEnabled = true;
     private string rawContent = string.Empty;
 
-    public override string GetContent()
+    public override string Content()
     {
-        return base.GetContent();
+        return base.Content();
     }
 
-    public override void SetContent(string value)
+    public override void Content(string value)
     {
         // The embedded check character is added before matching, so the four patterns see the same
         // text BuildValue will encode.
@@ -39,7 +39,7 @@ internal sealed class CheckedBarcode : TextBarcodeBase
             || BarcodeBase.IsMatch(rawContent, ResourceStrings.GetString(1721525263))
             || BarcodeBase.IsMatch(rawContent, ResourceStrings.GetString(1721525483)))
         {
-            base.SetContent(rawContent);
+            base.Content(rawContent);
         }
         else
         {
@@ -49,7 +49,7 @@ internal sealed class CheckedBarcode : TextBarcodeBase
         }
     }
 
-    protected override void BuildValue()
+    protected override void EncodeBars()
     {
         this.Inverted(true);
 
@@ -60,22 +60,22 @@ internal sealed class CheckedBarcode : TextBarcodeBase
 
         sb.Append(CheckCharCalculator2.ComputeCheckChar(sb.ToString())); //force the inserting of the Check Digit        
 
-        base.SetContent(sb.ToString());
+        base.Content(sb.ToString());
 
-        base.BuildValue();
+        base.EncodeBars();
 
         if (this.ShowGuard())
         {
-            base.SetContent(ResourceStrings.GetString(1721517254) + base.GetContent() + ResourceStrings.GetString(1721517254));
+            base.Content(ResourceStrings.GetString(1721517254) + base.Content() + ResourceStrings.GetString(1721517254));
 
             // Placeholders are replaced only in the caption; the encoded content keeps them.
             if (addOnEnabled)
             {
-                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.GetContent()));
+                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.Content()));
             }
             else
             {
-                ((BarcodeBase)this).Caption(base.GetContent());
+                ((BarcodeBase)this).Caption(base.Content());
             }
         }
     }

@@ -8,20 +8,20 @@ internal sealed class Code128CBarcode : TextBarcodeBase
     {
         // This symbol is always built with its check character.
         this.Inverted(true);
-        this.SetCharacterSet(Neodynamic.WinRT.Code128.C);
+        this.SetCodeSet(Neodynamic.WinRT.Code128.C);
     }
 
-    public override string GetContent()
+    public override string Content()
     {
-        return base.GetContent();
+        return base.Content();
     }
 
-    public override void SetContent(string a)
+    public override void Content(string a)
     {
         if (BarcodeBase.IsMatch(a, ResourceStrings.GetString(1721531058)))
         {
             this.rawContent = a;
-            base.SetContent(a);
+            base.Content(a);
         }
         else
         {
@@ -29,9 +29,9 @@ internal sealed class Code128CBarcode : TextBarcodeBase
         }
     }
 
-    protected override void ApplyEncoding()
+    protected override void EncodeBars()
     {
-        base.ApplyEncoding();
+        base.EncodeBars();
         if (this.ShowGuard())
         {
             string[] parts = new string[7];

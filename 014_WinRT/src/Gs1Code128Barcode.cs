@@ -12,12 +12,12 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
 
     internal static string ValidCharacters = ResourceStrings.GetString(1721519925);
 
-    public override string GetContent()
+    public override string Content()
     {
-        return base.GetContent();
+        return base.Content();
     }
 
-    public override void SetContent(string value)
+    public override void Content(string value)
     {
         this._content = value.ToUpperInvariant();
 
@@ -25,6 +25,8 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
         {
             throw new Exception(ResourceStrings.GetString(1721520064));
         }
+
+        base.Content(value);
     }
 
     protected override void EncodeBars() {
@@ -38,7 +40,7 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
                         '\u00C9' + _content.Substring(8, 3) +
                         fnc1 + _content.Substring(11);
 
-        base.SetContent(codeData);
+        base.Content(codeData);
 
         base.EncodeBars();
 

@@ -76,12 +76,12 @@ internal sealed class Isbt128Barcode : TextBarcodeBase
         this.m_DataStructure = value;
     }
 
-    public override string Value()
+    public override string Content()
     {
-        return base.Value();
+        return base.Content();
     }
 
-    public override void Value(string value)
+    public override void Content(string value)
     {
         // The data structure must be set before Value, because validation uses the pattern for the
         // current structure.
@@ -89,7 +89,7 @@ internal sealed class Isbt128Barcode : TextBarcodeBase
         if (BarcodeBase.IsMatch(value, ValidationPatterns[i]))
         {
             this.m_Data = value;
-            base.Value(value);
+            base.Content(value);
         }
         else
         {
@@ -97,7 +97,7 @@ internal sealed class Isbt128Barcode : TextBarcodeBase
         }
     }
 
-    protected override void Render()
+    protected override void EncodeBars()
     {
         object[] data;
         int ds = (int)this.m_DataStructure;
@@ -112,9 +112,9 @@ internal sealed class Isbt128Barcode : TextBarcodeBase
         }
         // get the right pattern according to the data structure
 
-        base.Value(this.DataStructurePatterns[ds] + this.m_Data);
+        base.Content(this.DataStructurePatterns[ds] + this.m_Data);
 
-        base.Render();
+        base.EncodeBars();
 
 
 

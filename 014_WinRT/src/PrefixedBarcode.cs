@@ -22,12 +22,12 @@ internal sealed class PrefixedBarcode : TextBarcodeBase
         this._enableCS = a;
     }
 
-    public override string GetContent()
+    public override string Content()
     {
-        return base.GetContent();
+        return base.Content();
     }
 
-    public override void SetContent(string a)
+    public override void Content(string a)
     {
         // Same validation as the Code 39 variant: embed the check character, then require one of
         // three accepted forms.
@@ -35,7 +35,7 @@ internal sealed class PrefixedBarcode : TextBarcodeBase
 
         if (BarcodeBase.IsMatch(this.zone2, ResourceStrings.GetString(1721526187)) || BarcodeBase.IsMatch(this.zone2, ResourceStrings.GetString(1721525885)) || BarcodeBase.IsMatch(this.zone2, ResourceStrings.GetString(1721525915)))
         {
-            base.SetContent(this.zone2);
+            base.Content(this.zone2);
         }
         else
         {
@@ -43,7 +43,7 @@ internal sealed class PrefixedBarcode : TextBarcodeBase
         }
     }
 
-    protected override void ApplyEncoding()
+    protected override void EncodeBars()
     {
         // Unlike the Code 39 variant, this one sets Inverted to true before encoding.
         this.Inverted(true);
@@ -123,21 +123,21 @@ internal sealed class PrefixedBarcode : TextBarcodeBase
         // The check character covers the leading '+' and all the fields.
         Code93Desc.Append(CheckCharCalculator2.ComputeCheckChar(Code93Desc.ToString()));
 
-        base.SetContent(Code93Desc.ToString());
+        base.Content(Code93Desc.ToString());
 
         // Content is wrapped in the resource strings only after encoding, so the wrapping affects
         // the caption but not the bars.
-        base.ApplyEncoding();
+        base.EncodeBars();
         if (this.ShowGuard())
         {
-            base.SetContent(ResourceStrings.GetString(1721517254) + base.GetContent() + ResourceStrings.GetString(1721517254));
+            base.Content(ResourceStrings.GetString(1721517254) + base.Content() + ResourceStrings.GetString(1721517254));
             if (this._enableCS)
             {
-                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.GetContent()));
+                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.Content()));
             }
             else
             {
-                ((BarcodeBase)this).Caption(base.GetContent());
+                ((BarcodeBase)this).Caption(base.Content());
             }
         }
     }

@@ -10,15 +10,15 @@ internal sealed class QuadGroupBarcode : TextBarcodeBase
     {
         // Set before any value is assigned, with the C character set.
         this.Inverted(true);
-        this.a(Neodynamic.WinRT.Code128.C);
+        this.SetCodeSet(Neodynamic.WinRT.Code128.C);
     }
 
-    public override string Value()
+    public override string Content()
     {
-        return base.Value();
+        return base.Content();
     }
 
-    public override void Value(string value)
+    public override void Content(string value)
     {
 
         if (BarcodeBase.IsMatch(value, ResourceStrings.GetString(1721531700)))
@@ -34,7 +34,7 @@ internal sealed class QuadGroupBarcode : TextBarcodeBase
             {
                 m_Value = value;
             }
-            base.Value(m_Value);
+            base.Content(m_Value);
 
         }
         else
@@ -43,9 +43,9 @@ internal sealed class QuadGroupBarcode : TextBarcodeBase
         }
     }
 
-    protected override void Render()
+    protected override void EncodeBars()
     {
-        base.Render();
+        base.EncodeBars();
 
         if (ShowGuard())
         {
