@@ -1800,14 +1800,14 @@ internal sealed class BarcodeRenderer
                         // Code 16k takes the quiet zone and bearer width itself, converted to
                         // pixels side by side, instead of relying on maxWidth.
                         barcode = new Code16kBarcode();
-                        ((Code16kBarcode)(barcode)).a(GetCode16kMode());
+                        ((Code16kBarcode)(barcode)).SetMode(GetCode16kMode());
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
 
-                        ((Code16kBarcode)(barcode)).a(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBearerWidth()));
+                        ((Code16kBarcode)(barcode)).SetModuleWidth2(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBearerWidth()));
 
-                        ((Code16kBarcode)(barcode)).a(new Thickness(UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Left), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Top), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Right), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Bottom)));
+                        ((Code16kBarcode)(barcode)).QuietZone(new Thickness(UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Left), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Top), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Right), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Bottom)));
                         barcode.Content(this.GetCode());
                         break;
                     }
