@@ -2098,7 +2098,7 @@ internal sealed class BarcodeRenderer
                         }
                         else if (this.GetSymbology() == Symbology.Opc)
                         {
-                            barcode = new marginLeft();
+                            barcode = new OpcBarcode();
                         }
                         else if (this.GetSymbology() == Symbology.ItalianPost25)
                         {
@@ -2330,7 +2330,7 @@ internal sealed class BarcodeRenderer
                         barcode = new Code128Barcode();
                         if (this.GetSymbology() == Symbology.FedExGround96)
                         {
-                            barcode = new bearerBarStyle();
+                            barcode = new FedExGround96Barcode();
                         }
                         else if (this.GetSymbology() == Symbology.UspsPicUccEan128)
                         {
@@ -2343,6 +2343,10 @@ internal sealed class BarcodeRenderer
                         else if (this.GetSymbology() == Symbology.VicsScacPro)
                         {
                             barcode = new ValidatedCodeBarcode();
+                        }
+                        else if (this.GetSymbology() == Symbology.UspsIntelligentMailContainerBarcode)
+                        {
+                            barcode = new ValidatedBarcode();
                         }
                         barcode.Inverted(GetAddChecksum());
                         if (this.GetSymbology() == Symbology.UccEan128CCA || this.GetSymbology() == Symbology.UccEan128CCB || this.GetSymbology() == Symbology.UccEan128CCC || this.GetSymbology() == Symbology.GS1128CCA || this.GetSymbology() == Symbology.GS1128CCB || this.GetSymbology() == Symbology.GS1128CCC)

@@ -29,3 +29,15 @@ internal static class StringTable
         return abv(id);
     }
 }
+
+internal static class EmbeddedResourceStrings
+{
+    /// <summary>
+    /// Part 019's string table (ids about 821.03M-821.08M), read by the code ported from part 019
+    /// (FedExGround96Barcode).
+    /// </summary>
+    internal static string GetString(int id)
+    {
+        throw new System.NotSupportedException("Hidden string table 'EmbeddedResourceStrings' (part 019) is not in the sources; id " + id);
+    }
+}
