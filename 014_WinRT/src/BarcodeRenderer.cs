@@ -2185,25 +2185,25 @@ internal sealed class BarcodeRenderer
                     {
                         FrameTables pdf417 = new FrameTables();
                         barcode = pdf417;
-                        pdf417.a(GetPdf417Compaction());
-                        pdf417.a(GetPdf417ErrorCorrection());
-                        pdf417.a(GetPdf417Columns());
-                        pdf417.b(GetPdf417Rows());
-                        pdf417.a(GetPdf417Truncated());
+                        pdf417.SetCompactionType(GetPdf417Compaction());
+                        pdf417.SetErrorCorrection(GetPdf417ErrorCorrection());
+                        pdf417.SetColumnCount(GetPdf417Columns());
+                        pdf417.SetRowCount(GetPdf417Rows());
+                        pdf417.SetSimpleLayoutFlag(GetPdf417Truncated());
                         // Compact PDF417 is plain PDF417 with truncation forced on, and it
                         // overrides the truncated setting applied just above.
                         if (this.GetSymbology() == Neodynamic.WinRT.Symbology.CompactPdf417)
                         {
-                            pdf417.a(true);
+                            pdf417.SetSimpleLayoutFlag(true);
                         }
                         if (this.GetSymbology() == Neodynamic.WinRT.Symbology.MacroPdf417)
                         {
-                            pdf417.d(GetMacroSegmentCount());
-                            pdf417.c(GetMacroSegmentIndex());
-                            pdf417.a(GetMacroFileId());
+                            pdf417.SetFileId(GetMacroSegmentCount());
+                            pdf417.SetSegmentIndex(GetMacroSegmentIndex());
+                            pdf417.SetSegmentData(GetMacroFileId());
                         }
 
-                        pdf417.a(GetPdf417AspectRatio());
+                        pdf417.SetErrorCorrectionRatio(GetPdf417AspectRatio());
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
@@ -2216,11 +2216,11 @@ internal sealed class BarcodeRenderer
                     {
                         MicroPdf417Base microPdf = new MicroPdf417Base();
                         barcode = microPdf;
-                        microPdf.a(GetMicroPdf417Version());
-                        ((FrameTables)(microPdf)).a(GetPdf417Compaction());
-                        microPdf.d(GetMacroSegmentCount());
-                        microPdf.c(GetMacroSegmentIndex());
-                        microPdf.a(GetMacroFileId());
+                        microPdf.SetVersion(GetMicroPdf417Version());
+                        ((FrameTables)(microPdf)).SetCompactionType(GetPdf417Compaction());
+                        microPdf.SetFileId(GetMacroSegmentCount());
+                        microPdf.SetSegmentIndex(GetMacroSegmentIndex());
+                        microPdf.SetSegmentData(GetMacroFileId());
 
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());

@@ -5,10 +5,22 @@
 
 internal static class ResourceStrings
 {
-    /// <summary>Part 014's string table (ids about 1721.50M-1721.53M).</summary>
+    /// <summary>
+    /// Part 014's string table (ids about 1721.50M-1721.53M); the code ported from part 001
+    /// (TextBarcodeBase, Code16kBarcode) reads part 001's table (ids about -1988.6M) through it.
+    /// </summary>
     internal static string GetString(int id)
     {
         throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 014) is not in the sources; id " + id);
+    }
+
+    /// <summary>
+    /// Part 016's string table (ids about -1709.3M), read by the code ported from part 016
+    /// (FrameTables, MicroPdf417Base).
+    /// </summary>
+    internal static string bqj(int id)
+    {
+        throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; id " + id);
     }
 }
 

@@ -13,16 +13,16 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Base
     {
     }
 
-    protected override bool BuildCodewords()
+    protected override bool EncodeCodewords()
     {
         // Null or empty content yields false and leaves the codeword list unset, so no symbol is
         // built.
         if (Content() != null && Content().Length > 0)
         {
-            j = new System.Collections.Generic.List<int>();
+            Codewords = new System.Collections.Generic.List<int>();
             // Codeword 920 always leads the list, ahead of the byte codewords, and counts toward
             // the capacity checked below.
-            j.Add(920);
+            Codewords.Add(920);
             int version;
             int index, position, padIndex;
             string bits = BarcodeEncoder.Encode(Code128Barcode.Caption(Content()), 2, this.Columns).Data;
@@ -34,14 +34,14 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Base
             {
                 bytes[position] = System.Convert.ToByte(System.Convert.ToInt32(bits.Substring(position * 8, 8), 2));
             }
-            j.AddRange(b(bytes));
-            int count = j.Count;
+            Codewords.AddRange(EncodeBinary(bytes));
+            int count = Codewords.Count;
             version = -1;
             // Rows are scanned in table order and the first fit wins, so the table order decides
             // which version is picked when several fit.
             for (index = 0; index < 34; index++)
             {
-                if (MicroPdf417Base.b[index][0] == this.Columns & MicroPdf417Base.b[index][4] >= count)
+                if (MicroPdf417Base.VersionTable[index][0] == this.Columns & MicroPdf417Base.VersionTable[index][4] >= count)
                 {
                     version = index;
                     break;
@@ -53,25 +53,25 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Base
             {
                 throw new System.Exception();
             }
-            gj = MicroPdf417Base.b[version][0];
-            gi = MicroPdf417Base.b[version][1];
+            ColumnCount = MicroPdf417Base.VersionTable[version][0];
+            RowCount = MicroPdf417Base.VersionTable[version][1];
             // Pads with codeword 900 up to the exact row capacity; the error correction below is
             // computed over the padded list.
-            int padCount = MicroPdf417Base.b[version][4] - count;
+            int padCount = MicroPdf417Base.VersionTable[version][4] - count;
             if (padCount > 0)
             {
                 for (padIndex = 0; padIndex < padCount; padIndex++)
                 {
-                    j.Add(900);
+                    Codewords.Add(900);
                 }
             }
-            int errorCount = MicroPdf417Base.b[version][3];
+            int errorCount = MicroPdf417Base.VersionTable[version][3];
             // Snapshot taken before the error codewords are appended, so they are computed only
             // over data and padding.
-            int[] codewords = j.ToArray();
-            j.AddRange(a(codewords, MicroPdf417Base.hu, errorCount, MicroPdf417Base.b[version][5]));
+            int[] codewords = Codewords.ToArray();
+            Codewords.AddRange(ComputeErrorCorrection(codewords, MicroPdf417Base.ClusterTables, errorCount, MicroPdf417Base.VersionTable[version][5]));
             // Versions are stored one-based, so row index 0 maps to version 1.
-            a((MicroPdf417Version)(version + 1));
+            SetVersion((MicroPdf417Version)(version + 1));
             return true;
         }
         return false;

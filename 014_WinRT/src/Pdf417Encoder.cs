@@ -15,7 +15,7 @@ internal sealed class Pdf417Encoder : FrameTables
     {
     }
 
-    protected override bool BuildCodewords()
+    protected override bool EncodeCodewords()
     {
         int errorLevel, index, dataColumns, padIndex, dataCapacity;
         string bits;
@@ -34,9 +34,9 @@ internal sealed class Pdf417Encoder : FrameTables
         // Capacity is rows times columns minus the error codeword count; the first codeword holds
         // this whole count.
         dataCapacity = dataColumns * encoded.ModeCount - encoded.ModeParam;
-        j = new System.Collections.Generic.List<int>();
-        j.Add(dataCapacity);
-        j.Add(920);
+        Codewords = new System.Collections.Generic.List<int>();
+        Codewords.Add(dataCapacity);
+        Codewords.Add(920);
         bits = encoded.Data;
         byteCount = bits.Length / 8;
         bytes = new byte[byteCount];
@@ -44,8 +44,8 @@ internal sealed class Pdf417Encoder : FrameTables
         {
             bytes[index] = System.Convert.ToByte(Convert.ToInt32(bits.Substring(index * 8, 8), 2));
         }
-        j.AddRange(b(bytes));
-        int count = j.Count;
+        Codewords.AddRange(EncodeBinary(bytes));
+        int count = Codewords.Count;
         errorCount = encoded.ModeParam;
         errorLevel = 0;
         // The level is the one whose 2^(level+1) equals the error count; if none matches, the
@@ -57,11 +57,11 @@ internal sealed class Pdf417Encoder : FrameTables
                 break;
             }
         }
-        a((Pdf417ErrorCorrection)errorLevel);
-        gj = dataColumns;
-        gi = encoded.ModeCount;
+        SetErrorCorrection((Pdf417ErrorCorrection)errorLevel);
+        ColumnCount = dataColumns;
+        RowCount = encoded.ModeCount;
         // More than 928 codewords in total cannot be encoded, so the symbol is rejected.
-        if (gi * gj > 928)
+        if (RowCount * ColumnCount > 928)
         {
             return false;
         }
@@ -70,11 +70,11 @@ internal sealed class Pdf417Encoder : FrameTables
         {
             for (padIndex = 0; padIndex < padCount; padIndex++)
             {
-                j.Add(900);
+                Codewords.Add(900);
             }
         }
-        int[] codewords = j.ToArray();
-        j.AddRange(a(codewords, FrameTables.gg, errorCount, errorLevel));
+        int[] codewords = Codewords.ToArray();
+        Codewords.AddRange(ComputeErrorCorrection(codewords, FrameTables.ErrorCorrectionCoefficients, errorCount, errorLevel));
         return true;
     }
 }

@@ -163,17 +163,17 @@ internal sealed class SequenceGenerator : MicroPdf417Base
         return result;
     }
 
-    protected override bool TryLoadSequence()
+    protected override bool EncodeCodewords()
     {
-        if (Content != null && Content.Length > 0)
+        if (Content() != null && Content().Length > 0)
         {
-            FillBinaryCarriers = new List<int>();
+            Codewords = new List<int>();
 
             //Generating data-carriers from data string
-            string tmpstrBit = BarcodeEncoder.Encode(Code128Barcode.Caption(Content), 1, CurrentStage).Value;
-            FillBinaryCarriers.AddRange(Generate_RSS14_DataChars(tmpstrBit));
+            string tmpstrBit = BarcodeEncoder.Encode(Code128Barcode.Caption(Content()), 1, CurrentStage).Data;
+            Codewords.AddRange(Generate_RSS14_DataChars(tmpstrBit));
 
-            int count = FillBinaryCarriers.Count;
+            int count = Codewords.Count;
 
             //Finding the appropriate symbol variation
             int pos = -1;
@@ -194,14 +194,14 @@ internal sealed class SequenceGenerator : MicroPdf417Base
             }
             else
             {
-                highModuleValue = RSS_W[pos][0];
-                highDataCharCount = RSS_W[pos][1];
+                ColumnCount = RSS_W[pos][0];
+                RowCount = RSS_W[pos][1];
 
                 int vn = RSS_W[pos][3];
-                int[] tmpTotals = FillBinaryCarriers.ToArray();
+                int[] tmpTotals = Codewords.ToArray();
                 // Error-correction codewords are appended after the data, using the count in
                 // column 3 and the weight row selected by column 5.
-                FillBinaryCarriers.AddRange(GenerateCheckSum(tmpTotals, weight, vn, RSS_W[pos][5]));
+                Codewords.AddRange(ComputeErrorCorrection(tmpTotals, weight, vn, RSS_W[pos][5]));
 
                 _rssVerIndex = pos;
                 return true;
@@ -211,12 +211,12 @@ internal sealed class SequenceGenerator : MicroPdf417Base
         return false;
     }
 
-    protected override void PlayRounds()
+    protected override void BuildLayout()
     {
-        XCoord = 0;
-        Height = NarrowWidth * WideRatio;
+        CurrentPosition = 0;
+        Height(NarrowWidth() * WideRatio());
 
-        if (!TryLoadSequence())
+        if (!EncodeCodewords())
             return;
 
         int E1, E2, E3, E4, yy;
@@ -231,32 +231,32 @@ internal sealed class SequenceGenerator : MicroPdf417Base
 
         int count = 0;
 
-        for (int rowCount = 1; rowCount <= highDataCharCount; rowCount++)
+        for (int rowCount = 1; rowCount <= RowCount; rowCount++)
         {
-            Cursor = 0d;
-            yy = RSS_PATTERNS[E1];
+            Cursor(0d);
+            yy = RowStartCodewords[E1];
             // Three-column symbols have no left row indicator, only the centre one after the first
             // data column.
-            if (highModuleValue != 3)
+            if (ColumnCount != 3)
             {
-                AppendPattern(yy.ToString(), ResourceStrings.GetString(1721519729), Height, XCoord);
+                AppendPattern(yy.ToString(), ResourceStrings.GetString(1721519729), Height(), CurrentPosition);
             }
 
-            for (int e = 0; e < highModuleValue; e++)
+            for (int e = 0; e < ColumnCount; e++)
             {
-                AppendPattern(FrameTables.characterSet[E4][FillBinaryCarriers[count]].ToString(), ResourceStrings.GetString(1721519724), Height, XCoord);
+                AppendPattern(FrameTables.CodewordTable[E4][Codewords[count]].ToString(), ResourceStrings.GetString(1721519724), Height(), CurrentPosition);
                 count++;
-                if ((highModuleValue == 3 && e == 0) || (highModuleValue == 4 && e == 1))
+                if ((ColumnCount == 3 && e == 0) || (ColumnCount == 4 && e == 1))
                 {
-                    AppendPattern(CENTER_PATTERNS[E2].ToString(), ResourceStrings.GetString(1721519729), Height, XCoord);
+                    AppendPattern(RowIndicatorCodewords[E2].ToString(), ResourceStrings.GetString(1721519729), Height(), CurrentPosition);
                 }
             }
 
-            yy = RSS_PATTERNS[E3];
-            AppendPattern(yy.ToString(), ResourceStrings.GetString(1721519729), Height, XCoord);
+            yy = RowStartCodewords[E3];
+            AppendPattern(yy.ToString(), ResourceStrings.GetString(1721519729), Height(), CurrentPosition);
 
-            AppendPattern(ResourceStrings.GetString(1721519645), ResourceStrings.GetString(1721519637), Height, XCoord);
-            XCoord += Height;
+            AppendPattern(ResourceStrings.GetString(1721519645), ResourceStrings.GetString(1721519637), Height(), CurrentPosition);
+            CurrentPosition += Height();
             E1++;
             E2++;
             E3++;
