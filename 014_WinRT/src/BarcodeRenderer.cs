@@ -2763,12 +2763,12 @@ internal sealed class BarcodeRenderer
                         if (this.GetSymbology() == Symbology.GS1DataBarExpandedCCA ||
                             this.GetSymbology() == Symbology.RssExpandedCCA)
                         {
-                            ((BarcodeSymbology)(barcode)).w = (1);
+                            ((BarcodeSymbology)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarExpandedCCB ||
                                  this.GetSymbology() == Symbology.RssExpandedCCB)
                         {
-                            ((BarcodeSymbology)(barcode)).w = (2);
+                            ((BarcodeSymbology)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2789,12 +2789,12 @@ internal sealed class BarcodeRenderer
                         if (this.GetSymbology() == Symbology.GS1DataBarExpandedStackedCCA ||
                             this.GetSymbology() == Symbology.RssExpandedStackedCCA)
                         {
-                            ((Pdf417Renderer)(barcode)).w = (1);
+                            ((Pdf417Renderer)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarExpandedStackedCCB ||
                                  this.GetSymbology() == Symbology.RssExpandedStackedCCB)
                         {
-                            ((Pdf417Renderer)(barcode)).w = (2);
+                            ((Pdf417Renderer)(barcode)).compositeType = (2);
                         }
                         break;
                     }

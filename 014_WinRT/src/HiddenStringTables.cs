@@ -35,6 +35,15 @@ internal static class StringTable
         throw new System.NotSupportedException("Hidden string table 'StringTable' (part 013) is not in the sources; id " + id);
     }
 
+    /// <summary>
+    /// Part 024's string table (ids about -809.5M), read by the code ported from part 024 through
+    /// part 019 (BarcodeSymbology, Pdf417Renderer's base).
+    /// </summary>
+    internal static string GetCachedString(int id)
+    {
+        throw new System.NotSupportedException("Hidden string table 'StringTable' (part 024) is not in the sources; id " + id);
+    }
+
     /// <summary>The same table, read under this name by the code ported from part 013.</summary>
     internal static string Get(int id)
     {

@@ -113,10 +113,10 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         }
     }
 
-    protected override void RenderBars()
+    protected override void BuildSymbol()
     {
-        iy = Code128Barcode.Caption(Content());
-        q = barCount;
+        rawInput = Code128Barcode.Caption(Content());
+        rowModulus = barCount;
         int row;
         double top;
         double margin;
@@ -146,21 +146,21 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         int segmentIndex, segmentStart;
         double offsetX;
         BarcodeBounds compositeBounds;
-        string caption = base.Caption();
-        pattern = a(caption, false);
+        string caption = BuildCodeString();
+        pattern = BuildRowPattern(caption, false);
         // Drops two characters from each end of the full pattern, so the per-row guards added
         // below are not doubled.
         pattern = pattern.Substring(2, pattern.Length - 4);
         // With an add-on block present, a count of 2 is raised to 4, and this change persists on
         // the instance.
-        if (hx && this.barCount == 2)
+        if (hasComposite && this.barCount == 2)
         {
             this.barCount = 4;
         }
         pairsPerRow = this.barCount / 2;
         // Rounds up so a partial last row still gets a row; 5 pairs at 2 per row give 3 rows.
-        rowCount = p.Length / pairsPerRow;
-        if (p.Length % pairsPerRow > 0)
+        rowCount = selectedSequence.Length / pairsPerRow;
+        if (selectedSequence.Length % pairsPerRow > 0)
         {
             rowCount++;
         }
@@ -169,7 +169,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         row = 0;
         shifted = false;
         int perRow = pairsPerRow;
-        int total = p.Length;
+        int total = selectedSequence.Length;
         // Each pair takes 15 modules of finder plus two 17-module characters; 2 pairs per row give
         // 2*15 + 4*17 = 98 modules.
         rowLength = pairsPerRow * 15 + pairsPerRow * 2 * 17;
@@ -389,32 +389,32 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
                 Caption(Code128Barcode.AppendDigits(Content()));
             }
         }
-        // w selects the add-on kind: 1 tries the other composite generator first, and any failure
-        // there falls back to the compact stacked block (w becomes 2).
-        if (w > 0)
+        // compositeType selects the add-on kind: 1 tries the other composite generator first, and any failure
+        // there falls back to the compact stacked block (compositeType becomes 2).
+        if (compositeType > 0)
         {
             composite = null;
-            if (w == 1)
+            if (compositeType == 1)
             {
                 try
                 {
                     composite = new SequenceGenerator();
-                    ((SequenceGenerator)composite).CurrentStage = CompositeColumns();
-                    composite.Content(x);
+                    ((SequenceGenerator)composite).CurrentStage = CodeVersion;
+                    composite.Content(compositeData);
                     composite.NarrowWidth(NarrowWidth());
                     composite.WideRatio(WideRatio());
                     composite.Build();
                 }
                 catch
                 {
-                    w = 2;
+                    compositeType = 2;
                 }
             }
-            if (w == 2)
+            if (compositeType == 2)
             {
                 composite = new MicroPdf417Encoder();
-                ((MicroPdf417Encoder)composite).Columns = CompositeColumns();
-                composite.Content(x);
+                ((MicroPdf417Encoder)composite).Columns = CodeVersion;
+                composite.Content(compositeData);
                 composite.NarrowWidth(NarrowWidth());
                 composite.WideRatio(WideRatio());
                 composite.Build();
@@ -433,7 +433,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
                 compositeBounds = composite.GetBars().GetBounds();
                 linearLayout.GetBounds();
                 offsetX = NarrowWidth();
-                compositeHeight = compositeBounds.b();
+                compositeHeight = compositeBounds.Height();
                 for (row = 0; row < composite.GetBars().GetBars().Count; row++)
                 {
                     bar = composite.GetBars().GetBars()[row];
@@ -524,7 +524,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         length = source.Length;
         // The finder start depends on the first pair's value (19 when it is 1, otherwise 21), plus
         // 1 for a shifted row.
-        finderStart = ((p[pairIndex] == 1) ? 19 : 21) + (shifted ? 1 : 0);
+        finderStart = ((selectedSequence[pairIndex] == 1) ? 19 : 21) + (shifted ? 1 : 0);
         finderEnd = finderStart + 12;
         dark = true;
         for (i = 0; i < length; i++)
@@ -538,7 +538,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
                 {
                     finderStart = finderStart + 49;
                     pairIndex = pairIndex + 1;
-                    if (pairIndex < p.Length)
+                    if (pairIndex < selectedSequence.Length)
                     {
                         finderEnd = finderStart + 12;
                     }
