@@ -2805,9 +2805,9 @@ internal sealed class BarcodeRenderer
                         // the enum's numbering.
                         barcode = new MaxiCodeSymbol((int)this.maxiCodeMode);
                         barcode.Content(this.GetCode());
-                        ((MaxiCodeSymbol)(barcode)).a(this.GetMaxiCodeOption());
-                        ((MaxiCodeSymbol)(barcode)).b(this.GetMaxiCodeSymbolCount());
-                        ((MaxiCodeSymbol)(barcode)).a(this.GetMaxiCodeSymbolNumber());
+                        ((MaxiCodeSymbol)(barcode)).SetEscapeFlag(this.GetMaxiCodeOption());
+                        ((MaxiCodeSymbol)(barcode)).SetSecondaryLevel(this.GetMaxiCodeSymbolCount());
+                        ((MaxiCodeSymbol)(barcode)).SetServiceClass(this.GetMaxiCodeSymbolNumber());
                         break;
                     }
 
