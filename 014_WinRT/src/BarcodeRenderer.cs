@@ -2520,7 +2520,7 @@ internal sealed class BarcodeRenderer
                         QRCodeSymbol qrCode = new QRCodeSymbol();
                         barcode = qrCode;
                         ((QrCodeEncoderBase)(qrCode)).SetEncodingMode(GetQrEncoding());
-                        qrCode.a(GetQrVersion());
+                        qrCode.SetVersion(GetQrVersion());
                         ((QrCodeEncoderBase)(qrCode)).SetErrorCorrection(GetQrErrorCorrection());
                         ((QrCodeEncoderBase)(qrCode)).Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
                         ((QrCodeEncoderBase)(qrCode)).ShowText(GetQrShowText());
@@ -2816,7 +2816,7 @@ internal sealed class BarcodeRenderer
                         MicroQRCodeSymbol microQr = new MicroQRCodeSymbol();
                         barcode = microQr;
                         ((QrCodeEncoderBase)(microQr)).SetEncodingMode(GetQrEncoding());
-                        microQr.a(GetMicroQrVersion());
+                        microQr.SetMicroVersion(GetMicroQrVersion());
                         ((QrCodeEncoderBase)(microQr)).SetErrorCorrection(GetQrErrorCorrection());
                         ((QrCodeEncoderBase)(microQr)).Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
                         ((QrCodeEncoderBase)(microQr)).ShowText(GetQrShowText());

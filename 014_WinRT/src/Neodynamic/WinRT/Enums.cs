@@ -320,7 +320,7 @@ namespace Neodynamic.WinRT
 
 namespace Neodynamic.WinRT
 {
-    // Enums that the part uses and does not hold: Supplement, UpcE, TelepenEncoding and
+    // Enums that the part uses and does not hold: Supplement, UpcE, TelepenEncoding, QRCodeMask and
     // QRCodeVersion follow their twins in the other parts (007, 019, 024); the Symbology members
     // are the ones this part's code names, in the order of part 019's enum.
 
@@ -382,6 +382,14 @@ namespace Neodynamic.WinRT
     {
         Ascii,
         Numeric
+    }
+
+    /// <summary>
+    /// Used to specify the QR Code mask (QRCodeSymbol, ported from part 001)
+    /// </summary>
+    public enum QRCodeMask
+    {
+        Auto, Mask0, Mask1, Mask2, Mask3, Mask4, Mask5, Mask6, Mask7
     }
 
     /// <summary>
