@@ -320,9 +320,9 @@ namespace Neodynamic.WinRT
 
 namespace Neodynamic.WinRT
 {
-    // Enums that the part uses and does not hold: Supplement, UpcE, TelepenEncoding, QRCodeMask and
-    // QRCodeVersion follow their twins in the other parts (007, 019, 024); the Symbology members
-    // are the ones this part's code names, in the order of part 019's enum.
+    // Enums that the part uses and does not hold: Supplement, UpcE, TelepenEncoding, QRCodeMask
+    // and QRCodeVersion follow their twins in the other parts (007, 019, 024); the Symbology
+    // members are the ones this part's code names, in the order of part 019's enum.
 
     /// <summary>
     /// Used to specify the barcode symbology
