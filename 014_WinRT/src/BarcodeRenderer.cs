@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Neodynamic.WinRT;
+using Neodynamic.WinRT.Barcode;
 using Windows.Foundation;
 using Windows.UI.Text;
 using Windows.UI.Xaml;
@@ -1730,21 +1731,21 @@ internal sealed class BarcodeRenderer
                             // Set only on ISBT 128 and plain Code 128. The Swiss, USPS and
                             // Australian variants keep their encoders' own checksum settings.
                             barcode.Inverted(GetAddChecksum());
-                            ((TextBarcodeBase)(isbt)).a(this.GetCode128Charset());
+                            ((TextBarcodeBase)(isbt)).SetCodeSet(this.GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.HibcLic128)
                         {
                             PrefixedBarcode hibcLic = new PrefixedBarcode();
                             barcode = hibcLic;
                             hibcLic.SetEncodedOutput(GetHibcFormat());
-                            ((TextBarcodeBase)(hibcLic)).a(GetCode128Charset());
+                            ((TextBarcodeBase)(hibcLic)).SetCodeSet(GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.HibcPas128)
                         {
                             CheckedBarcode hibcPas = new CheckedBarcode();
                             barcode = hibcPas;
                             hibcPas.SetAddOnEnabled(GetHibcFormat());
-                            ((TextBarcodeBase)(hibcPas)).a(GetCode128Charset());
+                            ((TextBarcodeBase)(hibcPas)).SetCodeSet(GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.AustraliaPostDomesticEParcelBarcode)
                         {
@@ -1753,7 +1754,7 @@ internal sealed class BarcodeRenderer
                         else
                         {
                             barcode.Inverted(GetAddChecksum());
-                            ((TextBarcodeBase)(barcode)).a(GetCode128Charset());
+                            ((TextBarcodeBase)(barcode)).SetCodeSet(GetCode128Charset());
                         }
                         // Bearer bars add their width above and below the bars, so the height
                         // grows by twice the bearer width. For example, a 0.2 bar with a 0.05
@@ -1799,14 +1800,14 @@ internal sealed class BarcodeRenderer
                         // Code 16k takes the quiet zone and bearer width itself, converted to
                         // pixels side by side, instead of relying on maxWidth.
                         barcode = new Code16kBarcode();
-                        ((Code16kBarcode)(barcode)).a(GetCode16kMode());
+                        ((Code16kBarcode)(barcode)).SetMode(GetCode16kMode());
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
 
-                        ((Code16kBarcode)(barcode)).a(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBearerWidth()));
+                        ((Code16kBarcode)(barcode)).SetModuleWidth2(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBearerWidth()));
 
-                        ((Code16kBarcode)(barcode)).a(new Thickness(UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Left), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Top), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Right), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Bottom)));
+                        ((Code16kBarcode)(barcode)).QuietZone(new Thickness(UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Left), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Top), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Right), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Bottom)));
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2097,7 +2098,7 @@ internal sealed class BarcodeRenderer
                         }
                         else if (this.GetSymbology() == Symbology.Opc)
                         {
-                            barcode = new marginLeft();
+                            barcode = new OpcBarcode();
                         }
                         else if (this.GetSymbology() == Symbology.ItalianPost25)
                         {
@@ -2184,25 +2185,25 @@ internal sealed class BarcodeRenderer
                     {
                         FrameTables pdf417 = new FrameTables();
                         barcode = pdf417;
-                        pdf417.a(GetPdf417Compaction());
-                        pdf417.a(GetPdf417ErrorCorrection());
-                        pdf417.a(GetPdf417Columns());
-                        pdf417.b(GetPdf417Rows());
-                        pdf417.a(GetPdf417Truncated());
+                        pdf417.SetCompactionType(GetPdf417Compaction());
+                        pdf417.SetErrorCorrection(GetPdf417ErrorCorrection());
+                        pdf417.SetColumnCount(GetPdf417Columns());
+                        pdf417.SetRowCount(GetPdf417Rows());
+                        pdf417.SetSimpleLayoutFlag(GetPdf417Truncated());
                         // Compact PDF417 is plain PDF417 with truncation forced on, and it
                         // overrides the truncated setting applied just above.
                         if (this.GetSymbology() == Neodynamic.WinRT.Symbology.CompactPdf417)
                         {
-                            pdf417.a(true);
+                            pdf417.SetSimpleLayoutFlag(true);
                         }
                         if (this.GetSymbology() == Neodynamic.WinRT.Symbology.MacroPdf417)
                         {
-                            pdf417.d(GetMacroSegmentCount());
-                            pdf417.c(GetMacroSegmentIndex());
-                            pdf417.a(GetMacroFileId());
+                            pdf417.SetFileId(GetMacroSegmentCount());
+                            pdf417.SetSegmentIndex(GetMacroSegmentIndex());
+                            pdf417.SetSegmentData(GetMacroFileId());
                         }
 
-                        pdf417.a(GetPdf417AspectRatio());
+                        pdf417.SetErrorCorrectionRatio(GetPdf417AspectRatio());
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
@@ -2215,11 +2216,11 @@ internal sealed class BarcodeRenderer
                     {
                         MicroPdf417Base microPdf = new MicroPdf417Base();
                         barcode = microPdf;
-                        microPdf.a(GetMicroPdf417Version());
-                        ((FrameTables)(microPdf)).a(GetPdf417Compaction());
-                        microPdf.d(GetMacroSegmentCount());
-                        microPdf.c(GetMacroSegmentIndex());
-                        microPdf.a(GetMacroFileId());
+                        microPdf.SetVersion(GetMicroPdf417Version());
+                        ((FrameTables)(microPdf)).SetCompactionType(GetPdf417Compaction());
+                        microPdf.SetFileId(GetMacroSegmentCount());
+                        microPdf.SetSegmentIndex(GetMacroSegmentIndex());
+                        microPdf.SetSegmentData(GetMacroFileId());
 
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
@@ -2237,8 +2238,8 @@ internal sealed class BarcodeRenderer
                             barcode = new AlternateDigitBarcode();
                         }
                         barcode.Inverted(GetAddChecksum());
-                        ((ChecksumBarcode)(barcode)).d(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalTallBarHeight()));
-                        ((ChecksumBarcode)(barcode)).e(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalShortBarHeight()));
+                        ((ChecksumBarcode)(barcode)).Thickness(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalTallBarHeight()));
+                        ((ChecksumBarcode)(barcode)).ShortBarHeight(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPostalShortBarHeight()));
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.Content(this.GetCode());
@@ -2329,7 +2330,7 @@ internal sealed class BarcodeRenderer
                         barcode = new Code128Barcode();
                         if (this.GetSymbology() == Symbology.FedExGround96)
                         {
-                            barcode = new bearerBarStyle();
+                            barcode = new FedExGround96Barcode();
                         }
                         else if (this.GetSymbology() == Symbology.UspsPicUccEan128)
                         {
@@ -2342,6 +2343,10 @@ internal sealed class BarcodeRenderer
                         else if (this.GetSymbology() == Symbology.VicsScacPro)
                         {
                             barcode = new ValidatedCodeBarcode();
+                        }
+                        else if (this.GetSymbology() == Symbology.UspsIntelligentMailContainerBarcode)
+                        {
+                            barcode = new ValidatedBarcode();
                         }
                         barcode.Inverted(GetAddChecksum());
                         if (this.GetSymbology() == Symbology.UccEan128CCA || this.GetSymbology() == Symbology.UccEan128CCB || this.GetSymbology() == Symbology.UccEan128CCC || this.GetSymbology() == Symbology.GS1128CCA || this.GetSymbology() == Symbology.GS1128CCB || this.GetSymbology() == Symbology.GS1128CCC)
@@ -2448,9 +2453,9 @@ internal sealed class BarcodeRenderer
                     {
                         SerialGroupBarcode intelligentMail = new SerialGroupBarcode();
                         barcode = intelligentMail;
-                        intelligentMail.j(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
-                        intelligentMail.h(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
-                        intelligentMail.i(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
+                        intelligentMail.SpaceWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
+                        intelligentMail.ModuleWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
+                        intelligentMail.GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2461,19 +2466,19 @@ internal sealed class BarcodeRenderer
                     {
                         RoyalMailSymbol royalMail = new RoyalMailSymbol();
                         barcode = royalMail;
-                        royalMail.j(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
-                        royalMail.h(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
-                        royalMail.i(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
+                        royalMail.SpaceWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
+                        royalMail.ModuleWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
+                        royalMail.GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
                         if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.RoyalTpgPostKix)
                         {
                             // KIX never uses the four-state checksum or the check option, whatever
                             // the settings.
-                            royalMail.a(false);
+                            royalMail.WithStartStop(false);
                             barcode.Inverted(false);
                         }
                         else
                         {
-                            royalMail.a(GetFourStateChecksum());
+                            royalMail.WithStartStop(GetFourStateChecksum());
                             barcode.Inverted(GetAddChecksum());
                         }
                         barcode.Content(this.GetCode());
@@ -2483,9 +2488,9 @@ internal sealed class BarcodeRenderer
                 case Symbology.AustraliaPost:
                     {
                         barcode = new EncodedBarcode();
-                        ((EncodedBarcode)(barcode)).j(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
-                        ((EncodedBarcode)(barcode)).h(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
-                        ((EncodedBarcode)(barcode)).i(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
+                        ((EncodedBarcode)(barcode)).SpaceWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarGap()));
+                        ((EncodedBarcode)(barcode)).ModuleWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarHeight()));
+                        ((EncodedBarcode)(barcode)).GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetStateBarWidth()));
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2504,7 +2509,7 @@ internal sealed class BarcodeRenderer
                 case Symbology.NumlyNumber:
                     {
                         barcode = new ActivationKeyFormatter();
-                        ((ActivationKeyFormatter)(barcode)).a(false);
+                        ((ActivationKeyFormatter)(barcode)).ShowText(false);
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
                         barcode.Content(this.GetCode());
                         break;
@@ -2515,7 +2520,7 @@ internal sealed class BarcodeRenderer
                         QRCodeSymbol qrCode = new QRCodeSymbol();
                         barcode = qrCode;
                         ((QrCodeEncoderBase)(qrCode)).SetEncodingMode(GetQrEncoding());
-                        qrCode.a(GetQrVersion());
+                        qrCode.SetVersion(GetQrVersion());
                         ((QrCodeEncoderBase)(qrCode)).SetErrorCorrection(GetQrErrorCorrection());
                         ((QrCodeEncoderBase)(qrCode)).Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
                         ((QrCodeEncoderBase)(qrCode)).ShowText(GetQrShowText());
@@ -2527,7 +2532,7 @@ internal sealed class BarcodeRenderer
                     {
                         FimBarcode fimBarcode = new FimBarcode();
                         barcode = fimBarcode;
-                        fimBarcode.FimCode(GetFim());
+                        fimBarcode.FimCode = GetFim();
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
@@ -2565,9 +2570,9 @@ internal sealed class BarcodeRenderer
                         barcode.Inverted(GetAddChecksum());
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
-                        pharmacode.b(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThickBarWidth()));
-                        pharmacode.a(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThinBarWidth()));
-                        pharmacode.c(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaBarSpacing()));
+                        pharmacode.WideBarWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThickBarWidth()));
+                        pharmacode.NarrowBarWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaThinBarWidth()));
+                        pharmacode.GapWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetPharmaBarSpacing()));
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2642,7 +2647,7 @@ internal sealed class BarcodeRenderer
                             this.GetSymbology() == Symbology.GS1DataBar14TruncatedCCA ||
                             this.GetSymbology() == Symbology.Rss14TruncatedCCA)
                         {
-                            ((DataBarBase)(barcode)).w = (1);
+                            ((DataBarBase)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBar14CCB ||
                                  this.GetSymbology() == Symbology.GS1DataBarOmnidirectionalCCB ||
@@ -2651,7 +2656,7 @@ internal sealed class BarcodeRenderer
                                  this.GetSymbology() == Symbology.GS1DataBar14TruncatedCCB ||
                                  this.GetSymbology() == Symbology.Rss14TruncatedCCB)
                         {
-                            ((DataBarBase)(barcode)).w = (2);
+                            ((DataBarBase)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2675,13 +2680,13 @@ internal sealed class BarcodeRenderer
                             this.GetSymbology() == Symbology.GS1DataBar14StackedCCA ||
                             this.GetSymbology() == Symbology.Rss14StackedCCA)
                         {
-                            ((Ean13Barcode)(barcode)).w = (1);
+                            ((Ean13Barcode)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarStackedCCB ||
                                  this.GetSymbology() == Symbology.GS1DataBar14StackedCCB ||
                                  this.GetSymbology() == Symbology.Rss14StackedCCB)
                         {
-                            ((Ean13Barcode)(barcode)).w = (2);
+                            ((Ean13Barcode)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2706,13 +2711,13 @@ internal sealed class BarcodeRenderer
                             this.GetSymbology() == Symbology.GS1DataBar14StackedOmnidirectionalCCA ||
                             this.GetSymbology() == Symbology.Rss14StackedOmnidirectionalCCA)
                         {
-                            ((Ean13ExtendedBarcode)(barcode)).w = (1);
+                            ((Ean13ExtendedBarcode)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarStackedOmnidirectionalCCB ||
                                  this.GetSymbology() == Symbology.GS1DataBar14StackedOmnidirectionalCCB ||
                                  this.GetSymbology() == Symbology.Rss14StackedOmnidirectionalCCB)
                         {
-                            ((Ean13ExtendedBarcode)(barcode)).w = (2);
+                            ((Ean13ExtendedBarcode)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2733,12 +2738,12 @@ internal sealed class BarcodeRenderer
                         if (this.GetSymbology() == Symbology.GS1DataBarLimitedCCA ||
                             this.GetSymbology() == Symbology.RssLimitedCCA)
                         {
-                            ((DataBarEncoder)(barcode)).w = (1);
+                            ((DataBarEncoder)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarLimitedCCB ||
                                  this.GetSymbology() == Symbology.RssLimitedCCB)
                         {
-                            ((DataBarEncoder)(barcode)).w = (2);
+                            ((DataBarEncoder)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2758,12 +2763,12 @@ internal sealed class BarcodeRenderer
                         if (this.GetSymbology() == Symbology.GS1DataBarExpandedCCA ||
                             this.GetSymbology() == Symbology.RssExpandedCCA)
                         {
-                            ((BarcodeSymbology)(barcode)).w = (1);
+                            ((BarcodeSymbology)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarExpandedCCB ||
                                  this.GetSymbology() == Symbology.RssExpandedCCB)
                         {
-                            ((BarcodeSymbology)(barcode)).w = (2);
+                            ((BarcodeSymbology)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2784,12 +2789,12 @@ internal sealed class BarcodeRenderer
                         if (this.GetSymbology() == Symbology.GS1DataBarExpandedStackedCCA ||
                             this.GetSymbology() == Symbology.RssExpandedStackedCCA)
                         {
-                            ((Pdf417Renderer)(barcode)).w = (1);
+                            ((Pdf417Renderer)(barcode)).compositeType = (1);
                         }
                         else if (this.GetSymbology() == Symbology.GS1DataBarExpandedStackedCCB ||
                                  this.GetSymbology() == Symbology.RssExpandedStackedCCB)
                         {
-                            ((Pdf417Renderer)(barcode)).w = (2);
+                            ((Pdf417Renderer)(barcode)).compositeType = (2);
                         }
                         break;
                     }
@@ -2800,9 +2805,9 @@ internal sealed class BarcodeRenderer
                         // the enum's numbering.
                         barcode = new MaxiCodeSymbol((int)this.maxiCodeMode);
                         barcode.Content(this.GetCode());
-                        ((MaxiCodeSymbol)(barcode)).a(this.GetMaxiCodeOption());
-                        ((MaxiCodeSymbol)(barcode)).b(this.GetMaxiCodeSymbolCount());
-                        ((MaxiCodeSymbol)(barcode)).a(this.GetMaxiCodeSymbolNumber());
+                        ((MaxiCodeSymbol)(barcode)).SetEscapeFlag(this.GetMaxiCodeOption());
+                        ((MaxiCodeSymbol)(barcode)).SetSecondaryLevel(this.GetMaxiCodeSymbolCount());
+                        ((MaxiCodeSymbol)(barcode)).SetServiceClass(this.GetMaxiCodeSymbolNumber());
                         break;
                     }
 
@@ -2811,7 +2816,7 @@ internal sealed class BarcodeRenderer
                         MicroQRCodeSymbol microQr = new MicroQRCodeSymbol();
                         barcode = microQr;
                         ((QrCodeEncoderBase)(microQr)).SetEncodingMode(GetQrEncoding());
-                        microQr.a(GetMicroQrVersion());
+                        microQr.SetMicroVersion(GetMicroQrVersion());
                         ((QrCodeEncoderBase)(microQr)).SetErrorCorrection(GetQrErrorCorrection());
                         ((QrCodeEncoderBase)(microQr)).Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
                         ((QrCodeEncoderBase)(microQr)).ShowText(GetQrShowText());
@@ -2858,12 +2863,12 @@ internal sealed class BarcodeRenderer
                     {
                         GS1DataMatrixSymbol gs1Matrix = new GS1DataMatrixSymbol();
                         barcode = gs1Matrix;
-                        gs1Matrix.a(GetDataMatrixEncoding());
-                        gs1Matrix.a(GetDataMatrixFormat());
-                        gs1Matrix.a(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetDataMatrixModuleSize()));
-                        gs1Matrix.b(GetGs1MatrixCount());
-                        gs1Matrix.a(GetGs1MatrixIndex());
-                        gs1Matrix.a(GetGs1MatrixFileId());
+                        gs1Matrix.SetEncoding(GetDataMatrixEncoding());
+                        gs1Matrix.SetFormat(GetDataMatrixFormat());
+                        gs1Matrix.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetDataMatrixModuleSize()));
+                        gs1Matrix.SetStructuredCount(GetGs1MatrixCount());
+                        gs1Matrix.SetStructuredIndex(GetGs1MatrixIndex());
+                        gs1Matrix.Caption(GetGs1MatrixFileId());
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2885,7 +2890,7 @@ internal sealed class BarcodeRenderer
                                 // every other size.
                                 values.Add(UnitConverter.BarcodeUnitToPixels(GetUnit(), Convert.ToDouble(heightParts[index], CultureInfo.InvariantCulture)));
                             }
-                            micr.Heights(values.ToArray());
+                            micr.Heights = values.ToArray();
                         }
                         catch
                         {
@@ -2899,7 +2904,7 @@ internal sealed class BarcodeRenderer
                             {
                                 values.Add(UnitConverter.BarcodeUnitToPixels(GetUnit(), Convert.ToDouble(widthParts[index], CultureInfo.InvariantCulture)));
                             }
-                            micr.Widths(values.ToArray());
+                            micr.Widths = values.ToArray();
                         }
                         catch
                         {
@@ -3933,9 +3938,9 @@ internal sealed class BarcodeRenderer
 
             case Neodynamic.WinRT.Symbology.Telepen:
                 {
-                    // Auto encoding uses the same pattern as standard Code 39. The other encoding
+                    // ASCII encoding uses the same pattern as standard Code 39. The other encoding
                     // uses its own.
-                    if (this.GetTelepenEncoding() == Neodynamic.WinRT.TelepenEncoding.Auto)
+                    if (this.GetTelepenEncoding() == Neodynamic.WinRT.TelepenEncoding.Ascii)
                     {
                         valid = System.Text.RegularExpressions.Regex.IsMatch(text, ResourceStrings.GetString(1721517267));
                     }
@@ -3955,7 +3960,7 @@ internal sealed class BarcodeRenderer
                     {
                         int number = int.Parse(text);
                         if (number < 3 || number > 131070) return false;
-                        int index = BarcodeBase.IndexOf2(PharmacodeSymbol.e, text);
+                        int index = BarcodeBase.IndexOf2(PharmacodeSymbol.ValidValues, text);
                         if (index > -1) return false;
                         else return true;
                     }

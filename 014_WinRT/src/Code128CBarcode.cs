@@ -7,21 +7,21 @@ internal sealed class Code128CBarcode : TextBarcodeBase
     public Code128CBarcode()
     {
         // This symbol is always built with its check character.
-        this.Inverted = true;
-        this.SetCharacterSet(Neodynamic.WinRT.Code128.C);
+        this.Inverted(true);
+        this.SetCodeSet(Neodynamic.WinRT.Code128.C);
     }
 
-    public override string GetContent()
+    public override string Content()
     {
-        return base.GetContent();
+        return base.Content();
     }
 
-    public override void SetContent(string a)
+    public override void Content(string a)
     {
         if (BarcodeBase.IsMatch(a, ResourceStrings.GetString(1721531058)))
         {
             this.rawContent = a;
-            base.SetContent(a);
+            base.Content(a);
         }
         else
         {
@@ -29,10 +29,10 @@ internal sealed class Code128CBarcode : TextBarcodeBase
         }
     }
 
-    protected override void ApplyEncoding()
+    protected override void EncodeBars()
     {
-        base.ApplyEncoding();
-        if (this.ShowGuard)
+        base.EncodeBars();
+        if (this.ShowGuard())
         {
             string[] parts = new string[7];
             // The caption slices fixed positions 0-2, 2-4, 4-10 and 10 onward, so content shorter
@@ -44,7 +44,7 @@ internal sealed class Code128CBarcode : TextBarcodeBase
             parts[4] = this.rawContent.Substring(4, 6);
             parts[5] = ResourceStrings.GetString(1721524092);
             parts[6] = this.rawContent.Substring(10);
-            ((BarcodeBase)this).Caption = string.Concat(parts);
+            ((BarcodeBase)this).Caption(string.Concat(parts));
         }
     }
 }

@@ -12,12 +12,12 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
 
     internal static string ValidCharacters = ResourceStrings.GetString(1721519925);
 
-    public override string GetContent()
+    public override string Content()
     {
-        return base.GetContent();
+        return base.Content();
     }
 
-    public override void SetContent(string value)
+    public override void Content(string value)
     {
         this._content = value.ToUpperInvariant();
 
@@ -25,10 +25,12 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
         {
             throw new Exception(ResourceStrings.GetString(1721520064));
         }
+
+        base.Content(value);
     }
 
     protected override void EncodeBars() {
-        this.Inverted = true;
+        this.Inverted(true);
 
         // Hexadecimal 0xCB or 203 in decimal
         char fnc1 = '\u00CB';
@@ -38,15 +40,15 @@ internal sealed class Gs1Code128Barcode : TextBarcodeBase
                         '\u00C9' + _content.Substring(8, 3) +
                         fnc1 + _content.Substring(11);
 
-        base.SetContent(codeData);
+        base.Content(codeData);
 
         base.EncodeBars();
 
-        if (ShowGuard)
+        if (ShowGuard())
         {
             // Substring(8, 16) needs at least 24 characters in _content, so a shorter value throws
             // here when ShowGuard is set.
-            this.Caption = ResourceStrings.GetString(1721520020) + _content.Substring(8, 16);
+            this.Caption(ResourceStrings.GetString(1721520020) + _content.Substring(8, 16));
         }
     }
 

@@ -13,16 +13,16 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Base
     {
     }
 
-    protected override bool BuildCodewords()
+    protected override bool EncodeCodewords()
     {
         // Null or empty content yields false and leaves the codeword list unset, so no symbol is
         // built.
         if (Content() != null && Content().Length > 0)
         {
-            j = new System.Collections.Generic.List<int>();
+            Codewords = new System.Collections.Generic.List<int>();
             // Codeword 920 always leads the list, ahead of the byte codewords, and counts toward
             // the capacity checked below.
-            j.Add(920);
+            Codewords.Add(920);
             int version;
             int index, position, padIndex;
             string bits = BarcodeEncoder.Encode(Code128Barcode.Caption(Content()), 2, this.Columns).Data;
@@ -34,14 +34,14 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Base
             {
                 bytes[position] = System.Convert.ToByte(System.Convert.ToInt32(bits.Substring(position * 8, 8), 2));
             }
-            j.AddRange(b(bytes));
-            int count = j.Count;
+            Codewords.AddRange(EncodeBinary(bytes));
+            int count = Codewords.Count;
             version = -1;
             // Rows are scanned in table order and the first fit wins, so the table order decides
             // which version is picked when several fit.
             for (index = 0; index < 34; index++)
             {
-                if (MicroPdf417Base.b[index][0] == this.Columns & MicroPdf417Base.b[index][4] >= count)
+                if (MicroPdf417Base.VersionTable[index][0] == this.Columns & MicroPdf417Base.VersionTable[index][4] >= count)
                 {
                     version = index;
                     break;
@@ -53,25 +53,25 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Base
             {
                 throw new System.Exception();
             }
-            gj = MicroPdf417Base.b[version][0];
-            gi = MicroPdf417Base.b[version][1];
+            ColumnCount = MicroPdf417Base.VersionTable[version][0];
+            RowCount = MicroPdf417Base.VersionTable[version][1];
             // Pads with codeword 900 up to the exact row capacity; the error correction below is
             // computed over the padded list.
-            int padCount = MicroPdf417Base.b[version][4] - count;
+            int padCount = MicroPdf417Base.VersionTable[version][4] - count;
             if (padCount > 0)
             {
                 for (padIndex = 0; padIndex < padCount; padIndex++)
                 {
-                    j.Add(900);
+                    Codewords.Add(900);
                 }
             }
-            int errorCount = MicroPdf417Base.b[version][3];
+            int errorCount = MicroPdf417Base.VersionTable[version][3];
             // Snapshot taken before the error codewords are appended, so they are computed only
             // over data and padding.
-            int[] codewords = j.ToArray();
-            j.AddRange(a(codewords, MicroPdf417Base.hu, errorCount, MicroPdf417Base.b[version][5]));
+            int[] codewords = Codewords.ToArray();
+            Codewords.AddRange(ComputeErrorCorrection(codewords, MicroPdf417Base.ClusterTables, errorCount, MicroPdf417Base.VersionTable[version][5]));
             // Versions are stored one-based, so row index 0 maps to version 1.
-            a((MicroPdf417Version)(version + 1));
+            SetVersion((MicroPdf417Version)(version + 1));
             return true;
         }
         return false;
@@ -113,10 +113,10 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         }
     }
 
-    protected override void RenderBars()
+    protected override void BuildSymbol()
     {
-        iy = Code128Barcode.Caption(Content());
-        q = barCount;
+        rawInput = Code128Barcode.Caption(Content());
+        rowModulus = barCount;
         int row;
         double top;
         double margin;
@@ -146,21 +146,21 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         int segmentIndex, segmentStart;
         double offsetX;
         BarcodeBounds compositeBounds;
-        string caption = base.Caption();
-        pattern = a(caption, false);
+        string caption = BuildCodeString();
+        pattern = BuildRowPattern(caption, false);
         // Drops two characters from each end of the full pattern, so the per-row guards added
         // below are not doubled.
         pattern = pattern.Substring(2, pattern.Length - 4);
         // With an add-on block present, a count of 2 is raised to 4, and this change persists on
         // the instance.
-        if (hx && this.barCount == 2)
+        if (hasComposite && this.barCount == 2)
         {
             this.barCount = 4;
         }
         pairsPerRow = this.barCount / 2;
         // Rounds up so a partial last row still gets a row; 5 pairs at 2 per row give 3 rows.
-        rowCount = p.Length / pairsPerRow;
-        if (p.Length % pairsPerRow > 0)
+        rowCount = selectedSequence.Length / pairsPerRow;
+        if (selectedSequence.Length % pairsPerRow > 0)
         {
             rowCount++;
         }
@@ -169,7 +169,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         row = 0;
         shifted = false;
         int perRow = pairsPerRow;
-        int total = p.Length;
+        int total = selectedSequence.Length;
         // Each pair takes 15 modules of finder plus two 17-module characters; 2 pairs per row give
         // 2*15 + 4*17 = 98 modules.
         rowLength = pairsPerRow * 15 + pairsPerRow * 2 * 17;
@@ -389,32 +389,32 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
                 Caption(Code128Barcode.AppendDigits(Content()));
             }
         }
-        // w selects the add-on kind: 1 tries the other composite generator first, and any failure
-        // there falls back to the compact stacked block (w becomes 2).
-        if (w > 0)
+        // compositeType selects the add-on kind: 1 tries the other composite generator first, and any failure
+        // there falls back to the compact stacked block (compositeType becomes 2).
+        if (compositeType > 0)
         {
             composite = null;
-            if (w == 1)
+            if (compositeType == 1)
             {
                 try
                 {
                     composite = new SequenceGenerator();
-                    ((SequenceGenerator)composite).CurrentStage = CompositeColumns();
-                    composite.Content(x);
+                    ((SequenceGenerator)composite).CurrentStage = CodeVersion;
+                    composite.Content(compositeData);
                     composite.NarrowWidth(NarrowWidth());
                     composite.WideRatio(WideRatio());
                     composite.Build();
                 }
                 catch
                 {
-                    w = 2;
+                    compositeType = 2;
                 }
             }
-            if (w == 2)
+            if (compositeType == 2)
             {
                 composite = new MicroPdf417Encoder();
-                ((MicroPdf417Encoder)composite).Columns = CompositeColumns();
-                composite.Content(x);
+                ((MicroPdf417Encoder)composite).Columns = CodeVersion;
+                composite.Content(compositeData);
                 composite.NarrowWidth(NarrowWidth());
                 composite.WideRatio(WideRatio());
                 composite.Build();
@@ -433,7 +433,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
                 compositeBounds = composite.GetBars().GetBounds();
                 linearLayout.GetBounds();
                 offsetX = NarrowWidth();
-                compositeHeight = compositeBounds.b();
+                compositeHeight = compositeBounds.Height();
                 for (row = 0; row < composite.GetBars().GetBars().Count; row++)
                 {
                     bar = composite.GetBars().GetBars()[row];
@@ -524,7 +524,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
         length = source.Length;
         // The finder start depends on the first pair's value (19 when it is 1, otherwise 21), plus
         // 1 for a shifted row.
-        finderStart = ((p[pairIndex] == 1) ? 19 : 21) + (shifted ? 1 : 0);
+        finderStart = ((selectedSequence[pairIndex] == 1) ? 19 : 21) + (shifted ? 1 : 0);
         finderEnd = finderStart + 12;
         dark = true;
         for (i = 0; i < length; i++)
@@ -538,7 +538,7 @@ internal sealed class Pdf417Renderer : BarcodeSymbology
                 {
                     finderStart = finderStart + 49;
                     pairIndex = pairIndex + 1;
-                    if (pairIndex < p.Length)
+                    if (pairIndex < selectedSequence.Length)
                     {
                         finderEnd = finderStart + 12;
                     }
