@@ -12,3 +12,13 @@ internal sealed partial class Invocation
     internal object[] GetArguments() { return this.arguments; }
     internal void SetArguments(object[] args) { this.arguments = args; }
 }
+
+internal sealed partial class Invocation
+{
+    /// <summary>Kind of a glyph segment: a straight line or an arc (as part 019's ArgumentInfo).</summary>
+    internal enum CommandType
+    {
+        Line,
+        Arc
+    }
+}

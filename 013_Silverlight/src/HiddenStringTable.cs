@@ -1,0 +1,23 @@
+// Hidden-string lookup (see README). Part 013 reads its texts, validation patterns and bar pattern
+// tables through StringTable.Get, StringTable.GetString and StringTable.abv by numeric id; the
+// table and its decoder are not in the sources, and per the build plan nothing is decoded, so these
+// members throw NotSupportedException naming the missing table.
+
+internal static class StringTable
+{
+	/// <summary>Part 013's string table (ids about 1554.87M-1554.91M).</summary>
+	internal static string Get(int id)
+	{
+		throw new System.NotSupportedException("Hidden string table 'StringTable' (part 013) is not in the sources; id " + id);
+	}
+
+	internal static string GetString(int id)
+	{
+		return Get(id);
+	}
+
+	internal static string abv(int id)
+	{
+		return Get(id);
+	}
+}
