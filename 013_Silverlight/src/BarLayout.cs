@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Holds the list of rectangles for a symbol and the bar settings the encoders read.
+/// Holds the list of rectangles for a symbol and the guard and supplement x positions that the
+/// EAN/UPC encoders record for the renderer.
 /// </summary>
 internal sealed class BarLayout
 {
@@ -10,19 +11,19 @@ internal sealed class BarLayout
 
     private List<BoundingRect> bars = new List<BoundingRect>();
 
-    private double barWidth;
+    private double supplementEnd;
 
-    private double barSpacing;
+    private double supplementStart;
 
-    private double fullBarHeight;
+    private double leftGuardEnd;
 
-    private double halfBarHeight;
+    private double middleGuardStart;
 
-    private double trackHeight;
+    private double middleGuardEnd;
 
-    private double trackOffset;
+    private double rightGuardStart;
 
-    private double pitch;
+    private double rightGuardEnd;
 
     #endregion Fields 
 
@@ -67,59 +68,74 @@ internal sealed class BarLayout
         return new SizeD(crBounds.GetWidth() - crBounds.GetLeft(), crBounds.GetHeight() - crBounds.GetTop());
     }
 
-    public double BarWidth
+    public double GetSupplementEnd()
     {
-        get
-        { return barWidth; }
-        set
-        { barWidth = value; }
+        return supplementEnd;
     }
 
-    public double BarSpacing
+    public void SetSupplementEnd(double value)
     {
-        get
-        { return barSpacing; }
-        set
-        { barSpacing = value; }
+        supplementEnd = value;
     }
 
-    public double FullBarHeight
+    public double GetSupplementStart()
     {
-        get
-        { return fullBarHeight; }
-        set
-        { fullBarHeight = value; }
+        return supplementStart;
     }
 
-    public double HalfBarHeight
+    public void SetSupplementStart(double value)
     {
-        get
-        { return halfBarHeight; }
-        set
-        { halfBarHeight = value; }
-    }
-    public double TrackHeight
-    {
-        get
-        { return trackHeight; }
-        set
-        { trackHeight = value; }
+        supplementStart = value;
     }
 
-    public double TrackOffset
+    public double GetLeftGuardEnd()
     {
-        get
-        { return trackOffset; }
-        set
-        { trackOffset = value; }
+        return leftGuardEnd;
     }
 
-    public double Pitch
+    public void SetLeftGuardEnd(double value)
     {
-        get
-        { return pitch; }
-        set
-        { pitch = value; }
+        leftGuardEnd = value;
+    }
+
+    public double GetMiddleGuardStart()
+    {
+        return middleGuardStart;
+    }
+
+    public void SetMiddleGuardStart(double value)
+    {
+        middleGuardStart = value;
+    }
+
+    public double GetMiddleGuardEnd()
+    {
+        return middleGuardEnd;
+    }
+
+    public void SetMiddleGuardEnd(double value)
+    {
+        middleGuardEnd = value;
+    }
+
+    public double GetRightGuardStart()
+    {
+        return rightGuardStart;
+    }
+
+    public void SetRightGuardStart(double value)
+    {
+        rightGuardStart = value;
+    }
+
+    public double GetRightGuardEnd()
+    {
+        return rightGuardEnd;
+    }
+
+    public void SetRightGuardEnd(double value)
+    {
+        rightGuardEnd = value;
     }
 
     #endregion Methods 
