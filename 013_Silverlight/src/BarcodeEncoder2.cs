@@ -125,23 +125,23 @@ class BarcodeEncoder2 : BarcodeBase
     int i;
 
     //size and position of lines
-    double offset = this.ui() / 13d;
-    double x = this.ur();
+    double offset = this.ModuleWidth() / 13d;
+    double x = this.BarWidthAdjustment();
 
-    this.un(un() + mSpaceIncludingAddOn2);
+    this.CurrentX(CurrentX() + mSpaceIncludingAddOn2);
 
-    double height = this.un();
-    axb().aiy(height);
+    double height = this.CurrentX();
+    Layout().SetSupplementStart(height);
 
-    double currentX = this.um();
+    double currentX = this.LongBarHeight();
 
     // A negative gap is clamped to zero so the add-on never overlaps the main symbol.
     double spaces = mSpaceIncludingAddOn > 0 ? mSpaceIncludingAddOn : 0;
 
-    if (axg()) //HRI is showing text?
-      um(um() - spaces);
+    if (ExtendedGuards()) //HRI is showing text?
+      LongBarHeight(LongBarHeight() - spaces);
     else
-      um(awz() - spaces);
+      LongBarHeight(BarHeight() - spaces);
 
     string pattern = string.Empty;
 
@@ -171,16 +171,16 @@ class BarcodeEncoder2 : BarcodeBase
       else if (r == 3)
         spat = StringTable.abv(1554878339);
 
-      this.uh(StringTable.abv(1554886513), StringTable.abv(1554886718), um(), spaces);
+      this.AddPattern(StringTable.abv(1554886513), StringTable.abv(1554886718), LongBarHeight(), spaces);
 
       // value[1] is read further down, so a one-character value throws IndexOutOfRangeException.
       if (spat[0] == 'E')
       {
         //even parity
         if (IsWideChar(value[0]))
-          ur(x + offset);
+          BarWidthAdjustment(x + offset);
         else if (IsNarrowChar(value[0]))
-          ur(x - offset);
+          BarWidthAdjustment(x - offset);
 
         pattern = this.evenPatterns[value[0]];
       }
@@ -188,27 +188,27 @@ class BarcodeEncoder2 : BarcodeBase
       {
         //odd parity
         if (IsWideChar(value[0]))
-          ur(x - offset);
+          BarWidthAdjustment(x - offset);
         else if (IsNarrowChar(value[0]))
-          ur(x + offset);
+          BarWidthAdjustment(x + offset);
 
         pattern = this.oddPatterns[value[0]];
       }
 
-      this.uh(pattern, StringTable.abv(1554882560), um(), spaces);
+      this.AddPattern(pattern, StringTable.abv(1554882560), LongBarHeight(), spaces);
       // The x position is reset after each digit so a width offset applied to one digit never
       // carries over to the next.
-      ur(x);
-      this.uh(StringTable.abv(1554878109), StringTable.abv(1554878356), um(), spaces);
+      BarWidthAdjustment(x);
+      this.AddPattern(StringTable.abv(1554878109), StringTable.abv(1554878356), LongBarHeight(), spaces);
 
       //next parity
       if (spat[1] == 'E')
       {
         //even parity
         if (IsWideChar(value[1]))
-          ur(x + offset);
+          BarWidthAdjustment(x + offset);
         else if (IsNarrowChar(value[1]))
-          ur(x - offset);
+          BarWidthAdjustment(x - offset);
 
         pattern = this.evenPatterns[value[1]];
       }
@@ -216,15 +216,15 @@ class BarcodeEncoder2 : BarcodeBase
       {
         //odd parity
         if (IsWideChar(value[1]))
-          ur(x - offset);
+          BarWidthAdjustment(x - offset);
         else if (IsNarrowChar(value[1]))
-          ur(x + offset);
+          BarWidthAdjustment(x + offset);
 
         pattern = this.oddPatterns[value[1]];
       }
 
-      this.uh(pattern, StringTable.abv(1554882560), um(), spaces);
-      ur(x);
+      this.AddPattern(pattern, StringTable.abv(1554882560), LongBarHeight(), spaces);
+      BarWidthAdjustment(x);
     }
     else
     {
@@ -254,7 +254,7 @@ class BarcodeEncoder2 : BarcodeBase
       // ten-entry table.
       string switchpat = this.parityPatterns[int.Parse(checksumStr.Substring(checksumStr.Length - 1, 1), CultureInfo.InvariantCulture)];
 
-      this.uh(StringTable.abv(1554886513), StringTable.abv(1554886718), um(), spaces);
+      this.AddPattern(StringTable.abv(1554886513), StringTable.abv(1554886718), LongBarHeight(), spaces);
 
       // Exactly five characters are drawn. A shorter value throws here, and characters past the
       // fifth are counted in the sum above but never drawn.
@@ -264,9 +264,9 @@ class BarcodeEncoder2 : BarcodeBase
         {
           //even parity
           if (IsWideChar(value[i]))
-            ur(x + offset);
+            BarWidthAdjustment(x + offset);
           else if (IsNarrowChar(value[i]))
-            ur(x - offset);
+            BarWidthAdjustment(x - offset);
 
           pattern = evenPatterns[value[i]];
         }
@@ -274,28 +274,28 @@ class BarcodeEncoder2 : BarcodeBase
         {
           //odd parity
           if (IsWideChar(value[i]))
-            ur(x - offset);
+            BarWidthAdjustment(x - offset);
           else if (IsNarrowChar(value[i]))
-            ur(x + offset);
+            BarWidthAdjustment(x + offset);
 
           pattern = oddPatterns[value[i]];
         }
 
-        this.uh(pattern, StringTable.abv(1554882560), um(), spaces);
-        ur(x);
+        this.AddPattern(pattern, StringTable.abv(1554882560), LongBarHeight(), spaces);
+        BarWidthAdjustment(x);
 
         // The separator goes only between digits, never after the last one.
         if (i < 4)
         {
-          this.uh(StringTable.abv(1554878109), StringTable.abv(1554878356), um(), spaces);
+          this.AddPattern(StringTable.abv(1554878109), StringTable.abv(1554878356), LongBarHeight(), spaces);
         }
       }
     }
 
-    axb().aiz(un());
+    Layout().SetSupplementEnd(CurrentX());
 
     //restore size
-    um(currentX);
+    LongBarHeight(currentX);
   }
 
   #region Private Members

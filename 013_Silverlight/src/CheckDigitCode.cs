@@ -19,10 +19,10 @@ internal sealed class CheckDigitCode : BarcodeEncoder3
 		{
 			if (value.Length == 16)
 			{
-				// A 16-character value is accepted only when the flag from uk() allows it.
-				return this.uk();
+				// A 16-character value is accepted only when the flag from AddChecksum() allows it.
+				return this.AddChecksum();
 			}
-			return BarcodeBase.axc(value.Substring(0, 16)).ToString() == value.Substring(16, 1);
+			return BarcodeBase.Gs1CheckDigit(value.Substring(0, 16)).ToString() == value.Substring(16, 1);
 		}
 		else
 		{
@@ -37,11 +37,11 @@ internal sealed class CheckDigitCode : BarcodeEncoder3
 		{
 			// A 16-character input gets its check digit here, so the prefix is always added to 17
 			// characters.
-			base.SetText(this.GetText() + BarcodeBase.uk(this.GetText()).ToString());
+			base.SetText(this.GetText() + BarcodeBase.Ean13CheckDigit(this.GetText()).ToString());
 		}
 		base.SetText(StringTable.abv(1554899250) + this.GetText());
 		base.Encode();
-		if (this.axe())
+		if (this.DisplayCode())
 		{
 			string text = base.GetText().Replace('È'.ToString(), string.Empty);
 			// The first 3 characters are wrapped in the two marker strings and the rest follows
@@ -51,7 +51,7 @@ internal sealed class CheckDigitCode : BarcodeEncoder3
 				StringTable.abv(1554899477) + text.Substring(0, 3) + StringTable.abv(1554899485),
 				text.Substring(3)
 			});
-			this.uh(this.encodedText);
+			this.SetDisplayText(this.encodedText);
 		}
 	}
 }

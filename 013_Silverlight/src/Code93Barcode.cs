@@ -179,7 +179,7 @@ internal sealed class Code93Barcode : BarcodeBase
 	/// </summary>
 	protected void EmitSymbols()
 	{
-		this.uh(StringTable.abv(1554888782), barFormat);
+		this.AddPattern(StringTable.abv(1554888782), barFormat);
 		string checksum;
 		string first;
 		string second;
@@ -214,7 +214,7 @@ internal sealed class Code93Barcode : BarcodeBase
 				WriteSymbol(Text()[position].ToString(CultureInfo.InvariantCulture));
 			}
 		}
-		if (uk())
+		if (AddChecksum())
 		{
 			try
 			{
@@ -250,40 +250,40 @@ internal sealed class Code93Barcode : BarcodeBase
 					second = checksum.Substring(2, 2);
 					break;
 				}
-				uh(symbolPatterns[first], barFormat);
-				uh(symbolPatterns[second], barFormat);
+				AddPattern(symbolPatterns[first], barFormat);
+				AddPattern(symbolPatterns[second], barFormat);
 				// Only the first character of each check symbol is passed on, so a two-character
 				// symbol is shortened to one character in this value.
-				uh((object)(first.Substring(0, 1) + second.Substring(0, 1)));
+				SetChecksum((object)(first.Substring(0, 1) + second.Substring(0, 1)));
 			}
 			catch (Exception ex)
 			{
 				throw ex;
 			}
 		}
-		uh(StringTable.abv(1554888787), barFormat + StringTable.abv(1554885576));
-		if (axe())
+		AddPattern(StringTable.abv(1554888787), barFormat + StringTable.abv(1554885576));
+		if (DisplayCode())
 		{
 			caption = Text();
-			if (uk() && axd())
+			if (AddChecksum() && DisplayChecksum())
 			{
 				// The caption gets a check value appended only when checking is enabled and the
-				// awy() flag allows it to be shown.
-				caption += awy().ToString();
+				// DisplayChecksum() flag allows it to be shown.
+				caption += GetChecksum().ToString();
 			}
-			if (axa())
+			if (UseStartStop())
 			{
 				// The same string wraps both ends of the caption. That string is also a key in
 				// symbolValues with value 0.
 				caption = StringTable.abv(1554882843) + caption + StringTable.abv(1554882843);
 			}
-			uh(caption);
+			SetDisplayText(caption);
 		}
 	}
 
 	private void WriteSymbol(string symbol)
 	{
-		uh(symbolPatterns[symbol], barFormat);
+		AddPattern(symbolPatterns[symbol], barFormat);
 	}
 
 	private void InitSymbolPatterns()
@@ -541,7 +541,7 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 
 	public NumericCheckedBarcode()
 	{
-		this.uk(true);
+		this.AddChecksum(true);
 	}
 
 	[SpecialName]
@@ -651,8 +651,8 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 
 	protected override void WriteBars()
 	{
-		uh(adn['*'], adq);
-		uh(false, ui());
+		AddPattern(adn['*'], adq);
+		AddBar(false, ModuleWidth());
 		int offset;
 		string bits;
 		int checkDigit = 0;
@@ -672,11 +672,11 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 		for (offset = 0; offset < bits.Length; offset += 5)
 		{
 			char symbol = ToSymbolChar(bits.Substring(offset, 5));
-			uh(adn[symbol], adq);
-			uh(false, ui());
+			AddPattern(adn[symbol], adq);
+			AddBar(false, ModuleWidth());
 		}
-		uh(StringTable.abv(1554883024) + digits);
-		uh(adn['*'], adq);
+		SetDisplayText(StringTable.abv(1554883024) + digits);
+		AddPattern(adn['*'], adq);
 	}
 }
 
@@ -697,7 +697,7 @@ internal class DigitPatternBarcode : BarcodeBase
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.axh(Text(), validPattern))
+		if (!BarcodeBase.IsMatch(Text(), validPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
@@ -743,7 +743,7 @@ internal class DigitPatternBarcode : BarcodeBase
 
 	protected virtual void WriteDigits()
 	{
-		this.uh(StringTable.abv(1554882206), StringTable.abv(1554885548));
+		this.AddPattern(StringTable.abv(1554882206), StringTable.abv(1554885548));
 		int position;
 		int bit;
 		int checkBit;
@@ -753,13 +753,13 @@ internal class DigitPatternBarcode : BarcodeBase
 			pattern = barPatternByDigit[Text()[position]];
 			for (bit = 0; bit < pattern.Length; bit++)
 			{
-				this.uh(pattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-				this.uh(StringTable.abv(1554877604), StringTable.abv(1554877604));
+				this.AddPattern(pattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+				this.AddPattern(StringTable.abv(1554877604), StringTable.abv(1554877604));
 			}
 		}
 		char checkChar;
 		string checkPattern;
-		if (this.uk())
+		if (this.AddChecksum())
 		{
 			try
 			{
@@ -767,26 +767,26 @@ internal class DigitPatternBarcode : BarcodeBase
 				checkPattern = barPatternByDigit[checkChar];
 				for (checkBit = 0; checkBit < checkPattern.Length; checkBit++)
 				{
-					this.uh(checkPattern[checkBit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-					this.uh(StringTable.abv(1554877604), StringTable.abv(1554877604));
+					this.AddPattern(checkPattern[checkBit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+					this.AddPattern(StringTable.abv(1554877604), StringTable.abv(1554877604));
 				}
-				this.uh((object)checkChar);
+				this.SetChecksum((object)checkChar);
 			}
 			catch (Exception ex)
 			{
 				throw ex;
 			}
 		}
-		this.uh(StringTable.abv(1554882211), StringTable.abv(1554884872));
-		if (this.axe())
+		this.AddPattern(StringTable.abv(1554882211), StringTable.abv(1554884872));
+		if (this.DisplayCode())
 		{
-			if (this.uk() && this.axd())
+			if (this.AddChecksum() && this.DisplayChecksum())
 			{
-				this.uh(Text() + awy().ToString());
+				this.SetDisplayText(Text() + GetChecksum().ToString());
 			}
 			else
 			{
-				this.uh(Text());
+				this.SetDisplayText(Text());
 			}
 		}
 	}
@@ -837,11 +837,11 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 		// key.
 		string digits = Text().Replace(StringTable.abv(1554889377), string.Empty);
 		string[] parts;
-		if (uk())
+		if (AddChecksum())
 		{
 			try
 			{
-				int checkDigit = BarcodeBase.ui(digits);
+				int checkDigit = BarcodeBase.WeightedCheckDigit(digits);
 				digits += checkDigit.ToString();
 			}
 			catch (Exception ex)
@@ -849,7 +849,7 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 				throw ex;
 			}
 		}
-		uh(StringTable.abv(1554877585), StringTable.abv(1554886720));
+		AddPattern(StringTable.abv(1554877585), StringTable.abv(1554886720));
 		// Digits are consumed two at a time, the first as bars and the second as spaces, so the
 		// length after the check digit must be even or digits[position+1] goes out of range.
 		for (int position = 0; position < digits.Length; position += 2)
@@ -858,12 +858,12 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 			string spacePattern = barPatternByDigit[digits[position + 1]];
 			for (int bit = 0; bit < 5; bit++)
 			{
-				uh(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-				uh(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
+				AddPattern(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+				AddPattern(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
 			}
 		}
-		uh(StringTable.abv(1554877612), StringTable.abv(1554886718));
-		if (axe())
+		AddPattern(StringTable.abv(1554877612), StringTable.abv(1554886718));
+		if (DisplayCode())
 		{
 			// The caption slices need at least 11 digits, otherwise Substring throws; the groups
 			// are 2,3,3,3 and then the rest.
@@ -877,7 +877,7 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 			parts[6] = digits.Substring(8, 3);
 			parts[7] = StringTable.abv(1554885308);
 			parts[8] = digits.Substring(11);
-			uh(string.Concat(parts));
+			SetDisplayText(string.Concat(parts));
 		}
 	}
 }
@@ -888,7 +888,7 @@ internal sealed class Mod11CheckedBarcode : CheckedBarcodeBase
 
 	public Mod11CheckedBarcode()
 	{
-		this.uk(false);
+		this.AddChecksum(false);
 	}
 
 	internal override void ValidateData()
@@ -897,7 +897,7 @@ internal sealed class Mod11CheckedBarcode : CheckedBarcodeBase
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.axh(Payload(), digitsPattern))
+		if (!BarcodeBase.IsMatch(Payload(), digitsPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
@@ -981,11 +981,11 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 	{
 		string digits = Text().Replace(StringTable.abv(1554889377), string.Empty);
 		string[] parts;
-		if (uk())
+		if (AddChecksum())
 		{
 			try
 			{
-				int checkDigit = BarcodeBase.ui(digits);
+				int checkDigit = BarcodeBase.WeightedCheckDigit(digits);
 				digits += checkDigit.ToString();
 			}
 			catch (Exception ex)
@@ -993,19 +993,19 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 				throw ex;
 			}
 		}
-		uh(StringTable.abv(1554877585), StringTable.abv(1554886720));
+		AddPattern(StringTable.abv(1554877585), StringTable.abv(1554886720));
 		for (int position = 0; position < digits.Length; position += 2)
 		{
 			string barPattern = barPatternByDigit[digits[position]];
 			string spacePattern = barPatternByDigit[digits[position + 1]];
 			for (int bit = 0; bit < 5; bit++)
 			{
-				uh(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-				uh(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
+				AddPattern(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+				AddPattern(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
 			}
 		}
-		uh(StringTable.abv(1554877612), StringTable.abv(1554886718));
-		if (axe())
+		AddPattern(StringTable.abv(1554877612), StringTable.abv(1554886718));
+		if (DisplayCode())
 		{
 			// The caption needs at least 13 digits; the groups are 5,3,3,2 and then the rest.
 			parts = new string[9];
@@ -1018,7 +1018,7 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 			parts[6] = digits.Substring(11, 2);
 			parts[7] = StringTable.abv(1554885308);
 			parts[8] = digits.Substring(13);
-			uh(string.Concat(parts));
+			SetDisplayText(string.Concat(parts));
 		}
 	}
 }

@@ -157,10 +157,10 @@ internal class DataMatrixSymbol : BarcodeBase
 
     internal override void Validate()
     {
-        if (this.__n1a2ef43f74d352424fd8fa54() == null && this.__n1a2ef43f74d352424fd8fa54().Length == 0)
+        if (this.Code() == null && this.Code().Length == 0)
             throw new ArgumentException(StringTable.abv(1554885917));
 
-        if (!BarcodeBase.axh(this.__n1a2ef43f74d352424fd8fa54(), VALID_CHARS))
+        if (!BarcodeBase.IsMatch(this.Code(), VALID_CHARS))
             throw new ArgumentException(StringTable.abv(1554886000));
 
         base.Validate();
@@ -175,7 +175,7 @@ internal class DataMatrixSymbol : BarcodeBase
         double x = 0;
         double y = offsetY;
 
-        if (this.ur() == 0)
+        if (this.BarWidthAdjustment() == 0)
         {
             for (int i = 0; i < modCountRow; i++)
             {
@@ -183,7 +183,7 @@ internal class DataMatrixSymbol : BarcodeBase
                 {
                     if (modules[i, j] != 0)
                     {
-                        this.uh(x + modPixelSize * j, y + modPixelSize * i, modPixelSize);
+                        this.AddRectangle(x + modPixelSize * j, y + modPixelSize * i, modPixelSize);
                         lastModuleDrawed = x + modPixelSize * j;
                     }
                 }
@@ -194,9 +194,9 @@ internal class DataMatrixSymbol : BarcodeBase
             return;
         }
 
-        // With a nonzero width adjustment from ur(), each dark module grows or shrinks toward its
-        // right and upper neighbours, so that touching modules merge into one shape with no seams.
-        y += ur();
+        // With a nonzero BarWidthAdjustment(), each dark module grows or shrinks toward its right
+        // and upper neighbours, so that touching modules merge into one shape with no seams.
+        y += BarWidthAdjustment();
         int imodulesI_1J = 0;
         int imodulesIJp1 = 0;
         int imodulesI_1Jp1 = 0;
@@ -225,20 +225,20 @@ internal class DataMatrixSymbol : BarcodeBase
 
                 if ((imodulesI_1J == 0) && (imodulesIJp1 == 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - ur(), modPixelSize + ur(), modPixelSize + ur()));
+                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - BarWidthAdjustment(), modPixelSize + BarWidthAdjustment(), modPixelSize + BarWidthAdjustment()));
                 }
                 else if ((imodulesI_1J == 0) && (imodulesIJp1 != 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - ur(), modPixelSize, modPixelSize + ur()));
+                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - BarWidthAdjustment(), modPixelSize, modPixelSize + BarWidthAdjustment()));
                 }
                 else if ((imodulesI_1J != 0) && (imodulesIJp1 == 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + ur(), modPixelSize));
+                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + BarWidthAdjustment(), modPixelSize));
                 }
                 else if ((imodulesI_1Jp1 == 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + ur(), modPixelSize));
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j + modPixelSize + ur(), y + modPixelSize * i - ur(), System.Math.Abs(ur()), modPixelSize + ur()));
+                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + BarWidthAdjustment(), modPixelSize));
+                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j + modPixelSize + BarWidthAdjustment(), y + modPixelSize * i - BarWidthAdjustment(), System.Math.Abs(BarWidthAdjustment()), modPixelSize + BarWidthAdjustment()));
                 }
                 else
                 {
@@ -397,7 +397,7 @@ internal class DataMatrixSymbol : BarcodeBase
 
     void prepareData()
     {
-        encode(this.__n1a2ef43f74d352424fd8fa54());
+        encode(this.Code());
 
         if (encoded == null)
             return;

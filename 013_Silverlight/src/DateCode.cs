@@ -24,7 +24,7 @@ internal sealed class DateCode : BarcodeEncoder3
 		// 22 and 26.
 		if ((this.GetText().StartsWith(StringTable.abv(1554879736)) || this.GetText().StartsWith(StringTable.abv(1554899042)) || this.GetText().StartsWith(StringTable.abv(1554899051)) || this.GetText().StartsWith(StringTable.abv(1554899068)) || this.GetText().StartsWith(StringTable.abv(1554899333))) && (length == 21 || length == 25))
 		{
-			base.SetText(this.GetText() + BarcodeBase.axc(this.GetText()).ToString());
+			base.SetText(this.GetText() + BarcodeBase.Gs1CheckDigit(this.GetText()).ToString());
 		}
 		else if (this.GetText().StartsWith(StringTable.abv(1554899342)))
 		{
@@ -37,7 +37,7 @@ internal sealed class DateCode : BarcodeEncoder3
 					this.GetText().Substring(0, 8),
 					'È',
 					this.GetText().Substring(8),
-					BarcodeBase.axc(this.GetText().Substring(8)).ToString()
+					BarcodeBase.Gs1CheckDigit(this.GetText().Substring(8)).ToString()
 				}));
 			}
 			else if (length == 33)
@@ -53,7 +53,7 @@ internal sealed class DateCode : BarcodeEncoder3
 						this.GetText().Substring(0, 12),
 						'È',
 						this.GetText().Substring(12),
-						BarcodeBase.axc(this.GetText().Substring(12)).ToString()
+						BarcodeBase.Gs1CheckDigit(this.GetText().Substring(12)).ToString()
 					}));
 					// Records the split at 12 so the readable text drops 12 characters instead of
 					// 8.
@@ -66,7 +66,7 @@ internal sealed class DateCode : BarcodeEncoder3
 						this.GetText().Substring(0, 12),
 						'È',
 						this.GetText().Substring(12),
-						BarcodeBase.axc(this.GetText().Substring(12)).ToString()
+						BarcodeBase.Gs1CheckDigit(this.GetText().Substring(12)).ToString()
 					}));
 					flag = true;
 				}
@@ -77,7 +77,7 @@ internal sealed class DateCode : BarcodeEncoder3
 						this.GetText().Substring(0, 8),
 						'È',
 						this.GetText().Substring(8),
-						BarcodeBase.axc(this.GetText().Substring(8)).ToString()
+						BarcodeBase.Gs1CheckDigit(this.GetText().Substring(8)).ToString()
 					}));
 				}
 			}
@@ -97,7 +97,7 @@ internal sealed class DateCode : BarcodeEncoder3
 			base.SetText(this.GetText());
 		}
 		base.Encode();
-		if (this.axe())
+		if (this.DisplayCode())
 		{
 			// The separator is not printable, so it is removed before the text is grouped.
 			string text3 = base.GetText().Replace('È'.ToString(), string.Empty);
@@ -201,7 +201,7 @@ internal sealed class DateCode : BarcodeEncoder3
 					});
 				}
 			}
-			this.uh(this.encodedText);
+			this.SetDisplayText(this.encodedText);
 		}
 	}
 

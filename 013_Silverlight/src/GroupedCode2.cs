@@ -23,7 +23,7 @@ internal sealed class GroupedCode2 : BarcodeEncoder3
 		// the split.
 		base.SetText(StringTable.abv(1554899294) + this.GetText());
 		base.Encode();
-		if (this.axe())
+		if (this.DisplayCode())
 		{
 			string text2 = base.GetText().Replace('È'.ToString(), string.Empty);
 			this.encodedText = string.Format(StringTable.abv(1554881997), new object[]
@@ -31,7 +31,7 @@ internal sealed class GroupedCode2 : BarcodeEncoder3
 				StringTable.abv(1554899477) + text2.Substring(0, 5) + StringTable.abv(1554899485),
 				text2.Substring(5)
 			});
-			this.uh(this.encodedText);
+			this.SetDisplayText(this.encodedText);
 		}
 	}
 }

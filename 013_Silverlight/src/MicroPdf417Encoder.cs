@@ -14,13 +14,13 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Barcode
         int index, codewordCount, paddingCount, errorCorrectionCount;
         int[] cw;
         string bytes;
-        if (__n1a2ef43f74d352424fd8fa54() != null && __n1a2ef43f74d352424fd8fa54().Length > 0)
+        if (Code() != null && Code().Length > 0)
         {
             //Normal Encoding
             wt = new List<int>();
             // The 920 codeword comes first, ahead of the compacted data.
             wt.Add(920);
-            bytes = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(__n1a2ef43f74d352424fd8fa54()), 2, compactionMode).Bits;
+            bytes = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(Code()), 2, compactionMode).Bits;
             // Any trailing bits that do not fill a whole byte are dropped here.
             int len = bytes.Length / 8;
             byte[] b = new byte[len];

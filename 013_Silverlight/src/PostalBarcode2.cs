@@ -17,35 +17,35 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
 
     private static string signatureSymbol = StringTable.abv(1554886812);
 
-    internal override void __nb8a9fd8462142828fd7999e6()
+    internal override void BuildBarcode()
     {
-        if (__n1a2ef43f74d352424fd8fa54() == null || __n1a2ef43f74d352424fd8fa54().Length == 0)
+        if (Code() == null || Code().Length == 0)
         {
             throw new ArgumentException(StringTable.abv(1554885917));
         }
 
         // The input is split on '|': the part before is the linear data and the part after is the
         // 2D add-on text.
-        string text = __n1a2ef43f74d352424fd8fa54();
+        string text = Code();
         string[] textList = text.Split('|');
-        base.__n1a2ef43f74d352424fd8fa54(textList[0]);
+        base.Code(textList[0]);
         specialNarrow = (textList.Length > 1) ? textList[1] : string.Empty;
 
-        if (BarcodeBase.axh(__n1a2ef43f74d352424fd8fa54(), signatureSymbol))
+        if (BarcodeBase.IsMatch(Code(), signatureSymbol))
         {
             // Accepts 7 digits, where the check digit is appended later in DrawBars, or 8 digits,
             // where the last one must match the computed check digit.
-            if (__n1a2ef43f74d352424fd8fa54().Length < 7 || __n1a2ef43f74d352424fd8fa54().Length > 8)
+            if (Code().Length < 7 || Code().Length > 8)
             {
                 throw new ArgumentException(StringTable.abv(1554886819));
             }
-            else if (__n1a2ef43f74d352424fd8fa54().Length == 7)
+            else if (Code().Length == 7)
             {
-                this.uk(true);
+                this.AddChecksum(true);
             }
             else
             {
-                if (!HasValidCheckDigit(__n1a2ef43f74d352424fd8fa54()))
+                if (!HasValidCheckDigit(Code()))
                 {
                     throw new ArgumentException(StringTable.abv(1554886000));
                 }
@@ -68,7 +68,7 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
         {
             fallbackMode = 0;
         }
-        base.__nb8a9fd8462142828fd7999e6();
+        base.BuildBarcode();
         DrawBars();
     }
 
@@ -100,101 +100,101 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
         // Bar widths are adjusted by ±1/13 of the module width. The left four digits shift one way
         // and the right four the opposite way for the same digit class. The width is restored
         // after each digit.
-        double widthStep = this.ui() / 13d;
-        barWidthAdjust = ur();
+        double widthStep = this.ModuleWidth() / 13d;
+        barWidthAdjust = BarWidthAdjustment();
 
-        if (__n1a2ef43f74d352424fd8fa54().Length == 7)
+        if (Code().Length == 7)
         {
-            __n1a2ef43f74d352424fd8fa54(__n1a2ef43f74d352424fd8fa54() + BarcodeEncoder2.ComputeCheckDigit(__n1a2ef43f74d352424fd8fa54()).ToString(CultureInfo.InvariantCulture));
+            Code(Code() + BarcodeEncoder2.ComputeCheckDigit(Code()).ToString(CultureInfo.InvariantCulture));
         }
 
-        if (axg())
+        if (ExtendedGuards())
         {
-            um(true);
-            this.uh(StringTable.abv(1554886708), StringTable.abv(1554886718));
-            um(false);
+            LongBars(true);
+            this.AddPattern(StringTable.abv(1554886708), StringTable.abv(1554886718));
+            LongBars(false);
         }
         else
         {
-            this.uh(StringTable.abv(1554886708), StringTable.abv(1554886718));
+            this.AddPattern(StringTable.abv(1554886708), StringTable.abv(1554886718));
         }
-        axb().FullBarHeight(un());
+        Layout().FullBarHeight(CurrentX());
 
         string pattern = string.Empty;
         for (i = 0; i < 8; i++)
         {
             if (i <= 3)
             {
-                if (BarcodeEncoder2.IsWideChar(__n1a2ef43f74d352424fd8fa54()[i]))
+                if (BarcodeEncoder2.IsWideChar(Code()[i]))
                 {
-                    ur(barWidthAdjust - widthStep);
+                    BarWidthAdjustment(barWidthAdjust - widthStep);
                 }
-                else if (BarcodeEncoder2.IsNarrowChar(__n1a2ef43f74d352424fd8fa54()[i]))
+                else if (BarcodeEncoder2.IsNarrowChar(Code()[i]))
                 {
-                    ur(barWidthAdjust + widthStep);
+                    BarWidthAdjustment(barWidthAdjust + widthStep);
                 }
-                pattern = numericToAlphaNumericTable[__n1a2ef43f74d352424fd8fa54()[i]];
-                this.uh(pattern, StringTable.abv(1554882560));
+                pattern = numericToAlphaNumericTable[Code()[i]];
+                this.AddPattern(pattern, StringTable.abv(1554882560));
             }
             else
             {
-                if (BarcodeEncoder2.IsWideChar(__n1a2ef43f74d352424fd8fa54()[i]))
+                if (BarcodeEncoder2.IsWideChar(Code()[i]))
                 {
-                    ur(barWidthAdjust + widthStep);
+                    BarWidthAdjustment(barWidthAdjust + widthStep);
                 }
-                else if (BarcodeEncoder2.IsNarrowChar(__n1a2ef43f74d352424fd8fa54()[i]))
+                else if (BarcodeEncoder2.IsNarrowChar(Code()[i]))
                 {
-                    ur(barWidthAdjust - widthStep);
+                    BarWidthAdjustment(barWidthAdjust - widthStep);
                 }
-                pattern = alphaBetNumericEncodingTable[__n1a2ef43f74d352424fd8fa54()[i]];
-                this.uh(pattern, StringTable.abv(1554886720));
+                pattern = alphaBetNumericEncodingTable[Code()[i]];
+                this.AddPattern(pattern, StringTable.abv(1554886720));
             }
-            ur(barWidthAdjust);
+            BarWidthAdjustment(barWidthAdjust);
 
             if (i == 3)
             {
-                axb().HalfBarHeight(un());
-                if (axg())
+                Layout().HalfBarHeight(CurrentX());
+                if (ExtendedGuards())
                 {
-                    um(true);
-                    this.uh(StringTable.abv(1554886731), StringTable.abv(1554886751));
-                    um(false);
+                    LongBars(true);
+                    this.AddPattern(StringTable.abv(1554886731), StringTable.abv(1554886751));
+                    LongBars(false);
                 }
                 else
                 {
-                    this.uh(StringTable.abv(1554886731), StringTable.abv(1554886751));
+                    this.AddPattern(StringTable.abv(1554886731), StringTable.abv(1554886751));
                 }
-                axb().TrackHeight(un());
+                Layout().TrackHeight(CurrentX());
             }
         }
 
-        axb().TrackOffset(un());
-        if (axg())
+        Layout().TrackOffset(CurrentX());
+        if (ExtendedGuards())
         {
-            um(true);
-            this.uh(StringTable.abv(1554886708), StringTable.abv(1554886718));
-            um(false);
+            LongBars(true);
+            this.AddPattern(StringTable.abv(1554886708), StringTable.abv(1554886718));
+            LongBars(false);
         }
         else
         {
-            this.uh(StringTable.abv(1554886708), StringTable.abv(1554886718));
+            this.AddPattern(StringTable.abv(1554886708), StringTable.abv(1554886718));
         }
-        axb().Pitch(un());
+        Layout().Pitch(CurrentX());
 
         if (this.SupplementMode() != Supplement.None)
         {
             this.Render(Label());
         }
 
-        if (axe())
+        if (DisplayCode())
         {
-            if (this.uk() && axd())
+            if (this.AddChecksum() && DisplayChecksum())
             {
-                this.uh(awy() != null ? __n1a2ef43f74d352424fd8fa54() + awy().ToString() : __n1a2ef43f74d352424fd8fa54());
+                this.SetDisplayText(GetChecksum() != null ? Code() + GetChecksum().ToString() : Code());
             }
             else
             {
-                this.uh(__n1a2ef43f74d352424fd8fa54());
+                this.SetDisplayText(Code());
             }
         }
 
@@ -211,10 +211,10 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
                 {
                     composite = new Pdf417Barcode2();
                     ((Pdf417Barcode2)composite).SecurityLevel = 3;
-                    composite.__n1a2ef43f74d352424fd8fa54(specialNarrow);
-                    composite.ui(this.ui());
-                    composite.uj(uj());
-                    composite.__nb8a9fd8462142828fd7999e6();
+                    composite.Code(specialNarrow);
+                    composite.ModuleWidth(this.ModuleWidth());
+                    composite.WideRatio(WideRatio());
+                    composite.BuildBarcode();
                 }
                 catch
                 {
@@ -225,37 +225,37 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
             {
                 composite = new MicroPdf417Encoder();
                 ((MicroPdf417Encoder)composite).compactionMode = 3;
-                composite.__n1a2ef43f74d352424fd8fa54(specialNarrow);
-                composite.ui(this.ui());
-                composite.uj(uj());
-                composite.__nb8a9fd8462142828fd7999e6();
+                composite.Code(specialNarrow);
+                composite.ModuleWidth(this.ModuleWidth());
+                composite.WideRatio(WideRatio());
+                composite.BuildBarcode();
             }
 
             // When an add-on is drawn, the linear bars are set aside and the 2D bars are placed
             // first. Six short guide bars are added below them, and the linear bars are then
             // shifted by offsetX and moved below the guides.
-            if (composite.axb().Bars().Count > 0)
+            if (composite.Layout().Bars().Count > 0)
             {
                 savedLayout = new BarLayout();
-                savedLayout.Bars().AddRange(axb().Bars());
-                axb().Bars().Clear();
+                savedLayout.Bars().AddRange(Layout().Bars());
+                Layout().Bars().Clear();
 
-                size = composite.axb().ComputeBounds();
+                size = composite.Layout().ComputeBounds();
                 // Lines up the linear code's right edge one module inside the add-on's width.
-                offsetX = size.GetWidth() - axb().Pitch() - this.ui();
+                offsetX = size.GetWidth() - Layout().Pitch() - this.ModuleWidth();
                 top = size.GetHeight();
 
-                axb().Bars().AddRange(composite.axb().Bars());
+                Layout().Bars().AddRange(composite.Layout().Bars());
 
-                axb().Bars().Add(new BoundingRect(offsetX, top, this.ui(), 2d * this.ui(), true));
-                axb().Bars().Add(new BoundingRect(size.GetWidth() - this.ui() * 2d, top, this.ui(), 2d * this.ui(), true));
-                top += this.ui() * 2d;
-                axb().Bars().Add(new BoundingRect(offsetX - this.ui(), top, this.ui(), 2d * this.ui(), true));
-                axb().Bars().Add(new BoundingRect(size.GetWidth() - this.ui(), top, this.ui(), 2d * this.ui(), true));
-                top += this.ui() * 2d;
-                axb().Bars().Add(new BoundingRect(offsetX, top, this.ui(), 2d * this.ui(), true));
-                axb().Bars().Add(new BoundingRect(size.GetWidth() - this.ui() * 2d, top, this.ui(), 2d * this.ui(), true));
-                top += this.ui() * 2d;
+                Layout().Bars().Add(new BoundingRect(offsetX, top, this.ModuleWidth(), 2d * this.ModuleWidth(), true));
+                Layout().Bars().Add(new BoundingRect(size.GetWidth() - this.ModuleWidth() * 2d, top, this.ModuleWidth(), 2d * this.ModuleWidth(), true));
+                top += this.ModuleWidth() * 2d;
+                Layout().Bars().Add(new BoundingRect(offsetX - this.ModuleWidth(), top, this.ModuleWidth(), 2d * this.ModuleWidth(), true));
+                Layout().Bars().Add(new BoundingRect(size.GetWidth() - this.ModuleWidth(), top, this.ModuleWidth(), 2d * this.ModuleWidth(), true));
+                top += this.ModuleWidth() * 2d;
+                Layout().Bars().Add(new BoundingRect(offsetX, top, this.ModuleWidth(), 2d * this.ModuleWidth(), true));
+                Layout().Bars().Add(new BoundingRect(size.GetWidth() - this.ModuleWidth() * 2d, top, this.ModuleWidth(), 2d * this.ModuleWidth(), true));
+                top += this.ModuleWidth() * 2d;
 
                 for (j = 0; j < savedLayout.Bars().Count; j++)
                 {
@@ -264,9 +264,9 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
                     rect.SetTop(rect.GetTop() + top);
                     savedLayout.Bars()[j] = rect;
                 }
-                axb().Bars().AddRange(savedLayout.Bars());
+                Layout().Bars().AddRange(savedLayout.Bars());
 
-                BarLayout layout = axb();
+                BarLayout layout = Layout();
                 // Every layout metric is shifted by the same horizontal offset as the bars.
                 layout.TrackHeight(layout.TrackHeight() + offsetX);
                 layout.HalfBarHeight(layout.HalfBarHeight() + offsetX);

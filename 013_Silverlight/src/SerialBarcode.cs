@@ -18,7 +18,7 @@ internal sealed class SerialBarcode : BarcodeBase
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.axh(this.GetText(), SerialBarcode.validPattern))
+		if (!BarcodeBase.IsMatch(this.GetText(), SerialBarcode.validPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
@@ -47,10 +47,10 @@ internal sealed class SerialBarcode : BarcodeBase
 		{
 			for (int j = 0; j < bars.Length; j++)
 			{
-				this.uh(bars[j]);
+				this.AppendSymbol(bars[j]);
 			}
 		}
-		if (this.axe())
+		if (this.DisplayCode())
 		{
 			// Groups are 2, 3, 6 and 9 characters of the raw text, so the text must hold at least
 			// 20 characters here.
@@ -85,7 +85,7 @@ internal sealed class SerialBarcode : BarcodeBase
 					this.GetText().Substring(29, 2)
 				});
 			}
-			this.uh(text);
+			this.SetDisplayText(text);
 		}
 	}
 }

@@ -8,7 +8,7 @@ internal sealed class SscCode128 : ChecksumBarcodeBase
 {
 	public SscCode128()
 	{
-		this.uk(true);
+		this.AddChecksum(true);
 		this.vc(Code128.C);
 	}
 
@@ -19,13 +19,13 @@ internal sealed class SscCode128 : ChecksumBarcodeBase
 
 	public override void SetText(string value)
 	{
-		if (BarcodeBase.axh(value, StringTable.abv(1554880715)))
+		if (BarcodeBase.IsMatch(value, StringTable.abv(1554880715)))
 		{
 			if (value.Length == 19)
 			{
 				// Any length other than 19 that matches the pattern is kept as it stands, with no
 				// check digit added or verified.
-				this.fullText = value + BarcodeBase.axc(value).ToString();
+				this.fullText = value + BarcodeBase.Gs1CheckDigit(value).ToString();
 			}
 			else
 			{
@@ -40,11 +40,11 @@ internal sealed class SscCode128 : ChecksumBarcodeBase
 	protected override void FormatGroups()
 	{
 		base.FormatGroups();
-		if (this.axe())
+		if (this.DisplayCode())
 		{
 			// Shows the text in groups of four with the rest as the last group; fullText must have
 			// at least 16 characters.
-			this.uh(string.Concat(new string[]
+			this.SetDisplayText(string.Concat(new string[]
 			{
 				this.fullText.Substring(0, 4),
 				StringTable.abv(1554885308),

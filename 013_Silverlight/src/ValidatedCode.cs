@@ -18,7 +18,7 @@ internal sealed class ValidatedCode : BarcodeEncoder3
 	public override void SetText(string value)
 	{
 		this.rawText = value;
-		if (!BarcodeBase.axh(this.rawText, ValidatedCode.ValidPattern))
+		if (!BarcodeBase.IsMatch(this.rawText, ValidatedCode.ValidPattern))
 		{
 			throw new Exception(StringTable.abv(1554898965));
 		}
@@ -27,14 +27,14 @@ internal sealed class ValidatedCode : BarcodeEncoder3
 
 	protected override void Encode()
 	{
-		this.uk(true);
+		this.AddChecksum(true);
 		// The prefix goes only into the encoded text; the readable line below shows rawText
 		// without it.
 		base.SetText('\u00d3' + this.rawText);
 		base.Encode();
-		if (this.axe())
+		if (this.DisplayCode())
 		{
-			this.uh(this.rawText);
+			this.SetDisplayText(this.rawText);
 		}
 	}
 

@@ -42,14 +42,14 @@ namespace Neodynamic.Silverlight.Barcode
         internal override void BuildBarcode()
         {
 
-            if (this.__n1a2ef43f74d352424fd8fa54() == null)
+            if (this.Code() == null)
             {
                 throw new ArgumentException(StringTable.abv(1554885917));
             }
 
             // determine which characters are valid as CODABAR supports a-d and A-D as start and stop 
-            string test = startChar.ToString() + this.__n1a2ef43f74d352424fd8fa54() + stopChar.ToString();
-            if (!BarcodeBase.axh(test, CodabarBarcode.validChars))
+            string test = startChar.ToString() + this.Code() + stopChar.ToString();
+            if (!BarcodeBase.IsMatch(test, CodabarBarcode.validChars))
             {
                 throw new ArgumentException(StringTable.abv(1554886000));
             }
@@ -74,26 +74,26 @@ namespace Neodynamic.Silverlight.Barcode
                     break;
             }
             string patt = patterns[xChar] + StringTable.abv(1554885617);
-            this.uh(patt, CodabarBarcode.patternKind);
+            this.AddPattern(patt, CodabarBarcode.patternKind);
           
             //content
             int i;
-            for ( i =0 ; i < this.__n1a2ef43f74d352424fd8fa54().Length; i++)
+            for ( i =0 ; i < this.Code().Length; i++)
             {
-                string s = patterns[this.__n1a2ef43f74d352424fd8fa54()[i]] + StringTable.abv(1554885617);
-                this.uh(s, CodabarBarcode.patternKind);
+                string s = patterns[this.Code()[i]] + StringTable.abv(1554885617);
+                this.AddPattern(s, CodabarBarcode.patternKind);
             }
 
-            if (this.uk())
+            if (this.AddChecksum())
             {
                 try
                 {
-                    // The check character goes before the stop character and is also passed to uh
-                    // on its own.
+                    // The check character goes before the stop character and is also kept with
+                    // SetChecksum on its own.
                     char c = this.ComputeCheckDigit();
                     string s1 = patterns[c] + StringTable.abv(1554885617);
-                    this.uh(s1, CodabarBarcode.patternKind);
-                    this.uh((object)c);
+                    this.AddPattern(s1, CodabarBarcode.patternKind);
+                    this.SetChecksum((object)c);
                 }
                 catch (Exception exc)
                 {
@@ -119,23 +119,23 @@ namespace Neodynamic.Silverlight.Barcode
                     break;
             }
             //stop
-            this.uh(patterns[xChar], StringTable.abv(1554885625));
+            this.AddPattern(patterns[xChar], StringTable.abv(1554885625));
  
             //init interpretation line
-            if (this.axe())
+            if (this.DisplayCode())
             {
-                string s2 = this.__n1a2ef43f74d352424fd8fa54();
-                if (this.uk() && this.axd())
+                string s2 = this.Code();
+                if (this.AddChecksum() && this.DisplayChecksum())
                 {
-                    s2 += this.awy().ToString();
+                    s2 += this.GetChecksum().ToString();
                 }
 
-                if (this.axa())
+                if (this.UseStartStop())
                 {
                     s2 = this.StartChar().ToString() + s2 + this.StopChar().ToString();
                 }
 
-                this.uh(s2);
+                this.SetDisplayText(s2);
             }
         }
 
@@ -146,7 +146,7 @@ namespace Neodynamic.Silverlight.Barcode
         {
             char cs;
             // Empty or null data throws rather than yielding a check character.
-            if (!string.IsNullOrEmpty(this.__n1a2ef43f74d352424fd8fa54()) && this.__n1a2ef43f74d352424fd8fa54().Length > 0)
+            if (!string.IsNullOrEmpty(this.Code()) && this.Code().Length > 0)
             {
                 int val = 0;
                 char start = 'A';
@@ -187,9 +187,9 @@ namespace Neodynamic.Silverlight.Barcode
                         break;
                 }
                 val += StringTable.abv(1554885391).IndexOf(stop);
-                for (int j = 0; j < this.__n1a2ef43f74d352424fd8fa54().Length; j++)
+                for (int j = 0; j < this.Code().Length; j++)
                 {
-                    val += StringTable.abv(1554885391).IndexOf(this.__n1a2ef43f74d352424fd8fa54()[j]);
+                    val += StringTable.abv(1554885391).IndexOf(this.Code()[j]);
                 }
 
                 int remainder = val % 16;

@@ -240,10 +240,10 @@ namespace Neodynamic.Silverlight.Barcode
         /// </summary>
         protected override bool TryBuildCodewords()
         {
-            if ((this.__n1a2ef43f74d352424fd8fa54() != null) && (this.__n1a2ef43f74d352424fd8fa54().Length > 0))
+            if ((this.Code() != null) && (this.Code().Length > 0))
             {
                 wt = new System.Collections.Generic.List<int>();
-                string binStr = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.__n1a2ef43f74d352424fd8fa54()), 1, this.SecurityLevel).acj;
+                string binStr = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.Code()), 1, this.SecurityLevel).acj;
                 
                 wt.AddRange(Pdf417Barcode2.ToCodewords(binStr));
                 int dataCount = this.wt.Count;
@@ -291,7 +291,7 @@ namespace Neodynamic.Silverlight.Barcode
         protected override void RenderRows()
         {
             base.wq = 0d;
-            this.uh(this.ui() * this.uj());
+            this.BarHeight(this.ModuleWidth() * this.WideRatio());
             if (!this.TryBuildCodewords())
             {
                 return;
@@ -311,30 +311,30 @@ namespace Neodynamic.Silverlight.Barcode
             for (k = 1; (k <= wm); k++)
             {
                 {
-                    this.un(0d);
+                    this.CurrentX(0d);
                     j1 = MicroPdf417Barcode.xv[rapInit];
                     // Three-column symbols draw no left row pattern here; their centre pattern
                     // comes after the first codeword.
                     if ((wn != 3))
                     {
-                        uh(j1.ToString(), StringTable.abv(1554885548), this.awz(), wq);
+                        AddPattern(j1.ToString(), StringTable.abv(1554885548), this.BarHeight(), wq);
                     }
 
                     for (j =0; (j < wn); j++)
                     {
-                        this.uh(Pdf417Barcode.wl[codeIndex][this.wt[cwCount]].ToString(), StringTable.abv(1554885553), this.awz(), wq);
+                        this.AddPattern(Pdf417Barcode.wl[codeIndex][this.wt[cwCount]].ToString(), StringTable.abv(1554885553), this.BarHeight(), wq);
                         cwCount++;
                         if ((((wn == 3) && (j == 0)) || ((wn == 4) && (j == 1))))
                         {
-                            this.uh(MicroPdf417Barcode.xw[staPattern].ToString(), StringTable.abv(1554885548), this.awz(), wq);
+                            this.AddPattern(MicroPdf417Barcode.xw[staPattern].ToString(), StringTable.abv(1554885548), this.BarHeight(), wq);
                         }
                     }
 
                     j1 = MicroPdf417Barcode.xv[stoPattern];
-                    this.uh(j1.ToString(), StringTable.abv(1554885548), this.awz(), wq);
-                    this.uh("111111101", StringTable.abv(1554885576), this.awz(), base.wq);
+                    this.AddPattern(j1.ToString(), StringTable.abv(1554885548), this.BarHeight(), wq);
+                    this.AddPattern("111111101", StringTable.abv(1554885576), this.BarHeight(), base.wq);
                     // Moves the drawing position down by one row height before the next row.
-                    base.wq = (double)(this.wq + this.awz());
+                    base.wq = (double)(this.wq + this.BarHeight());
                     staPattern++;
                     stoPattern++;
                     codeIndex++;

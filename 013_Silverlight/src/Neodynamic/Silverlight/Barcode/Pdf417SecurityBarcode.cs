@@ -37,7 +37,7 @@ namespace Neodynamic.Silverlight.Barcode
                 throw new ArgumentException();
             }
 
-            Pdf417Compaction.CompactionResult textEnc = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.__n1a2ef43f74d352424fd8fa54()), 3, (short)numRows);
+            Pdf417Compaction.CompactionResult textEnc = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.Code()), 3, (short)numRows);
 
             // Codewords available for data: rows times columns less the error correction count in
             // acm.

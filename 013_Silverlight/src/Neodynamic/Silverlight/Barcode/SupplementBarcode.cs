@@ -34,7 +34,7 @@ namespace Neodynamic.Silverlight.Barcode
         internal override void BuildBarcode()
         {
 
-            if (this.__n1a2ef43f74d352424fd8fa54() == null)
+            if (this.Code() == null)
             {
                 throw new ArgumentException(StringTable.abv(1554885917));
             }
@@ -42,13 +42,13 @@ namespace Neodynamic.Silverlight.Barcode
             string currPatt;
             // delta is one thirteenth of the height, the shift used for the raised or lowered
             // digits below.
-            double yPos, delta = this.ui() / 13.0;
-            yPos = ur();
+            double yPos, delta = this.ModuleWidth() / 13.0;
+            yPos = BarWidthAdjustment();
 
             base.BuildBarcode();
 
             // Short input is left-padded with zeros and long input cut to digitCount digits.
-            currPatt = this.__n1a2ef43f74d352424fd8fa54().PadLeft(digitCount, '0').Substring(0, digitCount);
+            currPatt = this.Code().PadLeft(digitCount, '0').Substring(0, digitCount);
             if (digitCount == 2)
                 SupplementMode(Neodynamic.Silverlight.Supplement.Digits2);
             else
@@ -87,18 +87,18 @@ namespace Neodynamic.Silverlight.Barcode
                     patt = "GG";
                 }
 
-                this.uh(StringTable.abv(1554886513), StringTable.abv(1554886718));
+                this.AddPattern(StringTable.abv(1554886513), StringTable.abv(1554886718));
                 // patt holds only L or G here, so the 'E' branch is never taken and both digits
                 // use oddPatterns.
                 if ((patt[0] == 'E'))
                 {
                     if (BarcodeEncoder2.IsWideChar((currPatt)[0]))
                     {
-                        ur(yPos + delta);
+                        BarWidthAdjustment(yPos + delta);
                     }
                     else if (IsNarrowChar((currPatt)[0]))
                     {
-                        ur(yPos - delta);
+                        BarWidthAdjustment(yPos - delta);
                     }
 
                     side = evenPatterns[(currPatt)[0]];
@@ -107,31 +107,31 @@ namespace Neodynamic.Silverlight.Barcode
                 {
                     if (IsWideChar((currPatt)[0]))
                     {
-                        ur(yPos - delta);
+                        BarWidthAdjustment(yPos - delta);
                     }
                     else if (IsNarrowChar((currPatt)[0]))
                     {
-                        ur(yPos + delta);
+                        BarWidthAdjustment(yPos + delta);
                     }
 
                     side = oddPatterns[(currPatt)[0]];
                 }
 
-                this.uh(side, StringTable.abv(1554882560));
+                this.AddPattern(side, StringTable.abv(1554882560));
                 // The position is restored after each digit so a shift never carries to the next
                 // one.
-                ur(yPos);
+                BarWidthAdjustment(yPos);
 
-                this.uh(StringTable.abv(1554878109), StringTable.abv(1554878356));
+                this.AddPattern(StringTable.abv(1554878109), StringTable.abv(1554878356));
                 if ((patt[1] == 'E'))
                 {
                     if (IsWideChar((currPatt)[1]))
                     {
-                        ur(yPos + delta);
+                        BarWidthAdjustment(yPos + delta);
                     }
                     else if (IsNarrowChar((currPatt)[1]))
                     {
-                        ur(yPos - delta);
+                        BarWidthAdjustment(yPos - delta);
                     }
 
                     side = evenPatterns[(currPatt)[1]];
@@ -140,18 +140,18 @@ namespace Neodynamic.Silverlight.Barcode
                 {
                     if (IsWideChar((currPatt)[1]))
                     {
-                        ur(yPos - delta);
+                        BarWidthAdjustment(yPos - delta);
                     }
                     else if (IsNarrowChar((currPatt)[1]))
                     {
-                        ur(yPos + delta);
+                        BarWidthAdjustment(yPos + delta);
                     }
 
                     side = oddPatterns[(currPatt)[1]];
                 }
 
-                this.uh(side, StringTable.abv(1554882560));
-                ur(yPos);
+                this.AddPattern(side, StringTable.abv(1554882560));
+                BarWidthAdjustment(yPos);
             }
             else
             {
@@ -180,18 +180,18 @@ namespace Neodynamic.Silverlight.Barcode
                 // Only the last digit of the sum picks the parity pattern; 129 picks entry 9.
                 patt = parityPatterns[Int32.Parse((chk.Substring(chk.Length - 1, 1)), System.Globalization.CultureInfo.InvariantCulture)];
 
-                this.uh(StringTable.abv(1554886513), StringTable.abv(1554886718));
+                this.AddPattern(StringTable.abv(1554886513), StringTable.abv(1554886718));
                 for ( j = 0; (j < 5); j++)
                 {
                     if ((patt[j] == 'E'))
                     {
                         if (BarcodeEncoder2.IsWideChar((currPatt)[j]))
                         {
-                            ur(yPos + delta);
+                            BarWidthAdjustment(yPos + delta);
                         }
                         else if ((IsNarrowChar((currPatt)[j])))
                         {
-                            ur(yPos - delta);
+                            BarWidthAdjustment(yPos - delta);
                         }
 
                         side = evenPatterns[(currPatt)[j]];
@@ -200,31 +200,31 @@ namespace Neodynamic.Silverlight.Barcode
                     {
                         if ((IsWideChar((currPatt)[j])))
                         {
-                            ur(yPos - delta);
+                            BarWidthAdjustment(yPos - delta);
                         }
                         else if ((IsNarrowChar((currPatt)[j])))
                         {
-                            ur(yPos + delta);
+                            BarWidthAdjustment(yPos + delta);
                         }
 
                         side = oddPatterns[(currPatt)[j]];
                     }
 
-                    this.uh(side, StringTable.abv(1554882560));
-                    ur(yPos);
+                    this.AddPattern(side, StringTable.abv(1554882560));
+                    BarWidthAdjustment(yPos);
                     // The separator goes only between digits, not after the fifth.
                     if ((j < 4))
                     {
-                        this.uh(StringTable.abv(1554878109), StringTable.abv(1554878356));
+                        this.AddPattern(StringTable.abv(1554878109), StringTable.abv(1554878356));
                     }
                 }
             }
 
 
 
-            if (this.axe())
+            if (this.DisplayCode())
             {
-                uh(currPatt);
+                SetDisplayText(currPatt);
             }
 
         }
