@@ -25,38 +25,38 @@ internal sealed class AlphanumericBarcode : BarcodeBase
       withStartStop = value;
    }
 
-   internal override void Validate()
+   internal override void BuildBarcode()
    {
-      if (Content == null && Content.Length == 0)
+      if (Code() == null && Code().Length == 0)
       {
          throw new ArgumentException(StringTable.Get(1554885917));
       }
-      if (!BarcodeBase.MatchesCharset(Content, allowedCharacters))
+      if (!BarcodeBase.IsMatch(Code(), allowedCharacters))
       {
          throw new ArgumentException(StringTable.Get(1554886000));
       }
-      base.Validate();
+      base.BuildBarcode();
       EncodeCharacters();
    }
 
    public char ComputeCheckSymbol()
    {
-      if (Content != null && Content.Length > 0)
+      if (Code() != null && Code().Length > 0)
       {
          int position = 0;
          int value = 0;
          int rowSum = 0;
          int columnSum = 0;
          int i;
-         for (i = 0; i < Content.Length; i++)
+         for (i = 0; i < Code().Length; i++)
          {
             // Characters other than digits and uppercase ASCII letters are skipped, here and in
             // EncodeCharacters, so they add neither weight nor bars.
-            if (Utilities.IsDigit(Content[i]) || Utilities.IsUpperAsciiLetter(Content[i]))
+            if (Utilities.IsDigit(Code()[i]) || Utilities.IsUpperAsciiLetter(Code()[i]))
             {
                // The lookup string is read as rows of 6: index / 6 is the row and index - row * 6
                // the column. Positions 0 to 4 count as 1 to 5, and position 5 counts as 0.
-               position = StringTable.Get(1554900990).IndexOf(Content[i]) / 6;
+               position = StringTable.Get(1554900990).IndexOf(Code()[i]) / 6;
                if (position >= 5)
                {
                   value = 0;
@@ -66,7 +66,7 @@ internal sealed class AlphanumericBarcode : BarcodeBase
                   value = position + 1;
                }
                rowSum += value;
-               position = StringTable.Get(1554900990).IndexOf(Content[i]) - position * 6;
+               position = StringTable.Get(1554900990).IndexOf(Code()[i]) - position * 6;
                if (position >= 5)
                {
                   value = 0;
@@ -119,11 +119,11 @@ internal sealed class AlphanumericBarcode : BarcodeBase
       int i;
       string symbolPattern = string.Empty;
       // Each character's pattern string is written one element at a time.
-      for (i = 0; i < Content.Length; i++)
+      for (i = 0; i < Code().Length; i++)
       {
-         if (Utilities.IsDigit(Content[i]) || Utilities.IsUpperAsciiLetter(Content[i]))
+         if (Utilities.IsDigit(Code()[i]) || Utilities.IsUpperAsciiLetter(Code()[i]))
          {
-            symbolPattern = patterns[Content[i]];
+            symbolPattern = patterns[Code()[i]];
             for (int j = 0; j < symbolPattern.Length; j++)
             {
                AppendSymbol(symbolPattern[j]);
@@ -156,10 +156,10 @@ internal sealed class AlphanumericBarcode : BarcodeBase
       {
          if (AddChecksum() && DisplayChecksum())
          {
-            SetDisplayText(Content + GetChecksum().ToString());
+            SetDisplayText(Code() + GetChecksum().ToString());
             return;
          }
-         SetDisplayText(Content);
+         SetDisplayText(Code());
       }
    }
 

@@ -5,6 +5,12 @@ internal sealed class ChecksumEncoder : BarcodeBase
     System.Collections.Generic.Dictionary<char, string> patterns;
     MsiChecksum checksum;
 
+    // The start/stop pattern and the two element-colour strings are hidden strings of this part
+    // that no file holds (README): reading them throws, like the StringTable lookups.
+    static string STYLE_QUIETZONE { get { throw new System.NotSupportedException("Hidden string 'ChecksumEncoder.STYLE_QUIETZONE' (part 013) is not in the sources"); } }
+    static string COLOR_SPACE { get { throw new System.NotSupportedException("Hidden string 'ChecksumEncoder.COLOR_SPACE' (part 013) is not in the sources"); } }
+    static string PATTERN_DIGIT { get { throw new System.NotSupportedException("Hidden string 'ChecksumEncoder.PATTERN_DIGIT' (part 013) is not in the sources"); } }
+
     public ChecksumEncoder()
     {
         Init();
@@ -22,18 +28,18 @@ internal sealed class ChecksumEncoder : BarcodeBase
         this.checksum = value;
     }
 
-    internal override void Validate()
+    internal override void BuildBarcode()
     {
         //checks if data is null
-        if (Data == null)
+        if (Code() == null)
             throw new System.ArgumentException("Data cannot be empty.");
 
         //checks if data is numeric as required by this barcode symbology
-        if ( !IsDigits(Data, "0123456789") )
+        if ( !IsMatch(Code(), "^[0-9]+$") )
                 throw new System.ArgumentException("Invalid Data. It must contains only digits.");
 
         //validate data
-        base.Validate();
+        base.BuildBarcode();
 
         //EXPAND
         EncodeExpandedData();
@@ -118,13 +124,13 @@ internal sealed class ChecksumEncoder : BarcodeBase
         AddPattern(STYLE_QUIETZONE, COLOR_SPACE);
 
         // Validate has already rejected non-digits, so every character has a key in patterns.
-        for (int i = 0; i < Data.Length; i++)
+        for (int i = 0; i < Code().Length; i++)
         {
-            AddPattern(patterns[Data[i]], PATTERN_DIGIT );
+            AddPattern(patterns[Code()[i]], PATTERN_DIGIT );
         }
 
         //Checksum
-        if (HasChecksum())
+        if (AddChecksum())
         {
             try
             {
@@ -133,26 +139,26 @@ internal sealed class ChecksumEncoder : BarcodeBase
 
                 if (GetChecksum() == MsiChecksum.OneMod10)
                 {
-                    cs = this.CalculateMod10(Data);
+                    cs = this.CalculateMod10(Code());
                     s = cs.ToString();
                 }
 
                 else if (GetChecksum() == MsiChecksum.TwoMod10)
                 {
-                    s = CalculateMod10(Data).ToString();
+                    s = CalculateMod10(Code()).ToString();
                     // The second mod 10 digit is computed over the data plus the first check
                     // digit, so the order of these steps matters.
-                    cs = CalculateMod10(Data + s);
+                    cs = CalculateMod10(Code() + s);
                     s += cs.ToString();
                 }
                 else if (GetChecksum() == MsiChecksum.Mod11AndMod10)
                 {
-                    cs = CalculateMod11(Data);
+                    cs = CalculateMod11(Code());
                     // When mod 11 gives -1, no mod 11 digit is added and only the mod 10 digit
                     // follows.
                     if (cs > -1)
                         s = cs.ToString();
-                    cs = CalculateMod10(Data + s);
+                    cs = CalculateMod10(Code() + s);
                     s += cs.ToString();
                 }
 
@@ -162,7 +168,7 @@ internal sealed class ChecksumEncoder : BarcodeBase
                     AddPattern(patterns[s[i]], PATTERN_DIGIT );
                 }
                 // The check digits are kept so the text line can show them.
-                ChecksumText = s;
+                SetChecksum(s);
             }
             catch (System.Exception ex)
             {
@@ -172,14 +178,14 @@ internal sealed class ChecksumEncoder : BarcodeBase
         //Encode Normal Structure
         AddPattern(STYLE_QUIETZONE, COLOR_SPACE );
 
-        // The text line is added only when IsUPCE() is true, and the check digits are appended
-        // only when CodeLineOn is set.
-        if (IsUPCE())
+        // The text line is added only when DisplayCode() is true, and the check digits are
+        // appended only when DisplayChecksum() is set.
+        if (DisplayCode())
         {
-            if (HasChecksum() && CodeLineOn)
-                AddTextItem(this.Data + ChecksumText);
+            if (AddChecksum() && DisplayChecksum())
+                SetDisplayText(this.Code() + base.GetChecksum());
             else
-                AddTextItem(this.Data);
+                SetDisplayText(this.Code());
         }
     } 
     

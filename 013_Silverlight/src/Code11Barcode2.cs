@@ -14,17 +14,17 @@ internal sealed class Code11Barcode2 : BarcodeBase
    private static string barMask = StringTable.Get(1554883032);
    private static string allowedCharacters = StringTable.Get(1554880258);
 
-   internal override void Validate()
+   internal override void BuildBarcode()
    {
-      if (Content == null && Content.Length == 0)
+      if (Code() == null && Code().Length == 0)
       {
          throw new ArgumentException(StringTable.Get(1554885917));
       }
-      if (!BarcodeBase.MatchesCharset(Content, allowedCharacters))
+      if (!BarcodeBase.IsMatch(Code(), allowedCharacters))
       {
          throw new ArgumentException(StringTable.Get(1554886000));
       }
-      base.Validate();
+      base.BuildBarcode();
       EncodeSymbols();
    }
 
@@ -60,13 +60,13 @@ internal sealed class Code11Barcode2 : BarcodeBase
       // like any character.
       AppendCharacter('*');
       AppendCharacter('-');
-      for (int i = 0; i < Content.Length; i++)
+      for (int i = 0; i < Code().Length; i++)
       {
-         AppendCharacter(Content[i]);
+         AppendCharacter(Code()[i]);
       }
       try
       {
-         char checkChar = ComputeCheckChar(Content);
+         char checkChar = ComputeCheckChar(Code());
          AppendCharacter(checkChar);
          SetChecksum(checkChar);
       }
@@ -75,21 +75,21 @@ internal sealed class Code11Barcode2 : BarcodeBase
          throw ex;
       }
       // The closing '*' is drawn directly, with no trailing gap.
-      AppendBars(patterns['*'], barMask);
+      AddPattern(patterns['*'], barMask);
       if (DisplayCode())
       {
          if (DisplayChecksum())
          {
-            SetDisplayText(StringTable.Get(1554901008) + Content + GetChecksum().ToString());
+            SetDisplayText(StringTable.Get(1554901008) + Code() + GetChecksum().ToString());
             return;
          }
-         SetDisplayText(StringTable.Get(1554901008) + Content);
+         SetDisplayText(StringTable.Get(1554901008) + Code());
       }
    }
 
    private void AppendCharacter(char value)
    {
-      AppendBars(patterns[value], barMask);
+      AddPattern(patterns[value], barMask);
       // One module-width space separates each character from the next.
       AddBar(false, ModuleWidth());
    }

@@ -13,44 +13,42 @@ internal class NumericBarcode : BarcodeBase
 
    private static string allowedCharacters = StringTable.Get(1554886812);
 
-   public override string Content
+   public override string Code()
    {
-      get
-      {
-         // The getter strips the separator string, so lengths, check digits and pattern lookups
-         // all see content without it; base.Content still keeps it.
-         return base.Content.Replace(StringTable.Get(1554885107), string.Empty);
-      }
-      set
-      {
-         base.Content = value;
-      }
+      // The getter strips the separator string, so lengths, check digits and pattern lookups
+      // all see content without it; base.Code() still keeps it.
+      return base.Code().Replace(StringTable.Get(1554885107), string.Empty);
    }
 
-   internal override void Validate()
+   public override void Code(string value)
    {
-      if (Content == null && Content.Length == 0)
+      base.Code(value);
+   }
+
+   internal override void BuildBarcode()
+   {
+      if (Code() == null && Code().Length == 0)
       {
          throw new ArgumentException(StringTable.Get(1554885917));
       }
-      if (!BarcodeBase.MatchesCharset(Content, allowedCharacters))
+      if (!BarcodeBase.IsMatch(Code(), allowedCharacters))
       {
          throw new ArgumentException(StringTable.Get(1554886000));
       }
-      base.Validate();
+      base.BuildBarcode();
       EncodeDigits();
    }
 
    public int ComputeCheckDigit()
    {
-      if (Content != null && Content.Length > 0)
+      if (Code() != null && Code().Length > 0)
       {
          int sum = 0;
          int i;
-         for (i = 0; i < Content.Length; i++)
+         for (i = 0; i < Code().Length; i++)
          {
             // Every character must be a digit, or int.Parse throws.
-            sum += int.Parse(Content[i].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+            sum += int.Parse(Code()[i].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
          }
          // The check digit is (10 - sum mod 10) mod 10 over the plain, unweighted digit sum. For
          // 1234 the sum is 10, giving 0; for 125 the sum is 8, giving 2.
@@ -68,9 +66,9 @@ internal class NumericBarcode : BarcodeBase
    {
       // The same guard pattern opens and closes the symbol.
       AppendPattern(StringTable.Get(1554885568));
-      for (int i = 0; i < Content.Length; i++)
+      for (int i = 0; i < Code().Length; i++)
       {
-         string digitPattern = DigitPatterns[Content[i]];
+         string digitPattern = DigitPatterns[Code()[i]];
          AppendPattern(digitPattern);
       }
       if (AddChecksum())
@@ -95,10 +93,10 @@ internal class NumericBarcode : BarcodeBase
          // The check digit is shown only when it is both added and set to display.
          if (AddChecksum() && DisplayChecksum())
          {
-            SetDisplayText(Content + GetChecksum().ToString());
+            SetDisplayText(Code() + GetChecksum().ToString());
             return;
          }
-         SetDisplayText(Content);
+         SetDisplayText(Code());
       }
    }
 

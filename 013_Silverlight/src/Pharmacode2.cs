@@ -61,17 +61,17 @@ internal sealed class Pharmacode2 : BarcodeBase
       gapWidth = value;
    }
 
-   internal override void Validate()
+   internal override void BuildBarcode()
    {
-      if (Content == null && Content.Length == 0)
+      if (Code() == null && Code().Length == 0)
       {
          throw new ArgumentException(StringTable.Get(1554885917));
       }
-      if (!IsValidNumber(Content))
+      if (!IsValidNumber(Code()))
       {
          throw new ArgumentException(StringTable.Get(1554886000));
       }
-      base.Validate();
+      base.BuildBarcode();
       EncodeBars();
    }
 
@@ -86,7 +86,7 @@ internal sealed class Pharmacode2 : BarcodeBase
          {
             return false;
          }
-         int index = BarcodeBase.FindIndex(ValidValues, value);
+         int index = BarcodeBase.IndexOf(ValidValues, value);
          if (index > -1)
          {
             return false;
@@ -101,7 +101,7 @@ internal sealed class Pharmacode2 : BarcodeBase
 
    protected void EncodeBars()
    {
-      BuildPattern(Content);
+      BuildPattern(Code());
       {
          double width;
          char symbol;
@@ -132,7 +132,7 @@ internal sealed class Pharmacode2 : BarcodeBase
       }
       if (DisplayCode())
       {
-         SetDisplayText(Content);
+         SetDisplayText(Code());
       }
    }
 
