@@ -37,17 +37,17 @@ internal sealed class Code93Barcode : BarcodeBase
 		extendedMode = value;
 	}
 
-	internal override void ValidateData()
+	internal override void BuildBarcode()
 	{
-		if (Text() == null || Text().Length == 0)
+		if (Code() == null || Code().Length == 0)
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!MatchesValidPattern(Text()))
+		if (!MatchesValidPattern(Code()))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
-		base.ValidateData();
+		base.BuildBarcode();
 		EmitSymbols();
 	}
 
@@ -62,7 +62,7 @@ internal sealed class Code93Barcode : BarcodeBase
 
 	public string ComputeChecksum()
 	{
-		if (Text() != null && Text().Length > 0)
+		if (Code() != null && Code().Length > 0)
 		{
 			bool found;
 			int weightC;
@@ -73,12 +73,12 @@ internal sealed class Code93Barcode : BarcodeBase
 			// Input is walked from the last character to the first, so values[0] is the rightmost
 			// symbol and gets weight 1 for C and 2 for K, which makes K weight its own check
 			// character C as 1 once C is appended.
-			for (int position = Text().Length - 1; position >= 0; position--)
+			for (int position = Code().Length - 1; position >= 0; position--)
 			{
 				// The cast to byte keeps only the low eight bits of the character, so an index of
 				// 128 to 255 falls outside the 128-entry table and throws; the pattern check in
-				// ValidateData is what keeps input within range.
-				symbols = asciiSymbols[(byte)Text()[position]];
+				// BuildBarcode is what keeps input within range.
+				symbols = asciiSymbols[(byte)Code()[position]];
 				// A three-character entry is a two-character shift symbol followed by a
 				// one-character base symbol; because the walk runs right to left, the base value
 				// is added before the shift value.
@@ -185,14 +185,14 @@ internal sealed class Code93Barcode : BarcodeBase
 		string second;
 		int position;
 		string caption;
-		for (position = 0; position < Text().Length; position++)
+		for (position = 0; position < Code().Length; position++)
 		{
 			// In extended mode every character goes through the ASCII table and may become a shift
 			// pair. In standard mode each character must itself be a key of symbolPatterns,
 			// otherwise the dictionary lookup throws.
 			if (extendedMode)
 			{
-				string symbols = asciiSymbols[(byte)Text()[position]];
+				string symbols = asciiSymbols[(byte)Code()[position]];
 				string symbol;
 				if (symbols.Length == 3)
 				{
@@ -211,7 +211,7 @@ internal sealed class Code93Barcode : BarcodeBase
 			}
 			else
 			{
-				WriteSymbol(Text()[position].ToString(CultureInfo.InvariantCulture));
+				WriteSymbol(Code()[position].ToString(CultureInfo.InvariantCulture));
 			}
 		}
 		if (AddChecksum())
@@ -264,7 +264,7 @@ internal sealed class Code93Barcode : BarcodeBase
 		AddPattern(StringTable.abv(1554888787), barFormat + StringTable.abv(1554885576));
 		if (DisplayCode())
 		{
-			caption = Text();
+			caption = Code();
 			if (AddChecksum() && DisplayChecksum())
 			{
 				// The caption gets a check value appended only when checking is enabled and the
@@ -545,15 +545,15 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 	}
 
 	[SpecialName]
-	public override string Payload()
+	public override string Code()
 	{
-		return base.Payload();
+		return base.Code();
 	}
 
 	[SpecialName]
-	public override void Payload(string value)
+	public override void Code(string value)
 	{
-		base.Payload(value);
+		base.Code(value);
 		ParseDigits(value);
 	}
 
@@ -651,7 +651,7 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 
 	protected override void WriteBars()
 	{
-		AddPattern(adn['*'], adq);
+		AddPattern(CharacterEncodings['*'], InterCharacterGap);
 		AddBar(false, ModuleWidth());
 		int offset;
 		string bits;
@@ -672,11 +672,11 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 		for (offset = 0; offset < bits.Length; offset += 5)
 		{
 			char symbol = ToSymbolChar(bits.Substring(offset, 5));
-			AddPattern(adn[symbol], adq);
+			AddPattern(CharacterEncodings[symbol], InterCharacterGap);
 			AddBar(false, ModuleWidth());
 		}
 		SetDisplayText(StringTable.abv(1554883024) + digits);
-		AddPattern(adn['*'], adq);
+		AddPattern(CharacterEncodings['*'], InterCharacterGap);
 	}
 }
 
@@ -691,23 +691,23 @@ internal class DigitPatternBarcode : BarcodeBase
 
 	public static string validPattern = StringTable.abv(1554886812);
 
-	internal override void ValidateData()
+	internal override void BuildBarcode()
 	{
-		if (Text() == null || Text().Length == 0)
+		if (Code() == null || Code().Length == 0)
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.IsMatch(Text(), validPattern))
+		if (!BarcodeBase.IsMatch(Code(), validPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
-		base.ValidateData();
+		base.BuildBarcode();
 		WriteDigits();
 	}
 
 	public int ComputeCheckDigit()
 	{
-		if (Text() != null && Text().Length > 0)
+		if (Code() != null && Code().Length > 0)
 		{
 			int position;
 			int checkDigit;
@@ -715,15 +715,15 @@ internal class DigitPatternBarcode : BarcodeBase
 			int oddSum = 0;
 			bool odd = true;
 			int total = 0;
-			for (position = Text().Length - 1; position >= 0; position--)
+			for (position = Code().Length - 1; position >= 0; position--)
 			{
 				if (odd)
 				{
-					oddSum += int.Parse(Text()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+					oddSum += int.Parse(Code()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 				}
 				else
 				{
-					evenSum += int.Parse(Text()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+					evenSum += int.Parse(Code()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 				}
 				odd = !odd;
 			}
@@ -748,9 +748,9 @@ internal class DigitPatternBarcode : BarcodeBase
 		int bit;
 		int checkBit;
 		string pattern;
-		for (position = 0; position < Text().Length; position++)
+		for (position = 0; position < Code().Length; position++)
 		{
-			pattern = barPatternByDigit[Text()[position]];
+			pattern = barPatternByDigit[Code()[position]];
 			for (bit = 0; bit < pattern.Length; bit++)
 			{
 				this.AddPattern(pattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
@@ -782,11 +782,11 @@ internal class DigitPatternBarcode : BarcodeBase
 		{
 			if (this.AddChecksum() && this.DisplayChecksum())
 			{
-				this.SetDisplayText(Text() + GetChecksum().ToString());
+				this.SetDisplayText(Code() + GetChecksum().ToString());
 			}
 			else
 			{
-				this.SetDisplayText(Text());
+				this.SetDisplayText(Code());
 			}
 		}
 	}
@@ -815,17 +815,17 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 	}
 
 	[SpecialName]
-	public override string Text()
+	public override string Code()
 	{
-		return base.Text();
+		return base.Code();
 	}
 
 	[SpecialName]
-	public override void Text(string value)
+	public override void Code(string value)
 	{
 		if (System.Text.RegularExpressions.Regex.IsMatch(value, StringTable.abv(1554878299)))
 		{
-			base.Text(value);
+			base.Code(value);
 			return;
 		}
 		throw new Exception(StringTable.abv(1554878314));
@@ -835,7 +835,7 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 	{
 		// The removed separator must not reach the pair loop, which reads each pattern as a digit
 		// key.
-		string digits = Text().Replace(StringTable.abv(1554889377), string.Empty);
+		string digits = Code().Replace(StringTable.abv(1554889377), string.Empty);
 		string[] parts;
 		if (AddChecksum())
 		{
@@ -891,26 +891,29 @@ internal sealed class Mod11CheckedBarcode : CheckedBarcodeBase
 		this.AddChecksum(false);
 	}
 
-	internal override void ValidateData()
+	internal override void BuildBarcode()
 	{
-		if (Payload() == null || Payload().Length == 0)
+		if (Code() == null || Code().Length == 0)
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.IsMatch(Payload(), digitsPattern))
+		if (!BarcodeBase.IsMatch(Code(), digitsPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
-		base.ValidateData();
+		base.BuildBarcode();
 		// The check digit and a suffix are stored into the payload before WriteBars, so the bars
 		// encode them as well.
-		base.Payload(Payload() + ComputeCheckDigit() + StringTable.abv(1554887594));
+		base.Code(Code() + ComputeCheckDigit() + StringTable.abv(1554887594));
+		// The base build already drew the data without the check digit; start over.
+		layout = new BarLayout();
+		CurrentX(0d);
 		WriteBars();
 	}
 
 	protected internal override char ComputeCheckDigit()
 	{
-		if (Payload() != null && Payload().Length > 0)
+		if (Code() != null && Code().Length > 0)
 		{
 			int[] weights = new int[10]
 			{
@@ -932,9 +935,9 @@ internal sealed class Mod11CheckedBarcode : CheckedBarcodeBase
 			// slot.
 			for (position = 0; position < 10; position++)
 			{
-				if (Utilities.IsDigit(Payload()[position]))
+				if (Utilities.IsDigit(Code()[position]))
 				{
-					sum += int.Parse(Payload().Substring(position, 1)) * weights[position];
+					sum += int.Parse(Code().Substring(position, 1)) * weights[position];
 				}
 			}
 			int remainder = sum % 11;
@@ -961,17 +964,17 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 	}
 
 	[SpecialName]
-	public override string Text()
+	public override string Code()
 	{
-		return base.Text();
+		return base.Code();
 	}
 
 	[SpecialName]
-	public override void Text(string value)
+	public override void Code(string value)
 	{
 		if (System.Text.RegularExpressions.Regex.IsMatch(value, StringTable.abv(1554877622)))
 		{
-			base.Text(value);
+			base.Code(value);
 			return;
 		}
 		throw new Exception(StringTable.abv(1554877637));
@@ -979,7 +982,7 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 
 	protected override void WriteDigits()
 	{
-		string digits = Text().Replace(StringTable.abv(1554889377), string.Empty);
+		string digits = Code().Replace(StringTable.abv(1554889377), string.Empty);
 		string[] parts;
 		if (AddChecksum())
 		{

@@ -23,11 +23,11 @@ internal sealed class DigitPatternBarcode2 : DigitPatternBarcode
     {
         this.AddPattern(StringTable.Get(1554877585), StringTable.Get(1554886720));
 
-        for (int i = 0; i < CodeValue.Length; i++)
+        for (int i = 0; i < Code().Length; i++)
         {
             // Every character must be a key in the table ('0'-'9'), or a KeyNotFoundException is
             // thrown.
-            string code = barPatternByDigit[CodeValue[i]];
+            string code = barPatternByDigit[Code()[i]];
 
             //write the code binary string...
             for (int j = 0; j < code.Length; j++)
@@ -38,7 +38,7 @@ internal sealed class DigitPatternBarcode2 : DigitPatternBarcode
         }
 
         #region Append Checksum
-        if (AddChecksum)
+        if (AddChecksum())
         {
             try
             {
@@ -54,9 +54,9 @@ internal sealed class DigitPatternBarcode2 : DigitPatternBarcode
                     this.AddPattern(StringTable.Get(1554885617), StringTable.Get(1554877604));
                 }
 
-                // The check digit is appended to the text here; below, Text is reset from
-                // CodeValue when autosize is on.
-                this.AppendText(csChar);
+                // The check digit is kept here; below, the display text is set from Code()
+                // when DisplayCode() is on.
+                this.SetChecksum(csChar);
 
             }
             catch (Exception ex)
@@ -68,16 +68,16 @@ internal sealed class DigitPatternBarcode2 : DigitPatternBarcode
 
         this.AddPattern(StringTable.Get(1554877612), StringTable.Get(1554886718));
 
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
-            if (AddChecksum && DisplayChecksum)
+            if (AddChecksum() && DisplayChecksum())
             {
                 //ad checksum to text
-                Text = CodeValue + Checksum.ToString();
+                SetDisplayText(Code() + GetChecksum().ToString());
             }
             else
             {
-                Text = CodeValue;
+                SetDisplayText(Code());
             }
         }
     }

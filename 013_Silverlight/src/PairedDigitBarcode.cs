@@ -19,21 +19,21 @@ internal sealed class PairedDigitBarcode : PatternWriter
 
     #region Properties (1) 
 
-    public override string CodeValue
+    public override string Code()
     {
-        get
-        { return base.CodeValue; }
-        set
+        return base.Code();
+    }
+
+    public override void Code(string value)
+    {
+        // Validated with a regular expression; a value that does not match throws.
+        if (System.Text.RegularExpressions.Regex.IsMatch(value, StringTable.Get(1554878299)))
         {
-            // Validated with a regular expression; a value that does not match throws.
-            if (System.Text.RegularExpressions.Regex.IsMatch(value, StringTable.Get(1554878299)))
-            {
-                base.CodeValue = value;
-            }
-            else
-            {
-                throw new Exception(StringTable.Get(1554882003));
-            }
+            base.Code(value);
+        }
+        else
+        {
+            throw new Exception(StringTable.Get(1554882003));
         }
     }
 
@@ -45,7 +45,7 @@ internal sealed class PairedDigitBarcode : PatternWriter
     {
         string value;
 
-        value = CodeValue;
+        value = Code();
 
         try
         {
@@ -78,11 +78,11 @@ internal sealed class PairedDigitBarcode : PatternWriter
         this.AddPattern(StringTable.Get(1554877612), StringTable.Get(1554886718));
         #endregion Encode
 
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
             // The separator is inserted after the 11th character, so value needs at least 11
             // characters.
-            Text = value.Substring(0, 11) + StringTable.Get(1554885107) + value.Substring(11);
+            SetDisplayText(value.Substring(0, 11) + StringTable.Get(1554885107) + value.Substring(11));
         }
     }
 

@@ -15,30 +15,30 @@ internal class PatternWriter : DigitPatternBarcode
     {
         // Even length with a check digit, or odd length without one, gets one pad char in front so
         // the total stays even.
-        if (RawDataEx().Length % 2 == 0)
+        if (Code().Length % 2 == 0)
         {
-            if (ShowCheckSum())
+            if (AddChecksum())
             {
-                RawDataEx(Translator.InterleavedPadChar + RawDataEx());
+                Code(Translator.InterleavedPadChar + Code());
             }
         }
         else
-        if (!ShowCheckSum())
+        if (!AddChecksum())
         {
-            RawDataEx(Translator.InterleavedPadChar + RawDataEx());
+            Code(Translator.InterleavedPadChar + Code());
         }
 
         string data;
         int i, k;
         char char1;
 
-        if (ShowCheckSum())
+        if (AddChecksum())
         {
             try
             {
                 char1 = ComputeCheckDigit().ToString(CultureInfo.InvariantCulture)[0];
-                data = RawDataEx() + char1;
-                writeAddChar(char1);
+                data = Code() + char1;
+                SetChecksum(char1);
             }
             catch (Exception ex)
             {
@@ -47,11 +47,11 @@ internal class PatternWriter : DigitPatternBarcode
         }
         else
         {
-            data = RawDataEx();
+            data = Code();
         }
 
         //add start delimiter
-        writeAddChar(Translator.InterleavedTwoOfFiveBarcodeStartDelimiter, Translator.IgnoreCharInCaption);
+        AddPattern(Translator.InterleavedTwoOfFiveBarcodeStartDelimiter, Translator.IgnoreCharInCaption);
 
         string sbars, sspaces;
 
@@ -65,23 +65,23 @@ internal class PatternWriter : DigitPatternBarcode
             // The bar and space elements alternate, giving ten elements for each pair.
             for (k = 0; k < 5; k++)
             {
-                writeAddChar(sbars[k].ToString(CultureInfo.InvariantCulture), Translator.BarCharInCaption);
-                writeAddChar(sspaces[k].ToString(CultureInfo.InvariantCulture), Translator.SpaceCharInCaption);
+                AddPattern(sbars[k].ToString(CultureInfo.InvariantCulture), Translator.BarCharInCaption);
+                AddPattern(sspaces[k].ToString(CultureInfo.InvariantCulture), Translator.SpaceCharInCaption);
             }
         }
 
         //add stop delimiter
-        writeAddChar(Translator.InterleavedTwoOfFiveBarcodeStopDelimiter, Translator.IgnoreCharInCaption);
+        AddPattern(Translator.InterleavedTwoOfFiveBarcodeStopDelimiter, Translator.IgnoreCharInCaption);
 
-        if (ShowText())
+        if (DisplayCode())
         {
-            if (ShowCheckSum() && isStandardCheckSum())
+            if (AddChecksum() && DisplayChecksum())
             {
-                writeAddChar(RawDataEx() + CalculateChecksum().ToString());
+                SetDisplayText(Code() + GetChecksum().ToString());
             }
             else
             {
-                writeAddChar(RawDataEx());
+                SetDisplayText(Code());
             }
         }
     }

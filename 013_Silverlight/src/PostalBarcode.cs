@@ -8,21 +8,19 @@ internal sealed class PostalBarcode : PatternWriter
    {
    }
 
-   public override string Content
+   public override string Code()
    {
-      get
+      return base.Code();
+   }
+
+   public override void Code(string value)
+   {
+      if (Regex.IsMatch(value, StringTable.Get(1554880914)))
       {
-         return base.Content;
+         base.Code(value);
+         return;
       }
-      set
-      {
-         if (Regex.IsMatch(value, StringTable.Get(1554880914)))
-         {
-            base.Content = value;
-            return;
-         }
-         throw new Exception(StringTable.Get(1554879577));
-      }
+      throw new Exception(StringTable.Get(1554879577));
    }
 
    protected override void WriteDigits()
@@ -33,10 +31,10 @@ internal sealed class PostalBarcode : PatternWriter
       {
          // Only 9-character content gets a mod-10 check digit appended. Other lengths are encoded
          // as given, and the pairing loop needs an even count.
-         if (Content.Length == 9)
+         if (Code().Length == 9)
          {
-            int checkDigit = BarcodeBase.Modulo10CheckDigit(Content);
-            base.Content = base.Content + checkDigit.ToString();
+            int checkDigit = BarcodeBase.Modulo10CheckDigit(Code());
+            base.Code(base.Code() + checkDigit.ToString());
          }
       }
       catch (Exception ex)
@@ -44,23 +42,23 @@ internal sealed class PostalBarcode : PatternWriter
          throw ex;
       }
       // A fixed start pattern goes before the digit pairs and a stop pattern after them.
-      AppendBars(StringTable.Get(1554877585), StringTable.Get(1554886720));
+      AddPattern(StringTable.Get(1554877585), StringTable.Get(1554886720));
       // Digits are taken in pairs. The five elements of the two patterns are interleaved, each
       // written with its own fixed mask. An odd length would read past the end at i + 1.
-      for (i = 0; i < Content.Length; i += 2)
+      for (i = 0; i < Code().Length; i += 2)
       {
-         firstPattern = Patterns[Content[i]];
-         secondPattern = Patterns[Content[i + 1]];
+         firstPattern = barPatternByDigit[Code()[i]];
+         secondPattern = barPatternByDigit[Code()[i + 1]];
          for (j = 0; j < 5; j++)
          {
-            AppendBars(firstPattern[j].ToString(CultureInfo.InvariantCulture), StringTable.Get(1554885576));
-            AppendBars(secondPattern[j].ToString(CultureInfo.InvariantCulture), StringTable.Get(1554877604));
+            AddPattern(firstPattern[j].ToString(CultureInfo.InvariantCulture), StringTable.Get(1554885576));
+            AddPattern(secondPattern[j].ToString(CultureInfo.InvariantCulture), StringTable.Get(1554877604));
          }
       }
-      AppendBars(StringTable.Get(1554877612), StringTable.Get(1554886718));
+      AddPattern(StringTable.Get(1554877612), StringTable.Get(1554886718));
       if (DisplayCode())
       {
-         SetDisplayText(Content);
+         SetDisplayText(Code());
       }
    }
 }
