@@ -32,18 +32,18 @@ internal sealed class CheckDigitCode : BarcodeEncoder3
 
 	protected override void Encode()
 	{
-		int length = this.GetText().Length;
+		int length = this.Code().Length;
 		if (length == 16)
 		{
 			// A 16-character input gets its check digit here, so the prefix is always added to 17
 			// characters.
-			base.SetText(this.GetText() + BarcodeBase.Ean13CheckDigit(this.GetText()).ToString());
+			base.Code(this.Code() + BarcodeBase.Ean13CheckDigit(this.Code()).ToString());
 		}
-		base.SetText(StringTable.abv(1554899250) + this.GetText());
+		base.Code(StringTable.abv(1554899250) + this.Code());
 		base.Encode();
 		if (this.DisplayCode())
 		{
-			string text = base.GetText().Replace('È'.ToString(), string.Empty);
+			string text = base.Code().Replace('È'.ToString(), string.Empty);
 			// The first 3 characters are wrapped in the two marker strings and the rest follows
 			// unchanged.
 			this.encodedText = string.Format(StringTable.abv(1554881997), new object[]

@@ -18,42 +18,42 @@ internal sealed class DateCode : BarcodeEncoder3
 
 	protected override void Encode()
 	{
-		int length = this.GetText().Length;
+		int length = this.Code().Length;
 		bool flag = false;
 		// For the listed prefixes, lengths 21 and 25 get a check digit over the whole text, giving
 		// 22 and 26.
-		if ((this.GetText().StartsWith(StringTable.abv(1554879736)) || this.GetText().StartsWith(StringTable.abv(1554899042)) || this.GetText().StartsWith(StringTable.abv(1554899051)) || this.GetText().StartsWith(StringTable.abv(1554899068)) || this.GetText().StartsWith(StringTable.abv(1554899333))) && (length == 21 || length == 25))
+		if ((this.Code().StartsWith(StringTable.abv(1554879736)) || this.Code().StartsWith(StringTable.abv(1554899042)) || this.Code().StartsWith(StringTable.abv(1554899051)) || this.Code().StartsWith(StringTable.abv(1554899068)) || this.Code().StartsWith(StringTable.abv(1554899333))) && (length == 21 || length == 25))
 		{
-			base.SetText(this.GetText() + BarcodeBase.Gs1CheckDigit(this.GetText()).ToString());
+			base.Code(this.Code() + BarcodeBase.Gs1CheckDigit(this.Code()).ToString());
 		}
-		else if (this.GetText().StartsWith(StringTable.abv(1554899342)))
+		else if (this.Code().StartsWith(StringTable.abv(1554899342)))
 		{
 			// Length 29: separator after the first 8 characters, and the check digit covers only
 			// the part after it.
 			if (length == 29)
 			{
-				base.SetText(string.Concat(new object[]
+				base.Code(string.Concat(new object[]
 				{
-					this.GetText().Substring(0, 8),
+					this.Code().Substring(0, 8),
 					'È',
-					this.GetText().Substring(8),
-					BarcodeBase.Gs1CheckDigit(this.GetText().Substring(8)).ToString()
+					this.Code().Substring(8),
+					BarcodeBase.Gs1CheckDigit(this.Code().Substring(8)).ToString()
 				}));
 			}
 			else if (length == 33)
 			{
 				// For length 33, the 2 characters at offset 8 and at offset 12 decide whether the
 				// split falls after 8 or after 12 characters.
-				string text = this.GetText().Substring(8, 2);
-				string text2 = this.GetText().Substring(12, 2);
+				string text = this.Code().Substring(8, 2);
+				string text2 = this.Code().Substring(12, 2);
 				if (text != StringTable.abv(1554899042) && text != StringTable.abv(1554899051))
 				{
-					base.SetText(string.Concat(new object[]
+					base.Code(string.Concat(new object[]
 					{
-						this.GetText().Substring(0, 12),
+						this.Code().Substring(0, 12),
 						'È',
-						this.GetText().Substring(12),
-						BarcodeBase.Gs1CheckDigit(this.GetText().Substring(12)).ToString()
+						this.Code().Substring(12),
+						BarcodeBase.Gs1CheckDigit(this.Code().Substring(12)).ToString()
 					}));
 					// Records the split at 12 so the readable text drops 12 characters instead of
 					// 8.
@@ -61,46 +61,46 @@ internal sealed class DateCode : BarcodeEncoder3
 				}
 				else if (text2 == StringTable.abv(1554899042) || text2 == StringTable.abv(1554899051) || text2 == StringTable.abv(1554899068) || text2 == StringTable.abv(1554899333))
 				{
-					base.SetText(string.Concat(new object[]
+					base.Code(string.Concat(new object[]
 					{
-						this.GetText().Substring(0, 12),
+						this.Code().Substring(0, 12),
 						'È',
-						this.GetText().Substring(12),
-						BarcodeBase.Gs1CheckDigit(this.GetText().Substring(12)).ToString()
+						this.Code().Substring(12),
+						BarcodeBase.Gs1CheckDigit(this.Code().Substring(12)).ToString()
 					}));
 					flag = true;
 				}
 				else
 				{
-					base.SetText(string.Concat(new object[]
+					base.Code(string.Concat(new object[]
 					{
-						this.GetText().Substring(0, 8),
+						this.Code().Substring(0, 8),
 						'È',
-						this.GetText().Substring(8),
-						BarcodeBase.Gs1CheckDigit(this.GetText().Substring(8)).ToString()
+						this.Code().Substring(8),
+						BarcodeBase.Gs1CheckDigit(this.Code().Substring(8)).ToString()
 					}));
 				}
 			}
 			else
 			{
 				// Other lengths get the separator after 8 characters but no check digit.
-				base.SetText(string.Concat(new object[]
+				base.Code(string.Concat(new object[]
 				{
-					this.GetText().Substring(0, 8),
+					this.Code().Substring(0, 8),
 					'È',
-					this.GetText().Substring(8)
+					this.Code().Substring(8)
 				}));
 			}
 		}
 		else
 		{
-			base.SetText(this.GetText());
+			base.Code(this.Code());
 		}
 		base.Encode();
 		if (this.DisplayCode())
 		{
 			// The separator is not printable, so it is removed before the text is grouped.
-			string text3 = base.GetText().Replace('È'.ToString(), string.Empty);
+			string text3 = base.Code().Replace('È'.ToString(), string.Empty);
 			if (text3.StartsWith(StringTable.abv(1554879736)) || text3.StartsWith(StringTable.abv(1554899042)) || text3.StartsWith(StringTable.abv(1554899051)) || text3.StartsWith(StringTable.abv(1554899068)) || text3.StartsWith(StringTable.abv(1554899333)))
 			{
 				// 22 characters give five groups of four plus 2; longer texts use six groups of

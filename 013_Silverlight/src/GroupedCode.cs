@@ -6,46 +6,44 @@ internal sealed class GroupedCode : CheckedBarcodeBase
    public GroupedCode()
    {
       AddChecksum(false);
-      SetWideRatio(3d);
-      SetBarHeight(Utilities.InchesToPixels(0.2));
+      WideRatio(3d);
+      BarHeight(Utilities.InchesToPixels(0.2));
    }
 
-   public override string Content
+   public override string Code()
    {
-      get
-      {
-         return base.Content;
-      }
-      set
-      {
-         // The value must match the pattern first; then every separator string is removed, so
-         // Content holds only the joined characters.
-         if (Regex.IsMatch(value, StringTable.Get(1554881434)))
-         {
-            string cleaned = value.Replace(StringTable.Get(1554885107), string.Empty);
-            base.Content = cleaned;
-            return;
-         }
-         throw new Exception(StringTable.Get(1554881487));
-      }
+      return base.Code();
    }
 
-   protected override void BuildGroupedOutput()
+   public override void Code(string value)
    {
-      base.BuildGroupedOutput();
+      // The value must match the pattern first; then every separator string is removed, so
+      // Code() holds only the joined characters.
+      if (Regex.IsMatch(value, StringTable.Get(1554881434)))
+      {
+         string cleaned = value.Replace(StringTable.Get(1554885107), string.Empty);
+         base.Code(cleaned);
+         return;
+      }
+      throw new Exception(StringTable.Get(1554881487));
+   }
+
+   protected override void WriteBars()
+   {
+      base.WriteBars();
       // Groups of 5, 6, 6 and 2 characters start at offsets 0, 5, 11 and 17, with the removed
-      // separator put back between them. Content shorter than 19 characters makes Substring throw.
+      // separator put back between them. Code() shorter than 19 characters makes Substring throw.
       if (DisplayCode())
       {
          string[] parts = new string[8];
          parts[0] = StringTable.Get(1554881507);
-         parts[1] = Content.Substring(0, 5);
+         parts[1] = Code().Substring(0, 5);
          parts[2] = StringTable.Get(1554885107);
-         parts[3] = Content.Substring(5, 6);
+         parts[3] = Code().Substring(5, 6);
          parts[4] = StringTable.Get(1554885107);
-         parts[5] = Content.Substring(11, 6);
+         parts[5] = Code().Substring(11, 6);
          parts[6] = StringTable.Get(1554885107);
-         parts[7] = Content.Substring(17, 2);
+         parts[7] = Code().Substring(17, 2);
          SetDisplayText(string.Concat(parts));
       }
    }

@@ -21,11 +21,11 @@ internal sealed class GroupedCode2 : BarcodeEncoder3
 	{
 		// The prefix counts among the 5 characters shown in markers, so changing its length moves
 		// the split.
-		base.SetText(StringTable.abv(1554899294) + this.GetText());
+		base.Code(StringTable.abv(1554899294) + this.Code());
 		base.Encode();
 		if (this.DisplayCode())
 		{
-			string text2 = base.GetText().Replace('È'.ToString(), string.Empty);
+			string text2 = base.Code().Replace('È'.ToString(), string.Empty);
 			this.encodedText = string.Format(StringTable.abv(1554881997), new object[]
 			{
 				StringTable.abv(1554899477) + text2.Substring(0, 5) + StringTable.abv(1554899485),

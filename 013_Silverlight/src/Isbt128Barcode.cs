@@ -106,24 +106,24 @@ internal sealed class Isbt128Barcode : ChecksumBarcodeBase
 
     public Neodynamic.Silverlight.Isbt128DataStructure DataStructure { get; set; }
 
-    public override string CodeValue
+    public override string Code()
     {
-        get
-        { return base.CodeValue; }
-        set
-        {
-            // DataStructure must be set before CodeValue, because validation uses its pattern.
-            int type = (int)DataStructure;
+        return base.Code();
+    }
 
-            if (BarcodeBase.IsMatch(value, validationPatterns[type]))
-            {
-                rawValue = value;
-                base.CodeValue = value;
-            }
-            else
-            {
-                throw new Exception(StringTable.Get(1554881932));
-            }
+    public override void Code(string value)
+    {
+        // DataStructure must be set before Code(), because validation uses its pattern.
+        int type = (int)DataStructure;
+
+        if (BarcodeBase.IsMatch(value, validationPatterns[type]))
+        {
+            rawValue = value;
+            base.Code(value);
+        }
+        else
+        {
+            throw new Exception(StringTable.Get(1554881932));
         }
     }
 
@@ -149,12 +149,12 @@ internal sealed class Isbt128Barcode : ChecksumBarcodeBase
         }
 
         // The check character appears in the text only; it is not part of the encoded value.
-        base.CodeValue = prefixes[type] + rawValue;
+        base.Code(prefixes[type] + rawValue);
 
         //pass it to bas class to create the code
         base.Compose();
 
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
             string temp = StringTable.Get(1554881953);
 
@@ -164,18 +164,18 @@ internal sealed class Isbt128Barcode : ChecksumBarcodeBase
                 string aux = rawValue + checkCharacter;
                 // Assumes the value plus the check character is at least 16 characters long, or
                 // Substring throws.
-                this.Text = string.Format(temp, aux.Substring(0, 5), aux.Substring(5, 2), aux.Substring(7, 6), aux.Substring(13, 2), aux.Substring(15, 1));
+                this.SetDisplayText(string.Format(temp, aux.Substring(0, 5), aux.Substring(5, 2), aux.Substring(7, 6), aux.Substring(13, 2), aux.Substring(15, 1)));
             }
             else
             {
                 if (hasCheckDigit[type])
                 {
                     temp = StringTable.Get(1554881997);
-                    this.Text = string.Format(temp, rawValue, checkCharacter);
+                    this.SetDisplayText(string.Format(temp, rawValue, checkCharacter));
                 }
                 else
                 {
-                    this.Text = string.Format(temp, rawValue + checkCharacter);
+                    this.SetDisplayText(string.Format(temp, rawValue + checkCharacter));
                 }
             }
 

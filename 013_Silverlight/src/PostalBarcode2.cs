@@ -118,7 +118,7 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
         {
             this.AddPattern(StringTable.abv(1554886708), StringTable.abv(1554886718));
         }
-        Layout().FullBarHeight(CurrentX());
+        Layout().SetLeftGuardEnd(CurrentX());
 
         string pattern = string.Empty;
         for (i = 0; i < 8; i++)
@@ -153,7 +153,7 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
 
             if (i == 3)
             {
-                Layout().HalfBarHeight(CurrentX());
+                Layout().SetMiddleGuardStart(CurrentX());
                 if (ExtendedGuards())
                 {
                     LongBars(true);
@@ -164,11 +164,11 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
                 {
                     this.AddPattern(StringTable.abv(1554886731), StringTable.abv(1554886751));
                 }
-                Layout().TrackHeight(CurrentX());
+                Layout().SetMiddleGuardEnd(CurrentX());
             }
         }
 
-        Layout().TrackOffset(CurrentX());
+        Layout().SetRightGuardStart(CurrentX());
         if (ExtendedGuards())
         {
             LongBars(true);
@@ -179,7 +179,7 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
         {
             this.AddPattern(StringTable.abv(1554886708), StringTable.abv(1554886718));
         }
-        Layout().Pitch(CurrentX());
+        Layout().SetRightGuardEnd(CurrentX());
 
         if (this.SupplementMode() != Supplement.None)
         {
@@ -242,7 +242,7 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
 
                 size = composite.Layout().ComputeBounds();
                 // Lines up the linear code's right edge one module inside the add-on's width.
-                offsetX = size.GetWidth() - Layout().Pitch() - this.ModuleWidth();
+                offsetX = size.GetWidth() - Layout().GetRightGuardEnd() - this.ModuleWidth();
                 top = size.GetHeight();
 
                 Layout().Bars().AddRange(composite.Layout().Bars());
@@ -268,13 +268,13 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
 
                 BarLayout layout = Layout();
                 // Every layout metric is shifted by the same horizontal offset as the bars.
-                layout.TrackHeight(layout.TrackHeight() + offsetX);
-                layout.HalfBarHeight(layout.HalfBarHeight() + offsetX);
-                layout.FullBarHeight(layout.FullBarHeight() + offsetX);
-                layout.Pitch(layout.Pitch() + offsetX);
-                layout.TrackOffset(layout.TrackOffset() + offsetX);
-                layout.BarSpacing(layout.BarSpacing() + offsetX);
-                layout.BarWidth(layout.BarWidth() + offsetX);
+                layout.SetMiddleGuardEnd(layout.GetMiddleGuardEnd() + offsetX);
+                layout.SetMiddleGuardStart(layout.GetMiddleGuardStart() + offsetX);
+                layout.SetLeftGuardEnd(layout.GetLeftGuardEnd() + offsetX);
+                layout.SetRightGuardEnd(layout.GetRightGuardEnd() + offsetX);
+                layout.SetRightGuardStart(layout.GetRightGuardStart() + offsetX);
+                layout.SetSupplementStart(layout.GetSupplementStart() + offsetX);
+                layout.SetSupplementEnd(layout.GetSupplementEnd() + offsetX);
             }
         }
     }

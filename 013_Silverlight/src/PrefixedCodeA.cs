@@ -34,25 +34,25 @@ internal sealed class PrefixedCodeA : ChecksumBarcodeBase
         { escapeOutput = value; }
     }
 
-    public override string CodeValue
+    public override string Code()
     {
-        get
-        { return base.CodeValue; }
-        set
-        {
-            // A part in parentheses is replaced by its check character before the value is
-            // checked; a value that matches none of the three patterns throws.
-            normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554888590));
+        return base.Code();
+    }
 
-            if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874960)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875266)) ||
-                BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875168)))
-            {
-                base.CodeValue = normalizedValue;
-            }
-            else
-            {
-                throw new Exception(StringTable.Get(1554874538));
-            }
+    public override void Code(string value)
+    {
+        // A part in parentheses is replaced by its check character before the value is
+        // checked; a value that matches none of the three patterns throws.
+        normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554888590));
+
+        if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874960)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875266)) ||
+            BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875168)))
+        {
+            base.Code(normalizedValue);
+        }
+        else
+        {
+            throw new Exception(StringTable.Get(1554874538));
         }
     }
 
@@ -62,7 +62,7 @@ internal sealed class PrefixedCodeA : ChecksumBarcodeBase
 
     protected override void Compose()
     {
-        AddChecksum = true;
+        AddChecksum(true);
 
         StringBuilder sb = new StringBuilder();
         // Every encoded value starts with '+'.
@@ -136,24 +136,24 @@ internal sealed class PrefixedCodeA : ChecksumBarcodeBase
 
         // The check character is computed over the whole built string, including the leading '+'.
         sb.Append(CheckCharacterHelper.ComputeCheckChar(sb.ToString()));
-        base.CodeValue = sb.ToString();
+        base.Code(sb.ToString());
 
         //pass it to bas class to create the code
         base.Compose();
 
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
-            // The stored CodeValue is wrapped by the string-table delimiters after encoding, so
+            // The stored Code() is wrapped by the string-table delimiters after encoding, so
             // the text shows them but the bars do not.
-            base.CodeValue = StringTable.Get(1554882843) + base.CodeValue + StringTable.Get(1554882843);
+            base.Code(StringTable.Get(1554882843) + base.Code() + StringTable.Get(1554882843));
 
             if (escapeOutput)
             {
-                Text = CheckCharacterHelper.ReplaceSpecialCharacters(base.CodeValue);
+                SetDisplayText(CheckCharacterHelper.ReplaceSpecialCharacters(base.Code()));
             }
             else
             {
-                Text = base.CodeValue;
+                SetDisplayText(base.Code());
             }
         }
     }

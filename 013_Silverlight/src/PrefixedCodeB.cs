@@ -34,25 +34,25 @@ internal sealed class PrefixedCodeB : CheckedBarcodeBase
         { escapeOutput = value; }
     }
 
-    public override string CodeValue
+    public override string Code()
     {
-        get
-        { return base.CodeValue; }
-        set
-        {
-            // A part in parentheses is replaced by its check character; a value that matches none
-            // of the patterns throws.
-            normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554888590));
+        return base.Code();
+    }
 
-            if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874960)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875266)) ||
-                BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875168)))
-            {
-                base.CodeValue = normalizedValue;
-            }
-            else
-            {
-                throw new Exception(StringTable.Get(1554874538));
-            }
+    public override void Code(string value)
+    {
+        // A part in parentheses is replaced by its check character; a value that matches none
+        // of the patterns throws.
+        normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554888590));
+
+        if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874960)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875266)) ||
+            BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554875168)))
+        {
+            base.Code(normalizedValue);
+        }
+        else
+        {
+            throw new Exception(StringTable.Get(1554874538));
         }
     }
 
@@ -60,10 +60,10 @@ internal sealed class PrefixedCodeB : CheckedBarcodeBase
 
     #region Overrides (1) 
 
-    protected override void Compose()
+    protected override void WriteBars()
     {
-        AddChecksum = false;
-        SetOptimized(false);
+        AddChecksum(false);
+        SetFullAsciiMode(false);
 
         StringBuilder sb = new StringBuilder();
         // Every encoded value starts with '+'.
@@ -134,20 +134,20 @@ internal sealed class PrefixedCodeB : CheckedBarcodeBase
 
         // The check character covers the '+' and all fields built above.
         sb.Append(CheckCharacterHelper.ComputeCheckChar(sb.ToString()));
-        base.CodeValue = sb.ToString();
+        base.Code(sb.ToString());
 
-        base.Compose();
+        base.WriteBars();
 
         // Unlike PrefixedCodeA, no delimiters are added around the text here.
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
             if (escapeOutput)
             {
-                Text = CheckCharacterHelper.ReplaceSpecialCharacters(base.CodeValue);
+                SetDisplayText(CheckCharacterHelper.ReplaceSpecialCharacters(base.Code()));
             }
             else
             {
-                Text = base.CodeValue;
+                SetDisplayText(base.Code());
             }
         }
     }

@@ -12,29 +12,29 @@ internal sealed class SerialBarcode : BarcodeBase
 
 	private static string validPattern = StringTable.abv(1554880338);
 
-	internal override void Validate()
+	internal override void BuildBarcode()
 	{
-		if (this.GetText() == null || this.GetText().Length == 0)
+		if (this.Code() == null || this.Code().Length == 0)
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.IsMatch(this.GetText(), SerialBarcode.validPattern))
+		if (!BarcodeBase.IsMatch(this.Code(), SerialBarcode.validPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
-		base.Validate();
-		this.BuildBarcode();
+		base.BuildBarcode();
+		this.EncodeBars();
 	}
 
-	protected void BuildBarcode()
+	protected void EncodeBars()
 	{
 		string text = string.Empty;
 		int i = 0;
-		while (i < this.GetText().Length)
+		while (i < this.Code().Length)
 		{
-			if (Utilities.IsDigit(this.GetText()[i]))
+			if (Utilities.IsDigit(this.Code()[i]))
 			{
-				text += this.GetText()[i].ToString();
+				text += this.Code()[i].ToString();
 			}
 			i++;
 		}
@@ -54,35 +54,35 @@ internal sealed class SerialBarcode : BarcodeBase
 		{
 			// Groups are 2, 3, 6 and 9 characters of the raw text, so the text must hold at least
 			// 20 characters here.
-			text = this.GetText().Substring(0, 2) + StringTable.abv(1554885308) + this.GetText().Substring(2, 3) + StringTable.abv(1554885308) + this.GetText().Substring(5, 6) + StringTable.abv(1554885308) + this.GetText().Substring(11, 9);
+			text = this.Code().Substring(0, 2) + StringTable.abv(1554885308) + this.Code().Substring(2, 3) + StringTable.abv(1554885308) + this.Code().Substring(5, 6) + StringTable.abv(1554885308) + this.Code().Substring(11, 9);
 			// Only lengths 25, 29 and 31 add trailing groups of 5, 4 and 2; any other length shows
 			// just the first four groups.
-			if (this.GetText().Length == 25)
+			if (this.Code().Length == 25)
 			{
-				text = text + StringTable.abv(1554885308) + this.GetText().Substring(20, 5);
+				text = text + StringTable.abv(1554885308) + this.Code().Substring(20, 5);
 			}
-			else if (this.GetText().Length == 29)
+			else if (this.Code().Length == 29)
 			{
 				text = string.Concat(new string[]
 				{
 					text,
 					StringTable.abv(1554885308),
-					this.GetText().Substring(20, 5),
+					this.Code().Substring(20, 5),
 					StringTable.abv(1554885308),
-					this.GetText().Substring(25, 4)
+					this.Code().Substring(25, 4)
 				});
 			}
-			else if (this.GetText().Length == 31)
+			else if (this.Code().Length == 31)
 			{
 				text = string.Concat(new string[]
 				{
 					text,
 					StringTable.abv(1554885308),
-					this.GetText().Substring(20, 5),
+					this.Code().Substring(20, 5),
 					StringTable.abv(1554885308),
-					this.GetText().Substring(25, 4),
+					this.Code().Substring(25, 4),
 					StringTable.abv(1554885308),
-					this.GetText().Substring(29, 2)
+					this.Code().Substring(29, 2)
 				});
 			}
 			this.SetDisplayText(text);

@@ -34,26 +34,26 @@ internal sealed class SimpleCodeA : ChecksumBarcodeBase
         { escapeOutput = value; }
     }
 
-    public override string CodeValue
+    public override string Code()
     {
-        get
-        { return base.CodeValue; }
-        set
-        {
-            // A part in parentheses is replaced by its check character, computed with the same
-            // prefix that Compose adds.
-            normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554874584));
+        return base.Code();
+    }
 
-            // The value must match one of four patterns, or an exception is thrown.
-            if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874593)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874457)) ||
-                BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874812)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874640)))
-            {
-                base.CodeValue = normalizedValue;
-            }
-            else
-            {
-                throw new Exception(StringTable.Get(1554874733));
-            }
+    public override void Code(string value)
+    {
+        // A part in parentheses is replaced by its check character, computed with the same
+        // prefix that Compose adds.
+        normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554874584));
+
+        // The value must match one of four patterns, or an exception is thrown.
+        if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874593)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874457)) ||
+            BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874812)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874640)))
+        {
+            base.Code(normalizedValue);
+        }
+        else
+        {
+            throw new Exception(StringTable.Get(1554874733));
         }
     }
 
@@ -63,29 +63,29 @@ internal sealed class SimpleCodeA : ChecksumBarcodeBase
 
     protected override void Compose()
     {
-        AddChecksum = true;
+        AddChecksum(true);
 
         StringBuilder sb = new StringBuilder(StringTable.Get(1554874584));
         sb.Append(normalizedValue);
         // The check character covers the prefix as well as the value.
         sb.Append(CheckCharacterHelper.ComputeCheckChar(sb.ToString()));
-        base.CodeValue = sb.ToString();
+        base.Code(sb.ToString());
 
         //pass it to bas class to create the code
         base.Compose();
 
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
             // The delimiters are added only to the shown value, after encoding.
-            base.CodeValue = StringTable.Get(1554882843) + base.CodeValue + StringTable.Get(1554882843);
+            base.Code(StringTable.Get(1554882843) + base.Code() + StringTable.Get(1554882843));
 
             if (escapeOutput)
             {
-                Text = CheckCharacterHelper.ReplaceSpecialCharacters(base.CodeValue);
+                SetDisplayText(CheckCharacterHelper.ReplaceSpecialCharacters(base.Code()));
             }
             else
             {
-                Text = base.CodeValue;
+                SetDisplayText(base.Code());
             }
         }
     }

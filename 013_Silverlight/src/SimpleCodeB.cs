@@ -33,25 +33,25 @@ internal sealed class SimpleCodeB : CheckedBarcodeBase
         { escapeOutput = value; }
     }
 
-    public override string CodeValue
+    public override string Code()
     {
-        get
-        { return base.CodeValue; }
-        set
-        {
-            // A part in parentheses is replaced by its check character, computed with the same
-            // prefix that Compose adds.
-            normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554874584));
+        return base.Code();
+    }
 
-            if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874593)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874457)) ||
-                BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874812)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874640)))
-            {
-                base.CodeValue = normalizedValue;
-            }
-            else
-            {
-                throw new Exception(StringTable.Get(1554874733));
-            }
+    public override void Code(string value)
+    {
+        // A part in parentheses is replaced by its check character, computed with the same
+        // prefix that WriteBars adds.
+        normalizedValue = CheckCharacterHelper.InsertCheckChar(value, StringTable.Get(1554874584));
+
+        if (BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874593)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874457)) ||
+            BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874812)) || BarcodeBase.IsMatch(normalizedValue, StringTable.Get(1554874640)))
+        {
+            base.Code(normalizedValue);
+        }
+        else
+        {
+            throw new Exception(StringTable.Get(1554874733));
         }
     }
 
@@ -59,28 +59,28 @@ internal sealed class SimpleCodeB : CheckedBarcodeBase
 
     #region Overrides (1) 
 
-    protected override void Compose()
+    protected override void WriteBars()
     {
-        AddChecksum = false;
-        SetOptimized(false);
+        AddChecksum(false);
+        SetFullAsciiMode(false);
 
         // The check character covers the prefix as well as the value.
         StringBuilder sb = new StringBuilder(StringTable.Get(1554874584));
         sb.Append(normalizedValue);
         sb.Append(CheckCharacterHelper.ComputeCheckChar(sb.ToString()));
-        base.CodeValue = sb.ToString();
+        base.Code(sb.ToString());
 
-        base.Compose();
+        base.WriteBars();
 
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
             if (escapeOutput)
             {
-                Text = CheckCharacterHelper.ReplaceSpecialCharacters(base.CodeValue);
+                SetDisplayText(CheckCharacterHelper.ReplaceSpecialCharacters(base.Code()));
             }
             else
             {
-                Text = base.CodeValue;
+                SetDisplayText(base.Code());
             }
         }
     }

@@ -9,15 +9,15 @@ internal sealed class SscCode128 : ChecksumBarcodeBase
 	public SscCode128()
 	{
 		this.AddChecksum(true);
-		this.vc(Code128.C);
+		this.SetSubset(Code128.C);
 	}
 
-	public override string GetText()
+	public override string Code()
 	{
-		return base.GetText();
+		return base.Code();
 	}
 
-	public override void SetText(string value)
+	public override void Code(string value)
 	{
 		if (BarcodeBase.IsMatch(value, StringTable.abv(1554880715)))
 		{
@@ -31,15 +31,15 @@ internal sealed class SscCode128 : ChecksumBarcodeBase
 			{
 				this.fullText = value;
 			}
-			base.SetText(this.fullText);
+			base.Code(this.fullText);
 			return;
 		}
 		throw new Exception(StringTable.abv(1554899009));
 	}
 
-	protected override void FormatGroups()
+	protected override void Compose()
 	{
-		base.FormatGroups();
+		base.Compose();
 		if (this.DisplayCode())
 		{
 			// Shows the text in groups of four with the rest as the last group; fullText must have

@@ -10,19 +10,19 @@ internal sealed class ValidatedCode : BarcodeEncoder3
 	{
 	}
 
-	public override string GetText()
+	public override string Code()
 	{
-		return base.GetText();
+		return base.Code();
 	}
 
-	public override void SetText(string value)
+	public override void Code(string value)
 	{
 		this.rawText = value;
 		if (!BarcodeBase.IsMatch(this.rawText, ValidatedCode.ValidPattern))
 		{
 			throw new Exception(StringTable.abv(1554898965));
 		}
-		base.SetText(value);
+		base.Code(value);
 	}
 
 	protected override void Encode()
@@ -30,7 +30,7 @@ internal sealed class ValidatedCode : BarcodeEncoder3
 		this.AddChecksum(true);
 		// The prefix goes only into the encoded text; the readable line below shows rawText
 		// without it.
-		base.SetText('\u00d3' + this.rawText);
+		base.Code('\u00d3' + this.rawText);
 		base.Encode();
 		if (this.DisplayCode())
 		{

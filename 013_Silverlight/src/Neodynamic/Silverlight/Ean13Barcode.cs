@@ -23,7 +23,7 @@ namespace Neodynamic.Silverlight {
 			setTables ();
 		}
 
-		internal override void Encode () {
+		internal override void BuildBarcode () {
 			if (Code() == null || Code().Length == 0) {
 				throw new ArgumentException(StringTable.Get(1554885917));
 			}
@@ -63,7 +63,7 @@ namespace Neodynamic.Silverlight {
 				SupplementMode2 = 0;
 			}
 
-			base.Encode ();
+			base.BuildBarcode ();
 
 			RenderEan ();
 		}
@@ -79,8 +79,8 @@ namespace Neodynamic.Silverlight {
 		
 		protected void RenderEan () {
 			// Wide or narrow digits are nudged sideways by one thirteenth of a bar unit.
-			double width = BarUnit () / 13d;
-			double curX = Offset ();
+			double width = ModuleWidth() / 13d;
+			double curX = BarWidthAdjustment();
 			            
 			if (Code().Length == 11) {
 				// The value is normalised to 12 digits before drawing, because the loop below
@@ -107,9 +107,9 @@ namespace Neodynamic.Silverlight {
 			for (int i = 0; i < 12; i++) {
 				if (i <= 5) {
 					if (BarcodeEncoder2.IsWideChar(Code()[i])) {
-						Offset(curX - width);
+						BarWidthAdjustment(curX - width);
 					} else if (BarcodeEncoder2.IsNarrowChar(Code()[i])) {
-						Offset(curX + width);
+						BarWidthAdjustment(curX + width);
 					}
 					code = lOdds[Code()[i]];
 					this.AddPattern(code , StringTable.Get(1554882560)); //evenOddCode
@@ -120,33 +120,33 @@ namespace Neodynamic.Silverlight {
 						LongBars (false);
 						// These Layout markers record the x positions used later to place text and
 						// the add-on.
-						Layout ().FullBarHeight (CurrentX()); //save the supp pos offset	
+						Layout ().SetLeftGuardEnd(CurrentX()); //save the supp pos offset	
 					}
 				}
 				else {
 					if (BarcodeEncoder2.IsWideChar(Code()[i])) {
-						Offset(curX + width);
+						BarWidthAdjustment(curX + width);
 					} else if (BarcodeEncoder2.IsNarrowChar(Code()[i])) {
-						Offset(curX - width);
+						BarWidthAdjustment(curX - width);
 					}
 					code = rOdds[Code()[i]];
 
 					if (i == 11 && ExtendedGuards ()) {
-						Layout ().TrackOffset (CurrentX()); //save the supp pos final
+						Layout ().SetRightGuardStart(CurrentX()); //save the supp pos final
 						LongBars (true);
 					}
 
 					this.AddPattern(code , StringTable.Get(1554886720));
 				}
-				Offset(curX);
+				BarWidthAdjustment(curX);
 
 				if (i == 5) {
 					if (ExtendedGuards ()) {
-						Layout ().HalfBarHeight (CurrentX()); //save the supp pos initial
+						Layout ().SetMiddleGuardStart(CurrentX()); //save the supp pos initial
 						LongBars (true);
 						this.AddPattern(StringTable.Get(1554886731), StringTable.Get(1554886751)); //Upca.MiddlePattern
 						LongBars (false);
-						Layout().TrackHeight (CurrentX()); //save the supp curX pos	
+						Layout().SetMiddleGuardEnd(CurrentX()); //save the supp curX pos	
 					} else {
 						this.AddPattern(StringTable.Get(1554886731), StringTable.Get(1554886751)); //Upca.MiddlePattern
 					}
@@ -163,21 +163,21 @@ namespace Neodynamic.Silverlight {
 			}
 			
 			// save the last curX position of the symbology
-			Layout().Pitch(CurrentX());
+			Layout().SetRightGuardEnd(CurrentX());
 
 			//Barcode text
 			if (SupplementMode () != 0) {
 				Render (Label ());
 			}
 			//Barcode text 		
-			if (HumanReadable()) {
+			if (DisplayCode()) {
 				// Set the human readable text of the barcode if the text is not null
-				if (AddChecksum () && ShowChecksum()) {
+				if (AddChecksum () && DisplayChecksum()) {
 					// Output human readable text if necessary
-					this.SetText(ChecksumValue () != null ? Code() + ChecksumValue ().ToString() : Code());	
+					this.SetDisplayText(GetChecksum () != null ? Code() + GetChecksum ().ToString() : Code());	
 				}
 				else {
-					this.SetText(Code());	
+					this.SetDisplayText(Code());	
 				}
 			}
 
@@ -187,13 +187,13 @@ namespace Neodynamic.Silverlight {
 				if (SupplementMode2 == 1) {
 					// Any failure in the first add-on encoder falls back to mode 2.
 					try {
-						suppSymbology = new Neodynamic.Silverlight.Pdf417Barcode2 ();
+						suppSymbology = new Pdf417Barcode2 ();
 
-						((Neodynamic.Silverlight.Pdf417Barcode2)suppSymbology).SecurityLevel = 4;
+						((Pdf417Barcode2)suppSymbology).SecurityLevel = 4;
 						suppSymbology.Code(supCode);
-						suppSymbology.BarUnit (this.BarUnit ());
-						suppSymbology.BarHeight (BarHeight());
-						suppSymbology.Encode();
+						suppSymbology.ModuleWidth(this.ModuleWidth());
+						suppSymbology.WideRatio(WideRatio());
+						suppSymbology.BuildBarcode();
 		
 					} catch {
 						SupplementMode2 = 2;
@@ -201,44 +201,44 @@ namespace Neodynamic.Silverlight {
 				}
 
 				if (SupplementMode2 == 2) {
-					suppSymbology = new Neodynamic.Silverlight.MicroPdf417Encoder();
+					suppSymbology = new MicroPdf417Encoder();
 
-					((Neodynamic.Silverlight.MicroPdf417Encoder)suppSymbology).compactionMode = 4;
+					((MicroPdf417Encoder)suppSymbology).compactionMode = 4;
 					suppSymbology.Code(supCode);
-					suppSymbology.BarUnit (this.BarUnit ());
-					suppSymbology.BarHeight (BarHeight());
-					suppSymbology.Encode();							
+					suppSymbology.ModuleWidth(this.ModuleWidth());
+					suppSymbology.WideRatio(WideRatio());
+					suppSymbology.BuildBarcode();							
 				}
 
 				if (suppSymbology.Layout().Bars().Count > 0) {
 					//correct supp barcode components if any
-					Neodynamic.Silverlight.BarLayout originalBlock = new Neodynamic.Silverlight.BarLayout();
+					BarLayout originalBlock = new BarLayout();
 					originalBlock.Bars().AddRange(Layout().Bars());
 					Layout().Bars().Clear();
 
 					SizeD suppBlockDims = suppSymbology.Layout().ComputeBounds();
 					// The shift needed to align the right edges of the main symbol and the add-on
 					// block.
-					double x = (suppBlockDims.GetWidth() - Layout().Pitch() - (BarUnit()));
+					double x = (suppBlockDims.GetWidth() - Layout().GetRightGuardEnd() - (ModuleWidth()));
 					double y = suppBlockDims.GetHeight();
 
 					Layout().Bars().AddRange (suppSymbology.Layout().Bars());
 
 					//Guard bars
-					Layout().Bars().Add(new BoundingRect(x, y, BarUnit(), (2*BarUnit()), true)); //start guard
+					Layout().Bars().Add(new BoundingRect(x, y, ModuleWidth(), (2*ModuleWidth()), true)); //start guard
 					// Guard marks are drawn in three rows, each two units tall, with the middle
 					// row pushed one unit outward.
-					Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (BarUnit() * 2), y, BarUnit(), (2*BarUnit()), true)); //end guard
+					Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (ModuleWidth() * 2), y, ModuleWidth(), (2*ModuleWidth()), true)); //end guard
 
-					y += BarUnit() * 2;
-					Layout().Bars().Add(new BoundingRect(x - (BarUnit()), y, BarUnit(), (2 * BarUnit()), true)); //start guard
-					Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (BarUnit()), y, BarUnit(), (2 * BarUnit()), true)); //end guard
+					y += ModuleWidth() * 2;
+					Layout().Bars().Add(new BoundingRect(x - (ModuleWidth()), y, ModuleWidth(), (2 * ModuleWidth()), true)); //start guard
+					Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (ModuleWidth()), y, ModuleWidth(), (2 * ModuleWidth()), true)); //end guard
 
-					y += BarUnit() * 2;
-					Layout().Bars().Add(new BoundingRect(x, y, BarUnit(), (2*BarUnit()), true)); //start guard
-					Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (BarUnit() * 2), y, BarUnit(), (2*BarUnit()), true)); //end guard
+					y += ModuleWidth() * 2;
+					Layout().Bars().Add(new BoundingRect(x, y, ModuleWidth(), (2*ModuleWidth()), true)); //start guard
+					Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (ModuleWidth() * 2), y, ModuleWidth(), (2*ModuleWidth()), true)); //end guard
 
-					y += BarUnit() * 2;
+					y += ModuleWidth() * 2;
 	    
 					//Supp barcode has extra 2 pixels wide spaces around thus adjust positions of its dims
 					int i;
@@ -256,13 +256,13 @@ namespace Neodynamic.Silverlight {
 					Layout().Bars().AddRange(originalBlock.Bars());
 
 					//Adjust positions for the Supp positions. 
-					Layout().TrackHeight(Layout().TrackHeight() + x);
-					Layout().HalfBarHeight(Layout().HalfBarHeight() + x);
-					Layout().FullBarHeight(Layout().FullBarHeight() + x);
-					Layout().Pitch(Layout().Pitch() + x);
-					Layout().TrackOffset(Layout().TrackOffset() + x);
-					Layout().BarSpacing(Layout().BarSpacing() + x);
-					Layout().BarWidth(Layout().BarWidth() + x);
+					Layout().SetMiddleGuardEnd(Layout().GetMiddleGuardEnd() + x);
+					Layout().SetMiddleGuardStart(Layout().GetMiddleGuardStart() + x);
+					Layout().SetLeftGuardEnd(Layout().GetLeftGuardEnd() + x);
+					Layout().SetRightGuardEnd(Layout().GetRightGuardEnd() + x);
+					Layout().SetRightGuardStart(Layout().GetRightGuardStart() + x);
+					Layout().SetSupplementStart(Layout().GetSupplementStart() + x);
+					Layout().SetSupplementEnd(Layout().GetSupplementEnd() + x);
 				}
 			}
 		}

@@ -12,7 +12,7 @@ namespace Neodynamic.Silverlight {
 			AddChecksum(true);
 			// Numeric-only data suits Code Set C, which packs two digits per symbol, so it is the
 			// default along with the check character.
-			CodeSet(Code128.C);
+			SetSubset(Code128.C);
 		}
 
 		public override string Code () {
@@ -30,12 +30,12 @@ namespace Neodynamic.Silverlight {
 			}
 		}
 
-		protected override void RenderLabel () {
-			base.RenderLabel ();
+		protected override void Compose () {
+			base.Compose ();
 			string part1;
 			string part2;
 
-			if (HumanReadable()) {
+			if (DisplayCode()) {
 				// The label splits the value into groups of 2, 2, 6 and the rest, so it needs at
 				// least 10 characters or Substring throws.
 				part1 = code.Substring (0, 2);
@@ -44,7 +44,7 @@ namespace Neodynamic.Silverlight {
 				string part3 = code.Substring (4, 6);
 				string part4 = code.Substring (10);
 
-				SetText (part1 + StringTable.Get(1554889377) + part2 + StringTable.Get(1554889377) + part3 + StringTable.Get(1554889377) + part4);
+				SetDisplayText (part1 + StringTable.Get(1554889377) + part2 + StringTable.Get(1554889377) + part3 + StringTable.Get(1554889377) + part4);
 
 			}
 		}

@@ -40,7 +40,7 @@ namespace Neodynamic.Silverlight {
 		    encoding = enc;
 		}
 
-		internal override void Encode () {
+		internal override void BuildBarcode () {
 			if (Code() == null || Code().Length == 0) {
 				throw new ArgumentException(StringTable.Get(1554885917));
 			}
@@ -75,7 +75,7 @@ namespace Neodynamic.Silverlight {
 			{
 				SupplementMode3 = 0;
 			}
-			base.Encode ();
+			base.BuildBarcode ();
 
 			RenderUpcE ();
 		}
@@ -90,8 +90,8 @@ namespace Neodynamic.Silverlight {
 		}
 
 		protected void RenderUpcE () {
-			double width = BarUnit () / 13d;
-			double curX = Offset ();
+			double width = ModuleWidth() / 13d;
+			double curX = BarWidthAdjustment();
 				string pCode, suppCode;
 
 				int checkDigit = 0;
@@ -131,14 +131,14 @@ namespace Neodynamic.Silverlight {
 				    upceCode = pCode.Substring(1, 5) + pCode[10].ToString(CultureInfo.InvariantCulture);
 				}
 				//Barcode text
-				this.SetText(pCode[0] + upceCode + pCode[11]);
+				this.SetDisplayText(pCode[0] + upceCode + pCode[11]);
 
 				//Start pattern
 				if (ExtendedGuards()) {
 					LongBars (true);
 					this.AddPattern(StringTable.Get(1554886708) , StringTable.Get(1554886718)); //Upce.StartPattern
 					LongBars (false);
-					Layout().FullBarHeight (CurrentX()); //save the supp pos initial	
+					Layout().SetLeftGuardEnd(CurrentX()); //save the supp pos initial	
 				}
 				else {
 					this.AddPattern(StringTable.Get(1554886708) , StringTable.Get(1554886718)); //Upce.StartPattern	
@@ -162,28 +162,28 @@ namespace Neodynamic.Silverlight {
 					// the right table and nudges the opposite way.
 					if (par[i] == 'E') {
 						if (BarcodeEncoder2.IsWideChar(upceCode[i])) {
-							Offset(curX + width);
+							BarWidthAdjustment(curX + width);
 						} else if (BarcodeEncoder2.IsNarrowChar(upceCode[i])) {
-							Offset(curX - width);
+							BarWidthAdjustment(curX - width);
 						}
 						code = lOdds[upceCode[i]];
 					}
 					else {
 						if (BarcodeEncoder2.IsWideChar(upceCode[i])) {
-							Offset(curX - width);
+							BarWidthAdjustment(curX - width);
 						} else if (BarcodeEncoder2.IsNarrowChar(upceCode[i])) {
-							Offset(curX + width);
+							BarWidthAdjustment(curX + width);
 						}
 						code = rOdds[upceCode[i]];
 					}
 					// The offset is restored after each digit so nudges do not accumulate.
 					this.AddPattern(code , StringTable.Get(1554882560)); //Upce.EvenOddCode
-					Offset(curX);
+					BarWidthAdjustment(curX);
 				}
 			
 				//End pattern
 				if (ExtendedGuards()) {
-					Layout().TrackOffset (CurrentX()); // save the supp pos final
+					Layout().SetRightGuardStart(CurrentX()); // save the supp pos final
 					LongBars (true);
 					// UPC-E ends with its own pattern instead of repeating the start pattern.
 					this.AddPattern(StringTable.Get(1554899918) , StringTable.Get(1554882803)); //Upce.EndPattern
@@ -194,7 +194,7 @@ namespace Neodynamic.Silverlight {
 				}
 			
 				// save the last curX position of the symbology
-				Layout().Pitch(CurrentX());
+				Layout().SetRightGuardEnd(CurrentX());
 
 				//Barcode text
 				if (SupplementMode () != 0) {
@@ -208,13 +208,13 @@ namespace Neodynamic.Silverlight {
 					// falls back to mode 2 the same way.
 					if (SupplementMode3 == 1) {
 						try {
-							suppSymbology = new Neodynamic.Silverlight.Pdf417Barcode2();
+							suppSymbology = new Pdf417Barcode2();
 						    
-							((Neodynamic.Silverlight.Pdf417Barcode2)suppSymbology).SecurityLevel = 2;
+							((Pdf417Barcode2)suppSymbology).SecurityLevel = 2;
 							suppSymbology.Code(supCode);
-							suppSymbology.BarUnit(this.BarUnit());
-							suppSymbology.BarHeight(BarHeight());
-							suppSymbology.Encode();
+							suppSymbology.ModuleWidth(this.ModuleWidth());
+							suppSymbology.WideRatio(WideRatio());
+							suppSymbology.BuildBarcode();
 			
 						} catch {
 							SupplementMode3 = 2;
@@ -222,42 +222,42 @@ namespace Neodynamic.Silverlight {
 					}
 
 					if (SupplementMode3 == 2) {
-						suppSymbology = new Neodynamic.Silverlight.MicroPdf417Encoder();
+						suppSymbology = new MicroPdf417Encoder();
 
-						((Neodynamic.Silverlight.MicroPdf417Encoder)suppSymbology).compactionMode = 2;
+						((MicroPdf417Encoder)suppSymbology).compactionMode = 2;
 						suppSymbology.Code(supCode);
-						suppSymbology.BarUnit(this.BarUnit());
-						suppSymbology.BarHeight(BarHeight());
-						suppSymbology.Encode();
+						suppSymbology.ModuleWidth(this.ModuleWidth());
+						suppSymbology.WideRatio(WideRatio());
+						suppSymbology.BuildBarcode();
 					}
 
 					if (suppSymbology.Layout().Bars().Count > 0) {
 
 						//correct supp barcode components if any
-						Neodynamic.Silverlight.BarLayout originalBlock = new Neodynamic.Silverlight.BarLayout();
+						BarLayout originalBlock = new BarLayout();
 						originalBlock.Bars().AddRange(Layout().Bars());
 						Layout().Bars().Clear();
 
 						SizeD suppBlockDims = suppSymbology.Layout().ComputeBounds();
 						// The add-on and main-symbol placement below matches the UPC-A logic.
-						double x = suppBlockDims.GetWidth() - Layout().Pitch() - BarUnit();
+						double x = suppBlockDims.GetWidth() - Layout().GetRightGuardEnd() - ModuleWidth();
 						double y = suppBlockDims.GetHeight();
 
 						Layout ().Bars ().AddRange (suppSymbology.Layout().Bars());
-						Layout().Bars().Add(new BoundingRect(x, y, BarUnit(), (2 * BarUnit()), true)); //start guard
+						Layout().Bars().Add(new BoundingRect(x, y, ModuleWidth(), (2 * ModuleWidth()), true)); //start guard
 						
-						Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (BarUnit() * 2), y, BarUnit(), (2 * BarUnit()), true)); //end guard
-						y += BarUnit() * 2;
+						Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (ModuleWidth() * 2), y, ModuleWidth(), (2 * ModuleWidth()), true)); //end guard
+						y += ModuleWidth() * 2;
 						
-						Layout().Bars().Add(new BoundingRect(x - (BarUnit()), y, BarUnit(), (2 * BarUnit()), true)); //start guard
+						Layout().Bars().Add(new BoundingRect(x - (ModuleWidth()), y, ModuleWidth(), (2 * ModuleWidth()), true)); //start guard
 						
-						Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (BarUnit()), y, BarUnit(), (2 * BarUnit()), true)); //end guard
-						y += BarUnit() * 2;
+						Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (ModuleWidth()), y, ModuleWidth(), (2 * ModuleWidth()), true)); //end guard
+						y += ModuleWidth() * 2;
 						
-						Layout().Bars().Add(new BoundingRect(x, y, BarUnit(), (2 * BarUnit()), true)); //start guard
+						Layout().Bars().Add(new BoundingRect(x, y, ModuleWidth(), (2 * ModuleWidth()), true)); //start guard
 						
-						Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (BarUnit() * 2), y, BarUnit(), (2 * BarUnit()), true)); //end guard
-						y += BarUnit() * 2;
+						Layout().Bars().Add(new BoundingRect(suppBlockDims.GetWidth() - (ModuleWidth() * 2), y, ModuleWidth(), (2 * ModuleWidth()), true)); //end guard
+						y += ModuleWidth() * 2;
 
 						//Supp barcode has extra spaces around thus adjust positions of its dims
 						int i;
@@ -273,13 +273,13 @@ namespace Neodynamic.Silverlight {
 					    Layout().Bars().AddRange(originalBlock.Bars());
 
 					    //Adjust positions for the Supp positions. 
-					    Layout().TrackHeight(Layout().TrackHeight() + x);
-					    Layout().HalfBarHeight(Layout().HalfBarHeight() + x);
-					    Layout().FullBarHeight(Layout().FullBarHeight() + x);
-					    Layout().Pitch(Layout().Pitch() + x);
-					    Layout().TrackOffset(Layout().TrackOffset() + x);
-					    Layout().BarSpacing(Layout().BarSpacing() + x);
-					    Layout().BarWidth(Layout().BarWidth() + x);
+					    Layout().SetMiddleGuardEnd(Layout().GetMiddleGuardEnd() + x);
+					    Layout().SetMiddleGuardStart(Layout().GetMiddleGuardStart() + x);
+					    Layout().SetLeftGuardEnd(Layout().GetLeftGuardEnd() + x);
+					    Layout().SetRightGuardEnd(Layout().GetRightGuardEnd() + x);
+					    Layout().SetRightGuardStart(Layout().GetRightGuardStart() + x);
+					    Layout().SetSupplementStart(Layout().GetSupplementStart() + x);
+					    Layout().SetSupplementEnd(Layout().GetSupplementEnd() + x);
 					}
 				}
 		}

@@ -302,16 +302,16 @@ namespace Neodynamic.Silverlight.Barcode
         /// the part after goes to _RestOfCode for the 2D component. Any text after a second '|' is
         /// dropped.
         /// </summary>
-        internal override void ParseValue()
+        internal override void BuildBarcode()
         {
-            if (Content == null || Content.Length == 0)
+            if (Code() == null || Code().Length == 0)
                 throw new ArgumentException(StringTable.GetString(1554885917));
 
-            string[] ss = Content.Split('|');
-            base.Content = ss[0];
+            string[] ss = Code().Split('|');
+            base.Code(ss[0]);
             _RestOfCode = ss.Length > 1? ss[1]: string.Empty;
 
-            if (!IsValidInput(Content))
+            if (!IsValidInput(Code()))
                 throw new ArgumentException(StringTable.GetString(1554886000));
 
             // The 2D component is turned off when there is no composite data or when that data
@@ -325,7 +325,7 @@ namespace Neodynamic.Silverlight.Barcode
                 level = 0;
 
             // The base parse runs before Encode, and Encode reads the updated Content.
-            base.ParseValue();
+            base.BuildBarcode();
 
             Encode();
 
@@ -348,10 +348,10 @@ namespace Neodynamic.Silverlight.Barcode
             // A leading \xD2, \xD3 or \xD4 selects manual code-set mode: start A, B or C, with the
             // switches written in by hand. Any other leading character lets the code sets be
             // chosen automatically.
-            if (Content[0] == '\xD2' || Content[0] == '\xD3' || Content[0] == '\xD4')
-                Code128FormattedString = Get_EAN128_Code128FormattedString(Expand(Content));
+            if (Code()[0] == '\xD2' || Code()[0] == '\xD3' || Code()[0] == '\xD4')
+                Code128FormattedString = Get_EAN128_Code128FormattedString(Expand(Code()));
             else
-                Code128FormattedString = CleanupTildesAndEncode(Expand(Content));
+                Code128FormattedString = CleanupTildesAndEncode(Expand(Code()));
 
             //stick char to add to complete the Code128 encodation depending on selected option (A, B, C, none).
             if (level > 0)
@@ -413,22 +413,22 @@ namespace Neodynamic.Silverlight.Barcode
 			{
                 // Each character of this string is a symbol value (0–105), not text, so it indexes
                 // the table directly.
-                SetBarcodeFromPattern(Code128Table[(int)Code128FormattedString[i]], PatternStyle);
+                AddPattern(Code128Table[(int)Code128FormattedString[i]], PatternStyle);
 			}
 
             //add standard ending patter for Code128 barcodes
-            SetBarcodeFromPattern("2331112", StringTable.GetString(1554885625));
+            AddPattern("2331112", StringTable.GetString(1554885625));
 
-            if (DisplayCode)
+            if (DisplayCode())
             {
                 // When there are length markers \xCA–\xCD, the human-readable text is rebuilt from
                 // them. Without markers, AIs are found again through the AI table.
-                if (Regex.IsMatch(Content, "[\xCA-\xCD]"))
-                    encodedText = ConvertMarkers(Content.Replace("\xC8", string.Empty));
+                if (Regex.IsMatch(Code(), "[\xCA-\xCD]"))
+                    encodedText = ConvertMarkers(Code().Replace("\xC8", string.Empty));
                 else
-                    encodedText = GroupTokens(Content);
+                    encodedText = GroupTokens(Code());
 
-                SetBarcodeFromPattern(encodedText);
+                SetDisplayText(encodedText);
 
             }
 
@@ -444,10 +444,10 @@ namespace Neodynamic.Silverlight.Barcode
                     {
                         u128 = new Pdf417Barcode2();
                         ((Pdf417Barcode2)u128).SecurityLevel = 4;
-                        u128.Content = _RestOfCode;
-                        u128.Height = Height;
-                        u128.X = X;
-                        u128.ParseValue();
+                        u128.Code(_RestOfCode);
+                        u128.WideRatio(WideRatio());
+                        u128.ModuleWidth(ModuleWidth());
+                        u128.BuildBarcode();
                     }
                     catch
                     {
@@ -461,10 +461,10 @@ namespace Neodynamic.Silverlight.Barcode
                     {
                         u128 = new MicroPdf417Encoder();
                         ((MicroPdf417Encoder)u128).compactionMode = 4;
-                        u128.Content = _RestOfCode;
-                        u128.Height = Height;
-                        u128.X = X;
-                        u128.ParseValue();
+                        u128.Code(_RestOfCode);
+                        u128.WideRatio(WideRatio());
+                        u128.ModuleWidth(ModuleWidth());
+                        u128.BuildBarcode();
                     }
                     catch
                     {
@@ -476,30 +476,30 @@ namespace Neodynamic.Silverlight.Barcode
                 {
                     u128 = new Pdf417SecurityBarcode();
                     ((Pdf417SecurityBarcode)u128).SecurityLevel = dataLength;
-                    u128.Content = _RestOfCode;
-                    u128.Height = Height;
-                    u128.X = X;
-                    u128.ParseValue();
+                    u128.Code(_RestOfCode);
+                    u128.WideRatio(WideRatio());
+                    u128.ModuleWidth(ModuleWidth());
+                    u128.BuildBarcode();
                 }
 
                 //Now join both barcodes (Simple + 2D Composite)
-                if (u128.BarcodeSymbol.Bars().Count > 0)
+                if (u128.Layout().Bars().Count > 0)
                 {
                     BarLayout seg2D = new BarLayout();
-                    seg2D.Bars().AddRange(this.BarcodeSymbol.Bars());
-                    this.BarcodeSymbol.Bars().Clear();
+                    seg2D.Bars().AddRange(this.Layout().Bars());
+                    this.Layout().Bars().Clear();
 
-                    SizeD u128_SecondPartCodeBounds = u128.BarcodeSymbol.ComputeBounds();
+                    SizeD u128_SecondPartCodeBounds = u128.Layout().ComputeBounds();
 
 
                     double padding_offset, second_part_codebounds_y, final_padding_offset;
 
                     //compute padding offset
-                    padding_offset = 7 * X;
+                    padding_offset = 7 * ModuleWidth();
                     if (level < 3)
                     {
                         int padding = (dataLength - 9) / 2;
-                        padding_offset = seg2D.ComputeBounds().GetWidth() - padding * X * 11 - 3 * X - u128_SecondPartCodeBounds.GetWidth();
+                        padding_offset = seg2D.ComputeBounds().GetWidth() - padding * ModuleWidth() * 11 - 3 * ModuleWidth() - u128_SecondPartCodeBounds.GetWidth();
                     }
 
                     second_part_codebounds_y = u128_SecondPartCodeBounds.GetHeight();
@@ -507,15 +507,15 @@ namespace Neodynamic.Silverlight.Barcode
                     {
                         //move barcode elements to padding offset
                         int i, num_elements;
-                        num_elements = u128.BarcodeSymbol.Bars().Count;
+                        num_elements = u128.Layout().Bars().Count;
                         for (i = 0; i < num_elements; i++)
                         {
-                            BoundingRect cdl = u128.BarcodeSymbol.Bars()[i];
+                            BoundingRect cdl = u128.Layout().Bars()[i];
                             cdl.SetLeft(cdl.GetLeft() + padding_offset);
-                            u128.BarcodeSymbol.Bars()[i] = cdl;
+                            u128.Layout().Bars()[i] = cdl;
                         }
                     }
-                    this.BarcodeSymbol.Bars().AddRange(u128.BarcodeSymbol.Bars());
+                    this.Layout().Bars().AddRange(u128.Layout().Bars());
 
 
                     final_padding_offset = (level == 3) ? padding_offset : 0;
@@ -527,12 +527,12 @@ namespace Neodynamic.Silverlight.Barcode
                     for (j = 0; j < num_elements2D; j++)
                     {
                         BoundingRect cdl1 = seg2D.Bars()[j], cdl2 = seg2D.Bars()[j+1];
-                        BarcodeSymbol.Bars().Add(new BoundingRect(final_padding_offset + cdl1.GetLeft() + cdl1.GetWidth(), second_part_codebounds_y, cdl2.GetLeft() - (cdl1.GetLeft() + cdl1.GetWidth()), X, true));
+                        Layout().Bars().Add(new BoundingRect(final_padding_offset + cdl1.GetLeft() + cdl1.GetWidth(), second_part_codebounds_y, cdl2.GetLeft() - (cdl1.GetLeft() + cdl1.GetWidth()), ModuleWidth(), true));
                     }
 
                     //set the simple part after all the 2D composite is rendered.
                     //we need to pad with a space the 2D part (the default space is only after the simple part)
-                    second_part_codebounds_y += X;
+                    second_part_codebounds_y += ModuleWidth();
                     int k, num_SimplePart_bars;
                     num_SimplePart_bars = seg2D.Bars().Count;
                     for (k = 0; k < num_SimplePart_bars; k++)
@@ -546,7 +546,7 @@ namespace Neodynamic.Silverlight.Barcode
                         seg2D.Bars()[k] = cdl;
                     }
 
-                    BarcodeSymbol.Bars().AddRange(seg2D.Bars());
+                    Layout().Bars().AddRange(seg2D.Bars());
 
 
                 }
@@ -1238,9 +1238,9 @@ namespace Neodynamic.Silverlight.Barcode
 
         /// <summary>Indicates whether a 2D composite level is set.
         /// </summary>
-        public override bool HasLevel
+        public override bool HasSupplement()
         {
-            get { return (this.level > 0); }
+            return (this.level > 0);
         }
 
         #endregion
