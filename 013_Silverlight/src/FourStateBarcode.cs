@@ -30,7 +30,7 @@ internal sealed class FourStateBarcode : PostalEncoder
         get { return 2; }
     }
 
-    protected override void BuildBarcode()
+    protected override void EncodeBars()
     {
         // Any mode above zero means a composite part is drawn, so the data also gets the extended
         // prefix.
@@ -42,16 +42,16 @@ internal sealed class FourStateBarcode : PostalEncoder
         {
             // Padding to 13 digits keeps the parsed number the same width whether or not the
             // one-character prefix is added, which gives 14 characters.
-            data = StringTable.Get(1554885568) + CodeValue.PadLeft(13, '0');
+            data = StringTable.Get(1554885568) + Code().PadLeft(13, '0');
         }
         else
         {
-            data = CodeValue.PadLeft(13, '0');
+            data = Code().PadLeft(13, '0');
         }
 
-        // long.Parse throws on any non-digit character, so CodeValue must hold digits only.
+        // long.Parse throws on any non-digit character, so Code() must hold digits only.
         long number = long.Parse(data);
-        string widths = ComputeWidths(number);
+        string widths = EncodeValue(number);
         int half = widths.Length / 2;
 
         // Each row gets a fixed guard from the string table; the top row has it at the end and the
@@ -64,18 +64,18 @@ internal sealed class FourStateBarcode : PostalEncoder
 
         int length = topBars.Length;
 
-        double separatorHeight = ModuleWidth;
+        double separatorHeight = ModuleWidth();
         StringBuilder separatorPattern = new StringBuilder();
         bool isBar = true;
 
         //top row
-        CurrentX = ModuleWidth;
-        // Starts at 1 and at CurrentX = ModuleWidth, so the first width digit is only stood in for
-        // by a one-module gap.
+        CurrentX(ModuleWidth());
+        // Starts at 1 and at CurrentX() = ModuleWidth(), so the first width digit is only stood in
+        // for by a one-module gap.
         for (int i = 1; i < topRow.Length; i++)
         {
             // Each width character is an ASCII digit, so subtracting 48 turns '3' into 3 modules.
-            AddBar(isBar, ModuleWidth * ((byte)topRow[i] - 48), RowHeight, 0d);
+            AddBar(isBar, ModuleWidth() * ((byte)topRow[i] - 48), BarHeight(), 0d);
             // Records the top row as one character per module; the composite separator below reads
             // this string by position.
             separatorPattern.Append(isBar ? StringTable.Get(1554885568).PadRight((byte)widths[i] - 48, '1') : StringTable.Get(1554889394).PadRight((byte)widths[i] - 48, '0'));
@@ -84,14 +84,14 @@ internal sealed class FourStateBarcode : PostalEncoder
 
         //first separator
         string topSeparator = BuildSeparator(true, topBars);
-        CurrentX = 0d;
+        CurrentX(0d);
         for (int i = 0; i < length; i++)
         {
-            // With no BarAdjustment each module is drawn through AddBar; otherwise adjacent dark
-            // modules are widened and raised by BarAdjustment so that neighbours overlap.
-            if (BarAdjustment == 0d)
+            // With no BarWidthAdjustment() each module is drawn through AddBar; otherwise adjacent
+            // dark modules are widened and raised by it so that neighbours overlap.
+            if (BarWidthAdjustment() == 0d)
             {
-                AddBar(topSeparator[i] == '1', ModuleWidth, separatorHeight, RowHeight);
+                AddBar(topSeparator[i] == '1', ModuleWidth(), separatorHeight, BarHeight());
             }
             else
             {
@@ -101,28 +101,28 @@ internal sealed class FourStateBarcode : PostalEncoder
                     // rectangle already covers the join.
                     if (i < length - 1 && topSeparator[i + 1] == '1')
                     {
-                        barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight - BarAdjustment, ModuleWidth, ModuleWidth + BarAdjustment));
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() - BarWidthAdjustment(), ModuleWidth(), ModuleWidth() + BarWidthAdjustment()));
                     }
                     else
                     {
-                        barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight - BarAdjustment, ModuleWidth + BarAdjustment, ModuleWidth + BarAdjustment));
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() - BarWidthAdjustment(), ModuleWidth() + BarWidthAdjustment(), ModuleWidth() + BarWidthAdjustment()));
                     }
                 }
-                CurrentX = CurrentX + ModuleWidth;
+                CurrentX(CurrentX() + ModuleWidth());
             }
         }
 
         //middle separator
-        CurrentX = ModuleWidth * 4d;
+        CurrentX(ModuleWidth() * 4d);
         isBar = false;
         // middlePattern mirrors the middle separator module by module; the second separator uses
         // it to decide where its bars must meet the row above.
         StringBuilder middlePattern = new StringBuilder(StringTable.Get(1554885528));
         for (int i = 4; i < length - 4; i++)
         {
-            if (BarAdjustment == 0d)
+            if (BarWidthAdjustment() == 0d)
             {
-                AddBar(isBar, ModuleWidth, separatorHeight, RowHeight + separatorHeight);
+                AddBar(isBar, ModuleWidth(), separatorHeight, BarHeight() + separatorHeight);
             }
             else
             {
@@ -130,14 +130,14 @@ internal sealed class FourStateBarcode : PostalEncoder
                 {
                     if (topSeparator[i] == '1')
                     {
-                        barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight + separatorHeight, ModuleWidth + BarAdjustment, ModuleWidth));
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() + separatorHeight, ModuleWidth() + BarWidthAdjustment(), ModuleWidth()));
                     }
                     else
                     {
-                        barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight + separatorHeight - BarAdjustment, ModuleWidth + BarAdjustment, ModuleWidth + BarAdjustment));
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() + separatorHeight - BarWidthAdjustment(), ModuleWidth() + BarWidthAdjustment(), ModuleWidth() + BarWidthAdjustment()));
                     }
                 }
-                CurrentX = CurrentX + ModuleWidth;
+                CurrentX(CurrentX() + ModuleWidth());
             }
             isBar = !isBar;
             middlePattern.Append(isBar ? StringTable.Get(1554885568) : StringTable.Get(1554889394));
@@ -146,13 +146,13 @@ internal sealed class FourStateBarcode : PostalEncoder
 
         //second separator
         string bottomSeparator = BuildSeparator(false, bottomBars);
-        CurrentX = 0d;
+        CurrentX(0d);
         for (int i = 0; i < length; i++)
         {
-            if (BarAdjustment == 0d)
+            if (BarWidthAdjustment() == 0d)
             {
                 // The second separator sits two separator heights below the top row.
-                AddBar(bottomSeparator[i] == '1', ModuleWidth, separatorHeight, RowHeight + separatorHeight * 2d);
+                AddBar(bottomSeparator[i] == '1', ModuleWidth(), separatorHeight, BarHeight() + separatorHeight * 2d);
             }
             else
             {
@@ -166,45 +166,45 @@ internal sealed class FourStateBarcode : PostalEncoder
                         {
                             if (middlePattern[i + 1] == '1')
                             {
-                                barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight + separatorHeight * 2d, ModuleWidth, ModuleWidth));
+                                Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() + separatorHeight * 2d, ModuleWidth(), ModuleWidth()));
                             }
                             else
                             {
-                                barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight + separatorHeight * 2d, ModuleWidth + BarAdjustment, ModuleWidth));
+                                Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() + separatorHeight * 2d, ModuleWidth() + BarWidthAdjustment(), ModuleWidth()));
                                 // The added strip fills the gap left by the widened module when
                                 // the next module has no dark module above it.
-                                barLayout.Bars().Add(new BoundingRect(CurrentX + ModuleWidth + BarAdjustment, RowHeight + separatorHeight * 2d - BarAdjustment, Math.Abs(BarAdjustment), ModuleWidth + BarAdjustment));
+                                Layout().Bars().Add(new BoundingRect(CurrentX() + ModuleWidth() + BarWidthAdjustment(), BarHeight() + separatorHeight * 2d - BarWidthAdjustment(), Math.Abs(BarWidthAdjustment()), ModuleWidth() + BarWidthAdjustment()));
                             }
                         }
                         else
                         {
-                            barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight + separatorHeight * 2d, ModuleWidth + BarAdjustment, ModuleWidth));
+                            Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() + separatorHeight * 2d, ModuleWidth() + BarWidthAdjustment(), ModuleWidth()));
                         }
                     }
                     else if (i < length - 1 && bottomSeparator[i + 1] == '1')
                     {
-                        barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight + separatorHeight * 2d - BarAdjustment, ModuleWidth, ModuleWidth + BarAdjustment));
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() + separatorHeight * 2d - BarWidthAdjustment(), ModuleWidth(), ModuleWidth() + BarWidthAdjustment()));
                     }
                     else
                     {
-                        barLayout.Bars().Add(new BoundingRect(CurrentX, RowHeight + separatorHeight * 2d - BarAdjustment, ModuleWidth + BarAdjustment, ModuleWidth + BarAdjustment));
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), BarHeight() + separatorHeight * 2d - BarWidthAdjustment(), ModuleWidth() + BarWidthAdjustment(), ModuleWidth() + BarWidthAdjustment()));
                     }
                 }
-                CurrentX = CurrentX + ModuleWidth;
+                CurrentX(CurrentX() + ModuleWidth());
             }
         }
 
         //bottom row
-        CurrentX = 0d;
+        CurrentX(0d);
         isBar = true;
         for (int i = 0; i < bottomRow.Length; i++)
         {
             // The bottom row starts below the top row and the three separator rows.
-            AddBar(isBar, ModuleWidth * ((byte)bottomRow[i] - 48), RowHeight, separatorHeight * 3d + RowHeight);
+            AddBar(isBar, ModuleWidth() * ((byte)bottomRow[i] - 48), BarHeight(), separatorHeight * 3d + BarHeight());
             isBar = !isBar;
         }
 
-        if (AutosizeBarsMode)
+        if (DisplayCode())
         {
             int start = 0;
             // A 14-character data string carries the extended prefix, which is skipped so the text
@@ -214,7 +214,7 @@ internal sealed class FourStateBarcode : PostalEncoder
                 start = 1;
             }
             string gtin = data.Substring(start, 13);
-            Text = StringTable.Get(1554877544) + gtin + BarcodeBase.Gs1CheckDigit(gtin).ToString();
+            SetDisplayText(StringTable.Get(1554877544) + gtin + BarcodeBase.Gs1CheckDigit(gtin).ToString());
         }
 
         if (mode > 0)
@@ -229,10 +229,10 @@ internal sealed class FourStateBarcode : PostalEncoder
                 {
                     composite = new Pdf417Barcode2();
                     ((Pdf417Barcode2)composite).SecurityLevel = CompositeLevel;
-                    composite.CodeValue = ExtraOptions;
-                    composite.ModuleWidth = ModuleWidth;
-                    composite.BarHeight = BarHeight;
-                    composite.Validate();
+                    composite.Code(ExtraOptions);
+                    composite.ModuleWidth(ModuleWidth());
+                    composite.WideRatio(WideRatio());
+                    composite.BuildBarcode();
                 }
                 catch
                 {
@@ -244,37 +244,37 @@ internal sealed class FourStateBarcode : PostalEncoder
             {
                 composite = new MicroPdf417Encoder();
                 ((MicroPdf417Encoder)composite).compactionMode = CompositeLevel;
-                composite.CodeValue = ExtraOptions;
-                composite.ModuleWidth = ModuleWidth;
-                composite.BarHeight = BarHeight;
+                composite.Code(ExtraOptions);
+                composite.ModuleWidth(ModuleWidth());
+                composite.WideRatio(WideRatio());
                 // Errors from the MicroPDF417 composite are not caught and reach the caller.
-                composite.Validate();
+                composite.BuildBarcode();
             }
 
             // An empty composite layout leaves the linear part unchanged.
-            if (composite.Layout.Bars().Count > 0)
+            if (composite.Layout().Bars().Count > 0)
             {
                 BarLayout linearBars = new BarLayout();
-                // The linear bars are copied out first because Layout is rebuilt with the
+                // The linear bars are copied out first because Layout() is rebuilt with the
                 // composite on top.
-                linearBars.Bars().AddRange(Layout.Bars());
-                Layout.Bars().Clear();
+                linearBars.Bars().AddRange(Layout().Bars());
+                Layout().Bars().Clear();
 
-                SizeD compositeSize = composite.Layout.ComputeBounds();
-                double offsetX = ModuleWidth;
+                SizeD compositeSize = composite.Layout().ComputeBounds();
+                double offsetX = ModuleWidth();
                 double compositeHeight = compositeSize.GetHeight();
 
                 BoundingRect rect;
 
                 //move the composite part to the right
-                for (int i = 0; i < composite.Layout.Bars().Count; i++)
+                for (int i = 0; i < composite.Layout().Bars().Count; i++)
                 {
-                    rect = composite.Layout.Bars()[i];
+                    rect = composite.Layout().Bars()[i];
                     // Shifts the composite one module to the right.
                     rect.SetLeft(rect.GetLeft() + offsetX);
-                    composite.Layout.Bars()[i] = rect;
+                    composite.Layout().Bars()[i] = rect;
                 }
-                Layout.Bars().AddRange(composite.Layout.Bars());
+                Layout().Bars().AddRange(composite.Layout().Bars());
 
                 //move the linear part below the composite part
                 for (int i = 0; i < linearBars.Bars().Count; i++)
@@ -282,13 +282,13 @@ internal sealed class FourStateBarcode : PostalEncoder
                     rect = linearBars.Bars()[i];
                     // Moves the linear part down by the composite height plus one module, which
                     // leaves room for the composite separator row.
-                    rect.SetTop(rect.GetTop() + (compositeHeight + ModuleWidth));
+                    rect.SetTop(rect.GetTop() + (compositeHeight + ModuleWidth()));
                     linearBars.Bars()[i] = rect;
                 }
-                Layout.Bars().AddRange(linearBars.Bars());
+                Layout().Bars().AddRange(linearBars.Bars());
 
                 //composite separator
-                double x = 5d * ModuleWidth;
+                double x = 5d * ModuleWidth();
                 // Draws the composite separator from the top-row pattern at the composite's lower
                 // edge, five modules in, skipping four modules at each end.
                 for (int i = 4; i < separatorPattern.Length - 4; i++)
@@ -298,7 +298,7 @@ internal sealed class FourStateBarcode : PostalEncoder
                     // with the run always starting dark.
                     if (i <= 17 && separatorPattern[i] == '0')
                     {
-                        Layout.Bars().Add(new BoundingRect(x, compositeHeight, ModuleWidth, ModuleWidth, true));
+                        Layout().Bars().Add(new BoundingRect(x, compositeHeight, ModuleWidth(), ModuleWidth(), true));
                     }
                     else if (i > 17 && i <= 32)
                     {
@@ -310,7 +310,7 @@ internal sealed class FourStateBarcode : PostalEncoder
                         {
                             if (isBar)
                             {
-                                Layout.Bars().Add(new BoundingRect(x, compositeHeight, ModuleWidth, ModuleWidth, true));
+                                Layout().Bars().Add(new BoundingRect(x, compositeHeight, ModuleWidth(), ModuleWidth(), true));
                             }
                         }
                         if (separatorPattern[i] == '0')
@@ -320,9 +320,9 @@ internal sealed class FourStateBarcode : PostalEncoder
                     }
                     else if (i > 32 && separatorPattern[i] == '0')
                     {
-                        Layout.Bars().Add(new BoundingRect(x, compositeHeight, ModuleWidth, ModuleWidth, true));
+                        Layout().Bars().Add(new BoundingRect(x, compositeHeight, ModuleWidth(), ModuleWidth(), true));
                     }
-                    x += ModuleWidth;
+                    x += ModuleWidth();
                 }
             }
         }

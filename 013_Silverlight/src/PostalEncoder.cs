@@ -41,22 +41,22 @@ internal class PostalEncoder : BarcodeBase
     protected string SuffixCode = string.Empty;
     protected string ExtraOptions = string.Empty;
 
-    protected virtual Int16 DefaultQZPC()
+    protected virtual Int16 CompositeLevel
     {
-        return 4;
+        get { return 4; }
     }
         
     protected internal bool isExtendedMode;
     protected internal short mode;
 
-    public override bool IsActive()
+    public override bool HasSupplement()
     {
         return mode > 0;
     }
 
-    protected virtual int GetQZPC()
+    protected virtual int SegmentCount
     {
-        return 4;
+        get { return 4; }
     }
 
     /// <summary>
@@ -64,17 +64,17 @@ internal class PostalEncoder : BarcodeBase
     /// linearly. With no such data, or data that fails the check, mode drops to 0 and no composite
     /// is built.
     /// </summary>
-    internal override void ParseOptions()
+    internal override void BuildBarcode()
     {
-        if (MessageValue == null && MessageValue.Length == 0)
+        if (Code() == null && Code().Length == 0)
         {
             throw new ArgumentException(StringTable.abv(1554885917));
         }
-        string[] mva = MessageValue.Split('|');
-        MessageValue = mva[0];
+        string[] mva = Code().Split('|');
+        Code(mva[0]);
         ExtraOptions = mva.Length > 1 ? mva[1] : String.Empty;
 
-        if (!IsLength(MessageValue, AllowedCharacters))
+        if (!IsMatch(Code(), AllowedCharacters))
         {
             throw new ArgumentException(StringTable.abv(1554886000));
         }
@@ -88,52 +88,52 @@ internal class PostalEncoder : BarcodeBase
         }
         else mode = 0;
 
-        base.ParseOptions();
+        base.BuildBarcode();
 
-        BuildBarcode();
+        EncodeBars();
     }
 
     private static string AllowedCharacters = StringTable.abv(1554877527);
     
-    protected virtual void BuildBarcode()
+    protected virtual void EncodeBars()
     {
         // Extended mode puts one extra leading character before the 13 padded digits. This gives a
-        // 14-character value, which the ShowValue branch relies on.
+        // 14-character value, which the DisplayCode() branch relies on.
         isExtendedMode = mode > 0;
         string cpart4;
         if (isExtendedMode)
         {
-            cpart4 = StringTable.abv(1554885568) + MessageValue.PadLeft(13, '0');
+            cpart4 = StringTable.abv(1554885568) + Code().PadLeft(13, '0');
         }
-        else cpart4 = MessageValue.PadLeft(13, '0');
+        else cpart4 = Code().PadLeft(13, '0');
 
         // The padded value must parse as an Int64 and must split into the ranges checked in
-        // GetSgtin14OrGiai30KeyMessage. Otherwise an exception is thrown.
+        // EncodeValue. Otherwise an exception is thrown.
         long data = Int64.Parse(cpart4);
         string Latin;
 
-        Latin = GetSgtin14OrGiai30KeyMessage(data);
+        Latin = EncodeValue(data);
 
         StringBuilder i2of5Pattern = new StringBuilder();
         bool black = false;
 
         int length = Latin.Length;
 
-        // Starts one module left of zero, so the first width is measured from -PBSW.
-        PositionX(-PBSW);
+        // Starts one module left of zero, so the first width is measured from -ModuleWidth().
+        CurrentX(-ModuleWidth());
 
         for (int i = 0; i < length; i++)
         {
             if (BarWidthAdjustment() == 0)
             {
-                Append(Latin.Substring(i, 1), black ? StringTable.abv(1554885576) : StringTable.abv(1554877536));
+                AddPattern(Latin.Substring(i, 1), black ? StringTable.abv(1554885576) : StringTable.abv(1554877536));
             }
             else
             {
-                if (black) BarRegistry.Bars().Add(new BoundingRect(PositionX(), 0, ((byte)Latin[i] - 48) * PBSW + BarWidthAdjustment(), BarHeight()));
+                if (black) Layout().Bars().Add(new BoundingRect(CurrentX(), 0, ((byte)Latin[i] - 48) * ModuleWidth() + BarWidthAdjustment(), BarHeight()));
                 // Each pattern character is a digit. Its code minus 48 is the element's width in
                 // modules, and elements alternate space and bar starting with a space.
-                PositionX(PositionX() + ((byte)Latin[i] - 48) * PBSW);
+                CurrentX(CurrentX() + ((byte)Latin[i] - 48) * ModuleWidth());
             }
 
             // Mirrors the drawn elements one character per module ('1' for bar, '0' for space).
@@ -143,7 +143,7 @@ internal class PostalEncoder : BarcodeBase
             black = !black;
         }
 
-        if (ShowValue)
+        if (DisplayCode())
         {
             int ss1 = 0;
             // A 14-character value carries the extended prefix. Skipping it shows exactly 13
@@ -155,7 +155,7 @@ internal class PostalEncoder : BarcodeBase
 
             string s = cpart4.Substring(ss1, 13);
 
-            Append(StringTable.abv(1554877544) + s + ComputeGiai30LastDigitCode(s).ToString());
+            SetDisplayText(StringTable.abv(1554877544) + s + BarcodeBase.Gs1CheckDigit(s).ToString());
         }
 
         if (mode > 0)
@@ -168,11 +168,11 @@ internal class PostalEncoder : BarcodeBase
                 try
                 {
                     el = new Pdf417Barcode2();
-                    ((Pdf417Barcode2)el).SecurityLevel = DefaultQZPC();
-                    el.MessageValue = ExtraOptions;
-                    el.PBSW = PBSW;
-                    el.Height = Height;
-                    el.ParseOptions();
+                    ((Pdf417Barcode2)el).SecurityLevel = CompositeLevel;
+                    el.Code(ExtraOptions);
+                    el.ModuleWidth(ModuleWidth());
+                    el.WideRatio(WideRatio());
+                    el.BuildBarcode();
                 }
                 catch
                 {
@@ -183,19 +183,19 @@ internal class PostalEncoder : BarcodeBase
             if (mode == 2)
             {
                 el = new MicroPdf417Encoder();
-                ((MicroPdf417Encoder)el).compactionMode = DefaultQZPC();
-                el.MessageValue = ExtraOptions;
-                el.PBSW = PBSW;
-                el.Height = Height;
-                el.ParseOptions();
+                ((MicroPdf417Encoder)el).compactionMode = CompositeLevel;
+                el.Code(ExtraOptions);
+                el.ModuleWidth(ModuleWidth());
+                el.WideRatio(WideRatio());
+                el.BuildBarcode();
             }
 
-            if (el.Shield().Bars().Count > 0)
+            if (el.Layout().Bars().Count > 0)
             {
                 BarLayout Abar = new BarLayout();
-                Abar.Bars().AddRange(Shield().Bars());
-                Shield().Bars().Clear();
-                SizeD compositeSize = el.Shield().ComputeBounds();
+                Abar.Bars().AddRange(Layout().Bars());
+                Layout().Bars().Clear();
+                SizeD compositeSize = el.Layout().ComputeBounds();
                 SizeD linearSize = Abar.ComputeBounds();
 
                 double leftOffs = 0;
@@ -207,29 +207,29 @@ internal class PostalEncoder : BarcodeBase
                 // by one module.
                 if (linearSize.GetWidth() > compositeSize.GetWidth())
                 {
-                    rightOffs = linearSize.GetWidth() - compositeSize.GetWidth() - PBSW;
+                    rightOffs = linearSize.GetWidth() - compositeSize.GetWidth() - ModuleWidth();
                 }
                 else if (linearSize.GetWidth() < compositeSize.GetWidth())
                 {
-                    leftOffs = compositeSize.GetWidth() - linearSize.GetWidth() + PBSW;
+                    leftOffs = compositeSize.GetWidth() - linearSize.GetWidth() + ModuleWidth();
                 }
                 else
                 {
-                    leftOffs = PBSW;
+                    leftOffs = ModuleWidth();
                 }
                 double height = compositeSize.GetHeight();
 
                 if (rightOffs != 0)
                 {
-                    for (int i = 0; i < el.Shield().Bars().Count; i++)
+                    for (int i = 0; i < el.Layout().Bars().Count; i++)
                     {
-                        BoundingRect loc = el.Shield().Bars()[i];
+                        BoundingRect loc = el.Layout().Bars()[i];
                         loc.SetLeft(loc.GetLeft() + rightOffs);
-                        el.Shield().Bars()[i] = loc;
+                        el.Layout().Bars()[i] = loc;
                     }
                 }
 
-                Shield().Bars().AddRange(el.Shield().Bars());
+                Layout().Bars().AddRange(el.Layout().Bars());
                 
                 for (int i = 0; i < Abar.Bars().Count; i++)
                 {
@@ -237,34 +237,34 @@ internal class PostalEncoder : BarcodeBase
                     loc.SetLeft(loc.GetLeft() + leftOffs);
                     // Moves the linear bars below the composite and leaves one module-high row at
                     // y = height for the separator.
-                    loc.SetTop(loc.GetTop() + (height + PBSW));
+                    loc.SetTop(loc.GetTop() + (height + ModuleWidth()));
                     Abar.Bars()[i] = loc;
                 }
                 
-                Shield().Bars().AddRange(Abar.Bars());
+                Layout().Bars().AddRange(Abar.Bars());
                 
                 // The separator starts at the linear row's offset plus three modules, keeping it
-                // aligned with pattern index 4 after the start of -PBSW.
-                double verticalAlign = leftOffs + 3 * PBSW;
+                // aligned with pattern index 4 after the start of -ModuleWidth().
+                double verticalAlign = leftOffs + 3 * ModuleWidth();
 
                 // The first and last four modules get no separator.
                 for (int i = 4; i < i2of5Pattern.Length-4; i++)
                 {
-                    if (GetQZPC() == 3)
+                    if (SegmentCount == 3)
                     {
                         if (i2of5Pattern[i] == '0')
                         {
-                            Shield().Bars().Add(new BoundingRect(verticalAlign, height, PBSW, PBSW, true));
+                            Layout().Bars().Add(new BoundingRect(verticalAlign, height, ModuleWidth(), ModuleWidth(), true));
                         }
                     }
-                    else if(GetQZPC() == 4)
+                    else if(SegmentCount == 4)
                     {
                         // Over spaces outside modules 18..32 and 65..77, every space module gets a
                         // separator module. Inside those two spans, spaces alternate dark and
                         // light, starting dark after each bar. The flag black is reused for this.
                         if ((i <= 17 && i2of5Pattern[i] == '0') || (i > 32 && i <= 64 && i2of5Pattern[i] == '0') || (i > 77 && i2of5Pattern[i] == '0'))
                         {
-                            Shield().Bars().Add(new BoundingRect(verticalAlign, height, PBSW, PBSW, true));
+                            Layout().Bars().Add(new BoundingRect(verticalAlign, height, ModuleWidth(), ModuleWidth(), true));
                         }
                         else
                         {
@@ -276,7 +276,7 @@ internal class PostalEncoder : BarcodeBase
                                 if (i2of5Pattern[i] == '0')
                                 {
                                     if (black)
-                                        Shield().Bars().Add(new BoundingRect(verticalAlign, height, PBSW, PBSW, true));
+                                        Layout().Bars().Add(new BoundingRect(verticalAlign, height, ModuleWidth(), ModuleWidth(), true));
                                 }
                                 if (i2of5Pattern[i] == '0')
                                     black = !black;
@@ -289,14 +289,14 @@ internal class PostalEncoder : BarcodeBase
                                 if (i2of5Pattern[i] == '0')
                                 {
                                     if (black)
-                                        Shield().Bars().Add(new BoundingRect(verticalAlign, height, PBSW, PBSW, true));
+                                        Layout().Bars().Add(new BoundingRect(verticalAlign, height, ModuleWidth(), ModuleWidth(), true));
                                 }
                                 if (i2of5Pattern[i] == '0')
                                     black = !black;
                             }
                         }
                     }
-                    verticalAlign += PBSW;
+                    verticalAlign += ModuleWidth();
                 }
                 
             }
@@ -304,7 +304,7 @@ internal class PostalEncoder : BarcodeBase
         }
     }
 
-    virtual protected string GetSgtin14OrGiai30KeyMessage(long N)
+    virtual protected string EncodeValue(long N)
     {
         // 4537077 = 2841 * 1597. Each half is split into an outer value (0..2840) and an inner
         // value (0..1596). This lets N reach 2841*1597*4537077 - 1. Larger values make a range
@@ -338,12 +338,12 @@ internal class PostalEncoder : BarcodeBase
         int rightInnerEven = (rightInner - SecondRangeStarts[rightInnerGroup]) / SecondRangeSizes[rightInnerGroup];
         int rightInnerOdd = (rightInner - SecondRangeStarts[rightInnerGroup]) % SecondRangeSizes[rightInnerGroup];
 
-        PartOne = n2_Get_Enc_SubFinder(1, leftOuterGroup, leftOuterOdd, leftOuterEven);
-        PartTwo = n2_Get_Enc_SubFinder(2, leftInnerGroup, leftInnerOdd, leftInnerEven);
-        PartThree = n2_Get_Enc_SubFinder(3, rightOuterGroup, rightOuterOdd, rightOuterEven);
-        PartFour = n2_Get_Enc_SubFinder(4, rightInnerGroup, rightInnerOdd, rightInnerEven);
+        PartOne = EncodeCharacter(1, leftOuterGroup, leftOuterOdd, leftOuterEven);
+        PartTwo = EncodeCharacter(2, leftInnerGroup, leftInnerOdd, leftInnerEven);
+        PartThree = EncodeCharacter(3, rightOuterGroup, rightOuterOdd, rightOuterEven);
+        PartFour = EncodeCharacter(4, rightInnerGroup, rightInnerOdd, rightInnerEven);
 
-        int checksum = ComputeCheckSum(new string[] { PartOne, PartTwo, PartThree, PartFour });
+        int checksum = ComputeChecksum(new string[] { PartOne, PartTwo, PartThree, PartFour });
         // The checksum is 0..78. Skipping 8 and 72 spreads it over 0..80, so it indexes a 9x9 grid
         // of Alphabet entries. For example, 8 becomes 9, giving prefix 1 and suffix 0.
         if (checksum >= 8)
@@ -442,14 +442,14 @@ internal class PostalEncoder : BarcodeBase
     }
 
     /// <summary>
-    /// Splits 'modules' into GetQZPC() widths whose sum is always 'modules'. No width exceeds
+    /// Splits 'modules' into SegmentCount widths whose sum is always 'modules'. No width exceeds
     /// maxWidth. When noNarrow is 0, at least one width is greater than one. The last width takes
     /// the remainder.
     /// </summary>
     protected int[] EncodeWidths(int value, int modules, int maxWidth, int noNarrow)
     {
         int j;
-        int elements = GetQZPC();
+        int elements = SegmentCount;
         int subValue;
         int[] widths = new int[elements];
         int narrowMask = 0;
@@ -499,9 +499,9 @@ internal class PostalEncoder : BarcodeBase
 
     /// <summary>
     /// Interleaves the odd-position and even-position widths into one digit string. With four
-    /// elements per side it yields 8 digits, which ComputeCheckSum reads.
+    /// elements per side it yields 8 digits, which ComputeChecksum reads.
     /// </summary>
-    protected virtual string n2_Get_Enc_SubFinder(int type, int width, int C, int def)
+    protected virtual string EncodeCharacter(int type, int width, int C, int def)
     {
         int[] symChars, symCharsL;
         if (type == 1 || type == 3)
@@ -528,7 +528,7 @@ internal class PostalEncoder : BarcodeBase
     /// Expects four parts of at least 8 digits each. Every digit is weighted by its column in
     /// Weights.
     /// </summary>
-    protected virtual int ComputeCheckSum(String[] sumElements)
+    protected virtual int ComputeChecksum(String[] sumElements)
     {
         int sum = 0;
         for (int c = 0; c < 4; c++)
