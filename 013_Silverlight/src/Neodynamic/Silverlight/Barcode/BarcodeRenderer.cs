@@ -14,7 +14,7 @@ namespace Neodynamic.Silverlight.Barcode
             get { return 2; }
         }
         
-        protected override void BuildBarcode()
+        protected override void EncodeBars()
         {
             
         isExtendedMode = mode > 0;
@@ -25,11 +25,11 @@ namespace Neodynamic.Silverlight.Barcode
         {
         // Extended mode prefixes one more table string before the 13-digit code, so digits then
         // has 14 characters; the text step further down relies on that length.
-        digits = StringTable.Get(1554885568) + GetCode().PadLeft(13, '0');
+        digits = StringTable.Get(1554885568) + Code().PadLeft(13, '0');
         }
         else
         {
-        digits = GetCode().PadLeft(13, '0');
+        digits = Code().PadLeft(13, '0');
         }
         // Int64.Parse throws on any non-digit character in the code, and on a value too large for
         // Int64.
@@ -83,37 +83,37 @@ namespace Neodynamic.Silverlight.Barcode
         half = l;
         String t3 = (separator.ToString());
 
-        var rowOneHeight = 5 * this.GetModuleWidth();
-        var rowTwoHeight = 7 * this.GetModuleWidth();
-        var separatorHeight = this.GetModuleWidth();
+        var rowOneHeight = 5 * this.ModuleWidth();
+        var rowTwoHeight = 7 * this.ModuleWidth();
+        var separatorHeight = this.ModuleWidth();
         
         var rowOnePattern = new System.Text.StringBuilder();
         
         Boolean isBar;
         
         isBar = true;    
-        SetPosition(this.GetModuleWidth());
+        CurrentX(this.ModuleWidth());
                
         // The first width digit of t1 is skipped, and drawing starts one module in to make up for
         // it.
         for (i = 1; i < t1.Length; i++)
         {
-            this.AddBar(isBar, this.GetModuleWidth() * (t1[i] - '0'), rowOneHeight, 0);
+            this.AddBar(isBar, this.ModuleWidth() * (t1[i] - '0'), rowOneHeight, 0);
             // rowOnePattern expands each width into single modules, '1' for a bar and '0' for a
             // space, for use by the composite separator below.
             rowOnePattern.Append((isBar) ? (StringTable.Get(1554885568)).PadRight(t1[i] - '0', '1') : (StringTable.Get(1554889394)).PadRight(t1[i] - '0', '0'));
             isBar = !isBar;
         }
-        SetPosition(0);
+        CurrentX(0);
         
         
         for (i = 0; i < half; i++)
         {
             // With a zero adjustment, the separator is drawn as plain one-module bars; otherwise
             // each dark module is stretched upward by the adjustment.
-            if  (GetAdjustment() == 0)
+            if  (BarWidthAdjustment() == 0)
             {
-            this.AddBar(t3[i] == '1', this.GetModuleWidth(), separatorHeight, rowOneHeight);
+            this.AddBar(t3[i] == '1', this.ModuleWidth(), separatorHeight, rowOneHeight);
             }
             else
             {
@@ -123,17 +123,17 @@ namespace Neodynamic.Silverlight.Barcode
                     // not overlap. The last dark module in a run is widened by the adjustment.
                     if (i < half - 1 && t3[i+1] == '1')
                     {
-                        BarRegistry.Bars().Add(new BoundingRect(GetPosition(), rowOneHeight - GetAdjustment(),this.GetModuleWidth(), this.GetModuleWidth() + GetAdjustment()));    
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), rowOneHeight - BarWidthAdjustment(),this.ModuleWidth(), this.ModuleWidth() + BarWidthAdjustment()));    
                     }
                     else
                     {
-                        BarRegistry.Bars().Add(new BoundingRect(GetPosition(), rowOneHeight - GetAdjustment(),this.GetModuleWidth()+GetAdjustment(), this.GetModuleWidth() + GetAdjustment()));
+                        Layout().Bars().Add(new BoundingRect(CurrentX(), rowOneHeight - BarWidthAdjustment(),this.ModuleWidth()+BarWidthAdjustment(), this.ModuleWidth() + BarWidthAdjustment()));
                     }
                 }
-                   SetPosition(GetPosition() + this.GetModuleWidth());
+                   CurrentX(CurrentX() + this.ModuleWidth());
             }
         }
-       SetPosition(0);
+       CurrentX(0);
         
         isBar = true;
                
@@ -141,12 +141,12 @@ namespace Neodynamic.Silverlight.Barcode
         {            
             // Row two sits below row one and the separator, at rowOneHeight + separatorHeight,
             // which is 6 modules.
-            this.AddBar(isBar, this.GetModuleWidth() * (t2[j] - '0'), rowTwoHeight, separatorHeight + rowOneHeight);
+            this.AddBar(isBar, this.ModuleWidth() * (t2[j] - '0'), rowTwoHeight, separatorHeight + rowOneHeight);
             isBar = !isBar;      
         }
         
         
-        if (IsTextVisible())
+        if (DisplayCode())
         {
             int start = 0;
             
@@ -161,7 +161,7 @@ namespace Neodynamic.Silverlight.Barcode
             
             // The text is a table string, then 13 digits, then the check digit computed over those
             // 13 digits.
-            SetDisplayText(StringTable.Get(1554877544) + t4 + BarcodeBase.ComputeCheckDigit(t4));           
+            SetDisplayText(StringTable.Get(1554877544) + t4 + BarcodeBase.Gs1CheckDigit(t4));           
         }
         
         var offset = 0.0;
@@ -178,10 +178,10 @@ namespace Neodynamic.Silverlight.Barcode
                 {
                     composite = new Pdf417Barcode2();
                     ((Pdf417Barcode2)composite).SecurityLevel = this.CompositeLevel;
-                    composite.SetCode(ExtraOptions);
-                    composite.SetModuleWidth(this.GetModuleWidth());
-                    composite.SetBarHeight(GetBarHeight());
-                    composite.ParseOptions();
+                    composite.Code(ExtraOptions);
+                    composite.ModuleWidth(this.ModuleWidth());
+                    composite.WideRatio(WideRatio());
+                    composite.BuildBarcode();
                 }
                 catch
                 {
@@ -196,51 +196,51 @@ namespace Neodynamic.Silverlight.Barcode
             {
                 composite = new MicroPdf417Encoder();
                 ((MicroPdf417Encoder)composite).compactionMode = this.CompositeLevel;
-                composite.SetCode(ExtraOptions);
-                composite.SetModuleWidth(this.GetModuleWidth());
-                composite.SetBarHeight(GetBarHeight());
-                composite.ParseOptions();
+                composite.Code(ExtraOptions);
+                composite.ModuleWidth(this.ModuleWidth());
+                composite.WideRatio(WideRatio());
+                composite.BuildBarcode();
             }
 
             // The linear bars are moved down below the composite symbol, with a one-module gap.
             // The composite itself is shifted one module to the right.
-            if (composite.GetLayout().Bars().Count > 0)
+            if (composite.Layout().Bars().Count > 0)
             {
                 var linearLayout = new BarLayout();
                                                 
-                linearLayout.Bars().AddRange(GetLayout().Bars());
+                linearLayout.Bars().AddRange(Layout().Bars());
                 // The layout is emptied, then refilled in this order: composite bars first, then
                 // the shifted linear bars, then the separator modules.
-                GetLayout().Bars().Clear();
+                Layout().Bars().Clear();
 
-                var compositeBounds = composite.GetLayout().ComputeBounds();
+                var compositeBounds = composite.Layout().ComputeBounds();
                 var linearBounds = linearLayout.ComputeBounds();
 
-                offset = this.GetModuleWidth();
+                offset = this.ModuleWidth();
              
                 var compositeHeight = compositeBounds.GetHeight();
 
                 
-                for (j = 0; j < composite.GetLayout().Bars().Count; j++)
+                for (j = 0; j < composite.Layout().Bars().Count; j++)
                 {
-                    var rect = composite.GetLayout().Bars()[j];
+                    var rect = composite.Layout().Bars()[j];
                     rect.SetLeft(rect.GetLeft() + offset);
-                    composite.GetLayout().Bars()[j] = rect;
+                    composite.Layout().Bars()[j] = rect;
                 }
                 
-                GetLayout().Bars().AddRange(composite.GetLayout().Bars());
+                Layout().Bars().AddRange(composite.Layout().Bars());
                 
                 for (j = 0; j < linearLayout.Bars().Count; j++)
                 {
                     var linearRect = linearLayout.Bars()[j];
-                    linearRect.SetTop(linearRect.GetTop() + (compositeHeight + this.GetModuleWidth()));
+                    linearRect.SetTop(linearRect.GetTop() + (compositeHeight + this.ModuleWidth()));
                     linearLayout.Bars()[j] = linearRect;
                 }
                 
-                GetLayout().Bars().AddRange(linearLayout.Bars());
+                Layout().Bars().AddRange(linearLayout.Bars());
                 
               
-                var x = 5 * this.GetModuleWidth();
+                var x = 5 * this.ModuleWidth();
               
                 // This draws the separator between the composite and row one. It skips four
                 // modules at each end and only fills positions where row one has a space.
@@ -251,7 +251,7 @@ namespace Neodynamic.Silverlight.Barcode
                     // reset to filled at every bar-to-space edge.
                     if (i <=17 && rowOnePattern[i] == '0')
                     {
-                        GetLayout().Bars().Add(new BoundingRect(x, compositeHeight, this.GetModuleWidth(), this.GetModuleWidth(), true));
+                        Layout().Bars().Add(new BoundingRect(x, compositeHeight, this.ModuleWidth(), this.ModuleWidth(), true));
                     }
                     else if (i > 17 && i <= 32)
                     {
@@ -265,7 +265,7 @@ namespace Neodynamic.Silverlight.Barcode
                         {
                             if (isBar)
                             {
-                                GetLayout().Bars().Add(new BoundingRect(x, compositeHeight, this.GetModuleWidth(), this.GetModuleWidth(), true));
+                                Layout().Bars().Add(new BoundingRect(x, compositeHeight, this.ModuleWidth(), this.ModuleWidth(), true));
                             }
                         }
                         
@@ -276,10 +276,10 @@ namespace Neodynamic.Silverlight.Barcode
                     }
                     else if (i > 32 && rowOnePattern[i] == '0')
                     {
-                        GetLayout().Bars().Add(new BoundingRect(x, compositeHeight, this.GetModuleWidth(), this.GetModuleWidth(), true));
+                        Layout().Bars().Add(new BoundingRect(x, compositeHeight, this.ModuleWidth(), this.ModuleWidth(), true));
                     }
                     
-                    x += this.GetModuleWidth();
+                    x += this.ModuleWidth();
                 }
 
             }
