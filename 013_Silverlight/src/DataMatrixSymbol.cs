@@ -155,7 +155,7 @@ internal class DataMatrixSymbol : BarcodeBase
 
     #endregion
 
-    internal override void Validate()
+    internal override void BuildBarcode()
     {
         if (this.Code() == null && this.Code().Length == 0)
             throw new ArgumentException(StringTable.abv(1554885917));
@@ -163,7 +163,7 @@ internal class DataMatrixSymbol : BarcodeBase
         if (!BarcodeBase.IsMatch(this.Code(), VALID_CHARS))
             throw new ArgumentException(StringTable.abv(1554886000));
 
-        base.Validate();
+        base.BuildBarcode();
         this.RenderModules();
     }
 
@@ -225,24 +225,24 @@ internal class DataMatrixSymbol : BarcodeBase
 
                 if ((imodulesI_1J == 0) && (imodulesIJp1 == 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - BarWidthAdjustment(), modPixelSize + BarWidthAdjustment(), modPixelSize + BarWidthAdjustment()));
+                    Layout().Bars().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - BarWidthAdjustment(), modPixelSize + BarWidthAdjustment(), modPixelSize + BarWidthAdjustment()));
                 }
                 else if ((imodulesI_1J == 0) && (imodulesIJp1 != 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - BarWidthAdjustment(), modPixelSize, modPixelSize + BarWidthAdjustment()));
+                    Layout().Bars().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i - BarWidthAdjustment(), modPixelSize, modPixelSize + BarWidthAdjustment()));
                 }
                 else if ((imodulesI_1J != 0) && (imodulesIJp1 == 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + BarWidthAdjustment(), modPixelSize));
+                    Layout().Bars().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + BarWidthAdjustment(), modPixelSize));
                 }
                 else if ((imodulesI_1Jp1 == 0))
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + BarWidthAdjustment(), modPixelSize));
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j + modPixelSize + BarWidthAdjustment(), y + modPixelSize * i - BarWidthAdjustment(), System.Math.Abs(BarWidthAdjustment()), modPixelSize + BarWidthAdjustment()));
+                    Layout().Bars().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize + BarWidthAdjustment(), modPixelSize));
+                    Layout().Bars().Add(new BoundingRect(x + modPixelSize * j + modPixelSize + BarWidthAdjustment(), y + modPixelSize * i - BarWidthAdjustment(), System.Math.Abs(BarWidthAdjustment()), modPixelSize + BarWidthAdjustment()));
                 }
                 else
                 {
-                    BarRegistry.aiy().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize, modPixelSize));
+                    Layout().Bars().Add(new BoundingRect(x + modPixelSize * j, y + modPixelSize * i, modPixelSize, modPixelSize));
                 }
 
                 lastModuleDrawed = x + modPixelSize * j;
@@ -1591,7 +1591,7 @@ internal class DataMatrixSymbol : BarcodeBase
         }
     }
 
-    public override bool IsSupported()
+    public override bool HasSupplement()
     {
         return true;
     }

@@ -306,7 +306,7 @@ internal sealed class PostalBarcode2 : BarcodeEncoder2
         alphaBetNumericEncodingTable.Add('9', StringTable.abv(1554883021));
     }
 
-    public override bool IsFallbackActive()
+    public override bool HasSupplement()
     {
         return fallbackMode > 0;
     }

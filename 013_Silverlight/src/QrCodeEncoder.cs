@@ -91,7 +91,7 @@ internal abstract class QrCodeEncoder : BarcodeBase
         EscapesEnabled = value;
     }
 
-    public override bool IsSupported() { return true; }
+    public override bool HasSupplement() { return true; }
 
     /// <summary>
     /// Encodes the specified string into a byte sequence.

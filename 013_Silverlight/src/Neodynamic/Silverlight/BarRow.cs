@@ -26,9 +26,9 @@ namespace Neodynamic.Silverlight
 			} 
 		}
 
-		internal override void Encode ()
+		internal override void BuildBarcode ()
 		{
-			base.Encode();
+			base.BuildBarcode();
 
 		    //height of bars that will overshoot text length
 		    int barsHeight = 2 * Overshoot () - 1;
@@ -36,7 +36,7 @@ namespace Neodynamic.Silverlight
 			bool paintBar = true;
 			for (int i = 0; i < barsHeight; i ++) {
 				if (paintBar) {
-					Layout().Bars().Add (new BoundingRect(0, i * BarUnit(), TotalWidth(), BarUnit()));
+					Layout().Bars().Add (new BoundingRect(0, i * ModuleWidth(), BarHeight(), ModuleWidth()));
 				}
 				paintBar = !paintBar;
 				

@@ -66,7 +66,7 @@ namespace Neodynamic.Silverlight {
 			encoding = value;
 		}
 
-		internal override void Encode () {
+		internal override void BuildBarcode () {
 			if (Code() == null || Code().Length == 0) {
 				throw new ArgumentException(StringTable.Get(1554885917));
 			}
@@ -75,7 +75,7 @@ namespace Neodynamic.Silverlight {
 				throw new ArgumentException(StringTable.Get(1554886000));
 			}
 
-			base.Encode ();
+			base.BuildBarcode ();
 
 			RenderBits ();
 		}
@@ -106,16 +106,16 @@ namespace Neodynamic.Silverlight {
 
 					for (int j = 0; j < barcodeStr.Length; j++)
 					{
-						this.AddBar(barcodeStr[j] == '1', this.BarUnit());
+						this.AddBar(barcodeStr[j] == '1', this.ModuleWidth());
 					}
 				}
 			}
 	
 			// Draw text
-			if (HumanReadable())
+			if (DisplayCode())
 			{
 				//Barcode text
-				this.SetText(Code());
+				this.SetDisplayText(Code());
 			}
 		}
 
