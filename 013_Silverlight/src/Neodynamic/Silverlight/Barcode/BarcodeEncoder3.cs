@@ -17,10 +17,10 @@ namespace Neodynamic.Silverlight.Barcode
 
         #region Static members
 
-        private static string[] Code128Table;
+        internal static string[] Code128Table;
         protected string encodedText;
         private static Dictionary<int, int> AI;
-        private static string PatternStyle;
+        internal static string PatternStyle;
         internal int dataLength;
         internal short level;
         internal static string escapeSequences;
