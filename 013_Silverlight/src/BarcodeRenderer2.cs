@@ -568,25 +568,25 @@ internal sealed class BarcodeRenderer2
 	{
 		if (m_bi.Symbology() == Symbology.MICRE13B)
 		{
-			return CreateMicrCodePath(m_bi.Drawing().GetBars(), m_bi.Data());
+			return CreateMicrCodePath(m_bi.Drawing().Bars(), m_bi.Data());
 		}
 		else
 		{
 			PathGeometry biPath = new PathGeometry();
-			if (m_bi.Drawing().GetBars() != null && m_bi.Drawing().GetBars().Count > 0)
+			if (m_bi.Drawing().Bars() != null && m_bi.Drawing().Bars().Count > 0)
 			{
-				int iCount = m_bi.Drawing().GetBars().Count;
+				int iCount = m_bi.Drawing().Bars().Count;
 				for (int i = 0; i < iCount; i++)
 				{
-					if (m_bi.Drawing().GetBars()[i].GetEnabled())
+					if (m_bi.Drawing().Bars()[i].GetEnabled())
 					{
 						if (m_bi.Symbology() == Symbology.MaxiCode)
 						{
-							biPath.Figures.Add(CreatePathFigureMaxiCodeHexagon(m_bi.Drawing().GetBars()[i]));
+							biPath.Figures.Add(CreatePathFigureMaxiCodeHexagon(m_bi.Drawing().Bars()[i]));
 						}
 						else
 						{
-							biPath.Figures.Add(CreatePathFigure(m_bi.Drawing().GetBars()[i]));
+							biPath.Figures.Add(CreatePathFigure(m_bi.Drawing().Bars()[i]));
 						}
 					}
 				}

@@ -64,7 +64,7 @@ internal class ChecksumBarcodeBase : BarcodeBase
                     if (c < '0' || c > '9') return false;
                     break;
                 default:
-                    if (c > 127) return false;
+                    if (c > 127 && !IsFunctionChar(c)) return false;
                     break;
             }
         }
@@ -187,8 +187,20 @@ internal class ChecksumBarcodeBase : BarcodeBase
         return values;
     }
 
+    /// <summary>
+    /// 0xC9..0xCB stand for FNC1 in GS1 data, as part 015's Code 128 allows them in Auto.
+    /// </summary>
+    private static bool IsFunctionChar(char c)
+    {
+        return c >= '\u00C9' && c <= '\u00CB';
+    }
+
     private static int GetValue(char set, char c)
     {
+        if (IsFunctionChar(c))
+        {
+            return 102;
+        }
         if (set == 'A' && c < 32)
         {
             return c + 64;

@@ -21,3 +21,15 @@ internal static class StringTable
 		return Get(id);
 	}
 }
+
+internal static class ResourceStrings
+{
+	/// <summary>
+	/// Part 014's string table (ids about 1721.5M), read by the encoders ported from part 014
+	/// (named in README.md).
+	/// </summary>
+	internal static string GetString(int id)
+	{
+		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 014) is not in the sources; id " + id);
+	}
+}
