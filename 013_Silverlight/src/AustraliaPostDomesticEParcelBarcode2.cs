@@ -13,7 +13,7 @@ internal sealed class AustraliaPostDomesticEParcelBarcode2 : ChecksumBarcodeBase
     {
     }
 
-    internal static string ValidCharacters = ResourceStrings.GetString(1721519925);
+    internal static string ValidPattern = ResourceStrings.GetString(1721519925);
 
     public override string Code()
     {
@@ -24,7 +24,7 @@ internal sealed class AustraliaPostDomesticEParcelBarcode2 : ChecksumBarcodeBase
     {
         this._content = value.ToUpperInvariant();
 
-        if (!BarcodeBase.IsMatch(this._content, AustraliaPostDomesticEParcelBarcode2.ValidCharacters))
+        if (!BarcodeBase.IsMatch(this._content, AustraliaPostDomesticEParcelBarcode2.ValidPattern))
         {
             throw new Exception(ResourceStrings.GetString(1721520064));
         }

@@ -287,7 +287,7 @@ internal sealed class Ean13Barcode2 : BarcodeEncoder2
                     sBcr.Code(this.supplementData);
                     sBcr.ModuleWidth(this.ModuleWidth());
                     sBcr.WideRatio(this.WideRatio());
-                    sBcr.Build();
+                    sBcr.BuildBarcode();
                     }
                 catch {
                         // If the larger component fails to build, the micro one is tried with the
@@ -304,7 +304,7 @@ internal sealed class Ean13Barcode2 : BarcodeEncoder2
                 sBcr.Code(this.supplementData);
                 sBcr.ModuleWidth(this.ModuleWidth());
                 sBcr.WideRatio(this.WideRatio());
-                sBcr.Build();
+                sBcr.BuildBarcode();
             }
 
 

@@ -12,7 +12,7 @@ internal sealed class MicrE13BBarcode : BarcodeBase
     {
         this.DisplayCode(false);
     }
-    internal static string validationPattern = ResourceStrings.GetString(1721532215);
+    internal static string ValidPattern = ResourceStrings.GetString(1721532215);
 
     double[] widths = null;
     double[] ratios = null;
@@ -46,7 +46,7 @@ internal sealed class MicrE13BBarcode : BarcodeBase
     {
         if (Code() == null || Code().Length == 0)
             throw new ArgumentException(StringTable.abv(1554885917));
-        if (!Regex.IsMatch(Code(), validationPattern))
+        if (!Regex.IsMatch(Code(), ValidPattern))
             throw new ArgumentException(StringTable.abv(1554886000));
 
         base.BuildBarcode();

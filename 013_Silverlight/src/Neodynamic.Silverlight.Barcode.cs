@@ -1960,19 +1960,19 @@ internal sealed class BarcodeOptions
           barcode = new CodabarBarcode();
           ((CodabarBarcode) barcode).StartChar(CodabarStartChar());
           ((CodabarBarcode) barcode).StopChar(CodabarStopChar());
-          barcode.SetIncludeChecksum(IncludeChecksum());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.AddChecksum(IncludeChecksum());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Code11:
           barcode = new Code11Barcode();
-          barcode.SetIncludeChecksum(IncludeChecksum());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.AddChecksum(IncludeChecksum());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Code128:
         case Neodynamic.Silverlight.Symbology.SwissPostParcel:
@@ -1991,27 +1991,27 @@ internal sealed class BarcodeOptions
           else if (Symbology() == Neodynamic.Silverlight.Symbology.Isbt128)
           {
             barcode = new Isbt128Barcode();
-            ((Isbt128Barcode) barcode).DataStructure(Isbt128Structure());
-            barcode.SetIncludeChecksum(IncludeChecksum());
+            ((Isbt128Barcode) barcode).DataStructure = Isbt128Structure();
+            barcode.AddChecksum(IncludeChecksum());
             ((Isbt128Barcode) barcode).SetSubset(Code128Subset());
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.HibcLic128)
           {
             barcode = new PrefixedCodeA();
-            ((PrefixedCodeA) barcode).EscapeOutput(HibcCheckDigit());
+            ((PrefixedCodeA) barcode).EscapeOutput = HibcCheckDigit();
             ((PrefixedCodeA) barcode).SetSubset(Code128Subset());
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.HibcPas128)
           {
             barcode = new SimpleCodeA();
-            ((SimpleCodeA) barcode).EscapeOutput(HibcCheckDigit());
+            ((SimpleCodeA) barcode).EscapeOutput = HibcCheckDigit();
             ((SimpleCodeA) barcode).SetSubset(Code128Subset());
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.AustraliaPostDomesticEParcelBarcode)
             barcode = new AustraliaPostDomesticEParcelBarcode2();
           else
           {
-            barcode.SetIncludeChecksum(IncludeChecksum());
+            barcode.AddChecksum(IncludeChecksum());
             ((ChecksumBarcodeBase) barcode).SetSubset(Code128Subset());
           }
           // With a bearer bar, twice the bearer width is added to the module width passed to the
@@ -2019,12 +2019,12 @@ internal sealed class BarcodeOptions
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (Symbology() == Neodynamic.Silverlight.Symbology.SwissPostParcel)
           {
             if (!IsMatch(Data(), "^(99)[0-9{19}0-9|A-Za-z]+$"))
@@ -2035,17 +2035,17 @@ internal sealed class BarcodeOptions
           // Frame style also widens renderedWidth by one bearer width on top of the margins.
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Code16k:
           barcode = new Code16kBarcode();
           ((Code16kBarcode) barcode).SetMode(Code16kMode());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           ((Code16kBarcode) barcode).SetBearerBarWidth(Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth()));
           ((Code16kBarcode) barcode).SetQuietZone(new Thickness(Utilities.ConvertBarcodeUnit(Unit(), Margin().Left), Utilities.ConvertBarcodeUnit(Unit(), Margin().Top), Utilities.ConvertBarcodeUnit(Unit(), Margin().Right), Utilities.ConvertBarcodeUnit(Unit(), Margin().Bottom)));
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Code39:
         case Neodynamic.Silverlight.Symbology.HibcLic39:
@@ -2056,17 +2056,17 @@ internal sealed class BarcodeOptions
           if (Symbology() == Neodynamic.Silverlight.Symbology.HibcLic39)
           {
             barcode = new PrefixedCodeB();
-            ((PrefixedCodeB) barcode).EscapeOutput(HibcCheckDigit());
+            ((PrefixedCodeB) barcode).EscapeOutput = HibcCheckDigit();
             // Both HIBC variants force the checksum off and full ASCII on, whatever
             // IncludeChecksum and FullAsciiMode say.
-            barcode.SetIncludeChecksum(false);
+            barcode.AddChecksum(false);
             ((PrefixedCodeB) barcode).SetFullAsciiMode(true);
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.HibcPas39)
           {
             barcode = new SimpleCodeB();
-            ((SimpleCodeB) barcode).EscapeOutput(HibcCheckDigit());
-            barcode.SetIncludeChecksum(false);
+            ((SimpleCodeB) barcode).EscapeOutput = HibcCheckDigit();
+            barcode.AddChecksum(false);
             ((SimpleCodeB) barcode).SetFullAsciiMode(true);
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.DanishPostal39)
@@ -2075,36 +2075,36 @@ internal sealed class BarcodeOptions
             barcode = new FrenchPostal39ARBarcode();
           else
           {
-            barcode.SetIncludeChecksum(IncludeChecksum());
+            barcode.AddChecksum(IncludeChecksum());
             ((CheckedBarcodeBase) barcode).SetFullAsciiMode(FullAsciiMode());
           }
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
           break;
         case Neodynamic.Silverlight.Symbology.Code93:
           barcode = new Code93Barcode();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           ((Code93Barcode) barcode).SetExtendedMode(FullAsciiMode());
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
           break;
@@ -2115,7 +2115,7 @@ internal sealed class BarcodeOptions
           ((DataMatrixSymbol) barcode).SetFormat(DataMatrixFormat());
           ((DataMatrixSymbol) barcode).SetModuleSize(Utilities.ConvertBarcodeUnit(Unit(), BottomBorderWidth()));
           ((DataMatrixSymbol) barcode).SetUseEscapes(ForceRectangular());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Ean13:
         case Neodynamic.Silverlight.Symbology.Isbn:
@@ -2126,14 +2126,14 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.Ean13CCA:
         case Neodynamic.Silverlight.Symbology.Ean13CCB:
           barcode = new Ean13Barcode2();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           ((Ean13Barcode2) barcode).SupplementMode(SupplementMode());
           ((Ean13Barcode2) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
           ((Ean13Barcode2) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
           ((Ean13Barcode2) barcode).Label(SupplementData());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           // The prefix checks run before SetData, so a wrong prefix throws and the catch below
           // leaves an empty layout.
           if (Symbology() == Neodynamic.Silverlight.Symbology.Jan13 && !HasJanPrefix(Data()))
@@ -2143,13 +2143,13 @@ internal sealed class BarcodeOptions
           // ISBN, ISSN and ISMN data is reshaped into its EAN-13 body before encoding. The raw
           // value is never encoded.
           if (Symbology() == Neodynamic.Silverlight.Symbology.Isbn)
-            barcode.SetData(FormatIsbn(Data()));
+            barcode.Code(FormatIsbn(Data()));
           else if (Symbology() == Neodynamic.Silverlight.Symbology.Issn)
-            barcode.SetData(FormatIssn(Data()));
+            barcode.Code(FormatIssn(Data()));
           else if (Symbology() == Neodynamic.Silverlight.Symbology.Ismn)
-            barcode.SetData(FormatIsmn(Data()));
+            barcode.Code(FormatIsmn(Data()));
           else
-            barcode.SetData(Data());
+            barcode.Code(Data());
           ((Ean13Barcode2) barcode).ShowText(SubsetFixed());
           if (Symbology() == Neodynamic.Silverlight.Symbology.Ean13CCA)
             ((Ean13Barcode2) barcode).compositeMode = 1;
@@ -2163,20 +2163,20 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.Ean8CCA:
         case Neodynamic.Silverlight.Symbology.Ean8CCB:
           barcode = new PostalBarcode2();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           ((PostalBarcode2) barcode).SupplementMode(SupplementMode());
           ((PostalBarcode2) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
           ((PostalBarcode2) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
           ((PostalBarcode2) barcode).Label(SupplementData());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (Symbology() == Neodynamic.Silverlight.Symbology.Jan8 && !HasJanPrefix(Data()))
             throw new Exception("Jan13 barcode requires data to start with 98 or 99");
           if (Symbology() == Neodynamic.Silverlight.Symbology.EanVelocity)
-            barcode.SetData(FormatEanVelocity(Data()));
+            barcode.Code(FormatEanVelocity(Data()));
           else
-            barcode.SetData(Data());
+            barcode.Code(Data());
           ((PostalBarcode2) barcode).ShowText(SubsetFixed());
           if (Symbology() == Neodynamic.Silverlight.Symbology.Ean8CCA)
             ((PostalBarcode2) barcode).fallbackMode = 1;
@@ -2186,35 +2186,35 @@ internal sealed class BarcodeOptions
           break;
         case Neodynamic.Silverlight.Symbology.Industrial2of5:
           barcode = new DigitPatternBarcode();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Matrix2of5:
           barcode = new DigitPatternWriter();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Interleaved2of5:
         case Neodynamic.Silverlight.Symbology.DeutschePostLeitcode:
@@ -2238,20 +2238,20 @@ internal sealed class BarcodeOptions
           // Sack and tray labels always encode without a checksum. Identcode, Leitcode and ITF-14
           // always encode with one. The other types follow IncludeChecksum.
           if (Symbology() == Neodynamic.Silverlight.Symbology.UspsSackLabel || Symbology() == Neodynamic.Silverlight.Symbology.UspsTrayLabel)
-            barcode.SetIncludeChecksum(false);
+            barcode.AddChecksum(false);
           else if (Symbology() == Neodynamic.Silverlight.Symbology.DeutschePostIdentcode || Symbology() == Neodynamic.Silverlight.Symbology.DeutschePostLeitcode || Symbology() == Neodynamic.Silverlight.Symbology.Itf14)
-            barcode.SetIncludeChecksum(true);
+            barcode.AddChecksum(true);
           else
-            barcode.SetIncludeChecksum(IncludeChecksum());
+            barcode.AddChecksum(IncludeChecksum());
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
           if (Symbology() == Neodynamic.Silverlight.Symbology.UspsSackLabel && !IsMatch(Data(), "^(420)?[0-9]{5}(-[0-9]{4})?$"))
@@ -2268,15 +2268,15 @@ internal sealed class BarcodeOptions
             throw new Exception("Opc barcode requires exactly 12 digits");
           if (Symbology() == Neodynamic.Silverlight.Symbology.ItalianPost25 && !IsMatch(Data(), "^[0-9]{12}$"))
             throw new Exception("ItalianPost25 barcode requires exactly 12 digits");
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Msi:
           barcode = new ChecksumEncoder();
-          barcode.SetIncludeChecksum(IncludeChecksum());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.AddChecksum(IncludeChecksum());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           ((ChecksumEncoder) barcode).SetChecksum(MsiChecksumMode());
           break;
         case Neodynamic.Silverlight.Symbology.Pdf417:
@@ -2298,10 +2298,10 @@ internal sealed class BarcodeOptions
             ((Pdf417Barcode) barcode).SetFileId(MacroFileId());
           }
           ((Pdf417Barcode) barcode).SetRowHeight(Pdf417RowHeight());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.MicroPdf417:
           barcode = new MicroPdf417Barcode();
@@ -2310,36 +2310,36 @@ internal sealed class BarcodeOptions
           ((MicroPdf417Barcode) barcode).SetSegmentCount(MacroSegmentCount());
           ((MicroPdf417Barcode) barcode).SetSegmentIndex(MacroSegmentIndex());
           ((MicroPdf417Barcode) barcode).SetFileId(MacroFileId());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Planet:
         case Neodynamic.Silverlight.Symbology.Postnet:
           barcode = new NumericBarcode();
           if (Symbology() == Neodynamic.Silverlight.Symbology.Planet)
             barcode = new AlternateNumericBarcode();
-          barcode.SetIncludeChecksum(IncludeChecksum());
-          ((NumericBarcode) barcode).SetBarHeight(Utilities.ConvertBarcodeUnit(Unit(), BarHeight()));
-          ((NumericBarcode) barcode).SetGuardSpacing(Utilities.ConvertBarcodeUnit(Unit(), GuardSpacing()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.AddChecksum(IncludeChecksum());
+          ((NumericBarcode) barcode).BarHeight(Utilities.ConvertBarcodeUnit(Unit(), BarHeight()));
+          ((NumericBarcode) barcode).ShortBarHeight(Utilities.ConvertBarcodeUnit(Unit(), GuardSpacing()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.UpcA:
         case Neodynamic.Silverlight.Symbology.UpcACCA:
         case Neodynamic.Silverlight.Symbology.UpcACCB:
           barcode = new Ean13Barcode();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           ((Ean13Barcode) barcode).SupplementMode(SupplementMode());
           ((Ean13Barcode) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
           ((Ean13Barcode) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
           ((Ean13Barcode) barcode).Label(SupplementData());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           ((Ean13Barcode) barcode).ShowText(SubsetFixed());
           if (Symbology() == Neodynamic.Silverlight.Symbology.UpcACCA)
             ((Ean13Barcode) barcode).SupplementMode2 = 1;
@@ -2351,16 +2351,16 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.UpcECCA:
         case Neodynamic.Silverlight.Symbology.UpcECCB:
           barcode = new UpcEBarcode();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           ((UpcEBarcode) barcode).SupplementMode(SupplementMode());
           ((UpcEBarcode) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
           ((UpcEBarcode) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
           ((UpcEBarcode) barcode).Label(SupplementData());
-          ((UpcEBarcode) barcode).SetUpcEMode(UpcEMode());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          ((UpcEBarcode) barcode).NumberSystem(UpcEMode());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           ((UpcEBarcode) barcode).ShowText(SubsetFixed());
           if (Symbology() == Neodynamic.Silverlight.Symbology.UpcECCA)
             ((UpcEBarcode) barcode).SupplementMode3 = 1;
@@ -2392,7 +2392,9 @@ internal sealed class BarcodeOptions
             barcode = new CheckDigitCode();
           else if (Symbology() == Neodynamic.Silverlight.Symbology.VicsScacPro)
             barcode = new GroupedCode2();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          else if (Symbology() == Neodynamic.Silverlight.Symbology.UspsIntelligentMailContainerBarcode)
+            barcode = new ValidatedCode();
+          barcode.AddChecksum(IncludeChecksum());
           // For the composite GS1-128 variants this permanently sets the stored BearerBarWidth to
           // 0, so the test below never applies a bearer. The zero stays after switching to another
           // symbology.
@@ -2401,12 +2403,12 @@ internal sealed class BarcodeOptions
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
           if (Symbology() == Neodynamic.Silverlight.Symbology.Sscc18)
@@ -2414,7 +2416,7 @@ internal sealed class BarcodeOptions
             if (!IsMatch(Data(), "^[0-9]{17}$"))
               throw new Exception("SSCC18 barcode requires exactly 17 digits\r\n");
             // SSCC-18 appends its own check digit: the 17 given digits become 18.
-            barcode.SetData(Data() + ComputeEan13CheckDigit(Data()).ToString());
+            barcode.Code(Data() + ComputeEan13CheckDigit(Data()).ToString());
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.Scc14)
           {
@@ -2422,22 +2424,22 @@ internal sealed class BarcodeOptions
               throw new Exception("SCC14 barcode requires exactly 13 digits and the first digit should be 0,1 or 2");
             // The SCC-14 check digit is computed from the digits after the first two. It is
             // appended to all 13 given digits, giving 14.
-            barcode.SetData(Data() + ComputeEan13CheckDigit(Data().Substring(2)).ToString());
+            barcode.Code(Data() + ComputeEan13CheckDigit(Data().Substring(2)).ToString());
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.FedExGround96)
           {
             if (!IsMatch(Data(), "^(92|9Y){1}(55){1}(01){1}[0-9]{17}$"))
               throw new Exception("FedEx Ground 96 barcode does not match the required format\r\n");
-            barcode.SetData(Data());
+            barcode.Code(Data());
           }
           else if (Symbology() == Neodynamic.Silverlight.Symbology.UspsPicUccEan128)
           {
             if (!IsMatch(Data(), "^(94|95){1}[a-zA-Z0-9/\\-]+$"))
               throw new Exception("Pictographs[PIC] UCCEAN128 barcode requires data to start with \"94\" or \"95\" and consist only of number, uppercase, slash and dash characters.");
-            barcode.SetData(Data());
+            barcode.Code(Data());
           }
           else
-            barcode.SetData(Data());
+            barcode.Code(Data());
           if (Symbology() == Neodynamic.Silverlight.Symbology.UccEan128CCA || Symbology() == Neodynamic.Silverlight.Symbology.GS1128CCA)
             ((BarcodeEncoder3) barcode).level = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.UccEan128CCB || Symbology() == Neodynamic.Silverlight.Symbology.GS1128CCB)
@@ -2448,50 +2450,50 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.UspsOneCode4CB:
         case Neodynamic.Silverlight.Symbology.UspsIntelligentMail:
           barcode = new SerialBarcode();
-          ((SerialBarcode) barcode).SetStrokeWidth(Utilities.ConvertBarcodeUnit(Unit(), StrokeWidth()));
-          ((SerialBarcode) barcode).SetShortBarLength(Utilities.ConvertBarcodeUnit(Unit(), ShortBarLength()));
-          ((SerialBarcode) barcode).SetLongBarLength(Utilities.ConvertBarcodeUnit(Unit(), LongBarLength()));
-          barcode.SetData(Data());
+          ((SerialBarcode) barcode).BarsSpacing(Utilities.ConvertBarcodeUnit(Unit(), StrokeWidth()));
+          ((SerialBarcode) barcode).TrackerBarHeight(Utilities.ConvertBarcodeUnit(Unit(), ShortBarLength()));
+          ((SerialBarcode) barcode).TrackerBarWidth(Utilities.ConvertBarcodeUnit(Unit(), LongBarLength()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.RoyalMail:
         case Neodynamic.Silverlight.Symbology.RoyalTpgPostKix:
         case Neodynamic.Silverlight.Symbology.SingaporePost:
           barcode = new AlphanumericBarcode();
-          ((AlphanumericBarcode) barcode).SetStrokeWidth(Utilities.ConvertBarcodeUnit(Unit(), StrokeWidth()));
-          ((AlphanumericBarcode) barcode).SetShortBarLength(Utilities.ConvertBarcodeUnit(Unit(), ShortBarLength()));
-          ((AlphanumericBarcode) barcode).SetLongBarLength(Utilities.ConvertBarcodeUnit(Unit(), LongBarLength()));
+          ((AlphanumericBarcode) barcode).BarsSpacing(Utilities.ConvertBarcodeUnit(Unit(), StrokeWidth()));
+          ((AlphanumericBarcode) barcode).TrackerBarHeight(Utilities.ConvertBarcodeUnit(Unit(), ShortBarLength()));
+          ((AlphanumericBarcode) barcode).TrackerBarWidth(Utilities.ConvertBarcodeUnit(Unit(), LongBarLength()));
           if (Symbology() == Neodynamic.Silverlight.Symbology.RoyalTpgPostKix)
           {
             ((AlphanumericBarcode) barcode).WithStartStop(false);
-            barcode.SetIncludeChecksum(false);
+            barcode.AddChecksum(false);
           }
           else
           {
             ((AlphanumericBarcode) barcode).WithStartStop(UseStandardFormat());
-            barcode.SetIncludeChecksum(IncludeChecksum());
+            barcode.AddChecksum(IncludeChecksum());
           }
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.AustraliaPost:
           barcode = new AustraliaPostBarcode();
-          ((AustraliaPostBarcode) barcode).SetStrokeWidth(Utilities.ConvertBarcodeUnit(Unit(), StrokeWidth()));
-          ((AustraliaPostBarcode) barcode).SetShortBarLength(Utilities.ConvertBarcodeUnit(Unit(), ShortBarLength()));
-          ((AustraliaPostBarcode) barcode).SetLongBarLength(Utilities.ConvertBarcodeUnit(Unit(), LongBarLength()));
-          barcode.SetData(Data());
+          ((AustraliaPostBarcode) barcode).BarsSpacing(Utilities.ConvertBarcodeUnit(Unit(), StrokeWidth()));
+          ((AustraliaPostBarcode) barcode).TrackerBarHeight(Utilities.ConvertBarcodeUnit(Unit(), ShortBarLength()));
+          ((AustraliaPostBarcode) barcode).TrackerBarWidth(Utilities.ConvertBarcodeUnit(Unit(), LongBarLength()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Pzn:
           barcode = new Code11Barcode2();
-          barcode.SetIncludeChecksum(IncludeChecksum());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.AddChecksum(IncludeChecksum());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.NumlyNumber:
           barcode = new GroupedCode();
           ((GroupedCode) barcode).SetFullAsciiMode(false);
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.QRCode:
           barcode = new QrCodeBarcode();
@@ -2500,48 +2502,48 @@ internal sealed class BarcodeOptions
           ((QrCodeBarcode) barcode).SetErrorLevel(QrCodeErrorLevel());
           ((QrCodeBarcode) barcode).SetModuleSize(Utilities.ConvertBarcodeUnit(Unit(), ScaleFactor()));
           ((QrCodeBarcode) barcode).SetExtendedMode(ExtendedMode());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         // No data is set: the FIM type alone selects the pattern.
         case Neodynamic.Silverlight.Symbology.UspsFim:
           barcode = new UspsFimBarcode();
           ((UspsFimBarcode) barcode).SetFimType(FimType());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           break;
         // No data is set: only the bar count drives the output.
         case Neodynamic.Silverlight.Symbology.UspsHorizontalBars:
           barcode = new BarRow();
-          ((BarRow) barcode).SetBarCount(HorizontalBarCount());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          ((BarRow) barcode).Overshoot(HorizontalBarCount());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           break;
         case Neodynamic.Silverlight.Symbology.Telepen:
           barcode = new TelepenBarcode();
-          barcode.SetIncludeChecksum(IncludeChecksum());
-          ((TelepenBarcode) barcode).SetEncoding(TelepenEncodingMode());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.AddChecksum(IncludeChecksum());
+          ((TelepenBarcode) barcode).EncodingMode(TelepenEncodingMode());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Pharmacode:
           barcode = new Pharmacode2();
-          barcode.SetIncludeChecksum(IncludeChecksum());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
+          barcode.AddChecksum(IncludeChecksum());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
           ((Pharmacode2) barcode).WideBarWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeWideBar()));
           ((Pharmacode2) barcode).NarrowBarWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeNarrowBar()));
           ((Pharmacode2) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeBarHeight()));
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Code32:
           barcode = new NumericCheckedBarcode();
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.AztecCode:
           barcode = new AztecCodeBarcode();
@@ -2550,17 +2552,17 @@ internal sealed class BarcodeOptions
           ((AztecCodeBarcode) barcode).SetSymbolSize(AztecSymbolSize());
           ((AztecCodeBarcode) barcode).SetModuleSize(Utilities.ConvertBarcodeUnit(Unit(), TopBorderWidth()));
           ((AztecCodeBarcode) barcode).SetExtraFlag(ExtraFlag());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.EanUpcAddOn2:
         case Neodynamic.Silverlight.Symbology.EanUpcAddOn5:
           // Add-on 2 encodes 2 digits; add-on 5 encodes 5.
           int supplementDigits = Symbology() == Neodynamic.Silverlight.Symbology.EanUpcAddOn2 ? 2 : 5;
           barcode = new SupplementBarcode(supplementDigits);
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.GS1DataBarOmnidirectional:
         case Neodynamic.Silverlight.Symbology.GS1DataBar14:
@@ -2581,10 +2583,10 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.GS1DataBar14TruncatedCCB:
         case Neodynamic.Silverlight.Symbology.Rss14TruncatedCCB:
           barcode = new PostalEncoder();
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14CCA || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarOmnidirectionalCCA || Symbology() == Neodynamic.Silverlight.Symbology.Rss14CCA || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarTruncatedCCA || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14TruncatedCCA || Symbology() == Neodynamic.Silverlight.Symbology.Rss14TruncatedCCA)
             ((PostalEncoder) barcode).mode = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14CCB || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarOmnidirectionalCCB || Symbology() == Neodynamic.Silverlight.Symbology.Rss14CCB || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarTruncatedCCB || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14TruncatedCCB || Symbology() == Neodynamic.Silverlight.Symbology.Rss14TruncatedCCB)
@@ -2600,9 +2602,9 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.GS1DataBar14StackedCCB:
         case Neodynamic.Silverlight.Symbology.Rss14StackedCCB:
           barcode = new BarcodeRenderer();
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarStackedCCA || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14StackedCCA || Symbology() == Neodynamic.Silverlight.Symbology.Rss14StackedCCA)
             ((BarcodeRenderer) barcode).mode = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarStackedCCB || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14StackedCCB || Symbology() == Neodynamic.Silverlight.Symbology.Rss14StackedCCB)
@@ -2618,10 +2620,10 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.GS1DataBar14StackedOmnidirectionalCCB:
         case Neodynamic.Silverlight.Symbology.Rss14StackedOmnidirectionalCCB:
           barcode = new FourStateBarcode();
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarStackedOmnidirectionalCCA || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14StackedOmnidirectionalCCA || Symbology() == Neodynamic.Silverlight.Symbology.Rss14StackedOmnidirectionalCCA)
             ((FourStateBarcode) barcode).mode = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarStackedOmnidirectionalCCB || Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBar14StackedOmnidirectionalCCB || Symbology() == Neodynamic.Silverlight.Symbology.Rss14StackedOmnidirectionalCCB)
@@ -2634,10 +2636,10 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.GS1DataBarLimitedCCB:
         case Neodynamic.Silverlight.Symbology.RssLimitedCCB:
           barcode = new BarcodeEncoder();
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarLimitedCCA || Symbology() == Neodynamic.Silverlight.Symbology.RssLimitedCCA)
             ((BarcodeEncoder) barcode).mode = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarLimitedCCB || Symbology() == Neodynamic.Silverlight.Symbology.RssLimitedCCB)
@@ -2650,10 +2652,10 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.GS1DataBarExpandedCCB:
         case Neodynamic.Silverlight.Symbology.RssExpandedCCB:
           barcode = new GS1DataBarExpandedBarcode();
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarExpandedCCA || Symbology() == Neodynamic.Silverlight.Symbology.RssExpandedCCA)
             ((GS1DataBarExpandedBarcode) barcode).mode = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarExpandedCCB || Symbology() == Neodynamic.Silverlight.Symbology.RssExpandedCCB)
@@ -2666,10 +2668,10 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.GS1DataBarExpandedStackedCCB:
         case Neodynamic.Silverlight.Symbology.RssExpandedStackedCCB:
           barcode = new GS1DataBarExpandedStackedBarcode();
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.Code(Data());
           ((GS1DataBarExpandedStackedBarcode) barcode).SetSegments(DataBarExpandedStackedSegments());
           if (Symbology() == Neodynamic.Silverlight.Symbology.GS1DataBarExpandedStackedCCA || Symbology() == Neodynamic.Silverlight.Symbology.RssExpandedStackedCCA)
             ((GS1DataBarExpandedStackedBarcode) barcode).mode = 1;
@@ -2679,7 +2681,7 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.MaxiCode:
           // The mode enum is passed through as its integer value.
           barcode = new MaxiCodeBarcode((int) maxiCodeMode);
-          barcode.SetData(Data());
+          barcode.Code(Data());
           ((MaxiCodeBarcode) barcode).SetStructuredAppend(MaxiCodeStructuredAppend());
           ((MaxiCodeBarcode) barcode).SetCount(MaxiCodeCount());
           ((MaxiCodeBarcode) barcode).SetPosition(MaxiCodePosition());
@@ -2691,30 +2693,30 @@ internal sealed class BarcodeOptions
           ((MicroQrCodeBarcode) barcode).SetErrorLevel(QrCodeErrorLevel());
           ((MicroQrCodeBarcode) barcode).SetModuleSize(Utilities.ConvertBarcodeUnit(Unit(), ScaleFactor()));
           ((MicroQrCodeBarcode) barcode).SetExtendedMode(ExtendedMode());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.IATA2of5:
           barcode = new DigitPatternBarcode2();
-          barcode.SetIncludeChecksum(IncludeChecksum());
+          barcode.AddChecksum(IncludeChecksum());
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {
             bearerBarApplied = true;
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()) + Utilities.ConvertBarcodeUnit(Unit(), 2 * BearerBarWidth()));
           }
           else
-            barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+            barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (BearerBarStyle() == Neodynamic.Silverlight.BearerBarStyle.Frame && BearerBarWidth() > 0)
             renderedWidth = Utilities.ConvertBarcodeUnit(Unit(), Margin().Left + Margin().Right) + Utilities.ConvertBarcodeUnit(Unit(), BearerBarWidth());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.KodakPatchCode:
           barcode = new OrdinalLabelRenderer();
-          barcode.SetData(Data());
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
-          barcode.SetElementSpacing(ElementSpacing());
-          barcode.SetResolution(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
+          barcode.Code(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
+          barcode.WideRatio(ElementSpacing());
+          barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           break;
         case Neodynamic.Silverlight.Symbology.GS1DataMatrix:
           barcode = new PrefixedValue();
@@ -2724,7 +2726,7 @@ internal sealed class BarcodeOptions
           ((PrefixedValue) barcode).SetSymbolCount(DataMatrixColumnCount());
           ((PrefixedValue) barcode).SetSymbolIndex(DataMatrixRowCount());
           ((PrefixedValue) barcode).SetAppendId(Gs1DataMatrixIdentifier());
-          barcode.SetData(Data());
+          barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.MICRE13B:
           barcode = new MicrE13BBarcode();
@@ -2754,22 +2756,22 @@ internal sealed class BarcodeOptions
           {
           }
           // For MICR the module width comes from MicrSpacing, not ModuleWidth.
-          barcode.SetModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), MicrSpacing()));
-          barcode.SetData(Data());
+          barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), MicrSpacing()));
+          barcode.Code(Data());
           break;
       }
       // These options are applied after the switch, so they override anything a branch set. The
       // Codabar start/stop flag is passed to every encoder, not only Codabar.
-      barcode.SetShowData(ShowData());
-      barcode.SetShowQuietZone(ShowQuietZone());
-      barcode.SetUseStartStop(UseCodabarStartStop());
-      barcode.SetShowText(ShowText());
-      barcode.SetTextGap(Utilities.ConvertBarcodeUnit(Unit(), TextGap()));
-      barcode.SetMinimumBarWidth(Utilities.ConvertBarcodeUnit(Unit(), MinimumBarWidth()));
-      // Must run after every setter. GetLayout and GetEncodedText read the built result.
+      barcode.DisplayCode(ShowData());
+      barcode.DisplayChecksum(ShowQuietZone());
+      barcode.UseStartStop(UseCodabarStartStop());
+      barcode.ExtendedGuards(ShowText());
+      barcode.LongBarHeight(Utilities.ConvertBarcodeUnit(Unit(), TextGap()));
+      barcode.BarWidthAdjustment(Utilities.ConvertBarcodeUnit(Unit(), MinimumBarWidth()));
+      // Must run after every setter. Layout and GetDisplayText read the built result.
       barcode.BuildBarcode();
-      Drawing(barcode.GetLayout());
-      encodedText = barcode.GetEncodedText();
+      Drawing(barcode.Layout());
+      encodedText = barcode.GetDisplayText();
     }
     catch
     {
@@ -3019,7 +3021,7 @@ internal sealed class BarcodeOptions
       case Neodynamic.Silverlight.Symbology.CompactPdf417:
       case Neodynamic.Silverlight.Symbology.MacroPdf417:
       case Neodynamic.Silverlight.Symbology.MicroPdf417:
-        if (Pdf417Compaction() == Pdf417CompactionType.AutoFlush || Pdf417Compaction() == Pdf417CompactionType.Binary)
+        if (Pdf417Compaction() == Pdf417CompactionType.Auto || Pdf417Compaction() == Pdf417CompactionType.Binary)
           flag = true;
         else if (Pdf417Compaction() == Pdf417CompactionType.Numeric)
           flag = Regex.IsMatch(input, "^[0-9]+$");
@@ -3090,7 +3092,7 @@ internal sealed class BarcodeOptions
         flag = true;
         break;
       case Neodynamic.Silverlight.Symbology.Telepen:
-        if (TelepenEncodingMode() == TelepenEncoding.Full)
+        if (TelepenEncodingMode() == TelepenEncoding.Ascii)
           flag = Regex.IsMatch(input, "^[a-zA-Z0-9,.-.+,.\\-,.$,.,.,.,./,.,,., .%,\\/]+$");
         else
           flag = Regex.IsMatch(input, "^[a-zA-Z0-9*+-./ $]+$");

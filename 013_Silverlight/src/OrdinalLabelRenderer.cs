@@ -12,7 +12,7 @@ internal sealed class OrdinalLabelRenderer : BarcodeBase
 	public OrdinalLabelRenderer() { }
 
 	protected static string Prefix = ResourceStrings.GetString(1721519652);
-	internal static string AllowedChars = ResourceStrings.GetString(1721532241);
+	internal static string ValidPattern = ResourceStrings.GetString(1721532241);
 
 	public override string Code()
 	{
@@ -23,7 +23,7 @@ internal sealed class OrdinalLabelRenderer : BarcodeBase
 	{
 		// The value is kept only in a local field and never passed to the base class.
 		digit = value;
-		if (!BarcodeBase.IsMatch(digit, AllowedChars))
+		if (!BarcodeBase.IsMatch(digit, ValidPattern))
 		{
 			throw new Exception(ResourceStrings.GetString(1721532224));
 		}

@@ -18,19 +18,19 @@ internal sealed class PrefixedValue : DataMatrixSymbol
 
     protected override void RenderModules()
     {
-        // Text is taken from the unexpanded CodeValue, so it must be set before CodeValue is
+        // The text is taken from the unexpanded Code(), so it must be set before Code() is
         // rewritten below.
-        if (AutosizeBarsMode && string.IsNullOrEmpty(Text))
+        if (DisplayCode() && string.IsNullOrEmpty(GetDisplayText()))
         {
-            Text = BarcodeEncoder3.GroupTokens(CodeValue);
+            SetDisplayText(BarcodeEncoder3.GroupTokens(Code()));
         }
 
         SetUseEscapes(true);
-        string dataToEncode = BarcodeEncoder3.Expand(CodeValue);
+        string dataToEncode = BarcodeEncoder3.Expand(Code());
 
-        // Overwrites CodeValue, so running this method a second time expands the already rewritten
+        // Overwrites Code(), so running this method a second time expands the already rewritten
         // value.
-        CodeValue = StringTable.Get(1554874959) + dataToEncode.Replace('È'.ToString(), StringTable.Get(1554874959));
+        Code(StringTable.Get(1554874959) + dataToEncode.Replace('È'.ToString(), StringTable.Get(1554874959)));
 
         base.RenderModules();
     }
