@@ -25,11 +25,11 @@ internal static class StringTable
 internal static class ResourceStrings
 {
 	/// <summary>
-	/// Part 014's string table (ids about 1721.5M), read by the encoders ported from part 014
-	/// (named in README.md).
+	/// Part 014's string table (ids about 1721.5M) and part 020's (ids about 2108.2M), read by the
+	/// encoders ported from those parts (named in README.md).
 	/// </summary>
 	internal static string GetString(int id)
 	{
-		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 014) is not in the sources; id " + id);
+		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part " + (id < 2000000000 ? "014" : "020") + ") is not in the sources; id " + id);
 	}
 }

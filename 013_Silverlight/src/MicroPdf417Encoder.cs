@@ -9,7 +9,7 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Barcode
     {
     }
 
-    protected override bool TryEncode()
+    protected override bool TryBuildCodewords()
     {
         int index, codewordCount, paddingCount, errorCorrectionCount;
         int[] cw;
@@ -17,9 +17,9 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Barcode
         if (Code() != null && Code().Length > 0)
         {
             //Normal Encoding
-            wt = new List<int>();
+            Codewords = new List<int>();
             // The 920 codeword comes first, ahead of the compacted data.
-            wt.Add(920);
+            Codewords.Add(920);
             bytes = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(Code()), 2, compactionMode).Bits;
             // Any trailing bits that do not fill a whole byte are dropped here.
             int len = bytes.Length / 8;
@@ -29,16 +29,16 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Barcode
                 b[i] = (byte)Convert.ToInt32(bytes.Substring(i * 8, 8), 2);
             }
 
-            wt.AddRange(xe(b));
+            Codewords.AddRange(EncodeBytes(b));
 
-            codewordCount = wt.Count;
+            codewordCount = Codewords.Count;
             index = -1;
 
             // Picks the first of the 34 table rows with this compaction mode whose data capacity
             // (column 4) holds every codeword. Rows are assumed ordered from smallest upward.
             for (int i = 0; i < 34; i++) //Finds the correct version
             {
-                if (xu[i][0] == compactionMode && xu[i][4] >= codewordCount)
+                if (VersionCapacities[i][0] == compactionMode && VersionCapacities[i][4] >= codewordCount)
                 {
                     index = i;
                     break;
@@ -50,28 +50,28 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Barcode
                 throw new Exception();
             }
 
-            wn = xu[index][0];
-            wm = xu[index][1];
+            Columns = VersionCapacities[index][0];
+            Rows = VersionCapacities[index][1];
 
             //Padding Codewords
-            paddingCount = xu[index][4] - codewordCount;
+            paddingCount = VersionCapacities[index][4] - codewordCount;
             // Unused data slots are filled with the 900 pad codeword before error correction, so
             // the ECC covers the padding.
             if (paddingCount > 0)
             {
                 for (int i = 0; i < paddingCount; i++)
                 {
-                    wt.Add(900);
+                    Codewords.Add(900);
                 }
             }
 
             //Error Corection
-            errorCorrectionCount = xu[index][3];
-            cw = wt.ToArray();
-            wt.AddRange(xd(cw, xt, errorCorrectionCount, xu[index][5]));
+            errorCorrectionCount = VersionCapacities[index][3];
+            cw = Codewords.ToArray();
+            Codewords.AddRange(ComputeErrorCorrection(cw, CodewordClusters, errorCorrectionCount, VersionCapacities[index][5]));
 
             //Output Pattern
-            xz((Neodynamic.Silverlight.MicroPdf417Version)(index + 1));
+            SetVersion((MicroPdf417Version)(index + 1));
 
             return true;
         }

@@ -242,11 +242,11 @@ namespace Neodynamic.Silverlight.Barcode
         {
             if ((this.Code() != null) && (this.Code().Length > 0))
             {
-                wt = new System.Collections.Generic.List<int>();
-                string binStr = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.Code()), 1, this.SecurityLevel).acj;
+                Codewords = new System.Collections.Generic.List<int>();
+                string binStr = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.Code()), 1, this.SecurityLevel).Bits;
                 
-                wt.AddRange(Pdf417Barcode2.ToCodewords(binStr));
-                int dataCount = this.wt.Count;
+                Codewords.AddRange(Pdf417Barcode2.ToCodewords(binStr));
+                int dataCount = this.Codewords.Count;
                 int symIndex = -1;
                 int i;
                 // symbolSizes is ordered by column count, then by size, so the first match is the
@@ -269,14 +269,14 @@ namespace Neodynamic.Silverlight.Barcode
                 }
                 else
                 {
-                    this.wn = this.symbolSizes[symIndex][0];
-                    this.wm = this.symbolSizes[symIndex][1];
+                    this.Columns = this.symbolSizes[symIndex][0];
+                    this.Rows = this.symbolSizes[symIndex][1];
                 }
 
-                int[] dataCws = this.wt.ToArray();
+                int[] dataCws = this.Codewords.ToArray();
                 // Column 3 gives the error correction codeword count and column 5 the row in
-                // coefficients; the data array is copied first because wt grows during the call.
-                this.wt.AddRange(xd(dataCws, this.coefficients, symbolSizes[symIndex][3], this.symbolSizes[symIndex][5]));
+                // coefficients; the data array is copied first because Codewords grows during the call.
+                this.Codewords.AddRange(ComputeErrorCorrection(dataCws, this.coefficients, symbolSizes[symIndex][3], this.symbolSizes[symIndex][5]));
                 this.symbolIndex = symIndex;
                 return true;
             }
@@ -290,7 +290,7 @@ namespace Neodynamic.Silverlight.Barcode
         /// </summary>
         protected override void RenderRows()
         {
-            base.wq = 0d;
+            base.RowOffset = 0d;
             this.BarHeight(this.ModuleWidth() * this.WideRatio());
             if (!this.TryBuildCodewords())
             {
@@ -308,33 +308,33 @@ namespace Neodynamic.Silverlight.Barcode
             int cwCount = 0;
             int j;
             int j1 = 0;
-            for (k = 1; (k <= wm); k++)
+            for (k = 1; (k <= Rows); k++)
             {
                 {
                     this.CurrentX(0d);
-                    j1 = MicroPdf417Barcode.xv[rapInit];
+                    j1 = MicroPdf417Barcode.RowPatternsA[rapInit];
                     // Three-column symbols draw no left row pattern here; their centre pattern
                     // comes after the first codeword.
-                    if ((wn != 3))
+                    if ((Columns != 3))
                     {
-                        AddPattern(j1.ToString(), StringTable.abv(1554885548), this.BarHeight(), wq);
+                        AddPattern(j1.ToString(), StringTable.abv(1554885548), this.BarHeight(), RowOffset);
                     }
 
-                    for (j =0; (j < wn); j++)
+                    for (j =0; (j < Columns); j++)
                     {
-                        this.AddPattern(Pdf417Barcode.wl[codeIndex][this.wt[cwCount]].ToString(), StringTable.abv(1554885553), this.BarHeight(), wq);
+                        this.AddPattern(Pdf417Barcode.ClusterTables[codeIndex][this.Codewords[cwCount]].ToString(), StringTable.abv(1554885553), this.BarHeight(), RowOffset);
                         cwCount++;
-                        if ((((wn == 3) && (j == 0)) || ((wn == 4) && (j == 1))))
+                        if ((((Columns == 3) && (j == 0)) || ((Columns == 4) && (j == 1))))
                         {
-                            this.AddPattern(MicroPdf417Barcode.xw[staPattern].ToString(), StringTable.abv(1554885548), this.BarHeight(), wq);
+                            this.AddPattern(MicroPdf417Barcode.RowPatternsB[staPattern].ToString(), StringTable.abv(1554885548), this.BarHeight(), RowOffset);
                         }
                     }
 
-                    j1 = MicroPdf417Barcode.xv[stoPattern];
-                    this.AddPattern(j1.ToString(), StringTable.abv(1554885548), this.BarHeight(), wq);
-                    this.AddPattern("111111101", StringTable.abv(1554885576), this.BarHeight(), base.wq);
+                    j1 = MicroPdf417Barcode.RowPatternsA[stoPattern];
+                    this.AddPattern(j1.ToString(), StringTable.abv(1554885548), this.BarHeight(), RowOffset);
+                    this.AddPattern("111111101", StringTable.abv(1554885576), this.BarHeight(), base.RowOffset);
                     // Moves the drawing position down by one row height before the next row.
-                    base.wq = (double)(this.wq + this.BarHeight());
+                    base.RowOffset = (double)(this.RowOffset + this.BarHeight());
                     staPattern++;
                     stoPattern++;
                     codeIndex++;

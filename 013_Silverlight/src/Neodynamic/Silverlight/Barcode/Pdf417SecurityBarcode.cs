@@ -41,12 +41,12 @@ namespace Neodynamic.Silverlight.Barcode
 
             // Codewords available for data: rows times columns less the error correction count in
             // acm.
-            size_codewords = (numRows * textEnc.acl) - textEnc.acm;
-            this.wt = new System.Collections.Generic.List<int>();
+            size_codewords = (numRows * textEnc.Rows) - textEnc.EccCodewords;
+            this.Codewords = new System.Collections.Generic.List<int>();
             // The first codeword gives the total data length, padding included.
-            this.wt.Add(size_codewords);
-            this.wt.Add(920);
-            binStr = textEnc.acj;
+            this.Codewords.Add(size_codewords);
+            this.Codewords.Add(920);
+            binStr = textEnc.Bits;
             length_bytes_data = (int)(binStr.Length / 0x08);
             tmpBytes = new byte[length_bytes_data];
             for ( i = 0; (i < length_bytes_data); i++)
@@ -54,11 +54,11 @@ namespace Neodynamic.Silverlight.Barcode
                 tmpBytes[i] = (byte)Convert.ToInt32(binStr.Substring((i * 8), 8),2);
             }
 
-            this.wt.AddRange(xe(tmpBytes));
+            this.Codewords.AddRange(EncodeBytes(tmpBytes));
             
-            text_codeSets = (int)(this.wt.Count);
+            text_codeSets = (int)(this.Codewords.Count);
 
-            count = textEnc.acm;
+            count = textEnc.EccCodewords;
 
             // Finds j with 2^(j+1) equal to the error correction count; if none matches, j ends at
             // 9.
@@ -70,12 +70,12 @@ namespace Neodynamic.Silverlight.Barcode
                 }
             }
 
-            xd((Pdf417ErrorCorrection)( j));
+            SetErrorLevel((Pdf417ErrorCorrection)( j));
 
-            this.wn = numRows;
-            this.wm = textEnc.acl;
+            this.Columns = numRows;
+            this.Rows = textEnc.Rows;
             // More than 928 codewords cannot be placed, so the build fails instead of throwing.
-            if ((this.wm * this.wn) > 928)
+            if ((this.Rows * this.Columns) > 928)
             {
                 return false;
             }
@@ -87,12 +87,12 @@ namespace Neodynamic.Silverlight.Barcode
                 {
                     for ( i = 0; (i < extraCws); i++)
                     {
-                        this.wt.Add(900);
+                        this.Codewords.Add(900);
                     }
                 }
                 
-                int[] inputCws = this.wt.ToArray();
-                this.wt.AddRange(xd(inputCws, Pdf417Barcode.wk, count, j));
+                int[] inputCws = this.Codewords.ToArray();
+                this.Codewords.AddRange(ComputeErrorCorrection(inputCws, Pdf417Barcode.CoefficientTable, count, j));
                 return true;
             }
         }
