@@ -25,11 +25,23 @@ internal static class StringTable
 internal static class ResourceStrings
 {
 	/// <summary>
-	/// Part 014's string table (ids about 1721.5M) and part 020's (ids about 2108.2M), read by the
-	/// encoders ported from those parts (named in README.md).
+	/// Part 014's string table (ids about 1721.5M), part 020's (ids about 2108.2M) and part 001's
+	/// (ids about -1988.6M), read by the encoders ported from those parts (named in README.md).
 	/// </summary>
 	internal static string GetString(int id)
 	{
-		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part " + (id < 2000000000 ? "014" : "020") + ") is not in the sources; id " + id);
+		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part " + (id < 0 ? "001" : id < 2000000000 ? "014" : "020") + ") is not in the sources; id " + id);
+	}
+}
+
+internal static class EmbeddedResourceStrings
+{
+	/// <summary>
+	/// Part 019's string table (ids about 821.03M-821.08M), read by the encoders ported from part
+	/// 019 (named in README.md).
+	/// </summary>
+	internal static string GetString(int id)
+	{
+		throw new System.NotSupportedException("Hidden string table 'EmbeddedResourceStrings' (part 019) is not in the sources; id " + id);
 	}
 }

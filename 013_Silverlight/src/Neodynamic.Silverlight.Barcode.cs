@@ -2497,11 +2497,11 @@ internal sealed class BarcodeOptions
           break;
         case Neodynamic.Silverlight.Symbology.QRCode:
           barcode = new QrCodeBarcode();
-          ((QrCodeBarcode) barcode).SetEncoding(QrCodeEncodingMode());
+          ((QrCodeBarcode) barcode).SetEncodingMode(QrCodeEncodingMode());
           ((QrCodeBarcode) barcode).SetVersion(QrCodeSize());
-          ((QrCodeBarcode) barcode).SetErrorLevel(QrCodeErrorLevel());
-          ((QrCodeBarcode) barcode).SetModuleSize(Utilities.ConvertBarcodeUnit(Unit(), ScaleFactor()));
-          ((QrCodeBarcode) barcode).SetExtendedMode(ExtendedMode());
+          ((QrCodeBarcode) barcode).SetErrorCorrection(QrCodeErrorLevel());
+          ((QrCodeBarcode) barcode).ModuleSpacing(Utilities.ConvertBarcodeUnit(Unit(), ScaleFactor()));
+          ((QrCodeBarcode) barcode).SetEscapesEnabled(ExtendedMode());
           barcode.Code(Data());
           break;
         // No data is set: the FIM type alone selects the pattern.
@@ -2688,11 +2688,11 @@ internal sealed class BarcodeOptions
           break;
         case Neodynamic.Silverlight.Symbology.MicroQRCode:
           barcode = new MicroQrCodeBarcode();
-          ((MicroQrCodeBarcode) barcode).SetEncoding(QrCodeEncodingMode());
+          ((MicroQrCodeBarcode) barcode).SetEncodingMode(QrCodeEncodingMode());
           ((MicroQrCodeBarcode) barcode).SetVersion(MicroQrCodeSize());
-          ((MicroQrCodeBarcode) barcode).SetErrorLevel(QrCodeErrorLevel());
-          ((MicroQrCodeBarcode) barcode).SetModuleSize(Utilities.ConvertBarcodeUnit(Unit(), ScaleFactor()));
-          ((MicroQrCodeBarcode) barcode).SetExtendedMode(ExtendedMode());
+          ((MicroQrCodeBarcode) barcode).SetErrorCorrection(QrCodeErrorLevel());
+          ((MicroQrCodeBarcode) barcode).ModuleSpacing(Utilities.ConvertBarcodeUnit(Unit(), ScaleFactor()));
+          ((MicroQrCodeBarcode) barcode).SetEscapesEnabled(ExtendedMode());
           barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.IATA2of5:

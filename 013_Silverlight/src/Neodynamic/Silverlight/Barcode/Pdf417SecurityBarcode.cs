@@ -40,7 +40,7 @@ namespace Neodynamic.Silverlight.Barcode
             Pdf417Compaction.CompactionResult textEnc = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.Code()), 3, (short)numRows);
 
             // Codewords available for data: rows times columns less the error correction count in
-            // acm.
+            // EccCodewords.
             size_codewords = (numRows * textEnc.Rows) - textEnc.EccCodewords;
             this.Codewords = new System.Collections.Generic.List<int>();
             // The first codeword gives the total data length, padding included.
