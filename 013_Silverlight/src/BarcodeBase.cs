@@ -438,6 +438,18 @@ internal abstract class BarcodeBase
         return -1;
     }
 
+    public static int IndexOf(int[] values, int value)
+    {
+        for (int i = 0; i < values.Length; i++)
+        {
+            if (values[i] == value)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
     public static bool IsMatch(string input, string pattern)
     {
         return Regex.IsMatch(input, pattern);
