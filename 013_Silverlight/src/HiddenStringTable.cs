@@ -45,3 +45,15 @@ internal static class EmbeddedResourceStrings
 		throw new System.NotSupportedException("Hidden string table 'EmbeddedResourceStrings' (part 019) is not in the sources; id " + id);
 	}
 }
+
+internal static class ResourceStrings2
+{
+	/// <summary>
+	/// Part 007's string table (ids about 1460.7M), read by the encoders ported from part 007
+	/// (named in README.md).
+	/// </summary>
+	internal static string GetString(int id)
+	{
+		throw new System.NotSupportedException("Hidden string table 'ResourceStrings2' (part 007) is not in the sources; id " + id);
+	}
+}
