@@ -1735,7 +1735,7 @@ internal sealed class BarcodeOptions
     try
     {
       string str = val.Substring(0, 2);
-      return str == "98" || str == "99";
+      return str == "45" || str == "49";
     }
     catch
     {
@@ -1748,7 +1748,7 @@ internal sealed class BarcodeOptions
     try
     {
       string str = val.Substring(0, 2);
-      return str == "96";
+      return str == "99";
     }
     catch
     {
@@ -1757,15 +1757,15 @@ internal sealed class BarcodeOptions
   }
 
   /// <summary>
-  /// Empty input becomes seven zeros. Six or more characters become "978" plus the first six, nine
-  /// characters in all. Shorter input is left-padded with zeros to 7: "42" gives "0000042".
+  /// Empty input becomes seven zeros. Six or more characters become "0" plus the first six, the
+  /// 7-digit EAN-8 body. Shorter input is left-padded with zeros to 7: "42" gives "0000042".
   /// </summary>
   public static string FormatEanVelocity(string val)
   {
     if (val == null || val.Length == 0)
       return "0000000";
     if (val.Length >= 6)
-      return "978" + val.Substring(0, 6);
+      return "0" + val.Substring(0, 6);
     return val.PadLeft(7, '0');
   }
 
@@ -2137,9 +2137,9 @@ internal sealed class BarcodeOptions
           // The prefix checks run before SetData, so a wrong prefix throws and the catch below
           // leaves an empty layout.
           if (Symbology() == Neodynamic.Silverlight.Symbology.Jan13 && !HasJanPrefix(Data()))
-            throw new Exception("Jan13 barcode requires data to start with 98 or 99");
+            throw new Exception("Jan13 barcode requires data to start with 45 or 49");
           if (Symbology() == Neodynamic.Silverlight.Symbology.Ean99 && !HasEan99Prefix(Data()))
-            throw new Exception("Ean99 barcode requires data to start with 96");
+            throw new Exception("Ean99 barcode requires data to start with 99");
           // ISBN, ISSN and ISMN data is reshaped into its EAN-13 body before encoding. The raw
           // value is never encoded.
           if (Symbology() == Neodynamic.Silverlight.Symbology.Isbn)
@@ -2172,7 +2172,7 @@ internal sealed class BarcodeOptions
           barcode.WideRatio(ElementSpacing());
           barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           if (Symbology() == Neodynamic.Silverlight.Symbology.Jan8 && !HasJanPrefix(Data()))
-            throw new Exception("Jan13 barcode requires data to start with 98 or 99");
+            throw new Exception("Jan13 barcode requires data to start with 45 or 49");
           if (Symbology() == Neodynamic.Silverlight.Symbology.EanVelocity)
             barcode.Code(FormatEanVelocity(Data()));
           else
