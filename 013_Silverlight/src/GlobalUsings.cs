@@ -2,3 +2,4 @@
 // directive of their own.
 global using Neodynamic.Silverlight;
 global using Neodynamic.Silverlight.Barcode;
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Neodynamic.Silverlight.Barcode.Tests")]
