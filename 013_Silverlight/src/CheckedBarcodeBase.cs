@@ -35,11 +35,6 @@ internal class CheckedBarcodeBase : BarcodeBase
     private static string reCode39 = "^[0-9A-Z\\-. $/+%]*$";
     private static string reCode39FullASCII = StringTable.abv(1554882830);
 
-    public bool GetFullAsciiMode()
-    {
-        return this._fullASCIIMode;
-    }
-
     public void SetFullAsciiMode(bool value)
     {
         this._fullASCIIMode = value;

@@ -20,11 +20,6 @@ internal class ChecksumBarcodeBase : BarcodeBase
 
     private Code128 subset = Code128.Auto;
 
-    public Code128 GetSubset()
-    {
-        return subset;
-    }
-
     public void SetSubset(Code128 value)
     {
         subset = value;
