@@ -37,17 +37,17 @@ internal sealed class Code93Barcode : BarcodeBase
 		extendedMode = value;
 	}
 
-	internal override void ValidateData()
+	internal override void BuildBarcode()
 	{
-		if (Text() == null || Text().Length == 0)
+		if (Code() == null || Code().Length == 0)
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!MatchesValidPattern(Text()))
+		if (!MatchesValidPattern(Code()))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
-		base.ValidateData();
+		base.BuildBarcode();
 		EmitSymbols();
 	}
 
@@ -62,7 +62,7 @@ internal sealed class Code93Barcode : BarcodeBase
 
 	public string ComputeChecksum()
 	{
-		if (Text() != null && Text().Length > 0)
+		if (Code() != null && Code().Length > 0)
 		{
 			bool found;
 			int weightC;
@@ -73,12 +73,12 @@ internal sealed class Code93Barcode : BarcodeBase
 			// Input is walked from the last character to the first, so values[0] is the rightmost
 			// symbol and gets weight 1 for C and 2 for K, which makes K weight its own check
 			// character C as 1 once C is appended.
-			for (int position = Text().Length - 1; position >= 0; position--)
+			for (int position = Code().Length - 1; position >= 0; position--)
 			{
 				// The cast to byte keeps only the low eight bits of the character, so an index of
 				// 128 to 255 falls outside the 128-entry table and throws; the pattern check in
-				// ValidateData is what keeps input within range.
-				symbols = asciiSymbols[(byte)Text()[position]];
+				// BuildBarcode is what keeps input within range.
+				symbols = asciiSymbols[(byte)Code()[position]];
 				// A three-character entry is a two-character shift symbol followed by a
 				// one-character base symbol; because the walk runs right to left, the base value
 				// is added before the shift value.
@@ -179,20 +179,20 @@ internal sealed class Code93Barcode : BarcodeBase
 	/// </summary>
 	protected void EmitSymbols()
 	{
-		this.uh(StringTable.abv(1554888782), barFormat);
+		this.AddPattern(StringTable.abv(1554888782), barFormat);
 		string checksum;
 		string first;
 		string second;
 		int position;
 		string caption;
-		for (position = 0; position < Text().Length; position++)
+		for (position = 0; position < Code().Length; position++)
 		{
 			// In extended mode every character goes through the ASCII table and may become a shift
 			// pair. In standard mode each character must itself be a key of symbolPatterns,
 			// otherwise the dictionary lookup throws.
 			if (extendedMode)
 			{
-				string symbols = asciiSymbols[(byte)Text()[position]];
+				string symbols = asciiSymbols[(byte)Code()[position]];
 				string symbol;
 				if (symbols.Length == 3)
 				{
@@ -211,10 +211,10 @@ internal sealed class Code93Barcode : BarcodeBase
 			}
 			else
 			{
-				WriteSymbol(Text()[position].ToString(CultureInfo.InvariantCulture));
+				WriteSymbol(Code()[position].ToString(CultureInfo.InvariantCulture));
 			}
 		}
-		if (uk())
+		if (AddChecksum())
 		{
 			try
 			{
@@ -250,40 +250,40 @@ internal sealed class Code93Barcode : BarcodeBase
 					second = checksum.Substring(2, 2);
 					break;
 				}
-				uh(symbolPatterns[first], barFormat);
-				uh(symbolPatterns[second], barFormat);
+				AddPattern(symbolPatterns[first], barFormat);
+				AddPattern(symbolPatterns[second], barFormat);
 				// Only the first character of each check symbol is passed on, so a two-character
 				// symbol is shortened to one character in this value.
-				uh((object)(first.Substring(0, 1) + second.Substring(0, 1)));
+				SetChecksum((object)(first.Substring(0, 1) + second.Substring(0, 1)));
 			}
 			catch (Exception ex)
 			{
 				throw ex;
 			}
 		}
-		uh(StringTable.abv(1554888787), barFormat + StringTable.abv(1554885576));
-		if (axe())
+		AddPattern(StringTable.abv(1554888787), barFormat + StringTable.abv(1554885576));
+		if (DisplayCode())
 		{
-			caption = Text();
-			if (uk() && axd())
+			caption = Code();
+			if (AddChecksum() && DisplayChecksum())
 			{
 				// The caption gets a check value appended only when checking is enabled and the
-				// awy() flag allows it to be shown.
-				caption += awy().ToString();
+				// DisplayChecksum() flag allows it to be shown.
+				caption += GetChecksum().ToString();
 			}
-			if (axa())
+			if (UseStartStop())
 			{
 				// The same string wraps both ends of the caption. That string is also a key in
 				// symbolValues with value 0.
 				caption = StringTable.abv(1554882843) + caption + StringTable.abv(1554882843);
 			}
-			uh(caption);
+			SetDisplayText(caption);
 		}
 	}
 
 	private void WriteSymbol(string symbol)
 	{
-		uh(symbolPatterns[symbol], barFormat);
+		AddPattern(symbolPatterns[symbol], barFormat);
 	}
 
 	private void InitSymbolPatterns()
@@ -541,19 +541,19 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 
 	public NumericCheckedBarcode()
 	{
-		this.uk(true);
+		this.AddChecksum(true);
 	}
 
 	[SpecialName]
-	public override string Payload()
+	public override string Code()
 	{
-		return base.Payload();
+		return base.Code();
 	}
 
 	[SpecialName]
-	public override void Payload(string value)
+	public override void Code(string value)
 	{
-		base.Payload(value);
+		base.Code(value);
 		ParseDigits(value);
 	}
 
@@ -651,8 +651,8 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 
 	protected override void WriteBars()
 	{
-		uh(adn['*'], adq);
-		uh(false, ui());
+		AddPattern(CharacterEncodings['*'], InterCharacterGap);
+		AddBar(false, ModuleWidth());
 		int offset;
 		string bits;
 		int checkDigit = 0;
@@ -672,11 +672,11 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 		for (offset = 0; offset < bits.Length; offset += 5)
 		{
 			char symbol = ToSymbolChar(bits.Substring(offset, 5));
-			uh(adn[symbol], adq);
-			uh(false, ui());
+			AddPattern(CharacterEncodings[symbol], InterCharacterGap);
+			AddBar(false, ModuleWidth());
 		}
-		uh(StringTable.abv(1554883024) + digits);
-		uh(adn['*'], adq);
+		SetDisplayText(StringTable.abv(1554883024) + digits);
+		AddPattern(CharacterEncodings['*'], InterCharacterGap);
 	}
 }
 
@@ -691,23 +691,23 @@ internal class DigitPatternBarcode : BarcodeBase
 
 	public static string validPattern = StringTable.abv(1554886812);
 
-	internal override void ValidateData()
+	internal override void BuildBarcode()
 	{
-		if (Text() == null || Text().Length == 0)
+		if (Code() == null || Code().Length == 0)
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.axh(Text(), validPattern))
+		if (!BarcodeBase.IsMatch(Code(), validPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
-		base.ValidateData();
+		base.BuildBarcode();
 		WriteDigits();
 	}
 
 	public int ComputeCheckDigit()
 	{
-		if (Text() != null && Text().Length > 0)
+		if (Code() != null && Code().Length > 0)
 		{
 			int position;
 			int checkDigit;
@@ -715,15 +715,15 @@ internal class DigitPatternBarcode : BarcodeBase
 			int oddSum = 0;
 			bool odd = true;
 			int total = 0;
-			for (position = Text().Length - 1; position >= 0; position--)
+			for (position = Code().Length - 1; position >= 0; position--)
 			{
 				if (odd)
 				{
-					oddSum += int.Parse(Text()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+					oddSum += int.Parse(Code()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 				}
 				else
 				{
-					evenSum += int.Parse(Text()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+					evenSum += int.Parse(Code()[position].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 				}
 				odd = !odd;
 			}
@@ -743,23 +743,23 @@ internal class DigitPatternBarcode : BarcodeBase
 
 	protected virtual void WriteDigits()
 	{
-		this.uh(StringTable.abv(1554882206), StringTable.abv(1554885548));
+		this.AddPattern(StringTable.abv(1554882206), StringTable.abv(1554885548));
 		int position;
 		int bit;
 		int checkBit;
 		string pattern;
-		for (position = 0; position < Text().Length; position++)
+		for (position = 0; position < Code().Length; position++)
 		{
-			pattern = barPatternByDigit[Text()[position]];
+			pattern = barPatternByDigit[Code()[position]];
 			for (bit = 0; bit < pattern.Length; bit++)
 			{
-				this.uh(pattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-				this.uh(StringTable.abv(1554877604), StringTable.abv(1554877604));
+				this.AddPattern(pattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+				this.AddPattern(StringTable.abv(1554877604), StringTable.abv(1554877604));
 			}
 		}
 		char checkChar;
 		string checkPattern;
-		if (this.uk())
+		if (this.AddChecksum())
 		{
 			try
 			{
@@ -767,26 +767,26 @@ internal class DigitPatternBarcode : BarcodeBase
 				checkPattern = barPatternByDigit[checkChar];
 				for (checkBit = 0; checkBit < checkPattern.Length; checkBit++)
 				{
-					this.uh(checkPattern[checkBit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-					this.uh(StringTable.abv(1554877604), StringTable.abv(1554877604));
+					this.AddPattern(checkPattern[checkBit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+					this.AddPattern(StringTable.abv(1554877604), StringTable.abv(1554877604));
 				}
-				this.uh((object)checkChar);
+				this.SetChecksum((object)checkChar);
 			}
 			catch (Exception ex)
 			{
 				throw ex;
 			}
 		}
-		this.uh(StringTable.abv(1554882211), StringTable.abv(1554884872));
-		if (this.axe())
+		this.AddPattern(StringTable.abv(1554882211), StringTable.abv(1554884872));
+		if (this.DisplayCode())
 		{
-			if (this.uk() && this.axd())
+			if (this.AddChecksum() && this.DisplayChecksum())
 			{
-				this.uh(Text() + awy().ToString());
+				this.SetDisplayText(Code() + GetChecksum().ToString());
 			}
 			else
 			{
-				this.uh(Text());
+				this.SetDisplayText(Code());
 			}
 		}
 	}
@@ -815,17 +815,17 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 	}
 
 	[SpecialName]
-	public override string Text()
+	public override string Code()
 	{
-		return base.Text();
+		return base.Code();
 	}
 
 	[SpecialName]
-	public override void Text(string value)
+	public override void Code(string value)
 	{
 		if (System.Text.RegularExpressions.Regex.IsMatch(value, StringTable.abv(1554878299)))
 		{
-			base.Text(value);
+			base.Code(value);
 			return;
 		}
 		throw new Exception(StringTable.abv(1554878314));
@@ -835,13 +835,13 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 	{
 		// The removed separator must not reach the pair loop, which reads each pattern as a digit
 		// key.
-		string digits = Text().Replace(StringTable.abv(1554889377), string.Empty);
+		string digits = Code().Replace(StringTable.abv(1554889377), string.Empty);
 		string[] parts;
-		if (uk())
+		if (AddChecksum())
 		{
 			try
 			{
-				int checkDigit = BarcodeBase.ui(digits);
+				int checkDigit = BarcodeBase.WeightedCheckDigit(digits);
 				digits += checkDigit.ToString();
 			}
 			catch (Exception ex)
@@ -849,7 +849,7 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 				throw ex;
 			}
 		}
-		uh(StringTable.abv(1554877585), StringTable.abv(1554886720));
+		AddPattern(StringTable.abv(1554877585), StringTable.abv(1554886720));
 		// Digits are consumed two at a time, the first as bars and the second as spaces, so the
 		// length after the check digit must be even or digits[position+1] goes out of range.
 		for (int position = 0; position < digits.Length; position += 2)
@@ -858,12 +858,12 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 			string spacePattern = barPatternByDigit[digits[position + 1]];
 			for (int bit = 0; bit < 5; bit++)
 			{
-				uh(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-				uh(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
+				AddPattern(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+				AddPattern(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
 			}
 		}
-		uh(StringTable.abv(1554877612), StringTable.abv(1554886718));
-		if (axe())
+		AddPattern(StringTable.abv(1554877612), StringTable.abv(1554886718));
+		if (DisplayCode())
 		{
 			// The caption slices need at least 11 digits, otherwise Substring throws; the groups
 			// are 2,3,3,3 and then the rest.
@@ -877,7 +877,7 @@ internal sealed class Interleaved2Of5Barcode : PatternWriter
 			parts[6] = digits.Substring(8, 3);
 			parts[7] = StringTable.abv(1554885308);
 			parts[8] = digits.Substring(11);
-			uh(string.Concat(parts));
+			SetDisplayText(string.Concat(parts));
 		}
 	}
 }
@@ -888,29 +888,32 @@ internal sealed class Mod11CheckedBarcode : CheckedBarcodeBase
 
 	public Mod11CheckedBarcode()
 	{
-		this.uk(false);
+		this.AddChecksum(false);
 	}
 
-	internal override void ValidateData()
+	internal override void BuildBarcode()
 	{
-		if (Payload() == null || Payload().Length == 0)
+		if (Code() == null || Code().Length == 0)
 		{
 			throw new ArgumentException(StringTable.abv(1554885917));
 		}
-		if (!BarcodeBase.axh(Payload(), digitsPattern))
+		if (!BarcodeBase.IsMatch(Code(), digitsPattern))
 		{
 			throw new ArgumentException(StringTable.abv(1554886000));
 		}
-		base.ValidateData();
+		base.BuildBarcode();
 		// The check digit and a suffix are stored into the payload before WriteBars, so the bars
 		// encode them as well.
-		base.Payload(Payload() + ComputeCheckDigit() + StringTable.abv(1554887594));
+		base.Code(Code() + ComputeCheckDigit() + StringTable.abv(1554887594));
+		// The base build already drew the data without the check digit; start over.
+		layout = new BarLayout();
+		CurrentX(0d);
 		WriteBars();
 	}
 
 	protected internal override char ComputeCheckDigit()
 	{
-		if (Payload() != null && Payload().Length > 0)
+		if (Code() != null && Code().Length > 0)
 		{
 			int[] weights = new int[10]
 			{
@@ -932,9 +935,9 @@ internal sealed class Mod11CheckedBarcode : CheckedBarcodeBase
 			// slot.
 			for (position = 0; position < 10; position++)
 			{
-				if (Utilities.IsDigit(Payload()[position]))
+				if (Utilities.IsDigit(Code()[position]))
 				{
-					sum += int.Parse(Payload().Substring(position, 1)) * weights[position];
+					sum += int.Parse(Code().Substring(position, 1)) * weights[position];
 				}
 			}
 			int remainder = sum % 11;
@@ -961,17 +964,17 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 	}
 
 	[SpecialName]
-	public override string Text()
+	public override string Code()
 	{
-		return base.Text();
+		return base.Code();
 	}
 
 	[SpecialName]
-	public override void Text(string value)
+	public override void Code(string value)
 	{
 		if (System.Text.RegularExpressions.Regex.IsMatch(value, StringTable.abv(1554877622)))
 		{
-			base.Text(value);
+			base.Code(value);
 			return;
 		}
 		throw new Exception(StringTable.abv(1554877637));
@@ -979,13 +982,13 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 
 	protected override void WriteDigits()
 	{
-		string digits = Text().Replace(StringTable.abv(1554889377), string.Empty);
+		string digits = Code().Replace(StringTable.abv(1554889377), string.Empty);
 		string[] parts;
-		if (uk())
+		if (AddChecksum())
 		{
 			try
 			{
-				int checkDigit = BarcodeBase.ui(digits);
+				int checkDigit = BarcodeBase.WeightedCheckDigit(digits);
 				digits += checkDigit.ToString();
 			}
 			catch (Exception ex)
@@ -993,19 +996,19 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 				throw ex;
 			}
 		}
-		uh(StringTable.abv(1554877585), StringTable.abv(1554886720));
+		AddPattern(StringTable.abv(1554877585), StringTable.abv(1554886720));
 		for (int position = 0; position < digits.Length; position += 2)
 		{
 			string barPattern = barPatternByDigit[digits[position]];
 			string spacePattern = barPatternByDigit[digits[position + 1]];
 			for (int bit = 0; bit < 5; bit++)
 			{
-				uh(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
-				uh(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
+				AddPattern(barPattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554885576));
+				AddPattern(spacePattern[bit].ToString(CultureInfo.InvariantCulture), StringTable.abv(1554877604));
 			}
 		}
-		uh(StringTable.abv(1554877612), StringTable.abv(1554886718));
-		if (axe())
+		AddPattern(StringTable.abv(1554877612), StringTable.abv(1554886718));
+		if (DisplayCode())
 		{
 			// The caption needs at least 13 digits; the groups are 5,3,3,2 and then the rest.
 			parts = new string[9];
@@ -1018,7 +1021,7 @@ internal sealed class Interleaved2Of5WideBarcode : PatternWriter
 			parts[6] = digits.Substring(11, 2);
 			parts[7] = StringTable.abv(1554885308);
 			parts[8] = digits.Substring(13);
-			uh(string.Concat(parts));
+			SetDisplayText(string.Concat(parts));
 		}
 	}
 }

@@ -8,43 +8,43 @@ internal sealed class SscCode128 : ChecksumBarcodeBase
 {
 	public SscCode128()
 	{
-		this.uk(true);
-		this.vc(Code128.C);
+		this.AddChecksum(true);
+		this.SetSubset(Code128.C);
 	}
 
-	public override string GetText()
+	public override string Code()
 	{
-		return base.GetText();
+		return base.Code();
 	}
 
-	public override void SetText(string value)
+	public override void Code(string value)
 	{
-		if (BarcodeBase.axh(value, StringTable.abv(1554880715)))
+		if (BarcodeBase.IsMatch(value, StringTable.abv(1554880715)))
 		{
 			if (value.Length == 19)
 			{
 				// Any length other than 19 that matches the pattern is kept as it stands, with no
 				// check digit added or verified.
-				this.fullText = value + BarcodeBase.axc(value).ToString();
+				this.fullText = value + BarcodeBase.Gs1CheckDigit(value).ToString();
 			}
 			else
 			{
 				this.fullText = value;
 			}
-			base.SetText(this.fullText);
+			base.Code(this.fullText);
 			return;
 		}
 		throw new Exception(StringTable.abv(1554899009));
 	}
 
-	protected override void FormatGroups()
+	protected override void Compose()
 	{
-		base.FormatGroups();
-		if (this.axe())
+		base.Compose();
+		if (this.DisplayCode())
 		{
 			// Shows the text in groups of four with the rest as the last group; fullText must have
 			// at least 16 characters.
-			this.uh(string.Concat(new string[]
+			this.SetDisplayText(string.Concat(new string[]
 			{
 				this.fullText.Substring(0, 4),
 				StringTable.abv(1554885308),
