@@ -124,6 +124,12 @@ internal abstract class BarcodeBase
 	internal void SetRenderState(BarCollection value) { renderState = value; }
 	public Hashtable GetRenderInfo() { return renderInfo; }
 
+	/// <summary>A rectangle given its size, or an ellipse (Code 49's rows, the dot codes).</summary>
+	internal void AddRectangleFilled(double x, double y, double width, double height, bool isCircle)
+	{
+		renderState.GetBars().Add(new BarRect(x, y, width, height, isCircle));
+	}
+
 	/// <summary>While set, bars take the guard-bar height (the EAN/UPC guards).</summary>
 	internal void SetAltHeight(bool value) { altHeight = value; }
 
@@ -319,6 +325,84 @@ internal abstract class BarcodeBase
 		}
 		int check = (odd * 3 + even) % 10;
 		return check == 0 ? 0 : 10 - check;
+	}
+
+	/// <summary>The Leitcode/Identcode check digit: weights 4 and 9 from the left, modulo 10.</summary>
+	public static int CalculateWeightedChecksum94(string value)
+	{
+		if (value == null || value.Length == 0)
+			throw new BarcodeException(13000);
+		int four = 0, nine = 0;
+		bool weighted = false;
+		for (int i = 0; i < value.Length; i++)
+		{
+			if (weighted)
+				nine += value[i] - '0';
+			else
+				four += value[i] - '0';
+			weighted = !weighted;
+		}
+		int check = (nine * 9 + four * 4) % 10;
+		return check == 0 ? 0 : 10 - check;
+	}
+
+	/// <summary>The Luhn check digit, doubling the digits at even indexes.</summary>
+	public static int CalculateLuhnChecksum(string value)
+	{
+		if (value == null || value.Length == 0)
+			throw new BarcodeException(13000);
+		int plain = 0, doubled = 0;
+		bool doubleIt = true;
+		foreach (char c in value)
+		{
+			int digit = c - '0';
+			if (doubleIt)
+			{
+				digit *= 2;
+				doubled += digit > 9 ? digit - 9 : digit;
+			}
+			else
+				plain += digit;
+			doubleIt = !doubleIt;
+		}
+		int check = (plain + doubled) % 10;
+		return check == 0 ? 0 : 10 - check;
+	}
+
+	/// <summary>The EAN check digit: weight 1 on even indexes, 3 on odd indexes.</summary>
+	public static int CalculateEanChecksum(string value)
+	{
+		if (value == null || value.Length == 0)
+			throw new BarcodeException(13000);
+		int weighted = 0, plain = 0;
+		for (int i = 0; i < value.Length; i++)
+		{
+			if (i % 2 == 1)
+				weighted += value[i] - '0';
+			else
+				plain += value[i] - '0';
+		}
+		int check = (weighted * 3 + plain) % 10;
+		return check == 0 ? 0 : 10 - check;
+	}
+
+	/// <summary>The digit sum of the weighted total (weight 11 on odd indexes), modulo 10.</summary>
+	public static int CalculateWeightedMod10Checksum(string value)
+	{
+		if (value == null || value.Length == 0)
+			throw new BarcodeException(13000);
+		int even = 0, odd = 0;
+		for (int i = 0; i < value.Length; i++)
+		{
+			if (i % 2 == 1)
+				odd += value[i] - '0';
+			else
+				even += value[i] - '0';
+		}
+		int digitSum = 0;
+		foreach (char c in (odd * 11 + even).ToString(CultureInfo.InvariantCulture))
+			digitSum += c - '0';
+		return digitSum % 10;
 	}
 
 	/// <summary>The PPN check digits: the characters' codes weighted by position from 2, modulo 97.</summary>

@@ -704,23 +704,6 @@ internal sealed class UltracodeBarcode : BarcodeBase
 	}
 }
 
-/// <summary>The Code 11 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Code11Symbol : BarcodeBase
-{
-	internal bool UseTwoCheckDigits;
-
-	/// <summary>The check digits computed (BarcodeUtils.GetCode11Checksum).</summary>
-	internal object bpx()
-	{
-		return GetTag();
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Code 11");
-	}
-}
-
 /// <summary>The Code 16K encoder: keeps the settings Build hands it; encoding throws.</summary>
 internal sealed class Code16kBarcode : BarcodeBase
 {
@@ -734,115 +717,6 @@ internal sealed class Code16kBarcode : BarcodeBase
 	internal override void Validate()
 	{
 		throw MissingEncoder.NotSupported("Code 16K");
-	}
-}
-
-/// <summary>The Code 93 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Code93Barcode : BarcodeBase
-{
-	private bool fullAsciiMode;
-	/// <summary>The check characters computed (BarcodeUtils.GetCode93Checksum).</summary>
-	internal string dwn()
-	{
-		return (string)GetTag();
-	}
-
-	public void SetFullAsciiMode(bool value)
-	{
-		fullAsciiMode = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Code 93");
-	}
-}
-
-/// <summary>The MSI encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class MsiBarcode : BarcodeBase
-{
-	private MsiChecksum checksumMode;
-
-	public void SetChecksumMode(MsiChecksum value)
-	{
-		checksumMode = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("MSI");
-	}
-}
-
-/// <summary>The Interleaved 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal class Interleaved2of5Barcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Interleaved 2 of 5");
-	}
-}
-
-/// <summary>The ITF-14 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Itf14Barcode : Interleaved2of5Barcode
-{
-	private ItfHmark leftHmark;
-	private ItfHmark rightHmark;
-
-	public void SetLeftHmark(ItfHmark value)
-	{
-		leftHmark = value;
-	}
-
-	public void SetRightHmark(ItfHmark value)
-	{
-		rightHmark = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("ITF-14");
-	}
-}
-
-/// <summary>The Deutsche Post Identcode encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class IdentcodeBarcode : Interleaved2of5Barcode
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Deutsche Post Identcode");
-	}
-}
-
-/// <summary>The Deutsche Post Leitcode encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class LeitcodeBarcode : Interleaved2of5Barcode
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Deutsche Post Leitcode");
-	}
-}
-
-/// <summary>The OPC encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class OpcBarcode : Interleaved2of5Barcode
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("OPC");
-	}
-}
-
-/// <summary>The Italian Post 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class ItalianPost25Barcode : Interleaved2of5Barcode
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Italian Post 2 of 5");
 	}
 }
 
@@ -927,58 +801,6 @@ internal sealed class Isbt128Tables : Code128Encoder
 	internal override void Validate()
 	{
 		throw MissingEncoder.NotSupported("ISBT 128");
-	}
-}
-
-/// <summary>The USPS Intelligent Mail encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class IntelligentMailBarcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("USPS Intelligent Mail");
-	}
-}
-
-/// <summary>The Royal Mail 4-State (RM4SCC) encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class RoyalMailBarcode : BarcodeBase
-{
-	private bool showCheckChar;
-
-	public void SetShowCheckChar(bool value)
-	{
-		showCheckChar = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Royal Mail 4-State (RM4SCC)");
-	}
-}
-
-/// <summary>The Japan Post 4-State encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class JapanPostBarcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Japan Post 4-State");
-	}
-}
-
-/// <summary>The Royal Mail Mailmark 4-State encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Mailmark4StateBarcode : BarcodeBase
-{
-	private bool longFormat;
-
-	public void SetLongFormat(bool value)
-	{
-		longFormat = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Royal Mail Mailmark 4-State");
 	}
 }
 
@@ -1154,46 +976,6 @@ internal sealed class HanXinBarcode : BarcodeBase
 	}
 }
 
-/// <summary>The Code 32 (Italian Pharmacode) encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Code32Barcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Code 32 (Italian Pharmacode)");
-	}
-}
-
-/// <summary>The Code 49 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Code49Barcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Code 49");
-	}
-}
-
-/// <summary>The Datalogic 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class DataLogic2of5Barcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Datalogic 2 of 5");
-	}
-}
-
-/// <summary>The DHL Airway Bill encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class DhlAwbBarcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("DHL Airway Bill");
-	}
-}
-
 /// <summary>The FedEx Ground 96 encoder: keeps the settings Build hands it; encoding throws.</summary>
 internal sealed class FedExGround96Barcode : BarcodeBase
 {
@@ -1201,46 +983,6 @@ internal sealed class FedExGround96Barcode : BarcodeBase
 	internal override void Validate()
 	{
 		throw MissingEncoder.NotSupported("FedEx Ground 96");
-	}
-}
-
-/// <summary>The IATA 2 of 5 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Iata2of5Barcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("IATA 2 of 5");
-	}
-}
-
-/// <summary>The Kodak Patch Code encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class PatchCodeBarcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Kodak Patch Code");
-	}
-}
-
-/// <summary>The Pharmacode two-track encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class PharmacodeTwoTrackBarcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Pharmacode two-track");
-	}
-}
-
-/// <summary>The Code 39 Tri-Optic encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class TriOpticBarcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Code 39 Tri-Optic");
 	}
 }
 

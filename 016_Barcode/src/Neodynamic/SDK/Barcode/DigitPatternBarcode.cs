@@ -16,6 +16,12 @@ namespace Neodynamic.SDK.Barcode
 		//fixed variables...
         public static string ValidationPattern = ResourceStrings.bqj(-1709367399); 
 
+		/// <summary>Fills the digit patterns, which every 2 of 5 encoder draws from.</summary>
+		public DigitPatternBarcode()
+		{
+			InitializeDigitPatterns();
+		}
+
 		//methods...
 		internal override void Validate()
 		{

@@ -1,0 +1,25 @@
+// DHL AWB: part 001's RegexValidatedEncoder (the class its engine builds for this symbology), ported onto
+// this part's Code39Barcode2 under the name RenderOptions.Build calls it by.
+using System.Text.RegularExpressions;
+namespace Neodynamic.SDK.Barcode;
+
+/// <summary>
+/// DHL AWB: Code 39 whose input is checked by the DHL AWB pattern (the one BarcodeUtils checks
+/// too) and whose check character is a mod 7 digit. Created by BarcodeSettings; ported from the
+/// twins in the printing and MVC libraries.
+/// </summary>
+internal sealed class DhlAwbBarcode : Code39Barcode2
+{
+    public override bool IsValidInput(string value)
+    {
+        return Regex.IsMatch(value, ResourceStrings.GetString(-1988562929));
+    }
+
+    /// <summary>
+    /// Uses a mod-7 check digit and takes the first character of its text.
+    /// </summary>
+    protected internal override char ComputeCheckChar()
+    {
+        return BarcodeBase.CalculateMod7Checksum(this.GetText()).ToString()[0];
+    }
+}
