@@ -704,106 +704,6 @@ internal sealed class UltracodeBarcode : BarcodeBase
 	}
 }
 
-/// <summary>The Code 16K encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Code16kBarcode : BarcodeBase
-{
-	private Code16k mode;
-
-	public void SetMode(Code16k value)
-	{
-		mode = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Code 16K");
-	}
-}
-
-/// <summary>The HIBC LIC Code 39 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class HibcLic39Barcode : Code39Barcode2
-{
-	private bool humanReadable;
-	private bool fullAsciiMode;
-
-	public void SetHumanReadable(bool value)
-	{
-		humanReadable = value;
-	}
-
-	public void SetFullAsciiMode(bool value)
-	{
-		fullAsciiMode = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("HIBC LIC Code 39");
-	}
-}
-
-/// <summary>The HIBC PAS Code 39 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class HibcPas39Barcode : Code39Barcode2
-{
-	private bool humanReadable;
-	private bool fullAsciiMode;
-
-	public void SetHumanReadable(bool value)
-	{
-		humanReadable = value;
-	}
-
-	public void SetFullAsciiMode(bool value)
-	{
-		fullAsciiMode = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("HIBC PAS Code 39");
-	}
-}
-
-/// <summary>The HIBC PAS Code 128 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class HibcPas128Barcode : Code128Encoder
-{
-	private bool humanReadable;
-
-	public void SetHumanReadable(bool value)
-	{
-		humanReadable = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("HIBC PAS Code 128");
-	}
-}
-
-/// <summary>The ISBT 128 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class Isbt128Tables : Code128Encoder
-{
-	private Isbt128DataStructure dataStructure;
-	// The ISBT 128 data structures (data identifier, content pattern, whether a check character
-	// follows and is shown) and the ISO 7064 check character, as the ISBT 128 Data Matrix encoder
-	// and the renderer read them.
-	internal static string[] aky { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
-	internal static string[] akz { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
-	internal static bool[] akx { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
-	internal static bool[] ShowsCheckCharacter { get { throw MissingEncoder.NotSupported("ISBT 128 data structure"); } }
-	internal static string alb(string data) { throw MissingEncoder.NotSupported("ISBT 128 check character"); }
-
-	public void SetDataStructure(Isbt128DataStructure value)
-	{
-		dataStructure = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("ISBT 128");
-	}
-}
-
 /// <summary>The MaxiCode encoder: keeps the settings Build hands it; encoding throws.</summary>
 internal sealed class MaxiCodeBarcode : BarcodeBase
 {
@@ -1003,16 +903,6 @@ internal sealed class UspsPicBarcode : BarcodeBase
 	internal override void Validate()
 	{
 		throw MissingEncoder.NotSupported("USPS PIC (UCC/EAN-128)");
-	}
-}
-
-/// <summary>The USPS PIC Code 128 encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class UspsPicCode128Barcode : BarcodeBase
-{
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("USPS PIC Code 128");
 	}
 }
 

@@ -118,4 +118,4 @@ namespace Neodynamic.SDK.Barcode;
         internal void Init_Micro_GenPoly(int polynomial) { InitField(polynomial); }
         internal void jApply_Encode(int count, int firstIndex) { BuildGenerator(count, firstIndex); }
         internal void jApply_ECE_Encode(ref int[] data, int length) { ComputeRemainder(ref data, length); }
-    }
+}

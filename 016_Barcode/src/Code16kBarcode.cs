@@ -1,0 +1,311 @@
+// Code 16K: part 001's Code16kBarcode (the class its engine builds for this symbology), ported onto
+// this part's BarcodeBase under the name RenderOptions.Build calls it by.
+using System.Text.RegularExpressions;
+namespace Neodynamic.SDK.Barcode;
+
+internal sealed partial class Code16kBarcode : BarcodeBase
+{
+    private string[] symbolPatterns;
+    private int[] mode0Values;
+    private int[] mode1Values;
+    private int[] mode2Values;
+    private string[] startPatterns;
+    private string[] stopPatterns;
+    private Code16k mode;
+    private double currentY;
+    private int rowCount;
+    /// <summary>
+    /// The separator height is also the height of the top and bottom bars and the gap between rows.
+    /// </summary>
+    private double separatorHeight = 0.010416666666666666;
+
+    public Code16kBarcode()
+    {
+        InitializeTables();
+        this.mode = Code16k.Mode0;
+        this.currentY = 0d;
+        SetBarHeight(0.15);
+        SetCursorX(0.1);
+    }
+
+    /// <summary>
+    /// Code 16K uses the Code 128 symbol patterns; modes 0 and 1 map symbol values to the
+    /// characters of Code 128 sets A and B, mode 2 to digit pairs. Each of the 16 rows has its own
+    /// start and stop pattern, taken from the eight start/stop patterns of the standard.
+    /// </summary>
+    private void InitializeTables()
+    {
+        this.symbolPatterns = new string[] {
+            "212222", "222122", "222221", "121223", "121322", "131222", "122213", "122312", "132212", "221213",
+            "221312", "231212", "112232", "122132", "122231", "113222", "123122", "123221", "223211", "221132",
+            "221231", "213212", "223112", "312131", "311222", "321122", "321221", "312212", "322112", "322211",
+            "212123", "212321", "232121", "111323", "131123", "131321", "112313", "132113", "132311", "211313",
+            "231113", "231311", "112133", "112331", "132131", "113123", "113321", "133121", "313121", "211331",
+            "231131", "213113", "213311", "213131", "311123", "311321", "331121", "312113", "312311", "332111",
+            "314111", "221411", "431111", "111224", "111422", "121124", "121421", "141122", "141221", "112214",
+            "112412", "122114", "122411", "142112", "142211", "241211", "221114", "413111", "241112", "134111",
+            "111242", "121142", "121241", "114212", "124112", "124211", "411212", "421112", "421211", "212141",
+            "214121", "412121", "111143", "111341", "131141", "114113", "114311", "411113", "411311", "113141",
+            "114131", "311141", "411131", "211412", "211214", "211232", "2331112" };
+        this.mode0Values = new int[96];
+        this.mode1Values = new int[96];
+        for (int i = 0; i < 96; i++)
+        {
+            this.mode0Values[i] = i < 64 ? i + 32 : i - 64;
+            this.mode1Values[i] = i + 32;
+        }
+        this.mode2Values = new int[100];
+        for (int i = 0; i < 100; i++)
+            this.mode2Values[i] = i;
+        string[] edges = { "3211", "2221", "2122", "1411", "1132", "1231", "1114", "3112" };
+        int[] startIndex = { 0, 1, 2, 3, 4, 5, 6, 7, 0, 1, 2, 3, 4, 5, 6, 7 };
+        int[] stopIndex = { 0, 1, 2, 3, 4, 5, 6, 7, 4, 5, 6, 7, 0, 1, 2, 3 };
+        this.startPatterns = new string[16];
+        this.stopPatterns = new string[16];
+        for (int row = 0; row < 16; row++)
+        {
+            this.startPatterns[row] = edges[startIndex[row]];
+            this.stopPatterns[row] = edges[stopIndex[row]];
+        }
+    }
+
+    //Regular expressions used to check the data of each mode
+    private static string Mode0Pattern = ResourceStrings.GetString(-1988566280);
+    private static string Mode1Pattern = ResourceStrings.GetString(-1988566387);
+    private static string Mode2Pattern = ResourceStrings.GetString(-1988566226);
+
+    public Code16k GetMode()
+    {
+        return this.mode;
+    }
+
+    public void SetMode(Code16k value)
+    {
+        this.mode = value;
+    }
+
+    public int GetRowCount()
+    {
+        return this.rowCount;
+    }
+
+    public double GetModuleWidth2()
+    {
+        return this.separatorHeight;
+    }
+
+    public void SetModuleWidth2(double value)
+    {
+        this.separatorHeight = value;
+    }
+
+    internal override void Validate()
+    {
+        if (GetText() == null || GetText().Length == 0)
+        {
+            throw new BarcodeException(10000);
+        }
+        if (!MatchesMode(GetText()))
+        {
+            throw new BarcodeException(11000);
+        }
+        base.Validate();
+        EncodeSymbols();
+    }
+
+    public bool MatchesMode(string value)
+    {
+        string pattern = string.Empty;
+        switch (this.mode)
+        {
+            case Code16k.Mode0:
+                pattern = Mode0Pattern;
+                break;
+            case Code16k.Mode1:
+                pattern = Mode1Pattern;
+                break;
+            case Code16k.Mode2:
+                pattern = Mode2Pattern;
+                break;
+        }
+        return Regex.IsMatch(value, pattern);
+    }
+
+    protected void EncodeSymbols()
+    {
+        int value = 0;
+        int checkSum2 = 0;
+        int checkSum1 = 0;
+        int weight = 2;
+        bool shifted = false;
+        int row = 1;
+        int column = 1;
+
+        // Row one starts one separator height down, below the top bar.
+        this.currentY = GetModuleWidth2();
+        AddPattern(this.startPatterns[0], ResourceStrings.GetString(-1988566080), GetBarHeight(), this.currentY);
+        double modeX = GetCursorX();
+        double modeY = this.currentY;
+        // This slot is a placeholder for the mode symbol. Its position is saved so the real mode
+        // symbol can be drawn there once the row count is known.
+        AddPattern(ResourceStrings.GetString(-1988566362), ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+
+        for (int i = 0; i < GetText().Length; i++)
+        {
+            // A row holds five data symbols. Row one already has the mode slot, so the column
+            // starts at 1 and resets to 0 on each new row.
+            if (column == 5)
+            {
+                row = EncodeSeparator(row);
+                column = 0;
+            }
+
+            // Mode2 packs digit pairs into one symbol. With an odd count, the final digit is
+            // encoded as shift symbol 100 followed by the digit's pattern at index digit + 16.
+            if (this.mode == Code16k.Mode2)
+            {
+                string digits = GetText()[i].ToString();
+                i++;
+                if (!shifted)
+                {
+                    if (i < GetText().Length)
+                    {
+                        digits += GetText()[i].ToString();
+                        value = IndexOf(this.mode2Values, int.Parse(digits));
+                        AddPattern(this.symbolPatterns[value], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+                        checkSum1 += value * weight;
+                        checkSum2 += value * (weight + 1);
+                    }
+                    else
+                    {
+                        //odd digit count: shift for the last digit
+                        value = 100;
+                        checkSum1 += value * weight;
+                        checkSum2 += value * (weight + 1);
+                        weight++;
+                        AddPattern(this.symbolPatterns[100], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+                        shifted = true;
+                        // Stepping back two positions makes the loop re-read the last digit, this
+                        // time through the shifted branch.
+                        i -= 2;
+                    }
+                }
+                else
+                {
+                    shifted = false;
+                    int symbolIndex = int.Parse(digits) + 16;
+                    AddPattern(this.symbolPatterns[symbolIndex], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+                    checkSum1 += symbolIndex * weight;
+                    checkSum2 += symbolIndex * (weight + 1);
+                }
+            }
+            else
+            {
+                switch (this.mode)
+                {
+                    case Code16k.Mode0:
+                        value = IndexOf(this.mode0Values, (int)GetText()[i]);
+                        break;
+                    case Code16k.Mode1:
+                        value = IndexOf(this.mode1Values, (int)GetText()[i]);
+                        break;
+                }
+                AddPattern(this.symbolPatterns[value], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+                checkSum1 += value * weight;
+                checkSum2 += value * (weight + 1);
+            }
+            weight++;
+            column++;
+        }
+
+        //pad the remaining symbols
+        if (row == 1)
+        {
+            for (int pad = column; pad < 5; pad++)
+            {
+                AddPattern(ResourceStrings.GetString(-1988565837), ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+                column++;
+                checkSum1 += 103 * weight;
+                checkSum2 += 103 * (weight + 1);
+                weight++;
+            }
+        }
+        // Padding continues until the last row holds exactly three symbols, leaving room for the
+        // two check symbols.
+        while (column != 3)
+        {
+            if (column == 5)
+            {
+                row = EncodeSeparator(row);
+                column = 0;
+            }
+            AddPattern(ResourceStrings.GetString(-1988565837), ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+            column++;
+            checkSum1 += 103 * weight;
+            checkSum2 += 103 * (weight + 1);
+            weight++;
+        }
+
+        //mode symbol in the first row
+        double endX = GetCursorX();
+        double endY = this.currentY;
+        SetCursorX(modeX);
+        this.currentY = modeY;
+        int modeValue = 0;
+        switch (this.mode)
+        {
+            case Code16k.Mode0:
+                // The mode value encodes both rows - 2 and the mode. A two-row Mode1 symbol, for
+                // example, gives 0 * 7 + 1 = 1.
+                modeValue = (row - 2) * 7;
+                break;
+            case Code16k.Mode1:
+                modeValue = (row - 2) * 7 + 1;
+                break;
+            case Code16k.Mode2:
+                modeValue = (row - 2) * 7 + 2;
+                break;
+        }
+        AddPattern(this.symbolPatterns[modeValue], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+        SetCursorX(endX);
+        this.currentY = endY;
+        checkSum1 += modeValue;
+        // The mode symbol takes weight 1 in the first checksum and weight 2 in the second, because
+        // it sits before all data symbols.
+        checkSum2 += modeValue * 2;
+
+        //check symbols
+        int firstCheck = checkSum2 % 107;
+        AddPattern(this.symbolPatterns[firstCheck], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+        checkSum1 += firstCheck * weight;
+        int secondCheck = checkSum1 % 107;
+        AddPattern(this.symbolPatterns[secondCheck], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
+        AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetBarHeight(), this.currentY);
+
+        GetRenderState().GetBars().Add(new BarRect(0d, 0d, GetCursorX(), GetModuleWidth2()));
+        GetRenderState().GetBars().Add(new BarRect(0d, this.currentY + GetBarHeight(), GetCursorX(), GetModuleWidth2()));
+        this.rowCount = row;
+        GetRenderInfo().Add(ResourceStrings.GetString(-1988566453), this.rowCount);
+    }
+
+    /// <summary>
+    /// Closes the current row with its stop pattern, draws the separator, and opens the next row at
+    /// x = 0.1. Start and stop patterns are selected by row number.
+    /// </summary>
+    public int EncodeSeparator(int row)
+    {
+        AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetBarHeight(), this.currentY);
+        this.currentY += GetBarHeight();
+        row++;
+        GetRenderState().GetBars().Add(new BarRect(0.1, this.currentY, GetCursorX() - 0.1, GetModuleWidth2()));
+        this.currentY += GetModuleWidth2();
+        SetCursorX(0.1);
+        AddPattern(this.startPatterns[row - 1], ResourceStrings.GetString(-1988566080), GetBarHeight(), this.currentY);
+        return row;
+    }
+
+    public override bool IsEnabled()
+    {
+        return true;
+    }
+}
