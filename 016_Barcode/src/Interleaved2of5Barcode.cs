@@ -26,16 +26,16 @@ internal class Interleaved2of5Barcode : DigitPatternBarcode
         // padded only when a check digit will be appended, odd content only when none will be.
         if (this.GetText().Length % 2 == 0)
         {
-            if (this.GetShowText())
+            if (this.GetDisplayStartStopChar())
             {
                 this.SetText(ResourceStrings.GetString(-1988559624) + this.GetText());
             }
         }
-        else if (!this.GetShowText())
+        else if (!this.GetDisplayStartStopChar())
         {
             this.SetText(ResourceStrings.GetString(-1988559624) + this.GetText());
         }
-        if (this.GetShowText())
+        if (this.GetDisplayStartStopChar())
         {
             try
             {
@@ -73,7 +73,7 @@ internal class Interleaved2of5Barcode : DigitPatternBarcode
         this.AddPattern(ResourceStrings.GetString(-1988571278), ResourceStrings.GetString(-1988571272));
         if (this.GetDisplayCode())
         {
-            if (this.GetShowText() && this.GetDisplayChecksum())
+            if (this.GetDisplayStartStopChar() && this.GetDisplayChecksum())
             {
                 this.SetResult(this.GetText() + this.GetTag().ToString());
             }

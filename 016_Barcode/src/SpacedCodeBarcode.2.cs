@@ -69,7 +69,7 @@ internal sealed partial class SpacedCodeBarcode
         this.AddPattern("wwnwnnwnw", "bwbwbwbwb");
         if (this.GetDisplayCode())
         {
-            this.SetResult(this.GetShowText() && this.GetDisplayChecksum() ? content + this.checksumText : content);
+            this.SetResult(this.GetDisplayStartStopChar() && this.GetDisplayChecksum() ? content + this.checksumText : content);
         }
     }
 }

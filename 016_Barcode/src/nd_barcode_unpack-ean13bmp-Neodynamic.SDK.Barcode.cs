@@ -31,6 +31,8 @@ internal sealed class DigitExpander : EanUpcBase
 	private string compressedCode;
 	private UpcE numberSystem;
 	internal short addOnMode;
+	/// <summary>The composite part (1 CC-A, 2 CC-B) as RenderOptions.Build sets it.</summary>
+	internal short CompositeMode { get { return addOnMode; } set { addOnMode = value; } }
 	private string addOnCode;
 
 
