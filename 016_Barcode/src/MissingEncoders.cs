@@ -395,37 +395,6 @@ internal sealed class Gs1RectMicroQRCodeBarcode : RectMicroQRCodeBarcode
 	}
 }
 
-/// <summary>The Codablock F encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal class LinearBarcodeBase : BarcodeBase
-{
-	/// <summary>The human-readable text (set by the HIBC encoders).</summary>
-	internal void SetHumanReadableText(string value)
-	{
-		SetResult(value);
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("Codablock F");
-	}
-}
-
-/// <summary>The HIBC LIC Codablock F encoder: keeps the settings Build hands it; encoding throws.</summary>
-internal sealed class HibcLicCodablockFBarcode : LinearBarcodeBase
-{
-	private bool humanReadable;
-
-	public void SetHumanReadable(bool value)
-	{
-		humanReadable = value;
-	}
-
-	internal override void Validate()
-	{
-		throw MissingEncoder.NotSupported("HIBC LIC Codablock F");
-	}
-}
-
 /// <summary>The GS1 DataBar Omnidirectional / Truncated encoder: keeps the settings Build hands it; encoding throws.</summary>
 internal sealed class Rss14Barcode : BarcodeBase
 {
