@@ -302,11 +302,11 @@ internal sealed class LockableTextHandler : InputProcessorBase
         {
             AddOnValidator.Check(GetCode());
         }
-        // Text is generated only for numeric input that has no text yet. Text the caller has
-        // already set is kept.
-        if (IsNumeric() && string.IsNullOrEmpty(GetText()))
+        // The human-readable text (the element strings in parentheses) is made only when the
+        // text is shown and none is set yet.
+        if (IsNumeric() && string.IsNullOrEmpty(GetResult()))
         {
-            SetText(AddOnValidator.EncodeFnc1(GetCode()));
+            SetResult(AddOnValidator.EncodeFnc1(GetCode()));
         }
         // Set before the base processing, so that processing can use a zero quiet zone.
         SetNoZeroQuietZoneAllowed(true);
