@@ -3,7 +3,7 @@ namespace Neodynamic.SDK.Barcode;
 
 internal sealed class ElementHolder
 {
-    private List<LayoutElement> _ChildInfos = new List<LayoutElement>();
+    private List<ArgumentPack> _ChildInfos = new List<ArgumentPack>();
 
     public ElementHolder()
     {
@@ -12,7 +12,7 @@ internal sealed class ElementHolder
     /// <summary>
     /// Returns the live list, so callers' changes show up in this holder.
     /// </summary>
-    internal List<LayoutElement> GetElements()
+    internal List<ArgumentPack> GetElements()
     {
         return this._ChildInfos;
     }
