@@ -69,7 +69,7 @@ internal class BarcodeRendererBase : BarcodeBase
 
     private double moduleSize;
 
-    private static string validPattern;
+    private static string validPattern { get { return ResourceStrings.DataMatrixPattern; } }
 
     public bool UseDotModules;
 

@@ -6,7 +6,10 @@ namespace Neodynamic.SDK.Barcode;
 
 internal static class ResourceStrings
 {
-	/// <summary>Part 016's string table (ids about -1709.3M), read as GetString, Get and bqj.</summary>
+	/// <summary>
+	/// Part 016's string table (ids about -1709.3M), read as GetString, Get and bqj; the encoders
+	/// ported from part 001 read the same kind of table under that part's ids (about -1988.5M).
+	/// </summary>
 	internal static string GetString(int id)
 	{
 		throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; id " + id);
@@ -34,6 +37,16 @@ internal static class ResourceStrings
 	internal static string EpsOperators
 	{
 		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; EPS colour and stroke operators"); }
+	}
+
+	/// <summary>
+	/// The pattern that Data Matrix data must match (BarcodeRendererBase.validPattern): part 001
+	/// declares it and sets it nowhere, and the twins in parts 007, 014 and 018 read it from their
+	/// hidden tables.
+	/// </summary>
+	internal static string DataMatrixPattern
+	{
+		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Data Matrix data pattern"); }
 	}
 
 	internal static string Mod11Weights

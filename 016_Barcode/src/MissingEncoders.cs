@@ -1,13 +1,13 @@
-// Encoders that RenderOptions.Build creates but that no file of part 016 holds (see README):
-// each keeps the settings Build hands it, so the settings and Build run, and encoding throws
-// NotSupportedException naming the symbology.
+// Encoders that RenderOptions.Build creates but that no part holds (DotCode, JAB Code, Ultracode;
+// see README): each keeps the settings Build hands it, so the settings and Build run, and
+// encoding throws NotSupportedException naming the symbology.
 namespace Neodynamic.SDK.Barcode;
 
 internal static class MissingEncoder
 {
 	internal static System.NotSupportedException NotSupported(string symbology)
 	{
-		return new System.NotSupportedException("The " + symbology + " encoder is not in part 016");
+		return new System.NotSupportedException("The " + symbology + " encoder is in no part");
 	}
 }
 
