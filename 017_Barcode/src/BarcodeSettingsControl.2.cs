@@ -40,20 +40,20 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             Barcode.BackColor = PrimaryOptions.GetColor();
             Barcode.BarColor = SecondaryOptions.GetColor();
             Barcode.BarHeight = instanceCUnitBarHeight.GetValue();
-            Barcode.BarRatio = (double)numericBarRatio.Value;
+            Barcode.BarRatio = (double)ratioUpDown.Value;
             Barcode.BarWidth = instanceCUnitBarWidth.GetValue();
             Barcode.BarWidthAdjustment = (double)numericBarWidthAdjustment.Value;                
-            Barcode.BearerBarStyle = (BearerBarStyle)Enum.Parse(typeof(BearerBarStyle), comboBearerBarStyle.Text);
-            Barcode.BearerBarWidth = instanceCUnitBearerBarWidth.GetValue();                
+            Barcode.BearerBarStyle = (BearerBarStyle)Enum.Parse(typeof(BearerBarStyle), firstGroupComboBox.Text);
+            Barcode.BearerBarWidth = firstGroupInput.GetValue();                
             Barcode.BottomMargin = instanceCUnitBottom.GetValue();
             Barcode.CodabarStartChar = (CodabarStartStopChar)Enum.Parse(typeof(CodabarStartStopChar), comboBoxStartChar.Text);
             Barcode.CodabarStopChar = (CodabarStartStopChar)Enum.Parse(typeof(CodabarStartStopChar), comboBoxStopChar.Text);
             Barcode.Code = symbologyTextBox.Text;
-            Barcode.Code128CharSet = (Code128)Enum.Parse(typeof(Code128), comboBoxCode128CharSet.Text);
-            Barcode.Code16kMode = (Code16k)Enum.Parse(typeof(Code16k), comboBoxCode16KMode.Text);
+            Barcode.Code128CharSet = (Code128)Enum.Parse(typeof(Code128), fourthTypeComboBox.Text);
+            Barcode.Code16kMode = (Code16k)Enum.Parse(typeof(Code16k), secondModeComboBox.Text);
             Barcode.CodeAlignment = leftPreview.GetAlignment();
-            Barcode.DataMatrixEncoding = (DataMatrixEncoding)Enum.Parse(typeof(DataMatrixEncoding), comboBoxDataMatrixEncoding.Text);
-            Barcode.DataMatrixFormat = (DataMatrixFormat)Enum.Parse(typeof(DataMatrixFormat), comboBoxDataMatrixFormat.Text);
+            Barcode.DataMatrixEncoding = (DataMatrixEncoding)Enum.Parse(typeof(DataMatrixEncoding), thirdEncodingComboBox.Text);
+            Barcode.DataMatrixFormat = (DataMatrixFormat)Enum.Parse(typeof(DataMatrixFormat), secondSizesComboBox.Text);
             // One shared module-size field feeds the module size of every 2D type, so all of them
             // are set here from the same value.
             Barcode.DataMatrixModuleSize = instanceCUnitBarcodeModuleSize.GetValue();
@@ -64,21 +64,21 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             Barcode.DisplayCode = checkBoxDisplayCode.Checked;
             Barcode.DisplayLightMarginIndicator = checkBoxDisplayLightMarginIndicator.Checked;
             Barcode.DisplayStartStopChar = checkBoxDisplayStartStopChars.Checked;
-            Barcode.EanUpcSupplement = (Supplement)Enum.Parse(typeof(Supplement), comboBoxEanUpcSupplement.Text);
+            Barcode.EanUpcSupplement = (Supplement)Enum.Parse(typeof(Supplement), secondGroupComboBox.Text);
             // An empty or blank supplement code is replaced by "1"; text that is not blank is
             // passed on untrimmed.
-            Barcode.EanUpcSupplementCode = textBoxSuppCode.Text.Trim() == string.Empty ? "1" : textBoxSuppCode.Text;
+            Barcode.EanUpcSupplementCode = secondGroupTextBox.Text.Trim() == string.Empty ? "1" : secondGroupTextBox.Text;
             Barcode.EanUpcSupplementSeparation = instanceCUnitSuppSeparation.GetValue();
             Barcode.EanUpcSupplementTopMargin = instanceCUnitSuppTopMargin.GetValue();
             Barcode.Extended = checkBoxExtended.Checked;
             Barcode.Font = leftPreview.GetFont();
             Barcode.ForeColor = leftPreview.GetColor();
             Barcode.GuardBar = guardBarCheckBox.Checked;
-            Barcode.GuardBarHeight = instanceCUnitGuardBarHeight.GetValue();
-            Barcode.Pdf417Columns = (int)numericPdf417Columns.Value;
-            Barcode.Pdf417Rows = (int)numericPdf417Rows.Value;
-            Barcode.Pdf417CompactionType = (Pdf417CompactionType)Enum.Parse(typeof(Pdf417CompactionType), comboBoxPdf417CompactionType.Text);
-            Barcode.Pdf417ErrorCorrectionLevel = (Pdf417ErrorCorrection)Enum.Parse(typeof(Pdf417ErrorCorrection), comboBoxPdf417ErrorCorrection.Text);
+            Barcode.GuardBarHeight = guardBarInput.GetValue();
+            Barcode.Pdf417Columns = (int)columnCountUpDown.Value;
+            Barcode.Pdf417Rows = (int)rowCountUpDown.Value;
+            Barcode.Pdf417CompactionType = (Pdf417CompactionType)Enum.Parse(typeof(Pdf417CompactionType), fifthTypeComboBox.Text);
+            Barcode.Pdf417ErrorCorrectionLevel = (Pdf417ErrorCorrection)Enum.Parse(typeof(Pdf417ErrorCorrection), thirdCorrectionComboBox.Text);
             Barcode.Pdf417Truncated = checkBoxPdf417Truncated.Checked;
             // PLANET and POSTNET share one pair of height fields, so both symbologies get the same
             // short and tall bar heights.
@@ -99,34 +99,34 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             Barcode.TopMargin = instanceCUnitTop.GetValue();
             Barcode.UpcESystem = (UpcE)Enum.Parse(typeof(UpcE), comboBoxUpceSystem.Text);
             Barcode.QRCodeByteEncodingName = FirstSymbologyList.Text;
-            Barcode.QRCodeEncoding = (QRCodeEncoding)Enum.Parse(typeof(QRCodeEncoding), comboBoxQRCodeTextMode.Text);
-            Barcode.QRCodeErrorCorrectionLevel = (QRCodeErrorCorrectionLevel)Enum.Parse(typeof(QRCodeErrorCorrectionLevel), comboBoxQRCodeErrorCorrectionLevel.Text);
-            Barcode.QRCodeVersion = (QRCodeVersion)Enum.Parse(typeof(QRCodeVersion), comboBoxQRCodeVersion.Text);
+            Barcode.QRCodeEncoding = (QRCodeEncoding)Enum.Parse(typeof(QRCodeEncoding), qrEncodingComboBox.Text);
+            Barcode.QRCodeErrorCorrectionLevel = (QRCodeErrorCorrectionLevel)Enum.Parse(typeof(QRCodeErrorCorrectionLevel), firstCorrectionComboBox.Text);
+            Barcode.QRCodeVersion = (QRCodeVersion)Enum.Parse(typeof(QRCodeVersion), qrVersionComboBox.Text);
             Barcode.QRCodeModuleSize = instanceCUnitBarcodeModuleSize.GetValue();
-            Barcode.MicroQRCodeVersion = (MicroQRCodeVersion)Enum.Parse(typeof(MicroQRCodeVersion), comboBoxMicroQRCodeVersion.Text);
+            Barcode.MicroQRCodeVersion = (MicroQRCodeVersion)Enum.Parse(typeof(MicroQRCodeVersion), firstVersionComboBox.Text);
             Barcode.UspsFimPattern = (FIM)Enum.Parse(typeof(FIM), comboBoxUspsFimPattern.Text);
             Barcode.UspsHorizontalBarsCount = (int)numericHorzBarsCount.Value;
-            Barcode.TelepenEncoding = (TelepenEncoding)Enum.Parse(typeof(TelepenEncoding), comboBoxTelepenEncoding.Text);
+            Barcode.TelepenEncoding = (TelepenEncoding)Enum.Parse(typeof(TelepenEncoding), firstEncodingComboBox.Text);
             Barcode.PharmacodeBarsSpacing = instanceCUnitPharmacodeBarsSpacing.GetValue();
             Barcode.PharmacodeThickBarWidth = instanceCUnitPharmacodeThickBarWidth.GetValue();
             Barcode.PharmacodeThinBarWidth = instanceCUnitPharmacodeThinBarWidth.GetValue();
-            Barcode.AztecCodeErrorCorrection = (int)numericAztecCodeErrorCorrection.Value;
-            Barcode.AztecCodeFormat = (AztecCodeFormat)Enum.Parse(typeof(AztecCodeFormat), comboBoxAztecCodeFormat.Text);
+            Barcode.AztecCodeErrorCorrection = (int)errorPercentUpDown.Value;
+            Barcode.AztecCodeFormat = (AztecCodeFormat)Enum.Parse(typeof(AztecCodeFormat), firstSizesComboBox.Text);
             Barcode.AztecCodeModuleSize = instanceCUnitBarcodeModuleSize.GetValue();
             Barcode.Pdf417AspectRatio = (double)numericPdf417AspectRatio.Value;
-            Barcode.Pdf417FileId = textBoxPdf417FileId.Text;
-            Barcode.Pdf417SegmentCount = (int)numericPdf417SegmentCount.Value;
-            Barcode.Pdf417SegmentIndex = (int)numericPdf417SegmentIndex.Value;
-            Barcode.MicroPdf417Version = (MicroPdf417Version)Enum.Parse(typeof(MicroPdf417Version), comboBoxMicroPdf417Version.Text);
+            Barcode.Pdf417FileId = idTextBox.Text;
+            Barcode.Pdf417SegmentCount = (int)totalUpDown.Value;
+            Barcode.Pdf417SegmentIndex = (int)indexUpDown.Value;
+            Barcode.MicroPdf417Version = (MicroPdf417Version)Enum.Parse(typeof(MicroPdf417Version), thirdVersionComboBox.Text);
             Barcode.Isbt128DataStructure = (Isbt128DataStructure)Enum.Parse(typeof(Isbt128DataStructure), comboBoxIsbt128DataStructure.Text);                
             Barcode.HibcFormatHumanReadableText = checkBoxHIBCFormatHumanReadableText.Checked;
             Barcode.UseQuietZoneForText = checkBoxUseQuietZoneForText.Checked;
-            Barcode.SegmentsPerRow = (int)numericSegmentsPerRow.Value;
+            Barcode.SegmentsPerRow = (int)segmentsUpDown.Value;
             Barcode.BarcodePadding = new Neodynamic.SDK.Barcode.Margin(instanceCUnitPaddingLeft.GetValue(), instanceCUnitPaddingTop.GetValue(), instanceCUnitPaddingRight.GetValue(), instanceCUnitPaddingBottom.GetValue());
-            Barcode.MsiChecksum = (MsiChecksum)Enum.Parse(typeof(MsiChecksum), comboBoxMsiChecksum.Text);
-            Barcode.MaxiCodeMode = (MaxiCodeModes)Enum.Parse(typeof(MaxiCodeModes), comboBoxMaxiCodeMode.Text);
-            Barcode.MaxiCodeSymbolCount = (int)numericMaxiCodeSymbolCount.Value;
-            Barcode.MaxiCodeSymbolIndex = (int)numericMaxiCodeSymbolIndex.Value;
+            Barcode.MsiChecksum = (MsiChecksum)Enum.Parse(typeof(MsiChecksum), levelComboBox.Text);
+            Barcode.MaxiCodeMode = (MaxiCodeModes)Enum.Parse(typeof(MaxiCodeModes), firstModeComboBox.Text);
+            Barcode.MaxiCodeSymbolCount = (int)rowsUpDown.Value;
+            Barcode.MaxiCodeSymbolIndex = (int)columnsUpDown.Value;
             Barcode.MaxiCodeProcessTilde = checkBoxMaxiCodeProcessTilde.Checked;
             Barcode.MaxiCodeDrawPixelBasedSymbol = checkBoxMaxiCodeDrawPixelBasedSymbol.Checked;
 
@@ -137,19 +137,19 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             Barcode.HibcUseIsoIec15434Encoding = checkBoxHibcUseIsoIec15434Encoding.Checked;
 
             Barcode.HanXinCodeByteEncodingName = SecondSymbologyList.Text;
-            Barcode.HanXinCodeEncoding = (HanXinCodeEncoding)Enum.Parse(typeof(HanXinCodeEncoding), comboBoxHanXinCodeEncoding.Text);
-            Barcode.HanXinCodeErrorCorrectionLevel = (HanXinCodeErrorCorrectionLevel)Enum.Parse(typeof(HanXinCodeErrorCorrectionLevel), comboBoxHanXinCodeErrorCorrectionLevel.Text);
-            Barcode.HanXinCodeVersion = (HanXinCodeVersion)Enum.Parse(typeof(HanXinCodeVersion), comboBoxHanXinCodeVersion.Text);
+            Barcode.HanXinCodeEncoding = (HanXinCodeEncoding)Enum.Parse(typeof(HanXinCodeEncoding), secondEncodingComboBox.Text);
+            Barcode.HanXinCodeErrorCorrectionLevel = (HanXinCodeErrorCorrectionLevel)Enum.Parse(typeof(HanXinCodeErrorCorrectionLevel), secondCorrectionComboBox.Text);
+            Barcode.HanXinCodeVersion = (HanXinCodeVersion)Enum.Parse(typeof(HanXinCodeVersion), secondVersionComboBox.Text);
             Barcode.HanXinCodeModuleSize = instanceCUnitBarcodeModuleSize.GetValue();
             Barcode.HanXinCodeProcessTilde = checkDigitCheckBox.Checked;
             Barcode.SnapsToDevicePixels = checkSnapsToDevicePixels.Checked;
-            Barcode.ArtBarImagePattern = textBoxArtBarImagePattern.Text;
-            Barcode.ArtLogoImage = textLogoImagePath.Text;
+            Barcode.ArtBarImagePattern = barImageTextBox.Text;
+            Barcode.ArtLogoImage = logoImageTextBox.Text;
             // Logo position, size and opacity are only assigned when a logo path is given;
             // otherwise the barcode keeps its earlier values for them.
             if (!string.IsNullOrEmpty(Barcode.ArtLogoImage))
             {
-                Barcode.ArtLogoImagePosition = (LogoPosition)Enum.Parse(typeof(LogoPosition), comboBoxLogoImagePosition.Text);
+                Barcode.ArtLogoImagePosition = (LogoPosition)Enum.Parse(typeof(LogoPosition), logoModeComboBox.Text);
                 Barcode.ArtLogoImagePercentage = (int)numericLogoImagePercentage.Value;
                 Barcode.ArtLogoImageOpacity = (int)numericLogoImageOpacity.Value;
             }
@@ -178,7 +178,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
             Barcode.JABCodeColors = Int32.Parse(comboBoxJABCodeColors.Text);                
             Barcode.JABCodeModuleSize = instanceCUnitBarcodeModuleSize.GetValue();
-            Barcode.JABCodeSymbolCount = (int)numericJABCodeSymbolCount.Value;
+            Barcode.JABCodeSymbolCount = (int)levelCountUpDown.Value;
             Barcode.JABCodeSymbolEccLevel = comboBoxJABCodeSymbolEccLevel.Text;
             Barcode.JABCodeSymbolPosition = comboBoxJABCodeSymbolPosition.Text;
             Barcode.JABCodeSymbolVersion = comboBoxJABCodeSymbolVersion.Text;
@@ -229,19 +229,19 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
             // The hint labels only show when OutputSettings has entries.
             bHasElements = Barcode.OutputSettings != null && Barcode.OutputSettings.Count > 0;
-            labelHints.Visible = labelHintsTitle.Visible = bHasElements;
-            labelHints.Text = string.Empty;            
+            infoTextLabel.Visible = infoTitleLabel.Visible = bHasElements;
+            infoTextLabel.Text = string.Empty;            
             // Each hint goes on its own line, so the text starts with a line break.
             foreach (DictionaryEntry item in Barcode.OutputSettings)
             {
-                labelHints.Text += Environment.NewLine + item.Key.ToString() + ": " + item.Value.ToString();
+                infoTextLabel.Text += Environment.NewLine + item.Key.ToString() + ": " + item.Value.ToString();
             }
 
         }
         catch (Exception ex)
         {                
             PreviewBox.SetImage(CreateErrorImage(ex.Message));
-            labelHints.Visible = labelHintsTitle.Visible = false;
+            infoTextLabel.Visible = infoTitleLabel.Visible = false;
             SecondResultLink.Visible = true;
                             
             if (ex is BarcodeException)
@@ -283,20 +283,20 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         PrimaryOptions.SetColor(Barcode.BackColor);
         SecondaryOptions.SetColor(Barcode.BarColor);
         instanceCUnitBarHeight.SetValue(Barcode.BarHeight);
-        numericBarRatio.Value = (decimal)Barcode.BarRatio;
+        ratioUpDown.Value = (decimal)Barcode.BarRatio;
         instanceCUnitBarWidth.SetValue(Barcode.BarWidth);
         numericBarWidthAdjustment.Value = (decimal)Barcode.BarWidthAdjustment;
-        comboBearerBarStyle.Text = Barcode.BearerBarStyle.ToString();
-        instanceCUnitBearerBarWidth.SetValue(Barcode.BearerBarWidth);            
+        firstGroupComboBox.Text = Barcode.BearerBarStyle.ToString();
+        firstGroupInput.SetValue(Barcode.BearerBarWidth);            
         instanceCUnitBottom.SetValue(Barcode.BottomMargin);
         comboBoxStartChar.Text = Barcode.CodabarStartChar.ToString();
         comboBoxStopChar.Text = Barcode.CodabarStopChar.ToString();
         symbologyTextBox.Text = Barcode.Code;
-        comboBoxCode128CharSet.Text = Barcode.Code128CharSet.ToString();
-        comboBoxCode16KMode.Text = Barcode.Code16kMode.ToString();
+        fourthTypeComboBox.Text = Barcode.Code128CharSet.ToString();
+        secondModeComboBox.Text = Barcode.Code16kMode.ToString();
         leftPreview.SetAlignment(Barcode.CodeAlignment);
-        comboBoxDataMatrixEncoding.Text = Barcode.DataMatrixEncoding.ToString();
-        comboBoxDataMatrixFormat.Text = Barcode.DataMatrixFormat.ToString();
+        thirdEncodingComboBox.Text = Barcode.DataMatrixEncoding.ToString();
+        secondSizesComboBox.Text = Barcode.DataMatrixFormat.ToString();
 
         // Each symbology family keeps its own module size and tilde flag. Only the pair for the
         // current type is loaded into the shared field and check box; any other type falls back to
@@ -368,11 +368,11 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         }
 
         FirstSymbologyList.Text = Barcode.QRCodeByteEncodingName;
-        comboBoxQRCodeErrorCorrectionLevel.Text = Barcode.QRCodeErrorCorrectionLevel.ToString();
-        comboBoxQRCodeTextMode.Text = Barcode.QRCodeEncoding.ToString();
-        comboBoxQRCodeVersion.Text = Barcode.QRCodeVersion.ToString();
-        comboBoxMicroQRCodeVersion.Text = Barcode.MicroQRCodeVersion.ToString();
-        comboBoxMsiChecksum.Text = Barcode.MsiChecksum.ToString();
+        firstCorrectionComboBox.Text = Barcode.QRCodeErrorCorrectionLevel.ToString();
+        qrEncodingComboBox.Text = Barcode.QRCodeEncoding.ToString();
+        qrVersionComboBox.Text = Barcode.QRCodeVersion.ToString();
+        firstVersionComboBox.Text = Barcode.MicroQRCodeVersion.ToString();
+        levelComboBox.Text = Barcode.MsiChecksum.ToString();
         checkBoxDisplayChecksum.Checked = Barcode.DisplayChecksum;
         // The display-checksum box is only usable while add-checksum is on, the same rule
         // OnAddChecksumChanged applies.
@@ -380,21 +380,21 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         checkBoxDisplayCode.Checked = Barcode.DisplayCode;
         checkBoxDisplayLightMarginIndicator.Checked = Barcode.DisplayLightMarginIndicator;
         checkBoxDisplayStartStopChars.Checked = Barcode.DisplayStartStopChar;
-        comboBoxEanUpcSupplement.Text = Barcode.EanUpcSupplement.ToString();
-        textBoxSuppCode.Text = Barcode.EanUpcSupplementCode;
+        secondGroupComboBox.Text = Barcode.EanUpcSupplement.ToString();
+        secondGroupTextBox.Text = Barcode.EanUpcSupplementCode;
         instanceCUnitSuppSeparation.SetValue(Barcode.EanUpcSupplementSeparation);
         instanceCUnitSuppTopMargin.SetValue(Barcode.EanUpcSupplementTopMargin);
         checkBoxExtended.Checked = Barcode.Extended;
         leftPreview.SetFont(Barcode.Font);
         leftPreview.SetColor(Barcode.ForeColor);
         guardBarCheckBox.Checked = Barcode.GuardBar;
-        instanceCUnitGuardBarHeight.SetValue(Barcode.GuardBarHeight);
-        instanceCUnitGuardBarHeight.Enabled = Barcode.GuardBar;
+        guardBarInput.SetValue(Barcode.GuardBarHeight);
+        guardBarInput.Enabled = Barcode.GuardBar;
 
-        numericPdf417Columns.Value = (decimal)Barcode.Pdf417Columns;
-        numericPdf417Rows.Value = (decimal)Barcode.Pdf417Rows;
-        comboBoxPdf417CompactionType.Text = Barcode.Pdf417CompactionType.ToString();
-        comboBoxPdf417ErrorCorrection.Text = Barcode.Pdf417ErrorCorrectionLevel.ToString();
+        columnCountUpDown.Value = (decimal)Barcode.Pdf417Columns;
+        rowCountUpDown.Value = (decimal)Barcode.Pdf417Rows;
+        fifthTypeComboBox.Text = Barcode.Pdf417CompactionType.ToString();
+        thirdCorrectionComboBox.Text = Barcode.Pdf417ErrorCorrectionLevel.ToString();
         checkBoxPdf417Truncated.Checked = Barcode.Pdf417Truncated;
 
         //POSTNET-PLANET
@@ -429,29 +429,29 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         comboBoxUspsFimPattern.Text = Barcode.UspsFimPattern.ToString();
         numericHorzBarsCount.Value = Barcode.UspsHorizontalBarsCount;
 
-        comboBoxTelepenEncoding.Text = Barcode.TelepenEncoding.ToString();
+        firstEncodingComboBox.Text = Barcode.TelepenEncoding.ToString();
 
         instanceCUnitPharmacodeBarsSpacing.SetValue(Barcode.PharmacodeBarsSpacing);
         instanceCUnitPharmacodeThickBarWidth.SetValue(Barcode.PharmacodeThickBarWidth);
         instanceCUnitPharmacodeThinBarWidth.SetValue(Barcode.PharmacodeThinBarWidth);
 
-        comboBoxAztecCodeFormat.Text = Barcode.AztecCodeFormat.ToString();
-        numericAztecCodeErrorCorrection.Value = Barcode.AztecCodeErrorCorrection;
+        firstSizesComboBox.Text = Barcode.AztecCodeFormat.ToString();
+        errorPercentUpDown.Value = Barcode.AztecCodeErrorCorrection;
 
         numericPdf417AspectRatio.Value = (decimal)Barcode.Pdf417AspectRatio;
-        textBoxPdf417FileId.Text = Barcode.Pdf417FileId;
-        numericPdf417SegmentCount.Value = Barcode.Pdf417SegmentCount;
-        numericPdf417SegmentIndex.Value = Barcode.Pdf417SegmentIndex;
-        comboBoxMicroPdf417Version.Text = Barcode.MicroPdf417Version.ToString();
+        idTextBox.Text = Barcode.Pdf417FileId;
+        totalUpDown.Value = Barcode.Pdf417SegmentCount;
+        indexUpDown.Value = Barcode.Pdf417SegmentIndex;
+        thirdVersionComboBox.Text = Barcode.MicroPdf417Version.ToString();
         comboBoxIsbt128DataStructure.Text = Barcode.Isbt128DataStructure.ToString();
         checkBoxHIBCFormatHumanReadableText.Checked = Barcode.HibcFormatHumanReadableText;
         checkBoxUseQuietZoneForText.Checked = Barcode.UseQuietZoneForText;
-        comboBoxMaxiCodeMode.Text = Barcode.MaxiCodeMode.ToString();
-        numericMaxiCodeSymbolCount.Value = Barcode.MaxiCodeSymbolCount;
-        numericMaxiCodeSymbolIndex.Value = Barcode.MaxiCodeSymbolIndex;
+        firstModeComboBox.Text = Barcode.MaxiCodeMode.ToString();
+        rowsUpDown.Value = Barcode.MaxiCodeSymbolCount;
+        columnsUpDown.Value = Barcode.MaxiCodeSymbolIndex;
         checkBoxMaxiCodeProcessTilde.Checked = Barcode.MaxiCodeProcessTilde;
         checkBoxMaxiCodeDrawPixelBasedSymbol.Checked = Barcode.MaxiCodeDrawPixelBasedSymbol;
-        numericSegmentsPerRow.Value = Barcode.SegmentsPerRow;
+        segmentsUpDown.Value = Barcode.SegmentsPerRow;
 
         instanceCUnitPaddingBottom.SetValue(Barcode.BarcodePadding.Bottom);
         instanceCUnitPaddingLeft.SetValue(Barcode.BarcodePadding.Left);
@@ -463,13 +463,13 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         checkBoxHibcUseIsoIec15434Encoding.Checked = Barcode.HibcUseIsoIec15434Encoding;
 
         SecondSymbologyList.Text = Barcode.HanXinCodeByteEncodingName;
-        comboBoxHanXinCodeErrorCorrectionLevel.Text = Barcode.HanXinCodeErrorCorrectionLevel.ToString();
-        comboBoxHanXinCodeEncoding.Text = Barcode.HanXinCodeEncoding.ToString();
-        comboBoxHanXinCodeVersion.Text = Barcode.HanXinCodeVersion.ToString();
+        secondCorrectionComboBox.Text = Barcode.HanXinCodeErrorCorrectionLevel.ToString();
+        secondEncodingComboBox.Text = Barcode.HanXinCodeEncoding.ToString();
+        secondVersionComboBox.Text = Barcode.HanXinCodeVersion.ToString();
 
-        textBoxArtBarImagePattern.Text = Barcode.ArtBarImagePattern;
-        textLogoImagePath.Text = Barcode.ArtLogoImage;
-        comboBoxLogoImagePosition.Text = Barcode.ArtLogoImagePosition.ToString();
+        barImageTextBox.Text = Barcode.ArtBarImagePattern;
+        logoImageTextBox.Text = Barcode.ArtLogoImage;
+        logoModeComboBox.Text = Barcode.ArtLogoImagePosition.ToString();
         numericLogoImagePercentage.Value = Barcode.ArtLogoImagePercentage;
         numericLogoImageOpacity.Value = Barcode.ArtLogoImageOpacity;
 
@@ -495,7 +495,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         secondColorsFourthPicker.SetColor( Barcode.Pharmacode2DColorField8);
 
         comboBoxJABCodeColors.Text = Barcode.JABCodeColors.ToString();
-        numericJABCodeSymbolCount.Value = Barcode.JABCodeSymbolCount;
+        levelCountUpDown.Value = Barcode.JABCodeSymbolCount;
         comboBoxJABCodeSymbolEccLevel.Text = Barcode.JABCodeSymbolEccLevel;
         comboBoxJABCodeSymbolPosition.Text = Barcode.JABCodeSymbolPosition;
         comboBoxJABCodeSymbolVersion.Text = Barcode.JABCodeSymbolVersion;
@@ -617,7 +617,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
     void OnGuardBarChanged(object sender, EventArgs e)
     {
-        instanceCUnitGuardBarHeight.Enabled = guardBarCheckBox.Checked;
+        guardBarInput.Enabled = guardBarCheckBox.Checked;
 
         RenderBarcode();
     }
@@ -625,7 +625,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     void OnQRCodeEncodingChanged(object sender, EventArgs e)
     {
         // The byte-encoding option is only usable when the text mode is Auto or Byte.
-        this.labelQRCodeSwitchToByteEnc.Enabled = comboBoxQRCodeTextMode.Text == "Auto" || comboBoxQRCodeTextMode.Text == "Byte";
+        this.labelQRCodeSwitchToByteEnc.Enabled = qrEncodingComboBox.Text == "Auto" || qrEncodingComboBox.Text == "Byte";
         RenderBarcode();
     }
 
@@ -721,14 +721,14 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     {
         string filename = BrowseForFile();
         if (!string.IsNullOrEmpty(filename))
-            textLogoImagePath.Text = filename;
+            logoImageTextBox.Text = filename;
     }
 
     private void OnBrowseBarImage(object sender, EventArgs e)
     {
         string filename = BrowseForFile();
         if (!string.IsNullOrEmpty(filename))
-            textBoxArtBarImagePattern.Text = filename;
+            barImageTextBox.Text = filename;
     }
 
     /// <summary>

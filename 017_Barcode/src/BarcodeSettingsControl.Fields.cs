@@ -5,8 +5,11 @@ namespace Neodynamic.SDK.Barcode;
 /// The fields that the pieces of this control use but none declares. The designer piece (.cs)
 /// declares its controls under designer names, InitializeComponent (.4) creates them under the
 /// names below, and RenderBarcode/ShowBarcodeSettings (.2) read the settings through names of
-/// their own; the .2 names whose control could be told from its use (preview, rotation radios,
-/// colour pickers, check boxes) were pointed at the .4 controls, the others are declared here.
+/// their own; the .2 names whose control could be told from its use were pointed at the .4
+/// controls: preview, rotation radios, colour pickers, check boxes, and the lists, numbers and
+/// text boxes whose items (the enum's member count, shared item texts), ranges or place (the
+/// image tab, the groups of the bearer bars and of the add-on, the QR Code and Han Xin rows)
+/// tell their setting. The others are declared here and no control is made for them.
 /// </summary>
 internal sealed partial class BarcodeSettingsControl : UserControl
 {
@@ -319,17 +322,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     private CheckBox checkBoxPostal4StateAddStartStopChar;
     private CheckBox checkBoxUseQuietZoneForText;
     private CheckBox checkSnapsToDevicePixels;
-    private ComboBox comboBearerBarStyle;
-    private ComboBox comboBoxAztecCodeFormat;
-    private ComboBox comboBoxCode128CharSet;
-    private ComboBox comboBoxCode16KMode;
-    private ComboBox comboBoxDataMatrixEncoding;
-    private ComboBox comboBoxDataMatrixFormat;
     private ComboBox comboBoxDotCodeModuleShape;
-    private ComboBox comboBoxEanUpcSupplement;
-    private ComboBox comboBoxHanXinCodeEncoding;
-    private ComboBox comboBoxHanXinCodeErrorCorrectionLevel;
-    private ComboBox comboBoxHanXinCodeVersion;
     private ComboBox comboBoxIsbt128DataStructure;
     private ComboBox comboBoxItf14LeftHMark;
     private ComboBox comboBoxItf14RightHMark;
@@ -337,31 +330,18 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     private ComboBox comboBoxJABCodeSymbolEccLevel;
     private ComboBox comboBoxJABCodeSymbolPosition;
     private ComboBox comboBoxJABCodeSymbolVersion;
-    private ComboBox comboBoxLogoImagePosition;
-    private ComboBox comboBoxMaxiCodeMode;
-    private ComboBox comboBoxMicroPdf417Version;
-    private ComboBox comboBoxMicroQRCodeVersion;
-    private ComboBox comboBoxMsiChecksum;
-    private ComboBox comboBoxPdf417CompactionType;
-    private ComboBox comboBoxPdf417ErrorCorrection;
     private ComboBox comboBoxPh2DColorFields;
     private ComboBox comboBoxPh2DTriggerMark;
-    private ComboBox comboBoxQRCodeErrorCorrectionLevel;
-    private ComboBox comboBoxQRCodeTextMode;
-    private ComboBox comboBoxQRCodeVersion;
     private ComboBox comboBoxStartChar;
     private ComboBox comboBoxStopChar;
-    private ComboBox comboBoxTelepenEncoding;
     private ComboBox comboBoxUpceSystem;
     private ComboBox comboBoxUspsFimPattern;
     private LabeledTextBox instanceCUnitBarHeight;
     private LabeledTextBox instanceCUnitBarWidth;
     private LabeledTextBox instanceCUnitBarcodeModuleSize;
-    private LabeledTextBox instanceCUnitBearerBarWidth;
     private LabeledTextBox instanceCUnitBorderRadius;
     private LabeledTextBox instanceCUnitBorderWidth;
     private LabeledTextBox instanceCUnitBottom;
-    private LabeledTextBox instanceCUnitGuardBarHeight;
     private LabeledTextBox instanceCUnitPaddingBottom;
     private LabeledTextBox instanceCUnitPaddingLeft;
     private LabeledTextBox instanceCUnitPaddingRight;
@@ -380,31 +360,15 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     private LabeledTextBox instanceCUnitTlc39MicroPdf417BarWidth;
     private LabeledTextBox instanceCUnitTlc39MicroPdf417RowBarHeight;
     private LabeledTextBox instanceCUnitTop;
-    private Label labelHints;
-    private Label labelHintsTitle;
-    private NumericUpDown numericAztecCodeErrorCorrection;
-    private NumericUpDown numericBarRatio;
     private NumericUpDown numericBarWidthAdjustment;
     private NumericUpDown numericDotCodeColumns;
     private NumericUpDown numericDotCodeRows;
     private NumericUpDown numericHorzBarsCount;
-    private NumericUpDown numericJABCodeSymbolCount;
     private NumericUpDown numericLogoImageOpacity;
     private NumericUpDown numericLogoImagePercentage;
-    private NumericUpDown numericMaxiCodeSymbolCount;
-    private NumericUpDown numericMaxiCodeSymbolIndex;
     private NumericUpDown numericPdf417AspectRatio;
-    private NumericUpDown numericPdf417Columns;
-    private NumericUpDown numericPdf417Rows;
-    private NumericUpDown numericPdf417SegmentCount;
-    private NumericUpDown numericPdf417SegmentIndex;
-    private NumericUpDown numericSegmentsPerRow;
     private TextBox textAspectRatio;
-    private TextBox textBoxArtBarImagePattern;
-    private TextBox textBoxPdf417FileId;
-    private TextBox textBoxSuppCode;
     private TextBox textBoxText;
-    private TextBox textLogoImagePath;
 
     /// <summary>
     /// A sample picked from the catalogue sets the symbology of the barcode being edited and shows
