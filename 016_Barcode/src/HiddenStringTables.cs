@@ -49,6 +49,15 @@ internal static class ResourceStrings
 		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Data Matrix data pattern"); }
 	}
 
+	/// <summary>
+	/// The pattern that Telepen ASCII data must match (TelepenBarcode.pattern2): the twin in part
+	/// 014 reads it from its hidden table.
+	/// </summary>
+	internal static string TelepenAsciiPattern
+	{
+		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Telepen ASCII pattern"); }
+	}
+
 	internal static string Mod11Weights
 	{
 		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Modulus 11 weights"); }

@@ -7,13 +7,31 @@ namespace Neodynamic.SDK.Barcode;
 
 sealed class TelepenBarcode : BarcodeBase
 {
-	static int[] asciiPattern;
+	// The 16-module bar and space pattern of each value 0..126 (most significant bit first; 127
+	// draws nothing), which this part declares and fills nowhere: part 014's table (its Telepen
+	// encoder's CharacterPatterns), as in parts 007 and 013.
+	static int[] asciiPattern = new int[]
+	{
+		61166, 48058, 58298, 44782, 60346, 47342, 35054, 43962, 60986, 47854, 58094, 44602,
+		60142, 41530, 35386, 43758, 61114, 48014, 58254, 44730, 60302, 47290, 35002, 43918,
+		59534, 47802, 58042, 43150, 60090, 41614, 35470, 43706, 61154, 48046, 58286, 44770,
+		60334, 47330, 35042, 43950, 60974, 47842, 58082, 44590, 60130, 41518, 35374, 43746,
+		61102, 47650, 57890, 44718, 59938, 47278, 34990, 43554, 59554, 47790, 58030, 43170,
+		60078, 41634, 35490, 43694, 61162, 48056, 58296, 44778, 60344, 47338, 35050, 43960,
+		60984, 47850, 58090, 44600, 60138, 41528, 35384, 43754, 61112, 48010, 58250, 44728,
+		60298, 47288, 35000, 43914, 59530, 47800, 58040, 43146, 60088, 41610, 35466, 43704,
+		61064, 48042, 58282, 44680, 60330, 47240, 34952, 43946, 60970, 47752, 57992, 44586,
+		60040, 41514, 35370, 43656, 61098, 47656, 57896, 44714, 59944, 47274, 34986, 43560,
+		59560, 47786, 58026, 43176, 60074, 41640, 35496
+	};
 
 	TelepenEncoding _encoding;
 	byte[] _data;
 	byte[] _dataForEncoding;
-	static string pattern1;
-	static string pattern2;
+	// The numeric content pattern is part 014's; the ASCII one is read from the hidden table there,
+	// as here.
+	static string pattern1 = "^[0-9]*$";
+	static string pattern2 { get { return ResourceStrings.TelepenAsciiPattern; } }
 
 	public override string GetText()
 	{
