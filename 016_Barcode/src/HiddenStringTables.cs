@@ -58,6 +58,20 @@ internal static class ResourceStrings
 		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Telepen ASCII pattern"); }
 	}
 
+	/// <summary>
+	/// The FedEx Ground 96 validation pattern and caption format (FedExGround96Barcode): the twins
+	/// in parts 019, 020 and 024 read them from their hidden tables.
+	/// </summary>
+	internal static string FedExGround96Pattern
+	{
+		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; FedEx Ground 96 pattern"); }
+	}
+
+	internal static string FedExGround96CaptionFormat
+	{
+		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; FedEx Ground 96 caption format"); }
+	}
+
 	internal static string Mod11Weights
 	{
 		get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 016) is not in the sources; Modulus 11 weights"); }
