@@ -8,4 +8,18 @@ internal static class ResourceStrings
     {
         throw new System.NotSupportedException("Hidden string table 'ResourceStrings.GetString' (part 001) is not in the sources; id " + id);
     }
+
+    /// <summary>
+    /// The FedEx Ground 96 validation pattern and caption format (FedExGround96Barcode): the twins
+    /// in parts 019, 020 and 024 read them from their hidden tables.
+    /// </summary>
+    internal static string FedExGround96Pattern
+    {
+        get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 001) is not in the sources; FedEx Ground 96 pattern"); }
+    }
+
+    internal static string FedExGround96CaptionFormat
+    {
+        get { throw new System.NotSupportedException("Hidden string table 'ResourceStrings' (part 001) is not in the sources; FedEx Ground 96 caption format"); }
+    }
 }
