@@ -263,4 +263,95 @@ internal class EanBarcodeBase : BarcodeBase
         this.OddLeftCodes.Add('9', ResourceStrings.GetString(-1988566633));
         this.SupplementParityPatterns = new string[10]{ ResourceStrings.GetString(-1988573378), ResourceStrings.GetString(-1988573494), ResourceStrings.GetString(-1988573482), ResourceStrings.GetString(-1988573470), ResourceStrings.GetString(-1988573458), ResourceStrings.GetString(-1988573446), ResourceStrings.GetString(-1988573562), ResourceStrings.GetString(-1988573550), ResourceStrings.GetString(-1988573538), ResourceStrings.GetString(-1988573526) };
     }
+
+    /// <summary>
+    /// Stacks the 2D part (mode 1: PDF417, falling back to mode 2: MicroPDF417) of an EAN symbol
+    /// with a composite text above the linear bars, with the separator between them.
+    /// </summary>
+    protected void StackCompositePart(ref short mode, string data, short errorLevel, short microVersion)
+    {
+        if (mode <= 0)
+            return;
+        BarcodeBase supplementBarcode = null;
+        // Mode 1 tries PDF417 first; any exception during its build falls back to Micro PDF417
+        // (mode 2).
+        if (mode == 1)
+        {
+            try
+            {
+                supplementBarcode = new Pdf417Encoder() { ErrorLevel = errorLevel };
+                supplementBarcode.SetContent(data);
+                supplementBarcode.SetModuleWidth(this.GetModuleWidth());
+                supplementBarcode.SetWideRatio(this.GetWideRatio());
+                supplementBarcode.ResetShapes();
+                if (supplementBarcode.GetProperties().Count > 0)
+                {
+                    foreach (object key in supplementBarcode.GetProperties().Keys)
+                        this.GetProperties().Add(key, supplementBarcode.GetProperties()[key]);
+                }
+            }
+            catch
+            {
+                mode = 2;
+            }
+        }
+        if (mode == 2)
+        {
+            // The fallback has no catch, so a failure here reaches the caller.
+            supplementBarcode = new MicroPdf417Encoder() { version = microVersion };
+            supplementBarcode.SetContent(data);
+            supplementBarcode.SetModuleWidth(this.GetModuleWidth());
+            supplementBarcode.SetWideRatio(this.GetWideRatio());
+            supplementBarcode.ResetShapes();
+            if (supplementBarcode.GetProperties().Count > 0)
+            {
+                foreach (object key in supplementBarcode.GetProperties().Keys)
+                    this.GetProperties().Add(key, supplementBarcode.GetProperties()[key]);
+            }
+        }
+        // If the 2D part drew no bars, the linear symbol is left as drawn.
+        if (supplementBarcode.GetShapes().GetBars().Count <= 0)
+            return;
+        // The linear bars are moved into a temporary layer so the 2D bars can be placed first and
+        // the linear bars shifted beneath them.
+        BarLayer mainLayer = new BarLayer();
+        mainLayer.GetBars().AddRange(this.GetShapes().GetBars());
+        this.GetShapes().GetBars().Clear();
+        PointD bounds = supplementBarcode.GetShapes().GetBounds();
+        // The horizontal shift lines the linear symbol up against the 2D part's bounds, less one
+        // module and the row height value.
+        double offsetX = bounds.GetX() - this.GetShapes().GetRowHeight() - this.GetModuleWidth();
+        double offsetY = bounds.GetY();
+        this.GetShapes().GetBars().AddRange(supplementBarcode.GetShapes().GetBars());
+        // These six rectangles form a three-step separator, each step two modules tall, between
+        // the 2D part and the linear symbol; offsetY grows by two modules per step.
+        this.GetShapes().GetBars().Add(new BarRectangle2(offsetX, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        this.GetShapes().GetBars().Add(new BarRectangle2(bounds.GetX() - this.GetModuleWidth() * 2.0, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        offsetY += this.GetModuleWidth() * 2.0;
+        this.GetShapes().GetBars().Add(new BarRectangle2(offsetX - this.GetModuleWidth(), offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        this.GetShapes().GetBars().Add(new BarRectangle2(bounds.GetX() - this.GetModuleWidth(), offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        offsetY += this.GetModuleWidth() * 2.0;
+        this.GetShapes().GetBars().Add(new BarRectangle2(offsetX, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        this.GetShapes().GetBars().Add(new BarRectangle2(bounds.GetX() - this.GetModuleWidth() * 2.0, offsetY, this.GetModuleWidth(), this.GetModuleWidth() * 2.0, true));
+        offsetY += this.GetModuleWidth() * 2.0;
+        // BarRectangle2 is copied, shifted and written back, so changing the local copy alone
+        // would not move the bar.
+        for (int index = 0; index < mainLayer.GetBars().Count; ++index)
+        {
+            BarRectangle2 bar = mainLayer.GetBars()[index];
+            bar.SetLeft(bar.GetLeft() + offsetX);
+            bar.SetTop(bar.GetTop() + offsetY);
+            mainLayer.GetBars()[index] = bar;
+        }
+        this.GetShapes().GetBars().AddRange(mainLayer.GetBars());
+        // Every stored cursor position moves by offsetX so labels and guards stay aligned with the
+        // shifted bars.
+        this.GetShapes().SetFontSize(this.GetShapes().GetFontSize() + offsetX);
+        this.GetShapes().SetRowSpacing(this.GetShapes().GetRowSpacing() + offsetX);
+        this.GetShapes().SetQuietZone(this.GetShapes().GetQuietZone() + offsetX);
+        this.GetShapes().SetRowHeight(this.GetShapes().GetRowHeight() + offsetX);
+        this.GetShapes().SetMagnification(this.GetShapes().GetMagnification() + offsetX);
+        this.GetShapes().SetBarHeight(this.GetShapes().GetBarHeight() + offsetX);
+        this.GetShapes().SetModuleWidth(this.GetShapes().GetModuleWidth() + offsetX);
+    }
 }
