@@ -1736,6 +1736,7 @@ internal sealed class ImageDrawRenderer
 
 		Bitmap bmpCanvas =
 			new Bitmap(w, h, PixelFormat.Format32bppArgb);
+		bmpCanvas.SetResolution((float) this.dpi, (float) this.dpi);
 
 		Graphics g = Graphics.FromImage(bmpCanvas);
 
@@ -1780,6 +1781,7 @@ internal sealed class ImageDrawRenderer
 	internal static Bitmap ApplyElementActions(Element e, Bitmap o, int x)
 	{
 		Bitmap bmpResult = new Bitmap (o.Width, o.Height, o.PixelFormat);
+		bmpResult.SetResolution (x, x);
 		using (Graphics g = Graphics.FromImage (bmpResult))
 		{
 			g.DrawImage (o, new Rectangle (0, 0, bmpResult.Width, bmpResult.Height), 0, 0, o.Width, o.Height, GraphicsUnit.Pixel);
@@ -1797,6 +1799,7 @@ internal sealed class ImageDrawRenderer
 	internal Bitmap ApplyActions(Bitmap e)
 	{
 		Bitmap bmpResult = new Bitmap(e.Width, e.Height, e.PixelFormat);
+		bmpResult.SetResolution((float) this.dpi, (float) this.dpi);
 		using (Graphics g = Graphics.FromImage(bmpResult))
 		{
 			g.DrawImage(e, new Rectangle(0, 0, bmpResult.Width, bmpResult.Height), 0, 0, e.Width, e.Height, GraphicsUnit.Pixel);

@@ -26,12 +26,15 @@ public class ExpressionTests
         label.Items.Add(new TextItem(0, 0, 2, 0.5, "") { Name = "Title", Expression = "\"Lot \" + [DataFields!name].ToUpper() + \"-\" + labelNumber" });
         label.Items.Add(new TextItem(0, 1, 2, 0.5, "") { Name = "Total", Expression = "[qty] * 2 + qty" });
         label.Items.Add(new TextItem(0, 2, 2, 0.5, "") { Expression = "[Items!Title].Length" });
+        // An item's Expressionable properties are offered as [Items!Name.Property].
+        label.Items.Add(new TextItem(0, 3, 2, 0.5, "") { Expression = "[Items!Title.Width] * 2" });
         ExpressionEngine engine = Engine();
         LabelRenderer.ApplyExpressions(ref label, engine);
         Assert.Equal("Lot ABC-2", ((TextItem)label.Items[0]).Text);
         Assert.Equal("9", ((TextItem)label.Items[1]).Text);
         // Item values are taken before the item expressions run.
         Assert.Equal("0", ((TextItem)label.Items[2]).Text);
+        Assert.Equal("4", ((TextItem)label.Items[3]).Text);
         // Enums marked Expressionable are registered by their names.
         Assert.Equal(BarcodeSizing.Fill, engine.Evaluate("BarcodeSizing.Fill"));
     }

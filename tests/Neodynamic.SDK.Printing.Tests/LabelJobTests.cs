@@ -89,6 +89,33 @@ public class LabelJobTests
         Assert.Equal(4, back.NumberOfSections);
     }
 
+    // An image item's monochrome settings and an RFID tag's lock settings are get-only; the
+    // template skipped them, and the memory bank lock was written with ';' but read with ','.
+    [Fact]
+    public void TemplateKeepsImageMonochromeAndRfidLockSettings()
+    {
+        ImageItem image = new ImageItem(0, 0);
+        image.MonochromeSettings.Threshold = 70;
+        image.MonochromeSettings.DitherMethod = DitherMethod.Threshold;
+        RFIDTagItem tag = new RFIDTagItem();
+        tag.LockMemoryBank.Apply = true;
+        tag.LockMemoryBank.EPCMemoryBank = RFIDLockValue.Lock;
+        tag.PermaLockMemorySection.Apply = true;
+        tag.PermaLockMemorySection.NumberOfSections = 3;
+        ThermalLabel label = new ThermalLabel(UnitType.Inch, 2, 1);
+        label.Items.Add(image);
+        label.Items.Add(tag);
+        ThermalLabel back = ThermalLabel.CreateFromXmlTemplate(label.GetXmlTemplate());
+
+        ImageItem backImage = (ImageItem)back.Items[0];
+        Assert.Equal(70, backImage.MonochromeSettings.Threshold);
+        Assert.Equal(DitherMethod.Threshold, backImage.MonochromeSettings.DitherMethod);
+        RFIDTagItem backTag = (RFIDTagItem)back.Items[1];
+        Assert.True(backTag.LockMemoryBank.Apply);
+        Assert.Equal(RFIDLockValue.Lock, backTag.LockMemoryBank.EPCMemoryBank);
+        Assert.Equal(3, ((RFIDTagItem)backTag.Clone()).PermaLockMemorySection.NumberOfSections);
+    }
+
     private static byte[] Receive(TcpListener listener, byte[] reply = null)
     {
         using (TcpClient client = listener.AcceptTcpClient())

@@ -152,4 +152,22 @@ public class FaultTests
         Assert.Equal(new Size(60, 40), sizes[0]);
         Assert.NotEqual(sizes[0], sizes[1]);
     }
+
+    // An action on the whole output image and an element's Stretch render: the canvas and the
+    // copies handed to the actions carry the renderer's dpi (a new bitmap has none under Mono).
+    [Fact]
+    public void WholeImageActionAndStretchRender()
+    {
+        ImageDraw draw = new ImageDraw();
+        draw.Canvas.Width = 300;
+        draw.Canvas.Height = 150;
+        RectangleShapeElement shape = new RectangleShapeElement(40, 20);
+        shape.Actions.Add(new Stretch(100, 50));
+        draw.Elements.Add(shape);
+        draw.Actions.Add(new Rotate(30, System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic));
+        using (Bitmap b = new Bitmap(new MemoryStream(draw.GetOutputImageBinary())))
+            Assert.Equal(new Size(334, 280), b.Size);
+        using (Bitmap b = shape.GetOutputImage())
+            Assert.Equal(new Size(100, 50), b.Size);
+    }
 }

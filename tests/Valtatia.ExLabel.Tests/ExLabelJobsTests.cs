@@ -224,4 +224,17 @@ public class ExLabelRulesTests
         lids.DataSources.Add(qty);
         Assert.Equal("Bolt/Q007", LabelContainer.GetItemValue(LabelItemDataSource.FromXml(lids.ToXml()), dt.Rows[0]));
     }
+
+    // A custom function value that is no single CF_ call is an expression: the printing library's
+    // engine evaluates it with the record's fields.
+    [Fact]
+    public void CustomFunctionExpressionTakesTheRecordsFields()
+    {
+        var dt = new DataTable();
+        dt.Columns.Add("Name");
+        dt.Rows.Add("bolt m4");
+        var lids = new LabelItemDataSource();
+        lids.DataSources.Add(new DataSource { Type = DataSourceType.CustomFunction, DataValue = "\"Lot \" + [DataFields!Name].ToUpper()" });
+        Assert.Equal("Lot BOLT M4", LabelContainer.GetItemValue(lids, dt.Rows[0]));
+    }
 }

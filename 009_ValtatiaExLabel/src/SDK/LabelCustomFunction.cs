@@ -41,15 +41,21 @@ namespace Valtatia.ExLabel.SDK
         }
 
         /// <summary>
-        /// Works out one call. Data field references take their value from the record, or stay as
-        /// written when there is no record.
+        /// Works out one call, or any other expression through the printing library's engine.
+        /// Data field references take their value from the record, or stay as written when there
+        /// is no record.
         /// </summary>
         public static string Evaluate(string strExpression, DataRow row)
         {
             string expr = (strExpression ?? "").Trim();
             int open = expr.IndexOf('(');
             if (!expr.StartsWith(mdlDeclaration.CUSTOM_FUNCTION_TERMINATOR) || open < 0 || !expr.EndsWith(")"))
-                return ResolveArgument(expr, row);
+            {
+                if (row == null) return ResolveArgument(expr, row);
+                ExpressionEngine engine = ExpressionBuilder.DefaultExpressionEngine;
+                engine.SetDataFields(row.Table.Columns, row);
+                return Convert.ToString(engine.Evaluate(expr), CultureInfo.InvariantCulture);
+            }
             string name = expr.Substring(0, open).Trim();
             var args = SplitArguments(expr.Substring(open + 1, expr.Length - open - 2)).Select(a => ResolveArgument(a, row)).ToList();
             string Arg(int i) => i < args.Count ? args[i] : "";

@@ -31,7 +31,10 @@ namespace Neodynamic.SDK.Printing
 
         internal void ghe(DataColumnCollection columns, DataRow row) { SetDataFields(columns, row); }
 
-        /// <summary>Makes the label's named items available (their text or code) by item name.</summary>
+        /// <summary>
+        /// Makes the label's named items available: their text or code by item name, and each
+        /// Expressionable property as Name.Property ([Items!Name.Property]).
+        /// </summary>
         internal void ghd(ThermalLabel label)
         {
             foreach (Item i in label.Items)
@@ -39,6 +42,8 @@ namespace Neodynamic.SDK.Printing
                 if (string.IsNullOrEmpty(i.Name)) continue;
                 if (i is TextItem) _values[i.Name] = ((TextItem)i).Text;
                 else if (i is BarcodeItem) _values[i.Name] = ((BarcodeItem)i).Code;
+                foreach (System.Reflection.PropertyInfo p in i.GetType().GetProperties().Where(p => p.IsDefined(typeof(ExpressionableAttribute), true)))
+                    _values[i.Name + "." + p.Name] = p.GetValue(i, null);
             }
         }
 

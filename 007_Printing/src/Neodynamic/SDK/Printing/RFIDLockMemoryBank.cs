@@ -169,7 +169,7 @@ namespace Neodynamic.SDK.Printing
             res.Add(this.EPCMemoryBank.ToString());
             res.Add(this.USERMemoryBank.ToString());
 
-            return string.Join(";", res.ToArray());
+            return string.Join(",", res.ToArray());
         }
 
         /// <summary>

@@ -12,7 +12,9 @@ namespace Neodynamic.SDK.Printing
 {
     /// <summary>
     /// Writes and reads the declared public properties of the simple items (text, image, RFID,
-    /// literal) as XML attributes, leaving out values equal to a new instance's.
+    /// literal) as XML attributes, leaving out values equal to a new instance's. The get-only
+    /// settings objects go too: the RFID locks in their own string form, the monochrome settings
+    /// by their members.
     /// </summary>
     internal static class ItemXml
     {
@@ -22,6 +24,26 @@ namespace Neodynamic.SDK.Printing
         {
             return item.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
                 .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0);
+        }
+
+        private static IEnumerable<PropertyInfo> Settings(Item item)
+        {
+            return item.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                .Where(p => !p.CanWrite && (p.PropertyType == typeof(MonochromeSettings) || p.PropertyType == typeof(RFIDLockMemoryBank) || p.PropertyType == typeof(RFIDPermaLockMemorySection)));
+        }
+
+        /// <summary>The string form of an RFID lock setting; null for the monochrome settings.</summary>
+        private static string Serialize(object v)
+        {
+            if (v is RFIDLockMemoryBank) return ((RFIDLockMemoryBank)v).Serialize();
+            if (v is RFIDPermaLockMemorySection) return ((RFIDPermaLockMemorySection)v).Serialize();
+            return null;
+        }
+
+        private static void Deserialize(object v, string s)
+        {
+            if (v is RFIDLockMemoryBank) ((RFIDLockMemoryBank)v).Deserialize(s);
+            else ((RFIDPermaLockMemorySection)v).Deserialize(s);
         }
 
         internal static void Write(Item item, XmlWriter w)
@@ -47,6 +69,20 @@ namespace Neodynamic.SDK.Printing
                 else if (v is byte[])
                     w.WriteAttributeString(p.Name, Convert.ToBase64String((byte[])v));
             }
+            foreach (PropertyInfo p in Settings(item))
+            {
+                object v = p.GetValue(item, null), d = p.GetValue(defaults, null);
+                string s = Serialize(v);
+                if (s != null)
+                {
+                    if (s != Serialize(d)) w.WriteAttributeString(p.Name, s);
+                }
+                else foreach (PropertyInfo m in p.PropertyType.GetProperties())
+                {
+                    object mv = m.GetValue(v, null);
+                    if (!Equals(mv, m.GetValue(d, null))) w.WriteAttributeString(m.Name, Convert.ToString(mv, ci));
+                }
+            }
             w.WriteEndElement();
         }
 
@@ -68,6 +104,19 @@ namespace Neodynamic.SDK.Printing
                 else if (t == typeof(Font)) ((Font)p.GetValue(item, null)).ImportFromString(s);
                 else if (t == typeof(byte[])) p.SetValue(item, Convert.FromBase64String(s), null);
             }
+            foreach (PropertyInfo p in Settings(item))
+            {
+                object v = p.GetValue(item, null);
+                if (Serialize(v) != null)
+                {
+                    if (r.MoveToAttribute(p.Name)) Deserialize(v, r.Value);
+                }
+                else foreach (PropertyInfo m in p.PropertyType.GetProperties())
+                {
+                    if (r.MoveToAttribute(m.Name))
+                        m.SetValue(v, m.PropertyType.IsEnum ? Enum.Parse(m.PropertyType, r.Value) : Convert.ChangeType(r.Value, m.PropertyType, ci), null);
+                }
+            }
             r.MoveToElement();
         }
 
@@ -86,6 +135,13 @@ namespace Neodynamic.SDK.Printing
                 else if (v is Font) v = ((Font)v).Clone();
                 else if (v is byte[]) v = ((byte[])v).Clone();
                 p.SetValue(to, v, null);
+            }
+            foreach (PropertyInfo p in Settings(from))
+            {
+                object v = p.GetValue(from, null), t = p.GetValue(to, null);
+                string s = Serialize(v);
+                if (s != null) Deserialize(t, s);
+                else foreach (PropertyInfo m in p.PropertyType.GetProperties()) m.SetValue(t, m.GetValue(v, null), null);
             }
         }
     }
