@@ -719,7 +719,10 @@ internal abstract class BarcodeBase
     {
         if ((psValue != null) && (psValue.Length > 0))
         {
-            return int.Parse(psValue) % 7;
+            int iRemainder = 0;
+            foreach (char c in psValue)
+                iRemainder = (iRemainder * 10 + Int32.Parse(c.ToString())) % 7;
+            return iRemainder;
         }
         else
             throw new BarcodeException(13000);
