@@ -274,6 +274,7 @@ internal sealed class CombinatorialBarcode : BarcodeBase
         // count numbers the patterns in the order FillBars visits them. The pattern whose ordinal
         // equals target is the one emitted.
         count = 0;
+        patternBuilder.Length = 0;
         FillBars(ElementCount, 3, ElementCount, ElementCount);
         string s = patternBuilder.ToString();
         // The builder is reused to hold the colour string. Its length must be cleared after the
