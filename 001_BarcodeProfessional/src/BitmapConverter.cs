@@ -123,7 +123,11 @@ internal abstract class BitmapConverter {
 			WriteIndexedPixels(data, result, width, height, rect);
 		} finally {
 			// If LockBits threw, data is still null when UnlockBits runs here.
-			bitmap32.UnlockBits(data);
+			try {
+				bitmap32.UnlockBits(data);
+			} finally {
+				bitmap32.Dispose();
+			}
 		}
 		return result;
 	}
