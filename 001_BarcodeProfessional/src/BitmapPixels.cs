@@ -231,6 +231,12 @@ internal sealed class BitmapPixels
 
         BitmapData bitmapData = LockBitmap(destBitmap, ImageLockMode.ReadWrite);
 
+        if (bitmapData.PixelFormat != PixelFormat.Format32bppArgb)
+        {
+            UnlockBitmap(destBitmap, bitmapData);
+            throw new ArgumentException();
+        }
+
         byte* ptr;
 
         int i = 0, j, k;
