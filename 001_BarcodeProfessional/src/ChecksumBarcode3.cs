@@ -19,13 +19,17 @@ internal sealed class ChecksumBarcode3: BarcodeRenderer {
         }
     }
     protected override void DrawBars () {
+        string data;
         try {
             // The Luhn check digit is appended to the content before encoding, so the label
             // includes it.
             int checksum = BarcodeBase.CalculateLuhnChecksum(GetContent());
-            // This call runs through the format check in SetContent again, so the content
-            // including the check digit must still match that format.
-            this.SetContent(this.GetContent() + checksum.ToString());
+            // The content including the check digit must still match the format that SetContent
+            // checks.
+            data = this.GetContent() + checksum.ToString();
+            if (!Regex.IsMatch(data, ResourceStrings.GetString(-1988575787))) {
+                throw new BarcodeException(11000);
+            }
         }
         catch (Exception exception) {
             throw exception;
@@ -34,9 +38,9 @@ internal sealed class ChecksumBarcode3: BarcodeRenderer {
         // Digits are interleaved in pairs: the first of each pair sets the bar widths and the
         // second sets the space widths. The length with the check digit must therefore be even, or
         // index + 1 runs past the end.
-        for (int index = 0; index < GetContent().Length; index += 2) {
-            string barDigits = (string)CharPatterns[GetContent()[index]];
-            string spaceDigits = (string)CharPatterns[GetContent()[index + 1]];
+        for (int index = 0; index < data.Length; index += 2) {
+            string barDigits = (string)CharPatterns[data[index]];
+            string spaceDigits = (string)CharPatterns[data[index + 1]];
             for (int i = 0; i < 5; i++) {
                 char c = barDigits[i];
                 AddPattern(c.ToString(CultureInfo.InvariantCulture), ResourceStrings.GetString(-1988564120));
@@ -46,7 +50,7 @@ internal sealed class ChecksumBarcode3: BarcodeRenderer {
         }
         AddPattern(ResourceStrings.GetString(-1988571278), ResourceStrings.GetString(-1988571272));
         if (GetShowGuards()) {
-            SetLabel(GetContent());
+            SetLabel(data);
         }
     }
 }
