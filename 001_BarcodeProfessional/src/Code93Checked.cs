@@ -36,12 +36,20 @@ internal sealed class Code93Checked : AztecCodeGenerator
 
 		// The expanded form marks field separators with È, which the next step replaces with the
 		// resource separator; that separator is also put at the front.
-		string wBary = Gs1128Barcode2.ExpandAiString(GetContent());
+		string originalContent = GetContent();
+		string wBary = Gs1128Barcode2.ExpandAiString(originalContent);
 
 		SetContent(ResourceStrings.GetString(-1988571924) + wBary.Replace('È'.ToString(), ResourceStrings.GetString(-1988571924)));
 
-		// Content is overwritten before rendering, so rendering twice would expand
-		// already-expanded data.
-		base.RenderModules();
+		// Content is overwritten before rendering and restored afterwards, so rendering twice
+		// does not expand already-expanded data.
+		try
+		{
+			base.RenderModules();
+		}
+		finally
+		{
+			SetContent(originalContent);
+		}
 	}
 }
