@@ -284,11 +284,11 @@ internal sealed class DataEncoder
                                         // Skips the prefix tag, the rest, the FNC1 and the 2 or 4
                                         // continuation characters already signalled in the header
                                         // bits.
-                                        TextHelper.AppendSegment(var, currentData, 2 + rest.Length + 1 + 2);
+                                        TextHelper.AppendSegment(var, currentData, 2 + pfxidx + rest.Length + 1 + 2);
                                     }
                                     if (pendingFNC1Switch5)
                                     {
-                                        TextHelper.AppendSegment(var, currentData, 2 + rest.Length + 1 + 4);
+                                        TextHelper.AppendSegment(var, currentData, 2 + pfxidx + rest.Length + 1 + 4);
                                     }
                                     break;
                             }
@@ -430,6 +430,9 @@ internal sealed class DataEncoder
                         //Encoding FNC1...
                         bit.Append(EncodeIso(dataStr[m]));
                         m++;
+
+                        //swith to NUMERIC
+                        mode = 1;
                     }
                     else
                     {
