@@ -11,6 +11,9 @@ using Neodynamic.WinControls.BarcodeProfessional;
 internal sealed class DataMatrixC40Encoder : DataMatrixBarcode {
     private static string PATTERN_VALID_DATA = ResourceStrings.GetString(-1988583276);
 
+    // Format picked by BuildElements from the data length; null until a format has been picked here.
+    private object autoSelectedFormat;
+
     /// <summary>
     /// Checks for malformed or unexpected input data
     /// </summary>
@@ -44,8 +47,9 @@ internal sealed class DataMatrixC40Encoder : DataMatrixBarcode {
         SetEncodingMode(DataMatrixEncoding.C40);
 
         // Step 3rd: try to encode data with the best suited Data Matrix Barcode Format
-        if(GetSymbolFormat() != DataMatrixFormat.C24X24) {
-            if(GetSymbolFormat() != DataMatrixFormat.C32X32 && GetSymbolFormat() != DataMatrixFormat.C16X48) {
+        bool formatWasAutoSelected = object.Equals(GetSymbolFormat(), autoSelectedFormat);
+        if(formatWasAutoSelected || GetSymbolFormat() != DataMatrixFormat.C24X24) {
+            if(formatWasAutoSelected || (GetSymbolFormat() != DataMatrixFormat.C32X32 && GetSymbolFormat() != DataMatrixFormat.C16X48)) {
                 SetSymbolFormat(DataMatrixFormat.C24X24);
 
                 // Lengths 45 to 51 stay at 24x24, 52 to 70 use 16x48, and 71 to 90 use 32x32.
@@ -54,6 +58,8 @@ internal sealed class DataMatrixC40Encoder : DataMatrixBarcode {
                 } else if(GetContent().Length > 70) {
                     SetSymbolFormat(DataMatrixFormat.C32X32);
                 }
+
+                autoSelectedFormat = GetSymbolFormat();
             }
         }
 
