@@ -49,15 +49,25 @@ internal sealed class Gs1128Encoder : RectMicroQRCodeGenerator {
 
         this.SetEscapeEnabled(true);
 
-        string expanded = Gs1128Barcode2.ExpandAiString(this.GetContent());
+        string original = this.GetContent();
+
+        string expanded = Gs1128Barcode2.ExpandAiString(original);
 
         // Replaces the content with a prefix plus the expanded data, turning each È marker into
-        // ASCII GS (0x1D). This runs on every draw, so the content afterwards is the expanded
-        // form.
+        // ASCII GS (0x1D). This runs on every draw, so the original content is restored
+        // afterwards.
         this.SetContent((ResourceStrings.GetString(-1988571924) 
                     + expanded.Replace('È', '\u001D')));
 
-        base.DrawModules();
+        try {
+
+            base.DrawModules();
+
+        } finally {
+
+            this.SetContent(original);
+
+        }
 
     }
 
