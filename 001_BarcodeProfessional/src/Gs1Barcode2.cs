@@ -54,6 +54,7 @@ internal sealed class Gs1Barcode2 : DataMatrixBarcode {
         } else {
             // The check character is appended before matching, so the patterns below are tested
             // against the completed value rather than the raw input.
+            string previous = this._content;
             this._content = CheckCharCalculator.AppendCheckChar(data, ResourceStrings.GetString(-1988560764));
 
             if (BarcodeBase.IsMatchPattern(this._content, ResourceStrings.GetString(-1988569356))
@@ -61,6 +62,7 @@ internal sealed class Gs1Barcode2 : DataMatrixBarcode {
             || BarcodeBase.IsMatchPattern(this._content, ResourceStrings.GetString(-1988569660))) {
                 base.SetContent(this._content);
             } else {
+                this._content = previous;
                 throw new BarcodeException(11000);
             }
         }
