@@ -39,13 +39,15 @@ internal sealed class MicroPdf417Encoder2 : MicroPdf417Symbol
             this.GetProperties().Add(ResourceStrings.GetString(-1988583322), this.SelectedVersion);
             int versionIndex = (int) this.SelectedVersion - 1;
             this.Columns = MicroPdf417Symbol.VersionCapacities[versionIndex][0];
-            // Versions narrower than four columns are replaced by the 4-column entry at index 23,
-            // and SelectedVersion is updated to match.
+            // Versions narrower than four columns are replaced by the smallest 4-column entry, from
+            // index 23 upward, that holds the data, and SelectedVersion is updated to match.
             if (this.Columns < 4)
             {
                 versionIndex = 23;
+                while (MicroPdf417Symbol.VersionCapacities[versionIndex][4] < dataCount)
+                    ++versionIndex;
                 this.Columns = 4;
-                this.SelectedVersion = MicroPdf417Version.V4X4;
+                this.SelectedVersion = (MicroPdf417Version) (versionIndex + 1);
             }
             this.Rows = MicroPdf417Symbol.VersionCapacities[versionIndex][1];
             this.GetProperties().Add(ResourceStrings.GetString(-1988564061), this.Columns);
