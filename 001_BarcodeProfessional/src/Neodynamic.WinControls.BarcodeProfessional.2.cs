@@ -364,10 +364,11 @@ internal sealed class Code39Barcode : Code39Barcode2
 		string text = base.GetContent();
 		char checkCharacter = ComputeCheckCharacter();
 		string value = text + checkCharacter.ToString() + ResourceStrings.GetString(-1988571317);
-		// The check character and the suffix are appended to the stored content, so each call
-		// builds on the content it finds.
+		// The check character and the suffix are appended to the stored content while the bars
+		// are built, and the original content is put back afterwards.
 		base.SetContent(value);
 		BuildBars();
+		base.SetContent(text);
 	}
 }
 internal sealed class EanUpcBarcode : EanBarcodeBase
