@@ -517,7 +517,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 					SizeF sizeToUsePixelUnitExcludingBorder = SizeF.Empty;
 					if (totalSize != SizeF.Empty)
 					{
-						sizeToUsePixelUnitExcludingBorder = new SizeF(totalSize.Width - borderWBarcodeUnit, totalSize.Height);
+						sizeToUsePixelUnitExcludingBorder = new SizeF((float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), totalSize.Width) - borderWBarcodeUnit,
+							(float)BarcodeHelpers.ToInches(settings.BarcodeUnit(), totalSize.Height));
 					}
 
 					borderWidth = (float)BarcodeHelpers.ToInches(this.BarcodeUnit, BorderWidth);
