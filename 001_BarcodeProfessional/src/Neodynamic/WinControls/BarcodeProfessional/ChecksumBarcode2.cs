@@ -49,6 +49,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// </summary>
         public override void SetContent(string value)
         {
+            string previous = content;
             content = CheckCharCalculator.AppendCheckChar(value, ResourceStrings.GetString(-1988569857));
             if (BarcodeBase.IsMatchPattern(content, ResourceStrings.GetString(-1988569980)) || (BarcodeBase.IsMatchPattern(content, ResourceStrings.GetString(-1988569988)) || BarcodeBase.IsMatchPattern(content, ResourceStrings.GetString(-1988570149)) || BarcodeBase.IsMatchPattern(content, ResourceStrings.GetString(-1988570185))))
             {
@@ -57,6 +58,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             }
             else
             {
+                content = previous;
                 throw new BarcodeException(11000);
             }
         }
