@@ -40,8 +40,16 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 builder.Append(fields[i]);
             }
 
+            string original = GetContent();
             base.SetContent(builder.ToString());
-            base.ResetShapes();
+            try
+            {
+                base.ResetShapes();
+            }
+            finally
+            {
+                base.SetContent(original);
+            }
         }
     }
 }
