@@ -53,15 +53,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			supplementData = strArray.Length > 1 ? strArray[1] : string.Empty;
 			if (!BarcodeBase.IsMatchPattern(GetContent(), UpcEBarcode.digitsPattern))
 				throw new BarcodeException(11000);
-			// Allowed lengths are 6, 11 and 12. ExpandToTwelve also takes 7 and 8 digits, but this
-			// check rejects them.
-			if (GetContent().Length != 6 && (GetContent().Length < 11 || GetContent().Length > 12))
+			// Allowed lengths are 6, 7, 8, 11 and 12. ExpandToTwelve takes the 7 and 8 digit forms.
+			if (GetContent().Length < 6 || (GetContent().Length > 8 && GetContent().Length < 11) || GetContent().Length > 12)
 				throw new BarcodeException(11000);
 			// 11 digits get a computed check digit at encode time, and 12 digits must carry a
-			// correct one. Six digits are not checked here.
+			// correct one. Six to eight digits are not checked here.
 			if (GetContent().Length == 11)
 				SetInverted(true);
-			else if (GetContent().Length != 6 && !HasValidCheckDigit(GetContent()))
+			else if (GetContent().Length == 12 && !HasValidCheckDigit(GetContent()))
 				throw new BarcodeException(11000);
 			if (supplementData.Length > 0)
 			{
