@@ -752,7 +752,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 			// count is not lost when the next mode header is added.
 			if ((object)item.GetMode() == (object)CodeTable.TableE)
 			{
-				if (FirstEciIndex > 0)
+				if (FirstEciIndex > 0 && num > 0)
 				{
 					sequenceStream[num2] = -FirstEciIndex;
 					counterStream[num2] = num;
