@@ -19,11 +19,18 @@ internal sealed class ScreenPoint : Coordinate {
         // Radius uses width only, e.g. X=10, X2=4 gives centre 12, radius 2.
         double radius = GetX2() / 2d;
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
-        // The centre is stored before the base text is built so that text uses it; this moves the
-        // point for good, so each call shifts it again by half its size.
+        // The centre is stored before the base text is built so that text uses it; the
+        // original position is put back afterwards.
+        double originalX = GetX();
+        double originalY = GetY();
         SetX(centerX);
         SetY(centerY);
-        builder.Append(base.GetDisplayText());
+        try {
+            builder.Append(base.GetDisplayText());
+        } finally {
+            SetX(originalX);
+            SetY(originalY);
+        }
         builder.Append(System.Environment.NewLine);
         // Invariant culture always writes a dot decimal separator.
         builder.Append(centerX.ToString(System.Globalization.CultureInfo.InvariantCulture));
