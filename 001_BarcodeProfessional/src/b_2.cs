@@ -322,10 +322,10 @@ throw ex;
 }
 
 // VALUE + CHECK DIGIT
-value += cd.ToString();
+string fv = value + cd.ToString();
 
 // TRANSLATE TO BARCODE REPRESENTATION
-string bs = Convert.ToString( int.Parse( value ), 2 ).PadLeft( 30, '0' );
+string bs = Convert.ToString( int.Parse( fv ), 2 ).PadLeft( 30, '0' );
 
 // Nine digits are at most 999999999, which is below 2^30, so the padded string is exactly 30 bits.
 // That makes six groups, each from 0 to 31.
@@ -338,7 +338,7 @@ AddBar( false, GetModuleWidth() );
 }
 
 // NEED TEXT???
-SetLabel( ResourceStrings.GetString( -1988566622 ) + value );
+SetLabel( ResourceStrings.GetString( -1988566622 ) + fv );
 
 // ADD STOP CHARACTER
 AddPattern( ( string )charPatterns[ '*' ], Code39Barcode2.elementStyle );
@@ -428,6 +428,8 @@ ec = false;
 
 // Used for concatenation
 string @as = ResourceStrings.GetString( -1988569904 );
+
+base.SetContent( string.Empty );
 
 // Each key may appear only once. The separator goes between elements and never after the last one.
 for ( int i = 0; i < ss.Length; i += 2 )
@@ -583,9 +585,17 @@ protected override void BuildElements()
 SetEscapesEnabled( true );
 
 // The prefix must be added before base.BuildElements so that it is encoded too.
-base.SetContent( ResourceStrings.GetString( -1988571368 ) + base.GetContent() );
+string sv = base.GetContent();
+base.SetContent( ResourceStrings.GetString( -1988571368 ) + sv );
 
+try
+{
 base.BuildElements();
+}
+finally
+{
+base.SetContent( sv );
+}
 
 
 Neodynamic.WinControls.BarcodeProfessional.DataMatrixFormat format = ( Neodynamic.WinControls.BarcodeProfessional.DataMatrixFormat )GetProperties()[ ResourceStrings.GetString( -1988571346 ) ];
