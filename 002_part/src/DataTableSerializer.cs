@@ -116,12 +116,25 @@ internal static class DataTableSerializer
                     }
                 }
 
-                var rowCount = dataTable.Rows.Count;
+                var rowCount = 0;
+
+                foreach (DataRow countedRow in dataTable.Rows)
+                {
+                    if (countedRow.RowState != DataRowState.Deleted)
+                    {
+                        rowCount++;
+                    }
+                }
 
                 binaryWriter.Write(rowCount);
 
                 foreach (DataRow dataRow in dataTable.Rows)
                 {
+                    if (dataRow.RowState == DataRowState.Deleted)
+                    {
+                        continue;
+                    }
+
                     for (var c = 0; c < columnCount; c++)
                     {
                         // Each value is written by its column's writer with no per-row framing, so
