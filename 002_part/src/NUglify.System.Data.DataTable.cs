@@ -57,7 +57,9 @@ internal sealed class DataConverter
 	                                        && (cc.ColumnName != cr.ParentKeyConstraint.Columns[0].ColumnName))) {
 	                                for (int i = 0; (i < maxRows); i = (i + 1)) {
 	                                    System.Data.DataColumn clmn = new System.Data.DataColumn(string.Format(StringResources.GetString(-2121957031), dr.ChildTable.TableName, cc.ColumnName, i), cc.DataType);
-	                                    dtFlattened.Columns.Add(clmn);
+	                                    if ((dtFlattened.Columns.Contains(clmn.ColumnName) == false)) {
+	                                        dtFlattened.Columns.Add(clmn);
+	                                    }
 	                                }
 	                            }
 	                        }
