@@ -318,9 +318,15 @@ internal sealed class BarcodeDesignElement : LabelElement
             _barcode.CounterStep = cs; _barcode.Sizing = sizing;
         }
 
-        // Outside the null check this reads imgBarcode, and below it reads _barcode directly.
+        // Outside the null check this reads imgBarcode, and below it reads _barcode only when it is set.
         this.Width = this.Body.Width = imgBarcode.Width;
         this.Height = this.Body.Height = imgBarcode.Height;
+
+        if (_barcode == null)
+        {
+            this.UpdateMarkers();
+            return;
+        }
 
         //set the angle for image
         this.Rotation.Angle = _barcode.RotationAngle;
