@@ -85,13 +85,12 @@ internal sealed class BrushToolTip : ToolTip
                                    Path = new PropertyPath(nameof(this.Foreground))
                                });
 
-        // The accent brush is bound to Foreground, the same as the text colour, and not to
-        // HighlightBrushProperty.
+        // The accent brush is bound to HighlightBrushProperty, apart from the text colour.
         this._txbMSG.SetBinding(MarkupTextBlock.AccentBrushProperty,
                                new Binding
                                {
                                    RelativeSource = RelativeSource.TemplatedParent,
-                                   Path = new PropertyPath(nameof(this.Foreground))
+                                   Path = new PropertyPath(HighlightBrushProperty)
                                });
 
         // The template tree is built fully before it is assigned to Template.
