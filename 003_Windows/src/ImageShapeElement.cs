@@ -125,7 +125,7 @@ internal sealed class ImageShapeElement : LabelElement
         {
             var image = new BitmapImage();
             image.BeginInit();
-            image.UriSource = new Uri(_filename);
+            image.UriSource = new Uri(System.IO.Path.GetFullPath(_filename));
             image.EndInit();
             // Freezing lets the bitmap be kept in _image and used again by Resize.
             image.Freeze();
