@@ -217,11 +217,24 @@ namespace Neodynamic.Windows.Forms.ThermalLabelEditor
 			OnMouseWheel(new System.Windows.Forms.MouseEventArgs(GetPressedButton(e), 1, 0, 0, e.Delta));
 		}
 
+		static MouseButtons ToMouseButtons(System.Windows.Input.MouseButton button)
+		{
+			switch (button)
+			{
+				case System.Windows.Input.MouseButton.Left: return MouseButtons.Left;
+				case System.Windows.Input.MouseButton.Middle: return MouseButtons.Middle;
+				case System.Windows.Input.MouseButton.Right: return MouseButtons.Right;
+				case System.Windows.Input.MouseButton.XButton1: return MouseButtons.XButton1;
+				case System.Windows.Input.MouseButton.XButton2: return MouseButtons.XButton2;
+				default: return MouseButtons.None;
+			}
+		}
+
 		void _stle_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
 		{
 			// The location is always (0, 0). Handlers must not rely on X or Y from these forwarded
 			// mouse events.
-			OnMouseUp(new System.Windows.Forms.MouseEventArgs(GetPressedButton(e), e.ClickCount, 0, 0, 0));
+			OnMouseUp(new System.Windows.Forms.MouseEventArgs(ToMouseButtons(e.ChangedButton), e.ClickCount, 0, 0, 0));
 		}
 
 		void _stle_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
