@@ -111,7 +111,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     {
                         // A line's bounding box is far larger than the line when diagonal, so the
                         // actual segment is first tested against each of the four sides of the
-                        // selection rectangle before falling back to the box.
+                        // selection rectangle before falling back to its endpoints.
                         if (currItem is LineElement)
                         {
                             Vector lineP1 = new Vector(currItem.GetTranslationX() * scaleFactor + originX, currItem.GetTranslationY() * scaleFactor + originY);
@@ -143,14 +143,11 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                                         isInside = SegmentsIntersect(lineP1, lineP2, v_area0, v_area1); //Check Left of Sel Region
 
                                         // No side was crossed, so the segment is either wholly
-                                        // inside the marquee or clear of it; the box test settles
-                                        // the inside case, and for a diagonal line it can also
-                                        // report a hit when the marquee only covers empty space
-                                        // within the box.
+                                        // inside the marquee or clear of it; testing one of its
+                                        // endpoints settles the inside case.
                                         if (!isInside)
                                         {
-                                            Rect lineBox = new Rect(x, y, w, h);
-                                            isInside = selArea.IntersectsWith(lineBox); //Check Full Selection as last resource
+                                            isInside = selArea.Contains((Point)lineP1) || selArea.Contains((Point)lineP2); //Check Endpoints as last resource
                                         }
                                     }
                                 }
@@ -200,7 +197,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
             // Cross product of the two direction vectors; zero means parallel or collinear
             // segments, which this test reports as not crossing, so a line lying along a selection
-            // edge is only caught by the bounding-box fallback.
+            // edge is only caught by the endpoint fallback.
             double denominator = (v1.X * v2.Y - v1.Y * v2.X);
             if (denominator == 0)
             {
