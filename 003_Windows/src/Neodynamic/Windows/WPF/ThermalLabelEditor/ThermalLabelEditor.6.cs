@@ -81,7 +81,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                         var item = designCanvas.GetChildren()[indexOfItem] as LabelElement;
                         if (item != null)
                         {
-                            item.SetActive(true);
+                            item.SetActive(false);
                             ApplySideVisibility(item);
                         }
                     }
@@ -253,13 +253,13 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
                         // Every copy whose group name matches another copy in the same paste gets
                         // the same new name. Pasted groups stay grouped together and never merge
-                        // with the source group. The name ends with the current tick count, so it
-                        // changes on each paste.
+                        // with the source group. The name ends with the current tick count plus the
+                        // number of groups already renamed, so it changes on each paste and per group.
                         if (clientCopy.GetItem() != null && !string.IsNullOrWhiteSpace(clientCopy.GetItem().GroupName))
                         {
                             if (!renamedGroups.ContainsKey(clientCopy.GetItem().GroupName))
                             {
-                                var newGroupName = EmbeddedStringLoader.GetString(381646289) + DateTime.Now.Ticks.ToString();
+                                var newGroupName = EmbeddedStringLoader.GetString(381646289) + (DateTime.Now.Ticks + renamedGroups.Count).ToString();
                                 renamedGroups.Add(clientCopy.GetItem().GroupName, newGroupName);
                             }
 
