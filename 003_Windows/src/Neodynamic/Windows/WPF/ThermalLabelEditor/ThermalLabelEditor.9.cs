@@ -521,10 +521,9 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                     ti.PropertyChanged += new PropertyChangedEventHandler(OnItemPropertyChanged);                    
                     ApplyDefaultSide(ti);
 
-                    // Every item in the range is inserted at the same idx, so each later item goes
-                    // in front of the one before it and the range ends up in reverse order on the
-                    // canvas.
-                    this.designCanvas.GetChildren().Insert(idx, ti);
+                    // Each item in the range is inserted right after the one before it, so the
+                    // range keeps its list order on the canvas.
+                    this.designCanvas.GetChildren().Insert(idx++, ti);
 
                     this.selectedItemNames.Add(ti.GetBodyName());
 
