@@ -831,7 +831,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
             }
 
             // With more than one selection, non-editable or missing items are skipped, so the list
-            // can be shorter than selectedItemNames and indexes may not line up.
+            // can be shorter than selectedItemNames.
             MultipleSelectionItem multipleItem = new MultipleSelectionItem();
             for (int i = 0; i < count; i++)
             {
@@ -866,16 +866,17 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
                 if (this.currentSelectionItem is MultipleSelectionItem)
                 {
                     int c = this.selectedItemNames.Count;
+                    int j = 0;
                     for (int i = 0; i < c; i++)
                     {
                         dib = this.FindItemByName(this.selectedItemNames[i]);
-                        if (dib != null)
+                        if (dib != null && dib.GetItem() != null && dib.GetItem().Editable)
                         {
                             //apply formatting
                             dib.SetUnit(this.labelDocument.UnitType);
-                            // Items are matched to names by position i, which assumes the multiple
-                            // selection holds one item per selected name in the same order.
-                            dib.SetItem(((MultipleSelectionItem)this.currentSelectionItem).Items[i]);
+                            // Items are matched to the editable selected names in order, the same
+                            // way the multiple selection was built.
+                            dib.SetItem(((MultipleSelectionItem)this.currentSelectionItem).Items[j++]);
                             dib.RefreshDetails();
                             this.UpdateAdorner(dib);
                         }
