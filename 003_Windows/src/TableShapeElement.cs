@@ -188,6 +188,12 @@ internal sealed class TableShapeElement : LabelElement
         Body.Height = tblViewer.Height;
         this.Height = Body.Height;
 
+        if (tblShapeItem == null)
+        {
+            UpdateMarkers();
+            return;
+        }
+
         // Rotate visual
         Rotation.Angle = tblShapeItem.RotationAngle;
 
