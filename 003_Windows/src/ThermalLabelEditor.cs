@@ -405,7 +405,7 @@ internal sealed class ShapeLabelElement : LabelElement
 		{
 			System.Windows.Media.Imaging.BitmapImage image = new System.Windows.Media.Imaging.BitmapImage();
 			image.BeginInit();
-			image.UriSource = new Uri(imagePath);
+			image.UriSource = new Uri(Path.GetFullPath(imagePath));
 			image.EndInit();
 			((System.Windows.Freezable)image).Freeze();
 			geometry = null;
