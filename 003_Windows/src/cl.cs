@@ -326,8 +326,8 @@ if(fillTransparent)
 value=255;
 SetPixel(x,y,ref pixels,bytesPerPixel,stride,value,value,value,(byte)(whiteToTransparent?0:255));
 }
-// Transparent pixels carry a white value forward and spread no error.
-current=255;
+// Transparent pixels spread no error; the next pixel starts from its own value.
+current=GetChannel(x+1,y,ref pixels,bytesPerPixel,stride,2);
 }
 else
 {
@@ -403,14 +403,13 @@ case 0:
 case 3:
 if(mode==3)
 {
-// Histogram is built from channel 0 (blue), while pixels are later compared using channel 2 (red);
-// the two only agree after grayscale conversion.
+// Histogram is built from channel 2 (red), the same channel pixels are later compared with.
 double[] histogram=new double[256];
 for(y=0;y<height;y++)
 {
 for(x=0;x<width;x++)
 {
-histogram[GetChannel(x,y,ref pixels,bytesPerPixel,stride,0)]++;
+histogram[GetChannel(x,y,ref pixels,bytesPerPixel,stride,2)]++;
 }
 }
 double total=width*height;
@@ -646,7 +645,7 @@ try
 System.Windows.Media.Imaging.BitmapFrame frame=null;
 if(!string.IsNullOrEmpty(path)&&System.IO.File.Exists(path))
 {
-var fileFrame = System.Windows.Media.Imaging.BitmapFrame.Create(new Uri(path),System.Windows.Media.Imaging.BitmapCreateOptions.DelayCreation,System.Windows.Media.Imaging.BitmapCacheOption.None);
+var fileFrame = System.Windows.Media.Imaging.BitmapFrame.Create(new Uri(System.IO.Path.GetFullPath(path)),System.Windows.Media.Imaging.BitmapCreateOptions.DelayCreation,System.Windows.Media.Imaging.BitmapCacheOption.None);
 frame=fileFrame;
 }
 else if(stream!=null)
