@@ -255,7 +255,7 @@ namespace Neodynamic.SDK.Printing
 		{
 			if (ValidatePrinterSettings().ProgrammingLanguage == ProgrammingLanguage.ZPL)
 			{
-				ExecuteCommand("^WD" + objectInfo , true);
+				ExecuteCommand("^ID" + objectInfo , true);
 			}
 			else if(PrinterHelpers.IsSupportedLanguage(ValidatePrinterSettings().ProgrammingLanguage))
 			{
@@ -276,7 +276,7 @@ namespace Neodynamic.SDK.Printing
 		{
 			if (ValidatePrinterSettings().ProgrammingLanguage == ProgrammingLanguage.ZPL)
 			{
-				ExecuteCommand("^WD" + srcObjectInfo + "^AF" + destObjectInfo , true);
+				ExecuteCommand("^TO" + srcObjectInfo + "," + destObjectInfo , true);
 			}
 			else if(PrinterHelpers.IsSupportedLanguage(ValidatePrinterSettings().ProgrammingLanguage))
 			{
