@@ -328,9 +328,9 @@ internal sealed class PrinterConnection : IDisposable
             argStr.Append(QuoteArgument(normalPrinterName));
             // Invariant culture keeps the count as plain ASCII digits whatever the current locale
             // is.
-            argStr.Append(" -# ").Append(numCopies.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            argStr.Append(" -n ").Append(numCopies.ToString(System.Globalization.CultureInfo.InvariantCulture));
             if (reverse)
-                argStr.Append(" -O");
+                argStr.Append(" -o outputorder=reverse");
             if (!string.IsNullOrEmpty(jobTitle))
                 argStr.Append(" -t ").Append(QuoteArgument(jobTitle));
             argStr.Append(" -- ").Append(QuoteArgument(fileName));
