@@ -125,8 +125,10 @@ internal sealed class BidiPort : ConnectionBase
         //Open transmitter pipe. 1st test if it exists
         try
         {
-            if (this.transmitterPipe == null)
+            if (this.transmitterPipe == null || this.transmitterPipe.IsInvalid)
             {
+                if (this.transmitterPipe != null)
+                    this.transmitterPipe.Dispose();
                 this.transmitterPipe = PrintUtils.CreateFile(
                 this.GetPrinterName(),
                 0x40000000u, // GENERIC_WRITE
