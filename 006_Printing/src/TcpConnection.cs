@@ -227,6 +227,7 @@ internal sealed class TcpConnection : ConnectionBase
     try
     {
       CancellationToken token = this.cancellation.Token;
+      System.Text.Decoder decoder = this.GetEncoding().GetDecoder();
       while (!token.IsCancellationRequested)
       {
         // The lock keeps each batch and its event from overlapping with other holders of syncRoot.
@@ -237,12 +238,14 @@ internal sealed class TcpConnection : ConnectionBase
           {
             try
             {
-              char[] buffer = new char[this.client.Available];
-              int count = this.reader.Read(buffer, 0, buffer.Length);
+              byte[] bytes = new byte[this.client.Available];
+              int read = this.stream.Read(bytes, 0, bytes.Length);
+              if (read <= 0)
+                break;
+              char[] buffer = new char[this.GetEncoding().GetMaxCharCount(read)];
+              int count = decoder.GetChars(bytes, 0, read, buffer, 0);
               if (count > 0)
                 stringBuilder.Append(buffer, 0, count);
-              else
-                break;
             }
             catch (Exception ex)
             {
