@@ -1014,8 +1014,7 @@ internal class AddOnCodeHelper : BarcodeSymbology2
                     {
                         _set = 'h';
                         sb.Append('d');
-                        // Only the switch to B consumes its letter here. The 'g' branch leaves ii
-                        // unchanged.
+                        // The switch letter is consumed here, as in the 'g' branch.
                         ii++;
                     }
                     else
@@ -1023,6 +1022,7 @@ internal class AddOnCodeHelper : BarcodeSymbology2
                     {
                         _set = 'g';
                         sb.Append('e');
+                        ii++;
                     }
                     else
                         if (CheckVariableFields(s, ii, 2))
@@ -1673,7 +1673,7 @@ internal class AddOnCodeHelper : BarcodeSymbology2
 
     internal static void ValidateSmallNumber(string data)
     {
-        if (data.Length != 8)
+        if (data.Length != 4)
         {
             throw new BarcodeException(30000, Res(1460745378) + data);
         }
