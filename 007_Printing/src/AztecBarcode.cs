@@ -1704,9 +1704,9 @@ internal class AztecBarcode : BarcodeSymbology2 {
                     }
 
                     //Encode Codewords based on data value
-                    if (FnCON) {
-                        // FNC1 and structured append are only sent through a Punct shift. In Punct
-                        // as a latched scheme, they fall to the generic branch below.
+                    if (FnCON || symTest == 1001 || symTest == 1002) {
+                        // FNC1 and structured append are sent through the Punct scheme, whether it
+                        // was reached by a shift or a latch.
                         if (symTest == 1001 && idxNextEncScheme == 4) {
                             encScheme.Append(ResourceStrings2.GetString(1460770973)); // send FNC1
                         } else if (symTest == 1002 && idxNextEncScheme == 4) {
