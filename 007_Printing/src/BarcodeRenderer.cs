@@ -94,9 +94,9 @@ internal sealed class BarcodeRenderer
       result.SetWidth (result.GetWidth () + (bounds.GetWidth () + builder.bearerBarFrameWidth * 2d + BarcodeMath.ConvertToInches (builder.GetUnitOfMeasure (), builder.GetModuleMargin ().GetLeft () + builder.GetModuleMargin ().GetRight ())) * dpi);
       result.SetHeight (result.GetHeight () + (bounds.GetHeight () + BarcodeMath.ConvertToInches (builder.GetUnitOfMeasure (), builder.GetModuleMargin ().GetTop () + builder.GetModuleMargin ().GetBottom ())) * dpi);
       SKSize textArea = SKSize.Empty;
-      textArea.Width = (float) bounds.GetWidth () * dpi;
+      textArea.Width = (float) bounds.GetWidth ();
       if (builder.GetAutoSize ()) {
-        textArea.Width += (float) builder.bearerBarFrameWidth * dpi;
+        textArea.Width += (float) builder.bearerBarFrameWidth;
       }
       SKSize dataTextSize = SKSize.Empty;
       SKSize codeTextSize = SKSize.Empty;
@@ -225,7 +225,7 @@ internal sealed class BarcodeRenderer
           humanReadable = this.barcode.encodedData;
         }
         if (this.barcode.GetShowText () && humanReadable != null && humanReadable.Length > 0) {
-          codeTextSize = this.MeasureTextInches (humanReadable, this.barcode.GetFontFace (), this.barcode.GetFontSize (), this.barcode.GetInverted (), textArea.Width, false);
+          codeTextSize = this.MeasureTextInches (humanReadable, this.barcode.GetFontFace (), this.barcode.GetFontSize (), this.barcode.GetInverted (), 0f, false);
         }
         SKPoint origin = location;
         origin.X += (float) BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetModuleMargin ().GetLeft ());
