@@ -21,14 +21,15 @@ internal sealed class BarcodeText : Code128Barcode3
     {
         // The incoming value gets a check character inserted before validation, so the pattern
         // tests below see the augmented string, not the raw input.
-        uri = Code39Utilities.InsertCheckChar(value, ResourceStrings2.GetString(1460769891));
+        string candidate = Code39Utilities.InsertCheckChar(value, ResourceStrings2.GetString(1460769891));
 
         // Only three accepted shapes pass; anything else is rejected with error 11000 and the
         // stored data is left as it was before this call.
-        if (BarcodeSymbology2.IsMatchPattern(uri, ResourceStrings2.GetString(1460786596))
-            || BarcodeSymbology2.IsMatchPattern(uri, ResourceStrings2.GetString(1460786578))
-            || BarcodeSymbology2.IsMatchPattern(uri, ResourceStrings2.GetString(1460786420)))
+        if (BarcodeSymbology2.IsMatchPattern(candidate, ResourceStrings2.GetString(1460786596))
+            || BarcodeSymbology2.IsMatchPattern(candidate, ResourceStrings2.GetString(1460786578))
+            || BarcodeSymbology2.IsMatchPattern(candidate, ResourceStrings2.GetString(1460786420)))
         {
+            uri = candidate;
             base.SetBarcodeData(uri);
         }
         else
