@@ -60,20 +60,16 @@ internal sealed class CheckedDigitBarcode : BarcodeSymbology2
 		bars.Append(digitPatterns[barCode[6] - 48]);
 
 		// draw the bar code
-		bool isBar = true;
-
 		for (index = 0; index < bars.Length; index++)
 		{
 			if (bars[index] == '0')
 			{
-				AddBar(false, GetModuleWidth() * (bars[index] - 48));
+				AddBar(false, GetModuleWidth());
 			}
 			else
 			{
-				AddBar(isBar, GetModuleWidth() * (bars[index] - 48));
+				AddBar(true, GetModuleWidth());
 			}
-
-			isBar = !isBar;
 		}
 
 		if (GetUseChecksum())
