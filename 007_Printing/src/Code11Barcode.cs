@@ -39,25 +39,12 @@ internal sealed class Code11Barcode : BarcodeSymbology2
     }
 
     /// <summary>
-    /// Builds the check string: with useExtendedCheck, the first checksum is appended to the data
-    /// before a second one is computed, then the data is restored.
+    /// Builds the check string: one checksum, or two with useExtendedCheck or data longer than 10
+    /// characters.
     /// </summary>
     public string AppendCheckDigits()
     {
-        string original = this.GetBarcodeData();
-
-        this.SetTag(string.Empty);
-        if (useExtendedCheck)
-        {
-            this.SetTag(ComputeCheckSum());
-            // Temporarily changes the barcode data so the next ComputeCheckSum sees it, which is
-            // why the restore below must stay.
-            base.SetBarcodeData(base.GetBarcodeData() + ComputeCheckSum());
-        }
-        // Without useExtendedCheck the tag becomes just one checksum, because it was cleared
-        // above.
-        this.SetTag(GetTag() + ComputeCheckSum());
-        base.SetBarcodeData(original);
+        this.SetTag(ComputeCheckSum());
         return GetTag().ToString();
     }
 
@@ -84,8 +71,8 @@ internal sealed class Code11Barcode : BarcodeSymbology2
             var checksum1 = sum % 11;
             string checksum1Str = checksum1 == 10 ? ResourceStrings2.GetString(1460769947) : checksum1.ToString(CultureInfo.InvariantCulture);
 
-            // Data of 10 characters or fewer gets a single check character.
-            if (GetBarcodeData().Length <= 10)
+            // Data of 10 characters or fewer gets a single check character, unless useExtendedCheck.
+            if (GetBarcodeData().Length <= 10 && !useExtendedCheck)
                 return checksum1Str;
 
             // The second sum starts from the first checksum and uses weights from 2 that wrap
