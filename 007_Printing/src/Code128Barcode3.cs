@@ -331,6 +331,7 @@ internal partial class Code128Barcode3 : BarcodeSymbology2
 		int[] reallyWide = new int[44];
 
 		this._lastCodeSet = CodeSet.A;
+		this._srcData.Clear();
 		this._srcData.AddRange(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(thestring));
 		// The trailing 0 is a sentinel, so the lookahead reads at charIndex + 1 and + 2 stay
 		// inside the list. srcLen leaves it out, and WideCalculate sees it as a control character,
@@ -639,7 +640,7 @@ internal partial class Code128Barcode3 : BarcodeSymbology2
 							toContinue = true;
 						}
 						//Extended Chars
-						if (this._srcData[charIndex] >= 244 && toContinue == false)
+						if (this._srcData[charIndex] >= 224 && toContinue == false)
 						{
 							this._conv[row, squareSize] = 100;
 							squareSize++;
@@ -718,7 +719,7 @@ internal partial class Code128Barcode3 : BarcodeSymbology2
 							dataLen--;
 							toContinue = true;
 						}
-						if (this._srcData[charIndex] >= 128)
+						if (this._srcData[charIndex] >= 128 && toContinue == false)
 						{
 							this._conv[row, squareSize] = 101;
 							squareSize++;
@@ -729,6 +730,7 @@ internal partial class Code128Barcode3 : BarcodeSymbology2
 								squareSize++;
 								dataLen--;
 							}
+							toContinue = true;
 						}
 						break;
 				}
