@@ -106,7 +106,9 @@ internal sealed class Code93Barcode : BarcodeSymbology2
             // before its shift pair for the same reason.
             for (int index = data.Length - 1; index >= 0; index--)
             {
-                string encoded = fullAsciiTable[ToCp1252Byte(data[index])];
+                string encoded = extendedMode
+                    ? fullAsciiTable[ToCp1252Byte(data[index])]
+                    : data[index].ToString(CultureInfo.InvariantCulture);
                 if (encoded.Length == 3)
                 {
                     symbolValues.Add((int)values[encoded[2].ToString(CultureInfo.InvariantCulture)]);
