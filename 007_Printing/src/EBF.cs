@@ -444,9 +444,9 @@ internal sealed class BarcodeDataBuilder
                 sB.Append("SETSY " + t);
 
             sB.Append(';');
-            // WIDTH and HEIGHT are appended with no separator between them, in pixels from the
+            // WIDTH and HEIGHT are appended separated by ';', in pixels from the
             // bitmap after encoding, since img is passed by ref and may be replaced.
-            sB.Append(string.Format(CultureInfo.InvariantCulture, "WIDTH {0}", img.Width));
+            sB.Append(string.Format(CultureInfo.InvariantCulture, "WIDTH {0};", img.Width));
             sB.Append(string.Format(CultureInfo.InvariantCulture, "HEIGHT {0}", img.Height));
 
             List<byte> retList = new List<byte>();
