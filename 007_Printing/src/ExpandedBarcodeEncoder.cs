@@ -253,6 +253,14 @@ internal sealed class ExpandedBarcodeEncoder : BarcodeSymbology2
                 }
             }
 
+            // A letter at position 3 may belong to a format that needs a full letter there even
+            // when it is also in the limited set.
+            if (formatIndex == -1 && letters.IndexOf(destination[3]) >= 0)
+            {
+                format = format.Substring(0, 3) + ResourceStrings2.GetString(1460769808) + format.Substring(4);
+                formatIndex = Array.IndexOf(destinationFormats, format);
+            }
+
             if (formatIndex == -1)
                 throw new BarcodeException(11000, ResourceStrings2.GetString(1460790057));
 
