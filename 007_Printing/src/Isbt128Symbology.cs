@@ -257,6 +257,7 @@ internal sealed class Isbt128Symbology : BarcodeBase
 	protected override void BuildSymbol()
 	{
 		int num = (int)dataStructure;
+		checkDigit = string.Empty;
 		if (CheckDigitRequired[num])
 		{
 			string value = codeText;
