@@ -990,7 +990,7 @@ internal sealed class LabelPrinter
                     else if (label.Items[itemIndex] is ImageItem)
                     {
                         ImageItem imageItem = (ImageItem)label.Items[itemIndex];
-                        if (cellValue is string)
+                        if (fieldValue is string)
                         {
                             imageValue = fieldValue;
                             // A string value is used as a file path first, then as base64.
@@ -1851,6 +1851,7 @@ internal sealed class LabelPrinter
         if (hasSource)
         {
             bool hasRowTexts = perRowTexts.Count > 0;
+            int baseCount = maxCount;
             for (int r = 0; r < sourceTable.Rows.Count; r++)
             {
                 DataRow sourceRow = sourceTable.Rows[r];
@@ -1867,10 +1868,10 @@ internal sealed class LabelPrinter
                             }
                         }
                     }
-                    // maxCount is not reset between rows. Each source row is expanded to the
-                    // largest page count seen so far, which includes the unbound items' count and
-                    // all earlier rows. Lines past an item's own page count are filled with an
-                    // empty string.
+                    // maxCount is reset for each row. Each source row is expanded to the larger
+                    // of the unbound items' count and its own largest page count. Lines past an
+                    // item's own page count are filled with an empty string.
+                    maxCount = baseCount;
                     if (rowMax > maxCount)
                     {
                         maxCount = rowMax;
@@ -2087,7 +2088,13 @@ internal sealed class LabelPrinter
                 if (leading > 0 && leading < joined.Length)
                 {
                     string moved = joined.Substring(0, leading);
-                    parts[0] = parts[0].Substring(leading);
+                    int toRemove = leading;
+                    for (int p = 0; p < parts.Count && toRemove > 0; p++)
+                    {
+                        int cut = Math.Min(toRemove, parts[p].Length);
+                        parts[p] = parts[p].Substring(cut);
+                        toRemove -= cut;
+                    }
                     parts[parts.Count - 1] += moved;
                     for (int i = first; i <= last; i++)
                     {
@@ -2426,6 +2433,10 @@ internal sealed class LabelPrinter
                 }
                 failing = count;
                 break;
+            }
+            if (failing == -1 && fitting < remaining && !FitsRange(start, remaining))
+            {
+                failing = remaining;
             }
             int take;
             if (failing == -1)
