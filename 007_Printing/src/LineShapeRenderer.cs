@@ -9,6 +9,7 @@ internal sealed class LineShapeRenderer
         float strokeThickness = default(float);
         float num2 = default(float);
         double dpi = default(double);
+        bool saved = false;
         LastError = string.Empty;
         try
         {
@@ -85,6 +86,7 @@ internal sealed class LineShapeRenderer
                 canvas = x;
             }
             canvas.Save();
+            saved = true;
             using (SkiaSharp.SKPaint paint = new SkiaSharp.SKPaint())
             {
                 RectPainter.DrawFilledRect(canvas, (a.gxk ? SkiaSharp.SKColors.Transparent : SkiaSharp.SKColors.White), new SkiaSharp.SKRect(0, 0, width, height1));
@@ -138,6 +140,7 @@ internal sealed class LineShapeRenderer
                 }
             }
             canvas.Restore();
+            saved = false;
             if ((x == null))
             {
                 canvas.Dispose();
@@ -146,7 +149,7 @@ internal sealed class LineShapeRenderer
         }
         catch (System.Exception ex)
         {
-            if ((x != null))
+            if ((x != null) && saved)
             {
                 x.Restore();
             }
