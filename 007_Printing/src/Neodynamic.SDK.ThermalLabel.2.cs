@@ -354,6 +354,7 @@ internal class DataMatrixBarcode : BarcodeSymbology2 {
             throw new BarcodeException(10000);
 
         if (macroColumn > 1) {
+            dataCodewords.Add(233);
             // This is the structured-append position byte: the upper nibble is row-1 and the lower
             // nibble is 17-column. Example: row 2 and column 3 give 0001 1110, which is 30.
             string rowBits = ToBinary(macroRow - 1, 4, true);
@@ -387,10 +388,10 @@ internal class DataMatrixBarcode : BarcodeSymbology2 {
 
             dataStartIndex++;
         }
-        // FNC1 in the first or second position becomes codeword 232 and is skipped by EncodeData.
-        // This only holds while a header sets dataStartIndex to 1, so that position 1 is the next
-        // value.
-        if (inputValues[0] == 1001 || inputValues.Length > 1 && inputValues[1] == 1001) {
+        // FNC1 as the first value after any header becomes codeword 232 and is skipped by
+        // EncodeData. dataStartIndex points at that value, which is position 1 after a header and
+        // position 0 otherwise.
+        if (inputValues.Length > dataStartIndex && inputValues[dataStartIndex] == 1001) {
             dataCodewords.Add(232);
             dataStartIndex++;
         }
@@ -580,6 +581,9 @@ internal class DataMatrixBarcode : BarcodeSymbology2 {
         int[] x12Values = new int[8];
         int[] edifactValues = new int[8];
         List<bool> base256Flags = new List<bool>();
+        for (int existing = 0; existing < dataCodewords.Count; existing++) {
+            base256Flags.Add(false);
+        }
         int position = dataStartIndex;
         int c40Count = 0;
         int textCount = 0;
