@@ -203,10 +203,10 @@ internal sealed class PrefixedBarcode : AddOnCodeHelper {
     /// without stacking prefixes on repeated builds.
     /// </summary>
     public override void SetBarcodeData(string value) {
-        rawData = value;
-        if (!BarcodeSymbology2.IsMatchPattern(rawData, ValidPattern)) {
+        if (!BarcodeSymbology2.IsMatchPattern(value, ValidPattern)) {
             throw new Neodynamic.SDK.Printing.BarcodeException(11000);
         }
+        rawData = value;
         base.SetBarcodeData(value);
     }
 
@@ -484,7 +484,7 @@ internal sealed partial class ThirteenDigitBarcode : FourStateBarcodeBase {
         SetXPosition(GetModuleWidth());
         for (leftIndex = 1; leftIndex < leftWidths.Length; leftIndex++) {
             AddBarWithHeight(isBar, GetModuleWidth() * (leftWidths[leftIndex] - '0'), GetBarHeight(), 0d);
-            separatorPattern.Append(isBar ? ResourceStrings2.GetString(1460770816).PadRight(widths[leftIndex] - '0', '1') : ResourceStrings2.GetString(1460767125).PadRight(widths[leftIndex] - '0', '0'));
+            separatorPattern.Append(isBar ? ResourceStrings2.GetString(1460770816).PadRight(leftWidths[leftIndex] - '0', '1') : ResourceStrings2.GetString(1460767125).PadRight(leftWidths[leftIndex] - '0', '0'));
             isBar = !isBar;
         }
         topSeparator = BuildSeparatorRow(true, topEncoded);
