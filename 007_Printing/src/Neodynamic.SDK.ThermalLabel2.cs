@@ -47,40 +47,40 @@ internal sealed class SegmentedBarcode : BarcodeSymbology2
 
         if (GetUseChecksum())
         {
-            // Caption groups are taken from the raw data, not the filtered digits, so they only
-            // line up when the raw data is all digits; e.g. 20 digits give groups of 2, 3, 6 and
+            // Caption groups are taken from the filtered digits, so they line up with the
+            // encoded data; e.g. 20 digits give groups of 2, 3, 6 and
             // 9.
             string humanReadableText =
-                    GetBarcodeData().Substring(0, 2) +
+                    parsedData.Substring(0, 2) +
                     ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(2, 3) +
+                    parsedData.Substring(2, 3) +
                     ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(5, 6) +
+                    parsedData.Substring(5, 6) +
                     ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(11, 9);
+                    parsedData.Substring(11, 9);
 
             // Only lengths 25, 29 and 31 add trailing groups (5, 5+4, 5+4+2); any other length
             // keeps just the first four.
-            if (GetBarcodeData().Length == 25)
+            if (parsedData.Length == 25)
             {
                 humanReadableText += ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(20, 5);
+                    parsedData.Substring(20, 5);
             }
-            else if (GetBarcodeData().Length == 29)
+            else if (parsedData.Length == 29)
             {
                 humanReadableText += ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(20, 5) +
+                    parsedData.Substring(20, 5) +
                     ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(25, 4);
+                    parsedData.Substring(25, 4);
             }
-            else if (GetBarcodeData().Length == 31)
+            else if (parsedData.Length == 31)
             {
                 humanReadableText += ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(20, 5) +
+                    parsedData.Substring(20, 5) +
                     ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(25, 4) +
+                    parsedData.Substring(25, 4) +
                     ResourceStrings2.GetString(1460771115) +
-                    GetBarcodeData().Substring(29, 2);
+                    parsedData.Substring(29, 2);
             }
 
             SetCaption(humanReadableText);
