@@ -46,8 +46,8 @@ namespace Neodynamic.SDK.Printing
 
 			if (GetUseChecksum())
 			{
-				// Reads 16 characters from position 8, so the data needs at least 24.
-				SetCaption(ResourceStrings2.GetString(1460771032) + normalizedData.Substring(8, 16));
+				// Reads up to 16 characters from position 8.
+				SetCaption(ResourceStrings2.GetString(1460771032) + normalizedData.Substring(8, System.Math.Min(16, normalizedData.Length - 8)));
 			}
 		}
 
