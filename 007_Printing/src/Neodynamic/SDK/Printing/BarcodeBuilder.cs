@@ -170,6 +170,8 @@ namespace Neodynamic.SDK.Printing
         internal string humanText = string.Empty;
         string supplementalData = ResourceStrings2.GetString(1460770994);
         string textFormat = string.Empty;
+        string unformattedLabel;
+        string formattedLabel;
         string dataFormat = string.Empty;
         string compositePrefix = ResourceStrings2.GetString(1460770994);
         double pixelSize = 0.0417;
@@ -1483,7 +1485,9 @@ namespace Neodynamic.SDK.Printing
                 {
                     // The label itself is overwritten with the formatted text, and the encoders
                     // read the label, not the data.
-                    this.label = String.Format(textFormat, label);
+                    if (label != formattedLabel) { unformattedLabel = label; }
+                    this.label = String.Format(textFormat, unformattedLabel);
+                    formattedLabel = this.label;
                 }
                 if (!(String.IsNullOrEmpty(dataFormat)))
                 {
