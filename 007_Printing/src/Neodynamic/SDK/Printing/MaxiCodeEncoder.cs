@@ -349,11 +349,11 @@ namespace Neodynamic.SDK.Printing
 		{
 			int length = strdata.Length / 3;
 			string codeword;
-			// A group matching none of the 64 codewords leaves that buffer slot unchanged, so a
-			// value from an earlier call can stay in it.
+			// A group matching none of the 64 codewords leaves 0 in that buffer slot.
 			for ( int i = 1; i <= length; i++)
 			{
 				codeword = strdata.Substring((i - 1) * 3, 3);
+				barray[i - 1] = 0;
 				for (int j = 0; j < 64; j++)
 				{
 					if( codewords[j] == codeword)
