@@ -39,15 +39,14 @@ namespace Neodynamic.SDK.Printing
 
         
         /// <summary>
-        /// When isString is true the command is wrapped as "~" + command + "^XA". For example "JR"
-        /// becomes "~JR^XA". Callers here already pass a leading "~", and the wrapper still adds
-        /// its own.
+        /// When isString is true the command is wrapped as command + "^XA". For example "~JR"
+        /// becomes "~JR^XA". Callers here already pass their own leading prefix.
         /// </summary>
         private static void SendCommand(string command, bool isString)
         {
             if (isString)
             {
-                SendCommand("~" + command + "^XA");
+                SendCommand(command + "^XA");
             }
             else
             {
@@ -188,7 +187,7 @@ namespace Neodynamic.SDK.Printing
             switch (_printerSettings.ProgrammingLanguage)
             {
                 case ProgrammingLanguage.ZPL:
-                    SendCommand(@"~JL^XA~PP~WDR:" + objectInfo, true);
+                    SendCommand(@"~JL^XA~PP^IDR:" + objectInfo, true);
                     break;
                 case ProgrammingLanguage.Fingerprint:
                     StringBuilder strCmd = new StringBuilder("\n");
@@ -212,7 +211,7 @@ namespace Neodynamic.SDK.Printing
 
 
         /// <summary>
-        /// ZPL copies with "source=destination" in a single command. Fingerprint sends both names
+        /// ZPL copies with "source,destination" in a single command. Fingerprint sends both names
         /// quoted and separated by a space.
         /// </summary>
         public static void CopyObject(string srcObjectInfo, string destObjectInfo)
@@ -220,7 +219,7 @@ namespace Neodynamic.SDK.Printing
             switch (_printerSettings.ProgrammingLanguage)
             {
                 case ProgrammingLanguage.ZPL:
-                    SendCommand(@"~JL^XA~PP~WDR:" + srcObjectInfo + @"=" + destObjectInfo, true);
+                    SendCommand(@"~JL^XA~PP^TOR:" + srcObjectInfo + @",R:" + destObjectInfo, true);
                     break;
                 case ProgrammingLanguage.Fingerprint:
                     StringBuilder strCmd = new StringBuilder("\n");
