@@ -254,11 +254,16 @@ namespace Neodynamic.SDK.Printing
                     throw new ArgumentException(ThermalLabel.I18N.GetResourceString("InvalidArgument") + "Value", "value");
 
 
-            // Only string conversion is handled here. Other targets, including InstanceDescriptor,
-            // go to the base converter.
+            // String and InstanceDescriptor conversions are handled here. Other targets go to the
+            // base converter.
             if (destinationType == typeof(string))
             {
                 return ((RFIDLockMemoryBank)value).Serialize();
+            }
+
+            if (destinationType == typeof(InstanceDescriptor))
+            {
+                return new InstanceDescriptor(typeof(RFIDLockMemoryBank).GetConstructor(Type.EmptyTypes), null, false);
             }
 
             return base.ConvertTo(context, culture, value, destinationType);
