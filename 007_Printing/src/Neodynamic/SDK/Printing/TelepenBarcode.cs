@@ -31,7 +31,7 @@ namespace Neodynamic.SDK.Printing
 		
 		
 		private static readonly string numericPattern = @"^\d+$";
-		private static readonly string alphanumericPattern = @"^[a-zA-Z]+$";
+		private static readonly string alphanumericPattern = @"^[\x00-\x7F]+$";
 
 		#endregion
 
