@@ -285,10 +285,13 @@ internal sealed class Pdf417Encoder
                             encoded_data.Append(GS1_TERMINATOR_CHAR);
 
                         if (ai_eci)
-                            StringBuilderHelper.AppendFromIndex(encoded_data, data, 2 + encString2.Length + 1 + 2);
+                            StringBuilderHelper.AppendFromIndex(encoded_data, data, 2 + ai_str_len + encString2.Length + 1 + 2);
 
                         if (ai_fnc1_eci)
-                            StringBuilderHelper.AppendFromIndex(encoded_data, data, 2 + encString2.Length + 1 + 4);
+                            StringBuilderHelper.AppendFromIndex(encoded_data, data, 2 + ai_str_len + encString2.Length + 1 + 4);
+
+                        if (ai_end > -1 && !ai_eci && !ai_fnc1_eci)
+                            StringBuilderHelper.AppendFromIndex(encoded_data, data, ai_end + 1);
                     }
                 }
                 else
@@ -343,8 +346,8 @@ internal sealed class Pdf417Encoder
                             if (remainingBits >= 4 && remainingBits <= 6)
                             {
                                 // Encodes digit+1 in 4 bits and zero-fills the rest of the symbol;
-                                // the character code is used, so '5' gives 54, not 6.
-                                string bin = DecToBin(encoded[pos] + 1, 4);
+                                // so '5' gives 6.
+                                string bin = DecToBin(encoded[pos] - '0' + 1, 4);
                                 binary.Append(bin.PadRight(remainingBits, '0'));
                                 pos++;
                             }
@@ -470,6 +473,9 @@ internal sealed class Pdf417Encoder
             rows = layout.Rows;
             ecc = layout.EccCodewords;
         }
+
+        if (layout.Capacity == -1)
+            throw new ArgumentOutOfRangeException();
 
         // Remaining bits are filled with latch patterns; a negative gap adds nothing.
         int padBits = layout.Capacity - binary.Length;
