@@ -26,7 +26,7 @@ internal sealed class PngImageHelper
 				{
 					if (a[i] == search[0] && i + 1 < len && a[i + 1] == search[1] && i + 2 < len && a[i + 2] == search[2] && i + 3 < len && a[i + 3] == search[3])
 					{
-						pivot = i;
+						pivot = i - 4;
 						break;
 					}
 				}
@@ -40,9 +40,14 @@ internal sealed class PngImageHelper
 				// 0.0254 gives 11811, which is 0x00002E23.
 				string v = Convert.ToString((int)(x / 0.0254f), 16).PadLeft(8, '0');
 
-				// The inserted bytes are "pHYs", then the same big-endian value for X and Y, then
-				// unit 1, which means metres.
-				byte[] phys = new byte[] { 112, 72, 89, 115, Convert.ToByte(v.Substring(0, 2), 16), Convert.ToByte(v.Substring(2, 2), 16), Convert.ToByte(v.Substring(4, 2), 16), Convert.ToByte(v.Substring(6, 2), 16), Convert.ToByte(v.Substring(0, 2), 16), Convert.ToByte(v.Substring(2, 2), 16), Convert.ToByte(v.Substring(4, 2), 16), Convert.ToByte(v.Substring(6, 2), 16), 1 };
+				// The inserted chunk is the length 9, "pHYs", then the same big-endian value for X
+				// and Y, then unit 1, which means metres, then the CRC.
+				byte[] phys = new byte[] { 0, 0, 0, 9, 112, 72, 89, 115, Convert.ToByte(v.Substring(0, 2), 16), Convert.ToByte(v.Substring(2, 2), 16), Convert.ToByte(v.Substring(4, 2), 16), Convert.ToByte(v.Substring(6, 2), 16), Convert.ToByte(v.Substring(0, 2), 16), Convert.ToByte(v.Substring(2, 2), 16), Convert.ToByte(v.Substring(4, 2), 16), Convert.ToByte(v.Substring(6, 2), 16), 1, 0, 0, 0, 0 };
+				uint crc = Crc32(phys, 4, 13);
+				phys[17] = (byte)(crc >> 24);
+				phys[18] = (byte)(crc >> 16);
+				phys[19] = (byte)(crc >> 8);
+				phys[20] = (byte)crc;
 
 				byte[] outs = new byte[len + phys.Length];
 
@@ -69,6 +74,20 @@ internal sealed class PngImageHelper
 		}
 
 		return a;
+	}
+
+	private static uint Crc32(byte[] b, int offset, int count)
+	{
+		uint c = 0xFFFFFFFF;
+		for (int n = offset; n < offset + count; n++)
+		{
+			c ^= b[n];
+			for (int k = 0; k < 8; k++)
+			{
+				c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
+			}
+		}
+		return c ^ 0xFFFFFFFF;
 	}
 
 	internal static void SetResolution(ref byte[] a, float x)
