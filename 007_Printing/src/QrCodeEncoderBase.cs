@@ -256,9 +256,11 @@ internal abstract class QrCodeEncoderBase : BarcodeSymbology2
       }
       else
       {
-        // Each char is encoded on its own, so a surrogate pair is split into two halves instead of
-        // being encoded as one code point.
-        list.AddRange(BarcodeMath.ToIntArray(DataEncoding.GetBytes(data.Substring(i, 1))));
+        // Each char is encoded on its own, except that a surrogate pair is encoded together as
+        // one code point.
+        int n = (char.IsHighSurrogate(data[i]) && i + 1 < length && char.IsLowSurrogate(data[i + 1])) ? 2 : 1;
+        list.AddRange(BarcodeMath.ToIntArray(DataEncoding.GetBytes(data.Substring(i, n))));
+        i += n - 1;
       }
 
     }
