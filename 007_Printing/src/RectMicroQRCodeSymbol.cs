@@ -107,7 +107,7 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 		{0xff, 10, 14, 22, 30, 22, 14, 22, 16, 22, 22, 10, 20, 16, 22, 30, 30, 14, 28, 20, 28, 26, 28, 18, 24, 24, 22, 26, 20, 30, 28, 26, 26}
 	};
 	readonly byte[,] _maxNumErroCcorr = {
-		{0xff, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 2, 1, 1, 1, 1, 1, 2, 1, 1, 1, 2, 2, 1, 2, 2, 2, 4},
+		{0xff, 1, 1, 1, 1, 1, 1, 1, 1, 1, 2, 1, 1, 1, 1, 2, 2, 1, 1, 1, 2, 2, 3, 1, 1, 2, 2, 3, 1, 2, 2, 3, 4},
 		{0xff, 1, 1, 1, 1, 2, 1, 1, 1, 2, 3, 1, 1, 1, 1, 1, 3, 1, 1, 2, 1, 1, 2, 1, 2, 2, 4, 1, 1, 2, 1, 4, 2}
 	};
 
@@ -668,7 +668,7 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 			// singletons.
 			if (ReferenceEquals(item.GetMode(), SymbolSpec.ExtMode7))
 			{
-				if (SegmentIndex > 0)
+				if (SegmentIndex > 0 && newBitStreamLen > 0)
 				{
 					stream02[asgnt] = -SegmentIndex;
 					indexMode02[asgnt] = newBitStreamLen;
@@ -838,7 +838,7 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 			this._rect = RMQR_Automatic(out stream, out streamMode, out bitStreamLen);
 			if (CurrentEci > 0)
 			{
-				if (_dataCapacityBits[errorCorrectionIndex, CurrentEci] >= _dataCapacityBits[errorCorrectionIndex, (int)this._rect])
+				if (this._rect != RectMicroQRCodeVersion.Auto && _dataCapacityBits[errorCorrectionIndex, CurrentEci] >= _dataCapacityBits[errorCorrectionIndex, (int)this._rect])
 				{
 					this._rect = (RectMicroQRCodeVersion)CurrentEci;
 				}
