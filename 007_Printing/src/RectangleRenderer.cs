@@ -27,6 +27,7 @@ internal sealed class RectangleRenderer
 		double bottomRightRadius;
 		double bottomLeftRadius;
 		float strokeThickness;
+		bool saved = false;
 		try
 		{
 			// Item geometry is in 96 DPI pixels; this factor maps it to device pixels, e.g. 203
@@ -81,6 +82,7 @@ internal sealed class RectangleRenderer
 				// Saved state is restored after drawing so the clip and transforms below do not
 				// leak into a caller-owned canvas.
 				target.Save();
+				saved = true;
 				SkiaSharp.SKPaint paint = new SkiaSharp.SKPaint();
 				try
 				{
@@ -179,7 +181,7 @@ internal sealed class RectangleRenderer
 		{
 			// Balances the Save on a caller canvas. The bitmap and canvas created here are not
 			// disposed on this path.
-			if (canvas != null)
+			if (canvas != null && saved)
 			{
 				canvas.Restore();
 			}
