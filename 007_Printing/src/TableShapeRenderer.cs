@@ -19,6 +19,8 @@ internal sealed class TableShapeRenderer
     {
         LastError = string.Empty;
 
+        bool saved = false;
+
         try
         {
             // Shape units are converted at 96 DPI and then scaled to the target DPI. For example,
@@ -77,6 +79,7 @@ internal sealed class TableShapeRenderer
             // The matching Restore runs on both success and failure, so a canvas supplied by the
             // caller gets its transform and clip back.
             sCanvas.Save();
+            saved = true;
 
             using (SKPaint paint = new SKPaint())
             {
@@ -237,9 +240,13 @@ internal sealed class TableShapeRenderer
                 else if (shape.StrokeColor == ColorName.Black)
                 {
                     paint.Style = SKPaintStyle.Stroke;
-                    // When there is no hex colour and the colour is not black, the paint keeps its
-                    // previous colour and style for the lines below.
                     paint.Color = SKColors.Black;
+                }
+                else
+                {
+                    // With no hex colour and a colour other than black, the lines are not drawn,
+                    // as the border below is not.
+                    paint.Color = SKColors.Transparent;
                 }
 
                 //draw columns lines
@@ -313,7 +320,7 @@ internal sealed class TableShapeRenderer
         }
         catch (Exception ex)
         {
-            if (canvas != null)
+            if (canvas != null && saved)
                 canvas.Restore();
 
             LastError = ex.Message;
