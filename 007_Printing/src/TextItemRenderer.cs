@@ -91,6 +91,7 @@ internal sealed class TextItemRenderer
 
         string txt;
         SKBitmap bm = null;
+        bool saved = false;
 
         LastError = string.Empty;
 
@@ -171,6 +172,7 @@ internal sealed class TextItemRenderer
             // Paired with the Restore at the end of the method and the Restore in the catch block.
             // A caller's canvas therefore gets its matrix and clip back even when rendering fails.
             canvas.Save();
+            saved = true;
 
             using (var p = new SKPaint())
             {
@@ -1145,7 +1147,7 @@ internal sealed class TextItemRenderer
         {
             // The Save made earlier is undone so the caller's canvas keeps its state after a
             // failure. A canvas created here is not disposed on this path.
-            if (renderCanvas != null)
+            if (renderCanvas != null && saved)
                 renderCanvas.Restore();
 
             LastError = ex.Message;
