@@ -1228,6 +1228,8 @@ internal sealed class TextLayout : IDisposable
         float width = 0.0f;
         int index = 0;
         int current = position;
+        SKTypeface baseTypeface = paint.Typeface;
+        float startTextSize = paint.TextSize;
         while (index < text.Length)
         {
             // The position is matched to the segment that contains it. Positions past the end fall
@@ -1252,7 +1254,7 @@ internal sealed class TextLayout : IDisposable
                 style = line.GetIsItalic() ? SKFontStyle.BoldItalic : SKFontStyle.Bold;
             else if (line.GetIsItalic())
                 style = SKFontStyle.Italic;
-            paint.Typeface = !string.IsNullOrWhiteSpace(line.GetFontName()) ? FontRegistry.GetInstance().FindOrCreateTypeface(line.GetFontName(), style) : FontRegistry.GetInstance().FindOrCreateTypeface(this.GetFont() != null ? this.GetFont().Name : paint.Typeface.FamilyName, style);
+            paint.Typeface = !string.IsNullOrWhiteSpace(line.GetFontName()) ? FontRegistry.GetInstance().FindOrCreateTypeface(line.GetFontName(), style) : FontRegistry.GetInstance().FindOrCreateTypeface(this.GetFont() != null ? this.GetFont().Name : baseTypeface.FamilyName, style);
             float? size = line.GetSpacing();
             float textSize;
             // Unlike the drawing code, the size here is not scaled by the base size ratio, so
@@ -1260,12 +1262,14 @@ internal sealed class TextLayout : IDisposable
             if (size.HasValue && size.Value > 0f)
                 textSize = size.Value;
             else
-                textSize = paint.TextSize;
+                textSize = startTextSize;
             paint.TextSize = textSize;
             width += this.MeasureText(part, paint);
             index += count;
             current += count;
         }
+        paint.Typeface = baseTypeface;
+        paint.TextSize = startTextSize;
         return width;
     }
 
