@@ -29,15 +29,14 @@ internal static class TypeHelper
     }
 
     /// <summary>
-    /// The flags passed name neither Public nor NonPublic, so the answer rests on how
-    /// GetConstructor treats Instance alone.
+    /// Only a public instance constructor taking no parameters counts.
     /// </summary>
     public static bool HasParameterlessConstructor(Type type)
     {
         if (type == null)
             throw new ArgumentNullException("type"); // Type must be resolved before call
 
-        return type.GetConstructor(BindingFlags.Instance, null,
+        return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public, null,
             Type.EmptyTypes, null) != null;
     }
 
