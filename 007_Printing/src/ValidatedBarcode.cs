@@ -142,12 +142,12 @@ internal sealed class ValidatedBarcode : Code39Encoder
             throw ex;
         }
         
-        // _text is appended in place, so a second build would compute from nine digits.
-        _text += checkDigit.ToString();
+        // The check digit is appended to a copy, so _text keeps its eight digits for later builds.
+        string text = _text + checkDigit.ToString();
 
         // Nine digits fit in 30 bits, so padding to 30 gives six 5-bit groups. For example
         // 123456782 becomes six groups, each mapped to one symbol.
-        string j04 = Convert.ToString(Int32.Parse(_text), 2).PadLeft(30, '0');
+        string j04 = Convert.ToString(Int32.Parse(text), 2).PadLeft(30, '0');
         for (int index = 0; index < j04.Length; index += 5)
         {
             char j00 = BinaryToSymbol(j04.Substring(index, 5));
@@ -158,7 +158,7 @@ internal sealed class ValidatedBarcode : Code39Encoder
 
         
         //Human Readable and Stop Chars
-        SetCaption(ResourceStrings2.GetString(1460768383) + _text);
+        SetCaption(ResourceStrings2.GetString(1460768383) + text);
         AddPattern((string)EncodingTable['*'], Code39Encoder.SpacerPattern);
     }
 }
