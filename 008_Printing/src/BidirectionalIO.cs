@@ -94,12 +94,13 @@ internal sealed partial class DirectPortChannel : CommunicatorBase
         {
             try
             {
-                // Waits at most 2000 ms. A task still running after that is disposed anyway, and
+                // Waits at most 2000 ms. A task still running after that is not disposed, because
                 // Dispose on an unfinished task throws.
                 bidiReadingTask.Wait(2000);
             }
             catch { }
-            bidiReadingTask.Dispose();
+            if (bidiReadingTask.IsCompleted)
+                bidiReadingTask.Dispose();
             bidiReadingTask = null;
         }
 
@@ -455,7 +456,7 @@ internal sealed class FileStreamChannel : CommunicatorBase
         try
         {
             if (_comPortHandler == null)
-                _comPortHandler = FileNativeMethods.CreateFile(GetPath(), GENERIC_WRITE, FILE_SHARE_WRITE, IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_SEQUENTIAL_SCAN_NORMAL, IntPtr.Zero);
+                _comPortHandler = FileNativeMethods.CreateFile(GetPath(), GENERIC_WRITE, FILE_SHARE_READ | FILE_SHARE_WRITE, IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_SEQUENTIAL_SCAN_NORMAL, IntPtr.Zero);
         }
         catch (Exception ex)
         {
@@ -474,10 +475,10 @@ internal sealed class FileStreamChannel : CommunicatorBase
         {
             try
             {
-                // Read access with FILE_SHARE_READ only, unlike the write handle, which shares
-                // write access.
+                // Read access, sharing read and write access like the write handle so both can be
+                // open at once.
                 if (_comPortReadHandler == null)
-                    _comPortReadHandler = FileNativeMethods.CreateFile(GetPath(), GENERIC_READ, FILE_SHARE_READ, IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_SEQUENTIAL_SCAN_NORMAL, IntPtr.Zero);
+                    _comPortReadHandler = FileNativeMethods.CreateFile(GetPath(), GENERIC_READ, FILE_SHARE_READ | FILE_SHARE_WRITE, IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_SEQUENTIAL_SCAN_NORMAL, IntPtr.Zero);
             }
             catch (Exception ex)
             {
