@@ -95,8 +95,8 @@ namespace Valtatia.ExLabel
         #region "Serialize/De-Serialize Settings"
 
         /// <summary>
-        /// Writes this instance to the shared settings file. Every exception is swallowed, so a
-        /// failed save leaves no sign and may leave a truncated file behind.
+        /// Writes this instance to the shared settings file. Any exception is passed on to the
+        /// caller, and a failed save may leave a truncated file behind.
         /// </summary>
         public void SaveSettings()
         {
@@ -122,6 +122,7 @@ namespace Valtatia.ExLabel
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -119,8 +119,15 @@ namespace Valtatia.ExLabel
                     }
                 }
 
-                // SAVE APP SETTINGS
-                MyAppSettingsModule.g_AppSettings.SaveSettings();
+                // SAVE APP SETTINGS; a failed save is reported but does not keep the form open
+                try
+                {
+                    MyAppSettingsModule.g_AppSettings.SaveSettings();
+                }
+                catch (Exception ex)
+                {
+                    Interaction.MsgBox(ex.GetType().Name + ": " + ex.Message, Microsoft.VisualBasic.MsgBoxStyle.Critical, "Error");
+                }
 
                 if (m_lcLabelContainer is Valtatia.ExLabel.SDK.LabelContainer)
                 {

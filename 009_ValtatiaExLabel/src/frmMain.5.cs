@@ -492,7 +492,15 @@ namespace Valtatia.ExLabel
                     }
                 }
 
-                MyAppSettingsModule.g_AppSettings.SaveSettings();
+                try
+                {
+                    MyAppSettingsModule.g_AppSettings.SaveSettings();
+                }
+                catch (Exception ex)
+                {
+                    // A failed settings save is reported but does not keep the window open.
+                    Interaction.MsgBox($"{ex.GetType().Name}: {ex.Message}", MsgBoxStyle.Critical, "Error");
+                }
                 var isAnyTabClosing = new List<string>();
                 // The flag is true only while the queued tabs close; it is reset afterwards and
                 // again in finally, so it never stays set after this handler.
