@@ -185,8 +185,8 @@ namespace Valtatia.ExLabel
             if (cmbDatabaseServer.Text.Length > 0 && (rbAuthWindows.Checked || txtDatabaseUsername.Text.Length > 0 && txtDatabasePassword.Text.Length > 0))
                 if (m_strLoadedServer == null || cmbDatabaseServer.Text != m_strLoadedServer)
                 {
-                    // Recorded before the query runs, so a failed load is not retried for the same
-                    // server name.
+                    // Recorded before the query runs, and cleared again if the load fails so the
+                    // same server name can be retried.
                     m_strLoadedServer = cmbDatabaseServer.Text;
                     cmbDatabaseDatastore.Items.Clear();
                     Cursor = Cursors.WaitCursor;
@@ -225,6 +225,7 @@ namespace Valtatia.ExLabel
                     {
                         // Connection or query errors are swallowed and leave the list empty or
                         // partly filled.
+                        m_strLoadedServer = null;
                         ProjectData.SetProjectError(ex);
                         Exception exception = ex;
                         ProjectData.ClearProjectError();
