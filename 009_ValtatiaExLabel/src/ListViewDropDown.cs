@@ -103,7 +103,7 @@ namespace Valtatia.ExLabel
             base.WndProc(ref m);
             // 277 is the vertical scroll message; the ComboBox is a child control and does not
             // scroll with the rows by itself.
-            if (m.Msg == 277)          // WM_VSCROLL: keep the drop down on the selected row
+            if (m.Msg == 277 || m.Msg == 276 || m.Msg == 522)          // WM_VSCROLL, WM_HSCROLL, WM_MOUSEWHEEL: keep the drop down on the selected row
             {
                 OnSCroll();
             }
@@ -163,7 +163,7 @@ namespace Valtatia.ExLabel
         {
             if (cmbCombo is object)
             {    
-                int x = 0;
+                int x = rBounds.Left;
                 // If DropDownColumn is not among the columns, the ComboBox spans the full control
                 // width at x after all columns.
                 int width = Bounds.Width;                
