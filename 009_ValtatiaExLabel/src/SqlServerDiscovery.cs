@@ -350,11 +350,11 @@ namespace Valtatia.ExLabel
             // Does nothing when no probe is active, so a call after the timeout has fired raises
             // no second ProbeComplete. Called directly, it raises ProbeComplete on the caller's
             // thread.
-            if ((m_tProbeTimeoutTimer != null))
+            Timer tTimer = Interlocked.Exchange(ref m_tProbeTimeoutTimer, null);
+            if ((tTimer != null))
             {
                 //timer still running
-                m_tProbeTimeoutTimer.Dispose();
-                m_tProbeTimeoutTimer = null;
+                tTimer.Dispose();
                 //stop all probe clients
                 StopAllProbeClients();
                 //fire the time-out complete event
@@ -413,11 +413,11 @@ namespace Valtatia.ExLabel
         {
             // This runs on a thread-pool thread, so ProbeComplete raised on timeout does not fire
             // on the UI thread.
-            if ((m_tProbeTimeoutTimer != null))
+            Timer tTimer = Interlocked.Exchange(ref m_tProbeTimeoutTimer, null);
+            if ((tTimer != null))
             {
                 //stop the timer
-                m_tProbeTimeoutTimer.Dispose();
-                m_tProbeTimeoutTimer = null;
+                tTimer.Dispose();
                 //stop all probe clients
                 StopAllProbeClients();
                 //fire the probe complete event
