@@ -294,7 +294,8 @@ namespace Valtatia.ExLabel
             {
                 // The connection type is written back only here, on OK. The header flag is written
                 // as soon as the box is ticked, so Cancel leaves a changed header flag in place.
-                m_LabelDatabaseProperty.ConnectionType = (Valtatia.ExLabel.SDK.DatabaseConnectionType)Conversions.ToInteger(lbDatabaseType.SelectedValue);
+                if (m_LabelDatabaseProperty is object)
+                    m_LabelDatabaseProperty.ConnectionType = (Valtatia.ExLabel.SDK.DatabaseConnectionType)Conversions.ToInteger(lbDatabaseType.SelectedValue);
                 // Setting DialogResult closes the modal dialog. The else branch leaves it open.
                 // ControlBox is off, so OK and Cancel are the only ways out.
                 DialogResult = DialogResult.OK;
