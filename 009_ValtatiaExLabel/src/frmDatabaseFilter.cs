@@ -12,7 +12,7 @@ namespace Valtatia.ExLabel
 		{
 			try
 			{
-				chkEnable.Enabled = m_lcLabelContainer.DatabaseFilterEnable;
+				chkEnable.Checked = m_lcLabelContainer.DatabaseFilterEnable;
 				// Each combo lists the enum members, so setting Text to a member's ToString name
 				// selects that item.
 				cboCondition.DataSource = Enum.GetValues(typeof(SDK.DatabaseFilterCondition));
@@ -22,7 +22,8 @@ namespace Valtatia.ExLabel
 					cboFieldName.DataSource = m_lcLabelContainer.LabelDatabase.Fields;
 					// In a DropDownList, Text only selects an item whose text matches; an
 					// unmatched name selects nothing.
-					cboFieldName.Text = m_lcLabelContainer.DatabaseFilter[0].FitlterFieldName;
+					if (m_lcLabelContainer.DatabaseFilter[0] != null)
+						cboFieldName.Text = m_lcLabelContainer.DatabaseFilter[0].FitlterFieldName;
 				}
 				cboOperator.DataSource = Enum.GetValues(typeof(SDK.DatabaseFilterOperator));
 				if(m_lcLabelContainer.DatabaseFilter[0] != null)
