@@ -75,7 +75,7 @@ namespace Valtatia.ExLabel
             lblSearch.Text = "Search (AI or Description):";
             txtSearch.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             txtSearch.Location = new Point(172, 384);
-            txtSearch.Multiline = true;
+            txtSearch.Multiline = false;
             txtSearch.Name = "txtSearch";
             txtSearch.Size = new Size(421, 20);
             txtSearch.TabIndex = 4;
