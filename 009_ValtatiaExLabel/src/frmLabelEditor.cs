@@ -155,7 +155,7 @@ namespace Valtatia.ExLabel
 			// A leading UTF-8 byte order mark is stripped, since LoadXml rejects text before the
 			// root element.
 			string str = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.UTF8.GetPreamble());
-			if (strLabelData.StartsWith(str))
+			if (strLabelData.StartsWith(str, StringComparison.Ordinal))
 				strLabelData = strLabelData.Remove(0, str.Length);
 			xmlData.LoadXml(strLabelData);
 			MyLabelContainer.SaveLabel(filename, xmlData);
