@@ -107,9 +107,9 @@ namespace Valtatia.ExLabel
         {
             this.m_iCurrentItem = null;
             if (this.m_LabelEditor.CurrentSelection != null) {
-                // m_iCurrentItem holds what Clone returns, not the selection object itself. The
-                // font, picture and property handlers below all work on this value.
-                this.m_iCurrentItem = m_LabelEditor.CurrentSelection.Clone();
+                // m_iCurrentItem holds the selection object itself. The font, picture and
+                // property handlers below all work on this value.
+                this.m_iCurrentItem = (Neodynamic.SDK.Printing.Item)m_LabelEditor.CurrentSelection;
                 this.cmProperties.Visible = true;
             } else {
                 this.cmProperties.Visible = false;
@@ -199,6 +199,7 @@ namespace Valtatia.ExLabel
                         } else if (this.m_iCurrentItem is Neodynamic.SDK.Printing.BarcodeItem){
                             ((Neodynamic.SDK.Printing.BarcodeItem)this.m_iCurrentItem).Font.UpdateFrom(Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToFont(dialog.Font));
                         }
+                        this.m_LabelEditor.UpdateSelectionItemsProperties();
                     }
                 }
             }
@@ -328,6 +329,7 @@ namespace Valtatia.ExLabel
                 Neodynamic.SDK.Printing.Item objTmpItem = this.m_iCurrentItem;
                 this.SetFontSingleItem(ref objTmpItem, blnSetFontFamily, blnSetFontSize, blnSetFontWeight, blnSetFontItalic, blnSetFontUnderline, blnSetFontBW, blnSetTextAlignment, objTextAlignment);
                 this.m_iCurrentItem = objTmpItem;
+                this.m_LabelEditor.UpdateSelectionItemsProperties();
             }
         }
 
