@@ -85,8 +85,7 @@ namespace Valtatia.ExLabel
             // for new Item placed by the ActiveTool in the ThermalLabelEditor.
             m_LabelEditor.ActiveTool = etTool;
             // The defaults below are converted into the label's unit before the editor gets the
-            // template. This makes its 80 x 20 style sizes follow the unit of the label being
-            // edited.
+            // template. A text item's defaults are already in that unit (InitTextItem).
             if (iNewItem != null)
             {
                 iNewItem.ConvertToUnit(m_lcLabelContainer.ThermalLabel.UnitType);
@@ -95,11 +94,11 @@ namespace Valtatia.ExLabel
         }
 
         /// <summary>
-        /// These are default sizes for a new text item. They are expressed in the item's own unit
-        /// until SetActiveTool converts them.
+        /// These are default sizes for a new text item, in the label's unit.
         /// </summary>
         void InitTextItem(TextItem txtItem)
         {
+            txtItem.UnitType = m_lcLabelContainer.ThermalLabel.UnitType;
             txtItem.Font.Name = "Arial";
             txtItem.Font.Size = 10d;
             txtItem.Text = "Sample Text";
@@ -214,9 +213,7 @@ namespace Valtatia.ExLabel
                     }
 
                     // Load the Label File into a New Label Container Instance
-                    m_lcLabelContainer.ThermalLabel = null;
-                    // The current container's label is cleared before the field is replaced with
-                    // the newly loaded container.
+                    // The field is replaced with the newly loaded container.
                     m_lcLabelContainer = LabelContainer.LoadLabel(strLabelFile);
                     // The path is recorded so that a later open of the same file is caught by the
                     // check above.
@@ -626,6 +623,11 @@ namespace Valtatia.ExLabel
                                     if (saveDlg.ShowDialog(this) == DialogResult.OK)
                                     {
                                         FileSave(saveDlg.FileName);
+                                        if (Operators.CompareString(Path.GetExtension(saveDlg.FileName), EXLABEL_FILE_EXTENSION, false) != 0)
+                                        {
+                                            e.Cancel = true;
+                                            return;
+                                        }
                                         m_blnModified = false;
                                     }
                                     else
