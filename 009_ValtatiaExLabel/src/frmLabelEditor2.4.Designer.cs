@@ -288,7 +288,7 @@ namespace Valtatia.ExLabel
                     {
                         // calculate the Hozirontal space between each item
                         double hSpace = (maxX - minX - sumWidths) / checked(iCount - 1);
-                        foreach (var msItem in withBlock.Items)
+                        foreach (var msItem in withBlock.Items.OrderBy(it => it.X).ToList())
                         {
                             System.Drawing.RectangleF itemBounds = this.GetItemBounds((Neodynamic.SDK.Printing.Item)msItem);
                             float width = itemBounds.Width;
