@@ -162,7 +162,7 @@ namespace Valtatia.ExLabel
                 case "GS1-128":
                     {
                         if (m_lcLabelContainer.ThermalLabel is not null)
-                            SetActiveTool(EditorTool.DrawBarcode, BarcodeSymbology.RSS14Truncated);
+                            SetActiveTool(EditorTool.DrawBarcode, BarcodeSymbology.UccEan128);
                         break;
                     }
 
