@@ -128,10 +128,14 @@ namespace Valtatia.ExLabel
                 {
                     frmFontDialog.Font = Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToGdiFont(theFont);
                     if (frmFontDialog.ShowDialog(this) == DialogResult.OK)
+                    {
                         if (m_iCurrentItem is Neodynamic.SDK.Printing.TextItem)
                             ((Neodynamic.SDK.Printing.TextItem)m_iCurrentItem).Font.UpdateFrom(Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToFont(frmFontDialog.Font));
                         else if (m_iCurrentItem is Neodynamic.SDK.Printing.BarcodeItem)
                             ((Neodynamic.SDK.Printing.BarcodeItem)m_iCurrentItem).Font.UpdateFrom(Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToFont(frmFontDialog.Font));
+                        m_LabelEditor.CurrentSelection.UpdateFrom(m_iCurrentItem);
+                        m_LabelEditor.UpdateSelectionItemsProperties();
+                    }
                 }
             }
         }
@@ -279,6 +283,11 @@ namespace Valtatia.ExLabel
                 Neodynamic.SDK.Printing.Item item = m_iCurrentItem;
                 SetFontSingleItem(ref item, blnSetFontFamily, blnSetFontSize, blnSetFontWeight, blnSetFontItalic, blnSetFontUnderline, blnSetFontBW, blnSetTextAlignment, objTextAlignment);
                 m_iCurrentItem = item;
+                if (m_iCurrentItem != null && m_LabelEditor.CurrentSelection != null)
+                {
+                    m_LabelEditor.CurrentSelection.UpdateFrom(m_iCurrentItem);
+                    m_LabelEditor.UpdateSelectionItemsProperties();
+                }
             }
         }
 
