@@ -531,7 +531,7 @@ namespace Valtatia.ExLabel
                 case "GS1-128":  // GS1-128
                     {
                         if (m_lcLabelContainer.ThermalLabel is object)
-                            SetActiveTool(EditorTool.Barcode);
+                            SetActiveTool(EditorTool.Barcode, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         break;
                     }
 
