@@ -270,10 +270,26 @@ namespace Valtatia.ExLabel
                     return;
             }
 
+            var lcPrevious = m_lcLabelContainer;
+            var tlPrevious = m_lcLabelContainer.ThermalLabel;
+            string strPreviousPath = m_lcLabelContainer.LabelFilePath;
             m_lcLabelContainer.LabelFilePath = "";
             bool blnNeedReloadLabel = true;
 
-            if (LoadLabel(strOpenFileName, ref blnNeedReloadLabel) == true)
+            bool blnLoaded;
+            try
+            {
+                blnLoaded = LoadLabel(strOpenFileName, ref blnNeedReloadLabel);
+            }
+            catch
+            {
+                m_lcLabelContainer = lcPrevious;
+                lcPrevious.ThermalLabel = tlPrevious;
+                lcPrevious.LabelFilePath = strPreviousPath;
+                throw;
+            }
+
+            if (blnLoaded == true)
             {
                 if (m_LabelEditor is object)
                 {
@@ -307,7 +323,7 @@ namespace Valtatia.ExLabel
                 var xmlDoc = new System.Xml.XmlDocument();
                 string xml = m_lcLabelContainer.ThermalLabel.GetXmlTemplate(false);
                 string BOM = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.UTF8.GetPreamble());
-                if (xml.StartsWith(BOM))
+                if (xml.StartsWith(BOM, StringComparison.Ordinal))
                     xml = xml.Remove(0, BOM.Length);
                 xmlDoc.LoadXml(xml);
                 m_lcLabelContainer.SaveLabel(strLabelFile, xmlDoc);
