@@ -406,6 +406,9 @@ private void mnuQRCode_Click(object sender, EventArgs e)
                             ((Neodynamic.SDK.Printing.TextItem)m_iCurrentItem).Font.UpdateFrom(Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToFont(f.Font));
                         else if (m_iCurrentItem is Neodynamic.SDK.Printing.BarcodeItem)
                             ((Neodynamic.SDK.Printing.BarcodeItem)m_iCurrentItem).Font.UpdateFrom(Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToFont(f.Font));
+                        m_LabelEditor.CurrentSelection.UpdateFrom(m_iCurrentItem);
+                        m_LabelEditor.UpdateSelectionItemsProperties();
+                        m_blnModified = true;
                     }
                 }
             }
