@@ -239,6 +239,8 @@ namespace Valtatia.ExLabel
         }
         private void UpdateFormState()
         {
+            if (m_lcLabelContainer is null)
+                m_lcLabelContainer = new LabelContainer();
             mnuLabelSetup.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             tbmMain.Tools["Label Setup"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             mnuEdit.Enabled = m_lcLabelContainer.ThermalLabel is not null;
@@ -254,11 +256,11 @@ namespace Valtatia.ExLabel
             mnuPrintPreview.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             tbmMain.Tools["Print"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             mnuPrint.Enabled = m_lcLabelContainer.ThermalLabel is not null;
-            mnuCut.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CanCut;
-            mnuCopy.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CanCopy;
+            mnuCut.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CanCut == true;
+            mnuCopy.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CanCopy == true;
             mnuPaste.Enabled = m_lcLabelContainer.ThermalLabel is not null && mdlDeclaration.g_lstCopiedItem is not null;
-            mnuUndo.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CanUndo;
-            mnuRedo.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CanRedo;
+            mnuUndo.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CanUndo == true;
+            mnuRedo.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CanRedo == true;
             mnuHelp.Enabled = m_lcLabelContainer is not null;
             mnuArrange.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             mnuCenterInLabel.Enabled = m_lcLabelContainer.ThermalLabel is not null;
@@ -291,16 +293,16 @@ namespace Valtatia.ExLabel
             tbmMain.Tools["Group"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             tbmMain.Tools["Ungroup"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             tbmMain.Tools["Expression"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null;
-            tbmMain.Tools["Font"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Font Size"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text Bold"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text Italic"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text Underline"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text BW"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text Align Left"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text Align Center"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text Align Right"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
-            tbmMain.Tools["Text Align Justify"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor.CurrentSelection is not null;
+            tbmMain.Tools["Font"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Font Size"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text Bold"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text Italic"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text Underline"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text BW"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text Align Left"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text Align Center"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text Align Right"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
+            tbmMain.Tools["Text Align Justify"].SharedProps.Enabled = m_lcLabelContainer.ThermalLabel is not null && m_LabelEditor?.CurrentSelection is not null;
             uebAlignment.Enabled = m_lcLabelContainer.ThermalLabel is not null;
             if (m_lcLabelContainer is null | m_LabelEditor is null)
             {
@@ -496,10 +498,10 @@ namespace Valtatia.ExLabel
                 frmEditor.Focus();
                 m_LabelEditor = frmEditor.tleEditor;
                 m_lcLabelContainer = frmEditor.MyLabelContainer;
+                m_blnModified = false;
             }
             tslMessage.Text = strOpenFilePath;
             m_MruList.Add(strOpenFilePath);
-            m_blnModified = false;
             UpdateFormState();
         }
     }
