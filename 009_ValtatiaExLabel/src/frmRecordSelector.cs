@@ -328,6 +328,7 @@ namespace Valtatia.ExLabel
 			if (string.Compare(e.Cell.Column.Key, SELECTED_COLUMN_NAME) == 0 || string.Compare(e.Cell.Column.Key, "1111NumOfCopies1111") == 0)
 			{
 				this.m_blnCellChanged = true;
+				this.BeginInvoke(new Action(() => this.m_blnCellChanged = false));
 
 				string sRecordPosition = (e.Cell.Row.ListIndex + 1).ToString();
 
