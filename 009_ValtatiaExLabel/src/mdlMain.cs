@@ -171,6 +171,8 @@ namespace Valtatia.ExLabel
 			{
 				ProjectData.SetProjectError(ex);
 				Exception ex2 = ex;
+				Console.Error.WriteLine(ex2.Message);
+				Environment.ExitCode = 1;
 				ProjectData.ClearProjectError();
 			}
 			// With NoUI set, the process ends after the print step.
@@ -237,7 +239,8 @@ namespace Valtatia.ExLabel
 				{
 					ProjectData.SetProjectError(ex);
 					Exception ex2 = ex;
-					string msg = "";
+					string msg = ex2.Message;
+					MessageBox.Show(msg, "Error");
 					ProjectData.ClearProjectError();
 				}
 			}
