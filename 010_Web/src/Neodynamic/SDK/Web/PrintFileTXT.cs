@@ -229,7 +229,7 @@ namespace Neodynamic.SDK.Web
             txtSettings.Append(FontName);
             txtSettings.Append('|');
             //font size
-            txtSettings.Append(FontSizeInPoints.ToString());
+            txtSettings.Append(FontSizeInPoints.ToString(System.Globalization.CultureInfo.InvariantCulture));
             txtSettings.Append('|');
             //font bold
             txtSettings.Append(FontBold ? ResourceStrings.aq(1027973138) : ResourceStrings.aq(1027973130));
@@ -247,16 +247,16 @@ namespace Neodynamic.SDK.Web
             txtSettings.Append(TextColor);
             txtSettings.Append('|');
             //Margin-Left
-            txtSettings.Append(MarginLeft.ToString());
+            txtSettings.Append(MarginLeft.ToString(System.Globalization.CultureInfo.InvariantCulture));
             txtSettings.Append('|');
             //Margin-Top
-            txtSettings.Append(MarginTop.ToString());
+            txtSettings.Append(MarginTop.ToString(System.Globalization.CultureInfo.InvariantCulture));
             txtSettings.Append('|');
             //Margin-Right
-            txtSettings.Append(MarginRight.ToString());
+            txtSettings.Append(MarginRight.ToString(System.Globalization.CultureInfo.InvariantCulture));
             txtSettings.Append('|');
             //Margin-Bottom
-            txtSettings.Append(MarginBottom.ToString());
+            txtSettings.Append(MarginBottom.ToString(System.Globalization.CultureInfo.InvariantCulture));
             
 
             List<byte> bytes = new List<byte>();
