@@ -117,7 +117,7 @@ namespace Neodynamic.SDK.Web
                 if (!string.IsNullOrEmpty(EncryptMetadata.PublicKeyBase64))
                 {
                     additionalInfo.Append(Convert.ToBase64String(PasswordEncryptor.z(EncryptMetadata.PublicKeyBase64,
-                        EncryptMetadata.PublicKeySignatureBase64, Encoding.ASCII.GetBytes(Password))));
+                        EncryptMetadata.PublicKeySignatureBase64, Encoding.UTF8.GetBytes(Password))));
                 }
                 else
                 {
