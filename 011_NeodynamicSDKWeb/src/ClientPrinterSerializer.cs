@@ -104,7 +104,7 @@ namespace Neodynamic.SDK.Web
   
                     sb.Append(((NetworkPrinter)cp).DnsName);
                     sb.Append(Misc.SER_SEP);
-                    sb.Append(((NetworkPrinter)cp).IPAddress.ToString());
+                    sb.Append(((NetworkPrinter)cp).IPAddress == null ? string.Empty : ((NetworkPrinter)cp).IPAddress.ToString());
                     sb.Append(Misc.SER_SEP);
                     sb.Append(((NetworkPrinter)cp).Port.ToString());
              
