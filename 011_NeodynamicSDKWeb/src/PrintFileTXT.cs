@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 
 namespace Neodynamic.SDK.Web
@@ -257,9 +258,9 @@ namespace Neodynamic.SDK.Web
 			// A font name containing '|' or a line feed would shift every later header field.
 			sbr.Append(this.FontName);
 			sbr.Append('|');
-			// double.ToString uses the current culture, so the decimal separator in size and
-			// margins follows the server culture.
-			sbr.Append(this.FontSizeInPoints.ToString());
+			// Size and margins are written with the invariant culture, so the decimal separator
+			// is always a dot.
+			sbr.Append(this.FontSizeInPoints.ToString(CultureInfo.InvariantCulture));
 			sbr.Append('|');
 			sbr.Append(this.FontBold ? "1" : "0");
 			sbr.Append('|');
@@ -271,13 +272,13 @@ namespace Neodynamic.SDK.Web
 			sbr.Append('|');
 			sbr.Append(this.TextColor);
 			sbr.Append('|');
-            sbr.Append(this.MarginLeft.ToString());
+            sbr.Append(this.MarginLeft.ToString(CultureInfo.InvariantCulture));
             sbr.Append('|');
-            sbr.Append(this.MarginTop.ToString());
+            sbr.Append(this.MarginTop.ToString(CultureInfo.InvariantCulture));
             sbr.Append('|');
-			sbr.Append(this.MarginRight.ToString());
+			sbr.Append(this.MarginRight.ToString(CultureInfo.InvariantCulture));
 			sbr.Append('|');
-			sbr.Append(this.MarginBottom.ToString());
+			sbr.Append(this.MarginBottom.ToString(CultureInfo.InvariantCulture));
 			
 
 			byte[] srvData = Encoding.UTF8.GetBytes(sbr.ToString());
