@@ -427,7 +427,9 @@ internal class DataMatrixSymbol : BarcodeBase
         //- After create the control indicators then we create the data
         //- indicators according to the first words of read data.        
 
-        if (encoded[0] == 236 || encoded[0] == 237 || encoded[0] == 234)
+        string source = this.Code();
+
+        if (eciMode && source.Length > 1 && source[0] == '~' && (source[1] == '3' || source[1] == '5' || source[1] == '6'))
         {
             if (encoded[0] == 236)
                 _dataCodewords.Add(236);
@@ -439,7 +441,7 @@ internal class DataMatrixSymbol : BarcodeBase
             dataPosition++;
         }
 
-        if ((encoded[0] == 1001) || ((encoded.Length > 1) && (encoded[1] == 1001)))
+        if (dataPosition < encoded.Length && encoded[dataPosition] == 1001)
         {
             _dataCodewords.Add(232);
             dataPosition++;
@@ -764,7 +766,7 @@ internal class DataMatrixSymbol : BarcodeBase
         int[] c40Chars, textChars;
         int[] eciCodewords = null;
         bool hasBase256 = false;
-        List<bool> base256Flags = new List<bool>();
+        List<bool> base256Flags = new List<bool>(new bool[_dataCodewords.Count]);
         int pos = dataPosition;
         int c40Count = 0;
         int textCount = 0;
@@ -921,7 +923,7 @@ internal class DataMatrixSymbol : BarcodeBase
                         c40Count++;
                     }
 
-                    if (c40Count >= 3)
+                    while (c40Count >= 3)
                     {
                         addTriplet(c40Values, ref c40Count, base256Flags);
                         modeLatched = false;
@@ -984,7 +986,7 @@ internal class DataMatrixSymbol : BarcodeBase
                         textCount++;
                     }
 
-                    if (textCount >= 3)
+                    while (textCount >= 3)
                     {
                         addTriplet(textValues, ref textCount, base256Flags);
                         modeLatched = false;
