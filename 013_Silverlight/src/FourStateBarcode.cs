@@ -78,7 +78,7 @@ internal sealed class FourStateBarcode : PostalEncoder
             AddBar(isBar, ModuleWidth() * ((byte)topRow[i] - 48), BarHeight(), 0d);
             // Records the top row as one character per module; the composite separator below reads
             // this string by position.
-            separatorPattern.Append(isBar ? StringTable.Get(1554885568).PadRight((byte)widths[i] - 48, '1') : StringTable.Get(1554889394).PadRight((byte)widths[i] - 48, '0'));
+            separatorPattern.Append(isBar ? StringTable.Get(1554885568).PadRight((byte)topRow[i] - 48, '1') : StringTable.Get(1554889394).PadRight((byte)topRow[i] - 48, '0'));
             isBar = !isBar;
         }
 
