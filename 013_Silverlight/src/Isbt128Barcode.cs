@@ -135,6 +135,8 @@ internal sealed class Isbt128Barcode : ChecksumBarcodeBase
     {
         int type = (int)DataStructure;
 
+        checkCharacter = string.Empty;
+
         if (hasCheckDigit[type])
         {
             string temp = rawValue;
