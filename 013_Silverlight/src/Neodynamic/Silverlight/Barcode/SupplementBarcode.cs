@@ -88,9 +88,9 @@ namespace Neodynamic.Silverlight.Barcode
                 }
 
                 this.AddPattern(StringTable.abv(1554886513), StringTable.abv(1554886718));
-                // patt holds only L or G here, so the 'E' branch is never taken and both digits
-                // use oddPatterns.
-                if ((patt[0] == 'E'))
+                // patt holds only L or G here; G selects evenPatterns and L selects
+                // oddPatterns.
+                if ((patt[0] == 'G'))
                 {
                     if (BarcodeEncoder2.IsWideChar((currPatt)[0]))
                     {
@@ -123,7 +123,7 @@ namespace Neodynamic.Silverlight.Barcode
                 BarWidthAdjustment(yPos);
 
                 this.AddPattern(StringTable.abv(1554878109), StringTable.abv(1554878356));
-                if ((patt[1] == 'E'))
+                if ((patt[1] == 'G'))
                 {
                     if (IsWideChar((currPatt)[1]))
                     {
