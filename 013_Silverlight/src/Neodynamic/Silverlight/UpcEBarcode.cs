@@ -104,6 +104,10 @@ namespace Neodynamic.Silverlight {
 				    pCode = Code() + checkDigit.ToString(CultureInfo.InvariantCulture);
 				} else if (Code().Length == 6) {
 					pCode = ExpandUpcE(Code());
+					if (encoding != UpcE.System0) {
+						pCode = "1" + pCode.Substring(1, 10);
+						pCode = pCode + BarcodeEncoder2.ComputeCheckDigit(pCode).ToString(CultureInfo.InvariantCulture);
+					}
 				    char checkDig = pCode[11];
 				    checkDigit = int.Parse(checkDig.ToString());
 				} else {
