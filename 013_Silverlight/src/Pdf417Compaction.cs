@@ -247,7 +247,7 @@ internal sealed class Pdf417Compaction
                             curindex++;
                         }
 
-                        byteModeBuffer.Append(_TextToEncode.Substring(curindex));
+                        byteModeBuffer.Append(_TextToEncode.Substring(curindex + (internalMacroBarcodeVal ? 2 : (internalMacroBarcodeOK ? 4 : 0))));
                     }
                     else if (headerLatch == 1)
                     {
@@ -263,7 +263,7 @@ internal sealed class Pdf417Compaction
                             curindex++;
                         }
 
-                        byteModeBuffer.Append(_TextToEncode.Substring(curindex));
+                        byteModeBuffer.Append(_TextToEncode.Substring(curindex + (internalMacroBarcodeVal ? 2 : (internalMacroBarcodeOK ? 4 : 0))));
                     }
                     else
                     {
@@ -275,23 +275,28 @@ internal sealed class Pdf417Compaction
                         if (internalMacroBarcodeVal)
                         {
                             // Skips the prefix, remainder and separator, plus the two or four
-                            // characters matched above. This assumes remainder is the whole first
-                            // field, so a longer prefix would shift the offset.
-                            byteModeBuffer.Append(_TextToEncode.Substring(2 + remainder.Length + 1 + 2));
+                            // characters matched above.
+                            byteModeBuffer.Append(_TextToEncode.Substring(2 + prefixLength + remainder.Length + 1 + 2));
                         }
-                        if (internalMacroBarcodeOK)
+                        else if (internalMacroBarcodeOK)
                         {
-                            byteModeBuffer.Append(_TextToEncode.Substring(2 + remainder.Length + 1 + 4));
+                            byteModeBuffer.Append(_TextToEncode.Substring(2 + prefixLength + remainder.Length + 1 + 4));
+                        }
+                        else if (fnc1Index > -1)
+                        {
+                            byteModeBuffer.Append(_TextToEncode.Substring(fnc1Index + 1));
                         }
                     }
                 }
                 else
                 {
+                    stream.Append('0');
                     byteModeBuffer.Append(_TextToEncode);
                 }
             }
             else
             {
+                stream.Append('0');
                 byteModeBuffer.Append(_TextToEncode);
             }
         }
@@ -400,6 +405,7 @@ internal sealed class Pdf417Compaction
                     {
                         stream.Append(EncodeIso646(textDataSubset[index]));
                         index++;
+                        mode = 1;
                     }
                     else
                     {
@@ -465,6 +471,10 @@ internal sealed class Pdf417Compaction
             eccCount = finalSizing.EccCodewords;
         }
         capacity = finalSizing.Capacity;
+        if (capacity == -1)
+        {
+            throw new ArgumentOutOfRangeException();
+        }
         // Padding: in mode 1 with 4 or fewer bits to fill, one truncated pattern is written.
         // Otherwise a latch to mode 2 is written, then whole 5-bit pad patterns, with a cut-down
         // pattern for the remainder.
