@@ -205,6 +205,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 
 		int i, ind;
 		var MyBytes = new System.Collections.Generic.List<Int32>();
+		extendedValues.Clear();
 
 
 		for (i = 0, ind = theText.Length; i < ind; i++)
@@ -1105,6 +1106,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 							case ModePunct:
 								ret.Append(this.ToBinary(30, 5, true));
 								mode = charMode;
+								reverted = true;
 								break;
 							case ModeDigit:
 								ret.Append(this.ToBinary(29, 5, true));  //29 = 11101
@@ -1134,6 +1136,9 @@ sealed class AztecCodeBarcode : BarcodeBase
 								ret.Append(this.ToBinary(31, 5, true));  //11111
 								ret.Append(this.ToBinary(30, 5, true));  //30= 11110
 								mode = charMode;
+								break;
+							case ModePunct:
+								reverted = true;
 								break;
 						}
 						break;
@@ -1309,7 +1314,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 
 		if (compact)
 		{
-			if (this.m_extendedChannelInterpretation > -1 && this.m_extendedChannelInterpretation < 256)
+			if (this.m_extendedChannelInterpretation > -1 && this.m_extendedChannelInterpretation < 256 && (Content() == null || Content().Length == 0))
 			{
 				string valo2 = ToBinary(this.m_extendedChannelInterpretation, 8, true);
 				data = new int[8];
