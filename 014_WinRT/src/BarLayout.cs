@@ -35,10 +35,10 @@ internal sealed class BarLayout
         }
 
         ElementBounds clip = this.omClips[0];
-        // Merges every element into one rectangle; the size is the far edges minus the near edges.
+        // Merges every element into one rectangle; the size is that rectangle's width and height.
         for (int i = 1, loopTo = this.omClips.Count; i < loopTo; i++)
             clip = ElementBounds.Union(clip, this.omClips[i]);
-        return new BarcodeBounds(clip.Width() - clip.Left(), clip.Height() - clip.Top());
+        return new BarcodeBounds(clip.Width(), clip.Height());
     }
 
     /// <summary>
