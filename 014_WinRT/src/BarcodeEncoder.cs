@@ -193,9 +193,9 @@ internal sealed class BarcodeEncoder
 
                     consumed += prefixLength;
                     // The prefix holds digits followed by one letter, so the number is every
-                    // character except the last. A prefix of only a letter yields an empty parse
+                    // character except the last. A prefix of only a letter yields zero
                     // here.
-                    number = (prefixLength == 0) ? 0 : (int.Parse(header.Substring(0, prefixLength - 1)));
+                    number = (prefixLength <= 1) ? 0 : (int.Parse(header.Substring(0, prefixLength - 1)));
                     String table = ResourceStrings.GetString(1721527258);
                     // Short form when the number is below 31 and the letter appears in the lookup
                     // table: 5 bits of number and 4 bits of table index. Otherwise a marker, 10
@@ -252,12 +252,14 @@ internal sealed class BarcodeEncoder
                             pending.Append('\u00C8');
 
                         // These skips assume the separator is followed by a two- or four-character
-                        // code already signalled by the shift bit; the offset is 2 (lead) + tail +
-                        // 1 (separator) + the code length.
+                        // code already signalled by the shift bit; the offset is 2 (lead) + prefix +
+                        // tail + 1 (separator) + the code length.
                         if (dropStandardShift)
-                            pending.Append(currentData.Substring(2 + tail.Length + 1 + 2));
+                            pending.Append(currentData.Substring(2 + prefixLength + tail.Length + 1 + 2));
                         if (dropAlphaShift)
-                            pending.Append(currentData.Substring(2 + tail.Length + 1 + 4));
+                            pending.Append(currentData.Substring(2 + prefixLength + tail.Length + 1 + 4));
+                        if ((separatorIndex > -1) && !dropStandardShift && !dropAlphaShift)
+                            pending.Append(currentData.Substring(separatorIndex + 1));
                     }
                 }
                 else pending.Append(currentData);
@@ -301,11 +303,11 @@ internal sealed class BarcodeEncoder
                                 throw new ArgumentOutOfRangeException();
                             remainingBits = capacity - bits.Length;
                             // If only 4 to 6 bits remain, the digit is written in 4 bits as its
-                            // character code plus one, zero-padded to fill the symbol exactly;
+                            // digit value plus one, zero-padded to fill the symbol exactly;
                             // otherwise it is paired with U+00C8 in a 7-bit pair.
                             if ((remainingBits >= 4) && (remainingBits <= 6))
                             {
-                                var shortBits = ToBinary((remaining[pos] + 1), 4);
+                                var shortBits = ToBinary((remaining[pos] - '0' + 1), 4);
                                 bits.Append(shortBits.PadRight(remainingBits, '0'));
                                 pos++;
                             }
