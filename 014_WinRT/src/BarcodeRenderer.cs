@@ -231,7 +231,11 @@ internal sealed class BarcodeRenderer
 
     public void SetUnit(BarcodeUnit value)
     {
-        unit = value;
+        if (unit != value)
+        {
+            unit = value;
+            this.SetDirty(true);
+        }
     }
 
     public double GetMargin()
