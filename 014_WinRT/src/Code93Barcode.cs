@@ -94,7 +94,7 @@ internal sealed class Code93Barcode : BarcodeBase
             {
                 // The table is indexed by the low byte of the character. The validation regex must
                 // keep input inside the table's range.
-                getCodeWord = extendedTable[(int)(byte)Content()[index]];
+                getCodeWord = fullAscii ? extendedTable[(int)(byte)Content()[index]] : Content()[index].ToString();
                 // A three-character entry is a two-character shift key plus one symbol. The symbol
                 // is added before the shift so the list stays in right-to-left order.
                 if (getCodeWord.Length == 3)
