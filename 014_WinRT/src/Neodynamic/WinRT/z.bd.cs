@@ -409,6 +409,12 @@ internal class Code128Barcode : BarcodeBase
                 catch
                 {
                     Variant = 3;
+                    // The linkage symbol depends on the variant, so the linear symbol is encoded again.
+                    GetBars().GetBars().Clear();
+                    base.Build();
+                    Cursor(0d);
+                    BuildSymbol();
+                    return;
                 }
 
             }
