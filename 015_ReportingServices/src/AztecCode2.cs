@@ -182,7 +182,7 @@ internal class AztecCode2 : BarcodeEncoder
                                 {
                                     int v = Int32.Parse(message.Substring(c + 2, 6));
                                     datal.Add(1002);
-                                    tildeCodeValues.Add(datal.Count - 1, v);
+                                    tildeCodeValues[datal.Count - 1] = v;
                                     c = c + 7;
                                     continue;
                                 }
@@ -699,7 +699,7 @@ internal class AztecCode2 : BarcodeEncoder
         rs.InitTables(0x13);
         if (compact)
         {
-            if (_aztecRune > -1 && _aztecRune < 256)
+            if ((GetText() == null || GetText().Length == 0) && _aztecRune > -1 && _aztecRune < 256)
             {
                 string dataBits = ToBitString(_aztecRune, 8, true);
                 dataWords = new int[8];
