@@ -599,8 +599,9 @@ internal abstract class BarcodeEncoder
             int sum = 0;
             int checksum = 0;
 
-            // Doubling starts at the leftmost digit and then applies to every second digit. For
-            // "12": 1*2 + 2 = 4, check = 6.
+            // Doubling starts at the rightmost digit and then applies to every second digit to its
+            // left. For "12": 1 + 2*2 = 5, check = 5.
+            isOdd = (str.Length % 2 == 0);
             for (i = 0; i < str.Length; i++)
             {
                 if (isOdd)
