@@ -2181,10 +2181,12 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 	{
 		float pageScale = graphics.PageScale;
 		GraphicsContainer container = graphics.BeginContainer();
-		// Page coordinates are scaled by dpi, so the location is divided by dpi to keep it in
-		// place on the surface. The container restores the original scale afterwards.
-		graphics.PageScale = pageScale * dpi;
-		DrawBarcode(graphics, new PointF(location.X / dpi, location.Y / dpi), size);
+		// Page coordinates are scaled by dpi relative to the surface DPI, so the location is
+		// divided by that ratio to keep it in place on the surface. The container restores the
+		// original scale afterwards.
+		float scale = dpi / graphics.DpiX;
+		graphics.PageScale = pageScale * scale;
+		DrawBarcode(graphics, new PointF(location.X / scale, location.Y / scale), size);
 		graphics.EndContainer(container);
 	}
 
@@ -2981,7 +2983,10 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 		copy.SetAztecCorrection(AztecCorrection());
 		copy.SetHeader(Header());
 		copy.SetBackgroundColor(BackgroundColor());
-		copy.SetQuietZoneSettings(QuietZoneSettings());
+		copy.QuietZoneSettings().SetBottomMargin(QuietZoneSettings().GetBottomMargin());
+		copy.QuietZoneSettings().SetLeftMargin(QuietZoneSettings().GetLeftMargin());
+		copy.QuietZoneSettings().SetRightMargin(QuietZoneSettings().GetRightMargin());
+		copy.QuietZoneSettings().SetTopMargin(QuietZoneSettings().GetTopMargin());
 		copy.SetTextColor(TextColor());
 		copy.SetXDimension(XDimension());
 		copy.SetOffset(Offset());
@@ -3056,8 +3061,9 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 		copy.SetHasLinearCheck(HasLinearCheck());
 		copy.SetClearArea(ClearArea());
 		// The rotation is set before the target sizes are copied again below. The padding swap in
-		// SetRotation can therefore be overwritten by SetTopPadding.
+		// SetRotation is therefore overwritten by SetRightPadding and SetTopPadding.
 		copy.SetRotation(Rotation());
+		copy.SetRightPadding(RightPadding());
 		copy.SetBarcodeType(BarcodeType());
 		copy.SetTelepenMode(TelepenMode());
 		copy.SetDecodedText(DecodedText());
