@@ -2165,10 +2165,10 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             int c = data[i];
             int[] curCosts = new int[numModes];
 
-            if (c != -1001 && c != -1002)
+            if (c != -1001 && c != -1002 && !IsKanji(c))
             {
-                // Every character except the two markers may be coded as byte, at 8 bits (48
-                // sixths) each.
+                // Every character except the two markers and kanji may be coded as byte, at 8
+                // bits (48 sixths) each.
                 curCosts[0] = prevCosts[0] + 48;
                 charModes[i, 0] = modeTypes[0];
             }
@@ -2286,7 +2286,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
                 else if (curMode == SymbolProfile.Large)
                     result.Add(Segment.CreateKanjiSegment(i - start, false));
                 else if (curMode == SymbolProfile.Huge)
-                    result.Add(Segment.CreateHeaderSegment(EciAssignments[i], false));
+                    result.Add(Segment.CreateHeaderSegment(EciAssignments[start], false));
                 else if (curMode == SymbolProfile.Jumbo)
                     result.Add(Segment.CreateEmptySegment(false));
 
