@@ -753,10 +753,9 @@ internal sealed class BarcodeRenderer
                     // Grouped EAN digits hang below the bar baseline by the X dimension plus a
                     // digit height. Only the part past the bar thickness adds height. Example:
                     // 0.05 + 0.15 text against 0.1 bars adds 0.1 in.
-                    if (barcode.GetTextBelow() && barcode.HasTextRow && barcode.GetEncodedDisplay().Trim() == "")
+                    if (barcode.GetTextBelow() && barcode.HasTextRow && (barcode.GetEncodedDisplay() == null || barcode.GetEncodedDisplay().Trim() == ""))
                     {
-                        // GetEncodedDisplay() is trimmed directly here, so a null display throws
-                        // rather than taking the plain text path.
+                        // A null or blank display takes the grouped path, as in DrawBarcode.
                         double textBottom = (UnitConversion.ToInches(barcode.GetUnit(), barcode.GetXDimension()) * scaleY + MeasureText("0", graphics, labelFont, SizeF.Empty).Height) * scale;
                         double barBottom = UnitConversion.ToInches(barcode.GetUnit(), barcode.GetThickness()) * scaleY * scale;
                         if (textBottom > barBottom)
