@@ -573,7 +573,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 							remaining--;
 							done = true;
 						}
-						if (data[pos] >= 244 && !done)
+						if (data[pos] >= 224 && !done)
 						{
 							blocks[row, column] = 100;
 							column++;
@@ -650,7 +650,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 							remaining--;
 							done = true;
 						}
-						if (data[pos] >= 128)
+						if (data[pos] >= 128 && !done)
 						{
 							blocks[row, column] = 101;
 							column++;
@@ -661,6 +661,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 								column++;
 								remaining--;
 							}
+							done = true;
 						}
 						break;
 				}
