@@ -93,19 +93,40 @@ partial class Code128Barcode
             {
                 char cA = GetText()[index];
                 // In set C, a digit pair is read as one value, and index moves past the second
-                // digit. Input with an odd number of digits here runs past the end of the text.
-                charInList = int.Parse(cA.ToString(CultureInfo.InvariantCulture) + GetText()[index + 1].ToString(CultureInfo.InvariantCulture));
-                listToEncode.Add(charInList);
-                index++;
+                // digit. A character that does not start a digit pair is encoded after a switch to set B or A.
+                if (index + 1 < GetText().Length && cA >= '0' && cA <= '9' && GetText()[index + 1] >= '0' && GetText()[index + 1] <= '9')
+                {
+                    charInList = int.Parse(cA.ToString(CultureInfo.InvariantCulture) + GetText()[index + 1].ToString(CultureInfo.InvariantCulture));
+                    listToEncode.Add(charInList);
+                    index++;
+                }
+                else
+                {
+                    currentMode = IndexOf4(_Code128Btable, currentChar) >= 0 ? 'B' : 'A';
+                    listToEncode.Add(currentMode == 'B' ? 100 : 101);
+                    listToEncode.Add(currentMode == 'B' ? IndexOf4(_Code128Btable, currentChar) : IndexOf4(_Code128Atable, currentChar));
+                }
             }
             else if (currentMode == 'A')
             {
                 charInList = IndexOf4(_Code128Atable, currentChar);
+                if (charInList < 0 && IndexOf4(_Code128Btable, currentChar) >= 0)
+                {
+                    currentMode = 'B';
+                    listToEncode.Add(100);
+                    charInList = IndexOf4(_Code128Btable, currentChar);
+                }
                 listToEncode.Add(charInList);
             }
             else if (currentMode == 'B')
             {
                 charInList = IndexOf4(_Code128Btable, currentChar);
+                if (charInList < 0 && IndexOf4(_Code128Atable, currentChar) >= 0)
+                {
+                    currentMode = 'A';
+                    listToEncode.Add(101);
+                    charInList = IndexOf4(_Code128Atable, currentChar);
+                }
                 listToEncode.Add(charInList);
             }
         }
