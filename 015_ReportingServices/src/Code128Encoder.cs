@@ -19,6 +19,7 @@ internal sealed class Code128Encoder
         internal short ErrorCorrection;
     }
 
+    [ThreadStatic]
     private static string m_value = null;
     private static StringBuilder m_encode = new StringBuilder();
 
@@ -196,7 +197,7 @@ internal sealed class Code128Encoder
                     dataLength += ai2Len;
                     // The digits before the letter form the numeric value; ai2Len is at least 1
                     // here because isDouble was set by a letter.
-                    eVSize = (ai2Len == 0) ? 0 : int.Parse(tmpStr1.Substring(0, ai2Len - 1));
+                    eVSize = (ai2Len <= 1) ? 0 : int.Parse(tmpStr1.Substring(0, ai2Len - 1));
                     string paltteString = "BDHIJKLNPQRSTVWZ";
 
                     // The short form applies only when the value is under 31 and the letter is one
@@ -255,9 +256,11 @@ internal sealed class Code128Encoder
                         if (elementStringPos > -1)
                             MakeItSo.Append((char)200);
                         if (foundFourDigitSai2)
-                            BuilderHelper.AppendFrom(MakeItSo, m_value, 2 + tmpStr3.Length + 1 + 2);
+                            BuilderHelper.AppendFrom(MakeItSo, m_value, 2 + ai2Len + tmpStr3.Length + 1 + 2);
                         if (foundSixDigitSai2)
-                            BuilderHelper.AppendFrom(MakeItSo, m_value, 2 + tmpStr3.Length + 1 + 4);
+                            BuilderHelper.AppendFrom(MakeItSo, m_value, 2 + ai2Len + tmpStr3.Length + 1 + 4);
+                        if ((elementStringPos > -1) && !foundFourDigitSai2 && !foundSixDigitSai2)
+                            BuilderHelper.AppendFrom(MakeItSo, m_value, elementStringPos + 1);
                     }
                 }
                 else
@@ -304,9 +307,9 @@ internal sealed class Code128Encoder
                             e1Size = eVSize - bits.Length;
                             if ((e1Size >= 4) && (e1Size <= 6))
                             {
-                                // Adding 1 keeps the 4-bit value nonzero; the low four bits of the
-                                // character code come out as the digit plus one.
-                                string tmpString = IntToBinaryString(mValue[i] + 1, 4);
+                                // Adding 1 keeps the 4-bit value nonzero; the digit value plus one
+                                // is written in four bits.
+                                string tmpString = IntToBinaryString(mValue[i] - '0' + 1, 4);
                                 bits.Append(tmpString.PadRight(e1Size, '0'));
                                 i++;
                             }
@@ -366,6 +369,7 @@ internal sealed class Code128Encoder
                     {
                         bits.Append(EncodeLower(mValue[i]));
                         i++;
+                        eCounter = 1;
                     }
                     else
                     {
