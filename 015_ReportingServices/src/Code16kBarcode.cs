@@ -18,7 +18,7 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 	/// <summary>
 	/// Mode2 accepts only an even number of digits.
 	/// </summary>
-	static string modeCPattern = @"^(([0-9]{2})+?)*$";
+	static string modeCPattern = @"^([0-9]{2})*$";
 	
 	public Code16kBarcode ()
 	{
