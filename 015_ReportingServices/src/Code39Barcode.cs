@@ -268,6 +268,7 @@ internal class Code39Barcode : BarcodeEncoder
 			{
 				throw new Neodynamic.ReportingServices.BarcodeException(11000);
 			}
+			base.SetText(value);
 		}
 
 		internal override void Initialize()
