@@ -15,7 +15,7 @@ internal sealed class Code93Barcode : BarcodeEncoder
   Hashtable CODE128_values;
 
   const string PAT = "bwbwbw";
-  const string RANGE_B_PAT = @"^[0-9A-Z\-.$/\+%\*\s]*$";
+  const string RANGE_B_PAT = @"^[0-9A-Z\-.$/\+% ]*$";
   /// <summary>
   /// Octal escapes, covering character codes 0 to 127.
   /// </summary>
@@ -59,8 +59,7 @@ internal sealed class Code93Barcode : BarcodeEncoder
   public bool IsValidData(string data)
   {
 
-    // Extended mode accepts any 7-bit character. Otherwise only the base set, '*' and whitespace
-    // pass.
+    // Extended mode accepts any 7-bit character. Otherwise only the base set passes.
     if (this.optimizeBarcode)
       return Regex.IsMatch(data, FULLASCII_PAT);
     else
@@ -81,7 +80,7 @@ internal sealed class Code93Barcode : BarcodeEncoder
       {
         // A three-character entry such as "_1A" contributes two values. Because the loop runs
         // backwards, the letter is added before its shift.
-        string s = this.code128DataSets[(int)GetLatinByte(GetText()[i])];
+        string s = this.optimizeBarcode ? this.code128DataSets[(int)GetLatinByte(GetText()[i])] : GetText()[i].ToString(CultureInfo.InvariantCulture);
         if (s.Length == 3)
         {
           alVals.Add((int)CODE128_values[(s[2]).ToString(CultureInfo.InvariantCulture)]);
