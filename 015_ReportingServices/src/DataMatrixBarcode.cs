@@ -488,7 +488,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
         }
 
         //leading FNC1
-        if (inputData[0] == 1001 || (inputData.Length > 1 && inputData[1] == 1001))
+        if (inputData.Length > headerCount && inputData[headerCount] == 1001)
         {
             cwList.Add(232);
             headerCount++;
@@ -610,7 +610,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
             {
                 // Draws the finder L pattern (solid left column and bottom row) and the
                 // alternating timing pattern along the top and right edges of each region.
-                if ((col % 2 == 0 && row % regionColStep == 0) || (col == ModuleCols - 1 && row % 2 != 0) || col == 0)
+                if ((col % 2 == 0 && row % regionRowStep == 0) || (col == ModuleCols - 1 && row % 2 != 0) || col == 0)
                     modules[row, col] = 1;
 
                 if (regionCount > 1)
@@ -707,7 +707,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
         int[] textValues = new int[8];
         int[] x12Values = new int[8];
         int[] edifactValues = new int[8];
-        List<bool> base256Flags = new List<bool>();
+        List<bool> base256Flags = new List<bool>(new bool[cwList.Count]);
         int i = headerCount;
         int c40Count = 0;
         int textCount = 0;
