@@ -140,8 +140,8 @@ internal sealed class DigitBarcode : Code39Barcode
 
         // Nine digits, at most 999999999, fit in 30 bits, which become six 5-bit groups, each
         // drawn as one Code 39 character between start and stop asterisks.
-        digits += checkDigit.ToString();
-        int value = int.Parse(digits);
+        string withCheck = digits + checkDigit.ToString();
+        int value = int.Parse(withCheck);
         bits = Convert.ToString(value, 2).PadLeft(30, '0');
         for (index = 0; index < bits.Length; index += 5)
         {
@@ -150,7 +150,7 @@ internal sealed class DigitBarcode : Code39Barcode
             AddModule(false, GetModuleWidth());
         }
 
-        SetResult("A" + digits);
+        SetResult("A" + withCheck);
         AddPattern((string)PatternTable['*'], Code39Barcode.ModuleColors);
     }
 }
