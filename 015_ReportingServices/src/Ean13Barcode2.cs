@@ -44,11 +44,12 @@ internal sealed class Ean13Barcode2 : Interleaved2Of5Barcode
 
         AddPattern("nnnn", "bwbw");
         string[] parts;
-        for (int index = 0; index < data.Length; index += 2)
+        string pairData = data.Length % 2 == 0 ? data : "0" + data;
+        for (int index = 0; index < pairData.Length; index += 2)
         {
             int position;
-            string barPattern = (string)BarPatterns[data[index]];
-            string spacePattern = (string)BarPatterns[data[index + 1]];
+            string barPattern = (string)BarPatterns[pairData[index]];
+            string spacePattern = (string)BarPatterns[pairData[index + 1]];
             for (position = 0; position < 5; position++)
             {
                 AddPattern(barPattern[position].ToString(CultureInfo.InvariantCulture), "b");
