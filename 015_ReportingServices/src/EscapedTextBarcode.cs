@@ -16,10 +16,18 @@ sealed class EscapedTextBarcode : AztecCode2
 		if (GetShowCheck () && string.IsNullOrEmpty (GetResult ())) SetResult (Gs1BarcodeEncoder.FormatAiString (GetText ()));
 		
 		SetEnableEscapes (true);
-		string normalized = Gs1BarcodeEncoder.NormalizeAiData (GetText ());
+		string text = GetText ();
+		string normalized = Gs1BarcodeEncoder.NormalizeAiData (text);
 		// The leading "~1" starts the data as GS1, and each 'È' group separator is rewritten to
 		// the same escape.
 		SetText ("~1" + normalized.Replace ('È'.ToString (), "~1"));
-		base.DrawModules ();
+		try
+		{
+			base.DrawModules ();
+		}
+		finally
+		{
+			SetText (text);
+		}
 	}
 }
