@@ -21,6 +21,13 @@ public class ChecksumUtilityTests
         Assert.Equal(11000, Assert.Throws<BarcodeException>(() => BarcodeUtils.VinChecksumValidation("1M8GDM9A1KP042788")).ErrorCode);
         Assert.Throws<BarcodeException>(() => BarcodeUtils.VinChecksumValidation("1M8GDM9AXKP04278"));
     }
+
+    [Fact]
+    public void Mod7CheckDigitTakesTenDigitAwbNumbers()
+    {
+        // 3318810025 is past Int32.MaxValue; 3318810025 % 7 = 6.
+        Assert.Equal(6, BarcodeBase.CalculateMod7Checksum("3318810025"));
+    }
 }
 
 public class EncoderFaultTests
