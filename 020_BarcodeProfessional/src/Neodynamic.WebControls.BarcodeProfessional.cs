@@ -724,13 +724,13 @@ internal abstract class BarcodeSymbology
 	}
 
 	/// <summary>
-	/// The whole string must fit in an int, so more than about 10 digits throws OverflowException.
+	/// The whole string must fit in a long, so more than 18 digits throws OverflowException.
 	/// </summary>
 	public static int ComputeMod7Check(string input)
 	{
 		if (input != null && input.Length > 0)
 		{
-			return int.Parse(input) % 7;
+			return (int)(long.Parse(input) % 7);
 		}
 		throw new BarcodeException(13000);
 	}
