@@ -760,14 +760,14 @@ internal abstract class BarcodeSymbology
     }
 
     /// <summary>
-    /// The whole value is parsed as an int, so it must be decimal digits that fit in Int32,
-    /// otherwise int.Parse throws.
+    /// The whole value is parsed as a long, so it must be decimal digits that fit in Int64,
+    /// otherwise long.Parse throws.
     /// </summary>
     public static int ComputeMod7Checksum(string value)
     {
         if (value != null && value.Length > 0)
         {
-            return int.Parse(value) % 7;
+            return (int)(long.Parse(value) % 7);
         }
 
         throw new Neodynamic.WPF.BarcodeException(13000);
