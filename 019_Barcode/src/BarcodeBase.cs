@@ -659,14 +659,14 @@ abstract class BarcodeBase
 	}
 
 	/// <summary>
-	/// int.Parse limits the input to values that fit in Int32. Longer digit strings throw
+	/// long.Parse limits the input to values that fit in Int64. Longer digit strings throw
 	/// OverflowException.
 	/// </summary>
 	public static int CalculateMod7CheckDigit(string value)
 	{
 		if (value != null && value.Length > 0)
 		{
-			int rem = int.Parse(value) % 7;
+			int rem = (int)(long.Parse(value) % 7);
 			return rem;
 		}
 
