@@ -1301,9 +1301,9 @@ internal class AddOnValidator : BarcodeBase
 
 	internal static void ValidateLengthOneDigit(string value)
 	{
-		if (value.Length != 8)
+		if (value.Length != 4)
 			throw new BarcodeException(30000, ResourceStrings.GetString(-1988599130) + value);
-		// The first char is checked as a single-char field, and the remaining 7 against the 3-char
+		// The first char is checked as a single-char field, and the remaining 3 against the 3-char
 		// limit.
 		ValidateFixedLength(1, value.Substring(0, 1), ResourceStrings.GetString(-1988599189));
 		ValidateCharset(3, value.Substring(1), ResourceStrings.GetString(-1988599257));
