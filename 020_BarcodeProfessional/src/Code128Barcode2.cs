@@ -1573,7 +1573,7 @@ using Neodynamic.WebControls.BarcodeProfessional;
 
 		internal static void CheckEan8(string v)
 		{
-			if(v.Length != 8)
+			if(v.Length != 4)
 				throw new BarcodeException(30000, Text(2108184430) + v);
 			
 			CheckFixedDigits(1, v.Substring(0, 1), Text(2108184499));
