@@ -1608,12 +1608,12 @@ internal class Gs1Barcode128 : BarcodeSymbology
 	}
 
 	/// <summary>
-	/// Exactly 8 chars. The first is checked as a single char and the remaining 7 go to
+	/// Exactly 4 chars. The first is checked as a single char and the remaining 3 go to
 	/// ValidateBoundedText with a limit of 3.
 	/// </summary>
 	internal static void ValidateIndicatorAndSerial(string text)
 	{
-		if (text.Length != 8)
+		if (text.Length != 4)
 			throw new BarcodeException(30000, StringTable.GetCachedString(-809557065) + text);
 
 		ValidateFixedLength(1, text.Substring(0, 1), StringTable.GetCachedString(-809557382));
