@@ -2345,7 +2345,7 @@ EmbeddedResourceStrings.GetString(821042701)
 
         internal static void ValidateSingleDigitCode(string data)
         {
-            if (data.Length != 8)
+            if (data.Length != 4)
             {
                 throw new BarcodeException(30000, EmbeddedResourceStrings.GetString(821072411) + data);
             }
