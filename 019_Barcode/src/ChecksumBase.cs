@@ -430,10 +430,11 @@ internal class ChecksumBase : BarcodeBase
         if (this.inputValues == null) {
             throw new BarcodeException(10000);
         }
-        // A structured append header is one codeword whose high nibble is index-1 and low nibble
-        // is 17-total, followed by the two file ID codewords. For example, index 2 of 3 gives 0001
-        // and 1110, which is 30.
+        // A structured append header is 233, then one codeword whose high nibble is index-1 and low
+        // nibble is 17-total, followed by the two file ID codewords. For example, index 2 of 3 gives
+        // 0001 and 1110, which is 30.
         if (this.structuredAppendTotal > 1) {
+            this.dataCodewords.Add(233);
             string indexBits =  this.ToBinary( this.structuredAppendIndex-1, 4, true);
             string totalBits =  this.ToBinary( 17-(this.structuredAppendTotal), 4, true);
             this.dataCodewords.Add(System.Convert.ToInt32((indexBits + totalBits), 2));
@@ -476,7 +477,7 @@ internal class ChecksumBase : BarcodeBase
         // FNC1 in the first or second input position is written as a leading 232 and skips one
         // input value. When it is second, after a macro header, inputStart has already been
         // advanced for that header.
-        if (( ( ( this.inputValues[0] == 1001 ) || ( ( ( this.inputValues.Length>1 ) && ( this.inputValues[1] == 1001 ) ) ) ) )) {
+        if (( ( this.inputValues.Length > this.inputStart ) && ( this.inputValues[this.inputStart] == 1001 ) )) {
             this.dataCodewords.Add(232);
             this.inputStart++;
         }
