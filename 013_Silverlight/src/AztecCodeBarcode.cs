@@ -196,6 +196,7 @@ internal class AztecCodeBarcode : BarcodeBase
 
         //Process macro chars
         System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
+        eciValues.Clear();
 
         for (int i = 0, n = data.Length; i < n; i++)
         {
@@ -218,9 +219,8 @@ internal class AztecCodeBarcode : BarcodeBase
                             {
                                 parity = int.Parse(data.Substring(i + 2, 6));
                                 list.Add(1002);
-                                // eciValues is not cleared here, so a second call on the same
-                                // object throws on a duplicate key if a ~7 marker lands at the
-                                // same position.
+                                // eciValues is cleared at the start of each call, so positions
+                                // from an earlier call on the same object do not collide.
                                 eciValues.Add(list.Count - 1, parity);
                                 i += 7;
                             }
@@ -1028,6 +1028,12 @@ internal class AztecCodeBarcode : BarcodeBase
                                 break;
 
                             case 4:
+                                if (punctChar == 1001 || punctChar == 1002)
+                                {
+                                    text.Append(ToBinary(0, 5));
+                                    uToL = true;
+                                    break;
+                                }
                                 text.Append(ToBinary(30, 5));
                                 nextMode = nearMode;
                                 break;
@@ -1065,6 +1071,11 @@ internal class AztecCodeBarcode : BarcodeBase
                                 text.Append(ToBinary(30, 5));
                                 nextMode = nearMode;
                                 break;
+
+                            case 4:
+                                // Already in mode 4, whose 0 code is the FLG itself.
+                                uToL = true;
+                                break;
                         }
                         break;
 
@@ -1089,7 +1100,6 @@ internal class AztecCodeBarcode : BarcodeBase
                                 break;
 
                             case 4:
-                                text.Append(ToBinary(14, 4));
                                 // Mode 5 uses 4-bit codes, so its 0 code is written with 4 bits.
                                 text.Append(ToBinary(0, 4));
                                 uToL = true;
@@ -1238,7 +1248,7 @@ internal class AztecCodeBarcode : BarcodeBase
 
         if (compact)
         {
-            if (fixedByte > -1 && fixedByte <= 255)
+            if ((Code() == null || Code().Length == 0) && fixedByte > -1 && fixedByte <= 255)
             {
                 string runeModeInfo = ToBinary(fixedByte, 8);
                 messageError = new int[8];
