@@ -316,6 +316,7 @@ internal partial class CodablockFBarcode : BarcodeSymbology
         int[] rowChecksums = new int[44];
         int[] indicators = rowIndicators;
         this.lastCodeSet = CodeSet.A;
+        this.data.Clear();
         this.data.AddRange(Encoding.GetEncoding(ResourceStrings.GetString( -1988564014)).GetBytes(b));
         // A 0 sentinel is added after the content so that look-ahead past the last byte reads a
         // value. count excludes it.
@@ -652,7 +653,7 @@ internal partial class CodablockFBarcode : BarcodeSymbology
                             remaining--;
                             handled = true;
                         }
-                        if (this.data[pos] >= 0x80)
+                        if ((this.data[pos] >= 0x80) && !handled)
                         {
                             this.codewords[row, col] = 0x65;
                             col++;
@@ -663,6 +664,7 @@ internal partial class CodablockFBarcode : BarcodeSymbology
                                 col++;
                                 remaining--;
                             }
+                            handled = true;
                         }
                         break;
                 }
