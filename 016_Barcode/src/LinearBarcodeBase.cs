@@ -322,6 +322,7 @@ internal partial class LinearBarcodeBase : BarcodeBase
         int[] rowChecksums = new int[44];
         int[] indicators = rowIndicators;
         this.lastCodeSet = CodeSet.A;
+        this.data.Clear();
         this.data.AddRange(Encoding.GetEncoding(ResourceStrings.GetString( -1988564014)).GetBytes(b));
         // A 0 sentinel is added after the content so that look-ahead past the last byte reads a
         // value. count excludes it.
@@ -658,7 +659,7 @@ internal partial class LinearBarcodeBase : BarcodeBase
                             remaining--;
                             handled = true;
                         }
-                        if (this.data[pos] >= 0x80)
+                        if ((this.data[pos] >= 0x80) && !handled)
                         {
                             this.codewords[row, col] = 0x65;
                             col++;
@@ -669,6 +670,7 @@ internal partial class LinearBarcodeBase : BarcodeBase
                                 col++;
                                 remaining--;
                             }
+                            handled = true;
                         }
                         break;
                 }
