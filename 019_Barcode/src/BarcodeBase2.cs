@@ -317,6 +317,7 @@ internal partial class BarcodeBase2 : BarcodeBase
         int[] rowChecksums = new int[44];
         int[] indicators = rowIndicators;
         this.lastCodeSet = CodeSet.A;
+        this.data.Clear();
         this.data.AddRange(Encoding.GetEncoding(ResourceStrings.GetString( -1988564014)).GetBytes(b));
         // A 0 sentinel is added after the content so that look-ahead past the last byte reads a
         // value. count excludes it.
@@ -653,7 +654,7 @@ internal partial class BarcodeBase2 : BarcodeBase
                             remaining--;
                             handled = true;
                         }
-                        if (this.data[pos] >= 0x80)
+                        if ((this.data[pos] >= 0x80) && !handled)
                         {
                             this.codewords[row, col] = 0x65;
                             col++;
@@ -664,6 +665,7 @@ internal partial class BarcodeBase2 : BarcodeBase
                                 col++;
                                 remaining--;
                             }
+                            handled = true;
                         }
                         break;
                 }
