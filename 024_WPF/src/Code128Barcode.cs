@@ -351,6 +351,7 @@ internal partial class Code128Barcode : BarcodeSymbology
         lastCodeSet = CodeSet.A;//by default, the start
 
         // The trailing zero lets look ahead reads past the last character stay inside the list.
+        dataBytes.Clear();
         dataBytes.AddRange(Encoding.GetEncoding(StringTable.GetCachedString(-809521293)).GetBytes(barcode));//convert the string into a byte array
         dataBytes.Add(0);// add the trailing 0 to make out lives easy
         int e;
@@ -705,7 +706,7 @@ internal partial class Code128Barcode : BarcodeSymbology
                             set = true;
                         }
 
-                        if (dataBytes[pos] >= 128)
+                        if (dataBytes[pos] >= 128 && !set)
                         {
                             codewords[runs, x] = 101;
                             x++;
@@ -716,6 +717,7 @@ internal partial class Code128Barcode : BarcodeSymbology
                                 x++;
                                 remaining--;
                             }
+                            set = true;
                         }
 
                         break;
