@@ -321,6 +321,7 @@ internal class CodablockFSymbol : BarcodeBase3
 		int[] reallyWide = new int[44];
 
 		this._lastCodeSet = CodeSet.A;
+		this._srcData.Clear();
 		this._srcData.AddRange(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(thestring));
 		// The trailing 0 is a sentinel, so the lookahead reads at charIndex + 1 and + 2 stay
 		// inside the list. srcLen leaves it out, and WideCalculate sees it as a control character,
@@ -708,7 +709,7 @@ internal class CodablockFSymbol : BarcodeBase3
 							dataLen--;
 							toContinue = true;
 						}
-						if (this._srcData[charIndex] >= 128)
+						if (this._srcData[charIndex] >= 128 && toContinue == false)
 						{
 							this._conv[row, squareSize] = 101;
 							squareSize++;
@@ -719,6 +720,7 @@ internal class CodablockFSymbol : BarcodeBase3
 								squareSize++;
 								dataLen--;
 							}
+							toContinue = true;
 						}
 						break;
 				}
