@@ -176,7 +176,7 @@ namespace Neodynamic.ReportingServices
 				}
 				else
 				{
-					num = 32;
+					num = customerInfoTable.Length - 6;
 				}
 				stringBuilder.Append(customerInfoTable, num, 3);
 			}
