@@ -196,7 +196,7 @@ internal sealed class MaxiCodeEncoder
 							}
 							else
 							{
-								startIndex = 32;
+								startIndex = MaxiCodeEncoder.characterTable.Length - 6;
 							}
 						}
 					}
