@@ -126,7 +126,7 @@ internal sealed class MaxiCodeEncoder
                         j = TextTable.Length - 6;
                     else if (bt == 35)
                         j = TextTable.Length - 3;
-                    else j = 32;
+                    else j = TextTable.Length - 6;
             sb.Append(TextTable, j, 3);
         }
 
