@@ -135,7 +135,7 @@ internal sealed class CodewordEncoder
             }
             else
             {
-                temp = 32;
+                temp = AlphaTriples.Length - 6;
             }
             // The alpha table must hold whole 3-character groups for every offset used here.
             m_Builder.Append(AlphaTriples, temp, 3);
