@@ -160,7 +160,7 @@ internal sealed class EncodedBarcode : BarcodeBase
             }
             else
             {
-                index = 32;
+                index = letterPatterns.Length - 6;
             }
             sb.Append(letterPatterns.Substring(index, 3));
         }
