@@ -139,7 +139,7 @@ internal sealed class TrackingCodeEncoder
             }
             else {
                 //Other
-                pos = 32;
+                pos = c2.Length - 6;
             }
 
             strAux.Append(c2, pos, 3);
