@@ -568,6 +568,8 @@ internal sealed class HanXinBarcodeEncoder : BarcodeBase
         int i, run, k, first;
         int[] modes;
         int length = TextCodes.Length;
+        bitLengths.Clear();
+        bitValues.Clear();
         // Mode codes used in the modes array: 1 numeric, 3 binary, 4/5 Chinese regions 1/2, 6
         // two-byte GB18030, 7 four-byte GB18030, 8 ECI, and 17/18 text sets 1/2. Multi-byte modes
         // mark every byte of the character.
@@ -816,8 +818,9 @@ internal sealed class HanXinBarcodeEncoder : BarcodeBase
                     value = TextCodes[i];
                     value *= -1;
                     value--;
-                    // Unlike every other mode, no AddModeIndicator call is made here, so the ECI
-                    // bytes are written without a leading 4-bit indicator.
+                    // As in every other mode, the ECI bytes are preceded by the 4-bit mode
+                    // indicator.
+                    AddModeIndicator(8);
                     if (value >= 0 && value <= 127)
                     {
                         bitLengths.Add(8);
@@ -1017,8 +1020,8 @@ internal sealed class HanXinBarcodeEncoder : BarcodeBase
                             bitLengths.Add(15);
                             // Trail bytes 128–254 skip the unused value 127, giving (second - 65).
                             // Combined with the 63 values from 64–126, each lead byte spans 190
-                            // codes. For example lead 129, trail 128 gives 63+3760 = 3823.
-                            bitValues.Add((first - 129) * 190 + (second - 65) + 3760);
+                            // codes. For example lead 129, trail 128 gives 63.
+                            bitValues.Add((first - 129) * 190 + (second - 65));
                         }
                     }
                     bitLengths.Add(15);
@@ -1265,6 +1268,7 @@ internal sealed class HanXinBarcodeEncoder : BarcodeBase
         int[] formatNibbles;
         int firstWidth;
         int capacity = CodewordCapacities[RequestedVersion];
+        CodewordList.Clear();
         for (readOffset = 0; readOffset < bitStream.Length; readOffset += 8)
         {
             CodewordList.Add(System.Convert.ToInt32(bitStream.Substring(readOffset, 8), 2));
