@@ -560,6 +560,8 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		int position, index;
 		int[] modes;
 		int length = InputCodes.Length;
+		bitLengths.Clear();
+		bitValues.Clear();
 		modes = new int[length];
 		position = 0;
 		
@@ -809,6 +811,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 					eciValue = InputCodes[position];
 					eciValue *= -1;
 					eciValue -= 1;
+					AppendModeIndicator(8);
 					if (eciValue >= 0 && eciValue <= 127)
 					{
 						bitLengths.Add(8); bitValues.Add(eciValue);
@@ -991,7 +994,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 						else if (trailByte >= 0x80 && trailByte <= 0xFE)
 						{
 							bitLengths.Add(15); 
-							bitValues.Add(((leadByte - 0x81) * 190) + (trailByte - 0x41) + 0xEB0);
+							bitValues.Add(((leadByte - 0x81) * 190) + (trailByte - 0x41));
 						}
 					}
 					bitLengths.Add(15);
@@ -1205,6 +1208,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		GetProperties().Add("version", (HanXinCodeVersion)VersionIndex);
 		
 		int capacity = DataCapacities[VersionIndex];
+		DataCodewords.Clear();
 		for (index = 0; index < dataBits.Length; index += 8)
 		{
 			DataCodewords.Add(Convert.ToInt32(dataBits.Substring(index, 8), 2));
