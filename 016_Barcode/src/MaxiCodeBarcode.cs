@@ -177,6 +177,7 @@ internal sealed class MaxiCodeBarcode : BarcodeBase
     //build the codewords, including the primary and secondary messages
     private void EncodeData()
     {
+        Array.Clear(this.codewords, 0, this.codewords.Length);
         string data = this.GetText();
         if (this.decodeEscapes == true)
         {
@@ -764,7 +765,7 @@ internal sealed class MaxiCodeBarcode : BarcodeBase
         if (mode == ModeStandard || mode == ModeReaderProgramming || mode == ModeFullEcc)
         {
             // The first 9 - extra codewords go into the primary message after the mode codeword,
-            // and the rest continue from codeword 20 + extra. With extra 2, 7 codewords fit in the
+            // and the rest continue from codeword 20. With extra 2, 7 codewords fit in the
             // primary part.
             if (result.Length < 9 - extra)
             {
@@ -778,7 +779,7 @@ internal sealed class MaxiCodeBarcode : BarcodeBase
             {
                 // The count is written as result.Length - 9 + extra, which equals result.Length -
                 // (9 - extra).
-                Array.Copy(result, 9 - extra, codewords, 20 + extra, result.Length - 9 + extra);
+                Array.Copy(result, 9 - extra, codewords, 20, result.Length - 9 + extra);
             }
         }
     }
