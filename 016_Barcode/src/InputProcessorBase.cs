@@ -761,7 +761,7 @@ internal partial class InputProcessorBase : QRCodeDataBase
 			// count is not lost when the next mode header is added.
 			if ((object)item.GetMode() == (object)CodeTable.TableE)
 			{
-				if (PendingEci > 0)
+				if (PendingEci > 0 && num > 0)
 				{
 					sequenceStream[num2] = -PendingEci;
 					counterStream[num2] = num;
