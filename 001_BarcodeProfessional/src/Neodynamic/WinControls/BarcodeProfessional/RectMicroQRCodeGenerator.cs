@@ -807,7 +807,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 {
                     // An ECI that follows a data segment first closes that segment's count.
                     // FirstEciIndex 0 means no data segment has been opened yet.
-                    if (this.FirstEciIndex > 0)
+                    if (this.FirstEciIndex > 0 && dataLen > 0)
                     {
                         enc[encIndicatorIndex] = -this.FirstEciIndex;
                         lenretval[encIndicatorIndex] = dataLen;
