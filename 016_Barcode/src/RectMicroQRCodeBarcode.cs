@@ -809,7 +809,7 @@ namespace Neodynamic.SDK.Barcode;
                 {
                     // An ECI that follows a data segment first closes that segment's count.
                     // PendingEci 0 means no data segment has been opened yet.
-                    if (this.PendingEci > 0)
+                    if (this.PendingEci > 0 && dataLen > 0)
                     {
                         enc[encIndicatorIndex] = -this.PendingEci;
                         lenretval[encIndicatorIndex] = dataLen;
