@@ -46,13 +46,15 @@ internal sealed class MicroPdf417Barcode : MicroPdf417Encoder
             GetCache().Add("MicroPdf417Version", version);
             versionIndex = (int)version - 1;
             ColumnCount = versionTable[versionIndex][0];
-            // Versions with fewer than four columns are forced to the 4-column entry at index 23,
-            // which overrides the version chosen above.
+            // Versions with fewer than four columns are replaced by the smallest 4-column entry,
+            // from index 23 upward, that holds the data.
             if (ColumnCount < 4)
             {
                 versionIndex = 23;
+                while (versionTable[versionIndex][4] < count)
+                    ++versionIndex;
                 ColumnCount = 4;
-                version = MicroPdf417Version.V4X4;
+                version = (MicroPdf417Version)(versionIndex + 1);
             }
             RowCount = versionTable[versionIndex][1];
             GetCache().Add("Pdf417Columns", ColumnCount);
