@@ -39,12 +39,15 @@ using Neodynamic.WPF;
 
                 int versionIndex = (int)this.currentVersion - 1;
                 this.Columns = versionTable[versionIndex][0];
-                // Versions with fewer than 4 columns are forced to 4x4 using table row 23.
+                // Versions with fewer than 4 columns are replaced by the smallest 4-column
+                // entry, from table row 23 upward, that holds the data.
                 if (this.Columns < 4)
                 {
                     versionIndex = 23;
+                    while (versionTable[versionIndex][4] < dataCount)
+                        ++versionIndex;
                     this.Columns = 4;
-                    this.currentVersion = MicroPdf417Version.V4X4;
+                    this.currentVersion = (MicroPdf417Version)(versionIndex + 1);
                 }
                 this.Rows = versionTable[versionIndex][1];
 
