@@ -116,10 +116,17 @@ internal static class DataTableSerializer
                 }
                 
                 // An empty table still writes a zero row count, and the reader then adds no rows.
-                var rowCount = table.Rows.Count;
+                // Deleted rows whose deletion is not yet accepted have no current values, so they
+                // are neither counted nor written.
+                var rowCount = 0;
+                foreach (System.Data.DataRow row in table.Rows)
+                    if (row.RowState != System.Data.DataRowState.Deleted)
+                        rowCount++;
                 writer.Write(rowCount);
                 foreach (System.Data.DataRow row in table.Rows)
                 {
+                    if (row.RowState == System.Data.DataRowState.Deleted)
+                        continue;
                     for (var index = 0; index < columnCount; index++)
                     {
                         // The writer list was filled in column order, so index i of the list
