@@ -81,8 +81,10 @@ internal sealed class DataTableConverter
                                 // Names follow "{childTable}_{column}_{index}". Example:
                                 // Items_Sku_0 and Items_Sku_1 when the most Sku rows under one
                                 // child is 2.
+                                // Two grandchild tables may share a field name; the name is added once.
                                 DataColumn newCol = new DataColumn(string.Format("{0}_{1}_{2}", nextLevelRelation.ChildTable.TableName, column.ColumnName, k), column.DataType);
-                                joinedTable.Columns.Add(newCol);
+                                if (!joinedTable.Columns.Contains(newCol.ColumnName))
+                                    joinedTable.Columns.Add(newCol);
                             }
                         }
 
