@@ -716,6 +716,7 @@ internal sealed class TcpBidiChannel : CommunicatorBase
         try
         {
             var ctsToken = _comReaderCts.Token;
+            var decoder = GetEncoding().GetDecoder();
 
             while (!ctsToken.IsCancellationRequested)
             {
@@ -727,14 +728,14 @@ internal sealed class TcpBidiChannel : CommunicatorBase
                     {
                         try
                         {
-                            // Sized by available bytes. Decoding may yield fewer chars than that,
-                            // and nRead reflects the actual count.
-                            var buffer = new char[_comPortTCP.Available];
-                            var nRead = _comStreamReader.Read(buffer, 0, buffer.Length);
-                            if (nRead > 0)
-                                sb.Append(buffer, 0, nRead);
-                            else
+                            // The available bytes are read from the stream itself, so no decoded
+                            // chars wait in a reader's buffer once Available drops to zero.
+                            var bytes = new byte[_comPortTCP.Available];
+                            var nBytes = _comStram.Read(bytes, 0, bytes.Length);
+                            if (nBytes <= 0)
                                 break;
+                            var buffer = new char[GetEncoding().GetMaxCharCount(nBytes)];
+                            sb.Append(buffer, 0, decoder.GetChars(bytes, 0, nBytes, buffer, 0));
                         }
                         catch (Exception ex)
                         {
