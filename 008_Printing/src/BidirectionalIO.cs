@@ -138,7 +138,7 @@ internal sealed partial class DirectPortChannel : CommunicatorBase
 
         try
         {
-            if (writeEndHandle == null)
+            if (writeEndHandle == null || writeEndHandle.IsInvalid)
                 writeEndHandle = PrintUtils.CreateFile(GetPath(), GENERIC_WRITE, FILE_SHARE_READ_WRITE, IntPtr.Zero, OPEN_EXISTING, 0, IntPtr.Zero);
         }
         catch (Exception ex)
@@ -455,7 +455,7 @@ internal sealed class FileStreamChannel : CommunicatorBase
 
         try
         {
-            if (_comPortHandler == null)
+            if (_comPortHandler == null || _comPortHandler.IsInvalid)
                 _comPortHandler = FileNativeMethods.CreateFile(GetPath(), GENERIC_WRITE, FILE_SHARE_READ | FILE_SHARE_WRITE, IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_SEQUENTIAL_SCAN_NORMAL, IntPtr.Zero);
         }
         catch (Exception ex)
