@@ -90,7 +90,9 @@ internal sealed class BidiPort : ConnectionBase
             try  {  this.threadHandle.Wait(2 * 1000); }
             catch (Exception) {}
 
-            this.threadHandle.Dispose();
+            // Dispose throws on a task still running after the wait, so that one is left undisposed.
+            if (this.threadHandle.IsCompleted)
+                this.threadHandle.Dispose();
             this.threadHandle = null;
         }
 
