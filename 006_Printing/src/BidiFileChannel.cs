@@ -105,9 +105,9 @@ internal sealed class BidiFileChannel : ConnectionBase
         //Open the COM for writing
         try
         {
-            // The flags are GENERIC_WRITE with read sharing, OPEN_EXISTING, and non-overlapped
+            // The flags are GENERIC_WRITE sharing read and write, OPEN_EXISTING, and non-overlapped
             // I/O. An existing handle is reused across calls.
-            if (_hPortWriteFile == null) _hPortWriteFile = FileNativeMethods.CreateFile(GetDevicePath(), 1073741824U, 2U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
+            if (_hPortWriteFile == null) _hPortWriteFile = FileNativeMethods.CreateFile(GetDevicePath(), 1073741824U, 3U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
         }
         catch (Exception ex)
         {
@@ -131,7 +131,7 @@ internal sealed class BidiFileChannel : ConnectionBase
             try
             {
                 if (_hPortReadFile == null)
-                    _hPortReadFile = FileNativeMethods.CreateFile(GetDevicePath(), 2147483648U, 1U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
+                    _hPortReadFile = FileNativeMethods.CreateFile(GetDevicePath(), 2147483648U, 3U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
             }
             catch (Exception ex)
             {
