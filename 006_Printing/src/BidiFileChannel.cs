@@ -106,8 +106,8 @@ internal sealed class BidiFileChannel : ConnectionBase
         try
         {
             // The flags are GENERIC_WRITE sharing read and write, OPEN_EXISTING, and non-overlapped
-            // I/O. An existing handle is reused across calls.
-            if (_hPortWriteFile == null) _hPortWriteFile = FileNativeMethods.CreateFile(GetDevicePath(), 1073741824U, 3U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
+            // I/O. An existing valid handle is reused across calls.
+            if (_hPortWriteFile == null || _hPortWriteFile.IsInvalid) _hPortWriteFile = FileNativeMethods.CreateFile(GetDevicePath(), 1073741824U, 3U, IntPtr.Zero, 3U, 134217856U /*not OVERLAPPED*/ , IntPtr.Zero);
         }
         catch (Exception ex)
         {
