@@ -223,6 +223,7 @@ sealed class NetworkPrinterConnection : PrintJobBase
     {
         try
         {
+            var decoder = GetEncoding().GetDecoder();
             while (!_tokenSource.Token.IsCancellationRequested)
             {
                 object obj = _lockObj;
@@ -238,12 +239,14 @@ sealed class NetworkPrinterConnection : PrintJobBase
                     {
                         try
                         {
-                            // The buffer is sized from bytes available; a multi-byte encoding can
-                            // return fewer characters, which is why read is checked.
-                            var buf = new char[_tcpClient.Available];
-                            int read = _sreader.Read(buf, 0, buf.Length);
-                            if (read > 0)
-                                result.Append(buf, 0, read);
+                            // The available bytes are read from the stream itself, so no decoded
+                            // characters wait in a reader's buffer once Available drops to zero.
+                            var bytes = new byte[_tcpClient.Available];
+                            int read = _nstream.Read(bytes, 0, bytes.Length);
+                            if (read <= 0)
+                                break;
+                            var buf = new char[GetEncoding().GetMaxCharCount(read)];
+                            result.Append(buf, 0, decoder.GetChars(bytes, 0, read, buf, 0));
                         }
                         catch (Exception ex)
                         {
