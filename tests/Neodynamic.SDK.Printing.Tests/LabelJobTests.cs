@@ -269,4 +269,14 @@ public class LabelJobTests
             Assert.Equal("3", table.Rows[1]["qty"].ToString());
         }
     }
+
+    // Nested XML whose child rows hold two grandchild tables with a field of the same name
+    // flattens to one row instead of failing on a duplicate column.
+    [Fact]
+    public void NestedXmlWithSharedGrandchildFieldNamesFlattens()
+    {
+        DataTable table = DataTableConverter.ToDataTable("data:text/xml<orders><order><id>1</id><line><sku>A</sku><lot><code>L1</code></lot><serial><code>S1</code></serial></line></order></orders>", "");
+        Assert.Equal(new[] { "id", "line_code_0" }, table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+        Assert.Equal("1", table.Rows.Cast<DataRow>().Single()["id"].ToString());
+    }
 }
