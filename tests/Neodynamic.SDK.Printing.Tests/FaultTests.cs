@@ -33,6 +33,22 @@ public class EncoderFaultTests
         Assert.Equal(19, version);
     }
 
+    // Each pattern digit is one module: '1' dark, '0' light. "123456" is drawn 6..1, then its
+    // check digit 9 (digit sum 21).
+    [Fact]
+    public void CheckedDigitSymbolDrawsOneModulePerPatternDigit()
+    {
+        CheckedDigitBarcode symbol = new CheckedDigitBarcode();
+        symbol.SetModuleWidth(1);
+        symbol.SetBarcodeData("123456");
+        symbol.InitializeLayout();
+        char[] modules = Enumerable.Repeat('0', 49).ToArray();
+        foreach (BoundingBox bar in symbol.GetLayoutOrCreate().GetBars())
+            for (int x = (int)Math.Round(bar.GetLeft()); x < (int)Math.Round(bar.GetLeft() + bar.GetWidth()); x++)
+                modules[x] = '1';
+        Assert.Equal("0101111" + "0110001" + "0100011" + "0111101" + "0010011" + "0011001" + "0001011", new string(modules));
+    }
+
     private class MacroPdf417 : Pdf417Barcode
     {
         internal int[] DataCodewords()
