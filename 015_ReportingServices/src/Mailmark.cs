@@ -212,6 +212,14 @@ internal sealed class Mailmark : BarcodeEncoder
                 }
             }
 
+            // A letter at position 3 may belong to a format that needs a full letter there even
+            // when it is also in the limited set.
+            if (patternIndex == -1 && letters.IndexOf(postcode[3]) >= 0)
+            {
+                pattern = pattern.Substring(0, 3) + "F" + pattern.Substring(4);
+                patternIndex = Array.IndexOf(patterns, pattern);
+            }
+
             if (patternIndex == -1)
                 throw new BarcodeException(11000, "Invalid Destination Postcode Plus DPS");
 
