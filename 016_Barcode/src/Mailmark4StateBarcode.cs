@@ -391,6 +391,13 @@ internal sealed class Mailmark4StateBarcode : BarcodeBase
 					break;
 				}
 			}
+			// A letter at position 3 may belong to a format that needs a full letter there even
+			// when it is also in the limited set.
+			if (patternIndex == -1 && letters.IndexOf(sections[5][3]) >= 0)
+			{
+				pattern = pattern.Substring(0, 3) + ResourceStrings.GetString(-1988559845) + pattern.Substring(4);
+				patternIndex = global::System.Array.IndexOf(postcodePatterns, pattern);
+			}
 			if (patternIndex == -1)
 			{
 				throw new BarcodeException(11000, ResourceStrings.GetString(-1988583192));
