@@ -260,6 +260,13 @@ internal sealed class FourStateBarcode : BarcodeBase
                     break;
                 }
             }
+            // A letter at position 3 may belong to a format that needs a full letter there even
+            // when it is also in the limited set.
+            if (indice == -1 && uppers.IndexOf(segs[5][3]) >= 0)
+            {
+                cs = cs.Substring(0, 3) + EmbeddedResourceStrings.GetString(821036639) + cs.Substring(4);
+                indice = Array.IndexOf(keys, cs);
+            }
             if (indice == -1)
                 throw new BarcodeException(11000, EmbeddedResourceStrings.GetString(821051990));
 
