@@ -302,6 +302,13 @@ internal sealed class PostalBarcode : BarcodeSymbology
 		}
 	    }
 
+	    // A letter at position 3 may belong to a format that needs a full letter there even
+	    // when it is also in the limited set.
+	    if (formatIndex == -1 && fullChars.IndexOf(parts[5][3]) >= 0) {
+		format = format.Substring(0, 3) + ResourceStrings.GetString(2108218617) + format.Substring(4);
+		formatIndex = Array.IndexOf(formatPatterns, format);
+	    }
+
 	    // The class string must match one of six known layouts exactly; any other mix of
 	    // characters is rejected.
 	    if (formatIndex == -1) {
