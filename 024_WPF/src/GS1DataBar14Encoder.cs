@@ -296,6 +296,14 @@ internal sealed class GS1DataBar14Encoder : BarcodeSymbology
                 } 
             }
 
+            // A letter at position 3 may belong to a format that needs a full letter there even
+            // when it is also in the limited set.
+            if (intIndex == -1 && lstA[0].IndexOf(txtData[5][3]) >= 0)
+            {
+                chars = chars.Substring(0, 3) + StringTable.GetCachedString(-809520549) + chars.Substring(4);
+                intIndex = Array.IndexOf(lstB, chars);
+            }
+
             if (intIndex == -1)
                 throw new BarcodeException(BarcodeExceptionMessages.InvalidBarcodeValue, StringTable.GetCachedString(-809502312));
 
