@@ -630,7 +630,7 @@ internal class CodablockFSymbol : BarcodeBase3
 							toContinue = true;
 						}
 						//Extended Chars
-						if (this._srcData[charIndex] >= 244 && toContinue == false)
+						if (this._srcData[charIndex] >= 224 && toContinue == false)
 						{
 							this._conv[row, squareSize] = 100;
 							squareSize++;
