@@ -623,7 +623,7 @@ internal partial class Code128Barcode : BarcodeSymbology
                             set = true;
                         }
 
-                        if (dataBytes[pos] >= 244 && !set)
+                        if (dataBytes[pos] >= 224 && !set)
                         {
                             codewords[runs, x] = 100;
                             x++;
