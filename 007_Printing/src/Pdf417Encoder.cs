@@ -10,8 +10,9 @@ internal sealed class Pdf417Encoder
     private const char GS1_TERMINATOR_CHAR = 'È';
 
     /// <summary>
-    /// Static mutable state: concurrent calls to Encode overwrite each other's input.
+    /// Per thread, so concurrent calls to Encode do not overwrite each other's input.
     /// </summary>
+    [ThreadStatic]
     private static string data = null;
     private static StringBuilder humanSeparatorLine = new StringBuilder();
 
@@ -219,7 +220,7 @@ internal sealed class Pdf417Encoder
                     dp += ai_str_len;
                     // The numeric part excludes the trailing letter, so "12A" gives 12 and letter
                     // index 'A'.
-                    int ai_2 = ai_str_len == 0 ? 0 : int.Parse(encString.Substring(0, ai_str_len - 1));
+                    int ai_2 = ai_str_len <= 1 ? 0 : int.Parse(encString.Substring(0, ai_str_len - 1));
                     string ai_str = ResourceStrings2.GetString(1460774621);
 
                     // Small values with a listed letter use a short 5+4-bit form; others use a
@@ -408,6 +409,8 @@ internal sealed class Pdf417Encoder
                     {
                         binary.Append(bin_ccchar(encoded[pos]));
                         pos++;
+                        // The terminator returns the reader to numeric mode.
+                        mode = 1;
                     }
                     else
                     {
