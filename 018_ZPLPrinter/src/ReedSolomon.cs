@@ -290,10 +290,13 @@ internal sealed class ReedSolomon
                             encoded_data.Append(GS1_TERMINATOR_CHAR);
 
                         if (ai_eci)
-                            SubstringAppender.AppendSubstring(encoded_data, data, 2 + encString2.Length + 1 + 2);
+                            SubstringAppender.AppendSubstring(encoded_data, data, 2 + ai_str_len + encString2.Length + 1 + 2);
 
                         if (ai_fnc1_eci)
-                            SubstringAppender.AppendSubstring(encoded_data, data, 2 + encString2.Length + 1 + 4);
+                            SubstringAppender.AppendSubstring(encoded_data, data, 2 + ai_str_len + encString2.Length + 1 + 4);
+
+                        if (ai_end > -1 && !ai_eci && !ai_fnc1_eci)
+                            SubstringAppender.AppendSubstring(encoded_data, data, ai_end + 1);
                     }
                 }
                 else
@@ -348,8 +351,8 @@ internal sealed class ReedSolomon
                             if (remainingBits >= 4 && remainingBits <= 6)
                             {
                                 // Encodes digit+1 in 4 bits and zero-fills the rest of the symbol;
-                                // the character code is used, so '5' gives 54, not 6.
-                                string bin = DecToBin(encoded[pos] + 1, 4);
+                                // so '5' gives 6.
+                                string bin = DecToBin(encoded[pos] - '0' + 1, 4);
                                 binary.Append(bin.PadRight(remainingBits, '0'));
                                 pos++;
                             }
@@ -475,6 +478,9 @@ internal sealed class ReedSolomon
             rows = layout.Rows;
             ecc = layout.EccCount;
         }
+
+        if (layout.Capacity == -1)
+            throw new ArgumentOutOfRangeException();
 
         // Remaining bits are filled with latch patterns; a negative gap adds nothing.
         int padBits = layout.Capacity - binary.Length;
