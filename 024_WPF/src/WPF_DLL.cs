@@ -212,13 +212,15 @@ internal sealed class SymbolTables {
                             payload.Append('È');
                         }
                         if (firstTerminator) {
-                            // The offset counts 2 method characters, the tail, the separator and
-                            // the 2 or 4 characters that set the flag. It assumes the prefix adds
-                            // nothing beyond what tail.Length counts.
-                            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, 2 + tail.Length + 1 + 2);
+                            // The offset counts 2 method characters, the prefix, the tail, the
+                            // separator and the 2 or 4 characters that set the flag.
+                            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, 2 + prefixLength + tail.Length + 1 + 2);
                         }
                         if (secondTerminator) {
-                            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, 2 + tail.Length + 1 + 4);
+                            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, 2 + prefixLength + tail.Length + 1 + 4);
+                        }
+                        if (fnc1Index > -1 && !firstTerminator && !secondTerminator) {
+                            CodeSetWriter.AppendEncoded(payload, SymbolTables.source, fnc1Index + 1);
                         }
                     }
                 } else {
@@ -350,6 +352,9 @@ internal sealed class SymbolTables {
             cols = capacity.Columns;
             rows = capacity.Rows;
             eccCount = capacity.EccCodewords;
+        }
+        if (capacity.DataBits == -1) {
+            throw new System.ArgumentOutOfRangeException();
         }
         padBits = capacity.DataBits - bits.Length;
         padded = 0;
