@@ -286,11 +286,15 @@ internal sealed class DataEncoder
                                         // Skips the prefix tag, the rest, the FNC1 and the 2 or 4
                                         // continuation characters already signalled in the header
                                         // bits.
-                                        StringAppendHelper.AppendSubstring(var, currentData, 2 + rest.Length + 1 + 2);
+                                        StringAppendHelper.AppendSubstring(var, currentData, 2 + pfxidx + rest.Length + 1 + 2);
                                     }
                                     if (pendingFNC1Switch5)
                                     {
-                                        StringAppendHelper.AppendSubstring(var, currentData, 2 + rest.Length + 1 + 4);
+                                        StringAppendHelper.AppendSubstring(var, currentData, 2 + pfxidx + rest.Length + 1 + 4);
+                                    }
+                                    if (q > -1 && !pendingFNC1Switch4 && !pendingFNC1Switch5)
+                                    {
+                                        StringAppendHelper.AppendSubstring(var, currentData, q + 1);
                                     }
                                     break;
                             }
@@ -495,8 +499,7 @@ internal sealed class DataEncoder
             }
         }
 
-        // The final capacity is recomputed after all data bits are written. If a value of -1
-        // reaches this point, remaining is negative and no padding happens.
+        // The final capacity is recomputed after all data bits are written; -1 means nothing fits.
         CodewordLayout dims2 = GetLayout(cw, size, bit.Length, dpi, pcolumns);
         if (cw == 3)
         {
@@ -505,6 +508,10 @@ internal sealed class DataEncoder
             pcolumns = dims2.Ecc;
         }
         int maxcodewords = dims2.Capacity;
+        if (maxcodewords == -1)
+        {
+            throw new ArgumentOutOfRangeException();
+        }
 
         int remaining = maxcodewords - bit.Length;
 
