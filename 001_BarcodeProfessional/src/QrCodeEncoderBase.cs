@@ -294,7 +294,9 @@ internal abstract class QrCodeEncoderBase : BarcodeBase
             {
                 // One character can encode to several bytes under multi-byte encodings, so the
                 // number of values can exceed the input length.
-                list.AddRange(BarcodeHelpers.ToIntArray(ActiveEncoding.GetBytes(s.Substring(num2, 1))));
+                int n = (char.IsHighSurrogate(s[num2]) && num2 + 1 < length && char.IsLowSurrogate(s[num2 + 1])) ? 2 : 1;
+                list.AddRange(BarcodeHelpers.ToIntArray(ActiveEncoding.GetBytes(s.Substring(num2, n))));
+                num2 += n - 1;
             }
         }
         ParsedValues = list.ToArray();
