@@ -242,7 +242,11 @@ internal abstract class QrCodeEncoder : BarcodeBase
                     byteList.AddRange(Utilities.ToIntArray(TextEncoding.GetBytes(text.Substring(i, 1))));
             }
             else
-                byteList.AddRange(Utilities.ToIntArray(TextEncoding.GetBytes(text.Substring(i, 1))));
+            {
+                int n = (char.IsHighSurrogate(text[i]) && i + 1 < strLen && char.IsLowSurrogate(text[i + 1])) ? 2 : 1;
+                byteList.AddRange(Utilities.ToIntArray(TextEncoding.GetBytes(text.Substring(i, n))));
+                i += n - 1;
+            }
         }
 
         // The result replaces BitStream. For null or empty text the method returns early, so
