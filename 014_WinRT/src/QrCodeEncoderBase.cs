@@ -275,7 +275,9 @@ internal abstract class QrCodeEncoderBase : BarcodeBase
             }
             else
             {
-                aTextToEncodeCopy.AddRange(UnitConverter.CopyToIntArray(this.TextEncoding.GetBytes(aTextToEncode.Substring(i, 1))));
+                int n = (char.IsHighSurrogate(aTextToEncode[i]) && i + 1 < x && char.IsLowSurrogate(aTextToEncode[i + 1])) ? 2 : 1;
+                aTextToEncodeCopy.AddRange(UnitConverter.CopyToIntArray(this.TextEncoding.GetBytes(aTextToEncode.Substring(i, n))));
+                i += n - 1;
             }
         }
 
