@@ -299,7 +299,9 @@ internal abstract class SegmentEncoder : BarcodeBase3
             else
             {
                 //will add char read from input
-                result.AddRange(UnitConverter.CopyToInts(TextEncoding.GetBytes(data.Substring(i, 1))));
+                int n = (char.IsHighSurrogate(data[i]) && i + 1 < length && char.IsLowSurrogate(data[i + 1])) ? 2 : 1;
+                result.AddRange(UnitConverter.CopyToInts(TextEncoding.GetBytes(data.Substring(i, n))));
+                i += n - 1;
             }
         }
 
