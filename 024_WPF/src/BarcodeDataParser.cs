@@ -519,7 +519,9 @@ internal abstract class BarcodeDataParser : BarcodeSymbology
 
             {
 
-                codes.AddRange(Utilities.ToIntArray(DataEncoding.GetBytes(text.Substring(i, 1))));
+                int n = (char.IsHighSurrogate(text[i]) && i + 1 < len && char.IsLowSurrogate(text[i + 1])) ? 2 : 1;
+                codes.AddRange(Utilities.ToIntArray(DataEncoding.GetBytes(text.Substring(i, n))));
+                i += n - 1;
 
             }
 
