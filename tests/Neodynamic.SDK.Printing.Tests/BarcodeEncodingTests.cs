@@ -102,6 +102,7 @@ public class BarcodeEncodingTests
     [InlineData("01234567890123456789", QRCodeErrorCorrectionLevel.L)]
     [InlineData("Hello, world! abc", QRCodeErrorCorrectionLevel.H)]
     [InlineData("Ünïcödé ß", QRCodeErrorCorrectionLevel.M)]
+    [InlineData("Smile \U0001F600 ok", QRCodeErrorCorrectionLevel.M)]
     public void QrSymbolDecodesToItsData(string data, QRCodeErrorCorrectionLevel level)
     {
         Assert.Equal(data, DecodeQr(Qr(data, level)));
