@@ -19,6 +19,7 @@ internal static class EllipseRenderer
     internal static SkiaSharp.SKBitmap RenderEllipse(EllipseShapeItem shape, SkiaSharp.SKCanvas canvas)
     {
         SKBitmap retVal = null;
+        bool saved = false;
 
         LastError = string.Empty;
 
@@ -91,6 +92,7 @@ internal static class EllipseRenderer
             // Paired with Restore below, or with the Restore in the catch block when drawing on a
             // caller's canvas, so the caller's transform and clip are left as found.
             bmgGx.Save();
+            saved = true;
 
 
             // set transformation
@@ -199,7 +201,7 @@ internal static class EllipseRenderer
         }
         catch (Exception ex)
         {
-            if (canvas != null)
+            if (canvas != null && saved)
             {
                 canvas.Restore();
             }
