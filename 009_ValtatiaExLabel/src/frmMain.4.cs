@@ -126,6 +126,8 @@ namespace Valtatia.ExLabel
                 var argobjItem = m_iCurrentItem;
                 SetFontSingleItem(ref argobjItem, blnSetFontFamily, blnSetFontSize, blnSetFontWeight, blnSetFontItalic, blnSetFontUnderline, blnSetFontBW, blnSetTextAlignment, objTextAlignment);
                 m_iCurrentItem = argobjItem;
+                m_LabelEditor.CurrentSelection.UpdateFrom(m_iCurrentItem);
+                m_LabelEditor.UpdateSelectionItemsProperties();
             }
         }
 
