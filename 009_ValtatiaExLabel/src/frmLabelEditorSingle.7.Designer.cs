@@ -177,6 +177,8 @@ namespace Valtatia.ExLabel
                     {
                         iNewItem = new TextItem();
                         TextItem newTextItem = (TextItem)iNewItem;
+                        // The default sizes are in the label's unit.
+                        newTextItem.UnitType = m_lcLabelContainer.ThermalLabel.UnitType;
                         newTextItem.Font.Name = "Arial";
                         newTextItem.Font.Size = 10;
                         newTextItem.Text = "Sample Text";
