@@ -382,6 +382,8 @@ namespace Valtatia.ExLabel
                     {
                         iItem = new TextItem();
                         var textItem = (TextItem)iItem;
+                        // The default sizes are in the label's unit.
+                        textItem.UnitType = m_lcLabelContainer.ThermalLabel.UnitType;
                         textItem.Font.Name = "Arial";
                         textItem.Font.Size = 10.0d;
                         textItem.Text = "Sample Text";
