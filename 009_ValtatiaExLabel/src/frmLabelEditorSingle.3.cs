@@ -148,8 +148,13 @@ namespace Valtatia.ExLabel
                                     ldlgSave.Filter = Conversions.ToString(m_strSaveFilter);
                                     if ((int)ldlgSave.ShowDialog(this) != (int)DialogResult.Cancel)
                                     {
-                                        // SAVE LABEL
+                                        // SAVE LABEL; FileSave refuses another extension, so the form stays open
                                         FileSave(ldlgSave.FileName);
+                                        if (string.Compare(System.IO.Path.GetExtension(ldlgSave.FileName), EXLABEL_FILE_EXTENSION, false) != 0)
+                                        {
+                                            e.Cancel = true;
+                                            return;
+                                        }
                                         // RESET MODIFIED FLAG
                                         m_blnModified = false;
                                     }
