@@ -418,6 +418,9 @@ namespace Valtatia.ExLabel
                                 if (SaveFileDialog.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
                                     return;
                                 this.FileSave(SaveFileDialog.FileName);
+                                // FileSave refuses another extension; the label then stays open.
+                                if (string.Compare(System.IO.Path.GetExtension(SaveFileDialog.FileName), EXLABEL_FILE_EXTENSION, false) != 0)
+                                    return;
                                 this.m_blnModified = false;
                             }
                         }
