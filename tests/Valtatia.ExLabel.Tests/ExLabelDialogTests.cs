@@ -55,6 +55,24 @@ public class ExLabelDialogTests
         Assert.Equal(new[] { "Sku", "Description", "Qty" }, lc.LabelDatabase.Fields);
     }
 
+    // Database filter page: the box shows whether the stored filter is on, and a missing first
+    // filter entry still leaves the operator list filled.
+    [Fact]
+    public void DatabaseFilterPageShowsTheStoredFilter()
+    {
+        var lc = new LabelContainer { DatabaseFilterEnable = true };
+        lc.LabelDatabase.Fields.Add("Name");
+        lc.DatabaseFilter[0] = null;
+        using (var form = new frmDatabaseFilter(lc))
+        {
+            form.Show();
+            var enable = Find<CheckBox>(form, "chkEnable");
+            Assert.True(enable.Checked);
+            Assert.True(enable.Enabled);
+            Assert.NotEmpty(Find<ComboBox>(form, "cboOperator").Items);
+        }
+    }
+
     // The about box shows the licence state: with no licence the app runs in trial mode.
     [Fact]
     public void AboutBoxShowsTrialLicence()
