@@ -123,6 +123,18 @@ public class ExLabelJobsTests
         }
     }
 
+    // A headless print whose label file is missing ends with an error code, not as a success.
+    [Fact]
+    public void HeadlessPrintOfAMissingLabelEndsWithAnError()
+    {
+        string label = Path.Combine(NewFolder(), "Missing.etl");
+        using (Process app = StartApp("-p", "-f=" + label, "-prn=127.0.0.1:9", "-noui"))
+        {
+            Assert.True(app.WaitForExit(60000), "the program did not end");
+            Assert.NotEqual(0, app.ExitCode);
+        }
+    }
+
     // The service's tick: a data file in the watch folder that cannot be printed (here its label file
     // is missing) leaves the watch folder for the failed folder, and the failure is logged.
     [Fact]
