@@ -229,7 +229,7 @@ internal sealed class BarcodeEncoder
                             consumed++;
                         }
 
-                        pending.Append(currentData.Substring(consumed));
+                        pending.Append(currentData.Substring(consumed + (dropStandardShift ? 2 : (dropAlphaShift ? 4 : 0))));
                     }
                     else if (headerMode == 1)
                     {
@@ -243,7 +243,7 @@ internal sealed class BarcodeEncoder
                             bits.Append(EncodeByteChar('\u00C8'));
                             consumed++;
                         }
-                        pending.Append(currentData.Substring(consumed));
+                        pending.Append(currentData.Substring(consumed + (dropStandardShift ? 2 : (dropAlphaShift ? 4 : 0))));
                     }
                     else
                     {
@@ -262,9 +262,17 @@ internal sealed class BarcodeEncoder
                             pending.Append(currentData.Substring(separatorIndex + 1));
                     }
                 }
-                else pending.Append(currentData);
+                else
+                {
+                    bits.Append('0');
+                    pending.Append(currentData);
+                }
             }
-            else pending.Append(currentData);
+            else
+            {
+                bits.Append('0');
+                pending.Append(currentData);
+            }
         }
 
         remaining = pending.ToString();
@@ -369,6 +377,7 @@ internal sealed class BarcodeEncoder
                     {
                         bits.Append(EncodeAlphaChar(remaining[pos]));
                         pos++;
+                        state = 1;
                     }
                     else
                     {
@@ -423,6 +432,8 @@ internal sealed class BarcodeEncoder
             wordSize = finalLayout.WordSize;
         }
         var totalCapacity = finalLayout.Capacity;
+        if (totalCapacity == -1)
+            throw new ArgumentOutOfRangeException();
         // Pads to capacity: in digit state, up to 4 bits fit as one truncated pattern; with more
         // room it switches to byte state and fills with repeated 5-bit codes, cutting the last one
         // short.
