@@ -63,9 +63,7 @@ internal sealed class BarLayout
             crBounds = BoundingRect.Union(crBounds, bars[idx]);
         }
 
-        // The union's width and height fields are read as its right and bottom edges, so
-        // subtracting the left and top gives the size.
-        return new SizeD(crBounds.GetWidth() - crBounds.GetLeft(), crBounds.GetHeight() - crBounds.GetTop());
+        return new SizeD(crBounds.GetWidth(), crBounds.GetHeight());
     }
 
     public double GetSupplementEnd()
