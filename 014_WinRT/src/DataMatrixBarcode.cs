@@ -424,7 +424,7 @@ internal class DataMatrixBarcode : BarcodeBase
 
         // Macro and reader-programming markers are copied as the first data codeword.
         // totalExtendedData then makes the encoder skip that input entry.
-        if (iDataDataMatrixStream[0] == MACRO05_CODE || iDataDataMatrixStream[0] == MACRO06_CODE || iDataDataMatrixStream[0] == READER_PROGRAMMING_CODE)
+        if (_interpretEscapeSequences && Content().Length > 1 && Content()[0] == '~' && (Content()[1] == '3' || Content()[1] == '5' || Content()[1] == '6'))
         {
             if (iDataDataMatrixStream[0] == MACRO05_CODE)
                 _datamatrixStream.Add(MACRO05_CODE);
@@ -435,10 +435,9 @@ internal class DataMatrixBarcode : BarcodeBase
             totalExtendedData++;
         }
 
-        // FNC1 in the first or second position is written as 232 before the data. Only one entry
-        // is counted as consumed, so an FNC1 in the second position is encoded again by the main
-        // loop.
-        if (iDataDataMatrixStream[0] == FNC1_CODE || (iDataDataMatrixStream.Length > 1 && iDataDataMatrixStream[1] == FNC1_CODE))
+        // FNC1 in the first position, or right after a macro or reader-programming marker, is
+        // written as 232 before the data.
+        if (totalExtendedData < iDataDataMatrixStream.Length && iDataDataMatrixStream[totalExtendedData] == FNC1_CODE)
         {
             _datamatrixStream.Add(232);
             totalExtendedData++;
@@ -653,7 +652,7 @@ internal class DataMatrixBarcode : BarcodeBase
         int[] newC40codes, newOneC40Codes;
         int[] eciCodes = null;
         bool newExtendedData = false;
-        List<bool> _extendedData = new List<bool>();
+        List<bool> _extendedData = new List<bool>(new bool[_datamatrixStream.Count]);
         p = totalExtendedData;
         successorC40 = 0;
         successorOneC40 = 0;
@@ -812,7 +811,7 @@ internal class DataMatrixBarcode : BarcodeBase
                     }
 
                     //encode a triple of c40 values and take the remaining values into the next triple
-                    if (successorC40 >= 3)
+                    while (successorC40 >= 3)
                     {
                         // Packs three C40 values v1,v2,v3 (each 0..39) into 16 bits as
                         // 1600*v1+40*v2+v3+1, then splits it into two bytes. For example, "ABC" is
@@ -908,7 +907,7 @@ internal class DataMatrixBarcode : BarcodeBase
                     }
 
                     //encode a triple of text values and take the remaining values into the next triple
-                    if (successorOneC40 >= 3)
+                    while (successorOneC40 >= 3)
                     {
                         c40CodeValues = 1600 * processOneC40[0] + 40 * processOneC40[1] + processOneC40[2] + 1;
                         _datamatrixStream.Add((c40CodeValues / 256));
