@@ -78,7 +78,7 @@ internal sealed class Code93Barcode : BarcodeBase
 				// The cast to byte keeps only the low eight bits of the character, so an index of
 				// 128 to 255 falls outside the 128-entry table and throws; the pattern check in
 				// BuildBarcode is what keeps input within range.
-				symbols = asciiSymbols[(byte)Code()[position]];
+				symbols = extendedMode ? asciiSymbols[(byte)Code()[position]] : Code()[position].ToString(CultureInfo.InvariantCulture);
 				// A three-character entry is a two-character shift symbol followed by a
 				// one-character base symbol; because the walk runs right to left, the base value
 				// is added before the shift value.
