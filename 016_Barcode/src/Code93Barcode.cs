@@ -106,8 +106,6 @@ internal sealed class Code93Barcode : BarcodeBase
 	/// </summary>
 	public string ComputeCheckCharacters()
 	{
-		// Check characters are always computed through the extended table, whatever the
-		// symbol-table flag says.
 		if (GetText() != null && GetText().Length > 0)
 		{
 			ArrayList charValues = new ArrayList();
@@ -116,7 +114,7 @@ internal sealed class Code93Barcode : BarcodeBase
 			// Walks the content from last to first so weights start at the rightmost symbol.
 			for (int i = GetText().Length - 1; i >= 0; i--)
 			{
-				mappedChar = extendedTable[GetByteFromChar(GetText()[i])];
+				mappedChar = symbolTableEnabled ? extendedTable[GetByteFromChar(GetText()[i])] : GetText()[i].ToString(CultureInfo.InvariantCulture);
 				// A three-character entry stands for two symbols; the last symbol is added first
 				// because the list is built right to left.
 				if (mappedChar.Length == 3)
