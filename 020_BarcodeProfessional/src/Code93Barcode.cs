@@ -104,8 +104,6 @@ internal sealed class Code93Barcode : BarcodeSymbology
 	/// </summary>
 	public string GetChecksumText()
 	{
-		// Check characters are always computed through the extended table, whatever the
-		// symbol-table flag says.
 		if (GetValueText() != null && GetValueText().Length > 0)
 		{
 			ArrayList charValues = new ArrayList();
@@ -114,7 +112,7 @@ internal sealed class Code93Barcode : BarcodeSymbology
 			// Walks the content from last to first so weights start at the rightmost symbol.
 			for (int i = GetValueText().Length - 1; i >= 0; i--)
 			{
-				mappedChar = extendedTable[ToCp1252Byte(GetValueText()[i])];
+				mappedChar = symbolTableEnabled ? extendedTable[ToCp1252Byte(GetValueText()[i])] : GetValueText()[i].ToString(CultureInfo.InvariantCulture);
 				// A three-character entry stands for two symbols; the last symbol is added first
 				// because the list is built right to left.
 				if (mappedChar.Length == 3)
