@@ -92,7 +92,7 @@ internal sealed class Code93Barcode2 : BarcodeSymbology
             {
                 // EncodeChar must give an index between 0 and 127, because the full-ASCII table
                 // has 128 entries.
-                key = this.fullAsciiTable[(int) base.EncodeChar(base.GetText()[i])];
+                key = this.fullAscii ? this.fullAsciiTable[(int) base.EncodeChar(base.GetText()[i])] : base.GetText()[i].ToString(CultureInfo.InvariantCulture);
                 // A three-character entry stands for two symbols: a two-character shift symbol
                 // followed by one more character. Because the list is built in reverse, the final
                 // character is added before the shift.
