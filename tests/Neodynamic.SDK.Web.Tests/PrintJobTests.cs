@@ -82,6 +82,17 @@ namespace Neodynamic.SDK.Web.Tests
 		}
 
 		[Fact]
+		public void TextFileSettingsKeepDotDecimalsUnderACommaCulture()
+		{
+			var cpj = new ClientPrintJob { PrintFile = new PrintFileTXT(new byte[0], "notes.txt") { TextContent = "Hello", FontSizeInPoints = 10.5 }, ClientPrinter = new DefaultPrinter() };
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			byte[] b = cpj.GetContent();
+			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+			int len = BitConverter.ToInt32(b, 4);
+			Assert.Equal("wcpPF:notes.wtxt|0|0|Arial|10.5|0|0|0|0|#000000|0.5|0.5|0.5|0.5\nHello", Text(b, 12, len));
+		}
+
+		[Fact]
 		public void WindowsDriverPrinterIsSentAsInstalledPrinter()
 		{
 #pragma warning disable 618
