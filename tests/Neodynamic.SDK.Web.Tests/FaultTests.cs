@@ -20,6 +20,8 @@ namespace Neodynamic.SDK.Web.Tests
 			var np = (NetworkPrinter)RoundTrip(new NetworkPrinter(IPAddress.Parse("127.0.0.1"), 9100));
 			Assert.Equal(IPAddress.Parse("127.0.0.1"), np.IPAddress);
 			Assert.Equal(9100, np.Port);
+			var dns = (NetworkPrinter)RoundTrip(new NetworkPrinter("printer.local", 9100) { IPAddress = null });
+			Assert.Equal("printer.local", dns.DnsName);
 
 			var ip = (InstalledPrinter)RoundTrip(new InstalledPrinter("Zebra", true, "Tray 2", null));
 			Assert.Equal("Zebra", ip.PrinterName);
