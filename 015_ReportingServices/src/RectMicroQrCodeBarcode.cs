@@ -1733,7 +1733,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         {
             value = codePoints[i];
             next = new int[profileCount];
-            if (value != -1001 && value != -1002)
+            if (value != -1001 && value != -1002 && !IsKanji(value))
             {
                 next[0] = costs[0] + 48;
                 previous[i, 0] = profiles[0];
