@@ -29,7 +29,7 @@ internal partial class Code128Barcode : BarcodeEncoder
     /// <summary>
     /// Set C needs an even number of digits, because digits are encoded two at a time.
     /// </summary>
-    private static string _validCharsCode128c = @"^(([0-9]{2})+?)*$";
+    private static string _validCharsCode128c = @"^([0-9]{2})*$";
     /// <summary>
     /// Auto mode also allows 201..203 (0xC9..0xCB), which select the start set for GS1 encoding.
     /// </summary>
