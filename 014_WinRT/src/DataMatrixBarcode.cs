@@ -561,7 +561,7 @@ internal class DataMatrixBarcode : BarcodeBase
                 // Dark modules for the solid left edge, the alternating top timing row of each
                 // region band, and the alternating right timing column. The last row is set solid
                 // below.
-                if ((col % 2 == 0 && row % regionColumns == 0) || (col == _symbolColumns - 1 && row % 2 != 0) || col == 0)
+                if ((col % 2 == 0 && row % regionRows == 0) || (col == _symbolColumns - 1 && row % 2 != 0) || col == 0)
                     _matrix[row, col] = 1;
 
                 if (_nDatabands > 1)
