@@ -20,6 +20,17 @@ public class EngineTests
         Assert.Equal(expected, ReportItemTests.Preview(designer, format));
     }
 
+    // Code 93 in its base set: its check characters are read back with the data.
+    [Fact]
+    public void Code93BaseSetChecksumMatchesTheBars()
+    {
+        BarcodeDesigner designer = ReportItemTests.NewItem();
+        designer.Symbology = Symbology.Code93;
+        designer.Extended = false;
+        designer.Code = "PRICE $5/ITEM";
+        Assert.Equal("PRICE $5/ITEM", ReportItemTests.Preview(designer, BarcodeFormat.CODE_93));
+    }
+
     [Fact]
     public void VinIsCheckedBeforeEncoding()
     {
