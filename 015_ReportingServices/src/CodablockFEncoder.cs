@@ -13,7 +13,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 	/// </summary>
 	private static string Latin1Pattern = "^[\\x00-\\xff]*$";
 
-	private List<byte> data;
+	private List<byte> data = new List<byte>();
 
 	private int fnc1Char;
 
