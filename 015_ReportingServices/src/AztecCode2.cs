@@ -1008,7 +1008,7 @@ internal class AztecCode2 : BarcodeEncoder
                         {
                             case 1: bitstring.Append(ToBitString(29, 5, true)); flg = mode; break;
                             case 2: bitstring.Append(ToBitString(28, 5, true)); flg = mode; break;
-                            case 4: bitstring.Append(ToBitString(30, 5, true)); flg = mode; break;
+                            case 4: bitstring.Append(ToBitString(30, 5, true)); flg = mode; flagEnd = true; break;
                             // Going from mixed to digit uses two latches, first to upper (29) and
                             // then to digit (30).
                             case 5: bitstring.Append(ToBitString(29, 5, true)); bitstring.Append(ToBitString(30, 5, true)); flg = mode; break;
@@ -1024,6 +1024,8 @@ internal class AztecCode2 : BarcodeEncoder
                             case 2: bitstring.Append(ToBitString(31, 5, true)); bitstring.Append(ToBitString(28, 5, true)); flg = mode; break;
                             case 3: bitstring.Append(ToBitString(31, 5, true)); bitstring.Append(ToBitString(29, 5, true)); flg = mode; break;
                             case 5: bitstring.Append(ToBitString(31, 5, true)); bitstring.Append(ToBitString(30, 5, true)); flg = mode; break;
+                            // Already in punctuation, whose code 0 is the FLG itself.
+                            case 4: flagEnd = true; break;
                         }
                         break;
                     #endregion
