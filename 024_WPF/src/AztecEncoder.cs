@@ -145,6 +145,7 @@ internal class AztecEncoder : BarcodeSymbology
 			}
 		}
 		List<int> codes = new List<int>();
+		fnc1Payloads.Clear();
 		int length = text.Length;
 		for (int i = 0; i < length; i++)
 		{
@@ -782,7 +783,7 @@ internal class AztecEncoder : BarcodeSymbology
 				continue;
 			}
 			// Codes 1001 (FNC1) and 1002 (ECI) are made only by escapes, and both are sent through
-			// a punctuation shift.
+			// punctuation mode, reached by a shift or a latch.
 			if (code == 1001 || code == 1002)
 			{
 				targetMode = ModePunct;
@@ -891,6 +892,7 @@ internal class AztecEncoder : BarcodeSymbology
 						case ModePunct:
 							bits.Append(ToBinary(30, 5, true));
 							mode = targetMode;
+							shift = true;
 							break;
 						// There is no direct latch from mixed to digit, so the path goes through
 						// upper first.
@@ -922,6 +924,10 @@ internal class AztecEncoder : BarcodeSymbology
 							bits.Append(ToBinary(31, 5, true));
 							bits.Append(ToBinary(30, 5, true));
 							mode = targetMode;
+							break;
+						// Already in punctuation, whose code 0 is the FLG itself.
+						case ModePunct:
+							shift = true;
 							break;
 					}
 					break;
@@ -1072,7 +1078,7 @@ internal class AztecEncoder : BarcodeSymbology
 		reedSolomon.InitTables(19);
 		if (compact)
 		{
-			if (userCodeword > -1 && userCodeword < 256)
+			if ((GetText() == null || GetText().Length == 0) && userCodeword > -1 && userCodeword < 256)
 			{
 				string valueBits = ToBinary(userCodeword, 8, true);
 				words = new int[8];
