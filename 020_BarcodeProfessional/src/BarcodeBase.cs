@@ -694,9 +694,9 @@ internal class BarcodeBase : BarcodeSymbology
 
     /// <summary>
     /// Converts inputValues from inputStart into dataCodewords, switching between ASCII (1), C40
-    /// (2), Text (3), Base256 (4), X12 (5) and EDIFACT (6) modes. base256Flags runs parallel to the
-    /// codewords added here, one flag per codeword, so Base256 runs can be found and prefixed with
-    /// a length later.
+    /// (2), Text (3), Base256 (4), X12 (5) and EDIFACT (6) modes. base256Flags runs parallel to
+    /// dataCodewords, header codewords included, one flag per codeword, so Base256 runs can be found
+    /// and prefixed with a length later.
     /// </summary>
     private void EncodeData() {
         int pos;
@@ -710,7 +710,7 @@ internal class BarcodeBase : BarcodeSymbology
         int x12Count;
         var edifactCount = 0;
         bool latched;
-        System.Collections.Generic.List<bool> base256Flags = new System.Collections.Generic.List<bool>();
+        System.Collections.Generic.List<bool> base256Flags = new System.Collections.Generic.List<bool>(new bool[this.dataCodewords.Count]);
         pos = this.inputStart;
         c40Count = 0;
         textCount = 0;
@@ -908,7 +908,7 @@ internal class BarcodeBase : BarcodeSymbology
                             c40Count++;
                         }
 
-                        if ((c40Count >= 3)) {
+                        while ((c40Count >= 3)) {
                             // Three C40 values pack into two codewords as 1600*a + 40*b + c + 1.
                             // For example, 14, 15, 16 gives 22400 + 600 + 16 + 1 = 23017, written
                             // as 89 and 233.
@@ -993,7 +993,7 @@ internal class BarcodeBase : BarcodeSymbology
                             textCount++;
                         }
 
-                        if ((textCount >= 3)) {
+                        while ((textCount >= 3)) {
                             int value = (((((1600 * textBuffer[0]) + (40 * textBuffer[1])) + textBuffer[2]) + 1));
                             this.dataCodewords.Add((value/256));
                             this.dataCodewords.Add((value%256));
