@@ -733,7 +733,7 @@ internal class DataMatrixBarcode : BarcodeSymbology2 {
                         c40Values[c40Count] = c40Pair[1];
                         c40Count++;
                     }
-                    if (c40Count >= 3) {
+                    while (c40Count >= 3) {
                         // Three values v1,v2,v3 pack as 1600*v1+40*v2+v3+1 into two bytes.
                         // Example: 14,15,16 give 22400+600+16+1 = 23017, which becomes 89 and 233.
                         int packed = 1600 * c40Values[0] + 40 * c40Values[1] + c40Values[2] + 1;
@@ -806,7 +806,7 @@ internal class DataMatrixBarcode : BarcodeSymbology2 {
                         textValues[textCount] = textPair[1];
                         textCount++;
                     }
-                    if (textCount >= 3) {
+                    while (textCount >= 3) {
                         int packed = 1600 * textValues[0] + 40 * textValues[1] + textValues[2] + 1;
                         dataCodewords.Add(packed / 256);
                         dataCodewords.Add(packed % 256);
