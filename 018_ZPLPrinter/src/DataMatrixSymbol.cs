@@ -356,6 +356,7 @@ internal class DataMatrixSymbol : BarcodeBase3 {
             throw new BarcodeException(10000);
 
         if (macroColumn > 1) {
+            dataCodewords.Add(233);
             // This is the structured-append position byte: the upper nibble is row-1 and the lower
             // nibble is 17-column. Example: row 2 and column 3 give 0001 1110, which is 30.
             string rowBits = ToBinary(macroRow - 1, 4, true);
@@ -389,10 +390,10 @@ internal class DataMatrixSymbol : BarcodeBase3 {
 
             dataStartIndex++;
         }
-        // FNC1 in the first or second position becomes codeword 232 and is skipped by EncodeData.
-        // This only holds while a header sets dataStartIndex to 1, so that position 1 is the next
-        // value.
-        if (inputValues[0] == 1001 || inputValues.Length > 1 && inputValues[1] == 1001) {
+        // FNC1 as the first value after any header becomes codeword 232 and is skipped by
+        // EncodeData. dataStartIndex points at that value, which is position 1 after a header and
+        // position 0 otherwise.
+        if (inputValues.Length > dataStartIndex && inputValues[dataStartIndex] == 1001) {
             dataCodewords.Add(232);
             dataStartIndex++;
         }
@@ -582,6 +583,9 @@ internal class DataMatrixSymbol : BarcodeBase3 {
         int[] x12Values = new int[8];
         int[] edifactValues = new int[8];
         List<bool> base256Flags = new List<bool>();
+        for (int existing = 0; existing < dataCodewords.Count; existing++) {
+            base256Flags.Add(false);
+        }
         int position = dataStartIndex;
         int c40Count = 0;
         int textCount = 0;
@@ -731,7 +735,7 @@ internal class DataMatrixSymbol : BarcodeBase3 {
                         c40Values[c40Count] = c40Pair[1];
                         c40Count++;
                     }
-                    if (c40Count >= 3) {
+                    while (c40Count >= 3) {
                         // Three values v1,v2,v3 pack as 1600*v1+40*v2+v3+1 into two bytes.
                         // Example: 14,15,16 give 22400+600+16+1 = 23017, which becomes 89 and 233.
                         int packed = 1600 * c40Values[0] + 40 * c40Values[1] + c40Values[2] + 1;
@@ -804,7 +808,7 @@ internal class DataMatrixSymbol : BarcodeBase3 {
                         textValues[textCount] = textPair[1];
                         textCount++;
                     }
-                    if (textCount >= 3) {
+                    while (textCount >= 3) {
                         int packed = 1600 * textValues[0] + 40 * textValues[1] + textValues[2] + 1;
                         dataCodewords.Add(packed / 256);
                         dataCodewords.Add(packed % 256);
