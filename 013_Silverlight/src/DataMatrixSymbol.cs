@@ -404,11 +404,12 @@ internal class DataMatrixSymbol : BarcodeBase
 
         int codeTot, numEC;
 
-        // The structured append header is one codeword with the position (1-based) in the high
-        // nibble and 17 - count in the low nibble, followed by two file-id bytes between 1 and
-        // 254. Example: symbol 2 of 3 gives 0001 1110, which is 30.
+        // The structured append header is 233, then one codeword with the position (1-based) in
+        // the high nibble and 17 - count in the low nibble, followed by two file-id bytes between
+        // 1 and 254. Example: symbol 2 of 3 gives 0001 1110, which is 30.
         if (structAppCount > 1)
         {
+            _dataCodewords.Add(233);
             string structAppIndicator = ToBinaryString(structAppMyIndicator - 1, 4, true);
             string structAppTotal = ToBinaryString(17 - structAppCount, 4, true);
             _dataCodewords.Add(Convert.ToInt32(structAppIndicator + structAppTotal, 2));
