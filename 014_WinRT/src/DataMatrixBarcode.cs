@@ -395,6 +395,7 @@ internal class DataMatrixBarcode : BarcodeBase
 
         if (_structuredAppendTotalSymbols > 1)
         {
+            _datamatrixStream.Add(233);
             // Structured append header: the high nibble is position-1 and the low nibble is
             // 17-total. For example, symbol 1 of 2 gives 0000 and 1111, which is 15.
             string SymbolPositionCode = ToBinary(_structuredAppendSymbolPosVal - 1, 4, true);
