@@ -452,6 +452,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
         //structured append header
         if (structuredCount > 1)
         {
+            cwList.Add(233);
             string indexBits = ConvertDecToBin(structuredIndex - 1, 4, true);
             // The structured append header puts the symbol position (index - 1) in the high nibble
             // and 17 - count in the low nibble. For example, symbol 2 of 3 gives 0001 and 1110,
@@ -875,7 +876,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
                     if (C40Results.Length > 1)
                         c40Values[c40Count++] = C40Results[1];
 
-                    if (c40Count >= 3)
+                    while (c40Count >= 3)
                     {
                         AddTriplet(c40Values, base256Flags);
                         c40Count -= 3;
@@ -921,7 +922,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
                     if (TextResults.Length > 1)
                         textValues[textCount++] = TextResults[1];
 
-                    if (textCount >= 3)
+                    while (textCount >= 3)
                     {
                         AddTriplet(textValues, base256Flags);
                         textCount -= 3;
