@@ -443,6 +443,7 @@ internal class DataMatrixBarcode2 : BarcodeSymbology
 		int num = default(int);
 		if (structured_append_position > 1)
 		{
+			list_cw.Add(233);
 			// Structured append header. The high nibble is the index minus 1, and the low nibble
 			// is 17 minus the total. Example: index 2 of 3 gives 0001 1110 = 30. GetAppendIndex
 			// reads structured_total_partition, and GetAppendTotal reads
@@ -484,9 +485,9 @@ internal class DataMatrixBarcode2 : BarcodeSymbology
 			}
 			total_data_cw++;
 		}
-		// FNC1 in the first or second position is emitted here as 232 and skipped by the encoder.
-		// Because total_data_cw grows by one, an FNC1 in second place also skips the first item.
-		if (dataCodewords[0] == 1001 || (dataCodewords.Length > 1 && dataCodewords[1] == 1001))
+		// FNC1 as the first item after any header escape is emitted here as 232 and skipped by the
+		// encoder.
+		if (dataCodewords.Length > total_data_cw && dataCodewords[total_data_cw] == 1001)
 		{
 			list_cw.Add(232);
 			total_data_cw++;
@@ -713,7 +714,7 @@ internal class DataMatrixBarcode2 : BarcodeSymbology
 		int[] array5 = new int[8];
 		int[] array6 = null;
 		bool flag2 = false;
-		List<bool> list = new List<bool>();
+		List<bool> list = new List<bool>(new bool[list_cw.Count]);
 		int i = total_data_cw;
 		int num2 = 0;
 		int num3 = 0;
@@ -872,7 +873,7 @@ internal class DataMatrixBarcode2 : BarcodeSymbology
 						array[num2] = array6[1];
 						num2++;
 					}
-					if (num2 >= 3)
+					while (num2 >= 3)
 					{
 						// Three C40 values pack into one 16-bit value, split into two bytes.
 						// Example: 14, 15, 16 gives 23017, which becomes 89 and 233. Leftover
@@ -954,7 +955,7 @@ internal class DataMatrixBarcode2 : BarcodeSymbology
 						array2[num3] = array6[1];
 						num3++;
 					}
-					if (num3 >= 3)
+					while (num3 >= 3)
 					{
 						int item3 = 1600 * array2[0] + 40 * array2[1] + array2[2] + 1;
 						list_cw.Add(item3 / 256);
