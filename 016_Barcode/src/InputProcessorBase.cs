@@ -2081,11 +2081,11 @@ internal partial class InputProcessorBase : QRCodeDataBase
 		{
 			int num2 = a_OriginalData[i];
 			int[] array4 = new int[count];
-			if (num2 != -1001 && num2 != -1002)
+			if (num2 != -1001 && num2 != -1002 && !IsShiftJisChar(num2))
 			{
 				// Per-character cost in sixths: byte 8 bits = 48, alphanumeric 5.5 = 33, digit
 				// 10/3 = 20, Kanji 13 = 78. A null mode marks a character that cannot use that
-				// mode.
+				// mode; a Kanji value does not fit in the 8 bits of a byte.
 				array4[0] = array3[0] + 48;
 				array2[i, 0] = array[0];
 			}
