@@ -2269,7 +2269,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                 modesValuesDateWithComboded_outer = new int[modes.Length];
 
-                if (currKCount != -1001 && currKCount != -1002)
+                if (currKCount != -1001 && currKCount != -1002 && !IsKanji(currKCount))
                 {
                     modesValuesDateWithComboded_outer[0] = modesValuesDateWithComboded[0] + 48;
                     modesValues[iK, 0] = modes[0];
