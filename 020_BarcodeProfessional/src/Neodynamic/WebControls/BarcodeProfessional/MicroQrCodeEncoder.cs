@@ -1832,11 +1832,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 int rune = runes[runesLength];
                 int[] dynamArray = new int[numOfAlphaSegmentModes];
 
-                // FNC1 and structured-append markers cannot go in a byte segment; everything else
-                // can.
+                // FNC1 and structured-append markers cannot go in a byte segment, nor can a Kanji
+                // value, which does not fit in 8 bits; everything else can.
                 if (rune != Fnc1Char)
                 {
-                    if (rune != StructuredAppendChar)
+                    if (rune != StructuredAppendChar && !this.IsKanji(rune))
                     {
                         dynamArray[0] = headerAndDataBits[0] + 48;
                         AlphaSegmentArray[runesLength, 0] = AlphaSegmentOption[0];
