@@ -1610,7 +1610,8 @@ internal class RectMicroQrCodeEncoder : BarcodeDataParser
             code = encodingData[i];
             encodingLengths = new int[count];
 
-            if (code != -1001 && code != -1002)
+            // A Kanji value does not fit in the 8 bits of a byte.
+            if (code != -1001 && code != -1002 && !IsShiftJisChar(code))
             {
                 encodingLengths[0] = encodingSize[0] + 48;
                 encodings[i, 0] = ef[0];
