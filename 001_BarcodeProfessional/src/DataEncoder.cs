@@ -3,11 +3,12 @@ using System.Text;
 
 /// <summary>
 /// Turns supplementary text into a string of '0'/'1' characters for the 2D part, then pads it to
-/// the capacity chosen by GetLayout. The static currentData field is written on each call, so
-/// concurrent calls share it.
+/// the capacity chosen by GetLayout. The static currentData field is per thread, so concurrent
+/// calls do not share it.
 /// </summary>
 internal sealed class DataEncoder
 {
+    [ThreadStatic]
     private static string currentData = null;
 
     /// <summary>
@@ -242,7 +243,7 @@ internal sealed class DataEncoder
                                         bit.Append(EncodeAlpha('È'));
                                         p++;
                                     }
-                                    TextHelper.AppendSegment(var, currentData, p);
+                                    TextHelper.AppendSegment(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 case 2:
@@ -268,7 +269,7 @@ internal sealed class DataEncoder
                                         bit.Append(ResourceStrings.GetString(-1988573283));
                                         p++;
                                     }
-                                    TextHelper.AppendSegment(var, currentData, p);
+                                    TextHelper.AppendSegment(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 default:
@@ -290,16 +291,22 @@ internal sealed class DataEncoder
                                     {
                                         TextHelper.AppendSegment(var, currentData, 2 + pfxidx + rest.Length + 1 + 4);
                                     }
+                                    if (q > -1 && !pendingFNC1Switch4 && !pendingFNC1Switch5)
+                                    {
+                                        TextHelper.AppendSegment(var, currentData, q + 1);
+                                    }
                                     break;
                             }
                         }
                         else
                         {
+                            bit.Append('0');
                             var.Append(currentData);
                         }
                     }
                     else
                     {
+                        bit.Append('0');
                         var.Append(currentData);
                     }
                 }
@@ -496,8 +503,7 @@ internal sealed class DataEncoder
             }
         }
 
-        // The final capacity is recomputed after all data bits are written. If a value of -1
-        // reaches this point, remaining is negative and no padding happens.
+        // The final capacity is recomputed after all data bits are written; -1 means nothing fits.
         CodewordLayout dims2 = GetLayout(cw, size, bit.Length, dpi, pcolumns);
         if (cw == 3)
         {
@@ -506,6 +512,10 @@ internal sealed class DataEncoder
             pcolumns = dims2.Ecc;
         }
         int maxcodewords = dims2.Capacity;
+        if (maxcodewords == -1)
+        {
+            throw new ArgumentOutOfRangeException();
+        }
 
         int remaining = maxcodewords - bit.Length;
 
