@@ -7,11 +7,12 @@ namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Turns supplementary text into a string of '0'/'1' characters for the 2D part, then pads it to
-/// the capacity chosen by GetLayout. The static currentData field is written on each call, so
-/// concurrent calls share it.
+/// the capacity chosen by GetLayout. The static currentData field is per thread, so concurrent
+/// calls do not share it.
 /// </summary>
 internal sealed class BinaryEncoder
 {
+    [ThreadStatic]
     private static string currentData = null;
 
     /// <summary>
@@ -246,7 +247,7 @@ internal sealed class BinaryEncoder
                                         bit.Append(EncodeAlpha('È'));
                                         p++;
                                     }
-                                    StringBuilderHelper.AppendSuffix(var, currentData, p);
+                                    StringBuilderHelper.AppendSuffix(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 case 2:
@@ -272,7 +273,7 @@ internal sealed class BinaryEncoder
                                         bit.Append(ResourceStrings.GetString(-1988573283));
                                         p++;
                                     }
-                                    StringBuilderHelper.AppendSuffix(var, currentData, p);
+                                    StringBuilderHelper.AppendSuffix(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 default:
@@ -303,11 +304,13 @@ internal sealed class BinaryEncoder
                         }
                         else
                         {
+                            bit.Append('0');
                             var.Append(currentData);
                         }
                     }
                     else
                     {
+                        bit.Append('0');
                         var.Append(currentData);
                     }
                 }
@@ -438,6 +441,9 @@ internal sealed class BinaryEncoder
                         //Encoding FNC1...
                         bit.Append(EncodeIso(dataStr[m]));
                         m++;
+
+                        //swith to NUMERIC
+                        mode = 1;
                     }
                     else
                     {
