@@ -5,11 +5,12 @@ using System.Text;
 // holds no copy.
 /// <summary>
 /// Turns supplementary text into a string of '0'/'1' characters for the 2D part, then pads it to
-/// the capacity chosen by GetLayout. The static currentData field is written on each call, so
-/// concurrent calls share it.
+/// the capacity chosen by GetLayout. The static currentData field is per thread, so concurrent
+/// calls do not share it.
 /// </summary>
 internal sealed class DataEncoder
 {
+    [ThreadStatic]
     private static string currentData = null;
 
     /// <summary>
@@ -244,7 +245,7 @@ internal sealed class DataEncoder
                                         bit.Append(EncodeAlpha('È'));
                                         p++;
                                     }
-                                    StringAppendHelper.AppendSubstring(var, currentData, p);
+                                    StringAppendHelper.AppendSubstring(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 case 2:
@@ -270,7 +271,7 @@ internal sealed class DataEncoder
                                         bit.Append(ResourceStrings.GetString(-1988573283));
                                         p++;
                                     }
-                                    StringAppendHelper.AppendSubstring(var, currentData, p);
+                                    StringAppendHelper.AppendSubstring(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 default:
@@ -301,11 +302,13 @@ internal sealed class DataEncoder
                         }
                         else
                         {
+                            bit.Append('0');
                             var.Append(currentData);
                         }
                     }
                     else
                     {
+                        bit.Append('0');
                         var.Append(currentData);
                     }
                 }
@@ -436,6 +439,9 @@ internal sealed class DataEncoder
                         //Encoding FNC1...
                         bit.Append(EncodeIso(dataStr[m]));
                         m++;
+
+                        //swith to NUMERIC
+                        mode = 1;
                     }
                     else
                     {
