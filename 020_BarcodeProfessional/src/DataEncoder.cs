@@ -3,11 +3,12 @@ using System.Text;
 
 /// <summary>
 /// Turns supplementary text into a string of '0'/'1' characters for the 2D part, then pads it to
-/// the capacity chosen by GetLayout. The static currentData field is written on each call, so
-/// concurrent calls share it.
+/// the capacity chosen by GetLayout. The static currentData field is per thread, so concurrent
+/// calls do not share it.
 /// </summary>
 internal sealed class DataEncoder
 {
+    [ThreadStatic]
     private static string currentData = null;
 
     /// <summary>
@@ -242,7 +243,7 @@ internal sealed class DataEncoder
                                         bit.Append(EncodeAlpha('È'));
                                         p++;
                                     }
-                                    TextAppender.AppendSubstring(var, currentData, p);
+                                    TextAppender.AppendSubstring(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 case 2:
@@ -268,7 +269,7 @@ internal sealed class DataEncoder
                                         bit.Append(ResourceStrings.GetString(-1988573283));
                                         p++;
                                     }
-                                    TextAppender.AppendSubstring(var, currentData, p);
+                                    TextAppender.AppendSubstring(var, currentData, p + (pendingFNC1Switch4 ? 2 : (pendingFNC1Switch5 ? 4 : 0)));
                                     break;
 
                                 default:
@@ -299,11 +300,13 @@ internal sealed class DataEncoder
                         }
                         else
                         {
+                            bit.Append('0');
                             var.Append(currentData);
                         }
                     }
                     else
                     {
+                        bit.Append('0');
                         var.Append(currentData);
                     }
                 }
@@ -434,6 +437,9 @@ internal sealed class DataEncoder
                         //Encoding FNC1...
                         bit.Append(EncodeIso(dataStr[m]));
                         m++;
+
+                        //swith to NUMERIC
+                        mode = 1;
                     }
                     else
                     {
