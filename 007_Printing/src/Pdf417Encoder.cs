@@ -261,7 +261,7 @@ internal sealed class Pdf417Encoder
                             dp++;
                         }
 
-                        StringBuilderHelper.AppendFromIndex(encoded_data, data, dp);
+                        StringBuilderHelper.AppendFromIndex(encoded_data, data, dp + (ai_eci ? 2 : (ai_fnc1_eci ? 4 : 0)));
                     }
                     else if (cc_mode == 1)
                     {
@@ -277,7 +277,7 @@ internal sealed class Pdf417Encoder
                             dp++;
                         }
 
-                        StringBuilderHelper.AppendFromIndex(encoded_data, data, dp);
+                        StringBuilderHelper.AppendFromIndex(encoded_data, data, dp + (ai_eci ? 2 : (ai_fnc1_eci ? 4 : 0)));
                     }
                     else
                     {
@@ -297,11 +297,13 @@ internal sealed class Pdf417Encoder
                 }
                 else
                 {
+                    binary.Append('0');
                     encoded_data.Append(data);
                 }
             }
             else
             {
+                binary.Append('0');
                 encoded_data.Append(data);
             }
         }
