@@ -15,8 +15,9 @@ internal sealed class ReedSolomon
     private const char GS1_TERMINATOR_CHAR = 'È';
 
     /// <summary>
-    /// Static mutable state: concurrent calls to Compute overwrite each other's input.
+    /// Per thread, so concurrent calls to Compute do not overwrite each other's input.
     /// </summary>
+    [ThreadStatic]
     private static string data = null;
     private static StringBuilder humanSeparatorLine = new StringBuilder();
 
@@ -224,7 +225,7 @@ internal sealed class ReedSolomon
                     dp += ai_str_len;
                     // The numeric part excludes the trailing letter, so "12A" gives 12 and letter
                     // index 'A'.
-                    int ai_2 = ai_str_len == 0 ? 0 : int.Parse(encString.Substring(0, ai_str_len - 1));
+                    int ai_2 = ai_str_len <= 1 ? 0 : int.Parse(encString.Substring(0, ai_str_len - 1));
                     string ai_str = ResourceStrings2.GetString(1460774621);
 
                     // Small values with a listed letter use a short 5+4-bit form; others use a
@@ -265,7 +266,7 @@ internal sealed class ReedSolomon
                             dp++;
                         }
 
-                        SubstringAppender.AppendSubstring(encoded_data, data, dp);
+                        SubstringAppender.AppendSubstring(encoded_data, data, dp + (ai_eci ? 2 : (ai_fnc1_eci ? 4 : 0)));
                     }
                     else if (cc_mode == 1)
                     {
@@ -281,7 +282,7 @@ internal sealed class ReedSolomon
                             dp++;
                         }
 
-                        SubstringAppender.AppendSubstring(encoded_data, data, dp);
+                        SubstringAppender.AppendSubstring(encoded_data, data, dp + (ai_eci ? 2 : (ai_fnc1_eci ? 4 : 0)));
                     }
                     else
                     {
@@ -301,11 +302,13 @@ internal sealed class ReedSolomon
                 }
                 else
                 {
+                    binary.Append('0');
                     encoded_data.Append(data);
                 }
             }
             else
             {
+                binary.Append('0');
                 encoded_data.Append(data);
             }
         }
@@ -413,6 +416,8 @@ internal sealed class ReedSolomon
                     {
                         binary.Append(bin_ccchar(encoded[pos]));
                         pos++;
+                        // The terminator returns the reader to numeric mode.
+                        mode = 1;
                     }
                     else
                     {
