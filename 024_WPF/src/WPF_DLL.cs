@@ -1,4 +1,5 @@
 internal sealed class SymbolTables {
+    [System.ThreadStatic]
     private static string source = null;
     private static System.Text.StringBuilder scratch = new System.Text.StringBuilder();
 
@@ -24,8 +25,8 @@ internal sealed class SymbolTables {
         short cols = columns;
         short rows = 0;
         short eccCount = 0;
-        // Kept in a static field, so two threads encoding at the same time would overwrite each
-        // other's input.
+        // Kept in a per-thread static field, so two threads encoding at the same time keep their
+        // own input.
         SymbolTables.source = data;
         bits = new System.Text.StringBuilder();
         consumed = 0;
@@ -149,8 +150,8 @@ internal sealed class SymbolTables {
                         tailMode = 3;
                     }
                     // These two checks look at what follows the first separator. A match sets one
-                    // of two flags, which later let that many characters be skipped for the third
-                    // tail mode.
+                    // of two flags, which later let that many characters be skipped in every tail
+                    // mode.
                     if (fnc1Index > -1 && (SymbolTables.source.Substring(fnc1Index + 1).StartsWith(StringTable.GetCachedString(-809531531)) || SymbolTables.source.Substring(fnc1Index + 1).StartsWith(StringTable.GetCachedString(-809531524)))) {
                         if (SymbolTables.source.Substring(fnc1Index + 1).StartsWith(StringTable.GetCachedString(-809531531))) {
                             bits.Append(StringTable.GetCachedString(-809519725));
@@ -195,7 +196,7 @@ internal sealed class SymbolTables {
                             bits.Append(StringTable.GetCachedString(-809531614));
                             consumed++;
                         }
-                        CodeSetWriter.AppendEncoded(payload, SymbolTables.source, consumed);
+                        CodeSetWriter.AppendEncoded(payload, SymbolTables.source, consumed + (firstTerminator ? 2 : (secondTerminator ? 4 : 0)));
                     } else if (tailMode == 1) {
                         for (i = 0; i < tail.Length; i++) {
                             bits.Append(EncodeAlphanumeric(tail[i]));
@@ -205,7 +206,7 @@ internal sealed class SymbolTables {
                             bits.Append(EncodeAlphanumeric('È'));
                             consumed++;
                         }
-                        CodeSetWriter.AppendEncoded(payload, SymbolTables.source, consumed);
+                        CodeSetWriter.AppendEncoded(payload, SymbolTables.source, consumed + (firstTerminator ? 2 : (secondTerminator ? 4 : 0)));
                     } else {
                         payload.Append(tail);
                         if (fnc1Index > -1) {
@@ -224,9 +225,11 @@ internal sealed class SymbolTables {
                         }
                     }
                 } else {
+                    bits.Append('0');
                     payload.Append(SymbolTables.source);
                 }
             } else {
+                bits.Append('0');
                 payload.Append(SymbolTables.source);
             }
         }
@@ -304,6 +307,7 @@ internal sealed class SymbolTables {
                     if (text[pos] == 200) {
                         bits.Append(EncodeIso646(text[pos]));
                         pos++;
+                        mode = 1;
                     } else {
                         noIsoAhead = true;
                         // Looks ahead at most 10 characters for any character that only ISO 646
