@@ -233,7 +233,7 @@ internal sealed class Code128Encoder
                             bits.Append("11111");
                             dataLength++;
                         }
-                        BuilderHelper.AppendFrom(MakeItSo, m_value, dataLength);
+                        BuilderHelper.AppendFrom(MakeItSo, m_value, dataLength + (foundFourDigitSai2 ? 2 : (foundSixDigitSai2 ? 4 : 0)));
                     }
                     else if (eMode == 1)
                     {
@@ -248,7 +248,7 @@ internal sealed class Code128Encoder
                             bits.Append(EncodeCSet((char)200));
                             dataLength++;
                         }
-                        BuilderHelper.AppendFrom(MakeItSo, m_value, dataLength);
+                        BuilderHelper.AppendFrom(MakeItSo, m_value, dataLength + (foundFourDigitSai2 ? 2 : (foundSixDigitSai2 ? 4 : 0)));
                     }
                     else
                     {
@@ -264,10 +264,16 @@ internal sealed class Code128Encoder
                     }
                 }
                 else
+                {
+                    bits.Append('0');
                     MakeItSo.Append(m_value);
+                }
             }
             else
+            {
+                bits.Append('0');
                 MakeItSo.Append(m_value);
+            }
         }
 
         string mValue = MakeItSo.ToString();
@@ -432,6 +438,8 @@ internal sealed class Code128Encoder
         // Pads the stream to the chosen capacity. In numeric mode a 0000 latch is used first, then
         // repeated 00100 codes; any shorter remainder is cut from the front of 00100.
         e2Size = layout.DataBitCapacity;
+        if (e2Size == -1)
+            throw new System.ArgumentOutOfRangeException();
         int e3Size = e2Size - bits.Length;
         int eFTemp = 0;
         while (eFTemp < e3Size)
