@@ -7,6 +7,7 @@ internal sealed class Pdf417Compaction
     {
     }
 
+    [ThreadStatic]
     private static string _TextToEncode = null;
 
     /// <summary>
@@ -30,8 +31,8 @@ internal sealed class Pdf417Compaction
         int padCount;
         short rows = 0;
         short eccCount = 0;
-        // Every later read goes through this static field, so two calls running at once would see
-        // each other's text.
+        // Every later read goes through this per-thread static field, so two calls running at once
+        // keep their own text.
         _TextToEncode = inputText;
         stream = new StringBuilder();
         curindex = 0;
