@@ -12,8 +12,9 @@ internal sealed class BarcodeEncoder
     public BarcodeEncoder() { }
 
     /// <summary>
-    /// Shared static field, so concurrent calls to Encode overwrite each other's input.
+    /// Per-thread static field, so concurrent calls to Encode do not overwrite each other's input.
     /// </summary>
+    [ThreadStatic]
     static String currentData = null;
 
     internal static EncodeResult Encode(string data, short mode, short columns)
