@@ -419,11 +419,19 @@ namespace Neodynamic.SDK.Barcode
 				}
 				else if (this.ColumnCount != 0 && this.RowCount == 0)
 				{
-					this.RowCount = (int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.ColumnCount);
+					this.RowCount = Math.Max(3, (int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.ColumnCount));
+					if (this.RowCount > 90)
+					{
+						throw new BarcodeException(15000);
+					}
 				}
 				else if (this.ColumnCount == 0 && this.RowCount != 0)
 				{
 					this.ColumnCount = (int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.RowCount);
+					if (this.ColumnCount > 30)
+					{
+						throw new BarcodeException(15000);
+					}
 				}
 				else if ((int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.ColumnCount) > this.RowCount)
 				{
