@@ -475,10 +475,12 @@ internal class Pdf417Encoder2 : BarcodeBase
 				// One slot is added for the length descriptor; at least three rows are kept.
 				RowCount = (int)Math.Ceiling((length + level + 1.0) / ColumnCount);
 				if (RowCount < 3) RowCount = 3;
+				if (RowCount > 90) throw new BarcodeException(15000);
 			}
 			else if (ColumnCount == 0 && RowCount != 0) //User only specify the rows
 			{
 				ColumnCount = (int)Math.Ceiling((length + level + 1.0) / RowCount);
+				if (ColumnCount > 30) throw new BarcodeException(15000);
 			}
 			else if ((int)Math.Ceiling((length + level + 1.0) / ColumnCount) > RowCount)
 			{
