@@ -365,11 +365,15 @@ namespace Neodynamic.WebControls.BarcodeProfessional{
 					}
 
 				} else if (Columns != 0 && Rows == 0) {
-					// Rows is not limited to 90 here; only the 928-cell total check below limits
-					// it.
-					Rows = (int)System.Math.Ceiling(System.Convert.ToDecimal(dataLenCW + ecLenCW + 1) / System.Convert.ToDecimal(Columns));
+					Rows = System.Math.Max(3, (int)System.Math.Ceiling(System.Convert.ToDecimal(dataLenCW + ecLenCW + 1) / System.Convert.ToDecimal(Columns)));
+					if (Rows > 90) {
+						throw new BarcodeException(15000);
+					}
 				} else if (Columns == 0 && Rows != 0) {
 					Columns = (int)System.Math.Ceiling(System.Convert.ToDecimal(dataLenCW + ecLenCW + 1) / System.Convert.ToDecimal(Rows));
+					if (Columns > 30) {
+						throw new BarcodeException(15000);
+					}
 				} else if ((int)System.Math.Ceiling(System.Convert.ToDecimal(dataLenCW + ecLenCW + 1) / System.Convert.ToDecimal(Columns)) > Rows) {
 					throw new BarcodeException(15000, ResourceStrings.GetString(2108199756));
 				}
