@@ -414,10 +414,14 @@ internal class Pdf417Encoder : BarcodeSymbology
                 Rows = (int)Math.Ceiling((double)(dataCodewordsCount + errCorrCodewordsCount + 1) / (double)Columns);
                 if (Rows < 3)
                     Rows = 3;
+                if (Rows > 90)
+                    throw new Neodynamic.WPF.BarcodeException(15000); //Barcode data is too big for Pdf417 symbology
             }
             else if (Columns == 0 && Rows != 0)
             {
                 Columns = (int)Math.Ceiling((double)(dataCodewordsCount + errCorrCodewordsCount + 1) / (double)Rows);
+                if (Columns > 30)
+                    throw new Neodynamic.WPF.BarcodeException(15000); //Barcode data is too big for Pdf417 symbology
             }
             else //both rows and columns were given
             {
