@@ -423,11 +423,19 @@ internal class FrameTables : BarcodeBase
 			}
 			else if (this.ColumnCount != 0 && this.RowCount == 0)
 			{
-				this.RowCount = (int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.ColumnCount);
+				this.RowCount = Math.Max(3, (int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.ColumnCount));
+				if (this.RowCount > 90)
+				{
+					throw new ArgumentException();
+				}
 			}
 			else if (this.ColumnCount == 0 && this.RowCount != 0)
 			{
 				this.ColumnCount = (int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.RowCount);
+				if (this.ColumnCount > 30)
+				{
+					throw new ArgumentException();
+				}
 			}
 			else if ((int)Math.Ceiling((double)(dataCount + correctionCount + 1) / (double)this.ColumnCount) > this.RowCount)
 			{
