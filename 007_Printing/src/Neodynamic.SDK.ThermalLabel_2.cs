@@ -45,11 +45,15 @@ internal sealed class MicroPdf417Encoder : BarcodeEncoderBase
             Columns = BarcodeEncoderBase.VersionTable[versionIndex][0];
             if (Columns < 4)
             {
-                // Versions narrower than four columns are replaced by V4X4 at table row 23, so the
-                // rows and pad count come from that row.
+                // Versions narrower than four columns are replaced by the smallest 4-column version,
+                // from table row 23 upward, that holds the data; the rows and pad count come from it.
                 versionIndex = 23;
+                while (BarcodeEncoderBase.VersionTable[versionIndex][4] < dataCount)
+                {
+                    versionIndex++;
+                }
                 Columns = 4;
-                Version = Neodynamic.SDK.Printing.MicroPdf417Version.V4X4;
+                Version = (Neodynamic.SDK.Printing.MicroPdf417Version)(versionIndex + 1);
             }
             Rows = BarcodeEncoderBase.VersionTable[versionIndex][1];
             GetAttributes().Add(ResourceStrings2.GetString(1460770883), Columns);
