@@ -192,13 +192,18 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				// Versions are numbered from 1, so version N reads row N-1 of VersionCapacities.
 				int num2 = (int)(base.CurrentVersion - 1);
 				base.Columns = MicroPdf417Encoder2.VersionCapacities[num2][0];
-				// Versions with fewer than 4 columns are replaced by V4X4, whose capacity row is
-				// index 23; the padding and error correction below then use that row.
+				// Versions with fewer than 4 columns are replaced by the smallest 4-column version,
+				// from capacity row 23 upward, that holds the data; the padding and error correction
+				// below then use that row.
 				if (base.Columns < 4)
 				{
 					num2 = 23;
+					while (MicroPdf417Encoder2.VersionCapacities[num2][4] < num)
+					{
+						num2++;
+					}
 					base.Columns = 4;
-					base.CurrentVersion = MicroPdf417Version.V4X4;
+					base.CurrentVersion = (MicroPdf417Version)(num2 + 1);
 				}
 				base.Rows = MicroPdf417Encoder2.VersionCapacities[num2][1];
 				this.GetProperties().Add(ResourceStrings.GetString(2108214081), base.Columns);
