@@ -55,12 +55,17 @@ internal sealed class BlockEncoder : CodecBase
 			sizeIndex = (int) this.Version - 1;
 
 			ColumnCount = (int)CodecBase.VersionTable[sizeIndex][0];
-			// Sizes whose column count is below 4 are replaced by the 4x4 size.
+			// Sizes whose column count is below 4 are replaced by the smallest 4-column size that
+			// holds the data.
 			if (ColumnCount < 4)
 			{
 				sizeIndex = 23;
+				while ((int)CodecBase.VersionTable[sizeIndex][4] < count)
+				{
+					sizeIndex++;
+				}
 				ColumnCount = 4;
-				this.Version = ModuleShape.V4X4;
+				this.Version = (ModuleShape)(sizeIndex + 1);
 			}
 			RowCount = (int)CodecBase.VersionTable[sizeIndex][1];
 
