@@ -70,4 +70,12 @@ public class EngineTests
         Assert.Contains("D251015", ppn.GetText());
         Assert.Contains("16D20251031", ppn.GetText());
     }
+
+    // An AI 90 field with no letter in its first four characters takes the general method: its
+    // '0' flag bit, then "90" as the 7-bit digit pair 1101011.
+    [Fact]
+    public void CompositeAi90WithoutLetterStartsWithTheGeneralMethodBit()
+    {
+        Assert.StartsWith("01101011", Code128Encoder.EncodeData("9012345", 1, 4).Bits);
+    }
 }
