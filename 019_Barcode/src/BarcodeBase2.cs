@@ -580,7 +580,7 @@ internal partial class BarcodeBase2 : BarcodeBase
                             handled = true;
                         }
 
-                        if ((this.data[pos] >= 0xf4) && !handled)
+                        if ((this.data[pos] >= 0xe0) && !handled)
                         {
                             this.codewords[row, col] = 100;
                             col++;
