@@ -579,7 +579,7 @@ internal partial class CodablockFBarcode : BarcodeSymbology
                             handled = true;
                         }
 
-                        if ((this.data[pos] >= 0xf4) && !handled)
+                        if ((this.data[pos] >= 0xe0) && !handled)
                         {
                             this.codewords[row, col] = 100;
                             col++;
