@@ -105,8 +105,8 @@ internal sealed class Code93Barcode : BarcodeBase
 	/// </summary>
 	public string ComputeCheckCharacters()
 	{
-		// Check characters are always computed through the extended table, whatever the
-		// symbol-table flag says.
+		// Check characters are computed from the same symbols the bars encode, so content goes
+		// through the extended table only when the symbol-table flag is set.
 		if (GetData() != null && GetData().Length > 0)
 		{
 			ArrayList charValues = new ArrayList();
@@ -115,7 +115,10 @@ internal sealed class Code93Barcode : BarcodeBase
 			// Walks the content from last to first so weights start at the rightmost symbol.
 			for (int i = GetData().Length - 1; i >= 0; i--)
 			{
-				mappedChar = extendedTable[ToCp1252Byte(GetData()[i])];
+				if (symbolTableEnabled)
+					mappedChar = extendedTable[ToCp1252Byte(GetData()[i])];
+				else
+					mappedChar = GetData()[i].ToString(CultureInfo.InvariantCulture);
 				// A three-character entry stands for two symbols; the last symbol is added first
 				// because the list is built right to left.
 				if (mappedChar.Length == 3)
