@@ -263,8 +263,8 @@ internal sealed class ShapeFactory
     }
 
     /// <summary>
-    /// Returns one outline whose check literal is 0.065 = 5 × 0.013. Its points reach x + 7.5dx, so
-    /// the ink can pass the nominal 7-unit width.
+    /// Returns one outline whose check literal is 0.065 = 5 × 0.013. Its points reach x + 7dx, the
+    /// nominal 7-unit width.
     /// </summary>
     internal static List<EntryList> BuildDigitFive(double x, double y, double width, double height)
     {
@@ -293,7 +293,7 @@ internal sealed class ShapeFactory
         c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Arc, new object[] { x + 6.5 * dx, y + 4 * dy, 0.5 * dx, 0.5 * dy, (short)1 }));
         c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Line, new object[] { x + 7 * dx, y + 4.5 * dy, x + 7 * dx, y + 8.5 * dy }));
         c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Arc, new object[] { x + 7 * dx, y + 8.5 * dy, 0.5 * dx, 0.5 * dy, (short)2 }));
-        c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Line, new object[] { x + 7.5 * dx, y + 9 * dy, x + 2.5 * dx, y + 9 * dy }));
+        c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Line, new object[] { x + 6.5 * dx, y + 9 * dy, x + 2.5 * dx, y + 9 * dy }));
         c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Arc, new object[] { x + 2.5 * dx, y + 9 * dy, 0.5 * dx, 0.5 * dy, (short)8 }));
         c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Line, new object[] { x + 2.5 * dx, y + 8 * dy, x + 5.5 * dx, y + 8 * dy }));
         c.GetEntries().Add(new BarcodeEntry(BarcodeEntry.EntryType.Arc, new object[] { x + 5.5 * dx, y + 8 * dy, 0.5 * dx, 0.5 * dy, (short)6 }));
