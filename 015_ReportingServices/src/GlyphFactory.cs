@@ -268,7 +268,7 @@ internal sealed class GlyphFactory
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 6.5*xMil, y + 4*yMil, 0.5*xMil, 0.5*yMil, (short) 1 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 7*xMil, y + 4.5*yMil, x + 7*xMil, y + 8.5*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 7*xMil, y + 8.5*yMil, 0.5*xMil, 0.5*yMil, (short) 2 }));
-        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 7.5*xMil, y + 9*yMil, x + 2.5*xMil, y + 9*yMil }));
+        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 6.5*xMil, y + 9*yMil, x + 2.5*xMil, y + 9*yMil }));
         // Code 8 rounds the end at column 2 between rows 8 and 9.
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 2.5*xMil, y + 9*yMil, 0.5*xMil, 0.5*yMil, (short) 8 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 2.5*xMil, y + 8*yMil, x + 5.5*xMil, y + 8*yMil }));
