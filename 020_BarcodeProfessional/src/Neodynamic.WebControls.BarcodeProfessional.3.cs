@@ -304,7 +304,7 @@ internal sealed class GlyphFactory
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (4.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.5 * unitX)), (y + (9.0 * unitY)), (x + (2.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (2.5 * unitX)), (y + (9.0 * unitY)) }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (x + (5.5 * unitX)), (y + (8.0 * unitY)) }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
