@@ -58,9 +58,9 @@ internal sealed class UpcEBarcode : UpcEanBarcode
 
         if (BarcodeEncoder.IsMatchPattern(GetText(), digitsPattern))
         {
-            // A six-digit code is taken as already compressed, so it skips the check-digit test;
-            // otherwise only 11 or 12 digits are accepted.
-            if ((GetText().Length != 6))
+            // A six- to eight-digit code is taken as compressed (ExpandToUpcA checks an eighth
+            // digit), so it skips the check-digit test; otherwise only 11 or 12 digits are accepted.
+            if ((GetText().Length < 6 || GetText().Length > 8))
             {
                 if ((GetText().Length < 11 || GetText().Length > 12)) throw new BarcodeException(11000);
             }
@@ -69,7 +69,7 @@ internal sealed class UpcEBarcode : UpcEanBarcode
             // digits must already end in a correct one.
             if (GetText().Length == 11)
                 SetIsReversed(true);
-            else if (GetText().Length != 6 && !IsValidCheckDigit(GetText()))
+            else if (GetText().Length == 12 && !IsValidCheckDigit(GetText()))
                 throw new BarcodeException(11000);
         }
         else throw new BarcodeException(11000);
@@ -142,6 +142,8 @@ internal sealed class UpcEBarcode : UpcEanBarcode
         {
             //user can pass a 6,7 or 8 digit param
             temp = ExpandToUpcA(GetText());
+            if (GetText().Length == 6 && variant != UpcE.System0)
+                temp = "1" + temp.Substring(1, 10) + UpcEanBarcode.ComputeCheckDigit("1" + temp.Substring(1, 10)).ToString(CultureInfo.InvariantCulture);
             // The check digit comes from the expanded code, so for eight-digit input it has
             // already been compared with the last digit typed.
             cc = Int32.Parse(temp[11] + "");
