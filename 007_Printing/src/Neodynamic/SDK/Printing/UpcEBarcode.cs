@@ -61,9 +61,8 @@ namespace Neodynamic.SDK.Printing
 
 			if (BarcodeSymbology2.IsMatchPattern(this.GetBarcodeData(), dataPattern))
 			{
-				// Only 6, 11 or 12 digits pass here, so the 7 and 8 digit branches in BuildPattern
-				// are never reached from this path.
-				if (this.GetBarcodeData().Length != 6)
+				// 6 to 8 digits (expanded and checked in BuildPattern), 11 or 12 digits pass here.
+				if (this.GetBarcodeData().Length < 6 || this.GetBarcodeData().Length > 8)
 				{
 					if (this.GetBarcodeData().Length < 11 || this.GetBarcodeData().Length > 12)
 					{
@@ -77,7 +76,7 @@ namespace Neodynamic.SDK.Printing
 				{
 					SetShowLabel(true);
 				}
-				else if ((this.GetBarcodeData().Length != 6) && !IsValidCheckDigit(this.GetBarcodeData()))
+				else if ((this.GetBarcodeData().Length == 12) && !IsValidCheckDigit(this.GetBarcodeData()))
 				{
 					throw new BarcodeException(11000);
 				}
@@ -151,6 +150,11 @@ namespace Neodynamic.SDK.Printing
 			else if ((this.GetBarcodeData().Length >= 6) && (this.GetBarcodeData().Length <= 8))
 			{
 				s1 = ExpandToUpcA(this.GetBarcodeData());
+				if ((this.GetBarcodeData().Length == 6) && (this.numberSystem != UpcE.System0))
+				{
+					s1 = "1" + s1.Substring(1, 10);
+					s1 += ComputeCheckDigit(s1).ToString(System.Globalization.CultureInfo.InvariantCulture);
+				}
 				// The check digit taken from the expanded code picks the parity row below.
 				objChar = int.Parse(s1[11].ToString());
 			}
