@@ -53,15 +53,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			supplementData = strArray.Length > 1 ? strArray[1] : string.Empty;
 			if (!BarcodeSymbology.IsMatchPattern(GetValueText(), UpcEBarcode.digitsPattern))
 				throw new BarcodeException(11000);
-			// Allowed lengths are 6, 11 and 12. ExpandToTwelve also takes 7 and 8 digits, but this
-			// check rejects them.
-			if (GetValueText().Length != 6 && (GetValueText().Length < 11 || GetValueText().Length > 12))
+			// Allowed lengths are 6, 7, 8, 11 and 12. ExpandToTwelve takes the 7 and 8 digit forms.
+			if (GetValueText().Length < 6 || (GetValueText().Length > 8 && GetValueText().Length < 11) || GetValueText().Length > 12)
 				throw new BarcodeException(11000);
 			// 11 digits get a computed check digit at encode time, and 12 digits must carry a
-			// correct one. Six digits are not checked here.
+			// correct one. Six to eight digits are not checked here.
 			if (GetValueText().Length == 11)
 				SetIsDrawn(true);
-			else if (GetValueText().Length != 6 && !HasValidCheckDigit(GetValueText()))
+			else if (GetValueText().Length == 12 && !HasValidCheckDigit(GetValueText()))
 				throw new BarcodeException(11000);
 			if (supplementData.Length > 0)
 			{
@@ -105,6 +104,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				// Six to eight digits are expanded first, because the check digit of the full form
 				// decides the parity.
 				str1 = UpcEBarcode.ExpandToTwelve(GetValueText());
+				if (GetValueText().Length == 6 && numberSystem != UpcE.System0)
+					str1 = "1" + str1.Substring(1, 10) + EanUpcBarcode.ComputeCheckDigit("1" + str1.Substring(1, 10)).ToString((IFormatProvider) CultureInfo.InvariantCulture);
 				index1 = int.Parse(str1[11].ToString());
 			}
 			else
