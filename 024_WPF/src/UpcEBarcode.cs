@@ -50,8 +50,8 @@ internal sealed class UpcEBarcode : SupplementRenderer
 
 		if (BarcodeSymbology.MatchesPattern(GetText(), digitsPattern))
 		{
-			// Accepted lengths are 6, 11 and 12; 7 or 8 digits fail here.
-			if (GetText().Length != 6)
+			// Accepted lengths are 6 to 8 (ExpandUpcE checks an eighth digit), 11 and 12.
+			if (GetText().Length < 6 || GetText().Length > 8)
 			{
 				if (GetText().Length < 11 || GetText().Length > 12)
 				{
@@ -65,7 +65,7 @@ internal sealed class UpcEBarcode : SupplementRenderer
 			{
 				SetInverted(true);
 			}
-			else if (GetText().Length != 6 && !HasValidCheckDigit(GetText()))
+			else if (GetText().Length == 12 && !HasValidCheckDigit(GetText()))
 			{
 				throw new BarcodeException(11000);
 			}
@@ -124,6 +124,11 @@ internal sealed class UpcEBarcode : SupplementRenderer
 		else if (GetText().Length >= 6 && GetText().Length <= 8)
 		{
 			upcA = ExpandUpcE(GetText());
+			if (GetText().Length == 6 && format != UpcE.System0)
+			{
+				upcA = "1" + upcA.Substring(1, 10);
+				upcA += ComputeCheckDigit(upcA).ToString(CultureInfo.InvariantCulture);
+			}
 			checkDigit = int.Parse(upcA[11].ToString());
 		}
 		else
