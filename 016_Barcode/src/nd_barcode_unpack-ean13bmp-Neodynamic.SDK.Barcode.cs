@@ -76,16 +76,16 @@ internal sealed class DigitExpander : EanUpcBase
 
 		if (BarcodeBase.bpd(base.Data(), codePattern))
 		{
-			// Lengths accepted here are 6, 11 and 12. Twelve digits must carry a valid check
-			// digit, six are checked later during expansion, and eleven call bnn(true).
-			if (base.Data().Length != 6)
+			// Lengths accepted here are 6 to 8, 11 and 12. Twelve digits must carry a valid check
+			// digit, 6 to 8 are checked later during expansion, and eleven call bnn(true).
+			if (base.Data().Length < 6 || base.Data().Length > 8)
 			{
 				if (!(base.Data().Length >= 11 && base.Data().Length <= 12))
 					throw new BarcodeException(11000);
 			}
 			if (base.Data().Length != 11)
 			{
-				if ((base.Data().Length != 6) && (!this.IsCheckDigitValid(base.Data())))
+				if ((base.Data().Length == 12) && (!this.IsCheckDigitValid(base.Data())))
 				{
 					throw new BarcodeException(11000);
 				}
@@ -159,6 +159,11 @@ internal sealed class DigitExpander : EanUpcBase
 		else if (base.Data().Length >= 6 && base.Data().Length <= 8)
 		{
 			fullCode = ExpandToFullCode(base.Data());
+			if (base.Data().Length == 6 && this.numberSystem != UpcE.System0)
+			{
+				fullCode = "1" + fullCode.Substring(1, 10);
+				fullCode += EanUpcBase.cdl(fullCode).ToString(CultureInfo.InvariantCulture);
+			}
 			checkDigit = int.Parse(fullCode[11].ToString());
 
 		}
