@@ -110,19 +110,18 @@ internal sealed class UpcBarcode : EanBarcode
 
 		//check quantity of digits
 		if (BarcodeBase.MatchesPattern (GetData (), strFilter)) {
-			// Lengths 6, 11 and 12 get past this check. Lengths 7 and 8 throw here, even though
-			// ExpandUpcE and RenderBars handle them.
-			if (GetData ().Length != 6 &&
+			// Lengths 6 to 8 (ExpandUpcE checks an eighth digit), 11 and 12 get past this check.
+			if ((GetData ().Length < 6 || GetData ().Length > 8) &&
 				(GetData ().Length < 11 || GetData ().Length > 12))
 				throw new BarcodeException (BarcodeException.CODE_NOT_VALID);
 
 			// Eleven digits get a computed check digit. Twelve digits must already carry a correct
-			// one. Six digits are taken as they are.
+			// one. Six to eight digits are taken as they are.
 			if (GetData ().Length == 11)
 				//add CheckSum
 				SetIncludeChecksum (true);
 			else
-				if (!(GetData ().Length == 6 || HasValidCheckDigit (GetData ())))
+				if (!(GetData ().Length != 12 || HasValidCheckDigit (GetData ())))
 				throw new BarcodeException (BarcodeException.CODE_NOT_VALID);
 
 		} else
@@ -181,6 +180,10 @@ internal sealed class UpcBarcode : EanBarcode
 			codeStr = GetData () + numCodeIdx.ToString (System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
 		} else if (GetData ().Length >= 6 && GetData ().Length <= 8) {
 			codeStr = ExpandUpcE (GetData ());
+			if (GetData ().Length == 6 && numSystem != UpcE.System0) {
+				codeStr = "1" + codeStr.Substring (1, 10);
+				codeStr += EanBarcode.ComputeCheckDigit (codeStr).ToString (System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+			}
 			numCodeIdx = int.Parse (codeStr[11].ToString ());
 		} else {
 			codeStr = GetData ();
