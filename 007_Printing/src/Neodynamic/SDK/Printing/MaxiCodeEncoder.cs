@@ -289,7 +289,7 @@ namespace Neodynamic.SDK.Printing
 
 		/// <summary>
 		/// Encodes the secondary message text.
-		/// Letters, digits, space and '#' have their own codes; all other characters use a default code.
+		/// Letters, digits, space and '#' have their own codes; all other characters use the space code.
 		/// </summary>
 		/// <param name="value">Code to encode</param>
 		/// <returns>Encoded data</returns>
@@ -315,7 +315,7 @@ namespace Neodynamic.SDK.Printing
 				else if ( Temp == 35)
 					Index = textCodes.Length - 3; //Pound
 				else 
-					Index = 32;
+					Index = textCodes.Length - 6;
 				
 				Result.Append( textCodes, Index, 3);
 			}
