@@ -469,6 +469,11 @@ namespace Neodynamic.Silverlight.Barcode
                     catch
                     {
                         level = 3;
+                        // The linkage symbol depends on the level, so the linear symbol is encoded again.
+                        base.BuildBarcode();
+                        CurrentX(0d);
+                        Encode();
+                        return;
                     }
                 }
 
