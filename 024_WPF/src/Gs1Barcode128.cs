@@ -565,6 +565,11 @@ internal class Gs1Barcode128 : BarcodeSymbology
 				catch
 				{
 					EncodingLevel = 3;
+					// The link char depends on the level, so the linear symbol is encoded again.
+					base.ResetElements();
+					SetXPosition(0d);
+					RenderBars();
+					return;
 				}
 			}
 
