@@ -1087,6 +1087,11 @@ EmbeddedResourceStrings.GetString(821042701)
                     catch
                     {
                         this.compositeMode = 3;
+                        // The linkage character depends on the mode, so the linear symbol is encoded again.
+                        base.BuildGeometry();
+                        SetCursorX(0d);
+                        EncodeBars();
+                        return;
                     }
                 }
 
