@@ -433,6 +433,11 @@ internal class Gs1128Barcode2 : BarcodeBase
 				catch
 				{
 					EncodingMode = 3;
+					// The trailing codeword depends on the mode, so the linear symbol is encoded again.
+					base.ResetShapes();
+					SetCursorX(0d);
+					BuildBars();
+					return;
 				}
 			}
 			if (EncodingMode == 3)
