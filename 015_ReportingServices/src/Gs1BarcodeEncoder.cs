@@ -404,8 +404,8 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
             compositeEncoder = null;
             // The composite encoders are tried in order 1 → 2 → 3. Any exception while preparing
             // one drops EncodingMode to the next. Mode 3 has no catch, so its failure propagates
-            // to the caller. The fallback also changes the linkage switch already appended above,
-            // so the chosen mode and the switch can differ.
+            // to the caller. A fallback to mode 3 encodes the linear part again, as the linkage
+            // switch appended above depends on the mode.
             if (EncodingMode == 1)
             {
                 try
@@ -429,6 +429,10 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
                 catch
                 {
                     EncodingMode = 3;
+                    base.Initialize();
+                    SetCursorX(0d);
+                    BuildModules();
+                    return;
                 }
             }
 
