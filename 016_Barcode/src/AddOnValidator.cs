@@ -440,6 +440,10 @@ internal class AddOnValidator : BarcodeBase
 				catch
 				{
 					CompositeMode = 3;
+					// The trailing codeword depends on the mode, so the linear symbol is encoded again.
+					base.Validate();
+					BuildBars();
+					return;
 				}
 			}
 			if (CompositeMode == 3)
