@@ -495,6 +495,11 @@ using Neodynamic.WebControls.BarcodeProfessional;
 					catch
 					{
 						checksumLevel = 3;
+						// The trailing codeword depends on the level, so the linear symbol is encoded again.
+						base.ResetBarCollection();
+						SetXPosition(0d);
+						BuildEncoding();
+						return;
 					}
 				}
 
