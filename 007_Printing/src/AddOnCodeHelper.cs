@@ -498,6 +498,11 @@ internal class AddOnCodeHelper : BarcodeSymbology2
                 catch
                 {
                     CompositeLevel = 3;
+                    // The appended sequence depends on the level, so the linear symbol is encoded again.
+                    base.InitializeLayout();
+                    SetXPosition(0d);
+                    CreateBarcode();
+                    return;
                 }
             }
 
