@@ -31,6 +31,17 @@ public class EngineTests
         Assert.Equal("PRICE $5/ITEM", ReportItemTests.Preview(designer, BarcodeFormat.CODE_93));
     }
 
+    // Six UPC-E digits in number system 1 carry that system's check digit and parity.
+    [Fact]
+    public void UpcENumberSystemOneIsReadBack()
+    {
+        BarcodeDesigner designer = ReportItemTests.NewItem();
+        designer.Symbology = Symbology.UpcE;
+        designer.UpcESystem = UpcE.System1;
+        designer.Code = "123456";
+        Assert.Equal("11234562", ReportItemTests.Preview(designer, BarcodeFormat.UPC_E));
+    }
+
     [Fact]
     public void VinIsCheckedBeforeEncoding()
     {
