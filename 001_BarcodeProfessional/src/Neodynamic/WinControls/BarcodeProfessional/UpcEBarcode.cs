@@ -104,6 +104,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				// Six to eight digits are expanded first, because the check digit of the full form
 				// decides the parity.
 				str1 = UpcEBarcode.ExpandToTwelve(GetContent());
+				if (GetContent().Length == 6 && numberSystem != UpcE.System0)
+					str1 = "1" + str1.Substring(1, 10) + EanBarcodeBase.CalculateCheckDigit("1" + str1.Substring(1, 10)).ToString((IFormatProvider) CultureInfo.InvariantCulture);
 				index1 = int.Parse(str1[11].ToString());
 			}
 			else
