@@ -526,6 +526,11 @@ internal class Code128Encoder : BarcodeBase3
 				catch
 				{
 					this.SecurityLevel = 3;
+					// The appended link symbol depends on the level, so the linear symbol is encoded again.
+					base.Validate();
+					this.SetX(0d);
+					this.BuildBarcode();
+					return;
 				}
 			}
 			if (this.SecurityLevel == 3)
