@@ -1441,9 +1441,9 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 			int c = data[i];
 			int[] costs = new int[modeCount];
 
-			// Byte mode takes every symbol except the FNC1 and ECI markers, so at least one mode
-			// can always continue the path.
-			if (c != Fnc1Marker && c != EciMarker)
+			// Byte mode takes every symbol except the FNC1 and ECI markers and kanji (8 bits per
+			// value), so at least one mode can always continue the path.
+			if (c != Fnc1Marker && c != EciMarker && !IsKanji(c))
 			{
 				costs[0] = previousCosts[0] + 48;
 				previousModes[i, 0] = modes[0];
