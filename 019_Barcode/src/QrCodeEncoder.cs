@@ -2231,9 +2231,9 @@ using Neodynamic.Web.MVC.Barcode;
                 c = data[dataIndex];
                 currCosts = new int[modeCount];
 
-                // FNC1 and ECI markers can never sit in a byte segment; FNC1 is accepted by
-                // alphanumeric only after the first position.
-                if (c != FNC1 && c != ECI)
+                // FNC1 and ECI markers and kanji (8 bits per value) can never sit in a byte
+                // segment; FNC1 is accepted by alphanumeric only after the first position.
+                if (c != FNC1 && c != ECI && !this.IsKanji(c))
                 {
                     currCosts[0] = prevCosts[0] + 48;
                     charModes[dataIndex, 0] = modes[0];
