@@ -1747,9 +1747,10 @@ namespace Neodynamic.Web.MVC.Barcode
                 int[] newMinSegLengths = new int[numModes];
 
 
-                // An FNC1 or ECI marker can never be written as a byte. FNC1 is allowed in
-                // alphanumeric mode only after the first position.
-                if (c != -1001 && c != -1002)
+                // An FNC1 or ECI marker can never be written as a byte, nor can a Kanji value,
+                // which does not fit in 8 bits. FNC1 is allowed in alphanumeric mode only after
+                // the first position.
+                if (c != -1001 && c != -1002 && !this.IsKanji(c))
                 {
                     newMinSegLengths[0] = minSegLengths[0] + 48;
                     tabtmp[index, 0] = modes[0];
