@@ -2415,8 +2415,9 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 			int code = codes[pos];
 			int[] next = new int[modeCount];
 
-			// Any ordinary code can be sent as a byte; the markers -1001 and -1002 cannot.
-			if (code != -1001 && code != -1002)
+			// Any ordinary code can be sent as a byte; the markers -1001 and -1002 cannot, nor can
+			// a Kanji value, which does not fit in 8 bits.
+			if (code != -1001 && code != -1002 && !IsShiftJisChar(code))
 			{
 				next[0] = costs[0] + 48;
 				previous[pos, 0] = modeTypes[0];
