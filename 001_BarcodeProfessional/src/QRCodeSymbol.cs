@@ -2186,7 +2186,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 				}
 				else if ((object)mode == (object)CodeTable.TableE)
 				{
-					list.Add(QrSegment.CreateEciSegment(EciByIndex[num2], false));
+					list.Add(QrSegment.CreateEciSegment(EciByIndex[num], false));
 				}
 				else if ((object)mode == (object)CodeTable.TableF)
 				{
