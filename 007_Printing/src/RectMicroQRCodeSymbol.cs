@@ -1553,7 +1553,7 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 				else if (ReferenceEquals(current, SymbolSpec.ExtMode4))
 					segments.Add(Segment.CreateKanjiSegment(i - start, true));
 				else if (ReferenceEquals(current, SymbolSpec.ExtMode7))
-					segments.Add(Segment.CreateEciSegment(EciAssignments[i], true));
+					segments.Add(Segment.CreateEciSegment(EciAssignments[start], true));
 				else if (ReferenceEquals(current, SymbolSpec.ExtMode5))
 					segments.Add(Segment.CreateEmptySegment(true));
 
