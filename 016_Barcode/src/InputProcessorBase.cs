@@ -2195,7 +2195,7 @@ internal partial class InputProcessorBase : QRCodeDataBase
 				}
 				else if ((object)mode == (object)CodeTable.TableE)
 				{
-					list.Add(QrSegment.CreateEciSegment(EciPositions[num2], false));
+					list.Add(QrSegment.CreateEciSegment(EciPositions[num], false));
 				}
 				else if ((object)mode == (object)CodeTable.TableF)
 				{
