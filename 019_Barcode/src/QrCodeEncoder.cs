@@ -2353,7 +2353,7 @@ using Neodynamic.Web.MVC.Barcode;
                     else if (currMode == RssTableSet.FourthTable)
                         segments.Add(EncodedSegment.CreateAlphanumericSegment(idx - start, false));
                     else if (currMode == RssTableSet.FifthTable)
-                        segments.Add(EncodedSegment.CreateLengthSegment(this.EciAssignments[idx], false));
+                        segments.Add(EncodedSegment.CreateLengthSegment(this.EciAssignments[start], false));
                     else if (currMode == RssTableSet.SixthTable)
                         segments.Add(EncodedSegment.CreateEndSegment(false));
 
