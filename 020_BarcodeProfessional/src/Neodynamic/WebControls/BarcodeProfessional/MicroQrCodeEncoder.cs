@@ -1971,7 +1971,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     }
                     else if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level10))
                     {
-                        ktw.Add(DataSegment.CreateEciSegment(this.eciPositions[c], true));
+                        ktw.Add(DataSegment.CreateEciSegment(this.eciPositions[start], true));
                     }
                     else if (object.ReferenceEquals(last, ErrorCorrectionLevel.Level11))
                     {
