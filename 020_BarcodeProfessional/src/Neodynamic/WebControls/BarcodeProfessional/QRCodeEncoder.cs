@@ -2402,7 +2402,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     else if (currSeg == ErrorCorrectionLevel.Level4)
                     {
 
-                        ys.Add(DataSegment.CreateEciSegment(eciPositions[iO], false));
+                        ys.Add(DataSegment.CreateEciSegment(eciPositions[currStart], false));
                     }
                     else if (currSeg == ErrorCorrectionLevel.Level5)
                     {
