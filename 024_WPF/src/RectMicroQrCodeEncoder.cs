@@ -1747,7 +1747,7 @@ internal class RectMicroQrCodeEncoder : BarcodeDataParser
                 }
                 else if (currFormat == FieldVariant.LongVariantE)
                 {
-                    tuples.Add(SymbolInfo.CreateNumericSymbol(EmbeddedNumbers[i], true));
+                    tuples.Add(SymbolInfo.CreateNumericSymbol(EmbeddedNumbers[idxStart], true));
                 }
                 else if (currFormat == FieldVariant.LongVariantF)
                 {
