@@ -272,24 +272,13 @@ internal static class BitmapEncoder
         be(0, 9);
         Encoding.ASCII.GetBytes("pHYs").CopyTo(chunk, 4);
         be(8, ppm); be(12, ppm); chunk[16] = 1;
-        be(17, Crc32(chunk, 4, 13));
+        Array.Copy(new Crc32Hash(0xEDB88320, 0xFFFFFFFF).ComputeHash(chunk, 4, 13), 0, chunk, 17, 4);
         int insertAt = 8 + 25;
         byte[] r = new byte[png.Length + chunk.Length];
         Array.Copy(png, r, insertAt);
         Array.Copy(chunk, 0, r, insertAt, chunk.Length);
         Array.Copy(png, insertAt, r, insertAt + chunk.Length, png.Length - insertAt);
         return r;
-    }
-
-    private static uint Crc32(byte[] b, int offset, int count)
-    {
-        uint crc = 0xFFFFFFFF;
-        for (int i = offset; i < offset + count; i++)
-        {
-            crc ^= b[i];
-            for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-        }
-        return ~crc;
     }
 
     /// <summary>A copy scaled so its longest side is size pixels.</summary>

@@ -43,11 +43,7 @@ internal sealed class PngImageHelper
 				// The inserted chunk is the length 9, "pHYs", then the same big-endian value for X
 				// and Y, then unit 1, which means metres, then the CRC.
 				byte[] phys = new byte[] { 0, 0, 0, 9, 112, 72, 89, 115, Convert.ToByte(v.Substring(0, 2), 16), Convert.ToByte(v.Substring(2, 2), 16), Convert.ToByte(v.Substring(4, 2), 16), Convert.ToByte(v.Substring(6, 2), 16), Convert.ToByte(v.Substring(0, 2), 16), Convert.ToByte(v.Substring(2, 2), 16), Convert.ToByte(v.Substring(4, 2), 16), Convert.ToByte(v.Substring(6, 2), 16), 1, 0, 0, 0, 0 };
-				uint crc = Crc32(phys, 4, 13);
-				phys[17] = (byte)(crc >> 24);
-				phys[18] = (byte)(crc >> 16);
-				phys[19] = (byte)(crc >> 8);
-				phys[20] = (byte)crc;
+				Array.Copy(new Crc32Hash(0xEDB88320, 0xFFFFFFFF).ComputeHash(phys, 4, 13), 0, phys, 17, 4);
 
 				byte[] outs = new byte[len + phys.Length];
 
@@ -74,20 +70,6 @@ internal sealed class PngImageHelper
 		}
 
 		return a;
-	}
-
-	private static uint Crc32(byte[] b, int offset, int count)
-	{
-		uint c = 0xFFFFFFFF;
-		for (int n = offset; n < offset + count; n++)
-		{
-			c ^= b[n];
-			for (int k = 0; k < 8; k++)
-			{
-				c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-			}
-		}
-		return c ^ 0xFFFFFFFF;
 	}
 
 	internal static void SetResolution(ref byte[] a, float x)
