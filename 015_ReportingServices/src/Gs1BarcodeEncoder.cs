@@ -1366,7 +1366,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
 
     internal static void ValidateCountryOfProcessing(string data)
     {
-        if (data.Length < 4)
+        if (data.Length < 3)
             throw new BarcodeException(30000, "Invalid 'Country of initial processing' length: " + data);
 
         bool validCountryCode = false;
@@ -1417,11 +1417,12 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
 
     internal static void ValidateDateRange(string data)
     {
-        if (data.Length != 12)
+        if (data.Length != 6 && data.Length != 12)
             throw new BarcodeException(30000, "Invalid 'Date' length: " + data);
 
         ValidateDate(data.Substring(0, 6), false);
-        ValidateDate(data.Substring(6, 6), false);
+        if (data.Length == 12)
+            ValidateDate(data.Substring(6, 6), false);
     }
 
     internal static void ValidateProductionMethod(string data)
