@@ -722,7 +722,7 @@ internal  sealed class ReportHelpers
 		}
 		if (c.Style["FontSize"] != null)
 		{
-			fontsizestr = ToPoints(c.Style["FontSize"].ToString()).ToString();
+			fontsizestr = (ToPoints(c.Style["FontSize"].ToString()) * 72.0 / 96.0).ToString();
 		}
 		if (c.Style["FontStyle"] != null)
 		{
@@ -851,8 +851,8 @@ internal  sealed class ReportHelpers
 	internal static double PixelsToInches(double px)
 	{
 		double num = px;
-		// The result is px / 96 / 72, not px / 96. For example, 96 px gives about 0.0139.
-		return num * 0.0138888889 / 96.0;
+		// The result is px / 96. For example, 96 px gives 1.
+		return num / 96.0;
 	}
 
 	[FileIOPermission(SecurityAction.Assert, AllLocalFiles = FileIOPermissionAccess.PathDiscovery)]
