@@ -99,7 +99,8 @@ namespace Neodynamic.ReportingServices
 				// Double.TryParse without a culture argument reads the text with the current
 				// thread culture, so the decimal separator follows the machine's regional
 				// settings.
-				Double.TryParse(propertyValue, out parsedDouble);
+				if (!Double.TryParse(propertyValue, out parsedDouble))
+					parsedDouble = 2;
 				this.BarRatio = parsedDouble;
 			}
 			
