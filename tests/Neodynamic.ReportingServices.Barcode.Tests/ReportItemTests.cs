@@ -79,6 +79,25 @@ public class ReportItemTests
         Assert.Equal("1234567892", Preview(NewItem(), BarcodeFormat.CODE_39));
     }
 
+    // A surface at the item's own Dpi other than 96 takes the bitmap made at that resolution.
+    [Fact]
+    public void PreviewOnASurfaceAtTheItemsDpiIsDrawn()
+    {
+        BarcodeDesigner designer = NewItem();
+        designer.Dpi = 120f;
+        using (Bitmap bitmap = new Bitmap(360, 120))
+        {
+            bitmap.SetResolution(120f, 120f);
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+                designer.Draw(graphics, new ReportItemDrawParams());
+            int dark = 0;
+            for (int x = 0; x < bitmap.Width; x++)
+                if (bitmap.GetPixel(x, 30).GetBrightness() < 0.5f)
+                    dark++;
+            Assert.True(dark > 0);
+        }
+    }
+
     [Fact]
     public void SavedPropertiesAreReadWhenAReportIsOpened()
     {

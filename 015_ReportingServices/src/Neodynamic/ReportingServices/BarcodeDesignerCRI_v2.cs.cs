@@ -166,10 +166,9 @@ namespace Neodynamic.ReportingServices
                     {
                         barcodeImgWidth = barcodeImg.Width;
                         barcodeImgHeight = barcodeImg.Height;
-                        // In this branch the image is disposed right after its size is read, so
-                        // from here on only barcodeImgWidth and barcodeImgHeight are usable from
-                        // it.
-                        barcodeImg.Dispose();
+                        // In this branch the image is disposed right after its size is read when
+                        // it will not be drawn below; otherwise the using block below disposes it.
+                        if (this.HasFitBarsAreaSize() || Dpi == 96f) barcodeImg.Dispose();
                     }
 
                     int x = 0;
