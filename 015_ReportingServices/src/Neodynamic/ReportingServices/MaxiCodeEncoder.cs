@@ -306,10 +306,11 @@ namespace Neodynamic.ReportingServices
 				// The bar count is always a multiple of 3 here. Format 59 gives 4 + 16 + 16 = 36
 				// bars, or 12 codewords. Format 62/44 gives 4 + 16 + 30 = 50 bars, padded to 51,
 				// or 17 codewords. Any other format gives 20 bars, padded to 21, or 7 codewords.
-				codewordCount = bars.Length / 3;
-				ConvertBarsToCodewords(bars, ref codewords);
+				int count = bars.Length / 3;
+				int[] values = new int[100];
+				ConvertBarsToCodewords(bars, ref values);
 				int[] parity = new int[4];
-				CalculateParity(codewordCount, ref codewords, ref parity);
+				CalculateParity(count, ref values, ref parity);
 				string[] value = new string[7]
 				{
 					parity[0].ToString(),
