@@ -760,7 +760,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         {
             if (segment.GetMode() == SymbolProfile.Level7)
             {
-                if (SelectedMask > 0)
+                if (SelectedMask > 0 && dataForChar > 0)
                 {
                     __Mode_Indicator[segmentIndex] = -SelectedMask;
                     __Char_Count_Indicator[segmentIndex] = dataForChar;
