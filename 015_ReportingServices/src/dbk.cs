@@ -486,6 +486,18 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 				throw new BarcodeException(15000);
 			}
 			int count = Codewords.Count;
+			// Macro control codewords are counted before padding so that pad codewords fill only
+			// the space left after them; the terminator 922 is added only on the last segment.
+			if (TotalSegments > 0)
+			{
+				int macroCount = 0;
+				macroCount = 3 + FileIdText.Length / 3;
+				if (TotalSegments == CurrentSegmentIndex + 1)
+				{
+					macroCount++;
+				}
+				count += macroCount;
+			}
 			MicroPdf417Version microPdf417Version = SelectVersion(count);
 			if (microPdf417Version == MicroPdf417Version.Auto)
 			{
@@ -502,18 +514,6 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 				throw new BarcodeException(15000);
 			}
 			GetCache().Add("MicroPdf417Version", version);
-			// Macro control codewords are counted before padding so that pad codewords fill only
-			// the space left after them; the terminator 922 is added only on the last segment.
-			if (TotalSegments > 0)
-			{
-				int macroCount = 0;
-				macroCount = 3 + FileIdText.Length / 3;
-				if (TotalSegments == CurrentSegmentIndex + 1)
-				{
-					macroCount++;
-				}
-				count += macroCount;
-			}
 			int versionIndex = (int)version - 1;
 			ColumnCount = MicroPdf417Encoder.versionTable[versionIndex][0];
 			RowCount = MicroPdf417Encoder.versionTable[versionIndex][1];
