@@ -1946,9 +1946,9 @@ internal sealed class BarcodeRenderer
             if (rightMark != 0)
             {
                 float joinWidth = rightMark / 10f / 25.4f;
-                AddEpsRectangle(layout, area.Width - margin - lineWidth * 2f - joinWidth, top - area.Height + (area.Height - lineHeight) / 2f, lineWidth, lineHeight, fillElement);
-                AddEpsRectangle(layout, area.Width - margin - lineWidth - joinWidth, top - area.Height + (area.Height - joinHeight) / 2f, joinWidth, joinHeight, fillElement);
-                AddEpsRectangle(layout, area.Width - margin - lineWidth, top - area.Height + (area.Height - lineHeight) / 2f, lineWidth, lineHeight, fillElement);
+                AddEpsRectangle(layout, area.X + area.Width - margin - lineWidth * 2f - joinWidth, top - area.Height + (area.Height - lineHeight) / 2f, lineWidth, lineHeight, fillElement);
+                AddEpsRectangle(layout, area.X + area.Width - margin - lineWidth - joinWidth, top - area.Height + (area.Height - joinHeight) / 2f, joinWidth, joinHeight, fillElement);
+                AddEpsRectangle(layout, area.X + area.Width - margin - lineWidth, top - area.Height + (area.Height - lineHeight) / 2f, lineWidth, lineHeight, fillElement);
             }
         }
     }
