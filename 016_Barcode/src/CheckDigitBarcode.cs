@@ -14,7 +14,7 @@ internal sealed class CheckDigitBarcode : BarcodeBase
 	{ }
 
 
-	static string patternGTIN14 = "^(01)?\\d{13}$";
+	static string patternGTIN14 = "^(\\(01\\))?\\d{13}$";
 
 	internal override void Validate()
 	{
