@@ -134,6 +134,7 @@ sealed class CombinatorialBarcode : BarcodeBase
 
         //'initialize the output counter
         combinationCount = 0;
+        pattern.Length = 0;
 
         //'enumerate the width combinations
         EnumerateBars(Dimension, 3, Dimension, Dimension);
@@ -171,7 +172,7 @@ sealed class CombinatorialBarcode : BarcodeBase
         // advances the counter in EnumerateSpaces.
         if (combinationCount == targetValue)
         {
-            pattern.Append("o");
+            pattern.Append("1111");
             for (int i = 0; i < 11; i++)
             {
                 if (barWidths[i] > 0)
