@@ -87,6 +87,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
         bool FourthAIFound = false;
         bool FifthAIFound = false;
         delimDat = ResourceStrings.bqj(-1709374893);
+        base.SetText(string.Empty);
         // Pairs are read two at a time: the identifier at i, the value at i + 1. The odd-count
         // check above keeps i + 1 in range.
         for (i = 0; i < Fnc1Chars.Length; i += 2)
