@@ -2,8 +2,8 @@ using System;
 namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
-/// Shared scratch buffer filled by ParseCodewords and read by ComputeCheckCodewords in every Encode
-/// call; it holds up to 100 codewords.
+/// Scratch buffer filled by ParseCodewords and read by ComputeCheckCodewords; each Encode call
+/// uses its own, which holds up to 100 codewords.
 /// </summary>
 internal sealed class MaxiCodeEncoder
 {
@@ -222,7 +222,7 @@ internal sealed class MaxiCodeEncoder
 
 	/// <summary>
 	/// Each 3-character group becomes the index of the equal entry in codewordSymbols. A group with
-	/// no match leaves its slot at whatever value the previous message wrote there.
+	/// no match leaves its slot at its previous value, which is zero in a fresh buffer.
 	/// </summary>
 	private static void ParseCodewords(string text, ref int[] values)
 	{
@@ -346,10 +346,11 @@ internal sealed class MaxiCodeEncoder
 			{
 				symbol += ResourceStrings.GetString(-1709360399);
 			}
-			MaxiCodeEncoder.codewordCount = symbol.Length / 3;
-			MaxiCodeEncoder.ParseCodewords(symbol, ref MaxiCodeEncoder.codewords);
+			int count = symbol.Length / 3;
+			int[] values = new int[100];
+			MaxiCodeEncoder.ParseCodewords(symbol, ref values);
 			int[] check = new int[4];
-			MaxiCodeEncoder.ComputeCheckCodewords(MaxiCodeEncoder.codewordCount, ref MaxiCodeEncoder.codewords, ref check);
+			MaxiCodeEncoder.ComputeCheckCodewords(count, ref values, ref check);
 			// The four check values are joined with a separator for the caller. The returned
 			// symbol string carries the same values as symbols.
 			checkValues = string.Concat(new string[]
