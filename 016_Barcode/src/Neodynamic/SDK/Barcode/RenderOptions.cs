@@ -157,7 +157,11 @@ internal sealed partial class RenderOptions
     private bool quietZoneMark;
     private string dataMatrixExtraData = global::Neodynamic.SDK.Barcode.ResourceStrings.GetString(-1709359776);
     private string codeFormat = string.Empty;
+    private string unformattedCode;
+    private string formattedCode;
     private string textFormat = string.Empty;
+    private string unformattedText;
+    private string formattedText;
     private bool hibcAddChecksum;
     private bool hanXinProcessTilde;
     private global::Neodynamic.SDK.Barcode.HanXinCodeEncoding hanXinEncoding;
@@ -2801,7 +2805,7 @@ internal sealed partial class RenderOptions
     }
 
     /// <summary>
-    /// This is true only when the first two characters are "61" or "64". Null or one-character
+    /// This is true only when the first two characters are "45" or "49". Null or one-character
     /// input lands in the catch and gives false.
     /// </summary>
     public static bool IsJanPrefix(string value)
@@ -2811,7 +2815,7 @@ internal sealed partial class RenderOptions
         try
         {
             prefix = value.Substring(0, 2);
-            result = (prefix == "61") || (prefix == "64");
+            result = (prefix == "45") || (prefix == "49");
         }
         catch
         {
@@ -2821,7 +2825,7 @@ internal sealed partial class RenderOptions
     }
 
     /// <summary>
-    /// This is true only when the first two characters are "43". Null or too-short input gives
+    /// This is true only when the first two characters are "99". Null or too-short input gives
     /// false instead of throwing.
     /// </summary>
     public static bool IsEan99Prefix(string value)
@@ -2829,7 +2833,7 @@ internal sealed partial class RenderOptions
         bool result;
         try
         {
-            result = value.Substring(0, 2) == "43";
+            result = value.Substring(0, 2) == "99";
         }
         catch
         {
@@ -2850,7 +2854,7 @@ internal sealed partial class RenderOptions
         }
         if (value.Length < 6)
         {
-            return "0" + value.Substring(0, 6);
+            return "0" + value.PadLeft(6, '0');
         }
         return value.PadLeft(7, '0');
     }
@@ -3060,11 +3064,15 @@ internal sealed partial class RenderOptions
             // that the result is stored back into the field itself.
             if (!string.IsNullOrEmpty(this.codeFormat))
             {
-                this.code = string.Format(this.codeFormat, (object)this.code);
+                if (this.code != this.formattedCode) this.unformattedCode = this.code;
+                this.code = string.Format(this.codeFormat, (object)this.unformattedCode);
+                this.formattedCode = this.code;
             }
             if (!string.IsNullOrEmpty(this.textFormat))
             {
-                this.text = string.Format(this.textFormat, (object)this.text);
+                if (this.text != this.formattedText) this.unformattedText = this.text;
+                this.text = string.Format(this.textFormat, (object)this.unformattedText);
+                this.formattedText = this.text;
             }
             switch (this.GetSymbology())
             {
@@ -3620,13 +3628,13 @@ internal sealed partial class RenderOptions
                         else if (this.GetSymbology() == global::Neodynamic.SDK.Barcode.Symbology.Scc14 || this.GetSymbology() == global::Neodynamic.SDK.Barcode.Symbology.Ean14 || this.GetSymbology() == global::Neodynamic.SDK.Barcode.Symbology.Dun14Ean)
                         {
                             // SCC-14, EAN-14 and DUN-14 need 13 digits. The check digit is
-                            // computed from the characters after the first two, and all 13 input
-                            // characters are kept in front of it.
+                            // computed from all 13 input characters, which are kept in front of
+                            // it.
                             if (!global::Neodynamic.SDK.Barcode.RenderOptions.IsMatchingPattern(this.GetCode(), "^[\\d]{13}$"))
                             {
                                 throw new global::Neodynamic.SDK.Barcode.BarcodeException(11000);
                             }
-                            ab.SetText(this.GetCode() + global::Neodynamic.SDK.Barcode.RenderOptions.ComputeMod10Checksum(this.GetCode().Substring(2)).ToString());
+                            ab.SetText(this.GetCode() + global::Neodynamic.SDK.Barcode.RenderOptions.ComputeMod10Checksum(this.GetCode()).ToString());
                         }
                         else ab.SetText(this.GetCode());
                         // Composite mode 1, 2 and 3 correspond to the CC-A, CC-B and CC-C
