@@ -692,7 +692,7 @@ internal sealed class ColorQuantizer : QuantizerBase
 	private sealed class OctreeTree
 	{
 
-		static private int[] mask;
+		static private int[] mask = new int[] { 0x80, 0x40, 0x20, 0x10, 0x08, 0x04, 0x02, 0x01 };
 
 
 		private OctreeNode root;
