@@ -232,6 +232,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
             infoTextLabel.Visible = infoTitleLabel.Visible = bHasElements;
             infoTextLabel.Text = string.Empty;            
             // Each hint goes on its own line, so the text starts with a line break.
+            if (bHasElements)
             foreach (DictionaryEntry item in Barcode.OutputSettings)
             {
                 infoTextLabel.Text += Environment.NewLine + item.Key.ToString() + ": " + item.Value.ToString();
@@ -506,6 +507,8 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         // them.
         secondarySettings.SetValue(Barcode.Width);
         primarySettings.SetValue(Barcode.Height);
+        checkBoxAutoSize.Checked = Barcode.AutoSize;
+        checkSnapsToDevicePixels.Checked = Barcode.SnapsToDevicePixels;
 
         leftPreview.SetFont(Barcode.Font);
         rightPreview.SetFont(Barcode.TextFont);
@@ -519,6 +522,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         if(Barcode.EanUpcMagnificationFactor > 0)
             heightUpDown.Value = (decimal)Barcode.EanUpcMagnificationFactor;
 
+        MicroQRVersionList.Text = Barcode.RectMicroQRCodeVersion.ToString();
         UltracodeCorrectionList.Text = Barcode.UltracodeErrorCorrection.ToString();
         QRCodeMaskList.Text = Barcode.QRCodeMask.ToString();
 
