@@ -377,14 +377,12 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         Barcode = new Neodynamic.SDK.Barcode.BarcodeProfessional();
 
 
-        // Both symbology lists bind to the same array, so inside this control's BindingContext
-        // they share one CurrencyManager and a selection made in one list moves the other as well.
-        // Give a list its own BindingContext or a copy of the array if the two must move on their
-        // own.
+        // The second symbology list binds to a copy of the array, so inside this control's BindingContext
+        // each list has its own CurrencyManager and a selection made in one list does not move the other.
         FirstSymbologyList.DataSource = SymbologyNames;
         // This throws ArgumentOutOfRangeException if SymbologyNames is ever empty.
         FirstSymbologyList.SelectedIndex = 0;
-        SecondSymbologyList.DataSource = SymbologyNames;
+        SecondSymbologyList.DataSource = (string[])SymbologyNames.Clone();
         SecondSymbologyList.SelectedIndex = 0;
 
 
