@@ -49,7 +49,7 @@ internal sealed class LabeledSeparator : System.Windows.Forms.UserControl
     }
 
     /// <summary>
-    /// Only the second pen and brush are disposed here; the first pen and its brush are not.
+    /// Both pens and their brushes are disposed here.
     /// </summary>
     private void SeparatorPaint(object sender, System.Windows.Forms.PaintEventArgs e)
     {
@@ -57,8 +57,11 @@ internal sealed class LabeledSeparator : System.Windows.Forms.UserControl
         // label height; with the designer's 13-pixel label that is y = 6.
         System.Drawing.Point p1 = new System.Drawing.Point(lbl.Right, lbl.Height / 2);
         System.Drawing.Point p2 = new System.Drawing.Point(base.Width, lbl.Height / 2);
-        System.Drawing.Pen pen = new System.Drawing.Pen(new System.Drawing.SolidBrush(_upperLineColor));
+        System.Drawing.SolidBrush upperBrush = new System.Drawing.SolidBrush(_upperLineColor);
+        System.Drawing.Pen pen = new System.Drawing.Pen(upperBrush);
         e.Graphics.DrawLine(pen, p1, p2);
+        upperBrush.Dispose();
+        pen.Dispose();
         // The light line sits one pixel below the dark one, giving the engraved two-tone look.
         p1.Y++;
         p2.Y++;
