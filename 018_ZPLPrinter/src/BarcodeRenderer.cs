@@ -166,7 +166,7 @@ internal sealed class BarcodeRenderer
 			// Linear retail captions hang from the bar height plus one digit height. Only the part
 			// below the caption offset adds height. For example, a bottom at 1.1 and an offset of
 			// 1.0 add 0.1, or the other text's height if that is larger.
-			if (captionSize != SkiaSharp.SKSize.Empty && symbol.GetCaptionBelowPosition().ToString().StartsWith(global::StringTable.Get(-1373936176)) && symbol.GetShowCaptionBelow() && symbol.IsLinearSymbol && symbol.GetCustomText().Trim() == string.Empty)
+			if (captionSize != SkiaSharp.SKSize.Empty && symbol.GetCaptionBelowPosition().ToString().StartsWith(global::StringTable.Get(-1373936176)) && symbol.GetShowCaptionBelow() && symbol.IsLinearSymbol && (symbol.GetCustomText() == null || symbol.GetCustomText().Trim() == string.Empty))
 			{
 				double captionBottom = (global::UnitConverter.ToBaseValue(symbol.GetOutputOptions(), symbol.GetBarWidthRatio()) * (double)scaleY + (double)MeasureTextInches(global::StringTable.Get(-1373932764), symbol.GetTypeface(), symbol.GetTextPointSize(), symbol.GetUseCustomPattern(), 0f).Height) * (double)scale;
 				double captionOffset = global::UnitConverter.ToBaseValue(symbol.GetOutputOptions(), symbol.GetCaptionOffset()) * (double)scaleY * (double)scale;
