@@ -296,7 +296,7 @@ internal sealed class BarcodeRenderer2
         }
     }
 
-    public string GetData() => data;
+    public string GetData() => string.IsNullOrEmpty(dataFormat) ? data : string.Format(dataFormat, data);
 
     public void SetData(string value)
     {
@@ -2391,16 +2391,16 @@ internal sealed class BarcodeRenderer2
         ExtendedWidth = ToBase(GetBarHeight());
         IsLinearSymbol = false;
         HasAddOnSpacing = false;
-        // The formatted caption replaces the stored one, so each later build formats the
-        // already-formatted caption again. The same holds for the data format below. A format
-        // string with braces that are not valid placeholders makes string.Format throw.
+        // The formatted caption replaces the stored one only while this build runs; the stored
+        // caption is put back when the build ends. The data format is applied when the data text
+        // is read (GetData). A format string with braces that are not valid placeholders makes
+        // string.Format throw.
+        string storedCaption = caption;
+        try
+        {
         if (!string.IsNullOrEmpty(captionFormat))
         {
             caption = string.Format(captionFormat, caption);
-        }
-        if (!string.IsNullOrEmpty(dataFormat))
-        {
-            data = string.Format(dataFormat, data);
         }
 
         BarcodeSymbology kind = GetSymbology();
@@ -3156,6 +3156,11 @@ internal sealed class BarcodeRenderer2
         SetCanvas(symbol.GetCanvas());
         EncodedOutput = symbol.GetEncodedOutput();
         SetAttributes(symbol.GetAttributes());
+        }
+        finally
+        {
+            caption = storedCaption;
+        }
     }
 
     internal void CheckValid(bool value, out bool isValid)
