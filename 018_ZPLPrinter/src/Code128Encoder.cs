@@ -1820,7 +1820,7 @@ internal class Code128Encoder : BarcodeBase3
 	/// </summary>
 	internal static void ValidateSegments(string expression)
 	{
-		expression = expression.Replace('Ê'.ToString(), string.Empty).Replace('Ë'.ToString(), string.Empty).Replace('Ì'.ToString(), string.Empty).Replace('Í'.ToString(), string.Empty).Replace('Ò'.ToString(), string.Empty).Replace('Ó'.ToString(), string.Empty).Replace('Ô'.ToString(), string.Empty).Replace('È'.ToString(), string.Empty);
+		expression = expression.Replace('Ê'.ToString(), string.Empty).Replace('Ë'.ToString(), string.Empty).Replace('Ì'.ToString(), string.Empty).Replace('Í'.ToString(), string.Empty).Replace('Ò'.ToString(), string.Empty).Replace('Ó'.ToString(), string.Empty).Replace('Ô'.ToString(), string.Empty);
 		expression = Code128Encoder.ContractBracketCodes(expression);
 		int num = 0;
 		if (expression[0] == '(')
