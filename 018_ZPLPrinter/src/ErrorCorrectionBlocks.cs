@@ -27,7 +27,7 @@ internal sealed class ErrorCorrectionBlocks
         SetStartOffset(offset);
         SetCount(blockCount);
         SetStride(blockStride);
-        CodewordsPerBlock = isCompact ? context.CompactCodewords : context.FullCodewords;
+        CodewordsPerBlock = IsCompact() ? context.CompactCodewords : context.FullCodewords;
 
         // Exactly one of the two block arrays is allocated and the other stays null. Any other
         // mode throws.
