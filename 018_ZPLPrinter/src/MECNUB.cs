@@ -389,10 +389,9 @@ sealed class TypefaceCache
     /// </summary>
     internal SKTypeface GetOrCreate(string familyName, SKFontStyle fontStyle)
     {
-        // Normal style adds no suffix. Other styles add the first character of the style's string
-        // form, and BoldItalic gets an extra table string so it does not collide with another
-        // style that starts with the same letter.
-        string styleSuffix = (fontStyle == SKFontStyle.Normal ? string.Empty : fontStyle.ToString().Substring(0, 1) + (fontStyle == SKFontStyle.BoldItalic ? StringTable.Get(-1373933457) : string.Empty));
+        // Normal style adds no suffix. Other styles add their weight, width and slant values, and
+        // BoldItalic also gets an extra table string.
+        string styleSuffix = (fontStyle == SKFontStyle.Normal ? string.Empty : string.Format(CultureInfo.InvariantCulture, "-{0}-{1}-{2}", fontStyle.Weight, fontStyle.Width, (int)fontStyle.Slant) + (fontStyle == SKFontStyle.BoldItalic ? StringTable.Get(-1373933457) : string.Empty));
         // A family name with the table prefix has its first seven characters removed from the key.
         // The full name is still what is passed to FromFamilyName.
         string fontNameBoldItalic = (familyName.StartsWith(StringTable.Get(-1373959224)) ? familyName.Substring(7) : familyName) + styleSuffix;
