@@ -150,6 +150,9 @@ internal sealed class GzipReadStream : StreamBase {
         if (deflateStream == null && count > 0) {
             CreateDeflateStream();
         }
+        if (count == 0) {
+            return 0;
+        }
         int read = deflateStream.Read(buffer, offset, count);
         // Once inflation returns nothing, the next four raw bytes are taken as the trailing
         // checksum. They are read only once, because checksum stays non-null afterwards.
