@@ -49,9 +49,9 @@ namespace Neodynamic.SDK.ZPLPrinter
 
             if (cmdParams.Length > 3)
             {
-                // A '0' anywhere in the font parameter selects the default TrueType font and
+                // A font name of '0' selects the default TrueType font and
                 // returns immediately, so no other field is parsed.
-                if (cmdParams[3].ToUpperInvariant().Contains("0"))
+                if (cmdParams[3].Trim().Substring(cmdParams[3].Trim().IndexOf(':') + 1).Split('.')[0] == "0")
                 {
                     _d = StringTable.buo(-1374001950);
                     _f = "0";
