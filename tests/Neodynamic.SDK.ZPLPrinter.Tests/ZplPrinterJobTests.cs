@@ -163,6 +163,19 @@ public class ZplPrinterJobTests
         }
     }
 
+    // The font store: renaming a font to its own name in other letter case keeps the font.
+    [Fact]
+    public void RenamingAFontToItsNameInOtherCaseKeepsIt()
+    {
+        using (ZPLPrinter printer = new ZPLPrinter(string.Empty, string.Empty))
+        {
+            printer.AddFont("E:SANS.TTF", new byte[] { 1, 2, 3 });
+
+            Assert.True(printer.RenameFont("E:SANS.TTF", "e:sans.ttf"));
+            Assert.Equal(new byte[] { 1, 2, 3 }, printer.NonResidentFonts["E:SANS.TTF"]);
+        }
+    }
+
     private static string Shell(string file, string arguments)
     {
         using (Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))

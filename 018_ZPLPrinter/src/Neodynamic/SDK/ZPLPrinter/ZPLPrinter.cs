@@ -488,10 +488,11 @@ namespace Neodynamic.SDK.ZPLPrinter
             if (this._printer.Resources.ZplFonts.ContainsKey(currentFontKey))
             {
                 // The entry is copied to the new key before the old key is removed. If both names
-                // map to the same key, the entry is removed and the method still returns true. An
+                // map to the same key, the entry is kept and the method returns true. An
                 // existing entry under the new name is overwritten.
                 this._printer.Resources.ZplFonts[newFontKey] = this._printer.Resources.ZplFonts[currentFontKey];
-                this._printer.Resources.ZplFonts.Remove(currentFontKey);
+                if (newFontKey != currentFontKey)
+                    this._printer.Resources.ZplFonts.Remove(currentFontKey);
                 return true;
             }
             else
@@ -508,7 +509,8 @@ namespace Neodynamic.SDK.ZPLPrinter
                 // This follows the same copy-then-remove order as RenameFont, with the same result
                 // when the two names differ only in case.
                 this._printer.Resources.Graphics[newGraphicKey] = this._printer.Resources.Graphics[currentGraphicKey];
-                this._printer.Resources.Graphics.Remove(currentGraphicKey);
+                if (newGraphicKey != currentGraphicKey)
+                    this._printer.Resources.Graphics.Remove(currentGraphicKey);
                 return true;
             }
             else
@@ -525,7 +527,8 @@ namespace Neodynamic.SDK.ZPLPrinter
                 // This follows the same copy-then-remove order as RenameFont. A null name throws
                 // NullReferenceException when it is upper-cased.
                 this._printer.Resources.ZplFormats[newFormatKey] = this._printer.Resources.ZplFormats[currentFormatKey];
-                this._printer.Resources.ZplFormats.Remove(currentFormatKey);
+                if (newFormatKey != currentFormatKey)
+                    this._printer.Resources.ZplFormats.Remove(currentFormatKey);
                 return true;
             }
             else
