@@ -1216,11 +1216,12 @@ internal class QrCodeEncoder : BarcodeBase3
 					{
 						if (intcode == 1001 && proxymode == 4)
 						{
-							bits.Append("FNC1");
+							bits.Append(ToBinary(0, 5, true));
+							bits.Append(ToBinary(0, 3, true));
 						}
 						else if (intcode == 1002 && proxymode == 4)
 						{
-							bits.Append("EC");
+							bits.Append(ToBinary(0, 5, true));
 							// The ECI entry is keyed by position in the code array; digits are
 							// sent as count then each digit plus 2 in 4 bits, so 26 becomes a
 							// count of 2, then 4 and 8.
@@ -1361,7 +1362,7 @@ internal class QrCodeEncoder : BarcodeBase3
 		{
 			string message;
 
-			if (fixedByte > -1 && fixedByte < 256)
+			if (fixedByte > -1 && fixedByte < 256 && (this.GetCode() == null || this.GetCode().Length == 0))
 			{
 				message = ToBinary(fixedByte, 8, true);
 
