@@ -20,7 +20,7 @@ internal sealed class TextMeasurer
 
         if (trimStart > 0 || trimEnd > 0)
             //apparenty there is no proper way to get leading/trailing spaces indenpendently on a given Typeface (font), so we need a trick
-            leadingSpacing = (paint.MeasureText(@"x") - paint.MeasureText(@"")) * (trimStart + trimEnd);
+            leadingSpacing = (paint.MeasureText(@" ") - paint.MeasureText(@"")) * (trimStart + trimEnd);
 
         paint.MeasureText(text, ref textInfo);
         // The left and top edges stay as measured; only the width grows, by the space allowance
