@@ -233,7 +233,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                         1);
                                                 trimmedAtBreak++;
                                             }
-                                            if (trimmedAtBreak > 0) lineWidths[lineCount - 2] -= MeasureWidth(
+                                            if (trimmedAtBreak > 0 && align != 3) lineWidths[lineCount - 2] -= MeasureWidth(
                                                     StringTable.buo(-1373929785).PadLeft(
                                                             trimmedAtBreak,
                                                             ' '),
@@ -284,7 +284,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                             1);
                                                     trimmedAtWrap++;
                                                 }
-                                                if (trimmedAtWrap > 0) lineWidths[lineCount - 2] -= MeasureWidth(
+                                                if (trimmedAtWrap > 0 && align != 3) lineWidths[lineCount - 2] -= MeasureWidth(
                                                         StringTable.buo(-1373929785).PadLeft(
                                                                 trimmedAtWrap,
                                                                 ' '),
@@ -387,7 +387,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                     // Right-to-left words are laid out from the right
                                                     // edge leftwards, and the word array is reversed
                                                     // before that.
-                                                    offsetX = IsRightToLeft() ? maxWidth : 0f;
+                                                    if (charPosition == 0) offsetX = IsRightToLeft() ? maxWidth : 0f;
                                                     for (wordIndex = 0; wordIndex < words.Length; wordIndex++) {
                                                         if (IsRightToLeft()) {
                                                             offsetX -= MeasureWidth(
@@ -683,7 +683,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                                                     -1373904083),
                                                             StringTable.buo(-1373929785)).Trim().Split(new [] { ' ', });
                                                     if (IsRightToLeft()) System.Array.Reverse(splitWords);
-                                                    offsetX = IsRightToLeft() ? maxWidth : 0f;
+                                                    if (charPosition == 0) offsetX = IsRightToLeft() ? maxWidth : 0f;
                                                     for (splitWordIndex = 0; splitWordIndex < splitWords.Length; splitWordIndex++) {
                                                         if (IsRightToLeft()) {
                                                             offsetX -= MeasureWidth(
@@ -844,7 +844,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
                                             // A partial chunk always ends the line. The remainder
                                             // goes on in the next loop pass on a new line.
                                             remainingWidth = 0f;
-                                            if (fitLength < pending.Length) pending.Remove(
+                                            if (fitLength <= pending.Length) pending.Remove(
                                                     0,
                                                     (int) fitLength);
                                             // Leading spaces of the remainder are removed, so the
@@ -883,7 +883,7 @@ internal sealed class WrappedTextLayout : System.IDisposable {
         // This changes the paint passed in. Inside the layout that paint is the per-pass clone.
         paint.SubpixelText = true;
         int leadingSpaces = text.Length - text.TrimStart(new [] { ' ', }).Length;
-        int trailingSpaces = text.Length - text.TrimEnd(new [] { ' ', }).Length;
+        int trailingSpaces = leadingSpaces == text.Length ? 0 : text.Length - text.TrimEnd(new [] { ' ', }).Length;
         float spaceWidth = 0f;
         SkiaSharp.SKRect bounds = SkiaSharp.SKRect.Empty;
         if (leadingSpaces > 0 || trailingSpaces > 0) spaceWidth = (paint.MeasureText(StringTable.buo(-1373904674)) - paint.MeasureText(
