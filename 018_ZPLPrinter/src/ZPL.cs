@@ -22,6 +22,7 @@ internal sealed class JpegOptimizer
             // Indexed data that is already packed is copied byte for byte.
             if (info.IsPacked)
             {
+                source.Position = 0L;
                 source.CopyTo(target);
                 return;
             }
