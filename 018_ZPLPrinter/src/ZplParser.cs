@@ -4,11 +4,12 @@ using System.Collections.Generic;
 using Neodynamic.SDK.ZPLPrinter;
 
 internal sealed class ZplParser {
-    internal Encoding PrintEncoding = Encoding.GetEncoding(850);
+    internal Encoding PrintEncoding;
     char caretChar = '^', tildeChar = '~', delimiterChar = ',', fieldSeparatorChar = '\x0F', startFormatChar = '\x02', endFormatChar = '\x03', lessThanChar = '<';
     string[] commandNames = Enum.GetNames(typeof(ZPL));
     internal ZplParser() {
         Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        PrintEncoding = Encoding.GetEncoding(850);
     }
     internal List<ZPLFormat> ParseFormats(Byte[] data) {
         List<ZPLFormat> formats = new List<ZPLFormat>();
