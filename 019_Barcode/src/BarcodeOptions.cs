@@ -166,6 +166,10 @@ internal sealed class BarcodeOptions
 	private string formatLabel = EmbeddedResourceStrings.GetString(821039510);
 	private string captionFormat = string.Empty;
 	private string dataFormat = string.Empty;
+	private string lastRawData;
+	private string lastFormattedData;
+	private string lastRawCaption;
+	private string lastFormattedCaption;
 	private string captionTemplate = EmbeddedResourceStrings.GetString(821039510);
 	private double hanXinMargin = 0.0417;
 	private Hashtable customProperties = new Hashtable();
@@ -2978,6 +2982,14 @@ internal sealed class BarcodeOptions
 		return UnitHelpers.ToInches(GetUnit(), value);
 	}
 
+	private static string FormatFromRaw(string format, string value, ref string lastRaw, ref string lastFormatted)
+	{
+		string raw = (lastFormatted != null && value == lastFormatted) ? lastRaw : value;
+		lastRaw = raw;
+		lastFormatted = string.Format(format, raw);
+		return lastFormatted;
+	}
+
 	/// <summary>
 	/// With a visible bearer bar, room for it is added above and below the bars. A height of 0.2
 	/// with a bearer width of 0.05 gives 0.2 + 2*0.05 = 0.3 before conversion. This also records
@@ -3040,16 +3052,17 @@ internal sealed class BarcodeOptions
 		this.hasBearerBar = false;
 		if (!string.IsNullOrEmpty(this.captionFormat))
 		{
-			// The fields themselves are overwritten. Each later build formats the already
-			// formatted value again.
-			this.data = string.Format(this.captionFormat, this.data);
+			// The fields themselves are overwritten. A later build formats the original value
+			// again while the field still holds the last formatted result.
+			this.data = FormatFromRaw(this.captionFormat, this.data, ref this.lastRawData, ref this.lastFormattedData);
 		}
 		if (!string.IsNullOrEmpty(this.dataFormat))
 		{
-			this.caption = string.Format(this.dataFormat, this.caption);
+			this.caption = FormatFromRaw(this.dataFormat, this.caption, ref this.lastRawCaption, ref this.lastFormattedCaption);
 		}
 
 		Symbology current = GetSymbology();
+		bool startStop = GetUseStartStop();
 		switch (current)
 		{
 			case Symbology.Codabar:
@@ -3195,10 +3208,9 @@ internal sealed class BarcodeOptions
 					BarcodeUtils.VinChecksumValidation(GetData());
 					symbol.SetIncludeChecksum(false);
 					code39.SetExtendedMode(false);
-					// The start/stop option is changed on this object itself, so it stays off for
-					// later builds of other symbologies. It is read again at the end of
-					// BuildSymbol.
-					SetUseStartStop(false);
+					// The start/stop option is turned off for this build only. It is applied at the
+					// end of BuildSymbol.
+					startStop = false;
 				}
 				else
 				{
@@ -4539,7 +4551,7 @@ internal sealed class BarcodeOptions
 		// fallback symbol.
 		symbol.SetIsValidated(GetShowText());
 		symbol.SetIsChecksumRequired(GetShowHumanReadable());
-		symbol.SetIsPrintable(GetUseStartStop());
+		symbol.SetIsPrintable(startStop);
 		symbol.SetShowText(GetCenterText());
 		symbol.SetAltBarHeight(ToInches(GetTextGap()));
 		symbol.SetBarSpacing(ToInches(GetStretchFactor()));
