@@ -110,8 +110,8 @@ internal sealed class BarcodeTextBuilder : AztecCodeBarcode
 				}
 				else
 				{
-					AI01part = this._codeToEncode.Substring(idxAI01 + 1);
-					codeToEncode.Append(this._codeToEncode, 0, idxAI01 + 1);
+					AI01part = this._codeToEncode.Substring(idxAI01 + 4);
+					codeToEncode.Append(this._codeToEncode, 0, idxAI01 + 4);
 				}
 
 				// At least three '#'-separated fields must follow the split, since indexes 1 and 2
