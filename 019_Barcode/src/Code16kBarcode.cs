@@ -123,6 +123,7 @@ internal sealed partial class Code16kBarcode : BarcodeBase {
                 } else {
                     pendingShift = false;
                     int shiftedIndex = int.Parse(pair) + 16;
+                    value = shiftedIndex;
                     AddPattern(patterns[shiftedIndex], EmbeddedResourceStrings.GetString(821041399), GetBarHeight(), currentY);
                     firstSum += value * weight;
                     secondSum += value * (weight + 1);
