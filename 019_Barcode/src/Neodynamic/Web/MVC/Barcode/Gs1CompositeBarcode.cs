@@ -1712,6 +1712,7 @@ EmbeddedResourceStrings.GetString(821042701)
                             // Need to change the character set!
                             codeSet = 'g';
                             str.Append('e');
+                            i++;
                             break;
                         }
                         // In set C the explicit data must still come as digit pairs. Anything else
@@ -2499,7 +2500,8 @@ EmbeddedResourceStrings.GetString(821042701)
         {
             // The markers must be removed before FormatAiData, or they would be counted as value
             // characters.
-            data = data.Replace('È'.ToString(), string.Empty).Replace(((char)202).ToString(), string.Empty).Replace(((char)203).ToString(), string.Empty).Replace(((char)204).ToString(), string.Empty).Replace(((char)205).ToString(), string.Empty).Replace(((char)210).ToString(), string.Empty).Replace(((char)211).ToString(), string.Empty).Replace(((char)212).ToString(), string.Empty).Replace(((char)200).ToString(), string.Empty);
+            // The 'È' separators are kept, because FormatAiData uses them to end variable fields.
+            data = data.Replace(((char)202).ToString(), string.Empty).Replace(((char)203).ToString(), string.Empty).Replace(((char)204).ToString(), string.Empty).Replace(((char)205).ToString(), string.Empty).Replace(((char)210).ToString(), string.Empty).Replace(((char)211).ToString(), string.Empty).Replace(((char)212).ToString(), string.Empty);
 
             data = Gs1CompositeBarcode.FormatAiData(data);
 
@@ -3264,7 +3266,7 @@ EmbeddedResourceStrings.GetString(821042701)
                     continue;
                 }
 
-                new BarcodeException(30000, EmbeddedResourceStrings.GetString(821070056) + ai);
+                throw new BarcodeException(30000, EmbeddedResourceStrings.GetString(821070056) + ai);
 
 
             }//for
