@@ -74,6 +74,7 @@ internal sealed class PpnBarcode : ChecksumBase
 			bool flag7 = false;
 			// str goes between pairs, never after the last one.
 			string str = EmbeddedResourceStrings.GetString(821046932);
+			base.SetData(string.Empty);
 			string[] array = value.Split(new char[]
 			{
 				'#'
