@@ -100,6 +100,7 @@ internal sealed class Rss14Symbology : BarcodeBase
         barWidths[1] = 1;
         spaceWidths[0] = 1;
         combinationCounter = 0L;
+        patternBuilder.Length = 0;
         EnumerateBars(columns, 3, columns, columns);
         string pattern = patternBuilder.ToString();
         patternBuilder.Length = 0;
