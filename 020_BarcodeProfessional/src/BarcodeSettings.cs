@@ -196,6 +196,7 @@ internal sealed class BarcodeSettings
     string dataMatrixEncodingName = ResourceStrings.GetString(2108214064);
     string captionFormat = string.Empty;
     string dataTextFormat = string.Empty;
+    string unformattedCaption, formattedCaption, unformattedDataText, formattedDataText;
     string hanXinEncodingName = ResourceStrings.GetString(2108214064);
     double hanXinModuleSize = 0.0417;
     /// <summary>
@@ -1963,13 +1964,19 @@ internal sealed class BarcodeSettings
             this.isEanUpc = false;
             this.drawBearerBars = false;
 
-            // The format is applied to the stored field itself. Calling Render twice wraps the
-            // caption twice, so "[{0}]" gives "[[x]]".
+            // The format is applied to the text as it was before the last Render formatted it, so
+            // calling Render again still gives "[x]" for "[{0}]".
             if (!string.IsNullOrEmpty(this.captionFormat))
-                this.captionText = string.Format(this.captionFormat, this.captionText);
+            {
+                if (this.captionText != this.formattedCaption) this.unformattedCaption = this.captionText;
+                this.captionText = this.formattedCaption = string.Format(this.captionFormat, this.unformattedCaption);
+            }
 
             if (!string.IsNullOrEmpty(this.dataTextFormat))
-                this.dataText = string.Format(this.dataTextFormat, this.dataText);
+            {
+                if (this.dataText != this.formattedDataText) this.unformattedDataText = this.dataText;
+                this.dataText = this.formattedDataText = string.Format(this.dataTextFormat, this.unformattedDataText);
+            }
 
             switch (this.Symbology2)
             {
