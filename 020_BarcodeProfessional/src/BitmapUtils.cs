@@ -305,6 +305,9 @@ internal sealed class BitmapUtils {
             }
             target.UnlockBits(targetData);
             working.UnlockBits(sourceData);
+            if (working != source) {
+                working.Dispose();
+            }
             result = target;
         }
         return result;
