@@ -1677,12 +1677,12 @@ using Neodynamic.WebControls.BarcodeProfessional;
 
 
 		/// <summary>
-		/// Strips the marker, code-set and FNC1 chars, rebuilds "(AI)data" text, and checks each
+		/// Strips the marker and code-set chars, rebuilds "(AI)data" text, and checks each
 		/// element by its AI. Failures throw BarcodeException 30000.
 		/// </summary>
 		internal static void ValidateEncodedData(string data)
 		{
-			string ccData = data.Replace(((char)202).ToString(), string.Empty).Replace(((char)203).ToString(), string.Empty).Replace(((char)204).ToString(), string.Empty).Replace(((char)205).ToString(), string.Empty).Replace(((char)210).ToString(), string.Empty).Replace(((char)211).ToString(), string.Empty).Replace(((char)212).ToString(), string.Empty).Replace(((char)200).ToString(), string.Empty);
+			string ccData = data.Replace(((char)202).ToString(), string.Empty).Replace(((char)203).ToString(), string.Empty).Replace(((char)204).ToString(), string.Empty).Replace(((char)205).ToString(), string.Empty).Replace(((char)210).ToString(), string.Empty).Replace(((char)211).ToString(), string.Empty).Replace(((char)212).ToString(), string.Empty);
 
 			ccData = NormalizeDataString(ccData);
 
@@ -1936,7 +1936,7 @@ using Neodynamic.WebControls.BarcodeProfessional;
 				else if (dt == Text(2108186932))
 					CheckPrefixedEighteen(st);
 				else
-					new BarcodeException(30000, Text(2108186943) + dt);
+					throw new BarcodeException(30000, Text(2108186943) + dt);
 			}
 		}
 		
