@@ -32,8 +32,7 @@ internal sealed class CodewordEncoder
             ResourceStrings.GetString(2108214734), ResourceStrings.GetString(2108214744), ResourceStrings.GetString(2108214306), ResourceStrings.GetString(2108214316),
             ResourceStrings.GetString(2108214326), ResourceStrings.GetString(2108214272), ResourceStrings.GetString(2108214282), ResourceStrings.GetString(2108214292),
             ResourceStrings.GetString(2108214302), ResourceStrings.GetString(2108214376), ResourceStrings.GetString(2108214386), ResourceStrings.GetString(2108214396) };
-        // Shared across calls with no locking, so concurrent Encode calls overwrite each other's
-        // data codewords.
+        // Encode keeps its own per-call codeword buffer and count, so these stay unused by it.
         DataCodewords = new int[100];
         DataCodewordCount = 0;
         initialized = false;
@@ -298,13 +297,14 @@ internal sealed class CodewordEncoder
                 dataCodewords += ResourceStrings.GetString(2108214433);
             }
 
-            DataCodewordCount = (int)(dataCodewords.Length / 3);
-            ParseCodewords(dataCodewords, ref DataCodewords);
+            int codewordCount = (int)(dataCodewords.Length / 3);
+            int[] codewordBuffer = new int[100];
+            ParseCodewords(dataCodewords, ref codewordBuffer);
 
             // produce the 4 clusters
             int[] pxClusters = new int[4];
-            // Only the first DataCodewordCount entries take part, and the shared buffer holds 100.
-            ComputeErrorCorrection(DataCodewordCount, ref DataCodewords, ref pxClusters);
+            // Only the first codewordCount entries take part, and the per-call buffer holds 100.
+            ComputeErrorCorrection(codewordCount, ref codewordBuffer, ref pxClusters);
             pxSubindex = pxClusters[0].ToString() + ResourceStrings.GetString(2108214441) + pxClusters[1].ToString() + ResourceStrings.GetString(2108214441) + pxClusters[2].ToString() + ResourceStrings.GetString(2108214441) + pxClusters[3].ToString();
             string sb = BuildClusterText(pxClusters);
             // The same delimiter wraps the data groups and the four check groups.
