@@ -587,7 +587,7 @@ internal sealed class DataBarExpandedBarcode : BarcodeSymbology {
       }
 
       if (encoded.Length > 9 - offset) {
-        Array.Copy(encoded, 9 - offset, codewords, 20 + offset, encoded.Length - 9 + offset);
+        Array.Copy(encoded, 9 - offset, codewords, 20, encoded.Length - 9 + offset);
       }
     }
   }//EncodeCodewords
