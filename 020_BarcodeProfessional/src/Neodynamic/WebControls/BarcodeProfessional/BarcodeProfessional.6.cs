@@ -13,7 +13,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 {
     public partial class BarcodeProfessional : WebControl, ICloneable, IHttpHandler
     {
-        [Description("Gets or sets the number of JAB Code Symbols to generate. Default it 1."), Category("Symbology - JAB Code"), DefaultValue(4 * 2)]
+        [Description("Gets or sets the number of JAB Code Symbols to generate. Default it 1."), Category("Symbology - JAB Code"), DefaultValue(1)]
         public int JABCodeSymbolCount
         {
             get
