@@ -52,10 +52,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             // The layout uses the surface's horizontal DPI even when snapping is off.
             ApplyLayout(ref _barcode, (double)graphics.DpiX);
 
-            // renderedBarcode is also assigned by the static EMF writer, so it always holds
-            // whichever barcode was measured last. Everything below that reads it depends on this
-            // call coming first.
-            renderedBarcode = barcodeRenderer.MeasureBarcode(_barcode, 1f, _resizedBarcodeSizeTmp);
+            // The measured barcode is kept in a local, as concurrent requests share the static
+            // members. Everything below that reads it depends on this call coming first.
+            SymbolMetrics renderedBarcode = barcodeRenderer.MeasureBarcode(_barcode, 1f, _resizedBarcodeSizeTmp);
 
             float _ImageWidth = 0;
             float _ImageHeight = 0;
@@ -215,7 +214,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                     // resolution.
                     ApplyLayout(ref _customBarcode, refDPI);
 
-                    renderedBarcode = barcodeRenderer.MeasureBarcode(_customBarcode, 1f, rBarcodeSizeTmp);
+                    SymbolMetrics renderedBarcode = barcodeRenderer.MeasureBarcode(_customBarcode, 1f, rBarcodeSizeTmp);
 
                     float _ImageWidth = 0;
                     float _ImageHeight = 0;
