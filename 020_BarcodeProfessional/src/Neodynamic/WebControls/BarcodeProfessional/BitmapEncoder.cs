@@ -241,7 +241,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 				// -1 is opaque white from Color.White.ToArgb(); every other pixel is painted black
 				// over the background.
 				if (result[i] != -1) {
-					graphics.FillRectangle(new SolidBrush(Color.Black), x, y, 1, 1);
+					graphics.FillRectangle(Brushes.Black, x, y, 1, 1);
 				}
 				if (x == width - 1) {
 					x = 0;
