@@ -72,6 +72,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 			// lookback in PlaceSpace (index - 2) stays in range.
 			spaceWidths[0] = barWidths[1] = spaceWidths[1] = barWidths[2] = spaceWidths[2] = 1;
 			currentIndex = 0L;
+			pattern.Length = 0;
 			this.PlaceBar(ModuleCount, 3, ModuleCount, ModuleCount);
 			string widths = pattern.ToString();
 			pattern.Length = 0;
