@@ -83,6 +83,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 				// UnlockBits runs even when quantizing throws, so the intermediate bitmap is never
 				// left locked.
 				bitmap.UnlockBits(sourceData);
+				bitmap.Dispose();
 			}
 			return result;
 		}
