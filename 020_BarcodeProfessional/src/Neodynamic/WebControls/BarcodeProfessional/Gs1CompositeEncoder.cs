@@ -60,6 +60,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 				bool hasFifth = false;
 				hasSixth = false;
 				separator = ResourceStrings.GetString(2108198011);
+				base.SetValueText(string.Empty);
 				for (i = 0; i < parts.Length; i += 2) {
 					key = parts[i];
 					value = parts[i + 1];
