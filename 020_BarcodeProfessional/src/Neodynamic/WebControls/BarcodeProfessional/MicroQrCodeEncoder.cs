@@ -1076,6 +1076,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             else //MANUAL ENCODING
             {
                 this.symbolVersion = this.EncodeManualSegments(out bds, out bdsl, out totalBits);
+                // Auto means no version could hold the data.
+                if (this.symbolVersion == RectMicroQRCodeVersion.Auto)
+                    throw new BarcodeException(15000);
                 if (this.eccLevelIndex > 0)
                 {
                     // In manual mode a preferred version replaces the computed one only if it
@@ -1626,6 +1629,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
             else if (this.version == KanjiMode)
             {
+                if (this.IsKanji(rune)) return KanjiMode;
                 if (this.IsBinaryOnly(rune)) return ByteMode;
                 if (this.IsAlphanumericSymbol(rune) || rune == Fnc1Char) return AlphanumericMode;
                 if (this.IsNumeric(rune)) return NumericMode;
