@@ -840,7 +840,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     // An ECI header ends the open data segment, so its count is written first;
                     // version is 0 before any data segment has been opened.
-                    if (version > 0)
+                    if (version > 0 && switchValuesL[iK] == -1)
                     {
                         switchCodesL[iK] = -version;
                         switchValuesL[iK] = numChars;
@@ -1495,8 +1495,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // that was chosen.
             mask_ref = ApplyMask(ref blockLengths, qrc_k3, mask);
 
-            // The format table is indexed by level*8 + mask, giving 32 entries.
-            code = (fdcc * 8) + mask_ref;
+            // The format table holds 8 masks per level, grouped by the level's format bits (M, L,
+            // H, Q), giving 32 entries.
+            code = ((fdcc ^ 1) * 8) + mask_ref;
 
             strtmp = FormatStrings[code];
 
