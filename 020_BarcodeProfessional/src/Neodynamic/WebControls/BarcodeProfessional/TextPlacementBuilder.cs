@@ -87,7 +87,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			sb.Append(Environment.NewLine);
 			
 			//lineTo
-			sb.Append("0 -1 1 0 0 0 ctm");
+			sb.Append("0 ");
 			value = -sideLength;
 			sb.Append(value.ToString(CultureInfo.InvariantCulture));
 			sb.Append("l");
@@ -111,7 +111,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 			sb.Append(Environment.NewLine);
 			
 			//lineTo
-			sb.Append("0 -1 1 0 0 0 ctm");
+			sb.Append("0 ");
 			sb.Append(sideLength.ToString(CultureInfo.InvariantCulture));
 			sb.Append("l");
 			sb.Append(Environment.NewLine);
