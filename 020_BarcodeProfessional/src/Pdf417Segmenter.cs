@@ -17,7 +17,8 @@ internal sealed class Pdf417Segmenter : QRCodeEncoder
 
         // "a|b|c" gives three segments: the first is placed before the fixed "2" line, the rest
         // follow the second resource string.
-        string[] Segs = GetValueText().Split(segsep);
+        string originalText = GetValueText();
+        string[] Segs = originalText.Split(segsep);
 
         if (Segs.Length < 2)
             throw new BarcodeException(11000);
@@ -39,6 +40,13 @@ internal sealed class Pdf417Segmenter : QRCodeEncoder
 
         // The rewritten text must be stored before the base reset, which reads the value again.
         base.SetValueText(newText.ToString());
-        base.ResetBarCollection();
+        try
+        {
+            base.ResetBarCollection();
+        }
+        finally
+        {
+            base.SetValueText(originalText);
+        }
     }
 }
