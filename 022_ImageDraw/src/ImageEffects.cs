@@ -12,6 +12,8 @@ internal sealed class ImageEffects
 
 	private static float[][] hueMatrix = IdentityMatrix();
 
+	private static readonly object hueMatrixLock = new object();
+
 	private static float[][] hueRotatePre = IdentityMatrix();
 
 	private static float[][] hueRotatePost = IdentityMatrix();
@@ -411,6 +413,7 @@ internal sealed class ImageEffects
 			matrix = new System.Drawing.Imaging.ColorMatrix();
 			matrix.Matrix00 = matrix.Matrix11 = matrix.Matrix22 = -1.0f;
 			matrix.Matrix33 = matrix.Matrix44 = 1.0f;
+			matrix.Matrix40 = matrix.Matrix41 = matrix.Matrix42 = 1.0f;
 			attributes.SetColorMatrix(matrix);
 			DrawWithAttributes(bitmap, attributes);
 			attributes.Dispose();
@@ -900,8 +903,14 @@ internal sealed class ImageEffects
 
 	public static void ApplyHueRotation(System.Drawing.Bitmap bitmap, float angle)
 	{
-		PrepareHueMatrix(angle);
-		ApplyColorMatrix(bitmap, hueMatrix);
+		float[][] values;
+		lock (hueMatrixLock)
+		{
+			PrepareHueMatrix(angle);
+			values = hueMatrix;
+		}
+
+		ApplyColorMatrix(bitmap, values);
 	}
 
 	private static void PrepareHueMatrix(float angle)
@@ -3011,7 +3020,7 @@ internal sealed class ImageEffects
 		System.Drawing.RectangleF bounds = System.Drawing.RectangleF.Empty;
 		if (layout == System.Drawing.RectangleF.Empty)
 		{
-			if (useOutline)
+			if (useOutline && !string.IsNullOrEmpty(outlineWidths))
 			{
 				bounds = MeasureOutlinedTextBounds(text, font, new System.Drawing.PointF(0, 0), format, outlineWidths);
 			}
@@ -4357,8 +4366,13 @@ internal sealed class ImageEffects
 			return;
 		}
 
-		PrepareHueMatrix(hueAngle);
-		float[][] hueValues = hueMatrix;
+		float[][] hueValues;
+		lock (hueMatrixLock)
+		{
+			PrepareHueMatrix(hueAngle);
+			hueValues = hueMatrix;
+		}
+
 		float[][] saturationValues = SaturationMatrix(saturationValue);
 		float[][] brightnessValues = BrightnessMatrix(brightnessValue);
 		// The order is hue, then saturation, then brightness, folded into a single matrix so the
