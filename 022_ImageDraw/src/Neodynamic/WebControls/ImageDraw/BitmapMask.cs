@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -338,9 +339,8 @@ namespace Neodynamic.WebControls.ImageDraw
         }
 
         /// <summary>
-        /// The saved MaskType and MaskData can come from different sources. GetMaskType checks
-        /// Base64 first, but GetMaskData checks MaskFile first. For example, with both MaskFile and
-        /// MaskBase64 set, the type written is Base64 and the data written is the file path.
+        /// The saved MaskType and MaskData come from the same source. GetMaskData follows the
+        /// priority of GetMaskType, so the data written always matches the type written.
         /// </summary>
         internal override XmlElement ToXmlNode()
         {
@@ -432,8 +432,8 @@ namespace Neodynamic.WebControls.ImageDraw
         private string GetMaskData()
         {
             string data = string.Empty;
-            if (this.MaskFile != null && this.MaskFile.Length > 0)
-                data = this.MaskFile;
+            if (this.GetMaskType() == MaskType.File)
+                data = this.MaskFile ?? string.Empty;
 
             else if (this.MaskBase64 != null && this.MaskBase64.Length > 0)
                 data = this.MaskBase64;
@@ -444,10 +444,10 @@ namespace Neodynamic.WebControls.ImageDraw
             else if (this.MaskImage != null)
             {
                 // The image is re-encoded in its RawFormat, so the saved bytes depend on the
-                // format the Image was loaded from.
+                // format the Image was loaded from; in-memory bitmaps are encoded as PNG.
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    this.MaskImage.Save(ms, this.MaskImage.RawFormat);
+                    this.MaskImage.Save(ms, this.MaskImage.RawFormat.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : this.MaskImage.RawFormat);
                     data = Convert.ToBase64String(ms.ToArray());
                 }
             }
