@@ -451,6 +451,11 @@ namespace Neodynamic.WebControls.ImageDraw
 			/*Free resources*/
 			tmpRawBitMap.Dispose();
 
+			if (ActionsBitMap == null)
+			{
+				return null;
+			}
+
 			// The canvas takes the size after the actions run, so borders and shadows that enlarge
 			// the image are included.
 			int width = ActionsBitMap.Width;
