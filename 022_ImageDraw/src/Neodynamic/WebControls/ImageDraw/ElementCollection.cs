@@ -74,6 +74,9 @@ namespace Neodynamic.WebControls.ImageDraw {
                 throw new ArgumentNullException("element");
             
             _elements.Add(element);
+            if ( _isTracking ) {
+                element.TrackState();
+            }
             return _elements.Count - 1;
         }
 
