@@ -135,8 +135,8 @@ namespace Neodynamic.WebControls.ImageDraw
 					ls.GradientBlendColors = (Color[])gc.ConvertFromString(context, culture, temps[14]);
 
 					TypeConverter fc = TypeDescriptor.GetConverter(typeof(float));
-					ls.GradientCenterPointX = (float)fc.ConvertFromString(context, culture, temps[15]);
-					ls.GradientCenterPointY = (float)fc.ConvertFromString(context, culture, temps[16]);
+					ls.GradientCenterPointX = (float)fc.ConvertFromString(context, CultureInfo.InvariantCulture, temps[15]);
+					ls.GradientCenterPointY = (float)fc.ConvertFromString(context, CultureInfo.InvariantCulture, temps[16]);
 					ls.GradientFocusScaleX = (int)ic.ConvertFromString(context, culture, temps[17]);
 					ls.GradientFocusScaleY = (int)ic.ConvertFromString(context, culture, temps[18]);
 					ls.GradientShape = (GradientShape)Enum.Parse(typeof(GradientShape), temps[19], true);
@@ -210,8 +210,8 @@ namespace Neodynamic.WebControls.ImageDraw
 				s[14] = gc.ConvertToString(context, culture, cv.GradientBlendColors); ;
 
 				TypeConverter fc = TypeDescriptor.GetConverter(typeof(float));
-				s[15] = fc.ConvertToString(context, culture, cv.GradientCenterPointX);
-				s[16] = fc.ConvertToString(context, culture, cv.GradientCenterPointY);
+				s[15] = fc.ConvertToString(context, CultureInfo.InvariantCulture, cv.GradientCenterPointX);
+				s[16] = fc.ConvertToString(context, CultureInfo.InvariantCulture, cv.GradientCenterPointY);
 				s[17] = ic.ConvertToString(context, culture, cv.GradientFocusScaleX);
 				s[18] = ic.ConvertToString(context, culture, cv.GradientFocusScaleY);
 				s[19] = cv.GradientShape.ToString();
