@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Web;
 using System.Web.UI;
@@ -169,5 +171,21 @@ public class FaultTests
             Assert.Equal(new Size(334, 280), b.Size);
         using (Bitmap b = shape.GetOutputImage())
             Assert.Equal(new Size(100, 50), b.Size);
+    }
+
+    // A fill's gradient centre and a font's size with a fraction keep their field count under a
+    // culture with a decimal comma, so the converters read back what they write.
+    [Fact]
+    public void FillAndFontStringsRoundTripUnderADecimalComma()
+    {
+        CultureInfo de = new CultureInfo("de-DE");
+        Fill fill = new Fill();
+        fill.GradientCenterPointX = 12.5f;
+        TypeConverter fills = TypeDescriptor.GetConverter(typeof(Fill));
+        Fill fillBack = (Fill)fills.ConvertFromString(null, de, fills.ConvertToString(null, de, fill));
+        Assert.Equal(12.5f, fillBack.GradientCenterPointX);
+        TypeConverter fonts = TypeDescriptor.GetConverter(typeof(Neodynamic.WebControls.ImageDraw.Font));
+        string font = fonts.ConvertToString(null, de, new Neodynamic.WebControls.ImageDraw.Font("Arial", 8.5f));
+        Assert.Equal(8.5f, ((Neodynamic.WebControls.ImageDraw.Font)fonts.ConvertFromString(null, de, font)).Size);
     }
 }

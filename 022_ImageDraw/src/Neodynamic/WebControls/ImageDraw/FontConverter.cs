@@ -97,7 +97,7 @@ namespace Neodynamic.WebControls.ImageDraw
 				// The name is assigned before the size, and an invalid size throws from the Size
 				// setter.
 				font.Name = parts[0];
-				font.Size = (float)fc.ConvertFromString(context, culture, parts[1]);
+				font.Size = (float)fc.ConvertFromString(context, CultureInfo.InvariantCulture, parts[1]);
 
 				if(parts.Length == 5)
 				{
@@ -167,10 +167,9 @@ namespace Neodynamic.WebControls.ImageDraw
 				{
 					s = new string[5];
 					s[0] = font.Name;
-					// The size and booleans use the caller's culture. Under a culture that uses a
-					// decimal comma, a size such as 8.5 becomes "8,5" and adds a field, so
-					// ToInvariantString should be used for stored values.
-					s[1] = fc.ConvertToString(context, culture, font.Size);
+					// The booleans use the caller's culture. The size uses the invariant culture,
+					// so a decimal separator never adds a field.
+					s[1] = fc.ConvertToString(context, CultureInfo.InvariantCulture, font.Size);
 					s[2] = font.Unit.ToString();
 					s[3] = font.CustomFontFile;
 					s[4] = ic.ConvertToString(context, culture, font.CustomFontFileFamilyIndex);
@@ -179,7 +178,7 @@ namespace Neodynamic.WebControls.ImageDraw
 				{
 					s = new string[9];
 					s[0] = font.Name;
-					s[1] = fc.ConvertToString(context, culture, font.Size);
+					s[1] = fc.ConvertToString(context, CultureInfo.InvariantCulture, font.Size);
 					s[2] = bc.ConvertToString(context, culture, font.Bold);
 					s[3] = bc.ConvertToString(context, culture, font.Italic);
 					s[4] = bc.ConvertToString(context, culture, font.Underline);
