@@ -243,6 +243,22 @@ namespace Neodynamic.WebControls.ImageDraw
 					// that the switch does not handle.
 					if (_shapeY == 0 && _shapeX == 0)
 					{
+						if (this.Dpi != 96  && _clone != null)
+						{
+							this.EndLineCapWidth = _clone.EndLineCapWidth;
+							this.StartLineCapWidth = _clone.StartLineCapWidth;
+							this.Font.Size = _clone.Font.Size;
+							this.StrokeWidth = _clone.StrokeWidth;
+							this.TextPadding.Bottom = _clone.TextPadding.Bottom;
+							this.TextPadding.Left = _clone.TextPadding.Left;
+							this.TextPadding.Right = _clone.TextPadding.Right;
+							this.TextPadding.Top = _clone.TextPadding.Top;
+							this.TextStrokeWidth = _clone.TextStrokeWidth;
+							this.Height = _clone.Height;
+							this.Width = _clone.Width;
+							this.Roundness = _clone.Roundness;
+							this.TextMultiStrokeWidths = _clone.TextMultiStrokeWidths;
+						}
 						return null;
 					}
 
