@@ -236,10 +236,30 @@ namespace Neodynamic.WebControls.ImageDraw
                     }
 
                     // A zero-length line is not drawn, and the caller receives null instead of an
-                    // empty bitmap. When this return is taken with Dpi not 96, the restore block
-                    // below is not reached.
+                    // empty bitmap. When this return is taken with Dpi not 96, the original values
+                    // are restored first.
                     if (newPointY == 0 && newPointX == 0)
+                    {
+                        if (this.Dpi != 96 && clonedShape != null)
+                        {
+                            this.EndLineCapWidth = clonedShape.EndLineCapWidth;
+                            this.StartLineCapWidth = clonedShape.StartLineCapWidth;
+                            this.Font.Size = clonedShape.Font.Size;
+                            this.StrokeWidth = clonedShape.StrokeWidth;
+                            this.TextPadding.Bottom = clonedShape.TextPadding.Bottom;
+                            this.TextPadding.Left = clonedShape.TextPadding.Left;
+                            this.TextPadding.Right = clonedShape.TextPadding.Right;
+                            this.TextPadding.Top = clonedShape.TextPadding.Top;
+                            this.TextStrokeWidth = clonedShape.TextStrokeWidth;
+
+                            this.Height = clonedShape.Height;
+                            this.Width = clonedShape.Width;
+
+                            this.Roundness = clonedShape.Roundness;
+                            this.TextMultiStrokeWidths = clonedShape.TextMultiStrokeWidths;
+                        }
                         return null;
+                    }
 
                     Pen strokePen = new Pen(this.StrokeFill.BackgroundColor, (float)this.StrokeWidth);
                     strokePen.LineJoin = this.StrokeLineJoinStyle;
