@@ -768,10 +768,18 @@ namespace Neodynamic.WebControls.ImageDraw
 
 						if (Sizing != TextSizing.None)
 						{
-							// This shifts the caller's graphics and does not undo the shift. Later
-							// drawing on the same Graphics stays offset by (x, y).
-							graphics.TranslateTransform(x, y);
-							co.agl(graphics, text, fcollapsed, ForeColor, gFormat, TextQuality, gStr, MultiStrokeColors, gHorzRatio, gVertRatio, gSize);
+							// This shifts the caller's graphics by (x, y) for this draw only. The
+							// saved state is restored afterwards.
+							GraphicsState gState = graphics.Save();
+							try
+							{
+								graphics.TranslateTransform(x, y);
+								co.agl(graphics, text, fcollapsed, ForeColor, gFormat, TextQuality, gStr, MultiStrokeColors, gHorzRatio, gVertRatio, gSize);
+							}
+							finally
+							{
+								graphics.Restore(gState);
+							}
 						}
 						else
 							co.agl(graphics, text, fcollapsed, ForeColor, StrokeColor, StrokeWidth, gFormat, TextQuality, rectText, all, 0, Dpi, MultiStrokeWidths, MultiStrokeColors);
