@@ -188,4 +188,24 @@ public class FaultTests
         string font = fonts.ConvertToString(null, de, new Neodynamic.WebControls.ImageDraw.Font("Arial", 8.5f));
         Assert.Equal(8.5f, ((Neodynamic.WebControls.ImageDraw.Font)fonts.ConvertFromString(null, de, font)).Size);
     }
+
+    // A big-endian (Motorola) EXIF block gives its inline 16-bit values: Orientation 6.
+    [Fact]
+    public void BigEndianExifShortTagIsRead()
+    {
+        byte[] tiff = {
+            0x4D, 0x4D, 0x00, 0x2A, 0x00, 0x00, 0x00, 0x08,
+            0x00, 0x02,
+            0x01, 0x12, 0x00, 0x03, 0x00, 0x00, 0x00, 0x01, 0x00, 0x06, 0x00, 0x00,
+            0x87, 0x69, 0x00, 0x04, 0x00, 0x00, 0x00, 0x01, 0x00, 0x00, 0x00, 0x26,
+            0x00, 0x00, 0x00, 0x00,
+            0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+        MemoryStream jpeg = new MemoryStream();
+        jpeg.Write(new byte[] { 0xFF, 0xD8, 0xFF, 0xE1, 0, (byte)(2 + 6 + tiff.Length), 0x45, 0x78, 0x69, 0x66, 0, 0 }, 0, 12);
+        jpeg.Write(tiff, 0, tiff.Length);
+        jpeg.Write(new byte[] { 0xFF, 0xD9 }, 0, 2);
+        string file = Path.Combine(Path.GetTempPath(), "imagedraw-exif-mm.jpg");
+        File.WriteAllBytes(file, jpeg.ToArray());
+        Assert.Equal("6", ImageMetaDataReader.GetExifMetadata(file, ExifTags.Orientation));
+    }
 }

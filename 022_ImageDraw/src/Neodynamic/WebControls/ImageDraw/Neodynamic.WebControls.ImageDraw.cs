@@ -495,7 +495,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     return true;
                 case (ushort)ExifTypes.Short:
                     // 16-bit (2-byte) unsigned int
-                    value = (T)(object)ToUInt16(data);
+                    value = (T)(object)ToUInt16(new byte[] { data[0], data[1] });
 
                     return true;
                 case (ushort)ExifTypes.Long:
@@ -516,7 +516,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     return true;
                 case (ushort)ExifTypes.SShort:
                     // 16-bit (2-byte) signed int
-                    value = (T)(object)ToInt16(data);
+                    value = (T)(object)ToInt16(new byte[] { data[0], data[1] });
 
                     return true;
                 case (ushort)ExifTypes.SLong:
