@@ -299,6 +299,9 @@ namespace Neodynamic.WebControls.ImageDraw
                     if (pf != null)
                         pf.Dispose();
 
+                    if (bs != null)
+                        bs.Dispose();
+
                     // Restores the measurements that were scaled above. Font.Size is also restored
                     // here even though this method never scaled it.
                     if (this.Dpi != 96 && cp != null)
