@@ -309,18 +309,18 @@ namespace Neodynamic.WebControls.ImageDraw {
                     wpf[3] = new PointF(sz.Width * (1 - shapePercentage), sz.Height);
                     break;
                 case WarpShape.CascadeUp:
-                    // Cascade uses the raw ShapePercentage, not the fraction worked out above, so
-                    // the Cascade default of 0.25 is never reached. At 40, the left corner sits at
+                    // Cascade uses the fraction worked out above, so a percentage of 0 gives the
+                    // Cascade default of 0.25. At 40, the left corner sits at
                     // y = 15 and the right corner at 0.4 times the height.
-                    wpf[0] = new PointF(0,getCascadeValue(ShapePercentage));
+                    wpf[0] = new PointF(0,getCascadeValue(shapePercentage * 100));
                     wpf[1] = new PointF(sz.Width, 0);
                     wpf[2] = new PointF(0, sz.Height);
-                    wpf[3] = new PointF(sz.Width, sz.Height * ((float)ShapePercentage / 100));
+                    wpf[3] = new PointF(sz.Width, sz.Height * shapePercentage);
                     break;
                 case WarpShape.CascadeDown:
                     wpf[0] = new PointF(0, 0);
-                    wpf[1] = new PointF(sz.Width, getCascadeValue(ShapePercentage));
-                    wpf[2] = new PointF(0, sz.Height * ((float)ShapePercentage / 100));
+                    wpf[1] = new PointF(sz.Width, getCascadeValue(shapePercentage * 100));
+                    wpf[2] = new PointF(0, sz.Height * shapePercentage);
                     wpf[3] = new PointF(sz.Width, sz.Height);
                     break;
             }
