@@ -379,15 +379,15 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
 
         barcode = new BarcodeProfessional();
 
-        // sampleNameCombo and sampleSourceCombo share the same array as DataSource. Windows Forms
-        // gives a shared list the same binding context, so selecting in one combo can move the
-        // current position of the other.
+        // sampleSourceCombo gets its own copy of the array as DataSource. Windows Forms gives a
+        // shared list the same binding context, so one shared array would let selecting in one
+        // combo move the current position of the other.
         sampleNameCombo.DataSource = sampleNames;
         // Index 0 assumes sampleNames is non-empty. Setting SelectedIndex to 0 on an empty source
         // throws ArgumentOutOfRangeException.
         sampleNameCombo.SelectedIndex = 0;
 
-        sampleSourceCombo.DataSource = sampleNames;
+        sampleSourceCombo.DataSource = (string[])sampleNames.Clone();
         sampleSourceCombo.SelectedIndex = 0;
 
         // Each of these combos gets its items in InitializeComponent. SelectedIndex 0 throws if a
