@@ -1767,7 +1767,7 @@ internal sealed class BarcodeRenderer
                     // The supplement text sits just above the supplement bars, whose top is lower
                     // than the symbol top by supplementDelta. The extra 1 unit keeps it off the
                     // bars.
-                    posY = objectMargin.Top + (symbolSize.Height - supplementDelta * resizeY) - supplementText.ContentBounds.Height - supplementText.ContentBounds.Top - 1d;
+                    posY = objectMargin.Top + (symbolSize.Height - supplementDelta) * resizeY - supplementText.ContentBounds.Height - supplementText.ContentBounds.Top - 1d;
                 }
                 else
                 {
@@ -2183,11 +2183,16 @@ internal sealed class BarcodeRenderer
                 if (corner != null)
                 {
                     double moduleHeight = this.barcode.GetLayout().GetItems()[0].GetHeight();
-                    Size cornerArea = new Size(objectMargin.Left + objectMargin.Right + symbolBounds.Width, symbolBounds.Height);
+                    Point2D cornerArea = this.barcode.GetLayout().ComputeBounds();
                     // The geometry path builds the top left triangle and then moves it 7 modules
                     // in from the right and bottom edges. This puts it over the same area the
                     // drawing path fills.
-                    corner.Transform = new TranslateTransform(cornerArea.Width - moduleHeight * 7d, symbolTop + (cornerArea.Height - moduleHeight * 7d));
+                    TransformGroup cornerTransform = new TransformGroup();
+                    cornerTransform.Children.Add(new TranslateTransform(cornerArea.GetCoordX() - moduleHeight * 7d, cornerArea.GetCoordY() - moduleHeight * 7d));
+                    if (isResized)
+                        cornerTransform.Children.Add(new ScaleTransform(resizeX, resizeY));
+                    cornerTransform.Children.Add(new TranslateTransform(objectMargin.Left, symbolTop));
+                    corner.Transform = cornerTransform;
                     gg.Children.Add(corner);
                 }
             }
@@ -2326,7 +2331,7 @@ internal sealed class BarcodeRenderer
                     if (isResized)
                     {
                         posX = objectMargin.Left + layout.GetLeftMargin() * resizeX + ((layout.GetTopMargin() - layout.GetLeftMargin()) * resizeX - supplementText.Bounds.Width) / 2d;
-                        posY = objectMargin.Top + (symbolSize.Height - supplementDelta * resizeY) - supplementText.Bounds.Height - supplementText.Bounds.Top - 1d;
+                        posY = objectMargin.Top + (symbolSize.Height - supplementDelta) * resizeY - supplementText.Bounds.Height - supplementText.Bounds.Top - 1d;
                     }
                     else
                     {
@@ -2910,9 +2915,9 @@ internal sealed class BarcodeRenderer
         // The same four rectangles without brushes. Under the group's EvenOdd fill, the overlaps
         // leave the dark square with a clear cross and a clear outer border.
         gg.Children.Add(new RectangleGeometry(outWhiteRect));
-        gg.Children.Add(new RectangleGeometry(blackRect));
+        gg.Children.Add(new CombinedGeometry(GeometryCombineMode.Exclude, new RectangleGeometry(outWhiteRect), new RectangleGeometry(blackRect)));
         gg.Children.Add(new RectangleGeometry(innerWhiteRect1));
-        gg.Children.Add(new RectangleGeometry(innerWhiteRect2));
+        gg.Children.Add(new CombinedGeometry(GeometryCombineMode.Exclude, new RectangleGeometry(innerWhiteRect2), new RectangleGeometry(innerWhiteRect1)));
 
         return gg;
 
