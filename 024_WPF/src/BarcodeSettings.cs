@@ -160,6 +160,8 @@ internal sealed class BarcodeSettings {
   internal string licenseKey = string.Empty;
   private string codeFormatPattern = string.Empty;
   private string textFormatPattern = string.Empty;
+  // The last results of the format patterns and the values they were formatted from.
+  private string formattedCode, unformattedCode, formattedText, unformattedText;
   private string hanXinEncodingName = StringTable.GetCachedString(-809521293);
   private double hanXinModuleSize = 0.0417;
   /// <summary>
@@ -2399,13 +2401,15 @@ internal sealed class BarcodeSettings {
       quietZoneWidth = quietZoneInches.Left + quietZoneInches.Right;
       isEanUpc = false;
       hasBearerBars = false;
-      // The formatted result replaces the stored code or text, so each later Build formats the
-      // already formatted value again.
+      // The formatted result replaces the stored code or text. A value that is still the last
+      // result is formatted again from the value it came from, not from itself.
       if(!string.IsNullOrEmpty(codeFormatPattern)) {
-        code = string.Format(codeFormatPattern, code);
+        if(code != formattedCode) unformattedCode = code;
+        code = formattedCode = string.Format(codeFormatPattern, unformattedCode);
       }
       if(!string.IsNullOrEmpty(textFormatPattern)) {
-        text = string.Format(textFormatPattern, text);
+        if(text != formattedText) unformattedText = text;
+        text = formattedText = string.Format(textFormatPattern, unformattedText);
       }
 
       switch(GetSymbology()) {
