@@ -40,7 +40,9 @@ internal sealed class CheckedBarcode : Gs1Barcode128
         }
 
         // The prefix goes on after the check digit is added, so it is not part of the checksum.
-        base.SetText(StringTable.GetCachedString(-809551157) + GetText());
+        // Text that has it already (the base encodes again after a composite fallback) is longer.
+        if (GetText().Length == 17)
+            base.SetText(StringTable.GetCachedString(-809551157) + GetText());
 
         base.RenderBars();
 
