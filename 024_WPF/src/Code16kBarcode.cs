@@ -23,8 +23,8 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
     double _narrowBarThickness = 0.010416666666666666; //1/96 inch
     Thickness _padding = new Thickness(0);
 
-    private static string _code0Pattern = @"^[\0-\127]+$";
-    private static string _code1Pattern = @"^[\0-\127]+$";
+    private static string _code0Pattern = @"^[\x00-\x5F]+$";
+    private static string _code1Pattern = @"^[\x00-\x7F]+$";
     private static string _code2Pattern = @"^[0-9]+$";
     #endregion
 
@@ -98,7 +98,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
     {
         string pattern = string.Empty;
 
-        // Mode2 accepts digits only, while Mode0 and Mode1 share the same character pattern.
+        // Mode0 accepts ASCII 0 to 95 (its set), Mode1 ASCII 0 to 127 and Mode2 digits only.
         switch (_mode)
         {
             case Neodynamic.WPF.Code16k.Mode0:
@@ -192,7 +192,6 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
                                 zh05 = 100;
                                 checkSum1 += zh05 * row;
                                 zhyi += zh05 * (row + 1);
-                                row += 1;
                                 AddPattern(_barcodeValues[100], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
                                 _selshft = true;
                                 // With i now past the end, subtracting 2 lets the loop's increment
@@ -209,8 +208,8 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
                             // entry 23.
                             int zh01 = int.Parse(item) + 16;
                             AddPattern(_barcodeValues[zh01], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
-                            checkSum1 += zh05 * row;
-                            zhyi += zh05 * (row + 1);
+                            checkSum1 += zh01 * row;
+                            zhyi += zh01 * (row + 1);
                         }
                         break;
                     }
