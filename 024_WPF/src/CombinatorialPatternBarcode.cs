@@ -93,6 +93,7 @@ using Neodynamic.WPF;
             this.spaceWidths[2] = 1;
 
             this.patternIndex = 0L;
+            this.patternBuilder.Length = 0;
             // Enumeration counts patternIndex up from zero, and only the sequence whose index
             // equals targetValue is written out.
             PlaceBar(this.SegmentCount, 3, this.SegmentCount, this.SegmentCount);
