@@ -71,6 +71,7 @@ internal sealed class CompositeBarcode2 : DataMatrixBarcode2
         foundOverhead = false;
 
         group_delimiter = StringTable.GetCachedString(-809527880);
+        base.SetText(string.Empty);
 
         // Each valid pair is appended to whatever text is already stored, so the base text is
         // expected to be empty when parsing starts.
