@@ -57,12 +57,16 @@ internal sealed class ExtendedBarcode : QrCodeBarcode
         }
         else
         {
+            string previous = _data;
             _data = Code39Helper.ApplyCheckDigit(value, StringTable.GetCachedString(-809519162));
 
             if (BarcodeSymbology.MatchesPattern(_data, StringTable.GetCachedString(-809527396)) || (BarcodeSymbology.MatchesPattern(_data, StringTable.GetCachedString(-809527726)) || BarcodeSymbology.MatchesPattern(_data, StringTable.GetCachedString(-809527636))))
                 base.SetText(_data);
             else
+            {
+                _data = previous;
                 throw new BarcodeException(11000);
+            }
         }
     }
 
