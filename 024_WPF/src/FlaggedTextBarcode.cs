@@ -17,7 +17,7 @@ using System;
 
         /// <summary>
         /// Runs before the base drawing so the base encoder sees the expanded text; the stored text
-        /// is overwritten, so a second call starts from the already prefixed text.
+        /// is restored afterwards, so a second call starts from the original text.
         /// </summary>
         protected override void DrawModules()
         {
@@ -32,9 +32,17 @@ using System;
 
             this.SetEscapeEnabled(true);
 
-            string expanded = Gs1Barcode128.ExpandAiCodes(this.GetText());
+            string original = this.GetText();
+            string expanded = Gs1Barcode128.ExpandAiCodes(original);
             this.SetText(StringTable.GetCachedString(-809532434) + expanded.Replace('\u00C8', '\u001D'));
 
-            base.DrawModules();
+            try
+            {
+                base.DrawModules();
+            }
+            finally
+            {
+                this.SetText(original);
+            }
         }
 	}
