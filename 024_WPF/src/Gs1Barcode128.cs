@@ -1112,6 +1112,7 @@ internal class Gs1Barcode128 : BarcodeSymbology
 					{
 						charFormat = 'g';
 						sb.Append('e');
+						dataNumber++;
 					}
 					else if (SectionRecognize(temp, dataNumber, 2))
 					{
@@ -1734,15 +1735,14 @@ internal class Gs1Barcode128 : BarcodeSymbology
 	/// </summary>
 	internal static void ValidateApplicationIdentifiers(string text)
 	{
-		//remove function and code set chars before splitting into AIs
+		//remove marker and code set chars before splitting into AIs
 		string cleaned = text.Replace(((char)202).ToString(), string.Empty)
 			.Replace(((char)203).ToString(), string.Empty)
 			.Replace(((char)204).ToString(), string.Empty)
 			.Replace(((char)205).ToString(), string.Empty)
 			.Replace(((char)210).ToString(), string.Empty)
 			.Replace(((char)211).ToString(), string.Empty)
-			.Replace(((char)212).ToString(), string.Empty)
-			.Replace(((char)200).ToString(), string.Empty);
+			.Replace(((char)212).ToString(), string.Empty);
 
 		// Markers are removed first so ToHumanReadable sees raw AI digits and FNC1 only.
 		string readable = ToHumanReadable(cleaned);
