@@ -4,6 +4,7 @@ using Neodynamic.WPF;
 
 	internal sealed class Interleaved2Of5Barcode : EanUpcBarcodeBase
 	{
+        private string textWithCheckDigit;
         public override string GetText()
         {
             return base.GetText();
@@ -15,6 +16,7 @@ using Neodynamic.WPF;
             if (Regex.IsMatch(value, StringTable.GetCachedString(-809500993)))
             {
                 base.SetText(value);
+                this.textWithCheckDigit = null;
                 return;
             }
 
@@ -24,9 +26,13 @@ using Neodynamic.WPF;
         protected override void EncodeDigits()
         {
             //append the check digit
-            int checkDigit = ComputeLuhnChecksum(this.GetText());
-            // The text is changed in place, so encoding a second time adds another check digit.
-            this.SetText(base.GetText() + checkDigit.ToString());
+            if (base.GetText() != this.textWithCheckDigit)
+            {
+                int checkDigit = ComputeLuhnChecksum(this.GetText());
+                // The text is changed in place; it is remembered so that encoding again adds no further check digit.
+                this.SetText(base.GetText() + checkDigit.ToString());
+                this.textWithCheckDigit = base.GetText();
+            }
 
             //start
             this.AddPattern(StringTable.GetCachedString(-809529710), StringTable.GetCachedString(-809529697));
