@@ -793,7 +793,7 @@ internal sealed class MicroQrMatrixEncoder : BarcodeDataParser
             // Auto, and any misfit throws.
             if (_paramVersion == MicroQRCodeVersion.Auto)
             {
-                _paramVersion = minQRVersion;
+                // minQRVersion already holds the smallest fitting version.
             }
             else
             {
@@ -967,19 +967,19 @@ internal sealed class MicroQrMatrixEncoder : BarcodeDataParser
 
         // Usable data bits for the chosen version and level. M1 is 20 bits, which is 2.5
         // codewords.
-        if (_paramVersion == MicroQRCodeVersion.M1)
+        if (minQRVersion == MicroQRCodeVersion.M1)
         {
             modules_for_dataClusters = 20;
         }
-        else if (_paramVersion == MicroQRCodeVersion.M2)
+        else if (minQRVersion == MicroQRCodeVersion.M2)
         {
             modules_for_dataClusters = _minErrorCorrLevel == QRCodeErrorCorrectionLevel.L ? 40 : 32;
         }
-        else if (_paramVersion == MicroQRCodeVersion.M3)
+        else if (minQRVersion == MicroQRCodeVersion.M3)
         {
             modules_for_dataClusters = _minErrorCorrLevel == QRCodeErrorCorrectionLevel.L ? 84 : 68;
         }
-        else if (_paramVersion == MicroQRCodeVersion.M4)
+        else if (minQRVersion == MicroQRCodeVersion.M4)
         {
             if (_minErrorCorrLevel == QRCodeErrorCorrectionLevel.L)
                 modules_for_dataClusters = 128;
@@ -1122,11 +1122,11 @@ internal sealed class MicroQrMatrixEncoder : BarcodeDataParser
             throw new BarcodeException(15000);
         }
 
-        int qrVersionInMQR = (int)_paramVersion;
+        int qrVersionInMQR = (int)minQRVersion;
 
         // The chosen version and level are published through the properties so that callers can
         // read back what Auto picked.
-        GetProperties().Add("MicroQRVersion", _paramVersion);
+        GetProperties().Add("MicroQRVersion", minQRVersion);
         GetProperties().Add("ErrorCorrectionLevel", _minErrorCorrLevel);
 
         System.Text.StringBuilder sbBitstream = new System.Text.StringBuilder();
@@ -1367,7 +1367,7 @@ internal sealed class MicroQrMatrixEncoder : BarcodeDataParser
         #endregion
 
         // The module grid is built last, because it reads BlockSizes, which is filled above.
-        ErrorCodewordCounts = GetMicroQRCode(_paramVersion, _minErrorCorrLevel);
+        ErrorCodewordCounts = GetMicroQRCode(minQRVersion, _minErrorCorrLevel);
 
     }
 
