@@ -29,11 +29,19 @@ internal sealed class PageCache : RectMicroQrCodeEncoder
 			SetCaption(Gs1Barcode128.ToHumanReadable(GetText()));
 		}
 		SetEscapeEnabled(true);
-		string text = Gs1Barcode128.ExpandAiCodes(GetText());
+		string original = GetText();
+		string text = Gs1Barcode128.ExpandAiCodes(original);
 		// 'È' stands for the GS1 separator and is replaced with the ASCII group separator 0x1D.
 		// Escape processing is switched on before this so the prefix is interpreted.
 		SetText(StringTable.GetCachedString(-809532434) + text.Replace('È', '\u001d'));
-		base.DrawModules();
+		try
+		{
+			base.DrawModules();
+		}
+		finally
+		{
+			SetText(original);
+		}
 	}
 }
 internal partial struct Rect2
@@ -348,18 +356,18 @@ internal sealed class Code : Code39Encoder
 		{
 			throw ex;
 		}
-		digits += num;
+		string value = digits + num;
 		// Eight digits plus the check digit are at most 999999999, which is below 2^30, so 30 bits
 		// always hold the value and split into exactly six 5-bit groups, giving six symbol
 		// characters.
-		string text = Convert.ToString(int.Parse(digits), 2).PadLeft(30, '0');
+		string text = Convert.ToString(int.Parse(value), 2).PadLeft(30, '0');
 		for (int i = 0; i < text.Length; i += 5)
 		{
 			char c = ToBase32Char(text.Substring(i, 5));
 			AddPattern((string)PatternTable[(object)c], Code39Encoder.BarStyle);
 			AddBar(false, GetModuleWidth());
 		}
-		SetCaption(StringTable.GetCachedString(-809518884) + digits);
+		SetCaption(StringTable.GetCachedString(-809518884) + value);
 		AddPattern((string)PatternTable[(object)'*'], Code39Encoder.BarStyle);
 	}
 }
