@@ -44,7 +44,7 @@ internal sealed class MsiPlessey : BarcodeSymbology
 			{
 				check = 0;
 			}
-			digits += check.ToString();
+			digits = digits.Substring(0, 6) + check.ToString();
 			// The six digits are emitted in reverse order, and the check digit is appended last.
 			for (index = 5; index >= 0; index--)
 			{
