@@ -32,13 +32,13 @@ namespace Neodynamic.WPF
 		{
 			int evenSum = 0;
 			int oddSum = 0;
-			bool isOdd = false;
+			bool isOdd = true;
 			try
 			{
 				if (GetText() != null && GetText().Length > 0)
 				{
 					// Weights are applied from the rightmost digit: that digit and every second
-					// one to its left are weighted 1, and the others are weighted 3.
+					// one to its left are weighted 3, and the others are weighted 1.
 					for (int index = GetText().Length - 1; index >= 0; index--)
 					{
 						if (isOdd)
@@ -51,8 +51,8 @@ namespace Neodynamic.WPF
 						}
 						isOdd = !isOdd;
 					}
-					// For example, the text 12 gives an odd sum of 1 and an even sum of 2. That
-					// makes (3 + 2) % 10 = 5, so the check digit is 5.
+					// For example, the text 12 gives an odd sum of 2 and an even sum of 1. That
+					// makes (6 + 1) % 10 = 7, so the check digit is 3.
 					int check = (oddSum * 3 + evenSum) % 10;
 					if (check != 0)
 					{
