@@ -395,11 +395,11 @@ internal sealed class Pdf417Barcode2 : BarcodeSymbology
 
         rows = subsetlength;
 
-        // Each row is wrapped in brackets; the last row always uses the first table, other rows
-        // choose by PATTERN.
+        // Each row is wrapped in start and stop patterns; the last row always uses the first table,
+        // other rows choose by PATTERN.
         for (i = 0; i < subsetlength; i++)
         {
-            encodedstring += "[";
+            encodedstring += "10";
             for (j = 0; j < 4; j++)
             {
                 if (i != subsetlength - 1)
@@ -412,7 +412,7 @@ internal sealed class Pdf417Barcode2 : BarcodeSymbology
                 else
                     encodedstring += Convert.ToString(ENCODE_DATA_0[data_group[i, j]], 2).PadLeft(16, '0');
             }
-            encodedstring += "]";
+            encodedstring += "1111";
         }
 
         return encodedstring;
