@@ -838,7 +838,7 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 		{
 			if (elem.GetSymbology() == FieldVariant.ShortVariantE)
 			{
-				if (EmbeddedIndex > 0)
+				if (EmbeddedIndex > 0 && rWordTypeLength > 0)
 				{
 					rDataStreamModeIndicator[idx0] = -EmbeddedIndex;
 					rDataStreamWordBitLen[idx0] = rWordTypeLength;
