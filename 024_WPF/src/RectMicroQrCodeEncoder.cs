@@ -919,6 +919,10 @@ internal class RectMicroQrCodeEncoder : BarcodeDataParser
         else
         {
             this.currentVersion = GetOptimalMicroQRCodeVersion(out mode, out modeValue, out dataBits);
+            if (this.currentVersion == RectMicroQRCodeVersion.Auto)
+            {
+                throw new BarcodeException(15000);
+            }
             if (PendingIndex > 0)
             {
                 if (dataBitCapacities[level, PendingIndex] >= dataBitCapacities[level, (int)this.currentVersion])
