@@ -49,10 +49,9 @@ namespace Neodynamic.WPF
             FrameworkElementFactory switchBtn = new FrameworkElementFactory(typeof(EditModeSwitchButton));
             switchBtn.SetValue(Grid.ColumnProperty, 1);
 
-            // Column definitions are appended before the children; the grid's column collection is
-            // filled from these factories.
-            grid.AppendChild(cd1);
-            grid.AppendChild(cd2);
+            // Column definitions are added when the grid loads, as a template factory can only
+            // hold UI elements; the widths match these factories.
+            grid.AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(OnInlineGridLoaded));
             grid.AppendChild(textBox);
             grid.AppendChild(switchBtn);
 
@@ -60,6 +59,16 @@ namespace Neodynamic.WPF
             DataTemplate template = new DataTemplate();
             template.VisualTree = grid;
             return template;
+        }
+
+        private static void OnInlineGridLoaded(object sender, RoutedEventArgs e)
+        {
+            Grid g = sender as Grid;
+            if (g != null && g.ColumnDefinitions.Count == 0)
+            {
+                g.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1d, GridUnitType.Star) });
+                g.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(0d, GridUnitType.Auto) });
+            }
         }
     }
 }
