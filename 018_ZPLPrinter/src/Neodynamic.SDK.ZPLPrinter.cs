@@ -238,7 +238,7 @@ internal sealed class TextBlock : System.IDisposable
                                             lines[line - 2] = lines[line - 2].Remove(lines[line - 2].Length - 1, 1);
                                             trimmed++;
                                         }
-                                        if (trimmed > 0)
+                                        if (trimmed > 0 && align != 3)
                                         {
                                             lineWidths[line - 2] -= MeasureText(StringTable.buo(-1373929785).PadLeft(trimmed, ' '), runPaint);
                                         }
@@ -282,7 +282,7 @@ internal sealed class TextBlock : System.IDisposable
                                                 lines[line - 2] = lines[line - 2].Remove(lines[line - 2].Length - 1, 1);
                                                 trimmed++;
                                             }
-                                            if (trimmed > 0)
+                                            if (trimmed > 0 && align != 3)
                                             {
                                                 lineWidths[line - 2] -= MeasureText(StringTable.buo(-1373929785).PadLeft(trimmed, ' '), runPaint);
                                             }
@@ -396,7 +396,7 @@ internal sealed class TextBlock : System.IDisposable
                                             {
                                                 System.Array.Reverse(words);
                                             }
-                                            offsetX = GetRightToLeft() ? width : 0f;
+                                            if (drawnChars == 0) offsetX = GetRightToLeft() ? width : 0f;
                                             int wordIndex = 0;
                                             for (; wordIndex < words.Length; wordIndex++)
                                             {
@@ -599,7 +599,7 @@ internal sealed class TextBlock : System.IDisposable
                                             {
                                                 System.Array.Reverse(words);
                                             }
-                                            offsetX = GetRightToLeft() ? width : 0f;
+                                            if (drawnChars == 0) offsetX = GetRightToLeft() ? width : 0f;
                                             int wordIndex = 0;
                                             for (; wordIndex < words.Length; wordIndex++)
                                             {
