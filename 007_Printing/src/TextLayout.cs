@@ -1018,7 +1018,7 @@ internal sealed class TextLayout : IDisposable
                                         // spaces of the remaining text are dropped so the next
                                         // line does not start with a space.
                                         remaining = 0.0f;
-                                        if (fitLength < (long)pending.Length)
+                                        if (fitLength <= (long)pending.Length)
                                             pending.Remove(0, (int)fitLength);
                                         if (pending.Length > 0 && remaining == 0.0f)
                                         {
@@ -1092,7 +1092,7 @@ internal sealed class TextLayout : IDisposable
         // this method returns.
         paint.SubpixelText = true;
         int leadingSpaces = text.Length - text.TrimStart(' ').Length;
-        int trailingSpaces = text.Length - text.TrimEnd(' ').Length;
+        int trailingSpaces = leadingSpaces == text.Length ? 0 : text.Length - text.TrimEnd(' ').Length;
         float spaceExtra = 0.0f;
         SKRect bounds = SKRect.Empty;
         if (this.IsRightToLeft())
