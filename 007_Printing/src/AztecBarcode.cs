@@ -1822,9 +1822,9 @@ internal class AztecBarcode : BarcodeSymbology2 {
         gen.InitializeTables(19);
         //Compact
         if (isCompactFormat) {
-            // For compact symbols with a valid ECI, the message carries the ECI instead of the
-            // layer and codeword counts, and it uses the same XOR with 10 as the ECI-only path.
-            if (this.eciCode > -1 & this.eciCode < 256) {
+            // For compact symbols with no data and a valid ECI, the message carries the ECI instead
+            // of the layer and codeword counts, and it uses the same XOR with 10 as the ECI-only path.
+            if ((GetBarcodeData() == null || GetBarcodeData().Length == 0) && this.eciCode > -1 & this.eciCode < 256) {
                 string binStrEscapeSeq = ToBinaryString(this.eciCode, 8, true);
                 bitPatternModeMessage = new int[8];
                 bitPatternModeMessage[0] = Convert.ToInt32(binStrEscapeSeq.Substring(0, 4), 2);
