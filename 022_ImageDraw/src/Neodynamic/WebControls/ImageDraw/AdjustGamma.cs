@@ -841,11 +841,9 @@ namespace Neodynamic.WebControls.ImageDraw {
 
             string maskContent = string.Empty;
 
-            // The checks run in a different order than GetMaskType: here the file path wins first.
-            // The written type is "File" only when every other source is empty, so a type/content
-            // mismatch can arise when a file and another source are both set.
-            if (MaskFile != null && MaskFile.Length > 0) {
-                maskContent = MaskFile;
+            // The checks follow GetMaskType, so the content always matches the type written.
+            if (GetMaskType () == MaskType.File) {
+                maskContent = MaskFile ?? string.Empty;
             } else if (MaskBase64 != null && MaskBase64.Length > 0) {
                 maskContent = MaskBase64;
             } else if (MaskBinary != null && MaskBinary.Length > 0) {
@@ -854,8 +852,8 @@ namespace Neodynamic.WebControls.ImageDraw {
                 System.IO.MemoryStream ms = new System.IO.MemoryStream ();
                 try {
                     // The image is saved in its own RawFormat so the Base64 content round-trips as
-                    // the same encoding.
-                    MaskImage.Save (ms, MaskImage.RawFormat);
+                    // the same encoding; an in-memory bitmap has no encoder and is saved as PNG.
+                    MaskImage.Save (ms, MaskImage.RawFormat.Guid == System.Drawing.Imaging.ImageFormat.MemoryBmp.Guid ? System.Drawing.Imaging.ImageFormat.Png : MaskImage.RawFormat);
                     maskContent = Convert.ToBase64String (ms.ToArray ());
                 } finally {
                     ms.Dispose ();
