@@ -759,7 +759,9 @@ namespace Neodynamic.WebControls.ImageDraw
 
                         if (this.Sizing != TextSizing.None)
                         {
-                            //shift x, y from the image
+                            //shift x, y from the image, for this draw only: the caller's
+                            //graphics state is restored afterwards
+                            System.Drawing.Drawing2D.GraphicsState gState = g.Save();
                             g.TranslateTransform(x, y);
 
                             ImageEffects.DrawScaledText(g,
@@ -773,6 +775,7 @@ namespace Neodynamic.WebControls.ImageDraw
                                                 sW,
                                                 sH,
                                                 txtBounds);
+                            g.Restore(gState);
                         }
                         else
                         {
