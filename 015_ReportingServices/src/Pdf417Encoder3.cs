@@ -28,7 +28,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
     private bool truncated;
     private Int32 dataCodewordCount;
     protected System.Collections.ArrayList Codewords;
-    protected static String TextPattern = "[\x20\x21\x22\x23\x24\x25\x26\x27\x28\x29\x2A\x2B\x2C\x2D\x2E\x2F\x30\x31\x32\x33\x34\x35\x36\x37\x38\x39\x3A\x3B\x3C\x3D\x3E\x3F\x40\x5B\x5C\x5D\x5E\x5F\x60\x7B\x7C\x7D\x7E\x0A\x0D\x09]+$";
+    protected static String TextPattern = "^[A-Za-z\x20\x21\x22\x23\x24\x25\x26\x27\x28\x29\x2A\x2B\x2C\x2D\x2E\x2F\x30\x31\x32\x33\x34\x35\x36\x37\x38\x39\x3A\x3B\x3C\x3D\x3E\x3F\x40\x5B\x5C\x5D\x5E\x5F\x60\x7B\x7C\x7D\x7E\x0A\x0D\x09]+$";
     protected static String NumericPattern = "^[0-9]+$";
     internal static String ValidationPattern = "^[0-9]{3}$";
     protected Int32 CurrentSegmentIndex;
@@ -1336,6 +1336,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
     {
         ArrayList codewords = new ArrayList();
         int mode = encodingMode;
+        this.currentSubMode = SUBMODE_ALPHA;
         int localpos;
         int lenght = input.Length;
         byte[] sub132 = null;
