@@ -52,6 +52,22 @@ internal class MicroPdf417Barcode : Pdf417Barcode
 
             //let's get the right version of MicroPDF417
             int size = Codewords.Count;
+            if (GetSegmentCount() > 0)
+            {
+                //marker + segment index + file identifier codewords
+                int s = 0;
+
+                // Macro overhead is three codewords plus one per three identifier characters, plus
+                // one on the last segment; e.g. a 6-character identifier on the last segment adds
+                // 3 + 2 + 1 = 6.
+                s = 3 + GetFileId().Length / 3;
+                if (GetSegmentCount() == GetSegmentIndex() + 1)
+                    ++s;
+
+                // size grows by the macro overhead before the version is chosen from it.
+                size += s;
+            }
+
             MicroPdf417Version v = FindVersionFor(size);
 
             //verify that given size (Codeword) doesn't exceed Version
@@ -65,23 +81,6 @@ internal class MicroPdf417Barcode : Pdf417Barcode
             else
                 if (CurrentVersion < v)
                     throw new Exception(StringTable.abv(1554886000));
-
-            if (GetSegmentCount() > 0)
-            {
-                //marker + segment index + file identifier codewords
-                int s = 0;
-
-                // Macro overhead is three codewords plus one per three identifier characters, plus
-                // one on the last segment; e.g. a 6-character identifier on the last segment adds
-                // 3 + 2 + 1 = 6.
-                s = 3 + GetFileId().Length / 3;
-                if (GetSegmentCount() == GetSegmentIndex() + 1)
-                    ++s;
-
-                // size grows by the macro overhead, but the version was chosen from the data count
-                // alone.
-                size += s;
-            }
 
             int i = (int)CurrentVersion - 1;
 
