@@ -121,19 +121,6 @@ internal class MicroPdf417Base : FrameTables
 
             int versionIndex, padIndex, padding;
             int dataCount = Codewords.Count;
-            MicroPdf417Version minVersion = SelectVersion(dataCount);
-
-            if (minVersion == MicroPdf417Version.Auto) throw new ArgumentException();
-
-            if (Version == MicroPdf417Version.Auto)
-            {
-                Version = minVersion;
-            }
-            else if (Version < minVersion)
-            {
-                throw new ArgumentException();
-            }
-
             if (SegmentIndex > 0)
             {
                 // Macro codewords are reserved before padding, so padding leaves room for the 928
@@ -145,6 +132,19 @@ internal class MicroPdf417Base : FrameTables
                     macroCount++;
                 }
                 dataCount += macroCount;
+            }
+
+            MicroPdf417Version minVersion = SelectVersion(dataCount);
+
+            if (minVersion == MicroPdf417Version.Auto) throw new ArgumentException();
+
+            if (Version == MicroPdf417Version.Auto)
+            {
+                Version = minVersion;
+            }
+            else if (Version < minVersion)
+            {
+                throw new ArgumentException();
             }
 
             versionIndex = (int)Version - 1;
