@@ -281,6 +281,19 @@ internal class MicroPdf417Base : Pdf417Barcode
 
             int versionIndex, padIndex, padding;
             int dataCount = Codewords.Count;
+            if (SegmentIndex > 0)
+            {
+                // Macro codewords are reserved before padding, so padding leaves room for the 928
+                // block appended after it; the last segment adds one more slot for the 922
+                // terminator.
+                int macroCount = 3 + SegmentData.Length / 3;
+                if (SegmentIndex == FileId + 1)
+                {
+                    macroCount++;
+                }
+                dataCount += macroCount;
+            }
+
             MicroPdf417Version minVersion = SelectVersion(dataCount);
 
             if (minVersion == MicroPdf417Version.Auto) throw new BarcodeException(15000);
@@ -294,19 +307,6 @@ internal class MicroPdf417Base : Pdf417Barcode
                 throw new BarcodeException(15000);
             }
             boi().Add(ResourceStrings.bqj(-1709345083), Version);
-
-            if (SegmentIndex > 0)
-            {
-                // Macro codewords are reserved before padding, so padding leaves room for the 928
-                // block appended after it; the last segment adds one more slot for the 922
-                // terminator.
-                int macroCount = 3 + SegmentData.Length / 3;
-                if (SegmentIndex == FileId + 1)
-                {
-                    macroCount++;
-                }
-                dataCount += macroCount;
-            }
 
             versionIndex = (int)Version - 1;
             ColumnCount = VersionTable[versionIndex][0];
