@@ -886,18 +886,6 @@ internal class MicroPdf417Encoder : Pdf417Encoder2
             if (Codewords.Count > 126) throw new BarcodeException(15000);
 
             int availCW = Codewords.Count;
-            MicroPdf417Version newVersion = FindVersionFor(availCW);
-            if (newVersion == 0) throw new BarcodeException(15000);
-
-            // A fixed version smaller than the one needed fails instead of truncating. A larger
-            // fixed version is padded.
-            if (version == 0)
-                version = newVersion;
-            else if (version < newVersion)
-                throw new BarcodeException(15000);
-
-            GetLookupTable().Add(EmbeddedResourceStrings.GetString(821054924), version);
-
             //len
             if (SegmentCount > 0)
             {
@@ -909,6 +897,18 @@ internal class MicroPdf417Encoder : Pdf417Encoder2
                 if (SegmentCount == SegmentIndex + 1) lenSegCW++;
                 availCW += lenSegCW;
             }
+
+            MicroPdf417Version newVersion = FindVersionFor(availCW);
+            if (newVersion == 0) throw new BarcodeException(15000);
+
+            // A fixed version smaller than the one needed fails instead of truncating. A larger
+            // fixed version is padded.
+            if (version == 0)
+                version = newVersion;
+            else if (version < newVersion)
+                throw new BarcodeException(15000);
+
+            GetLookupTable().Add(EmbeddedResourceStrings.GetString(821054924), version);
 
             int index = (int)version - 1;
             ColumnCount = VersionTable[index][0];
