@@ -131,6 +131,22 @@ internal class MicroPdf417Barcode2 : Pdf417Encoder
 
             //let's get the right version of MicroPDF417
             int size = Codewords.Count;
+            if (SegmentCount > 0)
+            {
+                //marker + segment index + file identifier codewords
+                int s = 0;
+
+                // Macro overhead is three codewords plus one per three identifier characters, plus
+                // one on the last segment; e.g. a 6-character identifier on the last segment adds
+                // 3 + 2 + 1 = 6.
+                s = 3 + FileId.Length / 3;
+                if (SegmentCount == SegmentIndex + 1)
+                    ++s;
+
+                // size grows by the macro overhead before the version is chosen from it.
+                size += s;
+            }
+
             MicroPdf417Version v = SelectVersion(size);
 
             //verify that given size (Codeword) doesn't exceed Version
@@ -146,23 +162,6 @@ internal class MicroPdf417Barcode2 : Pdf417Encoder
                     throw new BarcodeException(15000);
 
             GetProperties().Add(StringTable.GetCachedString(-809502698), currentVersion);
-
-            if (SegmentCount > 0)
-            {
-                //marker + segment index + file identifier codewords
-                int s = 0;
-
-                // Macro overhead is three codewords plus one per three identifier characters, plus
-                // one on the last segment; e.g. a 6-character identifier on the last segment adds
-                // 3 + 2 + 1 = 6.
-                s = 3 + FileId.Length / 3;
-                if (SegmentCount == SegmentIndex + 1)
-                    ++s;
-
-                // size grows by the macro overhead, but the version was chosen from the data count
-                // alone.
-                size += s;
-            }
 
             int i = (int)currentVersion - 1;
 
