@@ -211,6 +211,25 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
             }
 
             int cwn = Codewords.Count;
+            if (this.MacroSegmentCount > 0)
+            {
+                int macroCount = 0;
+
+                // Fieldstart, Fieldlength
+                macroCount = 3;
+                //Field count
+                macroCount += MacroOptionalData.Length / 3;
+
+                //sender or receiver
+                if (this.MacroSegmentCount == (this.MacroSegmentIndex + 1))
+                {
+                    macroCount++;
+                }
+
+                // adjust number of data codewords by adding additional codewords
+                cwn += macroCount;
+            }
+
             Neodynamic.WinControls.BarcodeProfessional.MicroPdf417Version requiredVersion = this.SelectVersion(cwn);
 
             if (requiredVersion == 0)
@@ -230,25 +249,6 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
             }
 
             GetProperties().Add(ResourceStrings.GetString(-1988583322), SelectedVersion);
-
-            if (this.MacroSegmentCount > 0)
-            {
-                int macroCount = 0;
-
-                // Fieldstart, Fieldlength
-                macroCount = 3;
-                //Field count
-                macroCount += MacroOptionalData.Length / 3;
-
-                //sender or receiver
-                if (this.MacroSegmentCount == (this.MacroSegmentIndex + 1))
-                {
-                    macroCount++;
-                }
-
-                // adjust number of data codewords by adding additional codewords
-                cwn += macroCount;
-            }
 
             int v = (int)SelectedVersion - 1;
             Columns = VersionCapacities[(int)v][0];
