@@ -771,7 +771,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         {
             if (segment.GetMode() == SymbolProfile.Huge)
             {
-                if (SelectedMask > 0)
+                if (SelectedMask > 0 && m > 0)
                 {
                     tmodeStr[cri] = (-SelectedMask);
                     len0[cri] = m;
