@@ -806,7 +806,7 @@ using Neodynamic.Web.MVC.Barcode;
                 // and FourthTable as kanji.
                 if (segment.GetMode() == RssTableSet.FifthTable)
                 {
-                    if (this.Version > 0)
+                    if (this.Version > 0 && polyModeDataSize > 0)
                     {
                         dTypes[polyModeAllocatedBitsA] = -this.Version;
                         dDataSizes[polyModeAllocatedBitsA] = polyModeDataSize;
