@@ -810,7 +810,7 @@ namespace Neodynamic.Web.MVC.Barcode
                 {
                     // An ECI that follows a data segment first closes that segment's count.
                     // Version 0 means no data segment has been opened yet.
-                    if (this.Version > 0)
+                    if (this.Version > 0 && dataLen > 0)
                     {
                         enc[encIndicatorIndex] = -this.Version;
                         lenretval[encIndicatorIndex] = dataLen;
