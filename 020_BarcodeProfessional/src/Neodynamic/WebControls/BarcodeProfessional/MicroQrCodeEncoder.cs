@@ -833,7 +833,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 if (object.ReferenceEquals(segment.GetMode(), ErrorCorrectionLevel.Level10))
                 {
                     //close the current segment
-                    if (this.version > 0)
+                    if (this.version > 0 && segmentLength > 0)
                     {
                         bds[bdslSeekPos] = -this.version;
                         bdsl[bdslSeekPos] = segmentLength;
