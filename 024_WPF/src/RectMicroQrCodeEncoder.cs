@@ -701,7 +701,7 @@ internal class RectMicroQrCodeEncoder : BarcodeDataParser
             if (tuple.GetSymbology() == FieldVariant.LongVariantE)
             {
                 //ECI
-                if (EmbeddedIndex > 0)
+                if (EmbeddedIndex > 0 && offset > 0)
                 {
                     // An ECI inside a run closes the open segment's count first. At the start
                     // nothing is open yet, because EmbeddedIndex is 0.
