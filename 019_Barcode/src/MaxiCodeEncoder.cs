@@ -11,8 +11,7 @@ internal sealed class MaxiCodeEncoder
     #region Members
 
     /// <summary>
-    /// These tables are static and shared by every call, so concurrent Encode calls overwrite one
-    /// another's codewords.
+    /// These tables are static and shared by every call; each Encode call keeps its own codewords.
     /// </summary>
     private static int[,] GaloisField = new int[64, 64];
     private static int[] Generator = new int[5];
@@ -35,8 +34,6 @@ internal sealed class MaxiCodeEncoder
             ResourceStrings.GetString(-1988563668), ResourceStrings.GetString(-1988563654), ResourceStrings.GetString(-1988563776), ResourceStrings.GetString(-1988563762),
             ResourceStrings.GetString(-1988563756), ResourceStrings.GetString(-1988563742), ResourceStrings.GetString(-1988563736), ResourceStrings.GetString(-1988563722),
             ResourceStrings.GetString(-1988563716), ResourceStrings.GetString(-1988563830), ResourceStrings.GetString(-1988563824), ResourceStrings.GetString(-1988563810)};
-    private static int[] Codewords = new int[100];
-    private static int CodewordCount = 0;
     private static bool IsCheckSumTableComputed = false;
     #endregion
 
@@ -305,15 +302,16 @@ internal sealed class MaxiCodeEncoder
             }
 
             //. to get the right number of symbols
-            CodewordCount = allCheck.Length / 3;
+            int codewordCount = allCheck.Length / 3;
+            int[] codewords = new int[100];
             //Convert to words string of 3 long, and save to tab
 
-            GetTextArray(allCheck, ref Codewords);
+            GetTextArray(allCheck, ref codewords);
 
             //Get of CheckWords
             pwrArray = new int[4];
             // Four check words are computed over the data codewords in the 64 element field.
-            gilberModule_RSE(CodewordCount, ref Codewords, ref pwrArray);
+            gilberModule_RSE(codewordCount, ref codewords, ref pwrArray);
 
             layers = (pwrArray[0]).ToString() + ResourceStrings.GetString(-1988563893) + (pwrArray[1]).ToString() + ResourceStrings.GetString(-1988563893) +
                      (pwrArray[2]).ToString() + ResourceStrings.GetString(-1988563893) + (pwrArray[3]).ToString();
