@@ -33,11 +33,6 @@ internal sealed class EncodedBarcode : BarcodeBase
         ResourceStrings.GetString(1721518096), ResourceStrings.GetString(1721518090), ResourceStrings.GetString(1721518084), ResourceStrings.GetString(1721518142),
         ResourceStrings.GetString(1721518120), ResourceStrings.GetString(1721518114), ResourceStrings.GetString(1721518300), ResourceStrings.GetString(1721518294)
     };
-    /// <summary>
-    /// Shared static buffers make Generate not safe for concurrent use on different threads.
-    /// </summary>
-    static int[] symbols = new int[100];
-    static int symbolCount = 0;
     static bool tablesReady = false;
 
     internal override void Build()
@@ -295,7 +290,8 @@ internal sealed class EncodedBarcode : BarcodeBase
             {
                 data += ResourceStrings.GetString(1721519874);
             }
-            symbolCount = data.Length / 3;
+            int symbolCount = data.Length / 3;
+            int[] symbols = new int[100];
             ToSymbols(data, ref symbols);
             int[] checkValues = new int[4];
             ComputeCheck(symbolCount, ref symbols, ref checkValues);
