@@ -2284,23 +2284,21 @@ internal sealed class BarcodeRenderer2
             {
                 float length = (float)settings.ItfStopHmark() / 10f / 25.4f;
                 BarcodeOffsets marker = new BarcodeOffsets();
-                // On the right side, x is measured from area.Width alone, without area.X, unlike
-                // the left side.
-                marker.SetX(UnitConverter.InchesToPoints((double)(area.Width - margin - stemWidth * 2f - length)));
+                marker.SetX(UnitConverter.InchesToPoints((double)(area.X + area.Width - margin - stemWidth * 2f - length)));
                 marker.SetY(UnitConverter.InchesToPoints(top - (double)area.Height + (double)((area.Height - stemHeight) / 2f)));
                 marker.SetWidth(UnitConverter.InchesToPoints((double)stemWidth));
                 marker.SetHeight(UnitConverter.InchesToPoints((double)stemHeight));
                 layout.GetElements().Add(marker);
                 layout.GetElements().Add(fillOperator);
                 marker = new BarcodeOffsets();
-                marker.SetX(UnitConverter.InchesToPoints((double)(area.Width - margin - stemWidth - length)));
+                marker.SetX(UnitConverter.InchesToPoints((double)(area.X + area.Width - margin - stemWidth - length)));
                 marker.SetY(UnitConverter.InchesToPoints(top - (double)area.Height + (double)((area.Height - lineHeight) / 2f)));
                 marker.SetWidth(UnitConverter.InchesToPoints((double)length));
                 marker.SetHeight(UnitConverter.InchesToPoints((double)lineHeight));
                 layout.GetElements().Add(marker);
                 layout.GetElements().Add(fillOperator);
                 marker = new BarcodeOffsets();
-                marker.SetX(UnitConverter.InchesToPoints((double)(area.Width - margin - stemWidth)));
+                marker.SetX(UnitConverter.InchesToPoints((double)(area.X + area.Width - margin - stemWidth)));
                 marker.SetY(UnitConverter.InchesToPoints(top - (double)area.Height + (double)((area.Height - stemHeight) / 2f)));
                 marker.SetWidth(UnitConverter.InchesToPoints((double)stemWidth));
                 marker.SetHeight(UnitConverter.InchesToPoints((double)stemHeight));
