@@ -2319,9 +2319,9 @@ internal sealed class BarcodeRenderer
         if (rightMark != 0)
         {
             float length = rightMark / 10f / 25.4f;
-            AddEpsRectangle(document, area.Width - margin - barWidth * 2f - length, baseline - area.Height + (area.Height - barHeight) / 2f, barWidth, barHeight, fillCommand);
-            AddEpsRectangle(document, area.Width - margin - barWidth - length, baseline - area.Height + (area.Height - lineHeight) / 2f, length, lineHeight, fillCommand);
-            AddEpsRectangle(document, area.Width - margin - barWidth, baseline - area.Height + (area.Height - barHeight) / 2f, barWidth, barHeight, fillCommand);
+            AddEpsRectangle(document, area.X + area.Width - margin - barWidth * 2f - length, baseline - area.Height + (area.Height - barHeight) / 2f, barWidth, barHeight, fillCommand);
+            AddEpsRectangle(document, area.X + area.Width - margin - barWidth - length, baseline - area.Height + (area.Height - lineHeight) / 2f, length, lineHeight, fillCommand);
+            AddEpsRectangle(document, area.X + area.Width - margin - barWidth, baseline - area.Height + (area.Height - barHeight) / 2f, barWidth, barHeight, fillCommand);
         }
     }
 
