@@ -109,6 +109,7 @@ internal sealed class Rss14Barcode : BarcodeEncoder
         // These fixed widths are the leading modules that come before the first enumerated column.
         _iSpace[0] = _iBar[1] = _iSpace[1] = _iBar[2] = _iSpace[2] = 1;
         _codeWords = 0;
+        _strToRet.Length = 0;
 
         // EncodeBars and EncodeSpaces call each other recursively and enumerate all width
         // combinations in rank order. Every width budget shrinks by the width just used.
