@@ -287,12 +287,13 @@ internal sealed class TrackingCodeEncoder
                 codeText += StringTable.GetCachedString(-809522974);
             }
 
-            padCount = codeText.Length / 3;
-            CalcDataWordsForRSCode(codeText, ref dataWords);
+            int count = codeText.Length / 3;
+            int[] values = new int[100];
+            CalcDataWordsForRSCode(codeText, ref values);
 
             int[] rsCodes = new int[4];
-            // Computes 4 Reed-Solomon check symbols over padCount data words.
-            CalcRSCode(padCount, ref dataWords, ref rsCodes);
+            // Computes 4 Reed-Solomon check symbols over count data words.
+            CalcRSCode(count, ref values, ref rsCodes);
 
             string separator = StringTable.GetCachedString(-809522966);
             checkValues = rsCodes[0].ToString() + separator + rsCodes[1].ToString() + separator + rsCodes[2].ToString() + separator + rsCodes[3].ToString();
