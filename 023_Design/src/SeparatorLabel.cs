@@ -62,10 +62,11 @@ internal sealed class SeparatorLabel : UserControl
         // control width.
         Point start = new Point(captionLabel.Right, captionLabel.Height / 2);
         Point end = new Point(this.Width, captionLabel.Height / 2);
-        // The brush created inline for the first pen is never disposed, and the pen variable is
-        // reassigned, so only the second brush and pen are disposed.
-        Pen pen = new Pen(new SolidBrush(lineColor));
+        SolidBrush lineBrush = new SolidBrush(lineColor);
+        Pen pen = new Pen(lineBrush);
         e.Graphics.DrawLine(pen, start, end);
+        lineBrush.Dispose();
+        pen.Dispose();
         // A second line one pixel lower in the highlight colour gives an etched look.
         start.Y += 1;
         end.Y += 1;
