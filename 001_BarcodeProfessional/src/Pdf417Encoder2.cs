@@ -280,7 +280,6 @@ internal class Pdf417Encoder2:BarcodeBase
 					}
 					Codewords.Clear();
 					Codewords.AddRange(best);
-					Compaction=bestCompaction;
 					break;
 			}
 			// 925 is checked against the data alone, before the length descriptor, macro block and
@@ -1002,6 +1001,7 @@ internal class Pdf417Encoder2:BarcodeBase
 		byte[] segment;
 		System.Collections.ArrayList codewords=new System.Collections.ArrayList();
 		var mode=subMode;
+		textSubMode=1;
 		int digitCount,textCount,binaryCount;
 		int length=data.Length;
 		segment=null;
