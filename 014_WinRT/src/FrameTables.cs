@@ -339,9 +339,7 @@ internal class FrameTables : BarcodeBase
 					}
 					this.Codewords.Clear();
 					this.Codewords.AddRange(bestCodewords);
-					// Records the winning compaction for later calls. After this,
-					// CanEncodeWithCompaction checks against it instead of Auto.
-					this.CompactionType = bestCompaction;
+					// The chosen compaction applies to this build only; the setting stays Auto.
 					break;
 				}
 			}
@@ -1088,6 +1086,7 @@ internal class FrameTables : BarcodeBase
 	{
 		ArrayList result = new ArrayList();
 		int mode = subMode;
+		this.textSubMode = 1;
 		int textCount = 0;
 		int digitCount = 0;
 		int binaryCount = 0;
