@@ -386,8 +386,6 @@ internal class Pdf417Encoder2 : BarcodeBase
 
 				Codewords.Clear();
 				Codewords.AddRange(tmpCodeWird1);
-				// The winning mode is stored back, so a later call no longer runs Auto.
-				CompactionMode = mode;
 			}
 
 			// Rejects the data before sizing once it alone exceeds 925 codewords.
@@ -1295,6 +1293,7 @@ internal class Pdf417Encoder2 : BarcodeBase
 	{
 		ArrayList res = new ArrayList();
 		int curMode = level;
+		_textSubMode = 1;
 		int total = bytes.Length;
 		byte[] part = null;
 		int numericCount = 0;
