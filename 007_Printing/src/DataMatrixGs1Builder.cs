@@ -79,6 +79,7 @@ internal sealed class DataMatrixGs1Builder : DataMatrixBarcode {
 		hasKey5 = false;
 		hasKey6 = false;
 		separator = ResourceStrings2.GetString(1460785998);
+		base.SetBarcodeData(string.Empty);
 		// Step by two: parts[i] is the key and parts[i + 1] its value.
 		for (i = 0; i < parts.Length; i += 2) {
 			key = parts[i];
