@@ -71,6 +71,7 @@ sealed class ElementStringEncoder : DataMatrixBarcode
             // The separator is written between elements but never after the last, which is why
             // each branch checks the index before adding it.
             string _FNC1 = "~d029";
+            base.SetText(string.Empty);
             string code;
             // Tags are read at even positions and values at odd ones; the odd part count was
             // rejected above, so i + 1 is always in range.
