@@ -152,9 +152,8 @@ internal sealed partial class Code16kSymbol : BarcodeSymbology
                     shifted = false;
                     int symbolIndex = int.Parse(digits) + 16;
                     AddPattern(this.symbolPatterns[symbolIndex], ResourceStrings.GetString(-1988566349), GetNarrowBar(), this.currentY);
-                    // The checksum reuses the earlier value (100) rather than symbolIndex.
-                    checkSum1 += value * weight;
-                    checkSum2 += value * (weight + 1);
+                    checkSum1 += symbolIndex * weight;
+                    checkSum2 += symbolIndex * (weight + 1);
                 }
             }
             else
