@@ -2811,14 +2811,20 @@ internal sealed partial class BarcodeSettings
             // true from an earlier symbology would otherwise remain.
             isEanUpc = false;
             hasBearerBars = false;
-            // The formatted result replaces the stored code, so calling Generate again formats the
-            // already formatted value. For example, a pattern "A{0}" turns "1" into "A1", and a
-            // second call gives "AA1".
+            // The formatted result replaces the stored code. While the field still holds the last
+            // result, a later call formats the original value again, so "A{0}" keeps "1" as "A1".
             if (!string.IsNullOrEmpty(codeFormatPattern))
-                code = string.Format(codeFormatPattern, code);
+            {
+                if (code != formattedCode) rawCode = code;
+                code = formattedCode = string.Format(codeFormatPattern, rawCode);
+            }
             // The display text is rewritten in place in the same way as the code.
             if (!string.IsNullOrEmpty(textFormatPattern))
-                displayText = string.Format(textFormatPattern, displayText);
+            {
+                if (displayText != formattedDisplayText) rawDisplayText = displayText;
+                displayText = formattedDisplayText = string.Format(textFormatPattern, rawDisplayText);
+            }
+            bool showStartStop = DisplayStartStop();
 
             SymbologyKind kind = Symbology();
             switch (kind)
@@ -2971,9 +2977,8 @@ internal sealed partial class BarcodeSettings
                         BarcodeUtils.VinChecksumValidation(Code());
                         code39.SetInverted(false);
                         code39.SetUseTable(false);
-                        // This goes through the public setter, so the stored DisplayStartStop
-                        // stays false after a VIN build and also affects later symbologies.
-                        SetDisplayStartStop(false);
+                        // Off for this build only; the stored DisplayStartStop is kept.
+                        showStartStop = false;
                     }
                     else
                     {
@@ -4070,7 +4075,7 @@ internal sealed partial class BarcodeSettings
             // override any value a branch may have set for the same property.
             barcode.SetShowGuards(ShowText());
             barcode.SetShowChecksum(DisplayChecksum());
-            barcode.SetShowText(DisplayStartStop());
+            barcode.SetShowText(showStartStop);
             barcode.SetShowValue(ShowCode());
             barcode.SetHalfBarHeight(Inches(ChecksumMargin()));
             barcode.SetQuietZone(Inches(ModuleWidth()));
@@ -4411,6 +4416,10 @@ internal sealed partial class BarcodeSettings
     private bool eanInverted;
     private string codeFormatPattern = String.Empty;
     private string textFormatPattern = String.Empty;
+    private string rawCode;
+    private string formattedCode;
+    private string rawDisplayText;
+    private string formattedDisplayText;
     private string hanXinEncodingName = ResourceStrings.GetString(-1988564014);
     private HanXinCodeEncoding hanXinEncoding;
     private HanXinCodeErrorCorrectionLevel hanXinErrorLevel;
