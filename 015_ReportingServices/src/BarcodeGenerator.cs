@@ -250,6 +250,14 @@ internal sealed partial class BarcodeGenerator
 
 	private string captionFormat;
 
+	private string rawValue;
+
+	private string formattedValue;
+
+	private string rawText;
+
+	private string formattedText;
+
 	private bool hibcFormat;
 
 	private bool hanXinCompliant;
@@ -3328,16 +3336,20 @@ internal sealed partial class BarcodeGenerator
 			{
 				BarcodeGenerator formatOwner = this;
 				// The value is passed to string.Format as argument {0}. A format string with a
-				// brace that does not match throws FormatException here.
-				string formattedValue = string.Format(dataFormat, barcodeValue);
+				// brace that does not match throws FormatException here. While the field still
+				// holds the last result, a later build formats the original value again.
+				if (barcodeValue != formattedValue) rawValue = barcodeValue;
+				formattedValue = string.Format(dataFormat, rawValue);
 				formatOwner.barcodeValue = formattedValue;
 			}
 			if (!string.IsNullOrEmpty(captionFormat))
 			{
 				BarcodeGenerator captionOwner = this;
-				string formattedText = string.Format(captionFormat, decodedText);
+				if (decodedText != formattedText) rawText = decodedText;
+				formattedText = string.Format(captionFormat, rawText);
 				captionOwner.decodedText = formattedText;
 			}
+			bool addChecksumForBuild = GetAddChecksum();
 			Neodynamic.ReportingServices.Symbology selected = GetBarcodeType();
 			symbology = selected;
 			switch (symbology)
@@ -3491,12 +3503,11 @@ internal sealed partial class BarcodeGenerator
 				else if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.VINCode39)
 				{
 					// The VIN check runs before SetText. An invalid VIN throws before the encoder
-					// is used. The add-checksum setting is then forced off, and that change
-					// persists on this instance.
+					// is used. The add-checksum setting is then off for this build only.
 					ValidateVin(GetValue());
 					encoder.SetIsReversed(false);
 					((Code39Barcode)encoder).SetExtendedMode(false);
-					SetAddChecksum(false);
+					addChecksumForBuild = false;
 				}
 				else
 				{
@@ -4837,7 +4848,7 @@ internal sealed partial class BarcodeGenerator
 			// display and TextBelow to the label.
 			encoder.SetShowCheck(GetBordered());
 			encoder.SetShowFull(GetOutline());
-			encoder.SetShowDigits(GetAddChecksum());
+			encoder.SetShowDigits(addChecksumForBuild);
 			encoder.SetShowLabel(GetTextBelow());
 			encoder.SetAltBarWidth(UnitConversion.ToInches(GetUnit(), GetThickness()));
 			encoder.SetTrailingGap(UnitConversion.ToInches(GetUnit(), GetModuleWidth()));

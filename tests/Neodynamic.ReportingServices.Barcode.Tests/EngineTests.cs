@@ -31,6 +31,18 @@ public class EngineTests
         Assert.Equal("PRICE $5/ITEM", ReportItemTests.Preview(designer, BarcodeFormat.CODE_93));
     }
 
+    // The item is sized and then drawn, and each pass builds the symbol: the code format pattern
+    // is applied to the code once, not again to the formatted code. The mod 43 check of "A12345"
+    // is 10 + 1 + 2 + 3 + 4 + 5 = 25, "P".
+    [Fact]
+    public void CodeFormatPatternIsAppliedOnce()
+    {
+        BarcodeDesigner designer = ReportItemTests.NewItem();
+        designer.Code = "12345";
+        designer.CodeFormatPattern = "A{0}";
+        Assert.Equal("A12345P", ReportItemTests.Preview(designer, BarcodeFormat.CODE_39));
+    }
+
     // Six UPC-E digits in number system 1 carry that system's check digit and parity.
     [Fact]
     public void UpcENumberSystemOneIsReadBack()
