@@ -3074,6 +3074,7 @@ internal sealed partial class RenderOptions
                 this.text = string.Format(this.textFormat, (object)this.unformattedText);
                 this.formattedText = this.text;
             }
+            bool addChecksumForBuild = this.GetAddChecksum();
             switch (this.GetSymbology())
             {
                 case global::Neodynamic.SDK.Barcode.Symbology.Codabar:
@@ -3215,11 +3216,9 @@ internal sealed partial class RenderOptions
                             global::Neodynamic.SDK.Barcode.BarcodeUtils.VinChecksumValidation(this.GetCode());
                             ab.SetShowText(false);
                             ((global::Neodynamic.SDK.Barcode.Code39Barcode2)ab).SetFullAsciiMode(false);
-                            // This changes the stored option and enables the barcode. The shared
-                            // SetAddChecksum call after the switch therefore passes false to the
-                            // encoder, and AddChecksum stays false for later Builds until it is
-                            // set again.
-                            this.SetAddChecksum(false);
+                            // Off for this Build only; the stored AddChecksum is kept. The shared
+                            // SetDisplayCode call after the switch passes false to the encoder.
+                            addChecksumForBuild = false;
                         }
                         else
                         {
@@ -4465,10 +4464,10 @@ internal sealed partial class RenderOptions
                     }
             }
             // These shared settings are applied to every encoder after the switch. That is why VIN
-            // Code 39 disables AddChecksum through the setter instead of on the encoder.
+            // Code 39 turns addChecksumForBuild off instead of setting the encoder.
             ab.SetDisplayStartStopChar(this.GetDisplayStartStopChar());
             ab.SetDisplayChecksum(this.GetDisplayChecksum());
-            ab.SetDisplayCode(this.GetAddChecksum());
+            ab.SetDisplayCode(addChecksumForBuild);
             ab.SetExtendedGuardBars(this.GetExtendedGuardBars());
             ab.SetGuardBarHeight(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetGuardBarHeight()));
             ab.SetExtraSpacing(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetExtraSpacing()));
