@@ -2158,7 +2158,7 @@ internal class Code128Encoder : BarcodeBase3
 			}
 			else
 			{
-				new BarcodeException(30000, StringTable.buo(-1373957163) + str);
+				throw new BarcodeException(30000, StringTable.buo(-1373957163) + str);
 			}
 			num++;
 		}
