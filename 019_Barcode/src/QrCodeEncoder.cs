@@ -2032,6 +2032,8 @@ using Neodynamic.Web.MVC.Barcode;
 
             if (this.Version == 4)
             {
+                if (this.IsKanji(c))
+                    return 4;
                 if (this.IsByteModeChar(c))
                     return 3;
                 if (this.IsAlphanumericSymbol(c) || c == FNC1)
