@@ -1526,7 +1526,9 @@ namespace Neodynamic.Web.MVC.Barcode
             }
             else if (this.Version == 4)
             {
-                if (this.IsByteModeChar(d))
+                if (this.IsKanji(d))
+                    return 4;
+                else if (this.IsByteModeChar(d))
                     return 3;
                 else if (this.IsAlphanumericSymbol(d) || d == -1001)
                     return 1;
