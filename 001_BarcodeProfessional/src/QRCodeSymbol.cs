@@ -1881,6 +1881,10 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 		}
 		if (FirstEciIndex == 4)
 		{
+			if (IsShiftJisDouble(num))
+			{
+				return 4;
+			}
 			if (IsSpecialCharacter(num))
 			{
 				return 3;
