@@ -1523,7 +1523,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             }
             else if (this.FirstEciIndex == 4)
             {
-                if (this.IsSpecialCharacter(d))
+                if (this.IsShiftJisDouble(d))
+                    return 4;
+                else if (this.IsSpecialCharacter(d))
                     return 3;
                 else if (this.IsUpperAlphanumeric(d) || d == -1001)
                     return 1;
