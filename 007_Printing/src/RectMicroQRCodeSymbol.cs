@@ -1274,6 +1274,7 @@ internal class RectMicroQRCodeSymbol : QrCodeEncoderBase
 		}
 		if (SegmentIndex == ModeKanji)
 		{
+			if (IsKanji(c)) return ModeKanji;
 			if (IsSymbolChar(c)) return ModeByte;
 			if (IsUpperAlphanumeric(c) || c == Fnc1Marker) return ModeAlphanumeric;
 			if (IsAsciiDigit(c)) return ModeNumeric;
