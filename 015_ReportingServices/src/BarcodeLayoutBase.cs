@@ -1949,6 +1949,8 @@ internal partial class BarcodeLayoutBase : QrCodeBase
 
         if (SelectedMask == 4)
         {
+            if (IsKanji(current_code))
+                return 4;
             if (IsControlOrSymbol(current_code))
                 return 3;
             if (IsAlphaNumericSymbol(current_code) || current_code == -1001)
