@@ -1523,6 +1523,10 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         }
         if (SelectedMask == 4)
         {
+            if (IsKanji(value))
+            {
+                return 4;
+            }
             if (IsControlOrSymbol(value))
             {
                 return 3;
