@@ -1890,6 +1890,10 @@ internal partial class InputProcessorBase : QRCodeDataBase
 		}
 		if (PendingEci == 4)
 		{
+			if (IsShiftJisChar(num))
+			{
+				return 4;
+			}
 			if (IsByteModeOnly(num))
 			{
 				return 3;
