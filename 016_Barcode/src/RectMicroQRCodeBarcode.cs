@@ -1525,7 +1525,9 @@ namespace Neodynamic.SDK.Barcode;
             }
             else if (this.PendingEci == 4)
             {
-                if (this.IsByteModeOnly(d))
+                if (this.IsShiftJisChar(d))
+                    return 4;
+                else if (this.IsByteModeOnly(d))
                     return 3;
                 else if (this.IsAlphanumericNonDigit(d) || d == -1001)
                     return 1;
