@@ -2055,7 +2055,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
             else if (version == ModeKanji)
             {
-                if (IsBinaryOnly(aP))
+                if (IsKanji(aP))
+                {
+                    return ModeKanji;
+                }
+                else if (IsBinaryOnly(aP))
                 {
                     return ModeByte;
                 }
