@@ -2177,6 +2177,10 @@ internal partial class QrCodeBarcode : BarcodeDataParser
 
 		if (this.EmbeddedIndex == 4) 
 		{
+			if (this.IsShiftJisChar(rCode))
+			{
+				return 4;
+			}
 			if (this.IsNonAlphanumericByte(rCode))
 			{
 				return 3;
