@@ -1415,6 +1415,8 @@ internal class RectMicroQrCodeEncoder : BarcodeDataParser
         }
         if (EmbeddedIndex == 4)
         {
+            if (IsShiftJisChar(code))
+                return 4;
             if (IsNonAlphanumericByte(code))
                 return 3;
             if (IsCode39Symbol(code) || code == -1001)
