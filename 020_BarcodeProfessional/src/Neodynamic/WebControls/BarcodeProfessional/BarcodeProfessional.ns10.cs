@@ -434,7 +434,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 ScaleDimensions(ref settings, dpiX);
             }
             ApplyLayout(ref settings, dpiX);
-            renderedBarcode = barcodeRenderer.MeasureBarcode(settings, 1f, barsAreaSize);
+            SymbolMetrics renderedBarcode = barcodeRenderer.MeasureBarcode(settings, 1f, barsAreaSize);
             float width = 0f;
             float height = 0f;
             // AutoSize uses the measured barcode plus the border on both sides. FitProportional
