@@ -174,12 +174,6 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 		/// </summary>
 		static BarcodeRenderer barcodeRenderer = new BarcodeRenderer();
 
-		/// <summary>
-		/// Static as well, so every instance and request reads and writes this one SymbolMetrics
-		/// object.
-		/// </summary>
-		static SymbolMetrics renderedBarcode = new SymbolMetrics(0,0);
-
 
 		/// <summary>
 		/// Render this control to the output parameter specified.
