@@ -1159,7 +1159,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 		{
 			// PadLeft fills the remainder with zeros. For example, 21 bits gives padding 5, so 3
 			// zero bits are added.
-			bits.Append("00000000".PadLeft(8 - padding, '0'));
+			bits.Append(string.Empty.PadLeft(8 - padding, '0'));
 		}
 
 		return bits.ToString();
