@@ -367,6 +367,8 @@ internal sealed class ImageProcessing
 
             NewBmp.UnlockBits(NewBmpdata);
             srcBmp.UnlockBits(bmpdata);
+            if (srcBmp != origBmp)
+                srcBmp.Dispose();
 
             return NewBmp;
         }
