@@ -439,6 +439,8 @@ internal sealed class BitmapFormatConverter
 
 				output.UnlockBits(outputData);
 				input.UnlockBits(inputData);
+				if (input != image)
+					input.Dispose();
 				return output;
 			}
 		}
