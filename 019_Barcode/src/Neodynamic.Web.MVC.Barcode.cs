@@ -342,6 +342,9 @@ sealed class BitmapProcessor {
 
             result.UnlockBits(resultData);
             image.UnlockBits(sourceData);
+            if (image != source) {
+                image.Dispose();
+            }
             return result;
         }
 
