@@ -1052,6 +1052,8 @@ internal sealed class ImageLoader
             result.UnlockBits(new1bppData);
 
             big32bppImage.UnlockBits(data);
+            if (big32bppImage != image)
+                big32bppImage.Dispose();
 
             return result;
         }
