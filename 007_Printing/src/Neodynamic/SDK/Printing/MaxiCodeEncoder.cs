@@ -18,13 +18,11 @@ namespace Neodynamic.SDK.Printing
 		
 		private static string[] codewords;
 		
-		private static int[] dataCodewords;
-		private static int codewordCount;
 		private static bool tablesReady;
 
 		/// <summary>
-		/// Every table and the data buffer are static, so Encode shares its state across all
-		/// callers and threads.
+		/// Every table is static and shared by all callers and threads; Encode keeps its data
+		/// buffer in locals.
 		/// </summary>
 		static MaxiCodeEncoder()
 		{
@@ -233,10 +231,6 @@ namespace Neodynamic.SDK.Printing
 									 @"010",
 									 @"011"
 								 };
-			// The data buffer holds at most 100 codewords; longer input makes TextToCodewords go
-			// out of range.
-			dataCodewords = new int[100];
-			codewordCount = 0;
 			tablesReady = false;
 		}
 
@@ -492,7 +486,10 @@ namespace Neodynamic.SDK.Printing
 				}
 
 				//change 3 char packets to binary for reed solomon
-				codewordCount = Remainder.Length / 3;
+				int codewordCount = Remainder.Length / 3;
+				// The data buffer holds at most 100 codewords; longer input makes TextToCodewords go
+				// out of range.
+				int[] dataCodewords = new int[100];
 				TextToCodewords( Remainder, ref dataCodewords);
 
 				int[] datarow = new int[4];
