@@ -754,7 +754,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
 			}
 			if (array.Length > (9 - num8))
 			{
-				Array.Copy(array, 9 - num8, this.authCharacters, 20 + num8, array.Length - 9 + num8);
+				Array.Copy(array, 9 - num8, this.authCharacters, 20, array.Length - 9 + num8);
 			}
 		}
 	}
