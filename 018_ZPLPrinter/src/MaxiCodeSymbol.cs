@@ -729,7 +729,7 @@ internal sealed class MaxiCodeSymbol : BarcodeBase3
         if (mode == 4 || mode == 6 || mode == 5)
         {
             // In modes 4-6 the first 9 - reserved symbols fill primary positions after the mode
-            // word, and the rest continue at position 20 + reserved.
+            // word, and the rest continue at position 20.
             if (encoded.Length < 9 - reserved)
             {
                 Array.Copy(encoded, 0, codewords, 1 + reserved, encoded.Length);
@@ -740,7 +740,7 @@ internal sealed class MaxiCodeSymbol : BarcodeBase3
             }
             if (encoded.Length > 9 - reserved)
             {
-                Array.Copy(encoded, 9 - reserved, codewords, 20 + reserved, encoded.Length - 9 + reserved);
+                Array.Copy(encoded, 9 - reserved, codewords, 20, encoded.Length - 9 + reserved);
             }
         }
     }
