@@ -734,7 +734,7 @@ namespace Neodynamic.WPF
 			{
 				// In modes 4 to 6 position 0 holds the mode and, with ECI, 1 and 2 hold the ECI
 				// pair. The first 9 - eciCount codes fill up to position 9, and the rest continue
-				// from 20 + eciCount, after the primary check words.
+				// from 20, after the primary check words.
 				if (codes.Length < 9 - eciCount)
 				{
 					System.Array.Copy(codes, 0, mCodeWords, 1 + eciCount, codes.Length);
@@ -746,7 +746,7 @@ namespace Neodynamic.WPF
 
 				if (codes.Length > 9 - eciCount)
 				{
-					System.Array.Copy(codes, 9 - eciCount, mCodeWords, 20 + eciCount, codes.Length - 9 + eciCount);
+					System.Array.Copy(codes, 9 - eciCount, mCodeWords, 20, codes.Length - 9 + eciCount);
 				}
 			}
 		}//ExamineData
