@@ -64,6 +64,7 @@ internal abstract class QuantizerBase
 		finally
 		{
 			copy.UnlockBits(sourceData);
+			copy.Dispose();
 		}
 		return output;
 	}
