@@ -55,6 +55,7 @@ internal abstract class BitmapConverter
 		finally
 		{
 			copy.UnlockBits(sourceData);
+			copy.Dispose();
 		}
 		return bitmap;
 	}
