@@ -34,7 +34,8 @@ internal sealed class ValidatedNumericBarcode : Gs1128Barcode2
             base.SetContent(GetContent() + iCheckDigit.ToString());
         }
 
-        base.SetContent(ResourceStrings.GetString(-1988593158) + GetContent());
+        if (GetContent().Length == 17)
+            base.SetContent(ResourceStrings.GetString(-1988593158) + GetContent());
 
         base.BuildBars();
 
