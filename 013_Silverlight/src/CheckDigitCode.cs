@@ -39,7 +39,10 @@ internal sealed class CheckDigitCode : BarcodeEncoder3
 			// characters.
 			base.Code(this.Code() + BarcodeBase.Ean13CheckDigit(this.Code()).ToString());
 		}
-		base.Code(StringTable.abv(1554899250) + this.Code());
+		if (this.Code().Length == 17)
+		{
+			base.Code(StringTable.abv(1554899250) + this.Code());
+		}
 		base.Encode();
 		if (this.DisplayCode())
 		{
