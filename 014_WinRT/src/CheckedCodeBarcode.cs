@@ -34,7 +34,8 @@ internal sealed class CheckedCodeBarcode : Code128Barcode
 			base.Content(Content() + BarcodeBase.Ean13CheckDigit(Content()).ToString());
 		}
 
-		base.Content(ResourceStrings.GetString(1721500709) + Content());
+		if (Content().Length == 17)
+			base.Content(ResourceStrings.GetString(1721500709) + Content());
 
 		base.BuildSymbol();
 		if (ShowGuard())
