@@ -169,7 +169,6 @@ internal sealed partial class Code16kBarcode : BarcodeBase
                         value = 100;
                         checkSum1 += value * weight;
                         checkSum2 += value * (weight + 1);
-                        weight++;
                         AddPattern(this.symbolPatterns[100], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
                         shifted = true;
                         // Stepping back two positions makes the loop re-read the last digit, this
