@@ -159,7 +159,6 @@ internal sealed class Code16kBarcode : BarcodeBase
                         value = 100;
                         checkSum1 += value * weight;
                         checkSum2 += value * (weight + 1);
-                        weight++;
                         AppendPattern(this.symbolPatterns[100], ResourceStrings.GetString(-1988566349), Height(), this.currentY);
                         shifted = true;
                         // Stepping back two positions makes the loop re-read the last digit, this
@@ -172,9 +171,8 @@ internal sealed class Code16kBarcode : BarcodeBase
                     shifted = false;
                     int symbolIndex = int.Parse(digits) + 16;
                     AppendPattern(this.symbolPatterns[symbolIndex], ResourceStrings.GetString(-1988566349), Height(), this.currentY);
-                    // The checksum reuses the earlier value (100) rather than symbolIndex.
-                    checkSum1 += value * weight;
-                    checkSum2 += value * (weight + 1);
+                    checkSum1 += symbolIndex * weight;
+                    checkSum2 += symbolIndex * (weight + 1);
                 }
             }
             else
