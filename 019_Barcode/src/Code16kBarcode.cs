@@ -115,7 +115,6 @@ internal sealed partial class Code16kBarcode : BarcodeBase {
                         value = 100;
                         firstSum += value * weight;
                         secondSum += value * (weight + 1);
-                        weight++;
                         AddPattern(patterns[100], EmbeddedResourceStrings.GetString(821041399), GetBarHeight(), currentY);
                         pendingShift = true;
                         index -= 2;
