@@ -618,7 +618,7 @@ internal class DataBarExpandedSymbol : SymbolBase
                             if (Check_RSSE_N(idents[index]) && Check_RSSE_N(idents[index + 1]) && Check_RSSE_N(idents[index + 2]) && Check_RSSE_N(idents[index + 3]) && Check_RSSE_N(idents[index + 4]) && (Barcode_Len - (index + 4)) >= 10)
                             {
                                 bool bool_lrgeTwo_Val = false;
-                                for (int inta = index + 4; inta <= index + 14; inta++)
+                                for (int inta = index + 4; inta <= index + 14 && inta < Barcode_Len; inta++)
                                 {
                                     if ((!Check_RSSE_N(idents[inta])) && (Check_RSSE_AIM(idents[inta])))
                                     {
@@ -897,7 +897,7 @@ internal class DataBarExpandedSymbol : SymbolBase
             String_1.Append(Convert_int_to_12bit_Binary(int.Parse(rawInput.Substring(9, 3)), 10));
             String_1.Append(Convert_int_to_12bit_Binary(int.Parse(rawInput.Substring(12, 3)), 10));
 
-            if (type == 4 && rawInput[20] == '3')
+            if (type == 4 && rawInput[19] == '3')
             {
                 // In this case 10000 is added to the weight, which separates it from the other
                 // decimal-indicator range within the same 15-bit field.
