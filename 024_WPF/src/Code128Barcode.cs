@@ -885,7 +885,7 @@ internal partial class Code128Barcode : BarcodeSymbology
             {
                 // A lone code set B character between A characters is shifted, so A stays active;
                 // otherwise the set changes to B.
-                if (GetCharClass(dataBytes[pos + 1]) == CharClass.CodeA && GetCharClass(dataBytes[pos + 2]) == CharClass.CodeB)
+                if (pos + 1 < len && GetCharClass(dataBytes[pos + 1]) == CharClass.CodeA && GetCharClass(dataBytes[pos + 2]) == CharClass.CodeB)
                 {
                     codewords[runs, x] = 98;
                     x++;
