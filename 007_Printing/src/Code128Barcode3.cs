@@ -333,9 +333,9 @@ internal partial class Code128Barcode3 : BarcodeSymbology2
 		this._lastCodeSet = CodeSet.A;
 		this._srcData.Clear();
 		this._srcData.AddRange(System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(thestring));
-		// The trailing 0 is a sentinel, so the lookahead reads at charIndex + 1 and + 2 stay
-		// inside the list. srcLen leaves it out, and WideCalculate sees it as a control character,
-		// which ends every digit run.
+		// The trailing 0 is a sentinel, so the lookahead read at charIndex + 1 stays inside the
+		// list (+ 2 is read only before it). srcLen leaves it out, and WideCalculate sees it as a
+		// control character, which ends every digit run.
 		this._srcData.Add(0);
 
 		int srcLen = this._srcData.Count - 1;
@@ -891,7 +891,7 @@ internal partial class Code128Barcode3 : BarcodeSymbology2
 			if (!toContinue && codeSet == CodeSet.A && this.WideCalculate(this._srcData[charIndex]) == CharClass.Extended)
 			{
 				//take next 2 chars into account
-				if (this.WideCalculate(this._srcData[charIndex + 1]) == CharClass.Special && this.WideCalculate(this._srcData[charIndex + 2]) == CharClass.Extended)
+				if (charIndex + 1 < srcLen && this.WideCalculate(this._srcData[charIndex + 1]) == CharClass.Special && this.WideCalculate(this._srcData[charIndex + 2]) == CharClass.Extended)
 				{
 					this._conv[row, squareSize] = 98;
 					squareSize++;

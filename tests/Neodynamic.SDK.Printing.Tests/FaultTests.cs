@@ -49,6 +49,18 @@ public class EncoderFaultTests
         Assert.Equal("0101111" + "0110001" + "0100011" + "0111101" + "0010011" + "0011001" + "0001011", new string(modules));
     }
 
+    // Codablock F: with set A active after the tab, a lowercase last character looked two bytes
+    // ahead, past the sentinel 0, for a lone shift, and threw. A symbol has 2 to 44 rows.
+    [Fact]
+    public void CodablockFEndsWithALowercaseAfterAControlCharacter()
+    {
+        Code128Barcode3 symbol = new Code128Barcode3();
+        symbol.SetModuleWidth(1);
+        symbol.SetBarcodeData("Lot\tb");
+        symbol.InitializeLayout();
+        Assert.InRange(symbol.GetRowCount(), 2, 44);
+    }
+
     private class MacroPdf417 : Pdf417Barcode
     {
         internal int[] DataCodewords()
