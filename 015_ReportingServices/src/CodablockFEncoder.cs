@@ -815,7 +815,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 
 			if (!done && mode == CodeMode.A && GetCharClass(data[pos]) == CharClass.ShiftB)
 			{
-				if (GetCharClass(data[pos + 1]) == CharClass.ShiftA && GetCharClass(data[pos + 2]) == CharClass.ShiftB)
+				if (pos + 1 < length && GetCharClass(data[pos + 1]) == CharClass.ShiftA && GetCharClass(data[pos + 2]) == CharClass.ShiftB)
 				{
 					blocks[row, column] = 98;
 					column++;
