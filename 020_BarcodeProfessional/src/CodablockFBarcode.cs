@@ -522,8 +522,8 @@ internal partial class CodablockFBarcode : BarcodeSymbology
 
     /// <summary>
     /// Fills codewords row by row from data, switching code sets as characters need and padding the
-    /// end. Relies on the sentinel 0 byte after the content so that look-ahead reads of pos + 1 and
-    /// pos + 2 stay in the list.
+    /// end. Relies on the sentinel 0 byte after the content so that look-ahead reads of pos + 1 stay
+    /// in the list; pos + 2 is read only when pos + 1 is content.
     /// </summary>
     private void BuildCodewords()
     {
@@ -810,7 +810,7 @@ internal partial class CodablockFBarcode : BarcodeSymbology
             // lowercase character uses the shift and stays in A. Otherwise it latches to code B.
             if ((!handled && (codeSet == CodeSet.A)) && (this.Classify(this.data[pos]) == CharClass.LowerCase))
             {
-                if ((this.Classify(this.data[pos + 1]) == CharClass.ControlChar) && (this.Classify(this.data[pos + 2]) == CharClass.LowerCase))
+                if ((pos + 1 < lastIndex) && (this.Classify(this.data[pos + 1]) == CharClass.ControlChar) && (this.Classify(this.data[pos + 2]) == CharClass.LowerCase))
                 {
                     this.codewords[row, col] = 0x62;
                     col++;
