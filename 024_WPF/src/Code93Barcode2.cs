@@ -99,8 +99,8 @@ internal sealed class Code93Barcode2 : BarcodeSymbology
                 if (key.Length == 3)
                 {
                     ch = key[2];
-                    // Weights are computed from the full-ASCII expansion even when full-ASCII mode
-                    // is off, so the check matches the expanded symbol sequence.
+                    // Weights are computed from the full-ASCII expansion in full-ASCII mode, so the
+                    // check matches the expanded symbol sequence.
                     list.Add((int) this.values[ch.ToString(CultureInfo.InvariantCulture)]);
                     list.Add((int) this.values[key.Substring(0, 2)]);
                 }
