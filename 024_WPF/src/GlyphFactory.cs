@@ -117,7 +117,7 @@ internal sealed class GlyphFactory
         p.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 4 * innerWidthMask, startY + 2 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)5 }));
         p.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 3.5 * innerWidthMask, startY + 1.5 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)3 }));
         // This ends at (3, 0.5), where the first arc began, which closes the contour.
-        p.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 3 * innerWidthMask, startY + 1.5 * innerHeightMask, startX + 3 * innerWidthMask, startY + 0.5 * innerHeightMask }));
+        p.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 3 * innerWidthMask, startY + innerHeightMask, startX + 3 * innerWidthMask, startY + 0.5 * innerHeightMask }));
         list.Add(p);
 
         return list;
@@ -547,7 +547,7 @@ internal sealed class GlyphFactory
         p1.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 5 * innerWidthMask, startY + 5.5 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)5 }));
         p1.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 4.5 * innerWidthMask, startY + 5 * innerHeightMask, startX + 1.5 * innerWidthMask, startY + 5 * innerHeightMask }));
         p1.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 1.5 * innerWidthMask, startY + 5 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)3 }));
-        p1.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + innerWidthMask, startY + 4 * innerHeightMask, startX + innerWidthMask, startY + 0.5 * innerHeightMask }));
+        p1.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + innerWidthMask, startY + 4.5 * innerHeightMask, startX + innerWidthMask, startY + 0.5 * innerHeightMask }));
         list.Add(p1);
 
         SymbolList p2 = new SymbolList();
@@ -556,7 +556,7 @@ internal sealed class GlyphFactory
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 5.5 * innerWidthMask, startY + innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)1 }));
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 6 * innerWidthMask, startY + 1.5 * innerHeightMask, startX + 6 * innerWidthMask, startY + 3.5 * innerHeightMask }));
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 6 * innerWidthMask, startY + 3.5 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)2 }));
-        p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 4.5 * innerWidthMask, startY + 4 * innerHeightMask, startX + 2.5 * innerWidthMask, startY + 4 * innerHeightMask }));
+        p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 5.5 * innerWidthMask, startY + 4 * innerHeightMask, startX + 2.5 * innerWidthMask, startY + 4 * innerHeightMask }));
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 2.5 * innerWidthMask, startY + 4 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)3 }));
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 2 * innerWidthMask, startY + 3.5 * innerHeightMask, startX + 2 * innerWidthMask, startY + 1.5 * innerHeightMask }));
         list.Add(p2);
@@ -660,7 +660,7 @@ internal sealed class GlyphFactory
         p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 4 * innerWidthMask, startY + innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)0 }));
         p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 4.5 * innerWidthMask, startY + 0.5 * innerHeightMask, startX + 6.5 * innerWidthMask, startY + 0.5 * innerHeightMask }));
         p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 6.5 * innerWidthMask, startY + 0.5 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)1 }));
-        p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 7 * innerWidthMask, startY + 0.5 * innerHeightMask, startX + 7 * innerWidthMask, startY + 4 * innerHeightMask }));
+        p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 7 * innerWidthMask, startY + innerHeightMask, startX + 7 * innerWidthMask, startY + 4 * innerHeightMask }));
         p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 7 * innerWidthMask, startY + 4 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)2 }));
         p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 6.5 * innerWidthMask, startY + 4.5 * innerHeightMask, startX + 4.5 * innerWidthMask, startY + 4.5 * innerHeightMask }));
         p3.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 4.5 * innerWidthMask, startY + 4.5 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)3 }));
@@ -709,7 +709,7 @@ internal sealed class GlyphFactory
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 7 * innerWidthMask, startY + 2.5 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)2 }));
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 6.5 * innerWidthMask, startY + 3 * innerHeightMask, startX + 4.5 * innerWidthMask, startY + 3 * innerHeightMask }));
         p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Arc, new object[] { startX + 4.5 * innerWidthMask, startY + 3 * innerHeightMask, 0.5 * innerWidthMask, 0.5 * innerHeightMask, (short)3 }));
-        p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 4 * innerWidthMask, startY + 3.5 * innerHeightMask, startX + 4 * innerWidthMask, startY + 0.5 * innerHeightMask }));
+        p2.GetSymbols().Add(new CommandInvocation(CommandInvocation.Command.Line, new object[] { startX + 4 * innerWidthMask, startY + 2.5 * innerHeightMask, startX + 4 * innerWidthMask, startY + 0.5 * innerHeightMask }));
         list.Add(p2);
 
         SymbolList p3 = new SymbolList();
