@@ -113,7 +113,7 @@ internal sealed class GlyphFactory
         c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 4 * dx, y + 4.5 * dy, x + 4 * dx, y + 2 * dy }));
         c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 4 * dx, y + 2 * dy, 0.5 * dx, 0.5 * dy, (short)5 }));
         c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 3.5 * dx, y + 1.5 * dy, 0.5 * dx, 0.5 * dy, (short)3 }));
-        c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 3 * dx, y + 1.5 * dy, x + 3 * dx, y + 0.5 * dy })); 
+        c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 3 * dx, y + dy, x + 3 * dx, y + 0.5 * dy })); 
         cs.Add(c);
 
         return cs;
@@ -519,7 +519,7 @@ internal sealed class GlyphFactory
         c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 5 * dx, y + 5.5 * dy, 0.5 * dx, 0.5 * dy, (short)5 }));
         c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 4.5 * dx, y + 5 * dy, x + 1.5 * dx, y + 5 * dy }));
         c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 1.5 * dx, y + 5 * dy, 0.5 * dx, 0.5 * dy, (short)3 }));
-        c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 1 * dx, y + 4 * dy, x + 1 * dx, y + 0.5 * dy }));
+        c.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 1 * dx, y + 4.5 * dy, x + 1 * dx, y + 0.5 * dy }));
         cs.Add(c);
 
         // The inner contour covers 2 to 6 across and 1 to 4 down, inside the outer outline's upper
@@ -530,7 +530,7 @@ internal sealed class GlyphFactory
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 5.5 * dx, y + 1 * dy, 0.5 * dx, 0.5 * dy, (short)1 }));
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 6 * dx, y + 1.5 * dy, x + 6 * dx, y + 3.5 * dy }));
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 6 * dx, y + 3.5 * dy, 0.5 * dx, 0.5 * dy, (short)2 }));
-        d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 4.5 * dx, y + 4 * dy, x + 2.5 * dx, y + 4 * dy }));
+        d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 5.5 * dx, y + 4 * dy, x + 2.5 * dx, y + 4 * dy }));
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 2.5 * dx, y + 4 * dy, 0.5 * dx, 0.5 * dy, (short)3 }));
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 2 * dx, y + 3.5 * dy, x + 2 * dx, y + 1.5 * dy }));
         cs.Add(d);
@@ -630,7 +630,7 @@ internal sealed class GlyphFactory
         f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 4 * dx, y + 1 * dy, 0.5 * dx, 0.5 * dy, (short)0 }));
         f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 4.5 * dx, y + 0.5 * dy, x + 6.5 * dx, y + 0.5 * dy }));
         f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 6.5 * dx, y + 0.5 * dy, 0.5 * dx, 0.5 * dy, (short)1 }));
-        f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 7 * dx, y + 0.5 * dy, x + 7 * dx, y + 4 * dy }));
+        f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 7 * dx, y + dy, x + 7 * dx, y + 4 * dy }));
         f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 7 * dx, y + 4 * dy, 0.5 * dx, 0.5 * dy, (short)2 }));
         f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 6.5 * dx, y + 4.5 * dy, x + 4.5 * dx, y + 4.5 * dy }));
         f.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 4.5 * dx, y + 4.5 * dy, 0.5 * dx, 0.5 * dy, (short)3 }));
@@ -676,7 +676,7 @@ internal sealed class GlyphFactory
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 7 * dx, y + 2.5 * dy, 0.5 * dx, 0.5 * dy, (short)2 }));
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 6.5 * dx, y + 3 * dy, x + 4.5 * dx, y + 3 * dy }));
         d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Arc, new object[] { x + 4.5 * dx, y + 3 * dy, 0.5 * dx, 0.5 * dy, (short)3 }));
-        d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 4 * dx, y + 3.5 * dy, x + 4 * dx, y + 0.5 * dy }));
+        d.GetElements().Add(new ArgumentPack(ArgumentPack.ArgumentInfo.Line, new object[] { x + 4 * dx, y + 2.5 * dy, x + 4 * dx, y + 0.5 * dy }));
         cs.Add(d);
 
         // The third piece covers 4 to 7 across and 6 to 9 down. It mirrors the second about row
