@@ -125,7 +125,7 @@ internal sealed class GlyphFactory
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (2.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
 		// The closing line ends at column 3, row 0.5, which is the first corner's point.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (1.5 * unitY)), (x + (3.0 * unitX)), (y + (0.5 * unitY)) }));
+		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (unitY)), (x + (3.0 * unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(outline);
 
 		return groups;
@@ -540,7 +540,7 @@ internal sealed class GlyphFactory
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (x + (1.5 * unitX)), (y + (5.0 * unitY)) }));
 		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (4.0 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
+		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (4.5 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(outline);
 
 		SegmentGroup inner = new SegmentGroup();
@@ -551,7 +551,7 @@ internal sealed class GlyphFactory
 		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
 		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (1.5 * unitY)), (x + (6.0 * unitX)), (y + (3.5 * unitY)) }));
 		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (4 * unitY)), (x + (2.5 * unitX)), (y + (4 * unitY)) }));
+		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (4 * unitY)), (x + (2.5 * unitX)), (y + (4 * unitY)) }));
 		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (4 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
 		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (3.5 * unitY)), (x + (2.0 * unitX)), (y + (1.5 * unitY)) }));
 
@@ -648,7 +648,7 @@ internal sealed class GlyphFactory
 		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
 		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (0.5 * unitY)), (x + (6.5 * unitX)), (y + (0.5 * unitY)) }));
 		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (0.5 * unitY)), (x + (7 * unitX)), (y + (4 * unitY)) }));
+		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (unitY)), (x + (7 * unitX)), (y + (4 * unitY)) }));
 		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (4 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
 		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (4.5 * unitY)), (x + (4.5 * unitX)), (y + (4.5 * unitY)) }));
 		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
@@ -691,7 +691,7 @@ internal sealed class GlyphFactory
 		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
 		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (3 * unitY)), (x + (4.5 * unitX)), (y + (3 * unitY)) }));
 		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (3.5 * unitY)), (x + (4 * unitX)), (y + (0.5 * unitY)) }));
+		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (2.5 * unitY)), (x + (4 * unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(second);
 
 		SegmentGroup third = new SegmentGroup();
