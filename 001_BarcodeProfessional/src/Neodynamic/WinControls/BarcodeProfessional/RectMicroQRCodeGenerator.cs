@@ -1026,6 +1026,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             else
             {
                 m_version = FindBestRMQRVersion(out bitLengths, out values, out capacityBits);
+                if (m_version == RectMicroQRCodeVersion.Auto)
+                    throw new BarcodeException(15000);
                 if (this.LastEciIndex > 0)
                 {
                     if (DataCapacityBits[ecIndex, this.LastEciIndex] >= DataCapacityBits[ecIndex, (int)m_version])
