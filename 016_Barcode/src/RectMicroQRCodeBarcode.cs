@@ -1028,6 +1028,8 @@ namespace Neodynamic.SDK.Barcode;
             else
             {
                 m_version = FindBestRMQRVersion(out bitLengths, out values, out capacityBits);
+                if (m_version == RectMicroQRCodeVersion.Auto)
+                    throw new BarcodeException(15000);
                 if (this.ActiveMode > 0)
                 {
                     if (DataCapacityBits[ecIndex, this.ActiveMode] >= DataCapacityBits[ecIndex, (int)m_version])
