@@ -1029,6 +1029,8 @@ namespace Neodynamic.Web.MVC.Barcode
             else
             {
                 m_version = FindBestRMQRVersion(out bitLengths, out values, out capacityBits);
+                if (m_version == RectMicroQRCodeVersion.Auto)
+                    throw new BarcodeException(15000);
                 if (this.Position > 0)
                 {
                     if (DataCapacityBits[ecIndex, this.Position] >= DataCapacityBits[ecIndex, (int)m_version])
