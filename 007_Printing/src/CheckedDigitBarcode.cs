@@ -49,7 +49,7 @@ internal sealed class CheckedDigitBarcode : BarcodeSymbology2
 		// The check digit makes the digit sum a multiple of ten: 123456 sums to 21, so the check
 		// digit is 9; a sum of 20 gives 0.
 		int checkDigit = 10 - (sum % 10) == 10 ? 0 : 10 - (sum % 10);
-		barCode += checkDigit.ToString();
+		barCode = barCode.Substring(0, 6) + checkDigit.ToString();
 
 		// The six data digits are emitted last-to-first, followed by the check digit.
 		for (index = 5; index >= 0; index--)
