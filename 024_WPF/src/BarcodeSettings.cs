@@ -2411,6 +2411,7 @@ internal sealed class BarcodeSettings {
         if(text != formattedText) unformattedText = text;
         text = formattedText = string.Format(textFormatPattern, unformattedText);
       }
+      bool startStopForBuild = GetDisplayStartStopChar();
 
       switch(GetSymbology()) {
         case Symbology.Codabar:
@@ -2516,9 +2517,8 @@ internal sealed class BarcodeSettings {
             BarcodeUtils.VinChecksumValidation(GetCode());
             symbol.SetInverted(false);
             ((Code39Encoder)symbol).SetExtendedMode(false);
-            // Changes the stored setting, not just this build, so the start/stop characters stay
-            // hidden after switching to another symbology.
-            SetDisplayStartStopChar(false);
+            // Off for this build only; the stored setting is kept.
+            startStopForBuild = false;
           } else {
             symbol.SetInverted(GetAddChecksum());
             ((Code39Encoder)symbol).SetExtendedMode(GetExtendedCode());
@@ -3587,7 +3587,7 @@ internal sealed class BarcodeSettings {
       // encoder set for the same option during its case.
       symbol.SetRightAligned(GetDisplayChecksum());
       symbol.SetShowGuards(GetDisplayGuardBars());
-      symbol.SetShowText(GetDisplayStartStopChar());
+      symbol.SetShowText(startStopForBuild);
       symbol.SetShowBorder(GetDisplayCode());
       symbol.SetAltBarHeight(ToInch(GetGuardBarHeight()));
       symbol.SetBarGap(ToInch(GetBarGap()));
