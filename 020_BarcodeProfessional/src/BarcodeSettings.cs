@@ -1978,6 +1978,7 @@ internal sealed class BarcodeSettings
                 this.dataText = this.formattedDataText = string.Format(this.dataTextFormat, this.unformattedDataText);
             }
 
+            bool displayChecksumForRender = this.DisplayChecksum;
             switch (this.Symbology2)
             {
                 case Symbology.Codabar:
@@ -2126,9 +2127,8 @@ internal sealed class BarcodeSettings
 
                         symbol.SetIsDrawn(false);
                         c_code39.SetExtendedMode(false);
-                        // Set through the property, so it stays off for later renders with other
-                        // symbologies.
-                        this.DisplayChecksum = false;
+                        // Off for this render only; the stored DisplayChecksum is kept.
+                        displayChecksumForRender = false;
                     }
                     else
                     {
@@ -3447,7 +3447,7 @@ internal sealed class BarcodeSettings
             // These settings apply to every symbology and must come after the switch, because they
             // act on whichever encoder was chosen.
             symbol.SetShowChecksum(this.ShowChecksum);
-            symbol.SetAutoSize(this.DisplayChecksum);
+            symbol.SetAutoSize(displayChecksumForRender);
             symbol.SetShowLabel(this.DisplayStartStopChar);
             symbol.SetFitToWidth(this.ShowText2);
             symbol.SetBarHeight(BarcodeHelpers.ToInches(this.Unit2, this.BarcodeHeight));
