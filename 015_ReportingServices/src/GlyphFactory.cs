@@ -105,10 +105,10 @@ internal sealed class GlyphFactory
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 3*xMil, y + 5.5*yMil, 0.5*xMil, 0.5*yMil, (short) 0 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 3.5*xMil, y + 5*yMil, 0.5*xMil, 0.5*yMil, (short) 6 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 4*xMil, y + 4.5*yMil, x + 4*xMil, y + 2*yMil }));
-        // Codes 5 then 3 bring the outline back to column 3 at row 1.5, above its starting arc.
+        // Codes 5 then 3 bring the outline back to column 3 at row 1, above its starting arc.
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 4*xMil, y + 2*yMil, 0.5*xMil, 0.5*yMil, (short) 5 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 3.5*xMil, y + 1.5*yMil, 0.5*xMil, 0.5*yMil, (short) 3 }));
-        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 3*xMil, y + 1.5*yMil, x + 3*xMil, y + 0.5*yMil }));
+        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 3*xMil, y + yMil, x + 3*xMil, y + 0.5*yMil }));
         glyphs.Add(outline);
 
         return glyphs;
@@ -484,7 +484,7 @@ internal sealed class GlyphFactory
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 5*xMil, y + 5.5*yMil, 0.5*xMil, 0.5*yMil, (short) 5 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 4.5*xMil, y + 5*yMil, x + 1.5*xMil, y + 5*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 1.5*xMil, y + 5*yMil, 0.5*xMil, 0.5*yMil, (short) 3 }));
-        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + xMil, y + 4*yMil, x + xMil, y + 0.5*yMil }));
+        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + xMil, y + 4.5*yMil, x + xMil, y + 0.5*yMil }));
         glyphs.Add(outer);
 
         // This counter sits in columns 2 to 6, rows 1 to 4.
@@ -495,7 +495,7 @@ internal sealed class GlyphFactory
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 5.5*xMil, y + yMil, 0.5*xMil, 0.5*yMil, (short) 1 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 6*xMil, y + 1.5*yMil, x + 6*xMil, y + 3.5*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 6*xMil, y + 3.5*yMil, 0.5*xMil, 0.5*yMil, (short) 2 }));
-        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 4.5*xMil, y + 4*yMil, x + 2.5*xMil, y + 4*yMil }));
+        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 5.5*xMil, y + 4*yMil, x + 2.5*xMil, y + 4*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 2.5*xMil, y + 4*yMil, 0.5*xMil, 0.5*yMil, (short) 3 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 2*xMil, y + 3.5*yMil, x + 2*xMil, y + 1.5*yMil }));
         glyphs.Add(inner);
@@ -590,7 +590,7 @@ internal sealed class GlyphFactory
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 4*xMil, y + yMil, 0.5*xMil, 0.5*yMil, (short) 0 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 4.5*xMil, y + 0.5*yMil, x + 6.5*xMil, y + 0.5*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 6.5*xMil, y + 0.5*yMil, 0.5*xMil, 0.5*yMil, (short) 1 }));
-        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 7*xMil, y + 0.5*yMil, x + 7*xMil, y + 4*yMil }));
+        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 7*xMil, y + yMil, x + 7*xMil, y + 4*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 7*xMil, y + 4*yMil, 0.5*xMil, 0.5*yMil, (short) 2 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 6.5*xMil, y + 4.5*yMil, x + 4.5*xMil, y + 4.5*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 4.5*xMil, y + 4.5*yMil, 0.5*xMil, 0.5*yMil, (short) 3 }));
@@ -635,7 +635,7 @@ internal sealed class GlyphFactory
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 7*xMil, y + 2.5*yMil, 0.5*xMil, 0.5*yMil, (short) 2 }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 6.5*xMil, y + 3*yMil, x + 4.5*xMil, y + 3*yMil }));
         elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Arc, new object[] { x + 4.5*xMil, y + 3*yMil, 0.5*xMil, 0.5*yMil, (short) 3 }));
-        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 4*xMil, y + 3.5*yMil, x + 4*xMil, y + 0.5*yMil }));
+        elements.Add(new EncodingRequest(EncodingRequest.BarcodeKind.Line, new object[] { x + 4*xMil, y + 2.5*yMil, x + 4*xMil, y + 0.5*yMil }));
         glyphs.Add(upperRing);
 
         ElementContainer lowerRing = new ElementContainer();
