@@ -282,9 +282,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional{
 
 						Codewords.Clear();
 						Codewords.AddRange(shortest);
-						// Replaces the Auto setting with the winning type, so a later build on
-						// this instance uses that type directly.
-						CompactionType = shortestType;
+						// The winning type applies to this build only; the setting stays Auto.
 						break;
 				}
 
@@ -1173,6 +1171,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional{
 		protected int[] EncodeAuto(byte[] value, int initTC) {
 			ArrayList codeWords = new ArrayList();
 			int currTC = initTC;
+			textSubmode = 1;
 			int length = value.Length;
 			byte[] subGroup = null;
 			int numOfAlphas = 0;
