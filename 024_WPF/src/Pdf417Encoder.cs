@@ -324,9 +324,7 @@ internal class Pdf417Encoder : BarcodeSymbology
                     }
                     Codewords.Clear();
                     Codewords.AddRange(bestCodewords);
-                    // CompactionMode is overwritten with the winner, so a later render with the
-                    // same settings takes the fixed-compaction branch.
-                    CompactionMode = bestCompaction;
+                    // The winner applies to this render only; the setting stays Auto.
                     break;
             }
 
@@ -1110,6 +1108,7 @@ internal class Pdf417Encoder : BarcodeSymbology
     {
         ArrayList codewordTemp = new ArrayList();
         int mode = initialMode;
+        lastAssignedSubMode = TC_ALPHA;
         int length = data.Length;
         byte[] segment = null;
         int digitCount = 0;
