@@ -245,10 +245,9 @@ internal class Pdf417Encoder2:BarcodeBase
 					System.Collections.ArrayList best;
 					best=new System.Collections.ArrayList();
 					best.AddRange(Codewords);
-					var bestCompaction=Neodynamic.WinControls.BarcodeProfessional.Pdf417CompactionType.Auto;
 					// Auto keeps the mixed encoding unless a single mode is strictly shorter, so a
-					// tie keeps the earlier result. Compaction is overwritten with the winner, so
-					// later calls no longer run in Auto.
+					// tie keeps the earlier result. The winner applies to this call only; Compaction
+					// stays Auto.
 					foreach(Neodynamic.WinControls.BarcodeProfessional.Pdf417CompactionType candidate in System.Enum.GetValues(typeof(Neodynamic.WinControls.BarcodeProfessional.Pdf417CompactionType)))
 					{
 						Codewords.Clear();
@@ -275,7 +274,6 @@ internal class Pdf417Encoder2:BarcodeBase
 						{
 							best.Clear();
 							best.AddRange(Codewords);
-							bestCompaction=candidate;
 						}
 					}
 					Codewords.Clear();

@@ -299,7 +299,6 @@ internal class FrameTables : BarcodeBase
 					this.Codewords.AddRange(this.EncodeAuto(this.Content(), 1));
 					List<int> bestCodewords = new List<int>();
 					bestCodewords.AddRange(this.Codewords);
-					Pdf417CompactionType bestCompaction = Pdf417CompactionType.Auto;
 					// Tries every compaction the input allows. A candidate replaces the
 					// current best only if it is strictly shorter, so on a tie the mixed Auto
 					// result is kept.
@@ -334,7 +333,6 @@ internal class FrameTables : BarcodeBase
 						{
 							bestCodewords.Clear();
 							bestCodewords.AddRange(this.Codewords);
-							bestCompaction = candidate;
 						}
 					}
 					this.Codewords.Clear();

@@ -17,10 +17,6 @@ internal sealed class MaxiCodeEncoder
 
 	private static string[] codewordSymbols;
 
-	private static int[] codewords;
-
-	private static int codewordCount;
-
 	private static bool initialized;
 
 	/// <summary>
@@ -100,8 +96,6 @@ internal sealed class MaxiCodeEncoder
 			ResourceStrings.GetString(-1709360606),
 			ResourceStrings.GetString(-1709360596)
 		};
-		MaxiCodeEncoder.codewords = new int[100];
-		MaxiCodeEncoder.codewordCount = 0;
 		MaxiCodeEncoder.initialized = false;
 	}
 

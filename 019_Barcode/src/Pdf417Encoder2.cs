@@ -348,8 +348,6 @@ internal class Pdf417Encoder2 : BarcodeBase
 
 				tmpCodeWird1.AddRange(Codewords);
 
-				Pdf417CompactionType mode = Pdf417CompactionType.Auto;
-
 				// Auto keeps the mixed encoding unless a single mode gives strictly fewer
 				// codewords; text and numeric are tried only when the whole data matches their
 				// pattern.
@@ -380,7 +378,6 @@ internal class Pdf417Encoder2 : BarcodeBase
 					{
 						tmpCodeWird1.Clear();
 						tmpCodeWird1.AddRange(Codewords);
-						mode = currType;
 					}
 				}
 

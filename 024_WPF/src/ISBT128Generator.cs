@@ -10,10 +10,6 @@ internal sealed class TrackingCodeEncoder
     private static string coder128;
     private static string c2;
     private static string[] c7;
-    private static int[] dataWords;
-
-    private static int padCount;
-
     private static bool isGFInverseInited;
 
     static TrackingCodeEncoder()
@@ -32,13 +28,9 @@ internal sealed class TrackingCodeEncoder
                               StringTable.GetCachedString(-809522779), StringTable.GetCachedString(-809522765), StringTable.GetCachedString(-809522759), StringTable.GetCachedString(-809522809), StringTable.GetCachedString(-809522803), StringTable.GetCachedString(-809522789), StringTable.GetCachedString(-809523103), StringTable.GetCachedString(-809523089),
                               StringTable.GetCachedString(-809523083), StringTable.GetCachedString(-809523133), StringTable.GetCachedString(-809523127), StringTable.GetCachedString(-809523113), StringTable.GetCachedString(-809523107), StringTable.GetCachedString(-809523157), StringTable.GetCachedString(-809523151), StringTable.GetCachedString(-809523137) };
 
-        // Shared buffer of data words; CalcRSCode reads only the first padCount entries.
-        dataWords = new int[100];
-
         coder128 = StringTable.GetCachedString(-809522329);
         c2 = StringTable.GetCachedString(-809522308);
 
-        padCount = 0;
         isGFInverseInited = false;
     }
 

@@ -290,7 +290,6 @@ internal class Pdf417Encoder : BarcodeSymbology
 
                     //keep the compaction that takes the fewest codewords
                     ArrayList bestCodewords = new ArrayList();
-                    Pdf417CompactionType bestCompaction = Pdf417CompactionType.Auto;
                     bestCodewords.AddRange(Codewords);
                     foreach (Pdf417CompactionType compaction in Enum.GetValues(typeof(Pdf417CompactionType)))
                     {
@@ -319,7 +318,6 @@ internal class Pdf417Encoder : BarcodeSymbology
                         {
                             bestCodewords.Clear();
                             bestCodewords.AddRange(Codewords);
-                            bestCompaction = compaction;
                         }
                     }
                     Codewords.Clear();

@@ -15,10 +15,6 @@ namespace Neodynamic.ReportingServices
 
 		private static string[] barTriples;
 
-		private static int[] codewords;
-
-		private static int codewordCount;
-
 		private static bool initialized;
 
 		static MaxiCodeEncoder()
@@ -93,8 +89,6 @@ namespace Neodynamic.ReportingServices
 			triples[62] = "332";
 			triples[63] = "333";
 			barTriples = triples;
-			codewords = new int[100];
-			codewordCount = 0;
 			initialized = false;
 		}
 

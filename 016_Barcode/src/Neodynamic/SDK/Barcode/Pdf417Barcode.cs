@@ -295,7 +295,6 @@ namespace Neodynamic.SDK.Barcode
 						this.Codewords.AddRange(this.EncodeAuto(this.nd(), 1));
 						ArrayList bestCodewords = new ArrayList();
 						bestCodewords.AddRange(this.Codewords);
-						Pdf417CompactionType bestCompaction = Pdf417CompactionType.Auto;
 						// Tries every compaction the input allows. A candidate replaces the
 						// current best only if it is strictly shorter, so on a tie the mixed Auto
 						// result is kept.
@@ -330,7 +329,6 @@ namespace Neodynamic.SDK.Barcode
 							{
 								bestCodewords.Clear();
 								bestCodewords.AddRange(this.Codewords);
-								bestCompaction = candidate;
 							}
 						}
 						this.Codewords.Clear();

@@ -244,7 +244,6 @@ namespace Neodynamic.WebControls.BarcodeProfessional{
 					default:
 						Codewords.AddRange(EncodeAuto(GetValueText(), 1));
 						ArrayList shortest = new ArrayList();
-						Pdf417CompactionType shortestType = Pdf417CompactionType.Auto;
 						shortest.AddRange(Codewords);
 						// Tries every fixed compaction that the data allows and keeps the strict
 						// minimum. On a tie the automatic result wins, because it was stored
@@ -275,7 +274,6 @@ namespace Neodynamic.WebControls.BarcodeProfessional{
 							if (Codewords.Count < shortest.Count) {
 								shortest.Clear();
 								shortest.AddRange(Codewords);
-								shortestType = type;
 							}
 
 						}
