@@ -1,5 +1,5 @@
 // Hidden-string lookup (see README). Part 001's decoder (ResourceStrings.cs.cs) reads an embedded
-// string table that is not in the sources; per the build plan nothing is decoded and the decoder
+// string table that is not in the sources; nothing is decoded and the decoder
 // stays out of the build: the lookup throws NotSupportedException naming its missing table.
 internal static class ResourceStrings
 {

@@ -1,7 +1,7 @@
 // Hidden-string lookups (see README). The decoders of parts 004 (StringResolver), 006
 // (StringResources) and 007 (ResourceStrings2) read string tables that are not in the sources,
-// and part 008's LookupString and the embedded watermark font are missing. Per the build plan
-// nothing is decoded: each lookup throws NotSupportedException naming its missing table.
+// and part 008's LookupString and the embedded watermark font are missing. Nothing
+// is decoded: each lookup throws NotSupportedException naming its missing table.
 
 internal static class StringResolver
 {

@@ -1,6 +1,6 @@
 // Hidden-string lookup (see README). Part 013 reads its texts, validation patterns and bar pattern
 // tables through StringTable.Get, StringTable.GetString and StringTable.abv by numeric id; the
-// table and its decoder are not in the sources, and per the build plan nothing is decoded, so these
+// table and its decoder are not in the sources, and nothing is decoded, so these
 // members throw NotSupportedException naming the missing table.
 
 internal static class StringTable

@@ -1,6 +1,6 @@
 // Hidden-string lookup (see README). Part 014 reads its texts, validation patterns and bar
 // pattern tables through ResourceStrings.GetString(id), whose decoder and data are not in the
-// sources; per the build plan nothing is decoded, so this lookup stands in for it and throws
+// sources; nothing is decoded, so this lookup stands in for it and throws
 // NotSupportedException naming the missing table.
 
 internal static class ResourceStrings

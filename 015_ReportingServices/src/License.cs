@@ -41,7 +41,7 @@ internal static class LicenseKeyStore
 
 /// <summary>
 /// Hidden strings of the licence notice (encoded byte tables and a key marker that are not in the
-/// sources). Per the build plan nothing is decoded: each member throws NotSupportedException.
+/// sources). Nothing is decoded: each member throws NotSupportedException.
 /// </summary>
 internal static class LicenseConstants
 {

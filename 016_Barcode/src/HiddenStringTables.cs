@@ -1,6 +1,6 @@
 // Hidden-string lookups (see README). Part 016 reads its texts (messages, XML and
 // serialization names, EPS and SVG markup) through numeric ids whose string tables are
-// not in the sources. Per the build plan nothing is decoded: each lookup throws
+// not in the sources. Nothing is decoded: each lookup throws
 // NotSupportedException naming its missing table.
 namespace Neodynamic.SDK.Barcode;
 

@@ -1,5 +1,5 @@
 // Hidden-string lookup (see README). Part 017 reads its UI texts through numeric ids whose string
-// table is not in the sources. Per the build plan nothing is decoded: the lookup throws
+// table is not in the sources. Nothing is decoded: the lookup throws
 // NotSupportedException naming its missing table.
 namespace Neodynamic.SDK.Barcode;
 

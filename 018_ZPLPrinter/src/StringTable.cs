@@ -1,5 +1,5 @@
 // Hidden-string lookup of the ZPL printer emulator (see README). Its decoder and string table
-// (ids about -1374.0M and -1373.9M) are not in the sources. Per the build plan nothing is
+// (ids about -1374.0M and -1373.9M) are not in the sources. Nothing is
 // decoded: each lookup throws NotSupportedException naming the missing table.
 
 internal static class StringTable

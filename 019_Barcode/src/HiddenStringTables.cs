@@ -1,6 +1,6 @@
 // Hidden-string lookup (see README). EmbeddedResourceStrings.cs decodes a string table from an
-// embedded resource that is not in the sources, with runtime helpers that are not either; per the
-// build plan nothing is decoded, so this lookup stands in for it and throws NotSupportedException
+// embedded resource that is not in the sources, with runtime helpers that are not either; nothing
+// is decoded, so this lookup stands in for it and throws NotSupportedException
 // naming the missing table.
 
 internal static class EmbeddedResourceStrings

@@ -1,6 +1,6 @@
 // Hidden-string lookup (see README). The decoder in ResourceStrings.cs reads an embedded string
 // table that is not in the sources, keyed on the signed assembly and on a token check
-// (LicenseGuard) that no part holds. Per the build plan nothing is decoded: the lookup throws
+// (LicenseGuard) that no part holds. Nothing is decoded: the lookup throws
 // NotSupportedException naming its missing table, and ResourceStrings.cs stays out of the build.
 
 internal static class ResourceStrings

@@ -2,8 +2,8 @@ using System;
 
 // Hidden-string lookups of the ImageDraw controls (see README). The code reads its XML element and
 // attribute names, query-string and appSettings keys, MIME types, file extensions and messages
-// through numeric-id lookups and obfuscated key holders whose data is not in the sources. Per the
-// build plan nothing is decoded: each lookup throws NotSupportedException naming its missing table.
+// through numeric-id lookups and obfuscated key holders whose data is not in the sources. Nothing
+// is decoded: each lookup throws NotSupportedException naming its missing table.
 
 internal static class StringTable
 {

@@ -1,5 +1,5 @@
 // Hidden-string lookup (see README). Part 023 reads its texts through its own string table
-// (ids about -1963.4M), whose class and data are not in the sources; per the build plan nothing
+// (ids about -1963.4M), whose class and data are not in the sources; nothing
 // is decoded: the lookup throws NotSupportedException naming its missing table.
 internal static class ResourceStrings
 {

@@ -5,7 +5,7 @@ using System.Reflection;
 using Neodynamic.SDK.Printing;
 using Xunit;
 
-// Faults that gave a wrong result on good input (issue 20), each read back by an independent
+// Faults that gave a wrong result on good input, each read back by an independent
 // decoder or checked against the symbology's standard.
 public class EncoderFaultTests
 {

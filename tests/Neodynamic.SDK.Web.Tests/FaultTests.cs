@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Neodynamic.SDK.Web.Tests
 {
-	// The printer part of a print job read back the way it is written (issue 20).
+	// The printer part of a print job read back the way it is written.
 	public class ClientPrinterRoundTripTests
 	{
 		static ClientPrinter RoundTrip(ClientPrinter cp)

@@ -55,7 +55,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional.Tests
 		}
 	}
 
-	// The faults of faults-019-020-021.md that belong to part 020.
+	// Faults of part 020 that gave a wrong result, each through the control's own calls.
 	public class FaultTests
 	{
 		[Fact]

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using Neodynamic.WebControls.ImageDraw;
 using Xunit;
 
-// Faults of part 022 mended in the build (shared/notes/faults-022.md), through the public calls
+// Faults of part 022 mended in the build, through the public calls
 // that reach them.
 public class FaultTests
 {

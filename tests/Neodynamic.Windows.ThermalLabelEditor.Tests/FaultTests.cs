@@ -2,7 +2,7 @@ using Neodynamic.SDK.Printing;
 using Neodynamic.Windows.ThermalLabelEditor;
 using Xunit;
 
-// Faults on the editor helpers that the label app calls (issue 21).
+// Faults on the editor helpers that the label app calls.
 public class EditorHelperFaultTests
 {
     // A font in another unit is converted to points for GDI: a quarter inch is 18 points.

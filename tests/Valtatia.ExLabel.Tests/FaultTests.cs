@@ -15,7 +15,7 @@ using Xunit;
 // The dialogs share one UI thread and the tests share the app's settings, so they run one by one.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Faults on the label app's job paths (issue 21), each run through the app's own class or dialog.
+// Faults on the label app's job paths, each run through the app's own class or dialog.
 public class CommandLineFaultTests
 {
     [Fact]
