@@ -210,10 +210,10 @@ internal sealed class BarcodePainter
 
 					for (int j=0; j < totalVectorsSets; j++)
 					{
-						totalVectors = vl[j].dvq().Count;
+						totalVectors = vl[j].GetElements().Count;
 						for (int i=0; i < totalVectors; i++)
 						{
-							v = vl[j].dvq()[i];
+							v = vl[j].GetElements()[i];
 							if (v.GetStage() == RenderContext.RenderStage.Arc)
 								DrawArc(path, v);
 							else if (v.GetStage() == RenderContext.RenderStage.Line)

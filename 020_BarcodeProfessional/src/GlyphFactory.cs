@@ -40,23 +40,23 @@ internal sealed class GlyphFactory
 		// The selector is cast to short, so it is boxed as Int16. A plain integer literal would
 		// box as Int32, and unboxing that with a short cast throws. Corner entries carry: point,
 		// extent on x, extent on y, selector.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { x, y + (2.0 * unitY), (2.0 * unitX), (2.0 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { x, y + (2.0 * unitY), (2.0 * unitX), (2.0 * unitY), (short)0 }));
 		// Line entries carry start x, start y, end x, end y, all as boxed doubles.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), y, (x + (5.0 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), y, (x + (5.0 * unitX)), y }));
 		// This corner is placed at the end point of the top edge, column 5, row 0. The right edge
 		// then starts two units away on both axes, at column 7, row 2, which matches the two-unit
 		// extents.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), y, (2.0 * unitX), (2.0 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), y, (2.0 * unitX), (2.0 * unitY), (short)1 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (2.0 * unitY)), (x + (7.0 * unitX)), (y + (7.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (7.0 * unitY)), (2.0 * unitX), (2.0 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (2.0 * unitY)), (x + (7.0 * unitX)), (y + (7.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (7.0 * unitY)), (2.0 * unitX), (2.0 * unitY), (short)2 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (9.0 * unitY)), (x + (2.0 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (9.0 * unitY)), (2.0 * unitX), (2.0 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (9.0 * unitY)), (x + (2.0 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (9.0 * unitY)), (2.0 * unitX), (2.0 * unitY), (short)3 }));
 
 		// The closing line ends at column 0, row 2, which is where the first corner is placed, so
 		// the outline is closed. The walk order is top edge, right edge, bottom edge, left edge.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { x, (y + (7.0 * unitY)), x, (y + (2.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { x, (y + (7.0 * unitY)), x, (y + (2.0 * unitY)) }));
 		groups.Add(outline);
 
 		// The inner loop follows the same order with every edge moved one unit inward. For
@@ -65,17 +65,17 @@ internal sealed class GlyphFactory
 		// One-unit extents keep the inner corners concentric with the outer ones. Both the outer
 		// top-left turn (column 0, row 2 to column 2, row 0) and this one (column 1, row 2 to
 		// column 2, row 1) are centred on column 2, row 2.
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + unitX), (y + (2.0 * unitY)), unitX, unitY, (short)0 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + unitY), (x + (5.0 * unitX)), (y + unitY) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + unitY), unitX, unitY, (short)1 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + unitX), (y + (2.0 * unitY)), unitX, unitY, (short)0 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + unitY), (x + (5.0 * unitX)), (y + unitY) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + unitY), unitX, unitY, (short)1 }));
 
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (2.0 * unitY)), (x + (6.0 * unitX)), (y + (7.0 * unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (7.0 * unitY)), unitX, unitY, (short)2 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (2.0 * unitY)), (x + (6.0 * unitX)), (y + (7.0 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (7.0 * unitY)), unitX, unitY, (short)2 }));
 
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (8.0 * unitY)), (x + (2.0 * unitX)), (y + (8.0 * unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (8.0 * unitY)), unitX, unitY, (short)3 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (8.0 * unitY)), (x + (2.0 * unitX)), (y + (8.0 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (8.0 * unitY)), unitX, unitY, (short)3 }));
 
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + unitX), (y + (7.0 * unitY)), (x + unitX), (y + (2.0 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + unitX), (y + (7.0 * unitY)), (x + unitX), (y + (2.0 * unitY)) }));
 		// Callers get the outer loop at index 0 and the inner loop at index 1.
 		groups.Add(inner);
 
@@ -105,27 +105,27 @@ internal sealed class GlyphFactory
 		SegmentGroup outline = new SegmentGroup();
 		// This half-unit corner at column 3, row 0.5 is followed by a line starting at column 3.5,
 		// row 0. That is half a unit along each axis, matching its extents.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), y, (x + (4.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (0.5 * unitY)), (x + (5.0 * unitX)), (y + (4.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (5.0 * unitY)), (x + (6.5 * unitX)), (y + (5.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (3.5 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (8.5 * unitY)), (x + (3.0 * unitX)), (y + (5.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), y, (x + (4.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (0.5 * unitY)), (x + (5.0 * unitX)), (y + (4.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (5.0 * unitY)), (x + (6.5 * unitX)), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (3.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (8.5 * unitY)), (x + (3.0 * unitX)), (y + (5.5 * unitY)) }));
 		// Two corners follow each other with no line in between. The first ends at column 3.5, row
 		// 5, which is exactly where the second one is placed, so the path does not jump.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (4.5 * unitY)), (x + (4.0 * unitX)), (y + (2.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (2.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (4.5 * unitY)), (x + (4.0 * unitX)), (y + (2.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (2.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
 		// The closing line ends at column 3, row 0.5, which is the first corner's point.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (unitY)), (x + (3.0 * unitX)), (y + (0.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (unitY)), (x + (3.0 * unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(outline);
 
 		return groups;
@@ -150,29 +150,29 @@ internal sealed class GlyphFactory
 		// This corner sits one unit below the top edge, and the next line starts directly above it
 		// at column 3.5, row 0. The turn covers a full unit on y and none on x, even though its
 		// extents are half a unit.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), y, (x + (6.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (4.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (x + (4.5 * unitX)), (y + (5.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (5.5 * unitY)), (x + (4.0 * unitX)), (y + (7.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (8.0 * unitY)), (x + (6.5 * unitX)), (y + (8.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), y, (x + (6.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (4.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (x + (4.5 * unitX)), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (5.5 * unitY)), (x + (4.0 * unitX)), (y + (7.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (8.0 * unitY)), (x + (6.5 * unitX)), (y + (8.0 * unitY)) }));
 		// This is the same kind of turn: from column 6.5, row 8 it reaches the bottom edge at
 		// column 6.5, row 9.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)9 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (3.5 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (8.5 * unitY)), (x + (3.0 * unitX)), (y + (4.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (4.0 * unitY)), (x + (5.5 * unitX)), (y + (4.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (3.5 * unitY)), (x + (6.0 * unitX)), (y + (1.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)9 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (3.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (8.5 * unitY)), (x + (3.0 * unitX)), (y + (4.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (4.0 * unitY)), (x + (5.5 * unitX)), (y + (4.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (3.5 * unitY)), (x + (6.0 * unitX)), (y + (1.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
 		// The closing line ends at column 3.5, row 1, where the first corner is placed.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (unitY)), (x + (3.5 * unitX)), (y + (unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (unitY)), (x + (3.5 * unitX)), (y + (unitY)) }));
 		groups.Add(outline);
 
 		return groups;
@@ -195,32 +195,32 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup outline = new SegmentGroup();
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), y, (x + (5.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (0.5 * unitY)), (x + (6.0 * unitX)), (y + (4.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), y, (x + (5.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (0.5 * unitY)), (x + (6.0 * unitX)), (y + (4.0 * unitY)) }));
 		// Two corners in a row step the right edge out from column 6 to column 7. The first ends
 		// at column 6.5, row 4.5, where the second is placed, and the second ends at column 7, row
 		// 5.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.0 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (2.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.0 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (2.5 * unitX)), (y + (9.0 * unitY)) }));
 		// From column 2.5, row 9 this turn goes a full unit up to row 8 with no change in x. The
 		// turn at row 5 below goes up to row 4 in the same way.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (x + (4.5 * unitX)), (y + (8.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (7.5 * unitY)), (x + (5.0 * unitX)), (y + (5.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (x + (2.5 * unitX)), (y + (5.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (4.0 * unitY)), (x + (4.5 * unitX)), (y + (4.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (3.5 * unitY)), (x + (5.0 * unitX)), (y + (1.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (unitY)), (x + (2.5 * unitX)), (y + (unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (x + (4.5 * unitX)), (y + (8.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (7.5 * unitY)), (x + (5.0 * unitX)), (y + (5.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (x + (2.5 * unitX)), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (4.0 * unitY)), (x + (4.5 * unitX)), (y + (4.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (3.5 * unitY)), (x + (5.0 * unitX)), (y + (1.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (unitY)), (x + (2.5 * unitX)), (y + (unitY)) }));
 		groups.Add(outline);
 
 		return groups;
@@ -243,29 +243,29 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup outline = new SegmentGroup();
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (2.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (0.5 * unitY)), (x + (3.0 * unitX)), (y + (5.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (2.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (0.5 * unitY)), (x + (3.0 * unitX)), (y + (5.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (6.0 * unitY)), (x + (4.5 * unitX)), (y + (6.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (6.0 * unitY)), (x + (4.5 * unitX)), (y + (6.0 * unitY)) }));
 		// These two back-to-back corners carry the edge from row 6 up to row 5. The first ends at
 		// column 5, row 5.5, where the second begins, and the second ends at column 5.5, row 5.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (6.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (5.0 * unitY)), (x + (6.5 * unitX)), (y + (5.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (5.5 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (8.5 * unitY)), (x + (5.0 * unitX)), (y + (7.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (7.0 * unitY)), (x + (1.5 * unitX)), (y + (7.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (7.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (6.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (5.0 * unitY)), (x + (6.5 * unitX)), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (5.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (8.5 * unitY)), (x + (5.0 * unitX)), (y + (7.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (7.0 * unitY)), (x + (1.5 * unitX)), (y + (7.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (7.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
 		// The closing line ends at column 1, row 0.5, which is the first corner's point.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (6.5 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (6.5 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
 
 		groups.Add(outline);
 
@@ -290,30 +290,30 @@ internal sealed class GlyphFactory
 		}
 
 		SegmentGroup outline = new SegmentGroup();
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), y, (x + (6.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), y, (x + (6.5 * unitX)), y }));
 		// From column 6.5, row 0 this turn drops a full unit to row 1 with no change in x. That
 		// turns the top edge back toward the left.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)9 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (unitY)), (x + (3.5 * unitX)), (y + (unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (1.5 * unitY)), (x + (3.0 * unitX)), (y + (3.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)9 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (unitY)), (x + (3.5 * unitX)), (y + (unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (1.5 * unitY)), (x + (3.0 * unitX)), (y + (3.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (4.0 * unitY)), (x + (6.5 * unitX)), (y + (4.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (4.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (2.5 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (x + (5.5 * unitX)), (y + (8.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (7.5 * unitY)), (x + (6.0 * unitX)), (y + (5.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (5.0 * unitY)), (x + (2.5 * unitX)), (y + (5.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (4.0 * unitY)), (x + (6.5 * unitX)), (y + (4.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (4.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (2.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)8 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (x + (5.5 * unitX)), (y + (8.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (7.5 * unitY)), (x + (6.0 * unitX)), (y + (5.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (5.0 * unitY)), (x + (2.5 * unitX)), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
 		// The closing line ends at column 2, row 0.5, where the first corner is placed.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (4.5 * unitY)), (x + (2 * unitX)), (y + (0.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (4.5 * unitY)), (x + (2 * unitX)), (y + (0.5 * unitY)) }));
 
 		groups.Add(outline);
 
@@ -336,39 +336,39 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup outline = new SegmentGroup();
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (4.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (0.5 * unitY)), (x + (5.0 * unitX)), (y + (2.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (4.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (0.5 * unitY)), (x + (5.0 * unitX)), (y + (2.0 * unitY)) }));
 		// From column 5, row 2 this turn goes a full unit left to column 4 with no change in y.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (2.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (2.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (2.0 * unitY)), (x + (4.0 * unitX)), (y + (1.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (x + (2.5 * unitX)), (y + (unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (1.5 * unitY)), (x + (2.0 * unitX)), (y + (4.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (x + (6.5 * unitX)), (y + (5.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (1.5 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (8.5 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (2.0 * unitY)), (x + (4.0 * unitX)), (y + (1.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (x + (2.5 * unitX)), (y + (unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (1.5 * unitY)), (x + (2.0 * unitX)), (y + (4.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (x + (6.5 * unitX)), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (1.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (8.5 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(outline);
 
 		SegmentGroup inner = new SegmentGroup();
 		// The inner loop spans columns 2 to 6 and rows 6 to 8. That is one unit inside the outer
 		// loop's edges at column 1, column 7, row 5 and row 9.
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (6.0 * unitY)), (x + (5.5 * unitX)), (y + (6.0 * unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (6.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (6.5 * unitY)), (x + (6.0 * unitX)), (y + (7.5 * unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (8.0 * unitY)), (x + (2.5 * unitX)), (y + (8.0 * unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (7.5 * unitY)), (x + (2 * unitX)), (y + (6.5 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (6.0 * unitY)), (x + (5.5 * unitX)), (y + (6.0 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (6.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (6.5 * unitY)), (x + (6.0 * unitX)), (y + (7.5 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (8.0 * unitY)), (x + (2.5 * unitX)), (y + (8.0 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (7.5 * unitY)), (x + (2 * unitX)), (y + (6.5 * unitY)) }));
 		groups.Add(inner);
 
 		// Callers get the outer loop at index 0 and the inner loop at index 1.
@@ -391,10 +391,10 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup outline = new SegmentGroup();
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), y, (x + (6.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (3.65 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), y, (x + (6.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (3.65 * unitY)) }));
 		// dx and dy are the x and y offsets of the 45° point on an ellipse with radii unitX / 2
 		// and unitY / 2. At the default unit both come to about 0.0065 × 0.70711 ≈ 0.0045962. The
 		// cast to float keeps about seven significant digits, and the values are widened back to
@@ -403,37 +403,37 @@ internal sealed class GlyphFactory
 		float dy = (float)(Math.Sin(pi / 4) * (unitY / 2));
 
 		float dx = (float)(Math.Cos(pi / 4) * (unitX / 2));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (3.65 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)12 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (3.65 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)12 }));
 
 		// The diagonal starts at column 6.5 plus dx, row 3.65 plus dy. That point and the
 		// preceding corner's point (column 7, row 3.65) both lie on the same half-unit ellipse
 		// centred at column 6.5, row 3.65, 45° apart. Moving row 3.65 means moving both this start
 		// and the corner above it together.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX) + dx), (y + (3.65 * unitY) + dy), (x + (5.5 * unitX)), (y + (4.5 * unitY) + ((0.5 * unitY) - dy)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (4.5 * unitY) + ((0.5 * unitY) - dy)), (0.5 * unitX), (0.5 * unitY), (short)13 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX) + dx), (y + (3.65 * unitY) + dy), (x + (5.5 * unitX)), (y + (4.5 * unitY) + ((0.5 * unitY) - dy)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (4.5 * unitY) + ((0.5 * unitY) - dy)), (0.5 * unitX), (0.5 * unitY), (short)13 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (5.15 * unitY)), (x + (5.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (5.15 * unitY)), (x + (5.0 * unitX)), (y + (8.5 * unitY)) }));
 		// From column 5, row 8.5 this turn goes a full unit left to column 4. It joins the two
 		// vertical sides of the lower stroke.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (8.5 * unitY)), (x + (4.0 * unitX)), (y + (4.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)14 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (8.5 * unitY)), (x + (4.0 * unitX)), (y + (4.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)14 }));
 
 		// Both ends of this diagonal sit on half-unit ellipses. The start is offset by minus dx,
 		// minus dy from the centre at column 4.5, row 4.5. The end is offset by plus dx, plus dy
 		// from the centre at column 5.5, row 3. Changing the unit changes dx and dy, so these ends
 		// follow the scale.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX) + (0.5 * unitX - dx)), (y + (4.5 * unitY) - dy), (x + (5.5 * unitX) + dx), (y + (3 * unitY) + dy) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)15 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX) + (0.5 * unitX - dx)), (y + (4.5 * unitY) - dy), (x + (5.5 * unitX) + dx), (y + (3 * unitY) + dy) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)15 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (3 * unitY) - (0.5 * unitY)), (x + (6.0 * unitX)), (y + (1.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (unitY)), (x + (3.5 * unitX)), (y + (unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (1.5 * unitY)), (x + (3.0 * unitX)), (y + (2.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (3 * unitY) - (0.5 * unitY)), (x + (6.0 * unitX)), (y + (1.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (unitY)), (x + (3.5 * unitX)), (y + (unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)4 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (1.5 * unitY)), (x + (3.0 * unitX)), (y + (2.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
 		// The closing line ends at column 2, row 0.5, which is the first corner's point.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (2.5 * unitY)), (x + (2.0 * unitX)), (y + (0.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (2.5 * unitY)), (x + (2.0 * unitX)), (y + (0.5 * unitY)) }));
 
 		groups.Add(outline);
 
@@ -457,53 +457,53 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup outline = new SegmentGroup();
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (5.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (0.5 * unitY)), (x + (6.0 * unitX)), (y + (4.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (5.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (0.5 * unitY)), (x + (6.0 * unitX)), (y + (4.0 * unitY)) }));
 		// Two corners in a row step the right edge out from column 6 to column 7 between rows 4
 		// and 5.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)7 }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.0 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (0.5 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (8.5 * unitY)), (x), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (5.0 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (0.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (8.5 * unitY)), (x), (y + (5.0 * unitY)) }));
 		// Two corners in a row step the left edge in from column 0 to column 1 between rows 5 and
 		// 4.
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (4.0 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)6 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (4.0 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(outline);
 
 		SegmentGroup upperInner = new SegmentGroup();
 		// The upper inner loop spans columns 2 to 5. That is one unit inside the outer loop's
 		// upper edges at columns 1 and 6.
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (x + (4.5 * unitX)), (y + (unitY)) }));
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (1.5 * unitY)), (x + (5.0 * unitX)), (y + (3.5 * unitY)) }));
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (x + (4.5 * unitX)), (y + (unitY)) }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (1.5 * unitY)), (x + (5.0 * unitX)), (y + (3.5 * unitY)) }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
 
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (4.0 * unitY)), (x + (2.5 * unitX)), (y + (4.0 * unitY)) }));
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		upperInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (3.5 * unitY)), (x + (2.0 * unitX)), (y + (1.5 * unitY)) }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (4.0 * unitY)), (x + (2.5 * unitX)), (y + (4.0 * unitY)) }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		upperInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (3.5 * unitY)), (x + (2.0 * unitX)), (y + (1.5 * unitY)) }));
 
 		groups.Add(upperInner);
 
 		SegmentGroup lowerInner = new SegmentGroup();
 		// The lower inner loop spans the same columns 2 to 5. This leaves two units to the outer
 		// lower edges at columns 0 and 7.
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (x + (4.5 * unitX)), (y + (5.0 * unitY)) }));
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (x + (5.0 * unitX)), (y + (7.5 * unitY)) }));
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (8.0 * unitY)), (x + (2.5 * unitX)), (y + (8.0 * unitY)) }));
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		lowerInner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (7.5 * unitY)), (x + (2.0 * unitX)), (y + (5.5 * unitY)) }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (5.0 * unitY)), (x + (4.5 * unitX)), (y + (5.0 * unitY)) }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (x + (5.0 * unitX)), (y + (7.5 * unitY)) }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (8.0 * unitY)), (x + (2.5 * unitX)), (y + (8.0 * unitY)) }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (8.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		lowerInner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (7.5 * unitY)), (x + (2.0 * unitX)), (y + (5.5 * unitY)) }));
 
 		groups.Add(lowerInner);
 
@@ -528,32 +528,32 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup outline = new SegmentGroup();
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (6.5 * unitX)), y }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (5.5 * unitX)), (y + (9.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (8.5 * unitY)), (x + (5.0 * unitX)), (y + (5.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), y, (x + (6.5 * unitX)), y }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (8.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9.0 * unitY)), (x + (5.5 * unitX)), (y + (9.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (8.5 * unitY)), (x + (5.0 * unitX)), (y + (5.5 * unitY)) }));
 
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (x + (1.5 * unitX)), (y + (5.0 * unitY)) }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		outline.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (4.5 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)5 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (5.0 * unitY)), (x + (1.5 * unitX)), (y + (5.0 * unitY)) }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		outline.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (4.5 * unitY)), (x + (unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(outline);
 
 		SegmentGroup inner = new SegmentGroup();
 		// The inner loop spans columns 2 to 6. That is one unit inside the outer edges at column
 		// 1, column 7, row 0 and row 5.
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (x + (5.5 * unitX)), (y + (unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (1.5 * unitY)), (x + (6.0 * unitX)), (y + (3.5 * unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (4 * unitY)), (x + (2.5 * unitX)), (y + (4 * unitY)) }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (4 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		inner.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (3.5 * unitY)), (x + (2.0 * unitX)), (y + (1.5 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.5 * unitX)), (y + (unitY)), (x + (5.5 * unitX)), (y + (unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.0 * unitX)), (y + (1.5 * unitY)), (x + (6.0 * unitX)), (y + (3.5 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y + (4 * unitY)), (x + (2.5 * unitX)), (y + (4 * unitY)) }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.5 * unitX)), (y + (4 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		inner.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (3.5 * unitY)), (x + (2.0 * unitX)), (y + (1.5 * unitY)) }));
 
 		groups.Add(inner);
 
@@ -578,34 +578,34 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup first = new SegmentGroup();
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (0.5 * unitX)), (y + (5.0 * unitY)), (x + (1.5 * unitX)), (y + (5.0 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (5.5 * unitY)), (x + (2.0 * unitX)), (y + (8.5 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), (y + (9.0 * unitY)), (x + (0.5 * unitX)), (y + (9.0 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (8.5 * unitY)), (x), (y + (5.5 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (5.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (0.5 * unitX)), (y + (5.0 * unitY)), (x + (1.5 * unitX)), (y + (5.0 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (5.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2.0 * unitX)), (y + (5.5 * unitY)), (x + (2.0 * unitX)), (y + (8.5 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2.0 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), (y + (9.0 * unitY)), (x + (0.5 * unitX)), (y + (9.0 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (9.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (8.5 * unitY)), (x), (y + (5.5 * unitY)) }));
 		groups.Add(first);
 
 		SegmentGroup second = new SegmentGroup();
 		// Each turn in this loop goes one unit across and none down. This joins the vertical sides
 		// at columns 3 and 4 at both ends.
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (2.75 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (2.75 * unitY)), (x + (4.0 * unitX)), (y + (6.25 * unitY)) }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (6.25 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (6.25 * unitY)), (x + (3.0 * unitX)), (y + (2.75 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.0 * unitX)), (y + (2.75 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.0 * unitX)), (y + (2.75 * unitY)), (x + (4.0 * unitX)), (y + (6.25 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.0 * unitX)), (y + (6.25 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.0 * unitX)), (y + (6.25 * unitY)), (x + (3.0 * unitX)), (y + (2.75 * unitY)) }));
 		groups.Add(second);
 
 		SegmentGroup third = new SegmentGroup();
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y), (x + (6.5 * unitX)), y }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (3.5 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (4.0 * unitY)), (x + (5.5 * unitX)), (y + (4.0 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (3.5 * unitY)), (x + (5.0 * unitX)), (y + (0.5 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.0 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.5 * unitX)), (y), (x + (6.5 * unitX)), y }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7.0 * unitX)), (y + (0.5 * unitY)), (x + (7.0 * unitX)), (y + (3.5 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7.0 * unitX)), (y + (3.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (4.0 * unitY)), (x + (5.5 * unitX)), (y + (4.0 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5.5 * unitX)), (y + (4.0 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5.0 * unitX)), (y + (3.5 * unitY)), (x + (5.0 * unitX)), (y + (0.5 * unitY)) }));
 
 		groups.Add(third);
 
@@ -631,28 +631,28 @@ internal sealed class GlyphFactory
 		SegmentGroup first = new SegmentGroup();
 		// This turn goes from column 0 to column 1 at row 2, and the one at row 7 goes back. Each
 		// joins the two vertical sides across one unit.
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (2 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (2 * unitY)), (x + (unitX)), (y + (7 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (7 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (7 * unitY)), (x), (y + (2 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (2 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (unitX)), (y + (2 * unitY)), (x + (unitX)), (y + (7 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (unitX)), (y + (7 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (7 * unitY)), (x), (y + (2 * unitY)) }));
 		groups.Add(first);
 
 		SegmentGroup second = new SegmentGroup();
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2 * unitX)), (y + (2 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3 * unitX)), (y + (2 * unitY)), (x + (3 * unitX)), (y + (7 * unitY)) }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3 * unitX)), (y + (7 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (7 * unitY)), (x + (2 * unitX)), (y + (2 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2 * unitX)), (y + (2 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3 * unitX)), (y + (2 * unitY)), (x + (3 * unitX)), (y + (7 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3 * unitX)), (y + (7 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (7 * unitY)), (x + (2 * unitX)), (y + (2 * unitY)) }));
 		groups.Add(second);
 
 		SegmentGroup third = new SegmentGroup();
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (0.5 * unitY)), (x + (6.5 * unitX)), (y + (0.5 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (unitY)), (x + (7 * unitX)), (y + (4 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (4 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (4.5 * unitY)), (x + (4.5 * unitX)), (y + (4.5 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (4 * unitY)), (x + (4 * unitX)), (y + (unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4 * unitX)), (y + (unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (0.5 * unitY)), (x + (6.5 * unitX)), (y + (0.5 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (unitY)), (x + (7 * unitX)), (y + (4 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (4 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (4.5 * unitY)), (x + (4.5 * unitX)), (y + (4.5 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (4.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (4 * unitY)), (x + (4 * unitX)), (y + (unitY)) }));
 		groups.Add(third);
 		return groups;
 	}
@@ -673,36 +673,36 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup first = new SegmentGroup();
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (2 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (0.5 * unitX)), (y + (1.5 * unitY)), (x + (1.5 * unitX)), (y + (1.5 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (2 * unitY)), (x + (2 * unitX)), (y + (7 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2 * unitX)), (y + (7 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), (y + (7.5 * unitY)), (x + (0.5 * unitX)), (y + (7.5 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (7 * unitY)), (x), (y + (2 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (2 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (0.5 * unitX)), (y + (1.5 * unitY)), (x + (1.5 * unitX)), (y + (1.5 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (1.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (2 * unitY)), (x + (2 * unitX)), (y + (7 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2 * unitX)), (y + (7 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), (y + (7.5 * unitY)), (x + (0.5 * unitX)), (y + (7.5 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (7.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (7 * unitY)), (x), (y + (2 * unitY)) }));
 		groups.Add(first);
 
 		SegmentGroup second = new SegmentGroup();
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y), (x + (6.5 * unitX)), y }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (0.5 * unitY)), (x + (7 * unitX)), (y + (2.5 * unitY)) }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (3 * unitY)), (x + (4.5 * unitX)), (y + (3 * unitY)) }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (2.5 * unitY)), (x + (4 * unitX)), (y + (0.5 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4 * unitX)), (y + (0.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y), (x + (6.5 * unitX)), y }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), y, (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (0.5 * unitY)), (x + (7 * unitX)), (y + (2.5 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (3 * unitY)), (x + (4.5 * unitX)), (y + (3 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (2.5 * unitY)), (x + (4 * unitX)), (y + (0.5 * unitY)) }));
 		groups.Add(second);
 
 		SegmentGroup third = new SegmentGroup();
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (6 * unitY)), (x + (6.5 * unitX)), (y + (6 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (6.5 * unitY)), (x + (7 * unitX)), (y + (8.5 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9 * unitY)), (x + (4.5 * unitX)), (y + (9 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (9 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (8.5 * unitY)), (x + (4 * unitX)), (y + (6.5 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (6 * unitY)), (x + (6.5 * unitX)), (y + (6 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6.5 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (6.5 * unitY)), (x + (7 * unitX)), (y + (8.5 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (8.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6.5 * unitX)), (y + (9 * unitY)), (x + (4.5 * unitX)), (y + (9 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (9 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4 * unitX)), (y + (8.5 * unitY)), (x + (4 * unitX)), (y + (6.5 * unitY)) }));
 		groups.Add(third);
 		return groups;
 	}
@@ -724,33 +724,33 @@ internal sealed class GlyphFactory
 			unitY = height / 9.0;
 		}
 		SegmentGroup first = new SegmentGroup();
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (0.5 * unitX)), (y + (2.5 * unitY)), (x + (1.5 * unitX)), (y + (2.5 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (3 * unitY)), (x + (2 * unitX)), (y + (6 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), (y + (6.5 * unitY)), (x + (0.5 * unitX)), (y + (6.5 * unitY)) }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		first.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (6 * unitY)), (x), (y + (3 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (0.5 * unitX)), (y + (2.5 * unitY)), (x + (1.5 * unitX)), (y + (2.5 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (1.5 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (2 * unitX)), (y + (3 * unitY)), (x + (2 * unitX)), (y + (6 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (2 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (1.5 * unitX)), (y + (6.5 * unitY)), (x + (0.5 * unitX)), (y + (6.5 * unitY)) }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (0.5 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		first.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x), (y + (6 * unitY)), (x), (y + (3 * unitY)) }));
 		groups.Add(first);
 
 		SegmentGroup second = new SegmentGroup();
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3 * unitX)), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (2.5 * unitY)), (x + (4.5 * unitX)), (y + (2.5 * unitY)) }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5 * unitX)), (y + (3 * unitY)), (x + (5 * unitX)), (y + (6 * unitY)) }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (6.5 * unitY)), (x + (3.5 * unitX)), (y + (6.5 * unitY)) }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
-		second.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3 * unitX)), (y + (6 * unitY)), (x + (3 * unitX)), (y + (3 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3 * unitX)), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)0 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3.5 * unitX)), (y + (2.5 * unitY)), (x + (4.5 * unitX)), (y + (2.5 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (4.5 * unitX)), (y + (2.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)1 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (5 * unitX)), (y + (3 * unitY)), (x + (5 * unitX)), (y + (6 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (5 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)2 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (4.5 * unitX)), (y + (6.5 * unitY)), (x + (3.5 * unitX)), (y + (6.5 * unitY)) }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (3.5 * unitX)), (y + (6.5 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)3 }));
+		second.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (3 * unitX)), (y + (6 * unitY)), (x + (3 * unitX)), (y + (3 * unitY)) }));
 		groups.Add(second);
 
 		SegmentGroup third = new SegmentGroup();
 		// Each turn here goes one unit across and none down, joining the sides at columns 6 and 7.
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6 * unitX)), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (3 * unitY)), (x + (7 * unitX)), (y + (6 * unitY)) }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
-		third.dvq().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6 * unitX)), (y + (6 * unitY)), (x + (6 * unitX)), (y + (3 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (6 * unitX)), (y + (3 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)11 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (7 * unitX)), (y + (3 * unitY)), (x + (7 * unitX)), (y + (6 * unitY)) }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Arc, new object[] { (x + (7 * unitX)), (y + (6 * unitY)), (0.5 * unitX), (0.5 * unitY), (short)10 }));
+		third.GetElements().Add(new RenderContext(RenderContext.RenderStage.Line, new object[] { (x + (6 * unitX)), (y + (6 * unitY)), (x + (6 * unitX)), (y + (3 * unitY)) }));
 		groups.Add(third);
 		return groups;
 	}

@@ -8,7 +8,7 @@ internal sealed class SegmentGroup
 {
 	private List<RenderContext> elements = new List<RenderContext>();
 
-	internal List<RenderContext> dvq()
+	internal List<RenderContext> GetElements()
 	{
 		return elements;
 	}
