@@ -467,7 +467,7 @@ using Neodynamic.WebControls.BarcodeProfessional;
 					try
 					{
 						composite = new CompositeEncoderA();
-						((CompositeEncoderA)composite).egd = 4;
+						((CompositeEncoderA)composite).ColumnCount = 4;
 						composite.SetValueText(integratedData);
 						composite.SetModuleWidth(GetModuleWidth());
 						composite.SetWideRatio(GetWideRatio());
@@ -508,7 +508,7 @@ using Neodynamic.WebControls.BarcodeProfessional;
 				if(checksumLevel == 3)
 				{
 					composite = new CompositeEncoderC();
-					((CompositeEncoderC)composite).tq = symbolWidth;
+					((CompositeEncoderC)composite).LinearWidth = symbolWidth;
 					composite.SetValueText(integratedData);
 					composite.SetModuleWidth(GetModuleWidth());
 					composite.SetWideRatio(GetWideRatio());

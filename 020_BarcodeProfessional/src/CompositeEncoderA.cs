@@ -16,7 +16,7 @@ internal sealed class CompositeEncoderA : MicroPdf417Encoder2
     /// </summary>
     private static int[][] powerTable;
 
-    internal short egd;
+    internal short ColumnCount;
 
     private int symbolIndex;
 
@@ -214,7 +214,7 @@ internal sealed class CompositeEncoderA : MicroPdf417Encoder2
         {
             Codewords = new System.Collections.ArrayList();
             int selected, i;
-            string bits = DataEncoder.Encode(Code128Barcode2.ExpandAiData(GetValueText()), 1, egd).Bits;
+            string bits = DataEncoder.Encode(Code128Barcode2.ExpandAiData(GetValueText()), 1, ColumnCount).Bits;
             Codewords.AddRange(EncodeBitString(bits));
             int dataCount = Codewords.Count;
             selected = -1;
@@ -222,7 +222,7 @@ internal sealed class CompositeEncoderA : MicroPdf417Encoder2
             // table order decides the symbol size.
             for (i = 0; i <17; i ++)
             {
-                if (symbolTable[i][0] == egd && symbolTable[i][4] >= dataCount)
+                if (symbolTable[i][0] == ColumnCount && symbolTable[i][4] >= dataCount)
                 {
                     selected = i;
                     break;

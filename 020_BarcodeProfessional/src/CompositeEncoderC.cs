@@ -7,13 +7,13 @@ using Neodynamic.WebControls.BarcodeProfessional;
 /// </summary>
 internal sealed class CompositeEncoderC : Pdf417Encoder
 {
-	internal int tq;
+	internal int LinearWidth;
 
 	protected override bool BuildCodewords()
 	{
 		// Works out the column count from the data codeword count; for 40 codewords, (440 + 16) /
 		// 17 - 4 = 22.
-		int modulWidth = (tq * 11 + 22 - 1 - 5) / 17 - 4;
+		int modulWidth = (LinearWidth * 11 + 22 - 1 - 5) / 17 - 4;
 		if (modulWidth < 1)
 			throw new ArgumentException();
 

@@ -327,7 +327,7 @@ internal sealed class DataBarExpandedStackedBarcode : DataBarExpandedSymbol
                 try
                 {
                     composite = new CompositeEncoderA();
-                    ((CompositeEncoderA)composite).egd = GetEncodingId();
+                    ((CompositeEncoderA)composite).ColumnCount = GetEncodingId();
                     composite.SetValueText(CompositeData);
                     composite.SetModuleWidth(GetModuleWidth());
                     composite.SetWideRatio(GetWideRatio());

@@ -122,7 +122,7 @@ internal class DataBarExpandedSymbol : SymbolBase
                 try
                 {
                     compositeBC = new CompositeEncoderA();
-                    ((CompositeEncoderA)compositeBC).egd = GetEncodingId();
+                    ((CompositeEncoderA)compositeBC).ColumnCount = GetEncodingId();
                     compositeBC.SetValueText(CompositeData);
                     compositeBC.SetModuleWidth(GetModuleWidth());
                     compositeBC.SetWideRatio(GetWideRatio());

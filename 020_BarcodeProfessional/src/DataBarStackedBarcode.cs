@@ -138,7 +138,7 @@ internal sealed class DataBarStackedBarcode : SymbolBase
                 {
                     CompositeEncoderA stacked = new CompositeEncoderA();
                     composite = stacked;
-                    stacked.egd = GetEncodingId();
+                    stacked.ColumnCount = GetEncodingId();
                     composite.SetValueText(CompositeData);
                     composite.SetModuleWidth(GetModuleWidth());
                     composite.SetWideRatio(GetWideRatio());

@@ -217,7 +217,7 @@ internal sealed class DataBarStackedOmniBarcode : SymbolBase
 				try
 				{
 					addOn = new CompositeEncoderA();
-					((CompositeEncoderA)addOn).egd = GetEncodingId();
+					((CompositeEncoderA)addOn).ColumnCount = GetEncodingId();
 					addOn.SetValueText(CompositeData);
 					addOn.SetModuleWidth(GetModuleWidth());
 					addOn.SetWideRatio(GetWideRatio());

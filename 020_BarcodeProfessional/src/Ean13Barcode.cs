@@ -192,7 +192,7 @@ internal sealed class Ean13Barcode : EanUpcBarcode
         {
             try
             {
-                supplementBarcode = new CompositeEncoderA() { egd = 4 };
+                supplementBarcode = new CompositeEncoderA() { ColumnCount = 4 };
                 supplementBarcode.SetValueText(this.supplementData);
                 supplementBarcode.SetModuleWidth(this.GetModuleWidth());
                 supplementBarcode.SetWideRatio(this.GetWideRatio());

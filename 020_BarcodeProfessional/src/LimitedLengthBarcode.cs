@@ -18,8 +18,8 @@ internal sealed partial class LimitedLengthBarcode : BarcodeSymbology {
         if (GetValueText().Length > 65) {
             throw new Neodynamic.WebControls.BarcodeProfessional.BarcodeException(10000);
         }
-        // All checks must pass before the base collection is reset and lg() builds the bars.
+        // All checks must pass before the base collection is reset and BuildBars() builds the bars.
         base.ResetBarCollection();
-        lg();
+        BuildBars();
     }
 }

@@ -15,7 +15,7 @@ internal static class MissingEncoder
 /// <summary>Plessey: the bar layout that follows the checks (the other half of the class).</summary>
 internal sealed partial class LimitedLengthBarcode
 {
-    private void lg()
+    private void BuildBars()
     {
         throw MissingEncoder.Fail("Plessey bar layout");
     }

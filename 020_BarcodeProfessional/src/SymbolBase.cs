@@ -194,7 +194,7 @@ internal class SymbolBase : BarcodeSymbology {
             if (CompositeType == 1) {
                 try {
                     UPCSupplemental = new CompositeEncoderA();
-                    ((CompositeEncoderA)UPCSupplemental).egd = GetEncodingId();
+                    ((CompositeEncoderA)UPCSupplemental).ColumnCount = GetEncodingId();
                     UPCSupplemental.SetValueText(CompositeData);
                     UPCSupplemental.SetModuleWidth(GetModuleWidth());
                     UPCSupplemental.SetWideRatio(GetWideRatio());

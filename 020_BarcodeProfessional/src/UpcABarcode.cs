@@ -210,7 +210,7 @@ internal sealed class UpcABarcode : EanUpcBarcode
 			try
 			{
 				symbol = new CompositeEncoderA();
-				((CompositeEncoderA)symbol).egd = 4;
+				((CompositeEncoderA)symbol).ColumnCount = 4;
 				symbol.SetValueText(supplementData);
 				symbol.SetModuleWidth(GetModuleWidth());
 				symbol.SetWideRatio(GetWideRatio());

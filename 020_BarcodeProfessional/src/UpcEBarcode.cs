@@ -190,7 +190,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 					// The full 2D symbol is tried first. If any step throws, it falls back to the
 					// micro symbol with mode 2.
 					supplementBarcode = new CompositeEncoderA();
-					((CompositeEncoderA) supplementBarcode).egd = 2;
+					((CompositeEncoderA) supplementBarcode).ColumnCount = 2;
 					supplementBarcode.SetValueText(supplementData);
 					supplementBarcode.SetModuleWidth(GetModuleWidth());
 					supplementBarcode.SetWideRatio(GetWideRatio());

@@ -413,7 +413,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 					try
 					{
 						composite = new CompositeEncoderA();
-						((CompositeEncoderA)composite).egd = 3;
+						((CompositeEncoderA)composite).ColumnCount = 3;
 						composite.SetValueText(this.compositeData);
 						composite.SetModuleWidth(this.GetModuleWidth());
 						composite.SetWideRatio(this.GetWideRatio());
