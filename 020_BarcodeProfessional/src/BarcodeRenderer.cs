@@ -96,8 +96,8 @@ internal sealed class BarcodeRenderer
             // The quiet zone is applied first so that rotation and all later offsets are measured
             // from the symbol's own top-left corner rather than from the canvas edge.
             PointF origin = location;
-            origin.X += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left);
-            origin.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top);
+            origin.X += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left);
+            origin.Y += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Top);
             g.TranslateTransform(origin.X, origin.Y);
 
             // After rotating, the drawing would fall outside the positive quadrant. The
@@ -115,22 +115,22 @@ internal sealed class BarcodeRenderer
                     // At 90 degrees the symbol's height becomes its horizontal extent. The rotated
                     // content therefore has to be pushed right by the full height, less the left
                     // and right quiet zones.
-                    offsetX = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right);
+                    offsetX = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left + barcode.QuietZone.Right);
                     angle = 90f;
                 }
                 else if (barcode.Rotation == Rotate.Degree270)
                 {
                     // At 270 degrees the symbol's width becomes its vertical extent. The content
                     // is pushed down by the full width, less the top and bottom quiet zones.
-                    offsetY = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top + barcode.Quietzone2.Bottom);
+                    offsetY = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Top + barcode.QuietZone.Bottom);
                     angle = 270f;
                 }
                 else if (barcode.Rotation == Rotate.Degree180)
                 {
                     // At 180 degrees both axes flip, so the shift covers both the width and the
                     // height.
-                    offsetX = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right);
-                    offsetY = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top + barcode.Quietzone2.Bottom);
+                    offsetX = (float)fullSize.GetWidth() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left + barcode.QuietZone.Right);
+                    offsetY = (float)fullSize.GetHeight() / pageScale - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Top + barcode.QuietZone.Bottom);
                     angle = 180f;
                 }
                 g.TranslateTransform(offsetX, offsetY);
@@ -162,7 +162,7 @@ internal sealed class BarcodeRenderer
             {
                 // ISBT 128 captions have their own layout: the check character is boxed, and DS001
                 // data also gets a vertical flag pair.
-                if (barcode.Symbology2 == Symbology.Isbt128 || barcode.Symbology2 == Symbology.Isbt128DataMatrix)
+                if (barcode.Symbology == Symbology.Isbt128 || barcode.Symbology == Symbology.Isbt128DataMatrix)
                 {
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), ref barcode, symbolBox);
                 }
@@ -187,7 +187,7 @@ internal sealed class BarcodeRenderer
             // symbol without a top caption gets no gap.
             if (aboveHeight > 0f)
             {
-                barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopMargin);
+                barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.TopMargin);
             }
             // From here on, the origin is the top-left corner of the bars. Module coordinates are
             // given relative to that corner.
@@ -210,9 +210,9 @@ internal sealed class BarcodeRenderer
             // marker in this block and is disposed at the end of it.
             using (Brush barBrush = CreateBarBrush(g, barcode))
             {
-                Symbology symbology = barcode.Symbology2;
-                ArtModuleShape moduleShape = barcode.ArtModuleShape2;
-                ArtFinderShape finderShape = barcode.ArtFinderShape2;
+                Symbology symbology = barcode.Symbology;
+                ArtModuleShape moduleShape = barcode.ArtModuleShape;
+                ArtFinderShape finderShape = barcode.ArtFinderShape;
 
                 bool zebra = false;
                 // Zebra shapes join runs of modules into capsules. They are honoured only for
@@ -429,7 +429,7 @@ internal sealed class BarcodeRenderer
             textLocation.Y = (float)symbolSize.GetHeight();
             if (HasTextBelow(barcode, dataTextSize, codeTextSize))
             {
-                textLocation.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin);
+                textLocation.Y += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.BottomMargin);
             }
 
             if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
@@ -438,7 +438,7 @@ internal sealed class BarcodeRenderer
             }
             if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment))
             {
-                if (barcode.Symbology2 == Symbology.Isbt128 || barcode.Symbology2 == Symbology.Isbt128DataMatrix)
+                if (barcode.Symbology == Symbology.Isbt128 || barcode.Symbology == Symbology.Isbt128DataMatrix)
                 {
                     DrawIsbt128Text(g, codeFont, textLocation, new SizeF(textArea.Width + extraWidth, 0f), ref barcode, symbolBox);
                 }
@@ -465,7 +465,7 @@ internal sealed class BarcodeRenderer
             {
                 DrawBearerBars(g, ref barcode, symbolBox);
             }
-            if (barcode.Symbology2 == Symbology.Itf14)
+            if (barcode.Symbology == Symbology.Itf14)
             {
                 DrawItf14Hmarks(g, ref barcode, symbolBox);
             }
@@ -500,8 +500,8 @@ internal sealed class BarcodeRenderer
         }
         // Side text is counted twice, once for each side of the bars. Example: 2 in of bars, 0.1
         // in of side text and 0.1 in of quiet zone per side give (2 + 0.2 + 0.2) × scale.
-        result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + barcode.marginInches * 2d + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left + barcode.Quietzone2.Right)) * scale);
-        result.SetHeight(result.GetHeight() + (symbolSize.GetHeight() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top + barcode.Quietzone2.Bottom)) * scale);
+        result.SetWidth(result.GetWidth() + (symbolSize.GetWidth() + barcode.marginInches * 2d + BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left + barcode.QuietZone.Right)) * scale);
+        result.SetHeight(result.GetHeight() + (symbolSize.GetHeight() + BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Top + barcode.QuietZone.Bottom)) * scale);
 
         SizeF textArea = SizeF.Empty;
         textArea.Width = (float)symbolSize.GetWidth() * scale;
@@ -542,12 +542,12 @@ internal sealed class BarcodeRenderer
             result.SetHeight(result.GetHeight() + aboveHeight);
             if (aboveHeight > 0f)
             {
-                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopMargin) * scale);
+                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.TopMargin) * scale);
             }
             // The bottom margin is added once, no matter which caption lies below.
             if (HasTextBelow(barcode, dataTextSize, codeTextSize))
             {
-                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin) * scale);
+                result.SetHeight(result.GetHeight() + (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.BottomMargin) * scale);
             }
 
             float belowHeight = 0f;
@@ -564,8 +564,8 @@ internal sealed class BarcodeRenderer
                     // textBottom is the bar height plus one digit's text height. guardBottom is
                     // the guard bar height. If the guards already reach past the text, nothing is
                     // added.
-                    double textBottom = (BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarHeight) * scaleY + MeasureText(ResourceStrings.GetString(2108218394), g, codeFont, SizeF.Empty).Height) * scale;
-                    double guardBottom = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarcodeHeight) * scaleY * scale;
+                    double textBottom = (BarcodeHelpers.ToInches(barcode.Unit, barcode.BarHeight) * scaleY + MeasureText(ResourceStrings.GetString(2108218394), g, codeFont, SizeF.Empty).Height) * scale;
+                    double guardBottom = BarcodeHelpers.ToInches(barcode.Unit, barcode.BarcodeHeight) * scaleY * scale;
                     if (textBottom > guardBottom)
                     {
                         // When data text is also below, the taller of the two is kept rather than
@@ -811,10 +811,10 @@ internal sealed class BarcodeRenderer
     private static double GetCompositeOffset(BarcodeSettings barcode)
     {
         double offset = 0d;
-        if (IsCompositeEanUpc(barcode.Symbology2))
+        if (IsCompositeEanUpc(barcode.Symbology))
         {
             double guardHeight = barcode.ShowText2 ? barcode.BarcodeHeight : 0d;
-            offset = barcode.Bars.GetSize().GetHeight() - BarcodeHelpers.ToInches(barcode.Unit2, Math.Max(guardHeight, barcode.BarHeight));
+            offset = barcode.Bars.GetSize().GetHeight() - BarcodeHelpers.ToInches(barcode.Unit, Math.Max(guardHeight, barcode.BarHeight));
         }
         return offset;
     }
@@ -1070,7 +1070,7 @@ internal sealed class BarcodeRenderer
             {
                 checkMarkSize = MeasureText(ResourceStrings.GetString(2108222232), g, font, SizeF.Empty);
             }
-            Symbology symbology = barcode.Symbology2;
+            Symbology symbology = barcode.Symbology;
             double barHeight = barcode.BarHeight;
             // In composite symbols the encoded height includes the composite rows, so the digit
             // baseline is taken from it. The extra guard length is subtracted so that digits stay
@@ -1078,7 +1078,7 @@ internal sealed class BarcodeRenderer
             if (IsCompositeEanUpc(symbology))
             {
                 SymbolMetrics encodedSize = barcode.Bars.GetSize();
-                barHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, encodedSize.GetHeight(), barcode.Unit2);
+                barHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, encodedSize.GetHeight(), barcode.Unit);
                 if (barcode.ShowText2 && barcode.BarcodeHeight - barcode.BarHeight > 0d)
                 {
                     barHeight -= barcode.BarcodeHeight - barcode.BarHeight;
@@ -1087,7 +1087,7 @@ internal sealed class BarcodeRenderer
 
             // Digits start at the scaled bar height plus the bottom text margin. That margin is
             // not stretched.
-            PointF location = new PointF(0f, (float)(BarcodeHelpers.ToInches(barcode.Unit2, barHeight) * scaleY + BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin)));
+            PointF location = new PointF(0f, (float)(BarcodeHelpers.ToInches(barcode.Unit, barHeight) * scaleY + BarcodeHelpers.ToInches(barcode.Unit, barcode.BottomMargin)));
             SizeF digitSize = MeasureText(ResourceStrings.GetString(2108218394), g, font, SizeF.Empty);
             SizeF area = new SizeF(0f, digitSize.Height);
             string digits = barcode.customText;
@@ -1180,7 +1180,7 @@ internal sealed class BarcodeRenderer
                 // Supplement text is placed above the add-on by the supplement top margin less the
                 // top text margin, moved down by the composite offset, then raised by its own
                 // height.
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset) - checkMarkSize.Height;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset) - checkMarkSize.Height;
                 area.Width = (float)barcode.marginInches;
                 area.Height = checkMarkSize.Height;
                 DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.AboveRight);
@@ -1188,8 +1188,8 @@ internal sealed class BarcodeRenderer
             if (barcode.Supplement != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
-                location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset) - supplementSize.Height;
+                location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation)) * scaleX;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset) - supplementSize.Height;
                 // The supplement area runs from the add-on start to the right edge of the symbol
                 // box.
                 area.Width = symbolBox.Width - location.X;
@@ -1223,7 +1223,7 @@ internal sealed class BarcodeRenderer
             area.Width = (float)barcode.Bars.GetSymbolEnd() * scaleX;
             DrawCodeText(barcode.customText, g, font, location, area, barcode, barcode.BelowAlignment);
 
-            Symbology symbology = barcode.Symbology2;
+            Symbology symbology = barcode.Symbology;
             if (IsEan8Family(symbology))
             {
                 if (barcode.ShowLightMargin)
@@ -1253,7 +1253,7 @@ internal sealed class BarcodeRenderer
             if (barcode.ShowLightMargin && barcode.Supplement != Supplement.None)
             {
                 location.X = symbolBox.Width + (float)barcode.marginInches;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset);
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset);
                 area.Width = (float)barcode.marginInches;
                 area.Height = checkMarkSize.Height;
                 DrawCodeText(ResourceStrings.GetString(2108222232), g, font, location, area, barcode, Alignment.AboveRight);
@@ -1261,8 +1261,8 @@ internal sealed class BarcodeRenderer
             if (barcode.Supplement != Supplement.None)
             {
                 SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
-                location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation) + barcode.marginInches) * scaleX;
-                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset);
+                location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation) + barcode.marginInches) * scaleX;
+                location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset);
                 area.Width = symbolBox.Width - location.X + (float)barcode.marginInches;
                 area.Height = supplementSize.Height;
                 DrawCodeText(barcode.DataPrefix2, g, font, location, area, barcode, barcode.BelowAlignment);
@@ -1282,7 +1282,7 @@ internal sealed class BarcodeRenderer
     {
         try
         {
-            if (barcode.Symbology2 != Symbology.Isbt128 && barcode.Symbology2 != Symbology.Isbt128DataMatrix)
+            if (barcode.Symbology != Symbology.Isbt128 && barcode.Symbology != Symbology.Isbt128DataMatrix)
             {
                 return;
             }
@@ -1475,24 +1475,24 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void DrawBearerBars(Graphics g, ref BarcodeSettings barcode, SizeF symbolBox)
     {
-        if (barcode.BearerBarStyle2 == BearerBarStyle.None || barcode.BearerBarWidth <= 0d)
+        if (barcode.BearerBarStyle == BearerBarStyle.None || barcode.BearerBarWidth <= 0d)
         {
             return;
         }
-        double barWidth = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BearerBarWidth);
+        double barWidth = BarcodeHelpers.ToInches(barcode.Unit, barcode.BearerBarWidth);
         float halfWidth = (float)barWidth / 2f;
         float sideText = (float)barcode.marginInches;
         using (Brush brush = CreateBarBrush(g, barcode))
         using (Pen pen = new Pen(brush, (float)barWidth))
         {
-            if (barcode.BearerBarStyle2 == BearerBarStyle.Frame)
+            if (barcode.BearerBarStyle == BearerBarStyle.Frame)
             {
                 // Example: a 2 in box, 0.1 in side text and a 0.05 in bar give a frame from X =
                 // 0.025 − 0.1, 2.15 in wide and 0.05 in shorter than the box.
                 RectangleF frame = new RectangleF(halfWidth - sideText, halfWidth, (float)(symbolBox.Width + barcode.marginInches * 2d - barWidth), (float)(symbolBox.Height - barWidth));
                 g.DrawRectangle(pen, frame.X, frame.Y, frame.Width, frame.Height);
             }
-            else if (barcode.BearerBarStyle2 == BearerBarStyle.HorizontalRules)
+            else if (barcode.BearerBarStyle == BearerBarStyle.HorizontalRules)
             {
                 g.DrawLine(pen, -sideText, halfWidth, (float)(symbolBox.Width + barcode.marginInches), halfWidth);
                 g.DrawLine(pen, -sideText, symbolBox.Height - halfWidth, (float)(symbolBox.Width + barcode.marginInches), symbolBox.Height - halfWidth);
@@ -1517,22 +1517,22 @@ internal sealed class BarcodeRenderer
         // pixels.
         if (barcode.SnapsToDevicePixels)
         {
-            margin = (float)BarcodeHelpers.RoundToIncrement(margin, barcode.Unit2, g.DpiX);
+            margin = (float)BarcodeHelpers.RoundToIncrement(margin, barcode.Unit, g.DpiX);
         }
         float barWidth = 0.031496063f;
         if (barcode.SnapsToDevicePixels)
         {
-            barWidth = (float)BarcodeHelpers.RoundToIncrement(barWidth, barcode.Unit2, g.DpiX);
+            barWidth = (float)BarcodeHelpers.RoundToIncrement(barWidth, barcode.Unit, g.DpiX);
         }
         float barHeight = 0.39370078f;
         if (barcode.SnapsToDevicePixels)
         {
-            barHeight = (float)BarcodeHelpers.RoundToIncrement(barHeight, barcode.Unit2, g.DpiX);
+            barHeight = (float)BarcodeHelpers.RoundToIncrement(barHeight, barcode.Unit, g.DpiX);
         }
         float lineHeight = 0.03937008f;
         if (barcode.SnapsToDevicePixels)
         {
-            lineHeight = (float)BarcodeHelpers.RoundToIncrement(lineHeight, barcode.Unit2, g.DpiX);
+            lineHeight = (float)BarcodeHelpers.RoundToIncrement(lineHeight, barcode.Unit, g.DpiX);
         }
         float sideText = (float)barcode.marginInches;
 
@@ -1543,7 +1543,7 @@ internal sealed class BarcodeRenderer
             float length = leftMark / 10f / 25.4f;
             if (barcode.SnapsToDevicePixels)
             {
-                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2, g.DpiX);
+                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit, g.DpiX);
             }
             using (Brush brush = CreateBarBrush(g, barcode))
             {
@@ -1557,7 +1557,7 @@ internal sealed class BarcodeRenderer
             float length = rightMark / 10f / 25.4f;
             if (barcode.SnapsToDevicePixels)
             {
-                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit2, g.DpiX);
+                length = (float)BarcodeHelpers.RoundToIncrement(length, barcode.Unit, g.DpiX);
             }
             using (Brush brush = CreateBarBrush(g, barcode))
             {
@@ -1584,7 +1584,7 @@ internal sealed class BarcodeRenderer
             double borderWidth = 0d;
             if (barcode.BorderWidth > 0d)
             {
-                borderWidth = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderWidth));
+                borderWidth = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit, barcode.BorderWidth));
             }
             double canvasWidth = MathHelper.ToPoints(canvasSize.Width);
             double canvasHeight = MathHelper.ToPoints(canvasSize.Height);
@@ -1684,8 +1684,8 @@ internal sealed class BarcodeRenderer
                         }
                     }
 
-                    offsetX += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left);
-                    offsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top);
+                    offsetX += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left);
+                    offsetY += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Top);
 
                     // The EPS rotation runs opposite to the GDI one: 90 becomes 270 and 270
                     // becomes 90, because the EPS Y axis grows upward. The translation then brings
@@ -1802,7 +1802,7 @@ internal sealed class BarcodeRenderer
                     {
                         document.GetElements().Add((TextBuffer)CreateForeColor(colorMode, barcode, cmykColors));
                         PointF codeLocation = new PointF(offsetX + textOffset.X, (float)(fullSize.GetHeight() - (offsetY + codeTextSize.Height)));
-                        if (barcode.Symbology2 == Symbology.Isbt128)
+                        if (barcode.Symbology == Symbology.Isbt128)
                         {
                             AddEpsIsbt128Text(ref document, codeFontName, g, codeFont, codeLocation, new SizeF(textArea.Width + extraWidth, textArea.Height), ref barcode, symbolBox);
                         }
@@ -1816,7 +1816,7 @@ internal sealed class BarcodeRenderer
                     float barsOffsetY = aboveHeight;
                     if (aboveHeight > 0f)
                     {
-                        barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.TopMargin);
+                        barsOffsetY += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.TopMargin);
                     }
                     offsetX += (float)barcode.marginInches;
                     offsetY += barsOffsetY;
@@ -1827,7 +1827,7 @@ internal sealed class BarcodeRenderer
                     document.GetElements().Add((TextBuffer)barColor);
                     VectorColor currentColor = barColor;
 
-                    Symbology symbology = barcode.Symbology2;
+                    Symbology symbology = barcode.Symbology;
                     List<ModuleRectangle> modules = barcode.Bars.GetRectangles();
                     int moduleCount = modules.Count;
                     for (int i = 0; i < moduleCount; i++)
@@ -1930,7 +1930,7 @@ internal sealed class BarcodeRenderer
                     textOffset.Y = (float)symbolSize.GetHeight();
                     if (HasTextBelow(barcode, dataTextSize, codeTextSize))
                     {
-                        textOffset.Y += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BottomMargin);
+                        textOffset.Y += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.BottomMargin);
                     }
 
                     if (dataTextSize != SizeF.Empty && IsBelow(barcode.AboveAlignment))
@@ -1939,15 +1939,15 @@ internal sealed class BarcodeRenderer
                         // Data text below is moved up by the bottom quiet zone and down by the top
                         // one, because fullSize includes both.
                         AddEpsText(ref document, g, barcode.DataText, dataFont, dataFontName,
-                            new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Bottom)
-                                + (float)(fullSize.GetHeight() - (offsetY + textOffset.Y + dataTextSize.Height + BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Top)))),
+                            new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Bottom)
+                                + (float)(fullSize.GetHeight() - (offsetY + textOffset.Y + dataTextSize.Height + BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Top)))),
                             textArea.Width + extraWidth, barcode.AboveAlignment);
                     }
                     if (codeTextSize != SizeF.Empty && IsBelow(barcode.BelowAlignment))
                     {
                         document.GetElements().Add((TextBuffer)CreateForeColor(colorMode, barcode, cmykColors));
                         PointF codeLocation = new PointF(offsetX + textOffset.X, (float)(fullSize.GetHeight() - (offsetY + textOffset.Y + codeTextSize.Height)));
-                        if (barcode.Symbology2 == Symbology.Isbt128)
+                        if (barcode.Symbology == Symbology.Isbt128)
                         {
                             AddEpsIsbt128Text(ref document, codeFontName, g, codeFont, codeLocation, new SizeF(textArea.Width + extraWidth, textArea.Height), ref barcode, symbolBox);
                         }
@@ -1962,7 +1962,7 @@ internal sealed class BarcodeRenderer
                                 // The retail digit layout receives the fully flipped bar offset,
                                 // so it can compute its own baselines from the bar height.
                                 AddEpsEanUpcText(ref document, codeFontName, g, codeFont, ref barcode,
-                                    new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Bottom)),
+                                    new PointF(offsetX + textOffset.X, (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Bottom)),
                                     symbolBox, new SizeF((float)fullSize.GetWidth(), (float)fullSize.GetHeight()), scaleX, scaleY, offsetY);
                             }
                         }
@@ -1979,7 +1979,7 @@ internal sealed class BarcodeRenderer
                         document.GetElements().Add((TextBuffer)CreateBarColor(colorMode, barcode, cmykColors));
                         AddEpsBearerBars(ref barcode, symbolBox, fullSize.GetHeight() - offsetY, ref document);
                     }
-                    if (barcode.Symbology2 == Symbology.Itf14)
+                    if (barcode.Symbology == Symbology.Itf14)
                     {
                         document.GetElements().Add((TextBuffer)CreateBarColor(colorMode, barcode, cmykColors));
                         AddEpsItf14Hmarks(ref barcode, symbolBox, fullSize.GetHeight() - offsetY, ref document);
@@ -2068,7 +2068,7 @@ internal sealed class BarcodeRenderer
         double radius = 0d;
         if (barcode.BorderRadius > 0d)
         {
-            radius = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit2, barcode.BorderRadius));
+            radius = MathHelper.ToPoints(BarcodeHelpers.ToInches(barcode.Unit, barcode.BorderRadius));
             if (radius >= Math.Min(width, height) / 2d)
             {
                 radius = Math.Min(width, height) / 2d;
@@ -2269,20 +2269,20 @@ internal sealed class BarcodeRenderer
     /// </summary>
     private void AddEpsBearerBars(ref BarcodeSettings barcode, SizeF symbolBox, double baseline, ref EpsDocument document)
     {
-        if (barcode.BearerBarStyle2 == BearerBarStyle.None || barcode.BearerBarWidth <= 0d)
+        if (barcode.BearerBarStyle == BearerBarStyle.None || barcode.BearerBarWidth <= 0d)
         {
             return;
         }
         TextBuffer fillCommand = new TextBuffer();
         fillCommand.SetText(ResourceStrings.GetString(2108222298));
-        double barWidth = BarcodeHelpers.ToInches(barcode.Unit2, barcode.BearerBarWidth);
+        double barWidth = BarcodeHelpers.ToInches(barcode.Unit, barcode.BearerBarWidth);
         // The quiet zone is added again here because the baseline passed in already includes the
         // origin offset, while X does not.
-        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.marginInches * 2d), (float)symbolBox.Height);
+        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left), 0f, (float)(symbolBox.Width + barcode.marginInches * 2d), (float)symbolBox.Height);
 
         AddEpsRectangle(document, area.X, baseline - area.Height, area.Width, barWidth, fillCommand);
         AddEpsRectangle(document, area.X, baseline - barWidth, area.Width, barWidth, fillCommand);
-        if (barcode.BearerBarStyle2 == BearerBarStyle.Frame)
+        if (barcode.BearerBarStyle == BearerBarStyle.Frame)
         {
             AddEpsRectangle(document, area.X, baseline - area.Height, barWidth, area.Height, fillCommand);
             AddEpsRectangle(document, area.Width + area.X - barWidth, baseline - area.Height, barWidth, area.Height, fillCommand);
@@ -2303,7 +2303,7 @@ internal sealed class BarcodeRenderer
         }
         TextBuffer fillCommand = new TextBuffer();
         fillCommand.SetText(ResourceStrings.GetString(2108222298));
-        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left), 0f, (float)(symbolBox.Width + barcode.marginInches * 2d), (float)symbolBox.Height);
+        RectangleF area = new RectangleF((float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left), 0f, (float)(symbolBox.Width + barcode.marginInches * 2d), (float)symbolBox.Height);
         float margin = 0.11811024f;
         float barWidth = 0.031496063f;
         float barHeight = 0.39370078f;
@@ -2568,7 +2568,7 @@ internal sealed class BarcodeRenderer
     {
         try
         {
-            if (barcode.Symbology2 != Symbology.Isbt128)
+            if (barcode.Symbology != Symbology.Isbt128)
             {
                 return;
             }
@@ -2645,7 +2645,7 @@ internal sealed class BarcodeRenderer
             }
             // EPS coordinates include the left quiet zone, which the GDI version gets from its
             // transform.
-            box.X += (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Quietzone2.Left);
+            box.X += (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.QuietZone.Left);
             box.Y = location.Y;
             box.Width = checkSize.Width;
             box.Height = checkSize.Height;
@@ -2711,11 +2711,11 @@ internal sealed class BarcodeRenderer
         try
         {
             float fontHeight = font.SizeInPoints / 72f;
-            float textY = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.BarHeight + barcode.BottomMargin) - fontHeight + GetTextBaselineOffset(g, font);
+            float textY = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.BarHeight + barcode.BottomMargin) - fontHeight + GetTextBaselineOffset(g, font);
             PointF location = new PointF(origin.X, textY);
             SizeF digitSize = MeasureText(ResourceStrings.GetString(2108218394), g, font, SizeF.Empty);
             SizeF area = new SizeF(0f, digitSize.Height);
-            Symbology symbology = barcode.Symbology2;
+            Symbology symbology = barcode.Symbology;
             string digits = barcode.customText;
 
             if (IsEan8Family(symbology))
@@ -2788,14 +2788,14 @@ internal sealed class BarcodeRenderer
             if (barcode.ShowLightMargin && barcode.Supplement != Supplement.None)
             {
                 location.X = origin.X + symbolBox.Width;
-                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + GetTextBaselineOffset(g, font);
+                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + GetTextBaselineOffset(g, font);
                 area.Width = (float)barcode.marginInches;
                 AddEpsText(ref document, g, ResourceStrings.GetString(2108222232), font, fontName, location, area.Width, Alignment.BelowRight);
             }
             if (barcode.Supplement != Supplement.None)
             {
-                location.X = origin.X + (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation)) * scaleX;
-                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.SupplementSeparation - barcode.TopMargin) + GetTextBaselineOffset(g, font);
+                location.X = origin.X + (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation)) * scaleX;
+                location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + GetTextBaselineOffset(g, font);
                 area.Width = origin.X + symbolBox.Width - location.X;
                 AddEpsText(ref document, g, barcode.DataPrefix2, font, fontName, location, area.Width, barcode.BelowAlignment);
             }

@@ -319,13 +319,13 @@ internal sealed class BarcodeSettings
         set { this.includeLabel = value; }
     }
 
-    public BarcodeUnit Unit2
+    public BarcodeUnit Unit
     {
         get { return this.unit; }
         set { this.unit = value; }
     }
 
-    public Margin Quietzone2
+    public Margin QuietZone
     {
         get { return this.quietZone; }
         // Raised even when the new margin equals the old one, unlike the guarded setters.
@@ -345,7 +345,7 @@ internal sealed class BarcodeSettings
         set { if (this.caption != value) { this.caption = value; this.IncludeLabel2 = true; } }
     }
 
-    public MsiChecksum MsiChecksum2
+    public MsiChecksum MsiChecksum
     {
         get { return this.msiChecksum; }
         set { if (this.msiChecksum != value) { this.msiChecksum = value; this.IncludeLabel2 = true; } }
@@ -578,7 +578,7 @@ internal sealed class BarcodeSettings
         set { if (this.autoSize != value) { this.autoSize = value; this.IncludeLabel2 = true; } }
     }
 
-    public BearerBarStyle BearerBarStyle2
+    public BearerBarStyle BearerBarStyle
     {
         get { return this.bearerBarStyle; }
         set { if (this.bearerBarStyle != value) { this.bearerBarStyle = value; this.IncludeLabel2 = true; } }
@@ -620,7 +620,7 @@ internal sealed class BarcodeSettings
         set { if (this.code128CharSet != value) { this.code128CharSet = value; this.IncludeLabel2 = true; } }
     }
 
-    public Symbology Symbology2
+    public Symbology Symbology
     {
         get { return this.symbology; }
         set { if (this.symbology != value) { this.symbology = value; this.IncludeLabel2 = true; } }
@@ -716,7 +716,7 @@ internal sealed class BarcodeSettings
         set { if (this.pdf417Columns != value) { this.pdf417Columns = value; this.IncludeLabel2 = true; } }
     }
 
-    public Pdf417ErrorCorrection Pdf417ErrorCorrection2
+    public Pdf417ErrorCorrection Pdf417ErrorCorrection
     {
         get { return this.pdf417ErrorCorrection; }
         set { if (this.pdf417ErrorCorrection != value) { this.pdf417ErrorCorrection = value; this.IncludeLabel2 = true; } }
@@ -770,7 +770,7 @@ internal sealed class BarcodeSettings
         set { if (this.qrCodeEncoding != value) { this.qrCodeEncoding = value; this.IncludeLabel2 = true; } }
     }
 
-    public QRCodeErrorCorrectionLevel QRCodeErrorCorrection2
+    public QRCodeErrorCorrectionLevel QRCodeErrorCorrection
     {
         get { return this.qrCodeErrorCorrection; }
         set { if (this.qrCodeErrorCorrection != value) { this.qrCodeErrorCorrection = value; this.IncludeLabel2 = true; } }
@@ -954,7 +954,7 @@ internal sealed class BarcodeSettings
         }
     }
 
-    public MaxiCodeModes MaxiCodeMode2
+    public MaxiCodeModes MaxiCodeMode
     {
         get { return this.maxiCodeMode; }
         set { if (this.maxiCodeMode != value) { this.maxiCodeMode = value; this.IncludeLabel2 = true; } }
@@ -1080,7 +1080,7 @@ internal sealed class BarcodeSettings
         set { if (this.hanXinProcessTilde != value) { this.hanXinProcessTilde = value; this.IncludeLabel2 = true; } }
     }
 
-    public HanXinCodeEncoding HanXinCodeEncoding2
+    public HanXinCodeEncoding HanXinCodeEncoding
     {
         get { return this.hanXinCodeEncoding; }
         set { if (this.hanXinCodeEncoding != value) { this.hanXinCodeEncoding = value; this.IncludeLabel2 = true; } }
@@ -1128,7 +1128,7 @@ internal sealed class BarcodeSettings
         set { this.alternateMode = value; }
     }
 
-    public Hashtable Extras2
+    public Hashtable Extras
     {
         get { return this.extras; }
         set { this.extras = value; }
@@ -1369,25 +1369,25 @@ internal sealed class BarcodeSettings
         set { if (this.ultracodeModuleSize != value) { this.ultracodeModuleSize = value; this.IncludeLabel2 = true; } }
     }
 
-    public UltracodeErrorCorrection UltracodeErrorCorrection2
+    public UltracodeErrorCorrection UltracodeErrorCorrection
     {
         get { return this.ultracodeErrorCorrection; }
         set { if (this.ultracodeErrorCorrection != value) { this.ultracodeErrorCorrection = value; this.IncludeLabel2 = true; } }
     }
 
-    public QRCodeMask QRCodeMask2
+    public QRCodeMask QRCodeMask
     {
         get { return this.qrCodeMask; }
         set { if (this.qrCodeMask != value) { this.qrCodeMask = value; this.IncludeLabel2 = true; } }
     }
 
-    public ArtModuleShape ArtModuleShape2
+    public ArtModuleShape ArtModuleShape
     {
         get { return this.artModuleShape; }
         set { if (this.artModuleShape != value) { this.artModuleShape = value; this.IncludeLabel2 = true; } }
     }
 
-    public ArtFinderShape ArtFinderShape2
+    public ArtFinderShape ArtFinderShape
     {
         get { return this.artFinderShape; }
         set { if (this.artFinderShape != value) { this.artFinderShape = value; this.IncludeLabel2 = true; } }
@@ -1939,7 +1939,7 @@ internal sealed class BarcodeSettings
 
     /// <summary>
     /// Builds the bar layout. The steps are: license check, reset of per-render state, applying the
-    /// format strings, choosing and configuring the encoder for Symbology2, then shared settings
+    /// format strings, choosing and configuring the encoder for Symbology, then shared settings
     /// and bar generation.
     /// </summary>
     public void Render()
@@ -1947,7 +1947,7 @@ internal sealed class BarcodeSettings
         BarcodeSymbology symbol = null;
         // Cleared first, so a failed render never leaves the property table from a previous symbol
         // in place.
-        this.Extras2 = null;
+        this.Extras = null;
 
         try
         {
@@ -1955,12 +1955,12 @@ internal sealed class BarcodeSettings
             // dataText and the notice font.
             this.RenderLicense(this.skipLicenseCheck, out this.licenseResult);
 
-            // Default encoder. It is kept only if Symbology2 matches no case below.
+            // Default encoder. It is kept only if Symbology matches no case below.
             symbol = new DelimitedBarcodeBase();
 
             // Reset each render. Branches using the Frame bearer style add the bearer width on top
             // of this.
-            this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin);
+            this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin);
             this.isEanUpc = false;
             this.drawBearerBars = false;
 
@@ -1979,7 +1979,7 @@ internal sealed class BarcodeSettings
             }
 
             bool displayChecksumForRender = this.DisplayChecksum;
-            switch (this.Symbology2)
+            switch (this.Symbology)
             {
                 case Symbology.Codabar:
                     CodabarEncoder codabar = new CodabarEncoder();
@@ -1987,9 +1987,9 @@ internal sealed class BarcodeSettings
                     codabar.SetStartChar(this.CodabarStartChar);
                     codabar.SetStopChar(this.CodabarStopChar);
                     symbol.SetIsDrawn(this.ShowBorder2);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -1998,9 +1998,9 @@ internal sealed class BarcodeSettings
                     symbol = code11;
                     symbol.SetIsDrawn(this.ShowBorder2);
                     code11.AddCheckDigits = this.Code11TwoCheckDigits;
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2018,11 +2018,11 @@ internal sealed class BarcodeSettings
                     // so only the else branch configures c_code128.
                     symbol = c_code128;
 
-                    if (this.Symbology2 == Symbology.SwissPostParcel)
+                    if (this.Symbology == Symbology.SwissPostParcel)
                         symbol = new Code128Barcode4();
-                    else if (this.Symbology2 == Symbology.UspsPicCode128)
+                    else if (this.Symbology == Symbology.UspsPicCode128)
                         symbol = new GroupedCode128Barcode();
-                    else if (this.Symbology2 == Symbology.Isbt128)
+                    else if (this.Symbology == Symbology.Isbt128)
                     {
                         Isbt128Barcode2 c_isbt128 = new Isbt128Barcode2();
                         symbol = c_isbt128;
@@ -2030,25 +2030,25 @@ internal sealed class BarcodeSettings
                         symbol.SetIsDrawn(this.ShowBorder2);
                         c_isbt128.SetCodeSet(this.Code128CharSet);
                     }
-                    else if (this.Symbology2 == Symbology.HibcLic128)
+                    else if (this.Symbology == Symbology.HibcLic128)
                     {
                         HibcLic128Barcode c_hibcLic128 = new HibcLic128Barcode();
                         symbol = c_hibcLic128;
                         c_hibcLic128.SetUseCheckCharacter(this.HibcAddCheckChar);
                         c_hibcLic128.SetCodeSet(this.Code128CharSet);
                     }
-                    else if (this.Symbology2 == Symbology.HibcPas128)
+                    else if (this.Symbology == Symbology.HibcPas128)
                     {
                         CheckedTextBarcode c_hibcPas128 = new CheckedTextBarcode();
                         symbol = c_hibcPas128;
                         c_hibcPas128.SetAddCheckDigit(this.HibcAddCheckChar);
                         c_hibcPas128.SetCodeSet(this.Code128CharSet);
                     }
-                    else if (this.Symbology2 == Symbology.AustraliaPostDomesticEParcelBarcode)
+                    else if (this.Symbology == Symbology.AustraliaPostDomesticEParcelBarcode)
                         symbol = new Gs1Code128Barcode();
-                    else if (this.Symbology2 == Symbology.DeutschePostBzl)
+                    else if (this.Symbology == Symbology.DeutschePostBzl)
                         symbol = new Code128Barcode3();
-                    else if (this.Symbology2 == Symbology.DPDCode)
+                    else if (this.Symbology == Symbology.DPDCode)
                     {
                         Code128Barcode c_dpd = new Code128Barcode();
                         symbol = c_dpd;
@@ -2062,21 +2062,21 @@ internal sealed class BarcodeSettings
 
                     // Bearer bars grow the bar height by one bearer width at the top and one at
                     // the bottom. For example, 0.2 in + 2*0.05 in = 0.3 in.
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
                     // A frame also needs room at the sides, so the margin grows by one bearer
                     // width.
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -2085,9 +2085,9 @@ internal sealed class BarcodeSettings
                     Code16kSymbol c_code16k = new Code16kSymbol();
                     symbol = c_code16k;
                     c_code16k.SetMode(this.Code16kMode);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2100,7 +2100,7 @@ internal sealed class BarcodeSettings
                     DelimitedBarcodeBase c_code39 = new DelimitedBarcodeBase();
                     symbol = c_code39;
 
-                    if (this.Symbology2 == Symbology.HibcLic39)
+                    if (this.Symbology == Symbology.HibcLic39)
                     {
                         Gs1128Barcode c_hibcLic39 = new Gs1128Barcode();
                         symbol = c_hibcLic39;
@@ -2108,7 +2108,7 @@ internal sealed class BarcodeSettings
                         symbol.SetIsDrawn(false);
                         c_hibcLic39.SetExtendedMode(true);
                     }
-                    else if (this.Symbology2 == Symbology.HibcPas39)
+                    else if (this.Symbology == Symbology.HibcPas39)
                     {
                         ValidatedTextSymbology c_hibcPas39 = new ValidatedTextSymbology();
                         symbol = c_hibcPas39;
@@ -2116,11 +2116,11 @@ internal sealed class BarcodeSettings
                         symbol.SetIsDrawn(false);
                         c_hibcPas39.SetExtendedMode(true);
                     }
-                    else if (this.Symbology2 == Symbology.DanishPostal39)
+                    else if (this.Symbology == Symbology.DanishPostal39)
                         symbol = new DanishPostal39Barcode();
-                    else if (this.Symbology2 == Symbology.FrenchPostal39AR)
+                    else if (this.Symbology == Symbology.FrenchPostal39AR)
                         symbol = new FrenchPostal39Barcode();
-                    else if (this.Symbology2 == Symbology.VINCode39)
+                    else if (this.Symbology == Symbology.VINCode39)
                     {
                         // Validates the VIN check character before encoding and can throw.
                         BarcodeUtils.VinChecksumValidation(this.Caption22);
@@ -2136,20 +2136,20 @@ internal sealed class BarcodeSettings
                         c_code39.SetExtendedMode(this.ExtendedEncoding);
                     }
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
                     break;
 
                 case Symbology.Code93:
@@ -2158,20 +2158,20 @@ internal sealed class BarcodeSettings
                     symbol.SetIsDrawn(this.ShowBorder2);
                     c_code93.SetExtendedMode(this.ExtendedEncoding);
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
                     break;
 
                 case Symbology.DataMatrix:
@@ -2180,9 +2180,9 @@ internal sealed class BarcodeSettings
                     BarcodeBase c_dm = new BarcodeBase();
                     symbol = c_dm;
                     // Semacode always uses Text encoding, ignoring DataMatrixEncoding.
-                    c_dm.SetEncoding((this.Symbology2 == Symbology.Semacode) ? DataMatrixEncoding.Text : this.DataMatrixEncoding);
+                    c_dm.SetEncoding((this.Symbology == Symbology.Semacode) ? DataMatrixEncoding.Text : this.DataMatrixEncoding);
                     c_dm.SetFormat(this.DataMatrixFormat);
-                    c_dm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_dm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_dm.SetProcessTilde(this.ProcessTilde);
                     c_dm.SetSymbolCount(this.StructuredAppendCount);
                     c_dm.SetSymbolIndex(this.StructuredAppendIndex);
@@ -2190,7 +2190,7 @@ internal sealed class BarcodeSettings
                     c_dm.SetEncodingName(this.DataMatrixEncodingName);
                     c_dm.IsReversed = this.DataMatrixReverse;
 
-                    if (this.Symbology2 == Symbology.VINDataMatrix)
+                    if (this.Symbology == Symbology.VINDataMatrix)
                         BarcodeUtils.VinChecksumValidation(this.Caption22);
 
                     symbol.SetValueText(this.Caption22);
@@ -2208,39 +2208,39 @@ internal sealed class BarcodeSettings
                     symbol = c_ean13;
                     symbol.SetIsDrawn(this.ShowBorder2);
                     c_ean13.SetSupplement(this.Supplement);
-                    c_ean13.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit2, this.EanUpcSpacing));
-                    c_ean13.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit2, this.SupplementSeparation));
+                    c_ean13.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
+                    c_ean13.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
                     c_ean13.SetText(this.DataPrefix2);
                     c_ean13.SetAllowCorrection(this.AllowCorrection);
                     c_ean13.SetForceCheck(this.Gs1Escapes);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
                     // JAN codes must start with one of the allowed prefixes. Anything else,
                     // including empty input, throws error 11000.
-                    if (this.Symbology2 == Symbology.Jan13 && !IsJan13Valid(this.Caption22))
+                    if (this.Symbology == Symbology.Jan13 && !IsJan13Valid(this.Caption22))
                         throw new BarcodeException(11000);
 
-                    if (this.Symbology2 == Symbology.Ean99 && !IsEan99Valid(this.Caption22))
+                    if (this.Symbology == Symbology.Ean99 && !IsEan99Valid(this.Caption22))
                         throw new BarcodeException(11000);
 
                     // ISBN, ISSN and ISMN are rewritten into a 13-digit form without their check
                     // character. The encoder adds the EAN check digit.
-                    if (this.Symbology2 == Symbology.Isbn)
+                    if (this.Symbology == Symbology.Isbn)
                         symbol.SetValueText(ToIsbn(this.Caption22));
-                    else if (this.Symbology2 == Symbology.Issn)
+                    else if (this.Symbology == Symbology.Issn)
                         symbol.SetValueText(ToIssn(this.Caption22));
-                    else if (this.Symbology2 == Symbology.Ismn)
+                    else if (this.Symbology == Symbology.Ismn)
                         symbol.SetValueText(ToIsmn(this.Caption22));
                     else
                         symbol.SetValueText(this.Caption22);
 
                     c_ean13.SetShowHumanText(this.ShowLightMargin);
 
-                    if (this.Symbology2 == Symbology.Ean13CCA)
+                    if (this.Symbology == Symbology.Ean13CCA)
                         c_ean13.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.Ean13CCB)
+                    else if (this.Symbology == Symbology.Ean13CCB)
                         c_ean13.CompositeType = 2;
 
                     this.isEanUpc = true;
@@ -2255,29 +2255,29 @@ internal sealed class BarcodeSettings
                     symbol = c_ean8;
                     symbol.SetIsDrawn(this.ShowBorder2);
                     c_ean8.SetSupplement(this.Supplement);
-                    c_ean8.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit2, this.EanUpcSpacing));
-                    c_ean8.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit2, this.SupplementSeparation));
+                    c_ean8.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
+                    c_ean8.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
                     c_ean8.SetText(this.DataPrefix2);
                     c_ean8.SetAllowCorrection(this.AllowCorrection);
                     c_ean8.SetForceCheck(this.Gs1Escapes);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
                     // JAN-8 uses the same two-character prefix rule as JAN-13.
-                    if (this.Symbology2 == Symbology.Jan8 && !IsJan13Valid(this.Caption22))
+                    if (this.Symbology == Symbology.Jan8 && !IsJan13Valid(this.Caption22))
                         throw new BarcodeException(11000);
 
-                    if (this.Symbology2 == Symbology.EanVelocity)
+                    if (this.Symbology == Symbology.EanVelocity)
                         symbol.SetValueText(ToEanVelocity(this.Caption22));
                     else
                         symbol.SetValueText(this.Caption22);
 
                     c_ean8.SetShowHumanText(this.ShowLightMargin);
 
-                    if (this.Symbology2 == Symbology.Ean8CCA)
+                    if (this.Symbology == Symbology.Ean8CCA)
                         c_ean8.fallbackLevel = 1;
-                    else if (this.Symbology2 == Symbology.Ean8CCB)
+                    else if (this.Symbology == Symbology.Ean8CCB)
                         c_ean8.fallbackLevel = 2;
 
                     this.isEanUpc = true;
@@ -2287,19 +2287,19 @@ internal sealed class BarcodeSettings
                     symbol = new BarcodeWriterBase();
                     symbol.SetIsDrawn(this.ShowBorder2);
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -2308,19 +2308,19 @@ internal sealed class BarcodeSettings
                     symbol = new Matrix2of5Barcode();
                     symbol.SetIsDrawn(this.ShowBorder2);
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -2338,13 +2338,13 @@ internal sealed class BarcodeSettings
 
                     // The later ifs override earlier assignments, so the last matching condition
                     // decides the encoder.
-                    if (this.Symbology2 == Symbology.DeutschePostIdentcode)
+                    if (this.Symbology == Symbology.DeutschePostIdentcode)
                         symbol = new IdentcodeBarcode();
 
-                    if (this.Symbology2 == Symbology.DeutschePostLeitcode)
+                    if (this.Symbology == Symbology.DeutschePostLeitcode)
                         symbol = new LeitcodeBarcode();
 
-                    if (this.Symbology2 == Symbology.Itf14 || this.Symbology2 == Symbology.Dun14Itf)
+                    if (this.Symbology == Symbology.Itf14 || this.Symbology == Symbology.Dun14Itf)
                     {
                         Itf14Barcode c_itf14 = new Itf14Barcode();
                         symbol = c_itf14;
@@ -2352,42 +2352,42 @@ internal sealed class BarcodeSettings
                         c_itf14.SetRightHMark(this.Itf14RightHMark);
                     }
 
-                    if (this.Symbology2 == Symbology.Opc)
+                    if (this.Symbology == Symbology.Opc)
                         symbol = new OpcBarcode();
 
-                    if (this.Symbology2 == Symbology.ItalianPost25)
+                    if (this.Symbology == Symbology.ItalianPost25)
                         symbol = new ItalianPost25Barcode();
 
                     // Sack and tray labels never draw the border, while Identcode, Leitcode and
                     // ITF-14 always do. Dun14Itf follows ShowBorder2.
-                    if (this.Symbology2 == Symbology.UspsSackLabel || this.Symbology2 == Symbology.UspsTrayLabel)
+                    if (this.Symbology == Symbology.UspsSackLabel || this.Symbology == Symbology.UspsTrayLabel)
                         symbol.SetIsDrawn(false);
-                    else if (this.Symbology2 == Symbology.DeutschePostIdentcode || this.Symbology2 == Symbology.DeutschePostLeitcode ||
-                              this.Symbology2 == Symbology.Itf14)
+                    else if (this.Symbology == Symbology.DeutschePostIdentcode || this.Symbology == Symbology.DeutschePostLeitcode ||
+                              this.Symbology == Symbology.Itf14)
                         symbol.SetIsDrawn(true);
                     else
                         symbol.SetIsDrawn(this.ShowBorder2);
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
                     // Both USPS labels are checked against their resource pattern after layout
                     // setup and before any value is set.
-                    if (this.Symbology2 == Symbology.UspsSackLabel && !MatchesPattern(this.Caption22, ResourceStrings.GetString(2108200208)))
+                    if (this.Symbology == Symbology.UspsSackLabel && !MatchesPattern(this.Caption22, ResourceStrings.GetString(2108200208)))
                         throw new BarcodeException(11000);
 
-                    if (this.Symbology2 == Symbology.UspsTrayLabel && !MatchesPattern(this.Caption22, ResourceStrings.GetString(2108197351)))
+                    if (this.Symbology == Symbology.UspsTrayLabel && !MatchesPattern(this.Caption22, ResourceStrings.GetString(2108197351)))
                         throw new BarcodeException(11000);
 
                     symbol.SetValueText(this.Caption22);
@@ -2397,11 +2397,11 @@ internal sealed class BarcodeSettings
                     MsiBarcode c_msi = new MsiBarcode();
                     symbol = c_msi;
                     symbol.SetIsDrawn(this.ShowBorder2);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
-                    c_msi.SetChecksumMode(this.MsiChecksum2);
+                    c_msi.SetChecksumMode(this.MsiChecksum);
                     break;
 
                 case Symbology.Pdf417:
@@ -2410,16 +2410,16 @@ internal sealed class BarcodeSettings
                     Pdf417Encoder c_pdf417 = new Pdf417Encoder();
                     symbol = c_pdf417;
                     c_pdf417.SetCompactionType(this.Pdf417CompactionType);
-                    c_pdf417.SetErrorCorrectionLevel(this.Pdf417ErrorCorrection2);
+                    c_pdf417.SetErrorCorrectionLevel(this.Pdf417ErrorCorrection);
                     c_pdf417.SetRows(this.Pdf417Rows);
                     c_pdf417.SetColumns(this.Pdf417Columns);
                     c_pdf417.SetReverseColors(this.Pdf417Truncated);
 
                     // Compact PDF417 forces this flag on, whatever Pdf417Truncated says.
-                    if (this.Symbology2 == Symbology.CompactPdf417)
+                    if (this.Symbology == Symbology.CompactPdf417)
                         c_pdf417.SetReverseColors(true);
 
-                    if (this.Symbology2 == Symbology.MacroPdf417)
+                    if (this.Symbology == Symbology.MacroPdf417)
                     {
                         c_pdf417.SetSegmentCount(this.SegmentCount);
                         c_pdf417.SetSegmentIndex(this.SegmentIndex);
@@ -2428,9 +2428,9 @@ internal sealed class BarcodeSettings
 
                     c_pdf417.SetAspectRatio(this.AspectRatio);
                     c_pdf417.SetEncodingName(this.Pdf417EncodingName);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2443,9 +2443,9 @@ internal sealed class BarcodeSettings
                     c_mpdf417.SetSegmentIndex(this.SegmentIndex);
                     c_mpdf417.SetFileIdentifier(this.FileId);
                     c_mpdf417.SetEncodingName(this.Pdf417EncodingName);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2453,13 +2453,13 @@ internal sealed class BarcodeSettings
                 case Symbology.Postnet:
                     symbol = new TextBarcodeBase();
 
-                    if (this.Symbology2 == Symbology.Planet)
+                    if (this.Symbology == Symbology.Planet)
                         symbol = new PlanetBarcode();
 
                     symbol.SetIsDrawn(this.ShowBorder2);
-                    symbol.SetWideAndNarrowBars(BarcodeHelpers.ToInches(this.Unit2, this.PostnetTallBarHeight));
-                    symbol.SetMinorBarWidth(BarcodeHelpers.ToInches(this.Unit2, this.PostnetShortBarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetWideAndNarrowBars(BarcodeHelpers.ToInches(this.Unit, this.PostnetTallBarHeight));
+                    symbol.SetMinorBarWidth(BarcodeHelpers.ToInches(this.Unit, this.PostnetShortBarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -2471,20 +2471,20 @@ internal sealed class BarcodeSettings
                     symbol = c_upca;
                     symbol.SetIsDrawn(this.ShowBorder2);
                     c_upca.SetSupplement(this.Supplement);
-                    c_upca.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit2, this.EanUpcSpacing));
-                    c_upca.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit2, this.SupplementSeparation));
+                    c_upca.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
+                    c_upca.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
                     c_upca.SetText(this.DataPrefix2);
                     c_upca.SetAllowCorrection(this.AllowCorrection);
                     c_upca.SetForceCheck(this.Gs1Escapes);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     c_upca.SetShowHumanText(this.ShowLightMargin);
 
-                    if (this.Symbology2 == Symbology.UpcACCA)
+                    if (this.Symbology == Symbology.UpcACCA)
                         c_upca.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.UpcACCB)
+                    else if (this.Symbology == Symbology.UpcACCB)
                         c_upca.CompositeType = 2;
 
                     this.isEanUpc = true;
@@ -2497,21 +2497,21 @@ internal sealed class BarcodeSettings
                     symbol = c_upce;
                     symbol.SetIsDrawn(this.ShowBorder2);
                     c_upce.SetSupplement(this.Supplement);
-                    c_upce.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit2, this.EanUpcSpacing));
-                    c_upce.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit2, this.SupplementSeparation));
+                    c_upce.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
+                    c_upce.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
                     c_upce.SetText(this.DataPrefix2);
                     c_upce.SetUpcESystem(this.UpcESystem);
                     c_upce.SetAllowCorrection(this.AllowCorrection);
                     c_upce.SetForceCheck(this.Gs1Escapes);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     c_upce.SetShowHumanText(this.ShowLightMargin);
 
-                    if (this.Symbology2 == Symbology.UpcECCA)
+                    if (this.Symbology == Symbology.UpcECCA)
                         c_upce.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.UpcECCB)
+                    else if (this.Symbology == Symbology.UpcECCB)
                         c_upce.CompositeType = 2;
 
                     this.isEanUpc = true;
@@ -2536,51 +2536,51 @@ internal sealed class BarcodeSettings
                 case Symbology.Dun14Ean:
                 case Symbology.UspsIntelligentMailPackageBarcode:
                     symbol = new Code128Barcode2();
-                    if (this.Symbology2 == Symbology.FedExGround96)
+                    if (this.Symbology == Symbology.FedExGround96)
                         symbol = new SplitFormatEncoder();
-                    else if (this.Symbology2 == Symbology.UspsPicUccEan128 || this.Symbology2 == Symbology.UspsIntelligentMailPackageBarcode)
+                    else if (this.Symbology == Symbology.UspsPicUccEan128 || this.Symbology == Symbology.UspsIntelligentMailPackageBarcode)
                         symbol = new Gs1ApplicationBarcode();
-                    else if (this.Symbology2 == Symbology.VicsBol)
+                    else if (this.Symbology == Symbology.VicsBol)
                         symbol = new VicsBolBarcode();
-                    else if (this.Symbology2 == Symbology.VicsScacPro)
+                    else if (this.Symbology == Symbology.VicsScacPro)
                         symbol = new VicsScacProBarcode();
-                    else if (this.Symbology2 == Symbology.UspsIntelligentMailContainerBarcode)
+                    else if (this.Symbology == Symbology.UspsIntelligentMailContainerBarcode)
                         symbol = new ImContainerBarcode();
 
                     symbol.SetIsDrawn(this.ShowBorder2);
 
                     // Composite GS1-128 variants never get bearer bars. Because the width is reset
                     // through the property, it stays zero for later renders too.
-                    if (this.Symbology2 == Symbology.UccEan128CCA || this.Symbology2 == Symbology.UccEan128CCB ||
-                        this.Symbology2 == Symbology.UccEan128CCC || this.Symbology2 == Symbology.GS1128CCA ||
-                        this.Symbology2 == Symbology.GS1128CCB || this.Symbology2 == Symbology.GS1128CCC)
+                    if (this.Symbology == Symbology.UccEan128CCA || this.Symbology == Symbology.UccEan128CCB ||
+                        this.Symbology == Symbology.UccEan128CCC || this.Symbology == Symbology.GS1128CCA ||
+                        this.Symbology == Symbology.GS1128CCB || this.Symbology == Symbology.GS1128CCC)
                     {
                         this.BearerBarWidth = 0d;
                     }
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
                     // SSCC-18 input must match the pattern. The Mod10Checksum digit of the whole
                     // input is then appended.
-                    if (this.Symbology2 == Symbology.Sscc18)
+                    if (this.Symbology == Symbology.Sscc18)
                     {
                         if (!MatchesPattern(this.Caption22, ResourceStrings.GetString(2108200222)))
                             throw new BarcodeException(11000);
                         symbol.SetValueText(this.Caption22 + Mod10Checksum(this.Caption22).ToString());
                     }
-                    else if (this.Symbology2 == Symbology.Scc14 || this.Symbology2 == Symbology.Ean14 || this.Symbology2 == Symbology.Dun14Ean)
+                    else if (this.Symbology == Symbology.Scc14 || this.Symbology == Symbology.Ean14 || this.Symbology == Symbology.Dun14Ean)
                     {
                         // For the 14-digit variants, the check digit covers the input without its
                         // first two characters, and is appended to the full input.
@@ -2593,11 +2593,11 @@ internal sealed class BarcodeSettings
 
                     // The cast is valid only because every symbol in this case group is created as
                     // a Code128Barcode2 type or a subclass of it.
-                    if (this.Symbology2 == Symbology.UccEan128CCA || this.Symbology2 == Symbology.GS1128CCA)
+                    if (this.Symbology == Symbology.UccEan128CCA || this.Symbology == Symbology.GS1128CCA)
                         ((Code128Barcode2)symbol).checksumLevel = 1;
-                    else if (this.Symbology2 == Symbology.UccEan128CCB || this.Symbology2 == Symbology.GS1128CCB)
+                    else if (this.Symbology == Symbology.UccEan128CCB || this.Symbology == Symbology.GS1128CCB)
                         ((Code128Barcode2)symbol).checksumLevel = 2;
-                    else if (this.Symbology2 == Symbology.UccEan128CCC || this.Symbology2 == Symbology.GS1128CCC)
+                    else if (this.Symbology == Symbology.UccEan128CCC || this.Symbology == Symbology.GS1128CCC)
                         ((Code128Barcode2)symbol).checksumLevel = 3;
 
                     ((Code128Barcode2)symbol).SetAutoValidate(this.Gs1Escapes);
@@ -2606,9 +2606,9 @@ internal sealed class BarcodeSettings
                 case Symbology.UspsOneCode4CB:
                 case Symbology.UspsIntelligentMail:
                     symbol = new Gs1Barcode();
-                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit2, this.PostalBarWidth));
-                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit2, this.PostalAscenderHeight));
-                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit2, this.PostalTrackerHeight));
+                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
+                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
+                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2617,13 +2617,13 @@ internal sealed class BarcodeSettings
                 case Symbology.SingaporePost:
                     RoyalMailBarcode c_royalMail = new RoyalMailBarcode();
                     symbol = c_royalMail;
-                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit2, this.PostalBarWidth));
-                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit2, this.PostalAscenderHeight));
-                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit2, this.PostalTrackerHeight));
+                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
+                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
+                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
 
                     // KIX never includes the checksum and never draws the border, whatever the
                     // settings say.
-                    if (this.Symbology2 == Symbology.RoyalTpgPostKix)
+                    if (this.Symbology == Symbology.RoyalTpgPostKix)
                     {
                         c_royalMail.SetIncludeChecksum(false);
                         symbol.SetIsDrawn(false);
@@ -2638,18 +2638,18 @@ internal sealed class BarcodeSettings
 
                 case Symbology.AustraliaPost:
                     symbol = new ValidatedNumericBarcode();
-                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit2, this.PostalBarWidth));
-                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit2, this.PostalAscenderHeight));
-                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit2, this.PostalTrackerHeight));
+                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
+                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
+                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.Pzn:
                     symbol = new Code11Barcode2();
                     symbol.SetIsDrawn(this.ShowBorder2);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2657,7 +2657,7 @@ internal sealed class BarcodeSettings
                     GroupedCodeSymbology c_nn = new GroupedCodeSymbology();
                     symbol = c_nn;
                     c_nn.SetExtendedMode(false);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2668,13 +2668,13 @@ internal sealed class BarcodeSettings
                     symbol = c_qr;
                     c_qr.SetEncodingMode(this.QRCodeEncoding);
                     c_qr.SetVersion(this.QRCodeVersion);
-                    c_qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_qr.SetEncodingName(this.DataSuffix2);
                     c_qr.SetProcessEscapes(this.QRCodeProcessTilde);
-                    c_qr.SetMask(this.QRCodeMask2);
+                    c_qr.SetMask(this.QRCodeMask);
 
-                    if (this.Symbology2 == Symbology.VINQRCode)
+                    if (this.Symbology == Symbology.VINQRCode)
                         BarcodeUtils.VinChecksumValidation(this.Caption22);
 
                     symbol.SetValueText(this.Caption22);
@@ -2684,17 +2684,17 @@ internal sealed class BarcodeSettings
                     PatternEncoder c_uspsfim = new PatternEncoder();
                     symbol = c_uspsfim;
                     c_uspsfim.SetFim(this.Fim);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     break;
 
                 case Symbology.UspsHorizontalBars:
                     HorizontalBarsBarcode c_uspshb = new HorizontalBarsBarcode();
                     symbol = c_uspshb;
                     c_uspshb.SetBarCount(this.HorizontalBarsCount);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     break;
 
                 case Symbology.Telepen:
@@ -2702,9 +2702,9 @@ internal sealed class BarcodeSettings
                     symbol = c_telepen;
                     symbol.SetIsDrawn(this.ShowBorder2);
                     c_telepen.SetEncoding(this.TelepenEncoding);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2712,18 +2712,18 @@ internal sealed class BarcodeSettings
                     PharmacodeBarcode c_pharmacode = new PharmacodeBarcode();
                     symbol = c_pharmacode;
                     symbol.SetIsDrawn(this.ShowBorder2);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    c_pharmacode.SetThickBarWidth(BarcodeHelpers.ToInches(this.Unit2, this.PharmacodeThickBarWidth));
-                    c_pharmacode.SetThinBarWidth(BarcodeHelpers.ToInches(this.Unit2, this.PharmacodeThinBarWidth));
-                    c_pharmacode.SetSpaceWidth(BarcodeHelpers.ToInches(this.Unit2, this.PharmacodeBarSpacing));
+                    c_pharmacode.SetThickBarWidth(BarcodeHelpers.ToInches(this.Unit, this.PharmacodeThickBarWidth));
+                    c_pharmacode.SetThinBarWidth(BarcodeHelpers.ToInches(this.Unit, this.PharmacodeThinBarWidth));
+                    c_pharmacode.SetSpaceWidth(BarcodeHelpers.ToInches(this.Unit, this.PharmacodeBarSpacing));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.Code32:
                     symbol = new Binary30Symbology();
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -2734,7 +2734,7 @@ internal sealed class BarcodeSettings
                     c_aztec.SetFormat(this.AztecCodeFormat);
                     c_aztec.SetErrorCorrection(this.AztecErrorCorrection);
                     c_aztec.SetSize(this.AztecCodeSize);
-                    c_aztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.AztecModuleSize));
+                    c_aztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
                     c_aztec.SetEncodingName(this.Caption2);
                     c_aztec.SetProcessTilde(this.AztecProcessTilde);
                     symbol.SetValueText(this.Caption22);
@@ -2742,12 +2742,12 @@ internal sealed class BarcodeSettings
 
                 case Symbology.EanUpcAddOn2:
                 case Symbology.EanUpcAddOn5:
-                    SupplementBarcode c_ean_addon = new SupplementBarcode((this.Symbology2 == Symbology.EanUpcAddOn2) ? 2 : 5);
+                    SupplementBarcode c_ean_addon = new SupplementBarcode((this.Symbology == Symbology.EanUpcAddOn2) ? 2 : 5);
                     symbol = c_ean_addon;
                     c_ean_addon.SetAllowCorrection(this.AllowCorrection);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2771,16 +2771,16 @@ internal sealed class BarcodeSettings
                 case Symbology.Rss14TruncatedCCB:
                     SymbolBase c_gs1databar = new SymbolBase();
                     symbol = c_gs1databar;
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
-                    if (this.Symbology2 == Symbology.GS1DataBar14CCA || this.Symbology2 == Symbology.GS1DataBarOmnidirectionalCCA ||
-                        this.Symbology2 == Symbology.Rss14CCA || this.Symbology2 == Symbology.GS1DataBarTruncatedCCA || this.Symbology2 == Symbology.GS1DataBar14TruncatedCCA
-                        || this.Symbology2 == Symbology.Rss14TruncatedCCA)
+                    if (this.Symbology == Symbology.GS1DataBar14CCA || this.Symbology == Symbology.GS1DataBarOmnidirectionalCCA ||
+                        this.Symbology == Symbology.Rss14CCA || this.Symbology == Symbology.GS1DataBarTruncatedCCA || this.Symbology == Symbology.GS1DataBar14TruncatedCCA
+                        || this.Symbology == Symbology.Rss14TruncatedCCA)
                         c_gs1databar.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.GS1DataBar14CCB || this.Symbology2 == Symbology.GS1DataBarOmnidirectionalCCB ||
-                        this.Symbology2 == Symbology.Rss14CCB || this.Symbology2 == Symbology.GS1DataBarTruncatedCCB || this.Symbology2 == Symbology.GS1DataBar14TruncatedCCB || this.Symbology2 == Symbology.Rss14TruncatedCCB)
+                    else if (this.Symbology == Symbology.GS1DataBar14CCB || this.Symbology == Symbology.GS1DataBarOmnidirectionalCCB ||
+                        this.Symbology == Symbology.Rss14CCB || this.Symbology == Symbology.GS1DataBarTruncatedCCB || this.Symbology == Symbology.GS1DataBar14TruncatedCCB || this.Symbology == Symbology.Rss14TruncatedCCB)
                         c_gs1databar.CompositeType = 2;
                     c_gs1databar.SetProcessGs1(this.Gs1Escapes);
                     break;
@@ -2796,12 +2796,12 @@ internal sealed class BarcodeSettings
                 case Symbology.Rss14StackedCCB:
                     DataBarStackedBarcode c_gs1databarstacked = new DataBarStackedBarcode();
                     symbol = c_gs1databarstacked;
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
-                    if (this.Symbology2 == Symbology.GS1DataBarStackedCCA || this.Symbology2 == Symbology.GS1DataBar14StackedCCA || this.Symbology2 == Symbology.Rss14StackedCCA)
+                    if (this.Symbology == Symbology.GS1DataBarStackedCCA || this.Symbology == Symbology.GS1DataBar14StackedCCA || this.Symbology == Symbology.Rss14StackedCCA)
                         c_gs1databarstacked.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.GS1DataBarStackedCCB || this.Symbology2 == Symbology.GS1DataBar14StackedCCB || this.Symbology2 == Symbology.Rss14StackedCCB)
+                    else if (this.Symbology == Symbology.GS1DataBarStackedCCB || this.Symbology == Symbology.GS1DataBar14StackedCCB || this.Symbology == Symbology.Rss14StackedCCB)
                         c_gs1databarstacked.CompositeType = 2;
                     c_gs1databarstacked.SetProcessGs1(this.Gs1Escapes);
                     break;
@@ -2817,13 +2817,13 @@ internal sealed class BarcodeSettings
                 case Symbology.Rss14StackedOmnidirectionalCCB:
                     DataBarStackedOmniBarcode c_gs1databarstackedomni = new DataBarStackedOmniBarcode();
                     symbol = c_gs1databarstackedomni;
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
-                    if (this.Symbology2 == Symbology.GS1DataBarStackedOmnidirectionalCCA || this.Symbology2 == Symbology.GS1DataBar14StackedOmnidirectionalCCA || this.Symbology2 == Symbology.Rss14StackedOmnidirectionalCCA)
+                    if (this.Symbology == Symbology.GS1DataBarStackedOmnidirectionalCCA || this.Symbology == Symbology.GS1DataBar14StackedOmnidirectionalCCA || this.Symbology == Symbology.Rss14StackedOmnidirectionalCCA)
                         c_gs1databarstackedomni.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.GS1DataBarStackedOmnidirectionalCCB || this.Symbology2 == Symbology.GS1DataBar14StackedOmnidirectionalCCB || this.Symbology2 == Symbology.Rss14StackedOmnidirectionalCCB)
+                    else if (this.Symbology == Symbology.GS1DataBarStackedOmnidirectionalCCB || this.Symbology == Symbology.GS1DataBar14StackedOmnidirectionalCCB || this.Symbology == Symbology.Rss14StackedOmnidirectionalCCB)
                         c_gs1databarstackedomni.CompositeType = 2;
                     c_gs1databarstackedomni.SetProcessGs1(this.Gs1Escapes);
                     break;
@@ -2836,13 +2836,13 @@ internal sealed class BarcodeSettings
                 case Symbology.RssLimitedCCB:
                     DataBarEncoder c_gs1databarlimited = new DataBarEncoder();
                     symbol = c_gs1databarlimited;
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
-                    if (this.Symbology2 == Symbology.GS1DataBarLimitedCCA || this.Symbology2 == Symbology.RssLimitedCCA)
+                    if (this.Symbology == Symbology.GS1DataBarLimitedCCA || this.Symbology == Symbology.RssLimitedCCA)
                         c_gs1databarlimited.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.GS1DataBarLimitedCCB || this.Symbology2 == Symbology.RssLimitedCCB)
+                    else if (this.Symbology == Symbology.GS1DataBarLimitedCCB || this.Symbology == Symbology.RssLimitedCCB)
                         c_gs1databarlimited.CompositeType = 2;
                     c_gs1databarlimited.SetProcessGs1(this.Gs1Escapes);
                     break;
@@ -2855,13 +2855,13 @@ internal sealed class BarcodeSettings
                 case Symbology.RssExpandedCCB:
                     DataBarExpandedSymbol c_gs1databarExp = new DataBarExpandedSymbol();
                     symbol = c_gs1databarExp;
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
-                    if (this.Symbology2 == Symbology.GS1DataBarExpandedCCA || this.Symbology2 == Symbology.RssExpandedCCA)
+                    if (this.Symbology == Symbology.GS1DataBarExpandedCCA || this.Symbology == Symbology.RssExpandedCCA)
                         c_gs1databarExp.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.GS1DataBarExpandedCCB || this.Symbology2 == Symbology.RssExpandedCCB)
+                    else if (this.Symbology == Symbology.GS1DataBarExpandedCCB || this.Symbology == Symbology.RssExpandedCCB)
                         c_gs1databarExp.CompositeType = 2;
                     c_gs1databarExp.SetProcessGs1(this.Gs1Escapes);
                     break;
@@ -2874,14 +2874,14 @@ internal sealed class BarcodeSettings
                 case Symbology.RssExpandedStackedCCB:
                     DataBarExpandedStackedBarcode c_gs1databarExpStacked = new DataBarExpandedStackedBarcode();
                     symbol = c_gs1databarExpStacked;
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
                     c_gs1databarExpStacked.SetSegmentsPerRow(this.SegmentsPerRow);
-                    if (this.Symbology2 == Symbology.GS1DataBarExpandedStackedCCA || this.Symbology2 == Symbology.RssExpandedStackedCCA)
+                    if (this.Symbology == Symbology.GS1DataBarExpandedStackedCCA || this.Symbology == Symbology.RssExpandedStackedCCA)
                         c_gs1databarExpStacked.CompositeType = 1;
-                    else if (this.Symbology2 == Symbology.GS1DataBarExpandedStackedCCB || this.Symbology2 == Symbology.RssExpandedStackedCCB)
+                    else if (this.Symbology == Symbology.GS1DataBarExpandedStackedCCB || this.Symbology == Symbology.RssExpandedStackedCCB)
                         c_gs1databarExpStacked.CompositeType = 2;
                     c_gs1databarExpStacked.SetProcessGs1(this.Gs1Escapes);
                     break;
@@ -2901,8 +2901,8 @@ internal sealed class BarcodeSettings
                     symbol = c_mqr;
                     c_mqr.SetEncodingMode(this.QRCodeEncoding);
                     c_mqr.SetVersion(this.MicroQRCodeVersion);
-                    c_mqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_mqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_mqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_mqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_mqr.SetEncodingName(this.DataSuffix2);
                     c_mqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     symbol.SetValueText(this.Caption22);
@@ -2912,19 +2912,19 @@ internal sealed class BarcodeSettings
                     symbol = new TableDumper();
                     symbol.SetIsDrawn(this.ShowBorder2);
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -2932,9 +2932,9 @@ internal sealed class BarcodeSettings
                 case Symbology.KodakPatchCode:
                     symbol = new PatchCodeBarcode();
                     symbol.SetValueText(this.Caption22);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     break;
 
                 case Symbology.GS1DataMatrix:
@@ -2942,7 +2942,7 @@ internal sealed class BarcodeSettings
                     symbol = c_gs1dm;
                     c_gs1dm.SetEncoding(this.DataMatrixEncoding);
                     c_gs1dm.SetFormat(this.DataMatrixFormat);
-                    c_gs1dm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_gs1dm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_gs1dm.SetSymbolCount(this.StructuredAppendCount);
                     c_gs1dm.SetSymbolIndex(this.StructuredAppendIndex);
                     c_gs1dm.SetFileId(this.StructuredAppendFileId);
@@ -2966,7 +2966,7 @@ internal sealed class BarcodeSettings
                         bol = new List<double>();
 
                         for (int J = 0; J < bon.Length; J++)
-                            bol.Add(BarcodeHelpers.ToInches(this.Unit2, Convert.ToDouble(bon[J], CultureInfo.InvariantCulture)));
+                            bol.Add(BarcodeHelpers.ToInches(this.Unit, Convert.ToDouble(bon[J], CultureInfo.InvariantCulture)));
 
                         c_micre13b.SetBarWidths(bol.ToArray());
                     }
@@ -2978,13 +2978,13 @@ internal sealed class BarcodeSettings
                         bol = new List<double>();
 
                         for (int J = 0; J < bon.Length; J++)
-                            bol.Add(BarcodeHelpers.ToInches(this.Unit2, Convert.ToDouble(bon[J], CultureInfo.InvariantCulture)));
+                            bol.Add(BarcodeHelpers.ToInches(this.Unit, Convert.ToDouble(bon[J], CultureInfo.InvariantCulture)));
 
                         c_micre13b.SetSpaceWidths(bol.ToArray());
                     }
                     catch { }
 
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.MicrQuietZone));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.MicrQuietZone));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -2993,11 +2993,11 @@ internal sealed class BarcodeSettings
                     symbol = c_gs1qr;
                     c_gs1qr.SetEncodingMode(this.QRCodeEncoding);
                     c_gs1qr.SetVersion(this.QRCodeVersion);
-                    c_gs1qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_gs1qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_gs1qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_gs1qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_gs1qr.SetEncodingName(this.DataSuffix2);
                     c_gs1qr.SetShowChecksum2(this.Gs1Escapes);
-                    c_gs1qr.SetMask(this.QRCodeMask2);
+                    c_gs1qr.SetMask(this.QRCodeMask);
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -3007,7 +3007,7 @@ internal sealed class BarcodeSettings
                     symbol = c_pharmap;
                     c_pharmap.SetEncoding(this.DataMatrixEncoding);
                     c_pharmap.SetFormat(this.DataMatrixFormat);
-                    c_pharmap.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_pharmap.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_pharmap.SetSymbolCount(this.StructuredAppendCount);
                     c_pharmap.SetSymbolIndex(this.StructuredAppendIndex);
                     c_pharmap.SetFileId(this.StructuredAppendFileId);
@@ -3020,20 +3020,20 @@ internal sealed class BarcodeSettings
                     symbol = new AlphanumericEncoder();
                     symbol.SetIsDrawn(true);
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
                     break;
 
                 case Symbology.HibcLicDataMatrix:
@@ -3041,7 +3041,7 @@ internal sealed class BarcodeSettings
                     symbol = c_hibcLicm;
                     c_hibcLicm.SetEncoding(this.DataMatrixEncoding);
                     c_hibcLicm.SetFormat(this.DataMatrixFormat);
-                    c_hibcLicm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_hibcLicm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_hibcLicm.SetSymbolCount(this.StructuredAppendCount);
                     c_hibcLicm.SetSymbolIndex(this.StructuredAppendIndex);
                     c_hibcLicm.SetFileId(this.StructuredAppendFileId);
@@ -3058,13 +3058,13 @@ internal sealed class BarcodeSettings
                     symbol = c_hibcLicqr;
                     c_hibcLicqr.SetEncodingMode(this.QRCodeEncoding);
                     c_hibcLicqr.SetVersion(this.QRCodeVersion);
-                    c_hibcLicqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_hibcLicqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_hibcLicqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_hibcLicqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_hibcLicqr.SetEncodingName(this.DataSuffix2);
                     c_hibcLicqr.SetProcessEscapes(this.ProcessTilde);
                     c_hibcLicqr.SetStructured(this.HibcStructured);
                     c_hibcLicqr.SetAddCheckChar(this.HibcAddCheckChar);
-                    c_hibcLicqr.SetMask(this.QRCodeMask2);
+                    c_hibcLicqr.SetMask(this.QRCodeMask);
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -3073,7 +3073,7 @@ internal sealed class BarcodeSettings
                     symbol = c_hibcLicaztec;
                     c_hibcLicaztec.SetFormat(this.AztecCodeFormat);
                     c_hibcLicaztec.SetErrorCorrection(this.AztecErrorCorrection);
-                    c_hibcLicaztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.AztecModuleSize));
+                    c_hibcLicaztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
                     c_hibcLicaztec.SetEncodingName(this.Caption2);
                     c_hibcLicaztec.SetProcessTilde(this.AztecProcessTilde);
                     c_hibcLicaztec.SetStructured(this.HibcStructured);
@@ -3086,7 +3086,7 @@ internal sealed class BarcodeSettings
                     symbol = c_hibcPasm;
                     c_hibcPasm.SetEncoding(this.DataMatrixEncoding);
                     c_hibcPasm.SetFormat(this.DataMatrixFormat);
-                    c_hibcPasm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_hibcPasm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_hibcPasm.SetSymbolCount(this.StructuredAppendCount);
                     c_hibcPasm.SetSymbolIndex(this.StructuredAppendIndex);
                     c_hibcPasm.SetFileId(this.StructuredAppendFileId);
@@ -3103,13 +3103,13 @@ internal sealed class BarcodeSettings
                     symbol = c_hibcPasqr;
                     c_hibcPasqr.SetEncodingMode(this.QRCodeEncoding);
                     c_hibcPasqr.SetVersion(this.QRCodeVersion);
-                    c_hibcPasqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_hibcPasqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_hibcPasqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_hibcPasqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_hibcPasqr.SetEncodingName(this.DataSuffix2);
                     c_hibcPasqr.SetProcessEscapes(this.ProcessTilde);
                     c_hibcPasqr.SetStructured(this.HibcStructured);
                     c_hibcPasqr.SetAddCheckChar(this.HibcAddCheckChar);
-                    c_hibcPasqr.SetMask(this.QRCodeMask2);
+                    c_hibcPasqr.SetMask(this.QRCodeMask);
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -3118,7 +3118,7 @@ internal sealed class BarcodeSettings
                     symbol = c_hibcPasaztec;
                     c_hibcPasaztec.SetFormat(this.AztecCodeFormat);
                     c_hibcPasaztec.SetErrorCorrection(this.AztecErrorCorrection);
-                    c_hibcPasaztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.AztecModuleSize));
+                    c_hibcPasaztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
                     c_hibcPasaztec.SetEncodingName(this.Caption2);
                     c_hibcPasaztec.SetProcessTilde(this.AztecProcessTilde);
                     c_hibcPasaztec.SetStructured(this.HibcStructured);
@@ -3131,7 +3131,7 @@ internal sealed class BarcodeSettings
                     symbol = c_isbt128dm;
                     c_isbt128dm.SetEncoding(this.DataMatrixEncoding);
                     c_isbt128dm.SetFormat(this.DataMatrixFormat);
-                    c_isbt128dm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_isbt128dm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_isbt128dm.SetSymbolCount(this.StructuredAppendCount);
                     c_isbt128dm.SetSymbolIndex(this.StructuredAppendIndex);
                     c_isbt128dm.SetFileId(this.StructuredAppendFileId);
@@ -3147,7 +3147,7 @@ internal sealed class BarcodeSettings
                     symbol = c_responsePlus;
                     c_responsePlus.SetEncoding(this.DataMatrixEncoding);
                     c_responsePlus.SetFormat(this.DataMatrixFormat);
-                    c_responsePlus.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_responsePlus.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_responsePlus.SetSymbolCount(this.StructuredAppendCount);
                     c_responsePlus.SetSymbolIndex(this.StructuredAppendIndex);
                     c_responsePlus.SetFileId(this.StructuredAppendFileId);
@@ -3160,10 +3160,10 @@ internal sealed class BarcodeSettings
                 case Symbology.HanXinCode:
                     HanXinCode2 hxcode = new HanXinCode2();
                     symbol = hxcode;
-                    hxcode.SetEncodingMode(this.HanXinCodeEncoding2);
+                    hxcode.SetEncodingMode(this.HanXinCodeEncoding);
                     hxcode.SetVersion(this.HanXinCodeVersion);
                     hxcode.SetErrorCorrectionLevel(this.HanXinCodeErrorCorrectionLevel);
-                    hxcode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.HanXinModuleSize));
+                    hxcode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.HanXinModuleSize));
                     hxcode.SetText(this.HanXinEncodingName);
                     hxcode.SetEscapeEnabled(this.HanXinProcessTilde);
                     symbol.SetValueText(this.Caption22);
@@ -3171,35 +3171,35 @@ internal sealed class BarcodeSettings
 
                 case Symbology.JapanPost:
                     symbol = new FourStateCode();
-                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit2, this.PostalBarWidth));
-                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit2, this.PostalAscenderHeight));
-                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit2, this.PostalTrackerHeight));
+                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
+                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
+                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.KoreaPost:
                     symbol = new PostnetBarcode();
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.DataLogic2of5:
                     symbol = new Code39Writer();
 
-                    if (this.BearerBarStyle2 != BearerBarStyle.None && this.BearerBarWidth > 0d)
+                    if (this.BearerBarStyle != BearerBarStyle.None && this.BearerBarWidth > 0d)
                     {
                         this.drawBearerBars = true;
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit2, 2d * this.BearerBarWidth));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight) + BarcodeHelpers.ToInches(this.Unit, 2d * this.BearerBarWidth));
                     }
                     else
-                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                        symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
 
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
-                    if (this.BearerBarStyle2 == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
-                        this.marginInches = BarcodeHelpers.ToInches(this.Unit2, this.Margin) + BarcodeHelpers.ToInches(this.Unit2, this.BearerBarWidth);
+                    if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
+                        this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -3208,7 +3208,7 @@ internal sealed class BarcodeSettings
                     DataMatrixCoder c_mailmarkCMDM = new DataMatrixCoder();
                     symbol = c_mailmarkCMDM;
                     c_mailmarkCMDM.SetFormat(this.DataMatrixFormat);
-                    c_mailmarkCMDM.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_mailmarkCMDM.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_mailmarkCMDM.IsReversed = this.DataMatrixReverse;
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -3217,17 +3217,17 @@ internal sealed class BarcodeSettings
                 case Symbology.Mailmark4StateL:
                     PostalBarcode c_mailmark = new PostalBarcode();
                     symbol = c_mailmark;
-                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit2, this.PostalBarWidth));
-                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit2, this.PostalAscenderHeight));
-                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit2, this.PostalTrackerHeight));
-                    c_mailmark.SetLongFormat(this.Symbology2 == Symbology.Mailmark4StateL);
+                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
+                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
+                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
+                    c_mailmark.SetLongFormat(this.Symbology == Symbology.Mailmark4StateL);
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.DotCode:
                     DotCodeEncoder c_dotCode = new DotCodeEncoder();
                     symbol = c_dotCode;
-                    c_dotCode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DotCodeModuleSize));
+                    c_dotCode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DotCodeModuleSize));
                     c_dotCode.SetMirror(this.DotCodeMirror);
                     c_dotCode.SetRows(this.DotCodeRows);
                     c_dotCode.SetColumns(this.DotCodeColumns);
@@ -3241,7 +3241,7 @@ internal sealed class BarcodeSettings
                     symbol = c_gs1AztecCode;
                     c_gs1AztecCode.SetFormat(this.AztecCodeFormat);
                     c_gs1AztecCode.SetErrorCorrection(this.AztecErrorCorrection);
-                    c_gs1AztecCode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.AztecModuleSize));
+                    c_gs1AztecCode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
                     c_gs1AztecCode.SetEncodingName(this.Caption2);
                     c_gs1AztecCode.SetProcessGs1(this.Gs1Escapes);
                     symbol.SetValueText(this.Caption22);
@@ -3252,7 +3252,7 @@ internal sealed class BarcodeSettings
                     symbol = c_pharmaCode2D;
                     c_pharmaCode2D.SetEncoding(this.DataMatrixEncoding);
                     c_pharmaCode2D.SetFormat(this.DataMatrixFormat);
-                    c_pharmaCode2D.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_pharmaCode2D.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_pharmaCode2D.SetSymbolCount(this.StructuredAppendCount);
                     c_pharmaCode2D.SetSymbolIndex(this.StructuredAppendIndex);
                     c_pharmaCode2D.SetFileId(this.StructuredAppendFileId);
@@ -3276,16 +3276,16 @@ internal sealed class BarcodeSettings
                     CombinationEncoder c_channelCode = new CombinationEncoder();
                     symbol = c_channelCode;
                     c_channelCode.ModuleCount = this.ChannelCodeChannels;
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.JABCode:
                     JabCodeEncoder c_jab = new JabCodeEncoder();
                     symbol = c_jab;
-                    c_jab.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.JabCodeModuleSize));
+                    c_jab.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.JabCodeModuleSize));
                     c_jab.SetColorCount(this.JabCodeColors);
                     c_jab.SetSymbolCount(this.JabCodeSymbolCount);
                     c_jab.SetEncodingName(this.JabCodeEncodingName);
@@ -3297,9 +3297,9 @@ internal sealed class BarcodeSettings
                 case Symbology.Plessey:
                     symbol = new LimitedLengthBarcode();
                     symbol.SetIsDrawn(this.ShowBorder2);
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -3308,32 +3308,32 @@ internal sealed class BarcodeSettings
                     symbol = c_epcqr;
                     c_epcqr.SetEncodingMode(this.QRCodeEncoding);
                     c_epcqr.SetVersion(this.QRCodeVersion);
-                    c_epcqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_epcqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_epcqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_epcqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_epcqr.SetEncodingName(this.DataSuffix2);
                     c_epcqr.SetProcessEscapes(this.QRCodeProcessTilde);
-                    c_epcqr.SetMask(this.QRCodeMask2);
+                    c_epcqr.SetMask(this.QRCodeMask);
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.Code49:
                     symbol = new Code49Barcode();
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.CodablockF:
                 case Symbology.HibcLicCodablockF:
                 case Symbology.HibcPasCodablockF:
-                    if (this.Symbology2 == Symbology.HibcLicCodablockF)
+                    if (this.Symbology == Symbology.HibcLicCodablockF)
                     {
                         HibcLicCodablockFBarcode c_hibclicCodaBlockF = new HibcLicCodablockFBarcode();
                         symbol = c_hibclicCodaBlockF;
                         c_hibclicCodaBlockF.SetAddCheckChar(this.HibcAddCheckChar);
                     }
-                    else if (this.Symbology2 == Symbology.HibcPasCodablockF)
+                    else if (this.Symbology == Symbology.HibcPasCodablockF)
                     {
                         HibcPasCodablockFBarcode c_hibcPasCodaBlockF = new HibcPasCodablockFBarcode();
                         symbol = c_hibcPasCodaBlockF;
@@ -3344,28 +3344,28 @@ internal sealed class BarcodeSettings
                         symbol = new CodablockFBarcode();
                     }
 
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.Tlc39:
                     CompositeSymbol c_Tlc39 = new CompositeSymbol();
                     symbol = c_Tlc39;
-                    c_Tlc39.SetNarrowWidth(BarcodeHelpers.ToInches(this.Unit2, this.Tlc39NarrowBarWidth));
-                    c_Tlc39.SetWideWidth(BarcodeHelpers.ToInches(this.Unit2, this.Tlc39BarHeight));
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    c_Tlc39.SetNarrowWidth(BarcodeHelpers.ToInches(this.Unit, this.Tlc39NarrowBarWidth));
+                    c_Tlc39.SetWideWidth(BarcodeHelpers.ToInches(this.Unit, this.Tlc39BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.TriOptic:
                     symbol = new DelimitedBarcode();
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -3374,11 +3374,11 @@ internal sealed class BarcodeSettings
                     symbol = c_DINSpecqr;
                     c_DINSpecqr.SetEncodingMode(this.QRCodeEncoding);
                     c_DINSpecqr.SetVersion(this.QRCodeVersion);
-                    c_DINSpecqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_DINSpecqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_DINSpecqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_DINSpecqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_DINSpecqr.SetEncodingName(this.DataSuffix2);
                     c_DINSpecqr.SetProcessEscapes(this.QRCodeProcessTilde);
-                    c_DINSpecqr.SetMask(this.QRCodeMask2);
+                    c_DINSpecqr.SetMask(this.QRCodeMask);
                     symbol.SetValueText(this.Caption22);
                     break;
 
@@ -3387,7 +3387,7 @@ internal sealed class BarcodeSettings
                     symbol = c_dinSpecdm;
                     c_dinSpecdm.SetEncoding(this.DataMatrixEncoding);
                     c_dinSpecdm.SetFormat(this.DataMatrixFormat);
-                    c_dinSpecdm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.DataMatrixModuleSize));
+                    c_dinSpecdm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_dinSpecdm.SetProcessTilde(this.ProcessTilde);
                     c_dinSpecdm.IsReversed = this.DataMatrixReverse;
                     symbol.SetValueText(this.Caption22);
@@ -3398,8 +3398,8 @@ internal sealed class BarcodeSettings
                     symbol = c_rectmqr;
                     c_rectmqr.SetEncodingMode(this.QRCodeEncoding);
                     c_rectmqr.SetVersion(this.RectMicroQRCodeVersion);
-                    c_rectmqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_rectmqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_rectmqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_rectmqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_rectmqr.SetEncodingName(this.DataSuffix2);
                     c_rectmqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     symbol.SetValueText(this.Caption22);
@@ -3410,8 +3410,8 @@ internal sealed class BarcodeSettings
                     symbol = c_gs1qrect;
                     c_gs1qrect.SetEncodingMode(this.QRCodeEncoding);
                     c_gs1qrect.SetVersion(this.RectMicroQRCodeVersion);
-                    c_gs1qrect.SetErrorCorrectionLevel(this.QRCodeErrorCorrection2);
-                    c_gs1qrect.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit2, this.QRCodeModuleSize));
+                    c_gs1qrect.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
+                    c_gs1qrect.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_gs1qrect.SetEncodingName(this.DataSuffix2);
                     c_gs1qrect.SetShowHeader(this.Gs1Escapes);
                     symbol.SetValueText(this.Caption22);
@@ -3419,16 +3419,16 @@ internal sealed class BarcodeSettings
 
                 case Symbology.DAFT:
                     symbol = new DaftBarcode();
-                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit2, this.PostalBarWidth));
-                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit2, this.PostalAscenderHeight));
-                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit2, this.PostalTrackerHeight));
+                    symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
+                    symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
+                    symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
                     symbol.SetValueText(this.Caption22);
                     break;
 
                 case Symbology.PharmacodeTwoTrack:
                     symbol = new PharmacodeTwoTrackBarcode();
-                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit2, this.BarHeight));
-                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit2, this.NarrowBarWidth));
+                    symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
+                    symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetValueText(this.Caption22);
                     break;
@@ -3436,10 +3436,10 @@ internal sealed class BarcodeSettings
                 case Symbology.Ultracode:
                     UltracodeEncoder c_ultracode = new UltracodeEncoder();
                     symbol = c_ultracode;
-                    c_ultracode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit2, this.UltracodeModuleSize));
+                    c_ultracode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.UltracodeModuleSize));
                     // The enum is zero-based while the encoder level starts at 1, so Level2 maps
                     // to 3 only if it is the third member.
-                    c_ultracode.ErrorCorrectionLevel = (int)this.UltracodeErrorCorrection2 + 1;
+                    c_ultracode.ErrorCorrectionLevel = (int)this.UltracodeErrorCorrection + 1;
                     symbol.SetValueText(this.Caption22);
                     break;
             }
@@ -3450,14 +3450,14 @@ internal sealed class BarcodeSettings
             symbol.SetAutoSize(displayChecksumForRender);
             symbol.SetShowLabel(this.DisplayStartStopChar);
             symbol.SetFitToWidth(this.ShowText2);
-            symbol.SetBarHeight(BarcodeHelpers.ToInches(this.Unit2, this.BarcodeHeight));
-            symbol.SetBarSpacing(BarcodeHelpers.ToInches(this.Unit2, this.Scale2));
+            symbol.SetBarHeight(BarcodeHelpers.ToInches(this.Unit, this.BarcodeHeight));
+            symbol.SetBarSpacing(BarcodeHelpers.ToInches(this.Unit, this.Scale2));
             // Runs after all settings are applied, so the collection read next reflects them.
             symbol.ResetBarCollection();
 
             this.Bars = symbol.GetBarCollection();
             this.customText = symbol.GetCustomText();
-            this.Extras2 = symbol.GetProperties();
+            this.Extras = symbol.GetProperties();
         }
         catch (Exception ex)
         {
@@ -3486,7 +3486,7 @@ internal sealed class BarcodeSettings
 
             // Symbologies in the IsLicensedSymbology list, or owners containing the marker text,
             // are validated with the D/E/F table set. All others use A/B/C.
-            if (IsLicensedSymbology(this.Symbology2))
+            if (IsLicensedSymbology(this.Symbology))
             {
                 o = ExpiryValidator.patternTableD;
                 m = ExpiryValidator.patternTableE;

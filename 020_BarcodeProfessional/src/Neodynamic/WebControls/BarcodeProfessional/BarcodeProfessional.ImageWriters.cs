@@ -27,24 +27,24 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             // The margin counts once per side, so it is doubled and taken from the requested width
             // only; the height is left as given. Example: with a 0.1 in margin and a 2 in
             // requested width, 2 - 0.2 = 1.8 in is left for the barcode.
-            float _marginWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Margin) * 2f;
+            float _marginWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Margin) * 2f;
             SizeF _resizedBarcodeSizeTmp = System.Drawing.SizeF.Empty;
             // SizeF.Empty means no resize. The temporary size then stays Empty and is passed
             // through unchanged.
             if( resizedBarcodeSize != System.Drawing.SizeF.Empty ) {
                 _resizedBarcodeSizeTmp = new SizeF(
-                                  (float)BarcodeHelpers.ToInches(_barcode.Unit2, resizedBarcodeSize.Width) - _marginWidth,
-                                  (float)BarcodeHelpers.ToInches(_barcode.Unit2, resizedBarcodeSize.Height));
+                                  (float)BarcodeHelpers.ToInches(_barcode.Unit, resizedBarcodeSize.Width) - _marginWidth,
+                                  (float)BarcodeHelpers.ToInches(_barcode.Unit, resizedBarcodeSize.Height));
             }
 
-            float _customBorderWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.BorderWidth);
+            float _customBorderWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.BorderWidth);
             //if snapping is enabled, snap the units to a pixel on that monitor
             if( this.SnapsToDevicePixels ) {
                 // With snapping on, the target size and border width are rounded to whole device
                 // pixels, using DpiX for widths and DpiY for heights. ScaleDimensions must run
                 // before ApplyLayout so the layout sees the scaled values.
-                _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Width, _barcode.Unit2, graphics.DpiX), (float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Height, _barcode.Unit2, graphics.DpiY));
-                _customBorderWidth = (float)BarcodeHelpers.RoundToIncrement(_customBorderWidth, _barcode.Unit2, graphics.DpiX);
+                _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Width, _barcode.Unit, graphics.DpiX), (float)BarcodeHelpers.RoundToIncrement(_resizedBarcodeSizeTmp.Height, _barcode.Unit, graphics.DpiY));
+                _customBorderWidth = (float)BarcodeHelpers.RoundToIncrement(_customBorderWidth, _barcode.Unit, graphics.DpiX);
                 //Modify the unit used to render the barcode adapted to the current DPI setting
                 ScaleDimensions(ref _barcode, graphics.DpiX);
             }
@@ -91,12 +91,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                 //If Rotated (90/270), we switch the values, because the generated Barcode Image is rendered with Width > Height;
                 //so, we need to sure it it in the proper orientation
                 if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2;
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2;
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Width) + _customBorderWidth * 2;
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Height) + _customBorderWidth * 2;
                 }
                 else {
-                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2;
-                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2;
+                    _ImageHeight = (float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Width) + _customBorderWidth * 2;
+                    _ImageWidth = (float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Height) + _customBorderWidth * 2;
                 }
             }
 
@@ -127,7 +127,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                     if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
                         // The measured barcode is centred in the configured box. Example: a 3 in
                         // wide box and a 2 in barcode give an offset of (3 - 2) / 2 = 0.5 in. Here
-                        // the configured size is converted with BarcodeUnit, not Unit2.
+                        // the configured size is converted with BarcodeUnit, not Unit.
                         imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Width) - (float)renderedBarcode.GetWidth()) / 2;
                         imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(this.BarcodeUnit, _barcode.Height) - (float)renderedBarcode.GetHeight()) / 2;
                     }
@@ -145,12 +145,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                     if( _barcode.Rotation == Rotate.None || _barcode.Rotation == Rotate.Degree180 ) {
                         // Both border bands are added to the box before centring, so the barcode
                         // sits in the middle of the whole image, border included.
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Width) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Height) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
                     }
                     else {
-                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
-                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
+                        imagePos.Y = barcodePos.Y + ((float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Width) + _customBorderWidth * 2 - (float)renderedBarcode.GetWidth()) / 2;
+                        imagePos.X = barcodePos.X + ((float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Height) + _customBorderWidth * 2 - (float)renderedBarcode.GetHeight()) / 2;
                     }
                 }
             }
@@ -199,7 +199,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 
                     BarcodeSettings _customBarcode = barcode.BuildImage();
                     SizeF rBarcodeSizeTmp = System.Drawing.SizeF.Empty;
-                    float _customBorderWidthTmp = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2, _customBarcode.Margin) * 2f;
+                    float _customBorderWidthTmp = (float)BarcodeHelpers.ToInches(_customBarcode.Unit, _customBarcode.Margin) * 2f;
 
                     if( resizedBarcodeSize != System.Drawing.SizeF.Empty ) {
                         // The doubled margin is taken from the requested width only, and the
@@ -208,7 +208,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
                     }
 
 
-                    float _customBorderWidth = (float)BarcodeHelpers.ToInches(_customBarcode.Unit2, _customBarcode.BorderWidth);
+                    float _customBorderWidth = (float)BarcodeHelpers.ToInches(_customBarcode.Unit, _customBarcode.BorderWidth);
 
                     // The layout uses the requested device DPI, not the reference context's
                     // resolution.
@@ -430,7 +430,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             if( !barcode.AutoSize ) {
                 // Barcode is not AutoSize, so using user defined size
                 if( _barcode.Width > 0 && _barcode.Height > 0 ) {
-                    _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Width), (float)BarcodeHelpers.ToInches(_barcode.Unit2, _barcode.Height));
+                    _resizedBarcodeSizeTmp = new SizeF((float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Width), (float)BarcodeHelpers.ToInches(_barcode.Unit, _barcode.Height));
                 }
             }
 
@@ -459,7 +459,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
             ApplyLayout(ref barcode, 96.0);
 
             // The margin counts once per side and is taken from the requested width only.
-            float _customBorderWidth = (float)BarcodeHelpers.ToInches(barcode.Unit2, barcode.Margin) * 2f;
+            float _customBorderWidth = (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.Margin) * 2f;
 
             SizeF _resizedBarcodeSizeTmp = System.Drawing.SizeF.Empty;
             if( resizedBarcodeSize != System.Drawing.SizeF.Empty ) {

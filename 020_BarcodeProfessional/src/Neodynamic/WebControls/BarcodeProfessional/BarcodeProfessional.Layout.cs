@@ -24,7 +24,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     using (Graphics graphics = Graphics.FromImage(measureBitmap))
                     {
                         graphics.PageUnit = GraphicsUnit.Inch;
-                        if ((((settings.Symbology2 == Symbology.Pdf417) || (settings.Symbology2 == Symbology.CompactPdf417)) || (settings.Symbology2 == Symbology.MacroPdf417)) || (settings.Symbology2 == Symbology.MicroPdf417))
+                        if ((((settings.Symbology == Symbology.Pdf417) || (settings.Symbology == Symbology.CompactPdf417)) || (settings.Symbology == Symbology.MacroPdf417)) || (settings.Symbology == Symbology.MicroPdf417))
                         {
                             // When neither columns nor rows are set, columns default to 3 so the
                             // measuring render has a definite shape.
@@ -37,7 +37,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         // inch in the settings unit, e.g. 1/300 in at 300 dpi. The symbol is
                         // measured at this base size and then every dimension is multiplied by the
                         // scale factors.
-                        settings.NarrowBarWidth = BarcodeHelpers.Convert(BarcodeUnit.Inch, 1.0 / resolution, settings.Unit2);
+                        settings.NarrowBarWidth = BarcodeHelpers.Convert(BarcodeUnit.Inch, 1.0 / resolution, settings.Unit);
                         double narrowBarWidth = settings.NarrowBarWidth;
                         settings.PostalTrackerHeight = narrowBarWidth;
                         settings.JabCodeModuleSize = narrowBarWidth;
@@ -61,8 +61,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             // Bearer bars are taken out of the measured height so the vertical
                             // scale applies only to the symbol. Frame bearers also use up
                             // horizontal width.
-                            metrics.SetHeight(metrics.GetHeight() - BarcodeHelpers.ToInches(settings.Unit2, settings.BearerBarWidth * 2.0));
-                            if (settings.BearerBarStyle2 == BearerBarStyle.Frame)
+                            metrics.SetHeight(metrics.GetHeight() - BarcodeHelpers.ToInches(settings.Unit, settings.BearerBarWidth * 2.0));
+                            if (settings.BearerBarStyle == BearerBarStyle.Frame)
                             {
                                 bearerBarsWidth = settings.BearerBarWidth * 2.0;
                             }
@@ -72,7 +72,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         // inches to match the measured metrics. Example: a 2.0 in area with 0.1
                         // margins and no quiet zones, bearers or border leaves 1.8 in. A 0.9 in
                         // symbol then gives scaleX 2.
-                        double scaleX = BarcodeHelpers.ToInches(settings.Unit2, settings.Width - (settings.Margin * 2.0) - bearerBarsWidth - settings.Quietzone2.Left - settings.Quietzone2.Right - borderWidths) / metrics.GetWidth();
+                        double scaleX = BarcodeHelpers.ToInches(settings.Unit, settings.Width - (settings.Margin * 2.0) - bearerBarsWidth - settings.QuietZone.Left - settings.QuietZone.Right - borderWidths) / metrics.GetWidth();
                         // A value of zero or less means margins, quiet zones, bearers and border
                         // already use the whole area width.
                         if (scaleX <= 0.0)
@@ -94,7 +94,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             SizeF captionSize = barcodeRenderer.MeasureText(settings.DataText, graphics, barcodeRenderer.CreateDataFont(ref settings), SizeF.Empty);
                             captionHeight = captionSize.Height;
                         }
-                        captionHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, captionHeight, settings.Unit2);
+                        captionHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, captionHeight, settings.Unit);
                         double textHeight = 0.0;
                         if (settings.ShowChecksum)
                         {
@@ -111,7 +111,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             }
                             if ((text != null) && (text.Length > 0))
                             {
-                                if ((settings.Symbology2 == Symbology.Isbt128) && string.IsNullOrEmpty(settings.NoticeText))
+                                if ((settings.Symbology == Symbology.Isbt128) && string.IsNullOrEmpty(settings.NoticeText))
                                 {
                                     SizeF textSize = barcodeRenderer.MeasureText(text, graphics, barcodeRenderer.CreateLabelFont(ref settings), SizeF.Empty);
                                     textHeight = textSize.Height;
@@ -123,11 +123,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 }
                             }
                         }
-                        textHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, textHeight, settings.Unit2);
+                        textHeight = BarcodeHelpers.Convert(BarcodeUnit.Inch, textHeight, settings.Unit);
                         // This is the area height less top and bottom spacing. Captions, text,
                         // quiet zones and border are subtracted where it is used.
                         double innerHeight = settings.Height - settings.TopMargin - settings.BottomMargin;
-                        double scaleY = BarcodeHelpers.ToInches(settings.Unit2, innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / metrics.GetHeight();
+                        double scaleY = BarcodeHelpers.ToInches(settings.Unit, innerHeight - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths) / metrics.GetHeight();
                         // This is taken before any bar height is rescaled, so guard bars keep the
                         // same extra length above the new bar height.
                         double guardExtension = settings.BarcodeHeight - settings.BarHeight;
@@ -148,11 +148,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         settings.QRCodeModuleSize = moduleSize;
                         settings.HanXinModuleSize = moduleSize;
                         settings.DotCodeModuleSize = moduleSize;
-                        string symbologyName = settings.Symbology2.ToString();
+                        string symbologyName = settings.Symbology.ToString();
                         // This symbology draws its bars horizontally, so the axes swap. Bar
                         // thickness follows the vertical scale and bar length follows the
                         // horizontal one.
-                        if (settings.Symbology2 == Symbology.UspsHorizontalBars)
+                        if (settings.Symbology == Symbology.UspsHorizontalBars)
                         {
                             settings.NarrowBarWidth = settings.NarrowBarWidth * scaleY;
                             settings.BarHeight = settings.BarHeight * scaleX;
@@ -160,13 +160,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         else if (symbologyName.IndexOf(ResourceStrings.GetString(2108209073)) > -1)
                         {
                             settings.NarrowBarWidth = settings.NarrowBarWidth * scaleX;
-                            if (settings.Extras2[ResourceStrings.GetString(2108227170)] != null)
+                            if (settings.Extras[ResourceStrings.GetString(2108227170)] != null)
                             {
                                 // The rows stack bar height plus a gap of three narrow bars
                                 // between neighbouring rows. Example: 4 rows of 0.2 with a 0.01
                                 // narrow bar need 0.8 + 0.09 = 0.89.
-                                double rows = (int) settings.Extras2[ResourceStrings.GetString(2108227170)];
-                                if ((settings.BarHeight * rows) + ((settings.NarrowBarWidth * 3.0) * (rows - 1.0)) > innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths)
+                                double rows = (int) settings.Extras[ResourceStrings.GetString(2108227170)];
+                                if ((settings.BarHeight * rows) + ((settings.NarrowBarWidth * 3.0) * (rows - 1.0)) > innerHeight - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
@@ -175,19 +175,19 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             {
                                 // Two bar rows share the height left after a gap of three narrow
                                 // bars, and each must be at least one narrow bar tall.
-                                settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * 3.0) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / 2.0;
+                                settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * 3.0) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths) / 2.0;
                                 if (settings.BarHeight < settings.NarrowBarWidth)
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
-                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
+                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras[ResourceStrings.GetString(2108214101)] != null))
                                 {
-                                    double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                                    double compositeRows = (int) settings.Extras[ResourceStrings.GetString(2108214101)];
                                     double separatorHeight = settings.NarrowBarWidth;
                                     // NarrowBarWidth * ResolutionDpi is one composite row height.
                                     // This subtracts the separator and all composite rows, then
                                     // splits the rest between the two bar rows.
-                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * 3.0) - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / 2.0;
+                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * 3.0) - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths) / 2.0;
                                 }
                                 if (settings.BarHeight <= 0.0)
                                 {
@@ -196,14 +196,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             }
                             else
                             {
-                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
+                                if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras[ResourceStrings.GetString(2108214101)] != null))
                                 {
-                                    double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                                    double compositeRows = (int) settings.Extras[ResourceStrings.GetString(2108214101)];
                                     double separatorHeight = settings.NarrowBarWidth;
                                     settings.BarHeight = settings.BarHeight * scaleY;
                                     // The height left after separator and composite rows must be
                                     // at least 14 narrow-bar widths.
-                                    if ((settings.NarrowBarWidth * 14.0) > innerHeight - settings.NarrowBarWidth - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths)
+                                    if ((settings.NarrowBarWidth * 14.0) > innerHeight - settings.NarrowBarWidth - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths)
                                     {
                                         throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                     }
@@ -211,7 +211,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 else
                                 {
                                     settings.BarHeight = settings.BarHeight * scaleY;
-                                    if ((settings.NarrowBarWidth * 14.0) > innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths)
+                                    if ((settings.NarrowBarWidth * 14.0) > innerHeight - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths)
                                     {
                                         throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                     }
@@ -233,9 +233,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 settings.BarHeight = settings.BarHeight - (settings.BearerBarWidth * 2.0);
                             }
                             settings.BarcodeHeight = settings.BarHeight + guardExtension;
-                            if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
+                            if ((symbologyName.IndexOf(ResourceStrings.GetString(2108209045)) > -1) && (settings.Extras[ResourceStrings.GetString(2108214101)] != null))
                             {
-                                double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                                double compositeRows = (int) settings.Extras[ResourceStrings.GetString(2108214101)];
                                 double separatorHeight = 0.0;
                                 // The separator is 6 narrow widths for the first two name matches,
                                 // 1 for the third, and 0 otherwise.
@@ -249,10 +249,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 }
                                 // In composite mode the bars take all height left after the
                                 // separator and composite rows, not the scaled height.
-                                settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths;
+                                settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths;
                                 settings.BarcodeHeight = settings.BarHeight + guardExtension;
                                 // A bar shorter than one device pixel cannot be drawn.
-                                if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
+                                if (BarcodeHelpers.ToInches(settings.Unit, settings.BarHeight) < (1.0 / resolution))
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
@@ -261,30 +261,30 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
                             }
-                            else if ((((settings.Symbology2 == Symbology.Code16k) || (settings.Symbology2 == Symbology.Code49)) || (settings.Symbology2 == Symbology.CodablockF)) || (settings.Symbology2 == Symbology.HibcLicCodablockF) || (settings.Symbology2 == Symbology.HibcPasCodablockF))
+                            else if ((((settings.Symbology == Symbology.Code16k) || (settings.Symbology == Symbology.Code49)) || (settings.Symbology == Symbology.CodablockF)) || (settings.Symbology == Symbology.HibcLicCodablockF) || (settings.Symbology == Symbology.HibcPasCodablockF))
                             {
                                 double rowCount = 1.0;
-                                if (settings.Symbology2 == Symbology.Code16k)
+                                if (settings.Symbology == Symbology.Code16k)
                                 {
-                                    rowCount = (int) settings.Extras2[ResourceStrings.GetString(2108211881)];
+                                    rowCount = (int) settings.Extras[ResourceStrings.GetString(2108211881)];
                                     // Code16k separates and frames its rows with bars of bearer
                                     // width, one more than the row count. Example: 3 rows, 1.0
                                     // free height and 0.02 bearers give (1.0 - 0.08) / 3 ≈ 0.307
                                     // per row.
-                                    settings.BarHeight = (innerHeight - (settings.BearerBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / rowCount;
+                                    settings.BarHeight = (innerHeight - (settings.BearerBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths) / rowCount;
                                 }
-                                else if (settings.Symbology2 == Symbology.Code49)
+                                else if (settings.Symbology == Symbology.Code49)
                                 {
-                                    rowCount = (int) settings.Extras2[ResourceStrings.GetString(2108216931)];
+                                    rowCount = (int) settings.Extras[ResourceStrings.GetString(2108216931)];
                                     // This is the same split, with separators one narrow bar wide.
-                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / rowCount;
+                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths) / rowCount;
                                 }
-                                else if (((settings.Symbology2 == Symbology.CodablockF) || (settings.Symbology2 == Symbology.HibcLicCodablockF)) || (settings.Symbology2 == Symbology.HibcPasCodablockF))
+                                else if (((settings.Symbology == Symbology.CodablockF) || (settings.Symbology == Symbology.HibcLicCodablockF)) || (settings.Symbology == Symbology.HibcPasCodablockF))
                                 {
-                                    rowCount = (int) settings.Extras2[ResourceStrings.GetString(2108212379)];
-                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / rowCount;
+                                    rowCount = (int) settings.Extras[ResourceStrings.GetString(2108212379)];
+                                    settings.BarHeight = (innerHeight - (settings.NarrowBarWidth * (rowCount + 1.0)) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths) / rowCount;
                                 }
-                                if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
+                                if (BarcodeHelpers.ToInches(settings.Unit, settings.BarHeight) < (1.0 / resolution))
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
@@ -293,13 +293,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
                             }
-                            else if ((settings.Symbology2 == Symbology.Tlc39) && (settings.Extras2[ResourceStrings.GetString(2108214101)] != null))
+                            else if ((settings.Symbology == Symbology.Tlc39) && (settings.Extras[ResourceStrings.GetString(2108214101)] != null))
                             {
-                                double compositeRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                                double compositeRows = (int) settings.Extras[ResourceStrings.GetString(2108214101)];
                                 double separatorHeight = settings.NarrowBarWidth;
-                                settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths;
+                                settings.BarHeight = innerHeight - separatorHeight - ((settings.NarrowBarWidth * settings.ResolutionDpi) * compositeRows) - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths;
                                 settings.BarcodeHeight = settings.BarHeight + guardExtension;
-                                if (BarcodeHelpers.ToInches(settings.Unit2, settings.BarHeight) < (1.0 / resolution))
+                                if (BarcodeHelpers.ToInches(settings.Unit, settings.BarHeight) < (1.0 / resolution))
                                 {
                                     throw new BarcodeException(17000, ResourceStrings.GetString(2108208970));
                                 }
@@ -309,13 +309,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 }
                             }
                         }
-                        if ((((settings.Symbology2 == Symbology.Pdf417) || (settings.Symbology2 == Symbology.CompactPdf417)) || (settings.Symbology2 == Symbology.MacroPdf417)) || (settings.Symbology2 == Symbology.MicroPdf417))
+                        if ((((settings.Symbology == Symbology.Pdf417) || (settings.Symbology == Symbology.CompactPdf417)) || (settings.Symbology == Symbology.MacroPdf417)) || (settings.Symbology == Symbology.MicroPdf417))
                         {
-                            double pdfRows = (int) settings.Extras2[ResourceStrings.GetString(2108214101)];
+                            double pdfRows = (int) settings.Extras[ResourceStrings.GetString(2108214101)];
                             // ResolutionDpi holds the row height in narrow-bar widths here, not a
                             // printer resolution. Example: 1.0 of free height, 10 rows and a 0.01
                             // narrow bar give 1.0 / 10 / 0.01 = 10.
-                            settings.ResolutionDpi = (innerHeight - captionHeight - textHeight - settings.Quietzone2.Top - settings.Quietzone2.Bottom - borderWidths) / pdfRows / settings.NarrowBarWidth;
+                            settings.ResolutionDpi = (innerHeight - captionHeight - textHeight - settings.QuietZone.Top - settings.QuietZone.Bottom - borderWidths) / pdfRows / settings.NarrowBarWidth;
                             // Rows shorter than two narrow-bar widths are rejected as too small
                             // for the area.
                             if (settings.ResolutionDpi < 2.0)
@@ -323,34 +323,34 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108209148));
                             }
                         }
-                        else if (settings.Symbology2 == Symbology.MaxiCode)
+                        else if (settings.Symbology == Symbology.MaxiCode)
                         {
                             // MaxiCode keeps its measured size. The only check is that the area
                             // can hold it.
-                            if ((BarcodeHelpers.ToInches(settings.Unit2, settings.Width) < metrics.GetWidth()) || (BarcodeHelpers.ToInches(settings.Unit2, settings.Height) < metrics.GetHeight()))
+                            if ((BarcodeHelpers.ToInches(settings.Unit, settings.Width) < metrics.GetWidth()) || (BarcodeHelpers.ToInches(settings.Unit, settings.Height) < metrics.GetHeight()))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
                         }
-                        else if ((settings.Symbology2 == Symbology.Postnet) || (settings.Symbology2 == Symbology.Planet))
+                        else if ((settings.Symbology == Symbology.Postnet) || (settings.Symbology == Symbology.Planet))
                         {
                             // The short bar must span at least one device pixel.
-                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.PostnetShortBarHeight) < (1.0 / resolution))
+                            if (BarcodeHelpers.ToInches(settings.Unit, settings.PostnetShortBarHeight) < (1.0 / resolution))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
                         }
-                        else if ((((((settings.Symbology2 == Symbology.AustraliaPost) || (settings.Symbology2 == Symbology.JapanPost)) || (settings.Symbology2 == Symbology.RoyalMail)) || (settings.Symbology2 == Symbology.RoyalTpgPostKix)) || (settings.Symbology2 == Symbology.SingaporePost)) || (settings.Symbology2 == Symbology.UspsIntelligentMail) || (settings.Symbology2 == Symbology.UspsOneCode4CB))
+                        else if ((((((settings.Symbology == Symbology.AustraliaPost) || (settings.Symbology == Symbology.JapanPost)) || (settings.Symbology == Symbology.RoyalMail)) || (settings.Symbology == Symbology.RoyalTpgPostKix)) || (settings.Symbology == Symbology.SingaporePost)) || (settings.Symbology == Symbology.UspsIntelligentMail) || (settings.Symbology == Symbology.UspsOneCode4CB))
                         {
                             // The tracker bar must span at least one device pixel.
-                            if (BarcodeHelpers.ToInches(settings.Unit2, settings.PostalAscenderHeight) < (1.0 / resolution))
+                            if (BarcodeHelpers.ToInches(settings.Unit, settings.PostalAscenderHeight) < (1.0 / resolution))
                             {
                                 throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                             }
                         }
                         // This applies to every symbology: a narrow bar under one device pixel
                         // cannot be rendered.
-                        if (BarcodeHelpers.ToInches(settings.Unit2, settings.NarrowBarWidth) < (1.0 / resolution))
+                        if (BarcodeHelpers.ToInches(settings.Unit, settings.NarrowBarWidth) < (1.0 / resolution))
                         {
                             throw new BarcodeException(17000, ResourceStrings.GetString(2108208673));
                         }
@@ -412,7 +412,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         {
             BarcodeSettings settings = control.BuildImage();
             Bitmap bitmap = null;
-            float margins = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Margin)) * 2f;
+            float margins = ((float) BarcodeHelpers.ToInches(settings.Unit, settings.Margin)) * 2f;
             SizeF barsAreaSize = SizeF.Empty;
             if (fitSize != SizeF.Empty)
             {
@@ -423,7 +423,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // rotation is put back on the settings afterwards.
             Rotate rotation = settings.Rotation;
             settings.Rotation = Rotate.None;
-            float border = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.BorderWidth);
+            float border = (float) BarcodeHelpers.ToInches(settings.Unit, settings.BorderWidth);
             // Snapping rounds margins, fit area and border to whole-pixel steps before layout.
             // Widths use dpiX and the fit height uses dpiY.
             if (control.SnapsToDevicePixels)
@@ -447,13 +447,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             }
             else if (control.FitProportional)
             {
-                width = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width);
-                height = (float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height);
+                width = (float) BarcodeHelpers.ToInches(settings.Unit, settings.Width);
+                height = (float) BarcodeHelpers.ToInches(settings.Unit, settings.Height);
             }
             else
             {
-                width = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width)) + (border * 2f);
-                height = ((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height)) + (border * 2f);
+                width = ((float) BarcodeHelpers.ToInches(settings.Unit, settings.Width)) + (border * 2f);
+                height = ((float) BarcodeHelpers.ToInches(settings.Unit, settings.Height)) + (border * 2f);
             }
             // Pixel size is inches times dpi, rounded up. Example: 2.01 in at 96 dpi is 192.96,
             // which becomes 193 pixels.
@@ -479,13 +479,13 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 {
                     if (control.FitProportional)
                     {
-                        location.X = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width)) - ((float) renderedBarcode.GetWidth())) / 2f;
-                        location.Y = (((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height)) - ((float) renderedBarcode.GetHeight())) / 2f;
+                        location.X = (((float) BarcodeHelpers.ToInches(settings.Unit, settings.Width)) - ((float) renderedBarcode.GetWidth())) / 2f;
+                        location.Y = (((float) BarcodeHelpers.ToInches(settings.Unit, settings.Height)) - ((float) renderedBarcode.GetHeight())) / 2f;
                     }
                     else
                     {
-                        location.X = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Width)) + (border * 2f)) - ((float) renderedBarcode.GetWidth())) / 2f;
-                        location.Y = ((((float) BarcodeHelpers.ToInches(settings.Unit2, settings.Height)) + (border * 2f)) - ((float) renderedBarcode.GetHeight())) / 2f;
+                        location.X = ((((float) BarcodeHelpers.ToInches(settings.Unit, settings.Width)) + (border * 2f)) - ((float) renderedBarcode.GetWidth())) / 2f;
+                        location.Y = ((((float) BarcodeHelpers.ToInches(settings.Unit, settings.Height)) + (border * 2f)) - ((float) renderedBarcode.GetHeight())) / 2f;
                     }
                 }
                 DrawBarcode(settings, graphics, location, barsAreaSize);

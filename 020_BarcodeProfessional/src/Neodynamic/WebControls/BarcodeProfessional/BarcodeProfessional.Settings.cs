@@ -24,7 +24,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
             // ScaleDimensions rounds every size in this unit. BorderWidth, Height and Width below
             // are converted into the same BarcodeUnit, so all sizes share one unit.
-            bpp.Unit2 = barcodeInstance.BarcodeUnit;
+            bpp.Unit = barcodeInstance.BarcodeUnit;
             bpp.ShowBorder2 = barcodeInstance.AddChecksum;
             bpp.AntiAlias = barcodeInstance.AntiAlias;
             bpp.AztecModuleSize = barcodeInstance.AztecCodeModuleSize;
@@ -33,15 +33,15 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.AztecCodeSize = barcodeInstance.AztecCodeRune;
             bpp.Caption2 = barcodeInstance.AztecCodeByteEncodingName;
             bpp.BackColor = barcodeInstance.BackColor;
-            // The four padding properties fill Quietzone2 in left, top, right, bottom order.
+            // The four padding properties fill QuietZone in left, top, right, bottom order.
             // TopMargin, BottomMargin and QuietZoneWidth are set separately further down.
-            bpp.Quietzone2 = new Margin( barcodeInstance.LeftPadding, barcodeInstance.TopPadding, barcodeInstance.RightPadding, barcodeInstance.BottomPadding);
+            bpp.QuietZone = new Margin( barcodeInstance.LeftPadding, barcodeInstance.TopPadding, barcodeInstance.RightPadding, barcodeInstance.BottomPadding);
             bpp.BarColor = barcodeInstance.BarColor;
             bpp.BarHeight = barcodeInstance.BarHeight;
             bpp.ResolutionDpi = barcodeInstance.BarRatio;
             bpp.NarrowBarWidth = barcodeInstance.BarWidth;
             bpp.Scale2 = barcodeInstance.BarWidthAdjustment;
-            bpp.BearerBarStyle2 = barcodeInstance.BearerBarStyle;
+            bpp.BearerBarStyle = barcodeInstance.BearerBarStyle;
             bpp.BearerBarWidth = barcodeInstance.BearerBarWidth;
             // The Font style flags Bold, Italic, Strikeout and Underline are read one by one here
             // and below. The settings keep them as separate values, not as a Font object, so a new
@@ -96,17 +96,17 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.NoticeText = barcodeInstance.HumanReadableText;
             bpp.Isbt128DataStructure = barcodeInstance.Isbt128DataStructure;
             bpp.FontItalic = barcodeInstance.Font.Italic;
-            bpp.MaxiCodeMode2 = barcodeInstance.MaxiCodeMode;
+            bpp.MaxiCodeMode = barcodeInstance.MaxiCodeMode;
             bpp.MaxiCodeProcessTilde = barcodeInstance.MaxiCodeProcessTilde;
             bpp.MaxiCodeRows = barcodeInstance.MaxiCodeSymbolCount;
             bpp.MaxiCodeColumns = barcodeInstance.MaxiCodeSymbolIndex;
             bpp.MicroPdf417Version = barcodeInstance.MicroPdf417Version;
             bpp.MicroQRCodeVersion = barcodeInstance.MicroQRCodeVersion;
-            bpp.MsiChecksum2 = barcodeInstance.MsiChecksum;
+            bpp.MsiChecksum = barcodeInstance.MsiChecksum;
             bpp.AspectRatio = barcodeInstance.Pdf417AspectRatio;
             bpp.Pdf417Columns = barcodeInstance.Pdf417Columns;
             bpp.Pdf417CompactionType = barcodeInstance.Pdf417CompactionType;
-            bpp.Pdf417ErrorCorrection2 = barcodeInstance.Pdf417ErrorCorrectionLevel;
+            bpp.Pdf417ErrorCorrection = barcodeInstance.Pdf417ErrorCorrectionLevel;
             bpp.FileId = barcodeInstance.Pdf417FileId;
             bpp.Pdf417Rows = barcodeInstance.Pdf417Rows;
             bpp.SegmentCount = barcodeInstance.Pdf417SegmentCount;
@@ -122,14 +122,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.PostalTrackerHeight = barcodeInstance.Postal4StateTrackerBarWidth;
             bpp.DataSuffix2 = barcodeInstance.QRCodeByteEncodingName;
             bpp.QRCodeEncoding = barcodeInstance.QRCodeEncoding;
-            bpp.QRCodeErrorCorrection2 = barcodeInstance.QRCodeErrorCorrectionLevel;
+            bpp.QRCodeErrorCorrection = barcodeInstance.QRCodeErrorCorrectionLevel;
             bpp.QRCodeModuleSize = barcodeInstance.QRCodeModuleSize;
             bpp.QRCodeVersion = barcodeInstance.QRCodeVersion;
             bpp.Margin = barcodeInstance.QuietZoneWidth;
             bpp.Rotation = barcodeInstance.Rotate;
             bpp.SegmentsPerRow = barcodeInstance.SegmentsPerRow;
             bpp.FontStrikeout = barcodeInstance.Font.Strikeout;
-            bpp.Symbology2 = barcodeInstance.Symbology;
+            bpp.Symbology = barcodeInstance.Symbology;
             bpp.TelepenEncoding = barcodeInstance.TelepenEncoding;
             bpp.DataText = barcodeInstance.Text;
             bpp.AboveAlignment = barcodeInstance.TextAlignment;
@@ -167,7 +167,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.DataTextFormat = barcodeInstance.TextFormatPattern;
             bpp.SnapsToDevicePixels = barcodeInstance.SnapsToDevicePixels;
             bpp.HanXinEncodingName = barcodeInstance.HanXinCodeByteEncodingName;
-            bpp.HanXinCodeEncoding2 = barcodeInstance.HanXinCodeEncoding;
+            bpp.HanXinCodeEncoding = barcodeInstance.HanXinCodeEncoding;
             bpp.HanXinCodeErrorCorrectionLevel = barcodeInstance.HanXinCodeErrorCorrectionLevel;
             bpp.HanXinProcessTilde = barcodeInstance.HanXinCodeProcessTilde;
             bpp.HanXinCodeVersion = barcodeInstance.HanXinCodeVersion;
@@ -214,11 +214,11 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.Tlc39NarrowBarWidth = barcodeInstance.Tlc39MicroPdf417BarWidth;
             bpp.Tlc39BarHeight = barcodeInstance.Tlc39MicroPdf417RowBarHeight;
             bpp.RectMicroQRCodeVersion = barcodeInstance.RectMicroQRCodeVersion;
-            bpp.UltracodeErrorCorrection2 = barcodeInstance.UltracodeErrorCorrection;
+            bpp.UltracodeErrorCorrection = barcodeInstance.UltracodeErrorCorrection;
             bpp.UltracodeModuleSize = barcodeInstance.UltracodeModuleSize;
-            bpp.QRCodeMask2 = barcodeInstance.QRCodeMask;
-            bpp.ArtModuleShape2 = barcodeInstance.ArtModuleShape;
-            bpp.ArtFinderShape2 = barcodeInstance.ArtFinderShape;
+            bpp.QRCodeMask = barcodeInstance.QRCodeMask;
+            bpp.ArtModuleShape = barcodeInstance.ArtModuleShape;
+            bpp.ArtFinderShape = barcodeInstance.ArtFinderShape;
             return bpp;
         }
 
@@ -231,10 +231,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         /// </summary>
         private static void ScaleDimensions(ref BarcodeSettings settings, double scale)
         {
-            // Unit2 itself is never rescaled, so reading it once up front gives every field below
+            // Unit itself is never rescaled, so reading it once up front gives every field below
             // the same unit.
-            BarcodeUnit unit = settings.Unit2;
-            Margin quietZone = settings.Quietzone2;
+            BarcodeUnit unit = settings.Unit;
+            Margin quietZone = settings.QuietZone;
 
             settings.AztecModuleSize = BarcodeHelpers.RoundToIncrement(settings.AztecModuleSize, unit, scale);
             quietZone.Bottom = BarcodeHelpers.RoundToIncrement(quietZone.Bottom, unit, scale);
@@ -264,7 +264,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             settings.PostalAscenderHeight = BarcodeHelpers.RoundToIncrement(settings.PostalAscenderHeight, unit, scale);
             settings.PostalTrackerHeight = BarcodeHelpers.RoundToIncrement(settings.PostalTrackerHeight, unit, scale);
             settings.QRCodeModuleSize = BarcodeHelpers.RoundToIncrement(settings.QRCodeModuleSize, unit, scale);
-            // Margin holds QuietZoneWidth, which is separate from the Quietzone2 padding values
+            // Margin holds QuietZoneWidth, which is separate from the QuietZone padding values
             // handled above.
             settings.Margin = BarcodeHelpers.RoundToIncrement(settings.Margin, unit, scale);
             settings.TopMargin = BarcodeHelpers.RoundToIncrement(settings.TopMargin, unit, scale);
