@@ -326,7 +326,7 @@ internal sealed class BarcodeRenderer
                         }
                         // The caption array is indexed by module position, so it must have one
                         // entry per module.
-                        BarcodePainter.DrawBarcodeSymbol(g, barBrush, barcode.Caption22[i], (float)module.GetLeft(), (float)module.GetTop(), (float)module.GetWidth(), (float)module.GetHeight());
+                        BarcodePainter.DrawBarcodeSymbol(g, barBrush, barcode.Code[i], (float)module.GetLeft(), (float)module.GetTop(), (float)module.GetWidth(), (float)module.GetHeight());
                         g.SmoothingMode = previousMode;
                     }
                     else if ((symbology == Symbology.Pharmacode2D && module.GetIntValue() != 0) || symbology == Symbology.JABCode || symbology == Symbology.Ultracode)
@@ -1187,14 +1187,14 @@ internal sealed class BarcodeRenderer
             }
             if (barcode.Supplement != Supplement.None)
             {
-                SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
+                SizeF supplementSize = MeasureText(barcode.SupplementCode, g, font, SizeF.Empty);
                 location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation)) * scaleX;
                 location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset) - supplementSize.Height;
                 // The supplement area runs from the add-on start to the right edge of the symbol
                 // box.
                 area.Width = symbolBox.Width - location.X;
                 area.Height = supplementSize.Height;
-                DrawCodeText(barcode.DataPrefix2, g, font, location, area, barcode, barcode.BelowAlignment);
+                DrawCodeText(barcode.SupplementCode, g, font, location, area, barcode, barcode.BelowAlignment);
             }
         }
         catch
@@ -1260,12 +1260,12 @@ internal sealed class BarcodeRenderer
             }
             if (barcode.Supplement != Supplement.None)
             {
-                SizeF supplementSize = MeasureText(barcode.DataPrefix2, g, font, SizeF.Empty);
+                SizeF supplementSize = MeasureText(barcode.SupplementCode, g, font, SizeF.Empty);
                 location.X = (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation) + barcode.marginInches) * scaleX;
                 location.Y = (float)(BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + compositeOffset);
                 area.Width = symbolBox.Width - location.X + (float)barcode.marginInches;
                 area.Height = supplementSize.Height;
-                DrawCodeText(barcode.DataPrefix2, g, font, location, area, barcode, barcode.BelowAlignment);
+                DrawCodeText(barcode.SupplementCode, g, font, location, area, barcode, barcode.BelowAlignment);
             }
         }
         catch
@@ -2797,7 +2797,7 @@ internal sealed class BarcodeRenderer
                 location.X = origin.X + (float)(barcode.Bars.GetSymbolEnd() + BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation)) * scaleX;
                 location.Y = fullSize.Height - barsOffsetY - (float)BarcodeHelpers.ToInches(barcode.Unit, barcode.SupplementSeparation - barcode.TopMargin) + GetTextBaselineOffset(g, font);
                 area.Width = origin.X + symbolBox.Width - location.X;
-                AddEpsText(ref document, g, barcode.DataPrefix2, font, fontName, location, area.Width, barcode.BelowAlignment);
+                AddEpsText(ref document, g, barcode.SupplementCode, font, fontName, location, area.Width, barcode.BelowAlignment);
             }
         }
         catch

@@ -153,16 +153,16 @@ internal sealed class BarcodeSettings
     /// constructor then sets the remaining fields explicitly.
     /// </summary>
     bool postalChecksum = true;
-    bool includeLabel = true;
+    bool layoutPending = true;
     Symbology symbology = Symbology.Code39;
     bool displayChecksum = true;
     bool extendedEncoding = true;
     double eanUpcSpacing = 0.15;
     double supplementSeparation = 0.15;
-    string dataPrefix = ResourceStrings.GetString(2108218394);
+    string supplementCode = ResourceStrings.GetString(2108218394);
     Pdf417ErrorCorrection pdf417ErrorCorrection = Pdf417ErrorCorrection.Level2;
     QRCodeErrorCorrectionLevel qrCodeErrorCorrection = QRCodeErrorCorrectionLevel.M;
-    string dataSuffix = ResourceStrings.GetString(2108214064);
+    string qrCodeEncodingName = ResourceStrings.GetString(2108214064);
     int horizontalBarsCount = 10;
     double qrCodeModuleSize = 0.0417;
     double dataMatrixModuleSize = 0.0417;
@@ -184,7 +184,7 @@ internal sealed class BarcodeSettings
     MaxiCodeModes maxiCodeMode = MaxiCodeModes.Mode4;
     int maxiCodeColumns = 1;
     int maxiCodeRows = 1;
-    string caption = ResourceStrings.GetString(2108214064);
+    string aztecEncodingName = ResourceStrings.GetString(2108214064);
     int structuredAppendIndex = 1;
     int structuredAppendCount = 1;
     string structuredAppendFileId = ResourceStrings.GetString(2108223460);
@@ -261,7 +261,7 @@ internal sealed class BarcodeSettings
         // it is used.
         this.resolutionDpi = 2d;
         this.rotation = Rotate.None;
-        // Caption22 reads this field. It is the text most branches encode.
+        // Code reads this field. It is the text most branches encode.
         this.captionText = ResourceStrings.GetString(2108200538);
         this.margin = 0.1;
         this.showCheckDigit = false;
@@ -313,10 +313,10 @@ internal sealed class BarcodeSettings
     /// Flag raised by nearly every setter that changes the symbol's geometry or encoding. Setters
     /// for colours, fonts and notice text leave it untouched.
     /// </summary>
-    public bool IncludeLabel2
+    public bool LayoutPending
     {
-        get { return this.includeLabel; }
-        set { this.includeLabel = value; }
+        get { return this.layoutPending; }
+        set { this.layoutPending = value; }
     }
 
     public BarcodeUnit Unit
@@ -329,26 +329,26 @@ internal sealed class BarcodeSettings
     {
         get { return this.quietZone; }
         // Raised even when the new margin equals the old one, unlike the guarded setters.
-        set { this.quietZone = value; this.IncludeLabel2 = true; }
+        set { this.quietZone = value; this.LayoutPending = true; }
     }
 
     public double Scale2
     {
         get { return this.scale; }
-        // The equality guard means assigning the same value does not raise IncludeLabel2.
-        set { if (this.scale != value) { this.scale = value; this.IncludeLabel2 = true; } }
+        // The equality guard means assigning the same value does not raise LayoutPending.
+        set { if (this.scale != value) { this.scale = value; this.LayoutPending = true; } }
     }
 
-    public string Caption2
+    public string AztecEncodingName
     {
-        get { return this.caption; }
-        set { if (this.caption != value) { this.caption = value; this.IncludeLabel2 = true; } }
+        get { return this.aztecEncodingName; }
+        set { if (this.aztecEncodingName != value) { this.aztecEncodingName = value; this.LayoutPending = true; } }
     }
 
     public MsiChecksum MsiChecksum
     {
         get { return this.msiChecksum; }
-        set { if (this.msiChecksum != value) { this.msiChecksum = value; this.IncludeLabel2 = true; } }
+        set { if (this.msiChecksum != value) { this.msiChecksum = value; this.LayoutPending = true; } }
     }
 
     public string DataText
@@ -361,10 +361,10 @@ internal sealed class BarcodeSettings
     /// This is the text every branch encodes, and it is distinct from DataText. CaptionFormat is
     /// applied to it on each Render.
     /// </summary>
-    public string Caption22
+    public string Code
     {
         get { return this.captionText; }
-        set { if (this.captionText != value) { this.captionText = value; this.IncludeLabel2 = true; } }
+        set { if (this.captionText != value) { this.captionText = value; this.LayoutPending = true; } }
     }
 
     public Color ForeColor
@@ -394,19 +394,19 @@ internal sealed class BarcodeSettings
     public double BarHeight
     {
         get { return this.barHeight; }
-        set { if (this.barHeight != value) { this.barHeight = value; this.IncludeLabel2 = true; } }
+        set { if (this.barHeight != value) { this.barHeight = value; this.LayoutPending = true; } }
     }
 
     public double NarrowBarWidth
     {
         get { return this.narrowBarWidth; }
-        set { if (this.narrowBarWidth != value) { this.narrowBarWidth = value; this.IncludeLabel2 = true; } }
+        set { if (this.narrowBarWidth != value) { this.narrowBarWidth = value; this.LayoutPending = true; } }
     }
 
     public double ResolutionDpi
     {
         get { return this.resolutionDpi; }
-        set { if (this.resolutionDpi != value) { this.resolutionDpi = value; this.IncludeLabel2 = true; } }
+        set { if (this.resolutionDpi != value) { this.resolutionDpi = value; this.LayoutPending = true; } }
     }
 
     public bool ShowCheckDigit
@@ -449,7 +449,7 @@ internal sealed class BarcodeSettings
     {
         get { return this.margin; }
         // Raised on every assignment, even when the value is unchanged.
-        set { this.margin = value; this.IncludeLabel2 = true; }
+        set { this.margin = value; this.LayoutPending = true; }
     }
 
     public bool ShowChecksum
@@ -504,7 +504,7 @@ internal sealed class BarcodeSettings
     public bool ShowBorder2
     {
         get { return this.showBorder; }
-        set { if (this.showBorder != value) { this.showBorder = value; this.IncludeLabel2 = true; } }
+        set { if (this.showBorder != value) { this.showBorder = value; this.LayoutPending = true; } }
     }
 
     public double Left
@@ -534,13 +534,13 @@ internal sealed class BarcodeSettings
     public double PostnetTallBarHeight
     {
         get { return this.postnetTallBarHeight; }
-        set { if (this.postnetTallBarHeight != value) { this.postnetTallBarHeight = value; this.IncludeLabel2 = true; } }
+        set { if (this.postnetTallBarHeight != value) { this.postnetTallBarHeight = value; this.LayoutPending = true; } }
     }
 
     public double PostnetShortBarHeight
     {
         get { return this.postnetShortBarHeight; }
-        set { if (this.postnetShortBarHeight != value) { this.postnetShortBarHeight = value; this.IncludeLabel2 = true; } }
+        set { if (this.postnetShortBarHeight != value) { this.postnetShortBarHeight = value; this.LayoutPending = true; } }
     }
 
     public bool ShowText2
@@ -555,7 +555,7 @@ internal sealed class BarcodeSettings
                 // this can move the above alignment to AboveCenter if it was BelowCenter.
                 if (value)
                     this.BelowAlignment = Alignment.BelowCenter;
-                this.IncludeLabel2 = true;
+                this.LayoutPending = true;
             }
         }
     }
@@ -563,7 +563,7 @@ internal sealed class BarcodeSettings
     public double BarcodeHeight
     {
         get { return this.barcodeHeight; }
-        set { if (this.barcodeHeight != value) { this.barcodeHeight = value; this.IncludeLabel2 = true; } }
+        set { if (this.barcodeHeight != value) { this.barcodeHeight = value; this.LayoutPending = true; } }
     }
 
     public bool AutoFit
@@ -575,19 +575,19 @@ internal sealed class BarcodeSettings
     public bool AutoSize
     {
         get { return this.autoSize; }
-        set { if (this.autoSize != value) { this.autoSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.autoSize != value) { this.autoSize = value; this.LayoutPending = true; } }
     }
 
     public BearerBarStyle BearerBarStyle
     {
         get { return this.bearerBarStyle; }
-        set { if (this.bearerBarStyle != value) { this.bearerBarStyle = value; this.IncludeLabel2 = true; } }
+        set { if (this.bearerBarStyle != value) { this.bearerBarStyle = value; this.LayoutPending = true; } }
     }
 
     public double BearerBarWidth
     {
         get { return this.bearerBarWidth; }
-        set { if (this.bearerBarWidth != value) { this.bearerBarWidth = value; this.IncludeLabel2 = true; } }
+        set { if (this.bearerBarWidth != value) { this.bearerBarWidth = value; this.LayoutPending = true; } }
     }
 
     public bool AddChecksum
@@ -599,163 +599,163 @@ internal sealed class BarcodeSettings
     public CodabarStartStopChar CodabarStartChar
     {
         get { return this.codabarStartChar; }
-        set { if (this.codabarStartChar != value) { this.codabarStartChar = value; this.IncludeLabel2 = true; } }
+        set { if (this.codabarStartChar != value) { this.codabarStartChar = value; this.LayoutPending = true; } }
     }
 
     public CodabarStartStopChar CodabarStopChar
     {
         get { return this.codabarStopChar; }
-        set { if (this.codabarStopChar != value) { this.codabarStopChar = value; this.IncludeLabel2 = true; } }
+        set { if (this.codabarStopChar != value) { this.codabarStopChar = value; this.LayoutPending = true; } }
     }
 
     public bool DisplayChecksum
     {
         get { return this.displayChecksum; }
-        set { if (this.displayChecksum != value) { this.displayChecksum = value; this.IncludeLabel2 = true; } }
+        set { if (this.displayChecksum != value) { this.displayChecksum = value; this.LayoutPending = true; } }
     }
 
     public Code128 Code128CharSet
     {
         get { return this.code128CharSet; }
-        set { if (this.code128CharSet != value) { this.code128CharSet = value; this.IncludeLabel2 = true; } }
+        set { if (this.code128CharSet != value) { this.code128CharSet = value; this.LayoutPending = true; } }
     }
 
     public Symbology Symbology
     {
         get { return this.symbology; }
-        set { if (this.symbology != value) { this.symbology = value; this.IncludeLabel2 = true; } }
+        set { if (this.symbology != value) { this.symbology = value; this.LayoutPending = true; } }
     }
 
     public Code16k Code16kMode
     {
         get { return this.code16kMode; }
-        set { if (this.code16kMode != value) { this.code16kMode = value; this.IncludeLabel2 = true; } }
+        set { if (this.code16kMode != value) { this.code16kMode = value; this.LayoutPending = true; } }
     }
 
     public bool ExtendedEncoding
     {
         get { return this.extendedEncoding; }
-        set { if (this.extendedEncoding != value) { this.extendedEncoding = value; this.IncludeLabel2 = true; } }
+        set { if (this.extendedEncoding != value) { this.extendedEncoding = value; this.LayoutPending = true; } }
     }
 
     public double AztecModuleSize
     {
         get { return this.aztecModuleSize; }
-        set { if (this.aztecModuleSize != value) { this.aztecModuleSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.aztecModuleSize != value) { this.aztecModuleSize = value; this.LayoutPending = true; } }
     }
 
     public double DataMatrixModuleSize
     {
         get { return this.dataMatrixModuleSize; }
-        set { if (this.dataMatrixModuleSize != value) { this.dataMatrixModuleSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.dataMatrixModuleSize != value) { this.dataMatrixModuleSize = value; this.LayoutPending = true; } }
     }
 
     public double QRCodeModuleSize
     {
         get { return this.qrCodeModuleSize; }
-        set { if (this.qrCodeModuleSize != value) { this.qrCodeModuleSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.qrCodeModuleSize != value) { this.qrCodeModuleSize = value; this.LayoutPending = true; } }
     }
 
     public bool ProcessTilde
     {
         get { return this.processTilde; }
-        set { if (this.processTilde != value) { this.processTilde = value; this.IncludeLabel2 = true; } }
+        set { if (this.processTilde != value) { this.processTilde = value; this.LayoutPending = true; } }
     }
 
     public DataMatrixFormat DataMatrixFormat
     {
         get { return this.dataMatrixFormat; }
-        set { if (this.dataMatrixFormat != value) { this.dataMatrixFormat = value; this.IncludeLabel2 = true; } }
+        set { if (this.dataMatrixFormat != value) { this.dataMatrixFormat = value; this.LayoutPending = true; } }
     }
 
     public DataMatrixEncoding DataMatrixEncoding
     {
         get { return this.dataMatrixEncoding; }
-        set { if (this.dataMatrixEncoding != value) { this.dataMatrixEncoding = value; this.IncludeLabel2 = true; } }
+        set { if (this.dataMatrixEncoding != value) { this.dataMatrixEncoding = value; this.LayoutPending = true; } }
     }
 
     public Supplement Supplement
     {
         get { return this.supplement; }
-        set { if (this.supplement != value) { this.supplement = value; this.IncludeLabel2 = true; } }
+        set { if (this.supplement != value) { this.supplement = value; this.LayoutPending = true; } }
     }
 
     public double SupplementSeparation
     {
         get { return this.supplementSeparation; }
-        set { if (this.supplementSeparation != value) { this.supplementSeparation = value; this.IncludeLabel2 = true; } }
+        set { if (this.supplementSeparation != value) { this.supplementSeparation = value; this.LayoutPending = true; } }
     }
 
     public double EanUpcSpacing
     {
         get { return this.eanUpcSpacing; }
-        set { if (this.eanUpcSpacing != value) { this.eanUpcSpacing = value; this.IncludeLabel2 = true; } }
+        set { if (this.eanUpcSpacing != value) { this.eanUpcSpacing = value; this.LayoutPending = true; } }
     }
 
-    public string DataPrefix2
+    public string SupplementCode
     {
-        get { return this.dataPrefix; }
-        set { if (this.dataPrefix != value) { this.dataPrefix = value; this.IncludeLabel2 = true; } }
+        get { return this.supplementCode; }
+        set { if (this.supplementCode != value) { this.supplementCode = value; this.LayoutPending = true; } }
     }
 
     public UpcE UpcESystem
     {
         get { return this.upcESystem; }
-        set { if (this.upcESystem != value) { this.upcESystem = value; this.IncludeLabel2 = true; } }
+        set { if (this.upcESystem != value) { this.upcESystem = value; this.LayoutPending = true; } }
     }
 
     public int Pdf417Rows
     {
         get { return this.pdf417Rows; }
-        set { if (this.pdf417Rows != value) { this.pdf417Rows = value; this.IncludeLabel2 = true; } }
+        set { if (this.pdf417Rows != value) { this.pdf417Rows = value; this.LayoutPending = true; } }
     }
 
     public int Pdf417Columns
     {
         get { return this.pdf417Columns; }
-        set { if (this.pdf417Columns != value) { this.pdf417Columns = value; this.IncludeLabel2 = true; } }
+        set { if (this.pdf417Columns != value) { this.pdf417Columns = value; this.LayoutPending = true; } }
     }
 
     public Pdf417ErrorCorrection Pdf417ErrorCorrection
     {
         get { return this.pdf417ErrorCorrection; }
-        set { if (this.pdf417ErrorCorrection != value) { this.pdf417ErrorCorrection = value; this.IncludeLabel2 = true; } }
+        set { if (this.pdf417ErrorCorrection != value) { this.pdf417ErrorCorrection = value; this.LayoutPending = true; } }
     }
 
     public Pdf417CompactionType Pdf417CompactionType
     {
         get { return this.pdf417CompactionType; }
-        set { if (this.pdf417CompactionType != value) { this.pdf417CompactionType = value; this.IncludeLabel2 = true; } }
+        set { if (this.pdf417CompactionType != value) { this.pdf417CompactionType = value; this.LayoutPending = true; } }
     }
 
     public bool Pdf417Truncated
     {
         get { return this.pdf417Truncated; }
-        set { if (this.pdf417Truncated != value) { this.pdf417Truncated = value; this.IncludeLabel2 = true; } }
+        set { if (this.pdf417Truncated != value) { this.pdf417Truncated = value; this.LayoutPending = true; } }
     }
 
     public double PostalAscenderHeight
     {
         get { return this.postalAscenderHeight; }
-        set { if (this.postalAscenderHeight != value) { this.postalAscenderHeight = value; this.IncludeLabel2 = true; } }
+        set { if (this.postalAscenderHeight != value) { this.postalAscenderHeight = value; this.LayoutPending = true; } }
     }
 
     public double PostalTrackerHeight
     {
         get { return this.postalTrackerHeight; }
-        set { if (this.postalTrackerHeight != value) { this.postalTrackerHeight = value; this.IncludeLabel2 = true; } }
+        set { if (this.postalTrackerHeight != value) { this.postalTrackerHeight = value; this.LayoutPending = true; } }
     }
 
     public double PostalBarWidth
     {
         get { return this.postalBarWidth; }
-        set { if (this.postalBarWidth != value) { this.postalBarWidth = value; this.IncludeLabel2 = true; } }
+        set { if (this.postalBarWidth != value) { this.postalBarWidth = value; this.LayoutPending = true; } }
     }
 
     public bool PostalChecksum
     {
         get { return this.postalChecksum; }
-        set { if (this.postalChecksum != value) { this.postalChecksum = value; this.IncludeLabel2 = true; } }
+        set { if (this.postalChecksum != value) { this.postalChecksum = value; this.LayoutPending = true; } }
     }
 
     public bool ShowLightMargin
@@ -767,121 +767,121 @@ internal sealed class BarcodeSettings
     public QRCodeEncoding QRCodeEncoding
     {
         get { return this.qrCodeEncoding; }
-        set { if (this.qrCodeEncoding != value) { this.qrCodeEncoding = value; this.IncludeLabel2 = true; } }
+        set { if (this.qrCodeEncoding != value) { this.qrCodeEncoding = value; this.LayoutPending = true; } }
     }
 
     public QRCodeErrorCorrectionLevel QRCodeErrorCorrection
     {
         get { return this.qrCodeErrorCorrection; }
-        set { if (this.qrCodeErrorCorrection != value) { this.qrCodeErrorCorrection = value; this.IncludeLabel2 = true; } }
+        set { if (this.qrCodeErrorCorrection != value) { this.qrCodeErrorCorrection = value; this.LayoutPending = true; } }
     }
 
     public QRCodeVersion QRCodeVersion
     {
         get { return this.qrCodeVersion; }
-        set { if (this.qrCodeVersion != value) { this.qrCodeVersion = value; this.IncludeLabel2 = true; } }
+        set { if (this.qrCodeVersion != value) { this.qrCodeVersion = value; this.LayoutPending = true; } }
     }
 
-    public string DataSuffix2
+    public string QRCodeEncodingName
     {
-        get { return this.dataSuffix; }
-        set { if (this.dataSuffix != value) { this.dataSuffix = value; this.IncludeLabel2 = true; } }
+        get { return this.qrCodeEncodingName; }
+        set { if (this.qrCodeEncodingName != value) { this.qrCodeEncodingName = value; this.LayoutPending = true; } }
     }
 
     public FIM Fim
     {
         get { return this.fim; }
-        set { if (this.fim != value) { this.fim = value; this.IncludeLabel2 = true; } }
+        set { if (this.fim != value) { this.fim = value; this.LayoutPending = true; } }
     }
 
     public int HorizontalBarsCount
     {
         get { return this.horizontalBarsCount; }
-        set { if (this.horizontalBarsCount != value) { this.horizontalBarsCount = value; this.IncludeLabel2 = true; } }
+        set { if (this.horizontalBarsCount != value) { this.horizontalBarsCount = value; this.LayoutPending = true; } }
     }
 
     public TelepenEncoding TelepenEncoding
     {
         get { return this.telepenEncoding; }
-        set { if (this.telepenEncoding != value) { this.telepenEncoding = value; this.IncludeLabel2 = true; } }
+        set { if (this.telepenEncoding != value) { this.telepenEncoding = value; this.LayoutPending = true; } }
     }
 
     public double PharmacodeThinBarWidth
     {
         get { return this.pharmacodeThinBarWidth; }
-        set { if (this.pharmacodeThinBarWidth != value) { this.pharmacodeThinBarWidth = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacodeThinBarWidth != value) { this.pharmacodeThinBarWidth = value; this.LayoutPending = true; } }
     }
 
     public double PharmacodeThickBarWidth
     {
         get { return this.pharmacodeThickBarWidth; }
-        set { if (this.pharmacodeThickBarWidth != value) { this.pharmacodeThickBarWidth = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacodeThickBarWidth != value) { this.pharmacodeThickBarWidth = value; this.LayoutPending = true; } }
     }
 
     public double PharmacodeBarSpacing
     {
         get { return this.pharmacodeBarSpacing; }
-        set { if (this.pharmacodeBarSpacing != value) { this.pharmacodeBarSpacing = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacodeBarSpacing != value) { this.pharmacodeBarSpacing = value; this.LayoutPending = true; } }
     }
 
     public AztecCodeFormat AztecCodeFormat
     {
         get { return this.aztecCodeFormat; }
-        set { if (this.aztecCodeFormat != value) { this.aztecCodeFormat = value; this.IncludeLabel2 = true; } }
+        set { if (this.aztecCodeFormat != value) { this.aztecCodeFormat = value; this.LayoutPending = true; } }
     }
 
     public int AztecErrorCorrection
     {
         get { return this.aztecErrorCorrection; }
-        set { if (this.aztecErrorCorrection != value) { this.aztecErrorCorrection = value; this.IncludeLabel2 = true; } }
+        set { if (this.aztecErrorCorrection != value) { this.aztecErrorCorrection = value; this.LayoutPending = true; } }
     }
 
     public int AztecCodeSize
     {
         get { return this.aztecCodeSize; }
-        set { if (this.aztecCodeSize != value) { this.aztecCodeSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.aztecCodeSize != value) { this.aztecCodeSize = value; this.LayoutPending = true; } }
     }
 
     public int SegmentIndex
     {
         get { return this.segmentIndex; }
-        set { if (this.segmentIndex != value) { this.segmentIndex = value; this.IncludeLabel2 = true; } }
+        set { if (this.segmentIndex != value) { this.segmentIndex = value; this.LayoutPending = true; } }
     }
 
     public int SegmentCount
     {
         get { return this.segmentCount; }
-        set { if (this.segmentCount != value) { this.segmentCount = value; this.IncludeLabel2 = true; } }
+        set { if (this.segmentCount != value) { this.segmentCount = value; this.LayoutPending = true; } }
     }
 
     public string FileId
     {
         get { return this.fileId; }
-        set { if (this.fileId != value) { this.fileId = value; this.IncludeLabel2 = true; } }
+        set { if (this.fileId != value) { this.fileId = value; this.LayoutPending = true; } }
     }
 
     public double AspectRatio
     {
         get { return this.aspectRatio; }
-        set { if (this.aspectRatio != value) { this.aspectRatio = value; this.IncludeLabel2 = true; } }
+        set { if (this.aspectRatio != value) { this.aspectRatio = value; this.LayoutPending = true; } }
     }
 
     public MicroPdf417Version MicroPdf417Version
     {
         get { return this.microPdf417Version; }
-        set { if (this.microPdf417Version != value) { this.microPdf417Version = value; this.IncludeLabel2 = true; } }
+        set { if (this.microPdf417Version != value) { this.microPdf417Version = value; this.LayoutPending = true; } }
     }
 
     public Isbt128DataStructure Isbt128DataStructure
     {
         get { return this.isbt128DataStructure; }
-        set { if (this.isbt128DataStructure != value) { this.isbt128DataStructure = value; this.IncludeLabel2 = true; } }
+        set { if (this.isbt128DataStructure != value) { this.isbt128DataStructure = value; this.LayoutPending = true; } }
     }
 
     public bool HibcAddCheckChar
     {
         get { return this.hibcAddCheckChar; }
-        set { if (this.hibcAddCheckChar != value) { this.hibcAddCheckChar = value; this.IncludeLabel2 = true; } }
+        set { if (this.hibcAddCheckChar != value) { this.hibcAddCheckChar = value; this.LayoutPending = true; } }
     }
 
     public Color NoticeColor
@@ -943,13 +943,13 @@ internal sealed class BarcodeSettings
         {
             if (this.segmentsPerRow != value)
             {
-                // The fallback still raises IncludeLabel2, because the stored value may have
+                // The fallback still raises LayoutPending, because the stored value may have
                 // changed.
                 if (value >= 2 && value <= 22 && value % 2 == 0)
                     this.segmentsPerRow = value;
                 else
                     this.segmentsPerRow = 4;
-                this.IncludeLabel2 = true;
+                this.LayoutPending = true;
             }
         }
     }
@@ -957,91 +957,91 @@ internal sealed class BarcodeSettings
     public MaxiCodeModes MaxiCodeMode
     {
         get { return this.maxiCodeMode; }
-        set { if (this.maxiCodeMode != value) { this.maxiCodeMode = value; this.IncludeLabel2 = true; } }
+        set { if (this.maxiCodeMode != value) { this.maxiCodeMode = value; this.LayoutPending = true; } }
     }
 
     public bool MaxiCodeProcessTilde
     {
         get { return this.maxiCodeProcessTilde; }
-        set { if (this.maxiCodeProcessTilde != value) { this.maxiCodeProcessTilde = value; this.IncludeLabel2 = true; } }
+        set { if (this.maxiCodeProcessTilde != value) { this.maxiCodeProcessTilde = value; this.LayoutPending = true; } }
     }
 
     public int MaxiCodeColumns
     {
         get { return this.maxiCodeColumns; }
-        set { if (this.maxiCodeColumns != value) { this.maxiCodeColumns = value; this.IncludeLabel2 = true; } }
+        set { if (this.maxiCodeColumns != value) { this.maxiCodeColumns = value; this.LayoutPending = true; } }
     }
 
     public int MaxiCodeRows
     {
         get { return this.maxiCodeRows; }
-        set { if (this.maxiCodeRows != value) { this.maxiCodeRows = value; this.IncludeLabel2 = true; } }
+        set { if (this.maxiCodeRows != value) { this.maxiCodeRows = value; this.LayoutPending = true; } }
     }
 
     public MicroQRCodeVersion MicroQRCodeVersion
     {
         get { return this.microQRCodeVersion; }
-        set { if (this.microQRCodeVersion != value) { this.microQRCodeVersion = value; this.IncludeLabel2 = true; } }
+        set { if (this.microQRCodeVersion != value) { this.microQRCodeVersion = value; this.LayoutPending = true; } }
     }
 
     public string Pdf417EncodingName
     {
         get { return this.pdf417EncodingName; }
-        set { if (this.pdf417EncodingName != value) { this.pdf417EncodingName = value; this.IncludeLabel2 = true; } }
+        set { if (this.pdf417EncodingName != value) { this.pdf417EncodingName = value; this.LayoutPending = true; } }
     }
 
     public int StructuredAppendIndex
     {
         get { return this.structuredAppendIndex; }
-        set { if (this.structuredAppendIndex != value) { this.structuredAppendIndex = value; this.IncludeLabel2 = true; } }
+        set { if (this.structuredAppendIndex != value) { this.structuredAppendIndex = value; this.LayoutPending = true; } }
     }
 
     public int StructuredAppendCount
     {
         get { return this.structuredAppendCount; }
-        set { if (this.structuredAppendCount != value) { this.structuredAppendCount = value; this.IncludeLabel2 = true; } }
+        set { if (this.structuredAppendCount != value) { this.structuredAppendCount = value; this.LayoutPending = true; } }
     }
 
     public string StructuredAppendFileId
     {
         get { return this.structuredAppendFileId; }
-        set { if (this.structuredAppendFileId != value) { this.structuredAppendFileId = value; this.IncludeLabel2 = true; } }
+        set { if (this.structuredAppendFileId != value) { this.structuredAppendFileId = value; this.LayoutPending = true; } }
     }
 
     public string MicrBarWidths
     {
         get { return this.micrBarWidths; }
-        set { if (this.micrBarWidths != value) { this.micrBarWidths = value; this.IncludeLabel2 = true; } }
+        set { if (this.micrBarWidths != value) { this.micrBarWidths = value; this.LayoutPending = true; } }
     }
 
     public double MicrQuietZone
     {
         get { return this.micrQuietZone; }
-        set { if (this.micrQuietZone != value) { this.micrQuietZone = value; this.IncludeLabel2 = true; } }
+        set { if (this.micrQuietZone != value) { this.micrQuietZone = value; this.LayoutPending = true; } }
     }
 
     public string MicrSpaceWidths
     {
         get { return this.micrSpaceWidths; }
-        set { if (this.micrSpaceWidths != value) { this.micrSpaceWidths = value; this.IncludeLabel2 = true; } }
+        set { if (this.micrSpaceWidths != value) { this.micrSpaceWidths = value; this.LayoutPending = true; } }
     }
 
     public bool QRCodeProcessTilde
     {
         get { return this.qrCodeProcessTilde; }
-        set { if (this.qrCodeProcessTilde != value) { this.qrCodeProcessTilde = value; this.IncludeLabel2 = true; } }
+        set { if (this.qrCodeProcessTilde != value) { this.qrCodeProcessTilde = value; this.LayoutPending = true; } }
     }
 
     public bool AztecProcessTilde
     {
         get { return this.aztecProcessTilde; }
-        set { if (this.aztecProcessTilde != value) { this.aztecProcessTilde = value; this.IncludeLabel2 = true; } }
+        set { if (this.aztecProcessTilde != value) { this.aztecProcessTilde = value; this.LayoutPending = true; } }
     }
 
     public string DataMatrixEncodingName
     {
         get { return this.dataMatrixEncodingName; }
-        set { if (this.dataMatrixEncodingName != value) { this.dataMatrixEncodingName = value; this.IncludeLabel2 = true; } }
+        set { if (this.dataMatrixEncodingName != value) { this.dataMatrixEncodingName = value; this.LayoutPending = true; } }
     }
 
     public TextRenderingHint TextRenderingHint
@@ -1071,55 +1071,55 @@ internal sealed class BarcodeSettings
     public bool HibcStructured
     {
         get { return this.hibcStructured; }
-        set { if (this.hibcStructured != value) { this.hibcStructured = value; this.IncludeLabel2 = true; } }
+        set { if (this.hibcStructured != value) { this.hibcStructured = value; this.LayoutPending = true; } }
     }
 
     public bool HanXinProcessTilde
     {
         get { return this.hanXinProcessTilde; }
-        set { if (this.hanXinProcessTilde != value) { this.hanXinProcessTilde = value; this.IncludeLabel2 = true; } }
+        set { if (this.hanXinProcessTilde != value) { this.hanXinProcessTilde = value; this.LayoutPending = true; } }
     }
 
     public HanXinCodeEncoding HanXinCodeEncoding
     {
         get { return this.hanXinCodeEncoding; }
-        set { if (this.hanXinCodeEncoding != value) { this.hanXinCodeEncoding = value; this.IncludeLabel2 = true; } }
+        set { if (this.hanXinCodeEncoding != value) { this.hanXinCodeEncoding = value; this.LayoutPending = true; } }
     }
 
     public HanXinCodeErrorCorrectionLevel HanXinCodeErrorCorrectionLevel
     {
         get { return this.hanXinCodeErrorCorrectionLevel; }
-        set { if (this.hanXinCodeErrorCorrectionLevel != value) { this.hanXinCodeErrorCorrectionLevel = value; this.IncludeLabel2 = true; } }
+        set { if (this.hanXinCodeErrorCorrectionLevel != value) { this.hanXinCodeErrorCorrectionLevel = value; this.LayoutPending = true; } }
     }
 
     public HanXinCodeVersion HanXinCodeVersion
     {
         get { return this.hanXinCodeVersion; }
-        set { if (this.hanXinCodeVersion != value) { this.hanXinCodeVersion = value; this.IncludeLabel2 = true; } }
+        set { if (this.hanXinCodeVersion != value) { this.hanXinCodeVersion = value; this.LayoutPending = true; } }
     }
 
     public string HanXinEncodingName
     {
         get { return this.hanXinEncodingName; }
-        set { if (this.hanXinEncodingName != value) { this.hanXinEncodingName = value; this.IncludeLabel2 = true; } }
+        set { if (this.hanXinEncodingName != value) { this.hanXinEncodingName = value; this.LayoutPending = true; } }
     }
 
     public double HanXinModuleSize
     {
         get { return this.hanXinModuleSize; }
-        set { if (this.hanXinModuleSize != value) { this.hanXinModuleSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.hanXinModuleSize != value) { this.hanXinModuleSize = value; this.LayoutPending = true; } }
     }
 
     public ItfHmark Itf14LeftHMark
     {
         get { return this.itf14LeftHMark; }
-        set { if (this.itf14LeftHMark != value) { this.itf14LeftHMark = value; this.IncludeLabel2 = true; } }
+        set { if (this.itf14LeftHMark != value) { this.itf14LeftHMark = value; this.LayoutPending = true; } }
     }
 
     public ItfHmark Itf14RightHMark
     {
         get { return this.itf14RightHMark; }
-        set { if (this.itf14RightHMark != value) { this.itf14RightHMark = value; this.IncludeLabel2 = true; } }
+        set { if (this.itf14RightHMark != value) { this.itf14RightHMark = value; this.LayoutPending = true; } }
     }
 
     public bool AlternateMode
@@ -1167,175 +1167,175 @@ internal sealed class BarcodeSettings
     public bool LogoVisible
     {
         get { return this.logoVisible; }
-        set { if (this.logoVisible != value) { this.logoVisible = value; this.IncludeLabel2 = true; } }
+        set { if (this.logoVisible != value) { this.logoVisible = value; this.LayoutPending = true; } }
     }
 
     public bool Gs1Escapes
     {
         get { return this.gs1Escapes; }
-        set { if (this.gs1Escapes != value) { this.gs1Escapes = value; this.IncludeLabel2 = true; } }
+        set { if (this.gs1Escapes != value) { this.gs1Escapes = value; this.LayoutPending = true; } }
     }
 
     public int DotCodeColumns
     {
         get { return this.dotCodeColumns; }
-        set { if (this.dotCodeColumns != value) { this.dotCodeColumns = value; this.IncludeLabel2 = true; } }
+        set { if (this.dotCodeColumns != value) { this.dotCodeColumns = value; this.LayoutPending = true; } }
     }
 
     public int DotCodeRows
     {
         get { return this.dotCodeRows; }
-        set { if (this.dotCodeRows != value) { this.dotCodeRows = value; this.IncludeLabel2 = true; } }
+        set { if (this.dotCodeRows != value) { this.dotCodeRows = value; this.LayoutPending = true; } }
     }
 
     public bool DotCodeMirror
     {
         get { return this.dotCodeMirror; }
-        set { if (this.dotCodeMirror != value) { this.dotCodeMirror = value; this.IncludeLabel2 = true; } }
+        set { if (this.dotCodeMirror != value) { this.dotCodeMirror = value; this.LayoutPending = true; } }
     }
 
     public double DotCodeModuleSize
     {
         get { return this.dotCodeModuleSize; }
-        set { if (this.dotCodeModuleSize != value) { this.dotCodeModuleSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.dotCodeModuleSize != value) { this.dotCodeModuleSize = value; this.LayoutPending = true; } }
     }
 
     public string DotCodeEncodingName
     {
         get { return this.dotCodeEncodingName; }
-        set { if (this.dotCodeEncodingName != value) { this.dotCodeEncodingName = value; this.IncludeLabel2 = true; } }
+        set { if (this.dotCodeEncodingName != value) { this.dotCodeEncodingName = value; this.LayoutPending = true; } }
     }
 
     public DotCodeModuleShape DotCodeModuleShape
     {
         get { return this.dotCodeModuleShape; }
-        set { if (this.dotCodeModuleShape != value) { this.dotCodeModuleShape = value; this.IncludeLabel2 = true; } }
+        set { if (this.dotCodeModuleShape != value) { this.dotCodeModuleShape = value; this.LayoutPending = true; } }
     }
 
     public double DotCodeModuleRatio
     {
         get { return this.dotCodeModuleRatio; }
-        set { if (this.dotCodeModuleRatio != value) { this.dotCodeModuleRatio = value; this.IncludeLabel2 = true; } }
+        set { if (this.dotCodeModuleRatio != value) { this.dotCodeModuleRatio = value; this.LayoutPending = true; } }
     }
 
     public bool MirrorImage
     {
         get { return this.mirrorImage; }
-        set { if (this.mirrorImage != value) { this.mirrorImage = value; this.IncludeLabel2 = true; } }
+        set { if (this.mirrorImage != value) { this.mirrorImage = value; this.LayoutPending = true; } }
     }
 
     public bool InvertColors
     {
         get { return this.invertColors; }
-        set { if (this.invertColors != value) { this.invertColors = value; this.IncludeLabel2 = true; } }
+        set { if (this.invertColors != value) { this.invertColors = value; this.LayoutPending = true; } }
     }
 
     public bool DataMatrixReverse
     {
         get { return this.dataMatrixReverse; }
-        set { if (this.dataMatrixReverse != value) { this.dataMatrixReverse = value; this.IncludeLabel2 = true; } }
+        set { if (this.dataMatrixReverse != value) { this.dataMatrixReverse = value; this.LayoutPending = true; } }
     }
 
     public Pharmacode2DTriggerMark Pharmacode2DTriggerMark
     {
         get { return this.pharmacode2DTriggerMark; }
-        set { if (this.pharmacode2DTriggerMark != value) { this.pharmacode2DTriggerMark = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DTriggerMark != value) { this.pharmacode2DTriggerMark = value; this.LayoutPending = true; } }
     }
 
     public Pharmacode2DColorFields Pharmacode2DColorFields
     {
         get { return this.pharmacode2DColorFields; }
-        set { if (this.pharmacode2DColorFields != value) { this.pharmacode2DColorFields = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColorFields != value) { this.pharmacode2DColorFields = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor1
     {
         get { return this.pharmacode2DColor1; }
-        set { if (this.pharmacode2DColor1 != value) { this.pharmacode2DColor1 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor1 != value) { this.pharmacode2DColor1 = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor2
     {
         get { return this.pharmacode2DColor2; }
-        set { if (this.pharmacode2DColor2 != value) { this.pharmacode2DColor2 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor2 != value) { this.pharmacode2DColor2 = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor3
     {
         get { return this.pharmacode2DColor3; }
-        set { if (this.pharmacode2DColor3 != value) { this.pharmacode2DColor3 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor3 != value) { this.pharmacode2DColor3 = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor4
     {
         get { return this.pharmacode2DColor4; }
-        set { if (this.pharmacode2DColor4 != value) { this.pharmacode2DColor4 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor4 != value) { this.pharmacode2DColor4 = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor5
     {
         get { return this.pharmacode2DColor5; }
-        set { if (this.pharmacode2DColor5 != value) { this.pharmacode2DColor5 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor5 != value) { this.pharmacode2DColor5 = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor6
     {
         get { return this.pharmacode2DColor6; }
-        set { if (this.pharmacode2DColor6 != value) { this.pharmacode2DColor6 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor6 != value) { this.pharmacode2DColor6 = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor7
     {
         get { return this.pharmacode2DColor7; }
-        set { if (this.pharmacode2DColor7 != value) { this.pharmacode2DColor7 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor7 != value) { this.pharmacode2DColor7 = value; this.LayoutPending = true; } }
     }
 
     public int Pharmacode2DColor8
     {
         get { return this.pharmacode2DColor8; }
-        set { if (this.pharmacode2DColor8 != value) { this.pharmacode2DColor8 = value; this.IncludeLabel2 = true; } }
+        set { if (this.pharmacode2DColor8 != value) { this.pharmacode2DColor8 = value; this.LayoutPending = true; } }
     }
 
     public int ChannelCodeChannels
     {
         get { return this.channelCodeChannels; }
-        set { if (this.channelCodeChannels != value) { this.channelCodeChannels = value; this.IncludeLabel2 = true; } }
+        set { if (this.channelCodeChannels != value) { this.channelCodeChannels = value; this.LayoutPending = true; } }
     }
 
     public double JabCodeModuleSize
     {
         get { return this.jabCodeModuleSize; }
-        set { if (this.jabCodeModuleSize != value) { this.jabCodeModuleSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.jabCodeModuleSize != value) { this.jabCodeModuleSize = value; this.LayoutPending = true; } }
     }
 
     public int JabCodeColors
     {
         get { return this.jabCodeColors; }
-        set { if (this.jabCodeColors != value) { this.jabCodeColors = value; this.IncludeLabel2 = true; } }
+        set { if (this.jabCodeColors != value) { this.jabCodeColors = value; this.LayoutPending = true; } }
     }
 
     public int JabCodeSymbolCount
     {
         get { return this.jabCodeSymbolCount; }
-        set { if (this.jabCodeSymbolCount != value) { this.jabCodeSymbolCount = value; this.IncludeLabel2 = true; } }
+        set { if (this.jabCodeSymbolCount != value) { this.jabCodeSymbolCount = value; this.LayoutPending = true; } }
     }
 
     public string JabCodeEncodingName
     {
         get { return this.jabCodeEncodingName; }
-        set { if (this.jabCodeEncodingName != value) { this.jabCodeEncodingName = value; this.IncludeLabel2 = true; } }
+        set { if (this.jabCodeEncodingName != value) { this.jabCodeEncodingName = value; this.LayoutPending = true; } }
     }
 
     public string JabCodeSymbolPositions
     {
         get { return this.jabCodeSymbolPositions; }
-        set { if (this.jabCodeSymbolPositions != value) { this.jabCodeSymbolPositions = value; this.IncludeLabel2 = true; } }
+        set { if (this.jabCodeSymbolPositions != value) { this.jabCodeSymbolPositions = value; this.LayoutPending = true; } }
     }
 
     public string JabCodeSymbolVersions
     {
         get { return this.jabCodeSymbolVersions; }
-        set { if (this.jabCodeSymbolVersions != value) { this.jabCodeSymbolVersions = value; this.IncludeLabel2 = true; } }
+        set { if (this.jabCodeSymbolVersions != value) { this.jabCodeSymbolVersions = value; this.LayoutPending = true; } }
     }
 
     public bool Code11TwoCheckDigits
@@ -1347,50 +1347,50 @@ internal sealed class BarcodeSettings
     public double Tlc39NarrowBarWidth
     {
         get { return this.tlc39NarrowBarWidth; }
-        // Not guarded by an equality check, so every assignment raises IncludeLabel2.
-        set { this.tlc39NarrowBarWidth = value; this.IncludeLabel2 = true; }
+        // Not guarded by an equality check, so every assignment raises LayoutPending.
+        set { this.tlc39NarrowBarWidth = value; this.LayoutPending = true; }
     }
 
     public double Tlc39BarHeight
     {
         get { return this.tlc39BarHeight; }
-        set { this.tlc39BarHeight = value; this.IncludeLabel2 = true; }
+        set { this.tlc39BarHeight = value; this.LayoutPending = true; }
     }
 
     public RectMicroQRCodeVersion RectMicroQRCodeVersion
     {
         get { return this.rectMicroQRCodeVersion; }
-        set { if (this.rectMicroQRCodeVersion != value) { this.rectMicroQRCodeVersion = value; this.IncludeLabel2 = true; } }
+        set { if (this.rectMicroQRCodeVersion != value) { this.rectMicroQRCodeVersion = value; this.LayoutPending = true; } }
     }
 
     public double UltracodeModuleSize
     {
         get { return this.ultracodeModuleSize; }
-        set { if (this.ultracodeModuleSize != value) { this.ultracodeModuleSize = value; this.IncludeLabel2 = true; } }
+        set { if (this.ultracodeModuleSize != value) { this.ultracodeModuleSize = value; this.LayoutPending = true; } }
     }
 
     public UltracodeErrorCorrection UltracodeErrorCorrection
     {
         get { return this.ultracodeErrorCorrection; }
-        set { if (this.ultracodeErrorCorrection != value) { this.ultracodeErrorCorrection = value; this.IncludeLabel2 = true; } }
+        set { if (this.ultracodeErrorCorrection != value) { this.ultracodeErrorCorrection = value; this.LayoutPending = true; } }
     }
 
     public QRCodeMask QRCodeMask
     {
         get { return this.qrCodeMask; }
-        set { if (this.qrCodeMask != value) { this.qrCodeMask = value; this.IncludeLabel2 = true; } }
+        set { if (this.qrCodeMask != value) { this.qrCodeMask = value; this.LayoutPending = true; } }
     }
 
     public ArtModuleShape ArtModuleShape
     {
         get { return this.artModuleShape; }
-        set { if (this.artModuleShape != value) { this.artModuleShape = value; this.IncludeLabel2 = true; } }
+        set { if (this.artModuleShape != value) { this.artModuleShape = value; this.LayoutPending = true; } }
     }
 
     public ArtFinderShape ArtFinderShape
     {
         get { return this.artFinderShape; }
-        set { if (this.artFinderShape != value) { this.artFinderShape = value; this.IncludeLabel2 = true; } }
+        set { if (this.artFinderShape != value) { this.artFinderShape = value; this.LayoutPending = true; } }
     }
 
     // Settings the control hands on (CreateOptions) and the layout and renderer read.
@@ -1410,61 +1410,61 @@ internal sealed class BarcodeSettings
     public double BorderWidth
     {
         get { return this.borderWidth; }
-        set { if (this.borderWidth != value) { this.borderWidth = value; this.IncludeLabel2 = true; } }
+        set { if (this.borderWidth != value) { this.borderWidth = value; this.LayoutPending = true; } }
     }
 
     public double BorderRadius
     {
         get { return this.borderRadius; }
-        set { if (this.borderRadius != value) { this.borderRadius = value; this.IncludeLabel2 = true; } }
+        set { if (this.borderRadius != value) { this.borderRadius = value; this.LayoutPending = true; } }
     }
 
     public double TopMargin
     {
         get { return this.topMargin; }
-        set { if (this.topMargin != value) { this.topMargin = value; this.IncludeLabel2 = true; } }
+        set { if (this.topMargin != value) { this.topMargin = value; this.LayoutPending = true; } }
     }
 
     public double BottomMargin
     {
         get { return this.bottomMargin; }
-        set { if (this.bottomMargin != value) { this.bottomMargin = value; this.IncludeLabel2 = true; } }
+        set { if (this.bottomMargin != value) { this.bottomMargin = value; this.LayoutPending = true; } }
     }
 
     public double Width
     {
         get { return this.width; }
-        set { if (this.width != value) { this.width = value; this.IncludeLabel2 = true; } }
+        set { if (this.width != value) { this.width = value; this.LayoutPending = true; } }
     }
 
     public double Height
     {
         get { return this.height; }
-        set { if (this.height != value) { this.height = value; this.IncludeLabel2 = true; } }
+        set { if (this.height != value) { this.height = value; this.LayoutPending = true; } }
     }
 
     public bool DisplayStartStopChar
     {
         get { return this.displayStartStopChar; }
-        set { if (this.displayStartStopChar != value) { this.displayStartStopChar = value; this.IncludeLabel2 = true; } }
+        set { if (this.displayStartStopChar != value) { this.displayStartStopChar = value; this.LayoutPending = true; } }
     }
 
     public bool MaxiCodeDrawPixelBasedSymbol
     {
         get { return this.maxiCodeDrawPixelBasedSymbol; }
-        set { if (this.maxiCodeDrawPixelBasedSymbol != value) { this.maxiCodeDrawPixelBasedSymbol = value; this.IncludeLabel2 = true; } }
+        set { if (this.maxiCodeDrawPixelBasedSymbol != value) { this.maxiCodeDrawPixelBasedSymbol = value; this.LayoutPending = true; } }
     }
 
     public bool SnapsToDevicePixels
     {
         get { return this.snapsToDevicePixels; }
-        set { if (this.snapsToDevicePixels != value) { this.snapsToDevicePixels = value; this.IncludeLabel2 = true; } }
+        set { if (this.snapsToDevicePixels != value) { this.snapsToDevicePixels = value; this.LayoutPending = true; } }
     }
 
     public bool UseQuietZoneForText
     {
         get { return this.useQuietZoneForText; }
-        set { if (this.useQuietZoneForText != value) { this.useQuietZoneForText = value; this.IncludeLabel2 = true; } }
+        set { if (this.useQuietZoneForText != value) { this.useQuietZoneForText = value; this.LayoutPending = true; } }
     }
 
     #endregion
@@ -1990,7 +1990,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Code11:
@@ -2001,7 +2001,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Code128:
@@ -2078,7 +2078,7 @@ internal sealed class BarcodeSettings
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Code16k:
@@ -2088,7 +2088,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Code39:
@@ -2123,7 +2123,7 @@ internal sealed class BarcodeSettings
                     else if (this.Symbology == Symbology.VINCode39)
                     {
                         // Validates the VIN check character before encoding and can throw.
-                        BarcodeUtils.VinChecksumValidation(this.Caption22);
+                        BarcodeUtils.VinChecksumValidation(this.Code);
 
                         symbol.SetIsDrawn(false);
                         c_code39.SetExtendedMode(false);
@@ -2146,7 +2146,7 @@ internal sealed class BarcodeSettings
 
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
 
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
@@ -2168,7 +2168,7 @@ internal sealed class BarcodeSettings
 
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
 
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
@@ -2191,9 +2191,9 @@ internal sealed class BarcodeSettings
                     c_dm.IsReversed = this.DataMatrixReverse;
 
                     if (this.Symbology == Symbology.VINDataMatrix)
-                        BarcodeUtils.VinChecksumValidation(this.Caption22);
+                        BarcodeUtils.VinChecksumValidation(this.Code);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Ean13:
@@ -2210,7 +2210,7 @@ internal sealed class BarcodeSettings
                     c_ean13.SetSupplement(this.Supplement);
                     c_ean13.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
                     c_ean13.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
-                    c_ean13.SetText(this.DataPrefix2);
+                    c_ean13.SetText(this.SupplementCode);
                     c_ean13.SetAllowCorrection(this.AllowCorrection);
                     c_ean13.SetForceCheck(this.Gs1Escapes);
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
@@ -2219,22 +2219,22 @@ internal sealed class BarcodeSettings
 
                     // JAN codes must start with one of the allowed prefixes. Anything else,
                     // including empty input, throws error 11000.
-                    if (this.Symbology == Symbology.Jan13 && !IsJan13Valid(this.Caption22))
+                    if (this.Symbology == Symbology.Jan13 && !IsJan13Valid(this.Code))
                         throw new BarcodeException(11000);
 
-                    if (this.Symbology == Symbology.Ean99 && !IsEan99Valid(this.Caption22))
+                    if (this.Symbology == Symbology.Ean99 && !IsEan99Valid(this.Code))
                         throw new BarcodeException(11000);
 
                     // ISBN, ISSN and ISMN are rewritten into a 13-digit form without their check
                     // character. The encoder adds the EAN check digit.
                     if (this.Symbology == Symbology.Isbn)
-                        symbol.SetValueText(ToIsbn(this.Caption22));
+                        symbol.SetValueText(ToIsbn(this.Code));
                     else if (this.Symbology == Symbology.Issn)
-                        symbol.SetValueText(ToIssn(this.Caption22));
+                        symbol.SetValueText(ToIssn(this.Code));
                     else if (this.Symbology == Symbology.Ismn)
-                        symbol.SetValueText(ToIsmn(this.Caption22));
+                        symbol.SetValueText(ToIsmn(this.Code));
                     else
-                        symbol.SetValueText(this.Caption22);
+                        symbol.SetValueText(this.Code);
 
                     c_ean13.SetShowHumanText(this.ShowLightMargin);
 
@@ -2257,7 +2257,7 @@ internal sealed class BarcodeSettings
                     c_ean8.SetSupplement(this.Supplement);
                     c_ean8.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
                     c_ean8.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
-                    c_ean8.SetText(this.DataPrefix2);
+                    c_ean8.SetText(this.SupplementCode);
                     c_ean8.SetAllowCorrection(this.AllowCorrection);
                     c_ean8.SetForceCheck(this.Gs1Escapes);
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
@@ -2265,13 +2265,13 @@ internal sealed class BarcodeSettings
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
 
                     // JAN-8 uses the same two-character prefix rule as JAN-13.
-                    if (this.Symbology == Symbology.Jan8 && !IsJan13Valid(this.Caption22))
+                    if (this.Symbology == Symbology.Jan8 && !IsJan13Valid(this.Code))
                         throw new BarcodeException(11000);
 
                     if (this.Symbology == Symbology.EanVelocity)
-                        symbol.SetValueText(ToEanVelocity(this.Caption22));
+                        symbol.SetValueText(ToEanVelocity(this.Code));
                     else
-                        symbol.SetValueText(this.Caption22);
+                        symbol.SetValueText(this.Code);
 
                     c_ean8.SetShowHumanText(this.ShowLightMargin);
 
@@ -2301,7 +2301,7 @@ internal sealed class BarcodeSettings
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Matrix2of5:
@@ -2322,7 +2322,7 @@ internal sealed class BarcodeSettings
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Interleaved2of5:
@@ -2384,13 +2384,13 @@ internal sealed class BarcodeSettings
 
                     // Both USPS labels are checked against their resource pattern after layout
                     // setup and before any value is set.
-                    if (this.Symbology == Symbology.UspsSackLabel && !MatchesPattern(this.Caption22, ResourceStrings.GetString(2108200208)))
+                    if (this.Symbology == Symbology.UspsSackLabel && !MatchesPattern(this.Code, ResourceStrings.GetString(2108200208)))
                         throw new BarcodeException(11000);
 
-                    if (this.Symbology == Symbology.UspsTrayLabel && !MatchesPattern(this.Caption22, ResourceStrings.GetString(2108197351)))
+                    if (this.Symbology == Symbology.UspsTrayLabel && !MatchesPattern(this.Code, ResourceStrings.GetString(2108197351)))
                         throw new BarcodeException(11000);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Msi:
@@ -2400,7 +2400,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     c_msi.SetChecksumMode(this.MsiChecksum);
                     break;
 
@@ -2431,7 +2431,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.MicroPdf417:
@@ -2446,7 +2446,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Planet:
@@ -2461,7 +2461,7 @@ internal sealed class BarcodeSettings
                     symbol.SetMinorBarWidth(BarcodeHelpers.ToInches(this.Unit, this.PostnetShortBarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.UpcA:
@@ -2473,13 +2473,13 @@ internal sealed class BarcodeSettings
                     c_upca.SetSupplement(this.Supplement);
                     c_upca.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
                     c_upca.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
-                    c_upca.SetText(this.DataPrefix2);
+                    c_upca.SetText(this.SupplementCode);
                     c_upca.SetAllowCorrection(this.AllowCorrection);
                     c_upca.SetForceCheck(this.Gs1Escapes);
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     c_upca.SetShowHumanText(this.ShowLightMargin);
 
                     if (this.Symbology == Symbology.UpcACCA)
@@ -2499,14 +2499,14 @@ internal sealed class BarcodeSettings
                     c_upce.SetSupplement(this.Supplement);
                     c_upce.SetModuleSpacing(BarcodeHelpers.ToInches(this.Unit, this.EanUpcSpacing));
                     c_upce.SetSupplementGap(BarcodeHelpers.ToInches(this.Unit, this.SupplementSeparation));
-                    c_upce.SetText(this.DataPrefix2);
+                    c_upce.SetText(this.SupplementCode);
                     c_upce.SetUpcESystem(this.UpcESystem);
                     c_upce.SetAllowCorrection(this.AllowCorrection);
                     c_upce.SetForceCheck(this.Gs1Escapes);
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     c_upce.SetShowHumanText(this.ShowLightMargin);
 
                     if (this.Symbology == Symbology.UpcECCA)
@@ -2576,20 +2576,20 @@ internal sealed class BarcodeSettings
                     // input is then appended.
                     if (this.Symbology == Symbology.Sscc18)
                     {
-                        if (!MatchesPattern(this.Caption22, ResourceStrings.GetString(2108200222)))
+                        if (!MatchesPattern(this.Code, ResourceStrings.GetString(2108200222)))
                             throw new BarcodeException(11000);
-                        symbol.SetValueText(this.Caption22 + Mod10Checksum(this.Caption22).ToString());
+                        symbol.SetValueText(this.Code + Mod10Checksum(this.Code).ToString());
                     }
                     else if (this.Symbology == Symbology.Scc14 || this.Symbology == Symbology.Ean14 || this.Symbology == Symbology.Dun14Ean)
                     {
                         // For the 14-digit variants, the check digit covers the input without its
                         // first two characters, and is appended to the full input.
-                        if (!MatchesPattern(this.Caption22, ResourceStrings.GetString(2108200303)))
+                        if (!MatchesPattern(this.Code, ResourceStrings.GetString(2108200303)))
                             throw new BarcodeException(11000);
-                        symbol.SetValueText(this.Caption22 + Mod10Checksum(this.Caption22.Substring(2)).ToString());
+                        symbol.SetValueText(this.Code + Mod10Checksum(this.Code.Substring(2)).ToString());
                     }
                     else
-                        symbol.SetValueText(this.Caption22);
+                        symbol.SetValueText(this.Code);
 
                     // The cast is valid only because every symbol in this case group is created as
                     // a Code128Barcode2 type or a subclass of it.
@@ -2609,7 +2609,7 @@ internal sealed class BarcodeSettings
                     symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
                     symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
                     symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.RoyalMail:
@@ -2633,7 +2633,7 @@ internal sealed class BarcodeSettings
                         c_royalMail.SetIncludeChecksum(this.PostalChecksum);
                         symbol.SetIsDrawn(this.ShowBorder2);
                     }
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.AustraliaPost:
@@ -2641,7 +2641,7 @@ internal sealed class BarcodeSettings
                     symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
                     symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
                     symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Pzn:
@@ -2650,7 +2650,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.NumlyNumber:
@@ -2658,7 +2658,7 @@ internal sealed class BarcodeSettings
                     symbol = c_nn;
                     c_nn.SetExtendedMode(false);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.QRCode:
@@ -2670,14 +2670,14 @@ internal sealed class BarcodeSettings
                     c_qr.SetVersion(this.QRCodeVersion);
                     c_qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_qr.SetEncodingName(this.DataSuffix2);
+                    c_qr.SetEncodingName(this.QRCodeEncodingName);
                     c_qr.SetProcessEscapes(this.QRCodeProcessTilde);
                     c_qr.SetMask(this.QRCodeMask);
 
                     if (this.Symbology == Symbology.VINQRCode)
-                        BarcodeUtils.VinChecksumValidation(this.Caption22);
+                        BarcodeUtils.VinChecksumValidation(this.Code);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.UspsFim:
@@ -2705,7 +2705,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Pharmacode:
@@ -2717,7 +2717,7 @@ internal sealed class BarcodeSettings
                     c_pharmacode.SetThickBarWidth(BarcodeHelpers.ToInches(this.Unit, this.PharmacodeThickBarWidth));
                     c_pharmacode.SetThinBarWidth(BarcodeHelpers.ToInches(this.Unit, this.PharmacodeThinBarWidth));
                     c_pharmacode.SetSpaceWidth(BarcodeHelpers.ToInches(this.Unit, this.PharmacodeBarSpacing));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Code32:
@@ -2725,7 +2725,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.AztecCode:
@@ -2735,9 +2735,9 @@ internal sealed class BarcodeSettings
                     c_aztec.SetErrorCorrection(this.AztecErrorCorrection);
                     c_aztec.SetSize(this.AztecCodeSize);
                     c_aztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
-                    c_aztec.SetEncodingName(this.Caption2);
+                    c_aztec.SetEncodingName(this.AztecEncodingName);
                     c_aztec.SetProcessTilde(this.AztecProcessTilde);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.EanUpcAddOn2:
@@ -2748,7 +2748,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.GS1DataBarOmnidirectional:
@@ -2774,7 +2774,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     if (this.Symbology == Symbology.GS1DataBar14CCA || this.Symbology == Symbology.GS1DataBarOmnidirectionalCCA ||
                         this.Symbology == Symbology.Rss14CCA || this.Symbology == Symbology.GS1DataBarTruncatedCCA || this.Symbology == Symbology.GS1DataBar14TruncatedCCA
                         || this.Symbology == Symbology.Rss14TruncatedCCA)
@@ -2798,7 +2798,7 @@ internal sealed class BarcodeSettings
                     symbol = c_gs1databarstacked;
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     if (this.Symbology == Symbology.GS1DataBarStackedCCA || this.Symbology == Symbology.GS1DataBar14StackedCCA || this.Symbology == Symbology.Rss14StackedCCA)
                         c_gs1databarstacked.CompositeType = 1;
                     else if (this.Symbology == Symbology.GS1DataBarStackedCCB || this.Symbology == Symbology.GS1DataBar14StackedCCB || this.Symbology == Symbology.Rss14StackedCCB)
@@ -2820,7 +2820,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     if (this.Symbology == Symbology.GS1DataBarStackedOmnidirectionalCCA || this.Symbology == Symbology.GS1DataBar14StackedOmnidirectionalCCA || this.Symbology == Symbology.Rss14StackedOmnidirectionalCCA)
                         c_gs1databarstackedomni.CompositeType = 1;
                     else if (this.Symbology == Symbology.GS1DataBarStackedOmnidirectionalCCB || this.Symbology == Symbology.GS1DataBar14StackedOmnidirectionalCCB || this.Symbology == Symbology.Rss14StackedOmnidirectionalCCB)
@@ -2839,7 +2839,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     if (this.Symbology == Symbology.GS1DataBarLimitedCCA || this.Symbology == Symbology.RssLimitedCCA)
                         c_gs1databarlimited.CompositeType = 1;
                     else if (this.Symbology == Symbology.GS1DataBarLimitedCCB || this.Symbology == Symbology.RssLimitedCCB)
@@ -2858,7 +2858,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     if (this.Symbology == Symbology.GS1DataBarExpandedCCA || this.Symbology == Symbology.RssExpandedCCA)
                         c_gs1databarExp.CompositeType = 1;
                     else if (this.Symbology == Symbology.GS1DataBarExpandedCCB || this.Symbology == Symbology.RssExpandedCCB)
@@ -2877,7 +2877,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     c_gs1databarExpStacked.SetSegmentsPerRow(this.SegmentsPerRow);
                     if (this.Symbology == Symbology.GS1DataBarExpandedStackedCCA || this.Symbology == Symbology.RssExpandedStackedCCA)
                         c_gs1databarExpStacked.CompositeType = 1;
@@ -2890,7 +2890,7 @@ internal sealed class BarcodeSettings
                     // The encoder type is constructed with the MaxiCode mode as its integer value.
                     DataBarExpandedBarcode c_mcode = new DataBarExpandedBarcode((int)this.maxiCodeMode);
                     symbol = c_mcode;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     c_mcode.SetEscapeSequences(this.MaxiCodeProcessTilde);
                     c_mcode.SetRows(this.MaxiCodeRows);
                     c_mcode.SetColumns(this.MaxiCodeColumns);
@@ -2903,9 +2903,9 @@ internal sealed class BarcodeSettings
                     c_mqr.SetVersion(this.MicroQRCodeVersion);
                     c_mqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_mqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_mqr.SetEncodingName(this.DataSuffix2);
+                    c_mqr.SetEncodingName(this.QRCodeEncodingName);
                     c_mqr.SetProcessEscapes(this.QRCodeProcessTilde);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.IATA2of5:
@@ -2926,12 +2926,12 @@ internal sealed class BarcodeSettings
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.KodakPatchCode:
                     symbol = new PatchCodeBarcode();
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
@@ -2949,7 +2949,7 @@ internal sealed class BarcodeSettings
                     c_gs1dm.SetEncodingName(this.DataMatrixEncodingName);
                     c_gs1dm.SetEnabled(this.Gs1Escapes);
                     c_gs1dm.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.MICRE13B:
@@ -2985,7 +2985,7 @@ internal sealed class BarcodeSettings
                     catch { }
 
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.MicrQuietZone));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.GS1QRCode:
@@ -2995,10 +2995,10 @@ internal sealed class BarcodeSettings
                     c_gs1qr.SetVersion(this.QRCodeVersion);
                     c_gs1qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_gs1qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_gs1qr.SetEncodingName(this.DataSuffix2);
+                    c_gs1qr.SetEncodingName(this.QRCodeEncodingName);
                     c_gs1qr.SetShowChecksum2(this.Gs1Escapes);
                     c_gs1qr.SetMask(this.QRCodeMask);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Ppn:
@@ -3013,7 +3013,7 @@ internal sealed class BarcodeSettings
                     c_pharmap.SetFileId(this.StructuredAppendFileId);
                     c_pharmap.SetEncodingName(this.DataMatrixEncodingName);
                     c_pharmap.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.DhlAwb:
@@ -3030,7 +3030,7 @@ internal sealed class BarcodeSettings
 
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
 
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
@@ -3050,7 +3050,7 @@ internal sealed class BarcodeSettings
                     c_hibcLicm.SetStructured(this.HibcStructured);
                     c_hibcLicm.SetAddCheckChar(this.HibcAddCheckChar);
                     c_hibcLicm.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.HibcLicQRCode:
@@ -3060,12 +3060,12 @@ internal sealed class BarcodeSettings
                     c_hibcLicqr.SetVersion(this.QRCodeVersion);
                     c_hibcLicqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_hibcLicqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_hibcLicqr.SetEncodingName(this.DataSuffix2);
+                    c_hibcLicqr.SetEncodingName(this.QRCodeEncodingName);
                     c_hibcLicqr.SetProcessEscapes(this.ProcessTilde);
                     c_hibcLicqr.SetStructured(this.HibcStructured);
                     c_hibcLicqr.SetAddCheckChar(this.HibcAddCheckChar);
                     c_hibcLicqr.SetMask(this.QRCodeMask);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.HibcLicAztecCode:
@@ -3074,11 +3074,11 @@ internal sealed class BarcodeSettings
                     c_hibcLicaztec.SetFormat(this.AztecCodeFormat);
                     c_hibcLicaztec.SetErrorCorrection(this.AztecErrorCorrection);
                     c_hibcLicaztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
-                    c_hibcLicaztec.SetEncodingName(this.Caption2);
+                    c_hibcLicaztec.SetEncodingName(this.AztecEncodingName);
                     c_hibcLicaztec.SetProcessTilde(this.AztecProcessTilde);
                     c_hibcLicaztec.SetStructured(this.HibcStructured);
                     c_hibcLicaztec.SetAddCheckChar(this.HibcAddCheckChar);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.HibcPasDataMatrix:
@@ -3095,7 +3095,7 @@ internal sealed class BarcodeSettings
                     c_hibcPasm.SetShowAddOn(this.HibcStructured);
                     c_hibcPasm.SetShowText(this.HibcAddCheckChar);
                     c_hibcPasm.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.HibcPasQRCode:
@@ -3105,12 +3105,12 @@ internal sealed class BarcodeSettings
                     c_hibcPasqr.SetVersion(this.QRCodeVersion);
                     c_hibcPasqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_hibcPasqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_hibcPasqr.SetEncodingName(this.DataSuffix2);
+                    c_hibcPasqr.SetEncodingName(this.QRCodeEncodingName);
                     c_hibcPasqr.SetProcessEscapes(this.ProcessTilde);
                     c_hibcPasqr.SetStructured(this.HibcStructured);
                     c_hibcPasqr.SetAddCheckChar(this.HibcAddCheckChar);
                     c_hibcPasqr.SetMask(this.QRCodeMask);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.HibcPasAztecCode:
@@ -3119,11 +3119,11 @@ internal sealed class BarcodeSettings
                     c_hibcPasaztec.SetFormat(this.AztecCodeFormat);
                     c_hibcPasaztec.SetErrorCorrection(this.AztecErrorCorrection);
                     c_hibcPasaztec.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
-                    c_hibcPasaztec.SetEncodingName(this.Caption2);
+                    c_hibcPasaztec.SetEncodingName(this.AztecEncodingName);
                     c_hibcPasaztec.SetProcessTilde(this.AztecProcessTilde);
                     c_hibcPasaztec.SetStructured(this.HibcStructured);
                     c_hibcPasaztec.SetAddCheckChar(this.HibcAddCheckChar);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Isbt128DataMatrix:
@@ -3139,7 +3139,7 @@ internal sealed class BarcodeSettings
                     c_isbt128dm.SetProcessTilde(this.ProcessTilde);
                     c_isbt128dm.SetDataStructure(this.Isbt128DataStructure);
                     c_isbt128dm.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.DeutschePostResponsePlusPostMatrix:
@@ -3154,7 +3154,7 @@ internal sealed class BarcodeSettings
                     c_responsePlus.SetEncodingName(this.DataMatrixEncodingName);
                     c_responsePlus.SetProcessTilde(this.ProcessTilde);
                     c_responsePlus.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.HanXinCode:
@@ -3166,7 +3166,7 @@ internal sealed class BarcodeSettings
                     hxcode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.HanXinModuleSize));
                     hxcode.SetText(this.HanXinEncodingName);
                     hxcode.SetEscapeEnabled(this.HanXinProcessTilde);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.JapanPost:
@@ -3174,14 +3174,14 @@ internal sealed class BarcodeSettings
                     symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
                     symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
                     symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.KoreaPost:
                     symbol = new PostnetBarcode();
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.DataLogic2of5:
@@ -3201,7 +3201,7 @@ internal sealed class BarcodeSettings
                     if (this.BearerBarStyle == BearerBarStyle.Frame && this.BearerBarWidth > 0d)
                         this.marginInches = BarcodeHelpers.ToInches(this.Unit, this.Margin) + BarcodeHelpers.ToInches(this.Unit, this.BearerBarWidth);
 
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.MailmarkCMDM:
@@ -3210,7 +3210,7 @@ internal sealed class BarcodeSettings
                     c_mailmarkCMDM.SetFormat(this.DataMatrixFormat);
                     c_mailmarkCMDM.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_mailmarkCMDM.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Mailmark4StateC:
@@ -3221,7 +3221,7 @@ internal sealed class BarcodeSettings
                     symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
                     symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
                     c_mailmark.SetLongFormat(this.Symbology == Symbology.Mailmark4StateL);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.DotCode:
@@ -3233,7 +3233,7 @@ internal sealed class BarcodeSettings
                     c_dotCode.SetColumns(this.DotCodeColumns);
                     c_dotCode.SetEncodingName(this.DotCodeEncodingName);
                     c_dotCode.SetProcessGs1(this.Gs1Escapes);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.GS1AztecCode:
@@ -3242,9 +3242,9 @@ internal sealed class BarcodeSettings
                     c_gs1AztecCode.SetFormat(this.AztecCodeFormat);
                     c_gs1AztecCode.SetErrorCorrection(this.AztecErrorCorrection);
                     c_gs1AztecCode.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.AztecModuleSize));
-                    c_gs1AztecCode.SetEncodingName(this.Caption2);
+                    c_gs1AztecCode.SetEncodingName(this.AztecEncodingName);
                     c_gs1AztecCode.SetProcessGs1(this.Gs1Escapes);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Pharmacode2D:
@@ -3269,7 +3269,7 @@ internal sealed class BarcodeSettings
                     c_pharmaCode2D.CellColorIndexes[5] = this.Pharmacode2DColor6;
                     c_pharmaCode2D.CellColorIndexes[6] = this.Pharmacode2DColor7;
                     c_pharmaCode2D.CellColorIndexes[7] = this.Pharmacode2DColor8;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.ChannelCode:
@@ -3279,7 +3279,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.JABCode:
@@ -3291,7 +3291,7 @@ internal sealed class BarcodeSettings
                     c_jab.SetEncodingName(this.JabCodeEncodingName);
                     c_jab.SetSymbolVersions(this.JabCodeSymbolVersions);
                     c_jab.SetSymbolPositions(this.JabCodeSymbolPositions);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Plessey:
@@ -3300,7 +3300,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.EPCQRCode:
@@ -3310,10 +3310,10 @@ internal sealed class BarcodeSettings
                     c_epcqr.SetVersion(this.QRCodeVersion);
                     c_epcqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_epcqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_epcqr.SetEncodingName(this.DataSuffix2);
+                    c_epcqr.SetEncodingName(this.QRCodeEncodingName);
                     c_epcqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     c_epcqr.SetMask(this.QRCodeMask);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Code49:
@@ -3321,7 +3321,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.CodablockF:
@@ -3347,7 +3347,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Tlc39:
@@ -3358,7 +3358,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.TriOptic:
@@ -3366,7 +3366,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.DINSpecQRCode:
@@ -3376,10 +3376,10 @@ internal sealed class BarcodeSettings
                     c_DINSpecqr.SetVersion(this.QRCodeVersion);
                     c_DINSpecqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_DINSpecqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_DINSpecqr.SetEncodingName(this.DataSuffix2);
+                    c_DINSpecqr.SetEncodingName(this.QRCodeEncodingName);
                     c_DINSpecqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     c_DINSpecqr.SetMask(this.QRCodeMask);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.DINSpecDataMatrix:
@@ -3390,7 +3390,7 @@ internal sealed class BarcodeSettings
                     c_dinSpecdm.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.DataMatrixModuleSize));
                     c_dinSpecdm.SetProcessTilde(this.ProcessTilde);
                     c_dinSpecdm.IsReversed = this.DataMatrixReverse;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.RectMicroQRCode:
@@ -3400,9 +3400,9 @@ internal sealed class BarcodeSettings
                     c_rectmqr.SetVersion(this.RectMicroQRCodeVersion);
                     c_rectmqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_rectmqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_rectmqr.SetEncodingName(this.DataSuffix2);
+                    c_rectmqr.SetEncodingName(this.QRCodeEncodingName);
                     c_rectmqr.SetProcessEscapes(this.QRCodeProcessTilde);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.GS1RectMicroQRCode:
@@ -3412,9 +3412,9 @@ internal sealed class BarcodeSettings
                     c_gs1qrect.SetVersion(this.RectMicroQRCodeVersion);
                     c_gs1qrect.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_gs1qrect.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
-                    c_gs1qrect.SetEncodingName(this.DataSuffix2);
+                    c_gs1qrect.SetEncodingName(this.QRCodeEncodingName);
                     c_gs1qrect.SetShowHeader(this.Gs1Escapes);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.DAFT:
@@ -3422,7 +3422,7 @@ internal sealed class BarcodeSettings
                     symbol.SetGapWidth(BarcodeHelpers.ToInches(this.Unit, this.PostalBarWidth));
                     symbol.SetGuardHeight(BarcodeHelpers.ToInches(this.Unit, this.PostalAscenderHeight));
                     symbol.SetQuietZone(BarcodeHelpers.ToInches(this.Unit, this.PostalTrackerHeight));
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.PharmacodeTwoTrack:
@@ -3430,7 +3430,7 @@ internal sealed class BarcodeSettings
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetModuleWidth(BarcodeHelpers.ToInches(this.Unit, this.NarrowBarWidth));
                     symbol.SetWideRatio(this.ResolutionDpi);
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
 
                 case Symbology.Ultracode:
@@ -3440,7 +3440,7 @@ internal sealed class BarcodeSettings
                     // The enum is zero-based while the encoder level starts at 1, so Level2 maps
                     // to 3 only if it is the third member.
                     c_ultracode.ErrorCorrectionLevel = (int)this.UltracodeErrorCorrection + 1;
-                    symbol.SetValueText(this.Caption22);
+                    symbol.SetValueText(this.Code);
                     break;
             }
 

@@ -16,7 +16,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             // fitting.
             settings.licenseOwner = defaultCaptionOne;
             settings.licenseKey = defaultCaptionTwo;
-            if (settings.IncludeLabel2)
+            if (settings.LayoutPending)
             {
                 if (settings.AutoFit && !settings.AutoSize)
                 {
@@ -107,7 +107,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                             }
                             else
                             {
-                                text = settings.Caption22;
+                                text = settings.Code;
                             }
                             if ((text != null) && (text.Length > 0))
                             {
@@ -361,7 +361,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                 // Clearing the flag makes the fitting run once per settings value. RenderBitmap
                 // calls ApplyLayout and then DrawBarcode calls it again; that second call only
                 // resets the captions.
-                settings.IncludeLabel2 = false;
+                settings.LayoutPending = false;
             }
         }
 

@@ -31,7 +31,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.AztecErrorCorrection = barcodeInstance.AztecCodeErrorCorrection;
             bpp.AztecCodeFormat = barcodeInstance.AztecCodeFormat;
             bpp.AztecCodeSize = barcodeInstance.AztecCodeRune;
-            bpp.Caption2 = barcodeInstance.AztecCodeByteEncodingName;
+            bpp.AztecEncodingName = barcodeInstance.AztecCodeByteEncodingName;
             bpp.BackColor = barcodeInstance.BackColor;
             // The four padding properties fill QuietZone in left, top, right, bottom order.
             // TopMargin, BottomMargin and QuietZoneWidth are set separately further down.
@@ -54,7 +54,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.BottomMargin = barcodeInstance.BottomMargin;
             bpp.CodabarStartChar = barcodeInstance.CodabarStartChar;
             bpp.CodabarStopChar = barcodeInstance.CodabarStopChar;
-            bpp.Caption22 = barcodeInstance.Code;
+            bpp.Code = barcodeInstance.Code;
             bpp.Code128CharSet = barcodeInstance.Code128CharSet;
             bpp.Code16kMode = barcodeInstance.Code16kMode;
             bpp.BelowAlignment = barcodeInstance.CodeAlignment;
@@ -67,7 +67,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.ShowLightMargin = barcodeInstance.DisplayLightMarginIndicator;
             bpp.DisplayStartStopChar = barcodeInstance.DisplayStartStopChar;
             bpp.Supplement = barcodeInstance.EanUpcSupplement;
-            bpp.DataPrefix2 = barcodeInstance.EanUpcSupplementCode;
+            bpp.SupplementCode = barcodeInstance.EanUpcSupplementCode;
             bpp.EanUpcSpacing = barcodeInstance.EanUpcSupplementSeparation;
             bpp.SupplementSeparation = barcodeInstance.EanUpcSupplementTopMargin;
             bpp.ExtendedEncoding = barcodeInstance.Extended;
@@ -120,7 +120,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.PostalBarWidth = barcodeInstance.Postal4StateBarsSpacing;
             bpp.PostalAscenderHeight = barcodeInstance.Postal4StateTrackerBarHeight;
             bpp.PostalTrackerHeight = barcodeInstance.Postal4StateTrackerBarWidth;
-            bpp.DataSuffix2 = barcodeInstance.QRCodeByteEncodingName;
+            bpp.QRCodeEncodingName = barcodeInstance.QRCodeByteEncodingName;
             bpp.QRCodeEncoding = barcodeInstance.QRCodeEncoding;
             bpp.QRCodeErrorCorrection = barcodeInstance.QRCodeErrorCorrectionLevel;
             bpp.QRCodeModuleSize = barcodeInstance.QRCodeModuleSize;
@@ -151,7 +151,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
             bpp.Width = BarcodeHelpers.ConvertWebUnit(barcodeInstance.Width, barcodeInstance.BarcodeUnit);
             // IsBarcodeRenderable is evaluated once, while the settings are built. The stored
             // result is not refreshed if the control changes afterwards.
-            bpp.IncludeLabel2 = barcodeInstance.IsBarcodeRenderable();
+            bpp.LayoutPending = barcodeInstance.IsBarcodeRenderable();
             bpp.QRCodeProcessTilde = barcodeInstance.QRCodeProcessTilde;
             bpp.StructuredAppendFileId = barcodeInstance.DataMatrixFileId;
             bpp.StructuredAppendCount = barcodeInstance.DataMatrixSymbolCount;
