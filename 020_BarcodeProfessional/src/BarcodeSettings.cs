@@ -2669,7 +2669,7 @@ internal sealed class BarcodeSettings
                     c_qr.SetEncodingMode(this.QRCodeEncoding);
                     c_qr.SetVersion(this.QRCodeVersion);
                     c_qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_qr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_qr.SetEncodingName(this.QRCodeEncodingName);
                     c_qr.SetProcessEscapes(this.QRCodeProcessTilde);
                     c_qr.SetMask(this.QRCodeMask);
@@ -2902,7 +2902,7 @@ internal sealed class BarcodeSettings
                     c_mqr.SetEncodingMode(this.QRCodeEncoding);
                     c_mqr.SetVersion(this.MicroQRCodeVersion);
                     c_mqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_mqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_mqr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_mqr.SetEncodingName(this.QRCodeEncodingName);
                     c_mqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     symbol.SetValueText(this.Code);
@@ -2994,7 +2994,7 @@ internal sealed class BarcodeSettings
                     c_gs1qr.SetEncodingMode(this.QRCodeEncoding);
                     c_gs1qr.SetVersion(this.QRCodeVersion);
                     c_gs1qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_gs1qr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_gs1qr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_gs1qr.SetEncodingName(this.QRCodeEncodingName);
                     c_gs1qr.SetShowChecksum2(this.Gs1Escapes);
                     c_gs1qr.SetMask(this.QRCodeMask);
@@ -3059,7 +3059,7 @@ internal sealed class BarcodeSettings
                     c_hibcLicqr.SetEncodingMode(this.QRCodeEncoding);
                     c_hibcLicqr.SetVersion(this.QRCodeVersion);
                     c_hibcLicqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_hibcLicqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_hibcLicqr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_hibcLicqr.SetEncodingName(this.QRCodeEncodingName);
                     c_hibcLicqr.SetProcessEscapes(this.ProcessTilde);
                     c_hibcLicqr.SetStructured(this.HibcStructured);
@@ -3104,7 +3104,7 @@ internal sealed class BarcodeSettings
                     c_hibcPasqr.SetEncodingMode(this.QRCodeEncoding);
                     c_hibcPasqr.SetVersion(this.QRCodeVersion);
                     c_hibcPasqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_hibcPasqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_hibcPasqr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_hibcPasqr.SetEncodingName(this.QRCodeEncodingName);
                     c_hibcPasqr.SetProcessEscapes(this.ProcessTilde);
                     c_hibcPasqr.SetStructured(this.HibcStructured);
@@ -3309,7 +3309,7 @@ internal sealed class BarcodeSettings
                     c_epcqr.SetEncodingMode(this.QRCodeEncoding);
                     c_epcqr.SetVersion(this.QRCodeVersion);
                     c_epcqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_epcqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_epcqr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_epcqr.SetEncodingName(this.QRCodeEncodingName);
                     c_epcqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     c_epcqr.SetMask(this.QRCodeMask);
@@ -3375,7 +3375,7 @@ internal sealed class BarcodeSettings
                     c_DINSpecqr.SetEncodingMode(this.QRCodeEncoding);
                     c_DINSpecqr.SetVersion(this.QRCodeVersion);
                     c_DINSpecqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_DINSpecqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_DINSpecqr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_DINSpecqr.SetEncodingName(this.QRCodeEncodingName);
                     c_DINSpecqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     c_DINSpecqr.SetMask(this.QRCodeMask);
@@ -3399,7 +3399,7 @@ internal sealed class BarcodeSettings
                     c_rectmqr.SetEncodingMode(this.QRCodeEncoding);
                     c_rectmqr.SetVersion(this.RectMicroQRCodeVersion);
                     c_rectmqr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_rectmqr.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_rectmqr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_rectmqr.SetEncodingName(this.QRCodeEncodingName);
                     c_rectmqr.SetProcessEscapes(this.QRCodeProcessTilde);
                     symbol.SetValueText(this.Code);
@@ -3411,7 +3411,7 @@ internal sealed class BarcodeSettings
                     c_gs1qrect.SetEncodingMode(this.QRCodeEncoding);
                     c_gs1qrect.SetVersion(this.RectMicroQRCodeVersion);
                     c_gs1qrect.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
-                    c_gs1qrect.SetQuietZone2(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
+                    c_gs1qrect.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_gs1qrect.SetEncodingName(this.QRCodeEncodingName);
                     c_gs1qrect.SetShowHeader(this.Gs1Escapes);
                     symbol.SetValueText(this.Code);

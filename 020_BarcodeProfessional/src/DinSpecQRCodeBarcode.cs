@@ -16,7 +16,7 @@ internal sealed class DinSpecQRCodeBarcode : QRCodeEncoder
 		SymbolMetrics bounds = GetBarCollection().GetSize();
 		// Every bar is moved right and down by five modules; with a module of 2.0 the shift is
 		// 10.0 in both directions.
-		double num = GetQuietZone2() * 5.0;
+		double num = GetModuleSize() * 5.0;
 		int count = GetBarCollection().GetRectangles().Count;
 		for (int num2 = 0; num2 < count; num2++)
 		{
@@ -27,9 +27,9 @@ internal sealed class DinSpecQRCodeBarcode : QRCodeEncoder
 		}
 		// Four frame bars one module thick are inserted at index 0, so they end up before all
 		// symbol bars in the order top, left, right, bottom.
-		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(0.0, bounds.GetHeight() + GetQuietZone2() * 9.0, bounds.GetWidth() + GetQuietZone2() * 10.0, GetQuietZone2()));
-		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(bounds.GetWidth() + GetQuietZone2() * 9.0, GetQuietZone2(), GetQuietZone2(), bounds.GetHeight() + GetQuietZone2() * 8.0));
-		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(0.0, GetQuietZone2(), GetQuietZone2(), bounds.GetHeight() + GetQuietZone2() * 8.0));
-		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(0.0, 0.0, bounds.GetWidth() + GetQuietZone2() * 10.0, GetQuietZone2()));
+		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(0.0, bounds.GetHeight() + GetModuleSize() * 9.0, bounds.GetWidth() + GetModuleSize() * 10.0, GetModuleSize()));
+		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(bounds.GetWidth() + GetModuleSize() * 9.0, GetModuleSize(), GetModuleSize(), bounds.GetHeight() + GetModuleSize() * 8.0));
+		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(0.0, GetModuleSize(), GetModuleSize(), bounds.GetHeight() + GetModuleSize() * 8.0));
+		GetBarCollection().GetRectangles().Insert(0, new ModuleRectangle(0.0, 0.0, bounds.GetWidth() + GetModuleSize() * 10.0, GetModuleSize()));
 	}
 }

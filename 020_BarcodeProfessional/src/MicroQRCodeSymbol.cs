@@ -66,10 +66,10 @@ internal sealed class MicroQRCodeSymbol : QrCodeBase
                     module = blockLengths[row * ecBlockCount + col];
                     if (IsControlMode(module))
                     {
-                        AddRectangle(x + (quietZone * col), y + (quietZone * row), quietZone);
+                        AddRectangle(x + (moduleSize * col), y + (moduleSize * row), moduleSize);
                     }
                 }
-                rowOffset += quietZone;
+                rowOffset += moduleSize;
             }
             return;
         }
@@ -112,27 +112,27 @@ internal sealed class MicroQRCodeSymbol : QrCodeBase
                         // Because y was advanced by GetBarSpacing(), subtracting it puts the top of an
                         // extended cell in row 0 at 0.
                         barCollection.GetRectangles().Add(new ModuleRectangle(
-                                        x + (quietZone * col),
-                                        y + (quietZone * row) - GetBarSpacing(),
-                                        quietZone + GetBarSpacing(),
-                                        quietZone + GetBarSpacing()));
+                                        x + (moduleSize * col),
+                                        y + (moduleSize * row) - GetBarSpacing(),
+                                        moduleSize + GetBarSpacing(),
+                                        moduleSize + GetBarSpacing()));
                     }
                     else if (!IsControlMode(topModule) && IsControlMode(rightModule))
                     {
                         barCollection.GetRectangles().Add(new ModuleRectangle(
-                                        x + (quietZone * col),
-                                        y + (quietZone * row) - GetBarSpacing(),
-                                        quietZone,
-                                        quietZone + GetBarSpacing()));
+                                        x + (moduleSize * col),
+                                        y + (moduleSize * row) - GetBarSpacing(),
+                                        moduleSize,
+                                        moduleSize + GetBarSpacing()));
 
                     }
                     else if (IsControlMode(topModule) && !IsControlMode(rightModule))
                     {
                         barCollection.GetRectangles().Add(new ModuleRectangle(
-                                        x + (quietZone * col),
-                                        y + (quietZone * row),
-                                        quietZone + GetBarSpacing(),
-                                        quietZone));
+                                        x + (moduleSize * col),
+                                        y + (moduleSize * row),
+                                        moduleSize + GetBarSpacing(),
+                                        moduleSize));
 
                     }
                     else if (!IsControlMode(topRightModule))
@@ -140,31 +140,31 @@ internal sealed class MicroQRCodeSymbol : QrCodeBase
                         // When the top and right neighbours are drawn but the top-right one is
                         // not, a separate strip fills that corner.
                         barCollection.GetRectangles().Add(new ModuleRectangle(
-                                        x + (quietZone * col),
-                                        y + (quietZone * row),
-                                        quietZone + GetBarSpacing(),
-                                        quietZone));
+                                        x + (moduleSize * col),
+                                        y + (moduleSize * row),
+                                        moduleSize + GetBarSpacing(),
+                                        moduleSize));
 
                         barCollection.GetRectangles().Add(new ModuleRectangle(
-                                        x + (quietZone * col) + quietZone + GetBarSpacing(),
-                                        y + (quietZone * row) - GetBarSpacing(),
+                                        x + (moduleSize * col) + moduleSize + GetBarSpacing(),
+                                        y + (moduleSize * row) - GetBarSpacing(),
                                         Math.Abs(GetBarSpacing()),
-                                        quietZone + GetBarSpacing()));
+                                        moduleSize + GetBarSpacing()));
 
                     }
                     else
                     {
                         // When all three neighbours are drawn, only the plain square is drawn.
                         barCollection.GetRectangles().Add(new ModuleRectangle(
-                                        x + (quietZone * col),
-                                        y + (quietZone * row),
-                                        quietZone,
-                                        quietZone));
+                                        x + (moduleSize * col),
+                                        y + (moduleSize * row),
+                                        moduleSize,
+                                        moduleSize));
                     }
 
                 }
             }
-            rowOffset += quietZone;
+            rowOffset += moduleSize;
         }
 
     }

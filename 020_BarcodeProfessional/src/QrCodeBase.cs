@@ -362,7 +362,7 @@ internal abstract class QrCodeBase : BarcodeSymbology {
 	/// <summary>
 	/// Quiet zone default, kept separate from the base symbology settings.
 	/// </summary>
-	protected double quietZone = 0.02;
+	protected double moduleSize = 0.02;
 
 	protected Neodynamic.WebControls.BarcodeProfessional.QRCodeErrorCorrectionLevel errorCorrectionLevel = Neodynamic.WebControls.BarcodeProfessional.QRCodeErrorCorrectionLevel.M;
 
@@ -395,14 +395,14 @@ internal abstract class QrCodeBase : BarcodeSymbology {
 		}
 	}
 
-	public double GetQuietZone2 ()
+	public double GetModuleSize ()
 	{
-		return this.quietZone;
+		return this.moduleSize;
 	}
 
-	public void SetQuietZone2 (double value)
+	public void SetModuleSize (double value)
 	{
-		this.quietZone = value;
+		this.moduleSize = value;
 	}
 
 	public Neodynamic.WebControls.BarcodeProfessional.QRCodeEncoding GetEncodingMode ()

@@ -153,12 +153,12 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                         int num4 = this.blockLengths[(i * this.ecBlockCount) + j];
                         if (this.IsControlMode(num4))
                         {
-                            // With no bar spacing each dark cell becomes a quietZone-sized square
+                            // With no bar spacing each dark cell becomes a moduleSize-sized square
                             // at column j, row i.
-                            this.AddRectangle(num2 + (this.quietZone * j), num + (this.quietZone * i), this.quietZone);
+                            this.AddRectangle(num2 + (this.moduleSize * j), num + (this.moduleSize * i), this.moduleSize);
                         }
                     }
-                    this.symbolHeight += this.quietZone;
+                    this.symbolHeight += this.moduleSize;
                 }
             }
             else
@@ -196,31 +196,31 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                             if (!this.IsControlMode(num11) && !this.IsControlMode(num12))
                             {
-                                this.barCollection.GetRectangles().Add(new ModuleRectangle((num2 + (this.quietZone * j)), (num + (this.quietZone * i)) - this.GetBarSpacing(), this.quietZone + this.GetBarSpacing(),
-                                this.quietZone + this.GetBarSpacing()));
+                                this.barCollection.GetRectangles().Add(new ModuleRectangle((num2 + (this.moduleSize * j)), (num + (this.moduleSize * i)) - this.GetBarSpacing(), this.moduleSize + this.GetBarSpacing(),
+                                this.moduleSize + this.GetBarSpacing()));
                             }
                             else if (!this.IsControlMode(num11) && this.IsControlMode(num12))
                             {
-                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.quietZone * j), (num + (this.quietZone * i)) - this.GetBarSpacing(), this.quietZone,
-                                this.quietZone + this.GetBarSpacing()));
+                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.moduleSize * j), (num + (this.moduleSize * i)) - this.GetBarSpacing(), this.moduleSize,
+                                this.moduleSize + this.GetBarSpacing()));
                             }
                             else if (this.IsControlMode(num11) && !this.IsControlMode(num12))
                             {
-                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.quietZone * j), num + (this.quietZone * i), this.quietZone + this.GetBarSpacing(), this.quietZone));
+                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.moduleSize * j), num + (this.moduleSize * i), this.moduleSize + this.GetBarSpacing(), this.moduleSize));
                             }
                             else if (!this.IsControlMode(number_horizontal_cells))
                             {
-                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.quietZone * j), num + (this.quietZone * i), this.quietZone + this.GetBarSpacing(), this.quietZone));
-                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.quietZone * j) + this.quietZone + this.GetBarSpacing(), (num + (this.quietZone * i)) - this.GetBarSpacing(), Math.Abs(this.GetBarSpacing()), this.quietZone + this.GetBarSpacing()));
+                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.moduleSize * j), num + (this.moduleSize * i), this.moduleSize + this.GetBarSpacing(), this.moduleSize));
+                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.moduleSize * j) + this.moduleSize + this.GetBarSpacing(), (num + (this.moduleSize * i)) - this.GetBarSpacing(), Math.Abs(this.GetBarSpacing()), this.moduleSize + this.GetBarSpacing()));
                             }
                             else
                             {
-                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.quietZone * j), num + (this.quietZone * i), this.quietZone, this.quietZone));
+                                this.barCollection.GetRectangles().Add(new ModuleRectangle(num2 + (this.moduleSize * j), num + (this.moduleSize * i), this.moduleSize, this.moduleSize));
                             }
                         }
                     }
 
-                    this.symbolHeight += this.quietZone;
+                    this.symbolHeight += this.moduleSize;
                 }
             }
         }

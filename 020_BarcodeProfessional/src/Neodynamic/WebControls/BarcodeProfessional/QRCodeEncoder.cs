@@ -104,10 +104,10 @@ namespace Neodynamic.WebControls.BarcodeProfessional
                     {
                         tmp = blockLengths[(i * ecBlockCount) + j];
                         if (IsControlMode(tmp))
-                            AddRectangle(0 + quietZone * j, xdi + quietZone * i, quietZone);
+                            AddRectangle(0 + moduleSize * j, xdi + moduleSize * i, moduleSize);
                     }
 
-                    yPosition += quietZone;
+                    yPosition += moduleSize;
                 }
             }
             else
@@ -145,29 +145,29 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 
                             if (!IsControlMode(XT) && !IsControlMode(XL))
                             {
-                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + quietZone * j, xdi + quietZone * i - GetBarSpacing(), quietZone + GetBarSpacing(), quietZone + GetBarSpacing()));
+                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + moduleSize * j, xdi + moduleSize * i - GetBarSpacing(), moduleSize + GetBarSpacing(), moduleSize + GetBarSpacing()));
                             }
                             else if (!IsControlMode(XT) && IsControlMode(XL))
                             {
-                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + quietZone * j, xdi + quietZone * i - GetBarSpacing(), quietZone, quietZone + GetBarSpacing()));
+                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + moduleSize * j, xdi + moduleSize * i - GetBarSpacing(), moduleSize, moduleSize + GetBarSpacing()));
                             }
                             else if (IsControlMode(XT) && !IsControlMode(XL))
                             {
-                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + quietZone * j, xdi + quietZone * i, quietZone + GetBarSpacing(), quietZone));
+                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + moduleSize * j, xdi + moduleSize * i, moduleSize + GetBarSpacing(), moduleSize));
                             }
                             else if (!IsControlMode(XTL))
                             {
-                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + quietZone * j, xdi + quietZone * i, quietZone + GetBarSpacing(), quietZone));
-                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + quietZone * j + quietZone + GetBarSpacing(), xdi + quietZone * i - GetBarSpacing(), Math.Abs(GetBarSpacing()), quietZone + GetBarSpacing()));
+                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + moduleSize * j, xdi + moduleSize * i, moduleSize + GetBarSpacing(), moduleSize));
+                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + moduleSize * j + moduleSize + GetBarSpacing(), xdi + moduleSize * i - GetBarSpacing(), Math.Abs(GetBarSpacing()), moduleSize + GetBarSpacing()));
                             }
                             else
                             {
-                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + quietZone * j, xdi + quietZone * i, quietZone, quietZone));
+                                barCollection.GetRectangles().Add(new ModuleRectangle(0 + moduleSize * j, xdi + moduleSize * i, moduleSize, moduleSize));
                             }
                         }
                     }
 
-                    yPosition += quietZone;
+                    yPosition += moduleSize;
                 }
             }
 
