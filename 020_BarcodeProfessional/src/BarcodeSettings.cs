@@ -2989,7 +2989,7 @@ internal sealed class BarcodeSettings
                     break;
 
                 case Symbology.GS1QRCode:
-                    Gs1Barcode2 c_gs1qr = new Gs1Barcode2();
+                    Gs1QRCodeBarcode c_gs1qr = new Gs1QRCodeBarcode();
                     symbol = c_gs1qr;
                     c_gs1qr.SetEncodingMode(this.QRCodeEncoding);
                     c_gs1qr.SetVersion(this.QRCodeVersion);

@@ -1,7 +1,7 @@
 /// <summary>
 /// GS1 data drawn through the QR encoder, with the AI data expanded and a prefix added.
 /// </summary>
-internal sealed class Gs1Barcode2 : QRCodeEncoder {
+internal sealed class Gs1QRCodeBarcode : QRCodeEncoder {
     private bool showChecksum2;
     public bool GetShowChecksum2() {
         return showChecksum2;
