@@ -2996,7 +2996,7 @@ internal sealed class BarcodeSettings
                     c_gs1qr.SetErrorCorrectionLevel(this.QRCodeErrorCorrection);
                     c_gs1qr.SetModuleSize(BarcodeHelpers.ToInches(this.Unit, this.QRCodeModuleSize));
                     c_gs1qr.SetEncodingName(this.QRCodeEncodingName);
-                    c_gs1qr.SetShowChecksum2(this.Gs1Escapes);
+                    c_gs1qr.SetStrictValidation(this.Gs1Escapes);
                     c_gs1qr.SetMask(this.QRCodeMask);
                     symbol.SetValueText(this.Code);
                     break;

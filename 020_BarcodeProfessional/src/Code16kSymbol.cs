@@ -46,12 +46,12 @@ internal sealed partial class Code16kSymbol : BarcodeSymbology
         return this.rowCount;
     }
 
-    public double GetModuleWidth2()
+    public double GetSeparatorHeight()
     {
         return this.separatorHeight;
     }
 
-    public void SetModuleWidth2(double value)
+    public void SetSeparatorHeight(double value)
     {
         this.separatorHeight = value;
     }
@@ -99,7 +99,7 @@ internal sealed partial class Code16kSymbol : BarcodeSymbology
         int column = 1;
 
         // Row one starts one separator height down, below the top bar.
-        this.currentY = GetModuleWidth2();
+        this.currentY = GetSeparatorHeight();
         AddPattern(this.startPatterns[0], ResourceStrings.GetString(-1988566080), GetNarrowBar(), this.currentY);
         double modeX = GetXPosition();
         double modeY = this.currentY;
@@ -239,8 +239,8 @@ internal sealed partial class Code16kSymbol : BarcodeSymbology
         AddPattern(this.symbolPatterns[secondCheck], ResourceStrings.GetString(-1988566349), GetNarrowBar(), this.currentY);
         AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetNarrowBar(), this.currentY);
 
-        GetBarCollection().GetRectangles().Add(new ModuleRectangle(0d, 0d, GetXPosition(), GetModuleWidth2()));
-        GetBarCollection().GetRectangles().Add(new ModuleRectangle(0d, this.currentY + GetNarrowBar(), GetXPosition(), GetModuleWidth2()));
+        GetBarCollection().GetRectangles().Add(new ModuleRectangle(0d, 0d, GetXPosition(), GetSeparatorHeight()));
+        GetBarCollection().GetRectangles().Add(new ModuleRectangle(0d, this.currentY + GetNarrowBar(), GetXPosition(), GetSeparatorHeight()));
         this.rowCount = row;
         GetProperties().Add(ResourceStrings.GetString(-1988566453), this.rowCount);
     }
@@ -254,8 +254,8 @@ internal sealed partial class Code16kSymbol : BarcodeSymbology
         AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetNarrowBar(), this.currentY);
         this.currentY += GetNarrowBar();
         row++;
-        GetBarCollection().GetRectangles().Add(new ModuleRectangle(0.1, this.currentY, GetXPosition() - 0.1, GetModuleWidth2()));
-        this.currentY += GetModuleWidth2();
+        GetBarCollection().GetRectangles().Add(new ModuleRectangle(0.1, this.currentY, GetXPosition() - 0.1, GetSeparatorHeight()));
+        this.currentY += GetSeparatorHeight();
         SetXPosition(0.1);
         AddPattern(this.startPatterns[row - 1], ResourceStrings.GetString(-1988566080), GetNarrowBar(), this.currentY);
         return row;

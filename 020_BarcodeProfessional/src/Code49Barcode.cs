@@ -25,12 +25,12 @@ internal sealed class Code49Barcode : BarcodeSymbology {
 		// Every row yields the same number of bits, so the total divides evenly by rowCount.
 		int columns = bits.Length / this.rowCount;
 		this.quietZone = 10.0 * this.GetModuleWidth();
-		this.SetBarHeight2(this.GetModuleWidth());
+		this.SetSeparatorHeight(this.GetModuleWidth());
 		this.SetXPosition(0.0);
 		this.currentY = 0.0;
 		// The top separator spans the quiet zone, all columns and one extra module.
-		this.AddRectangleFlagged(this.GetXPosition(), this.currentY, this.GetModuleWidth() * columns + this.quietZone + this.GetModuleWidth(), this.GetBarHeight2(), true);
-		this.currentY += this.GetBarHeight2();
+		this.AddRectangleFlagged(this.GetXPosition(), this.currentY, this.GetModuleWidth() * columns + this.quietZone + this.GetModuleWidth(), this.GetSeparatorHeight(), true);
+		this.currentY += this.GetSeparatorHeight();
 		for (int row = 0; row < this.rowCount; row++) {
 			this.SetXPosition(this.quietZone);
 			for (int column = 0; column < columns; column++) {
@@ -43,13 +43,13 @@ internal sealed class Code49Barcode : BarcodeSymbology {
 			// A separator goes only between rows; the closing separator is drawn after the loop.
 			if (row < this.rowCount - 1) {
 				this.SetXPosition(this.quietZone);
-				this.AddRectangleFlagged(this.GetXPosition(), this.currentY, this.GetModuleWidth() * columns, this.GetBarHeight2(), true);
-				this.currentY += this.GetBarHeight2();
+				this.AddRectangleFlagged(this.GetXPosition(), this.currentY, this.GetModuleWidth() * columns, this.GetSeparatorHeight(), true);
+				this.currentY += this.GetSeparatorHeight();
 			}
 		}
 		this.SetXPosition(0.0);
-		this.AddRectangleFlagged(this.GetXPosition(), this.currentY, this.GetModuleWidth() * columns + this.quietZone + this.GetModuleWidth(), this.GetBarHeight2(), true);
-		this.currentY += this.GetBarHeight2();
+		this.AddRectangleFlagged(this.GetXPosition(), this.currentY, this.GetModuleWidth() * columns + this.quietZone + this.GetModuleWidth(), this.GetSeparatorHeight(), true);
+		this.currentY += this.GetSeparatorHeight();
 		this.GetProperties().Add(ResourceStrings.GetString(-1988561279), this.rowCount);
 	}
 	public string EncodeData(string data, bool useFunctionChars) {
@@ -314,7 +314,7 @@ internal sealed class Code49Barcode : BarcodeSymbology {
 	private double currentY;
 	private int rowCount;
 	private double quietZone;
-	private double barHeight2;
+	private double separatorHeight;
 	private string[] asciiMap;
 	private byte[] weightsX;
 	private byte[] weightsY;
@@ -326,10 +326,10 @@ internal sealed class Code49Barcode : BarcodeSymbology {
 	public int GetRowCount() {
 		return this.rowCount;
 	}
-	public double GetBarHeight2() {
-		return this.barHeight2;
+	public double GetSeparatorHeight() {
+		return this.separatorHeight;
 	}
-	public void SetBarHeight2(double value) {
-		this.barHeight2 = value;
+	public void SetSeparatorHeight(double value) {
+		this.separatorHeight = value;
 	}
 }

@@ -2,15 +2,15 @@
 /// GS1 data drawn through the QR encoder, with the AI data expanded and a prefix added.
 /// </summary>
 internal sealed class Gs1QRCodeBarcode : QRCodeEncoder {
-    private bool showChecksum2;
-    public bool GetShowChecksum2() {
-        return showChecksum2;
+    private bool strictValidation;
+    public bool GetStrictValidation() {
+        return strictValidation;
     }
-    public void SetShowChecksum2(bool value) {
-        showChecksum2 = value;
+    public void SetStrictValidation(bool value) {
+        strictValidation = value;
     }
     protected override void BuildRectangles() {
-        if (GetShowChecksum2()) {
+        if (GetStrictValidation()) {
             // Strict validation runs only when the second flag is set.
             Code128Barcode2.ValidateEncodedData(GetValueText());
         }
