@@ -19,8 +19,7 @@ internal static string ValidationPattern = ResourceStrings.GetString( -198858165
 
 public override string GetValueText()
 {
-string pb0 = base.GetValueText();
-return pb0;
+return base.GetValueText();
 }
 
 // SELECTED VALUE

@@ -576,8 +576,7 @@ internal class SymbolBase : BarcodeSymbology {
     }
 
     protected int GetDigitValue(char k) {
-        int v = k - '0';
-        return v;
+        return k - '0';
     }
 
     /// <summary>

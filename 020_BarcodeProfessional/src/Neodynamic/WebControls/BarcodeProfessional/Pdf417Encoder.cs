@@ -441,10 +441,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional{
 		}
 		
 		private int GetCluster(int rowIndex) {
-			int curRow = rowIndex;
 			// Rows 1, 2, 3 use clusters 0, 1, 2, then the cycle repeats.
-			int aux = ((curRow - 1) % 3);
-			return aux;
+			return (rowIndex - 1) % 3;
 		}
 		
 		private int GetLeftIndicator(int rowIndex) {
@@ -687,8 +685,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional{
 		}
 		
 		private byte[] GetBytes(string value) {
-			byte[] num = Encoding.GetBytes(value);
-			return num;
+			return Encoding.GetBytes(value);
 		}
 		
 		private byte[] ExtractDigits(byte[] value) {
