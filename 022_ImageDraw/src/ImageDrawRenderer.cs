@@ -1558,18 +1558,18 @@ internal sealed class ImageDrawRenderer
 						{
 							if (el is CalloutShapeElement)
 							{
-								el.up = (int) ((CalloutShapeElement)el).calloutBounds.X - minX;
-								el.uq = (int) ((CalloutShapeElement)el).calloutBounds.Y - minY;
+								el.offsetX = (int) ((CalloutShapeElement)el).calloutBounds.X - minX;
+								el.offsetY = (int) ((CalloutShapeElement)el).calloutBounds.Y - minY;
 							}
 							else if (el is PathShapeElement)
 							{
-								el.up = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.X, this.dpi) - minX;
-								el.uq = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.Y, this.dpi) - minY;
+								el.offsetX = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.X, this.dpi) - minX;
+								el.offsetY = (int) ImageLoader.DpiScale (((PathShapeElement)el).mPathF.Y, this.dpi) - minY;
 							}
 							else
 							{
-								el.up = ImageLoader.DpiToPixels (el.X, this.dpi) - minX;
-								el.uq = ImageLoader.DpiToPixels (el.Y, this.dpi) - minY;
+								el.offsetX = ImageLoader.DpiToPixels (el.X, this.dpi) - minX;
+								el.offsetY = ImageLoader.DpiToPixels (el.Y, this.dpi) - minY;
 							}
 						}
 						else
@@ -1577,8 +1577,8 @@ internal sealed class ImageDrawRenderer
 							// With centering, each element sits in the middle of the largest
 							// element's box. A 40 px element in a 100 px canvas gets an offset of
 							// 30.
-							el.up = (width - arrBmps[i].Width) / 2;
-							el.uq = (height - arrBmps[i].Height) / 2;
+							el.offsetX = (width - arrBmps[i].Width) / 2;
+							el.offsetY = (height - arrBmps[i].Height) / 2;
 						}
 					}
 				}
@@ -1595,8 +1595,8 @@ internal sealed class ImageDrawRenderer
 							// A fixed canvas size is in canvas units and must be converted to
 							// pixels before centering, whereas the autosize width and height above
 							// are already in pixels.
-							el.up = (ImageLoader.DpiToPixels (width, this.dpi) - arrBmps[i].Width) / 2;
-							el.uq = (ImageLoader.DpiToPixels (height, this.dpi) - arrBmps[i].Height) / 2;
+							el.offsetX = (ImageLoader.DpiToPixels (width, this.dpi) - arrBmps[i].Width) / 2;
+							el.offsetY = (ImageLoader.DpiToPixels (height, this.dpi) - arrBmps[i].Height) / 2;
 						}
 					}
 				}
@@ -1823,7 +1823,7 @@ internal sealed class ImageDrawRenderer
 		int x_tmp;
 		int y_tmp;
 
-		// Stored offsets (up/uq) are used whenever the canvas autosizes or centers, because only
+		// Stored offsets (offsetX/offsetY) are used whenever the canvas autosizes or centers, because only
 		// then did RenderComposite compute them. Otherwise positions come straight from the
 		// element.
 		if (!this.GetCanvas().AutoSize && !this.GetCanvas().CenterElements)
@@ -1833,8 +1833,8 @@ internal sealed class ImageDrawRenderer
 		}
 		else
 		{
-			x_tmp = o.up;
-			y_tmp = o.uq;
+			x_tmp = o.offsetX;
+			y_tmp = o.offsetY;
 		}
 
 		if (o is CalloutShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)

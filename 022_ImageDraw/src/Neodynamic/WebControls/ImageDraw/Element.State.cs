@@ -23,8 +23,8 @@ namespace Neodynamic.WebControls.ImageDraw
 		/// Pixel offsets of the element within a composite image that autosizes or centers its
 		/// elements (set by the renderer before drawing).
 		/// </summary>
-		internal int up;
-		internal int uq;
+		internal int offsetX;
+		internal int offsetY;
 
 		/// <summary>
 		/// Returns a deep copy of the element, actions included.
