@@ -48,7 +48,7 @@ internal static class FontFileLoader
     /// <summary>
     /// Scheme, host and port of the current request, the prefix of an absolute image URL.
     /// </summary>
-    internal static string ph()
+    internal static string GetServerUrl()
     {
         return HttpContext.Current.Request.Url.GetLeftPart(UriPartial.Authority);
     }
@@ -56,7 +56,7 @@ internal static class FontFileLoader
     /// <summary>
     /// Hex MD5 of the stream's bytes; the stream's position is left as it is.
     /// </summary>
-    internal static string aox(MemoryStream ms)
+    internal static string GetMd5Hex(MemoryStream ms)
     {
         using (MD5 md5 = MD5.Create())
         {

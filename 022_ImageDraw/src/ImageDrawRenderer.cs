@@ -532,7 +532,7 @@ internal sealed class ImageDrawRenderer
 				// The monochrome settings are applied to the decoded render before it is written.
 				// Any failure is swallowed and leaves the stream partly written or empty.
 				ImageEffects.ApplyMonochrome(bmp, this.GetMonochromeSettings());
-				ImageWriter.pm(bmp, e);
+				ImageWriter.WriteWbmp(bmp, e);
 			}
 		}
 		catch
@@ -656,7 +656,7 @@ internal sealed class ImageDrawRenderer
 			// The hash string is computed from the encoded bytes, so it matches exactly what the
 			// returned bitmap was decoded from. The stream stays open because new Bitmap(ms)
 			// depends on it.
-			o = FontFileLoader.aox(ms);
+			o = FontFileLoader.GetMd5Hex(ms);
 			return new Bitmap(ms);
 		}
 		catch
@@ -984,7 +984,7 @@ internal sealed class ImageDrawRenderer
 
 		if (this.GetUseAppRootPrefix())
 		{
-			imgPath = FontFileLoader.ph() + imgPath;
+			imgPath = FontFileLoader.GetServerUrl() + imgPath;
 		}
 
 		string requestedName = GetCacheKey();
@@ -1009,7 +1009,7 @@ internal sealed class ImageDrawRenderer
 			case 0:
 				// In the memory cache the image is added only if no entry with that name is
 				// already stored.
-				addImgToCache = !ImageRequestProcessor.ef(imgName);
+				addImgToCache = !ImageRequestProcessor.IsCachedInMemory(imgName);
 				break;
 			//physical file
 			case 1:
@@ -1138,7 +1138,7 @@ internal sealed class ImageDrawRenderer
 					}
 					if(this.GetUseAppRootPrefix())
 					{
-						imgSrc = FontFileLoader.ph() + imgSrc;
+						imgSrc = FontFileLoader.GetServerUrl() + imgSrc;
 					}
 
 					// Here the src points to a placeholder image, and the real image URL goes into

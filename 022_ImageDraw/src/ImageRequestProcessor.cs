@@ -81,7 +81,7 @@ internal static class ImageRequestProcessor
     /// <summary>
     /// Whether the memory cache holds an image under the name.
     /// </summary>
-    internal static bool ef(string name)
+    internal static bool IsCachedInMemory(string name)
     {
         return HttpRuntime.Cache[name] != null;
     }

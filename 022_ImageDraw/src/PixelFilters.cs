@@ -94,7 +94,7 @@ internal sealed class SolarizeFilter : PixelTransform
 /// <summary>Writes a black-and-white bitmap as a WBMP (type 0) image.</summary>
 internal static class ImageWriter
 {
-    internal static void pm(Bitmap bitmap, Stream stream)
+    internal static void WriteWbmp(Bitmap bitmap, Stream stream)
     {
         stream.WriteByte(0); // type 0: black and white, no compression
         stream.WriteByte(0); // fixed header
