@@ -4,8 +4,8 @@
 internal sealed class AlphaInverter : PixelTransform {
     public AlphaInverter() {
     }
-    public override int TransformPixel(int e) {
+    public override int TransformPixel(int pixel) {
         // XOR with the top byte turns alpha a into 255 - a, e.g. 0x40 becomes 0xBF.
-        return e ^ unchecked((int)0xFF000000);
+        return pixel ^ unchecked((int)0xFF000000);
     }
 }

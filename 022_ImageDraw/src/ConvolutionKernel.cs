@@ -7,8 +7,8 @@ internal sealed class ConvolutionKernel {
     private int width;
     private int height;
     private float[] data;
-    public ConvolutionKernel(int e, int o, float[] x) {
-        Initialize(e, o, x);
+    public ConvolutionKernel(int kernelWidth, int kernelHeight, float[] values) {
+        Initialize(kernelWidth, kernelHeight, values);
     }
     private void Initialize(int kernelWidth, int kernelHeight, float[] values) {
         width = kernelWidth;
@@ -39,14 +39,14 @@ internal sealed class ConvolutionKernel {
     /// Returns a clone when no buffer is given, otherwise fills the caller's buffer, which must be
     /// at least as long as the data.
     /// </summary>
-    public float[] CopyData(float[] e) {
-        if (e == null) {
+    public float[] CopyData(float[] buffer) {
+        if (buffer == null) {
             return (float[])data.Clone();
         }
-        if (e.Length < data.Length) {
+        if (buffer.Length < data.Length) {
             throw new ArgumentException();
         }
-        Array.Copy(data, 0, e, 0, data.Length);
-        return e;
+        Array.Copy(data, 0, buffer, 0, data.Length);
+        return buffer;
     }
 }

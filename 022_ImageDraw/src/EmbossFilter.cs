@@ -17,27 +17,27 @@ internal sealed class EmbossFilter : ImageFilter {
     public float GetAzimuth() {
         return azimuth;
     }
-    public void SetAzimuth(float e) {
-        azimuth = e;
+    public void SetAzimuth(float value) {
+        azimuth = value;
     }
     public float GetAltitude() {
         return altitude;
     }
-    public void SetAltitude(float e) {
-        altitude = e;
+    public void SetAltitude(float value) {
+        altitude = value;
     }
     public bool GetKeepColor() {
         return keepColor;
     }
-    public void SetKeepColor(bool e) {
-        keepColor = e;
+    public void SetKeepColor(bool value) {
+        keepColor = value;
     }
     public float GetDepth() {
         // Depth is stored times three, so the default of 3.0 reads back as 1.
         return scaledDepth / 3.0F;
     }
-    public void SetDepth(float e) {
-        scaledDepth = 3.0F * e;
+    public void SetDepth(float value) {
+        scaledDepth = 3.0F * value;
     }
     protected override int[] ProcessPixels(int width, int height, int[] pixels, Rectangle bounds) {
         int[] luminance;

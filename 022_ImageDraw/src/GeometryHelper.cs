@@ -8,15 +8,15 @@ internal sealed class GeometryHelper {
     /// Turns a clockwise angle in degrees into a counter-clockwise one in radians, e.g. 90 gives
     /// 270 degrees, about 4.712.
     /// </summary>
-    public static double ConvertAngle(double e) {
-        return (360 - e) * System.Math.PI / 180;
+    public static double ConvertAngle(double degrees) {
+        return (360 - degrees) * System.Math.PI / 180;
     }
     /// <summary>
     /// Reads comma-separated x,y pairs; an odd trailing value is dropped and an unparsable number
     /// becomes 0.
     /// </summary>
-    public static Point[] ParsePoints(string e) {
-        string text = e;
+    public static Point[] ParsePoints(string value) {
+        string text = value;
         int index;
         string[] parts;
         Point[] points;
@@ -47,10 +47,10 @@ internal sealed class GeometryHelper {
     /// Bounds of a closed curve through the points with the given tension, using a temporary path
     /// that is always disposed.
     /// </summary>
-    public static RectangleF GetCurveBounds(PointF[] e, float o) {
+    public static RectangleF GetCurveBounds(PointF[] points, float tension) {
         GraphicsPath path = new GraphicsPath();
         try {
-            path.AddClosedCurve(e, o);
+            path.AddClosedCurve(points, tension);
             return path.GetBounds();
         } finally {
             ((System.IDisposable)path).Dispose();

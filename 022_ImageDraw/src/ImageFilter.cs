@@ -15,29 +15,29 @@ internal abstract class ImageFilter {
     /// Hook run before the output bitmap is made; an override may change OutputBounds to resize the
     /// result.
     /// </summary>
-    protected virtual void PrepareBounds(Rectangle e) {
+    protected virtual void PrepareBounds(Rectangle bounds) {
     }
-    public Bitmap Apply(Bitmap e) {
-        return ApplyTo(e, (Bitmap)null);
+    public Bitmap Apply(Bitmap source) {
+        return ApplyTo(source, (Bitmap)null);
     }
-    public Bitmap ApplyTo(Bitmap e, Bitmap o) {
-        if (e == null) {
+    public Bitmap ApplyTo(Bitmap source, Bitmap target) {
+        if (source == null) {
             return (Bitmap)null;
         }
-        int x = e.Width;
-        int y = e.Height;
+        int x = source.Width;
+        int y = source.Height;
         InputBounds = new Rectangle(0, 0, x, y);
         OutputBounds = new Rectangle(0, 0, x, y);
         PrepareBounds(OutputBounds);
-        if (o == null) {
+        if (target == null) {
             // The new target uses OutputBounds so a PrepareBounds override that resizes it is
             // respected.
-            o = new Bitmap(OutputBounds.Width, OutputBounds.Height, PixelFormat.Format32bppArgb);
+            target = new Bitmap(OutputBounds.Width, OutputBounds.Height, PixelFormat.Format32bppArgb);
         }
-        int[] pixels = PixelHelper.GetPixels(e);
+        int[] pixels = PixelHelper.GetPixels(source);
         // The result array must match the target's size, since it is written back as a whole.
         pixels = ProcessPixels(x, y, pixels, OutputBounds);
-        PixelHelper.SetPixels(o, pixels);
-        return o;
+        PixelHelper.SetPixels(target, pixels);
+        return target;
     }
 }

@@ -319,112 +319,112 @@ internal sealed class LineRenderer {
         }
         return bitmap;
     }
-    private static PointF[] GetArrowPoints(int e) {
+    private static PointF[] GetArrowPoints(int size) {
         // Caps are built around the origin with radius half the size, e.g. size 10 gives radius 5.
-        PolygonPoints o = new PolygonPoints(Point.Empty, e / 2, 3, 30F);
-        return o.GetPoints();
+        PolygonPoints polygon = new PolygonPoints(Point.Empty, size / 2, 3, 30F);
+        return polygon.GetPoints();
     }
-    private static PointF[] GetDiamondPoints(int e) {
-        PolygonPoints o = new PolygonPoints(Point.Empty, e / 2, 4, 0F);
-        return o.GetPoints();
+    private static PointF[] GetDiamondPoints(int size) {
+        PolygonPoints polygon = new PolygonPoints(Point.Empty, size / 2, 4, 0F);
+        return polygon.GetPoints();
     }
-    private static PointF[] GetSquarePoints(int e) {
-        PolygonPoints o = new PolygonPoints(Point.Empty, e / 2, 4, 45F);
-        return o.GetPoints();
+    private static PointF[] GetSquarePoints(int size) {
+        PolygonPoints polygon = new PolygonPoints(Point.Empty, size / 2, 4, 45F);
+        return polygon.GetPoints();
     }
-    private static PointF[] GetPentagonPoints(int e) {
-        PolygonPoints o = new PolygonPoints(Point.Empty, e / 2, 5, 90F);
-        return o.GetPoints();
+    private static PointF[] GetPentagonPoints(int size) {
+        PolygonPoints polygon = new PolygonPoints(Point.Empty, size / 2, 5, 90F);
+        return polygon.GetPoints();
     }
-    private static PointF[] GetHexagonPoints(int e) {
-        PolygonPoints o = new PolygonPoints(Point.Empty, e / 2, 6, 0F);
-        return o.GetPoints();
+    private static PointF[] GetHexagonPoints(int size) {
+        PolygonPoints polygon = new PolygonPoints(Point.Empty, size / 2, 6, 0F);
+        return polygon.GetPoints();
     }
-    private static PointF[] GetOctagonPoints(int e) {
-        PolygonPoints o = new PolygonPoints(Point.Empty, e / 2, 8, 0F);
-        return o.GetPoints();
+    private static PointF[] GetOctagonPoints(int size) {
+        PolygonPoints polygon = new PolygonPoints(Point.Empty, size / 2, 8, 0F);
+        return polygon.GetPoints();
     }
-    private static RectangleF GetCircleBounds(int e) {
-        float o = e;
-        return new RectangleF(-o / 2, -o / 2, o, o);
+    private static RectangleF GetCircleBounds(int size) {
+        float diameter = size;
+        return new RectangleF(-diameter / 2, -diameter / 2, diameter, diameter);
     }
-    private static PointF[] GetStar3Points(int e) {
+    private static PointF[] GetStar3Points(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         // The inner radius is a fraction of the outer, rounded up, e.g. outer 5 times 0.1 gives 1.
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.1));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 3, 30F);
         return star.GetPoints();
     }
-    private static PointF[] GetStar3HeavyPoints(int e) {
+    private static PointF[] GetStar3HeavyPoints(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         // Heavy stars use a larger inner fraction, giving thicker points.
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.3));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 3, 30F);
         return star.GetPoints();
     }
-    private static PointF[] GetStar4Points(int e) {
+    private static PointF[] GetStar4Points(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.2));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 4, 45F);
         return star.GetPoints();
     }
-    private static PointF[] GetStar4HeavyPoints(int e) {
+    private static PointF[] GetStar4HeavyPoints(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.4));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 4, 45F);
         return star.GetPoints();
     }
-    private static PointF[] GetStar5Points(int e) {
+    private static PointF[] GetStar5Points(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.2));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 5, 54F);
         return star.GetPoints();
     }
-    private static PointF[] GetStar5HeavyPoints(int e) {
+    private static PointF[] GetStar5HeavyPoints(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.4));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 5, 54F);
         return star.GetPoints();
     }
-    private static PointF[] GetStar6Points(int e) {
+    private static PointF[] GetStar6Points(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.2));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 6, 0F);
         return star.GetPoints();
     }
-    private static PointF[] GetStar6HeavyPoints(int e) {
+    private static PointF[] GetStar6HeavyPoints(int size) {
         int innerRadius, outerRadius;
-        outerRadius = e / 2;
+        outerRadius = size / 2;
         innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.4));
         StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, 6, 0F);
         return star.GetPoints();
     }
-    private static PointF[] GetBurst12Points(int e) {
-        return GetBurstPoints(e, 12);
+    private static PointF[] GetBurst12Points(int size) {
+        return GetBurstPoints(size, 12);
     }
-    private static PointF[] GetBurst16Points(int e) {
-        return GetBurstPoints(e, 16);
+    private static PointF[] GetBurst16Points(int size) {
+        return GetBurstPoints(size, 16);
     }
-    private static PointF[] GetBurst20Points(int e) {
-        return GetBurstPoints(e, 20);
+    private static PointF[] GetBurst20Points(int size) {
+        return GetBurstPoints(size, 20);
     }
-    private static PointF[] GetBurst24Points(int e) {
-        return GetBurstPoints(e, 24);
+    private static PointF[] GetBurst24Points(int size) {
+        return GetBurstPoints(size, 24);
     }
     /// <summary>
     /// Bursts are stars with the inner radius at half the outer, e.g. size 20 gives 10 and 5.
     /// </summary>
-    private static PointF[] GetBurstPoints(int e, int o) {
-        int outerRadius = e / 2;
+    private static PointF[] GetBurstPoints(int size, int pointCount) {
+        int outerRadius = size / 2;
         int innerRadius = Convert.ToInt32(System.Math.Ceiling(outerRadius * 0.5));
-        StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, o, 0F);
+        StarPoints star = new StarPoints(Point.Empty, outerRadius, innerRadius, pointCount, 0F);
         return star.GetPoints();
     }
 }

@@ -163,9 +163,9 @@ namespace Neodynamic.WebControls.ImageDraw
         /// Length and OffsetY are scaled by the action's Dpi before drawing. Angle is converted by
         /// InvertHueAngle, while WidthPercentage and Opacity are passed unchanged.
         /// </summary>
-        internal override Bitmap ApplyEffect(Bitmap e)
+        internal override Bitmap ApplyEffect(Bitmap bitmap)
         {
-            return ImageEffects.ApplyProjectedReflection(e, ImageEffects.InvertHueAngle(this.Angle), 
+            return ImageEffects.ApplyProjectedReflection(bitmap, ImageEffects.InvertHueAngle(this.Angle), 
                 ImageLoader.DpiToPixels(this.Length, this.Dpi), 
                 this.WidthPercentage, this.Opacity, 
                 ImageLoader.DpiToPixels(this.OffsetY, this.Dpi));
