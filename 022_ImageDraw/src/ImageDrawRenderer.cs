@@ -61,73 +61,73 @@ internal sealed class ImageDrawRenderer
 	{
 	}
 
-	public ImageDrawRenderer(WebControl e)
+	public ImageDrawRenderer(WebControl owner)
 	{
-		this.ownerControl = e;
+		this.ownerControl = owner;
 	}
-	public void AddWidthChanged(EventHandler e)
+	public void AddWidthChanged(EventHandler handler)
 	{
 		EventHandler eRetVal = this.widthChanged;
 		EventHandler eEventToAdd;
 		do
 		{
 			eRetVal = this.widthChanged;
-			eEventToAdd = (EventHandler)Delegate.Combine(eRetVal, e);
+			eEventToAdd = (EventHandler)Delegate.Combine(eRetVal, handler);
 		} while ((object)System.Threading.Interlocked.CompareExchange(ref this.widthChanged, eEventToAdd, eRetVal) != (object)eRetVal);
 	}
 
-	public void RemoveWidthChanged(EventHandler e)
+	public void RemoveWidthChanged(EventHandler handler)
 	{
 		EventHandler eRetVal = this.widthChanged;
 		EventHandler eEventToRemove;
 		do
 		{
 			eRetVal = this.widthChanged;
-			eEventToRemove = (EventHandler)Delegate.Remove(eRetVal, e);
+			eEventToRemove = (EventHandler)Delegate.Remove(eRetVal, handler);
 		} while ((object)System.Threading.Interlocked.CompareExchange(ref this.widthChanged, eEventToRemove, eRetVal) != (object)eRetVal);
 	}
 
-	public void AddHeightChanged(EventHandler e)
+	public void AddHeightChanged(EventHandler handler)
 	{
 		EventHandler eRetVal = this.heightChanged;
 		EventHandler eEventToAdd;
 		do
 		{
 			eRetVal = this.heightChanged;
-			eEventToAdd = (EventHandler)Delegate.Combine(eRetVal, e);
+			eEventToAdd = (EventHandler)Delegate.Combine(eRetVal, handler);
 		} while ((object)System.Threading.Interlocked.CompareExchange(ref this.heightChanged, eEventToAdd, eRetVal) != (object)eRetVal);
 	}
 
-	public void RemoveHeightChanged(EventHandler e)
+	public void RemoveHeightChanged(EventHandler handler)
 	{
 		EventHandler eRetVal = this.heightChanged;
 		EventHandler eEventToRemove;
 		do
 		{
 			eRetVal = this.heightChanged;
-			eEventToRemove = (EventHandler)Delegate.Remove(eRetVal, e);
+			eEventToRemove = (EventHandler)Delegate.Remove(eRetVal, handler);
 		} while ((object)System.Threading.Interlocked.CompareExchange(ref this.heightChanged, eEventToRemove, eRetVal) != (object)eRetVal);
 	}
 
-	public void AddTextChanged(EventHandler e)
+	public void AddTextChanged(EventHandler handler)
 	{
 		EventHandler eRetVal = this.textChanged;
 		EventHandler eEventToAdd;
 		do
 		{
 			eRetVal = this.textChanged;
-			eEventToAdd = (EventHandler)Delegate.Combine(eRetVal, e);
+			eEventToAdd = (EventHandler)Delegate.Combine(eRetVal, handler);
 		} while ((object)System.Threading.Interlocked.CompareExchange(ref this.textChanged, eEventToAdd, eRetVal) != (object)eRetVal);
 	}
 
-	public void RemoveTextChanged(EventHandler e)
+	public void RemoveTextChanged(EventHandler handler)
 	{
 		EventHandler eRetVal = this.textChanged;
 		EventHandler eEventToRemove;
 		do
 		{
 			eRetVal = this.textChanged;
-			eEventToRemove = (EventHandler)Delegate.Remove(eRetVal, e);
+			eEventToRemove = (EventHandler)Delegate.Remove(eRetVal, handler);
 		} while ((object)System.Threading.Interlocked.CompareExchange(ref this.textChanged, eEventToRemove, eRetVal) != (object)eRetVal);
 	}
 	public WebControl Owner()
@@ -140,11 +140,11 @@ internal sealed class ImageDrawRenderer
 		return this.width;
 	}
 
-	public void SetWidth (Unit e)
+	public void SetWidth (Unit value)
 	{
-		if (this.width != e)
+		if (this.width != value)
 		{
-			this.width = e;
+			this.width = value;
 			this.OnWidthChanged(EventArgs.Empty);
 		}
 	}
@@ -154,11 +154,11 @@ internal sealed class ImageDrawRenderer
 		return this.height;
 	}
 
-	public void SetHeight(Unit e)
+	public void SetHeight(Unit value)
 	{
-		if (this.height != e)
+		if (this.height != value)
 		{
-			this.height = e;
+			this.height = value;
 			this.OnHeightChanged(EventArgs.Empty);
 		}
 	}
@@ -191,11 +191,11 @@ internal sealed class ImageDrawRenderer
 		return this.text;
 	}
 
-	public void SetText(string e)
+	public void SetText(string value)
 	{
-		if (this.text != e)
+		if (this.text != value)
 		{
-			this.text = e;
+			this.text = value;
 			this.OnTextChanged (EventArgs.Empty);
 		}
 	}
@@ -241,9 +241,9 @@ internal sealed class ImageDrawRenderer
 		return this.format;
 	}
 
-	public void SetFormat(ImageDrawFormat e)
+	public void SetFormat(ImageDrawFormat value)
 	{
-		this.format = e;
+		this.format = value;
 	}
 
 	public int GetQuality()
@@ -251,9 +251,9 @@ internal sealed class ImageDrawRenderer
 		return this.quality;
 	}
 
-	public void SetQuality(int e)
+	public void SetQuality(int value)
 	{
-		this.quality = e;
+		this.quality = value;
 	}
 
 	public ColorDepth GetColorDepth()
@@ -261,9 +261,9 @@ internal sealed class ImageDrawRenderer
 		return this.colorDepth;
 	}
 
-	public void SetColorDepth (ColorDepth e)
+	public void SetColorDepth (ColorDepth value)
 	{
-		this.colorDepth = e;
+		this.colorDepth = value;
 	}
 
 	public RenderingMethod GetRenderingMethod()
@@ -271,9 +271,9 @@ internal sealed class ImageDrawRenderer
 		return this.renderingMethod;
 	}
 
-	public void SetRenderingMethod(RenderingMethod e)
+	public void SetRenderingMethod(RenderingMethod value)
 	{
-		this.renderingMethod = e;
+		this.renderingMethod = value;
 	}
 
 	public CachingMethod GetCachingMethod()
@@ -281,9 +281,9 @@ internal sealed class ImageDrawRenderer
 		return this.cachingMethod;
 	}
 
-	public void SetCachingMethod (CachingMethod e)
+	public void SetCachingMethod (CachingMethod value)
 	{
-		this.cachingMethod = e;
+		this.cachingMethod = value;
 	}
 
 	public string GetFileName()
@@ -291,9 +291,9 @@ internal sealed class ImageDrawRenderer
 		return this.fileName;
 	}
 
-	public void SetFileName(string e)
+	public void SetFileName(string value)
 	{
-		this.fileName = e;
+		this.fileName = value;
 	}
 	
 	public string GetCacheKey()
@@ -301,9 +301,9 @@ internal sealed class ImageDrawRenderer
 		return this.cacheKey;
 	}
 
-	public void SetCacheKey(string e)
+	public void SetCacheKey(string value)
 	{
-		this.cacheKey = e;
+		this.cacheKey = value;
 	}
 
 	public DateTime GetAbsoluteExpiration()
@@ -311,9 +311,9 @@ internal sealed class ImageDrawRenderer
 		return this.absoluteExpiration;
 	}
 
-	public void SetAbsoluteExpiration(DateTime e)
+	public void SetAbsoluteExpiration(DateTime value)
 	{
-		this.absoluteExpiration = e;
+		this.absoluteExpiration = value;
 	}
 
 	public int GetExpirationSeconds()
@@ -321,9 +321,9 @@ internal sealed class ImageDrawRenderer
 		return this.expirationSeconds;
 	}
 
-	public void SetExpirationSeconds (int e)
+	public void SetExpirationSeconds (int value)
 	{
-		this.expirationSeconds = e;
+		this.expirationSeconds = value;
 	}
 
 	public bool GetEmbedAsStyle()
@@ -331,9 +331,9 @@ internal sealed class ImageDrawRenderer
 		return this.embedAsStyle;
 	}
 
-	public void SetEmbedAsStyle(bool e)
+	public void SetEmbedAsStyle(bool value)
 	{
-		this.embedAsStyle = e;
+		this.embedAsStyle = value;
 	}
 
 	public bool GetUseAppRootPrefix()
@@ -341,9 +341,9 @@ internal sealed class ImageDrawRenderer
 		return this.useAppRootPrefix;
 	}
 
-	public void SetUseAppRootPrefix (bool e)
+	public void SetUseAppRootPrefix (bool value)
 	{
-		this.useAppRootPrefix = e;
+		this.useAppRootPrefix = value;
 	}
 
 	public MonochromeSettings GetMonochromeSettings()
@@ -360,9 +360,9 @@ internal sealed class ImageDrawRenderer
 		return this.monochrome;
 	}
 
-	public void SetMonochrome(bool e)
+	public void SetMonochrome(bool value)
 	{
-		this.monochrome = e;
+		this.monochrome = value;
 	}
 
 	public byte[] GetBinaryData()
@@ -370,9 +370,9 @@ internal sealed class ImageDrawRenderer
 		return this.binaryData;
 	}
 	
-	public void SetBinaryData(byte[] e)
+	public void SetBinaryData(byte[] value)
 	{
-		this.binaryData = e;
+		this.binaryData = value;
 	}
 
 	public string GetSourceFile()
@@ -380,9 +380,9 @@ internal sealed class ImageDrawRenderer
 		return this.sourceFile;
 	}
 
-	public void SetSourceFile (string e)
+	public void SetSourceFile (string value)
 	{
-		this.sourceFile = e;
+		this.sourceFile = value;
 	}
 
 	public string GetSourceBase64()
@@ -390,9 +390,9 @@ internal sealed class ImageDrawRenderer
 		return this.sourceBase64;
 	}
 
-	public void SetSourceBase64(string e)
+	public void SetSourceBase64(string value)
 	{
-		this.sourceBase64 = e;
+		this.sourceBase64 = value;
 	}
 
 	public int GetBinaryOffset()
@@ -400,9 +400,9 @@ internal sealed class ImageDrawRenderer
 		return this.binaryOffset;
 	}
 
-	public void SetBinaryOffset (int e)
+	public void SetBinaryOffset (int value)
 	{
-		this.binaryOffset = e;
+		this.binaryOffset = value;
 	}
 
 	public int GetImageElementIndex()
@@ -410,9 +410,9 @@ internal sealed class ImageDrawRenderer
 		return this.imageElementIndex;
 	}
 
-	public void SetImageElementIndex(int e)
+	public void SetImageElementIndex(int value)
 	{
-		this.imageElementIndex = e;
+		this.imageElementIndex = value;
 	}
 
 	public int GetTextElementIndex()
@@ -420,9 +420,9 @@ internal sealed class ImageDrawRenderer
 		return this.textElementIndex;
 	}
 
-	public void SetTextElementIndex(int e)
+	public void SetTextElementIndex(int value)
 	{
-		this.textElementIndex = e;
+		this.textElementIndex = value;
 	}
 	
 	public string GetElementText()
@@ -430,9 +430,9 @@ internal sealed class ImageDrawRenderer
 		return this.elementText;
 	}
 
-	public void SetElementText(string e)
+	public void SetElementText(string value)
 	{
-		this.elementText = e;
+		this.elementText = value;
 	}
 
 	public int GetDpi()
@@ -440,9 +440,9 @@ internal sealed class ImageDrawRenderer
 		return this.dpi;
 	}
 
-	public void SetDpi(int e)
+	public void SetDpi(int value)
 	{
-		this.dpi = e;
+		this.dpi = value;
 	}
 
 	public Size GetImageSize()
@@ -460,15 +460,15 @@ internal sealed class ImageDrawRenderer
 		}
 	}
 
-	public byte[] GetImageBytes(string e)
+	public byte[] GetImageBytes(string format)
 	{
-		return this.GetImageBytesCore(e);
+		return this.GetImageBytesCore(format);
 	}
-	byte[] GetImageBytesCore(string e)
+	byte[] GetImageBytesCore(string format)
 	{
 		try
 		{
-			ImageFormat imgFormat = ImageLoader.TryParseImageFormat(e);
+			ImageFormat imgFormat = ImageLoader.TryParseImageFormat(format);
 			if (imgFormat == null)
 			{
 				return null;
@@ -494,18 +494,18 @@ internal sealed class ImageDrawRenderer
 		}
 	}
 
-	public void SaveToFile(string e)
+	public void SaveToFile(string path)
 	{
-		this.SaveToFileCore(e);
+		this.SaveToFileCore(path);
 	}
-	void SaveToFileCore(string e)
+	void SaveToFileCore(string path)
 	{
 		try
 		{
 			using (MemoryStream ms = new MemoryStream())
 			{
 				this.WriteMonochromeImage(ms);
-				using (FileStream fs = System.IO.File.Create(e))
+				using (FileStream fs = System.IO.File.Create(path))
 				{
 					// GetBuffer can be longer than the data, so only ms.Length bytes are written.
 					// Create truncates an existing file, so no old tail is left.
@@ -519,11 +519,11 @@ internal sealed class ImageDrawRenderer
 		}
 	}
 
-	public void WriteToStream(Stream e)
+	public void WriteToStream(Stream stream)
 	{
-		this.WriteMonochromeImage(e);
+		this.WriteMonochromeImage(stream);
 	}
-	void WriteMonochromeImage(Stream e)
+	void WriteMonochromeImage(Stream stream)
 	{
 		try
 		{
@@ -532,7 +532,7 @@ internal sealed class ImageDrawRenderer
 				// The monochrome settings are applied to the decoded render before it is written.
 				// Any failure is swallowed and leaves the stream partly written or empty.
 				ImageEffects.ApplyMonochrome(bmp, this.GetMonochromeSettings());
-				ImageWriter.WriteWbmp(bmp, e);
+				ImageWriter.WriteWbmp(bmp, stream);
 			}
 		}
 		catch
@@ -554,45 +554,45 @@ internal sealed class ImageDrawRenderer
 		return this.RenderBitmapInternal(false);
 	}
 
-	public void SaveImageToFile(string e)
+	public void SaveImageToFile(string path)
 	{
-		this.SaveImage(e);
+		this.SaveImage(path);
 	}
 
-	public void SaveImageWithFormat(string e, ImageFormat o)
+	public void SaveImageWithFormat(string path, ImageFormat format)
 	{
-		this.SaveImage(e, o);
+		this.SaveImage(path, format);
 	}
 
-	public void WriteImageDefault(Stream e)
+	public void WriteImageDefault(Stream stream)
 	{
-		this.WriteImage (e);
+		this.WriteImage (stream);
 	}
 
-	public void WriteImageWithFormat (Stream e, ImageFormat o)
+	public void WriteImageWithFormat (Stream stream, ImageFormat format)
 	{
-		this.WriteImage(e, o);
+		this.WriteImage(stream, format);
 	}
 
-	public Bitmap RenderBitmapWithPixelFormat (out string e, PixelFormat o)
+	public Bitmap RenderBitmapWithPixelFormat (out string hash, PixelFormat pixelFormat)
 	{
 		using (Bitmap bmpOrig = this.RenderBitmapInternal(false))
 		{
-			using (Bitmap tempBmp = ImageEffects.CopyToPixelFormat(bmpOrig, o))
+			using (Bitmap tempBmp = ImageEffects.CopyToPixelFormat(bmpOrig, pixelFormat))
 			{
-				return this.ConvertBitmapFormat(tempBmp, out e, true);
+				return this.ConvertBitmapFormat(tempBmp, out hash, true);
 			}
 		}
 	}
 
-	public Bitmap RenderBitmapWithHash(out string e)
+	public Bitmap RenderBitmapWithHash(out string hash)
 	{
-		return this.ConvertBitmapFormat(this.RenderBitmapInternal(false), out e, true);
+		return this.ConvertBitmapFormat(this.RenderBitmapInternal(false), out hash, true);
 	}
 
-	public Bitmap ConvertBitmapFormat(Bitmap e, out string o, bool x)
+	public Bitmap ConvertBitmapFormat(Bitmap bitmap, out string hash, bool disposeSource)
 	{
-		o = string.Empty;
+		hash = string.Empty;
 		MemoryStream ms;
 		Bitmap imgTemplate;
 		ImageFormat imgFormat;
@@ -605,19 +605,19 @@ internal sealed class ImageDrawRenderer
 				case ImageDrawFormat.Bmp:
 					imgFormat = ImageLoader.ToImageFormat(id);
 					ms = new MemoryStream();
-					e.Save(ms, imgFormat);
-					if (x)
+					bitmap.Save(ms, imgFormat);
+					if (disposeSource)
 					{
-						e.Dispose();
+						bitmap.Dispose();
 					}
 					break;
 				case ImageDrawFormat.Gif:
 					// GIF output is reduced to 8-bit first. Transparency is then mapped to a
 					// palette entry only when the canvas fill is a plain transparent colour.
-					imgTemplate = ImageLoader.Quantize8Bit(e);
-					if (x)
+					imgTemplate = ImageLoader.Quantize8Bit(bitmap);
+					if (disposeSource)
 					{
-						e.Dispose();
+						bitmap.Dispose();
 					}
 					//if the background is transparent
 					if (this.GetCanvas().Fill.Type == FillType.Solid && this.GetCanvas().Fill.BackgroundColor == Color.Transparent)
@@ -632,31 +632,31 @@ internal sealed class ImageDrawRenderer
 					break;
 				case ImageDrawFormat.Jpeg:
 					ms = new MemoryStream();
-					e.Save(ms, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
-					if (x)
+					bitmap.Save(ms, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
+					if (disposeSource)
 					{
-						e.Dispose();
+						bitmap.Dispose();
 					}
 					break;
 				case ImageDrawFormat.Png:
 					imgFormat = ImageLoader.ToImageFormat(id);
 					ms = new MemoryStream();
-					e.Save(ms, imgFormat);
-					if (x)
+					bitmap.Save(ms, imgFormat);
+					if (disposeSource)
 					{
-						e.Dispose();
+						bitmap.Dispose();
 					}
 					break;
 				default:
 					// For an unknown format, and for any failure in the catch below, a 100x100
-					// blank is returned and o stays empty.
+					// blank is returned and hash stays empty.
 					return ImageLoader.CreateBlankBitmap(100, 100);
 			}
 
 			// The hash string is computed from the encoded bytes, so it matches exactly what the
 			// returned bitmap was decoded from. The stream stays open because new Bitmap(ms)
 			// depends on it.
-			o = FontFileLoader.GetMd5Hex(ms);
+			hash = FontFileLoader.GetMd5Hex(ms);
 			return new Bitmap(ms);
 		}
 		catch
@@ -772,7 +772,7 @@ internal sealed class ImageDrawRenderer
     }
 
 	//data binding
-	public void BindDataToElements(Control e)
+	public void BindDataToElements(Control control)
 	{
 		// Direct sources take priority: when any is set, field binding is skipped entirely.
 		if (this.GetSourceFile() != string.Empty || this.GetSourceBase64() != string.Empty || this.GetBinaryData() != null || this.GetElementText() != string.Empty)
@@ -786,7 +786,7 @@ internal sealed class ImageDrawRenderer
 
 		if (HttpContext.Current != null && colCount > 0)
 		{
-			Control owner = e.NamingContainer;
+			Control owner = control.NamingContainer;
 			if (owner == null)
 			{
 				return;
@@ -904,28 +904,28 @@ internal sealed class ImageDrawRenderer
 		}//if
 	}
 
-	object EvalField(object e, string o)
+	object EvalField(object dataItem, string fieldName)
 	{
 		// This special field name makes the result null, so the caller shows its null text.
-		if (o == ResourceStrings.GetString(-684611634))
+		if (fieldName == ResourceStrings.GetString(-684611634))
 		{
 			return null;
 		}
 
-		PropertyDescriptor x = TypeDescriptor.GetProperties(e).Find(o, true);
+		PropertyDescriptor property = TypeDescriptor.GetProperties(dataItem).Find(fieldName, true);
 
-		if (x == null)
+		if (property == null)
 		{
 			// An unknown field name throws instead of binding an empty value.
-			throw new HttpException(string.Format(ResourceStrings.GetString(-684611642), o));
+			throw new HttpException(string.Format(ResourceStrings.GetString(-684611642), fieldName));
 
 		}
-		return x.GetValue(e);
+		return property.GetValue(dataItem);
 	}
 
-	bool IsNullValue(object e)
+	bool IsNullValue(object value)
 	{
-		if (e == null || Convert.IsDBNull(e))
+		if (value == null || Convert.IsDBNull(value))
 		{
 			return true;
 		}
@@ -935,18 +935,18 @@ internal sealed class ImageDrawRenderer
 		}
 	}
 
-	string FormatFieldValue(object e, string o, string x, bool y)
+	string FormatFieldValue(object value, string format, string nullDisplayText, bool convertEmptyToNull)
 	{
-		if (!IsNullValue(e))
+		if (!IsNullValue(value))
 		{
-			string evalValue = e.ToString();
-			string text1 = o;
+			string evalValue = value.ToString();
+			string text1 = format;
 			int num1 = evalValue.Length;
-			// An empty value becomes the null text only when y is set. An empty format string
+			// An empty value becomes the null text only when convertEmptyToNull is set. An empty format string
 			// returns the raw value, and otherwise the value is formatted in the current culture.
-			if ((num1 == 0) && y)
+			if ((num1 == 0) && convertEmptyToNull)
 			{
-				return x;
+				return nullDisplayText;
 			}
 			if (text1.Length == 0)
 			{
@@ -954,17 +954,17 @@ internal sealed class ImageDrawRenderer
 			}
 			else
 			{
-				return string.Format(CultureInfo.CurrentCulture, text1, e);
+				return string.Format(CultureInfo.CurrentCulture, text1, value);
 			}
 		}
 
-		return x;
+		return nullDisplayText;
 	}
 
-	public void RegisterImageSource (System.Web.UI.Control e)
+	public void RegisterImageSource (System.Web.UI.Control control)
 	{
 		string imgName, imgFileName;
-		Page owner = e.Page;
+		Page owner = control.Page;
 		string imgPath;
 		if (GetRenderingMethod() == RenderingMethod.PostRequest)
 		{
@@ -1106,7 +1106,7 @@ internal sealed class ImageDrawRenderer
 	}
 
 
-	public void WriteImageAttributes(Control e, HtmlTextWriter o)
+	public void WriteImageAttributes(Control control, HtmlTextWriter writer)
 	{
 		Page owner;
 		string imageSrc;
@@ -1127,7 +1127,7 @@ internal sealed class ImageDrawRenderer
 				if (isIE_6_7 && this.GetEmbedAsStyle())
 				{
 
-					owner = e.Page;
+					owner = control.Page;
 					if (this.GetRenderingMethod() == RenderingMethod.PostRequest)
 					{
 						imgSrc = owner.ResolveUrl(owner.Request.FilePath.Substring(owner.Request.FilePath.LastIndexOf(ResourceStrings.GetString(-684611665)) + 1));
@@ -1145,15 +1145,15 @@ internal sealed class ImageDrawRenderer
 					// a style attribute so those browsers keep its transparency.
 					imageSrc = imgSrc + AppSettingKeys.om + AppSettingKeys.os + AppSettingKeys.ol + AppSettingKeys.os;
 
-					o.AddAttribute(ResourceStrings.GetString(-684606566), imageSrc, false);
-					o.AddStyleAttribute(AppSettingKeys.ow, AppSettingKeys.pe (this.GetText()));
+					writer.AddAttribute(ResourceStrings.GetString(-684606566), imageSrc, false);
+					writer.AddStyleAttribute(AppSettingKeys.ow, AppSettingKeys.pe (this.GetText()));
 
 					return;
 				}
 			}
 		}
 
-		o.AddAttribute(ResourceStrings.GetString(-684606566), GetText(), false);
+		writer.AddAttribute(ResourceStrings.GetString(-684606566), GetText(), false);
 	}
 	#region private extended or internal methods
 
@@ -1167,27 +1167,27 @@ internal sealed class ImageDrawRenderer
 		return System.Drawing.Image.FromStream(ms) as Bitmap;
 	}
 
-	void WriteImage(Stream e)
+	void WriteImage(Stream stream)
 	{
-		this.WriteImage(e, ImageLoader.ToImageFormat (this.GetFormat()));
+		this.WriteImage(stream, ImageLoader.ToImageFormat (this.GetFormat()));
 	}
-	void WriteImage(Stream e, ImageFormat o)
+	void WriteImage(Stream stream, ImageFormat format)
 	{
 		// bmpDraw is handed to WriteBitmap, which disposes it only in the Gif branch. In the other
 		// branches it disposes only the pixel-format copy.
 		Bitmap bmpDraw = this.RenderBitmapInternal(false);
-		this.WriteBitmap (bmpDraw, e, o);
+		this.WriteBitmap (bmpDraw, stream, format);
 	}
-	void WriteBitmap(Bitmap e, Stream o, ImageFormat x)
+	void WriteBitmap(Bitmap bitmap, Stream stream, ImageFormat format)
 	{
 		try
 		{
 			Bitmap bmpCopy;
 			//convert the it to the proper pixel format depending on color depth
-			if (x != ImageFormat.Gif)
+			if (format != ImageFormat.Gif)
 			{
-				bmpCopy = ImageEffects.CopyToPixelFormat(e, ImageLoader.ToPixelFormat(this.GetColorDepth()));
-				PropertyItem[] _pis = ImageEffects.GetPropertyItemsSafe(e);
+				bmpCopy = ImageEffects.CopyToPixelFormat(bitmap, ImageLoader.ToPixelFormat(this.GetColorDepth()));
+				PropertyItem[] _pis = ImageEffects.GetPropertyItemsSafe(bitmap);
 				if (_pis != null)
 				{
 					ImageEffects.CopyPropertyItems(bmpCopy, _pis);
@@ -1195,16 +1195,16 @@ internal sealed class ImageDrawRenderer
 			}
 			else
 			{
-				bmpCopy = e;
+				bmpCopy = bitmap;
 			}
 
-			if (x == ImageFormat.Bmp)
+			if (format == ImageFormat.Bmp)
 			{
-				bmpCopy.Save(o, x);
+				bmpCopy.Save(stream, format);
 				bmpCopy.Dispose();
 			}
 
-			if (x == ImageFormat.Gif)
+			if (format == ImageFormat.Gif)
 			{
 				Bitmap bmpTemplate = ImageLoader.Quantize8Bit(bmpCopy);
 				bmpCopy.Dispose();
@@ -1216,15 +1216,15 @@ internal sealed class ImageDrawRenderer
 				{
 					bmpTemplate = ImageLoader.MakeTransparentIndexed(bmpTemplate, Color.Transparent);
 				}
-				bmpTemplate.Save(o, x);
+				bmpTemplate.Save(stream, format);
 				bmpTemplate.Dispose();
 			}
 
-			if (x == ImageFormat.Jpeg)
+			if (format == ImageFormat.Jpeg)
 			{
 				try
 				{
-					bmpCopy.Save(o, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
+					bmpCopy.Save(stream, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
 					bmpCopy.Dispose();	
 				}
 				catch
@@ -1237,17 +1237,17 @@ internal sealed class ImageDrawRenderer
 					{
 						ImageEffects.DrawOnGraphics(bmpCopy, g);
 					}
-					bmp.Save(o, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
+					bmp.Save(stream, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
 					bmp.Dispose();
 					
 					bmpCopy.Dispose();
 				}
 			}
-			if (x == ImageFormat.Png)
+			if (format == ImageFormat.Png)
 			{
 				try
 				{
-					bmpCopy.Save(o, x);
+					bmpCopy.Save(stream, format);
 					bmpCopy.Dispose();
 				}
 				catch
@@ -1257,7 +1257,7 @@ internal sealed class ImageDrawRenderer
 					{
 						ImageEffects.DrawOnGraphics(bmpCopy, g);
 					}
-					bmp.Save(o, x);
+					bmp.Save(stream, format);
 					bmp.Dispose();
 
 					bmpCopy.Dispose();
@@ -1280,25 +1280,25 @@ internal sealed class ImageDrawRenderer
 			return buffer;
 	}
 
-	void SaveImage(string e)
+	void SaveImage(string path)
 	{
-		this.SaveImage(e, ImageLoader.ToImageFormat (this.GetFormat()));
+		this.SaveImage(path, ImageLoader.ToImageFormat (this.GetFormat()));
 	}
-	void SaveImage(string e, ImageFormat o)
+	void SaveImage(string path, ImageFormat format)
 	{
 		Bitmap bmpDraw = this.RenderBitmapInternal(false);
-		this.SaveBitmap (bmpDraw, e, o);
+		this.SaveBitmap (bmpDraw, path, format);
 	}
-	void SaveBitmap(Bitmap e, string o, ImageFormat x)
+	void SaveBitmap(Bitmap bitmap, string path, ImageFormat format)
 	{
 		try
 		{
 			Bitmap bmpCopy;
 			//convert the it to the proper pixel format depending on color depth
-			if (!(x == ImageFormat.Gif || this.IsMonochrome()))
+			if (!(format == ImageFormat.Gif || this.IsMonochrome()))
 			{
-				bmpCopy = ImageEffects.CopyToPixelFormat(e, ImageLoader.ToPixelFormat(this.GetColorDepth()));
-				PropertyItem[] _pis = ImageEffects.GetPropertyItemsSafe(e);
+				bmpCopy = ImageEffects.CopyToPixelFormat(bitmap, ImageLoader.ToPixelFormat(this.GetColorDepth()));
+				PropertyItem[] _pis = ImageEffects.GetPropertyItemsSafe(bitmap);
 				if (_pis != null)
 				{
 					ImageEffects.CopyPropertyItems(bmpCopy, _pis);
@@ -1306,21 +1306,21 @@ internal sealed class ImageDrawRenderer
 			}
 			else
 			{
-				bmpCopy = e;
+				bmpCopy = bitmap;
 			}
 
-			if (x == ImageFormat.Bmp)
+			if (format == ImageFormat.Bmp)
 			{
-				bmpCopy.Save(o, x);
+				bmpCopy.Save(path, format);
 				bmpCopy.Dispose();
 			}
 
-			if (x == ImageFormat.Gif)
+			if (format == ImageFormat.Gif)
 			{
 				// A monochrome bitmap is already reduced, so it is written without quantizing.
 				if (this.IsMonochrome())
 				{
-					bmpCopy.Save(o, x);
+					bmpCopy.Save(path, format);
 					bmpCopy.Dispose();
 				}
 				else
@@ -1335,16 +1335,16 @@ internal sealed class ImageDrawRenderer
 					{
 						bmpTemplate = ImageLoader.MakeTransparentIndexed(bmpTemplate, Color.Transparent);
 					}
-					bmpTemplate.Save(o, x);
+					bmpTemplate.Save(path, format);
 					bmpTemplate.Dispose();
 				}
 			}
 
-			if (x == ImageFormat.Jpeg)
+			if (format == ImageFormat.Jpeg)
 			{
 				try
 				{
-					bmpCopy.Save(o, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
+					bmpCopy.Save(path, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
 					bmpCopy.Dispose();
 				}
 				catch
@@ -1354,17 +1354,17 @@ internal sealed class ImageDrawRenderer
 					{
 						ImageEffects.DrawOnGraphics(bmpCopy, g);
 					}
-					bmp.Save(o, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
+					bmp.Save(path, ImageLoader.FindEncoderByMime(AppSettingKeys.ou), ImageLoader.CreateQualityParams(this.GetQuality()));
 					bmp.Dispose();
 
 					bmpCopy.Dispose();
 				}
 			}
-			if (x == ImageFormat.Png)
+			if (format == ImageFormat.Png)
 			{
 				try
 				{
-					bmpCopy.Save(o, x);
+					bmpCopy.Save(path, format);
 					bmpCopy.Dispose();
 				}
 				catch
@@ -1374,7 +1374,7 @@ internal sealed class ImageDrawRenderer
 					{
 						ImageEffects.DrawOnGraphics(bmpCopy, g);
 					}
-					bmp.Save(o, x);
+					bmp.Save(path, format);
 					bmp.Dispose();
 
 					bmpCopy.Dispose();
@@ -1711,17 +1711,17 @@ internal sealed class ImageDrawRenderer
 	}
 
 	/// <summary>
-	/// e and o are pixels when the canvas autosizes and canvas units otherwise. A zero size is
+	/// width and height are pixels when the canvas autosizes and canvas units otherwise. A zero size is
 	/// raised to 1 because a Bitmap cannot be 0 pixels wide or high.
 	/// </summary>
-	Bitmap CreateCanvasBitmap(int e, int o, bool x)
+	Bitmap CreateCanvasBitmap(int width, int height, bool drawCheckerboard)
 	{
-		int w = e;
-		int h = o;
+		int w = width;
+		int h = height;
 		if (!this.GetCanvas().AutoSize)
 		{
-			w = ImageLoader.DpiToPixels (e, this.dpi);
-			h = ImageLoader.DpiToPixels (o, this.dpi);
+			w = ImageLoader.DpiToPixels (width, this.dpi);
+			h = ImageLoader.DpiToPixels (height, this.dpi);
 		}
 
 		if (w == 0)
@@ -1740,7 +1740,7 @@ internal sealed class ImageDrawRenderer
 
 		Graphics g = Graphics.FromImage(bmpCanvas);
 
-		if (x)
+		if (drawCheckerboard)
 		{
 			// The checkerboard is drawn under the canvas fill, so it shows only where the fill is
 			// transparent.
@@ -1763,9 +1763,9 @@ internal sealed class ImageDrawRenderer
 		return bmpCanvas;
 	}
 
-	internal static Bitmap GetElementImage(Element e)
+	internal static Bitmap GetElementImage(Element element)
 	{
-		IBitmapRenderer iel = e as IBitmapRenderer;
+		IBitmapRenderer iel = element as IBitmapRenderer;
 		if (iel == null)
 		{
 			throw new ArgumentException(ResourceStrings.GetString(-684606572), ResourceStrings.GetString(-684617458));
@@ -1776,33 +1776,33 @@ internal sealed class ImageDrawRenderer
 
 	/// <summary>
 	/// The source is copied first, so the actions never change the caller's bitmap. Each action
-	/// returns the bitmap that the next action receives, and x is given to each action as its dpi.
+	/// returns the bitmap that the next action receives, and each action's Dpi is set to dpi.
 	/// </summary>
-	internal static Bitmap ApplyElementActions(Element e, Bitmap o, int x)
+	internal static Bitmap ApplyElementActions(Element element, Bitmap source, int dpi)
 	{
-		Bitmap bmpResult = new Bitmap (o.Width, o.Height, o.PixelFormat);
-		bmpResult.SetResolution (x, x);
+		Bitmap bmpResult = new Bitmap (source.Width, source.Height, source.PixelFormat);
+		bmpResult.SetResolution (dpi, dpi);
 		using (Graphics g = Graphics.FromImage (bmpResult))
 		{
-			g.DrawImage (o, new Rectangle (0, 0, bmpResult.Width, bmpResult.Height), 0, 0, o.Width, o.Height, GraphicsUnit.Pixel);
+			g.DrawImage (source, new Rectangle (0, 0, bmpResult.Width, bmpResult.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel);
 		}
 
-		foreach (Action a in e.Actions)
+		foreach (Action a in element.Actions)
 		{
-			a.Dpi = x;
+			a.Dpi = dpi;
 			bmpResult = a.ApplyEffect(bmpResult);
 		}
 
 		return bmpResult;
 	}
 
-	internal Bitmap ApplyActions(Bitmap e)
+	internal Bitmap ApplyActions(Bitmap source)
 	{
-		Bitmap bmpResult = new Bitmap(e.Width, e.Height, e.PixelFormat);
+		Bitmap bmpResult = new Bitmap(source.Width, source.Height, source.PixelFormat);
 		bmpResult.SetResolution((float) this.dpi, (float) this.dpi);
 		using (Graphics g = Graphics.FromImage(bmpResult))
 		{
-			g.DrawImage(e, new Rectangle(0, 0, bmpResult.Width, bmpResult.Height), 0, 0, e.Width, e.Height, GraphicsUnit.Pixel);
+			g.DrawImage(source, new Rectangle(0, 0, bmpResult.Width, bmpResult.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel);
 		}
 
 		foreach (Action a in this.GetActions())
@@ -1812,14 +1812,14 @@ internal sealed class ImageDrawRenderer
 		}
 
 		// The actions may change the resolution, so the input's resolution is put back afterwards.
-		bmpResult.SetResolution (e.HorizontalResolution, e.VerticalResolution);
+		bmpResult.SetResolution (source.HorizontalResolution, source.VerticalResolution);
 
 		return bmpResult;
 	}
 
-	void DrawElement(Bitmap e, Element o, Bitmap x)
+	void DrawElement(Bitmap canvas, Element element, Bitmap elementBitmap)
 	{
-		Graphics gOri = Graphics.FromImage(e);
+		Graphics gOri = Graphics.FromImage(canvas);
 		int x_tmp;
 		int y_tmp;
 
@@ -1828,28 +1828,28 @@ internal sealed class ImageDrawRenderer
 		// element.
 		if (!this.GetCanvas().AutoSize && !this.GetCanvas().CenterElements)
 		{
-			x_tmp = ImageLoader.DpiToPixels (o.X, this.dpi);
-			y_tmp = ImageLoader.DpiToPixels (o.Y, this.dpi);
+			x_tmp = ImageLoader.DpiToPixels (element.X, this.dpi);
+			y_tmp = ImageLoader.DpiToPixels (element.Y, this.dpi);
 		}
 		else
 		{
-			x_tmp = o.offsetX;
-			y_tmp = o.offsetY;
+			x_tmp = element.offsetX;
+			y_tmp = element.offsetY;
 		}
 
-		if (o is CalloutShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
+		if (element is CalloutShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
 		{
-			x_tmp = (int) ((CalloutShapeElement)o).calloutBounds.X;
-			y_tmp = (int) ((CalloutShapeElement)o).calloutBounds.Y;
+			x_tmp = (int) ((CalloutShapeElement)element).calloutBounds.X;
+			y_tmp = (int) ((CalloutShapeElement)element).calloutBounds.Y;
 		}
 
-		if (o is PathShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
+		if (element is PathShapeElement && !this.GetCanvas().CenterElements && !this.GetCanvas().AutoSize)
 		{
-			x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).mPathF.X, this.dpi);
-			y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)o).mPathF.Y, this.dpi);
+			x_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)element).mPathF.X, this.dpi);
+			y_tmp = (int) ImageLoader.DpiScale (((PathShapeElement)element).mPathF.Y, this.dpi);
 		}
 
-		gOri.DrawImage(x, new Rectangle(x_tmp, y_tmp, x.Width, x.Height), 0, 0, x.Width, x.Height, GraphicsUnit.Pixel);
+		gOri.DrawImage(elementBitmap, new Rectangle(x_tmp, y_tmp, elementBitmap.Width, elementBitmap.Height), 0, 0, elementBitmap.Width, elementBitmap.Height, GraphicsUnit.Pixel);
 		gOri.Dispose();
 	}
 
@@ -1893,14 +1893,14 @@ internal sealed class ImageDrawRenderer
 	
 	internal XmlDocument ToXml()
 	{
-		XmlDocument x = new XmlDocument();
-		x.AppendChild(x.CreateNode(XmlNodeType.XmlDeclaration, string.Empty, string.Empty));
-		XmlElement imageDrawRoot = x.CreateElement(ResourceStrings.GetString(-684606892));
+		XmlDocument doc = new XmlDocument();
+		doc.AppendChild(doc.CreateNode(XmlNodeType.XmlDeclaration, string.Empty, string.Empty));
+		XmlElement imageDrawRoot = doc.CreateElement(ResourceStrings.GetString(-684606892));
 		imageDrawRoot.SetAttribute(ResourceStrings.GetString(-684606852), ResourceStrings.GetString(-684606966));
-		x.AppendChild(imageDrawRoot);
+		doc.AppendChild(imageDrawRoot);
 
 		//serialize properties
-		XmlElement imageProps = x.CreateElement(ResourceStrings.GetString(-684606972));
+		XmlElement imageProps = doc.CreateElement(ResourceStrings.GetString(-684606972));
 		imageProps.SetAttribute(ResourceStrings.GetString(-684612305), this.GetColorDepth().ToString());
 		imageProps.SetAttribute(ResourceStrings.GetString(-684612956), this.GetFormat().ToString());
 		imageProps.SetAttribute(ResourceStrings.GetString(-684612938), this.GetQuality().ToString());
@@ -1915,49 +1915,49 @@ internal sealed class ImageDrawRenderer
 		imageDrawRoot.AppendChild(imageProps);
 
 		//canvas
-		imageDrawRoot.AppendChild(x.ImportNode(((IXmlHolder) this.GetCanvas()).GetXml(), true));
+		imageDrawRoot.AppendChild(doc.ImportNode(((IXmlHolder) this.GetCanvas()).GetXml(), true));
 
 		//elements
 		IXmlHolder el = null;
 		if (this.GetElements().Count > 0)
 		{
-			XmlElement elements = x.CreateElement(ResourceStrings.GetString(-684606930));
+			XmlElement elements = doc.CreateElement(ResourceStrings.GetString(-684606930));
 			imageDrawRoot.AppendChild(elements);
 			for (int i = 0; i < this.GetElements().Count; i++)
 			{
 				el = this.GetElements()[i];
-				elements.AppendChild(x.ImportNode(el.GetXml(), true));
+				elements.AppendChild(doc.ImportNode(el.GetXml(), true));
 			}
 		}
 		
 		//actions
 		if (this.GetActions().Count > 0)
 		{
-			XmlElement allActions = x.CreateElement(ResourceStrings.GetString(-684620718));
+			XmlElement allActions = doc.CreateElement(ResourceStrings.GetString(-684620718));
 			imageDrawRoot.AppendChild(allActions);
 			for (int i = 0; i < this.GetActions().Count; i++)
 			{
 				el = this.GetActions()[i];
-				allActions.AppendChild(x.ImportNode(el.GetXml(), true));
+				allActions.AppendChild(doc.ImportNode(el.GetXml(), true));
 			}
 		}
 
-		return x;
+		return doc;
 	}
 
-	internal void LoadFromXml(string e)
+	internal void LoadFromXml(string xml)
 	{
 		try
 		{
-			XmlDocument x = new XmlDocument();
+			XmlDocument doc = new XmlDocument();
 			// A null resolver stops LoadXml from fetching external entities or DTDs.
-			x.XmlResolver = null;
-			x.LoadXml(e);
+			doc.XmlResolver = null;
+			doc.LoadXml(xml);
 
-			if (x.DocumentElement.Name == ResourceStrings.GetString(-684606892) && x.DocumentElement.HasChildNodes == true)
+			if (doc.DocumentElement.Name == ResourceStrings.GetString(-684606892) && doc.DocumentElement.HasChildNodes == true)
 			{
 				//deserialize properties
-				XmlNode propsNode = x.DocumentElement.ChildNodes[0];
+				XmlNode propsNode = doc.DocumentElement.ChildNodes[0];
 				if (propsNode.Name == ResourceStrings.GetString(-684606972))
 				{
 					this.SetQuality(int.Parse(propsNode.Attributes[ResourceStrings.GetString(-684612938)].Value));
@@ -1976,7 +1976,7 @@ internal sealed class ImageDrawRenderer
 				}
 
 				//canvas
-				XmlNode canvasNode = x.DocumentElement.ChildNodes[1];
+				XmlNode canvasNode = doc.DocumentElement.ChildNodes[1];
 				if (canvasNode.Name == ResourceStrings.GetString(-684619866))
 				{
 					((IXmlHolder) this.GetCanvas()).SetXml(canvasNode);
@@ -1984,9 +1984,9 @@ internal sealed class ImageDrawRenderer
 
 				//elements (found by name: ToXml writes the elements and actions nodes only when
 				//their collections are not empty)
-				if (x.DocumentElement[ResourceStrings.GetString(-684606930)] != null)
+				if (doc.DocumentElement[ResourceStrings.GetString(-684606930)] != null)
 				{
-					XmlNode elementsNode = x.DocumentElement[ResourceStrings.GetString(-684606930)];
+					XmlNode elementsNode = doc.DocumentElement[ResourceStrings.GetString(-684606930)];
 					if (elementsNode.HasChildNodes == true)
 					{
 						Element el = null;
@@ -2005,9 +2005,9 @@ internal sealed class ImageDrawRenderer
 
 
 				//actions
-				if (x.DocumentElement[ResourceStrings.GetString(-684620718)] != null)
+				if (doc.DocumentElement[ResourceStrings.GetString(-684620718)] != null)
 				{
-					XmlNode actionsNode = x.DocumentElement[ResourceStrings.GetString(-684620718)];
+					XmlNode actionsNode = doc.DocumentElement[ResourceStrings.GetString(-684620718)];
 					if (actionsNode.HasChildNodes == true)
 					{
 						XmlNode actionNode = null;
