@@ -15,8 +15,7 @@ internal sealed class GeometryHelper {
     /// Reads comma-separated x,y pairs; an odd trailing value is dropped and an unparsable number
     /// becomes 0.
     /// </summary>
-    public static Point[] ParsePoints(string value) {
-        string text = value;
+    public static Point[] ParsePoints(string text) {
         int index;
         string[] parts;
         Point[] points;

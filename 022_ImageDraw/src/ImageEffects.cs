@@ -255,8 +255,7 @@ internal sealed class ImageEffects
 		try
 		{
 			path.AddString(text, font.FontFamily, (int)font.Style, GetFontLineHeight(font), location, format);
-			var bounds = path.GetBounds();
-			return bounds;
+			return path.GetBounds();
 		}
 		finally
 		{
@@ -270,8 +269,7 @@ internal sealed class ImageEffects
 		try
 		{
 			path.AddString(text, font.FontFamily, (int)font.Style, GetFontLineHeight(font), layout, format);
-			System.Drawing.RectangleF bounds = path.GetBounds();
-			return bounds;
+			return path.GetBounds();
 		}
 		finally
 		{

@@ -18,11 +18,11 @@ internal abstract class ImageFilter {
     protected virtual void PrepareBounds(Rectangle bounds) {
     }
     public Bitmap Apply(Bitmap source) {
-        return ApplyTo(source, (Bitmap)null);
+        return ApplyTo(source, null);
     }
     public Bitmap ApplyTo(Bitmap source, Bitmap target) {
         if (source == null) {
-            return (Bitmap)null;
+            return null;
         }
         int x = source.Width;
         int y = source.Height;

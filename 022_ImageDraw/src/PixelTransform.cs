@@ -11,7 +11,7 @@ internal abstract class PixelTransform {
     protected PixelTransform() {
     }
     public virtual Bitmap Transform(Bitmap source) {
-        return TransformInto(source, (Bitmap)null);
+        return TransformInto(source, null);
     }
     public virtual Bitmap TransformInto(Bitmap source, Bitmap target) {
         if (source == null) {

@@ -335,8 +335,7 @@ namespace Neodynamic.WebControls.ImageDraw
 
 					if(customFontFilename != string.Empty )
 					{
-						System.Drawing.Font gdiFont= FontFileLoader.CreateCustomFont(pfc, this.CustomFontFileFamilyIndex, customFontFilename, this.Size, this.GetGdiFontStyle(), this.GDIUnit);
-						return gdiFont;
+						return FontFileLoader.CreateCustomFont(pfc, this.CustomFontFileFamilyIndex, customFontFilename, this.Size, this.GetGdiFontStyle(), this.GDIUnit);
 					}
 
 				}

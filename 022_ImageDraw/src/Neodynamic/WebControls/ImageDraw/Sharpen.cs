@@ -48,8 +48,7 @@ namespace Neodynamic.WebControls.ImageDraw
         internal override XmlElement ToXml()
         {
             XmlDocument xmlDoc = new XmlDocument();
-            XmlElement elmAction = xmlDoc.CreateElement("SharpenAction");
-            return elmAction;
+            return xmlDoc.CreateElement("SharpenAction");
         }
 
 

@@ -61,8 +61,7 @@ namespace Neodynamic.WebControls.ImageDraw
 		internal override XmlElement ToXml()
 		{
 			XmlDocument xml = new XmlDocument();
-			XmlElement el = xml.CreateElement(Action.ActionTypes.SolarizeAction);
-			return el;
+			return xml.CreateElement(Action.ActionTypes.SolarizeAction);
 		}
 
 

@@ -599,11 +599,11 @@ namespace Neodynamic.WebControls.ImageDraw{
             }
 
             if (this.Width != 0) {
-                allStates.Add(new Pair(PropWidth, (int)this.Width));
+                allStates.Add(new Pair(PropWidth, this.Width));
             }
 
             if (this.Height != 0) {
-                allStates.Add(new Pair(PropHeight, (int)this.Height));
+                allStates.Add(new Pair(PropHeight, this.Height));
             }
 
             if (this.Text != string.Empty)
