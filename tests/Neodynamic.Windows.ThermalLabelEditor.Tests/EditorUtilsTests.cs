@@ -7,7 +7,7 @@ using BarcodeItemUtils = Neodynamic.Windows.ThermalLabelEditor.BarcodeItemUtils;
 
 public class UnitUtilsTests
 {
-    // The label app converts label sizes with this call (frmMain.5.cs: label width/height to inches).
+    // The label app converts label sizes with this call (frmMain.LoadSaveAndLicense.cs: label width/height to inches).
     [Theory]
     [InlineData(UnitType.Inch, 1.0, UnitType.Mm, 2, 25.4)]
     [InlineData(UnitType.Mm, 101.6, UnitType.Inch, 4, 4.0)]
