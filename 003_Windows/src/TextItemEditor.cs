@@ -16,71 +16,71 @@ using Neodynamic.SDK.Printing;
 /// </summary>
 internal sealed class TextItemEditor : LabelElement
 {
-    private readonly System.Windows.Controls.Border cu;
-    private readonly System.Windows.Controls.Canvas cv;
-    private readonly System.Windows.Controls.TextBox cw;
-    private readonly SkiaRenderSurface cx;
-    private Neodynamic.SDK.Printing.TextItem db;
+    private readonly System.Windows.Controls.Border border;
+    private readonly System.Windows.Controls.Canvas canvas;
+    private readonly System.Windows.Controls.TextBox textBox;
+    private readonly SkiaRenderSurface renderSurface;
+    private Neodynamic.SDK.Printing.TextItem textItem;
 
     internal bool isTextModified = false;
     internal bool isEditEnabled = true;
 
-    private Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler dc;
-    private readonly MaskedTextBox da;
+    private Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler textChanged;
+    private readonly MaskedTextBox maskedTextBox;
 
 
     public TextItemEditor()
         : base()
     {
-        cu = new System.Windows.Controls.Border();
-        cv = new System.Windows.Controls.Canvas();
-        cw = new System.Windows.Controls.TextBox();
-        cx = new SkiaRenderSurface();
-        da = new MaskedTextBox();
+        border = new System.Windows.Controls.Border();
+        canvas = new System.Windows.Controls.Canvas();
+        textBox = new System.Windows.Controls.TextBox();
+        renderSurface = new SkiaRenderSurface();
+        maskedTextBox = new MaskedTextBox();
 
 
         System.Windows.Media.Brush bg = System.Windows.Media.Brushes.OldLace;
 
-        this.da.Background = this.cw.Background = bg;
-        this.da.BorderThickness = this.cw.BorderThickness = new System.Windows.Thickness(0);
+        this.maskedTextBox.Background = this.textBox.Background = bg;
+        this.maskedTextBox.BorderThickness = this.textBox.BorderThickness = new System.Windows.Thickness(0);
         
-        this.da.AcceptsReturn = this.cw.AcceptsReturn = true;
-        this.da.TextWrapping = this.cw.TextWrapping = TextWrapping.Wrap;
+        this.maskedTextBox.AcceptsReturn = this.textBox.AcceptsReturn = true;
+        this.maskedTextBox.TextWrapping = this.textBox.TextWrapping = TextWrapping.Wrap;
 
-        this.da.ContextMenu = this.cw.ContextMenu = null;
+        this.maskedTextBox.ContextMenu = this.textBox.ContextMenu = null;
         
-        this.da.Visibility = this.cw.Visibility = System.Windows.Visibility.Collapsed;
+        this.maskedTextBox.Visibility = this.textBox.Visibility = System.Windows.Visibility.Collapsed;
         
-        this.cv.Children.Add(this.cw);
-        this.cv.Children.Add(this.da);
-        this.cv.Children.Add(this.cx);
-
-        
-        this.cu.BorderBrush = System.Windows.Media.Brushes.Black;
-        this.cu.Child = this.cv;
+        this.canvas.Children.Add(this.textBox);
+        this.canvas.Children.Add(this.maskedTextBox);
+        this.canvas.Children.Add(this.renderSurface);
 
         
-        this.cu.Name = this.CreateUniqueId();
-        this.da.Name = this.cw.Name = this.cu.Name;
-        this.cv.Name = this.cu.Name;
-        this.cx.Name = this.cu.Name;
+        this.border.BorderBrush = System.Windows.Media.Brushes.Black;
+        this.border.Child = this.canvas;
 
-        this.DataFieldMarker.ApplyName(this.cu.Name);
-        this.ExpressionMarker.ApplyName(this.cu.Name);
-        this.VisibleMarker.ApplyName(this.cu.Name);
+        
+        this.border.Name = this.CreateUniqueId();
+        this.maskedTextBox.Name = this.textBox.Name = this.border.Name;
+        this.canvas.Name = this.border.Name;
+        this.renderSurface.Name = this.border.Name;
+
+        this.DataFieldMarker.ApplyName(this.border.Name);
+        this.ExpressionMarker.ApplyName(this.border.Name);
+        this.VisibleMarker.ApplyName(this.border.Name);
         
 
-        this.Body = this.cu;
-        base.Children.Add(this.cu);
+        this.Body = this.border;
+        base.Children.Add(this.border);
 
         
 
         this.SizeChanged += this.OnSizeChanged;
 
-        this.cw.KeyUp += this.OnTextBoxKeyUp;
-        this.cw.KeyDown += this.OnTextBoxKeyDown;
-        this.cw.TextChanged += this.OnTextBoxTextChanged;
-        this.cw.PreviewKeyDown += this.OnTextBoxPreviewKeyDown;
+        this.textBox.KeyUp += this.OnTextBoxKeyUp;
+        this.textBox.KeyDown += this.OnTextBoxKeyDown;
+        this.textBox.TextChanged += this.OnTextBoxTextChanged;
+        this.textBox.PreviewKeyDown += this.OnTextBoxPreviewKeyDown;
 
 
         base.Children.Add(this.Outline);
@@ -101,11 +101,11 @@ internal sealed class TextItemEditor : LabelElement
 
     internal override void SetBodyName(string value)
     {
-        this.cu.Name = value;
+        this.border.Name = value;
 
-        this.da.Name = this.cw.Name = this.cu.Name;
-        this.cv.Name = this.cu.Name;
-        this.cx.Name = this.cu.Name;
+        this.maskedTextBox.Name = this.textBox.Name = this.border.Name;
+        this.canvas.Name = this.border.Name;
+        this.renderSurface.Name = this.border.Name;
     }
 
 
@@ -123,34 +123,34 @@ internal sealed class TextItemEditor : LabelElement
         if (propName == EmbeddedStringLoader.GetString(381639043))
         {
             //if unitType has changed then convert all mesurements to the new unitType
-            if (this.db != null)
+            if (this.textItem != null)
             {
-                this.db.CornerRadius.BottomLeft = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.CornerRadius.BottomLeft, this.GetUnit(), 96);
-                this.db.CornerRadius.BottomRight = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.CornerRadius.BottomRight, this.GetUnit(), 96);
-                this.db.CornerRadius.TopLeft = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.CornerRadius.TopLeft, this.GetUnit(), 96);
-                this.db.CornerRadius.TopRight = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.CornerRadius.TopRight, this.GetUnit(), 96);
+                this.textItem.CornerRadius.BottomLeft = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.CornerRadius.BottomLeft, this.GetUnit(), 96);
+                this.textItem.CornerRadius.BottomRight = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.CornerRadius.BottomRight, this.GetUnit(), 96);
+                this.textItem.CornerRadius.TopLeft = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.CornerRadius.TopLeft, this.GetUnit(), 96);
+                this.textItem.CornerRadius.TopRight = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.CornerRadius.TopRight, this.GetUnit(), 96);
 
-                this.db.BorderThickness.Bottom = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.BorderThickness.Bottom, this.GetUnit(), 96);
-                this.db.BorderThickness.Left = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.BorderThickness.Left, this.GetUnit(), 96);
-                this.db.BorderThickness.Right = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.BorderThickness.Right, this.GetUnit(), 96);
-                this.db.BorderThickness.Top = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.BorderThickness.Top, this.GetUnit(), 96);
+                this.textItem.BorderThickness.Bottom = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.BorderThickness.Bottom, this.GetUnit(), 96);
+                this.textItem.BorderThickness.Left = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.BorderThickness.Left, this.GetUnit(), 96);
+                this.textItem.BorderThickness.Right = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.BorderThickness.Right, this.GetUnit(), 96);
+                this.textItem.BorderThickness.Top = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.BorderThickness.Top, this.GetUnit(), 96);
 
-                this.db.TextPadding.Bottom = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.TextPadding.Bottom, this.GetUnit(), 96);
-                this.db.TextPadding.Left = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.TextPadding.Left, this.GetUnit(), 96);
-                this.db.TextPadding.Right = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.TextPadding.Right, this.GetUnit(), 96);
-                this.db.TextPadding.Top = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.db.UnitType, this.db.TextPadding.Top, this.GetUnit(), 96);
+                this.textItem.TextPadding.Bottom = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.TextPadding.Bottom, this.GetUnit(), 96);
+                this.textItem.TextPadding.Left = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.TextPadding.Left, this.GetUnit(), 96);
+                this.textItem.TextPadding.Right = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.TextPadding.Right, this.GetUnit(), 96);
+                this.textItem.TextPadding.Top = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ConvertUnit(this.textItem.UnitType, this.textItem.TextPadding.Top, this.GetUnit(), 96);
 
-                this.db.UnitType = this.GetUnit();
+                this.textItem.UnitType = this.GetUnit();
             }
         }
         if (propName == EmbeddedStringLoader.GetString(381639035))
         {
-            this.cx.SetDpi(this.GetScaleFactor());
-            cx.InvalidateVisual();
+            this.renderSurface.SetDpi(this.GetScaleFactor());
+            renderSurface.InvalidateVisual();
         }
 
 
-        if (container is TextItemEditor && this.db != null)
+        if (container is TextItemEditor && this.textItem != null)
         {
             bool updateSize = false;
 
@@ -166,26 +166,26 @@ internal sealed class TextItemEditor : LabelElement
                 double angle = this.NormalizeAngle(GetRotationAngle());
                 SetRotationAngle(angle);
                 // The cast truncates, so a fractional canvas angle is stored rounded toward zero.
-                db.RotationAngle = (int)angle;
+                textItem.RotationAngle = (int)angle;
 
                 // 360 is treated like 0 here; any other angle stores the rotated bounding-box
                 // corner as the item position.
-                if (db.RotationAngle != 0 && db.RotationAngle != 360)
+                if (textItem.RotationAngle != 0 && textItem.RotationAngle != 360)
                 {
-                    System.Windows.Rect r = RotationMath.GetRotatedBounds(new System.Windows.Rect(GetTranslationX(), GetTranslationY(), GetBodyWidth(), GetBodyHeight()),db.RotationAngle);
-                    db.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(r.X, this.GetUnit()) - GetOriginX();
-                    db.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(r.Y, this.GetUnit()) - GetOriginY();
+                    System.Windows.Rect r = RotationMath.GetRotatedBounds(new System.Windows.Rect(GetTranslationX(), GetTranslationY(), GetBodyWidth(), GetBodyHeight()),textItem.RotationAngle);
+                    textItem.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(r.X, this.GetUnit()) - GetOriginX();
+                    textItem.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(r.Y, this.GetUnit()) - GetOriginY();
 
                 }
                 else
                 {
-                    db.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetTranslationX(), this.GetUnit()) - GetOriginX();
-                    db.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetTranslationY(), this.GetUnit()) - GetOriginY(); 
+                    textItem.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetTranslationX(), this.GetUnit()) - GetOriginX();
+                    textItem.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetTranslationY(), this.GetUnit()) - GetOriginY(); 
                 }
                 
                 
-                db.Width = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetBodyWidth(), this.GetUnit());
-                db.Height = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetBodyHeight(), this.GetUnit());
+                textItem.Width = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetBodyWidth(), this.GetUnit());
+                textItem.Height = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.PixelsToUnit(this.GetBodyHeight(), this.GetUnit());
                 
                 this.RefreshDetails();
             }
@@ -198,18 +198,18 @@ internal sealed class TextItemEditor : LabelElement
     {
         // Text at or beyond MaxLength is cut to MaxLength and the caret moved to the end. A
         // MaxLength of zero or less means no limit.
-        if (this.db.MaxLength > 0)
+        if (this.textItem.MaxLength > 0)
         {
-            if (this.cw.Text.Length >= this.db.MaxLength)
+            if (this.textBox.Text.Length >= this.textItem.MaxLength)
             {
                 // Assigning Text here raises TextChanged again. That inner pass finds the length
                 // equal to MaxLength and assigns the same text once more.
-                this.cw.Text = this.cw.Text.Substring(0, this.db.MaxLength);
-                this.cw.CaretIndex = this.cw.Text.Length;
+                this.textBox.Text = this.textBox.Text.Substring(0, this.textItem.MaxLength);
+                this.textBox.CaretIndex = this.textBox.Text.Length;
             }
         }
 
-        this.RaiseTextChanged(new Neodynamic.Windows.ThermalLabelEditor.TextChangedEventArgs(this.cw.Text));
+        this.RaiseTextChanged(new Neodynamic.Windows.ThermalLabelEditor.TextChangedEventArgs(this.textBox.Text));
     }
 
 
@@ -222,10 +222,10 @@ internal sealed class TextItemEditor : LabelElement
 
 
         // At the limit any other key is swallowed before the text box sees it.
-        if (this.db.MaxLength > 0 && this.cw.Text.Length >= this.db.MaxLength)
+        if (this.textItem.MaxLength > 0 && this.textBox.Text.Length >= this.textItem.MaxLength)
         {
-            this.cw.Text = this.cw.Text.Substring(0, this.db.MaxLength);
-            this.cw.CaretIndex = this.cw.Text.Length;
+            this.textBox.Text = this.textBox.Text.Substring(0, this.textItem.MaxLength);
+            this.textBox.CaretIndex = this.textBox.Text.Length;
             e.Handled = true;
         }
 
@@ -245,7 +245,7 @@ internal sealed class TextItemEditor : LabelElement
     private void OnTextBoxKeyUp(object sender, KeyEventArgs e)
     {
         // Modified means differing from the last committed text held in Tag.
-        this.isTextModified = (string) this.cx.Tag != this.cw.Text;
+        this.isTextModified = (string) this.renderSurface.Tag != this.textBox.Text;
         
         if (e.Key == Key.Escape)
         {
@@ -258,7 +258,7 @@ internal sealed class TextItemEditor : LabelElement
     {
         get
         {
-            return cw.Visibility == Visibility.Visible || da.Visibility == Visibility.Visible;
+            return textBox.Visibility == Visibility.Visible || maskedTextBox.Visibility == Visibility.Visible;
         }
     }
 
@@ -274,27 +274,27 @@ internal sealed class TextItemEditor : LabelElement
             this.DataFieldMarker.Visibility = System.Windows.Visibility.Collapsed;
             this.ExpressionMarker.Visibility = System.Windows.Visibility.Collapsed;
             this.VisibleMarker.Visibility = System.Windows.Visibility.Collapsed;
-            this.cx.Visibility = System.Windows.Visibility.Collapsed;
+            this.renderSurface.Visibility = System.Windows.Visibility.Collapsed;
 
-            this.cw.Visibility = System.Windows.Visibility.Collapsed;
-            this.da.Visibility = System.Windows.Visibility.Collapsed;
+            this.textBox.Visibility = System.Windows.Visibility.Collapsed;
+            this.maskedTextBox.Visibility = System.Windows.Visibility.Collapsed;
             
             // Only one box is visible at a time; the masked box is used whenever a non-blank mask
             // pattern exists.
-            if (string.IsNullOrWhiteSpace(db.InputMaskPattern))
+            if (string.IsNullOrWhiteSpace(textItem.InputMaskPattern))
             {
-                this.cw.Visibility = System.Windows.Visibility.Visible;
+                this.textBox.Visibility = System.Windows.Visibility.Visible;
                 // Focus is deferred, presumably so that it is set after the box is laid out.
-                UIElementExtensions.FocusAfterDelay(cw, 100);
+                UIElementExtensions.FocusAfterDelay(textBox, 100);
 
-                this.cw.SelectionStart = this.cw.Text.Length;
+                this.textBox.SelectionStart = this.textBox.Text.Length;
             }
             else 
             {
-                this.da.Visibility = System.Windows.Visibility.Visible;
-                UIElementExtensions.FocusAfterDelay(da, 100);
+                this.maskedTextBox.Visibility = System.Windows.Visibility.Visible;
+                UIElementExtensions.FocusAfterDelay(maskedTextBox, 100);
 
-                this.da.SelectionStart = this.da.Text.Length;
+                this.maskedTextBox.SelectionStart = this.maskedTextBox.Text.Length;
             }
         }
     }
@@ -304,16 +304,16 @@ internal sealed class TextItemEditor : LabelElement
     {
         // Committing happens only when an editor is open. The rest always runs, so calling this
         // when not editing just refreshes markers and layout.
-        if (this.cw.Visibility == Visibility.Visible || this.da.Visibility == Visibility.Visible)
+        if (this.textBox.Visibility == Visibility.Visible || this.maskedTextBox.Visibility == Visibility.Visible)
         {
             this.TransferText(true);
 
-            this.cw.Visibility = System.Windows.Visibility.Collapsed;
-            this.da.Visibility = System.Windows.Visibility.Collapsed;
+            this.textBox.Visibility = System.Windows.Visibility.Collapsed;
+            this.maskedTextBox.Visibility = System.Windows.Visibility.Collapsed;
             
         }
 
-        this.cx.Visibility = System.Windows.Visibility.Visible;
+        this.renderSurface.Visibility = System.Windows.Visibility.Visible;
 
         this.DataFieldMarker.Visibility = (this.HasDataField() ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
         this.ExpressionMarker.Visibility = ((string.IsNullOrEmpty(this.GetItem().Expression)== false) ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed);
@@ -332,43 +332,43 @@ internal sealed class TextItemEditor : LabelElement
 
     private void UpdateTextBoxLayout()
     {
-        double horPading = this.cu.Padding.Left + this.cu.Padding.Right;
-        double verPadding = this.cu.Padding.Bottom + this.cu.Padding.Top;
-        double borderBorderHorPadding = this.cu.BorderThickness.Left + this.cu.BorderThickness.Right;
-        double borderBorderVerPadding = this.cu.BorderThickness.Top + this.cu.BorderThickness.Bottom;
+        double horPading = this.border.Padding.Left + this.border.Padding.Right;
+        double verPadding = this.border.Padding.Bottom + this.border.Padding.Top;
+        double borderBorderHorPadding = this.border.BorderThickness.Left + this.border.BorderThickness.Right;
+        double borderBorderVerPadding = this.border.BorderThickness.Top + this.border.BorderThickness.Bottom;
         // The inner size excludes padding and border. Sizes are applied only when positive, so a
         // tiny body keeps the previous box size.
-        double w = this.cu.Width - horPading - borderBorderHorPadding;
-        double h = this.cu.Height - verPadding - borderBorderVerPadding;
+        double w = this.border.Width - horPading - borderBorderHorPadding;
+        double h = this.border.Height - verPadding - borderBorderVerPadding;
 
-        this.cw.SetValue(System.Windows.Controls.Canvas.LeftProperty, 0.0);
-        this.da.SetValue(System.Windows.Controls.Canvas.LeftProperty, 0.0);
+        this.textBox.SetValue(System.Windows.Controls.Canvas.LeftProperty, 0.0);
+        this.maskedTextBox.SetValue(System.Windows.Controls.Canvas.LeftProperty, 0.0);
 
-        this.cw.SetValue(System.Windows.Controls.Canvas.TopProperty, 0.0);
-        this.da.SetValue(System.Windows.Controls.Canvas.TopProperty, 0.0);
+        this.textBox.SetValue(System.Windows.Controls.Canvas.TopProperty, 0.0);
+        this.maskedTextBox.SetValue(System.Windows.Controls.Canvas.TopProperty, 0.0);
 
         if (w > 0)
         {
-            this.cw.Width = this.da.Width = w;
+            this.textBox.Width = this.maskedTextBox.Width = w;
         }
         if (h > 0)
         {
-            this.cw.Height = this.da.Height = h;
+            this.textBox.Height = this.maskedTextBox.Height = h;
         }
 
-        if (this.db != null)
+        if (this.textItem != null)
         {
-            this.cw.Padding = this.da.Padding = new System.Windows.Thickness(Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.TextPadding.Left), Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.TextPadding.Top), Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.TextPadding.Right), Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.TextPadding.Bottom));
+            this.textBox.Padding = this.maskedTextBox.Padding = new System.Windows.Thickness(Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.TextPadding.Left), Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.TextPadding.Top), Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.TextPadding.Right), Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.TextPadding.Bottom));
         }
         
 
         // A checker-style brush is used only when the item has no back color and no visible
         // border, so transparent items stay visible on the canvas.
-        if (string.IsNullOrEmpty(this.db.BackColorHex) && this.db.BackColor == Neodynamic.SDK.Printing.Color.Transparent)
+        if (string.IsNullOrEmpty(this.textItem.BackColorHex) && this.textItem.BackColor == Neodynamic.SDK.Printing.Color.Transparent)
         {
-            if (this.db.BorderColor == Neodynamic.SDK.Printing.Color.Transparent || (this.db.BorderThickness.Bottom == 0 && this.db.BorderThickness.Left == 0 && this.db.BorderThickness.Right == 0 && this.db.BorderThickness.Top == 0))
+            if (this.textItem.BorderColor == Neodynamic.SDK.Printing.Color.Transparent || (this.textItem.BorderThickness.Bottom == 0 && this.textItem.BorderThickness.Left == 0 && this.textItem.BorderThickness.Right == 0 && this.textItem.BorderThickness.Top == 0))
             {
-                this.cu.Background = ElementBrushes.CreateBorderBrush(this.cu.Width, this.cu.Height);
+                this.border.Background = ElementBrushes.CreateBorderBrush(this.border.Width, this.border.Height);
             }
         }
 
@@ -382,30 +382,30 @@ internal sealed class TextItemEditor : LabelElement
         {
             // From the masked box, text is taken only when the mask is complete; otherwise the
             // committed text becomes empty.
-            this.cx.Tag = (this.cw.Visibility == Visibility.Visible ? this.cw.Text : (this.da.MaskCompleted ? this.da.MaskProvider.ToString() : string.Empty));
+            this.renderSurface.Tag = (this.textBox.Visibility == Visibility.Visible ? this.textBox.Text : (this.maskedTextBox.MaskCompleted ? this.maskedTextBox.MaskProvider.ToString() : string.Empty));
 
             // Unmodified text is still copied to Tag, but the item and render surface are left
             // untouched.
             if (this.isTextModified)
             {
-                this.db.Text = (string)this.cx.Tag;
-                ((Neodynamic.SDK.Printing.TextItem)this.cx.GetItem()).Text = this.db.Text;
-                this.cx.InvalidateVisual();
+                this.textItem.Text = (string)this.renderSurface.Tag;
+                ((Neodynamic.SDK.Printing.TextItem)this.renderSurface.GetItem()).Text = this.textItem.Text;
+                this.renderSurface.InvalidateVisual();
             }
         }
         else
         {
-            this.da.Text = this.cw.Text = (string)this.cx.Tag;
+            this.maskedTextBox.Text = this.textBox.Text = (string)this.renderSurface.Tag;
         }
     }
 
 
     internal bool HasDataField()
     {
-        if (this.db == null)
+        if (this.textItem == null)
             return false;
 
-        return !string.IsNullOrEmpty(this.db.DataField);
+        return !string.IsNullOrEmpty(this.textItem.DataField);
     }
 
 
@@ -422,11 +422,11 @@ internal sealed class TextItemEditor : LabelElement
         // angles use smoothing. The int cast means 90.5 counts as a right angle.
         if ((int)value % 90 == 0)
         {
-            RenderOptions.SetBitmapScalingMode(this.cx, BitmapScalingMode.NearestNeighbor);
+            RenderOptions.SetBitmapScalingMode(this.renderSurface, BitmapScalingMode.NearestNeighbor);
         }
         else
         {
-            RenderOptions.SetBitmapScalingMode(this.cx, BitmapScalingMode.HighQuality);
+            RenderOptions.SetBitmapScalingMode(this.renderSurface, BitmapScalingMode.HighQuality);
         }
     }
 
@@ -451,9 +451,9 @@ internal sealed class TextItemEditor : LabelElement
     {
         base.SetItem(value);
 
-        this.db = null;
-        // db is null whenever the item is not a TextItem. Most members below assume it is set.
-        this.db = this.GetItem() as Neodynamic.SDK.Printing.TextItem;
+        this.textItem = null;
+        // textItem is null whenever the item is not a TextItem. Most members below assume it is set.
+        this.textItem = this.GetItem() as Neodynamic.SDK.Printing.TextItem;
 
     }
 
@@ -462,204 +462,204 @@ internal sealed class TextItemEditor : LabelElement
     {
         base.UpdateTooltipText();
 
-        if (this.db != null)
+        if (this.textItem != null)
         {
             // Printer-native fonts are always laid out left to right, justified alignment falls
             // back to left, and they never wrap or take returns.
-            if (this.db.Font.IsNativePrinterFont)
+            if (this.textItem.Font.IsNativePrinterFont)
             {
-                this.cw.FlowDirection = System.Windows.FlowDirection.LeftToRight;
+                this.textBox.FlowDirection = System.Windows.FlowDirection.LeftToRight;
             }
             else
             {
-                this.cw.FlowDirection = (this.db.RightToLeft) ? System.Windows.FlowDirection.RightToLeft : System.Windows.FlowDirection.LeftToRight;
+                this.textBox.FlowDirection = (this.textItem.RightToLeft) ? System.Windows.FlowDirection.RightToLeft : System.Windows.FlowDirection.LeftToRight;
             }
-            this.da.FlowDirection = this.cw.FlowDirection;
+            this.maskedTextBox.FlowDirection = this.textBox.FlowDirection;
 
-            this.cw.TextAlignment = Neodynamic.Windows.ThermalLabelEditor.FontUtils.ToWpfTextAlignment(this.db.TextAlignment);
+            this.textBox.TextAlignment = Neodynamic.Windows.ThermalLabelEditor.FontUtils.ToWpfTextAlignment(this.textItem.TextAlignment);
             
-            if (this.db.Font.IsNativePrinterFont && this.cw.TextAlignment == System.Windows.TextAlignment.Justify)
+            if (this.textItem.Font.IsNativePrinterFont && this.textBox.TextAlignment == System.Windows.TextAlignment.Justify)
             {
-                this.cw.TextAlignment = System.Windows.TextAlignment.Left;
+                this.textBox.TextAlignment = System.Windows.TextAlignment.Left;
             }
-            this.da.TextAlignment = this.cw.TextAlignment;
+            this.maskedTextBox.TextAlignment = this.textBox.TextAlignment;
 
             
-            if (!string.IsNullOrWhiteSpace(db.InputMaskPattern))
+            if (!string.IsNullOrWhiteSpace(textItem.InputMaskPattern))
             {
-                da.Mask = db.InputMaskPattern;
-                da.PromptChar = db.InputMaskPromptChar;
+                maskedTextBox.Mask = textItem.InputMaskPattern;
+                maskedTextBox.PromptChar = textItem.InputMaskPromptChar;
                 // The text is cut to the mask length before assignment. If it still does not
                 // complete the mask, both the item text and the box are cleared.
-                if (!string.IsNullOrEmpty(this.db.Text) && this.db.Text.Length > da.TextMask.Length)
+                if (!string.IsNullOrEmpty(this.textItem.Text) && this.textItem.Text.Length > maskedTextBox.TextMask.Length)
                 {
-                    this.db.Text = this.db.Text.Substring(0, da.TextMask.Length);
+                    this.textItem.Text = this.textItem.Text.Substring(0, maskedTextBox.TextMask.Length);
                 }
 
-                da.Text = this.db.Text;
+                maskedTextBox.Text = this.textItem.Text;
 
-                if (!da.MaskCompleted)
+                if (!maskedTextBox.MaskCompleted)
                 {
-                    this.db.Text = da.Text = string.Empty;
+                    this.textItem.Text = maskedTextBox.Text = string.Empty;
                 }
             }
             
 
-            this.cw.FontFamily = Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToFontFamily(this.db.Font);
+            this.textBox.FontFamily = Neodynamic.Windows.ThermalLabelEditor.FontUtils.ConvertToFontFamily(this.textItem.Font);
             
             
-            if (this.db.Font.IsNativePrinterFont)
+            if (this.textItem.Font.IsNativePrinterFont)
             {
-                this.cw.FontSize = Neodynamic.Windows.ThermalLabelEditor.FontUtils.GetStandardFontSize(this.db.Font);
-                this.cw.FontStyle = System.Windows.FontStyles.Normal;
-                this.cw.TextDecorations.Clear();
-                this.cw.TextWrapping = System.Windows.TextWrapping.NoWrap;
+                this.textBox.FontSize = Neodynamic.Windows.ThermalLabelEditor.FontUtils.GetStandardFontSize(this.textItem.Font);
+                this.textBox.FontStyle = System.Windows.FontStyles.Normal;
+                this.textBox.TextDecorations.Clear();
+                this.textBox.TextWrapping = System.Windows.TextWrapping.NoWrap;
 
-                da.AcceptsReturn = this.cw.AcceptsReturn = false;
+                maskedTextBox.AcceptsReturn = this.textBox.AcceptsReturn = false;
 
-                this.cx.Tag = this.db.Text;
+                this.renderSurface.Tag = this.textItem.Text;
                 
             }
             else
             {
-                this.cw.FontSize = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.FontUnitToPixels(this.db.Font.Unit, this.db.Font.Size);
-                this.cw.FontWeight = ((this.db.Font.Bold) ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal);
-                this.cw.FontStyle = ((this.db.Font.Italic) ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal);
+                this.textBox.FontSize = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.FontUnitToPixels(this.textItem.Font.Unit, this.textItem.Font.Size);
+                this.textBox.FontWeight = ((this.textItem.Font.Bold) ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Normal);
+                this.textBox.FontStyle = ((this.textItem.Font.Italic) ? System.Windows.FontStyles.Italic : System.Windows.FontStyles.Normal);
 
-                this.cw.TextDecorations.Clear();
-                if (this.db.Font.Strikeout)
+                this.textBox.TextDecorations.Clear();
+                if (this.textItem.Font.Strikeout)
                 {
-                    this.cw.TextDecorations.Add(System.Windows.TextDecorations.Strikethrough);
+                    this.textBox.TextDecorations.Add(System.Windows.TextDecorations.Strikethrough);
                 }
-                if (this.db.Font.Underline)
+                if (this.textItem.Font.Underline)
                 {
-                    this.cw.TextDecorations.Add(System.Windows.TextDecorations.Underline);
+                    this.textBox.TextDecorations.Add(System.Windows.TextDecorations.Underline);
                 }
 
-                this.cw.TextWrapping = ((this.db.Multiline) ? TextWrapping.Wrap : TextWrapping.NoWrap);
+                this.textBox.TextWrapping = ((this.textItem.Multiline) ? TextWrapping.Wrap : TextWrapping.NoWrap);
                                     
-                da.AcceptsReturn = this.cw.AcceptsReturn = this.db.Multiline;
+                maskedTextBox.AcceptsReturn = this.textBox.AcceptsReturn = this.textItem.Multiline;
 
-                this.cx.Tag = this.db.Text;
+                this.renderSurface.Tag = this.textItem.Text;
                 
             }
 
             if (IsInEditingMode)
             {
-                if (cw.Visibility == Visibility.Visible)
+                if (textBox.Visibility == Visibility.Visible)
                 {
                     // The caret is clamped to the new text length so it stays in range when the
                     // text shrinks.
-                    var caretIndex = Math.Min(this.cw.CaretIndex, (this.db.Text ?? String.Empty).Length);
+                    var caretIndex = Math.Min(this.textBox.CaretIndex, (this.textItem.Text ?? String.Empty).Length);
 
-                    this.cw.Text = db.Text;
-                    this.cw.CaretIndex = caretIndex;
+                    this.textBox.Text = textItem.Text;
+                    this.textBox.CaretIndex = caretIndex;
                 }
-                else if (da.Visibility == Visibility.Visible)
+                else if (maskedTextBox.Visibility == Visibility.Visible)
                 {
-                    da.Text = db.Text;
+                    maskedTextBox.Text = textItem.Text;
                 }
             }
             
 
             // The masked box mirrors every font setting of the plain box, so these copies must
             // follow all changes to the plain box.
-            this.da.FontFamily = this.cw.FontFamily;
-            this.da.FontSize = this.cw.FontSize;
-            this.da.FontWeight = this.cw.FontWeight;
-            this.da.FontStyle = this.cw.FontStyle;
-            this.da.TextDecorations = this.cw.TextDecorations;
-            this.da.TextWrapping = this.cw.TextWrapping;
+            this.maskedTextBox.FontFamily = this.textBox.FontFamily;
+            this.maskedTextBox.FontSize = this.textBox.FontSize;
+            this.maskedTextBox.FontWeight = this.textBox.FontWeight;
+            this.maskedTextBox.FontStyle = this.textBox.FontStyle;
+            this.maskedTextBox.TextDecorations = this.textBox.TextDecorations;
+            this.maskedTextBox.TextWrapping = this.textBox.TextWrapping;
             
             //temp copy itemsDataField, mask and counterstep for this calcs
-            string itemDataField = this.db.DataField;
+            string itemDataField = this.textItem.DataField;
             // DataField, Mask and CounterStep are cleared for the auto-size and render pass below,
             // then restored further down. Any early return between here and the restore would
             // leave the item stripped of them.
-            this.db.DataField = String.Empty;
+            this.textItem.DataField = String.Empty;
 
-            string itemMask = this.db.Mask;
-            this.db.Mask = String.Empty;
+            string itemMask = this.textItem.Mask;
+            this.textItem.Mask = String.Empty;
 
-            int itemCounterStep = this.db.CounterStep;
-            this.db.CounterStep = 0;
+            int itemCounterStep = this.textItem.CounterStep;
+            this.textItem.CounterStep = 0;
 
             //check to see if .Text is set to a valid value and not to any variable (data-fields, mask or counter).
             //Set a placeholder text if there is a variable being used so the getAutoSize functions can calculate the
             //size. This is usefull when loading a stored label definition and showing it at Desingtime
             //in the Editor  
-            string itemText = this.db.Text;
+            string itemText = this.textItem.Text;
 
             bool modifTextAssHack = false;
 
             // GetAutoSize and ToPixels below assume the item is in the editor's current unit.
-            this.db.UnitType = this.GetUnit();
+            this.textItem.UnitType = this.GetUnit();
 
             bool setAutoSize = false;
 
-            if (this.db.Sizing == TextSizing.AutoSize)
+            if (this.textItem.Sizing == TextSizing.AutoSize)
             {
                 // An auto-sized item whose text comes from a data field, mask or counter may have
                 // empty Text. Placeholder text is set here so GetAutoSize has something to
                 // measure; it is put back after rendering.
                 if((!String.IsNullOrEmpty(itemDataField) || !String.IsNullOrEmpty(itemMask) || itemCounterStep != 0) && String.IsNullOrEmpty(itemText))
                 {
-                    this.db.Text = (String.IsNullOrEmpty(itemDataField) ? EmbeddedStringLoader.GetString(381633293) : string.Concat(EmbeddedStringLoader.GetString(381633309), itemDataField, EmbeddedStringLoader.GetString(381633301)));
+                    this.textItem.Text = (String.IsNullOrEmpty(itemDataField) ? EmbeddedStringLoader.GetString(381633293) : string.Concat(EmbeddedStringLoader.GetString(381633309), itemDataField, EmbeddedStringLoader.GetString(381633301)));
                     modifTextAssHack = true;
                 }
 
-                double currentWidth = this.db.Width;
-                double currentHeight = this.db.Height;
+                double currentWidth = this.textItem.Width;
+                double currentHeight = this.textItem.Height;
 
-                this.db.GetAutoSize(0, true);
+                this.textItem.GetAutoSize(0, true);
 
                 // If GetAutoSize yields a zero or negative size, the previous size is kept so the
                 // element does not collapse.
-                if (this.db.Width <= 0 || this.db.Height <= 0) {  this.db.Width = currentWidth; this.db.Height = currentHeight; }
+                if (this.textItem.Width <= 0 || this.textItem.Height <= 0) {  this.textItem.Width = currentWidth; this.textItem.Height = currentHeight; }
 
 
                 if (this.GetOrderIndex() > -1)
                 {
-                    this.db.X = Math.Round(this.db.X, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
-                    this.db.Y = Math.Round(this.db.Y, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
-                    double w = Math.Round(this.db.Width, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
-                    if ((this.db.Width - w) > 0)
+                    this.textItem.X = Math.Round(this.textItem.X, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
+                    this.textItem.Y = Math.Round(this.textItem.Y, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
+                    double w = Math.Round(this.textItem.Width, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
+                    if ((this.textItem.Width - w) > 0)
                     {
                         w = w + (double)1 / Math.Pow(10,this.GetOrderIndex()) ;
                     }
-                    this.db.Width = w;
-                    double h = Math.Round(this.db.Height, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
-                    if ((this.db.Height - h) > 0)
+                    this.textItem.Width = w;
+                    double h = Math.Round(this.textItem.Height, this.GetOrderIndex(), MidpointRounding.AwayFromZero);
+                    if ((this.textItem.Height - h) > 0)
                     {
                         h = h + (double)1 / Math.Pow(10,this.GetOrderIndex());
                     }
-                    this.db.Height = h;
+                    this.textItem.Height = h;
                 }
 
                 setAutoSize = true;
             }
 
-            this.cx.Width = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.Width);
-            this.cx.Height = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.Height);
+            this.renderSurface.Width = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.Width);
+            this.renderSurface.Height = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.Height);
 
             // IsDesignTime is raised only around cloning and rendering the copy. The clone
             // captures it, while the live item is left with it false.
-            this.db.IsDesignTime = true;
-            this.cx.SetItem(this.db.Clone());
-            this.cx.SetDpi(this.GetScaleFactor());
-            cx.InvalidateVisual();
-            this.db.IsDesignTime = false;
+            this.textItem.IsDesignTime = true;
+            this.renderSurface.SetItem(this.textItem.Clone());
+            this.renderSurface.SetDpi(this.GetScaleFactor());
+            renderSurface.InvalidateVisual();
+            this.textItem.IsDesignTime = false;
 
 
             // Restores the empty text only when a placeholder was injected, so real text is never
             // overwritten.
-            if (modifTextAssHack) this.db.Text = itemText;
+            if (modifTextAssHack) this.textItem.Text = itemText;
 
 
             //restore temp DataField, mask and counterstep
-            this.db.DataField = itemDataField; 
-            this.db.Mask = itemMask;
-            this.db.CounterStep = itemCounterStep;
+            this.textItem.DataField = itemDataField; 
+            this.textItem.Mask = itemMask;
+            this.textItem.CounterStep = itemCounterStep;
 
 
             // Raised through base so this class's override does not run again and flag the text as
@@ -667,43 +667,43 @@ internal sealed class TextItemEditor : LabelElement
             if (setAutoSize) base.RaisePropertyChanged(this, EmbeddedStringLoader.GetString(381639063));
 
             
-            double w2 = this.cx.Width;
-            this.cu.Width = w2;
+            double w2 = this.renderSurface.Width;
+            this.border.Width = w2;
             base.Width = w2;
 
             
-            double h2 = this.cx.Height;
-            this.cu.Height = h2;
+            double h2 = this.renderSurface.Height;
+            this.border.Height = h2;
             base.Height = h2;
             
 
 
-            this.Rotation.Angle = this.db.RotationAngle;
+            this.Rotation.Angle = this.textItem.RotationAngle;
             
 
             //update the translation taking care of RotationAngle.
             //The RotationAngle needs some modification because it's always rotates clockwise beting the design area (left,right,top,bottom) as the pivote.
             //All we need is to rotate it so it can be located inside the design area
-            if(this.db.RotationAngle != 0)
+            if(this.textItem.RotationAngle != 0)
             {
-                System.Windows.Rect nr = RotationMath.GetRotatedBounds(new System.Windows.Rect(this.db.X, this.db.Y, this.db.Width,this.db.Height),this.db.RotationAngle);
+                System.Windows.Rect nr = RotationMath.GetRotatedBounds(new System.Windows.Rect(this.textItem.X, this.textItem.Y, this.textItem.Width,this.textItem.Height),this.textItem.RotationAngle);
 
-                this.Translation.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.X + this.GetOriginX()+ (nr.Width - (double)this.db.Width) / 2);
-                this.Translation.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.Y + this.GetOriginY() + (nr.Height - (double)this.db.Height) / 2);
+                this.Translation.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.X + this.GetOriginX()+ (nr.Width - (double)this.textItem.Width) / 2);
+                this.Translation.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.Y + this.GetOriginY() + (nr.Height - (double)this.textItem.Height) / 2);
             }
             else
             {
-                this.Translation.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.X + this.GetOriginX());
-                this.Translation.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.db.Y + this.GetOriginY());
+                this.Translation.X = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.X + this.GetOriginX());
+                this.Translation.Y = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(this.GetUnit(), this.textItem.Y + this.GetOriginY());
 
             }
 
 
-            if (string.IsNullOrEmpty(this.db.BackColorHex) && this.db.BackColor == Neodynamic.SDK.Printing.Color.Transparent)
+            if (string.IsNullOrEmpty(this.textItem.BackColorHex) && this.textItem.BackColor == Neodynamic.SDK.Printing.Color.Transparent)
             {
-                if (this.db.BorderColor == Neodynamic.SDK.Printing.Color.Transparent || (this.db.BorderThickness.Bottom == 0 && this.db.BorderThickness.Left == 0 && this.db.BorderThickness.Right == 0 && this.db.BorderThickness.Top == 0))
+                if (this.textItem.BorderColor == Neodynamic.SDK.Printing.Color.Transparent || (this.textItem.BorderThickness.Bottom == 0 && this.textItem.BorderThickness.Left == 0 && this.textItem.BorderThickness.Right == 0 && this.textItem.BorderThickness.Top == 0))
                 {
-                    this.cu.Background = ElementBrushes.CreateBorderBrush(this.GetBodyWidth(), this.GetBodyHeight());
+                    this.border.Background = ElementBrushes.CreateBorderBrush(this.GetBodyWidth(), this.GetBodyHeight());
                 }
             }
 
@@ -720,9 +720,9 @@ internal sealed class TextItemEditor : LabelElement
 
     protected internal override Neodynamic.SDK.Printing.Item ToItemUnits(Neodynamic.SDK.Printing.UnitType unitType, int decimals)
     {
-        if (this.db != null)
+        if (this.textItem != null)
         {
-            Neodynamic.SDK.Printing.TextItem item = this.db.Clone() as Neodynamic.SDK.Printing.TextItem;
+            Neodynamic.SDK.Printing.TextItem item = this.textItem.Clone() as Neodynamic.SDK.Printing.TextItem;
             double newRAngle = GetRotationAngle();
 
             // The angle is snapped to a multiple of GetDecimalPlaces() before normalizing.
@@ -777,7 +777,7 @@ internal sealed class TextItemEditor : LabelElement
 
             // The text comes from the render surface's Tag, which holds the last committed text
             // rather than what is currently typed.
-            item.Text = (string)this.cx.Tag;
+            item.Text = (string)this.renderSurface.Tag;
             
             return item;
         }
@@ -792,13 +792,13 @@ internal sealed class TextItemEditor : LabelElement
     {
         // Lock-free add: retried until no other thread has replaced the handler between the read
         // and the swap.
-        Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler1 = this.dc;
+        Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler1 = this.textChanged;
         Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler2;
         do
         {
             handler2 = handler1;
             Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler3 = (Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler)System.Delegate.Combine(handler2, d);
-            handler1 = System.Threading.Interlocked.CompareExchange<Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler>(ref dc, handler3, handler2);
+            handler1 = System.Threading.Interlocked.CompareExchange<Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler>(ref textChanged, handler3, handler2);
         } while ((object)handler1 != (object)handler2);
     }
 
@@ -806,22 +806,22 @@ internal sealed class TextItemEditor : LabelElement
     public void RemoveTextChanged(Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler d)
     {
         // Lock-free remove with the same retry loop as AddTextChanged.
-        Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler1 = this.dc;
+        Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler1 = this.textChanged;
         Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler2;
         do
         {
             handler2 = handler1;
             Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler handler3 = (Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler)System.Delegate.Remove(handler2, d);
-            handler1 = System.Threading.Interlocked.CompareExchange<Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler>(ref dc, handler3, handler2);
+            handler1 = System.Threading.Interlocked.CompareExchange<Neodynamic.Windows.ThermalLabelEditor.TextChangedEventHandler>(ref textChanged, handler3, handler2);
         } while ((object)handler1 != (object)handler2);
     }
 
     protected void RaiseTextChanged(Neodynamic.Windows.ThermalLabelEditor.TextChangedEventArgs e)
     {
-        if (this.dc != null)
+        if (this.textChanged != null)
         {
             // The sender is the TextItem, not this editor.
-            this.dc(this.db, e);
+            this.textChanged(this.textItem, e);
         }
     }
 
