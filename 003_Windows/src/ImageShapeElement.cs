@@ -109,9 +109,9 @@ internal sealed class ImageShapeElement : LabelElement
                 // Frozen geometry can be shared, so Resize and copies reuse it without cloning.
                 if (geometry.CanFreeze)
                     geometry.Freeze();
-                _geometry = (Geometry)geometry;
+                _geometry = geometry;
                 _image = null;
-                DataToShape((Geometry)geometry, _color);
+                DataToShape(geometry, _color);
                 return;
             }
             catch

@@ -407,7 +407,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
             if (this.GetItem().ReadOnly)
             {
                 // item read-only property
-                ((SWC.ContentControl)ReadOnlyMarker.GetToolTip()).Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformReadOnlyItem");
+                ReadOnlyMarker.GetToolTip().Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformReadOnlyItem");
 
                 // Positions are divided by the scale factor because the marker's own transform
                 // shrinks it by the same factor. Example: anchor 120, second slot, scale 1 gives
@@ -423,7 +423,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
             if (!this.GetItem().Visible)
             {
                 // item visible property 
-                ((SWC.ContentControl)VisibleMarker.GetToolTip()).Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformInvisibleItem");
+                VisibleMarker.GetToolTip().Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformInvisibleItem");
 
                 this.VisibleMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset * totalPopupsVisible) / GetScaleFactor());
                 this.VisibleMarker.SetValue(SWC.Canvas.TopProperty, y / GetScaleFactor());
@@ -436,7 +436,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
             if (!string.IsNullOrWhiteSpace(this.GetItem().Comments))
             {
                 // item Comments
-                ((SWC.ContentControl)CommentsMarker.GetToolTip()).Content = this.GetItem().Comments;
+                CommentsMarker.GetToolTip().Content = this.GetItem().Comments;
 
                 this.CommentsMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset * totalPopupsVisible) / GetScaleFactor());
                 this.CommentsMarker.SetValue(SWC.Canvas.TopProperty, y / GetScaleFactor());
@@ -449,7 +449,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
             if (!this.GetItem().Editable)
             {
                 // item editable property 
-                ((SWC.ContentControl)EditableMarker.GetToolTip()).Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformUnEditableItem");
+                EditableMarker.GetToolTip().Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformUnEditableItem");
 
                 this.EditableMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset * totalPopupsVisible) / GetScaleFactor());
                 this.EditableMarker.SetValue(SWC.Canvas.TopProperty, y / GetScaleFactor());
@@ -462,7 +462,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
             if (this.GetItem().Locked)
             {
                 // item locked property
-                ((SWC.ContentControl)LockedMarker.GetToolTip()).Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformLockedItem");
+                LockedMarker.GetToolTip().Content = Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformLockedItem");
 
                 this.LockedMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset * totalPopupsVisible) / GetScaleFactor());
                 this.LockedMarker.SetValue(SWC.Canvas.TopProperty, y / GetScaleFactor());
@@ -475,7 +475,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
             if (!string.IsNullOrWhiteSpace(this.GetItem().DataField))
             {
                 // item data field
-                ((SWC.ContentControl)DataFieldMarker.GetToolTip()).Content = this.GetItem().DataField;
+                DataFieldMarker.GetToolTip().Content = this.GetItem().DataField;
 
                 this.DataFieldMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset * totalPopupsVisible) / GetScaleFactor());
                 this.DataFieldMarker.SetValue(SWC.Canvas.TopProperty, y / GetScaleFactor());
@@ -488,7 +488,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
             if (!string.IsNullOrWhiteSpace(this.GetItem().Expression))
             {
                 // item text expression 
-                ((SWC.ContentControl)ExpressionMarker.GetToolTip()).Content = this.GetItem().Expression;
+                ExpressionMarker.GetToolTip().Content = this.GetItem().Expression;
 
                 this.ExpressionMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset * totalPopupsVisible) / GetScaleFactor());
                 this.ExpressionMarker.SetValue(SWC.Canvas.TopProperty, y / GetScaleFactor());
@@ -505,7 +505,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
                 string reason = null;
                 if (((BarcodeItem)this.GetItem()).PrintAsResidentElementIsSupported(out reason))
                 {
-                    ((SWC.ContentControl)ResidentMarker.GetToolTip()).Content =
+                    ResidentMarker.GetToolTip().Content =
                         $"{((char)29).ToString()}A{Neodynamic.SDK.Printing.ThermalLabel.I18N.GetResourceString("winformRFUI")}";
 
                     this.ResidentMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset) / GetScaleFactor());
@@ -517,7 +517,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
                 }
                 else
                 {
-                    ((SWC.ContentControl)ResidentErrorMarker.GetToolTip()).Content = reason;
+                    ResidentErrorMarker.GetToolTip().Content = reason;
 
                     this.ResidentErrorMarker.SetValue(SWC.Canvas.LeftProperty, (marginOffset - offset) / GetScaleFactor());
                     this.ResidentErrorMarker.SetValue(SWC.Canvas.TopProperty, (this.Height * GetScaleFactor() - offset) / GetScaleFactor());
@@ -701,7 +701,7 @@ internal abstract class LabelElement : SWC.Canvas, INotifyPropertyChanged
 
         tooltip += $"{((char)29).ToString()}ZOrder{((char)29).ToString()}{this.GetStackOrder()}";
 
-        ((SWC.ContentControl)this.TipContent).Content = tooltip;
+        this.TipContent.Content = tooltip;
     }
 
     protected internal virtual void RefreshDetails()

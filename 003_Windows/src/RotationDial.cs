@@ -254,7 +254,7 @@ internal class RotationDial : Grid
 		rotateTransform.Angle = rotationAngle;
 		// One inverse transform instance is shared by all eight handles; it is rebuilt on every
 		// angle change.
-		MatrixTransform renderTransform = ((GeneralTransform)rotateTransform).Inverse as MatrixTransform;
+		MatrixTransform renderTransform = rotateTransform.Inverse as MatrixTransform;
 		bottomCenterHandle.RenderTransform = renderTransform;
 		bottomLeftHandle.RenderTransform = renderTransform;
 		bottomRightHandle.RenderTransform = renderTransform;

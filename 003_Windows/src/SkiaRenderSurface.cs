@@ -195,7 +195,7 @@ internal sealed class SkiaRenderSurface : FrameworkElement
 		})
 		using (SKPaint sKPaint2 = new SKPaint
 		{
-			Color = new SKColor((byte)200, 0, 0, (byte)180),
+			Color = new SKColor(200, 0, 0, 180),
 			Style = SKPaintStyle.Stroke,
 			StrokeWidth = 1f,
 			IsAntialias = true
@@ -203,7 +203,7 @@ internal sealed class SkiaRenderSurface : FrameworkElement
 		{
 			// The rectangle is inset by half a pixel so the 1-pixel stroke lands on whole pixels
 			// and stays inside the bitmap.
-			SKRect sKRect = new SKRect(0.5f, 0.5f, (float)width - 0.5f, (float)height - 0.5f);
+			SKRect sKRect = new SKRect(0.5f, 0.5f, width - 0.5f, height - 0.5f);
 			canvas.DrawRect(sKRect, sKPaint);
 			canvas.DrawRect(sKRect, sKPaint2);
 			canvas.DrawLine(sKRect.Left, sKRect.Top, sKRect.Right, sKRect.Bottom, sKPaint2);
@@ -318,13 +318,13 @@ internal sealed class ShapeLabelElement : LabelElement
 	{
 		string name = CreateUniqueId();
 		border = new System.Windows.Controls.Border();
-		((System.Windows.FrameworkElement)border).Name = name;
+		border.Name = name;
 		Body = border;
 		base.Children.Add(border);
 		border.Background = System.Windows.Media.Brushes.Transparent;
 		border.BorderThickness = new System.Windows.Thickness(1.0);
 		border.BorderBrush = System.Windows.Media.Brushes.Silver;
-		((System.Windows.UIElement)path).IsHitTestVisible = false;
+		path.IsHitTestVisible = false;
 		base.Children.Add(DataFieldMarker);
 		base.Children.Add(LockedMarker);
 		base.Children.Add(EditableMarker);
@@ -389,7 +389,7 @@ internal sealed class ShapeLabelElement : LabelElement
 				// A frozen geometry can be shared, and SetSize can reapply it.
 				if (parsedGeometry.CanFreeze)
 				{
-					((System.Windows.Freezable)parsedGeometry).Freeze();
+					parsedGeometry.Freeze();
 				}
 				geometry = parsedGeometry;
 				bitmapImage = null;
@@ -407,13 +407,13 @@ internal sealed class ShapeLabelElement : LabelElement
 			image.BeginInit();
 			image.UriSource = new Uri(Path.GetFullPath(imagePath));
 			image.EndInit();
-			((System.Windows.Freezable)image).Freeze();
+			image.Freeze();
 			geometry = null;
 			bitmapImage = image;
 			ApplyImage(image);
 			// The body takes the image's pixel dimensions, not its DPI-adjusted size.
-			SetBodyWidth(((System.Windows.Media.Imaging.BitmapSource)image).PixelWidth);
-			SetBodyHeight(((System.Windows.Media.Imaging.BitmapSource)image).PixelHeight);
+			SetBodyWidth(image.PixelWidth);
+			SetBodyHeight(image.PixelHeight);
 		}
 		else
 		{
@@ -424,13 +424,13 @@ internal sealed class ShapeLabelElement : LabelElement
 
 	private void ApplyImage(System.Windows.Media.Imaging.BitmapImage img)
 	{
-		((System.Windows.Controls.Decorator)border).Child = null;
+		border.Child = null;
 		System.Windows.Media.ImageBrush imageBrush = new System.Windows.Media.ImageBrush(img);
-		((System.Windows.Media.TileBrush)imageBrush).AlignmentY = System.Windows.Media.AlignmentY.Center;
-		((System.Windows.Media.TileBrush)imageBrush).AlignmentX = System.Windows.Media.AlignmentX.Center;
-		((System.Windows.Media.TileBrush)imageBrush).Stretch = System.Windows.Media.Stretch.Fill;
-		((System.Windows.Media.TileBrush)imageBrush).TileMode = System.Windows.Media.TileMode.None;
-		((System.Windows.Freezable)imageBrush).Freeze();
+		imageBrush.AlignmentY = System.Windows.Media.AlignmentY.Center;
+		imageBrush.AlignmentX = System.Windows.Media.AlignmentX.Center;
+		imageBrush.Stretch = System.Windows.Media.Stretch.Fill;
+		imageBrush.TileMode = System.Windows.Media.TileMode.None;
+		imageBrush.Freeze();
 		border.Background = imageBrush;
 		border.BorderThickness = new System.Windows.Thickness(0.0);
 	}
@@ -439,15 +439,15 @@ internal sealed class ShapeLabelElement : LabelElement
 	{
 		path.Data = geometry;
 		System.Windows.Media.SolidColorBrush solidColorBrush = new System.Windows.Media.SolidColorBrush(fillColor);
-		if (((System.Windows.Freezable)solidColorBrush).CanFreeze)
+		if (solidColorBrush.CanFreeze)
 		{
-			((System.Windows.Freezable)solidColorBrush).Freeze();
+			solidColorBrush.Freeze();
 		}
-		((System.Windows.Shapes.Shape)path).Fill = solidColorBrush;
-		((System.Windows.Shapes.Shape)path).Stretch = System.Windows.Media.Stretch.Fill;
+		path.Fill = solidColorBrush;
+		path.Stretch = System.Windows.Media.Stretch.Fill;
 		border.Background = System.Windows.Media.Brushes.Transparent;
 		border.BorderThickness = new System.Windows.Thickness(0.0);
-		((System.Windows.Controls.Decorator)border).Child = path;
+		border.Child = path;
 	}
 
 	internal void SetSize(double newSize)
@@ -509,7 +509,7 @@ internal sealed class ShapeLabelElement : LabelElement
 				System.Windows.Media.Geometry parsedGeometry = System.Windows.Media.Geometry.Parse(useDefaultGeometry ? EmbeddedStringLoader.GetString(381639903) : geometryData);
 				if (parsedGeometry.CanFreeze)
 				{
-					((System.Windows.Freezable)parsedGeometry).Freeze();
+					parsedGeometry.Freeze();
 				}
 				geometry = parsedGeometry;
 				ApplyGeometry(parsedGeometry, fillColor);
@@ -534,8 +534,8 @@ internal sealed class ShapeLabelElement : LabelElement
 		}
 		// The returned copy is placed at the origin. The editor's own item keeps its position.
 		Neodynamic.SDK.Printing.LiteralItem literalItem = (GetItem().Clone() as Neodynamic.SDK.Printing.LiteralItem);
-		((Neodynamic.SDK.Printing.Item)literalItem).X = 0.0;
-		((Neodynamic.SDK.Printing.Item)literalItem).Y = 0.0;
+		literalItem.X = 0.0;
+		literalItem.Y = 0.0;
 		return literalItem;
 	}
 
@@ -616,14 +616,14 @@ internal sealed class ColoredBorder : System.Windows.Controls.Border
 	public void SetColors(System.Windows.Media.Color fillColor, System.Windows.Media.Color borderColor, double radius)
 	{
 		System.Windows.Media.SolidColorBrush solidColorBrush = new System.Windows.Media.SolidColorBrush(fillColor);
-		if (((System.Windows.Freezable)solidColorBrush).CanFreeze)
+		if (solidColorBrush.CanFreeze)
 		{
-			((System.Windows.Freezable)solidColorBrush).Freeze();
+			solidColorBrush.Freeze();
 		}
 		System.Windows.Media.SolidColorBrush solidColorBrush2 = new System.Windows.Media.SolidColorBrush(borderColor);
-		if (((System.Windows.Freezable)solidColorBrush2).CanFreeze)
+		if (solidColorBrush2.CanFreeze)
 		{
-			((System.Windows.Freezable)solidColorBrush2).Freeze();
+			solidColorBrush2.Freeze();
 		}
 		base.Background = solidColorBrush;
 		base.BorderBrush = solidColorBrush2;
@@ -646,9 +646,9 @@ internal sealed class ExpressionIcon : IconCanvasBase
 		if (string.IsNullOrWhiteSpace(ThermalLabelEditor.IconExpressionOverride))
 		{
 			System.Windows.Media.SolidColorBrush solidColorBrush = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(byte.MaxValue, 242, 230, byte.MaxValue));
-			((System.Windows.Freezable)solidColorBrush).Freeze();
+			solidColorBrush.Freeze();
 			System.Windows.Media.SolidColorBrush solidColorBrush2 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(byte.MaxValue, 217, 179, byte.MaxValue));
-			((System.Windows.Freezable)solidColorBrush2).Freeze();
+			solidColorBrush2.Freeze();
 			System.Windows.Media.SolidColorBrush border = System.Windows.Media.Brushes.Black;
 			GetToolTip().SetAllBrushes(solidColorBrush, solidColorBrush2, border);
 		}
@@ -667,11 +667,11 @@ internal sealed class PrintErrorIcon : IconCanvasBase
 		if (string.IsNullOrWhiteSpace(ThermalLabelEditor.IconPrintAsResidentElementErrorOverride))
 		{
 			System.Windows.Media.SolidColorBrush solidColorBrush = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(byte.MaxValue, 252, 213, 213));
-			((System.Windows.Freezable)solidColorBrush).Freeze();
+			solidColorBrush.Freeze();
 			System.Windows.Media.SolidColorBrush solidColorBrush2 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(byte.MaxValue, byte.MaxValue, 151, 151));
-			((System.Windows.Freezable)solidColorBrush2).Freeze();
+			solidColorBrush2.Freeze();
 			System.Windows.Media.SolidColorBrush solidColorBrush3 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(byte.MaxValue, 204, 0, 0));
-			((System.Windows.Freezable)solidColorBrush3).Freeze();
+			solidColorBrush3.Freeze();
 			GetToolTip().SetAllBrushes(solidColorBrush, solidColorBrush2, solidColorBrush3);
 		}
 	}

@@ -40,19 +40,19 @@ internal sealed class StrokeFillEllipse : Canvas
         // is resized by hand to follow this control's size.
         SizeChanged += delegate(object sender, SizeChangedEventArgs args)
         {
-            ellipse.Width = ((Size)args.NewSize).Width;
-            ellipse.Height = ((Size)args.NewSize).Height;
+            ellipse.Width = args.NewSize.Width;
+            ellipse.Height = args.NewSize.Height;
         };
         // This is called after the default colors are set and before any mouse handlers exist, so
         // the first frame shows the normal look.
         ApplyNormalLook();
 
-        ((Shape)ellipse).MouseEnter += new MouseEventHandler(delegate(object sender, MouseEventArgs args)
+        ellipse.MouseEnter += new MouseEventHandler(delegate(object sender, MouseEventArgs args)
         {
             LineMouseEnter();
         });
 
-        ((Shape)ellipse).MouseLeave += new MouseEventHandler(OnEllipseMouseLeave);
+        ellipse.MouseLeave += new MouseEventHandler(OnEllipseMouseLeave);
     }
 
     private void OnEllipseMouseLeave(object sender, MouseEventArgs args)
@@ -62,7 +62,7 @@ internal sealed class StrokeFillEllipse : Canvas
 
     public Color GetStrokeColor()
     {
-        return ((System.Windows.Media.Color)(strokeColor));
+        return strokeColor;
     }
 
     /// <summary>
@@ -72,11 +72,11 @@ internal sealed class StrokeFillEllipse : Canvas
     public void SetStrokeColor(Color stroke)
     {
         strokeColor = stroke;
-        ((Shape)ellipse).Stroke = new SolidColorBrush(strokeColor);
+        ellipse.Stroke = new SolidColorBrush(strokeColor);
 
-        if (((Shape)ellipse).Stroke.CanFreeze)
+        if (ellipse.Stroke.CanFreeze)
         {
-            ((Shape)ellipse).Stroke.Freeze();
+            ellipse.Stroke.Freeze();
         }
     }
 
@@ -91,7 +91,7 @@ internal sealed class StrokeFillEllipse : Canvas
     public void SetStrokeThickness(double strokeThickness)
     {
         this.strokeThickness = strokeThickness;
-        ((Shape)ellipse).StrokeThickness = this.strokeThickness;
+        ellipse.StrokeThickness = this.strokeThickness;
     }
 
     public Color GetFillColor()
@@ -105,11 +105,11 @@ internal sealed class StrokeFillEllipse : Canvas
     public void SetFillColor(Color elementFill)
     {
         fillColor = elementFill;
-        ((Shape)ellipse).Fill = new SolidColorBrush(fillColor);
+        ellipse.Fill = new SolidColorBrush(fillColor);
 
-        if (((Shape)ellipse).Fill.CanFreeze)
+        if (ellipse.Fill.CanFreeze)
         {
-            ((Shape)ellipse).Fill.Freeze();
+            ellipse.Fill.Freeze();
         }            
     }
 
@@ -172,17 +172,17 @@ internal sealed class StrokeFillEllipse : Canvas
     /// </summary>
     private void LineMouseEnter()
     {
-        ((Shape)ellipse).Stroke = new SolidColorBrush(hoverStrokeColor);
-        if (((Shape)ellipse).Stroke.CanFreeze)
+        ellipse.Stroke = new SolidColorBrush(hoverStrokeColor);
+        if (ellipse.Stroke.CanFreeze)
         {
-            ((Shape)ellipse).Stroke.Freeze();
+            ellipse.Stroke.Freeze();
         }
-        ((Shape)ellipse).StrokeThickness = hoverStrokeThickness;
+        ellipse.StrokeThickness = hoverStrokeThickness;
 
-        ((Shape)ellipse).Fill = new SolidColorBrush(hoverFillColor);
-        if (((Shape)ellipse).Fill.CanFreeze)
+        ellipse.Fill = new SolidColorBrush(hoverFillColor);
+        if (ellipse.Fill.CanFreeze)
         {
-            ((Shape)ellipse).Fill.Freeze();
+            ellipse.Fill.Freeze();
         }
     }
 
@@ -192,7 +192,7 @@ internal sealed class StrokeFillEllipse : Canvas
     /// </summary>
     internal void SetElementName(string name)
     {
-        ((FrameworkElement)ellipse).Name = name;
+        ellipse.Name = name;
         Name = name;
     }
 }

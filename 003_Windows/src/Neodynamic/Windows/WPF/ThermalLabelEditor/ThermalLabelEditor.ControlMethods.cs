@@ -335,7 +335,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 
                     // The element gets a clone, so edits on the design surface never touch the
                     // items of the loaded ThermalLabel until the design is read back.
-                    ditem.SetItem((Item)modelItem.Clone());
+                    ditem.SetItem(modelItem.Clone());
 
                     // Only a duplex design with exactly two pages splits items by side; any other
                     // page count leaves every element with no side, so it shows on the single
