@@ -444,13 +444,11 @@ internal class PrintBatch
     /// </summary>
     internal PrintItemState FindEntryByName(string deviceName)
     {
-        PrintItemState d = null;
         foreach (PrintItemState t in entries)
         {
             if (t.GetTitle() == deviceName)
             {
-                d = t;
-                return d;
+                return t;
             }
         }
 

@@ -110,9 +110,7 @@ internal sealed class LabelCanvas : Canvas
         double W = frame.ActualWidth;
         double H = frame.ActualHeight;
 
-        var rect = new Rect(X, Y, W, H);
-
-        return rect;
+        return new Rect(X, Y, W, H);
     }
 
     /// <summary>
