@@ -95,7 +95,7 @@ namespace Valtatia.ExLabel
 
                 case "Pointer":
                     {
-                        SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)0, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                        SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Pointer, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         break;
                     }
 
@@ -103,7 +103,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)1, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Rectangle, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -113,7 +113,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)2, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Ellipse, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -123,7 +123,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)3, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Line, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -133,7 +133,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)4, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Text, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -143,7 +143,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)6, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Image, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -153,7 +153,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)5, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Barcode, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -163,7 +163,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)5, (Neodynamic.SDK.Printing.BarcodeSymbology)8);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Barcode, Neodynamic.SDK.Printing.BarcodeSymbology.EAN13);
                         }
 
                         break;
@@ -173,7 +173,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)5, (Neodynamic.SDK.Printing.BarcodeSymbology)41);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Barcode, Neodynamic.SDK.Printing.BarcodeSymbology.QRCode);
                         }
 
                         break;
@@ -183,7 +183,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)5, (Neodynamic.SDK.Printing.BarcodeSymbology)5);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Barcode, Neodynamic.SDK.Printing.BarcodeSymbology.Code128);
                         }
 
                         break;
@@ -193,7 +193,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)5, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Barcode, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -203,7 +203,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)5, (Neodynamic.SDK.Printing.BarcodeSymbology)95);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.Barcode, Neodynamic.SDK.Printing.BarcodeSymbology.GS1DataMatrix);
                         }
 
                         break;
@@ -213,7 +213,7 @@ namespace Valtatia.ExLabel
                     {
                         if (m_lcLabelContainer.ThermalLabel != null)
                         {
-                            SetActiveTool((Neodynamic.Windows.ThermalLabelEditor.EditorTool)8, (Neodynamic.SDK.Printing.BarcodeSymbology)85);
+                            SetActiveTool(Neodynamic.Windows.ThermalLabelEditor.EditorTool.RFIDTag, Neodynamic.SDK.Printing.BarcodeSymbology.GS1128);
                         }
 
                         break;
@@ -231,49 +231,49 @@ namespace Valtatia.ExLabel
 
                 case "Text Bold":
                     {
-                        SetItemFontDetail(false, false, true, false, false, false, false, (Neodynamic.SDK.Printing.TextAlignment)0);
+                        SetItemFontDetail(false, false, true, false, false, false, false, Neodynamic.SDK.Printing.TextAlignment.Left);
                         break;
                     }
 
                 case "Text Italic":
                     {
-                        SetItemFontDetail(false, false, false, true, false, false, false, (Neodynamic.SDK.Printing.TextAlignment)0);
+                        SetItemFontDetail(false, false, false, true, false, false, false, Neodynamic.SDK.Printing.TextAlignment.Left);
                         break;
                     }
 
                 case "Text BW":
                     {
-                        SetItemFontDetail(false, false, false, false, false, true, false, (Neodynamic.SDK.Printing.TextAlignment)0);
+                        SetItemFontDetail(false, false, false, false, false, true, false, Neodynamic.SDK.Printing.TextAlignment.Left);
                         break;
                     }
 
                 case "Text Underline":
                     {
-                        SetItemFontDetail(false, false, false, false, true, false, false, (Neodynamic.SDK.Printing.TextAlignment)0);
+                        SetItemFontDetail(false, false, false, false, true, false, false, Neodynamic.SDK.Printing.TextAlignment.Left);
                         break;
                     }
 
                 case "Text Align Left":
                     {
-                        SetItemFontDetail(false, false, false, false, false, false, true, (Neodynamic.SDK.Printing.TextAlignment)0);
+                        SetItemFontDetail(false, false, false, false, false, false, true, Neodynamic.SDK.Printing.TextAlignment.Left);
                         break;
                     }
 
                 case "Text Align Center":
                     {
-                        SetItemFontDetail(false, false, false, false, false, false, true, (Neodynamic.SDK.Printing.TextAlignment)1);
+                        SetItemFontDetail(false, false, false, false, false, false, true, Neodynamic.SDK.Printing.TextAlignment.Center);
                         break;
                     }
 
                 case "Text Align Right":
                     {
-                        SetItemFontDetail(false, false, false, false, false, false, true, (Neodynamic.SDK.Printing.TextAlignment)2);
+                        SetItemFontDetail(false, false, false, false, false, false, true, Neodynamic.SDK.Printing.TextAlignment.Right);
                         break;
                     }
 
                 case "Text Align Justify":
                     {
-                        SetItemFontDetail(false, false, false, false, false, false, true, (Neodynamic.SDK.Printing.TextAlignment)3);
+                        SetItemFontDetail(false, false, false, false, false, false, true, Neodynamic.SDK.Printing.TextAlignment.Justify);
                         break;
                     }
 
