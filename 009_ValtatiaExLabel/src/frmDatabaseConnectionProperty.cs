@@ -104,7 +104,7 @@ namespace Valtatia.ExLabel
 
             // A connection type with no case leaves every control visible at its designer
             // position. lblConnectionType keeps whatever text it had before.
-            switch ((DatabaseConnectionType)m_LabelContainer.LabelDatabase.ConnectionType)
+            switch (m_LabelContainer.LabelDatabase.ConnectionType)
             {
                 case DatabaseConnectionType.None:
                     lblConnectionTypeLabel.Visible = false;
@@ -199,7 +199,7 @@ namespace Valtatia.ExLabel
                 {
                     // A filter is set only for the two file-based types. Any other type opens the
                     // dialog with no filter.
-                    switch ((DatabaseConnectionType)m_LabelContainer.LabelDatabase.ConnectionType)
+                    switch (m_LabelContainer.LabelDatabase.ConnectionType)
                     {
                         case DatabaseConnectionType.TextFile:
                             dlg.Filter = "Text File (Comma Delimited)|*.txt;*.csv";

@@ -41,7 +41,7 @@ namespace Valtatia.ExLabel
             {
                 // Font, picture and property commands act on this clone rather than on
                 // CurrentSelection itself.
-                m_iCurrentItem = (Neodynamic.SDK.Printing.Item)m_LabelEditor.CurrentSelection.Clone();
+                m_iCurrentItem = m_LabelEditor.CurrentSelection.Clone();
                 cmProperties.Visible = true;
             }
             else

@@ -235,7 +235,7 @@ private void mnuQRCode_Click(object sender, EventArgs e)
                     var defValMinusValue = defVal - value;
                     ((Neodynamic.SDK.Printing.Item)locallabel).X += defValMinusValue;
                 }
-                m_LabelEditor.CurrentSelection.UpdateFrom((Neodynamic.SDK.Printing.Item)(m_LabelEditor.CurrentSelection));
+                m_LabelEditor.CurrentSelection.UpdateFrom(m_LabelEditor.CurrentSelection);
                 m_LabelEditor.UpdateSelectionItemsProperties();
             }
         }
@@ -287,7 +287,7 @@ private void mnuQRCode_Click(object sender, EventArgs e)
                     var defValMinusValue = defVal - value;
                     ((Neodynamic.SDK.Printing.Item)locallabel).Y += defValMinusValue;
                 }
-                m_LabelEditor.CurrentSelection.UpdateFrom((Neodynamic.SDK.Printing.Item)(m_LabelEditor.CurrentSelection));
+                m_LabelEditor.CurrentSelection.UpdateFrom(m_LabelEditor.CurrentSelection);
                 m_LabelEditor.UpdateSelectionItemsProperties();
             }
         }

@@ -13,7 +13,7 @@ namespace Valtatia.ExLabel
             Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)
         {
             string toolbarsTool = e.Tool.Key;
-            switch ((string)toolbarsTool ?? "")
+            switch (toolbarsTool ?? "")
             {
                 case "New":
                     {
@@ -341,7 +341,7 @@ namespace Valtatia.ExLabel
                         {
                             using (frmExpressionEditor frmExpression = new frmExpressionEditor(m_lcLabelContainer))
                             {
-                                frmExpression.Expression = GetLabelExpressions(((IEnumerable<string>)m_lcLabelContainer.ThermalLabel.Expressions).ToList());
+                                frmExpression.Expression = GetLabelExpressions(m_lcLabelContainer.ThermalLabel.Expressions.ToList());
                                 if (frmExpression.ShowDialog() == DialogResult.OK)
                                 {
                                     Valtatia.ExLabel.SDK.LabelContainer labelContainer = m_lcLabelContainer;
