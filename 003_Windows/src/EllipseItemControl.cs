@@ -1,8 +1,8 @@
 using S = System;
-using bi = System.Windows;
-using o = System.Windows.Controls;
-using ah = System.Windows.Media;
-using by = System.Windows.Shapes;
+using SW = System.Windows;
+using SWC = System.Windows.Controls;
+using SWM = System.Windows.Media;
+using SWS = System.Windows.Shapes;
 using NS = Neodynamic.SDK.Printing;
 using Neodynamic.Windows.ThermalLabelEditor;
 
@@ -11,15 +11,15 @@ using Neodynamic.Windows.ThermalLabelEditor;
 /// </summary>
 internal sealed class EllipseItemControl : LabelElement
 {
-    by.Ellipse ellipse;
+    SWS.Ellipse ellipse;
     System.Windows.Controls.Border border = new System.Windows.Controls.Border();
 
     public EllipseItemControl() : base()
     {
-        ellipse = new by.Ellipse();
+        ellipse = new SWS.Ellipse();
         ellipse.Name = CreateUniqueId();
 
-        border.BorderBrush = ah.Brushes.Transparent;
+        border.BorderBrush = SWM.Brushes.Transparent;
         border.Child = ellipse;
         border.Name = ellipse.Name;
         Body = border;
@@ -28,8 +28,8 @@ internal sealed class EllipseItemControl : LabelElement
 
         // These are defaults until UpdateTooltipText applies the item's values.
         ellipse.StrokeThickness = 2;
-        ellipse.Stroke = ah.Brushes.Black;
-        ellipse.Fill = ah.Brushes.Transparent;
+        ellipse.Stroke = SWM.Brushes.Black;
+        ellipse.Fill = SWM.Brushes.Transparent;
 
         this.Children.Add(Outline);
         this.Children.Add(LockedMarker);
@@ -93,7 +93,7 @@ internal sealed class EllipseItemControl : LabelElement
 
             if (GetRotationAngle() != 0.0)
             {
-                var rotatedBounds = RotationMath.GetRotatedBounds(new bi.Rect(ri.X, ri.Y, ri.Width, ri.Height), ri.RotationAngle);
+                var rotatedBounds = RotationMath.GetRotatedBounds(new SW.Rect(ri.X, ri.Y, ri.Width, ri.Height), ri.RotationAngle);
 
                 // The translation is shifted by half the growth of the rotated bounding box, so
                 // the rotation stays centred on the item's unrotated rectangle.
@@ -121,33 +121,33 @@ internal sealed class EllipseItemControl : LabelElement
                     // Dash lengths are divided by the stroke thickness because WPF measures
                     // StrokeDashArray in multiples of StrokeThickness. For example, a 6-unit dash
                     // at thickness 2 becomes 3.
-                    ellipse.StrokeDashArray = new ah.DoubleCollection(S.Array.ConvertAll<float, double>(ri.GetStrokeStylePattern(), (S.Converter<float, double>)((float e) =>
+                    ellipse.StrokeDashArray = new SWM.DoubleCollection(S.Array.ConvertAll<float, double>(ri.GetStrokeStylePattern(), (S.Converter<float, double>)((float e) =>
                          {
                              return e / ri.StrokeThickness;
                          })));
-                    ellipse.StrokeDashCap = ah.PenLineCap.Flat;
+                    ellipse.StrokeDashCap = SWM.PenLineCap.Flat;
                 }
                 else if (ri.StrokeStyle == NS.StrokeStyle.Dot)
                 {
                     //dot
-                    ellipse.StrokeDashArray = new ah.DoubleCollection { 0, 2 };
-                    ellipse.StrokeDashCap = ah.PenLineCap.Round;
+                    ellipse.StrokeDashArray = new SWM.DoubleCollection { 0, 2 };
+                    ellipse.StrokeDashCap = SWM.PenLineCap.Round;
                 }
             }
             // A non-empty hex colour takes priority over the Color property.
             ellipse.Stroke = S.String.IsNullOrEmpty(ri.StrokeColorHex) ? BrushFactory.CreateFrozenBrush(ri.StrokeColor) :
-                BrushFactory.CreateFrozenBrush((ah.Color)ah.ColorConverter.ConvertFromString(ri.StrokeColorHex));
+                BrushFactory.CreateFrozenBrush((SWM.Color)SWM.ColorConverter.ConvertFromString(ri.StrokeColorHex));
             ellipse.StrokeThickness = Neodynamic.Windows.ThermalLabelEditor.UnitUtils.ToPixels(GetUnit(), ri.StrokeThickness);
 
             ellipse.Fill = S.String.IsNullOrEmpty(ri.FillColorHex) ? BrushFactory.CreateFrozenBrush(ri.FillColor) :
-                BrushFactory.CreateFrozenBrush((ah.Color)ah.ColorConverter.ConvertFromString(ri.FillColorHex));
+                BrushFactory.CreateFrozenBrush((SWM.Color)SWM.ColorConverter.ConvertFromString(ri.FillColorHex));
 
-            ellipse.Visibility = (GetItem().Visible) ? bi.Visibility.Visible : bi.Visibility.Collapsed;
+            ellipse.Visibility = (GetItem().Visible) ? SW.Visibility.Visible : SW.Visibility.Collapsed;
 
             // A hidden item collapses the ellipse but keeps a placeholder background, so it can
             // still be seen and selected in the editor.
             border.Background =
-                (GetItem().Visible) ? ah.Brushes.Transparent : ElementBrushes.CreateBorderBrush(Width, Height);
+                (GetItem().Visible) ? SWM.Brushes.Transparent : ElementBrushes.CreateBorderBrush(Width, Height);
 
             UpdateMarkers();
         }
@@ -172,7 +172,7 @@ internal sealed class EllipseItemControl : LabelElement
             {
                 // With rotation, the stored position comes from the rotated bounds of the
                 // on-screen rectangle, not from the raw translation.
-                bi.Rect rotatedBounds = RotationMath.GetRotatedBounds(new bi.Rect(GetTranslationX(), GetTranslationY(), GetBodyWidth(), GetBodyHeight()),
+                SW.Rect rotatedBounds = RotationMath.GetRotatedBounds(new SW.Rect(GetTranslationX(), GetTranslationY(), GetBodyWidth(), GetBodyHeight()),
                     ri.RotationAngle);
                 
                 ri.X =
