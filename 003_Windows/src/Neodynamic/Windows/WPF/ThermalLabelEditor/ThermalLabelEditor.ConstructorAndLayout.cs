@@ -474,7 +474,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 				{
 					if ((activeHandleName == global::PrefixChecks.EncodedSettingOne) && (selectedItemNames.Count > 0) && (documentModified == true) && dragThresholdReached)
 					{
-						MoveSelectedItems2();
+						SnapSelectedItemsToItems();
 					}
 				}
 				designCanvas.GetHorizontalLine().Visibility = System.Windows.Visibility.Collapsed;
@@ -518,7 +518,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
 				{
 					if ((activeHandleName == global::PrefixChecks.EncodedSettingOne) && (selectedItemNames.Count > 0) && (documentModified == true) && dragThresholdReached)
 					{
-						MoveSelectedItems2();
+						SnapSelectedItemsToItems();
 					}
 				}
 				designCanvas.GetHorizontalLine().Visibility = System.Windows.Visibility.Collapsed;

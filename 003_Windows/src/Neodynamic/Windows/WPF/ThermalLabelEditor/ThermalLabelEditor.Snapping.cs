@@ -284,7 +284,7 @@ namespace Neodynamic.Windows.WPF.ThermalLabelEditor
         /// translation is the reference point. With several, the top-left of the visible selection
         /// bounds is used, so the whole group moves together.
         /// </summary>
-        private void MoveSelectedItems2()
+        private void SnapSelectedItemsToItems()
         {
             LabelElement tItem;
 
