@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-// The other half of the Plessey encoder (CharsetEncoder, WPFBarcode.cs): its bars, ported from the
+// The other half of the Plessey encoder (CharsetEncoder, TableBarcodeEncoder.cs): its bars, ported from the
 // printing library's twin (part 007, PatternBarcode2).
 internal sealed partial class CharsetEncoder
 {

@@ -1,5 +1,5 @@
 // Public enums of the Silverlight barcode engine. Part 013 uses them but holds none: the option enums
-// are copied from part 014 (Neodynamic.WinRT Enums.cs, z.bd.cs, BarcodeReader.ISBT128Formatting.cs),
+// are copied from part 014 (Neodynamic.WinRT Enums.cs, Code128Barcode.cs, Isbt128DataStructure.cs),
 // Supplement, UpcE, TelepenEncoding and QRCodeVersion from parts 007 and 019; the Symbology members are the
 // ones this part's code names.
 namespace Neodynamic.Silverlight
