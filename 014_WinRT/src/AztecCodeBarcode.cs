@@ -1035,7 +1035,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 						}
 					}
 
-					ret.Append(this.BD(mbs.ToArray()));
+					ret.Append(this.EncodeBinaryShift(mbs.ToArray()));
 
 					if (mode == ModeDigit || mode == ModePunct) mode = ModeUpper;
 
@@ -1262,7 +1262,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 	/// Binary shift header: code 31, then a 5-bit length, or 0 followed by an 11-bit length minus
 	/// 31 for runs over 31. Each value then takes 8 bits.
 	/// </summary>
-	private string BD(int[] enk)
+	private string EncodeBinaryShift(int[] enk)
 	{
 		StringBuilder full = new StringBuilder();
 		full.Append(this.ToBinary(31, 5, true)); //11111
