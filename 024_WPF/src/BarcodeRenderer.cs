@@ -586,7 +586,7 @@ internal sealed class BarcodeRenderer
             //if drawing the barcode fails, the default content is drawn instead
             try
             {
-                if ((this.barcode as BarcodeSettings).TryBuild() && (this.barcode as BarcodeSettings).GetLayout().GetItems().Count > 0)
+                if (this.barcode.TryBuild() && this.barcode.GetLayout().GetItems().Count > 0)
                 {
                     DrawBarcode(dc);
                 }
@@ -691,7 +691,7 @@ internal sealed class BarcodeRenderer
                     dc.PushGuidelineSet(gl);
                 }
 
-                if ((this.barcode as BarcodeSettings).TryBuild() && modules.Count > 0)
+                if (this.barcode.TryBuild() && modules.Count > 0)
                 {
                     SolidColorBrush p = new SolidColorBrush(this.barcode.GetTextColor());
                     p.Freeze();

@@ -41,7 +41,7 @@ internal sealed class DigitCalculator
 		while (num > 0)
 		{
 			value = (uint)bytes[num];
-			value |= (uint)((uint)bytes[num - 1] << 8);
+			value |= (uint)bytes[num - 1] << 8;
 			value *= multiplier;
 			value += carry;
 			bytes[num] = (byte)value;
@@ -86,7 +86,7 @@ internal sealed class DigitCalculator
 		if (length % 2 == 1)
 		{
 			value = (uint)bytes[0];
-			rest = (uint)(value % divisor);
+			rest = value % divisor;
 			value /= divisor;
 			bytes[0] = (byte)value;
 			num = 1;
@@ -98,10 +98,10 @@ internal sealed class DigitCalculator
 		}
 		while (num < length)
 		{
-			value = (uint)(rest << 16);
-			value |= (uint)((uint)bytes[num] << 8);
+			value = rest << 16;
+			value |= (uint)bytes[num] << 8;
 			value |= bytes[num + 1];
-			rest = (uint)(value % divisor);
+			rest = value % divisor;
 			value /= divisor;
 			bytes[num] = (byte)(value >> 8);
 			bytes[num + 1] = (byte)value;
@@ -125,7 +125,7 @@ internal sealed class DigitCalculator
 		// Reads bytes[length - 2], so a one-byte array passes the length check and then fails with
 		// an out-of-range index.
 		uint value = (uint)bytes[length - 1];
-		value |= (uint)((uint)bytes[length - 2] << 8);
+		value |= (uint)bytes[length - 2] << 8;
 		value += addend;
 		bytes[length - 1] = (byte)value;
 		bytes[length - 2] = (byte)(value >> 8);

@@ -469,25 +469,25 @@ namespace Neodynamic.WPF
         private void BuildBarcodeBuilder()
         {
             barcodeBuilder = new BarcodeBuilder();
-            barcodeBuilder.Symbology = (Symbology)Symbology;
+            barcodeBuilder.Symbology = Symbology;
             barcodeBuilder.Code = this.Code;
             barcodeBuilder.AddChecksum = this.AddChecksum;
             barcodeBuilder.AntiAlias = this.AntiAlias;
             barcodeBuilder.Background = this.Background;
-            barcodeBuilder.BarcodeUnit = (BarcodeUnit)BarcodeUnit;
+            barcodeBuilder.BarcodeUnit = BarcodeUnit;
             barcodeBuilder.BarColor = this.BarColor;
             barcodeBuilder.BarHeight = this.BarHeight;
             barcodeBuilder.BarRatio = this.BarRatio;
             barcodeBuilder.BarWidth = this.BarWidth;
-            barcodeBuilder.BearerBarStyle = (BearerBarStyle)BearerBarStyle;
+            barcodeBuilder.BearerBarStyle = BearerBarStyle;
             barcodeBuilder.BearerBarWidth = this.BearerBarWidth;
             barcodeBuilder.CodabarStartChar = this.CodabarStartChar;
             barcodeBuilder.CodabarStopChar = this.CodabarStopChar;
             barcodeBuilder.Code128CharSet = this.Code128CharSet;
             barcodeBuilder.Code16kMode = this.Code16kMode;
             barcodeBuilder.CodeAlignment = this.CodeAlignment;
-            barcodeBuilder.DataMatrixEncoding = (DataMatrixEncoding)this.DataMatrixEncoding;
-            barcodeBuilder.DataMatrixFormat = (DataMatrixFormat)this.DataMatrixFormat;
+            barcodeBuilder.DataMatrixEncoding = this.DataMatrixEncoding;
+            barcodeBuilder.DataMatrixFormat = this.DataMatrixFormat;
             barcodeBuilder.DataMatrixModuleSize = this.DataMatrixModuleSize;
             barcodeBuilder.DataMatrixProcessTilde = this.DataMatrixProcessTilde;
             barcodeBuilder.DisplayChecksum = this.DisplayChecksum;
@@ -504,13 +504,13 @@ namespace Neodynamic.WPF
             barcodeBuilder.FontSize = this.FontSize;
             barcodeBuilder.FontStretch = this.FontStretch;
             barcodeBuilder.FontStyle = this.FontStyle;
-            barcodeBuilder.FontUnit = (FontUnit)this.FontUnit;
+            barcodeBuilder.FontUnit = this.FontUnit;
             barcodeBuilder.FontWeight = this.FontWeight;
             barcodeBuilder.Foreground = this.Foreground;
             barcodeBuilder.GuardBar = this.GuardBar;
             barcodeBuilder.GuardBarHeight = this.GuardBarHeight;
             barcodeBuilder.Pdf417Columns = this.Pdf417Columns;
-            barcodeBuilder.Pdf417CompactionType = (Pdf417CompactionType)this.Pdf417CompactionType;
+            barcodeBuilder.Pdf417CompactionType = this.Pdf417CompactionType;
             barcodeBuilder.Pdf417ErrorCorrectionLevel = this.Pdf417ErrorCorrectionLevel;
             barcodeBuilder.Pdf417Rows = this.Pdf417Rows;
             barcodeBuilder.Pdf417Truncated = this.Pdf417Truncated;
@@ -534,24 +534,24 @@ namespace Neodynamic.WPF
             barcodeBuilder.Postal4StateBarsSpacing = this.Postal4StateBarsSpacing;
             barcodeBuilder.Postal4StateTrackerBarHeight = this.Postal4StateTrackerBarHeight;
             barcodeBuilder.Postal4StateTrackerBarWidth = this.Postal4StateTrackerBarWidth;
-            barcodeBuilder.QRCodeEncoding = (QRCodeEncoding)this.QRCodeEncoding;
-            barcodeBuilder.QRCodeErrorCorrectionLevel = (QRCodeErrorCorrectionLevel)this.QRCodeErrorCorrectionLevel;
+            barcodeBuilder.QRCodeEncoding = this.QRCodeEncoding;
+            barcodeBuilder.QRCodeErrorCorrectionLevel = this.QRCodeErrorCorrectionLevel;
             barcodeBuilder.QRCodeModuleSize = this.QRCodeModuleSize;
-            barcodeBuilder.QRCodeVersion = (QRCodeVersion)this.QRCodeVersion;
+            barcodeBuilder.QRCodeVersion = this.QRCodeVersion;
             barcodeBuilder.QuietZone = this.QuietZone;
             // Rotate is copied only outside SaveImageToStream. While isDirty is true, the builder
             // keeps its own Rotate value, because the saved bitmap gets rotated or flipped after
             // rendering instead.
             if (!isDirty)
-                barcodeBuilder.Rotate = (Rotate)this.Rotate;
-            barcodeBuilder.TelepenEncoding = (TelepenEncoding)this.TelepenEncoding;
+                barcodeBuilder.Rotate = this.Rotate;
+            barcodeBuilder.TelepenEncoding = this.TelepenEncoding;
             barcodeBuilder.Text = this.Text;
             barcodeBuilder.TextAlignment = this.TextAlignment;
             barcodeBuilder.UpcESystem = this.UpcESystem;
-            barcodeBuilder.UspsFimPattern = (FIM)this.UspsFimPattern;
+            barcodeBuilder.UspsFimPattern = this.UspsFimPattern;
             barcodeBuilder.UspsHorizontalBarsCount = this.UspsHorizontalBarsCount;
             barcodeBuilder.AztecCodeErrorCorrection = this.AztecCodeErrorCorrection;
-            barcodeBuilder.AztecCodeFormat = (AztecCodeFormat)this.AztecCodeFormat;
+            barcodeBuilder.AztecCodeFormat = this.AztecCodeFormat;
             barcodeBuilder.AztecCodeModuleSize = this.AztecCodeModuleSize;
             barcodeBuilder.AztecCodeRune = this.AztecCodeRune;
             barcodeBuilder.AztecCodeByteEncodingName = this.AztecCodeByteEncodingName;
@@ -559,15 +559,15 @@ namespace Neodynamic.WPF
             barcodeBuilder.Pdf417SegmentIndex = this.Pdf417SegmentIndex;
             barcodeBuilder.Pdf417FileId = this.Pdf417FileId;
             barcodeBuilder.Pdf417AspectRatio = this.Pdf417AspectRatio;
-            barcodeBuilder.MicroPdf417Version = (MicroPdf417Version)this.MicroPdf417Version;
-            barcodeBuilder.Isbt128DataStructure = (Isbt128DataStructure)this.Isbt128DataStructure;
+            barcodeBuilder.MicroPdf417Version = this.MicroPdf417Version;
+            barcodeBuilder.Isbt128DataStructure = this.Isbt128DataStructure;
             barcodeBuilder.HibcFormatHumanReadableText = this.HibcFormatHumanReadableText;
             barcodeBuilder.UseQuietZoneForText = this.UseQuietZoneForText;
             barcodeBuilder.BarWidthAdjustment = this.BarWidthAdjustment;
             barcodeBuilder.HumanReadableText = this.HumanReadableText;
             barcodeBuilder.QRCodeByteEncodingName = this.QRCodeByteEncodingName;
-            barcodeBuilder.MicroQRCodeVersion = (MicroQRCodeVersion)this.MicroQRCodeVersion;
-            barcodeBuilder.MsiChecksum = (MsiChecksum)this.MsiChecksum;
+            barcodeBuilder.MicroQRCodeVersion = this.MicroQRCodeVersion;
+            barcodeBuilder.MsiChecksum = this.MsiChecksum;
             barcodeBuilder.SegmentsPerRow = this.SegmentsPerRow;
             barcodeBuilder.TextFontFamily = this.TextFontFamily;
             barcodeBuilder.TextFontSize = this.TextFontSize;
@@ -594,19 +594,19 @@ namespace Neodynamic.WPF
             barcodeBuilder.TextFormatPattern = this.TextFormatPattern;
             barcodeBuilder.HibcUseIsoIec15434Encoding = this.HibcUseIsoIec15434Encoding;
             barcodeBuilder.HanXinCodeByteEncodingName = this.HanXinCodeByteEncodingName;
-            barcodeBuilder.HanXinCodeEncoding = (HanXinCodeEncoding)this.HanXinCodeEncoding;
-            barcodeBuilder.HanXinCodeErrorCorrectionLevel = (HanXinCodeErrorCorrectionLevel)this.HanXinCodeErrorCorrectionLevel;
+            barcodeBuilder.HanXinCodeEncoding = this.HanXinCodeEncoding;
+            barcodeBuilder.HanXinCodeErrorCorrectionLevel = this.HanXinCodeErrorCorrectionLevel;
             barcodeBuilder.HanXinCodeModuleSize = this.HanXinCodeModuleSize;
-            barcodeBuilder.HanXinCodeVersion = (HanXinCodeVersion)this.HanXinCodeVersion;
+            barcodeBuilder.HanXinCodeVersion = this.HanXinCodeVersion;
             barcodeBuilder.HanXinCodeProcessTilde = this.HanXinCodeProcessTilde;
             barcodeBuilder.Itf14LeftHMark = this.Itf14LeftHMark;
             barcodeBuilder.Itf14RightHMark = this.Itf14RightHMark;
-            barcodeBuilder.ErrorBehavior = (ErrorBehavior)this.ErrorBehavior;
+            barcodeBuilder.ErrorBehavior = this.ErrorBehavior;
             barcodeBuilder.MaxiCodeDrawPixelBasedSymbol = this.MaxiCodeDrawPixelBasedSymbol;
             barcodeBuilder.GS1DataStrictValidation = this.GS1DataStrictValidation;
             barcodeBuilder.DotCodeAspectRatio = this.DotCodeAspectRatio;
             barcodeBuilder.DotCodeColumns = this.DotCodeColumns;
-            barcodeBuilder.DotCodeModuleShape = (DotCodeModuleShape)this.DotCodeModuleShape;
+            barcodeBuilder.DotCodeModuleShape = this.DotCodeModuleShape;
             barcodeBuilder.DotCodeModuleSize = this.DotCodeModuleSize;
             barcodeBuilder.DotCodeProcessTilde = this.DotCodeProcessTilde;
             barcodeBuilder.DotCodeRows = this.DotCodeRows;
@@ -616,8 +616,8 @@ namespace Neodynamic.WPF
             barcodeBuilder.Width = UnitConverter.ToUnitless(this.BarcodeUnit, this.Width);
             barcodeBuilder.Height = UnitConverter.ToUnitless(this.BarcodeUnit, this.Height);
             barcodeBuilder.DataMatrixIncludeRectFormatsInAutoMode = this.DataMatrixIncludeRectFormatsInAutoMode;
-            barcodeBuilder.Pharmacode2DColorFields = (Pharmacode2DColorFields)this.Pharmacode2DColorFields;
-            barcodeBuilder.Pharmacode2DTriggerMark = (Pharmacode2DTriggerMark)this.Pharmacode2DTriggerMark;
+            barcodeBuilder.Pharmacode2DColorFields = this.Pharmacode2DColorFields;
+            barcodeBuilder.Pharmacode2DTriggerMark = this.Pharmacode2DTriggerMark;
             barcodeBuilder.Pharmacode2DColorField1 = this.Pharmacode2DColorField1;
             barcodeBuilder.Pharmacode2DColorField2 = this.Pharmacode2DColorField2;
             barcodeBuilder.Pharmacode2DColorField3 = this.Pharmacode2DColorField3;
@@ -636,12 +636,12 @@ namespace Neodynamic.WPF
             barcodeBuilder.Code11TwoDigitsChecksum = this.Code11TwoDigitsChecksum;
             barcodeBuilder.Tlc39MicroPdf417BarWidth = this.Tlc39MicroPdf417BarWidth;
             barcodeBuilder.Tlc39MicroPdf417RowBarHeight = this.Tlc39MicroPdf417RowBarHeight;
-            barcodeBuilder.RectMicroQRCodeVersion = (RectMicroQRCodeVersion)this.RectMicroQRCodeVersion;
-            barcodeBuilder.UltracodeErrorCorrection = (UltracodeErrorCorrection)this.UltracodeErrorCorrection;
+            barcodeBuilder.RectMicroQRCodeVersion = this.RectMicroQRCodeVersion;
+            barcodeBuilder.UltracodeErrorCorrection = this.UltracodeErrorCorrection;
             barcodeBuilder.UltracodeModuleSize = this.UltracodeModuleSize;
-            barcodeBuilder.QRCodeMask = (QRCodeMask)this.QRCodeMask;
-            barcodeBuilder.ArtModuleShape = (ArtModuleShape)this.ArtModuleShape;
-            barcodeBuilder.ArtFinderShape = (ArtFinderShape)this.ArtFinderShape;
+            barcodeBuilder.QRCodeMask = this.QRCodeMask;
+            barcodeBuilder.ArtModuleShape = this.ArtModuleShape;
+            barcodeBuilder.ArtFinderShape = this.ArtFinderShape;
 
         }
 

@@ -23,7 +23,7 @@ namespace Neodynamic.WPF
 			int position, row;
 			string scannableDigits = String.Empty;
 			if (IsComposite)
-				scannableDigits = (String)(StringTable.GetCachedString(-809524735) + GetText().PadLeft(13, '0'));
+				scannableDigits = StringTable.GetCachedString(-809524735) + GetText().PadLeft(13, '0');
 			else
 				scannableDigits = GetText().PadLeft(13, '0');
 

@@ -36,7 +36,7 @@ namespace Neodynamic.WPF
 				// GS1 AI codes are expanded first, then turned into a bit string. Only whole bytes
 				// are kept, so any trailing bits short of eight are dropped.
 				string bits = SymbolTables.Encode(Gs1Barcode128.ExpandAiCodes(GetText()), 2, this.columnCount).Bits;
-				int byteCount = (int) (bits.Length / 8);
+				int byteCount = bits.Length / 8;
 				byte[] bytes = new byte[byteCount];
 				
 				for (j = 0; j < byteCount; j++)

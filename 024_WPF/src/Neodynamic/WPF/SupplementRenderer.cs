@@ -386,7 +386,7 @@ namespace Neodynamic.WPF
 				// The weights are 3 for odd positions and 9 for even ones, taken from the right,
 				// and only the last digit of the sum is used. For "12345", oddSum = 5 + 3 + 1 = 9
 				// and evenSum = 4 + 2 = 6, so 27 + 54 = 81 and parityPatterns[1] is used.
-				string weighted = ((int) (oddSum * 3 + evenSum * 9)).ToString(CultureInfo.InvariantCulture);
+				string weighted = (oddSum * 3 + evenSum * 9).ToString(CultureInfo.InvariantCulture);
 				string digitParity = this.parityPatterns[Convert.ToInt32(weighted.Substring(weighted.Length - 1, 1), CultureInfo.InvariantCulture)];
 
 
