@@ -218,7 +218,7 @@ sealed class PostalBarcodeEncoder
     {
         uint remainder = 0;
 
-        for (int i = (int)count - 1; i >= 0; i--)
+        for (int i = count - 1; i >= 0; i--)
         {
 
             if (!DivideBytes(ref bytes, length, (ushort)codewords[i].Column, ref remainder))
@@ -529,17 +529,17 @@ sealed class PostalBarcodeEncoder
                     // are base 10.
                     MultiplyBytes(ref encByte, 13, 10);
                     AddToBytes(ref encByte, 13,
-                            (ushort)(Convert.ToUInt16(trackingCode[0].ToString())));
+                            Convert.ToUInt16(trackingCode[0].ToString()));
 
                     MultiplyBytes(ref encByte, 13, 5);
                     AddToBytes(ref encByte, 13,
-                            (ushort)(Convert.ToUInt16(trackingCode[1].ToString())));
+                            Convert.ToUInt16(trackingCode[1].ToString()));
 
                     for (i = 2; i < 20; i++)
                     {
                         MultiplyBytes(ref encByte, 13, 10);
                         AddToBytes(ref encByte, 13,
-                                (ushort)(Convert.ToUInt16(trackingCode[i].ToString())));
+                                Convert.ToUInt16(trackingCode[i].ToString()));
                     }
 
                     codedWord = ComputeFrameCheckSequence(ref encByte);

@@ -71,7 +71,7 @@ namespace Neodynamic.Silverlight {
 		public bool HasValidCheckDigit (string value) {
 			if (value.Length == 12) {
 				char checkDig = BarcodeEncoder2.ComputeCheckDigit(value.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)[0];
-				return (checkDig == (char)value[11]);
+				return (checkDig == value[11]);
 			} else {
 				throw new ArgumentException(StringTable.Get(1554899493));
 			}

@@ -68,13 +68,13 @@ namespace Neodynamic.Silverlight.Barcode
             {
                 // Extended mode removes the leading prefix digit's place value and adds a fixed
                 // offset, which moves these values into a separate numeric range.
-                value -= (Int64)10000000000000;
-                value += (Int64)2015133531096;
+                value -= 10000000000000;
+                value += 2015133531096;
             }
             
             
-            Int64 quotient = (Int64)(value / divisor);
-            Int64 remainder = (Int64)(value % divisor);
+            Int64 quotient = value / divisor;
+            Int64 remainder = value % divisor;
 
 
             

@@ -145,11 +145,11 @@ namespace Neodynamic.Silverlight.Barcode
                     for (j = add - 1; (j > 0); j--)
                     {
                         low[j1 + j - 1] = low[j1 + j - 1] + (low[j1 + j] / 0x3a0);
-                        low[j1 + j] = (int)(low[j1 + j] % 0x3a0);
+                        low[j1 + j] = low[j1 + j] % 0x3a0;
                     }
 
-                    i = (int)(i + 69);
-                    j1 = (int)(j1 + 7);
+                    i = i + 69;
+                    j1 = j1 + 7;
                 }
             }
 
@@ -334,7 +334,7 @@ namespace Neodynamic.Silverlight.Barcode
                     this.AddPattern(j1.ToString(), StringTable.abv(1554885548), this.BarHeight(), RowOffset);
                     this.AddPattern("111111101", StringTable.abv(1554885576), this.BarHeight(), base.RowOffset);
                     // Moves the drawing position down by one row height before the next row.
-                    base.RowOffset = (double)(this.RowOffset + this.BarHeight());
+                    base.RowOffset = this.RowOffset + this.BarHeight();
                     staPattern++;
                     stoPattern++;
                     codeIndex++;

@@ -47,7 +47,7 @@ namespace Neodynamic.Silverlight.Barcode
             this.Codewords.Add(size_codewords);
             this.Codewords.Add(920);
             binStr = textEnc.Bits;
-            length_bytes_data = (int)(binStr.Length / 0x08);
+            length_bytes_data = binStr.Length / 0x08;
             tmpBytes = new byte[length_bytes_data];
             for ( i = 0; (i < length_bytes_data); i++)
             {
@@ -56,7 +56,7 @@ namespace Neodynamic.Silverlight.Barcode
 
             this.Codewords.AddRange(EncodeBytes(tmpBytes));
             
-            text_codeSets = (int)(this.Codewords.Count);
+            text_codeSets = this.Codewords.Count;
 
             count = textEnc.EccCodewords;
 
