@@ -1735,21 +1735,21 @@ internal sealed class BarcodeRenderer
                             // Set only on ISBT 128 and plain Code 128. The Swiss, USPS and
                             // Australian variants keep their encoders' own checksum settings.
                             barcode.Inverted(GetAddChecksum());
-                            ((TextBarcodeBase)(isbt)).SetCodeSet(this.GetCode128Charset());
+                            isbt.SetCodeSet(this.GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.HibcLic128)
                         {
                             PrefixedBarcode hibcLic = new PrefixedBarcode();
                             barcode = hibcLic;
                             hibcLic.SetEncodedOutput(GetHibcFormat());
-                            ((TextBarcodeBase)(hibcLic)).SetCodeSet(GetCode128Charset());
+                            hibcLic.SetCodeSet(GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.HibcPas128)
                         {
                             CheckedBarcode hibcPas = new CheckedBarcode();
                             barcode = hibcPas;
                             hibcPas.SetAddOnEnabled(GetHibcFormat());
-                            ((TextBarcodeBase)(hibcPas)).SetCodeSet(GetCode128Charset());
+                            hibcPas.SetCodeSet(GetCode128Charset());
                         }
                         else if (this.GetSymbology() == global::Neodynamic.WinRT.Symbology.AustraliaPostDomesticEParcelBarcode)
                         {
@@ -2221,7 +2221,7 @@ internal sealed class BarcodeRenderer
                         MicroPdf417Base microPdf = new MicroPdf417Base();
                         barcode = microPdf;
                         microPdf.SetVersion(GetMicroPdf417Version());
-                        ((FrameTables)(microPdf)).SetCompactionType(GetPdf417Compaction());
+                        microPdf.SetCompactionType(GetPdf417Compaction());
                         microPdf.SetFileId(GetMacroSegmentCount());
                         microPdf.SetSegmentIndex(GetMacroSegmentIndex());
                         microPdf.SetSegmentData(GetMacroFileId());
@@ -2301,7 +2301,7 @@ internal sealed class BarcodeRenderer
                         barcode.Content(this.GetCode());
 
                         UpcEBarcode upcE = ((UpcEBarcode)(barcode));
-                        ((Ean13Encoder)(upcE)).ShowText(GetAddOnTextVisible());
+                        upcE.ShowText(GetAddOnTextVisible());
                         if (this.GetSymbology() == Symbology.UpcECCA)
                         {
                             upcE.ExtensionType = (1);
@@ -2523,11 +2523,11 @@ internal sealed class BarcodeRenderer
                     {
                         QRCodeSymbol qrCode = new QRCodeSymbol();
                         barcode = qrCode;
-                        ((QrCodeEncoderBase)(qrCode)).SetEncodingMode(GetQrEncoding());
+                        qrCode.SetEncodingMode(GetQrEncoding());
                         qrCode.SetVersion(GetQrVersion());
-                        ((QrCodeEncoderBase)(qrCode)).SetErrorCorrection(GetQrErrorCorrection());
-                        ((QrCodeEncoderBase)(qrCode)).Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
-                        ((QrCodeEncoderBase)(qrCode)).ShowText(GetQrShowText());
+                        qrCode.SetErrorCorrection(GetQrErrorCorrection());
+                        qrCode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
+                        qrCode.ShowText(GetQrShowText());
                         barcode.Content(this.GetCode());
                         break;
                     }
@@ -2819,11 +2819,11 @@ internal sealed class BarcodeRenderer
                     {
                         MicroQRCodeSymbol microQr = new MicroQRCodeSymbol();
                         barcode = microQr;
-                        ((QrCodeEncoderBase)(microQr)).SetEncodingMode(GetQrEncoding());
+                        microQr.SetEncodingMode(GetQrEncoding());
                         microQr.SetMicroVersion(GetMicroQrVersion());
-                        ((QrCodeEncoderBase)(microQr)).SetErrorCorrection(GetQrErrorCorrection());
-                        ((QrCodeEncoderBase)(microQr)).Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
-                        ((QrCodeEncoderBase)(microQr)).ShowText(GetQrShowText());
+                        microQr.SetErrorCorrection(GetQrErrorCorrection());
+                        microQr.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetQrModuleSize()));
+                        microQr.ShowText(GetQrShowText());
                         barcode.Content(this.GetCode());
                         break;
                     }

@@ -71,11 +71,11 @@ internal sealed class CheckedBarcode : TextBarcodeBase
             // Placeholders are replaced only in the caption; the encoded content keeps them.
             if (addOnEnabled)
             {
-                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.Content()));
+                this.Caption(CheckCharCalculator2.ReplacePlaceholders(base.Content()));
             }
             else
             {
-                ((BarcodeBase)this).Caption(base.Content());
+                this.Caption(base.Content());
             }
         }
     }

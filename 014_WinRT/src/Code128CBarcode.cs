@@ -44,7 +44,7 @@ internal sealed class Code128CBarcode : TextBarcodeBase
             parts[4] = this.rawContent.Substring(4, 6);
             parts[5] = ResourceStrings.GetString(1721524092);
             parts[6] = this.rawContent.Substring(10);
-            ((BarcodeBase)this).Caption(string.Concat(parts));
+            this.Caption(string.Concat(parts));
         }
     }
 }

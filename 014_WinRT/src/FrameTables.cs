@@ -259,7 +259,7 @@ internal class FrameTables : BarcodeBase
 			this.AppendPattern(this.FormatClusterValue(row, this.GetLeftRowIndicator(row)), ResourceStrings.bqj(-1709359645), this.Height(), this.CurrentPosition);
 			for (int column = 0; column < this.ColumnCount; column++)
 			{
-				this.AppendPattern(this.FormatClusterValue(row, (int)this.Codewords[codewordIndex]), ResourceStrings.bqj(-1709359645), this.Height(), this.CurrentPosition);
+				this.AppendPattern(this.FormatClusterValue(row, this.Codewords[codewordIndex]), ResourceStrings.bqj(-1709359645), this.Height(), this.CurrentPosition);
 				codewordIndex++;
 			}
 			// Simple layout leaves out the right row indicator and uses a different closing

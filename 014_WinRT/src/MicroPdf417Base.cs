@@ -207,7 +207,7 @@ internal class MicroPdf417Base : FrameTables
 
             for (column = 0; column < ColumnCount; column++)
             {
-                AppendPattern(FrameTables.CodewordTable[cluster][(int)Codewords[codewordIndex]].ToString(), ResourceStrings.bqj(-1709359645), Height(), CurrentPosition);
+                AppendPattern(FrameTables.CodewordTable[cluster][Codewords[codewordIndex]].ToString(), ResourceStrings.bqj(-1709359645), Height(), CurrentPosition);
                 codewordIndex++;
 
                 // A center row indicator is drawn after the first column in 3-column symbols and

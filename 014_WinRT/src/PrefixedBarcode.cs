@@ -133,11 +133,11 @@ internal sealed class PrefixedBarcode : TextBarcodeBase
             base.Content(ResourceStrings.GetString(1721517254) + base.Content() + ResourceStrings.GetString(1721517254));
             if (this._enableCS)
             {
-                ((BarcodeBase)this).Caption(CheckCharCalculator2.ReplacePlaceholders(base.Content()));
+                this.Caption(CheckCharCalculator2.ReplacePlaceholders(base.Content()));
             }
             else
             {
-                ((BarcodeBase)this).Caption(base.Content());
+                this.Caption(base.Content());
             }
         }
     }

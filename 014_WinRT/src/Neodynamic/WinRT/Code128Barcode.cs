@@ -446,7 +446,7 @@ internal class Code128Barcode : BarcodeBase
                     // linear symbol. The offset is 11 modules per symbol beyond the first nine,
                     // halved, plus 3 modules. Example: EncodedLength 13 gives mod 2, so the offset
                     // is 25 narrow widths.
-                    int mod = (int)(EncodedLength - 9) / 2;
+                    int mod = (EncodedLength - 9) / 2;
                     space = ck.GetBounds().Width() - (mod * NarrowWidth() * 11 + NarrowWidth() * 3 + cg.Width());
                 }
 

@@ -228,7 +228,7 @@ namespace Neodynamic.WinRT.Barcode
 			GetBars().Offset(Cursor());
             
 			// Supplement text is only added when a caption mode is set.
-			if ((int)Caption() != 0) {
+			if (Caption() != 0) {
 			    EncodeDigits(SupplementText());
 			}
             
