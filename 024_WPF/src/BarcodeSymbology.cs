@@ -49,8 +49,7 @@ internal abstract class BarcodeSymbology
 
     public string GetCaption()
     {
-        string result = _Caption;
-        return result;
+        return _Caption;
     }
 
     public void SetCaption(string value)
@@ -60,8 +59,7 @@ internal abstract class BarcodeSymbology
 
     public object GetTag()
     {
-        object result = _Tag;
-        return result;
+        return _Tag;
     }
 
     public void SetTag(object value)
@@ -74,8 +72,7 @@ internal abstract class BarcodeSymbology
     /// </summary>
     public virtual string GetText()
     {
-        string result = _Text;
-        return result;
+        return _Text;
     }
 
     /// <summary>
@@ -91,8 +88,7 @@ internal abstract class BarcodeSymbology
     /// </summary>
     public double GetBarHeight()
     {
-        double result = _BarHeight;
-        return result;
+        return _BarHeight;
     }
 
     /// <summary>
@@ -108,8 +104,7 @@ internal abstract class BarcodeSymbology
     /// </summary>
     public double GetModuleWidth()
     {
-        double result = _ModuleWidth;
-        return result;
+        return _ModuleWidth;
     }
 
     /// <summary>
@@ -125,8 +120,7 @@ internal abstract class BarcodeSymbology
     /// </summary>
     public double GetWideRatio()
     {
-        double result = _WideRatio;
-        return result;
+        return _WideRatio;
     }
 
     /// <summary>
@@ -142,8 +136,7 @@ internal abstract class BarcodeSymbology
     /// </summary>
     public bool GetShowText()
     {
-        bool result = _ShowText;
-        return result;
+        return _ShowText;
     }
 
     /// <summary>
@@ -156,8 +149,7 @@ internal abstract class BarcodeSymbology
 
     public bool GetShowGuards()
     {
-        bool result = _ShowGuards;
-        return result;
+        return _ShowGuards;
     }
 
     public void SetShowGuards(bool value)
@@ -167,8 +159,7 @@ internal abstract class BarcodeSymbology
 
     public bool GetRightAligned()
     {
-        bool result = _RightAligned;
-        return result;
+        return _RightAligned;
     }
 
     public void SetRightAligned(bool value)
@@ -178,8 +169,7 @@ internal abstract class BarcodeSymbology
 
     public bool GetInverted()
     {
-        bool result = _Inverted;
-        return result;
+        return _Inverted;
     }
 
     public void SetInverted(bool value)
@@ -189,8 +179,7 @@ internal abstract class BarcodeSymbology
 
     public double GetTallBarHeight()
     {
-        double result = _TallBarHeight;
-        return result;
+        return _TallBarHeight;
     }
 
     /// <summary>
@@ -204,8 +193,7 @@ internal abstract class BarcodeSymbology
 
     public double GetShortBarHeight()
     {
-        double result = _ShortBarHeight;
-        return result;
+        return _ShortBarHeight;
     }
 
     public void SetShortBarHeight(double value)
@@ -215,8 +203,7 @@ internal abstract class BarcodeSymbology
 
     public bool GetShowBorder()
     {
-        bool result = _ShowBorder;
-        return result;
+        return _ShowBorder;
     }
 
     public void SetShowBorder(bool value)
@@ -226,8 +213,7 @@ internal abstract class BarcodeSymbology
 
     public double GetAltBarHeight()
     {
-        double result = _AltBarHeight;
-        return result;
+        return _AltBarHeight;
     }
 
     public void SetAltBarHeight(double value)
@@ -240,8 +226,7 @@ internal abstract class BarcodeSymbology
     /// </summary>
     public double GetXPosition()
     {
-        double result = _XPosition;
-        return result;
+        return _XPosition;
     }
 
     public void SetXPosition(double value)
@@ -251,8 +236,7 @@ internal abstract class BarcodeSymbology
 
     public double GetSymbolHeight()
     {
-        double result = _SymbolHeight;
-        return result;
+        return _SymbolHeight;
     }
 
     /// <summary>
@@ -266,8 +250,7 @@ internal abstract class BarcodeSymbology
 
     public double GetFragmentWidth()
     {
-        double result = _FragmentWidth;
-        return result;
+        return _FragmentWidth;
     }
 
     public void SetFragmentWidth(double value)
@@ -277,8 +260,7 @@ internal abstract class BarcodeSymbology
 
     public double GetFragmentGap()
     {
-        double result = _FragmentGap;
-        return result;
+        return _FragmentGap;
     }
 
     public void SetFragmentGap(double value)
@@ -288,8 +270,7 @@ internal abstract class BarcodeSymbology
 
     public double GetBarGap()
     {
-        double result = _BarGap;
-        return result;
+        return _BarGap;
     }
 
     public void SetBarGap(double value)
@@ -315,8 +296,7 @@ internal abstract class BarcodeSymbology
     /// </summary>
     public Hashtable GetProperties()
     {
-        Hashtable result = _Properties;
-        return result;
+        return _Properties;
     }
 
     internal virtual void ResetElements()

@@ -13,8 +13,7 @@ internal sealed class HibcEncoder : Code39Encoder
 
 	public bool GetIncludeChecksum()
 	{
-		var result = this.includeChecksum;
-		return result;
+		return this.includeChecksum;
 	}
 
 	public void SetIncludeChecksum(bool value)
@@ -24,8 +23,7 @@ internal sealed class HibcEncoder : Code39Encoder
 
 	public override string GetText()
 	{
-		var result = base.GetText();
-		return result;
+		return base.GetText();
 	}
 
 	public override void SetText(string value)

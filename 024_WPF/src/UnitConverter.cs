@@ -99,8 +99,7 @@ return result;
 internal static Size ToSize(BarcodeUnit unit, Size size)
 {
 double width = ToInchFromUnit(unit, size.Width);
-Size result = new Size(width, ToInchFromUnit(unit, size.Height));
-return result;
+return new Size(width, ToInchFromUnit(unit, size.Height));
 }
 
 /// <summary>
