@@ -1711,8 +1711,7 @@ internal sealed class BarcodeOptions
       int num2 = 0;
       for (int startIndex = 0; startIndex < str.Length; ++startIndex)
         num2 += int.Parse(str.Substring(startIndex, 1));
-      int num3 = num2 % 10;
-      return num3;
+      return num2 % 10;
     }
     throw new Exception();
   }

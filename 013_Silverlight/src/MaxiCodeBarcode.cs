@@ -350,23 +350,20 @@ internal sealed class MaxiCodeBarcode : BarcodeBase
 	{
 		int value = num;
 		string text = Convert.ToString(value, 2);
-		string result = text.PadLeft(padLen, '0');
-		return result;
+		return text.PadLeft(padLen, '0');
 	}
 
 	private int ConvertBinaryToDecimal(string str)
 	{
 		string value = str;
 		int fromBase = 2;
-		int result = Convert.ToInt32(value, fromBase);
-		return result;
+		return Convert.ToInt32(value, fromBase);
 	}
 
 	private byte ConvertBinaryChToDecimal(string str)
 	{
 		string value = str;
-		byte result = Convert.ToByte(value, 2);
-		return result;
+		return Convert.ToByte(value, 2);
 	}
 
 	/// <summary>
