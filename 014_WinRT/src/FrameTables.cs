@@ -493,8 +493,7 @@ internal class FrameTables : BarcodeBase
 		{
 			return 1;
 		}
-		int result = (int)Math.Round(columns, 0);
-		return result;
+		return (int)Math.Round(columns, 0);
 	}
 	
 	protected string FormatClusterValue(int row, int value)
@@ -573,8 +572,7 @@ internal class FrameTables : BarcodeBase
 	
 	protected int[] EncodeText(string value, int subMode)
 	{
-            int[] result = EncodeText(GetBytes(value), subMode);
-            return result;
+            return EncodeText(GetBytes(value), subMode);
         }
 	
 	/// <summary>
