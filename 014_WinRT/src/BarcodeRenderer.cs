@@ -1809,7 +1809,7 @@ internal sealed class BarcodeRenderer
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
 
-                        ((Code16kBarcode)(barcode)).SetModuleWidth2(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBearerWidth()));
+                        ((Code16kBarcode)(barcode)).SetBearerBarWidth(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBearerWidth()));
 
                         ((Code16kBarcode)(barcode)).QuietZone(new Thickness(UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Left), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Top), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Right), UnitConverter.BarcodeUnitToPixels(GetUnit(), GetQuietZone().Bottom)));
                         barcode.Content(this.GetCode());

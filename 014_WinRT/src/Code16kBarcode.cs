@@ -66,12 +66,12 @@ internal sealed class Code16kBarcode : BarcodeBase
         return this.rowCount;
     }
 
-    public double GetModuleWidth2()
+    public double GetBearerBarWidth()
     {
         return this.separatorHeight;
     }
 
-    public void SetModuleWidth2(double value)
+    public void SetBearerBarWidth(double value)
     {
         this.separatorHeight = value;
     }
@@ -119,7 +119,7 @@ internal sealed class Code16kBarcode : BarcodeBase
         int column = 1;
 
         // Row one starts one separator height down, below the top bar.
-        this.currentY = GetModuleWidth2();
+        this.currentY = GetBearerBarWidth();
         AppendPattern(this.startPatterns[0], ResourceStrings.GetString(-1988566080), Height(), this.currentY);
         double modeX = Cursor();
         double modeY = this.currentY;
@@ -258,8 +258,8 @@ internal sealed class Code16kBarcode : BarcodeBase
         AppendPattern(this.symbolPatterns[secondCheck], ResourceStrings.GetString(-1988566349), Height(), this.currentY);
         AppendPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), Height(), this.currentY);
 
-        bars.GetBars().Add(new ElementBounds(0d, 0d, Cursor(), GetModuleWidth2()));
-        bars.GetBars().Add(new ElementBounds(0d, this.currentY + Height(), Cursor(), GetModuleWidth2()));
+        bars.GetBars().Add(new ElementBounds(0d, 0d, Cursor(), GetBearerBarWidth()));
+        bars.GetBars().Add(new ElementBounds(0d, this.currentY + Height(), Cursor(), GetBearerBarWidth()));
         this.rowCount = row;
     }
 
@@ -272,8 +272,8 @@ internal sealed class Code16kBarcode : BarcodeBase
         AppendPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), Height(), this.currentY);
         this.currentY += Height();
         row++;
-        bars.GetBars().Add(new ElementBounds(this.rowStart, this.currentY, Cursor() - this.rowStart, GetModuleWidth2()));
-        this.currentY += GetModuleWidth2();
+        bars.GetBars().Add(new ElementBounds(this.rowStart, this.currentY, Cursor() - this.rowStart, GetBearerBarWidth()));
+        this.currentY += GetBearerBarWidth();
         Cursor(this.rowStart);
         AppendPattern(this.startPatterns[row - 1], ResourceStrings.GetString(-1988566080), Height(), this.currentY);
         return row;

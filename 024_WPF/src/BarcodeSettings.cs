@@ -2487,7 +2487,7 @@ internal sealed class BarcodeSettings {
           symbol.SetBarHeight(ToInch(GetBarHeight()));
           symbol.SetWideRatio(GetBarRatio());
           symbol.SetModuleWidth(ToInch(GetBarWidth()));
-          ((Code16kBarcode)symbol).SetModuleWidth2(ToInch(GetBearerBarWidth()));
+          ((Code16kBarcode)symbol).SetBearerBarWidth(ToInch(GetBearerBarWidth()));
           ((Code16kBarcode)symbol).SetQuietZone(quietZoneInches);
           symbol.SetText(GetCode());
           break;

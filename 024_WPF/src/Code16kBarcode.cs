@@ -20,7 +20,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
     /// <summary>
     /// The default module width is one WPF device-independent unit, which is 1/96 inch.
     /// </summary>
-    double _narrowBarThickness = 0.010416666666666666; //1/96 inch
+    double _bearerBarWidth = 0.010416666666666666; //1/96 inch
     Thickness _padding = new Thickness(0);
 
     private static string _code0Pattern = @"^[\x00-\x5F]+$";
@@ -54,14 +54,14 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
         return _rows;
     }
 
-    public double GetModuleWidth2()
+    public double GetBearerBarWidth()
     {
-        return _narrowBarThickness;
+        return _bearerBarWidth;
     }
 
-    public void SetModuleWidth2(double value)
+    public void SetBearerBarWidth(double value)
     {
-        _narrowBarThickness = value;
+        _bearerBarWidth = value;
     }
 
     public Thickness GetQuietZone()
@@ -136,7 +136,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
         bool _selshft = false;
         int currentRow = 1;
         int iRow = 1;
-        _yposprev = GetModuleWidth2();
+        _yposprev = GetBearerBarWidth();
         // The first row's start pattern goes in first, and the position after it is saved in bh2
         // and bh1.
         AddPattern(_checkSums[0], StringTable.GetCachedString(-809518175), GetBarHeight(), _yposprev);
@@ -304,8 +304,8 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
         AddPattern(_secDivs[currentRow - 1], StringTable.GetCachedString(-809518658), GetBarHeight(), _yposprev);
 
         //Border 
-        EnsureElements().GetItems().Add(new Rect2(0, 0, GetXPosition(), GetModuleWidth2()));
-        EnsureElements().GetItems().Add(new Rect2(0, _yposprev + GetBarHeight(), GetXPosition(), GetModuleWidth2()));
+        EnsureElements().GetItems().Add(new Rect2(0, 0, GetXPosition(), GetBearerBarWidth()));
+        EnsureElements().GetItems().Add(new Rect2(0, _yposprev + GetBarHeight(), GetXPosition(), GetBearerBarWidth()));
         // The row count is only valid after rendering and is published as a property for the
         // control.
         _rows = currentRow;
@@ -320,8 +320,8 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
         currentRow += 1;
         // The separator spans from the left quiet zone to the current end of the row, one module
         // thick.
-        EnsureElements().GetItems().Add(new Rect2(GetQuietZone().Left, _yposprev, GetXPosition() - GetQuietZone().Left, GetModuleWidth2()));
-        _yposprev += GetModuleWidth2();
+        EnsureElements().GetItems().Add(new Rect2(GetQuietZone().Left, _yposprev, GetXPosition() - GetQuietZone().Left, GetBearerBarWidth()));
+        _yposprev += GetBearerBarWidth();
         SetXPosition(GetQuietZone().Left);
         // Each new row restarts at the left quiet zone with its own start pattern.
         AddPattern(_checkSums[currentRow - 1], StringTable.GetCachedString(-809518175), GetBarHeight(), _yposprev);
