@@ -360,7 +360,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 		{
 			Caption(Content());
 
-			message = StuffBits(messageAsBytes);
+			message = EncodeHighLevel(messageAsBytes);
 
 			// Format 0 lets the size be chosen from row 0 upward. Any other value selects row
 			// value-1 as the starting size.
@@ -960,7 +960,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 	/// Converts the byte values to the mode-switched bit stream. The mode starts as Upper, and
 	/// shifts (reverted) change only the next character.
 	/// </summary>
-	private string StuffBits(int[] lae)
+	private string EncodeHighLevel(int[] codes)
 	{
 
 		StringBuilder ret = new StringBuilder();
@@ -975,10 +975,10 @@ sealed class AztecCodeBarcode : BarcodeBase
 		List<int> mbs = null;
 		Boolean reverted = false;
 
-		for (int i = 0; i < lae.Length; i++)
+		for (int i = 0; i < codes.Length; i++)
 		{
 
-			charValue = lae[i];
+			charValue = codes[i];
 			tb = CharacterTable(charValue, mode);
 			if (tb >= 0)
 			{
@@ -1013,16 +1013,16 @@ sealed class AztecCodeBarcode : BarcodeBase
 
 					//Lets jump unitl we find a value that has a correspondence in another table
 					mbs = new System.Collections.Generic.List<int>();
-					mbs.Add(lae[i]);
+					mbs.Add(codes[i]);
 
 
-					if (i + 1 < lae.Length)
+					if (i + 1 < codes.Length)
 					{
 						// Gathers the following values that also lack a table, so that they share
 						// a single binary-shift header.
-						for (int j = i + 1; j < lae.Length; j++)
+						for (int j = i + 1; j < codes.Length; j++)
 						{
-							charValue = lae[j];
+							charValue = codes[j];
 							if (charValue == FNC1 || charValue == ECI_SWITCH)
 								break;
 
@@ -1030,7 +1030,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 							if (charMode != -1)
 								break;
 
-							mbs.Add(lae[j]);
+							mbs.Add(codes[j]);
 							i++;
 						}
 					}
@@ -1262,12 +1262,12 @@ sealed class AztecCodeBarcode : BarcodeBase
 	/// Binary shift header: code 31, then a 5-bit length, or 0 followed by an 11-bit length minus
 	/// 31 for runs over 31. Each value then takes 8 bits.
 	/// </summary>
-	private string EncodeBinaryShift(int[] enk)
+	private string EncodeBinaryShift(int[] bytes)
 	{
 		StringBuilder full = new StringBuilder();
 		full.Append(this.ToBinary(31, 5, true)); //11111
 
-		int len = enk.Length;
+		int len = bytes.Length;
 		if (len <= 31)
 		{
 			full.Append(this.ToBinary(len, 5, true));
@@ -1281,7 +1281,7 @@ sealed class AztecCodeBarcode : BarcodeBase
 
 		for (int o = 0; o < len; o++)
 		{
-			full.Append(this.ToBinary(enk[o], 8, true));
+			full.Append(this.ToBinary(bytes[o], 8, true));
 		}
 		return full.ToString();
 	}
