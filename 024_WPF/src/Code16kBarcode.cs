@@ -129,8 +129,8 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
         Thickness paddingtickness = GetQuietZone();
         SetXPosition(paddingtickness.Left);
 
-        int zhyi = 0;
-        int zh05 = 0;
+        int checkSum2 = 0;
+        int value = 0;
         int row = 2;
         int checkSum1 = 0;
         bool _selshft = false;
@@ -162,13 +162,13 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
                 case Neodynamic.WPF.Code16k.Mode1:
                     {
                         int[] charSet = _mode == Neodynamic.WPF.Code16k.Mode0 ? _code0Set : _code1Set;
-                        zh05 = IndexOf4(charSet, GetText()[i]);
-                        AddPattern(_barcodeValues[zh05], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
-                        // Weights rise by one per symbol from 2 on the first data slot, and zhyi
+                        value = IndexOf4(charSet, GetText()[i]);
+                        AddPattern(_barcodeValues[value], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
+                        // Weights rise by one per symbol from 2 on the first data slot, and checkSum2
                         // uses the weight plus one. The fifth data value therefore weighs 6 here
-                        // and 7 in zhyi.
-                        checkSum1 += zh05 * row;
-                        zhyi += zh05 * (row + 1);
+                        // and 7 in checkSum2.
+                        checkSum1 += value * row;
+                        checkSum2 += value * (row + 1);
                         break;
                     }
 
@@ -182,16 +182,16 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
                             if (i < GetText().Length)
                             {
                                 item = item + GetText()[i].ToString();
-                                zh05 = IndexOf4(_code2Set, int.Parse(item));
-                                AddPattern(_barcodeValues[zh05], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
-                                checkSum1 += zh05 * row;
-                                zhyi += zh05 * (row + 1);
+                                value = IndexOf4(_code2Set, int.Parse(item));
+                                AddPattern(_barcodeValues[value], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
+                                checkSum1 += value * row;
+                                checkSum2 += value * (row + 1);
                             }
                             else
                             {
-                                zh05 = 100;
-                                checkSum1 += zh05 * row;
-                                zhyi += zh05 * (row + 1);
+                                value = 100;
+                                checkSum1 += value * row;
+                                checkSum2 += value * (row + 1);
                                 AddPattern(_barcodeValues[100], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
                                 _selshft = true;
                                 // With i now past the end, subtracting 2 lets the loop's increment
@@ -209,7 +209,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
                             int zh01 = int.Parse(item) + 16;
                             AddPattern(_barcodeValues[zh01], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
                             checkSum1 += zh01 * row;
-                            zhyi += zh01 * (row + 1);
+                            checkSum2 += zh01 * (row + 1);
                         }
                         break;
                     }
@@ -229,7 +229,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
                 AddPattern(StringTable.GetCachedString(-809518254), StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
                 iRow += 1;
                 checkSum1 += 103 * row;
-                zhyi += 103 * (row + 1);
+                checkSum2 += 103 * (row + 1);
                 row += 1;
             }
         }
@@ -247,7 +247,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
             AddPattern(StringTable.GetCachedString(-809518254), StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
             iRow += 1;
             checkSum1 += 103 * row;
-            zhyi += 103 * (row + 1);
+            checkSum2 += 103 * (row + 1);
             row += 1;
         }
 
@@ -289,10 +289,10 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
 
         // The mode character counts with weight 1 in the second sum and weight 2 in the first.
         checkSum1 += cs1;
-        zhyi += (cs1 * 2);
+        checkSum2 += (cs1 * 2);
 
         // First Check Digit
-        int cs2 = zhyi % 107;
+        int cs2 = checkSum2 % 107;
         AddPattern(_barcodeValues[cs2], StringTable.GetCachedString(-809518669), GetBarHeight(), _yposprev);
         
         // Second Check Digit
