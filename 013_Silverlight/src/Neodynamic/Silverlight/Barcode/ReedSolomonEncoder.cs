@@ -105,34 +105,34 @@ namespace Neodynamic.Silverlight.Barcode
         /// </summary>
         internal void Encode(ref int[] data, int length) 
         {
-            int[] aat = new int[this.eccLength];
+            int[] remainder = new int[this.eccLength];
             int i, k, tmpa;
             
             for (i = 0; i < length; i++) 
             {
-                tmpa = aat[this.eccLength - 1] ^ data[i];
+                tmpa = remainder[this.eccLength - 1] ^ data[i];
                 for (k = this.eccLength - 1; k > 0; k--) 
                 {
                     if (tmpa != 0 && this.generator[k] != 0) 
                     {
-                        aat[k] = aat[k - 1] ^ this.expTable[(this.logTable[tmpa] + this.logTable[this.generator[k]]) % this.fieldMax];
+                        remainder[k] = remainder[k - 1] ^ this.expTable[(this.logTable[tmpa] + this.logTable[this.generator[k]]) % this.fieldMax];
                     }
                     else 
                     {
-                        aat[k] = aat[k - 1];
+                        remainder[k] = remainder[k - 1];
                     }
                 }
                 if (tmpa != 0 && this.generator[0] != 0) 
                 {
-                    aat[0] = this.expTable[(this.logTable[tmpa] + this.logTable[this.generator[0]]) % this.fieldMax];
+                    remainder[0] = this.expTable[(this.logTable[tmpa] + this.logTable[this.generator[0]]) % this.fieldMax];
                 }
                 else 
                 {
-                    aat[0] = 0;
+                    remainder[0] = 0;
                 }
             }
-            Array.Reverse(aat);
-            Array.Copy(aat, 0, data, length, this.eccLength);
+            Array.Reverse(remainder);
+            Array.Copy(remainder, 0, data, length, this.eccLength);
         }
         
         #endregion
