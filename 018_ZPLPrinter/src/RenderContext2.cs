@@ -9,47 +9,47 @@ using SkiaSharp;
 
 /// <summary>
 /// Draws one field of a label. ZplRenderer fills the fields below with the printer state before
-/// each call; bow() then draws the command in bnw into a bitmap of the field's size and sets bod,
-/// the offset from the field origin at which that bitmap goes (the baseline of a ^FT field, the
-/// right edge of a right-justified one).
+/// each call; DrawCommand() then draws the command in Command into a bitmap of the field's size
+/// and sets BitmapOffset, the offset from the field origin at which that bitmap goes (the
+/// baseline of a ^FT field, the right edge of a right-justified one).
 /// </summary>
 internal sealed class RenderContext2
 {
-    internal ZPLCmdLH bnv;                  // label home
-    internal ZPLCmd bnw;                    // the command to draw
-    internal ZPLCmdFD bnx;                  // field data
-    internal ZPLCmdFH bny;                  // field hex indicator, or null
-    internal ZPLCmdFW bnz;                  // field orientation and justification
-    internal ZPLCmdFP boa;                  // field direction
-    internal ZPLCmd bob;                    // field origin (^FO or ^FT)
-    internal DefaultFontCmd boc;            // ^CF default font
-    internal SKPoint bod;                   // where the drawn bitmap goes, from the field origin
-    internal ZPLCmdFB boe;                  // field block
-    internal ZPLCmdTB bof;                  // text block
-    internal ZplBarcodeDefaultsCmd bog;     // ^BY defaults
-    internal ZPLCmd boh;                    // pending barcode command
-    internal ZPLCmdPA boi;                  // advanced text properties
-    internal ZPLCmd boj;                    // font of a barcode's interpretation line
-    internal bool bok;                      // antialias
-    internal SKColor bol;                   // ribbon (black) colour
-    internal SKColor bom;                   // canvas background
-    internal SKColor bon;                   // label (white) colour
-    internal ZPLCmdMU boo;                  // units
-    internal Encoding bop;                  // encoding of the commands
-    internal Encoding boq;                  // encoding set by ^CI
-    internal CodePageCmd bor;
-    internal Palette bos;                   // printer memory
-    internal float bot;                     // dots per inch
-    internal bool bou;                      // unlicensed
-    internal TypefaceCache bov;             // loaded fonts
+    internal ZPLCmdLH LabelHome;                            // label home
+    internal ZPLCmd Command;                                // the command to draw
+    internal ZPLCmdFD FieldData;                            // field data
+    internal ZPLCmdFH FieldHex;                             // field hex indicator, or null
+    internal ZPLCmdFW FieldOrientation;                     // field orientation and justification
+    internal ZPLCmdFP FieldDirection;                       // field direction
+    internal ZPLCmd FieldOrigin;                            // field origin (^FO or ^FT)
+    internal DefaultFontCmd DefaultFont;                    // ^CF default font
+    internal SKPoint BitmapOffset;                          // where the drawn bitmap goes, from the field origin
+    internal ZPLCmdFB FieldBlockCommand;                    // field block
+    internal ZPLCmdTB TextBlockCommand;                     // text block
+    internal ZplBarcodeDefaultsCmd BarcodeDefaults;         // ^BY defaults
+    internal ZPLCmd PendingBarcodeCommand;                  // pending barcode command
+    internal ZPLCmdPA AdvancedTextProperties;               // advanced text properties
+    internal ZPLCmd InterpretationFont;                     // font of a barcode's interpretation line
+    internal bool AntiAlias;                                // antialias
+    internal SKColor ForegroundColor;                       // ribbon (black) colour
+    internal SKColor BackgroundColor;                       // canvas background
+    internal SKColor EraseColor;                            // label (white) colour
+    internal ZPLCmdMU PrintUnits;                           // units
+    internal Encoding DataEncoding;                         // encoding of the commands
+    internal Encoding CurrentEncoding;                      // encoding set by ^CI
+    internal CodePageCmd CharacterEncodingCommand;
+    internal Palette Resources;                             // printer memory
+    internal float DotsPerInch;                             // dots per inch
+    internal bool bou;                                      // unlicensed
+    internal TypefaceCache Typefaces;                       // loaded fonts
 
     /// <summary>
-    /// Draws bnw. Returns null when the command draws nothing.
+    /// Draws Command. Returns null when the command draws nothing.
     /// </summary>
-    internal SKBitmap bow()
+    internal SKBitmap DrawCommand()
     {
-        bod = SKPoint.Empty;
-        ZPLCmd cmd = bnw;
+        BitmapOffset = SKPoint.Empty;
+        ZPLCmd cmd = Command;
         if (cmd == null)
             return null;
 
@@ -108,7 +108,7 @@ internal sealed class RenderContext2
     /// The field data as printed: each hex indicator of ^FH followed by two hex digits becomes
     /// that byte (read in the ^CI encoding), and with a ^FPR direction the text is reversed.
     /// </summary>
-    internal string boz(ZPLCmdFD fieldData, ZPLCmdFH fieldHex, ZPLCmdFP fieldPosition, bool applyDirection)
+    internal string GetFieldText(ZPLCmdFD fieldData, ZPLCmdFH fieldHex, ZPLCmdFP fieldPosition, bool applyDirection)
     {
         if (fieldData == null || fieldData.A == null)
             return string.Empty;
@@ -117,7 +117,7 @@ internal sealed class RenderContext2
         {
             List<byte> bytes = new List<byte>();
             StringBuilder result = new StringBuilder();
-            Encoding encoding = boq ?? bop ?? Encoding.UTF8;
+            Encoding encoding = CurrentEncoding ?? DataEncoding ?? Encoding.UTF8;
             for (int i = 0; i < text.Length; i++)
             {
                 int value;
@@ -159,14 +159,14 @@ internal sealed class RenderContext2
 
         string key = graphic.TotalByteCount + "|" + graphic.BytesPerRow + "|" + graphic.Data;
         SKBitmap cached;
-        if (bos != null && bos.EnableCache && bos.Cache.TryGetValue(key, out cached))
+        if (Resources != null && Resources.EnableCache && Resources.Cache.TryGetValue(key, out cached))
             return cached.Copy();
 
         byte[] bits = DecodeGraphicData(graphic);
         int bytesPerRow = graphic.BytesPerRow;
         int rows = Math.Max(1, (graphic.TotalByteCount > 0 ? graphic.TotalByteCount : bits.Length) / bytesPerRow);
         SKBitmap bitmap = new SKBitmap(bytesPerRow * 8, rows, false);
-        SKColor ink = bol.Alpha == 0 ? SKColors.Black : bol;
+        SKColor ink = ForegroundColor.Alpha == 0 ? SKColors.Black : ForegroundColor;
         SKColor[] pixels = new SKColor[bitmap.Width * bitmap.Height];
         for (int row = 0; row < rows; row++)
         {
@@ -180,8 +180,8 @@ internal sealed class RenderContext2
         }
         bitmap.Pixels = pixels;
 
-        if (bos != null && bos.EnableCache)
-            bos.Cache[key] = bitmap.Copy();
+        if (Resources != null && Resources.EnableCache)
+            Resources.Cache[key] = bitmap.Copy();
         return bitmap;
     }
 
@@ -189,7 +189,7 @@ internal sealed class RenderContext2
     {
         string data = graphic.Data ?? string.Empty;
         if (graphic.Format == 'B' || graphic.Format == 'C')
-            return (bop ?? Encoding.GetEncoding(850)).GetBytes(data);
+            return (DataEncoding ?? Encoding.GetEncoding(850)).GetBytes(data);
 
         string trimmed = data.Trim();
         if (trimmed.StartsWith(":B64:", StringComparison.OrdinalIgnoreCase) || trimmed.StartsWith(":Z64:", StringComparison.OrdinalIgnoreCase))
@@ -221,7 +221,7 @@ internal sealed class RenderContext2
     private SKBitmap StoredGraphic(string name)
     {
         ZPLCmd stored;
-        if (bos == null || !bos.Graphics.TryGetValue(name.ToUpperInvariant(), out stored) || !(stored is ZPLCmdGF))
+        if (Resources == null || !Resources.Graphics.TryGetValue(name.ToUpperInvariant(), out stored) || !(stored is ZPLCmdGF))
             return null;
         return ZplGraphic2SKBitmap((ZPLCmdGF)stored);
     }
@@ -229,8 +229,8 @@ internal sealed class RenderContext2
     private SKColor Ink(char color)
     {
         if (color == 'W')
-            return bon.Alpha == 0 ? SKColors.White : bon;
-        return bol.Alpha == 0 ? SKColors.Black : bol;
+            return EraseColor.Alpha == 0 ? SKColors.White : EraseColor;
+        return ForegroundColor.Alpha == 0 ? SKColors.Black : ForegroundColor;
     }
 
     /// <summary>
@@ -245,7 +245,7 @@ internal sealed class RenderContext2
         float height = Math.Max(box.Height, thickness);
         SKBitmap bitmap = NewBitmap(width, height);
         using (SKCanvas canvas = new SKCanvas(bitmap))
-        using (SKPaint paint = new SKPaint { IsAntialias = bok, Color = Ink(box.Color) })
+        using (SKPaint paint = new SKPaint { IsAntialias = AntiAlias, Color = Ink(box.Color) })
         {
             float radius = Math.Min(8, box.CornerRounding) / 8f * Math.Min(width, height) / 2f;
             if (thickness * 2 >= width || thickness * 2 >= height)
@@ -271,7 +271,7 @@ internal sealed class RenderContext2
         height = Math.Max(height, thickness);
         SKBitmap bitmap = NewBitmap(width, height);
         using (SKCanvas canvas = new SKCanvas(bitmap))
-        using (SKPaint paint = new SKPaint { IsAntialias = bok, Color = Ink(color) })
+        using (SKPaint paint = new SKPaint { IsAntialias = AntiAlias, Color = Ink(color) })
         {
             if (thickness * 2 >= width || thickness * 2 >= height)
             {
@@ -300,7 +300,7 @@ internal sealed class RenderContext2
         float height = Math.Max(line.Height, thickness);
         SKBitmap bitmap = NewBitmap(width, height);
         using (SKCanvas canvas = new SKCanvas(bitmap))
-        using (SKPaint paint = new SKPaint { IsAntialias = bok, Color = Ink(line.Color), Style = SKPaintStyle.Fill })
+        using (SKPaint paint = new SKPaint { IsAntialias = AntiAlias, Color = Ink(line.Color), Style = SKPaintStyle.Fill })
         using (SKPath path = new SKPath())
         {
             if (line.BackgroundColor == 'L')
@@ -338,18 +338,18 @@ internal sealed class RenderContext2
     {
         string key = fontName.ToUpperInvariant();
         string assigned;
-        if (bos.eiy.TryGetValue(key, out assigned))
+        if (Resources.eiy.TryGetValue(key, out assigned))
             key = assigned;
-        if (!bov.Contains(key))
+        if (!Typefaces.Contains(key))
         {
             byte[] data;
-            if (!bos.ZplFonts.TryGetValue(key, out data) || data == null)
+            if (!Resources.ZplFonts.TryGetValue(key, out data) || data == null)
                 data = GraphicDataDecoder.LoadFontBytes(fontName);
             if (data == null)
                 throw new ArgumentException("Font '" + fontName + "' is not in the printer's memory");
-            bov.Add(key, data);
+            Typefaces.Add(key, data);
         }
-        return bov.Get(key);
+        return Typefaces.Get(key);
     }
 
     /// <summary>
@@ -359,12 +359,12 @@ internal sealed class RenderContext2
     private SKBitmap DrawText(string fontName, float height, float width)
     {
         if (height <= 0f)
-            height = boc != null && boc.Height > 0f ? boc.Height : 9f;
-        if (width <= 0f && boc != null && boc.Width > 0f && (bnw is ZPLCmdA) && ((ZPLCmdA)bnw).Height <= 0f)
-            width = boc.Width;
+            height = DefaultFont != null && DefaultFont.Height > 0f ? DefaultFont.Height : 9f;
+        if (width <= 0f && DefaultFont != null && DefaultFont.Width > 0f && (Command is ZPLCmdA) && ((ZPLCmdA)Command).Height <= 0f)
+            width = DefaultFont.Width;
 
-        string text = bnw is ZPLCmdGS ? GraphicSymbol(bnx == null ? string.Empty : bnx.A) : boz(bnx, bny, boa, true);
-        if (boe != null || bof != null)
+        string text = Command is ZPLCmdGS ? GraphicSymbol(FieldData == null ? string.Empty : FieldData.A) : GetFieldText(FieldData, FieldHex, FieldDirection, true);
+        if (FieldBlockCommand != null || TextBlockCommand != null)
             return DrawBlock(fontName, text, height, width);
         return DrawLines(new List<string> { text }, fontName, height, width);
     }
@@ -393,8 +393,8 @@ internal sealed class RenderContext2
     private SKPaint TextPaint(string fontName, float height, float width)
     {
         SKPaint paint = new SKPaint();
-        paint.IsAntialias = bok;
-        paint.Color = bol.Alpha == 0 ? SKColors.Black : bol;
+        paint.IsAntialias = AntiAlias;
+        paint.Color = ForegroundColor.Alpha == 0 ? SKColors.Black : ForegroundColor;
         paint.Typeface = GetTypeface(fontName);
         paint.TextSize = height;
         if (width > 0f)
@@ -429,25 +429,25 @@ internal sealed class RenderContext2
     /// </summary>
     private SKBitmap DrawBlock(string fontName, string text, float height, float width)
     {
-        float blockWidth = boe != null ? boe.Width : bof.Width;
+        float blockWidth = FieldBlockCommand != null ? FieldBlockCommand.Width : TextBlockCommand.Width;
         using (SKPaint paint = TextPaint(fontName, height, width))
         using (TextBlock block = new TextBlock(new List<TextRun2> { new TextRun2(text) }))
         {
             float lineHeight = -paint.FontMetrics.Ascent + paint.FontMetrics.Descent;
-            block.FontProvider = bov;
-            block.Palette = bos;
+            block.FontProvider = Typefaces;
+            block.Palette = Resources;
             block.FontFamily = paint.Typeface.FamilyName;
             block.SetScale(1f);
-            int lines = Math.Max(1, (int)((bof != null ? bof.Height : lineHeight) / lineHeight));
-            if (boe != null)
+            int lines = Math.Max(1, (int)((TextBlockCommand != null ? TextBlockCommand.Height : lineHeight) / lineHeight));
+            if (FieldBlockCommand != null)
             {
-                lines = Math.Max(1, boe.MaxLines);
+                lines = Math.Max(1, FieldBlockCommand.MaxLines);
                 block.SetMaxLines(lines);
-                block.SetLineSpacing(boe.LineSpacing);
-                block.SetIndent(boe.HangingIndent);
-                block.SetAlignment((byte)Math.Max(0, "LCRJ".IndexOf(boe.Justification)));
+                block.SetLineSpacing(FieldBlockCommand.LineSpacing);
+                block.SetIndent(FieldBlockCommand.HangingIndent);
+                block.SetAlignment((byte)Math.Max(0, "LCRJ".IndexOf(FieldBlockCommand.Justification)));
             }
-            float blockHeight = bof != null ? bof.Height : lines * lineHeight + (lines - 1) * boe.LineSpacing;
+            float blockHeight = TextBlockCommand != null ? TextBlockCommand.Height : lines * lineHeight + (lines - 1) * FieldBlockCommand.LineSpacing;
             SKBitmap bitmap = NewBitmap(blockWidth, blockHeight);
             using (SKCanvas canvas = new SKCanvas(bitmap))
                 block.Draw(canvas, paint, 0f, lineHeight, blockWidth);
@@ -462,7 +462,7 @@ internal sealed class RenderContext2
     /// </summary>
     private SKBitmap Orient(SKBitmap bitmap, float ascent)
     {
-        char orientation = bnz != null ? bnz.Orientation : 'N';
+        char orientation = FieldOrientation != null ? FieldOrientation.Orientation : 'N';
         double angle = orientation == 'R' ? 90 : orientation == 'I' ? 180 : orientation == 'B' ? 270 : 0;
         SKBitmap oriented = bitmap;
         if (angle != 0)
@@ -471,15 +471,15 @@ internal sealed class RenderContext2
             bitmap.Dispose();
         }
 
-        if (bob is ZPLCmdFT)
+        if (FieldOrigin is ZPLCmdFT)
         {
-            if (angle == 0) bod = new SKPoint(0, -ascent);
-            else if (angle == 90) bod = new SKPoint(-(oriented.Width - ascent), 0);
-            else if (angle == 180) bod = new SKPoint(-oriented.Width, -(oriented.Height - ascent));
-            else bod = new SKPoint(-ascent, -oriented.Height);
+            if (angle == 0) BitmapOffset = new SKPoint(0, -ascent);
+            else if (angle == 90) BitmapOffset = new SKPoint(-(oriented.Width - ascent), 0);
+            else if (angle == 180) BitmapOffset = new SKPoint(-oriented.Width, -(oriented.Height - ascent));
+            else BitmapOffset = new SKPoint(-ascent, -oriented.Height);
         }
-        if (bnz != null && bnz.Justification == 1)
-            bod = new SKPoint(bod.X - oriented.Width, bod.Y);
+        if (FieldOrientation != null && FieldOrientation.Justification == 1)
+            BitmapOffset = new SKPoint(BitmapOffset.X - oriented.Width, BitmapOffset.Y);
         return oriented;
     }
 
@@ -495,10 +495,10 @@ internal sealed class RenderContext2
         if (!BarcodeSettings(cmd, out symbology, out height, out caption, out captionAbove))
             return null;
 
-        string data = boz(bnx, bny, boa, false);
-        float module = bog != null && bog.ModuleWidth > 0f ? bog.ModuleWidth : 2f;
+        string data = GetFieldText(FieldData, FieldHex, FieldDirection, false);
+        float module = BarcodeDefaults != null && BarcodeDefaults.ModuleWidth > 0f ? BarcodeDefaults.ModuleWidth : 2f;
         if (height <= 0f)
-            height = bog != null && bog.Height > 0f ? bog.Height : 10f;
+            height = BarcodeDefaults != null && BarcodeDefaults.Height > 0f ? BarcodeDefaults.Height : 10f;
 
         BarcodeRenderer2 barcode = new BarcodeRenderer2();
         barcode.SetSymbology(symbology);
@@ -507,19 +507,19 @@ internal sealed class RenderContext2
         barcode.SetShowCaption(caption);
         barcode.SetShowCaptionBelow(!captionAbove);
         barcode.SetOutputOptions(LengthUnit.Inch);
-        barcode.SetModuleWidth(module / bot);
-        barcode.SetBarHeight(height / bot);
-        barcode.SetBarWidthRatio(bog != null && bog.WideBarRatio > 0f ? bog.WideBarRatio : 3f);
-        barcode.SetBarColor(bol.Alpha == 0 ? SKColors.Black : bol);
+        barcode.SetModuleWidth(module / DotsPerInch);
+        barcode.SetBarHeight(height / DotsPerInch);
+        barcode.SetBarWidthRatio(BarcodeDefaults != null && BarcodeDefaults.WideBarRatio > 0f ? BarcodeDefaults.WideBarRatio : 3f);
+        barcode.SetBarColor(ForegroundColor.Alpha == 0 ? SKColors.Black : ForegroundColor);
         barcode.SetBackColor(SKColors.Transparent);
         barcode.BuildSymbology();
 
         BarcodeRenderer renderer = new BarcodeRenderer();
-        renderer.Context = bov;
+        renderer.Context = Typefaces;
         BarMetrics size = renderer.MeasureBarcode(barcode, 1f, SKSize.Empty);
-        SKBitmap bitmap = NewBitmap((float)size.GetWidth() * bot, (float)size.GetHeight() * bot);
+        SKBitmap bitmap = NewBitmap((float)size.GetWidth() * DotsPerInch, (float)size.GetHeight() * DotsPerInch);
         using (SKCanvas canvas = new SKCanvas(bitmap))
-            renderer.DrawBarcode(barcode, canvas, SKPoint.Empty, new SKSize(bitmap.Width, bitmap.Height), bot);
+            renderer.DrawBarcode(barcode, canvas, SKPoint.Empty, new SKSize(bitmap.Width, bitmap.Height), DotsPerInch);
         return Orient(bitmap, bitmap.Height);
     }
 

@@ -471,7 +471,7 @@ internal sealed class ZplRenderer : IDisposable
                     {
                         if (pdf417Template != null || microPdfTemplate != null)
                         {
-                            string data = Context.boz(Formats[i].Commands[c] as ZPLCmdFD, FieldHex, FieldPosition, false);
+                            string data = Context.GetFieldText(Formats[i].Commands[c] as ZPLCmdFD, FieldHex, FieldPosition, false);
 
                             int parts = origins.Count;
                             int partLength = (int)Math.Ceiling((decimal)data.Length / (decimal)parts);
@@ -882,9 +882,9 @@ internal sealed class ZplRenderer : IDisposable
                         {
                             PrepareRenderContext();
 
-                            Context.bnw = Resources.Graphics[patternKey];
+                            Context.Command = Resources.Graphics[patternKey];
 
-                            using (SKBitmap pattern = Context.bow())
+                            using (SKBitmap pattern = Context.DrawCommand())
                             {
                                 if (pattern != null)
                                     LabelCanvas.DrawBitmap(pattern, 0f, 0f, null);
@@ -1590,11 +1590,11 @@ internal sealed class ZplRenderer : IDisposable
                                     IsCharacterSubstitutionPending = false;
                                 }
 
-                                Context.boj = null;
+                                Context.InterpretationFont = null;
 
                                 if ((ActiveCommand is ZPLCmdA || ActiveCommand is ZPLCmdAAt) && PendingBarcodeCommand != null)
                                 {
-                                    Context.boj = ActiveCommand;
+                                    Context.InterpretationFont = ActiveCommand;
                                     RenderCommand(PendingBarcodeCommand);
                                 }
                                 else
@@ -1992,44 +1992,44 @@ internal sealed class ZplRenderer : IDisposable
 
     internal void PrepareRenderContext()
     {
-        Context.bok = UseAntiAlias;
-        Context.bol = ForegroundColor;
-        Context.bom = BackgroundColor;
-        Context.bon = EraseColor;
-        Context.boo = PrintUnits;
-        Context.bop = DataEncoding;
-        Context.boq = CurrentEncoding;
-        Context.bor = CharacterEncodingCommand;
-        Context.bos = Resources;
-        Context.bot = DotsPerInch;
+        Context.AntiAlias = UseAntiAlias;
+        Context.ForegroundColor = ForegroundColor;
+        Context.BackgroundColor = BackgroundColor;
+        Context.EraseColor = EraseColor;
+        Context.PrintUnits = PrintUnits;
+        Context.DataEncoding = DataEncoding;
+        Context.CurrentEncoding = CurrentEncoding;
+        Context.CharacterEncodingCommand = CharacterEncodingCommand;
+        Context.Resources = Resources;
+        Context.DotsPerInch = DotsPerInch;
         Context.bou = licenseState;
-        Context.bnz = new ZPLCmdFW() { Orientation = DefaultFieldOrientation.Orientation, Justification = DefaultFieldOrientation.Justification };
-        Context.boa = FieldPosition;
-        Context.bob = FieldOrigin;
-        Context.boc = FontSettings;
-        Context.bog = BarcodeDefaults;
-        Context.boi = PrintAdvance;
-        Context.bnv = LabelHome;
-        Context.bov = Variables;
+        Context.FieldOrientation = new ZPLCmdFW() { Orientation = DefaultFieldOrientation.Orientation, Justification = DefaultFieldOrientation.Justification };
+        Context.FieldDirection = FieldPosition;
+        Context.FieldOrigin = FieldOrigin;
+        Context.DefaultFont = FontSettings;
+        Context.BarcodeDefaults = BarcodeDefaults;
+        Context.AdvancedTextProperties = PrintAdvance;
+        Context.LabelHome = LabelHome;
+        Context.Typefaces = Variables;
     }
 
     internal void RenderCommand(ZPLCmd cmd)
     {
         LabelCanvas.Save();
         PrepareRenderContext();
-        Context.bnw = cmd;
-        Context.bnx = FieldData;
-        Context.boe = FieldBlockCommand;
-        Context.bof = TextBlockCommand;
-        Context.boh = PendingBarcodeCommand;
+        Context.Command = cmd;
+        Context.FieldData = FieldData;
+        Context.FieldBlockCommand = FieldBlockCommand;
+        Context.TextBlockCommand = TextBlockCommand;
+        Context.PendingBarcodeCommand = PendingBarcodeCommand;
         if (FieldHexEnabled)
         {
-            Context.bny = FieldHex;
+            Context.FieldHex = FieldHex;
             FieldHexEnabled = false;
         }
         else
         {
-            Context.bny = null;
+            Context.FieldHex = null;
         }
 
         if (cmd is ZPLCmdWC)
@@ -2072,7 +2072,7 @@ internal sealed class ZplRenderer : IDisposable
             y += origin.Y;
             if (origin.Z > -1)
             {
-                Context.bnz.Justification = origin.Z;
+                Context.FieldOrientation.Justification = origin.Z;
             }
         }
         else
@@ -2098,7 +2098,7 @@ internal sealed class ZplRenderer : IDisposable
             y = FieldTypeset.PositionY;
             if (typeset.Justification > -1)
             {
-                Context.bnz.Justification = typeset.Justification;
+                Context.FieldOrientation.Justification = typeset.Justification;
             }
         }
 
@@ -2119,7 +2119,7 @@ internal sealed class ZplRenderer : IDisposable
             }
             paint.BlendMode = IsReversePrinting ? SKBlendMode.Xor : SKBlendMode.SrcOver;
 
-            using (SKBitmap element = Context.bow())
+            using (SKBitmap element = Context.DrawCommand())
             {
                 if (element != null)
                 {
@@ -2136,7 +2136,7 @@ internal sealed class ZplRenderer : IDisposable
 
                     if (cmd is ZPLCmdA || cmd is ZPLCmdAAt || cmd is ZPLCmdGS)
                     {
-                        LabelCanvas.Translate(Context.bod.X, Context.bod.Y);
+                        LabelCanvas.Translate(Context.BitmapOffset.X, Context.BitmapOffset.Y);
                         if (FieldOrigin is ZPLCmdFT && ((ZPLCmdFT)FieldOrigin).PositionX == -1f)
                         {
                             FieldTypeset.PositionX += element.Width;
@@ -2144,9 +2144,9 @@ internal sealed class ZplRenderer : IDisposable
                     }
                     else if (cmd is ZPLCmdGB || cmd is ZPLCmdGC || cmd is ZPLCmdGE || cmd is ZPLCmdGD || cmd is ZPLCmdGF || cmd is ZPLCmdXG || cmd is ZPLCmdIM || FieldBlockCommand != null || TextBlockCommand != null || PendingBarcodeCommand != null)
                     {
-                        if (Context.bod.X != 0f || Context.bod.Y != 0f)
+                        if (Context.BitmapOffset.X != 0f || Context.BitmapOffset.Y != 0f)
                         {
-                            LabelCanvas.Translate(Context.bod.X, Context.bod.Y);
+                            LabelCanvas.Translate(Context.BitmapOffset.X, Context.BitmapOffset.Y);
                         }
                     }
 

@@ -129,10 +129,10 @@ public class ZplPrinterJobTests
     [Fact]
     public void FieldHexDecodesEscapedBytes()
     {
-        RenderContext2 context = new RenderContext2 { boq = Encoding.GetEncoding(850) };
+        RenderContext2 context = new RenderContext2 { CurrentEncoding = Encoding.GetEncoding(850) };
 
-        Assert.Equal("A~B_", context.boz(new ZPLCmdFD { A = "_41_7EB_" }, new ZPLCmdFH(), new ZPLCmdFP(), true));
-        Assert.Equal("_41", context.boz(new ZPLCmdFD { A = "_41" }, null, new ZPLCmdFP(), true));
+        Assert.Equal("A~B_", context.GetFieldText(new ZPLCmdFD { A = "_41_7EB_" }, new ZPLCmdFH(), new ZPLCmdFP(), true));
+        Assert.Equal("_41", context.GetFieldText(new ZPLCmdFD { A = "_41" }, null, new ZPLCmdFP(), true));
     }
 
     // Job 4: the printer's settings and memory saved as JSON come back, stored formats and graphics
