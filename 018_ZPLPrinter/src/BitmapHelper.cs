@@ -485,7 +485,7 @@ internal sealed class BitmapHelper
             StringBuilder header = new StringBuilder(@":Z64:");
             header.Append(z64);
             header.Append(':');
-            header.Append(ChecksumHelper.pn(z64));
+            header.Append(ChecksumHelper.Crc16(z64));
             return Encoding.ASCII.GetBytes(header.ToString());
         }
 

@@ -57,7 +57,7 @@ internal static class ChecksumHelper
     /// Converts a value in the ^MU unit (D dots, I inches, M millimetres) to dots at the given
     /// resolution.
     /// </summary>
-    internal static float pm(char unit, float dpi, float value)
+    internal static float ToDots(char unit, float dpi, float value)
     {
         switch (char.ToUpperInvariant(unit))
         {
@@ -74,7 +74,7 @@ internal static class ChecksumHelper
     /// The CRC of a :B64:/:Z64: data block: CRC-16 (polynomial 0x1021, start 0) of its ASCII
     /// text, as four lower-case hex digits.
     /// </summary>
-    internal static string pn(string data)
+    internal static string Crc16(string data)
     {
         int crc = 0;
         foreach (byte b in Encoding.ASCII.GetBytes(data))

@@ -19,17 +19,17 @@ internal sealed class Palette
     /// <summary>
     /// Font character (from ^CW) to the name of the font assigned to it.
     /// </summary>
-    internal Dictionary<string, string> eiy = new Dictionary<string, string>();
+    internal Dictionary<string, string> FontAssignments = new Dictionary<string, string>();
 
     /// <summary>
     /// Bitmap fonts downloaded with ^DB.
     /// </summary>
-    internal Dictionary<string, DownloadBitmapFontCmd> ejd = new Dictionary<string, DownloadBitmapFontCmd>();
+    internal Dictionary<string, DownloadBitmapFontCmd> BitmapFonts = new Dictionary<string, DownloadBitmapFontCmd>();
 
     /// <summary>
     /// Font links set with ^FL.
     /// </summary>
-    internal List<ZPLCmdFL> eje = new List<ZPLCmdFL>();
+    internal List<ZPLCmdFL> FontLinks = new List<ZPLCmdFL>();
 
     internal bool EnableCache;
     internal Dictionary<string, SKBitmap> Cache = new Dictionary<string, SKBitmap>();
@@ -62,7 +62,7 @@ internal static class PixelRounder
     /// <summary>
     /// Rounds to the nearest whole dot, halves away from zero.
     /// </summary>
-    internal static int bvc(float value)
+    internal static int Round(float value)
     {
         return (int)System.Math.Round(value, System.MidpointRounding.AwayFromZero);
     }

@@ -325,7 +325,7 @@ internal sealed class RenderContext2
 
     private static SKBitmap NewBitmap(float width, float height)
     {
-        SKBitmap bitmap = new SKBitmap(Math.Max(1, PixelRounder.bvc(width)), Math.Max(1, PixelRounder.bvc(height)), false);
+        SKBitmap bitmap = new SKBitmap(Math.Max(1, PixelRounder.Round(width)), Math.Max(1, PixelRounder.Round(height)), false);
         bitmap.Erase(SKColors.Transparent);
         return bitmap;
     }
@@ -338,7 +338,7 @@ internal sealed class RenderContext2
     {
         string key = fontName.ToUpperInvariant();
         string assigned;
-        if (Resources.eiy.TryGetValue(key, out assigned))
+        if (Resources.FontAssignments.TryGetValue(key, out assigned))
             key = assigned;
         if (!Typefaces.Contains(key))
         {

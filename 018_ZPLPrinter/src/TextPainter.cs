@@ -29,7 +29,7 @@ internal sealed class TextPainter
     private RenderContext BitmapFont()
     {
         DownloadBitmapFontCmd font;
-        if (Palette != null && !string.IsNullOrEmpty(FontFamily) && Palette.ejd.TryGetValue(FontFamily, out font))
+        if (Palette != null && !string.IsNullOrEmpty(FontFamily) && Palette.BitmapFonts.TryGetValue(FontFamily, out font))
             return font.bitmapFont;
         return null;
     }

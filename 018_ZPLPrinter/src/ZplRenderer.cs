@@ -853,9 +853,9 @@ internal sealed class ZplRenderer : IDisposable
                             LabelBitmap.Dispose();
                         }
 
-                        int width = PixelRounder.bvc(ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, labelWidth));
+                        int width = PixelRounder.Round(ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, labelWidth));
                         if (width < 1) width = 1;
-                        int height = PixelRounder.bvc(ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, labelHeight));
+                        int height = PixelRounder.Round(ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, labelHeight));
                         if (height < 1) height = 1;
 
                         LabelBitmap = new SKBitmap(width, height, false);
@@ -984,18 +984,18 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdLH)
                         {
                             LabelHome = cmd as ZPLCmdLH;
-                            LabelHome.OffsetX = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelHome.OffsetX);
-                            LabelHome.OffsetY = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelHome.OffsetY);
+                            LabelHome.OffsetX = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, LabelHome.OffsetX);
+                            LabelHome.OffsetY = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, LabelHome.OffsetY);
                         }
                         else if (cmd is ZPLCmdLS)
                         {
                             LabelShift = cmd as ZPLCmdLS;
-                            LabelShift.LeftMargin = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelShift.LeftMargin);
+                            LabelShift.LeftMargin = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, LabelShift.LeftMargin);
                         }
                         else if (cmd is ZPLCmdLT)
                         {
                             LabelTop = cmd as ZPLCmdLT;
-                            LabelTop.LabelTop = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, LabelTop.LabelTop);
+                            LabelTop.LabelTop = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, LabelTop.LabelTop);
                         }
                         else if (cmd is ZPLCmdPW && !IsPrintWidthLocked)
                         {
@@ -1009,8 +1009,8 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdFO)
                         {
                             FieldOrigin = cmd as ZPLCmdFO;
-                            ((ZPLCmdFO)FieldOrigin).X = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFO)FieldOrigin).X);
-                            ((ZPLCmdFO)FieldOrigin).Y = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFO)FieldOrigin).Y);
+                            ((ZPLCmdFO)FieldOrigin).X = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFO)FieldOrigin).X);
+                            ((ZPLCmdFO)FieldOrigin).Y = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFO)FieldOrigin).Y);
 
                             if (((ZPLCmdFO)FieldOrigin).Z == -1)
                             {
@@ -1020,8 +1020,8 @@ internal sealed class ZplRenderer : IDisposable
                         else if (cmd is ZPLCmdFT)
                         {
                             FieldOrigin = cmd as ZPLCmdFT;
-                            ((ZPLCmdFT)FieldOrigin).PositionX = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFT)FieldOrigin).PositionX);
-                            ((ZPLCmdFT)FieldOrigin).PositionY = ChecksumHelper.pm(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFT)FieldOrigin).PositionY);
+                            ((ZPLCmdFT)FieldOrigin).PositionX = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFT)FieldOrigin).PositionX);
+                            ((ZPLCmdFT)FieldOrigin).PositionY = ChecksumHelper.ToDots(PrintUnits.Unit, DotsPerInch, ((ZPLCmdFT)FieldOrigin).PositionY);
 
                             if (((ZPLCmdFT)FieldOrigin).Justification == -1)
                             {
@@ -1188,13 +1188,13 @@ internal sealed class ZplRenderer : IDisposable
                                     if (Resources.ZplFonts.ContainsKey(fontChar))
                                     {
                                         Resources.ZplFonts[fontChar] = Resources.ZplFonts[fontKey];
-                                        if (Resources.eiy.ContainsKey(fontChar))
+                                        if (Resources.FontAssignments.ContainsKey(fontChar))
                                         {
-                                            Resources.eiy[fontChar] = fontKey;
+                                            Resources.FontAssignments[fontChar] = fontKey;
                                         }
                                         else
                                         {
-                                            Resources.eiy.Add(fontChar, fontKey);
+                                            Resources.FontAssignments.Add(fontChar, fontKey);
                                         }
 
                                         if (Variables.Contains(fontChar))
@@ -1205,28 +1205,28 @@ internal sealed class ZplRenderer : IDisposable
                                     else
                                     {
                                         Resources.ZplFonts.Add(fontChar, Resources.ZplFonts[fontKey]);
-                                        if (Resources.eiy.ContainsKey(fontChar))
+                                        if (Resources.FontAssignments.ContainsKey(fontChar))
                                         {
-                                            Resources.eiy[fontChar] = fontKey;
+                                            Resources.FontAssignments[fontChar] = fontKey;
                                         }
                                         else
                                         {
-                                            Resources.eiy.Add(fontChar, fontKey);
+                                            Resources.FontAssignments.Add(fontChar, fontKey);
                                         }
                                     }
                                 }
-                                else if (Resources.ejd.ContainsKey(fontKey))
+                                else if (Resources.BitmapFonts.ContainsKey(fontKey))
                                 {
                                     if (Resources.ZplFonts.ContainsKey(fontChar))
                                     {
                                         Resources.ZplFonts[fontChar] = Encoding.UTF8.GetBytes(fontKey);
-                                        if (Resources.eiy.ContainsKey(fontChar))
+                                        if (Resources.FontAssignments.ContainsKey(fontChar))
                                         {
-                                            Resources.eiy[fontChar] = fontKey;
+                                            Resources.FontAssignments[fontChar] = fontKey;
                                         }
                                         else
                                         {
-                                            Resources.eiy.Add(fontChar, fontKey);
+                                            Resources.FontAssignments.Add(fontChar, fontKey);
                                         }
 
                                         if (Variables.Contains(fontChar))
@@ -1237,13 +1237,13 @@ internal sealed class ZplRenderer : IDisposable
                                     else
                                     {
                                         Resources.ZplFonts.Add(fontChar, Encoding.UTF8.GetBytes(fontKey));
-                                        if (Resources.eiy.ContainsKey(fontChar))
+                                        if (Resources.FontAssignments.ContainsKey(fontChar))
                                         {
-                                            Resources.eiy[fontChar] = fontKey;
+                                            Resources.FontAssignments[fontChar] = fontKey;
                                         }
                                         else
                                         {
-                                            Resources.eiy.Add(fontChar, fontKey);
+                                            Resources.FontAssignments.Add(fontChar, fontKey);
                                         }
                                     }
                                 }
@@ -1406,7 +1406,7 @@ internal sealed class ZplRenderer : IDisposable
                                                 imageData.Append(base64);
                                                 imageData.Append(':');
 
-                                                imageData.Append(ChecksumHelper.pn(base64));
+                                                imageData.Append(ChecksumHelper.Crc16(base64));
                                             }
                                         }
                                     }
@@ -1528,7 +1528,7 @@ internal sealed class ZplRenderer : IDisposable
                                                         string base64 = Convert.ToBase64String(stream.ToArray());
                                                         patternData.Append(base64);
                                                         patternData.Append(':');
-                                                        patternData.Append(ChecksumHelper.pn(base64));
+                                                        patternData.Append(ChecksumHelper.Crc16(base64));
                                                     }
                                                 }
                                             }
@@ -1634,14 +1634,14 @@ internal sealed class ZplRenderer : IDisposable
 
                             string fontKey = bitmapFont.Drive + bitmapFont.FontName + bitmapFont.Extension;
 
-                            if (Resources.ejd.ContainsKey(fontKey))
+                            if (Resources.BitmapFonts.ContainsKey(fontKey))
                             {
-                                Resources.ejd[fontKey].bitmapFont.Dispose();
-                                Resources.ejd[fontKey] = bitmapFont;
+                                Resources.BitmapFonts[fontKey].bitmapFont.Dispose();
+                                Resources.BitmapFonts[fontKey] = bitmapFont;
                             }
                             else
                             {
-                                Resources.ejd.Add(fontKey, bitmapFont);
+                                Resources.BitmapFonts.Add(fontKey, bitmapFont);
                             }
                         }
                         else if (cmd is DownloadGraphicCmd)
@@ -1804,7 +1804,7 @@ internal sealed class ZplRenderer : IDisposable
 
                             matches.Clear();
 
-                            foreach (string name in Resources.ejd.Keys)
+                            foreach (string name in Resources.BitmapFonts.Keys)
                             {
                                 if (pattern.IsMatch(name))
                                 {
@@ -1814,7 +1814,7 @@ internal sealed class ZplRenderer : IDisposable
 
                             foreach (string name in matches)
                             {
-                                Resources.ejd.Remove(name);
+                                Resources.BitmapFonts.Remove(name);
                             }
 
                             matches.Clear();
@@ -1913,12 +1913,12 @@ internal sealed class ZplRenderer : IDisposable
                             {
                                 if (link.Ext.Contains(".") && link.Ext.ToUpperInvariant().Contains(StringTable.buo(-1374004680)))
                                 {
-                                    Resources.eje.Add(link);
+                                    Resources.FontLinks.Add(link);
                                 }
                             }
                             else if (link.Link == '0')
                             {
-                                Resources.eje.RemoveAll(x => x.Ext == link.Ext && x.Base == link.Base);
+                                Resources.FontLinks.RemoveAll(x => x.Ext == link.Ext && x.Base == link.Base);
                             }
                         }
                         else if (cmd is ZPLCmdPR
@@ -1964,8 +1964,8 @@ internal sealed class ZplRenderer : IDisposable
                                 {
                                     using (var page = SKBitmap.Decode(pageSkStream))
                                     {
-                                        int pageWidth = PixelRounder.bvc(page.Width / DotsPerInch * 72f);
-                                        int pageHeight = PixelRounder.bvc(page.Height / DotsPerInch * 72f);
+                                        int pageWidth = PixelRounder.Round(page.Width / DotsPerInch * 72f);
+                                        int pageHeight = PixelRounder.Round(page.Height / DotsPerInch * 72f);
 
                                         using (var pageCanvas = document.BeginPage(pageWidth, pageHeight))
                                         {
@@ -2050,7 +2050,7 @@ internal sealed class ZplRenderer : IDisposable
             lines.Add(row(StringTable.buo(-1374004405), StringTable.buo(-1374004364)));
             lines.Add(row(DotsPerInch.ToString(), StringTable.buo(-1374004377)));
             lines.Add(row(Resources.ZplFonts.Count.ToString(), StringTable.buo(-1374004456)));
-            lines.Add(row(Resources.ejd.Count.ToString(), StringTable.buo(-1374004465)));
+            lines.Add(row(Resources.BitmapFonts.Count.ToString(), StringTable.buo(-1374004465)));
             lines.Add(row(Resources.Graphics.Count.ToString(), StringTable.buo(-1374004442)));
             lines.Add(row(PrintWidth.Width.ToString(), StringTable.buo(-1374005032)));
             lines.Add(row(LabelLength.Length.ToString(), StringTable.buo(-1374005042)));
