@@ -1,4 +1,4 @@
-internal sealed class ZlibCompressStream : o
+internal sealed class ZlibCompressStream : CompressStreamBase
 {
     private System.IO.Compression.DeflateStream deflate;
 
@@ -6,9 +6,9 @@ internal sealed class ZlibCompressStream : o
 
     private bool finished;
 
-    private mf checksum = new mf();
+    private Adler32 checksum = new Adler32();
 
-    public ZlibCompressStream(System.IO.Stream stream, int level, mw options, bool leaveOpen) : base(stream, level, options, leaveOpen)
+    public ZlibCompressStream(System.IO.Stream stream, int level, DeflateStrategy options, bool leaveOpen) : base(stream, level, options, leaveOpen)
     {
     }
 
