@@ -193,15 +193,15 @@ internal class BarcodeBase2 : BarcodeBase3
 		}
 	};
 
-	protected string dii = string.Empty;
+	protected string segment1Pattern = string.Empty;
 
-	protected string dij = string.Empty;
+	protected string segment2Pattern = string.Empty;
 
 	protected string segment3Pattern = string.Empty;
 
 	protected string segment4Pattern = string.Empty;
 
-	protected string dim = string.Empty;
+	protected string checkLeft = string.Empty;
 
 	protected string checkRight = string.Empty;
 
@@ -543,16 +543,16 @@ internal class BarcodeBase2 : BarcodeBase3
 		int segment2Remainder = (leftInner - this.evenGroupBaseValues[group2]) % this.evenGroupCombinations[group2];
 		int segment4Quotient = (rightInner - this.evenGroupBaseValues[group4]) / this.evenGroupCombinations[group4];
 		int segment4Remainder = (rightInner - this.evenGroupBaseValues[group4]) % this.evenGroupCombinations[group4];
-		this.dii = this.BuildSegment(1, group1, segment1Odd, segment1Even);
+		this.segment1Pattern = this.BuildSegment(1, group1, segment1Odd, segment1Even);
 		// The inner segments pass remainder and quotient in the opposite order to the outer ones,
 		// so the even index comes first here.
-		this.dij = this.BuildSegment(2, group2, segment2Remainder, segment2Quotient);
+		this.segment2Pattern = this.BuildSegment(2, group2, segment2Remainder, segment2Quotient);
 		this.segment3Pattern = this.BuildSegment(3, group3, segment3Odd, segment3Even);
 		this.segment4Pattern = this.BuildSegment(4, group4, segment4Remainder, segment4Quotient);
 		int checksum = this.ComputeChecksum(new string[]
 		{
-			this.dii,
-			this.dij,
+			this.segment1Pattern,
+			this.segment2Pattern,
 			this.segment3Pattern,
 			this.segment4Pattern
 		});
@@ -566,14 +566,14 @@ internal class BarcodeBase2 : BarcodeBase3
 		}
 		int leftCheck = checksum / 9;
 		int rightCheck = checksum % 9;
-		this.dim = this.checkCharacterTable[leftCheck];
+		this.checkLeft = this.checkCharacterTable[leftCheck];
 		this.checkRight = this.checkCharacterTable[rightCheck];
 		StringBuilder stringBuilder = new StringBuilder(ResourceStrings2.GetString(1460774686));
-		stringBuilder.Append(this.dii);
-		stringBuilder.Append(this.dim);
+		stringBuilder.Append(this.segment1Pattern);
+		stringBuilder.Append(this.checkLeft);
 		// Segments 2 and 3 and the right check character are written reversed, because they are
 		// read from the other end of the symbol.
-		stringBuilder.Append(BarcodeMath.ReverseString(this.dij));
+		stringBuilder.Append(BarcodeMath.ReverseString(this.segment2Pattern));
 		stringBuilder.Append(this.segment4Pattern);
 		stringBuilder.Append(BarcodeMath.ReverseString(this.checkRight));
 		stringBuilder.Append(BarcodeMath.ReverseString(this.segment3Pattern));
@@ -669,7 +669,7 @@ internal class BarcodeBase2 : BarcodeBase3
 	/// element wider than weightInc. When minusOne is 0, width sets that have no single-module
 	/// element are excluded. The final element takes whatever width remains.
 	/// </summary>
-	protected int[] diw(int inData, int prefWLength, int weightInc, int minusOne)
+	protected int[] GetWidths(int inData, int prefWLength, int weightInc, int minusOne)
 	{
 		int count = this.ChecksumModulus;
 		int[] array = new int[count];
@@ -728,13 +728,13 @@ internal class BarcodeBase2 : BarcodeBase3
 		int[] array2;
 		if (i == 1 || i == 3)
 		{
-			array = this.diw(tmp, this.oddElementWidths[pref], this.oddElementSums[pref], 1);
-			array2 = this.diw(tmp2, this.evenElementWidths[pref], this.evenElementSums[pref], 0);
+			array = this.GetWidths(tmp, this.oddElementWidths[pref], this.oddElementSums[pref], 1);
+			array2 = this.GetWidths(tmp2, this.evenElementWidths[pref], this.evenElementSums[pref], 0);
 		}
 		else
 		{
-			array = this.diw(tmp, this.oddWidthLimits[pref], this.oddWidthSteps[pref], 0);
-			array2 = this.diw(tmp2, this.evenWidthLimits[pref], this.evenWidthSteps[pref], 1);
+			array = this.GetWidths(tmp, this.oddWidthLimits[pref], this.oddWidthSteps[pref], 0);
+			array2 = this.GetWidths(tmp2, this.evenWidthLimits[pref], this.evenWidthSteps[pref], 1);
 		}
 		StringBuilder stringBuilder = new StringBuilder();
 		for (int j = 0; j < array.Length; j++)
@@ -754,13 +754,13 @@ internal class BarcodeBase2 : BarcodeBase3
 			{
 				// Each character is turned back into its width digit. This assumes whole has 4
 				// strings of at least 8 digits.
-				num += this.dix(whole[i][j]) * this.checksumWeights[i, j];
+				num += this.DigitValue(whole[i][j]) * this.checksumWeights[i, j];
 			}
 		}
 		return num % 79;
 	}
 
-	protected int dix(char c)
+	protected int DigitValue(char c)
 	{
 		return (int)c - 48;
 	}
@@ -778,11 +778,11 @@ internal class BarcodeBase2 : BarcodeBase3
 		{
 			if (flag)
 			{
-				stringBuilder.Append(ResourceStrings2.GetString(1460770816).PadRight(this.dix(name[i]), '1'));
+				stringBuilder.Append(ResourceStrings2.GetString(1460770816).PadRight(this.DigitValue(name[i]), '1'));
 			}
 			else
 			{
-				stringBuilder.Append(ResourceStrings2.GetString(1460767125).PadRight(this.dix(name[i]), '0'));
+				stringBuilder.Append(ResourceStrings2.GetString(1460767125).PadRight(this.DigitValue(name[i]), '0'));
 			}
 			flag = !flag;
 		}

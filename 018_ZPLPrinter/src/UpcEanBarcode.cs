@@ -57,18 +57,18 @@ internal sealed class CodeEncoder : BarcodeBase2 {
         int leftEven = (leftValue - SegmentStarts[leftSegment]) % SegmentDivisors[leftSegment];
         int rightOdd = (rightValue - SegmentStarts[rightSegment]) / SegmentDivisors[rightSegment];
         int rightEven = (rightValue - SegmentStarts[rightSegment]) % SegmentDivisors[rightSegment];
-        dii = BuildSegment(1, leftSegment, leftOdd, leftEven);
-        dij = BuildSegment(2, rightSegment, rightOdd, rightEven);
+        segment1Pattern = BuildSegment(1, leftSegment, leftOdd, leftEven);
+        segment2Pattern = BuildSegment(2, rightSegment, rightOdd, rightEven);
         // Both segment strings must be built before this call, because the checksum reads the
         // first 14 characters of each.
-        int checksum = ComputeChecksum(new String[]{dii, dij});
-        dim = CharacterSet[checksum];
+        int checksum = ComputeChecksum(new String[]{segment1Pattern, segment2Pattern});
+        checkLeft = CharacterSet[checksum];
         System.Text.StringBuilder builder = new System.Text.StringBuilder(StringTable.buo(-1373937117));
-        builder.Append(dii);
+        builder.Append(segment1Pattern);
         // The checksum character goes between the two segments, and the same outer string wraps
         // the whole symbol.
-        builder.Append(dim);
-        builder.Append(dij);
+        builder.Append(checkLeft);
+        builder.Append(segment2Pattern);
         builder.Append(StringTable.buo(-1373937117));
         return builder.ToString();
     }
@@ -105,8 +105,8 @@ internal sealed class CodeEncoder : BarcodeBase2 {
     /// the string grows and ComputeChecksum's fixed 14-character indexing shifts.
     /// </summary>
     protected override String BuildSegment(int side, int segment, int oddValue, int evenValue) {
-        int[] oddWidths = diw(oddValue, OddGroupSizes[segment], OddGroupWidths[segment], 1);
-        int[] evenWidths = diw(evenValue, EvenGroupSizes[segment], EvenGroupWidths[segment], 0);
+        int[] oddWidths = GetWidths(oddValue, OddGroupSizes[segment], OddGroupWidths[segment], 1);
+        int[] evenWidths = GetWidths(evenValue, EvenGroupSizes[segment], EvenGroupWidths[segment], 0);
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         for (int i = 0; i < oddWidths.Length; i++) {
             builder.Append(oddWidths[i].ToString());
@@ -122,7 +122,7 @@ internal sealed class CodeEncoder : BarcodeBase2 {
         int sum = 0;
         for (int side = 0; side < 2; side++) {
             for (int i = 0; i < 14; i++) {
-                sum += dix(segments[side][i]) * WeightTable[side, i];
+                sum += DigitValue(segments[side][i]) * WeightTable[side, i];
             }
         }
         return sum % 89;
