@@ -8,7 +8,7 @@ using System.Text;
     internal partial class QrCodeEncoder
     {
         /// <summary>The version BuildModules starts from.</summary>
-        private int ctx;
+        private int requestedVersion;
 
         /// <summary>
         /// The 18 version-information bits of versions 7 to 40, most significant first: the version

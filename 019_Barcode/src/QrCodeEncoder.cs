@@ -1008,7 +1008,7 @@ using Neodynamic.Web.MVC.Barcode;
         /// </summary>
         private void BuildModules()
         {
-            this.ctx = (int)this._qrCodeVersion;
+            this.requestedVersion = (int)this._qrCodeVersion;
 
             this.EncodeText(this.GetData());
 
