@@ -368,7 +368,7 @@ internal class Code128Encoder : BarcodeBase3
 		// expand bracketed identifiers.
 		string str = (this.GetCode()[0] != 'Ò' && this.GetCode()[0] != 'Ó' && this.GetCode()[0] != 'Ô') ? EncodeAuto(Code128Encoder.ExpandBracketCodes(this.GetCode())) : EncodeExplicit(Code128Encoder.ExpandBracketCodes(this.GetCode()));
 
-		BarGroup aje = null;
+		BarGroup linearBars = null;
 
 		// A composite component is only stacked when SecurityLevel is positive. ParseInput resets
 		// it to 0 when there is no composite data or that data fails TryProcessSegment.
@@ -555,14 +555,14 @@ internal class Code128Encoder : BarcodeBase3
 			// branch assigns it whenever earlier levels fail.
 			if (obj.GetCanvas().GetBars().Count > 0)
 			{
-				// The linear bars are moved aside into aje and cleared from the output. The
+				// The linear bars are moved aside into linearBars and cleared from the output. The
 				// composite bars can then be added first, and the linear bars re-added afterwards
 				// with shifted positions.
-				aje = new BarGroup();
+				linearBars = new BarGroup();
 				int num3 = 0;
-				aje.GetBars().AddRange(this.GetCanvas().GetBars());
+				linearBars.GetBars().AddRange(this.GetCanvas().GetBars());
 				this.GetCanvas().GetBars().Clear();
-				BarMetrics ajf = obj.GetCanvas().GetSize();
+				BarMetrics compositeSize = obj.GetCanvas().GetSize();
 				// The default horizontal offset is 7 module widths. Levels 1 and 2 replace it with
 				// a value that aligns the composite against the linear symbol's right edge.
 				double num5 = 7 * this.GetModuleWidth();
@@ -572,9 +572,9 @@ internal class Code128Encoder : BarcodeBase3
 					// SymbolWidth 13 it is (13 - 9) / 2 = 2, which pulls the composite 22 modules
 					// further left.
 					num3 = (this.SymbolWidth - 9) / 2;
-					num5 = aje.GetSize().GetWidth() - (double)num3 * this.GetModuleWidth() * 11 - 3 * this.GetModuleWidth() - ajf.GetWidth();
+					num5 = linearBars.GetSize().GetWidth() - (double)num3 * this.GetModuleWidth() * 11 - 3 * this.GetModuleWidth() - compositeSize.GetWidth();
 				}
-				double num6 = ajf.GetHeight();
+				double num6 = compositeSize.GetHeight();
 				// Levels 1 and 2 shift the composite bars horizontally. At level 3 the composite
 				// stays put and the linear bars are shifted instead, further down.
 				if (this.SecurityLevel != 3)
@@ -595,27 +595,27 @@ internal class Code128Encoder : BarcodeBase3
 				// For each pair of adjacent linear bars, a bar is drawn over the gap between them.
 				// The result is a one-module-high separator row at the composite's vertical
 				// position num6. With n linear bars there are n - 1 gaps.
-				for (int k = 0; k < aje.GetBars().Count - 1; k++)
+				for (int k = 0; k < linearBars.GetBars().Count - 1; k++)
 				{
-					Bar ex1 = aje.GetBars()[k];
-					Bar ex2 = aje.GetBars()[k + 1];
+					Bar ex1 = linearBars.GetBars()[k];
+					Bar ex2 = linearBars.GetBars()[k + 1];
 
 					this.GetCanvas().GetBars().Add(new Bar(num7 + ex1.GetX() + ex1.GetWidth(), num6, ex2.GetX() - (ex1.GetX() + ex1.GetWidth()), this.GetModuleWidth(), true));
 				}
 				// The linear bars start one module height below the separator row so the three
 				// parts stack without overlapping.
 				num6 = num6 + this.GetModuleWidth();
-				for (int l = 0; l < aje.GetBars().Count; l++)
+				for (int l = 0; l < linearBars.GetBars().Count; l++)
 				{
-					ex = aje.GetBars()[l];
+					ex = linearBars.GetBars()[l];
 					if (this.SecurityLevel == 3)
 					{
 						ex.SetX(ex.GetX() + num5);
 					}
 					ex.SetY(ex.GetY() + num6);
-					aje.GetBars()[l] = ex;
+					linearBars.GetBars()[l] = ex;
 				}
-				this.GetCanvas().GetBars().AddRange(aje.GetBars());
+				this.GetCanvas().GetBars().AddRange(linearBars.GetBars());
 			}
 		}
 	}

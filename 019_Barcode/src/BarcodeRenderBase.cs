@@ -257,15 +257,15 @@ internal class BarcodeRenderBase : BarcodeBase {
 
                 double sGV_Y = bb_main.GetY();
 
-                int gvc;
+                int elementIndex;
                 BoundingBox r;
 
                 if (gvDelta != 0) {
-                    for (gvc = 0; gvc < UPCSupplemental.GetGeometry().GetElements().Count; gvc++) {
+                    for (elementIndex = 0; elementIndex < UPCSupplemental.GetGeometry().GetElements().Count; elementIndex++) {
 
-                        r = UPCSupplemental.GetGeometry().GetElements()[gvc];
+                        r = UPCSupplemental.GetGeometry().GetElements()[elementIndex];
                         r.Left(r.Left() + gvDelta);
-                        UPCSupplemental.GetGeometry().GetElements()[gvc] = r;
+                        UPCSupplemental.GetGeometry().GetElements()[elementIndex] = r;
 
                     }
                 }
@@ -491,34 +491,34 @@ internal class BarcodeRenderBase : BarcodeBase {
     /// </summary>
     protected int[] GetWidths(int n, int c_width, int max, int f) {
 
-        int dvu = ModuleCount();
-        int[] array = new int[dvu];
+        int elementCount = ModuleCount();
+        int[] array = new int[elementCount];
 
         int firstBit = 0;
-        for (int i = 0; i < dvu - 1; ++i) {
+        for (int i = 0; i < elementCount - 1; ++i) {
             int count = 1;
             int n2;
             firstBit |= 1 << i;
             while (true) {
-                n2 = Combinations(c_width - count - 1, dvu - i - 2);
+                n2 = Combinations(c_width - count - 1, elementCount - i - 2);
                 // firstBit is still set only while the current element is width one, so this
                 // subtraction applies to narrow-first candidates.
                 if (f == 0 && firstBit == 0) {
 
-                    int v = c_width - count - (dvu - i - 1);
-                    if (v >= (dvu - i - 1))
-                        n2 -= Combinations(c_width - count - (dvu - i), dvu - i - 2);
+                    int v = c_width - count - (elementCount - i - 1);
+                    if (v >= (elementCount - i - 1))
+                        n2 -= Combinations(c_width - count - (elementCount - i), elementCount - i - 2);
                 }
 
-                if (dvu - i - 1 > 1) {
+                if (elementCount - i - 1 > 1) {
                     int n4 = 0;
-                    int n2b = c_width - count - (dvu - i - 2);
+                    int n2b = c_width - count - (elementCount - i - 2);
                     while (n2b > max) {
-                        n4 += Combinations(c_width - count - n2b - 1, dvu - i - 3);
+                        n4 += Combinations(c_width - count - n2b - 1, elementCount - i - 3);
                         --n2b;
                     }
                     // Removes combinations in which any remaining element would exceed max.
-                    n2 -= n4 * (dvu - 1 - i);
+                    n2 -= n4 * (elementCount - 1 - i);
                 }
                 else if (c_width - count > max) {
                     --n2;
@@ -536,7 +536,7 @@ internal class BarcodeRenderBase : BarcodeBase {
             c_width -= count;
             array[i] = count;
         }
-        array[dvu - 1] = c_width;
+        array[elementCount - 1] = c_width;
 
         return array;
     }

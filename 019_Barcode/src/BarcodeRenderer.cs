@@ -291,14 +291,14 @@ internal sealed class BarcodeRenderer
                         int barCount = barsToDraw.Count;
                         for (int j = 0; j < barCount; j++)
                         {
-                            BoundingBox bcb = barsToDraw[j];
-                            RectangleF rectToDraw = new RectangleF((float)bcb.Left(), (float)bcb.Top(), (float)bcb.Width(), (float)bcb.Height());
+                            BoundingBox box = barsToDraw[j];
+                            RectangleF rectToDraw = new RectangleF((float)box.Left(), (float)box.Top(), (float)box.Width(), (float)box.Height());
 
                             // MaxiCode modules are always drawn as hexagons from the module's
                             // corner, and unfilled ones are skipped.
                             if (barcodeToDraw.GetSymbology() == Symbology.MaxiCode)        //MaxiCode is a special symbology ...
                             {
-                                if (bcb.IsFilled())
+                                if (box.IsFilled())
                                 {
                                     DrawMaxiCodeHexagon(g, ref barcodeToDraw, rectToDraw, barBrush);
                                 }
@@ -374,7 +374,7 @@ internal sealed class BarcodeRenderer
 
                             if (barcodeToDraw.GetSymbology() == Symbology.DotCode)        // DotCode is a special symbology ...
                             {
-                                if (bcb.IsFilled())
+                                if (box.IsFilled())
                                 {
                                     if (barcodeToDraw.GetDotCodeShape() == DotCodeModuleShape.Circle)
                                     {
@@ -396,15 +396,15 @@ internal sealed class BarcodeRenderer
                                 // The glyph comes from the data character at the same index as the
                                 // module, so the module list and the data string must have
                                 // matching lengths and order.
-                                MicrGlyphRenderer.DrawShape(g, barBrush, barcodeToDraw.GetData()[j], (float)bcb.Left(), (float)bcb.Top(), (float)bcb.Width(), (float)bcb.Height());
+                                MicrGlyphRenderer.DrawShape(g, barBrush, barcodeToDraw.GetData()[j], (float)box.Left(), (float)box.Top(), (float)box.Width(), (float)box.Height());
                                 g.SmoothingMode = tmpSM;
                             }
-                            else if ((barcodeToDraw.GetSymbology() == Symbology.Pharmacode2D && bcb.IntValue() != 0) || barcodeToDraw.GetSymbology() == Symbology.JABCode || barcodeToDraw.GetSymbology() == Symbology.Ultracode)
+                            else if ((barcodeToDraw.GetSymbology() == Symbology.Pharmacode2D && box.IntValue() != 0) || barcodeToDraw.GetSymbology() == Symbology.JABCode || barcodeToDraw.GetSymbology() == Symbology.Ultracode)
                             {
                                 // The module's int value is a full ARGB colour, alpha included.
                                 // For Pharmacode2D a value of 0 falls through to the normal bar
                                 // brush.
-                                using (SolidBrush tmpBrush = new SolidBrush(Color.FromArgb(bcb.IntValue())))
+                                using (SolidBrush tmpBrush = new SolidBrush(Color.FromArgb(box.IntValue())))
                                 {
                                     g.FillRectangle(tmpBrush, rectToDraw);
                                 }
