@@ -399,7 +399,7 @@ abstract class BarcodeBase
 		int v;
 		for (v = 0; v < a.Length; v++)
 		{
-			if (val.CompareTo((string)a[v][0]) == 0)
+			if (val.CompareTo(a[v][0]) == 0)
 			{
 				return v;
 			}

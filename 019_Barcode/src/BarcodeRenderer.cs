@@ -1323,7 +1323,7 @@ internal sealed class BarcodeRenderer
                 // Structure 0 renders as main text, a rotated two-character group and the flag.
                 // Centred alignment is then replaced by plain above/below centre, and the full
                 // text is not drawn in one piece.
-                if ((int)barcode.GetIsbt128Structure() == 0)
+                if (barcode.GetIsbt128Structure() == 0)
                 {
                     if (AlignmentEndsWith(barcode.GetBottomAlignment(), 821047758))
                     {
@@ -1404,7 +1404,7 @@ internal sealed class BarcodeRenderer
                         flagRect.Width = flagSize.Width;
                         flagRect.Height = flagSize.Height;
 
-                        if ((int)barcode.GetIsbt128Structure() == 0)
+                        if (barcode.GetIsbt128Structure() == 0)
                         {
                             DrawText(flagText, g, font, flagRect.Location, SizeF.Empty, barcode.GetBarColor(), barcode.GetAutoChecksum(), Alignment.BelowLeft, barcode.GetTextRenderingHint());
 
@@ -1528,7 +1528,7 @@ internal sealed class BarcodeRenderer
     //***********************************************************************************
     private void DrawItf14Marks(Graphics g, ref BarcodeOptions barcode, SizeF size)
     {
-        if ((int)barcode.GetItfHmarkTop() != 0 || (int)barcode.GetItfHmarkBottom() != 0)
+        if (barcode.GetItfHmarkTop() != 0 || barcode.GetItfHmarkBottom() != 0)
         {
             // Fixed ITF-14 mark sizes in inches: 3mm offset, 0.8mm mark width, 10mm mark height
             // and 1mm line height. With the bearer option they are rounded to whole device modules
@@ -1557,7 +1557,7 @@ internal sealed class BarcodeRenderer
                 lineHeight = (float)UnitHelpers.RoundToModule(lineHeight, barcode.GetUnit(), g.DpiX);
             }
 
-            if ((int)barcode.GetItfHmarkTop() != 0)
+            if (barcode.GetItfHmarkTop() != 0)
             {
                 // The setting is in tenths of a millimetre. For example, 50 gives 5mm, about
                 // 0.197in.
@@ -1580,7 +1580,7 @@ internal sealed class BarcodeRenderer
                 }
             }
 
-            if ((int)barcode.GetItfHmarkBottom() != 0)
+            if (barcode.GetItfHmarkBottom() != 0)
             {
                 float lineWidth = (int)barcode.GetItfHmarkBottom() / 10f / 25.4f;
                 if (barcode.GetUseItfBearer())
@@ -2328,7 +2328,7 @@ internal sealed class BarcodeRenderer
 
     private void AddEpsItf14Marks(ref BarcodeOptions barcode, SizeF size, double top, ref SheetLayout sheet)
     {
-        if ((int)barcode.GetItfHmarkTop() != 0 || (int)barcode.GetItfHmarkBottom() != 0)
+        if (barcode.GetItfHmarkTop() != 0 || barcode.GetItfHmarkBottom() != 0)
         {
             ElementBase fill = new ElementBase();
             fill.SetText(EmbeddedResourceStrings.GetString(821047804));
@@ -2338,7 +2338,7 @@ internal sealed class BarcodeRenderer
             float markHeight = 0.39370078f;
             float lineHeight = 0.03937008f;
 
-            if ((int)barcode.GetItfHmarkTop() != 0)
+            if (barcode.GetItfHmarkTop() != 0)
             {
                 float lineWidth = (int)barcode.GetItfHmarkTop() / 10f / 25.4f;
                 sheet.GetElements().Add(CreatePointsRectangle(area.X + markOffset, top - area.Height + (area.Height - markHeight) / 2f, markWidth, markHeight));
@@ -2349,7 +2349,7 @@ internal sealed class BarcodeRenderer
                 sheet.GetElements().Add(fill);
             }
 
-            if ((int)barcode.GetItfHmarkBottom() != 0)
+            if (barcode.GetItfHmarkBottom() != 0)
             {
                 float lineWidth = (int)barcode.GetItfHmarkBottom() / 10f / 25.4f;
                 float right = area.X + area.Width;
@@ -2629,7 +2629,7 @@ internal sealed class BarcodeRenderer
                     flagSize = MeasureText(flagText, g, font, SizeF.Empty);
                 }
 
-                if ((int)barcode.GetIsbt128Structure() == 0)
+                if (barcode.GetIsbt128Structure() == 0)
                 {
                     if (AlignmentEndsWith(barcode.GetBottomAlignment(), 821047758))
                     {
@@ -2700,7 +2700,7 @@ internal sealed class BarcodeRenderer
                     flagRect.Width = flagSize.Width;
                     flagRect.Height = flagSize.Height;
 
-                    if ((int)barcode.GetIsbt128Structure() == 0)
+                    if (barcode.GetIsbt128Structure() == 0)
                     {
                         sheet.GetElements().Add(CreateTextElement(flagText, font, fontName, flagRect.Location));
 
@@ -3044,7 +3044,7 @@ internal sealed class BarcodeRenderer
             // The logo is centred, and the translation is undone afterwards so later drawing is
             // not shifted.
             g.TranslateTransform((targetSize.Width - logoWidth) / 2f, (targetSize.Height - logoHeight) / 2f);
-            g.DrawImage(image, new Rectangle(0, 0, (int)(logoWidth * 96f) + 2, (int)(logoHeight * 96f)), 0f, 0f, (float)image.Width, (float)image.Height, GraphicsUnit.Inch, imgAttributes);
+            g.DrawImage(image, new Rectangle(0, 0, (int)(logoWidth * 96f) + 2, (int)(logoHeight * 96f)), 0f, 0f, image.Width, image.Height, GraphicsUnit.Inch, imgAttributes);
             g.TranslateTransform(-((targetSize.Width - logoWidth) / 2f), -((targetSize.Height - logoHeight) / 2f));
         }
     }

@@ -266,7 +266,7 @@ sealed class BitmapProcessor {
         try {
             palette = bitmap.Palette;
         } finally {
-            ((IDisposable)bitmap).Dispose();
+            bitmap.Dispose();
         }
 
         return palette;
@@ -333,7 +333,7 @@ sealed class BitmapProcessor {
             System.Drawing.Imaging.BitmapData resultData = result.LockBits(new Rectangle(0, 0, result.Width, result.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
             for (y = 0; y < image.Height; y++) {
                 for (x = 0; x < image.Width; x++) {
-                    pixel = (byte*)(void*)(IntPtr)sourceData.Scan0 + y * sourceData.Stride + x * 4;
+                    pixel = (byte*)(void*)sourceData.Scan0 + y * sourceData.Stride + x * 4;
                     if (Color.FromArgb(pixel[3], pixel[2], pixel[1], *pixel).GetBrightness() > 0.75f) {
                         SetPixel(x, y, resultData, true);
                     }
@@ -402,11 +402,11 @@ sealed class BitmapProcessor {
                 size = measureGraphics.MeasureString(text, SystemFonts.DefaultFont, 300);
             } finally {
                 if (measureGraphics != null) {
-                    ((IDisposable)measureGraphics).Dispose();
+                    measureGraphics.Dispose();
                 }
             }
         } finally {
-            ((IDisposable)measureBitmap).Dispose();
+            measureBitmap.Dispose();
         }
 
 
@@ -420,7 +420,7 @@ sealed class BitmapProcessor {
             graphics.DrawString(text, SystemFonts.DefaultFont, Brushes.DarkRed, new RectangleF(3.0f, 3.0f, size.Width - 3.0f, size.Height - 3.0f));
         } finally {
             if (graphics != null) {
-                ((IDisposable)graphics).Dispose();
+                graphics.Dispose();
             }
         }
 

@@ -102,7 +102,7 @@ internal class Code39Barcode : BarcodeBase
 				// In extended mode the character is turned into a code page 1252 byte, and that
 				// byte indexes _extendedPatterns. Each entry is a string of basic characters, and
 				// each of those is drawn in turn.
-				string pattern = _extendedPatterns[(int)ToCp1252Byte(GetData()[i])];
+				string pattern = _extendedPatterns[ToCp1252Byte(GetData()[i])];
 				for (int j = 0; j < pattern.Length; j++)
 				{
 					AddChar(pattern[j]);
@@ -163,7 +163,7 @@ internal class Code39Barcode : BarcodeBase
 			{
 				if (_extendedMode)
 				{
-					string pattern = _extendedPatterns[(int)ToCp1252Byte(GetData()[i])];
+					string pattern = _extendedPatterns[ToCp1252Byte(GetData()[i])];
 					for (int j = 0; j < pattern.Length; j++)
 					{
 						// '*' is skipped so framing characters inside expanded patterns do not

@@ -174,7 +174,7 @@ internal sealed  class Ean13Barcode : EanBarcode
 
 		GetGeometry().SetGap(GetCursorX());
 
-		if ((int)GetSupplement() != 0)
+		if (GetSupplement() != 0)
 			EncodeEanData(GetData2());
 
 		//Add readable text

@@ -191,7 +191,7 @@ internal sealed class Ean13Barcode2 : EanBarcode
 			AddPattern(EmbeddedResourceStrings.GetString(821048161), EmbeddedResourceStrings.GetString(821048636));
 		}
 		GetGeometry().SetGap(GetCursorX());
-		if ((int) GetSupplement() != 0)
+		if (GetSupplement() != 0)
 		{
 			EncodeEanData(GetData2());
 		}

@@ -519,7 +519,7 @@ internal sealed class FourStateBarcode : BarcodeBase
         ant = cl - 1;
         while (ant > 0)
         {
-            cari = (ulong)data[ant];
+            cari = data[ant];
             cari |= (ulong)data[ant - 1] << 8;
             cari |= (ulong)data[ant - 2] << 16;
             cari |= (ulong)data[ant - 3] << 24;
@@ -559,7 +559,7 @@ internal sealed class FourStateBarcode : BarcodeBase
             current |= (ulong)data[i] << 24;
             current |= (ulong)data[i + 1] << 16;
             current |= (ulong)data[i + 2] << 8;
-            current |= (ulong)(data[i + 3]);
+            current |= data[i + 3];
 
             carry = current % divisor;
             current = current / divisor;

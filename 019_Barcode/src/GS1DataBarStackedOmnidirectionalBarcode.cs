@@ -28,7 +28,7 @@ namespace Neodynamic.Web.MVC.Barcode
 			int position, row;
 			string scannableDigits = String.Empty;
 			if (hasComposite)
-				scannableDigits = (String)(StringTable.GetCachedString(-809524735) + GetData().PadLeft(13, '0'));
+				scannableDigits = StringTable.GetCachedString(-809524735) + GetData().PadLeft(13, '0');
 			else
 				scannableDigits = GetData().PadLeft(13, '0');
 

@@ -266,7 +266,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
 			else if (UnitHelpers.IsDigitChar(char_3[char_4]))
 			{
 				// Digits keep their byte value (48 to 57), unlike letters.
-				sb.Append(this.ConvertDecimalToBinary((int)(byte)char_3[char_4], 6));
+				sb.Append(this.ConvertDecimalToBinary((byte)char_3[char_4], 6));
 			}
 			else
 			{

@@ -897,7 +897,7 @@ internal class Pdf417Encoder2 : BarcodeBase
 	{
 		if (ch >= 65 && ch <= 90)
 		{
-			int variant = (int)ch - 65;
+			int variant = ch - 65;
 			return variant;
 		}
 		//keyboard Space
@@ -908,7 +908,7 @@ internal class Pdf417Encoder2 : BarcodeBase
 	{
 		if (chr >= 97 && chr <= 122)
 		{
-			int variant = (int)chr - 97;
+			int variant = chr - 97;
 			return variant;
 		}
 		//keyboard Space
@@ -919,7 +919,7 @@ internal class Pdf417Encoder2 : BarcodeBase
 	{
 		if (ch >= 48 && ch <= 57)
 		{
-			int variant = ((int)ch) - 48;
+			int variant = ch - 48;
 			return variant;
 		}
 		else if (ch == 38)

@@ -33,10 +33,10 @@ namespace Neodynamic.Web.MVC.Barcode
                 // The border is a tenth of an inch per unit of factor, converted to BarcodeUnit.
                 // Factor 1 gives 0.1 in and factor 2 gives 0.2 in.
                 double value = UnitHelpers.ConvertUnit(BarcodeUnit.Inch, this._eanUpcMagnificationFactor / 10f, this.BarcodeUnit);
-                this.BarWidth = (double)this._eanUpcMagnificationFactor * num2;
-                this.BarHeight = (double)this._eanUpcMagnificationFactor * num3;
-                this.GuardBarHeight = (double)this._eanUpcMagnificationFactor * num4;
-                this.QuietZoneWidth = (double)this._eanUpcMagnificationFactor * num5;
+                this.BarWidth = _eanUpcMagnificationFactor * num2;
+                this.BarHeight = _eanUpcMagnificationFactor * num3;
+                this.GuardBarHeight = _eanUpcMagnificationFactor * num4;
+                this.QuietZoneWidth = _eanUpcMagnificationFactor * num5;
                 // Only an existing border is resized, so a zero border stays off.
                 if (this.BorderWidth > 0.0)
                 {

@@ -1015,7 +1015,7 @@ EmbeddedResourceStrings.GetString(821042701)
             // barPatterns directly. Every value emitted here (0..105, with starts 103-105 written
             // as 'g', 'h', 'i') must have an entry, or the lookup goes out of range.
             for (ac = 0; ac < codes.Length; ac++)
-                this.AddPattern(Gs1CompositeBarcode.barPatterns[(int)codes[ac]], Gs1CompositeBarcode.patternText);
+                this.AddPattern(Gs1CompositeBarcode.barPatterns[codes[ac]], Gs1CompositeBarcode.patternText);
 
 
 
@@ -1140,7 +1140,7 @@ EmbeddedResourceStrings.GetString(821042701)
                     // 7 modules is the default horizontal offset. Modes 1 and 2 replace it. Mode 3
                     // keeps it and applies it to the linear bars and separator instead of the
                     // composite.
-                    offsetX = ((double)7) * this.GetModuleWidth();
+                    offsetX = 7 * this.GetModuleWidth();
 
                     if (this.compositeMode < 3)
                     {

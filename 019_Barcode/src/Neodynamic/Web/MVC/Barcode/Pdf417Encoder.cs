@@ -43,7 +43,7 @@ namespace Neodynamic.Web.MVC.Barcode
 			// level 2. With no match the loop ends at level 9.
 			while (level <= 8)
 			{
-				if ((int)Math.Pow(2.0, (double)(level + 1)) != eccCount)
+				if ((int)Math.Pow(2.0, level + 1) != eccCount)
 				{
 					level++;
 					continue;
