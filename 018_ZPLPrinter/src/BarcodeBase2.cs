@@ -331,15 +331,15 @@ internal class BarcodeBase2 : BarcodeBase3
 			{
 				if (flag)
 				{
-					this.layout.GetBars().Add(new Bar(this.GetX(), 0d, ((int)(byte)text[i] - 48) * this.GetModuleWidth() + this.GetScale(), this.GetBarWidthRatio()));
+					this.layout.GetBars().Add(new Bar(this.GetX(), 0d, ((byte)text[i] - 48) * this.GetModuleWidth() + this.GetScale(), this.GetBarWidthRatio()));
 				}
 
-				this.SetX(this.GetX() + ((int)(byte)text[i] - 48) * this.GetModuleWidth());
+				this.SetX(this.GetX() + ((byte)text[i] - 48) * this.GetModuleWidth());
 			}
 
 			// Builds a module string, one character per module, with '1' for bar modules and '0'
 			// for space modules. The separator row below is drawn from it.
-			stringBuilder.Append(flag ? ResourceStrings2.GetString(1460770816).PadRight((int)(byte)text[i] - 48, '1') : ResourceStrings2.GetString(1460767125).PadRight((int)(byte)text[i] - 48, '0'));
+			stringBuilder.Append(flag ? ResourceStrings2.GetString(1460770816).PadRight((byte)text[i] - 48, '1') : ResourceStrings2.GetString(1460767125).PadRight((byte)text[i] - 48, '0'));
 			flag = !flag;
 		}
 		if (this.GetShowCaption())
@@ -762,7 +762,7 @@ internal class BarcodeBase2 : BarcodeBase3
 
 	protected int DigitValue(char c)
 	{
-		return (int)c - 48;
+		return c - 48;
 	}
 
 	/// <summary>

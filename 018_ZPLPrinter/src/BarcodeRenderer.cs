@@ -247,7 +247,7 @@ internal sealed class BarcodeRenderer
 				origin.Y += (float)global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetMargin().GetTop());
 				// Rounded to whole pixels so bar edges land on pixel boundaries; every later
 				// offset is relative to this margin corner.
-				canvas.Translate((float)global::UnitConverter.RoundToInt(origin.X, dpi), (float)global::UnitConverter.RoundToInt(origin.Y, dpi));
+				canvas.Translate(global::UnitConverter.RoundToInt(origin.X, dpi), global::UnitConverter.RoundToInt(origin.Y, dpi));
 				float textOffset = 0f;
 				SkiaSharp.SKPoint textLocation = SkiaSharp.SKPoint.Empty;
 				// With the check digit hidden, text starts ExtendedWidth to the right. With it
@@ -324,7 +324,7 @@ internal sealed class BarcodeRenderer
 				}
 				// Second translate: skip the extension on the left and the text above, so bar
 				// coordinates start at 0,0.
-				canvas.Translate((float)global::UnitConverter.RoundToInt(offsetX, dpi), (float)global::UnitConverter.RoundToInt(offsetY, dpi));
+				canvas.Translate(global::UnitConverter.RoundToInt(offsetX, dpi), global::UnitConverter.RoundToInt(offsetY, dpi));
 				if (targetSize != SkiaSharp.SKSize.Empty)
 				{
 					// Only the bars and bullseye are scaled to targetSize. The scale is undone
@@ -439,21 +439,21 @@ internal sealed class BarcodeRenderer
 					paint.IsStroke = true;
 					// Ring stroke is about 0.0264 in. Each ring rect is shrunk by half that
 					// (0.0132 in), so the outer edge of the stroke lies on the nominal circle.
-					paint.StrokeWidth = (float)global::UnitConverter.RoundToInt(0.026377953588962555, dpi);
-					SkiaSharp.SKSize ringInflate = new SkiaSharp.SKSize((float)(-global::UnitConverter.RoundToInt(0.013188976794481277, dpi)), (float)(-global::UnitConverter.RoundToInt(0.013188976794481277, dpi)));
+					paint.StrokeWidth = global::UnitConverter.RoundToInt(0.026377953588962555, dpi);
+					SkiaSharp.SKSize ringInflate = new SkiaSharp.SKSize(-global::UnitConverter.RoundToInt(0.013188976794481277, dpi), -global::UnitConverter.RoundToInt(0.013188976794481277, dpi));
 					// Outer ring: a 0.3047 in square around the centre. The next two blocks draw
 					// the middle (0.1992 in) and inner (0.0929 in) rings the same way.
-					SkiaSharp.SKPoint ringOrigin = new SkiaSharp.SKPoint((float)global::UnitConverter.RoundToInt(centerX - 0.1523622f, dpi), (float)global::UnitConverter.RoundToInt(centerY - 0.1523622f, dpi));
+					SkiaSharp.SKPoint ringOrigin = new SkiaSharp.SKPoint(global::UnitConverter.RoundToInt(centerX - 0.1523622f, dpi), global::UnitConverter.RoundToInt(centerY - 0.1523622f, dpi));
 					SkiaSharp.SKRect ringRect = new SkiaSharp.SKRect(ringOrigin.X, ringOrigin.Y, ringOrigin.X + global::UnitConverter.RoundToInt(0.30472439527511597, dpi), ringOrigin.Y + global::UnitConverter.RoundToInt(0.30472439527511597, dpi));
 					ringRect.Inflate(ringInflate);
 					canvas.DrawOval(ringRect, paint);
-					ringOrigin.X = (float)global::UnitConverter.RoundToInt(centerX - 0.0996063f, dpi);
-					ringOrigin.Y = (float)global::UnitConverter.RoundToInt(centerY - 0.0996063f, dpi);
+					ringOrigin.X = global::UnitConverter.RoundToInt(centerX - 0.0996063f, dpi);
+					ringOrigin.Y = global::UnitConverter.RoundToInt(centerY - 0.0996063f, dpi);
 					ringRect = new SkiaSharp.SKRect(ringOrigin.X, ringOrigin.Y, ringOrigin.X + global::UnitConverter.RoundToInt(0.19921259582042694, dpi), ringOrigin.Y + global::UnitConverter.RoundToInt(0.19921259582042694, dpi));
 					ringRect.Inflate(ringInflate);
 					canvas.DrawOval(ringRect, paint);
-					ringOrigin.X = (float)global::UnitConverter.RoundToInt(centerX - 0.046456695f, dpi);
-					ringOrigin.Y = (float)global::UnitConverter.RoundToInt(centerY - 0.046456695f, dpi);
+					ringOrigin.X = global::UnitConverter.RoundToInt(centerX - 0.046456695f, dpi);
+					ringOrigin.Y = global::UnitConverter.RoundToInt(centerY - 0.046456695f, dpi);
 					ringRect = new SkiaSharp.SKRect(ringOrigin.X, ringOrigin.Y, ringOrigin.X + global::UnitConverter.RoundToInt(0.09291338920593262, dpi), ringOrigin.Y + global::UnitConverter.RoundToInt(0.09291338920593262, dpi));
 					ringRect.Inflate(ringInflate);
 					canvas.DrawOval(ringRect, paint);
@@ -470,7 +470,7 @@ internal sealed class BarcodeRenderer
 					double bearerWidth = global::UnitConverter.ToBaseValue(barcode.GetOutputOptions(), barcode.GetBearerBarWidth());
 					paint.IsAntialias = false;
 					paint.IsStroke = true;
-					paint.StrokeWidth = (float)global::UnitConverter.RoundToInt(bearerWidth, dpi);
+					paint.StrokeWidth = global::UnitConverter.RoundToInt(bearerWidth, dpi);
 					float halfStroke = paint.StrokeWidth / 2f;
 					SkiaSharp.SKRect bearerRect = new SkiaSharp.SKRect(halfStroke - global::UnitConverter.RoundToInt((float)barcode.ExtendedWidth, dpi), halfStroke, global::UnitConverter.RoundToInt((float)(size.GetWidth() + barcode.ExtendedWidth), dpi) - halfStroke, global::UnitConverter.RoundToInt((float)(size.GetHeight() - bearerWidth), dpi) + halfStroke);
 					// Square draws the full frame; RectangleWithHorizontalLines draws only the top
@@ -521,11 +521,11 @@ internal sealed class BarcodeRenderer
 						}
 						paint.IsStroke = false;
 						paint.IsAntialias = false;
-						SkiaSharp.SKRect markRect = new SkiaSharp.SKRect((float)global::UnitConverter.RoundToInt(guardOffset - (float)barcode.ExtendedWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), (float)global::UnitConverter.RoundToInt(guardOffset - (float)barcode.ExtendedWidth + guardWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
+						SkiaSharp.SKRect markRect = new SkiaSharp.SKRect(global::UnitConverter.RoundToInt(guardOffset - (float)barcode.ExtendedWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), global::UnitConverter.RoundToInt(guardOffset - (float)barcode.ExtendedWidth + guardWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
 						canvas.DrawRect(markRect, paint);
-						markRect = new SkiaSharp.SKRect((float)global::UnitConverter.RoundToInt(guardOffset + guardWidth - (float)barcode.ExtendedWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d, dpi), (float)global::UnitConverter.RoundToInt(guardOffset + guardWidth - (float)barcode.ExtendedWidth + lineLength, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d + lineHeight, dpi));
+						markRect = new SkiaSharp.SKRect(global::UnitConverter.RoundToInt(guardOffset + guardWidth - (float)barcode.ExtendedWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d, dpi), global::UnitConverter.RoundToInt(guardOffset + guardWidth - (float)barcode.ExtendedWidth + lineLength, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d + lineHeight, dpi));
 						canvas.DrawRect(markRect, paint);
-						markRect = new SkiaSharp.SKRect((float)global::UnitConverter.RoundToInt(guardOffset + guardWidth + lineLength - (float)barcode.ExtendedWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), (float)global::UnitConverter.RoundToInt(guardOffset + guardWidth + lineLength - (float)barcode.ExtendedWidth + guardWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
+						markRect = new SkiaSharp.SKRect(global::UnitConverter.RoundToInt(guardOffset + guardWidth + lineLength - (float)barcode.ExtendedWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), global::UnitConverter.RoundToInt(guardOffset + guardWidth + lineLength - (float)barcode.ExtendedWidth + guardWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
 						canvas.DrawRect(markRect, paint);
 					}
 					if (barcode.GetSecondaryBarcode() != 0)
@@ -539,11 +539,11 @@ internal sealed class BarcodeRenderer
 						paint.IsAntialias = false;
 						// The secondary mark is mirrored from the right end, so it ends
 						// guardOffset before the symbol's right edge (size plus ExtendedWidth).
-						SkiaSharp.SKRect markRect2 = new SkiaSharp.SKRect((float)global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth * 2f - lineLength2, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), (float)global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth * 2f - lineLength2 + guardWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
+						SkiaSharp.SKRect markRect2 = new SkiaSharp.SKRect(global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth * 2f - lineLength2, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth * 2f - lineLength2 + guardWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
 						canvas.DrawRect(markRect2, paint);
-						markRect2 = new SkiaSharp.SKRect((float)global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth - lineLength2, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d, dpi), (float)global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth - lineLength2 + lineLength2, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d + lineHeight, dpi));
+						markRect2 = new SkiaSharp.SKRect(global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth - lineLength2, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d, dpi), global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth - lineLength2 + lineLength2, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - lineHeight) / 2d + lineHeight, dpi));
 						canvas.DrawRect(markRect2, paint);
-						markRect2 = new SkiaSharp.SKRect((float)global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), (float)global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth + guardWidth, dpi), (float)global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
+						markRect2 = new SkiaSharp.SKRect(global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d, dpi), global::UnitConverter.RoundToInt(size.GetWidth() + (float)barcode.ExtendedWidth - guardOffset - guardWidth + guardWidth, dpi), global::UnitConverter.RoundToInt((size.GetHeight() - guardHeight) / 2d + guardHeight, dpi));
 						canvas.DrawRect(markRect2, paint);
 					}
 				}
@@ -725,7 +725,7 @@ internal sealed class BarcodeRenderer
 			paint.Color = color;
 			paint.Typeface = typeface;
 			// Text size in pixels at dpi: 10 pt at 300 dpi → 10/72 × 300 ≈ 42 px.
-			paint.TextSize = (float)global::UnitConverter.RoundToInt(pointSize / 72f, dpi);
+			paint.TextSize = global::UnitConverter.RoundToInt(pointSize / 72f, dpi);
 			string visibleText = text;
 			if (truncate)
 			{
@@ -747,7 +747,7 @@ internal sealed class BarcodeRenderer
 			// the layout's default.
 			if (placement.ToString().Contains(global::StringTable.Get(-1373936164)))
 			{
-				DrawJustifiedText(canvas, paint, visibleText, new SkiaSharp.SKPoint((float)global::UnitConverter.RoundToInt(location.X, dpi), (float)global::UnitConverter.RoundToInt(location.Y, dpi)), new SkiaSharp.SKSize((float)global::UnitConverter.RoundToInt(area.Width + extraWidth, dpi), (float)global::UnitConverter.RoundToInt(area.Height, dpi)), underline, strikeout);
+				DrawJustifiedText(canvas, paint, visibleText, new SkiaSharp.SKPoint(global::UnitConverter.RoundToInt(location.X, dpi), global::UnitConverter.RoundToInt(location.Y, dpi)), new SkiaSharp.SKSize(global::UnitConverter.RoundToInt(area.Width + extraWidth, dpi), global::UnitConverter.RoundToInt(area.Height, dpi)), underline, strikeout);
 			}
 			else
 			{
@@ -1123,7 +1123,7 @@ internal sealed class BarcodeRenderer
 					// Rotation is about the flag box's top-left. Translating by its height first
 					// keeps the rotated text inside the box. The scale makes the rotated glyphs as
 					// tall as the measured flag height.
-					canvas.Translate((float)global::UnitConverter.RoundToInt(flagBox.Left + flagSize.Height, dpi), (float)global::UnitConverter.RoundToInt(checkBox.Top, dpi) - Math.Abs(paint.FontMetrics.Descent));
+					canvas.Translate(global::UnitConverter.RoundToInt(flagBox.Left + flagSize.Height, dpi), global::UnitConverter.RoundToInt(checkBox.Top, dpi) - Math.Abs(paint.FontMetrics.Descent));
 					canvas.RotateDegrees(90f, 0f, 0f);
 					float flagScale = flagSize.Height / PointsToInches(barcode.GetTextPointSize());
 					canvas.Scale(flagScale);
@@ -1142,7 +1142,7 @@ internal sealed class BarcodeRenderer
 				paint.StrokeWidth = (float)Math.Round(dpi / 100f, 0, MidpointRounding.AwayFromZero);
 				paint.Color = barcode.GetBarColor();
 				checkBox.Inflate(paint.StrokeWidth / dpi * 2f, paint.StrokeWidth / dpi * 2f);
-				canvas.DrawRect(new SkiaSharp.SKRect((float)global::UnitConverter.RoundToInt(checkBox.Left, dpi), (float)global::UnitConverter.RoundToInt(checkBox.Top, dpi), (float)global::UnitConverter.RoundToInt(checkBox.Right, dpi), (float)global::UnitConverter.RoundToInt(checkBox.Bottom, dpi)), paint);
+				canvas.DrawRect(new SkiaSharp.SKRect(global::UnitConverter.RoundToInt(checkBox.Left, dpi), global::UnitConverter.RoundToInt(checkBox.Top, dpi), global::UnitConverter.RoundToInt(checkBox.Right, dpi), global::UnitConverter.RoundToInt(checkBox.Bottom, dpi)), paint);
 			}
 		}
 		catch
@@ -1212,7 +1212,7 @@ internal sealed class BarcodeRenderer
 			freeSpace = area.Width - lineWidth;
 			if (lines[i].Length > 1)
 			{
-				spacing[i] = freeSpace / (float)(lines[i].Length - 1);
+				spacing[i] = freeSpace / (lines[i].Length - 1);
 			}
 			else
 			{
@@ -1220,7 +1220,7 @@ internal sealed class BarcodeRenderer
 			}
 			// Spacing is rounded down to the nearest half pixel: 3.7 → 3.5 and 3.2 → 3.0. An
 			// overfull line gives negative spacing and overlapping characters.
-			if (spacing[i] - (float)(int)spacing[i] >= 0.5f)
+			if (spacing[i] - (int)spacing[i] >= 0.5f)
 			{
 				spacing[i] = (int)spacing[i] + 0.5f;
 			}
@@ -1259,7 +1259,7 @@ internal sealed class BarcodeRenderer
 					// The stroke is about 10% of the text size, rounded: 42 px text → 4 px line.
 					// The offset comes from the font's underline position when the font supplies
 					// one.
-					underlinePaint.StrokeWidth = (float)(int)(paint.TextSize * 0.1f + 0.5f);
+					underlinePaint.StrokeWidth = (int)(paint.TextSize * 0.1f + 0.5f);
 					float underlineOffset = paint.StrokeWidth;
 					if (paint.FontMetrics.UnderlinePosition.HasValue)
 					{
@@ -1274,7 +1274,7 @@ internal sealed class BarcodeRenderer
 				{
 					strikeoutPaint.IsAntialias = false;
 					strikeoutPaint.IsStroke = true;
-					strikeoutPaint.StrokeWidth = (float)(int)(paint.TextSize * 0.1f + 0.5f);
+					strikeoutPaint.StrokeWidth = (int)(paint.TextSize * 0.1f + 0.5f);
 					float strikeoutOffset = (0f - global::FontMetricsHelper.GetAscentHeight(paint)) / 3f;
 					canvas.DrawLine(location.X, baseline + lineOffset + strikeoutOffset, location.X + area.Width, baseline + lineOffset + strikeoutOffset, strikeoutPaint);
 				}

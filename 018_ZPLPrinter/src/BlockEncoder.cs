@@ -54,26 +54,26 @@ internal sealed class BlockEncoder : CodecBase
 
 			sizeIndex = (int) this.Version - 1;
 
-			ColumnCount = (int)CodecBase.VersionTable[sizeIndex][0];
+			ColumnCount = CodecBase.VersionTable[sizeIndex][0];
 			// Sizes whose column count is below 4 are replaced by the smallest 4-column size that
 			// holds the data.
 			if (ColumnCount < 4)
 			{
 				sizeIndex = 23;
-				while ((int)CodecBase.VersionTable[sizeIndex][4] < count)
+				while (CodecBase.VersionTable[sizeIndex][4] < count)
 				{
 					sizeIndex++;
 				}
 				ColumnCount = 4;
 				this.Version = (ModuleShape)(sizeIndex + 1);
 			}
-			RowCount = (int)CodecBase.VersionTable[sizeIndex][1];
+			RowCount = CodecBase.VersionTable[sizeIndex][1];
 
 			this.GetAttributes().Add(StringTable.buo(-1373929841), ColumnCount);
 			this.GetAttributes().Add(StringTable.buo(-1373929821), RowCount);
 
 			// must pad Message Codeword to at least the min number for the selected size.
-			int padCount = (int)CodecBase.VersionTable[sizeIndex][4] - count;
+			int padCount = CodecBase.VersionTable[sizeIndex][4] - count;
 			if (padCount > 0)
 			{
 				for (i = 0; i < padCount; i++)
@@ -82,11 +82,11 @@ internal sealed class BlockEncoder : CodecBase
 				}
 			}
 
-			int eccCount = (int)CodecBase.VersionTable[sizeIndex][3];
+			int eccCount = CodecBase.VersionTable[sizeIndex][3];
 			// Error correction is computed over the data and padding only, before it is appended.
 			int[] codewords = (int[])Codewords.ToArray(typeof(int));
 			// Calc  Error correction 
-			Codewords.AddRange(ComputeErrorCorrection(codewords, CodecBase.ErrorCorrectionFactors, eccCount, (int)CodecBase.VersionTable[sizeIndex][5]));
+			Codewords.AddRange(ComputeErrorCorrection(codewords, CodecBase.ErrorCorrectionFactors, eccCount, CodecBase.VersionTable[sizeIndex][5]));
 			return true;
 		}
 		else

@@ -4,7 +4,7 @@ internal abstract partial class CharTables
 	{
 		// Indexes by the character code directly, so Entries must cover every char value up to
 		// U+FFFF.
-		return CharTables.Entries[(int)e];
+		return CharTables.Entries[e];
 	}
 
 	public static CharRecord GetRecord(char e)

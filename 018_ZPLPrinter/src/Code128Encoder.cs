@@ -446,7 +446,7 @@ internal class Code128Encoder : BarcodeBase3
 		// so each value must be below that array's length or the lookup throws.
 		for (int i = 0; i < str.Length; i++)
 		{
-			AddPattern(Code128Encoder.symbolPatterns[(int)str[i]], Code128Encoder.barStyle);
+			AddPattern(Code128Encoder.symbolPatterns[str[i]], Code128Encoder.barStyle);
 		}
 		// The stop pattern is emitted separately with its own style. It is not part of
 		// symbolPatterns and is not counted in the checksum.
@@ -572,7 +572,7 @@ internal class Code128Encoder : BarcodeBase3
 					// SymbolWidth 13 it is (13 - 9) / 2 = 2, which pulls the composite 22 modules
 					// further left.
 					num3 = (this.SymbolWidth - 9) / 2;
-					num5 = linearBars.GetSize().GetWidth() - (double)num3 * this.GetModuleWidth() * 11 - 3 * this.GetModuleWidth() - compositeSize.GetWidth();
+					num5 = linearBars.GetSize().GetWidth() - num3 * this.GetModuleWidth() * 11 - 3 * this.GetModuleWidth() - compositeSize.GetWidth();
 				}
 				double num6 = compositeSize.GetHeight();
 				// Levels 1 and 2 shift the composite bars horizontally. At level 3 the composite

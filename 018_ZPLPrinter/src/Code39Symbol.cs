@@ -108,7 +108,7 @@ internal class Code39Symbol: BarcodeBase3
                 // The table is indexed by the character's CP1252 byte.
                 string sChar = extendedTable[this.ToCp1252Byte(this.GetCode()[i])];
                 for (int j = 0; j < sChar.Length; j++)
-                    AppendChar(sChar[(int)j]);
+                    AppendChar(sChar[j]);
             }
             else
                 AppendChar(this.GetCode()[i]);
@@ -126,7 +126,7 @@ internal class Code39Symbol: BarcodeBase3
                 AddModule(false, GetModuleWidth());
                 // The check character is kept in the tag so the caption below can append it
                 // without computing it again.
-                SetChecksum((object)checkSumChar);
+                SetChecksum(checkSumChar);
             }
             catch (System.Exception ex)
             {
@@ -194,8 +194,8 @@ internal class Code39Symbol: BarcodeBase3
                     string sChar = extendedTable[this.ToCp1252Byte(this.GetCode()[i])];
                     for (int j = 0; j < sChar.Length; j++)
                     {
-                        if (sChar[(int)j] != '*')
-                            sum += ResourceStrings2.GetString(1460768258).IndexOf(sChar[(int)j]);
+                        if (sChar[j] != '*')
+                            sum += ResourceStrings2.GetString(1460768258).IndexOf(sChar[j]);
                     }
                 }
                 else if (this.GetCode()[i] != '*')
@@ -209,7 +209,7 @@ internal class Code39Symbol: BarcodeBase3
                 if (checkDigit > 42)
                     return '0';
                 else
-                    return ResourceStrings2.GetString(1460768258)[(int)checkDigit];
+                    return ResourceStrings2.GetString(1460768258)[checkDigit];
             }
             catch
             {

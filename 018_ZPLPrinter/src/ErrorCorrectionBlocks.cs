@@ -174,8 +174,8 @@ internal sealed class ErrorCorrectionBlocks
             throw new DataException(StringTable.Get(-1373960572) + index.ToString() + StringTable.Get(-1373960521) + GetCount().ToString());
 
         DataBlock block = GetMode() == DataBlock.BlockMode.Integer
-            ? new DataBlock(GetSpec(), GetMode(), IsCompact(), GetIntBlocks()[index], (byte[])null)
-            : new DataBlock(GetSpec(), GetMode(), IsCompact(), (int[])null, GetByteBlocks()[index]);
+            ? new DataBlock(GetSpec(), GetMode(), IsCompact(), GetIntBlocks()[index], null)
+            : new DataBlock(GetSpec(), GetMode(), IsCompact(), null, GetByteBlocks()[index]);
         block.SetPosition(PositionOf(index));
         return block;
     }

@@ -91,7 +91,7 @@ internal sealed class FilterSelector
             var shannonentropy = 0.0;
             for (var b = 0; b < 256; b++)
             {
-                frequency = (double)counters[b] / (double)imageInfo.Columns;
+                frequency = counters[b] / (double)imageInfo.Columns;
                 frequency = histogram[b] * previousWeight + frequency * currentWeight;
                 if (shannonEntropy)   //Shannon Entropy
                 {

@@ -90,7 +90,7 @@ internal sealed class KeyDeriver2
 		{
 			// A 16-bit limb times a 16-bit multiplier plus carry stays under 2^32, because
 			// 65535*65535+65535 = 65535*65536.
-			uint product = (uint)number[index];
+			uint product = number[index];
 			product |= (uint)number[(index - 1)] << 8;
 			product *= multiplier;
 			product += carry;
@@ -102,7 +102,7 @@ internal sealed class KeyDeriver2
 
 		if (index == 0)
 		{
-			uint product = (uint)number[0];
+			uint product = number[0];
 			product *= multiplier;
 			product += carry;
 			number[0] = (byte)product;
@@ -305,7 +305,7 @@ internal sealed class KeyDeriver2
 			{
 				// Shifting the 16-bit mirror right by 3 gives the 13-bit mirror, e.g. 1 ->
 				// 0x8000 -> 0x1000.
-				reversed = (int)ReverseBits((ushort)value) >> 3;
+				reversed = ReverseBits((ushort)value) >> 3;
 
 				bool isSymmetric = (value == reversed);
 				// Taking only reversed >= value adds each pair once.

@@ -29,7 +29,7 @@ internal static class PlaceholderImage
         var rndGreen = (byte)PlaceholderImage._globalRand.Next(0, 255);
         var rndBlue = (byte)PlaceholderImage._globalRand.Next(0, 255);
 
-        return new SKColor(rndRed, rndGreen, rndBlue, (byte)255);
+        return new SKColor(rndRed, rndGreen, rndBlue, 255);
     }
 
 

@@ -274,7 +274,7 @@ internal class QrCodeEncoder : BarcodeBase3
 					}
 					else if (text[i + 1] == '~')
 					{
-						data.Add((int)(byte)text[i + 1]);
+						data.Add((byte)text[i + 1]);
 						i++;
 
 					}
@@ -336,14 +336,14 @@ internal class QrCodeEncoder : BarcodeBase3
 			string data = EncodeText(dataCodes); // Move data into a string
 			// Data bits are scaled up so that the error-correction share is eccPercent of the
 			// total; for 100 data bits at 23 percent this gives ceil(10000 / 77) = 130.
-			int datalength = (int)Math.Ceiling(((double)data.Length * 100) / (double)(100 - this.eccPercent));
+			int datalength = (int)Math.Ceiling(((double)data.Length * 100) / (100 - this.eccPercent));
 
 
 			// Extra headroom measured in codewords: at 23 percent, ceil(300 / 77) = 4, which is
 			// multiplied by the codeword size of the candidate symbol before comparing against its
 			// capacity.
 			int gap = (int)Math.Ceiling(300d / (100 - this.eccPercent));
-			if ((int)this.version == 0)
+			if (version == 0)
 			{
 				this.symbolIndex = 0;
 			}
@@ -356,7 +356,7 @@ internal class QrCodeEncoder : BarcodeBase3
 			// upward for the first fit.
 			if (symbolTable[this.symbolIndex, 4] < (datalength + gap * symbolTable[this.symbolIndex, 3]))
 			{
-				if ((int)this.version == 0)
+				if (version == 0)
 				{
 					this.symbolIndex = FindSymbol(this.symbolIndex, datalength, gap);
 				}

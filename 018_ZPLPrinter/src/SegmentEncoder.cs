@@ -168,7 +168,7 @@ internal abstract class SegmentEncoder : BarcodeBase3
                         {
                             try
                             {
-                                result.Add((int)byte.Parse(data.Substring(i + 2, 3)));
+                                result.Add(byte.Parse(data.Substring(i + 2, 3)));
                                 i += 4;
                             }
                             catch
@@ -244,7 +244,7 @@ internal abstract class SegmentEncoder : BarcodeBase3
                     {
                         //for scenarios like ~~7??
                         //will add ascii ~
-                        result.Add((int)(byte)data[i + 1]);
+                        result.Add((byte)data[i + 1]);
                         // "~~" emits one literal tilde and consumes both characters, so "~~7" is
                         // not read as an ECI escape.
                         i++;
@@ -349,7 +349,7 @@ internal abstract class SegmentEncoder : BarcodeBase3
     protected bool IsAlphanumericMode(int value)
     {
         // The 45-character set plus -1001, so Function 1 can stay inside an alphanumeric run.
-        return value >= 48 && value <= 57 || value >= (int)'A' && value <= (int)'Z' ||
+        return value >= 48 && value <= 57 || value >= 'A' && value <= 'Z' ||
                value == 32 || value == 36 || value == 37 ||
                value == 42 || value == 43 || value == 45 ||
                value == 46 || value == 47 || value == 58 || value == -1001;
@@ -371,7 +371,7 @@ internal abstract class SegmentEncoder : BarcodeBase3
         if (value >= 48 && value <= 57)
             return value - 48;
 
-        if (value >= (int)'A' && value <= (int)'Z')
+        if (value >= 'A' && value <= 'Z')
             return value - 55;
 
         if (value == 32)

@@ -164,7 +164,7 @@ internal sealed class TextBlock : System.IDisposable
     /// </summary>
     public void Draw(SkiaSharp.SKCanvas canvas, SkiaSharp.SKPaint paint, float x, float lineHeight, float width)
     {
-        if (GetRuns().Count > 0 && (object)canvas != null && (object)paint != null)
+        if (GetRuns().Count > 0 && canvas != null && paint != null)
         {
             Painter.SetScale(GetScale());
             Painter.SetCharSpacing(GetWordSpacing());

@@ -203,7 +203,7 @@ internal sealed class UnitConverter
         var rndGreen = (byte)UnitConverter._globalRand.Next(0, 255);
         var rndBlue = (byte)UnitConverter._globalRand.Next(0, 255);
 
-        return new SKColor(rndRed, rndGreen, rndBlue, (byte)96);
+        return new SKColor(rndRed, rndGreen, rndBlue, 96);
     }
 
     /// <summary>

@@ -112,7 +112,7 @@ internal sealed class JpegOptimizer
         outInfo = new ReaderContext(info.Columns, info.Rows, bitDepth, false, false, true);
         writer = new DeflateWriter(target, outInfo);
         writer.SetCompressionLevel(9);
-        writer.GetMetadata().Queue((SerializableItem)palette.ToTable(outInfo));
+        writer.GetMetadata().Queue(palette.ToTable(outInfo));
         palette.ToTable(outInfo);
         line = new int[outInfo.Columns];
         // At 8 bits each index fills one sample, so rows go out unchanged. At 1 or 4 bits they are
@@ -148,7 +148,7 @@ internal sealed class JpegOptimizer
         writer = new DeflateWriter(target, outInfo);
         writer.SetCompressionLevel(9);
         // The source palette is queued unchanged, so the indexes read below stay valid.
-        writer.GetMetadata().Queue((SerializableItem)reader.GetMetadata().GetPalette());
+        writer.GetMetadata().Queue(reader.GetMetadata().GetPalette());
         int[] line = new int[outInfo.Columns];
         for (row = 0; row < info.Rows; row++)
         {
@@ -742,7 +742,7 @@ internal sealed class PlesseySymbol : BarcodeBase3
         int bit;
         string characters = StringTable.Get(-1373943764);
         StringBuilder checkBits;
-        byte[] polynomial = new byte[] { (byte)1, (byte)1, (byte)1, (byte)1, (byte)0, (byte)1, (byte)0, (byte)0, (byte)1 };
+        byte[] polynomial = new byte[] { 1, 1, 1, 1, 0, 1, 0, 0, 1 };
         // Four bits per character, plus eight zeroed bits that receive the remainder of the
         // division below.
         bits = new byte[(this.GetCode().Length * 4) + 8];

@@ -211,7 +211,7 @@ internal sealed class ZplRenderer : IDisposable
             RenderEventHandler combined = (RenderEventHandler)Delegate.Combine(previous, handler);
             current = Interlocked.CompareExchange(ref renderHandlers, combined, previous);
         }
-        while ((object)current != (object)previous);
+        while (current != (object)previous);
     }
 
     internal void RemoveRenderHandler(RenderEventHandler handler)
@@ -224,7 +224,7 @@ internal sealed class ZplRenderer : IDisposable
             RenderEventHandler remaining = (RenderEventHandler)Delegate.Remove(previous, handler);
             current = Interlocked.CompareExchange(ref renderHandlers, remaining, previous);
         }
-        while ((object)current != (object)previous);
+        while (current != (object)previous);
     }
 
     protected void OnRender(RenderEventArgs e) { RenderEventHandler handler = renderHandlers; if ((object)handler == null) return; handler(this, e); }
@@ -239,7 +239,7 @@ internal sealed class ZplRenderer : IDisposable
             PrinterControlEventHandler combined = (PrinterControlEventHandler)Delegate.Combine(previous, handler);
             current = Interlocked.CompareExchange(ref printerControlHandlers, combined, previous);
         }
-        while ((object)current != (object)previous);
+        while (current != (object)previous);
     }
 
     internal void RemovePrinterControlHandler(PrinterControlEventHandler handler)
@@ -252,7 +252,7 @@ internal sealed class ZplRenderer : IDisposable
             PrinterControlEventHandler remaining = (PrinterControlEventHandler)Delegate.Remove(previous, handler);
             current = Interlocked.CompareExchange(ref printerControlHandlers, remaining, previous);
         }
-        while ((object)current != (object)previous);
+        while (current != (object)previous);
     }
 
     protected void OnPrinterControl(PrinterControlEventArgs e) { PrinterControlEventHandler handler = printerControlHandlers; if ((object)handler == null) return; handler(this, e); }
@@ -474,7 +474,7 @@ internal sealed class ZplRenderer : IDisposable
                             string data = Context.GetFieldText(Formats[i].Commands[c] as ZPLCmdFD, FieldHex, FieldPosition, false);
 
                             int parts = origins.Count;
-                            int partLength = (int)Math.Ceiling((decimal)data.Length / (decimal)parts);
+                            int partLength = (int)Math.Ceiling(data.Length / (decimal)parts);
 
                             int padding = (partLength * parts) - data.Length;
 
@@ -2338,19 +2338,19 @@ internal sealed class ZplRenderer : IDisposable
 
         if (BackgroundImageBytes != null)
         {
-            canvas.DrawBitmap(BitmapHelper.DecodeBitmap(BackgroundImageBytes), origin, (SKPaint)null);
+            canvas.DrawBitmap(BitmapHelper.DecodeBitmap(BackgroundImageBytes), origin, null);
         }
         else if (!string.IsNullOrWhiteSpace(BackgroundPath))
         {
-            canvas.DrawBitmap(BitmapHelper.LoadBitmap(BackgroundPath), origin, (SKPaint)null);
+            canvas.DrawBitmap(BitmapHelper.LoadBitmap(BackgroundPath), origin, null);
         }
         else if (!string.IsNullOrWhiteSpace(BackgroundDataUri))
         {
-            canvas.DrawBitmap(BitmapHelper.DecodeBase64Bitmap(BackgroundDataUri), origin, (SKPaint)null);
+            canvas.DrawBitmap(BitmapHelper.DecodeBase64Bitmap(BackgroundDataUri), origin, null);
         }
         else if (!string.IsNullOrWhiteSpace(BackgroundFile))
         {
-            canvas.DrawBitmap(BitmapHelper.LoadBitmap(BackgroundFile), origin, (SKPaint)null);
+            canvas.DrawBitmap(BitmapHelper.LoadBitmap(BackgroundFile), origin, null);
         }
     }
 
@@ -2386,7 +2386,7 @@ internal sealed class ZplRenderer : IDisposable
                 using (SKShader shader = SKShader.CreateBitmap(watermark, SKShaderTileMode.Repeat, SKShaderTileMode.Repeat))
                 {
                     paint.Shader = shader;
-                    canvas.DrawRect(0, 0, (float)LabelBitmap.Width, (float)LabelBitmap.Height, paint);
+                    canvas.DrawRect(0, 0, LabelBitmap.Width, LabelBitmap.Height, paint);
                 }
 
                 watermark.Dispose();
@@ -2618,9 +2618,9 @@ internal sealed class ZplRenderer : IDisposable
                     nvData.Add(83);//S
                     nvData.Add(48);//0
 
-                    nvData.Add((byte)84);
-                    nvData.Add((byte)76);
-                    nvData.Add((byte)1);
+                    nvData.Add(84);
+                    nvData.Add(76);
+                    nvData.Add(1);
 
                     nvData.Add((byte)xSize);
                     nvData.Add((byte)(xSize >> 8));
@@ -2628,7 +2628,7 @@ internal sealed class ZplRenderer : IDisposable
                     nvData.Add((byte)ySize);
                     nvData.Add((byte)(ySize >> 8));
 
-                    nvData.Add((byte)49);//1
+                    nvData.Add(49);//1
 
                     nvData.AddRange(packed);
 
@@ -2641,11 +2641,11 @@ internal sealed class ZplRenderer : IDisposable
 
                     nvData.Add(48);//0
                     nvData.Add(85);//U
-                    nvData.Add((byte)84);
+                    nvData.Add(84);
 
-                    nvData.Add((byte)76);
-                    nvData.Add((byte)1);
-                    nvData.Add((byte)1);
+                    nvData.Add(76);
+                    nvData.Add(1);
+                    nvData.Add(1);
 
                     nvData.Add(29); //GS
                     nvData.Add(40); //(
@@ -2656,9 +2656,9 @@ internal sealed class ZplRenderer : IDisposable
 
                     nvData.Add(48);//0
                     nvData.Add(82);//R
-                    nvData.Add((byte)84);
+                    nvData.Add(84);
 
-                    nvData.Add((byte)76);
+                    nvData.Add(76);
 
                     output = nvData.ToArray();
                 }

@@ -605,9 +605,9 @@ namespace Neodynamic.SDK.ZPLPrinter
             if (arrPars.Length > 2 && !(string.IsNullOrWhiteSpace(arrPars[2])))
                 this.InterpretationLine = arrPars[2].ToUpperInvariant()[0];
             if (arrPars.Length > 3 && !(string.IsNullOrWhiteSpace(arrPars[3])))
-                this.Columns = (int)Math.Abs(ChecksumHelper.ReadValueI(arrPars[3], this.Columns, true));
+                this.Columns = Math.Abs(ChecksumHelper.ReadValueI(arrPars[3], this.Columns, true));
             if (arrPars.Length > 4 && !(string.IsNullOrWhiteSpace(arrPars[4])))
-                this.Rows = (int)Math.Abs(ChecksumHelper.ReadValueI(arrPars[4], this.Rows, true));
+                this.Rows = Math.Abs(ChecksumHelper.ReadValueI(arrPars[4], this.Rows, true));
             if (arrPars.Length > 5 && !(string.IsNullOrWhiteSpace(arrPars[5])))
                 this.Mode = arrPars[5].ToUpperInvariant()[0];
         }
