@@ -666,8 +666,7 @@ abstract class BarcodeBase
 	{
 		if (value != null && value.Length > 0)
 		{
-			int rem = (int)(long.Parse(value) % 7);
-			return rem;
+			return (int)(long.Parse(value) % 7);
 		}
 
 		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);

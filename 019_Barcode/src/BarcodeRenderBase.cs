@@ -580,8 +580,7 @@ internal class BarcodeRenderBase : BarcodeBase {
     }
 
     protected int DigitValue(char k) {
-        int v = k - '0';
-        return v;
+        return k - '0';
     }
 
     /// <summary>

@@ -350,8 +350,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
 
 	private string ConvertDecimalToBinary(int num)
 	{
-		string binStr = this.ConvertDecimalToBinary(num, 0);
-		return binStr;
+		return this.ConvertDecimalToBinary(num, 0);
 	}
 
 	/// <summary>
@@ -362,23 +361,20 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
 	{
 		int value = num;
 		string text = Convert.ToString(value, 2);
-		string result = text.PadLeft(padLen, '0');
-		return result;
+		return text.PadLeft(padLen, '0');
 	}
 
 	private int ConvertBinaryToDecimal(string str)
 	{
 		string value = str;
 		int fromBase = 2;
-		int result = Convert.ToInt32(value, fromBase);
-		return result;
+		return Convert.ToInt32(value, fromBase);
 	}
 
 	private byte ConvertBinaryChToDecimal(string str)
 	{
 		string value = str;
-		byte result = Convert.ToByte(value, 2);
-		return result;
+		return Convert.ToByte(value, 2);
 	}
 
 	/// <summary>
@@ -824,8 +820,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
 		// Three bits for columns - 1 and three for rows - 1. For example, 2 columns and 3 rows
 		// give 001 010 = 10. Counts above 8 would overflow the fields, which is why the setters
 		// limit them to 1 to 8.
-		int value = this.ConvertBinaryToDecimal(this.ConvertDecimalToBinary(this.columnCount - 1, 3) + this.ConvertDecimalToBinary(this.rowCount - 1, 3));
-		return value;
+		return this.ConvertBinaryToDecimal(this.ConvertDecimalToBinary(this.columnCount - 1, 3) + this.ConvertDecimalToBinary(this.rowCount - 1, 3));
 	}
 }
 
@@ -905,8 +900,7 @@ internal sealed class FourStateBarcode2 : InterleavedTwoOfFiveBarcode
 {
 	public override string GetData()
 	{
-		string result = base.GetData();
-		return result;
+		return base.GetData();
 	}
 
 	public override void SetData(string value)
@@ -1080,7 +1074,6 @@ internal sealed class Dimensions : PositionedElement
 		stringBuilder.Append(EmbeddedResourceStrings.GetString(821047631));
 		stringBuilder.Append(Environment.NewLine);
 		stringBuilder.Append(EmbeddedResourceStrings.GetString(821047663));
-		string result = stringBuilder.ToString();
-		return result;
+		return stringBuilder.ToString();
 	}
 }

@@ -897,8 +897,7 @@ internal class Pdf417Encoder2 : BarcodeBase
 	{
 		if (ch >= 65 && ch <= 90)
 		{
-			int variant = ch - 65;
-			return variant;
+			return ch - 65;
 		}
 		//keyboard Space
 		return 26;
@@ -908,8 +907,7 @@ internal class Pdf417Encoder2 : BarcodeBase
 	{
 		if (chr >= 97 && chr <= 122)
 		{
-			int variant = chr - 97;
-			return variant;
+			return chr - 97;
 		}
 		//keyboard Space
 		return 26;
@@ -919,8 +917,7 @@ internal class Pdf417Encoder2 : BarcodeBase
 	{
 		if (ch >= 48 && ch <= 57)
 		{
-			int variant = ch - 48;
-			return variant;
+			return ch - 48;
 		}
 		else if (ch == 38)
 		{

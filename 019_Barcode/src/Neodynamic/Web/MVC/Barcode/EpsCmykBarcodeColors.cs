@@ -173,8 +173,7 @@ namespace Neodynamic.Web.MVC.Barcode
         /// </summary>
         internal static EpsCmykColor FromCmyk(double cyanValue, double magentaValue, double yellowValue, double blackValue)
         {
-            EpsCmykColor eps = new EpsCmykColor() { Black = blackValue, Cyan = cyanValue, Magenta = magentaValue, Yellow = yellowValue };
-            return eps;
+            return new EpsCmykColor() { Black = blackValue, Cyan = cyanValue, Magenta = magentaValue, Yellow = yellowValue };
         }
 
     }
