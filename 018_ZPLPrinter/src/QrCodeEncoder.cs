@@ -1339,8 +1339,7 @@ internal class QrCodeEncoder : BarcodeBase3
 		if (setInvert != false)
 		{
 			int intermediate = value;
-			string binary = Convert.ToString(intermediate, 2).PadLeft(length, '0');
-			return binary;
+			return Convert.ToString(intermediate, 2).PadLeft(length, '0');
 		}
 		else
 		{

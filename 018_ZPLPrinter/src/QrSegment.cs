@@ -20,14 +20,12 @@ internal sealed class QrSegment
 
     internal static QrSegment CreateByteSegment(int numBytes)
     {
-        var g = new QrSegment(SegmentMode.Byte, numBytes, numBytes * 8);
-        return g;
+        return new QrSegment(SegmentMode.Byte, numBytes, numBytes * 8);
     }
 
     internal static QrSegment CreateKanjiSegment(int numChars)
     {
-        var g = new QrSegment(SegmentMode.Kanji, numChars, numChars * 13);
-        return g;
+        return new QrSegment(SegmentMode.Kanji, numChars, numChars * 13);
     }
 
     /// <summary>
@@ -42,8 +40,7 @@ internal sealed class QrSegment
         else if (numDigits % 3 == 2)
             dataLen += 7;
 
-        var g = new QrSegment(SegmentMode.Numeric, numDigits, dataLen);
-        return g;
+        return new QrSegment(SegmentMode.Numeric, numDigits, dataLen);
     }
 
     /// <summary>
@@ -52,8 +49,7 @@ internal sealed class QrSegment
     /// </summary>
     internal static QrSegment CreateAlphanumericSegment(int numChars)
     {
-        var g = new QrSegment(SegmentMode.Alphanumeric, numChars, 11 * (numChars / 2) + 6 * (numChars % 2));
-        return g;
+        return new QrSegment(SegmentMode.Alphanumeric, numChars, 11 * (numChars / 2) + 6 * (numChars % 2));
     }
 
     /// <summary>
@@ -69,14 +65,12 @@ internal sealed class QrSegment
         else
             dataLen += 24;
 
-        var g = new QrSegment(SegmentMode.Eci, 0, dataLen);
-        return g;
+        return new QrSegment(SegmentMode.Eci, 0, dataLen);
     }
 
     internal static QrSegment CreateTerminatorSegment()
     {
-        var g = new QrSegment(SegmentMode.Terminator, 0, 0);
-        return g;
+        return new QrSegment(SegmentMode.Terminator, 0, 0);
     }
 
     internal SegmentMode GetMode()
