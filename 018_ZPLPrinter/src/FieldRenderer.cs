@@ -13,7 +13,7 @@ using SkiaSharp;
 /// and sets BitmapOffset, the offset from the field origin at which that bitmap goes (the
 /// baseline of a ^FT field, the right edge of a right-justified one).
 /// </summary>
-internal sealed class RenderContext2
+internal sealed class FieldRenderer
 {
     internal ZPLCmdLH LabelHome;                            // label home
     internal ZPLCmd Command;                                // the command to draw

@@ -122,7 +122,7 @@ internal sealed class ZplRenderer : IDisposable
     private RenderEventHandler renderHandlers;
     private PrinterControlEventHandler printerControlHandlers;
 
-    internal RenderContext2 Context = new RenderContext2();
+    internal FieldRenderer Context = new FieldRenderer();
 
     internal ZplRenderer()
     {

@@ -129,7 +129,7 @@ public class ZplPrinterJobTests
     [Fact]
     public void FieldHexDecodesEscapedBytes()
     {
-        RenderContext2 context = new RenderContext2 { CurrentEncoding = Encoding.GetEncoding(850) };
+        FieldRenderer context = new FieldRenderer { CurrentEncoding = Encoding.GetEncoding(850) };
 
         Assert.Equal("A~B_", context.GetFieldText(new ZPLCmdFD { A = "_41_7EB_" }, new ZPLCmdFH(), new ZPLCmdFP(), true));
         Assert.Equal("_41", context.GetFieldText(new ZPLCmdFD { A = "_41" }, null, new ZPLCmdFP(), true));
