@@ -7,7 +7,7 @@ using System.Text;
 /// Encodes a 20-digit tracking code and an optional 0, 5, 9 or 11 digit routing code into 65
 /// four-state bars, treating a big-endian byte array as one large integer.
 /// </summary>
-internal sealed class KeyDeriver2
+internal sealed class IntelligentMailEncoder
 {
 	/// <summary>
 	/// For each of the 65 bars, these tables give which of the ten characters drives the
@@ -26,7 +26,7 @@ internal sealed class KeyDeriver2
 	private static int[] table2Of13;
 	private static int[] table5Of13;
 
-	static KeyDeriver2()
+	static IntelligentMailEncoder()
 	{
 		ascenderCharIndex = new int[65]{ 4,  0,  2,  6,  3,  5,  1,  9,  8,  7,
 							1,  2,  0,  6,  4,  8,  2,  9,  5,  3,

@@ -41,7 +41,7 @@ internal sealed class KeyValidator : BarcodeBase3 {
         string tail = text.Substring(20);
 
         // A null result skips the xl loop entirely.
-        derived = KeyDeriver2.EncodeBarcode(head, tail);
+        derived = IntelligentMailEncoder.EncodeBarcode(head, tail);
         if (derived != null) {
             for (position = 0; position < derived.Length; position++) {
                 AddPatternCode(derived[position]);
