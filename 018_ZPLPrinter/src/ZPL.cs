@@ -132,7 +132,7 @@ internal sealed class JpegOptimizer
             line = filter.Invoke(outInfo, indexes[row], line, false);
             writer.WriteRow(line, row);
         }
-        writer.CopyChunks(reader, Compression2.Default);
+        writer.CopyChunks(reader, ChunkCopyMode.Default);
         writer.End();
     }
 
@@ -156,7 +156,7 @@ internal sealed class JpegOptimizer
             writer.WriteRow(line, row);
         }
         reader.End();
-        writer.CopyChunks(reader, Compression2.Default);
+        writer.CopyChunks(reader, ChunkCopyMode.Default);
         writer.End();
     }
 
