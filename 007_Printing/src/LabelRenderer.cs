@@ -88,13 +88,13 @@ internal sealed class LabelRenderer
                 }
             }
 
-            while (lblClone.hjb())
+            while (lblClone.HasRepeaterItems())
             {
-                int repItemIndex = lblClone.hjd();
-                lblClone.hje(repItemIndex, ((RepeaterItem)lblClone.Items[repItemIndex]).Count);
+                int repItemIndex = lblClone.GetNextRepeaterIndex();
+                lblClone.ExpandRepeaterItem(repItemIndex, ((RepeaterItem)lblClone.Items[repItemIndex]).Count);
             }
 
-            if (lblClone.hja())
+            if (lblClone.HasExpressionItems())
             {
                 //First create the Expression Engine
                 if (pj.ExpressionEngine == null)
@@ -109,7 +109,7 @@ internal sealed class LabelRenderer
             bool isWatermarkRequired = SymbolShapeBuilder.VerifyKeyForMode(lbl.hiz());
 
             if (lblClone.UnitType == UnitType.DotsPerInch)
-                lblClone.hjf();
+                lblClone.ConvertDotsToInches();
 
             foreach (var i in lblClone.Items)
             {
@@ -117,7 +117,7 @@ internal sealed class LabelRenderer
                 i.gxk = true;
             }
 
-            double dpi = (double)lblClone.hgl;
+            double dpi = lblClone.Dpi;
             double scaleFactor = dpi / 96;
 
             double imgWidth = UnitConversion.UnitToPixel(lblClone.Width * imageSettings.ScaleX, lblClone.UnitType);
@@ -201,13 +201,13 @@ internal sealed class LabelRenderer
 
                 using (var pdf = SKDocument.CreatePdf(stream, CreatePdfMetadata()))
                 {
-                    imgWidthInPixels = MathExtensions.RoundToPositiveInt(imgWidthInPixels / lblClone.hgl * 72d); //transform pixels into points
-                    imgHeightInPixels = MathExtensions.RoundToPositiveInt(imgHeightInPixels / lblClone.hgl * 72d);
+                    imgWidthInPixels = MathExtensions.RoundToPositiveInt(imgWidthInPixels / lblClone.Dpi * 72d); //transform pixels into points
+                    imgHeightInPixels = MathExtensions.RoundToPositiveInt(imgHeightInPixels / lblClone.Dpi * 72d);
 
                     using (var pdfCanvas = pdf.BeginPage(imgWidthInPixels, imgHeightInPixels)) //create a new page in the PDF file
                     {
                         RectPainter.DrawFilledRect(pdfCanvas, SKColors.White, new SKRect(0, 0, imgWidthInPixels, imgHeightInPixels));
-                        pdfCanvas.Scale(72f / (float)lblClone.hgl);
+                        pdfCanvas.Scale(72f / (float)lblClone.Dpi);
                         pdfCanvas.Translate(-rotImgSizeRect.Left, -rotImgSizeRect.Top);
                         pdfCanvas.RotateDegrees(bitmapRotAngle, 0, 0);
 
@@ -269,14 +269,14 @@ internal sealed class LabelRenderer
                 using (var pdf = SKDocument.CreatePdf(stream, CreatePdfMetadata()))
                 {
                     //DPI: convert from current dpi to Printer Resolution (by default 72 dpi )
-                    imgWidthInPixels = MathExtensions.RoundToPositiveInt(bitmap.Width / lblClone.hgl * 72d); //transform pixels into points
-                    imgHeightInPixels = MathExtensions.RoundToPositiveInt(bitmap.Height / lblClone.hgl * 72d);
+                    imgWidthInPixels = MathExtensions.RoundToPositiveInt(bitmap.Width / lblClone.Dpi * 72d); //transform pixels into points
+                    imgHeightInPixels = MathExtensions.RoundToPositiveInt(bitmap.Height / lblClone.Dpi * 72d);
 
                     using (var pdfCanvas = pdf.BeginPage(imgWidthInPixels, imgHeightInPixels)) //create a new page in the PDF file
                     {
                         RectPainter.DrawFilledRect(pdfCanvas, SKColors.White, new SKRect(0, 0, imgWidthInPixels, imgHeightInPixels));
 
-                        pdfCanvas.Scale(72f / (float)lblClone.hgl);
+                        pdfCanvas.Scale(72f / (float)lblClone.Dpi);
 
                         //print label into PDF file
                         pdfCanvas.DrawBitmap(bitmap, 0, 0);
@@ -465,11 +465,11 @@ internal sealed class LabelRenderer
             }
 
             if (lblClone.UnitType == UnitType.DotsPerInch)
-                lblClone.hjf();
+                lblClone.ConvertDotsToInches();
 
             DataTable dt = null;
-            bool hasRepeaterItems = lblClone.hjc();
-            bool hasItemsWithPositions = lblClone.hjb();
+            bool hasRepeaterItems = lblClone.HasDataRepeaterItems();
+            bool hasItemsWithPositions = lblClone.HasRepeaterItems();
 
             List<Item> ItemsToRenderWithPositions = null;
             if (hasRepeaterItems || hasItemsWithPositions)
@@ -499,7 +499,7 @@ internal sealed class LabelRenderer
                 i.gxk = true;
             }
 
-            double dpi = (double)lblClone.hgl;
+            double dpi = lblClone.Dpi;
             double scaleFactor = dpi / 96;
 
             double pageWidthInPixels = UnitConversion.UnitToPixel((lblClone.IsSheetOfLabels ? lblClone.SheetLabelsWidth : lblClone.Width * labelsPerRow + horizGap * (labelsPerRow - 1)) * imageSettings.ScaleX, lblClone.UnitType);
@@ -548,8 +548,8 @@ internal sealed class LabelRenderer
                     stream = new SKFileWStream(fileName);
                 }
                 pdf = SKDocument.CreatePdf(stream, CreatePdfMetadata());
-                imgWidthInPixels = MathExtensions.RoundToPositiveInt(imgWidthInPixels / lblClone.hgl * 72d); //transform pixels into points
-                imgHeightInPixels = MathExtensions.RoundToPositiveInt(imgHeightInPixels / lblClone.hgl * 72d);
+                imgWidthInPixels = MathExtensions.RoundToPositiveInt(imgWidthInPixels / lblClone.Dpi * 72d); //transform pixels into points
+                imgHeightInPixels = MathExtensions.RoundToPositiveInt(imgHeightInPixels / lblClone.Dpi * 72d);
             }
             else
             {
@@ -679,7 +679,7 @@ internal sealed class LabelRenderer
                         currSkCanvas = skPictureRecorder.BeginRecording(SKRect.Create(0, 0, imgWidthInPixels, imgHeightInPixels));
                         currSkCanvas.Clear(SKColors.White);
                         currSkCanvas.ResetMatrix();
-                        currSkCanvas.Scale(72f / (float)lblClone.hgl);
+                        currSkCanvas.Scale(72f / (float)lblClone.Dpi);
                         currSkCanvas.Translate(-rotImgSizeRect.Left, -rotImgSizeRect.Top);
                         currSkCanvas.RotateDegrees(bitmapRotAngle, 0, 0);
                     }
@@ -699,9 +699,9 @@ internal sealed class LabelRenderer
                 {
                     lblClone.Items.Clear();
                     ItemsToRenderWithPositions.ForEach(item => lblClone.Items.Add(item.Clone()));
-                    while (lblClone.hjc() || lblClone.hjb())
+                    while (lblClone.HasDataRepeaterItems() || lblClone.HasRepeaterItems())
                     {
-                        int repItemIndex = lblClone.hjd();
+                        int repItemIndex = lblClone.GetNextRepeaterIndex();
                         string fieldName = lblClone.Items[repItemIndex].DataField;
                         if (!String.IsNullOrWhiteSpace(fieldName))
                         {
@@ -712,11 +712,11 @@ internal sealed class LabelRenderer
                                 if (dc.ColumnName.StartsWith(fieldName + "_") && currRow[dc.ColumnName] != DBNull.Value)
                                     replicaCount++;
                             }
-                            lblClone.hje(repItemIndex, replicaCount);
+                            lblClone.ExpandRepeaterItem(repItemIndex, replicaCount);
                         }
                         else
                         {
-                            lblClone.hje(
+                            lblClone.ExpandRepeaterItem(
                                 repItemIndex,
                                 ((RepeaterItem)lblClone.Items[repItemIndex]).Count
                                 );
@@ -724,7 +724,7 @@ internal sealed class LabelRenderer
                     }
                 }
 
-                if (lblClone.hja())
+                if (lblClone.HasExpressionItems())
                 {
                     //First create the Expression Engine
                     if (pj.ExpressionEngine == null)
@@ -924,7 +924,7 @@ internal sealed class LabelRenderer
                     if (vectorPDF)
                     {
                         currSkCanvas.ResetMatrix();
-                        currSkCanvas.Scale(72f / (float)lblClone.hgl);
+                        currSkCanvas.Scale(72f / (float)lblClone.Dpi);
                         currSkCanvas.Translate(-rotImgSizeRect.Left, -rotImgSizeRect.Top);
                         currSkCanvas.RotateDegrees(bitmapRotAngle, 0, 0);
                     }
@@ -1015,14 +1015,14 @@ internal sealed class LabelRenderer
                     else if (multipagePDF)
                     {
                         //DPI: convert from current Label dpi to Printer Resolution (by default 72 dpi )
-                        imgWidthInPixels = MathExtensions.RoundToPositiveInt(bitmap.Width / lblClone.hgl * 72d); //transform pixels into points
-                        imgHeightInPixels = MathExtensions.RoundToPositiveInt(bitmap.Height / lblClone.hgl * 72d);
+                        imgWidthInPixels = MathExtensions.RoundToPositiveInt(bitmap.Width / lblClone.Dpi * 72d); //transform pixels into points
+                        imgHeightInPixels = MathExtensions.RoundToPositiveInt(bitmap.Height / lblClone.Dpi * 72d);
 
                         for (int j = 0; j < totalReplicates; j++)
                         {
                             using (var pdfCanvas = pdf.BeginPage(imgWidthInPixels, imgHeightInPixels))
                             {
-                                pdfCanvas.Scale(72f / (float)lblClone.hgl);
+                                pdfCanvas.Scale(72f / (float)lblClone.Dpi);
 
                                 //print label into PDF file
                                 pdfCanvas.DrawBitmap(bitmap, 0, 0);
@@ -1218,7 +1218,7 @@ internal sealed class LabelRenderer
 
     internal static void ApplyExpressions(ref Neodynamic.SDK.Printing.ThermalLabel lbl, Neodynamic.SDK.Printing.ExpressionEngine expEngine)
     {
-        if (!lbl.hja())
+        if (!lbl.HasExpressionItems())
             return;
 
         Neodynamic.SDK.Printing.Item item = null;
@@ -1325,7 +1325,7 @@ internal sealed class LabelRenderer
         for (int i = 0; i < lbl.Items.Count; i++)
         {
             lblItem = lbl.Items[i];
-            lblItem.Dpi = lbl.hgl;
+            lblItem.Dpi = lbl.Dpi;
             lblItem.UnitType = lbl.UnitType;
 
             if (lblItem.Visible)
@@ -1361,8 +1361,8 @@ internal sealed class LabelRenderer
                 }
             }
 
-            left = (float)UnitConversion.UnitToPixel((lblItem.X + xPos) * lbl.hgl / 96, lblItem.UnitType);
-            top = (float)UnitConversion.UnitToPixel((lblItem.Y + yPos) * lbl.hgl / 96, lblItem.UnitType);
+            left = (float)UnitConversion.UnitToPixel((lblItem.X + xPos) * lbl.Dpi / 96, lblItem.UnitType);
+            top = (float)UnitConversion.UnitToPixel((lblItem.Y + yPos) * lbl.Dpi / 96, lblItem.UnitType);
 
             g.Save();
 

@@ -162,7 +162,7 @@ namespace Neodynamic.SDK.Printing
             RawData.Clear();
             _output.Clear();
             ThermalLabel lbl = label.Clone();
-            lbl.hgl = JobDpi;
+            lbl.Dpi = JobDpi;
             ProgrammingLanguage lang = Language;
             bool stored = CommandsOptimizationEnabled;
             if (lbl.DataSource != null)
@@ -209,7 +209,7 @@ namespace Neodynamic.SDK.Printing
         {
             if (label == null) throw new ArgumentNullException("label");
             ThermalLabel lbl = label.Clone();
-            lbl.hgl = dpi;
+            lbl.Dpi = dpi;
             return lbl;
         }
 

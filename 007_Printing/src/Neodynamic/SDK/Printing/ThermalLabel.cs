@@ -52,7 +52,7 @@ namespace Neodynamic.SDK.Printing
         private ObservableCollection<Item> _items = new ObservableCollection<Item>();
 
         /// <summary>Dots per inch the label is rendered/printed at; set by the print job (96 = screen).</summary>
-        internal double hgl = 96;
+        internal double Dpi = 96;
 
         public ThermalLabel() { }
 
@@ -110,17 +110,11 @@ namespace Neodynamic.SDK.Printing
 
         internal bool HasExpressionItems() { return Expressions.Count > 0 || Items.Any(i => !string.IsNullOrWhiteSpace(i.Expression)); }
 
-        internal bool hja() { return HasExpressionItems(); }
-
         /// <summary>Repeaters with a fixed Count (no data field).</summary>
         internal bool HasRepeaterItems() { return Items.Any(i => i is RepeaterItem && string.IsNullOrWhiteSpace(i.DataField)); }
 
-        internal bool hjb() { return HasRepeaterItems(); }
-
         /// <summary>Repeaters bound to a data field (their count comes from the data row).</summary>
         internal bool HasDataRepeaterItems() { return Items.Any(i => i is RepeaterItem && !string.IsNullOrWhiteSpace(i.DataField)); }
-
-        internal bool hjc() { return HasDataRepeaterItems(); }
 
         internal int GetNextRepeaterIndex()
         {
@@ -128,8 +122,6 @@ namespace Neodynamic.SDK.Printing
                 if (Items[i] is RepeaterItem) return i;
             return -1;
         }
-
-        internal int hjd() { return GetNextRepeaterIndex(); }
 
         /// <summary>
         /// Replaces the repeater at the index by count copies of the items that lie inside its area,
@@ -160,19 +152,17 @@ namespace Neodynamic.SDK.Printing
             }
         }
 
-        internal void hje(int index, int count) { ExpandRepeaterItem(index, count); }
-
         /// <summary>Converts a label designed in dots to inches at the label's dpi.</summary>
-        internal void hjf()
+        internal void ConvertDotsToInches()
         {
             if (UnitType != UnitType.DotsPerInch) return;
             foreach (Item i in Items)
             {
-                i.Dpi = hgl;
+                i.Dpi = Dpi;
                 i.ConvertToUnit(UnitType.Inch);
                 i.UnitType = UnitType.Inch;
             }
-            Func<double, double> c = v => UnitConversion.ConvertUnits(UnitType.DotsPerInch, v, UnitType.Inch, hgl);
+            Func<double, double> c = v => UnitConversion.ConvertUnits(UnitType.DotsPerInch, v, UnitType.Inch, Dpi);
             Width = c(Width); Height = c(Height); GapLength = c(GapLength); LabelsHorizontalGapLength = c(LabelsHorizontalGapLength);
             SheetLabelsWidth = c(SheetLabelsWidth); SheetLabelsHeight = c(SheetLabelsHeight);
             Margin = new FrameThickness(c(Margin.Left), c(Margin.Top), c(Margin.Right), c(Margin.Bottom));
@@ -385,17 +375,17 @@ namespace Neodynamic.SDK.Printing
         /// <summary>ZPL label set-up sent once per format: print width, label length, home, UTF-8.</summary>
         internal byte[] GetPrintHeaderZpl()
         {
-            int width = Dots(Width * LabelsPerRow + LabelsHorizontalGapLength * (LabelsPerRow - 1), UnitType, hgl);
-            int length = Dots(Height, UnitType, hgl);
+            int width = Dots(Width * LabelsPerRow + LabelsHorizontalGapLength * (LabelsPerRow - 1), UnitType, Dpi);
+            int length = Dots(Height, UnitType, Dpi);
             string s = "^PW" + width + "\n^LL" + length + "\n^LH0,0\n^CI28\n" + (IsContinuous ? "^MNN\n" : "");
             return Encoding.ASCII.GetBytes(s);
         }
 
         internal byte[] GetPrintHeaderEpl()
         {
-            int width = Dots(Width * LabelsPerRow + LabelsHorizontalGapLength * (LabelsPerRow - 1), UnitType, hgl);
-            int length = Dots(Height, UnitType, hgl);
-            int gap = Dots(GapLength, UnitType, hgl);
+            int width = Dots(Width * LabelsPerRow + LabelsHorizontalGapLength * (LabelsPerRow - 1), UnitType, Dpi);
+            int length = Dots(Height, UnitType, Dpi);
+            int gap = Dots(GapLength, UnitType, Dpi);
             return Encoding.ASCII.GetBytes("q" + width + "\nQ" + length + "," + (IsContinuous ? "0" : gap.ToString(CultureInfo.InvariantCulture)) + "\n");
         }
 
@@ -426,11 +416,11 @@ namespace Neodynamic.SDK.Printing
             double offset = (slot - 1) * (Width + LabelsHorizontalGapLength);
             foreach (Item i in PrintableItems)
             {
-                i.Dpi = hgl;
-                i.LabelWidth = UnitConversion.ConvertUnits(UnitType, Width, i.UnitType, hgl);
-                i.LabelHeight = UnitConversion.ConvertUnits(UnitType, Height, i.UnitType, hgl);
+                i.Dpi = Dpi;
+                i.LabelWidth = UnitConversion.ConvertUnits(UnitType, Width, i.UnitType, Dpi);
+                i.LabelHeight = UnitConversion.ConvertUnits(UnitType, Height, i.UnitType, Dpi);
                 double x = i.X;
-                double dx = offset > 0 ? UnitConversion.ConvertUnits(UnitType, offset, i.UnitType, hgl) : 0;
+                double dx = offset > 0 ? UnitConversion.ConvertUnits(UnitType, offset, i.UnitType, Dpi) : 0;
                 i.X = x + dx;
                 try
                 {
