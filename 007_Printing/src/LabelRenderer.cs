@@ -113,8 +113,8 @@ internal sealed class LabelRenderer
 
             foreach (var i in lblClone.Items)
             {
-                i.gxj = imageSettings.AntiAlias;
-                i.gxk = true;
+                i.ImageAntiAlias = imageSettings.AntiAlias;
+                i.RenderingToImage = true;
             }
 
             double dpi = lblClone.Dpi;
@@ -478,8 +478,8 @@ internal sealed class LabelRenderer
                 dt = DataTableConverter.ToDataTable(lblClone.DataSource, lblClone.DataMember);
                 foreach (var i in ItemsToRenderWithPositions)
                 {
-                    i.gxj = imageSettings.AntiAlias;
-                    i.gxk = true;
+                    i.ImageAntiAlias = imageSettings.AntiAlias;
+                    i.RenderingToImage = true;
                 }
             }
             else
@@ -495,8 +495,8 @@ internal sealed class LabelRenderer
 
             foreach (var i in lblClone.Items)
             {
-                i.gxj = imageSettings.AntiAlias;
-                i.gxk = true;
+                i.ImageAntiAlias = imageSettings.AntiAlias;
+                i.RenderingToImage = true;
             }
 
             double dpi = lblClone.Dpi;
@@ -765,7 +765,7 @@ internal sealed class LabelRenderer
                         {
                             if (lblClone.Items[idx] is TextItem)
                             {
-                                ((TextItem)lblClone.Items[idx]).hev = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
+                                ((TextItem)lblClone.Items[idx]).RuntimeText = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
                             }
                             else if (lblClone.Items[idx] is BarcodeItem)
                             {
@@ -773,7 +773,7 @@ internal sealed class LabelRenderer
                             }
                             else if (lblClone.Items[idx] is LiteralItem)
                             {
-                                ((LiteralItem)lblClone.Items[idx]).gxt = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
+                                ((LiteralItem)lblClone.Items[idx]).RuntimeConfigurationData = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
                             }
                             else if (lblClone.Items[idx] is ImageItem)
                             {
@@ -782,35 +782,35 @@ internal sealed class LabelRenderer
                                     imagePath = aux.ToString();
                                     if (File.Exists(imagePath) || Uri.IsWellFormedUriString(imagePath, UriKind.Absolute))
                                     {
-                                        ((ImageItem)lblClone.Items[idx]).gwf = DataTableConverter.FormatValue(imagePath, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
+                                        ((ImageItem)lblClone.Items[idx]).CachedSourceFile = DataTableConverter.FormatValue(imagePath, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
                                     }
                                     else if (UnitConversion.IsBase64String(imagePath))
                                     {
-                                        ((ImageItem)lblClone.Items[idx]).gwg = DataTableConverter.FormatValue(imagePath, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
+                                        ((ImageItem)lblClone.Items[idx]).CachedSourceBase64 = DataTableConverter.FormatValue(imagePath, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
                                     }
                                     else
                                     {
-                                        ((ImageItem)lblClone.Items[idx]).gwf = "pixel.png";
-                                        ((ImageItem)lblClone.Items[idx]).gwg = String.Empty;
-                                        ((ImageItem)lblClone.Items[idx]).gwh = null;
+                                        ((ImageItem)lblClone.Items[idx]).CachedSourceFile = "pixel.png";
+                                        ((ImageItem)lblClone.Items[idx]).CachedSourceBase64 = String.Empty;
+                                        ((ImageItem)lblClone.Items[idx]).RuntimeImageBytes = null;
                                     }
                                 }
                                 else if (aux is byte[])
                                 {
-                                    ((ImageItem)lblClone.Items[idx]).gwh = (byte[])aux;
-                                    ((ImageItem)lblClone.Items[idx]).gwf = String.Empty;
-                                    ((ImageItem)lblClone.Items[idx]).gwg = String.Empty;
+                                    ((ImageItem)lblClone.Items[idx]).RuntimeImageBytes = (byte[])aux;
+                                    ((ImageItem)lblClone.Items[idx]).CachedSourceFile = String.Empty;
+                                    ((ImageItem)lblClone.Items[idx]).CachedSourceBase64 = String.Empty;
                                 }
                                 else
                                 {
-                                    ((ImageItem)lblClone.Items[idx]).gwf = "pixel.png";
-                                    ((ImageItem)lblClone.Items[idx]).gwg = String.Empty;
-                                    ((ImageItem)lblClone.Items[idx]).gwh = null;
+                                    ((ImageItem)lblClone.Items[idx]).CachedSourceFile = "pixel.png";
+                                    ((ImageItem)lblClone.Items[idx]).CachedSourceBase64 = String.Empty;
+                                    ((ImageItem)lblClone.Items[idx]).RuntimeImageBytes = null;
                                 }
                             }
                             else if (lblClone.Items[idx] is RFIDTagItem)
                             {
-                                ((RFIDTagItem)lblClone.Items[idx]).hbv = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
+                                ((RFIDTagItem)lblClone.Items[idx]).RuntimeData = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
                             }
                         }
                     }
@@ -1234,9 +1234,9 @@ internal sealed class LabelRenderer
                 if (!String.IsNullOrEmpty(item.Expression))
                 {
                     //calcule the expression
-                    if (!String.IsNullOrEmpty(((TextItem)item).hev))
+                    if (!String.IsNullOrEmpty(((TextItem)item).RuntimeText))
                     {
-                        ((TextItem)item).hev = expEngine.ghf(item.Expression).ToString();
+                        ((TextItem)item).RuntimeText = expEngine.ghf(item.Expression).ToString();
                     }
                     else
                     {
@@ -1264,13 +1264,13 @@ internal sealed class LabelRenderer
                 if (!String.IsNullOrEmpty(item.Expression))
                 {
                     //calcule the expression
-                    if (!String.IsNullOrEmpty(((ImageItem)item).gwf))
+                    if (!String.IsNullOrEmpty(((ImageItem)item).CachedSourceFile))
                     {
-                        ((ImageItem)item).gwf = expEngine.ghf(item.Expression).ToString();
+                        ((ImageItem)item).CachedSourceFile = expEngine.ghf(item.Expression).ToString();
                     }
-                    else if (!String.IsNullOrEmpty(((ImageItem)item).gwg))
+                    else if (!String.IsNullOrEmpty(((ImageItem)item).CachedSourceBase64))
                     {
-                        ((ImageItem)item).gwg = expEngine.ghf(item.Expression).ToString();
+                        ((ImageItem)item).CachedSourceBase64 = expEngine.ghf(item.Expression).ToString();
                     }
                     else if (!String.IsNullOrEmpty(((ImageItem)item).SourceBase64))
                     {
@@ -1330,7 +1330,7 @@ internal sealed class LabelRenderer
 
             if (lblItem.Visible)
             {
-                if (!(lblItem is TextItem && ((TextItem)lblItem).hgh()))
+                if (!(lblItem is TextItem && ((TextItem)lblItem).IsHiddenAsEmpty()))
                 {
                     if (lblItem is BarcodeItem)
                     {
@@ -1460,7 +1460,7 @@ internal sealed class LabelRenderer
                         }
                         else if (lblItem is Neodynamic.SDK.Printing.ImageItem)
                         {
-                            using var bitmap = ((Neodynamic.SDK.Printing.ImageItem)lblItem).__n50407ec61b9885c9a8722e7d();
+                            using var bitmap = ((Neodynamic.SDK.Printing.ImageItem)lblItem).RenderBitmap();
                             if (bitmap != null)
                                 itemPictureRecordingCanvas.DrawBitmap(bitmap, 0, 0, null);
                         }

@@ -89,11 +89,11 @@ internal sealed class LineShapeRenderer
             saved = true;
             using (SkiaSharp.SKPaint paint = new SkiaSharp.SKPaint())
             {
-                RectPainter.DrawFilledRect(canvas, (a.gxk ? SkiaSharp.SKColors.Transparent : SkiaSharp.SKColors.White), new SkiaSharp.SKRect(0, 0, width, height1));
+                RectPainter.DrawFilledRect(canvas, (a.RenderingToImage ? SkiaSharp.SKColors.Transparent : SkiaSharp.SKColors.White), new SkiaSharp.SKRect(0, 0, width, height1));
                 canvas.ClipRect(new SkiaSharp.SKRect(0, 0, width, height1), SkiaSharp.SKClipOperation.Intersect, false);
                 canvas.Translate(-dstRect.Left, -dstRect.Top);
                 canvas.Scale(((float)(dpi)), ((float)(dpi)));
-                paint.IsAntialias = a.gxj;
+                paint.IsAntialias = a.ImageAntiAlias;
                 paint.StrokeWidth = strokeThickness;
                 if (!(string.IsNullOrEmpty(a.StrokeColorHex)))
                 {

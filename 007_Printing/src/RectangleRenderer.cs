@@ -86,14 +86,14 @@ internal sealed class RectangleRenderer
 				SkiaSharp.SKPaint paint = new SkiaSharp.SKPaint();
 				try
 				{
-					RectPainter.DrawFilledRect(target, item.gxk ? SkiaSharp.SKColors.Transparent : SkiaSharp.SKColors.White, new SkiaSharp.SKRect(0f, 0f, pixelWidth, pixelHeight));
+					RectPainter.DrawFilledRect(target, item.RenderingToImage ? SkiaSharp.SKColors.Transparent : SkiaSharp.SKColors.White, new SkiaSharp.SKRect(0f, 0f, pixelWidth, pixelHeight));
 					target.ClipRect(new SkiaSharp.SKRect(0f, 0f, pixelWidth, pixelHeight), SkiaSharp.SKClipOperation.Intersect, false);
 					// Shifts by the negative bounds origin so rotated content with negative
 					// coordinates lands inside the clip.
 					target.Translate(0f - bounds.Left, 0f - bounds.Top);
 					target.RotateDegrees((float)rotationAngle, 0f, 0f);
 					target.Scale((float)scale, (float)scale);
-					paint.IsAntialias = item.gxj;
+					paint.IsAntialias = item.ImageAntiAlias;
 					paint.StrokeWidth = strokeThickness;
 					if (item.StrokeStyle != Neodynamic.SDK.Printing.StrokeStyle.Solid)
 					{
@@ -139,7 +139,7 @@ internal sealed class RectangleRenderer
 							paint.Color = SkiaSharp.SKColors.Black;
 							target.DrawPath(path, paint);
 						}
-						else if (!item.gxk)
+						else if (!item.RenderingToImage)
 						{
 							paint.Style = SkiaSharp.SKPaintStyle.Fill;
 							paint.Color = SkiaSharp.SKColors.White;

@@ -33,9 +33,9 @@ namespace Neodynamic.SDK.Printing
         protected bool _readonly;
 
         /// <summary>Anti-alias flag the image renderer sets on every item before drawing (LabelRenderer).</summary>
-        internal bool gxj;
+        internal bool ImageAntiAlias;
         /// <summary>Set by the image renderer: the item is drawn for an image export, not for a printer.</summary>
-        internal bool gxk;
+        internal bool RenderingToImage;
 
         /// <summary>Size used for an item whose width/height is 0 when its placement is computed.</summary>
         protected const double DefaultWidth = 1;

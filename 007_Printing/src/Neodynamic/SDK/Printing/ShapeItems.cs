@@ -32,7 +32,7 @@ namespace Neodynamic.SDK.Printing
         [Category("Appearance")] public string FillColorHex { get { return _fillColorHex; } set { if (_fillColorHex != value) { _fillColorHex = value ?? ""; OnPropertyChanged(this, "FillColorHex"); } } }
         [Category("Appearance")] public string StrokeColorHex { get { return _strokeColorHex; } set { if (_strokeColorHex != value) { _strokeColorHex = value ?? ""; OnPropertyChanged(this, "StrokeColorHex"); } } }
 
-        internal bool UseAntiAlias { get { return gxj; } }
+        internal bool UseAntiAlias { get { return ImageAntiAlias; } }
 
         /// <summary>Dash intervals in pixels for the current style: the user pattern, else a default per style.</summary>
         public float[] GetStrokeStylePattern()
@@ -161,8 +161,8 @@ namespace Neodynamic.SDK.Printing
     /// <summary>Shapes with an inside (rectangle, ellipse, table).</summary>
     public abstract class ClosedShapeItem : ShapeItem
     {
-        internal bool IsTransparent { get { return FillColor == Color.White && string.IsNullOrEmpty(FillColorHex) && !gxk; } }
-        internal bool IsAntialiasing { get { return gxj; } }
+        internal bool IsTransparent { get { return FillColor == Color.White && string.IsNullOrEmpty(FillColorHex) && !RenderingToImage; } }
+        internal bool IsAntialiasing { get { return ImageAntiAlias; } }
     }
 
     public class LineShapeItem : ShapeItem

@@ -151,7 +151,7 @@ namespace Neodynamic.SDK.Printing
     {
         internal string __text = "";
         /// <summary>Runtime text an expression gives the item in place of Text (empty when unused).</summary>
-        internal string hev = "";
+        internal string RuntimeText = "";
 
         public TextItem() { }
 
@@ -201,7 +201,7 @@ namespace Neodynamic.SDK.Printing
         [Category("Data")] public string CultureName { get; set; } = "";
 
         /// <summary>The text that is drawn: the expression's value when set, else Text.</summary>
-        internal string ResolvedText { get { return string.IsNullOrEmpty(hev) ? __text : hev; } }
+        internal string ResolvedText { get { return string.IsNullOrEmpty(RuntimeText) ? __text : RuntimeText; } }
 
         [Category("Behavior")] public string InputMaskPattern { get; set; } = "";
         [Category("Behavior")] public char InputMaskPromptChar { get; set; } = '_';
@@ -219,13 +219,13 @@ namespace Neodynamic.SDK.Printing
         }
 
         /// <summary>True when the item is not drawn: it hides when empty and has no text.</summary>
-        internal bool hgh() { return HideIfEmpty && string.IsNullOrEmpty(ResolvedText); }
+        internal bool IsHiddenAsEmpty() { return HideIfEmpty && string.IsNullOrEmpty(ResolvedText); }
 
         internal override void WriteToXml(XmlWriter writer) { ItemXml.Write(this, writer); }
 
         internal override void ReadFromXml(XmlReader reader) { ItemXml.Read(this, reader); }
 
-        public override Item Clone() { var t = new TextItem(); ItemXml.Copy(this, t); t.hev = hev; return t; }
+        public override Item Clone() { var t = new TextItem(); ItemXml.Copy(this, t); t.RuntimeText = RuntimeText; return t; }
 
         public override void UpdateFrom(Item item) { ItemXml.Copy(item, this); }
 
@@ -277,16 +277,12 @@ namespace Neodynamic.SDK.Printing
         [Category("Misc")] public string NameAtPrinterStorage { get; set; } = "";
         [Category("Misc")] public string ImageSourceType { get; set; } = "";
 
-        /// <summary>Printer-cache copies of the image (file path / base64 text) the cache manager fills; gwf/gwg are their runtime names.</summary>
+        /// <summary>Printer-cache copies of the image (file path / base64 text) the cache manager fills.</summary>
         internal string CachedSourceFile { get; set; } = "";
         internal string CachedSourceBase64 { get; set; } = "";
         internal byte[] CachedSourceBinary { get; set; }
-        internal string gwf { get { return CachedSourceFile; } set { CachedSourceFile = value; } }
         /// <summary>Runtime image bytes from a data row (the SourceBinary field).</summary>
-        internal byte[] gwh { get { return __imgByteArray; } set { __imgByteArray = value; } }
-
-        internal SKBitmap __n50407ec61b9885c9a8722e7d() { return RenderBitmap(); }
-        internal string gwg { get { return CachedSourceBase64; } set { CachedSourceBase64 = value; } }
+        internal byte[] RuntimeImageBytes { get { return __imgByteArray; } set { __imgByteArray = value; } }
 
         internal override void WriteToXml(XmlWriter writer) { ItemXml.Write(this, writer); }
 
@@ -324,7 +320,7 @@ namespace Neodynamic.SDK.Printing
     {
         internal string __data = "";
 
-        internal string hbv { get { return __data; } set { __data = value ?? ""; } }
+        internal string RuntimeData { get { return __data; } set { __data = value ?? ""; } }
 
         [Category("Data")] public string DataToEncode { get { return __data; } set { __data = value ?? ""; OnPropertyChanged(this, "DataToEncode"); } }
         [Category("Data")] public RFIDTagDataFormat DataFormat { get; set; }
@@ -364,7 +360,7 @@ namespace Neodynamic.SDK.Printing
     {
         internal string __confData = "";
 
-        internal string gxt { get { return __confData; } set { __confData = value ?? ""; } }
+        internal string RuntimeConfigurationData { get { return __confData; } set { __confData = value ?? ""; } }
 
         [Category("Data")] public string ConfigurationData { get { return __confData; } set { __confData = value ?? ""; OnPropertyChanged(this, "ConfigurationData"); } }
 
