@@ -98,7 +98,7 @@ internal sealed class LabelRenderer
             {
                 //First create the Expression Engine
                 if (pj.ExpressionEngine == null)
-                    pj.ExpressionEngine = Neodynamic.SDK.Printing.ExpressionBuilder.ggv;
+                    pj.ExpressionEngine = Neodynamic.SDK.Printing.ExpressionBuilder.DefaultExpressionEngine;
 
                 pj.ExpressionEngine.SetCustomVariable("totalLabels", 1, typeof(int));
                 pj.ExpressionEngine.SetCustomVariable("labelNumber", 1, typeof(int));
@@ -728,10 +728,10 @@ internal sealed class LabelRenderer
                 {
                     //First create the Expression Engine
                     if (pj.ExpressionEngine == null)
-                        pj.ExpressionEngine = Neodynamic.SDK.Printing.ExpressionBuilder.ggv;
+                        pj.ExpressionEngine = Neodynamic.SDK.Printing.ExpressionBuilder.DefaultExpressionEngine;
 
                     //first set the current Data Row
-                    pj.ExpressionEngine.ghe(lblColumns, currRow);
+                    pj.ExpressionEngine.SetDataFields(lblColumns, currRow);
                     pj.ExpressionEngine.SetCustomVariable("totalLabels", totalLabels, typeof(int));
                     pj.ExpressionEngine.SetCustomVariable("labelNumber", i + 1, typeof(int));
                     pj.ExpressionEngine.SetCustomVariable("labelWidth", lblClone.Width, typeof(double));
@@ -769,7 +769,7 @@ internal sealed class LabelRenderer
                             }
                             else if (lblClone.Items[idx] is BarcodeItem)
                             {
-                                ((BarcodeItem)lblClone.Items[idx]).gar = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
+                                ((BarcodeItem)lblClone.Items[idx]).RuntimeCode = DataTableConverter.FormatValue(aux, lblClone.Items[idx].DataFieldFormatString, lblClone.DataSourceCultureInfo);
                             }
                             else if (lblClone.Items[idx] is LiteralItem)
                             {
@@ -1188,7 +1188,7 @@ internal sealed class LabelRenderer
                         }
                     }
 
-                    if (pj.gzd(i, totalLabels, null, imgBuffer))
+                    if (pj.NotifyLabelPrinted(i, totalLabels, null, imgBuffer))
                     {
                         throw new PrintJobCanceledException(i, totalLabels);
                     }
@@ -1223,7 +1223,7 @@ internal sealed class LabelRenderer
 
         Neodynamic.SDK.Printing.Item item = null;
 
-        expEngine.ghd(lbl);
+        expEngine.SetLabelItems(lbl);
 
         for (int i = 0; i < lbl.Items.Count; i++)
         {
@@ -1236,11 +1236,11 @@ internal sealed class LabelRenderer
                     //calcule the expression
                     if (!String.IsNullOrEmpty(((TextItem)item).RuntimeText))
                     {
-                        ((TextItem)item).RuntimeText = expEngine.ghf(item.Expression).ToString();
+                        ((TextItem)item).RuntimeText = expEngine.Evaluate(item.Expression).ToString();
                     }
                     else
                     {
-                        ((TextItem)item).Text = expEngine.ghf(item.Expression).ToString();
+                        ((TextItem)item).Text = expEngine.Evaluate(item.Expression).ToString();
                     }
                 }
             }
@@ -1249,13 +1249,13 @@ internal sealed class LabelRenderer
                 if (!String.IsNullOrEmpty(item.Expression))
                 {
                     //calcule the expression
-                    if (!String.IsNullOrEmpty(((BarcodeItem)item).gar))
+                    if (!String.IsNullOrEmpty(((BarcodeItem)item).RuntimeCode))
                     {
-                        ((BarcodeItem)item).gar = expEngine.ghf(item.Expression).ToString();
+                        ((BarcodeItem)item).RuntimeCode = expEngine.Evaluate(item.Expression).ToString();
                     }
                     else
                     {
-                        ((BarcodeItem)item).Code = expEngine.ghf(item.Expression).ToString();
+                        ((BarcodeItem)item).Code = expEngine.Evaluate(item.Expression).ToString();
                     }
                 }
             }
@@ -1266,19 +1266,19 @@ internal sealed class LabelRenderer
                     //calcule the expression
                     if (!String.IsNullOrEmpty(((ImageItem)item).CachedSourceFile))
                     {
-                        ((ImageItem)item).CachedSourceFile = expEngine.ghf(item.Expression).ToString();
+                        ((ImageItem)item).CachedSourceFile = expEngine.Evaluate(item.Expression).ToString();
                     }
                     else if (!String.IsNullOrEmpty(((ImageItem)item).CachedSourceBase64))
                     {
-                        ((ImageItem)item).CachedSourceBase64 = expEngine.ghf(item.Expression).ToString();
+                        ((ImageItem)item).CachedSourceBase64 = expEngine.Evaluate(item.Expression).ToString();
                     }
                     else if (!String.IsNullOrEmpty(((ImageItem)item).SourceBase64))
                     {
-                        ((ImageItem)item).SourceBase64 = expEngine.ghf(item.Expression).ToString();
+                        ((ImageItem)item).SourceBase64 = expEngine.Evaluate(item.Expression).ToString();
                     }
                     else
                     {
-                        ((ImageItem)item).SourceFile = expEngine.ghf(item.Expression).ToString();
+                        ((ImageItem)item).SourceFile = expEngine.Evaluate(item.Expression).ToString();
                     }
                 }
             }
@@ -1286,7 +1286,7 @@ internal sealed class LabelRenderer
 
         for (int i = 0; i < lbl.Expressions.Count; i++)
         {
-            expEngine.ghf(lbl.Expressions[i]);
+            expEngine.Evaluate(lbl.Expressions[i]);
         }
     }
 

@@ -13,7 +13,7 @@ namespace Neodynamic.SDK.Printing
 
         internal string __code = "";
         /// <summary>Runtime code an expression gives the item in place of Code (empty when unused).</summary>
-        internal string gar = "";
+        internal string RuntimeCode = "";
 
         /// <summary>Content size (in the item's unit) measured for auto sizing, before the border is added.</summary>
         internal double contentWidth, contentHeight;
@@ -63,7 +63,7 @@ namespace Neodynamic.SDK.Printing
         [Category("Barcode Settings")] public FrameThickness QuietZone { get; set; } = new FrameThickness(0.1, 0, 0.1, 0.02);
         [Category("Barcode Settings")] public RectangleCornerRadius CornerRadius { get; set; } = new RectangleCornerRadius();
 
-        public override Item Clone() { BarcodeItem b = new BarcodeItem(); ItemXml.Copy(this, b); b.gar = gar; return b; }
+        public override Item Clone() { BarcodeItem b = new BarcodeItem(); ItemXml.Copy(this, b); b.RuntimeCode = RuntimeCode; return b; }
 
         public override void UpdateFrom(Item item) { ItemXml.Copy(item, this); }
 

@@ -29,13 +29,11 @@ namespace Neodynamic.SDK.Printing
                 _values[c.ColumnName] = row[c.ColumnName] == DBNull.Value ? null : row[c.ColumnName];
         }
 
-        internal void ghe(DataColumnCollection columns, DataRow row) { SetDataFields(columns, row); }
-
         /// <summary>
         /// Makes the label's named items available: their text or code by item name, and each
         /// Expressionable property as Name.Property ([Items!Name.Property]).
         /// </summary>
-        internal void ghd(ThermalLabel label)
+        internal void SetLabelItems(ThermalLabel label)
         {
             foreach (Item i in label.Items)
             {
@@ -79,16 +77,12 @@ namespace Neodynamic.SDK.Printing
         {
             return new ExpressionParameter(name, value == null ? typeof(object) : value.GetType(), value);
         }
-
-        internal object ghf(string expression) { return Evaluate(expression); }
     }
 
     public static class ExpressionBuilder
     {
         /// <summary>A new engine for a print job that has none.</summary>
         public static ExpressionEngine DefaultExpressionEngine { get { return new ExpressionEngine(); } }
-
-        internal static ExpressionEngine ggv { get { return DefaultExpressionEngine; } }
 
         /// <summary>What expressions can use (category, name, syntax, description, example): the engine's variables and the functions marked Expressionable.</summary>
         public static List<Tuple<string, string, string, string, string>> SupportedExpressions

@@ -147,8 +147,6 @@ namespace Neodynamic.SDK.Printing
             return e.Cancel;
         }
 
-        internal bool gzd(int labelIndex, int totalLabels, byte[] commands, byte[] image) { return NotifyLabelPrinted(labelIndex, totalLabels, commands, image); }
-
         private ProgrammingLanguage Language { get { return PrinterSettings != null ? PrinterSettings.ProgrammingLanguage : ProgrammingLanguage; } }
 
         private double JobDpi { get { return PrinterSettings != null ? PrinterSettings.Dpi : Dpi; } }
