@@ -240,7 +240,7 @@ namespace Neodynamic.SDK.Printing
                 pj.CommandsOptimizationEnabled = this.CommandsOptimizationEnabled;
                 pj.FingerprintSettings.DisableRun = this.FingerprintSettings.DisableRun;
 
-                portWriter.kw(DocumentName);
+                portWriter.SetDocumentName(DocumentName);
 
                 portWriter.SendDataToPrinter(printerSettings, pj.GetBinaryNativePrinterCommands());
             }
@@ -521,7 +521,7 @@ namespace Neodynamic.SDK.Printing
                 // in one piece instead.
                 if ((_myThermalLabel.IsDuplexDesign || this.Duplex) && pd.PrinterSettings.CanDuplex == true && _myThermalLabel.Pages.Count == 2)
                 {
-                    List<ThermalLabel> tLabels = LabelSplitter.al(ref _myThermalLabel);
+                    List<ThermalLabel> tLabels = LabelSplitter.SplitPages(ref _myThermalLabel);
 
 
                     // Continues only when exactly two labels come back; tLabels[0] alone decides
@@ -1268,7 +1268,7 @@ namespace Neodynamic.SDK.Printing
         /// <param name="data">A string data to be written to the printer through Bi-directional communication.</param>
         public void Write(string data)
 		{
-			portWriter.lc(data);
+			portWriter.WriteToChannel(data);
 		}
 
 		/// <summary>
@@ -1285,22 +1285,22 @@ namespace Neodynamic.SDK.Printing
             if (printerSettings == null)
                 throw new System.Exception(ThermalLabel.I18N.GetResourceString("EXCEPTION_PROP_NOTSET_SPECIFIC"));
 
-            portWriter.ks(this.PrinterSettings);
+            portWriter.SetPrinterSettings(this.PrinterSettings);
 			// A null BidiEncoding falls back to UTF-8.
-			portWriter.ku(this.BidiEncoding ?? Encoding.UTF8);
+			portWriter.SetEncoding(this.BidiEncoding ?? Encoding.UTF8);
 
 			// The flag keeps the handlers attached at most once across repeated OpenBidiComm
 			// calls, so each event reaches subscribers once.
 			if (!bidiEventsAttached)
 			{
-				portWriter.kn(new ErrorEventHandler(PortWriter_Error));
-				portWriter.kp(new DataReadEventHandler(PortWriter_DataRead));
+				portWriter.AddErrorHandler(new ErrorEventHandler(PortWriter_Error));
+				portWriter.AddDataHandler(new DataReadEventHandler(PortWriter_DataRead));
 				bidiEventsAttached = true;
 			}
 
 			try
 			{
-				portWriter.ky();
+				portWriter.OpenChannel();
 			}
 			catch
 			{
@@ -1318,15 +1318,15 @@ namespace Neodynamic.SDK.Printing
 			// The handlers are detached before the connection is closed. DetachBidiEvents does
 			// nothing if they were never attached.
 			DetachBidiEvents();
-			portWriter.ld();
+			portWriter.CloseChannel();
 		}
 
 		private void DetachBidiEvents()
 		{
 			if (bidiEventsAttached)
 			{
-				portWriter.ko(new ErrorEventHandler(PortWriter_Error));
-				portWriter.kq(new DataReadEventHandler(PortWriter_DataRead));
+				portWriter.RemoveErrorHandler(new ErrorEventHandler(PortWriter_Error));
+				portWriter.RemoveDataHandler(new DataReadEventHandler(PortWriter_DataRead));
 				
 				bidiEventsAttached = false;
 			}
