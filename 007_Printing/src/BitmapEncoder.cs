@@ -204,7 +204,7 @@ internal static class BitmapEncoder
     }
 
     /// <summary>A PCX file (1 bit, RLE) of the image at the dpi.</summary>
-    internal static byte[] enf(ref SKBitmap bmp, double dpi)
+    internal static byte[] ToPcx(ref SKBitmap bmp, double dpi)
     {
         int bpr;
         byte[] rows = Pack(bmp, true, out bpr);
@@ -230,7 +230,7 @@ internal static class BitmapEncoder
     }
 
     /// <summary>An uncompressed 24-bit RGB TIFF of the image.</summary>
-    internal static byte[] eno(ref SKBitmap bmp, out int width, out int height)
+    internal static byte[] ToTiff(ref SKBitmap bmp, out int width, out int height)
     {
         width = bmp.Width; height = bmp.Height;
         int dataSize = width * height * 3, entries = 10, ifd = 8 + dataSize;
@@ -252,7 +252,7 @@ internal static class BitmapEncoder
     }
 
     /// <summary>Sets the JFIF density of a JPEG (in place) to the dpi.</summary>
-    internal static void enq(ref byte[] jpeg, float dpi)
+    internal static void SetJpegDpi(ref byte[] jpeg, float dpi)
     {
         if (jpeg.Length > 18 && jpeg[2] == 0xFF && jpeg[3] == 0xE0 && jpeg[6] == (byte)'J' && jpeg[7] == (byte)'F')
         {
@@ -264,7 +264,7 @@ internal static class BitmapEncoder
     }
 
     /// <summary>The PNG with a pHYs chunk (pixels per metre for the dpi) after its header chunk.</summary>
-    internal static byte[] enr(ref byte[] png, float dpi)
+    internal static byte[] AddPngDpi(ref byte[] png, float dpi)
     {
         uint ppm = (uint)Math.Round(dpi / 0.0254);
         byte[] chunk = new byte[21];
@@ -282,7 +282,7 @@ internal static class BitmapEncoder
     }
 
     /// <summary>A copy scaled so its longest side is size pixels.</summary>
-    internal static SKBitmap ens(ref SKBitmap bmp, int size)
+    internal static SKBitmap CreateThumbnail(ref SKBitmap bmp, int size)
     {
         float s = (float)size / Math.Max(bmp.Width, bmp.Height);
         SKBitmap r = new SKBitmap(Math.Max(1, (int)(bmp.Width * s)), Math.Max(1, (int)(bmp.Height * s)));

@@ -290,7 +290,7 @@ internal sealed class LabelRenderer
 
             if (multiPageTIFF)
             {
-                byte[] tiffBuffer = BitmapEncoder.eno(ref bitmap, out int tiffWidth, out int tiffHeight);
+                byte[] tiffBuffer = BitmapEncoder.ToTiff(ref bitmap, out int tiffWidth, out int tiffHeight);
                 using (var package = new kl(output))
                 {
                     package.egj(ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
@@ -304,20 +304,20 @@ internal sealed class LabelRenderer
             {
                 if (imageSettings.ThumbnailSize > 0)
                 {
-                    SKBitmap thumbBitmap = BitmapEncoder.ens(ref bitmap, imageSettings.ThumbnailSize);
-                    imgBuffer1 = BitmapEncoder.enf(ref thumbBitmap, 96);
+                    SKBitmap thumbBitmap = BitmapEncoder.CreateThumbnail(ref bitmap, imageSettings.ThumbnailSize);
+                    imgBuffer1 = BitmapEncoder.ToPcx(ref thumbBitmap, 96);
                     thumbBitmap.Dispose();
                 }
                 else
                 {
-                    imgBuffer1 = BitmapEncoder.enf(ref bitmap, dpi);
+                    imgBuffer1 = BitmapEncoder.ToPcx(ref bitmap, dpi);
                 }
             }
             else
             {
                 if (imageSettings.ThumbnailSize > 0)
                 {
-                    using (var thumbBitmap = BitmapEncoder.ens(ref bitmap, imageSettings.ThumbnailSize))
+                    using (var thumbBitmap = BitmapEncoder.CreateThumbnail(ref bitmap, imageSettings.ThumbnailSize))
                     using (var skImage = SKImage.FromBitmap(thumbBitmap))
                     {
                         int imgQualLevel = 100;
@@ -359,11 +359,11 @@ internal sealed class LabelRenderer
                         {
                             if (imageSettings.ImageFormat == ImageFormat.Jpeg)
                             {
-                                BitmapEncoder.enq(ref imgBuffer1, (float)dpi);
+                                BitmapEncoder.SetJpegDpi(ref imgBuffer1, (float)dpi);
                             }
                             else if (imageSettings.ImageFormat == ImageFormat.Png && imageSettings.PngIncludeDpiMetadata)
                             {
-                                imgBuffer1 = BitmapEncoder.enr(ref imgBuffer1, (float)dpi);
+                                imgBuffer1 = BitmapEncoder.AddPngDpi(ref imgBuffer1, (float)dpi);
                             }
                         }
                     }
@@ -1047,7 +1047,7 @@ internal sealed class LabelRenderer
 
                         if (multiPageTIFF)
                         {
-                            byte[] tiffBuffer = BitmapEncoder.eno(ref bitmap, out int tiffWidth, out int tiffHeight);
+                            byte[] tiffBuffer = BitmapEncoder.ToTiff(ref bitmap, out int tiffWidth, out int tiffHeight);
                             imgBuffer = tiffBuffer;
                             package.egj(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
                             for (int j = 1; j < totalReplicates; j++)
@@ -1095,20 +1095,20 @@ internal sealed class LabelRenderer
                             {
                                 if (imageSettings.ThumbnailSize > 0)
                                 {
-                                    SKBitmap thumbBitmap = BitmapEncoder.ens(ref bitmap, imageSettings.ThumbnailSize);
-                                    imgBuffer1 = BitmapEncoder.enf(ref thumbBitmap, 96);
+                                    SKBitmap thumbBitmap = BitmapEncoder.CreateThumbnail(ref bitmap, imageSettings.ThumbnailSize);
+                                    imgBuffer1 = BitmapEncoder.ToPcx(ref thumbBitmap, 96);
                                     thumbBitmap.Dispose();
                                 }
                                 else
                                 {
-                                    imgBuffer1 = BitmapEncoder.enf(ref bitmap, dpi);
+                                    imgBuffer1 = BitmapEncoder.ToPcx(ref bitmap, dpi);
                                 }
                             }
                             else
                             {
                                 if (imageSettings.ThumbnailSize > 0)
                                 {
-                                    using (var thumbBitmap = BitmapEncoder.ens(ref bitmap, imageSettings.ThumbnailSize))
+                                    using (var thumbBitmap = BitmapEncoder.CreateThumbnail(ref bitmap, imageSettings.ThumbnailSize))
                                     using (var skImage = SKImage.FromBitmap(thumbBitmap))
                                     {
                                         int imgQualLevel = 100;
@@ -1150,11 +1150,11 @@ internal sealed class LabelRenderer
                                         {
                                             if (imageSettings.ImageFormat == ImageFormat.Jpeg)
                                             {
-                                                BitmapEncoder.enq(ref imgBuffer1, (float)dpi);
+                                                BitmapEncoder.SetJpegDpi(ref imgBuffer1, (float)dpi);
                                             }
                                             else if (imageSettings.ImageFormat == ImageFormat.Png && imageSettings.PngIncludeDpiMetadata)
                                             {
-                                                imgBuffer1 = BitmapEncoder.enr(ref imgBuffer1, (float)dpi);
+                                                imgBuffer1 = BitmapEncoder.AddPngDpi(ref imgBuffer1, (float)dpi);
                                             }
                                         }
                                     }
