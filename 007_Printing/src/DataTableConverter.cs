@@ -748,7 +748,7 @@ internal sealed class DataTableConverter
         }
 
         JsonParser parser = new JsonParser();
-        object jsonAsObject = parser.abi(jsonText);
+        object jsonAsObject = parser.Parse(jsonText);
         object[] objects;
 
         // The top level must be an array or a single object. Array items that are not objects are

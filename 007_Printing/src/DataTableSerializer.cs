@@ -139,7 +139,7 @@ internal static class DataTableSerializer
             
             // The flag is not recorded in the output. A caller must pass the same choice as
             // "compressed" to Deserialize.
-            return compress ? nv.fss(stream.ToArray(), 1) : stream.ToArray();
+            return compress ? LzCodec.Compress(stream.ToArray(), 1) : stream.ToArray();
         }
     }
     
@@ -149,7 +149,7 @@ internal static class DataTableSerializer
         var columnReaders = default(System.Collections.Generic.List<System.Func<System.IO.BinaryReader, object>>);
         // The compressed flag must match the one used by Serialize, because nothing in the data
         // says which form it is in.
-        using (var stream = new System.IO.MemoryStream(compressed ? nv.fsu(data) : data))
+        using (var stream = new System.IO.MemoryStream(compressed ? LzCodec.Decompress(data) : data))
         using (var reader = new System.IO.BinaryReader(stream, System.Text.Encoding.UTF8))
         {
             var table = new System.Data.DataTable()

@@ -291,9 +291,9 @@ internal sealed class LabelRenderer
             if (multiPageTIFF)
             {
                 byte[] tiffBuffer = BitmapEncoder.ToTiff(ref bitmap, out int tiffWidth, out int tiffHeight);
-                using (var package = new kl(output))
+                using (var package = new ZipPackageWriter(output))
                 {
-                    package.egj(ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
+                    package.AddEntry(ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
                 }
                 return;
             }
@@ -443,7 +443,7 @@ internal sealed class LabelRenderer
         SKDynamicMemoryWStream svgStream = null;
         SKBitmap bitmap = null;
         SKCanvas skCanvas = null;
-        kl package = output == null ? null : new kl(output);
+        ZipPackageWriter package = output == null ? null : new ZipPackageWriter(output);
         SKPictureRecorder skPictureRecorder = vectorPDF ? new SKPictureRecorder() : null;
         SKCanvas currSkCanvas = null;
         try
@@ -1049,10 +1049,10 @@ internal sealed class LabelRenderer
                         {
                             byte[] tiffBuffer = BitmapEncoder.ToTiff(ref bitmap, out int tiffWidth, out int tiffHeight);
                             imgBuffer = tiffBuffer;
-                            package.egj(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
+                            package.AddEntry(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
                             for (int j = 1; j < totalReplicates; j++)
                             {
-                                package.egj(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
+                                package.AddEntry(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460766836) + tiffWidth.ToString() + ResourceStrings2.GetString(1461138178) + tiffHeight.ToString() + ResourceStrings2.GetString(1460766972), tiffBuffer);
                             }
                         }
                         else if (imageSettings.ImageFormat == ImageFormat.Svg)
@@ -1064,10 +1064,10 @@ internal sealed class LabelRenderer
 
                             if (String.IsNullOrEmpty(fileName))
                             {
-                                package.egj(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), svgByteArr);
+                                package.AddEntry(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), svgByteArr);
                                 for (int j = 1; j < totalReplicates; j++)
                                 {
-                                    package.egj(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), svgByteArr);
+                                    package.AddEntry(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), svgByteArr);
                                 }
                             }
                             else
@@ -1167,10 +1167,10 @@ internal sealed class LabelRenderer
                             {
                                 if (String.IsNullOrEmpty(fileName))
                                 {
-                                    package.egj(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), imgBuffer1);
+                                    package.AddEntry(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), imgBuffer1);
                                     for (int j = 1; j < totalReplicates; j++)
                                     {
-                                        package.egj(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), imgBuffer1);
+                                        package.AddEntry(FileNameHelper.NextUniqueTimestamp(ref renderId) + ResourceStrings2.GetString(1460767108) + imageSettings.ImageFormat.ToString().ToLower().Replace(ResourceStrings2.GetString(1461138187), ResourceStrings2.GetString(1461138206)), imgBuffer1);
                                     }
                                 }
                                 else
@@ -1409,12 +1409,12 @@ internal sealed class LabelRenderer
                         {
                             var barcodeItem = lblItem as Neodynamic.SDK.Printing.BarcodeItem;
 
-                            gb.csy(barcodeItem, itemPictureRecordingCanvas);
+                            BarcodeItemRenderer.Render(barcodeItem, itemPictureRecordingCanvas);
 
-                            if (!String.IsNullOrWhiteSpace(gb.csx))
+                            if (!String.IsNullOrWhiteSpace(BarcodeItemRenderer.LastErrorMessage))
                             {
                                 isErrorLoading = true;
-                                errorMessage = gb.csx;
+                                errorMessage = BarcodeItemRenderer.LastErrorMessage;
                             }
                         }
                         else if (lblItem is LineShapeItem)

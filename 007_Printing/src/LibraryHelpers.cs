@@ -14,13 +14,13 @@ using Neodynamic.SDK.Printing;
 internal static class TextEncoder
 {
     /// <summary>Reverses a right-to-left run (keeping surrogate pairs together) into visual order.</summary>
-    internal static string cyv(string run)
+    internal static string ReverseRun(string run)
     {
         var parts = new List<string>();
         for (int i = 0; i < run.Length; i++)
         {
             if (char.IsHighSurrogate(run[i]) && i + 1 < run.Length) { parts.Add(run.Substring(i, 2)); i++; }
-            else parts.Add(CharCodeMapper.bce(run[i]).ToString());
+            else parts.Add(CharCodeMapper.MirrorBracket(run[i]).ToString());
         }
         parts.Reverse();
         return string.Concat(parts);
@@ -37,14 +37,14 @@ internal static class BidiConverter
     private static bool IsRtl(char c) { return (c >= '\u0590' && c <= '\u08FF') || (c >= '\uFB1D' && c <= '\uFEFC'); }
 
     /// <summary>Visual order of a right-to-left paragraph: runs in reverse order, right-to-left runs mirrored.</summary>
-    internal static string cxe(string text)
+    internal static string ReorderRuns(string text)
     {
         List<int> map, offsets;
-        return cxe(text, out map, out offsets);
+        return ReorderRuns(text, out map, out offsets);
     }
 
-    /// <summary>As cxe(text); indexMap[k] (and charOffsets[k]) is the source index of visual character k.</summary>
-    internal static string cxe(string text, out List<int> indexMap, out List<int> charOffsets)
+    /// <summary>As ReorderRuns(text); indexMap[k] (and charOffsets[k]) is the source index of visual character k.</summary>
+    internal static string ReorderRuns(string text, out List<int> indexMap, out List<int> charOffsets)
     {
         var runs = new List<List<int>>();
         bool? rtl = null;
@@ -62,7 +62,7 @@ internal static class BidiConverter
             indexMap.AddRange(run);
         }
         StringBuilder sb = new StringBuilder(text.Length);
-        foreach (int i in indexMap) sb.Append(IsRtl(text[i]) ? text[i] : CharCodeMapper.bce(text[i]));
+        foreach (int i in indexMap) sb.Append(IsRtl(text[i]) ? text[i] : CharCodeMapper.MirrorBracket(text[i]));
         charOffsets = new List<int>(indexMap);
         return sb.ToString();
     }
@@ -73,7 +73,7 @@ internal static class CharCodeMapper
     private const string Pairs = "()[]{}<>«»";
 
     /// <summary>The mirrored glyph of a paired bracket (drawn right to left), else the character.</summary>
-    internal static char bce(char c)
+    internal static char MirrorBracket(char c)
     {
         int i = Pairs.IndexOf(c);
         if (i < 0) return c;
@@ -84,7 +84,7 @@ internal static class CharCodeMapper
 internal static class AssemblyHelper
 {
     /// <summary>An assembly already loaded in the domain under the (simple or full) name, or null.</summary>
-    internal static Assembly bgf(string name)
+    internal static Assembly FindLoadedAssembly(string name)
     {
         foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
         {
@@ -99,7 +99,7 @@ internal static partial class ResourceAssemblyLoader
 {
     private sealed partial class AssemblyEntry
     {
-        internal Assembly erh() { return loadedAssembly ?? (loadedAssembly = LoadAssembly(assemblyName)); }
+        internal Assembly GetAssembly() { return loadedAssembly ?? (loadedAssembly = LoadAssembly(assemblyName)); }
     }
 }
 
@@ -123,21 +123,14 @@ internal static class fs
     }
 }
 
-/// <summary>Compression used by the DataTable serializer (LzCodec, mode 1).</summary>
-internal static class nv
-{
-    internal static byte[] fss(byte[] data, int mode) { return LzCodec.Compress(data, mode); }
-    internal static byte[] fsu(byte[] data) { return LzCodec.Decompress(data); }
-}
-
 /// <summary>Zip package of rendered pages (one entry per label image) written to a stream.</summary>
-internal sealed class kl : IDisposable
+internal sealed class ZipPackageWriter : IDisposable
 {
     private readonly ZipArchive zip;
 
-    internal kl(Stream output) { zip = new ZipArchive(output, ZipArchiveMode.Create, true); }
+    internal ZipPackageWriter(Stream output) { zip = new ZipArchive(output, ZipArchiveMode.Create, true); }
 
-    internal void egj(string entryName, byte[] data)
+    internal void AddEntry(string entryName, byte[] data)
     {
         ZipArchiveEntry e = zip.CreateEntry(entryName);
         using (Stream s = e.Open()) s.Write(data, 0, data.Length);
@@ -146,17 +139,17 @@ internal sealed class kl : IDisposable
     public void Dispose() { zip.Dispose(); }
 }
 
-/// <summary>Renders a barcode item through the barcode builder; csx holds the last error text.</summary>
-internal static class gb
+/// <summary>Renders a barcode item through the barcode builder; LastErrorMessage holds the last error text.</summary>
+internal static class BarcodeItemRenderer
 {
-    [ThreadStatic] internal static string csx;
+    [ThreadStatic] internal static string LastErrorMessage;
 
     private static SKColor ToSk(Color c, string hex) { return !string.IsNullOrEmpty(hex) ? SKColor.Parse(hex) : c == Color.Black ? SKColors.Black : c == Color.White ? SKColors.White : SKColors.Transparent; }
 
     /// <summary>Draws the item on the canvas at its position, or, with no canvas, returns it as a bitmap.</summary>
-    internal static SKBitmap csy(BarcodeItem item, SKCanvas canvas)
+    internal static SKBitmap Render(BarcodeItem item, SKCanvas canvas)
     {
-        csx = string.Empty;
+        LastErrorMessage = string.Empty;
         try
         {
             BarcodeBuilder b = new BarcodeBuilder();
@@ -194,7 +187,7 @@ internal static class gb
         }
         catch (Exception ex)
         {
-            csx = ex.Message;
+            LastErrorMessage = ex.Message;
             return null;
         }
     }
@@ -279,7 +272,7 @@ internal sealed class JsonDeserializer
 {
     private readonly JsonParser parser;
     internal JsonDeserializer(JsonParser parser) { this.parser = parser; }
-    internal object Deserialize(TextReader reader) { return parser.abi(reader.ReadToEnd()); }
+    internal object Deserialize(TextReader reader) { return parser.Parse(reader.ReadToEnd()); }
 }
 
 /// <summary>The fill colours the table renderer compares against (the label colour enum).</summary>

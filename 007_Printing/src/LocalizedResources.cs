@@ -12,12 +12,12 @@ internal sealed class LocalizedResources : IStringMapper
     {
         var parser = new JsonParser();
 
-        _cultureResources = ParseCultureResourceDictionary( parser.abi( json ) );
+        _cultureResources = ParseCultureResourceDictionary( parser.Parse( json ) );
 
         // The default texts are wrapped into the same per-culture shape so that one parser serves
         // both sources.
         var mp = ParseCultureResourceDictionary(
-            parser.abi( ResourceStrings2.GetString( 1460742315 ) + new I18NResource().ToJson()
+            parser.Parse( ResourceStrings2.GetString( 1460742315 ) + new I18NResource().ToJson()
             + ResourceStrings2.GetString( 1460742288 ) ) );
 
         _resources = mp[ ResourceStrings2.GetString( 1461130195 ) ];

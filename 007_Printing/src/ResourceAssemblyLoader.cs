@@ -18,7 +18,7 @@ internal static partial class ResourceAssemblyLoader
 
 		private static Assembly LoadAssembly(string name)
 		{
-			Assembly assembly = AssemblyHelper.bgf(name);
+			Assembly assembly = AssemblyHelper.FindLoadedAssembly(name);
 			if ((object)assembly == null)
 			{
 				assembly = Assembly.Load(name);
@@ -73,7 +73,7 @@ internal static partial class ResourceAssemblyLoader
 			{
 				return null;
 			}
-			return entry.erh();
+			return entry.GetAssembly();
 		}
 		finally
 		{

@@ -398,10 +398,10 @@ internal sealed class TextLayout : IDisposable
                                 if (lines[i].HasDelimiters())
                                 {
                                     // Delimited text is unwrapped and passed through
-                                    // TextEncoder.cyv before it is measured and drawn. This
+                                    // TextEncoder.ReverseRun before it is measured and drawn. This
                                     // rewrites the run in place, and pass 2 works from fresh
                                     // splits of the runs.
-                                    lines[i].SetText(TextEncoder.cyv(lines[i].GetText().Substring(5, lines[i].GetText().Length - 11)));
+                                    lines[i].SetText(TextEncoder.ReverseRun(lines[i].GetText().Substring(5, lines[i].GetText().Length - 11)));
                                     this.SetRightToLeft(true);
                                 }
                                 else if (lines[i].GetIsVisible())
@@ -480,7 +480,7 @@ internal sealed class TextLayout : IDisposable
                                     }
                                     else if ((long)pending.Length <= fitLength)
                                     {
-                                        lineText = this.IsRightToLeft() ? TextEncoder.cyv(pending.ToString()) : pending.ToString();
+                                        lineText = this.IsRightToLeft() ? TextEncoder.ReverseRun(pending.ToString()) : pending.ToString();
                                         if (pass == 1)
                                         {
                                             lineTexts[lineCount - 1] += lineText;
@@ -791,7 +791,7 @@ internal sealed class TextLayout : IDisposable
                                                 }
                                             }
                                         }
-                                        lineText = this.IsRightToLeft() ? TextEncoder.cyv(pending.ToString().Substring(0, (int)fitLength).TrimEnd(' ')) : pending.ToString().Substring(0, (int)fitLength).TrimEnd(' ');
+                                        lineText = this.IsRightToLeft() ? TextEncoder.ReverseRun(pending.ToString().Substring(0, (int)fitLength).TrimEnd(' ')) : pending.ToString().Substring(0, (int)fitLength).TrimEnd(' ');
                                         if (pass == 1)
                                         {
                                             lineTexts[lineCount - 1] += lineText;
@@ -1291,7 +1291,7 @@ internal sealed class TextLayout : IDisposable
             List<int> charOffsets;
             // The conversion must return one source index for each visual character. If it throws
             // or the counts do not match, the method returns null and the runs stay as they were.
-            visual = BidiConverter.cxe(text, out indexMap, out charOffsets);
+            visual = BidiConverter.ReorderRuns(text, out indexMap, out charOffsets);
         }
         catch
         {
@@ -1336,7 +1336,7 @@ internal sealed class TextLayout : IDisposable
             }
             // Characters in the U+FB50 to U+FEFC presentation-form range are decomposed with NFKD
             // before they are stored.
-            char ch = CharCodeMapper.bce(visual[k]);
+            char ch = CharCodeMapper.MirrorBracket(visual[k]);
             if (ch >= '\uFB50' && ch <= '\uFEFC')
                 state.buffer.Append(ch.ToString().Normalize(NormalizationForm.FormKD));
             else

@@ -492,7 +492,7 @@ internal sealed class TextUtilities
 
     /// <summary>
     /// Right-to-left characters and spaces are copied through in order. Each run of other
-    /// characters is buffered and passed to TextEncoder.cyv as one piece when a right-to-left
+    /// characters is buffered and passed to TextEncoder.ReverseRun as one piece when a right-to-left
     /// character, a space or the end of the string closes the run.
     /// </summary>
     internal static string ReorderBidi(string value)
@@ -519,7 +519,7 @@ internal sealed class TextUtilities
                     // last character was not right-to-left.
                     if (stringBuilder.Length > 0)
                     {
-                        stringBuilder2.Append(TextEncoder.cyv(stringBuilder.ToString()));
+                        stringBuilder2.Append(TextEncoder.ReverseRun(stringBuilder.ToString()));
                         stringBuilder.Length = 0;
                     }
                 }
@@ -530,7 +530,7 @@ internal sealed class TextUtilities
             {
                 if (stringBuilder.Length > 0)
                 {
-                    stringBuilder2.Append(TextEncoder.cyv(stringBuilder.ToString()));
+                    stringBuilder2.Append(TextEncoder.ReverseRun(stringBuilder.ToString()));
                     stringBuilder.Length = 0;
                     flag = true;
                 }
@@ -547,7 +547,7 @@ internal sealed class TextUtilities
         // A non-right-to-left run at the end of the string would otherwise be lost.
         if (stringBuilder.Length > 0)
         {
-            stringBuilder2.Append(TextEncoder.cyv(stringBuilder.ToString()));
+            stringBuilder2.Append(TextEncoder.ReverseRun(stringBuilder.ToString()));
             stringBuilder.Length = 0;
         }
 
@@ -572,7 +572,7 @@ internal sealed class TextUtilities
 
         // Right-to-left text goes through BidiConverter before measuring and drawing, so the
         // reported width matches the glyph order that is drawn.
-        string text = (isRightToLeft ? BidiConverter.cxe(value) : value);
+        string text = (isRightToLeft ? BidiConverter.ReorderRuns(value) : value);
         paint.SubpixelText = true;
         int num = text.Length - text.TrimStart(' ').Length;
         int num2 = text.Length - text.TrimEnd(' ').Length;

@@ -28,9 +28,9 @@ namespace Neodynamic.SDK.Printing
             double oldDpi = Dpi;
             if (dpi > 0) Dpi = dpi;
             Tuple<double, double> size;
-            using (SkiaSharp.SKBitmap b = gb.csy(this, null))
+            using (SkiaSharp.SKBitmap b = BarcodeItemRenderer.Render(this, null))
             {
-                if (b == null) throw new Exception(gb.csx);
+                if (b == null) throw new Exception(BarcodeItemRenderer.LastErrorMessage);
                 size = Tuple.Create(UnitConversion.DotsToUnit(b.Width, UnitType, Dpi), UnitConversion.DotsToUnit(b.Height, UnitType, Dpi));
             }
             Dpi = oldDpi;

@@ -36,19 +36,19 @@ namespace Neodynamic.SDK.Printing
 
                 // The sizing step runs first, so the item handed in already carries its auto size.
                 // A null canvas asks for a bitmap.
-                var bitmap = gb.csy(this, null);
+                var bitmap = BarcodeItemRenderer.Render(this, null);
                 
                 if (bitmap == null)
                 {
                     //return null or explode at the caller
-                    if (HideIfEmpty && string.IsNullOrEmpty(gb.csx) || ErrorBehavior == BarcodeErrorBehavior.Hide)
+                    if (HideIfEmpty && string.IsNullOrEmpty(BarcodeItemRenderer.LastErrorMessage) || ErrorBehavior == BarcodeErrorBehavior.Hide)
                     {
                         // Hides when HideIfEmpty is set and the renderer left no error text, or
                         // whenever ErrorBehavior is Hide, because && binds tighter than ||. Any
                         // other null result throws with the renderer's error text.
                         return null;
                     }
-                    else throw new Exception(gb.csx);
+                    else throw new Exception(BarcodeItemRenderer.LastErrorMessage);
                 }
 
                 return bitmap;
@@ -67,7 +67,7 @@ namespace Neodynamic.SDK.Printing
             // handling of RenderBitmap applies here.
             if (canvas == null || !Visible) return;
 
-            gb.csy(this, canvas);
+            BarcodeItemRenderer.Render(this, canvas);
         }
 
 

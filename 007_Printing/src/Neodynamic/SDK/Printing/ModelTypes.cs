@@ -247,7 +247,7 @@ internal class JsonParser
         new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = int.MaxValue };
 
     /// <summary>Parses JSON text into dictionaries (objects), object[] (arrays) and primitives.</summary>
-    internal object abi(string json) { return Serializer.DeserializeObject(json); }
+    internal object Parse(string json) { return Serializer.DeserializeObject(json); }
 }
 
 internal sealed class JsonSerializer
@@ -270,7 +270,7 @@ internal sealed class JsonSerializer
         parser.Serializer.Serialize(d, output);
     }
 
-    internal object Deserialize(System.IO.TextReader reader) { return parser.abi(reader.ReadToEnd()); }
+    internal object Deserialize(System.IO.TextReader reader) { return parser.Parse(reader.ReadToEnd()); }
 }
 
 [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
