@@ -2,7 +2,7 @@ using System;
 
 internal struct ValueRecord
 {
-    public o Target;
+    public ValueRecordTarget Target;
 
     public string Key;
 

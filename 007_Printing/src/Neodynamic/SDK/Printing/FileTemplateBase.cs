@@ -179,7 +179,7 @@ namespace Neodynamic.SDK.Printing
     /// </summary>
     public class I18N
     {
-        private CultureResolver grh;
+        private CultureResolver cultureResolver;
 
         public I18N(string json = "", string culture = "en", string fallbackCulture = "en")
         {
@@ -245,23 +245,23 @@ namespace Neodynamic.SDK.Printing
             }
 
             // A blank fallback language becomes "en".
-            grh = new CultureResolver(localizedResources, culture, string.IsNullOrWhiteSpace(fallbackCulture) ? "en" : fallbackCulture);
+            cultureResolver = new CultureResolver(localizedResources, culture, string.IsNullOrWhiteSpace(fallbackCulture) ? "en" : fallbackCulture);
         }
 
         public string GetResourceString(string resourceKey)
         {
-            return grh.Format(resourceKey);
+            return cultureResolver.Format(resourceKey);
         }
 
         public string CurrentCulture
         {
             get
             {
-                return grh.GetLanguage();
+                return cultureResolver.GetLanguage();
             }
             set
             {
-                grh.SetLanguage(value);
+                cultureResolver.SetLanguage(value);
             }
         }
 
@@ -269,12 +269,12 @@ namespace Neodynamic.SDK.Printing
         {
             get
             {
-                return grh.GetDisplayName();
+                return cultureResolver.GetDisplayName();
             }
 
             set
             {
-                grh.SetRegion(value);
+                cultureResolver.SetRegion(value);
             }
         }
     }

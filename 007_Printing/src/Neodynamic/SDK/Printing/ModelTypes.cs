@@ -329,4 +329,4 @@ internal enum BuilderOptions { None = 0, IgnoreCase = 1, Constants = 2, Primitiv
 internal enum ResolutionMode { Null, Default }
 
 /// <summary>Target slot of a cached value record (ValueRecord.cs); it carries no members of its own.</summary>
-internal sealed class o { }
+internal sealed class ValueRecordTarget { }
