@@ -29,7 +29,7 @@ internal sealed class ObjectReader
         this.parser = parser;
     }
 
-    public object co(TextReader reader)
+    public object Read(TextReader reader)
     {
         return parser.Serializer.DeserializeObject(reader.ReadToEnd());
     }
@@ -44,12 +44,12 @@ internal sealed class ObjectWriter
         this.parser = parser;
     }
 
-    public void hn(object obj, StringBuilder builder)
+    public void Write(object obj, StringBuilder builder)
     {
         parser.Serializer.Serialize(obj, builder);
     }
 
-    public void hn(object obj, TextWriter writer)
+    public void Write(object obj, TextWriter writer)
     {
         writer.Write(parser.Serializer.Serialize(obj));
     }

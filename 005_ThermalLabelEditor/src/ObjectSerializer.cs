@@ -17,7 +17,7 @@ internal static class ObjectSerializer
     {
         // A fresh writer per call keeps no state shared between calls.
         ObjectWriter ws = new ObjectWriter(parser);
-        ws.hn(obj, builder);
+        ws.Write(obj, builder);
     }
 
     /// <summary>
@@ -29,7 +29,7 @@ internal static class ObjectSerializer
     public static void Serialize(object obj, JsonParser parser, TextWriter writer)
     {
         ObjectWriter ws = new ObjectWriter(parser);
-        ws.hn(obj, writer);
+        ws.Write(obj, writer);
     }
 
     /// <summary>
@@ -64,7 +64,7 @@ internal static class ObjectSerializer
 
         // Each call creates its own reader from the given parser settings.
         ObjectReader rs = new ObjectReader(parser);
-        return rs.co(reader);
+        return rs.Read(reader);
     }
 
 }
