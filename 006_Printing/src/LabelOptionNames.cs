@@ -10,7 +10,7 @@ internal sealed class LabelOptionNames
   /// </summary>
   internal static string GetCodePageName(CodePage codePage)
   {
-    if (codePage == (CodePage) 0)
+    if (codePage == 0)
       return StringResources.GetString(1567751208);
     if (codePage == (CodePage) 1)
       return StringResources.GetString(1567751228);

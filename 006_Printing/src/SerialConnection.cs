@@ -95,7 +95,7 @@ internal sealed class SerialConnection : ConnectionBase
     // The field is cleared before the old port is torn down, so Send sees a null port, and a
     // second Disconnect call returns early without disposing again.
     SerialPort serialPort = this.port;
-    this.port = (SerialPort) null;
+    this.port = null;
     if (serialPort == null)
       return;
     // Handlers are detached first so that closing the port raises no further events into this
@@ -151,7 +151,7 @@ internal sealed class SerialConnection : ConnectionBase
       this.Disconnect();
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567750320)), (object) this.GetPortName(), (object) ex.Message))
+        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567750320)), this.GetPortName(), ex.Message))
       });
       return false;
     }
@@ -203,7 +203,7 @@ internal sealed class SerialConnection : ConnectionBase
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748663)), (object) this.GetPortName()))
+        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748663)), this.GetPortName()))
       });
     }
     else
@@ -235,11 +235,11 @@ internal sealed class SerialConnection : ConnectionBase
             {
               // After DSR has been low for longer than the timeout, the send stops and the rest of
               // the data is dropped.
-              if (stopwatch.ElapsedMilliseconds > (long) this.GetTimeoutMs())
+              if (stopwatch.ElapsedMilliseconds > this.GetTimeoutMs())
               {
                 this.OnError(new BidiCommErrorEventArgs()
                 {
-                  Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), (object) string.Format(StringResources.GetString(1567751023), (object) this.GetTimeoutMs())))
+                  Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), string.Format(StringResources.GetString(1567751023), this.GetTimeoutMs())))
                 });
                 break;
               }
@@ -262,7 +262,7 @@ internal sealed class SerialConnection : ConnectionBase
       {
         this.OnError(new BidiCommErrorEventArgs()
         {
-          Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), (object) ex.Message))
+          Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), ex.Message))
         });
       }
     }

@@ -56,7 +56,7 @@ internal sealed class TcpConnection : ConnectionBase
   internal static void ConnectWithTimeout(TcpClient tcpClient, IPAddress address, string host, int portNumber, int timeout)
   {
     // A null address means the host name is used instead.
-    IAsyncResult asyncResult = address == null ? tcpClient.BeginConnect(host, portNumber, (AsyncCallback) null, (object) null) : tcpClient.BeginConnect(address, portNumber, (AsyncCallback) null, (object) null);
+    IAsyncResult asyncResult = address == null ? tcpClient.BeginConnect(host, portNumber, null, null) : tcpClient.BeginConnect(address, portNumber, null, null);
     // A timeout of 0 or less waits for the connection with no limit.
     if (timeout > 0 && !asyncResult.AsyncWaitHandle.WaitOne(timeout))
     {
@@ -69,7 +69,7 @@ internal sealed class TcpConnection : ConnectionBase
       catch
       {
       }
-      throw new TimeoutException(string.Format(StringResources.GetString(1567751113), address != null ? (object) address.ToString() : (object) host, (object) portNumber, (object) timeout));
+      throw new TimeoutException(string.Format(StringResources.GetString(1567751113), address != null ? address.ToString() : host, portNumber, timeout));
     }
     // EndConnect rethrows any socket error from the attempt.
     tcpClient.EndConnect(asyncResult);
@@ -124,19 +124,19 @@ internal sealed class TcpConnection : ConnectionBase
     }
     if (cancellationTokenSource != null)
       cancellationTokenSource.Dispose();
-    this.readTask = (Task) null;
-    this.cancellation = (CancellationTokenSource) null;
-    this.reader = (System.IO.StreamReader) null;
-    this.writer = (System.IO.BinaryWriter) null;
-    this.stream = (System.IO.Stream) null;
-    this.client = (TcpClient) null;
+    this.readTask = null;
+    this.cancellation = null;
+    this.reader = null;
+    this.writer = null;
+    this.stream = null;
+    this.client = null;
   }
 
   internal override bool Connect()
   {
     // IPAddress.None is compared by reference, so only that exact instance is rejected, not an
     // equal address.
-    if (this.GetIpAddress() == null || (object) this.GetIpAddress() == (object) IPAddress.None)
+    if (this.GetIpAddress() == null || this.GetIpAddress() == IPAddress.None)
     {
       this.OnError(new BidiCommErrorEventArgs()
       {
@@ -163,8 +163,8 @@ internal sealed class TcpConnection : ConnectionBase
         IPAddress address = this.GetIpAddress();
         int portNumber = this.GetPort();
         int timeout = this.GetTimeoutMs();
-        TcpConnection.ConnectWithTimeout(tcpClient, address, (string) null, portNumber, timeout);
-        this.stream = (System.IO.Stream) this.client.GetStream();
+        TcpConnection.ConnectWithTimeout(tcpClient, address, null, portNumber, timeout);
+        this.stream = this.client.GetStream();
         // The short read timeout keeps reads from holding the loop for long.
         this.stream.ReadTimeout = 500;
         this.writer = new System.IO.BinaryWriter(this.stream);
@@ -176,7 +176,7 @@ internal sealed class TcpConnection : ConnectionBase
         this.client.Close();
       this.OnError(new BidiCommErrorEventArgs()
       {
-        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748609)), (object) string.Format(StringResources.GetString(1567751068), (object) this.GetIpAddress(), (object) this.GetPort()), (object) ex.Message))
+        Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748609)), string.Format(StringResources.GetString(1567751068), this.GetIpAddress(), this.GetPort()), ex.Message))
       });
       return false;
     }
@@ -211,7 +211,7 @@ internal sealed class TcpConnection : ConnectionBase
       {
         this.OnError(new BidiCommErrorEventArgs()
         {
-          Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), (object) ex.Message))
+          Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748791)), ex.Message))
         });
       }
     }
@@ -253,7 +253,7 @@ internal sealed class TcpConnection : ConnectionBase
               if (!token.IsCancellationRequested)
                 this.OnError(new BidiCommErrorEventArgs()
                 {
-                  Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748849)), (object) ex.Message))
+                  Exception = new Exception(string.Format(ThermalLabel.I18N.GetResourceString(StringResources.GetString(1567748849)), ex.Message))
                 });
               break;
             }

@@ -412,7 +412,7 @@ internal class AddOnCodeHelper : BarcodeSymbology2
         // give 105 + 102 + 2·1 = 209, and 209 % 103 = 3.
         for (int i = 1; i < tmpCodeString.Length; i++)
         {
-            chkSum += (i * (int)tmpCodeString[i]);
+            chkSum += (i * tmpCodeString[i]);
         }
 
         chkSum %= 103;

@@ -400,7 +400,7 @@ internal abstract class ArabicShaper
 	{
 		// The key puts the position above the 16-bit character, so a pair gives one distinct
 		// integer; for example U+0628 with position 3 gives 1576 + 3·65536 = 198184.
-		int key = (int)c | (int)position << 16;
+		int key = c | (int)position << 16;
 		if (ArabicShaper.PresentationForms.ContainsKey(key))
 		{
 			return ArabicShaper.PresentationForms[key];

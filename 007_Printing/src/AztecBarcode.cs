@@ -805,7 +805,7 @@ internal class AztecBarcode : BarcodeSymbology2 {
                         // example "~d300"), and that surfaces as 14002.
                         if (i + 4 < N && IsDigit(a[i + 2]) && IsDigit(a[i + 3]) && IsDigit(a[i + 4])) {
                             try {
-                                cdwds.Add((int)byte.Parse(a.Substring(i + 2, 3)));
+                                cdwds.Add(byte.Parse(a.Substring(i + 2, 3)));
                                 i += 4;
                             } catch {
                                 throw new Neodynamic.SDK.Printing.BarcodeException(14002, Neodynamic.SDK.Printing.BarcodeException.Errors[14000] + ResourceStrings2.GetString(1460771115) + Neodynamic.SDK.Printing.BarcodeException.Errors[14002]);
@@ -834,7 +834,7 @@ internal class AztecBarcode : BarcodeSymbology2 {
                         }
                     } else if (a[i + 1] == '~') {
                         // "~~" yields one literal '~' byte and consumes both characters.
-                        cdwds.Add((int)(byte)a[i + 1]);
+                        cdwds.Add((byte)a[i + 1]);
                         i += 1;
                     } else {
                         // An unknown escape letter keeps the '~' as a literal byte. The following
@@ -897,7 +897,7 @@ internal class AztecBarcode : BarcodeSymbology2 {
             // This is a reserve of extra codewords, multiplied by the codeword size at the
             // capacity check. At 23% it is ceil(300 / 77) = 4.
             bitCount = (int)Math.Ceiling((300d / (100d - this.errorCorrection)));
-            if ((int)format == 0) {
+            if (format == 0) {
                 this.symbolIndex = 0;
             } else {
                 // Format 0 means automatic size. Any other format value maps to table row value -
@@ -909,7 +909,7 @@ internal class AztecBarcode : BarcodeSymbology2 {
             // row 0 holds 102 bits, which cannot take 130 + 4 * 6 = 154, so an automatic search
             // continues upward.
             if (layersInfo[this.symbolIndex, 4] < (blockCount + (bitCount * layersInfo[this.symbolIndex, 3]))) {
-                if ((int)format == 0) {
+                if (format == 0) {
                     this.symbolIndex = FindLayerIndex(this.symbolIndex, blockCount, bitCount);
                 } else {
                     // A fixed format that is too small is not enlarged. It ends in exception

@@ -84,7 +84,7 @@ internal sealed class BarcodeBuilder2
 
     public BarcodeBuilder2 AddDelegate(string name, System.Delegate value)
     {
-        return AddConstant(name, (object)value);
+        return AddConstant(name, value);
     }
 
     public BarcodeBuilder2 AddConstant(string name, object value)

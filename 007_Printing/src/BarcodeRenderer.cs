@@ -233,7 +233,7 @@ internal sealed class BarcodeRenderer
         // Positions are kept in inches and only converted to pixels at Translate, through
         // ScaleAndRound. Rounding there snaps the barcode origin to a whole device pixel at print
         // resolution.
-        canvas.Translate ((float) BarcodeMath.ScaleAndRound (origin.X, dpi), (float) BarcodeMath.ScaleAndRound (origin.Y, dpi));
+        canvas.Translate (BarcodeMath.ScaleAndRound (origin.X, dpi), BarcodeMath.ScaleAndRound (origin.Y, dpi));
         float textOffset = 0f;
         SKPoint textOrigin = SKPoint.Empty;
         // Without auto-size, the text origin shifts right past the bearer frame. With auto-size,
@@ -295,7 +295,7 @@ internal sealed class BarcodeRenderer
           // when some text is actually above, the same rule MeasureBarcode uses.
           barsOffsetY += (float) BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetPaddingLeft ());
         }
-        canvas.Translate ((float) BarcodeMath.ScaleAndRound (barsOffsetX, dpi), (float) BarcodeMath.ScaleAndRound (barsOffsetY, dpi));
+        canvas.Translate (BarcodeMath.ScaleAndRound (barsOffsetX, dpi), BarcodeMath.ScaleAndRound (barsOffsetY, dpi));
         // The scale is applied after the translate, so offsets stay in unscaled pixels while bar
         // geometry stretches to targetSize. It is undone further down before the text below is
         // drawn, so text is not stretched.
@@ -561,21 +561,21 @@ internal sealed class BarcodeRenderer
           float centerY = 8.5f * rowHeight + 8f * sideHeight;
           float centerX = 14.5f * hexWidth;
           paint.IsStroke = true;
-          paint.StrokeWidth = (float) BarcodeMath.ScaleAndRound (0.026377953588962555, dpi);
+          paint.StrokeWidth = BarcodeMath.ScaleAndRound (0.026377953588962555, dpi);
           // Each ring rectangle is inflated inward by half the stroke width. This keeps the
           // stroked ring inside its nominal box instead of straddling its edge.
-          SKSize inflate = new SKSize ((float) (-BarcodeMath.ScaleAndRound (0.013188976794481277, dpi)), (float) (-BarcodeMath.ScaleAndRound (0.013188976794481277, dpi)));
-          SKPoint ringOrigin = new SKPoint ((float) BarcodeMath.ScaleAndRound (centerX - 0.1523622f, dpi), (float) BarcodeMath.ScaleAndRound (centerY - 0.1523622f, dpi));
+          SKSize inflate = new SKSize ((-BarcodeMath.ScaleAndRound (0.013188976794481277, dpi)), (-BarcodeMath.ScaleAndRound (0.013188976794481277, dpi)));
+          SKPoint ringOrigin = new SKPoint (BarcodeMath.ScaleAndRound (centerX - 0.1523622f, dpi), BarcodeMath.ScaleAndRound (centerY - 0.1523622f, dpi));
           SKRect ring = new SKRect (ringOrigin.X, ringOrigin.Y, ringOrigin.X + BarcodeMath.ScaleAndRound (0.30472439527511597, dpi), ringOrigin.Y + BarcodeMath.ScaleAndRound (0.30472439527511597, dpi));
           ring.Inflate (inflate);
           canvas.DrawOval (ring, paint);
-          ringOrigin.X = (float) BarcodeMath.ScaleAndRound (centerX - 0.0996063f, dpi);
-          ringOrigin.Y = (float) BarcodeMath.ScaleAndRound (centerY - 0.0996063f, dpi);
+          ringOrigin.X = BarcodeMath.ScaleAndRound (centerX - 0.0996063f, dpi);
+          ringOrigin.Y = BarcodeMath.ScaleAndRound (centerY - 0.0996063f, dpi);
           ring = new SKRect (ringOrigin.X, ringOrigin.Y, ringOrigin.X + BarcodeMath.ScaleAndRound (0.19921259582042694, dpi), ringOrigin.Y + BarcodeMath.ScaleAndRound (0.19921259582042694, dpi));
           ring.Inflate (inflate);
           canvas.DrawOval (ring, paint);
-          ringOrigin.X = (float) BarcodeMath.ScaleAndRound (centerX - 0.046456695f, dpi);
-          ringOrigin.Y = (float) BarcodeMath.ScaleAndRound (centerY - 0.046456695f, dpi);
+          ringOrigin.X = BarcodeMath.ScaleAndRound (centerX - 0.046456695f, dpi);
+          ringOrigin.Y = BarcodeMath.ScaleAndRound (centerY - 0.046456695f, dpi);
           ring = new SKRect (ringOrigin.X, ringOrigin.Y, ringOrigin.X + BarcodeMath.ScaleAndRound (0.09291338920593262, dpi), ringOrigin.Y + BarcodeMath.ScaleAndRound (0.09291338920593262, dpi));
           ring.Inflate (inflate);
           canvas.DrawOval (ring, paint);
@@ -622,7 +622,7 @@ internal sealed class BarcodeRenderer
           double thickness = BarcodeMath.ConvertToInches (this.barcode.GetUnitOfMeasure (), this.barcode.GetBearerBarThickness ());
           paint.IsAntialias = false;
           paint.IsStroke = true;
-          paint.StrokeWidth = (float) BarcodeMath.ScaleAndRound (thickness, dpi);
+          paint.StrokeWidth = BarcodeMath.ScaleAndRound (thickness, dpi);
           float halfStroke = paint.StrokeWidth / 2f;
           // The frame rectangle is inset by half the stroke on each side, because a stroke is
           // centred on its path and would otherwise spill out by half its width. Horizontally it
@@ -670,11 +670,11 @@ internal sealed class BarcodeRenderer
               }
               paint.IsStroke = false;
               paint.IsAntialias = false;
-              SKRect mark = new SKRect ((float) BarcodeMath.ScaleAndRound (markMargin - (float) this.barcode.bearerBarFrameWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), (float) BarcodeMath.ScaleAndRound (markMargin - (float) this.barcode.bearerBarFrameWidth + markBarWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
+              SKRect mark = new SKRect (BarcodeMath.ScaleAndRound (markMargin - (float) this.barcode.bearerBarFrameWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), BarcodeMath.ScaleAndRound (markMargin - (float) this.barcode.bearerBarFrameWidth + markBarWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
               canvas.DrawRect (mark, paint);
-              mark = new SKRect ((float) BarcodeMath.ScaleAndRound (markMargin + markBarWidth - (float) this.barcode.bearerBarFrameWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d, dpi), (float) BarcodeMath.ScaleAndRound (markMargin + markBarWidth - (float) this.barcode.bearerBarFrameWidth + markGap, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d + markShortHeight, dpi));
+              mark = new SKRect (BarcodeMath.ScaleAndRound (markMargin + markBarWidth - (float) this.barcode.bearerBarFrameWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d, dpi), BarcodeMath.ScaleAndRound (markMargin + markBarWidth - (float) this.barcode.bearerBarFrameWidth + markGap, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d + markShortHeight, dpi));
               canvas.DrawRect (mark, paint);
-              mark = new SKRect ((float) BarcodeMath.ScaleAndRound (markMargin + markBarWidth + markGap - (float) this.barcode.bearerBarFrameWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), (float) BarcodeMath.ScaleAndRound (markMargin + markBarWidth + markGap - (float) this.barcode.bearerBarFrameWidth + markBarWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
+              mark = new SKRect (BarcodeMath.ScaleAndRound (markMargin + markBarWidth + markGap - (float) this.barcode.bearerBarFrameWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), BarcodeMath.ScaleAndRound (markMargin + markBarWidth + markGap - (float) this.barcode.bearerBarFrameWidth + markBarWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
               canvas.DrawRect (mark, paint);
             }
             if (this.barcode.GetBottomMark () != ItfHmark.None) {
@@ -684,11 +684,11 @@ internal sealed class BarcodeRenderer
               }
               paint.IsStroke = false;
               paint.IsAntialias = false;
-              SKRect mark = new SKRect ((float) BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth * 2f - markGap, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), (float) BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth * 2f - markGap + markBarWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
+              SKRect mark = new SKRect (BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth * 2f - markGap, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth * 2f - markGap + markBarWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
               canvas.DrawRect (mark, paint);
-              mark = new SKRect ((float) BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth - markGap, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d, dpi), (float) BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth - markGap + markGap, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d + markShortHeight, dpi));
+              mark = new SKRect (BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth - markGap, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d, dpi), BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth - markGap + markGap, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markShortHeight) / 2d + markShortHeight, dpi));
               canvas.DrawRect (mark, paint);
-              mark = new SKRect ((float) BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), (float) BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth + markBarWidth, dpi), (float) BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
+              mark = new SKRect (BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d, dpi), BarcodeMath.ScaleAndRound (bounds.GetWidth () + (float) this.barcode.bearerBarFrameWidth - markMargin - markBarWidth + markBarWidth, dpi), BarcodeMath.ScaleAndRound ((bounds.GetHeight () - markTallHeight) / 2d + markTallHeight, dpi));
               canvas.DrawRect (mark, paint);
             }
           }
@@ -826,7 +826,7 @@ internal sealed class BarcodeRenderer
       paint.IsAntialias = antialias;
       paint.Color = color;
       paint.Typeface = typeface;
-      paint.TextSize = (float) BarcodeMath.ScaleAndRound (fontSize / 72f, dpi);
+      paint.TextSize = BarcodeMath.ScaleAndRound (fontSize / 72f, dpi);
       string shown = text;
       if (fitToWidth) {
         shown = this.FitText (text, antialias, typeface, BarcodeMath.ScaleAndRound (fontSize / 72f, dpi), BarcodeMath.ScaleAndRound (area.Width + extraWidth, dpi));
@@ -843,7 +843,7 @@ internal sealed class BarcodeRenderer
           }
         }
         if (alignment.ToString ().Contains (ResourceStrings2.GetString (1460779138))) {
-          this.DrawJustifiedText (canvas, paint, shown, new SKPoint ((float) BarcodeMath.ScaleAndRound (origin.X, dpi), (float) BarcodeMath.ScaleAndRound (origin.Y, dpi)), new SKSize ((float) BarcodeMath.ScaleAndRound (area.Width + extraWidth, dpi), (float) BarcodeMath.ScaleAndRound (area.Height, dpi)), underline, strikeout);
+          this.DrawJustifiedText (canvas, paint, shown, new SKPoint (BarcodeMath.ScaleAndRound (origin.X, dpi), BarcodeMath.ScaleAndRound (origin.Y, dpi)), new SKSize (BarcodeMath.ScaleAndRound (area.Width + extraWidth, dpi), BarcodeMath.ScaleAndRound (area.Height, dpi)), underline, strikeout);
         }
         else {
           using (TextLayout layout = new TextLayout ()) {
@@ -871,7 +871,7 @@ internal sealed class BarcodeRenderer
             // The save/restore pair keeps the text translate from leaking into the bar drawing
             // that follows.
             canvas.Save ();
-            canvas.Translate ((float) BarcodeMath.ScaleAndRound (origin.X, dpi), (float) BarcodeMath.ScaleAndRound (origin.Y, dpi));
+            canvas.Translate (BarcodeMath.ScaleAndRound (origin.X, dpi), BarcodeMath.ScaleAndRound (origin.Y, dpi));
             layout.LayoutLines (canvas, paint, 0f, fontAscent, BarcodeMath.ScaleAndRound (area.Width + extraWidth, dpi));
             canvas.Restore ();
           }
@@ -1167,7 +1167,7 @@ internal sealed class BarcodeRenderer
           paint.StrokeWidth = (float) Math.Round ((double) (dpi / 100f), 0, MidpointRounding.AwayFromZero);
           paint.Color = this.barcode.GetForeColor ();
           checkBox.Inflate (paint.StrokeWidth / dpi * 2f, paint.StrokeWidth / dpi * 2f);
-          canvas.DrawRect (new SKRect ((float) BarcodeMath.ScaleAndRound (checkBox.Left, dpi), (float) BarcodeMath.ScaleAndRound (checkBox.Top, dpi), (float) BarcodeMath.ScaleAndRound (checkBox.Right, dpi), (float) BarcodeMath.ScaleAndRound (checkBox.Bottom, dpi)), paint);
+          canvas.DrawRect (new SKRect (BarcodeMath.ScaleAndRound (checkBox.Left, dpi), BarcodeMath.ScaleAndRound (checkBox.Top, dpi), BarcodeMath.ScaleAndRound (checkBox.Right, dpi), BarcodeMath.ScaleAndRound (checkBox.Bottom, dpi)), paint);
         }
       }
     }
@@ -1266,7 +1266,7 @@ internal sealed class BarcodeRenderer
           underlinePaint.IsStroke = true;
           // Rule thickness is 10% of the text size, rounded to whole pixels: 24 px text gives 2
           // px.
-          underlinePaint.StrokeWidth = (float) ((int) (paint.TextSize * 0.1f + 0.5f));
+          underlinePaint.StrokeWidth = ((int) (paint.TextSize * 0.1f + 0.5f));
           float underlineOffset = paint.StrokeWidth;
           if (paint.FontMetrics.UnderlinePosition.HasValue) {
             underlineOffset = paint.FontMetrics.UnderlinePosition.Value;
@@ -1278,7 +1278,7 @@ internal sealed class BarcodeRenderer
         using (SKPaint strikeoutPaint = paint.Clone ()) {
           strikeoutPaint.IsAntialias = false;
           strikeoutPaint.IsStroke = true;
-          strikeoutPaint.StrokeWidth = (float) ((int) (paint.TextSize * 0.1f + 0.5f));
+          strikeoutPaint.StrokeWidth = ((int) (paint.TextSize * 0.1f + 0.5f));
           // The strikeout sits one third of the ascent above the baseline.
           float strikeoutOffset = -Math.Abs (paint.FontMetrics.Ascent) / 3f;
           canvas.DrawLine (location.X, baseline + lineOffset + strikeoutOffset, location.X + size.Width, baseline + lineOffset + strikeoutOffset, strikeoutPaint);
@@ -1358,9 +1358,9 @@ internal sealed class BarcodeRenderer
     double moduleHeight = builder.GetReport ().GetBars () [0].GetHeight ();
     BarBounds bounds = builder.GetReport ().GetBounds ();
     SKPath skPath = new SKPath ();
-    skPath.MoveTo ((float) BarcodeMath.ScaleAndRound (bounds.GetWidth () - moduleHeight * 7d, dpi), (float) BarcodeMath.ScaleAndRound (bounds.GetHeight () - moduleHeight, dpi));
-    skPath.LineTo ((float) BarcodeMath.ScaleAndRound (bounds.GetWidth () - moduleHeight, dpi), (float) BarcodeMath.ScaleAndRound (bounds.GetHeight () - moduleHeight, dpi));
-    skPath.LineTo ((float) BarcodeMath.ScaleAndRound (bounds.GetWidth () - moduleHeight, dpi), (float) BarcodeMath.ScaleAndRound (bounds.GetHeight () - moduleHeight * 7d, dpi));
+    skPath.MoveTo (BarcodeMath.ScaleAndRound (bounds.GetWidth () - moduleHeight * 7d, dpi), BarcodeMath.ScaleAndRound (bounds.GetHeight () - moduleHeight, dpi));
+    skPath.LineTo (BarcodeMath.ScaleAndRound (bounds.GetWidth () - moduleHeight, dpi), BarcodeMath.ScaleAndRound (bounds.GetHeight () - moduleHeight, dpi));
+    skPath.LineTo (BarcodeMath.ScaleAndRound (bounds.GetWidth () - moduleHeight, dpi), BarcodeMath.ScaleAndRound (bounds.GetHeight () - moduleHeight * 7d, dpi));
     skPath.Close ();
     return skPath;
   }

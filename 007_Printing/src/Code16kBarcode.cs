@@ -126,7 +126,7 @@ internal sealed class Code16kBarcode : BarcodeSymbology2
             }
             else
             {
-                value = IndexOf3(this.mode == Code16k.Mode0 ? this.mode0Values : this.mode1Values, (int)data[i]);
+                value = IndexOf3(this.mode == Code16k.Mode0 ? this.mode0Values : this.mode1Values, data[i]);
                 AddSymbol(value);
                 checkSum2 += value * weight;
                 checkSum1 += value * (weight + 1);

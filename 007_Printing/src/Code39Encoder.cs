@@ -105,7 +105,7 @@ internal class Code39Encoder: BarcodeSymbology2
                 // The table is indexed by the character's CP1252 byte.
                 string sChar = extendedTable[this.ToCp1252Byte(this.GetBarcodeData()[i])];
                 for (int j = 0; j < sChar.Length; j++)
-                    AppendChar(sChar[(int)j]);
+                    AppendChar(sChar[j]);
             }
             else
                 AppendChar(this.GetBarcodeData()[i]);
@@ -123,7 +123,7 @@ internal class Code39Encoder: BarcodeSymbology2
                 AddBar(false, GetModuleWidth());
                 // The check character is kept in the tag so the caption below can append it
                 // without computing it again.
-                SetTag((object)checkSumChar);
+                SetTag(checkSumChar);
             }
             catch (System.Exception ex)
             {
@@ -191,8 +191,8 @@ internal class Code39Encoder: BarcodeSymbology2
                     string sChar = extendedTable[this.ToCp1252Byte(this.GetBarcodeData()[i])];
                     for (int j = 0; j < sChar.Length; j++)
                     {
-                        if (sChar[(int)j] != '*')
-                            sum += ResourceStrings2.GetString(1460768258).IndexOf(sChar[(int)j]);
+                        if (sChar[j] != '*')
+                            sum += ResourceStrings2.GetString(1460768258).IndexOf(sChar[j]);
                     }
                 }
                 else if (this.GetBarcodeData()[i] != '*')
@@ -206,7 +206,7 @@ internal class Code39Encoder: BarcodeSymbology2
                 if (checkDigit > 42)
                     return '0';
                 else
-                    return ResourceStrings2.GetString(1460768258)[(int)checkDigit];
+                    return ResourceStrings2.GetString(1460768258)[checkDigit];
             }
             catch
             {

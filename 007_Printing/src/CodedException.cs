@@ -7,7 +7,7 @@ class CodedException : LabelException {
     /// </summary>
     public CodedException () {
     }
-    public CodedException (string message, int code) : base(string.Format(StringTable.EncodedText16, message, (object)code)) {
+    public CodedException (string message, int code) : base(string.Format(StringTable.EncodedText16, message, code)) {
         SetErrorCode(code);
     }
     protected CodedException (System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) {

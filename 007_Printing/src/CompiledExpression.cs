@@ -119,7 +119,7 @@ internal sealed class CompiledExpression
                 arguments.Add(argument);
             }
         }
-        return Invoke((IEnumerable<ExpressionParameter>)arguments);
+        return Invoke(arguments);
     }
 
     private object InvokeDelegate(object[] values)

@@ -13,8 +13,8 @@ internal static class Crc16Calculator
 		{
 			// The low byte of the running CRC picks the table entry because this CRC form is
 			// reflected and processes bits least significant first.
-			byte index = (byte)((int)crc ^ (int)bytes[i]);
-			crc = (ushort)((int)crc >> 8 ^ (int)Crc16Calculator.CrcTable[(int)index]);
+			byte index = (byte)(crc ^ bytes[i]);
+			crc = (ushort)(crc >> 8 ^ Crc16Calculator.CrcTable[index]);
 		}
 		return crc;
 	}
@@ -29,9 +29,9 @@ internal static class Crc16Calculator
 			int value = i;
 			for (byte bit = 0; bit < 8; bit += 1)
 			{
-				if ((((int)crc ^ value) & 1) != 0)
+				if (((crc ^ value) & 1) != 0)
 				{
-					crc = (ushort)((int)crc >> 1 ^ 40961);
+					crc = (ushort)(crc >> 1 ^ 40961);
 				}
 				else
 				{

@@ -330,15 +330,15 @@ internal class FourStateBarcodeBase : BarcodeSymbology2
 			{
 				if (flag)
 				{
-					this.layout.GetBars().Add(new BoundingBox(this.GetXPosition(), 0d, ((int)(byte)text[i] - 48) * this.GetModuleWidth() + this.GetTrailingSpace(), this.GetBarHeight()));
+					this.layout.GetBars().Add(new BoundingBox(this.GetXPosition(), 0d, ((byte)text[i] - 48) * this.GetModuleWidth() + this.GetTrailingSpace(), this.GetBarHeight()));
 				}
 
-				this.SetXPosition(this.GetXPosition() + ((int)(byte)text[i] - 48) * this.GetModuleWidth());
+				this.SetXPosition(this.GetXPosition() + ((byte)text[i] - 48) * this.GetModuleWidth());
 			}
 
 			// Builds a module string, one character per module, with '1' for bar modules and '0'
 			// for space modules. The separator row below is drawn from it.
-			stringBuilder.Append(flag ? ResourceStrings2.GetString(1460770816).PadRight((int)(byte)text[i] - 48, '1') : ResourceStrings2.GetString(1460767125).PadRight((int)(byte)text[i] - 48, '0'));
+			stringBuilder.Append(flag ? ResourceStrings2.GetString(1460770816).PadRight((byte)text[i] - 48, '1') : ResourceStrings2.GetString(1460767125).PadRight((byte)text[i] - 48, '0'));
 			flag = !flag;
 		}
 		if (this.GetUseChecksum())
@@ -761,7 +761,7 @@ internal class FourStateBarcodeBase : BarcodeSymbology2
 
 	protected int DigitValue(char c)
 	{
-		return (int)c - 48;
+		return c - 48;
 	}
 
 	/// <summary>

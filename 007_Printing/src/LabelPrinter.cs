@@ -609,7 +609,7 @@ internal sealed class LabelPrinter
                         {
                             // The multiply is done in long, so a large step times a large row
                             // index does not overflow int before it is added.
-                            counter += (long)counterStep * (long)i;
+                            counter += counterStep * i;
                             if (counter < 0)
                             {
                                 long wrapOffset = long.Parse(ResourceStrings2.GetString(1460767053).PadLeft(digits.Length, '9'), CultureInfo.InvariantCulture) + 1;
@@ -1141,7 +1141,7 @@ internal sealed class LabelPrinter
                 {
                     job.RawData.AddRange(label.GetPrintBodyEpl());
                     // A newline must separate the EPL body from the print command that follows.
-                    job.RawData.Add((byte)10);
+                    job.RawData.Add(10);
                     if (appendShapes)
                     {
                         job.RawData.AddRange(SymbolShapeBuilder.BuildBarcodeShapes(1));
@@ -1670,7 +1670,7 @@ internal sealed class LabelPrinter
                 else if (language == ProgrammingLanguage.EPL)
                 {
                     job.RawData.AddRange(label.GetPrintBodyEpl(1, false, true));
-                    job.RawData.Add((byte)10);
+                    job.RawData.Add(10);
                     sb.Length = 0;
                     sb.Append('P');
                     if ((copyCounts.Count > 0) && (copyCounts.ContainsKey(rowIndex)))

@@ -26,7 +26,7 @@ sealed class Pdf417Encoder2 : Pdf417Barcode {
 			// byte are dropped.
 			bytes[i] = (byte)System.Convert.ToInt32(bits.Substring(i * 8, 8), 2);
 		}
-		Codewords.AddRange((System.Collections.ICollection)EncodeBytes(bytes));
+		Codewords.AddRange(EncodeBytes(bytes));
 		int eccCount, padCount;
 		int usedCount = Codewords.Count;
 		eccCount = result.EccCodewords;
@@ -34,7 +34,7 @@ sealed class Pdf417Encoder2 : Pdf417Barcode {
 		// Finds the level whose 2^(level+1) equals the ECC count, e.g. 16 -> level 3. If nothing
 		// matches, level ends at 9.
 		for (; level <= 8; level++) {
-			if ((int)System.Math.Pow(2d, (double)(level + 1)) == eccCount) {
+			if ((int)System.Math.Pow(2d, (level + 1)) == eccCount) {
 				break;
 			}
 		}
@@ -56,7 +56,7 @@ sealed class Pdf417Encoder2 : Pdf417Barcode {
 			}
 		}
 		int[] data = (int[])Codewords.ToArray(typeof(int));
-		Codewords.AddRange((System.Collections.ICollection)ComputeErrorCorrection(data, Pdf417Barcode.CoefficientTable, eccCount, level));
+		Codewords.AddRange(ComputeErrorCorrection(data, Pdf417Barcode.CoefficientTable, eccCount, level));
 		return true;
 	}
 }

@@ -105,7 +105,7 @@ internal sealed class PngImageHelper
 				objPaint.IsAntialias = true;
 				objPaint.Color = SkiaSharp.SKColors.DarkRed;
 				objPaint.Typeface = SkiaSharp.SKTypeface.FromFamilyName(ResourceStrings2.GetString(1460785552));
-				objPaint.TextSize = (float)BarcodeMath.ScaleAndRound(0.1388888955116272, 96d);
+				objPaint.TextSize = BarcodeMath.ScaleAndRound(0.1388888955116272, 96d);
 
 				SkiaSharp.SKRect sTextSize = new SkiaSharp.SKRect();
 

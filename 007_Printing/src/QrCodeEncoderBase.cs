@@ -290,13 +290,13 @@ internal abstract class QrCodeEncoderBase : BarcodeSymbology2
     return (unicode >= 0x8140 && unicode <= 0x9ffc || unicode >= 0xe040 && unicode <= 0xebbf);
   }
 
-  protected bool IsAsciiDigitChar(char c) { return IsAsciiDigit((int)c); }
+  protected bool IsAsciiDigitChar(char c) { return IsAsciiDigit(c); }
   protected bool IsAsciiDigit(int c)
   {
     return (c >= '0' && c <= '9');
   }
 
-  protected bool IsAlphanumericChar(char c) { return IsAlphanumeric((int)c); }
+  protected bool IsAlphanumericChar(char c) { return IsAlphanumeric(c); }
   protected bool IsAlphanumeric(int c)
   {
 
@@ -318,7 +318,7 @@ internal abstract class QrCodeEncoderBase : BarcodeSymbology2
   }
 
   //Converts and returns the given char to its alpha numeric char value equivalence
-  protected int GetAlphanumericCharValue(char c) { return GetAlphanumericValue((int)c); }
+  protected int GetAlphanumericCharValue(char c) { return GetAlphanumericValue(c); }
   /// <summary>
   /// Returns the 0-44 alphanumeric table index, for example 'A' gives 10 (65 - 55) and ':' gives
   /// 44, or -1 if the value is not in the set. The ~1 marker maps to the same index as '%'.

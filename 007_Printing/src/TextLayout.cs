@@ -164,7 +164,7 @@ internal sealed class TextLayout : IDisposable
         {
             return 0f;
         }
-        Tuple<int, float> measured = this.LayoutLines((SKCanvas)null, paint, 0f, 0f, maxWidth);
+        Tuple<int, float> measured = this.LayoutLines(null, paint, 0f, 0f, maxWidth);
         lineCount = measured.Item1;
         return measured.Item2;
     }
@@ -212,7 +212,7 @@ internal sealed class TextLayout : IDisposable
                     // (delimited runs are decoded in place), so pass 2 starts from fresh splits.
                     List<TextLine> lines = new List<TextLine>();
                     for (int k = 0; k < this.GetRuns().Count; ++k)
-                        lines.AddRange((IEnumerable<TextLine>)this.GetRuns()[k].SplitLines());
+                        lines.AddRange(this.GetRuns()[k].SplitLines());
                     int start = 0;
                     while (start < lines.Count)
                     {
@@ -235,7 +235,7 @@ internal sealed class TextLayout : IDisposable
                                 // Substring throw.
                                 segments.Add(raw.Substring(5, raw.Length - 11));
                             }
-                            string combined = string.Concat((IEnumerable<string>)segments);
+                            string combined = string.Concat(segments);
                             if (combined.Length > 0)
                             {
                                 // Leading characters found in the resource set are moved from the
@@ -249,7 +249,7 @@ internal sealed class TextLayout : IDisposable
                                     string prefix = combined.Substring(0, lead);
                                     segments[0] = segments[0].Substring(lead);
                                     segments[segments.Count - 1] += prefix;
-                                    combined = string.Concat((IEnumerable<string>)segments);
+                                    combined = string.Concat(segments);
                                 }
                                 // offsets[k] is where segment k starts in combined. For segments
                                 // of lengths 3, 4 and 2 this gives offsets 0, 3 and 7.
@@ -284,7 +284,7 @@ internal sealed class TextLayout : IDisposable
                                     if (reordered != null && reordered.Count > 0)
                                     {
                                         lines.RemoveRange(start, end - start + 1);
-                                        lines.InsertRange(start, (IEnumerable<TextLine>)reordered);
+                                        lines.InsertRange(start, reordered);
                                         end = start + reordered.Count - 1;
                                         // Once a group is reordered the layout is right-to-left,
                                         // and later steps in this pass read that flag.
@@ -473,12 +473,12 @@ internal sealed class TextLayout : IDisposable
                                     // FitText returns the longest prefix of the pending text that
                                     // fits in the remaining width, with a minimum of one
                                     // character.
-                                    long fitLength = (long)this.FitText(pending.ToString(), remaining, runPaint).Length;
+                                    long fitLength = this.FitText(pending.ToString(), remaining, runPaint).Length;
                                     if (fitLength == 0L)
                                     {
                                         remaining = 0.0f;
                                     }
-                                    else if ((long)pending.Length <= fitLength)
+                                    else if (pending.Length <= fitLength)
                                     {
                                         lineText = this.IsRightToLeft() ? TextEncoder.ReverseRun(pending.ToString()) : pending.ToString();
                                         if (pass == 1)
@@ -566,7 +566,7 @@ internal sealed class TextLayout : IDisposable
                                                 // leftwards, so the order of the word list is
                                                 // reversed first.
                                                 if (this.IsRightToLeft())
-                                                    Array.Reverse((Array)words);
+                                                    Array.Reverse(words);
                                                 bool fromRight = this.IsRightToLeft() || lines[i].GetIsVisible();
                                                 // A visible run in a left-to-right layout is placed
                                                 // from the cursor plus its full justified width,
@@ -757,7 +757,7 @@ internal sealed class TextLayout : IDisposable
                                         {
                                             int lastSpace = pending.ToString().Substring(0, (int)fitLength).LastIndexOf(' ');
                                             if (lastSpace > 0)
-                                                fitLength = (long)lastSpace;
+                                                fitLength = lastSpace;
                                             else
                                             {
                                                 if (lastSpace == 0)
@@ -855,7 +855,7 @@ internal sealed class TextLayout : IDisposable
                                                     gap = (int)gap;
                                                 string[] words = Regex.Replace(lineText, ResourceStrings2.GetString(1461133957), ResourceStrings2.GetString(1460771115)).Trim().Split(' ');
                                                 if (this.IsRightToLeft())
-                                                    Array.Reverse((Array)words);
+                                                    Array.Reverse(words);
                                                 bool fromRight = this.IsRightToLeft() || lines[i].GetIsVisible();
                                                 bool anchored = lines[i].GetIsVisible() && !this.IsRightToLeft();
                                                 float startX;
@@ -1018,7 +1018,7 @@ internal sealed class TextLayout : IDisposable
                                         // spaces of the remaining text are dropped so the next
                                         // line does not start with a space.
                                         remaining = 0.0f;
-                                        if (fitLength <= (long)pending.Length)
+                                        if (fitLength <= pending.Length)
                                             pending.Remove(0, (int)fitLength);
                                         if (pending.Length > 0 && remaining == 0.0f)
                                         {
@@ -1069,7 +1069,7 @@ internal sealed class TextLayout : IDisposable
     {
         // Each codepoint is truncated to a 16-bit glyph id and written as 2 bytes in the machine's
         // byte order, which is the format SkiaSharp's GlyphId encoding reads.
-        return codepoints.Select(codepoint => BitConverter.GetBytes((ushort)codepoint)).SelectMany(bytes => (IEnumerable<byte>)bytes).ToArray();
+        return codepoints.Select(codepoint => BitConverter.GetBytes((ushort)codepoint)).SelectMany(bytes => bytes).ToArray();
     }
 
     private float MeasureWords(string text, SKPaint paint)
@@ -1349,7 +1349,7 @@ internal sealed class TextLayout : IDisposable
             // Each line's runs were collected in reverse, so they are flipped back, and line
             // breaks are placed between lines.
             state.pendingRuns[k].Reverse();
-            ordered.AddRange((IEnumerable<TextLine>)state.pendingRuns[k]);
+            ordered.AddRange(state.pendingRuns[k]);
             if (k < state.pendingRuns.Count - 1)
                 ordered.Add(new TextLine(true));
         }

@@ -136,8 +136,8 @@ internal sealed class TextUtilities
         {
             // Example: 5 characters at code size 18 give 5 * 0.0591 * 2 = 0.591 wide and 0.1418
             // high.
-            result = (double)value.Length * 0.0591 * (double)(num2 / 9);
-            height = 0.0709 * (double)(num2 / 9);
+            result = value.Length * 0.0591 * (num2 / 9);
+            height = 0.0709 * (num2 / 9);
         }
         else if (font.Name == ResourceStrings2.GetString(1460701766))
         {
@@ -152,7 +152,7 @@ internal sealed class TextUtilities
                     num = 1.0;
                 }
 
-                result = (double)value.Length * num3 * num;
+                result = value.Length * num3 * num;
             }
             else if (language == ProgrammingLanguage.ZPL)
             {
@@ -181,7 +181,7 @@ internal sealed class TextUtilities
         else if (font.Name == ResourceStrings2.GetString(1460701791))
         {
             // Fixed per-character width and height that ignore the font size.
-            result = (double)value.Length * 0.0394;
+            result = value.Length * 0.0394;
             height = 0.0492;
         }
 
@@ -581,7 +581,7 @@ internal sealed class TextUtilities
         {
             // Trimmed spaces are charged at the difference between two measured strings, once per
             // leading or trailing space.
-            num3 = (paint.MeasureText(ResourceStrings2.GetString(1461133974)) - paint.MeasureText(ResourceStrings2.GetString(1460779072))) * (float)(num + num2);
+            num3 = (paint.MeasureText(ResourceStrings2.GetString(1461133974)) - paint.MeasureText(ResourceStrings2.GetString(1460779072))) * (num + num2);
         }
 
         SKRect bounds = SKRect.Empty;
@@ -630,6 +630,6 @@ internal sealed class TextUtilities
             }
         }
 
-        return (num4 + num3 - (float)num5);
+        return (num4 + num3 - num5);
     }
 }

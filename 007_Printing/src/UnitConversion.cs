@@ -354,7 +354,7 @@ internal sealed class UnitConversion
     // below only has to handle '\n'.
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     // The byte array is indexed by char position below, so this only lines up when the encoding
     // gives one byte per char; with the UTF-8 fallback, or a surrogate pair, the indexes drift
@@ -391,7 +391,7 @@ internal sealed class UnitConversion
   {
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     byte[] bytes = GetEncodingFor(codePage).GetBytes(input);
     StringBuilder stringBuilder = new StringBuilder();
@@ -424,7 +424,7 @@ internal sealed class UnitConversion
     StringBuilder stringBuilder = new StringBuilder();
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
     byte[] bytes = Encoding.GetEncoding(850).GetBytes(input);
@@ -456,7 +456,7 @@ internal sealed class UnitConversion
     StringBuilder stringBuilder = new StringBuilder();
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     int length = input.Length;
     for (int startIndex = 0; startIndex < length; ++startIndex)
@@ -487,7 +487,7 @@ internal sealed class UnitConversion
     StringBuilder stringBuilder = new StringBuilder();
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     // Here the loop walks UTF-8 bytes rather than chars, so multi-byte chars are split into one
     // escape per byte and the byte index always matches.
@@ -519,7 +519,7 @@ internal sealed class UnitConversion
   {
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     byte[] bytes = GetEncodingFor(codePage).GetBytes(input);
     StringBuilder stringBuilder = new StringBuilder();
@@ -551,7 +551,7 @@ internal sealed class UnitConversion
     StringBuilder stringBuilder = new StringBuilder();
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
     byte[] bytes = Encoding.GetEncoding(850).GetBytes(input);
@@ -585,7 +585,7 @@ internal sealed class UnitConversion
   {
     string input = Regex.Replace(text, ResourceStrings2.GetString(1461113653), Encoding.ASCII.GetString(new byte[1]
     {
-      (byte) 10
+      10
     }));
     StringBuilder stringBuilder = new StringBuilder();
     int length = input.Length;

@@ -84,9 +84,9 @@ sealed class WeightedChecksumBarcode : BarcodeSymbology2
             // Values 0 to 9 map to '0' to '9'. Adding '7' (code 55) maps 10 to 'A', so 33 becomes
             // 'X'.
             if (val < 10)
-                checksum = (char)(val + (int)('0'));
+                checksum = (char)(val + ('0'));
             else
-                checksum = (char)(val + (int)'7');
+                checksum = (char)(val + '7');
 
             return checksum;
         }
@@ -114,7 +114,7 @@ sealed class WeightedChecksumBarcode : BarcodeSymbology2
                 encoded = (string)patternTable[GetBarcodeData()[i]];
                 for (int j = 0; j < encoded.Length; j++)
                 {
-                    AddPatternCode(((char)encoded[j]));
+                    AddPatternCode((encoded[j]));
                 }
             }
         }
@@ -130,10 +130,10 @@ sealed class WeightedChecksumBarcode : BarcodeSymbology2
                 string val = (string)patternTable[checksum];
                 for (i = 0; i < encoded.Length; i++)
                 {
-                    AddPatternCode(((char)val[i]));
+                    AddPatternCode((val[i]));
                 }
                 // The check character is kept in the tag so the caption can append it later.
-                SetTag((object)checksum);
+                SetTag(checksum);
             }
             catch
             {

@@ -89,7 +89,7 @@ namespace Neodynamic.SDK.Printing
 			{
 				// A 16-bit limb times a 16-bit multiplier plus carry stays under 2^32, because
 				// 65535*65535+65535 = 65535*65536.
-				uint product = (uint)number[index];
+				uint product = number[index];
 				product |= (uint)number[(index - 1)] << 8;
 				product *= multiplier;
 				product += carry;
@@ -101,7 +101,7 @@ namespace Neodynamic.SDK.Printing
 
 			if (index == 0)
 			{
-				uint product = (uint)number[0];
+				uint product = number[0];
 				product *= multiplier;
 				product += carry;
 				number[0] = (byte)product;
@@ -304,7 +304,7 @@ namespace Neodynamic.SDK.Printing
 				{
 					// Shifting the 16-bit mirror right by 3 gives the 13-bit mirror, e.g. 1 ->
 					// 0x8000 -> 0x1000.
-					reversed = (int)ReverseBits((ushort)value) >> 3;
+					reversed = ReverseBits((ushort)value) >> 3;
 
 					bool isSymmetric = (value == reversed);
 					// Taking only reversed >= value adds each pair once.
