@@ -48,7 +48,7 @@ internal static class ObjectSerializer
         // The string overload only wraps the text and hands it to the TextReader overload; the
         // reader is not disposed here.
         StringReader theReader = new StringReader(s);
-        return Deserialize((TextReader)theReader, parser);
+        return Deserialize(theReader, parser);
     }
 
     /// <summary>

@@ -139,7 +139,7 @@ namespace Neodynamic.SDK.Web
 
             List<byte> buffer = new List<byte>();
             buffer.AddRange(Encoding.UTF8.GetBytes(sb.ToString()));
-            buffer.Add((byte)0x0A);
+            buffer.Add(0x0A);
 
             // In-memory bytes take priority over FilePath here, which is the reverse of the base
             // class order.

@@ -20,7 +20,7 @@ namespace Neodynamic.SDK.Web
 		private string _textContent = "";
 		private TextAlignment _textAlignment;
 		private string _fontName = "Arial";
-		private double _fontSizeInPoints = (double)10;
+		private double _fontSizeInPoints = 10;
 		private bool _fontBold;
 		private bool _fontItalic;
 		private bool _fontUnderline;

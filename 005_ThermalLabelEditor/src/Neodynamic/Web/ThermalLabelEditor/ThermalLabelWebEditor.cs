@@ -511,7 +511,7 @@ namespace Neodynamic.Web.ThermalLabelEditor
                             if (httpData[ResourceStringCache.LookupString(-450807157)] == ResourceStringCache.LookupString(-450807106))
                             {
                                 string exMessage;
-                                var printAsResident = ((BarcodeItem)ThermalLabelParser.ParseBarcodeItemFromJson(httpData["itemFromDesignerJSON"])).PrintAsResidentElementIsSupported(out exMessage);
+                                var printAsResident = ThermalLabelParser.ParseBarcodeItemFromJson(httpData["itemFromDesignerJSON"]).PrintAsResidentElementIsSupported(out exMessage);
 
                                 res.ContentType = "text/plain";
                                 res.Content = "{\"printAsResident\": " + (printAsResident ? "true" : "false") + ", \"message\": " + (string.IsNullOrEmpty(exMessage) ? "null" : "\"" + HttpUtility.JavaScriptStringEncode(exMessage) + "\"") + "}";
