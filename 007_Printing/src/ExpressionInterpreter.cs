@@ -1,5 +1,5 @@
 using Neodynamic.SDK.Printing;
-internal sealed class BarcodeBuilder2
+internal sealed class ExpressionInterpreter
 {
     internal readonly MethodRegistry registry;
     private readonly System.Collections.Generic.ISet<System.Linq.Expressions.ExpressionVisitor> visitors = new System.Collections.Generic.HashSet<System.Linq.Expressions.ExpressionVisitor>();
@@ -8,7 +8,7 @@ internal sealed class BarcodeBuilder2
     /// Case handling is fixed here, and constants are registered before types.
     /// RestrictedExpressionVisitor is added by default; RemoveBuiltInVisitor takes it out.
     /// </summary>
-    public BarcodeBuilder2(BuilderOptions options)
+    public ExpressionInterpreter(BuilderOptions options)
     {
         bool ignoreCase = (options & BuilderOptions.IgnoreCase) == BuilderOptions.IgnoreCase;
         registry = new MethodRegistry(ignoreCase);
@@ -59,7 +59,7 @@ internal sealed class BarcodeBuilder2
         return registry.GetResolutionMode();
     }
 
-    public BarcodeBuilder2 UseRoot(ResolutionMode mode)
+    public ExpressionInterpreter UseRoot(ResolutionMode mode)
     {
         registry.SetResolutionMode(mode);
         return this;
@@ -70,7 +70,7 @@ internal sealed class BarcodeBuilder2
         return visitors;
     }
 
-    public BarcodeBuilder2 RemoveBuiltInVisitor()
+    public ExpressionInterpreter RemoveBuiltInVisitor()
     {
         System.Collections.Generic.ISet<System.Linq.Expressions.ExpressionVisitor> current = GetVisitors();
         System.Linq.Expressions.ExpressionVisitor builtIn = System.Linq.Enumerable.FirstOrDefault(current, visitor => visitor is RestrictedExpressionVisitor);
@@ -82,12 +82,12 @@ internal sealed class BarcodeBuilder2
         return this;
     }
 
-    public BarcodeBuilder2 AddDelegate(string name, System.Delegate value)
+    public ExpressionInterpreter AddDelegate(string name, System.Delegate value)
     {
         return AddConstant(name, value);
     }
 
-    public BarcodeBuilder2 AddConstant(string name, object value)
+    public ExpressionInterpreter AddConstant(string name, object value)
     {
         if (string.IsNullOrWhiteSpace(name))
         {
@@ -97,7 +97,7 @@ internal sealed class BarcodeBuilder2
         return AddExpression(name, System.Linq.Expressions.Expression.Constant(value));
     }
 
-    public BarcodeBuilder2 AddConstant(string name, object value, System.Type type)
+    public ExpressionInterpreter AddConstant(string name, object value, System.Type type)
     {
         if (type == null)
         {
@@ -113,12 +113,12 @@ internal sealed class BarcodeBuilder2
         return AddExpression(name, System.Linq.Expressions.Expression.Constant(value, type));
     }
 
-    public BarcodeBuilder2 AddExpression(string name, System.Linq.Expressions.Expression expression)
+    public ExpressionInterpreter AddExpression(string name, System.Linq.Expressions.Expression expression)
     {
         return AddEntry(new BarcodeSource(name, expression));
     }
 
-    public BarcodeBuilder2 AddEntries(System.Collections.Generic.IEnumerable<BarcodeSource> entries)
+    public ExpressionInterpreter AddEntries(System.Collections.Generic.IEnumerable<BarcodeSource> entries)
     {
         foreach (BarcodeSource entry in entries)
         {
@@ -132,7 +132,7 @@ internal sealed class BarcodeBuilder2
     /// Names listed in TypeTables.TypeNames are rejected. Any other name replaces an earlier entry
     /// of the same name.
     /// </summary>
-    public BarcodeBuilder2 AddEntry(BarcodeSource entry)
+    public ExpressionInterpreter AddEntry(BarcodeSource entry)
     {
         if (entry == null)
         {
@@ -148,7 +148,7 @@ internal sealed class BarcodeBuilder2
         return this;
     }
 
-    public BarcodeBuilder2 AddType(System.Type type)
+    public ExpressionInterpreter AddType(System.Type type)
     {
         if (type == null)
         {
@@ -160,7 +160,7 @@ internal sealed class BarcodeBuilder2
         return AddNamedType(type, type.Name);
     }
 
-    public BarcodeBuilder2 AddMethods(System.Collections.Generic.IEnumerable<TypeDescriptor2> descriptors)
+    public ExpressionInterpreter AddMethods(System.Collections.Generic.IEnumerable<TypeDescriptor2> descriptors)
     {
         if (descriptors == null)
         {
@@ -175,12 +175,12 @@ internal sealed class BarcodeBuilder2
         return this;
     }
 
-    public BarcodeBuilder2 AddNamedType(System.Type type, string name)
+    public ExpressionInterpreter AddNamedType(System.Type type, string name)
     {
         return AddMethod(new TypeDescriptor2(name, type));
     }
 
-    public BarcodeBuilder2 AddMethod(TypeDescriptor2 descriptor)
+    public ExpressionInterpreter AddMethod(TypeDescriptor2 descriptor)
     {
         if (descriptor == null)
         {

@@ -6,7 +6,7 @@ using System.Linq.Expressions;
 internal static class TypeTables
 {
     // An explicit static constructor makes the tables load on first use, not when a method that
-    // names them is compiled: their names are hidden strings, and BarcodeBuilder2 runs without
+    // names them is compiled: their names are hidden strings, and ExpressionInterpreter runs without
     // them when its options ask for none.
     static TypeTables()
     {

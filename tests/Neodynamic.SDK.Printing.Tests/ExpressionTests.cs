@@ -3,7 +3,7 @@ using System.Data;
 using Neodynamic.SDK.Printing;
 using Xunit;
 
-// Label expressions: ExpressionEngine evaluates through the code's interpreter (BarcodeBuilder2),
+// Label expressions: ExpressionEngine evaluates through the code's interpreter (ExpressionInterpreter),
 // whose parser is DynamicExpresso's.
 public class ExpressionTests
 {

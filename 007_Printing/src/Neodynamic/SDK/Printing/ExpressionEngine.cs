@@ -10,7 +10,7 @@ namespace Neodynamic.SDK.Printing
     /// <summary>
     /// Holds the values label expressions see (data fields of the current row, label variables and
     /// custom variables) and evaluates an expression against them through the code's interpreter
-    /// (BarcodeBuilder2), with the types marked Expressionable registered. A value is named by its
+    /// (ExpressionInterpreter), with the types marked Expressionable registered. A value is named by its
     /// name or in brackets: [name], [DataFields!name] or [Items!name].
     /// </summary>
     public class ExpressionEngine
@@ -64,7 +64,7 @@ namespace Neodynamic.SDK.Printing
             }
             // The keyword, type-name and utility tables (BuilderOptions.Default) are read from hidden
             // strings, so only case handling is asked for.
-            BarcodeBuilder2 interpreter = new BarcodeBuilder2(BuilderOptions.IgnoreCase);
+            ExpressionInterpreter interpreter = new ExpressionInterpreter(BuilderOptions.IgnoreCase);
             foreach (Type t in typeof(ExpressionEngine).Assembly.GetTypes())
             {
                 if (t.IsDefined(typeof(ExpressionableAttribute), false) || t.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Any(m => m.IsDefined(typeof(ExpressionableAttribute), false)))
