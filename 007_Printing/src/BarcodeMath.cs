@@ -57,8 +57,7 @@ internal static class BarcodeMath
     {
         // AwayFromZero sends 2.5 to 3 and -2.5 to -3, where default banker's rounding would give
         // 2.
-        int i = (int)Math.Round(v * f, 0, MidpointRounding.AwayFromZero);
-        return i;
+        return (int)Math.Round(v * f, 0, MidpointRounding.AwayFromZero);
     }
 
     internal static string ReverseString(string value)

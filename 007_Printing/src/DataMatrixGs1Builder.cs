@@ -8,8 +8,7 @@ using System.Text.RegularExpressions;
 internal sealed class DataMatrixGs1Builder : DataMatrixBarcode {
 	[System.Runtime.CompilerServices.SpecialName]
 	public override string GetBarcodeData() {
-		string data = base.GetBarcodeData();
-		return data;
+		return base.GetBarcodeData();
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]

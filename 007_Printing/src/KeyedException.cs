@@ -20,8 +20,7 @@ internal sealed class KeyedException : CodedException
 
     public string GetKey()
     {
-        string result = this.errorCause;
-        return result;
+        return this.errorCause;
     }
 
     private void setErrorCause(string reason)

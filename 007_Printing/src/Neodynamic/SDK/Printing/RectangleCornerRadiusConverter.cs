@@ -94,8 +94,7 @@ namespace Neodynamic.SDK.Printing
 					converter.ConvertToString(context, culture, rectangleCornerRadius.BottomRight),
 					converter.ConvertToString(context, culture, rectangleCornerRadius.BottomLeft)
 				};
-				string obj2 = string.Join(ResourceStrings2.GetString(1460783698), obj);
-				return obj2;
+				return string.Join(ResourceStrings2.GetString(1460783698), obj);
 			}
 			if (destinationType == typeof(InstanceDescriptor))
 			{
