@@ -5,7 +5,7 @@ using Neodynamic.SDK.Printing;
 
 using SkiaSharp;
 
-internal sealed class NumericBarcode2 : Code39Encoder
+internal sealed class DhlAwbBarcode : Code39Encoder
 {
     public override bool IsValidInput(string data)
     {

@@ -7,7 +7,7 @@ using Neodynamic.SDK.Printing;
 /// Encodes an integer from 3 to 131070 as a string of narrow bars, wide bars and spaces, then lays
 /// the bars out from the last digit of that string to the first.
 /// </summary>
-internal sealed class NumericBarcode3 : BarcodeSymbology2
+internal sealed class PharmacodeBarcode : BarcodeSymbology2
 {
     /// <summary>
     /// These are bar widths relative to the module. A wide bar is three times a narrow bar, and a
@@ -19,7 +19,7 @@ internal sealed class NumericBarcode3 : BarcodeSymbology2
 
     string _barcode = string.Empty;
 
-    public NumericBarcode3() : base()
+    public PharmacodeBarcode() : base()
     {
     }
 
@@ -136,7 +136,7 @@ internal sealed class NumericBarcode3 : BarcodeSymbology2
 
             // A code that matches an entry in ValidValues is rejected, even though it lies in
             // range.
-            if (BarcodeSymbology2.IndexOf2(NumericBarcode3.ValidValues, code) > -1)
+            if (BarcodeSymbology2.IndexOf2(PharmacodeBarcode.ValidValues, code) > -1)
                 return false;
         }
         catch

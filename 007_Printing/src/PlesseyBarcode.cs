@@ -2,11 +2,11 @@ using System;
 using System.Text;
 using Neodynamic.SDK.Printing;
 
-internal sealed class PatternBarcode2 : BarcodeSymbology2
+internal sealed class PlesseyBarcode : BarcodeSymbology2
 {
     string[] patterns = { ResourceStrings2.GetString(1460792480), ResourceStrings2.GetString(1460792499), ResourceStrings2.GetString(1460792450), ResourceStrings2.GetString(1460792469), ResourceStrings2.GetString(1460792420), ResourceStrings2.GetString(1460792439), ResourceStrings2.GetString(1460792390), ResourceStrings2.GetString(1460792393), ResourceStrings2.GetString(1460792408), ResourceStrings2.GetString(1460792363), ResourceStrings2.GetString(1460792378), ResourceStrings2.GetString(1460792333), ResourceStrings2.GetString(1460792348), ResourceStrings2.GetString(1460792303), ResourceStrings2.GetString(1460792318), ResourceStrings2.GetString(1460792257) };
 
-    public PatternBarcode2()
+    public PlesseyBarcode()
     {
         SetShowLabel(true);
     }

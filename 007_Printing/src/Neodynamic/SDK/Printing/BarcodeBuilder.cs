@@ -2234,13 +2234,13 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Pharmacode:
-                        barcode = new NumericBarcode3();
+                        barcode = new PharmacodeBarcode();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
-                        ((NumericBarcode3)barcode).SetWideBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLowerBarRatio()));
-                        ((NumericBarcode3)barcode).SetNarrowBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetZoneHeight()));
-                        ((NumericBarcode3)barcode).SetSpaceRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetUpperBarRatio()));
+                        ((PharmacodeBarcode)barcode).SetWideBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLowerBarRatio()));
+                        ((PharmacodeBarcode)barcode).SetNarrowBarRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetZoneHeight()));
+                        ((PharmacodeBarcode)barcode).SetSpaceRatio(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetUpperBarRatio()));
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Code32:
@@ -2531,7 +2531,7 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.DhlAwb:
-                        barcode = new NumericBarcode2();
+                        barcode = new DhlAwbBarcode();
                         barcode.SetShowLabel(true);
                         if (this.GetBearerBarStyle() != BearerBarStyle.None && this.GetBearerBarThickness() > 0.0)
                         {
@@ -2733,7 +2733,7 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Plessey:
-                        barcode = new PatternBarcode2();
+                        barcode = new PlesseyBarcode();
                         barcode.SetShowLabel(GetShowCheckDigit());
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
