@@ -8,7 +8,7 @@ using Neodynamic.SDK.Printing;
 /// Builds a symbol from barcode data given as "linear|composite". The optional composite part is
 /// drawn as MicroPdf417 above a Code39 linear part, and five more bars are added to the right.
 /// </summary>
-internal sealed class CompositeBarcode2 : BarcodeSymbology2
+internal sealed class Tlc39Barcode : BarcodeSymbology2
 {
     private double _moduleWidth2;
     private double _wideBarWidth;

@@ -2781,9 +2781,9 @@ namespace Neodynamic.SDK.Printing
                         barcode.SetBarcodeData(GetLabel());
                         break;
                     case BarcodeSymbology.Tlc39:
-                        barcode = new CompositeBarcode2();
-                        ((CompositeBarcode2)barcode).SetModuleWidth2(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopPadding()));
-                        ((CompositeBarcode2)barcode).SetWideBarWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetBottomPadding()));
+                        barcode = new Tlc39Barcode();
+                        ((Tlc39Barcode)barcode).SetModuleWidth2(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopPadding()));
+                        ((Tlc39Barcode)barcode).SetWideBarWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetBottomPadding()));
                         barcode.SetBarHeight(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetLeftMargin()));
                         barcode.SetWideRatio(GetBottomMargin());
                         barcode.SetModuleWidth(BarcodeMath.ConvertToInches(GetUnitOfMeasure(), GetTopMargin()));
