@@ -4,7 +4,7 @@ using Neodynamic.SDK.Printing;
 /// <summary>
 /// Encodes barcodes with a weighted modulo 11 check digit.
 /// </summary>
-internal sealed class Code11Barcode2 : Code39Encoder
+internal sealed class DanishPostal39Barcode : Code39Encoder
 {
     /// <summary>
     /// This pattern is the only gate on input. ComputeChecksum reads positions 0 to 9 without
@@ -12,7 +12,7 @@ internal sealed class Code11Barcode2 : Code39Encoder
     /// </summary>
     private string validPattern = ResourceStrings2.GetString(1460780147);
 
-    public Code11Barcode2()
+    public DanishPostal39Barcode()
     {
         SetShowLabel(false);
     }

@@ -4,7 +4,7 @@ using Neodynamic.SDK.Printing;
 /// A 13-digit code that takes 12 or 13 digits; with 12, a weighted mod-11 check digit is inserted
 /// at position 10.
 /// </summary>
-internal sealed class Ean13Barcode3 : BarcodeBase
+internal sealed class DeutschePostBzlBarcode : BarcodeBase
 {
 	private string code = string.Empty;
 
@@ -58,7 +58,7 @@ internal sealed class Ean13Barcode3 : BarcodeBase
 		}
 	}
 
-	public Ean13Barcode3()
+	public DeutschePostBzlBarcode()
 	{
 		SetShowLabel(true);
 		SetCode128Options(Code128.Auto);

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 /// Validates and encodes a 16- or 17-digit code, appending a Mod 10 check digit when only 16 digits
 /// are given.
 /// </summary>
-internal sealed class ChecksumBarcode3 : AddOnCodeHelper
+internal sealed class VicsBolBarcode : AddOnCodeHelper
 {
     private static string dataPattern = ResourceStrings2.GetString(1460742738);
 

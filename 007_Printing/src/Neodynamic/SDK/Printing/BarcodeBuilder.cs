@@ -1569,7 +1569,7 @@ namespace Neodynamic.SDK.Printing
 
                         else if (this.GetSymbology() == BarcodeSymbology.DeutschePostBzl)
                         {
-                            barcode = new Ean13Barcode3();
+                            barcode = new DeutschePostBzlBarcode();
                         }
 
                         else if (this.GetSymbology() == BarcodeSymbology.DPDCode)
@@ -1637,7 +1637,7 @@ namespace Neodynamic.SDK.Printing
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.DanishPostal39)
                         {
-                            barcode = new Code11Barcode2();
+                            barcode = new DanishPostal39Barcode();
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.FrenchPostal39AR)
                         {
@@ -2070,7 +2070,7 @@ namespace Neodynamic.SDK.Printing
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.VicsBol)
                         {
-                            barcode = new ChecksumBarcode3();
+                            barcode = new VicsBolBarcode();
                         }
                         else if (this.GetSymbology() == BarcodeSymbology.VicsScacPro)
                         {
