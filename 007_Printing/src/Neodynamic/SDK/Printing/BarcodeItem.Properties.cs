@@ -5,7 +5,7 @@ namespace Neodynamic.SDK.Printing
 {
     /// <summary>
     /// Property declarations of the barcode item (its XML, render and command code sit in
-    /// BarcodeItem.cs/.2.cs/.3.cs). Defaults are the values WriteToXml leaves out.
+    /// BarcodeItem.cs/.XmlReading.cs/.Rendering.cs). Defaults are the values WriteToXml leaves out.
     /// </summary>
     public partial class BarcodeItem
     {
