@@ -452,96 +452,35 @@ internal abstract class BarcodeBase
 	}
 
 	// GetText, SetText, Encode
-	internal string nd() { return GetText(); }
-	internal void ne(string value) { SetText(value); }
-	internal void jk() { Encode(); }
 	internal string GetCodeToEncode() { return GetText(); }
 	internal string GetTextToEncode() { return GetText(); }
 	internal string GetContent() { return GetText(); }
 	internal string Data() { return GetText(); }
 	// GetResult, SetResult
-	internal string bmw() { return GetResult(); }
-	internal void bmx(string value) { SetResult(value); }
 	internal void SetHumanReadableText(string value) { SetResult(value); }
 	internal void SetTextWithin(string value) { SetResult(value); }
 	internal void AddCodeInTextLabel(string value) { SetResult(value); }
 	// GetTag, SetTag
-	internal object bmy() { return GetTag(); }
-	internal void bmz(object value) { SetTag(value); }
 	internal object GetValidationChar() { return GetTag(); }
 	internal void SetValidationChar(object value) { SetTag(value); }
 	// bar height, bar width and ratio
-	internal double bna() { return GetBarHeight(); }
-	internal void bnb(double value) { SetBarHeight(value); }
-	internal double bnc() { return GetBarWidth(); }
 	internal double GetBarDeltaX() { return GetBarWidth(); }
 	internal double XWeightedSize { get { return GetBarWidth(); } }
-	internal void bnd(double value) { SetBarWidth(value); }
-	internal double bne() { return GetBarRatio(); }
-	internal void bnf(double value) { SetBarRatio(value); }
 	// display flags and the check character
-	internal bool bng() { return GetDisplayStartStopChar(); }
-	internal void bnh(bool value) { SetDisplayStartStopChar(value); }
-	internal bool bni() { return GetDisplayChecksum(); }
-	internal void bnj(bool value) { SetDisplayChecksum(value); }
-	internal bool bnk() { return GetDisplayCode(); }
 	internal bool GetValueWithin() { return GetDisplayCode(); }
-	internal void bnl(bool value) { SetDisplayCode(value); }
-	internal bool bnm() { return GetShowText(); }
 	internal bool HasValidationChar() { return GetShowText(); }
-	internal void bnn(bool value) { SetShowText(value); }
-	// postal bar heights
-	internal double bno() { return GetTallBarHeight(); }
-	internal void bnp(double value) { SetTallBarHeight(value); }
-	internal double bnq() { return GetShortBarHeight(); }
-	internal void bnr(double value) { SetShortBarHeight(value); }
-	// guard bars and cursor
-	internal bool bns() { return GetExtendedGuardBars(); }
-	internal void bnt(bool value) { SetExtendedGuardBars(value); }
-	internal double bnu() { return GetGuardBarHeight(); }
-	internal void bnv(double value) { SetGuardBarHeight(value); }
-	internal double bnw() { return GetCursorX(); }
-	internal void bnx(double value) { SetCursorX(value); }
-	// 4-state sizes and the bar width adjustment
-	internal double bny() { return GetPostalTallBarHeight(); }
-	internal void bnz(double value) { SetPostalTallBarHeight(value); }
-	internal double boa() { return GetPostalShortBarHeight(); }
-	internal void bob(double value) { SetPostalShortBarHeight(value); }
-	internal double boc() { return GetPostalBarWidth(); }
-	internal void bod(double value) { SetPostalBarWidth(value); }
-	internal double boe() { return GetExtraSpacing(); }
-	internal void bof(double value) { SetExtraSpacing(value); }
 	// bars, info and layout
 	internal BarCollection RenderContext { get { return GetRenderState(); } }
 	internal Hashtable GetInfoData() { return GetRenderInfo(); }
 	internal double GetQuietZone() { return GetExtraSpacing(); }
 	internal void AddSquare(double x, double y, double size) { renderState.GetBars().Add(new BarRect(x, y, size, size)); }
-	internal void bog(BarCollection value) { SetRenderState(value); }
-	internal BarCollection boh() { return GetRenderState(); }
-	internal Hashtable boi() { return GetRenderInfo(); }
-	internal void boj(bool isBar, double width) { AddBar(isBar, width); }
-	internal void boj(bool isBar, double width, double height, double offset) { AddBar(isBar, width, height, offset); }
 	internal void AddVBar(bool isBar, double width) { AddBar(isBar, width); }
 	internal void StoreBarThin(bool isBar, double width) { AddBar(isBar, width); }
 	internal void AddToModuleSequence(bool isBar, double width) { AddBar(isBar, width); }
-	internal void bok(string pattern, string style) { AddPattern(pattern, style); }
-	internal void bok(string pattern, string style, double height, double offset) { AddPattern(pattern, style, height, offset); }
 	internal void WriteStringToBuilder(string pattern, string style) { AddPattern(pattern, style); }
-	internal void bol(string pattern) { AddPostnetBars(pattern); }
-	internal void bot(bool value) { SetAltHeight(value); }
-	internal void bou(char state) { AddFourStateBar(state); }
-	internal byte bop(char c) { return GetByteFromChar(c); }
 	// static helpers
-	internal static int bos(string[] items, string value) { return IndexOf(items, value); }
-	internal static int bos(int[] items, int value) { return IndexOf(items, value); }
-	internal static int bos(string[][] rows, string value) { return IndexOf(rows, value); }
 	internal static int IndexOfItem(string[] items, string value) { return IndexOf(items, value); }
 	internal static bool CharsExists(string value, string allowed) { return ContainsOnly(value, allowed); }
-	internal static int bov(string value) { return CalculateModulus10Checksum(value); }
-	internal static int bpa(string value) { return CalculateMod97Checksum(value); }
-	internal static int bpb(string value) { return CalculateMod7Checksum(value); }
-	internal static int bpc(string value) { return CalculateMod11Checksum(value); }
-	internal static bool bpd(string value, string pattern) { return IsMatchPattern(value, pattern); }
 	internal static bool ValidateCodeWithRegExp(string value, string pattern) { return IsMatchPattern(value, pattern); }
 	internal static bool StringCompare(string value, string pattern) { return IsMatchPattern(value, pattern); }
 	internal static bool ValidateDataToEncode(string value, string pattern) { return IsMatchPattern(value, pattern); }

@@ -20,10 +20,10 @@ internal sealed class CheckedIdBarcode : BarcodeBase
     {
 
 
-        if (nd() == null || nd().Length == 0)
+        if (GetText() == null || GetText().Length == 0)
             throw new BarcodeException(10000);
 
-        if (!BarcodeBase.bpd(nd(), _PatternData))
+        if (!BarcodeBase.IsMatchPattern(GetText(), _PatternData))
             throw new BarcodeException(11000);
 
 
@@ -33,22 +33,22 @@ internal sealed class CheckedIdBarcode : BarcodeBase
 
     protected void BuildBars()
     {
-        string userData = MaxiCodeEncoder.Encode(nd(), out CheckDigit);
+        string userData = MaxiCodeEncoder.Encode(GetText(), out CheckDigit);
 
         if (userData != null)
         {
             for (int i = 0; i < userData.Length; i++)
-                bou(userData[i]);
+                AddFourStateBar(userData[i]);
         }
 
         // Caption splits the data after 2 and 10 characters with a separator, e.g. 12 characters
         // gives 2, 8 and 2. The data must be at least 10 characters long.
-        if (nd().Length > 10)
-            _DisplayText = nd().Substring(0, 2) + ResourceStrings.bqj(-1709360391) + nd().Substring(2, 8) + ResourceStrings.bqj(-1709360391) + nd().Substring(10);
+        if (GetText().Length > 10)
+            _DisplayText = GetText().Substring(0, 2) + ResourceStrings.bqj(-1709360391) + GetText().Substring(2, 8) + ResourceStrings.bqj(-1709360391) + GetText().Substring(10);
         else
-            _DisplayText = nd().Substring(0, 2) + ResourceStrings.bqj(-1709360391) + nd().Substring(2, 8);
+            _DisplayText = GetText().Substring(0, 2) + ResourceStrings.bqj(-1709360391) + GetText().Substring(2, 8);
 
-        bmz(ResourceStrings.bqj(-1709360391) + CheckDigit);
-        bmx(_DisplayText);
+        SetTag(ResourceStrings.bqj(-1709360391) + CheckDigit);
+        SetResult(_DisplayText);
     }
 }

@@ -32,8 +32,8 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
         // that extra character.
         _CheckedData = Code39Utility.AppendCheckCharacter(value, ResourceStrings.bqj(-1709374914));
 
-        if (BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709374937)) || BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709374785)) ||
-            BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709374118)) || BarcodeBase.bpd(_CheckedData, ResourceStrings.bqj(-1709373962)))
+        if (BarcodeBase.IsMatchPattern(_CheckedData, ResourceStrings.bqj(-1709374937)) || BarcodeBase.IsMatchPattern(_CheckedData, ResourceStrings.bqj(-1709374785)) ||
+            BarcodeBase.IsMatchPattern(_CheckedData, ResourceStrings.bqj(-1709374118)) || BarcodeBase.IsMatchPattern(_CheckedData, ResourceStrings.bqj(-1709373962)))
         {
             base.SetText(_CheckedData);
         }
@@ -55,16 +55,16 @@ internal sealed class ChecksumBarcode : LinearBarcodeBase
         base.SetText(c9Data.ToString());
 
         base.Validate();
-        // The caption is set only when bnk() is true; with the checksum on, it is the
+        // The caption is set only when GetDisplayCode() is true; with the checksum on, it is the
         // human-readable form of the full data.
-        if (bnk())
+        if (GetDisplayCode())
         {
             if (_UseChecksum)
             {
-                bmx(Code39Utility.ToHumanReadable(base.GetText()));
+                SetResult(Code39Utility.ToHumanReadable(base.GetText()));
                 return;
             }
-            bmx(base.GetText());
+            SetResult(base.GetText());
         }
     }
 

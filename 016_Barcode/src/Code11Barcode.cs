@@ -20,10 +20,10 @@ internal sealed class Code11Barcode : BarcodeBase
     {
 
 
-        if (nd() == null || nd().Length == 0)
+        if (GetText() == null || GetText().Length == 0)
             throw new BarcodeException(10000);
 
-        if (!BarcodeBase.bpd(nd(), _PatternData))
+        if (!BarcodeBase.IsMatchPattern(GetText(), _PatternData))
             throw new BarcodeException(11000);
 
 
@@ -65,14 +65,14 @@ internal sealed class Code11Barcode : BarcodeBase
         AppendEncoding('*');
         AppendEncoding('-');
 
-        for (int i = 0; i < nd().Length; i++)
-            AppendEncoding(nd()[i]);
+        for (int i = 0; i < GetText().Length; i++)
+            AppendEncoding(GetText()[i]);
 
         try
         {
-            char chkC = ComputeCheckDigit(nd());
+            char chkC = ComputeCheckDigit(GetText());
             AppendEncoding(chkC);
-            bmz(chkC);
+            SetTag(chkC);
         }
         catch
         {
@@ -80,16 +80,16 @@ internal sealed class Code11Barcode : BarcodeBase
         }
 
 
-        bok((string)_Encodings['*'], _BarStyle);
+        AddPattern((string)_Encodings['*'], _BarStyle);
         
-        if (bnk())
+        if (GetDisplayCode())
         {
-            if (bni())
+            if (GetDisplayChecksum())
             {
-                bmx(ResourceStrings.bqj(-1709348349) + nd() + bmy().ToString());
+                SetResult(ResourceStrings.bqj(-1709348349) + GetText() + GetTag().ToString());
                 return;
             }
-            bmx(ResourceStrings.bqj(-1709348349) + nd());
+            SetResult(ResourceStrings.bqj(-1709348349) + GetText());
         }
 
     }
@@ -99,8 +99,8 @@ internal sealed class Code11Barcode : BarcodeBase
     /// </summary>
     void AppendEncoding(char c)
     {
-        bok((string)_Encodings[c], _BarStyle);
-        boj(false, bnc());
+        AddPattern((string)_Encodings[c], _BarStyle);
+        AddBar(false, GetBarWidth());
     }
 
     void InitEncodings()

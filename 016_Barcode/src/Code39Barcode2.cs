@@ -71,17 +71,17 @@ class Code39Barcode2 : BarcodeBase
 	protected virtual void Encode()
 	{
 		// Each symbol is followed by a narrow space, and the stop symbol gets none.
-		bok((string)this.patternTable[GetStartChar()], barSymbols);
+		AddPattern((string)this.patternTable[GetStartChar()], barSymbols);
 
-		boj(false, bnc());
+		AddBar(false, GetBarWidth());
 
 		for (int i = 0; i < GetContent().Length; i++)
 		{
 			if (_extended)
 			{
-				// The table is indexed by the character's code from bop, so characters outside the
+				// The table is indexed by the character's code from GetByteFromChar, so characters outside the
 				// table's range cannot be encoded.
-				string encCharEx = this.charsTableExtended[(int)bop(GetContent()[i])];
+				string encCharEx = this.charsTableExtended[(int)GetByteFromChar(GetContent()[i])];
 
 				for (int j = 0; j < encCharEx.Length; j++)
 				{
@@ -94,17 +94,17 @@ class Code39Barcode2 : BarcodeBase
 			}
 		}
 
-		if (bnm())
+		if (GetShowText())
 		{
 			try
 			{
 				char encCharChk = this.ComputeCheckChar();
 
-				bok((string)this.patternTable[encCharChk], barSymbols);
+				AddPattern((string)this.patternTable[encCharChk], barSymbols);
 
-				boj(false, bnc());
+				AddBar(false, GetBarWidth());
 
-				bmz(encCharChk);
+				SetTag(encCharChk);
 
 			}
 			catch (Exception exp)
@@ -114,24 +114,24 @@ class Code39Barcode2 : BarcodeBase
 			}
 		}
 
-		bok((string)this.patternTable[GetStopChar()], barSymbols);
+		AddPattern((string)this.patternTable[GetStopChar()], barSymbols);
 
-		if (bnk())
+		if (GetDisplayCode())
 		{
 			string text = GetContent();
 
-			// The check character appears in the caption only when both bnm and bni are set.
-			if (bnm() && bni())
+			// The check character appears in the caption only when both GetShowText and GetDisplayChecksum are set.
+			if (GetShowText() && GetDisplayChecksum())
 			{
-				text += bmy().ToString();
+				text += GetTag().ToString();
 			}
 
-			if (bng())
+			if (GetDisplayStartStopChar())
 			{
 				text = string.Concat(GetStartChar().ToString(), text, GetStopChar().ToString());
 			}
 
-			bmx(text);
+			SetResult(text);
 
 		}
 
@@ -139,9 +139,9 @@ class Code39Barcode2 : BarcodeBase
 
 	private void EncodeChar(char value)
 	{
-		bok((string)this.patternTable[value], barSymbols);
+		AddPattern((string)this.patternTable[value], barSymbols);
 
-		boj(false, bnc());
+		AddBar(false, GetBarWidth());
 	}
 
 	public virtual bool IsValidInput(string str)
@@ -169,7 +169,7 @@ class Code39Barcode2 : BarcodeBase
 		{
 			if (_extended)
 			{
-				string encCharEx = charsTableExtended[(int)bop(GetContent()[i])];
+				string encCharEx = charsTableExtended[(int)GetByteFromChar(GetContent()[i])];
 
 				for (int j = 0; j < encCharEx.Length; j++)
 				{
@@ -260,7 +260,7 @@ class Code39Barcode2 : BarcodeBase
 
 	private void _initializerExtended()
 	{
-		// One entry per character code, indexed by the value from bop.
+		// One entry per character code, indexed by the value from GetByteFromChar.
 		charsTableExtended = new string[]{
 			ResourceStrings.bqj(-1709365011), ResourceStrings.bqj(-1709365034), ResourceStrings.bqj(-1709365025), ResourceStrings.bqj(-1709365048),
 			ResourceStrings.bqj(-1709365071), ResourceStrings.bqj(-1709365062), ResourceStrings.bqj(-1709365085), ResourceStrings.bqj(-1709365076),

@@ -8,7 +8,7 @@ sealed class Code39Mod43Barcode : Code39Barcode2
 
 	public Code39Mod43Barcode()
 	{
-		bnn(false);
+		SetShowText(false);
 	}
 
 	/// <summary>
@@ -21,7 +21,7 @@ sealed class Code39Mod43Barcode : Code39Barcode2
 		{
 			throw new BarcodeException(BarcodeExceptionType.UndefinedTextToEncode);
 		}
-		else if (!BarcodeBase.bpd(GetContent(), _contentPattern))
+		else if (!BarcodeBase.IsMatchPattern(GetContent(), _contentPattern))
 		{
 			throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
 		}

@@ -51,7 +51,7 @@ sealed class CombinatorialBarcode : BarcodeBase
             throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
-        if (!bpd(Data(), "[0-9]{1,7}"))
+        if (!IsMatchPattern(Data(), "[0-9]{1,7}"))
         {
             throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
@@ -155,13 +155,13 @@ sealed class CombinatorialBarcode : BarcodeBase
         }
 
 
-        bok(widths, pattern.ToString());
+        AddPattern(widths, pattern.ToString());
 
-        if (bnk())
+        if (GetDisplayCode())
         {
             // The caption is zero padded to Dimension - 1 digits, e.g. value 42 with Dimension 5
             // shows as "0042".
-            bmx(Data().PadLeft(Dimension - 1, '0'));
+            SetResult(Data().PadLeft(Dimension - 1, '0'));
         }
     }
 

@@ -46,11 +46,11 @@ internal sealed class CompositeBarcode : BarcodeBase
         });
         string primary = parts[0];
         string secondary = (parts.Length > 1) ? parts[1] : string.Empty;
-        if (!BarcodeBase.bpd(primary, CompositeBarcode.primaryChars))
+        if (!BarcodeBase.IsMatchPattern(primary, CompositeBarcode.primaryChars))
         {
             throw new Neodynamic.SDK.Barcode.BarcodeException(11000);
         }
-        if (secondary.Length > 0 && !BarcodeBase.bpd(secondary, CompositeBarcode.secondaryChars))
+        if (secondary.Length > 0 && !BarcodeBase.IsMatchPattern(secondary, CompositeBarcode.secondaryChars))
         {
             throw new Neodynamic.SDK.Barcode.BarcodeException(11000);
         }
@@ -63,34 +63,34 @@ internal sealed class CompositeBarcode : BarcodeBase
             secondary = secondary.Replace(',', '\u001d');
             MicroPdf417Barcode stacked = new MicroPdf417Barcode();
             stacked.SetText(secondary);
-            stacked.bnd(this.GetWidth());
-            stacked.bnf(this.GetHeight() / this.GetWidth());
+            stacked.SetBarWidth(this.GetWidth());
+            stacked.SetBarRatio(this.GetHeight() / this.GetWidth());
             stacked.Encode();
-            List<BarRect> stackedBars = stacked.boh().dzr();
+            List<BarRect> stackedBars = stacked.GetRenderState().dzr();
             int count = stackedBars.Count;
             for (int i = 0; i < count; i++)
             {
                 BarRect bar = stackedBars[i];
-                // Stacked bars are shifted right by this.bnc(); the second and later bar values
+                // Stacked bars are shifted right by this.GetBarWidth(); the second and later bar values
                 // are kept.
-                stackedBars[i] = new BarRect(bar.due() + this.bnc(), bar.dug(), bar.dui(), bar.duk(), bar.dum());
+                stackedBars[i] = new BarRect(bar.due() + this.GetBarWidth(), bar.dug(), bar.dui(), bar.duk(), bar.dum());
             }
-            this.boh().dzr().AddRange(stackedBars);
-            int rows = (int)stacked.boi()[ResourceStrings.bqj(-1709359867)];
-            // Offset is stacked.bnc() times stacked.bne() times the row count, plus one this.bnc()
+            this.GetRenderState().dzr().AddRange(stackedBars);
+            int rows = (int)stacked.GetRenderInfo()[ResourceStrings.bqj(-1709359867)];
+            // Offset is stacked.GetBarWidth() times stacked.GetBarRatio() times the row count, plus one this.GetBarWidth()
             // as a gap. The linear bars are moved down by this amount.
-            offsetY = stacked.bnc() * stacked.bne() * rows + this.bnc();
+            offsetY = stacked.GetBarWidth() * stacked.GetBarRatio() * rows + this.GetBarWidth();
         }
         Code39Barcode2 linear = new Code39Barcode2();
         linear.SetText(primary);
-        linear.bnd(this.bnc());
-        linear.bnf(this.bne());
-        linear.bnb(this.bna());
-        linear.bnn(false);
+        linear.SetBarWidth(this.GetBarWidth());
+        linear.SetBarRatio(this.GetBarRatio());
+        linear.SetBarHeight(this.GetBarHeight());
+        linear.SetShowText(false);
         linear.Validate();
         if (offsetY > 0.0)
         {
-            List<BarRect> linearBars = linear.boh().dzr();
+            List<BarRect> linearBars = linear.GetRenderState().dzr();
             int count2 = linearBars.Count;
             for (int j = 0; j < count2; j++)
             {
@@ -98,27 +98,27 @@ internal sealed class CompositeBarcode : BarcodeBase
                 linearBars[j] = new BarRect(bar.due(), bar.dug() + offsetY, bar.dui(), bar.duk(), bar.dum());
             }
         }
-        this.boh().dzr().AddRange(linear.boh().dzr());
+        this.GetRenderState().dzr().AddRange(linear.GetRenderState().dzr());
         // Captured before the linear object is reused, since the second Validate replaces its
         // bars.
-        double linearEnd = linear.boh().dzs().dzf();
-        linear.bnx(0.0);
+        double linearEnd = linear.GetRenderState().dzs().dzf();
+        linear.SetCursorX(0.0);
         linear.SetText(ResourceStrings.bqj(-1709363911));
         double growth = 0.25;
-        // Height grows by 25%. The marks are raised by half the growth (12.5% of this.bna()), so
+        // Height grows by 25%. The marks are raised by half the growth (12.5% of this.GetBarHeight()), so
         // they overhang the linear bars equally above and below.
-        linear.bnb(linear.bna() * (1.0 + growth));
+        linear.SetBarHeight(linear.GetBarHeight() * (1.0 + growth));
         linear.Validate();
-        double gap = 10.0 * this.bnc();
-        List<BarRect> markBars = linear.boh().dzr();
+        double gap = 10.0 * this.GetBarWidth();
+        List<BarRect> markBars = linear.GetRenderState().dzr();
         // Bars 5 through 9 of the re-laid-out code are copied, so it must yield at least ten bars.
-        // They are placed 10 * this.bnc() after linearEnd, with bar 5 as the x origin.
+        // They are placed 10 * this.GetBarWidth() after linearEnd, with bar 5 as the x origin.
         for (int k = 5; k < 10; k++)
         {
             BarRect bar = markBars[k];
             double x = linearEnd + gap + bar.due() - markBars[5].due();
-            double y = bar.dug() + offsetY - this.bna() * growth / 2.0;
-            this.boh().dzr().Add(new BarRect(x, y, bar.dui(), bar.duk(), bar.dum()));
+            double y = bar.dug() + offsetY - this.GetBarHeight() * growth / 2.0;
+            this.GetRenderState().dzr().Add(new BarRect(x, y, bar.dui(), bar.duk(), bar.dum()));
         }
         this.OnLayoutComplete();
     }

@@ -74,10 +74,10 @@ internal sealed class DigitExpander : EanUpcBase
 		this.addOnCode = splitCode.Length > 1 ? splitCode[1] : string.Empty;
 
 
-		if (BarcodeBase.bpd(base.Data(), codePattern))
+		if (BarcodeBase.IsMatchPattern(base.Data(), codePattern))
 		{
 			// Lengths accepted here are 6 to 8, 11 and 12. Twelve digits must carry a valid check
-			// digit, 6 to 8 are checked later during expansion, and eleven call bnn(true).
+			// digit, 6 to 8 are checked later during expansion, and eleven call SetShowText(true).
 			if (base.Data().Length < 6 || base.Data().Length > 8)
 			{
 				if (!(base.Data().Length >= 11 && base.Data().Length <= 12))
@@ -92,7 +92,7 @@ internal sealed class DigitExpander : EanUpcBase
 			}
 			else
 			{
-				this.bnn(true);
+				this.SetShowText(true);
 			}
 		}
 		else
@@ -143,10 +143,10 @@ internal sealed class DigitExpander : EanUpcBase
 		int checkDigit;
 		BarCollection mainBars;
 		int j;
-		// With cdf() set, each digit's height is raised or lowered by one thirteenth of bnc(). For
-		// example, if bnc() is 13, the step is 1, and it is reset after every digit.
-		double heightStep = this.bnc() / 13d;
-		baseHeight = this.boe();
+		// With cdf() set, each digit's height is raised or lowered by one thirteenth of GetBarWidth(). For
+		// example, if GetBarWidth() is 13, the step is 1, and it is reset after every digit.
+		double heightStep = this.GetBarWidth() / 13d;
+		baseHeight = this.GetExtraSpacing();
 		fullCode = null;
 		checkDigit = 0;
 		// Builds the twelve-digit form. Eleven digits get a computed check digit, 6 to 8 digits
@@ -190,24 +190,24 @@ internal sealed class DigitExpander : EanUpcBase
 
 		// Passes eight characters: the leading digit, the six compressed digits and the check
 		// digit.
-		base.bmx(fullCode[0].ToString() + this.compressedCode + fullCode[11].ToString());
+		base.SetResult(fullCode[0].ToString() + this.compressedCode + fullCode[11].ToString());
 
-		if (this.bns())
+		if (this.GetExtendedGuardBars())
 		{
 
-			this.bot(true);
+			this.SetAltHeight(true);
 
 			//for left guard
-			this.bok(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
+			this.AddPattern(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
 
-			this.bot(false);
+			this.SetAltHeight(false);
 
-			this.boh().dzy(this.bnw());
+			this.GetRenderState().dzy(this.GetCursorX());
 		}
 		else
 		{
 			//for left guard
-			this.bok(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
+			this.AddPattern(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
 		}
 
 		string binCode = string.Empty;
@@ -228,11 +228,11 @@ internal sealed class DigitExpander : EanUpcBase
 			{
 				if (EanUpcBase.cdh(this.compressedCode[i]) && this.cdf())
 				{
-					this.bof(baseHeight + heightStep);
+					this.SetExtraSpacing(baseHeight + heightStep);
 				}
 				else if (EanUpcBase.cdi(this.compressedCode[i]) && this.cdf())
 				{
-					this.bof(baseHeight - heightStep);
+					this.SetExtraSpacing(baseHeight - heightStep);
 				}
 				pattern = (string)this.evenDigitPatterns[this.compressedCode[i]];
 			}
@@ -240,39 +240,39 @@ internal sealed class DigitExpander : EanUpcBase
 			{
 				if (EanUpcBase.cdh(this.compressedCode[i]) && this.cdf())
 				{
-					this.bof(baseHeight - heightStep);
+					this.SetExtraSpacing(baseHeight - heightStep);
 				}
 				else if (EanUpcBase.cdi(this.compressedCode[i]) && this.cdf())
 				{
-					this.bof(baseHeight + heightStep);
+					this.SetExtraSpacing(baseHeight + heightStep);
 				}
 				pattern = (string)this.oddDigitPatterns[this.compressedCode[i]];
 			}
-			this.bok(pattern, ResourceStrings.bqj(-1709362162));
+			this.AddPattern(pattern, ResourceStrings.bqj(-1709362162));
 
-			this.bof(baseHeight);
+			this.SetExtraSpacing(baseHeight);
 
 		}
-		if (this.bns())
+		if (this.GetExtendedGuardBars())
 		{
 
-			this.boh().eae(this.bnw());
+			this.GetRenderState().eae(this.GetCursorX());
 
-			this.bot(true);
+			this.SetAltHeight(true);
 
 			//for right guard
-			this.bok(ResourceStrings.bqj(-1709335344), ResourceStrings.bqj(-1709362175));
+			this.AddPattern(ResourceStrings.bqj(-1709335344), ResourceStrings.bqj(-1709362175));
 
-			this.bot(false);
+			this.SetAltHeight(false);
 
 		}
 		else
 		{
 			//for right guard
-			this.bok(ResourceStrings.bqj(-1709335344), ResourceStrings.bqj(-1709362175));
+			this.AddPattern(ResourceStrings.bqj(-1709335344), ResourceStrings.bqj(-1709362175));
 		}
 
-		this.boh().eag(this.bnw());
+		this.GetRenderState().eag(this.GetCursorX());
 
 		if (((int)this.ccv()) != 0)
 		{
@@ -293,14 +293,14 @@ internal sealed class DigitExpander : EanUpcBase
 					addOn = new Rss14Barcode2();
 					((Rss14Barcode2)addOn).Mode = 2;
 					addOn.SetText(this.addOnCode);
-					addOn.bnd(this.bnc());
-					addOn.bnf(this.bne());
+					addOn.SetBarWidth(this.GetBarWidth());
+					addOn.SetBarRatio(this.GetBarRatio());
 					addOn.Encode();
 
-					if (addOn.boi().Count > 0)
+					if (addOn.GetRenderInfo().Count > 0)
 					{
-						foreach (object key in addOn.boi().Keys)
-							this.boi().Add(key, addOn.boi()[key]);
+						foreach (object key in addOn.GetRenderInfo().Keys)
+							this.GetRenderInfo().Add(key, addOn.GetRenderInfo()[key]);
 					}
 
 				}
@@ -320,14 +320,14 @@ internal sealed class DigitExpander : EanUpcBase
 				addOn = new MicroPdf417Barcode();
 				((MicroPdf417Barcode)addOn).Columns = 2;
 				addOn.SetText(this.addOnCode);
-				addOn.bnd(this.bnc());
-				addOn.bnf(this.bne());
+				addOn.SetBarWidth(this.GetBarWidth());
+				addOn.SetBarRatio(this.GetBarRatio());
 				addOn.Encode();
 
-				if (addOn.boi().Count > 0)
+				if (addOn.GetRenderInfo().Count > 0)
 				{
-					foreach (object key in addOn.boi().Keys)
-						this.boi().Add(key, addOn.boi()[key]);
+					foreach (object key in addOn.GetRenderInfo().Keys)
+						this.GetRenderInfo().Add(key, addOn.GetRenderInfo()[key]);
 				}
 
 			}
@@ -335,39 +335,39 @@ internal sealed class DigitExpander : EanUpcBase
 			// The main bars are moved out, then the add-on bars and three separator rows go in
 			// first. The main bars are re-added shifted right by offsetX and down past the
 			// separators.
-			if (addOn.boh().dzr().Count > 0)
+			if (addOn.GetRenderState().dzr().Count > 0)
 			{
 
 				mainBars = new BarCollection();
 
 
-				mainBars.dzr().AddRange(this.boh().dzr());
-				this.boh().dzr().Clear();
+				mainBars.dzr().AddRange(this.GetRenderState().dzr());
+				this.GetRenderState().dzr().Clear();
 
 				BarRect temp;
-				SymbolSize sep = addOn.boh().dzs();
-				offsetX = sep.dzf() - this.boh().eaf() - bnc();
+				SymbolSize sep = addOn.GetRenderState().dzs();
+				offsetX = sep.dzf() - this.GetRenderState().eaf() - GetBarWidth();
 				sepY = sep.dzh();
 
-				this.boh().dzr().AddRange(addOn.boh().dzr());
+				this.GetRenderState().dzr().AddRange(addOn.GetRenderState().dzr());
 
 				//Separator guard
-				this.boh().dzr().Add(new BarRect(offsetX, sepY, bnc(), (bnc() * 2.0), true));
-				this.boh().dzr().Add(new BarRect(sep.dzf() - (bnc() * 2.0), sepY, bnc(), (bnc() * 2.0), true));
-				// Each separator row is bnc() * 2 tall, so after three rows the main symbol starts
-				// 6 * bnc() below sep.dzh().
-				sepY += (bnc() * 2.0);
+				this.GetRenderState().dzr().Add(new BarRect(offsetX, sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().dzr().Add(new BarRect(sep.dzf() - (GetBarWidth() * 2.0), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				// Each separator row is GetBarWidth() * 2 tall, so after three rows the main symbol starts
+				// 6 * GetBarWidth() below sep.dzh().
+				sepY += (GetBarWidth() * 2.0);
 
 				//Separator guard2
-				this.boh().dzr().Add(new BarRect(offsetX - bnc(), sepY, bnc(), (bnc() * 2.0), true));
-				this.boh().dzr().Add(new BarRect(sep.dzf() - bnc(), sepY, bnc(), (bnc() * 2.0), true));
-				sepY += (bnc() * 2.0);
+				this.GetRenderState().dzr().Add(new BarRect(offsetX - GetBarWidth(), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().dzr().Add(new BarRect(sep.dzf() - GetBarWidth(), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				sepY += (GetBarWidth() * 2.0);
 
 
 				//Separator guard3
-				this.boh().dzr().Add(new BarRect(offsetX, sepY, bnc(), (bnc() * 2.0), true));
-				this.boh().dzr().Add(new BarRect(sep.dzf() - (bnc() * 2.0), sepY, bnc(), (bnc() * 2.0), true));
-				sepY += (bnc() * 2.0);
+				this.GetRenderState().dzr().Add(new BarRect(offsetX, sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().dzr().Add(new BarRect(sep.dzf() - (GetBarWidth() * 2.0), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				sepY += (GetBarWidth() * 2.0);
 
 
 				for (j = 0; j < mainBars.dzr().Count; j++)
@@ -378,17 +378,17 @@ internal sealed class DigitExpander : EanUpcBase
 					mainBars.dzr()[j] = temp;
 				}
 
-				this.boh().dzr().AddRange(mainBars.dzr());
+				this.GetRenderState().dzr().AddRange(mainBars.dzr());
 
 				// These boundaries move only horizontally, matching the offsetX applied to the
 				// main bars.
-				this.boh().eac(this.boh().eab() + offsetX);
-				this.boh().eaa(this.boh().dzz() + offsetX);
-				this.boh().dzy(this.boh().dzx() + offsetX);
-				this.boh().eag(this.boh().eaf() + offsetX);
-				this.boh().eae(this.boh().ead() + offsetX);
-				this.boh().dzw(this.boh().dzv() + offsetX);
-				this.boh().dzu(this.boh().dzt() + offsetX);
+				this.GetRenderState().eac(this.GetRenderState().eab() + offsetX);
+				this.GetRenderState().eaa(this.GetRenderState().dzz() + offsetX);
+				this.GetRenderState().dzy(this.GetRenderState().dzx() + offsetX);
+				this.GetRenderState().eag(this.GetRenderState().eaf() + offsetX);
+				this.GetRenderState().eae(this.GetRenderState().ead() + offsetX);
+				this.GetRenderState().dzw(this.GetRenderState().dzv() + offsetX);
+				this.GetRenderState().dzu(this.GetRenderState().dzt() + offsetX);
 
 			}
 
@@ -615,7 +615,7 @@ internal sealed class SupplementBarcode : BarcodeBase
 	{
 		// The value is kept only in this field; Data() still returns the base value.
 		this.code = value;
-		if (!BarcodeBase.bpd(this.code, AddOnFormat))
+		if (!BarcodeBase.IsMatchPattern(this.code, AddOnFormat))
 		{
 			throw new BarcodeException(11000);
 		}
@@ -626,7 +626,7 @@ internal sealed class SupplementBarcode : BarcodeBase
 		base.Validate();
 		// The code must parse to 1 through 6, since labels holds six entries.
 		int index = int.Parse(this.code) - 1;
-		this.bok(this.labels[index], AddOnPrefix);
+		this.AddPattern(this.labels[index], AddOnPrefix);
 	}
 
 }

@@ -13,7 +13,7 @@ sealed class Gs1Code128Barcode : Code128Encoder
     public Gs1Code128Barcode()
         : base()
     {
-        this.bnn(true);
+        this.SetShowText(true);
 
         this.SetCodeSet(Code128.Auto);
     }
@@ -29,7 +29,7 @@ sealed class Gs1Code128Barcode : Code128Encoder
     public override void SetText(string value)
     {
         // Accepts the plain 12 digits (a 13th is the check digit) that RenderBars slices.
-        if (bpd(value, "^[0-9]{12,13}$"))
+        if (IsMatchPattern(value, "^[0-9]{12,13}$"))
         {
             rawValue = value;
             base.SetText(value);
@@ -52,7 +52,7 @@ sealed class Gs1Code128Barcode : Code128Encoder
         // characters for the substrings below.
         if (rawValue.Length == 12)
         {
-            int align = bpc(rawValue.Substring(2, 8));
+            int align = CalculateMod11Checksum(rawValue.Substring(2, 8));
             rawValue = rawValue.Substring(0, 10) + align.ToString() + rawValue.Substring(10, 2);
         }
 
@@ -62,10 +62,10 @@ sealed class Gs1Code128Barcode : Code128Encoder
 
         base.RenderBars();
 
-        if (this.bnk())
+        if (this.GetDisplayCode())
         {
             // The caption regroups the 13 characters as 2-2-3-3-3.
-            this.bmx(rawValue.Substring(0, 2) + "-" + rawValue.Substring(2, 2) + "-" + rawValue.Substring(4, 3) + "-" + rawValue.Substring(7, 3) + "-" + rawValue.Substring(10, 3));
+            this.SetResult(rawValue.Substring(0, 2) + "-" + rawValue.Substring(2, 2) + "-" + rawValue.Substring(4, 3) + "-" + rawValue.Substring(7, 3) + "-" + rawValue.Substring(10, 3));
         }
 
     }

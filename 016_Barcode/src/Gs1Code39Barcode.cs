@@ -37,7 +37,7 @@ sealed class Gs1Code39Barcode : Code128Encoder
 	{
 		mData = Code39Utility.AppendCheckCharacter(value, ResourceStrings.bqj(-1709363658));
 
-		if (BarcodeBase.bpd(mData, ResourceStrings.bqj(-1709375433)) || BarcodeBase.bpd(mData, ResourceStrings.bqj(-1709375479)) || BarcodeBase.bpd(mData, ResourceStrings.bqj(-1709374617)))
+		if (BarcodeBase.IsMatchPattern(mData, ResourceStrings.bqj(-1709375433)) || BarcodeBase.IsMatchPattern(mData, ResourceStrings.bqj(-1709375479)) || BarcodeBase.IsMatchPattern(mData, ResourceStrings.bqj(-1709374617)))
 		{
 			base.SetText(mData);
 		}
@@ -50,7 +50,7 @@ sealed class Gs1Code39Barcode : Code128Encoder
 
 	protected override void RenderBars()
 	{
-		bnn(true);
+		SetShowText(true);
 
 		StringBuilder sb = new StringBuilder();
 		sb.Append('+');
@@ -163,7 +163,7 @@ sealed class Gs1Code39Barcode : Code128Encoder
 
 		base.RenderBars();
 
-		if (bnk())
+		if (GetDisplayCode())
 		{
 			// Delimiters are added to the content only after bars are rendered, so they appear in
 			// the caption alone.
@@ -171,11 +171,11 @@ sealed class Gs1Code39Barcode : Code128Encoder
 
 			if (_autoFormat)
 			{
-				bmx(Code39Utility.ToHumanReadable(base.GetText()));
+				SetResult(Code39Utility.ToHumanReadable(base.GetText()));
 			}
 			else
 			{
-				bmx(base.GetText());
+				SetResult(base.GetText());
 			}
 
 		}

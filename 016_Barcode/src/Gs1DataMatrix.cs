@@ -41,13 +41,13 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                 // it is checked as 10 characters like the other forms.
                 if (s.Length == 8)
                 {
-                    j = BarcodeBase.bpa(ResourceStrings.bqj(-1709371034) + s);
+                    j = BarcodeBase.CalculateMod97Checksum(ResourceStrings.bqj(-1709371034) + s);
                     base.SetText(ResourceStrings.bqj(-1709348070) + s + j.ToString().PadLeft(2, '0'));
                     return;
                 }
                 else if (s.Length == 10)
                 {
-                    j = BarcodeBase.bpa(s);
+                    j = BarcodeBase.CalculateMod97Checksum(s);
                     base.SetText(ResourceStrings.bqj(-1709348091) + s + j.ToString().PadLeft(2, '0'));
                     return;
                 }
@@ -56,7 +56,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                     // Any other length is taken to end with its own two-digit check, which must
                     // equal the one computed over the first 10 characters; a mismatch throws
                     // 11000.
-                    j = BarcodeBase.bpa(s.Substring(0, 10));
+                    j = BarcodeBase.CalculateMod97Checksum(s.Substring(0, 10));
                     if (j.ToString().PadLeft(2, '0') == s.Substring(10))
                     {
                         base.SetText(ResourceStrings.bqj(-1709348091) + s);
@@ -106,17 +106,17 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
                 {
                     if (s.Length == 8)
                     {
-                        j = BarcodeBase.bpa(ResourceStrings.bqj(-1709371034) + s);
+                        j = BarcodeBase.CalculateMod97Checksum(ResourceStrings.bqj(-1709371034) + s);
                         base.SetText(base.GetText() + ch + ResourceStrings.bqj(-1709371034) + s + j.ToString().PadLeft(2, '0'));
                     }
                     else if (s.Length == 10)
                     {
-                        j = BarcodeBase.bpa(s);
+                        j = BarcodeBase.CalculateMod97Checksum(s);
                         base.SetText(base.GetText() + ch + s + j.ToString().PadLeft(2, '0'));
                     }
                     else
                     {
-                        j = BarcodeBase.bpa(s.Substring(0, 10));
+                        j = BarcodeBase.CalculateMod97Checksum(s.Substring(0, 10));
                         if (j.ToString().PadLeft(2, '0') == s.Substring(10))
                         {
                             base.SetText(base.GetText() + ch + s);
@@ -292,7 +292,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
         base.Validate();
 
 
-        DataMatrixFormat dmf = (DataMatrixFormat)boi()[ResourceStrings.bqj(-1709368932)];
+        DataMatrixFormat dmf = (DataMatrixFormat)GetRenderInfo()[ResourceStrings.bqj(-1709368932)];
 
         // Formats 18 to 31 are rejected for this symbol, and only after the base class has set the
         // format.

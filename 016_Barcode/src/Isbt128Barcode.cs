@@ -112,7 +112,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 				}
 				else
 				{
-					mCount = BarcodeBase.bos(Isbt128Tables.aky, text3.Substring(mCount - 1, 2));
+					mCount = BarcodeBase.IndexOf(Isbt128Tables.aky, text3.Substring(mCount - 1, 2));
 					if (mCount < 1)
 					{
 						throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
@@ -120,7 +120,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 					tex = item4.ToString().Substring(1);
 				}
 
-				if (!BarcodeBase.bpd(tex, Isbt128Tables.akz[mCount]))
+				if (!BarcodeBase.IsMatchPattern(tex, Isbt128Tables.akz[mCount]))
 				{
 					throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
 				}
@@ -131,7 +131,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 		}
 		else
 		{
-			if (BarcodeBase.bpd(num2, Isbt128Tables.akz[(int)_dataStructure]))
+			if (BarcodeBase.IsMatchPattern(num2, Isbt128Tables.akz[(int)_dataStructure]))
 			{
 				_displayText = num2;
 				base.SetText(num2);
@@ -177,24 +177,24 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 
 		base.Validate();
 
-		if (bnk())
+		if (GetDisplayCode())
 		{
 			if (num == 0)
 			{
 				var s = _displayText + _checkDigits;
 				// Structure 0 splits the text plus check digits at 5, 2, 6, 2 and 1 characters, so
 				// that combined text must be at least 16 characters long.
-				bmx(string.Format(ResourceStrings.bqj(-1709344658), new string[] { s.Substring(0, 5), s.Substring(5, 2), s.Substring(7, 6), s.Substring(13, 2), s.Substring(15, 1) }));
+				SetResult(string.Format(ResourceStrings.bqj(-1709344658), new string[] { s.Substring(0, 5), s.Substring(5, 2), s.Substring(7, 6), s.Substring(13, 2), s.Substring(15, 1) }));
 			}
 			else
 			{
 				if (Isbt128Tables.akx[num])
 				{
-					bmx(string.Format(ResourceStrings.bqj(-1709344695), new string[] { _displayText, _checkDigits }));
+					SetResult(string.Format(ResourceStrings.bqj(-1709344695), new string[] { _displayText, _checkDigits }));
 				}
 				else
 				{
-					bmx(string.Format(ResourceStrings.bqj(-1709344668), _displayText + _checkDigits));
+					SetResult(string.Format(ResourceStrings.bqj(-1709344668), _displayText + _checkDigits));
 				}
 			}
 		}

@@ -44,7 +44,7 @@ class MappedDigitBarcode : BarcodeBase
         }
 
         // Up to nine digits are accepted; each must have an entry in DigitMap.
-        if (!bpd(Data(), "[0-9]{1,9}"))
+        if (!IsMatchPattern(Data(), "[0-9]{1,9}"))
         {
             throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
@@ -94,15 +94,15 @@ class MappedDigitBarcode : BarcodeBase
         int i;
 
         //Start Guard
-        bol("8");
+        AddPostnetBars("8");
         for (i = 0; i < Data().Length; i++)
         {
             string digitPattern = (string)this.DigitMap[Data()[i]];
-            bol(digitPattern);
+            AddPostnetBars(digitPattern);
         }
 
         //Checksum
-        if (this.bnm())
+        if (this.GetShowText())
         {
             try
             {
@@ -110,8 +110,8 @@ class MappedDigitBarcode : BarcodeBase
                 // char matching a DigitMap key.
                 char checkChar = char.Parse(ComputeCheckDigit().ToString(CultureInfo.InvariantCulture));
                 string digitPattern = (string)this.DigitMap[checkChar];
-                bol(digitPattern);
-                this.bmz(checkChar);
+                AddPostnetBars(digitPattern);
+                this.SetTag(checkChar);
             }
             catch
             {
@@ -119,20 +119,20 @@ class MappedDigitBarcode : BarcodeBase
             }
         }
         //End Guard
-        bol("8");
+        AddPostnetBars("8");
 
         //Caption
-        if (this.bnk())
+        if (this.GetDisplayCode())
         {
             // The check digit appears in the caption only when it was generated and is also set to
             // be shown.
-            if (this.bnm() && this.bni())
+            if (this.GetShowText() && this.GetDisplayChecksum())
             {
-                this.bmx(Data() + this.bmy().ToString());
+                this.SetResult(Data() + this.GetTag().ToString());
             }
             else
             {
-                bmx(Data());
+                SetResult(Data());
             }
         }
 

@@ -63,8 +63,8 @@ internal sealed class Pdf417FixedBarcode : Pdf417Barcode
 
         ColumnCount = dataColumns;
         RowCount = result.cax;
-        boi().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
-        boi().Add(ResourceStrings.bqj(-1709359867), RowCount);
+        GetRenderInfo().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
+        GetRenderInfo().Add(ResourceStrings.bqj(-1709359867), RowCount);
 
         // 928 codewords is the most one symbol can hold; larger grids report failure instead of
         // padding.
@@ -141,8 +141,8 @@ internal sealed class MicroPdf417Barcode : MicroPdf417Base
 
             ColumnCount = MicroPdf417Base.VersionTable[versionIndex][0];
             RowCount = MicroPdf417Base.VersionTable[versionIndex][1];
-            boi().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
-            boi().Add(ResourceStrings.bqj(-1709359867), RowCount);
+            GetRenderInfo().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
+            GetRenderInfo().Add(ResourceStrings.bqj(-1709359867), RowCount);
 
             int padding = MicroPdf417Base.VersionTable[versionIndex][4] - dataCount;
             if (padding > 0)
@@ -306,13 +306,13 @@ internal class MicroPdf417Base : Pdf417Barcode
             {
                 throw new BarcodeException(15000);
             }
-            boi().Add(ResourceStrings.bqj(-1709345083), Version);
+            GetRenderInfo().Add(ResourceStrings.bqj(-1709345083), Version);
 
             versionIndex = (int)Version - 1;
             ColumnCount = VersionTable[versionIndex][0];
             RowCount = VersionTable[versionIndex][1];
-            boi().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
-            boi().Add(ResourceStrings.bqj(-1709359867), RowCount);
+            GetRenderInfo().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
+            GetRenderInfo().Add(ResourceStrings.bqj(-1709359867), RowCount);
 
             padding = VersionTable[versionIndex][4] - dataCount;
             if (padding > 0)
@@ -345,7 +345,7 @@ internal class MicroPdf417Base : Pdf417Barcode
     protected override void BuildLayout()
     {
         CurrentPosition = 0d;
-        bnb(bnc() * bne());
+        SetBarHeight(GetBarWidth() * GetBarRatio());
 
         if (!EncodeCodewords()) throw new BarcodeException(16000);
 
@@ -363,29 +363,29 @@ internal class MicroPdf417Base : Pdf417Barcode
         int pattern = 0;
         for (row = 1; row <= RowCount; row++)
         {
-            bnx(0d);
+            SetCursorX(0d);
 
             pattern = RowStartCodewords[leftAddress];
-            bok(pattern.ToString(), ResourceStrings.bqj(-1709359626), bna(), CurrentPosition);
+            AddPattern(pattern.ToString(), ResourceStrings.bqj(-1709359626), GetBarHeight(), CurrentPosition);
 
             for (column = 0; column < ColumnCount; column++)
             {
-                bok(Pdf417Barcode.CodewordTable[cluster][(int)Codewords[codewordIndex]].ToString(), ResourceStrings.bqj(-1709359645), bna(), CurrentPosition);
+                AddPattern(Pdf417Barcode.CodewordTable[cluster][(int)Codewords[codewordIndex]].ToString(), ResourceStrings.bqj(-1709359645), GetBarHeight(), CurrentPosition);
                 codewordIndex++;
 
                 // A center row indicator is drawn after the first column in 3-column symbols and
                 // after the second column in 4-column symbols.
                 if (ColumnCount == 3 && column == 0 || ColumnCount == 4 && column == 1)
                 {
-                    bok(RowIndicatorCodewords[centerAddress].ToString(), ResourceStrings.bqj(-1709359626), bna(), CurrentPosition);
+                    AddPattern(RowIndicatorCodewords[centerAddress].ToString(), ResourceStrings.bqj(-1709359626), GetBarHeight(), CurrentPosition);
                 }
             }
 
             pattern = RowStartCodewords[rightAddress];
-            bok(pattern.ToString(), ResourceStrings.bqj(-1709359626), bna(), CurrentPosition);
-            bok(ResourceStrings.bqj(-1709359662), ResourceStrings.bqj(-1709359654), bna(), CurrentPosition);
+            AddPattern(pattern.ToString(), ResourceStrings.bqj(-1709359626), GetBarHeight(), CurrentPosition);
+            AddPattern(ResourceStrings.bqj(-1709359662), ResourceStrings.bqj(-1709359654), GetBarHeight(), CurrentPosition);
 
-            CurrentPosition += bna();
+            CurrentPosition += GetBarHeight();
 
             leftAddress++;
             centerAddress++;

@@ -3,15 +3,15 @@ internal sealed class NumberWordWriter : DigitPatternBarcode
 {
     protected override void RenderDigits()
     {
-        bok(ResourceStrings.bqj(-1709361910), ResourceStrings.bqj(-1709361806));
-        bok(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
+        AddPattern(ResourceStrings.bqj(-1709361910), ResourceStrings.bqj(-1709361806));
+        AddPattern(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
         for (int i = 0; i < Data().Length; i++)
         {
             // A character with no entry in DigitPatterns gives a null pattern.
-            bok((string)DigitPatterns[Data()[i]], ResourceStrings.bqj(-1709361806));
-            bok(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
+            AddPattern((string)DigitPatterns[Data()[i]], ResourceStrings.bqj(-1709361806));
+            AddPattern(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
         }
-        if (bnm())
+        if (GetShowText())
         {
             try
             {
@@ -19,25 +19,25 @@ internal sealed class NumberWordWriter : DigitPatternBarcode
                 // check digit is between 0 and 9.
                 char c = System.Char.Parse(ComputeCheckDigit().ToString(
                             System.Globalization.CultureInfo.InvariantCulture));
-                bok((string)DigitPatterns[c], ResourceStrings.bqj(-1709361806));
-                bok(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
-                // Hands the check digit to bmz after its pattern has been drawn.
-                bmz(c);
+                AddPattern((string)DigitPatterns[c], ResourceStrings.bqj(-1709361806));
+                AddPattern(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
+                // Hands the check digit to SetTag after its pattern has been drawn.
+                SetTag(c);
             }
             catch (System.Exception ex)
             {
                 throw ex;
             }
         }
-        bok(ResourceStrings.bqj(-1709361910), ResourceStrings.bqj(-1709361806));
-        // The check digit is added to the text only when both bnm and bni are set. Otherwise the
+        AddPattern(ResourceStrings.bqj(-1709361910), ResourceStrings.bqj(-1709361806));
+        // The check digit is added to the text only when both GetShowText and GetDisplayChecksum are set. Otherwise the
         // text is Data() alone.
-        if (bnk())
+        if (GetDisplayCode())
         {
-            if (bnm() && bni())
-                bmx(Data() + bmy().ToString());
+            if (GetShowText() && GetDisplayChecksum())
+                SetResult(Data() + GetTag().ToString());
             else
-                bmx(Data());
+                SetResult(Data());
         }
     }
 }

@@ -160,12 +160,12 @@ internal sealed class Rss14Barcode2 : MicroPdf417Base
 
     protected override bool EncodeCodewords()
     {
-        if (nd() != null && nd().Length > 0)
+        if (GetText() != null && GetText().Length > 0)
         {
             Codewords = new ArrayList();
 
             string PDF417E;
-            PDF417E = BinaryEncoder.cag(AddOnValidator.ara(nd()), 1, Mode).cav;
+            PDF417E = BinaryEncoder.cag(AddOnValidator.ara(GetText()), 1, Mode).cav;
             Codewords.AddRange(Get_DataWords(PDF417E));
 
             int Length = Codewords.Count;
@@ -189,8 +189,8 @@ internal sealed class Rss14Barcode2 : MicroPdf417Base
 
             ColumnCount = _DefEncs[index][0];
             RowCount = _DefEncs[index][1];
-            boi().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
-            boi().Add(ResourceStrings.bqj(-1709359867), RowCount);
+            GetRenderInfo().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
+            GetRenderInfo().Add(ResourceStrings.bqj(-1709359867), RowCount);
 
             int ECOffset = _DefEncs[index][3];
             // The data is copied before the error-correction words are appended, so they are
@@ -215,7 +215,7 @@ internal sealed class Rss14Barcode2 : MicroPdf417Base
 
         CurrentPosition = 0d;
 
-        bnb(bnc() * bne());
+        SetBarHeight(GetBarWidth() * GetBarRatio());
 
 
         if (!EncodeCodewords())
@@ -237,36 +237,36 @@ internal sealed class Rss14Barcode2 : MicroPdf417Base
         // end pattern and a stop. The 3-column form has no left start pattern.
         for (int i = 1; i <= RowCount; i++)
         {
-            bnx(0d);
+            SetCursorX(0d);
             
             //Start of a Row of barcode
             chWidth = MicroPdf417Base.RowStartCodewords[cl1];
 
             if (ColumnCount != 3)
             {
-                bok(chWidth.ToString(), ResourceStrings.bqj(-1709359626), bna(), CurrentPosition);
+                AddPattern(chWidth.ToString(), ResourceStrings.bqj(-1709359626), GetBarHeight(), CurrentPosition);
             }
 
             
 
             for (int j = 0; j < ColumnCount; j++)
             {
-                bok(Pdf417Barcode.CodewordTable[cl4][(int)Codewords[AllDataCounter]].ToString(), ResourceStrings.bqj(-1709359645), bna(), CurrentPosition);
+                AddPattern(Pdf417Barcode.CodewordTable[cl4][(int)Codewords[AllDataCounter]].ToString(), ResourceStrings.bqj(-1709359645), GetBarHeight(), CurrentPosition);
                 AllDataCounter++;
 
                 if ((ColumnCount == 3 && j == 0) ||
                     (ColumnCount == 4 && j == 1))
                 {
-                    bok(MicroPdf417Base.RowIndicatorCodewords[cl2].ToString(), ResourceStrings.bqj(-1709359626), bna(), CurrentPosition);
+                    AddPattern(MicroPdf417Base.RowIndicatorCodewords[cl2].ToString(), ResourceStrings.bqj(-1709359626), GetBarHeight(), CurrentPosition);
                 }
             }
 
             //End of a row of barcode
             chWidth = MicroPdf417Base.RowStartCodewords[cl3];
-            bok(chWidth.ToString(), ResourceStrings.bqj(-1709359626), bna(), CurrentPosition);
-            bok(ResourceStrings.bqj(-1709359662), ResourceStrings.bqj(-1709359654), bna(), CurrentPosition);
+            AddPattern(chWidth.ToString(), ResourceStrings.bqj(-1709359626), GetBarHeight(), CurrentPosition);
+            AddPattern(ResourceStrings.bqj(-1709359662), ResourceStrings.bqj(-1709359654), GetBarHeight(), CurrentPosition);
 
-            CurrentPosition += bna();
+            CurrentPosition += GetBarHeight();
 
             // Pattern indexes go up by one per row and wrap 52 to 1; the cluster index cycles 0,
             // 1, 2.

@@ -10,7 +10,7 @@ sealed class SpacedChecksumBarcode : Code128Encoder
 
 	public SpacedChecksumBarcode()
 	{
-		bnn(true);
+		SetShowText(true);
 		SetCodeSet(Code128.Auto);
 	}
 
@@ -33,7 +33,7 @@ sealed class SpacedChecksumBarcode : Code128Encoder
 		{
 			throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
 		}
-		else if (BarcodeBase.bpd(value.Substring(1), ResourceStrings.bqj(-1709368977)))
+		else if (BarcodeBase.IsMatchPattern(value.Substring(1), ResourceStrings.bqj(-1709368977)))
 		{
 			_data = value;
 			base.SetText(value);
@@ -54,7 +54,7 @@ sealed class SpacedChecksumBarcode : Code128Encoder
 	{
 		base.RenderBars();
 
-		if (bnk())
+		if (GetDisplayCode())
 		{
 
 			int num2;
@@ -114,7 +114,7 @@ sealed class SpacedChecksumBarcode : Code128Encoder
 
 			builder.Append(chart[(int)num3]);
 
-			bmx(builder.ToString());
+			SetResult(builder.ToString());
 
 		}
 

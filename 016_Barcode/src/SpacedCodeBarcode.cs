@@ -11,7 +11,7 @@ internal sealed partial class SpacedCodeBarcode : BarcodeBase
 
     public SpacedCodeBarcode()
     {
-        bnn(true);
+        SetShowText(true);
     }
 
     static string _BarStyle = ResourceStrings.bqj(-1709359645);
@@ -19,14 +19,14 @@ internal sealed partial class SpacedCodeBarcode : BarcodeBase
     
     internal override void Validate()
     {
-        if (nd() == null || nd().Length == 0)
+        if (GetText() == null || GetText().Length == 0)
 	        throw new BarcodeException(10000);
 
-        if (!BarcodeBase.bpd(nd(), _PatternData))
+        if (!BarcodeBase.IsMatchPattern(GetText(), _PatternData))
 	        throw new BarcodeException(11000);
 
         // Only data up to 65 characters is accepted; longer data throws 10000.
-        if (nd().Length > 65)
+        if (GetText().Length > 65)
             throw new BarcodeException(10000);
 
         base.Validate();

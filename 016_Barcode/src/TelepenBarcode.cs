@@ -122,9 +122,9 @@ sealed class TelepenBarcode : BarcodeBase
 
 				for (int j = 0; j < b.Length; j++)
 				{
-					boj(
+					AddBar(
 						b[j] == '1',
-						bnc()
+						GetBarWidth()
 					);
 				}
 
@@ -132,9 +132,9 @@ sealed class TelepenBarcode : BarcodeBase
 
 		}
 
-		if (bnk())
+		if (GetDisplayCode())
 		{
-			bmx(GetContent());
+			SetResult(GetContent());
 		}
 
 	}
@@ -172,7 +172,7 @@ sealed class TelepenBarcode : BarcodeBase
 
 		}
 
-		if (bnm())
+		if (GetShowText())
 		{
 			byte checkSume = CalculateCheckSume(_data);
 

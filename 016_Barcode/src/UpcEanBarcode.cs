@@ -55,7 +55,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
         {
             // Linked mode stores the value as given, with no check character added, once it
             // matches the pattern; any other value fails with error 11000.
-            if (BarcodeBase.bpd(value, ResourceStrings.bqj(-1709374587)))
+            if (BarcodeBase.IsMatchPattern(value, ResourceStrings.bqj(-1709374587)))
             {
                 encodedData = value;
                 base.SetText(value);
@@ -67,7 +67,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
         // Stand-alone mode appends a check character first, so the three pattern tests below run
         // on the value that includes it, not on the raw input.
         encodedData = Code39Utility.AppendCheckCharacter(value, ResourceStrings.bqj(-1709363658));
-        if (BarcodeBase.bpd(encodedData, ResourceStrings.bqj(-1709375433)) || BarcodeBase.bpd(encodedData, ResourceStrings.bqj(-1709375479)) || BarcodeBase.bpd(encodedData, ResourceStrings.bqj(-1709374617)))
+        if (BarcodeBase.IsMatchPattern(encodedData, ResourceStrings.bqj(-1709375433)) || BarcodeBase.IsMatchPattern(encodedData, ResourceStrings.bqj(-1709375479)) || BarcodeBase.IsMatchPattern(encodedData, ResourceStrings.bqj(-1709374617)))
         {
             base.SetText(encodedData);
             return;
@@ -216,7 +216,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
         base.SetText(builder.ToString());
         base.Validate();
 
-        if (bnk())
+        if (GetDisplayCode())
         {
             if (!GetLinkedMode())
             {
@@ -231,10 +231,10 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
 
             if (showText)
             {
-                bmx(Code39Utility.ToHumanReadable(base.GetText()));
+                SetResult(Code39Utility.ToHumanReadable(base.GetText()));
                 return;
             }
-            bmx(base.GetText());
+            SetResult(base.GetText());
         }
     }
 }
@@ -277,7 +277,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
         base.SetText(parts[0]);
         compositeData = parts.Length > 1 ? parts[1] : string.Empty;
 
-        if (BarcodeBase.bpd(GetText(), DataPattern))
+        if (BarcodeBase.IsMatchPattern(GetText(), DataPattern))
         {
             // Accepted lengths are 6, 11 and 12; 11 digits get a computed check digit in DrawBars,
             // 6 digits are expanded there, and 12 must carry a correct check digit.
@@ -288,7 +288,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
 
             if (GetText().Length == 11)
             {
-                bnn(true);
+                SetShowText(true);
             }
             else if (GetText().Length != 6 && !HasValidCheckDigit(GetText()))
             {
@@ -348,9 +348,9 @@ internal sealed class UpcEanBarcode : EanUpcBase
         int barIndex;
         // One thirteenth of the module size; digits of the two groups tested below get taller or
         // shorter bars by this amount.
-        double heightOffset = bnc() / 13d;
+        double heightOffset = GetBarWidth() / 13d;
 
-        barHeight = boe();
+        barHeight = GetExtraSpacing();
 
         if (GetText().Length == 11)
         {
@@ -363,14 +363,14 @@ internal sealed class UpcEanBarcode : EanUpcBase
             SetText(DigitExpander.ExpandToFullCode(GetText()));
         }
 
-        if (bns())
+        if (GetExtendedGuardBars())
         {
-            bot(true);
-            bok(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
+            SetAltHeight(true);
+            AddPattern(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
         }
         else
         {
-            bok(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
+            AddPattern(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
         }
 
         string pattern = string.Empty;
@@ -382,88 +382,88 @@ internal sealed class UpcEanBarcode : EanUpcBase
                 // does the reverse.
                 if (EanUpcBase.cdh(GetText()[i]) && cdf())
                 {
-                    bof(barHeight - heightOffset);
+                    SetExtraSpacing(barHeight - heightOffset);
                 }
                 else if (EanUpcBase.cdi(GetText()[i]) && cdf())
                 {
-                    bof(barHeight + heightOffset);
+                    SetExtraSpacing(barHeight + heightOffset);
                 }
                 pattern = (string)leftPatterns[GetText()[i]];
-                bok(pattern, ResourceStrings.bqj(-1709362162));
-                if (i == 0 && bns())
+                AddPattern(pattern, ResourceStrings.bqj(-1709362162));
+                if (i == 0 && GetExtendedGuardBars())
                 {
-                    bot(false);
-                    boh().dzy(bnw());
+                    SetAltHeight(false);
+                    GetRenderState().dzy(GetCursorX());
                 }
             }
             else
             {
                 if (EanUpcBase.cdh(GetText()[i]) && cdf())
                 {
-                    bof(barHeight + heightOffset);
+                    SetExtraSpacing(barHeight + heightOffset);
                 }
                 else if (EanUpcBase.cdi(GetText()[i]) && cdf())
                 {
-                    bof(barHeight - heightOffset);
+                    SetExtraSpacing(barHeight - heightOffset);
                 }
                 pattern = (string)rightPatterns[GetText()[i]];
-                if (i == 11 && bns())
+                if (i == 11 && GetExtendedGuardBars())
                 {
-                    boh().eae(bnw());
-                    bot(true);
+                    GetRenderState().eae(GetCursorX());
+                    SetAltHeight(true);
                 }
-                bok(pattern, ResourceStrings.bqj(-1709368851));
+                AddPattern(pattern, ResourceStrings.bqj(-1709368851));
             }
 
             // The height is restored after every digit so that an adjusted height never carries
             // into the next pattern.
-            bof(barHeight);
+            SetExtraSpacing(barHeight);
 
             // The center guard goes after the sixth digit (index 5), between the left and right
             // halves.
             if (i == 5)
             {
-                if (bns())
+                if (GetExtendedGuardBars())
                 {
-                    boh().eaa(bnw());
-                    bot(true);
-                    bok(ResourceStrings.bqj(-1709367694), ResourceStrings.bqj(-1709367682));
-                    bot(false);
-                    boh().eac(bnw());
+                    GetRenderState().eaa(GetCursorX());
+                    SetAltHeight(true);
+                    AddPattern(ResourceStrings.bqj(-1709367694), ResourceStrings.bqj(-1709367682));
+                    SetAltHeight(false);
+                    GetRenderState().eac(GetCursorX());
                 }
                 else
                 {
-                    bok(ResourceStrings.bqj(-1709367694), ResourceStrings.bqj(-1709367682));
+                    AddPattern(ResourceStrings.bqj(-1709367694), ResourceStrings.bqj(-1709367682));
                 }
             }
         }
 
-        if (bns())
+        if (GetExtendedGuardBars())
         {
-            bok(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
-            bot(false);
+            AddPattern(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
+            SetAltHeight(false);
         }
         else
         {
-            bok(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
+            AddPattern(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
         }
 
-        boh().eag(bnw());
+        GetRenderState().eag(GetCursorX());
 
         if ((int)ccv() != 0)
         {
             cdm(cdb());
         }
 
-        if (bnk())
+        if (GetDisplayCode())
         {
-            if (bnm() && bni())
+            if (GetShowText() && GetDisplayChecksum())
             {
-                bmx(bmy() != null ? GetText() + bmy().ToString() : GetText());
+                SetResult(GetTag() != null ? GetText() + GetTag().ToString() : GetText());
             }
             else
             {
-                bmx(GetText());
+                SetResult(GetText());
             }
         }
 
@@ -480,16 +480,16 @@ internal sealed class UpcEanBarcode : EanUpcBase
                     composite = new Rss14Barcode2();
                     ((Rss14Barcode2)composite).Mode = 4;
                     composite.SetText(compositeData);
-                    composite.bnd(bnc());
-                    composite.bnf(bne());
+                    composite.SetBarWidth(GetBarWidth());
+                    composite.SetBarRatio(GetBarRatio());
                     composite.Validate();
-                    if (composite.boi().Count > 0)
+                    if (composite.GetRenderInfo().Count > 0)
                     {
-                        foreach (object key in composite.boi().Keys)
+                        foreach (object key in composite.GetRenderInfo().Keys)
                         {
                             // Hashtable.Add throws on a duplicate key, so the add-on must not
                             // report a key this barcode already holds.
-                            boi().Add(key, composite.boi()[key]);
+                            GetRenderInfo().Add(key, composite.GetRenderInfo()[key]);
                         }
                     }
                 }
@@ -504,49 +504,49 @@ internal sealed class UpcEanBarcode : EanUpcBase
                 composite = new MicroPdf417Barcode();
                 ((MicroPdf417Barcode)composite).Columns = 4;
                 composite.SetText(compositeData);
-                composite.bnd(bnc());
-                composite.bnf(bne());
+                composite.SetBarWidth(GetBarWidth());
+                composite.SetBarRatio(GetBarRatio());
                 composite.Validate();
-                if (composite.boi().Count > 0)
+                if (composite.GetRenderInfo().Count > 0)
                 {
-                    foreach (object key in composite.boi().Keys)
+                    foreach (object key in composite.GetRenderInfo().Keys)
                     {
-                        boi().Add(key, composite.boi()[key]);
+                        GetRenderInfo().Add(key, composite.GetRenderInfo()[key]);
                     }
                 }
             }
 
             // composite is non-null here because mode 1 either succeeds or moves to mode 2; a mode
             // above 2 leaves it null and this line throws.
-            if (composite.boh().dzr().Count > 0)
+            if (composite.GetRenderState().dzr().Count > 0)
             {
                 // The linear bars are set aside and the list cleared so the 2D bars come first,
                 // followed by the linear bars shifted under them.
                 linearBars = new BarCollection();
-                linearBars.dzr().AddRange(boh().dzr());
-                boh().dzr().Clear();
+                linearBars.dzr().AddRange(GetRenderState().dzr());
+                GetRenderState().dzr().Clear();
 
                 BarRect bar;
-                SymbolSize compositeSize = composite.boh().dzs();
+                SymbolSize compositeSize = composite.GetRenderState().dzs();
                 // x lines the linear symbol's right edge, less one module, up with the composite's
                 // right edge.
-                x = compositeSize.dzf() - boh().eaf() - bnc();
+                x = compositeSize.dzf() - GetRenderState().eaf() - GetBarWidth();
                 y = compositeSize.dzh();
 
-                boh().dzr().AddRange(composite.boh().dzr());
+                GetRenderState().dzr().AddRange(composite.GetRenderState().dzr());
 
                 // Three pairs of one-module-wide, two-module-tall bars in a stagger form a
                 // separator between the 2D part and the linear part; y moves down by two modules
                 // per pair.
-                boh().dzr().Add(new BarRect(x, y, bnc(), 2d * bnc(), true));
-                boh().dzr().Add(new BarRect(compositeSize.dzf() - bnc() * 2d, y, bnc(), 2d * bnc(), true));
-                y += bnc() * 2d;
-                boh().dzr().Add(new BarRect(x - bnc(), y, bnc(), 2d * bnc(), true));
-                boh().dzr().Add(new BarRect(compositeSize.dzf() - bnc(), y, bnc(), 2d * bnc(), true));
-                y += bnc() * 2d;
-                boh().dzr().Add(new BarRect(x, y, bnc(), 2d * bnc(), true));
-                boh().dzr().Add(new BarRect(compositeSize.dzf() - bnc() * 2d, y, bnc(), 2d * bnc(), true));
-                y += bnc() * 2d;
+                GetRenderState().dzr().Add(new BarRect(x, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().dzr().Add(new BarRect(compositeSize.dzf() - GetBarWidth() * 2d, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                y += GetBarWidth() * 2d;
+                GetRenderState().dzr().Add(new BarRect(x - GetBarWidth(), y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().dzr().Add(new BarRect(compositeSize.dzf() - GetBarWidth(), y, GetBarWidth(), 2d * GetBarWidth(), true));
+                y += GetBarWidth() * 2d;
+                GetRenderState().dzr().Add(new BarRect(x, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().dzr().Add(new BarRect(compositeSize.dzf() - GetBarWidth() * 2d, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                y += GetBarWidth() * 2d;
 
                 for (barIndex = 0; barIndex < linearBars.dzr().Count; barIndex++)
                 {
@@ -556,9 +556,9 @@ internal sealed class UpcEanBarcode : EanUpcBase
                     linearBars.dzr()[barIndex] = bar;
                 }
 
-                boh().dzr().AddRange(linearBars.dzr());
+                GetRenderState().dzr().AddRange(linearBars.dzr());
 
-                BarCollection bars = boh();
+                BarCollection bars = GetRenderState();
                 // Each stored position of the linear symbol is moved right by the same x as its
                 // bars, so the text and guard positions stay aligned.
                 bars.eac(bars.eab() + x);
@@ -576,7 +576,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
     {
         leftPatterns = new Hashtable();
         // Both tables use identical patterns; the left and right halves differ only by the style
-        // passed to bok.
+        // passed to AddPattern.
         leftPatterns.Add('0', ResourceStrings.bqj(-1709361288));
         leftPatterns.Add('1', ResourceStrings.bqj(-1709361309));
         leftPatterns.Add('2', ResourceStrings.bqj(-1709361298));
@@ -624,7 +624,7 @@ internal sealed class PatternBarcode : BarcodeBase
     /// </summary>
     public PatternBarcode()
     {
-        bnl(false);
+        SetDisplayCode(false);
     }
 
     internal static string ValidationPattern = ResourceStrings.bqj(-1709345967);
@@ -691,7 +691,7 @@ internal sealed class PatternBarcode : BarcodeBase
         double x = 0d;
         double barWidth = 0d;
         // A height of zero or less falls back to 0.117.
-        double barHeight = bna() > 0d ? bna() : 0.117;
+        double barHeight = GetBarHeight() > 0d ? GetBarHeight() : 0.117;
 
         count = GetText().Length;
 
@@ -740,7 +740,7 @@ internal sealed class PatternBarcode : BarcodeBase
             // Widths of zero or less (also when no array was given) fall back to 0.091; a space of
             // exactly 0 falls back to 0.125, while negative spaces are kept.
             barWidth = widths[i] > 0d ? widths[i] : 0.091;
-            boh().dzr().Add(new BarRect(x, 0d, barWidth, barHeight));
+            GetRenderState().dzr().Add(new BarRect(x, 0d, barWidth, barHeight));
             x += spaces[i] != 0d ? spaces[i] : 0.125;
         }
     }

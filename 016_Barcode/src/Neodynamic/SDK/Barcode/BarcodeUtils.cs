@@ -56,7 +56,7 @@ namespace Neodynamic.SDK.Barcode
             // tried.
             if (Regex.IsMatch(code, modulus10Pattern))
             {
-                return BarcodeBase.bov(code);
+                return BarcodeBase.CalculateModulus10Checksum(code);
             }
             else
             {
@@ -71,7 +71,7 @@ namespace Neodynamic.SDK.Barcode
         public static string GetAustraliaPost4StateBarcodeChecksum(string code)
         {
             CheckedIdBarcode a4s = new CheckedIdBarcode();
-            a4s.ne(code);
+            a4s.SetText(code);
             a4s.Validate();
             return a4s.CheckDigit;
         }
@@ -85,7 +85,7 @@ namespace Neodynamic.SDK.Barcode
             // Full ASCII mode is switched on only when the code holds a character outside the
             // standard set. It is set before the data is passed in.
             c39.SetFullAsciiMode(RequiresExtendedCharset(code));
-            c39.ne(code);
+            c39.SetText(code);
             c39.Validate();
             return c39.ComputeCheckChar().ToString();
         }
@@ -97,8 +97,8 @@ namespace Neodynamic.SDK.Barcode
         {
             Code93Barcode c93 = new Code93Barcode();
             c93.SetFullAsciiMode(RequiresExtendedCharset(code));
-            c93.ne(code);
-            c93.jk();
+            c93.SetText(code);
+            c93.Encode();
             string val = c93.dwn();
             // Only the first matching two-character marker is rewritten; for example "!B7" becomes
             // " (b)7". Values with no marker come back unchanged.
@@ -125,7 +125,7 @@ namespace Neodynamic.SDK.Barcode
             // "07".
             if (Regex.IsMatch(code, @"^\d{8,9}$"))
             {
-                return BarcodeBase.bpa((code.Length == 8) ? ("0" + code) : code).ToString().PadLeft(2, '0');
+                return BarcodeBase.CalculateMod97Checksum((code.Length == 8) ? ("0" + code) : code).ToString().PadLeft(2, '0');
             }            
             else
             {
@@ -143,7 +143,7 @@ namespace Neodynamic.SDK.Barcode
             // Exactly ten digits; anything else throws ArgumentException.
             if (Regex.IsMatch(code, @"^\d{10}$"))
             {
-                return BarcodeBase.bpb(code);
+                return BarcodeBase.CalculateMod7Checksum(code);
             }
             else
             {
@@ -159,7 +159,7 @@ namespace Neodynamic.SDK.Barcode
         /// <returns>1-digit checksum number</returns>
         public static int GetDeutschePostModulus11Checksum(string code)
         {
-            return BarcodeBase.bpc(code);
+            return BarcodeBase.CalculateMod11Checksum(code);
         }
 
         /// <summary>
@@ -230,11 +230,11 @@ namespace Neodynamic.SDK.Barcode
         public static string GetCode11Checksum(string code, bool twoDigitsChecksum)
         {
             Code11Symbol c11 = new Code11Symbol();
-            // Set before ne and jk run, so the number of check digits is fixed when the data is
+            // Set before SetText and Encode run, so the number of check digits is fixed when the data is
             // processed.
             c11.UseTwoCheckDigits = twoDigitsChecksum;
-            c11.ne(code);
-            c11.jk();
+            c11.SetText(code);
+            c11.Encode();
             return c11.bpx().ToString();
         }
     }

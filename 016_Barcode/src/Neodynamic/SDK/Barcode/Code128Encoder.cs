@@ -25,7 +25,7 @@ namespace Neodynamic.SDK.Barcode
 		{
 			bfe();
 			codeSet = Code128.Auto;
-			bnn(true);
+			SetShowText(true);
 		}
 
 		public Code128 GetCodeSet()
@@ -41,10 +41,10 @@ namespace Neodynamic.SDK.Barcode
 		internal override void Validate()
 		{
 
-			if (nd() == null || nd().Length == 0)
+			if (GetText() == null || GetText().Length == 0)
 				throw new BarcodeException(BarcodeError.InputDataCanNotBeEqualToNullOrNothingOrEmpty);
 
-			if (!MatchesSetPattern(nd()))
+			if (!MatchesSetPattern(GetText()))
 				throw new BarcodeException(BarcodeError.DataCanNotContainsInvalidCharacter);
 
 			base.Validate();
@@ -101,23 +101,23 @@ namespace Neodynamic.SDK.Barcode
 			}
 
 
-			if (nd() != null && nd().Length > 0)
+			if (GetText() != null && GetText().Length > 0)
 			{
 				int mult = 1;
 				int asciiValue = 0;
 
-				for (i = 0; i < nd().Length; i++)
+				for (i = 0; i < GetText().Length; i++)
 				{
 					// Set C reads two digits per symbol, so the index moves forward by two. With
 					// an odd length, the last digit is read alone as a one-digit value.
 					if (codeSet == Code128.C)
 					{
-						string tmpStr = nd()[i].ToString(CultureInfo.InvariantCulture);
-						if (++i < nd().Length)
-							tmpStr += nd()[i].ToString(CultureInfo.InvariantCulture);
+						string tmpStr = GetText()[i].ToString(CultureInfo.InvariantCulture);
+						if (++i < GetText().Length)
+							tmpStr += GetText()[i].ToString(CultureInfo.InvariantCulture);
 
 						asciiValue = int.Parse(tmpStr);
-						intIndex = BarcodeBase.bos(array, asciiValue);
+						intIndex = BarcodeBase.IndexOf(array, asciiValue);
 						if (intIndex != -1)
 							intSum += (intIndex * mult);
 						else
@@ -126,8 +126,8 @@ namespace Neodynamic.SDK.Barcode
 					}
 					else
 					{
-						asciiValue = nd()[i];
-						intIndex = BarcodeBase.bos(array, asciiValue);
+						asciiValue = GetText()[i];
+						intIndex = BarcodeBase.IndexOf(array, asciiValue);
 						if (intIndex != -1)
 							intSum += (intIndex * mult);
 						else
@@ -173,15 +173,15 @@ namespace Neodynamic.SDK.Barcode
 				{
 					case Code128.A:
 						array = codeSetAValues;
-						bok(ResourceStrings.bqj(-1709362687), elementStyle);
+						AddPattern(ResourceStrings.bqj(-1709362687), elementStyle);
 						break;
 					case Code128.B:
 						array = codeSetBValues;
-						bok(ResourceStrings.bqj(-1709362674), elementStyle);
+						AddPattern(ResourceStrings.bqj(-1709362674), elementStyle);
 						break;
 					case Code128.C:
 						array = codeSetCValues;
-						bok(ResourceStrings.bqj(-1709362437), elementStyle);
+						AddPattern(ResourceStrings.bqj(-1709362437), elementStyle);
 						break;
 				}
 
@@ -189,26 +189,26 @@ namespace Neodynamic.SDK.Barcode
 				int i, asciiValue;
 				// This loop only handles a fixed set. In set C, each pair of digits is used
 				// directly as the pattern index, e.g. "42" selects barPatterns[42].
-				for (i = 0; i < nd().Length; i++)
+				for (i = 0; i < GetText().Length; i++)
 				{
 					if (codeSet == Code128.C)
 					{
-						string tmpStr = nd()[i].ToString(CultureInfo.InvariantCulture);
-						if(++i < nd().Length)
-							tmpStr += nd()[i].ToString(CultureInfo.InvariantCulture);
+						string tmpStr = GetText()[i].ToString(CultureInfo.InvariantCulture);
+						if(++i < GetText().Length)
+							tmpStr += GetText()[i].ToString(CultureInfo.InvariantCulture);
 
 						asciiValue = int.Parse(tmpStr);
 						// intIndex is still 0 at this point because set C never looks it up, so
 						// this test always passes.
 						if (intIndex != -1)
-							bok(barPatterns[asciiValue], elementStyle);
+							AddPattern(barPatterns[asciiValue], elementStyle);
 					}
 					else
 					{
-						asciiValue = nd()[i];
-						intIndex = BarcodeBase.bos(array, asciiValue);
+						asciiValue = GetText()[i];
+						intIndex = BarcodeBase.IndexOf(array, asciiValue);
 						if (intIndex != -1)
-							bok(barPatterns[intIndex], elementStyle);
+							AddPattern(barPatterns[intIndex], elementStyle);
 					}
 				}
 
@@ -218,11 +218,11 @@ namespace Neodynamic.SDK.Barcode
 					// position sum%103 and then looked up again in the same array, which brings it
 					// back to that position.
 					int chkSum = ComputeCheckSymbol();
-					intIndex = BarcodeBase.bos(array, chkSum);
+					intIndex = BarcodeBase.IndexOf(array, chkSum);
 					if (intIndex != -1)
-						bok(barPatterns[intIndex], elementStyle);
+						AddPattern(barPatterns[intIndex], elementStyle);
 
-					bok(ResourceStrings.bqj(-1709362456), ResourceStrings.bqj(-1709359739));
+					AddPattern(ResourceStrings.bqj(-1709362456), ResourceStrings.bqj(-1709359739));
 				}
 				catch(Exception err)
 				{
@@ -233,17 +233,17 @@ namespace Neodynamic.SDK.Barcode
 
 			// Codes 201-203 and 300-303 are control markers, so they are left out of the
 			// human-readable text.
-			if (bnk())
+			if (GetDisplayCode())
 			{
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
-				for(int i = 0; i < nd().Length; i++)
+				for(int i = 0; i < GetText().Length; i++)
 				{
-					int charValue = nd()[i];
+					int charValue = GetText()[i];
 					if (charValue != 201 && charValue != 202 && charValue != 203 &&
 						charValue != 300 && charValue != 301 && charValue != 302 && charValue != 303)
-						sb.Append(nd()[i]);
+						sb.Append(GetText()[i]);
 				}
-				bmx(sb.ToString());
+				SetResult(sb.ToString());
 			}
 		}
 
@@ -256,10 +256,10 @@ namespace Neodynamic.SDK.Barcode
 
 			int count = 0;	
 			
-			for (; index < nd().Length; index++)
+			for (; index < GetText().Length; index++)
 			{
 				
-				switch(nd()[index])
+				switch(GetText()[index])
 				{
 					case '0':
 						break;
@@ -302,7 +302,7 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		private void Auto()
 		{
-			int asciiValue = nd()[0];
+			int asciiValue = GetText()[0];
 
 			// If the input starts with a set marker (201 for A, 202 for B, 203 for C), the set
 			// switching is taken from the markers in the input instead of being chosen here.
@@ -322,7 +322,7 @@ namespace Neodynamic.SDK.Barcode
 			int intSum = 104;
 			int tmpCount = GetNumbersCount(0);
 			
-			if ((nd().Length == 2 && tmpCount >= 2) || tmpCount >= 4) 
+			if ((GetText().Length == 2 && tmpCount >= 2) || tmpCount >= 4) 
 			{
 				activeCharset = 'C';
 				intSum = 105;
@@ -335,7 +335,7 @@ namespace Neodynamic.SDK.Barcode
 
 				for (int i2 = 0; i2 < tmpCount; i2 += 2)
 				{
-					asciiValue = int.Parse(nd()[i2].ToString(CultureInfo.InvariantCulture) + nd()[i2 + 1].ToString(CultureInfo.InvariantCulture));
+					asciiValue = int.Parse(GetText()[i2].ToString(CultureInfo.InvariantCulture) + GetText()[i2 + 1].ToString(CultureInfo.InvariantCulture));
 					tmpValueIndexesList.Add(asciiValue);
 				}
 
@@ -345,41 +345,41 @@ namespace Neodynamic.SDK.Barcode
 			{
 				activeCharset = 'A';
 				intSum = 103;
-				tmpValueIndexesList.Add(BarcodeBase.bos(codeSetAValues, asciiValue));
+				tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetAValues, asciiValue));
 				i++;
 			}
 			else
 			{
 				activeCharset = 'B';
 				intSum = 104;
-				tmpValueIndexesList.Add(BarcodeBase.bos(codeSetBValues, asciiValue));
+				tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetBValues, asciiValue));
 				i++;
 			}
 
 			switch(activeCharset)
 			{
 				case 'A':
-					bok(ResourceStrings.bqj(-1709362687), elementStyle);
+					AddPattern(ResourceStrings.bqj(-1709362687), elementStyle);
 					break;
 				case 'B':
-					bok(ResourceStrings.bqj(-1709362674), elementStyle);
+					AddPattern(ResourceStrings.bqj(-1709362674), elementStyle);
 					break;
 				case 'C':
-					bok(ResourceStrings.bqj(-1709362437), elementStyle);
+					AddPattern(ResourceStrings.bqj(-1709362437), elementStyle);
 					break;
 			}
 
 			// Each iteration either switches sets or uses up one or more characters. After set C
 			// has used up a run, the next iteration switches back to A or B.
-			while (i < nd().Length)
+			while (i < GetText().Length)
 			{
 
 				if (activeCharset == 'A')
 				{
 
 					tmpCount = GetNumbersCount(i);
-					bool inCharsetA = nd()[i] >= (char)0 && nd()[i] <= (char)95 || 
-											nd()[i] >= (char)300 && nd()[i] <= (char)303;
+					bool inCharsetA = GetText()[i] >= (char)0 && GetText()[i] <= (char)95 || 
+											GetText()[i] >= (char)300 && GetText()[i] <= (char)303;
 					
 
 					// A run of four or more digits switches to set C (value 99). With an odd run,
@@ -390,7 +390,7 @@ namespace Neodynamic.SDK.Barcode
 						
 						if (tmpCount % 2 != 0)
 						{
-							tmpValueIndexesList.Add(BarcodeBase.bos(codeSetAValues, nd()[i]));
+							tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetAValues, GetText()[i]));
 							tmpCount--;
 							i++;
 						}
@@ -399,8 +399,8 @@ namespace Neodynamic.SDK.Barcode
 						tmpValueIndexesList.Add(99);
 						for (int i2 = i; i2 < i + tmpCount; i2 += 2)
 						{
-							asciiValue = int.Parse(nd()[i2].ToString(CultureInfo.InvariantCulture) +
-								nd()[i2 + 1].ToString(CultureInfo.InvariantCulture));
+							asciiValue = int.Parse(GetText()[i2].ToString(CultureInfo.InvariantCulture) +
+								GetText()[i2 + 1].ToString(CultureInfo.InvariantCulture));
 							tmpValueIndexesList.Add(asciiValue);
 						}
 
@@ -408,7 +408,7 @@ namespace Neodynamic.SDK.Barcode
 					}
 					else if (inCharsetA) //check code in charset A
 					{
-						tmpValueIndexesList.Add(BarcodeBase.bos(codeSetAValues, nd()[i]));
+						tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetAValues, GetText()[i]));
 						i++;
 					}
 					else
@@ -416,7 +416,7 @@ namespace Neodynamic.SDK.Barcode
 						activeCharset = 'B';
 						// Value 100 switches to set B for a character that set A cannot hold.
 						tmpValueIndexesList.Add(100);
-						tmpValueIndexesList.Add(BarcodeBase.bos(codeSetBValues, nd()[i]));
+						tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetBValues, GetText()[i]));
 						i++;
 					}
 				}
@@ -424,15 +424,15 @@ namespace Neodynamic.SDK.Barcode
 				{
 					
 					tmpCount = GetNumbersCount(i);
-					bool inCharsetB = nd()[i] >= (char)32 && nd()[i] <= (char)127 || 
-												nd()[i] >= (char)300 && nd()[i] <= (char)303;
+					bool inCharsetB = GetText()[i] >= (char)32 && GetText()[i] <= (char)127 || 
+												GetText()[i] >= (char)300 && GetText()[i] <= (char)303;
 
 					if (tmpCount >= 4)
 					{
 						
 						if (tmpCount % 2 != 0)
 						{
-							tmpValueIndexesList.Add(BarcodeBase.bos(codeSetBValues, nd()[i]));
+							tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetBValues, GetText()[i]));
 							tmpCount--;
 							i++;
 						}
@@ -441,8 +441,8 @@ namespace Neodynamic.SDK.Barcode
 						tmpValueIndexesList.Add(99);
 						for (int i2 = i; i2 < i + tmpCount; i2 += 2)
 						{
-							asciiValue = int.Parse(nd()[i2].ToString(CultureInfo.InvariantCulture) +
-								nd()[i2 + 1].ToString(CultureInfo.InvariantCulture));
+							asciiValue = int.Parse(GetText()[i2].ToString(CultureInfo.InvariantCulture) +
+								GetText()[i2 + 1].ToString(CultureInfo.InvariantCulture));
 							tmpValueIndexesList.Add(asciiValue);
 						}
 
@@ -450,7 +450,7 @@ namespace Neodynamic.SDK.Barcode
 					}
 					else if (inCharsetB) //check code in charset B
 					{
-						tmpValueIndexesList.Add(BarcodeBase.bos(codeSetBValues, nd()[i]));
+						tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetBValues, GetText()[i]));
 						i++;
 					}
 					else
@@ -459,7 +459,7 @@ namespace Neodynamic.SDK.Barcode
 						// Value 101 switches to set A, for example for control characters below
 						// 32.
 						tmpValueIndexesList.Add(101);
-						tmpValueIndexesList.Add(BarcodeBase.bos(codeSetAValues, nd()[i]));
+						tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetAValues, GetText()[i]));
 						i++;
 					}
 
@@ -467,13 +467,13 @@ namespace Neodynamic.SDK.Barcode
 				else if (activeCharset == 'C')
 				{
 					tmpCount = GetNumbersCount(i);
-					// nd().Length < i + 1 can never be true while i < nd().Length, so a single
+					// GetText().Length < i + 1 can never be true while i < GetText().Length, so a single
 					// leftover digit always switches to set B.
 					if (tmpCount == 1)
 					{
-						if (nd().Length < i + 1)
+						if (GetText().Length < i + 1)
 						{
-							if (nd()[i + 1] <= 31)
+							if (GetText()[i + 1] <= 31)
 							{
 								activeCharset = 'A';
 								tmpValueIndexesList.Add(101);
@@ -490,7 +490,7 @@ namespace Neodynamic.SDK.Barcode
 							tmpValueIndexesList.Add(100);
 						}
 					}
-					else if (nd()[i] <= 31)
+					else if (GetText()[i] <= 31)
 					{
 						activeCharset = 'A';
 						tmpValueIndexesList.Add(101);
@@ -508,7 +508,7 @@ namespace Neodynamic.SDK.Barcode
 			int[] values = tmpValueIndexesList.ToArray();
 			for (i = 0; i < tmpValueIndexesListCount; i++)
 			{
-				bok(barPatterns[values[i]], elementStyle);
+				AddPattern(barPatterns[values[i]], elementStyle);
 				// Values are weighted by their position, starting from 1, and the switch codes are
 				// counted the same way as data. The check symbol follows, and then the stop
 				// pattern.
@@ -516,8 +516,8 @@ namespace Neodynamic.SDK.Barcode
 			}
 
 			int pos = intSum % 103;
-			bok(barPatterns[pos], elementStyle);
-			bok(ResourceStrings.bqj(-1709362456), ResourceStrings.bqj(-1709359739));
+			AddPattern(barPatterns[pos], elementStyle);
+			AddPattern(ResourceStrings.bqj(-1709362456), ResourceStrings.bqj(-1709359739));
 
 		}
 
@@ -533,7 +533,7 @@ namespace Neodynamic.SDK.Barcode
 			int value = 0, tmpValueIndexesListCount = 0;
 			int intSum = 103, asciiValue = 0;
 			
-			asciiValue = nd()[0];
+			asciiValue = GetText()[0];
 
 			if (asciiValue == 201)
 			{
@@ -556,22 +556,22 @@ namespace Neodynamic.SDK.Barcode
 			switch (activeCharset)
 			{
 				case 'A':
-					bok(ResourceStrings.bqj(-1709362687), elementStyle);
+					AddPattern(ResourceStrings.bqj(-1709362687), elementStyle);
 					break;
 				case 'B':
-					bok(ResourceStrings.bqj(-1709362674), elementStyle);
+					AddPattern(ResourceStrings.bqj(-1709362674), elementStyle);
 					break;
 				case 'C':
-					bok(ResourceStrings.bqj(-1709362437), elementStyle);
+					AddPattern(ResourceStrings.bqj(-1709362437), elementStyle);
 					break;
 			}
 
 			ArrayList tmpValueIndexesList = new ArrayList();
 			
-			for (int i = 1; i < nd().Length; i++)
+			for (int i = 1; i < GetText().Length; i++)
 			{
 
-				asciiValue = nd()[i];
+				asciiValue = GetText()[i];
 				
 				if (asciiValue == 201)
 				{
@@ -591,11 +591,11 @@ namespace Neodynamic.SDK.Barcode
 				else if (asciiValue >= 300)
 				{
 					if (activeCharset == 'C')
-						tmpValueIndexesList.Add(BarcodeBase.bos(codeSetCValues, asciiValue));
+						tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetCValues, asciiValue));
 					else if (activeCharset == 'A')
-						tmpValueIndexesList.Add(BarcodeBase.bos(codeSetAValues, asciiValue));
+						tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetAValues, asciiValue));
 					else if (activeCharset == 'B')
-						tmpValueIndexesList.Add(BarcodeBase.bos(codeSetBValues, asciiValue));
+						tmpValueIndexesList.Add(BarcodeBase.IndexOf(codeSetBValues, asciiValue));
 				}
 				else
 				{
@@ -604,18 +604,18 @@ namespace Neodynamic.SDK.Barcode
 						// In set C, the current character and the next one are read as a pair. An
 						// odd count of digits after a 203 marker therefore reads past the end of
 						// the string and throws.
-						value = int.Parse(nd()[i].ToString(CultureInfo.InvariantCulture) + nd()[i + 1].ToString(CultureInfo.InvariantCulture));
+						value = int.Parse(GetText()[i].ToString(CultureInfo.InvariantCulture) + GetText()[i + 1].ToString(CultureInfo.InvariantCulture));
 						tmpValueIndexesList.Add(value);
 						i++;
 					}
 					else if (activeCharset == 'A')
 					{
-						value = BarcodeBase.bos(codeSetAValues, asciiValue);
+						value = BarcodeBase.IndexOf(codeSetAValues, asciiValue);
 						tmpValueIndexesList.Add(value);
 					}
 					else if (activeCharset == 'B')
 					{
-						value = BarcodeBase.bos(codeSetBValues, asciiValue);
+						value = BarcodeBase.IndexOf(codeSetBValues, asciiValue);
 						tmpValueIndexesList.Add(value);
 					}
 				}
@@ -626,13 +626,13 @@ namespace Neodynamic.SDK.Barcode
 			int[] arr = (int[])tmpValueIndexesList.ToArray(typeof(int));
 			for (int i = 0; i < tmpValueIndexesListCount; i++)
 			{
-				bok(barPatterns[arr[i]], elementStyle);
+				AddPattern(barPatterns[arr[i]], elementStyle);
 				intSum += (arr[i] * (i + 1));
 			}
 
 			int pos = intSum % 103;
-			bok(barPatterns[pos], elementStyle);
-			bok(ResourceStrings.bqj(-1709362456), ResourceStrings.bqj(-1709359739));
+			AddPattern(barPatterns[pos], elementStyle);
+			AddPattern(ResourceStrings.bqj(-1709362456), ResourceStrings.bqj(-1709359739));
 		}
 	}
 

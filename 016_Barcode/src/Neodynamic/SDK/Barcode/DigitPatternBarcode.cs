@@ -25,10 +25,10 @@ namespace Neodynamic.SDK.Barcode
 		//methods...
 		internal override void Validate()
 		{
-			if (nd() == null || nd().Length == 0)
+			if (GetText() == null || GetText().Length == 0)
 				throw new BarcodeException(BarcodeError.InputDataCanNotBeEqualToNullOrNothingOrEmpty);
 
-			if (BarcodeBase.bpd(nd(), ValidationPattern) == false)
+			if (BarcodeBase.IsMatchPattern(GetText(), ValidationPattern) == false)
 				throw new BarcodeException(BarcodeError.DataCanNotContainsInvalidCharacter);
 
 			base.Validate();
@@ -41,19 +41,19 @@ namespace Neodynamic.SDK.Barcode
 		{
 			try
 			{
-				if (nd() != null && nd().Length > 0)
+				if (GetText() != null && GetText().Length > 0)
 				{
 					int intSum = 0, intOddPositionRes = 0;
 					bool doAdd = true;
 				
 					// Weights alternate from the right, starting with 3 on the last digit. For
 					// "123", the sum is 3*3 + 2 + 1*3 = 14, so the check digit is 10 - 4 = 6.
-					for (int i = nd().Length - 1; i >= 0; i--)
+					for (int i = GetText().Length - 1; i >= 0; i--)
 					{
 						if (doAdd)
-							intOddPositionRes += int.Parse(nd()[i].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+							intOddPositionRes += int.Parse(GetText()[i].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 						else
-							intSum += int.Parse(nd()[i].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+							intSum += int.Parse(GetText()[i].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 
 						doAdd = !doAdd;
 				
@@ -81,24 +81,24 @@ namespace Neodynamic.SDK.Barcode
 		{
 
 			
-			bok(ResourceStrings.bqj(-1709374037), ResourceStrings.bqj(-1709359626));			
+			AddPattern(ResourceStrings.bqj(-1709374037), ResourceStrings.bqj(-1709359626));			
 
 			int i, j;
 			string v;
 
-			for (i = 0; i < nd().Length; i++)
+			for (i = 0; i < GetText().Length; i++)
 			{
 				//get coded string from hashtable
-				v = (string)DigitPatterns[nd()[i]];
+				v = (string)DigitPatterns[GetText()[i]];
 				for (j = 0; j < v.Length; j++)
 				{
-					bok(v[j].ToString(CultureInfo.InvariantCulture), ResourceStrings.bqj(-1709359654));
-					bok(ResourceStrings.bqj(-1709359715),  ResourceStrings.bqj(-1709368872));
+					AddPattern(v[j].ToString(CultureInfo.InvariantCulture), ResourceStrings.bqj(-1709359654));
+					AddPattern(ResourceStrings.bqj(-1709359715),  ResourceStrings.bqj(-1709368872));
 				}
 			}
 
 			//check digit
-			if (bnm() == true)
+			if (GetShowText() == true)
 			{
 				try
 				{
@@ -108,11 +108,11 @@ namespace Neodynamic.SDK.Barcode
 					v = (string)DigitPatterns[c];
 					for (j = 0; j < v.Length; j++)
 					{
-						bok(v[j].ToString(CultureInfo.InvariantCulture), ResourceStrings.bqj(-1709359654));
-						bok(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
+						AddPattern(v[j].ToString(CultureInfo.InvariantCulture), ResourceStrings.bqj(-1709359654));
+						AddPattern(ResourceStrings.bqj(-1709359715), ResourceStrings.bqj(-1709368872));
 					}
 					//set the value for displaying in human readable form
-					bmz(c);
+					SetTag(c);
 				}
 				catch(Exception err)
 				{
@@ -120,17 +120,17 @@ namespace Neodynamic.SDK.Barcode
 				}
 			}
 
-			bok(ResourceStrings.bqj(-1709361814), ResourceStrings.bqj(-1709361806));
+			AddPattern(ResourceStrings.bqj(-1709361814), ResourceStrings.bqj(-1709361806));
 			
 			//show human readable text
-			if (bnk())
+			if (GetDisplayCode())
 			{
 				// The check digit is added to the human-readable text only when it is both
 				// computed and set to be shown.
-				if (bnm() == true && bni() == true)						//Checksum enabled and displayed in human readable
-					bmx(nd() + bmy());
+				if (GetShowText() == true && GetDisplayChecksum() == true)						//Checksum enabled and displayed in human readable
+					SetResult(GetText() + GetTag());
 				else
-					bmx(nd());
+					SetResult(GetText());
 			}
 
 		}

@@ -204,11 +204,11 @@ namespace Neodynamic.SDK.Barcode
 		#region Methods
 		internal override void Validate()
 		{
-			if (this.nd() == null || this.nd().Length == 0) 
+			if (this.GetText() == null || this.GetText().Length == 0) 
 			{
 				throw new BarcodeException(10000);
 			}
-			if (!this.CanEncodeWithCompaction(this.nd())) 
+			if (!this.CanEncodeWithCompaction(this.GetText())) 
 			{
 				throw new BarcodeException(11000);
 			}
@@ -242,7 +242,7 @@ namespace Neodynamic.SDK.Barcode
 		{
 			this.CurrentPosition = 0;
 			// Pattern position restarts at zero for every build.
-			this.bnb(this.bnc() * this.bne());
+			this.SetBarHeight(this.GetBarWidth() * this.GetBarRatio());
 			if (!this.EncodeCodewords())
 			{
 				throw new BarcodeException(16000);
@@ -250,49 +250,49 @@ namespace Neodynamic.SDK.Barcode
 			int codewordIndex = 0;
 			for (int row = 1; row <= this.RowCount; row++)
 			{
-				this.bnx(0);
-				this.bok(ResourceStrings.bqj(-1709348146), ResourceStrings.bqj(-1709359645), this.bna(), this.CurrentPosition);
-				this.bok(this.FormatClusterValue(row, this.GetLeftRowIndicator(row)), ResourceStrings.bqj(-1709359645), this.bna(), this.CurrentPosition);
+				this.SetCursorX(0);
+				this.AddPattern(ResourceStrings.bqj(-1709348146), ResourceStrings.bqj(-1709359645), this.GetBarHeight(), this.CurrentPosition);
+				this.AddPattern(this.FormatClusterValue(row, this.GetLeftRowIndicator(row)), ResourceStrings.bqj(-1709359645), this.GetBarHeight(), this.CurrentPosition);
 				for (int column = 0; column < this.ColumnCount; column++)
 				{
-					this.bok(this.FormatClusterValue(row, (int)this.Codewords[codewordIndex]), ResourceStrings.bqj(-1709359645), this.bna(), this.CurrentPosition);
+					this.AddPattern(this.FormatClusterValue(row, (int)this.Codewords[codewordIndex]), ResourceStrings.bqj(-1709359645), this.GetBarHeight(), this.CurrentPosition);
 					codewordIndex++;
 				}
 				// Simple layout leaves out the right row indicator and uses a different closing
 				// pattern.
 				if (!this.GetSimpleLayoutFlag())
 				{
-					this.bok(this.FormatClusterValue(row, this.GetRightRowIndicator(row)), ResourceStrings.bqj(-1709359645), this.bna(), this.CurrentPosition);
-					this.bok(ResourceStrings.bqj(-1709348163), ResourceStrings.bqj(-1709361384), this.bna(), this.CurrentPosition);
+					this.AddPattern(this.FormatClusterValue(row, this.GetRightRowIndicator(row)), ResourceStrings.bqj(-1709359645), this.GetBarHeight(), this.CurrentPosition);
+					this.AddPattern(ResourceStrings.bqj(-1709348163), ResourceStrings.bqj(-1709361384), this.GetBarHeight(), this.CurrentPosition);
 				}
 				else
 				{
-					this.bok(ResourceStrings.bqj(-1709371034), ResourceStrings.bqj(-1709348571), this.bna(), this.CurrentPosition);
+					this.AddPattern(ResourceStrings.bqj(-1709371034), ResourceStrings.bqj(-1709348571), this.GetBarHeight(), this.CurrentPosition);
 				}
-				this.CurrentPosition += this.bna();
+				this.CurrentPosition += this.GetBarHeight();
 			}
 		}
 		
 		protected virtual bool EncodeCodewords()
 		{
-			if (this.nd() != null && this.nd().Length > 0)
+			if (this.GetText() != null && this.GetText().Length > 0)
 			{
 				this.Codewords = new ArrayList();
 				switch (this.CompactionType)
 				{
 					case Pdf417CompactionType.Text:
-						this.Codewords.AddRange(this.EncodeText(this.nd(), 1));
+						this.Codewords.AddRange(this.EncodeText(this.GetText(), 1));
 						break;
 					case Pdf417CompactionType.Numeric:
 						this.Codewords.Add(902);
-						this.Codewords.AddRange(this.EncodeNumeric(this.nd(), false));
+						this.Codewords.AddRange(this.EncodeNumeric(this.GetText(), false));
 						break;
 					case Pdf417CompactionType.Binary:
-						this.Codewords.AddRange(this.EncodeBinary(this.nd()));
+						this.Codewords.AddRange(this.EncodeBinary(this.GetText()));
 						break;
 					default:
 					{
-						this.Codewords.AddRange(this.EncodeAuto(this.nd(), 1));
+						this.Codewords.AddRange(this.EncodeAuto(this.GetText(), 1));
 						ArrayList bestCodewords = new ArrayList();
 						bestCodewords.AddRange(this.Codewords);
 						// Tries every compaction the input allows. A candidate replaces the
@@ -305,22 +305,22 @@ namespace Neodynamic.SDK.Barcode
 							switch (candidate)
 							{
 								case Pdf417CompactionType.Text:
-									if (!Regex.IsMatch(this.nd(), Pdf417Barcode.TextModeRegex))
+									if (!Regex.IsMatch(this.GetText(), Pdf417Barcode.TextModeRegex))
 									{
 										continue;
 									}
-									this.Codewords.AddRange(this.EncodeText(this.nd(), 1));
+									this.Codewords.AddRange(this.EncodeText(this.GetText(), 1));
 									break;
 								case Pdf417CompactionType.Numeric:
-									if (!Regex.IsMatch(this.nd(), Pdf417Barcode.NumericModeRegex))
+									if (!Regex.IsMatch(this.GetText(), Pdf417Barcode.NumericModeRegex))
 									{
 										continue;
 									}
 									this.Codewords.Add(902);
-									this.Codewords.AddRange(this.EncodeNumeric(this.nd(), false));
+									this.Codewords.AddRange(this.EncodeNumeric(this.GetText(), false));
 									break;
 								case Pdf417CompactionType.Binary:
-									this.Codewords.AddRange(this.EncodeBinary(this.nd()));
+									this.Codewords.AddRange(this.EncodeBinary(this.GetText()));
 									break;
 								case Pdf417CompactionType.Auto:
 									continue;
@@ -368,7 +368,7 @@ namespace Neodynamic.SDK.Barcode
 						{
 							this.aspectRatio = 0.5;
 						}
-						this.ColumnCount = this.CalculateColumns(dataCount, correctionCount, (double)this.bnc(), (double)this.bna());
+						this.ColumnCount = this.CalculateColumns(dataCount, correctionCount, (double)this.GetBarWidth(), (double)this.GetBarHeight());
 					}
 					// The 1 is the length descriptor. Rows round up, and there are never fewer
 					// than 3.
@@ -438,9 +438,9 @@ namespace Neodynamic.SDK.Barcode
 				{
 					throw new BarcodeException(15000);
 				}
-				this.boi().Add(ResourceStrings.bqj(-1709359855), this.ColumnCount);
-				this.boi().Add(ResourceStrings.bqj(-1709359867), this.RowCount);
-				this.boi().Add(ResourceStrings.bqj(-1709347582), this.aspectRatio);
+				this.GetRenderInfo().Add(ResourceStrings.bqj(-1709359855), this.ColumnCount);
+				this.GetRenderInfo().Add(ResourceStrings.bqj(-1709359867), this.RowCount);
+				this.GetRenderInfo().Add(ResourceStrings.bqj(-1709347582), this.aspectRatio);
 				// Data capacity is the whole grid minus the correction codewords. For example, 5
 				// columns x 4 rows = 20 codewords, and with 8 correction codewords that leaves 12.
 				this.dataCodewordCount = this.ColumnCount * this.RowCount - correctionCount;
