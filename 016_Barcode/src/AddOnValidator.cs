@@ -1646,10 +1646,7 @@ internal class AddOnValidator : BarcodeBase
 	}
 
 	// the names the other encoders of this part call the element-string helpers by
-	internal static void asr(string text) { ValidateAiSequence(text); }
 	internal static void Check(string text) { ValidateAiSequence(text); }
-	internal static bool ari(string value) { return IsValidCharset(value); }
-	internal static string ara(string text) { return ExpandAiString(text); }
 	internal static string Prepare(string text) { return ExpandAiString(text); }
 	internal static string EncodeFnc1(string text) { return ToParenthesizedAi(text); }
 }

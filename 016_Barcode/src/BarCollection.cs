@@ -58,23 +58,16 @@ internal sealed class BarCollection
 	public double GetRightDataEnd() { return rightDataEnd; }
 	public double GetSymbolEnd() { return symbolEnd; }
 
-	internal List<BarRect> dzr() { return bars; }
 	internal List<BarRect> GetItems() { return bars; }
 	internal List<BarRect> GetShapes() { return bars; }
-	internal SymbolSize dzs() { return GetSize(); }
 	internal SymbolSize GetSymbolSize() { return GetSize(); }
-	public double dzt() { return firstStart; }
-	public void dzu(double value) { firstStart = value; }
-	public double dzv() { return firstEnd; }
-	public void dzw(double value) { firstEnd = value; }
-	public double dzx() { return leftDataStart; }
-	public void dzy(double value) { leftDataStart = value; }
-	public double dzz() { return leftDataEnd; }
-	public void eaa(double value) { leftDataEnd = value; }
-	public double eab() { return rightDataStart; }
-	public void eac(double value) { rightDataStart = value; }
-	public double ead() { return rightDataEnd; }
-	public void eae(double value) { rightDataEnd = value; }
-	public double eaf() { return symbolEnd; }
-	public void eag(double value) { symbolEnd = value; }
+	public double GetFirstStart() { return firstStart; }
+	public void SetFirstStart(double value) { firstStart = value; }
+	public double GetFirstEnd() { return firstEnd; }
+	public void SetFirstEnd(double value) { firstEnd = value; }
+	public void SetLeftDataStart(double value) { leftDataStart = value; }
+	public void SetLeftDataEnd(double value) { leftDataEnd = value; }
+	public void SetRightDataStart(double value) { rightDataStart = value; }
+	public void SetRightDataEnd(double value) { rightDataEnd = value; }
+	public void SetSymbolEnd(double value) { symbolEnd = value; }
 }

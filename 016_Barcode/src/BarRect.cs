@@ -53,13 +53,4 @@ internal struct BarRect
 	public int GetColor() { return color; }
 	public int GetColorIndex() { return color; }
 	public void SetColorIndex(int value) { color = value; }
-
-	// the names the EAN/UPC and composite encoders use for the same members
-	public double due() { return left; }
-	public void duf(double value) { left = value; }
-	public double dug() { return top; }
-	public void duh(double value) { top = value; }
-	public double dui() { return width; }
-	public double duk() { return height; }
-	public bool dum() { return dark; }
 }

@@ -2214,7 +2214,6 @@ internal class BarcodeRendererBase : BarcodeBase
 
 
     // the names this part's ISBT 128, PPN (GS1) and Pharmacode 2D encoders call them by
-    internal void bsu(bool value) { SetProcessTilde(value); }
     internal double GetMinimumModuleSize() { return GetExtraSpacing(); }
     internal BarCollection GetLayout() { return GetRenderState(); }
     internal void AddBars(BarCollection bars) { SetRenderState(bars); }

@@ -66,16 +66,16 @@ internal sealed class CompositeBarcode : BarcodeBase
             stacked.SetBarWidth(this.GetWidth());
             stacked.SetBarRatio(this.GetHeight() / this.GetWidth());
             stacked.Encode();
-            List<BarRect> stackedBars = stacked.GetRenderState().dzr();
+            List<BarRect> stackedBars = stacked.GetRenderState().GetBars();
             int count = stackedBars.Count;
             for (int i = 0; i < count; i++)
             {
                 BarRect bar = stackedBars[i];
                 // Stacked bars are shifted right by this.GetBarWidth(); the second and later bar values
                 // are kept.
-                stackedBars[i] = new BarRect(bar.due() + this.GetBarWidth(), bar.dug(), bar.dui(), bar.duk(), bar.dum());
+                stackedBars[i] = new BarRect(bar.GetX() + this.GetBarWidth(), bar.GetY(), bar.GetWidth(), bar.GetHeight(), bar.IsDark());
             }
-            this.GetRenderState().dzr().AddRange(stackedBars);
+            this.GetRenderState().GetBars().AddRange(stackedBars);
             int rows = (int)stacked.GetRenderInfo()[ResourceStrings.bqj(-1709359867)];
             // Offset is stacked.GetBarWidth() times stacked.GetBarRatio() times the row count, plus one this.GetBarWidth()
             // as a gap. The linear bars are moved down by this amount.
@@ -90,18 +90,18 @@ internal sealed class CompositeBarcode : BarcodeBase
         linear.Validate();
         if (offsetY > 0.0)
         {
-            List<BarRect> linearBars = linear.GetRenderState().dzr();
+            List<BarRect> linearBars = linear.GetRenderState().GetBars();
             int count2 = linearBars.Count;
             for (int j = 0; j < count2; j++)
             {
                 BarRect bar = linearBars[j];
-                linearBars[j] = new BarRect(bar.due(), bar.dug() + offsetY, bar.dui(), bar.duk(), bar.dum());
+                linearBars[j] = new BarRect(bar.GetX(), bar.GetY() + offsetY, bar.GetWidth(), bar.GetHeight(), bar.IsDark());
             }
         }
-        this.GetRenderState().dzr().AddRange(linear.GetRenderState().dzr());
+        this.GetRenderState().GetBars().AddRange(linear.GetRenderState().GetBars());
         // Captured before the linear object is reused, since the second Validate replaces its
         // bars.
-        double linearEnd = linear.GetRenderState().dzs().dzf();
+        double linearEnd = linear.GetRenderState().GetSize().GetWidth();
         linear.SetCursorX(0.0);
         linear.SetText(ResourceStrings.bqj(-1709363911));
         double growth = 0.25;
@@ -110,15 +110,15 @@ internal sealed class CompositeBarcode : BarcodeBase
         linear.SetBarHeight(linear.GetBarHeight() * (1.0 + growth));
         linear.Validate();
         double gap = 10.0 * this.GetBarWidth();
-        List<BarRect> markBars = linear.GetRenderState().dzr();
+        List<BarRect> markBars = linear.GetRenderState().GetBars();
         // Bars 5 through 9 of the re-laid-out code are copied, so it must yield at least ten bars.
         // They are placed 10 * this.GetBarWidth() after linearEnd, with bar 5 as the x origin.
         for (int k = 5; k < 10; k++)
         {
             BarRect bar = markBars[k];
-            double x = linearEnd + gap + bar.due() - markBars[5].due();
-            double y = bar.dug() + offsetY - this.GetBarHeight() * growth / 2.0;
-            this.GetRenderState().dzr().Add(new BarRect(x, y, bar.dui(), bar.duk(), bar.dum()));
+            double x = linearEnd + gap + bar.GetX() - markBars[5].GetX();
+            double y = bar.GetY() + offsetY - this.GetBarHeight() * growth / 2.0;
+            this.GetRenderState().GetBars().Add(new BarRect(x, y, bar.GetWidth(), bar.GetHeight(), bar.IsDark()));
         }
         this.OnLayoutComplete();
     }

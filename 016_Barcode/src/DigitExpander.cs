@@ -107,8 +107,8 @@ internal sealed class DigitExpander : EanUpcBase
 		{
 			// Validate Add-On
 			if (this.cdj())
-				AddOnValidator.asr(this.addOnCode);
-			else if (!AddOnValidator.ari(this.addOnCode))
+				AddOnValidator.ValidateAiSequence(this.addOnCode);
+			else if (!AddOnValidator.IsValidCharset(this.addOnCode))
 				throw new BarcodeException(11001);
 		}
 		else
@@ -202,7 +202,7 @@ internal sealed class DigitExpander : EanUpcBase
 
 			this.SetAltHeight(false);
 
-			this.GetRenderState().dzy(this.GetCursorX());
+			this.GetRenderState().SetLeftDataStart(this.GetCursorX());
 		}
 		else
 		{
@@ -256,7 +256,7 @@ internal sealed class DigitExpander : EanUpcBase
 		if (this.GetExtendedGuardBars())
 		{
 
-			this.GetRenderState().eae(this.GetCursorX());
+			this.GetRenderState().SetRightDataEnd(this.GetCursorX());
 
 			this.SetAltHeight(true);
 
@@ -272,7 +272,7 @@ internal sealed class DigitExpander : EanUpcBase
 			this.AddPattern(ResourceStrings.bqj(-1709335344), ResourceStrings.bqj(-1709362175));
 		}
 
-		this.GetRenderState().eag(this.GetCursorX());
+		this.GetRenderState().SetSymbolEnd(this.GetCursorX());
 
 		if (((int)this.ccv()) != 0)
 		{
@@ -335,60 +335,60 @@ internal sealed class DigitExpander : EanUpcBase
 			// The main bars are moved out, then the add-on bars and three separator rows go in
 			// first. The main bars are re-added shifted right by offsetX and down past the
 			// separators.
-			if (addOn.GetRenderState().dzr().Count > 0)
+			if (addOn.GetRenderState().GetBars().Count > 0)
 			{
 
 				mainBars = new BarCollection();
 
 
-				mainBars.dzr().AddRange(this.GetRenderState().dzr());
-				this.GetRenderState().dzr().Clear();
+				mainBars.GetBars().AddRange(this.GetRenderState().GetBars());
+				this.GetRenderState().GetBars().Clear();
 
 				BarRect temp;
-				SymbolSize sep = addOn.GetRenderState().dzs();
-				offsetX = sep.dzf() - this.GetRenderState().eaf() - GetBarWidth();
-				sepY = sep.dzh();
+				SymbolSize sep = addOn.GetRenderState().GetSize();
+				offsetX = sep.GetWidth() - this.GetRenderState().GetSymbolEnd() - GetBarWidth();
+				sepY = sep.GetHeight();
 
-				this.GetRenderState().dzr().AddRange(addOn.GetRenderState().dzr());
+				this.GetRenderState().GetBars().AddRange(addOn.GetRenderState().GetBars());
 
 				//Separator guard
-				this.GetRenderState().dzr().Add(new BarRect(offsetX, sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
-				this.GetRenderState().dzr().Add(new BarRect(sep.dzf() - (GetBarWidth() * 2.0), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().GetBars().Add(new BarRect(offsetX, sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().GetBars().Add(new BarRect(sep.GetWidth() - (GetBarWidth() * 2.0), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
 				// Each separator row is GetBarWidth() * 2 tall, so after three rows the main symbol starts
-				// 6 * GetBarWidth() below sep.dzh().
+				// 6 * GetBarWidth() below sep.GetHeight().
 				sepY += (GetBarWidth() * 2.0);
 
 				//Separator guard2
-				this.GetRenderState().dzr().Add(new BarRect(offsetX - GetBarWidth(), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
-				this.GetRenderState().dzr().Add(new BarRect(sep.dzf() - GetBarWidth(), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().GetBars().Add(new BarRect(offsetX - GetBarWidth(), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().GetBars().Add(new BarRect(sep.GetWidth() - GetBarWidth(), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
 				sepY += (GetBarWidth() * 2.0);
 
 
 				//Separator guard3
-				this.GetRenderState().dzr().Add(new BarRect(offsetX, sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
-				this.GetRenderState().dzr().Add(new BarRect(sep.dzf() - (GetBarWidth() * 2.0), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().GetBars().Add(new BarRect(offsetX, sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
+				this.GetRenderState().GetBars().Add(new BarRect(sep.GetWidth() - (GetBarWidth() * 2.0), sepY, GetBarWidth(), (GetBarWidth() * 2.0), true));
 				sepY += (GetBarWidth() * 2.0);
 
 
-				for (j = 0; j < mainBars.dzr().Count; j++)
+				for (j = 0; j < mainBars.GetBars().Count; j++)
 				{
-					temp = mainBars.dzr()[j];
-					temp.duf(temp.due() + offsetX);
-					temp.duh(temp.dug() + sepY);
-					mainBars.dzr()[j] = temp;
+					temp = mainBars.GetBars()[j];
+					temp.SetX(temp.GetX() + offsetX);
+					temp.SetY(temp.GetY() + sepY);
+					mainBars.GetBars()[j] = temp;
 				}
 
-				this.GetRenderState().dzr().AddRange(mainBars.dzr());
+				this.GetRenderState().GetBars().AddRange(mainBars.GetBars());
 
 				// These boundaries move only horizontally, matching the offsetX applied to the
 				// main bars.
-				this.GetRenderState().eac(this.GetRenderState().eab() + offsetX);
-				this.GetRenderState().eaa(this.GetRenderState().dzz() + offsetX);
-				this.GetRenderState().dzy(this.GetRenderState().dzx() + offsetX);
-				this.GetRenderState().eag(this.GetRenderState().eaf() + offsetX);
-				this.GetRenderState().eae(this.GetRenderState().ead() + offsetX);
-				this.GetRenderState().dzw(this.GetRenderState().dzv() + offsetX);
-				this.GetRenderState().dzu(this.GetRenderState().dzt() + offsetX);
+				this.GetRenderState().SetRightDataStart(this.GetRenderState().GetRightDataStart() + offsetX);
+				this.GetRenderState().SetLeftDataEnd(this.GetRenderState().GetLeftDataEnd() + offsetX);
+				this.GetRenderState().SetLeftDataStart(this.GetRenderState().GetLeftDataStart() + offsetX);
+				this.GetRenderState().SetSymbolEnd(this.GetRenderState().GetSymbolEnd() + offsetX);
+				this.GetRenderState().SetRightDataEnd(this.GetRenderState().GetRightDataEnd() + offsetX);
+				this.GetRenderState().SetFirstEnd(this.GetRenderState().GetFirstEnd() + offsetX);
+				this.GetRenderState().SetFirstStart(this.GetRenderState().GetFirstStart() + offsetX);
 
 			}
 

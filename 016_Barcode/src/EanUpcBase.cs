@@ -124,7 +124,7 @@ internal class EanUpcBase : BarcodeBase
         // origin.
         this.SetCursorX(this.GetCursorX() + this.quietZone2);
         double startX = this.GetCursorX();
-        GetRenderState().dzu(startX);
+        GetRenderState().SetFirstStart(startX);
         double savedHalfBarHeight = this.GetGuardBarHeight();
         // A negative gap counts as zero. The add-on bars are shortened by the gap, and the saved
         // half height is restored at the end.
@@ -239,7 +239,7 @@ internal class EanUpcBase : BarcodeBase
                     this.AddPattern(ResourceStrings.GetString(-1988573241), ResourceStrings.GetString(-1988573391), this.GetGuardBarHeight(), gap);
             }
         }
-        GetRenderState().dzw(this.GetCursorX());
+        GetRenderState().SetFirstEnd(this.GetCursorX());
         this.SetGuardBarHeight(savedHalfBarHeight);
     }
 
@@ -366,7 +366,7 @@ internal sealed class Ean13Barcode : EanUpcBase
             this.AddPattern(ResourceStrings.GetString(-1988572891), ResourceStrings.GetString(-1988571272));
         // These GetRenderState() setters store cursor positions at the guards and digit groups; the 2D
         // branch later shifts all of them by offsetX.
-        GetRenderState().dzy(this.GetCursorX());
+        GetRenderState().SetLeftDataStart(this.GetCursorX());
         // The first digit is not drawn as bars; it chooses the odd/even pattern for digits 2 to 6.
         string parity = this.parityPatterns[int.Parse(this.GetText()[0].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture)];
         // Position 1 always uses the odd table, whatever the parity pattern says.
@@ -415,7 +415,7 @@ internal sealed class Ean13Barcode : EanUpcBase
             // The centre guard goes right after digit 6, between the two halves.
             if (index == 6)
             {
-                GetRenderState().eaa(this.GetCursorX());
+                GetRenderState().SetLeftDataEnd(this.GetCursorX());
                 if (this.GetExtendedGuardBars())
                 {
                     this.SetAltHeight(true);
@@ -424,7 +424,7 @@ internal sealed class Ean13Barcode : EanUpcBase
                 }
                 else
                     this.AddPattern(ResourceStrings.GetString(-1988572877), ResourceStrings.GetString(-1988572865));
-                GetRenderState().eac(this.GetCursorX());
+                GetRenderState().SetRightDataStart(this.GetCursorX());
             }
         }
         if (cdh(this.GetText()[12]) && this.cdf())
@@ -434,7 +434,7 @@ internal sealed class Ean13Barcode : EanUpcBase
         code = (string) this.rightCodes[this.GetText()[12]];
         this.AddPattern(code, ResourceStrings.GetString(-1988571297));
         this.SetExtraSpacing(baseQuietZone);
-        GetRenderState().eae(this.GetCursorX());
+        GetRenderState().SetRightDataEnd(this.GetCursorX());
         if (this.GetExtendedGuardBars())
         {
             this.SetAltHeight(true);
@@ -443,7 +443,7 @@ internal sealed class Ean13Barcode : EanUpcBase
         }
         else
             this.AddPattern(ResourceStrings.GetString(-1988572891), ResourceStrings.GetString(-1988571272));
-        GetRenderState().eag(this.GetCursorX());
+        GetRenderState().SetSymbolEnd(this.GetCursorX());
         if (this.ccv() != Supplement.None)
             this.cdm(this.cdb());
         if (this.GetDisplayCode())
@@ -505,7 +505,7 @@ internal sealed class Ean13Barcode : EanUpcBase
         SymbolSize bounds = supplementBarcode.GetRenderState().GetSize();
         // The horizontal shift lines the linear symbol up against the 2D part's bounds, less one
         // module and the row height value.
-        double offsetX = bounds.GetX() - GetRenderState().eaf() - this.GetBarWidth();
+        double offsetX = bounds.GetX() - GetRenderState().GetSymbolEnd() - this.GetBarWidth();
         double offsetY = bounds.GetY();
         GetRenderState().GetBars().AddRange(supplementBarcode.GetRenderState().GetBars());
         // These six rectangles form a three-step separator, each step two modules tall, between
@@ -531,13 +531,13 @@ internal sealed class Ean13Barcode : EanUpcBase
         GetRenderState().GetBars().AddRange(mainLayer.GetBars());
         // Every stored cursor position moves by offsetX so labels and guards stay aligned with the
         // shifted bars.
-        GetRenderState().eac(GetRenderState().eab() + offsetX);
-        GetRenderState().eaa(GetRenderState().dzz() + offsetX);
-        GetRenderState().dzy(GetRenderState().dzx() + offsetX);
-        GetRenderState().eag(GetRenderState().eaf() + offsetX);
-        GetRenderState().eae(GetRenderState().ead() + offsetX);
-        GetRenderState().dzw(GetRenderState().dzv() + offsetX);
-        GetRenderState().dzu(GetRenderState().dzt() + offsetX);
+        GetRenderState().SetRightDataStart(GetRenderState().GetRightDataStart() + offsetX);
+        GetRenderState().SetLeftDataEnd(GetRenderState().GetLeftDataEnd() + offsetX);
+        GetRenderState().SetLeftDataStart(GetRenderState().GetLeftDataStart() + offsetX);
+        GetRenderState().SetSymbolEnd(GetRenderState().GetSymbolEnd() + offsetX);
+        GetRenderState().SetRightDataEnd(GetRenderState().GetRightDataEnd() + offsetX);
+        GetRenderState().SetFirstEnd(GetRenderState().GetFirstEnd() + offsetX);
+        GetRenderState().SetFirstStart(GetRenderState().GetFirstStart() + offsetX);
     }
 
     private void InitializeCodes()
@@ -675,7 +675,7 @@ internal sealed class Ean8Barcode : EanUpcBase
             this.AddPattern(ResourceStrings.GetString(-1988572891), ResourceStrings.GetString(-1988571272));
         // These GetRenderState() setters store cursor positions at the guards and digit groups; the 2D
         // branch later shifts all of them by offsetX.
-        GetRenderState().dzy(this.GetCursorX());
+        GetRenderState().SetLeftDataStart(this.GetCursorX());
         // Digits 0 to 3 use the left table and digits 4 to 7 the right table, with the centre
         // guard between them.
         string code;
@@ -702,7 +702,7 @@ internal sealed class Ean8Barcode : EanUpcBase
             this.SetExtraSpacing(baseQuietZone);
             if (index == 3)
             {
-                GetRenderState().eaa(this.GetCursorX());
+                GetRenderState().SetLeftDataEnd(this.GetCursorX());
                 if (this.GetExtendedGuardBars())
                 {
                     this.SetAltHeight(true);
@@ -711,10 +711,10 @@ internal sealed class Ean8Barcode : EanUpcBase
                 }
                 else
                     this.AddPattern(ResourceStrings.GetString(-1988572877), ResourceStrings.GetString(-1988572865));
-                GetRenderState().eac(this.GetCursorX());
+                GetRenderState().SetRightDataStart(this.GetCursorX());
             }
         }
-        GetRenderState().eae(this.GetCursorX());
+        GetRenderState().SetRightDataEnd(this.GetCursorX());
         if (this.GetExtendedGuardBars())
         {
             this.SetAltHeight(true);
@@ -723,7 +723,7 @@ internal sealed class Ean8Barcode : EanUpcBase
         }
         else
             this.AddPattern(ResourceStrings.GetString(-1988572891), ResourceStrings.GetString(-1988571272));
-        GetRenderState().eag(this.GetCursorX());
+        GetRenderState().SetSymbolEnd(this.GetCursorX());
         if (this.ccv() != Supplement.None)
             this.cdm(this.cdb());
         if (this.GetDisplayCode())
@@ -785,7 +785,7 @@ internal sealed class Ean8Barcode : EanUpcBase
         SymbolSize bounds = supplementBarcode.GetRenderState().GetSize();
         // The horizontal shift lines the linear symbol up against the 2D part's bounds, less one
         // module and the row height value.
-        double offsetX = bounds.GetX() - GetRenderState().eaf() - this.GetBarWidth();
+        double offsetX = bounds.GetX() - GetRenderState().GetSymbolEnd() - this.GetBarWidth();
         double offsetY = bounds.GetY();
         GetRenderState().GetBars().AddRange(supplementBarcode.GetRenderState().GetBars());
         // These six rectangles form a three-step separator, each step two modules tall, between
@@ -811,13 +811,13 @@ internal sealed class Ean8Barcode : EanUpcBase
         GetRenderState().GetBars().AddRange(mainLayer.GetBars());
         // Every stored cursor position moves by offsetX so labels and guards stay aligned with the
         // shifted bars.
-        GetRenderState().eac(GetRenderState().eab() + offsetX);
-        GetRenderState().eaa(GetRenderState().dzz() + offsetX);
-        GetRenderState().dzy(GetRenderState().dzx() + offsetX);
-        GetRenderState().eag(GetRenderState().eaf() + offsetX);
-        GetRenderState().eae(GetRenderState().ead() + offsetX);
-        GetRenderState().dzw(GetRenderState().dzv() + offsetX);
-        GetRenderState().dzu(GetRenderState().dzt() + offsetX);
+        GetRenderState().SetRightDataStart(GetRenderState().GetRightDataStart() + offsetX);
+        GetRenderState().SetLeftDataEnd(GetRenderState().GetLeftDataEnd() + offsetX);
+        GetRenderState().SetLeftDataStart(GetRenderState().GetLeftDataStart() + offsetX);
+        GetRenderState().SetSymbolEnd(GetRenderState().GetSymbolEnd() + offsetX);
+        GetRenderState().SetRightDataEnd(GetRenderState().GetRightDataEnd() + offsetX);
+        GetRenderState().SetFirstEnd(GetRenderState().GetFirstEnd() + offsetX);
+        GetRenderState().SetFirstStart(GetRenderState().GetFirstStart() + offsetX);
     }
 
     private void InitializeCodes()

@@ -285,7 +285,7 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
     /// </summary>
     internal override void Validate()
     {
-        bsu(true);
+        SetProcessTilde(true);
 
         base.SetText(ResourceStrings.bqj(-1709368918) + base.GetText());
 

@@ -2221,7 +2221,6 @@ internal partial class InputProcessorBase : QRCodeDataBase
 	internal void SetBarText(string value) { SetText(value); }
 	internal bool IsNumeric() { return GetDisplayCode(); }
 	internal void SetNoZeroQuietZoneAllowed(bool value) { SetEscapeSequences(value); }
-	internal void bca(bool value) { SetEscapeSequences(value); }
 }
 
 internal sealed class HibcPasQRCodeBarcode : InputProcessorBase {

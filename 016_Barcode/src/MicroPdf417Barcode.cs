@@ -24,7 +24,7 @@ internal sealed class Pdf417FixedBarcode : Pdf417Barcode
 
         if (dataColumns < 1) throw new ArgumentException();
 
-        result = BinaryEncoder.cag(AddOnValidator.ara(GetText()), 3, (short)dataColumns);
+        result = BinaryEncoder.cag(AddOnValidator.ExpandAiString(GetText()), 3, (short)dataColumns);
 
         int padIndex;
         // The capacity is the data-codeword slots (columns times rows less error codewords) and is
@@ -114,7 +114,7 @@ internal sealed class MicroPdf417Barcode : MicroPdf417Base
             Codewords.Add(920);
 
             int versionIndex, i, byteIndex, padIndex;
-            string bits = BinaryEncoder.cag(AddOnValidator.ara(GetText()), 2, Columns).cav;
+            string bits = BinaryEncoder.cag(AddOnValidator.ExpandAiString(GetText()), 2, Columns).cav;
             int byteCount = bits.Length / 8;
             byte[] bytes = new byte[byteCount];
             for (byteIndex = 0; byteIndex < byteCount; byteIndex++)

@@ -31,7 +31,7 @@ internal sealed class SegmentLayout : BarcodeBase
         for (int idx = 0; idx < num; idx++)
         {
             if (flag)
-                GetRenderState().dzr().Add(new BarRect(0.0, idx * GetBarWidth(), GetBarHeight(), GetBarWidth()));
+                GetRenderState().GetBars().Add(new BarRect(0.0, idx * GetBarWidth(), GetBarHeight(), GetBarWidth()));
             flag = !flag;
         }
     }

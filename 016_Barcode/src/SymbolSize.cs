@@ -24,6 +24,4 @@ internal struct SymbolSize
 	public double GetX() { return width; }
 	public double GetY() { return height; }
 	public void SetY(double value) { height = value; }
-	public double dzf() { return width; }
-	public double dzh() { return height; }
 }

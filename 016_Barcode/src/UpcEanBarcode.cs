@@ -85,7 +85,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
             string quote = ResourceStrings.bqj(-1709374873);
             string separator = ResourceStrings.bqj(-1709374893);
             string terminator = ResourceStrings.bqj(-1709374881);
-            bca(true);
+            SetEscapeSequences(true);
             builder.Append(ResourceStrings.bqj(-1709374901) + quote + ResourceStrings.bqj(-1709374923) + separator);
             // Splitting on '(' yields one part per bracketed field; an empty leading part (input
             // starting with '(') is skipped, so no separator comes before the first field.
@@ -306,9 +306,9 @@ internal sealed class UpcEanBarcode : EanUpcBase
             // throwing; in the other mode a false return turns into error 11001.
             if (cdj())
             {
-                AddOnValidator.asr(compositeData);
+                AddOnValidator.ValidateAiSequence(compositeData);
             }
-            else if (!AddOnValidator.ari(compositeData))
+            else if (!AddOnValidator.IsValidCharset(compositeData))
             {
                 throw new BarcodeException(11001);
             }
@@ -393,7 +393,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
                 if (i == 0 && GetExtendedGuardBars())
                 {
                     SetAltHeight(false);
-                    GetRenderState().dzy(GetCursorX());
+                    GetRenderState().SetLeftDataStart(GetCursorX());
                 }
             }
             else
@@ -409,7 +409,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
                 pattern = (string)rightPatterns[GetText()[i]];
                 if (i == 11 && GetExtendedGuardBars())
                 {
-                    GetRenderState().eae(GetCursorX());
+                    GetRenderState().SetRightDataEnd(GetCursorX());
                     SetAltHeight(true);
                 }
                 AddPattern(pattern, ResourceStrings.bqj(-1709368851));
@@ -425,11 +425,11 @@ internal sealed class UpcEanBarcode : EanUpcBase
             {
                 if (GetExtendedGuardBars())
                 {
-                    GetRenderState().eaa(GetCursorX());
+                    GetRenderState().SetLeftDataEnd(GetCursorX());
                     SetAltHeight(true);
                     AddPattern(ResourceStrings.bqj(-1709367694), ResourceStrings.bqj(-1709367682));
                     SetAltHeight(false);
-                    GetRenderState().eac(GetCursorX());
+                    GetRenderState().SetRightDataStart(GetCursorX());
                 }
                 else
                 {
@@ -448,7 +448,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
             AddPattern(ResourceStrings.bqj(-1709367416), ResourceStrings.bqj(-1709368886));
         }
 
-        GetRenderState().eag(GetCursorX());
+        GetRenderState().SetSymbolEnd(GetCursorX());
 
         if ((int)ccv() != 0)
         {
@@ -518,56 +518,56 @@ internal sealed class UpcEanBarcode : EanUpcBase
 
             // composite is non-null here because mode 1 either succeeds or moves to mode 2; a mode
             // above 2 leaves it null and this line throws.
-            if (composite.GetRenderState().dzr().Count > 0)
+            if (composite.GetRenderState().GetBars().Count > 0)
             {
                 // The linear bars are set aside and the list cleared so the 2D bars come first,
                 // followed by the linear bars shifted under them.
                 linearBars = new BarCollection();
-                linearBars.dzr().AddRange(GetRenderState().dzr());
-                GetRenderState().dzr().Clear();
+                linearBars.GetBars().AddRange(GetRenderState().GetBars());
+                GetRenderState().GetBars().Clear();
 
                 BarRect bar;
-                SymbolSize compositeSize = composite.GetRenderState().dzs();
+                SymbolSize compositeSize = composite.GetRenderState().GetSize();
                 // x lines the linear symbol's right edge, less one module, up with the composite's
                 // right edge.
-                x = compositeSize.dzf() - GetRenderState().eaf() - GetBarWidth();
-                y = compositeSize.dzh();
+                x = compositeSize.GetWidth() - GetRenderState().GetSymbolEnd() - GetBarWidth();
+                y = compositeSize.GetHeight();
 
-                GetRenderState().dzr().AddRange(composite.GetRenderState().dzr());
+                GetRenderState().GetBars().AddRange(composite.GetRenderState().GetBars());
 
                 // Three pairs of one-module-wide, two-module-tall bars in a stagger form a
                 // separator between the 2D part and the linear part; y moves down by two modules
                 // per pair.
-                GetRenderState().dzr().Add(new BarRect(x, y, GetBarWidth(), 2d * GetBarWidth(), true));
-                GetRenderState().dzr().Add(new BarRect(compositeSize.dzf() - GetBarWidth() * 2d, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().GetBars().Add(new BarRect(x, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().GetBars().Add(new BarRect(compositeSize.GetWidth() - GetBarWidth() * 2d, y, GetBarWidth(), 2d * GetBarWidth(), true));
                 y += GetBarWidth() * 2d;
-                GetRenderState().dzr().Add(new BarRect(x - GetBarWidth(), y, GetBarWidth(), 2d * GetBarWidth(), true));
-                GetRenderState().dzr().Add(new BarRect(compositeSize.dzf() - GetBarWidth(), y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().GetBars().Add(new BarRect(x - GetBarWidth(), y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().GetBars().Add(new BarRect(compositeSize.GetWidth() - GetBarWidth(), y, GetBarWidth(), 2d * GetBarWidth(), true));
                 y += GetBarWidth() * 2d;
-                GetRenderState().dzr().Add(new BarRect(x, y, GetBarWidth(), 2d * GetBarWidth(), true));
-                GetRenderState().dzr().Add(new BarRect(compositeSize.dzf() - GetBarWidth() * 2d, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().GetBars().Add(new BarRect(x, y, GetBarWidth(), 2d * GetBarWidth(), true));
+                GetRenderState().GetBars().Add(new BarRect(compositeSize.GetWidth() - GetBarWidth() * 2d, y, GetBarWidth(), 2d * GetBarWidth(), true));
                 y += GetBarWidth() * 2d;
 
-                for (barIndex = 0; barIndex < linearBars.dzr().Count; barIndex++)
+                for (barIndex = 0; barIndex < linearBars.GetBars().Count; barIndex++)
                 {
-                    bar = linearBars.dzr()[barIndex];
-                    bar.duf(bar.due() + x);
-                    bar.duh(bar.dug() + y);
-                    linearBars.dzr()[barIndex] = bar;
+                    bar = linearBars.GetBars()[barIndex];
+                    bar.SetX(bar.GetX() + x);
+                    bar.SetY(bar.GetY() + y);
+                    linearBars.GetBars()[barIndex] = bar;
                 }
 
-                GetRenderState().dzr().AddRange(linearBars.dzr());
+                GetRenderState().GetBars().AddRange(linearBars.GetBars());
 
                 BarCollection bars = GetRenderState();
                 // Each stored position of the linear symbol is moved right by the same x as its
                 // bars, so the text and guard positions stay aligned.
-                bars.eac(bars.eab() + x);
-                bars.eaa(bars.dzz() + x);
-                bars.dzy(bars.dzx() + x);
-                bars.eag(bars.eaf() + x);
-                bars.eae(bars.ead() + x);
-                bars.dzw(bars.dzv() + x);
-                bars.dzu(bars.dzt() + x);
+                bars.SetRightDataStart(bars.GetRightDataStart() + x);
+                bars.SetLeftDataEnd(bars.GetLeftDataEnd() + x);
+                bars.SetLeftDataStart(bars.GetLeftDataStart() + x);
+                bars.SetSymbolEnd(bars.GetSymbolEnd() + x);
+                bars.SetRightDataEnd(bars.GetRightDataEnd() + x);
+                bars.SetFirstEnd(bars.GetFirstEnd() + x);
+                bars.SetFirstStart(bars.GetFirstStart() + x);
             }
         }
     }
@@ -740,7 +740,7 @@ internal sealed class PatternBarcode : BarcodeBase
             // Widths of zero or less (also when no array was given) fall back to 0.091; a space of
             // exactly 0 falls back to 0.125, while negative spaces are kept.
             barWidth = widths[i] > 0d ? widths[i] : 0.091;
-            GetRenderState().dzr().Add(new BarRect(x, 0d, barWidth, barHeight));
+            GetRenderState().GetBars().Add(new BarRect(x, 0d, barWidth, barHeight));
             x += spaces[i] != 0d ? spaces[i] : 0.125;
         }
     }

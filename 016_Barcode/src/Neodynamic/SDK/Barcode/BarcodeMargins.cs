@@ -76,7 +76,7 @@ namespace Neodynamic.SDK.Barcode
 		/// </summary>
 		public static BarcodeMargins FromBounds(BarRect r)
 		{
-			return new BarcodeMargins((decimal)r.due(), (decimal)r.dug(), (decimal)r.dui(), (decimal)r.duk());
+			return new BarcodeMargins((decimal)r.GetX(), (decimal)r.GetY(), (decimal)r.GetWidth(), (decimal)r.GetHeight());
 		}
 
 		public static BarRect ToBounds(BarcodeMargins r)

@@ -187,7 +187,7 @@ namespace Neodynamic.SDK.Barcode
         ///<inheritdoc cref="BarcodeProfessional.GS1DataStrictValidation"/>
         public static void GS1DataStrictValidation(string gs1Data)
         {
-            AddOnValidator.asr(gs1Data);
+            AddOnValidator.ValidateAiSequence(gs1Data);
         }
 
         /// <summary>
