@@ -1,6 +1,6 @@
 // The GS1 Composite (CC-A, CC-B, CC-C) codeword encoder that the composite components call: part
-// 001's DataEncoder, ported under the names this part's callers use (cag for Encode, and the
-// result's cav, cax and cay for its bits, rows and error correction level).
+// 001's DataEncoder, ported under the names this part's callers use (Encode, and the result's
+// Bits, Rows and Ecc for its bits, rows and error correction level).
 using System;
 using System.Text;
 namespace Neodynamic.SDK.Barcode;
@@ -20,7 +20,7 @@ internal sealed class BinaryEncoder
     /// count. When cw is 3 the chosen columns, rows and ecc count are returned in the result;
     /// otherwise those fields stay zero.
     /// </summary>
-    internal static CodewordResult cag(string data, short cw, short size)
+    internal static CodewordResult Encode(string data, short cw, short size)
     {
         int m;
         StringBuilder bit;
@@ -348,7 +348,7 @@ internal sealed class BinaryEncoder
                                 if (cw == 3)
                                 {
                                     size = dims.Columns;
-                                    dpi = dims.cax;
+                                    dpi = dims.Rows;
                                     pcolumns = dims.Ecc;
                                 }
                                 z = dims.Capacity;
@@ -512,7 +512,7 @@ internal sealed class BinaryEncoder
         if (cw == 3)
         {
             size = dims2.Columns;
-            dpi = dims2.cax;
+            dpi = dims2.Rows;
             pcolumns = dims2.Ecc;
         }
         int maxcodewords = dims2.Capacity;
@@ -562,10 +562,10 @@ internal sealed class BinaryEncoder
         if (cw == 3)
         {
             ret.Columns = size;
-            ret.cax = dpi;
-            ret.cay = pcolumns;
+            ret.Rows = dpi;
+            ret.Ecc = pcolumns;
         }
-        ret.cav = bit.ToString();
+        ret.Bits = bit.ToString();
         return ret;
     }
 
@@ -811,7 +811,7 @@ internal sealed class BinaryEncoder
             //Auto
             int[] table = { 48, 176, 352, 927, 0 };
 
-            // cav are rounded up to bytes, and every 6 bytes pack into 5 codewords. For 100 bits
+            // Bits are rounded up to bytes, and every 6 bytes pack into 5 codewords. For 100 bits
             // that is 13 bytes, giving 2*5 + 1 = 11 codewords.
             int codewords = (bitlen + 7) / 8;
             int leftover = (codewords / 6) * 5 + codewords % 6;
@@ -832,7 +832,7 @@ internal sealed class BinaryEncoder
                 throw new ArgumentOutOfRangeException();
             }
 
-            // Columns shrink from the requested size until rows*4 is at least columns+4. cax are
+            // Columns shrink from the requested size until rows*4 is at least columns+4. Rows are
             // never fewer than 3, and more than 90 rows throws.
             size++;
             do
@@ -859,7 +859,7 @@ internal sealed class BinaryEncoder
             z = codewords * 8;
 
             ret.Columns = size;
-            ret.cax = rows;
+            ret.Rows = rows;
             ret.Ecc = (short)k;
         }
 
@@ -1103,7 +1103,7 @@ internal sealed class BinaryEncoder
         internal short Columns;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal short cax;
+        internal short Rows;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal short Ecc;
@@ -1112,15 +1112,15 @@ internal sealed class BinaryEncoder
     internal struct CodewordResult
     {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal string cav;
+        internal string Bits;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal int Columns;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal int cax;
+        internal int Rows;
 
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal int cay;
+        internal int Ecc;
     }
 }

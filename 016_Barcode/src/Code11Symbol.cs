@@ -145,7 +145,7 @@ internal sealed class Code11Symbol : BarcodeBase
 	}
 
 	/// <summary>The check digits computed (BarcodeUtils.GetCode11Checksum).</summary>
-	internal object bpx()
+	internal object GetCheckDigits()
 	{
 		return GetTag();
 	}

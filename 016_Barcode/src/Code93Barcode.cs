@@ -439,7 +439,7 @@ internal sealed class Code93Barcode : BarcodeBase
 	#endregion
 
 	/// <summary>The check characters computed (BarcodeUtils.GetCode93Checksum).</summary>
-	internal string dwn()
+	internal string GetCheckCharacters()
 	{
 		return (string)GetTag();
 	}

@@ -106,7 +106,7 @@ internal sealed class DigitExpander : EanUpcBase
 		if (this.addOnCode.Length > 0)
 		{
 			// Validate Add-On
-			if (this.cdj())
+			if (this.GetGs1Enabled())
 				AddOnValidator.ValidateAiSequence(this.addOnCode);
 			else if (!AddOnValidator.IsValidCharset(this.addOnCode))
 				throw new BarcodeException(11001);
@@ -128,7 +128,7 @@ internal sealed class DigitExpander : EanUpcBase
 		// Any length other than 12 throws instead of returning false.
 		if (code.Length == 12)
 		{
-			return (char.Parse(EanUpcBase.cdl(code.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)) == code[11]);
+			return (char.Parse(EanUpcBase.CalculateCheckDigit(code.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)) == code[11]);
 		}
 		throw new BarcodeException(11000);
 	}
@@ -143,7 +143,7 @@ internal sealed class DigitExpander : EanUpcBase
 		int checkDigit;
 		BarCollection mainBars;
 		int j;
-		// With cdf() set, each digit's height is raised or lowered by one thirteenth of GetBarWidth(). For
+		// With GetCompositeFlag() set, each digit's height is raised or lowered by one thirteenth of GetBarWidth(). For
 		// example, if GetBarWidth() is 13, the step is 1, and it is reset after every digit.
 		double heightStep = this.GetBarWidth() / 13d;
 		baseHeight = this.GetExtraSpacing();
@@ -153,7 +153,7 @@ internal sealed class DigitExpander : EanUpcBase
 		// are expanded, and anything else is used as given.
 		if (base.Data().Length == 11)
 		{
-			checkDigit = EanUpcBase.cdl(base.Data());
+			checkDigit = EanUpcBase.CalculateCheckDigit(base.Data());
 			fullCode = base.Data() + checkDigit.ToString(CultureInfo.InvariantCulture);
 		}
 		else if (base.Data().Length >= 6 && base.Data().Length <= 8)
@@ -162,7 +162,7 @@ internal sealed class DigitExpander : EanUpcBase
 			if (base.Data().Length == 6 && this.numberSystem != UpcE.System0)
 			{
 				fullCode = "1" + fullCode.Substring(1, 10);
-				fullCode += EanUpcBase.cdl(fullCode).ToString(CultureInfo.InvariantCulture);
+				fullCode += EanUpcBase.CalculateCheckDigit(fullCode).ToString(CultureInfo.InvariantCulture);
 			}
 			checkDigit = int.Parse(fullCode[11].ToString());
 
@@ -226,11 +226,11 @@ internal sealed class DigitExpander : EanUpcBase
 		{
 			if (binCode[i] == 'E')
 			{
-				if (EanUpcBase.cdh(this.compressedCode[i]) && this.cdf())
+				if (EanUpcBase.IsDigitOneOrTwo(this.compressedCode[i]) && this.GetCompositeFlag())
 				{
 					this.SetExtraSpacing(baseHeight + heightStep);
 				}
-				else if (EanUpcBase.cdi(this.compressedCode[i]) && this.cdf())
+				else if (EanUpcBase.IsDigitSevenOrEight(this.compressedCode[i]) && this.GetCompositeFlag())
 				{
 					this.SetExtraSpacing(baseHeight - heightStep);
 				}
@@ -238,11 +238,11 @@ internal sealed class DigitExpander : EanUpcBase
 			}
 			else
 			{
-				if (EanUpcBase.cdh(this.compressedCode[i]) && this.cdf())
+				if (EanUpcBase.IsDigitOneOrTwo(this.compressedCode[i]) && this.GetCompositeFlag())
 				{
 					this.SetExtraSpacing(baseHeight - heightStep);
 				}
-				else if (EanUpcBase.cdi(this.compressedCode[i]) && this.cdf())
+				else if (EanUpcBase.IsDigitSevenOrEight(this.compressedCode[i]) && this.GetCompositeFlag())
 				{
 					this.SetExtraSpacing(baseHeight + heightStep);
 				}
@@ -274,9 +274,9 @@ internal sealed class DigitExpander : EanUpcBase
 
 		this.GetRenderState().SetSymbolEnd(this.GetCursorX());
 
-		if (((int)this.ccv()) != 0)
+		if (((int)this.GetSupplement()) != 0)
 		{
-			this.cdm(this.cdb());
+			this.AddSupplement(this.GetSupplementCode());
 		}
 
 		//Add-On
@@ -525,7 +525,7 @@ internal sealed class DigitExpander : EanUpcBase
 
 		}
 
-		string checkDigit = EanUpcBase.cdl(expanded).ToString();
+		string checkDigit = EanUpcBase.CalculateCheckDigit(expanded).ToString();
 		// An eighth digit is a caller-supplied check digit and must equal the one computed over
 		// the expanded code.
 		if (value.Length == 8)
@@ -662,10 +662,10 @@ internal sealed class ColorQuantizer : QuantizerBase
 
 	protected unsafe override byte GetPixelIndex(PixelData* paux)
 	{
-		// Pixels failing the dxo test map to slot maxColors, which BuildPalette fills with
+		// Pixels failing the Alpha test map to slot maxColors, which BuildPalette fills with
 		// transparent white.
 		byte index = (byte)this.maxColors;
-		if ((*paux).dxo > 0)
+		if ((*paux).Alpha > 0)
 		{
 			index = (byte)this.octree.LookupPixelIndex(paux);
 		}
@@ -718,13 +718,13 @@ internal sealed class ColorQuantizer : QuantizerBase
 
 		public unsafe void InsertPixel(PixelData* paux)
 		{
-			// Runs of identical dxp values reuse the leaf hit last time instead of descending
+			// Runs of identical Argb values reuse the leaf hit last time instead of descending
 			// again. The null check covers the first pixel and the state after ReduceTree.
-			if (this.previousColor == (*paux).dxp)
+			if (this.previousColor == (*paux).Argb)
 			{
 				if (this.previousNode == null)
 				{
-					this.previousColor = (*paux).dxp;
+					this.previousColor = (*paux).Argb;
 					this.root.AddColor(paux, this.maxColorBits, 0, this);
 				}
 				else
@@ -734,7 +734,7 @@ internal sealed class ColorQuantizer : QuantizerBase
 			}
 			else
 			{
-				this.previousColor = (*paux).dxp;
+				this.previousColor = (*paux).Argb;
 				this.root.AddColor(paux, this.maxColorBits, 0, this);
 			}
 		}
@@ -850,10 +850,10 @@ internal sealed class ColorQuantizer : QuantizerBase
 				else
 				{
 					int shift = 7 - pLevel;
-					// One masked bit from each of dxn, dxm and dxl is packed into a child slot
-					// 0..7, with dxn highest. GetColorIndex repeats this exact formula, so lookups
+					// One masked bit from each of Red, Green and Blue is packed into a child slot
+					// 0..7, with Red highest. GetColorIndex repeats this exact formula, so lookups
 					// follow the insertion path.
-					int index = ((((paux->dxn & OctreeTree.mask[pLevel]) >> (shift - 2)) | ((paux->dxm & OctreeTree.mask[pLevel]) >> (shift - 1))) | ((paux->dxl & OctreeTree.mask[pLevel]) >> shift));
+					int index = ((((paux->Red & OctreeTree.mask[pLevel]) >> (shift - 2)) | ((paux->Green & OctreeTree.mask[pLevel]) >> (shift - 1))) | ((paux->Blue & OctreeTree.mask[pLevel]) >> shift));
 					OctreeNode child = this.children[index];
 					if (child == null)
 					{
@@ -934,7 +934,7 @@ internal sealed class ColorQuantizer : QuantizerBase
 				if (!this.isLeaf)
 				{
 					int shift = 7 - pLevel;
-					int childIndex = ((((paux->dxn & OctreeTree.mask[pLevel]) >> (shift - 2)) | ((paux->dxm & OctreeTree.mask[pLevel]) >> (shift - 1))) | ((paux->dxl & OctreeTree.mask[pLevel]) >> shift));
+					int childIndex = ((((paux->Red & OctreeTree.mask[pLevel]) >> (shift - 2)) | ((paux->Green & OctreeTree.mask[pLevel]) >> (shift - 1))) | ((paux->Blue & OctreeTree.mask[pLevel]) >> shift));
 					if (this.children[childIndex] == null)
 					{
 						// Only colors added during the insertion pass can be looked up; any other
@@ -950,9 +950,9 @@ internal sealed class ColorQuantizer : QuantizerBase
 			public unsafe void AccumulateColor(PixelData* paux)
 			{
 				this.pixelCount++;
-				this.red += (uint)paux->dxn;
-				this.green += (uint)paux->dxm;
-				this.blue += (uint)paux->dxl;
+				this.red += (uint)paux->Red;
+				this.green += (uint)paux->Green;
+				this.blue += (uint)paux->Blue;
 			}
 
 		}

@@ -34,7 +34,7 @@ internal class EanUpcBase : BarcodeBase
         this.InitializeSupplementCodes();
     }
 
-    public Supplement ccv() => this.supplementType;
+    public Supplement GetSupplement() => this.supplementType;
 
     public void SetSupplement(Supplement value)
     {
@@ -55,7 +55,7 @@ internal class EanUpcBase : BarcodeBase
         this.quietZone2 = value;
     }
 
-    public string cdb() => this.supplementValue;
+    public string GetSupplementCode() => this.supplementValue;
 
     public void SetSupplementCode(string value)
     {
@@ -69,7 +69,7 @@ internal class EanUpcBase : BarcodeBase
         this.isHumanReadable = value;
     }
 
-    public virtual bool cdf() => this.isInverted;
+    public virtual bool GetCompositeFlag() => this.isInverted;
 
     public virtual void SetCompositeFlag(bool value)
     {
@@ -79,11 +79,11 @@ internal class EanUpcBase : BarcodeBase
     /// <summary>
     /// Only 1 and 2, and 7 and 8, get the width correction; other digits are left as they are.
     /// </summary>
-    internal static bool cdh(char c) => c == '1' || c == '2';
+    internal static bool IsDigitOneOrTwo(char c) => c == '1' || c == '2';
 
-    internal static bool cdi(char c) => c == '7' || c == '8';
+    internal static bool IsDigitSevenOrEight(char c) => c == '7' || c == '8';
 
-    public bool cdj() => this.isAddOnOnly;
+    public bool GetGs1Enabled() => this.isAddOnOnly;
 
     public void SetGs1Enabled(bool value)
     {
@@ -94,7 +94,7 @@ internal class EanUpcBase : BarcodeBase
     /// Weights digits 3,1,3,... from the right. Example: 400638133393 gives odd sum 23 and even sum
     /// 17, so (69+17)%10 = 6 and the check digit is 4. Non-digits make int.Parse throw.
     /// </summary>
-    public static int cdl(string value)
+    public static int CalculateCheckDigit(string value)
     {
         int evenSum = 0;
         int oddSum = 0;
@@ -114,7 +114,7 @@ internal class EanUpcBase : BarcodeBase
         return checkDigit;
     }
 
-    public void cdm(string value)
+    public void AddSupplement(string value)
     {
         if (string.IsNullOrEmpty(value))
             return;
@@ -158,17 +158,17 @@ internal class EanUpcBase : BarcodeBase
             this.AddPattern(ResourceStrings.GetString(-1988563456), ResourceStrings.GetString(-1988571272), this.GetGuardBarHeight(), gap);
             if (parity[0] == 'E')
             {
-                if (cdh(value[0]) && this.cdf())
+                if (IsDigitOneOrTwo(value[0]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone + offset);
-                else if (cdi(value[0]) && this.cdf())
+                else if (IsDigitSevenOrEight(value[0]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone - offset);
                 code = (string) this.EvenLeftCodes[value[0]];
             }
             else
             {
-                if (cdh(value[0]) && this.cdf())
+                if (IsDigitOneOrTwo(value[0]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone - offset);
-                else if (cdi(value[0]) && this.cdf())
+                else if (IsDigitSevenOrEight(value[0]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone + offset);
                 code = (string) this.OddLeftCodes[value[0]];
             }
@@ -177,17 +177,17 @@ internal class EanUpcBase : BarcodeBase
             this.AddPattern(ResourceStrings.GetString(-1988573241), ResourceStrings.GetString(-1988573391), this.GetGuardBarHeight(), gap);
             if (parity[1] == 'E')
             {
-                if (cdh(value[1]) && this.cdf())
+                if (IsDigitOneOrTwo(value[1]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone + offset);
-                else if (cdi(value[1]) && this.cdf())
+                else if (IsDigitSevenOrEight(value[1]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone - offset);
                 code = (string) this.EvenLeftCodes[value[1]];
             }
             else
             {
-                if (cdh(value[1]) && this.cdf())
+                if (IsDigitOneOrTwo(value[1]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone - offset);
-                else if (cdi(value[1]) && this.cdf())
+                else if (IsDigitSevenOrEight(value[1]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone + offset);
                 code = (string) this.OddLeftCodes[value[1]];
             }
@@ -218,17 +218,17 @@ internal class EanUpcBase : BarcodeBase
             {
                 if (parity[index] == 'E')
                 {
-                    if (cdh(value[index]) && this.cdf())
+                    if (IsDigitOneOrTwo(value[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone + offset);
-                    else if (cdi(value[index]) && this.cdf())
+                    else if (IsDigitSevenOrEight(value[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone - offset);
                     code = (string) this.EvenLeftCodes[value[index]];
                 }
                 else
                 {
-                    if (cdh(value[index]) && this.cdf())
+                    if (IsDigitOneOrTwo(value[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone - offset);
-                    else if (cdi(value[index]) && this.cdf())
+                    else if (IsDigitSevenOrEight(value[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone + offset);
                     code = (string) this.OddLeftCodes[value[index]];
                 }
@@ -271,7 +271,7 @@ internal class EanUpcBase : BarcodeBase
     }
 
     /// <summary>The check digit, as RenderOptions calls it.</summary>
-    internal static int ComputeCheckDigit(string value) => cdl(value);
+    internal static int ComputeCheckDigit(string value) => CalculateCheckDigit(value);
 }
 
 /// <summary>
@@ -325,7 +325,7 @@ internal sealed class Ean13Barcode : EanUpcBase
         {
             // In add-on-only mode the extra data must be a valid AI sequence; otherwise only its
             // character set is checked.
-            if (this.cdj())
+            if (this.GetGs1Enabled())
                 AddOnValidator.ValidateAiSequence(this.supplementData);
             else if (!AddOnValidator.IsValidCharset(this.supplementData))
                 throw new BarcodeException(11001);
@@ -342,7 +342,7 @@ internal sealed class Ean13Barcode : EanUpcBase
     public bool IsCheckDigitValid(string value)
     {
         if (value.Length == 13)
-            return char.Parse(EanUpcBase.cdl(value.Substring(0, 12)).ToString(CultureInfo.InvariantCulture)) == value[12];
+            return char.Parse(EanUpcBase.CalculateCheckDigit(value.Substring(0, 12)).ToString(CultureInfo.InvariantCulture)) == value[12];
         throw new BarcodeException(11000);
     }
 
@@ -351,7 +351,7 @@ internal sealed class Ean13Barcode : EanUpcBase
         // A 12-digit value gets its check digit appended here, so every index below can assume 13
         // characters.
         if (this.GetText().Length == 12)
-            this.SetText(this.GetText() + EanUpcBase.cdl(this.GetText()).ToString(CultureInfo.InvariantCulture));
+            this.SetText(this.GetText() + EanUpcBase.CalculateCheckDigit(this.GetText()).ToString(CultureInfo.InvariantCulture));
         // The width correction is one thirteenth of a module. In inverted mode it is applied as a
         // quiet zone shift for the digits 1, 2, 7 and 8 and reset after each digit.
         double offset = this.GetBarWidth() / 13.0;
@@ -370,9 +370,9 @@ internal sealed class Ean13Barcode : EanUpcBase
         // The first digit is not drawn as bars; it chooses the odd/even pattern for digits 2 to 6.
         string parity = this.parityPatterns[int.Parse(this.GetText()[0].ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture)];
         // Position 1 always uses the odd table, whatever the parity pattern says.
-        if (cdh(this.GetText()[1]) && this.cdf())
+        if (IsDigitOneOrTwo(this.GetText()[1]) && this.GetCompositeFlag())
             this.SetExtraSpacing(baseQuietZone - offset);
-        else if (cdi(this.GetText()[1]) && this.cdf())
+        else if (IsDigitSevenOrEight(this.GetText()[1]) && this.GetCompositeFlag())
             this.SetExtraSpacing(baseQuietZone + offset);
         string code = (string) this.leftOddCodes[this.GetText()[1]];
         this.AddPattern(code, ResourceStrings.GetString(-1988566340));
@@ -386,17 +386,17 @@ internal sealed class Ean13Barcode : EanUpcBase
                 // Under even ('B') parity the correction runs the opposite way from the odd case.
                 if (parity[index - 2] == 'B')
                 {
-                    if (cdh(this.GetText()[index]) && this.cdf())
+                    if (IsDigitOneOrTwo(this.GetText()[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone + offset);
-                    else if (cdi(this.GetText()[index]) && this.cdf())
+                    else if (IsDigitSevenOrEight(this.GetText()[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone - offset);
                     code = (string) this.leftEvenCodes[this.GetText()[index]];
                 }
                 else
                 {
-                    if (cdh(this.GetText()[index]) && this.cdf())
+                    if (IsDigitOneOrTwo(this.GetText()[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone - offset);
-                    else if (cdi(this.GetText()[index]) && this.cdf())
+                    else if (IsDigitSevenOrEight(this.GetText()[index]) && this.GetCompositeFlag())
                         this.SetExtraSpacing(baseQuietZone + offset);
                     code = (string) this.leftOddCodes[this.GetText()[index]];
                 }
@@ -404,9 +404,9 @@ internal sealed class Ean13Barcode : EanUpcBase
             }
             else
             {
-                if (cdh(this.GetText()[index]) && this.cdf())
+                if (IsDigitOneOrTwo(this.GetText()[index]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone + offset);
-                else if (cdi(this.GetText()[index]) && this.cdf())
+                else if (IsDigitSevenOrEight(this.GetText()[index]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone - offset);
                 code = (string) this.rightCodes[this.GetText()[index]];
                 this.AddPattern(code, ResourceStrings.GetString(-1988571297));
@@ -427,9 +427,9 @@ internal sealed class Ean13Barcode : EanUpcBase
                 GetRenderState().SetRightDataStart(this.GetCursorX());
             }
         }
-        if (cdh(this.GetText()[12]) && this.cdf())
+        if (IsDigitOneOrTwo(this.GetText()[12]) && this.GetCompositeFlag())
             this.SetExtraSpacing(baseQuietZone + offset);
-        else if (cdi(this.GetText()[12]) && this.cdf())
+        else if (IsDigitSevenOrEight(this.GetText()[12]) && this.GetCompositeFlag())
             this.SetExtraSpacing(baseQuietZone - offset);
         code = (string) this.rightCodes[this.GetText()[12]];
         this.AddPattern(code, ResourceStrings.GetString(-1988571297));
@@ -444,8 +444,8 @@ internal sealed class Ean13Barcode : EanUpcBase
         else
             this.AddPattern(ResourceStrings.GetString(-1988572891), ResourceStrings.GetString(-1988571272));
         GetRenderState().SetSymbolEnd(this.GetCursorX());
-        if (this.ccv() != Supplement.None)
-            this.cdm(this.cdb());
+        if (this.GetSupplement() != Supplement.None)
+            this.AddSupplement(this.GetSupplementCode());
         if (this.GetDisplayCode())
         {
             // The tag text is appended to the label only when both inverted and checksum display
@@ -634,7 +634,7 @@ internal sealed class Ean8Barcode : EanUpcBase
         {
             // In add-on-only mode the extra data must be a valid AI sequence; otherwise only its
             // character set is checked.
-            if (this.cdj())
+            if (this.GetGs1Enabled())
                 AddOnValidator.ValidateAiSequence(this.supplementData);
             else if (!AddOnValidator.IsValidCharset(this.supplementData))
                 throw new BarcodeException(11001);
@@ -651,7 +651,7 @@ internal sealed class Ean8Barcode : EanUpcBase
     public bool IsCheckDigitValid(string value)
     {
         if (value.Length == 8)
-            return char.Parse(EanUpcBase.cdl(value.Substring(0, 7)).ToString(CultureInfo.InvariantCulture)) == value[7];
+            return char.Parse(EanUpcBase.CalculateCheckDigit(value.Substring(0, 7)).ToString(CultureInfo.InvariantCulture)) == value[7];
         throw new BarcodeException(11000);
     }
 
@@ -660,7 +660,7 @@ internal sealed class Ean8Barcode : EanUpcBase
         // A 7-digit value gets its check digit appended here, so every index below can assume 8
         // characters.
         if (this.GetText().Length == 7)
-            this.SetText(this.GetText() + EanUpcBase.cdl(this.GetText()).ToString(CultureInfo.InvariantCulture));
+            this.SetText(this.GetText() + EanUpcBase.CalculateCheckDigit(this.GetText()).ToString(CultureInfo.InvariantCulture));
         // The width correction is one thirteenth of a module. In inverted mode it is applied as a
         // quiet zone shift for the digits 1, 2, 7 and 8 and reset after each digit.
         double offset = this.GetBarWidth() / 13.0;
@@ -683,18 +683,18 @@ internal sealed class Ean8Barcode : EanUpcBase
         {
             if (index <= 3)
             {
-                if (cdh(this.GetText()[index]) && this.cdf())
+                if (IsDigitOneOrTwo(this.GetText()[index]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone - offset);
-                else if (cdi(this.GetText()[index]) && this.cdf())
+                else if (IsDigitSevenOrEight(this.GetText()[index]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone + offset);
                 code = (string) this.leftOddCodes[this.GetText()[index]];
                 this.AddPattern(code, ResourceStrings.GetString(-1988566340));
             }
             else
             {
-                if (cdh(this.GetText()[index]) && this.cdf())
+                if (IsDigitOneOrTwo(this.GetText()[index]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone + offset);
-                else if (cdi(this.GetText()[index]) && this.cdf())
+                else if (IsDigitSevenOrEight(this.GetText()[index]) && this.GetCompositeFlag())
                     this.SetExtraSpacing(baseQuietZone - offset);
                 code = (string) this.rightCodes[this.GetText()[index]];
                 this.AddPattern(code, ResourceStrings.GetString(-1988571297));
@@ -724,8 +724,8 @@ internal sealed class Ean8Barcode : EanUpcBase
         else
             this.AddPattern(ResourceStrings.GetString(-1988572891), ResourceStrings.GetString(-1988571272));
         GetRenderState().SetSymbolEnd(this.GetCursorX());
-        if (this.ccv() != Supplement.None)
-            this.cdm(this.cdb());
+        if (this.GetSupplement() != Supplement.None)
+            this.AddSupplement(this.GetSupplementCode());
         if (this.GetDisplayCode())
         {
             // The tag text is appended to the label only when both inverted and checksum display
@@ -918,7 +918,7 @@ internal sealed class EanUpcAddOnBarcode : EanUpcBase {
 
         string pattern = String.Empty;
 
-        if ((this.ccv() == Supplement.Digits2)) {
+        if ((this.GetSupplement() == Supplement.Digits2)) {
 
             try {
 
@@ -964,11 +964,11 @@ internal sealed class EanUpcAddOnBarcode : EanUpcBase {
             // table is used.
             if ((parity[0] == 'E')) {
 
-                if ((EanUpcBase.cdh(digits[0]) && this.cdf())) {
+                if ((EanUpcBase.IsDigitOneOrTwo(digits[0]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone + shift));
 
-                } else if ((EanUpcBase.cdi(digits[0]) && this.cdf())) {
+                } else if ((EanUpcBase.IsDigitSevenOrEight(digits[0]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone - shift));
 
@@ -978,11 +978,11 @@ internal sealed class EanUpcAddOnBarcode : EanUpcBase {
 
             } else {
 
-                if ((EanUpcBase.cdh(digits[0]) && this.cdf())) {
+                if ((EanUpcBase.IsDigitOneOrTwo(digits[0]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone - shift));
 
-                } else if ((EanUpcBase.cdi(digits[0]) && this.cdf())) {
+                } else if ((EanUpcBase.IsDigitSevenOrEight(digits[0]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone + shift));
 
@@ -1001,11 +1001,11 @@ internal sealed class EanUpcAddOnBarcode : EanUpcBase {
 
             if ((parity[1] == 'E')) {
 
-                if ((EanUpcBase.cdh(digits[1]) && this.cdf())) {
+                if ((EanUpcBase.IsDigitOneOrTwo(digits[1]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone + shift));
 
-                } else if ((EanUpcBase.cdi(digits[1]) && this.cdf())) {
+                } else if ((EanUpcBase.IsDigitSevenOrEight(digits[1]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone - shift));
 
@@ -1015,11 +1015,11 @@ internal sealed class EanUpcAddOnBarcode : EanUpcBase {
 
             } else {
 
-                if ((EanUpcBase.cdh(digits[1]) && this.cdf())) {
+                if ((EanUpcBase.IsDigitOneOrTwo(digits[1]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone - shift));
 
-                } else if ((EanUpcBase.cdi(digits[1]) && this.cdf())) {
+                } else if ((EanUpcBase.IsDigitSevenOrEight(digits[1]) && this.GetCompositeFlag())) {
 
                     this.SetExtraSpacing((quietZone + shift));
 
@@ -1074,11 +1074,11 @@ internal sealed class EanUpcAddOnBarcode : EanUpcBase {
 
                 if ((parityPattern[index] == 'E')) {
 
-                    if ((EanUpcBase.cdh(digits[index]) && this.cdf())) {
+                    if ((EanUpcBase.IsDigitOneOrTwo(digits[index]) && this.GetCompositeFlag())) {
 
                         this.SetExtraSpacing((quietZone + shift));
 
-                    } else if ((EanUpcBase.cdi(digits[index]) && this.cdf())) {
+                    } else if ((EanUpcBase.IsDigitSevenOrEight(digits[index]) && this.GetCompositeFlag())) {
 
                         this.SetExtraSpacing((quietZone - shift));
 
@@ -1088,11 +1088,11 @@ internal sealed class EanUpcAddOnBarcode : EanUpcBase {
 
                 } else {
 
-                    if ((EanUpcBase.cdh(digits[index]) && this.cdf())) {
+                    if ((EanUpcBase.IsDigitOneOrTwo(digits[index]) && this.GetCompositeFlag())) {
 
                         this.SetExtraSpacing((quietZone - shift));
 
-                    } else if ((EanUpcBase.cdi(digits[index]) && this.cdf())) {
+                    } else if ((EanUpcBase.IsDigitSevenOrEight(digits[index]) && this.GetCompositeFlag())) {
 
                         this.SetExtraSpacing((quietZone + shift));
 

@@ -33,12 +33,12 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 	}
 
 	/// <summary>
-	/// An identifier prefix from aky, chosen by data structure, is stripped when present so either
+	/// An identifier prefix from DataIdentifiers, chosen by data structure, is stripped when present so either
 	/// form of the value is accepted.
 	/// </summary>
 	public override void SetText(string value)
 	{
-		string num = Isbt128Tables.aky[(int)_dataStructure];
+		string num = Isbt128Tables.DataIdentifiers[(int)_dataStructure];
 
 		string num2;
 		if (value.StartsWith(num))
@@ -103,8 +103,8 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 				}
 
 				// When the character at the field's position is in this set, the whole field is
-				// checked against akz[0]; otherwise the two characters at the field start pick the
-				// akz entry and the leading character is dropped before the check.
+				// checked against ValidationPatterns[0]; otherwise the two characters at the field start pick the
+				// ValidationPatterns entry and the leading character is dropped before the check.
 				if (ResourceStrings.bqj(-1709344357).IndexOf(text3[mCount]) >= 0)
 				{
 					tex = item4.ToString();
@@ -112,7 +112,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 				}
 				else
 				{
-					mCount = BarcodeBase.IndexOf(Isbt128Tables.aky, text3.Substring(mCount - 1, 2));
+					mCount = BarcodeBase.IndexOf(Isbt128Tables.DataIdentifiers, text3.Substring(mCount - 1, 2));
 					if (mCount < 1)
 					{
 						throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
@@ -120,7 +120,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 					tex = item4.ToString().Substring(1);
 				}
 
-				if (!BarcodeBase.IsMatchPattern(tex, Isbt128Tables.akz[mCount]))
+				if (!BarcodeBase.IsMatchPattern(tex, Isbt128Tables.ValidationPatterns[mCount]))
 				{
 					throw new BarcodeException(BarcodeExceptionType.InvalidTextToEncode);
 				}
@@ -131,7 +131,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 		}
 		else
 		{
-			if (BarcodeBase.IsMatchPattern(num2, Isbt128Tables.akz[(int)_dataStructure]))
+			if (BarcodeBase.IsMatchPattern(num2, Isbt128Tables.ValidationPatterns[(int)_dataStructure]))
 			{
 				_displayText = num2;
 				base.SetText(num2);
@@ -154,7 +154,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 	{
 		int num = (int)_dataStructure;
 
-		if (Isbt128Tables.akx[num])
+		if (Isbt128Tables.ShowsCheckCharacter[num])
 		{
 			string from = _displayText;
 			if (num == 0)
@@ -163,7 +163,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 				from = _displayText.Substring(0, _displayText.Length - 2);
 			}
 
-			_checkDigits = Isbt128Tables.alb(from);
+			_checkDigits = Isbt128Tables.CalculateCheckCharacter(from);
 		}
 
 		if (_dataStructure == Isbt128DataStructure.AdditionalExpandedDataThreeCharacterQualifiersHumanReadableInterpretations)
@@ -172,7 +172,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 		}
 		else
 		{
-			base.SetText(Isbt128Tables.aky[num] + _displayText);
+			base.SetText(Isbt128Tables.DataIdentifiers[num] + _displayText);
 		}
 
 		base.Validate();
@@ -188,7 +188,7 @@ sealed class Isbt128Barcode : BarcodeRendererBase
 			}
 			else
 			{
-				if (Isbt128Tables.akx[num])
+				if (Isbt128Tables.ShowsCheckCharacter[num])
 				{
 					SetResult(string.Format(ResourceStrings.bqj(-1709344695), new string[] { _displayText, _checkDigits }));
 				}

@@ -13,11 +13,11 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
     private string dataContent = String.Empty;
 
-    internal static bool[] akx;
+    internal static bool[] showsCheckCharacter;
 
-    internal static string[] aky;
+    internal static string[] DataIdentifiers;
 
-    internal static string[] akz;
+    internal static string[] ValidationPatterns;
 
     private Isbt128DataStructure dataStructure;
 
@@ -26,7 +26,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
     /// ignored. Each step is (sum + value) * 2 mod 37. For "A" the sum is 20, giving (38 - 20) % 37
     /// = 18, which is 'I'. The result can be '*', for value 36.
     /// </summary>
-    internal static string alb(string data) {
+    internal static string CalculateCheckCharacter(string data) {
 
         int code = default(int);
 
@@ -120,7 +120,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
         string partData;
 
-        string prefix = Isbt128Tables.aky[structure];
+        string prefix = Isbt128Tables.DataIdentifiers[structure];
 
         data = null;
 
@@ -211,7 +211,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
                 } else {
 
-                    position = BarcodeBase.IndexOf(Isbt128Tables.aky, body.Substring((position - 1), 2));
+                    position = BarcodeBase.IndexOf(Isbt128Tables.DataIdentifiers, body.Substring((position - 1), 2));
 
                     if ((position < 1)) {
 
@@ -223,7 +223,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
                 }
 
-                if (!BarcodeBase.IsMatchPattern(partData, Isbt128Tables.akz[position])) {
+                if (!BarcodeBase.IsMatchPattern(partData, Isbt128Tables.ValidationPatterns[position])) {
 
                     throw new BarcodeException(11000);
 
@@ -241,7 +241,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
         }
 
-        if (BarcodeBase.IsMatchPattern(data, Isbt128Tables.akz[structure])) {
+        if (BarcodeBase.IsMatchPattern(data, Isbt128Tables.ValidationPatterns[structure])) {
 
             this.dataContent = data;
 
@@ -261,7 +261,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
         int structure = ((int)(this.dataStructure));
 
-        if (Isbt128Tables.akx[structure]) {
+        if (Isbt128Tables.ShowsCheckCharacter[structure]) {
 
             string checkedData = this.dataContent;
 
@@ -272,7 +272,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
             }
 
-            this.checkCharacter = Isbt128Tables.alb(checkedData);
+            this.checkCharacter = Isbt128Tables.CalculateCheckCharacter(checkedData);
 
         }
 
@@ -282,7 +282,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
         } else {
 
-            base.SetText((Isbt128Tables.aky[structure] + this.dataContent));
+            base.SetText((Isbt128Tables.DataIdentifiers[structure] + this.dataContent));
 
         }
 
@@ -306,7 +306,7 @@ internal sealed class Isbt128Tables : Code128Encoder {
 
             }
 
-            if (Isbt128Tables.akx[structure]) {
+            if (Isbt128Tables.ShowsCheckCharacter[structure]) {
 
                 format = ResourceStrings.GetString(-1988579606);
 
@@ -323,5 +323,5 @@ internal sealed class Isbt128Tables : Code128Encoder {
     }
 
     /// <summary>Whether each data structure shows its check character (the renderer reads it).</summary>
-    internal static bool[] ShowsCheckCharacter { get { return akx; } }
+    internal static bool[] ShowsCheckCharacter { get { return showsCheckCharacter; } }
 }

@@ -24,19 +24,19 @@ internal sealed class Pdf417FixedBarcode : Pdf417Barcode
 
         if (dataColumns < 1) throw new ArgumentException();
 
-        result = BinaryEncoder.cag(AddOnValidator.ExpandAiString(GetText()), 3, (short)dataColumns);
+        result = BinaryEncoder.Encode(AddOnValidator.ExpandAiString(GetText()), 3, (short)dataColumns);
 
         int padIndex;
         // The capacity is the data-codeword slots (columns times rows less error codewords) and is
         // stored as the first codeword, as a length descriptor.
-        int capacity = dataColumns * result.cax - result.cay;
+        int capacity = dataColumns * result.Rows - result.Ecc;
 
         Codewords = new ArrayList();
         Codewords.Add(capacity);
         // 920 follows the length descriptor, before the byte-encoded data.
         Codewords.Add(920);
 
-        string bits = result.cav;
+        string bits = result.Bits;
         // Any trailing bits that do not fill a whole byte are dropped.
         int byteCount = bits.Length / 8;
         byte[] bytes = new byte[byteCount];
@@ -48,7 +48,7 @@ internal sealed class Pdf417FixedBarcode : Pdf417Barcode
 
         int errorCount, padding;
         int dataCount = Codewords.Count;
-        errorCount = result.cay;
+        errorCount = result.Ecc;
 
         // The level is the exponent such that 2^(level+1) equals the error count, e.g. 8 gives
         // level 2; with no match the loop ends with level 9.
@@ -62,7 +62,7 @@ internal sealed class Pdf417FixedBarcode : Pdf417Barcode
         SetErrorCorrection((Pdf417ErrorCorrection)level);
 
         ColumnCount = dataColumns;
-        RowCount = result.cax;
+        RowCount = result.Rows;
         GetRenderInfo().Add(ResourceStrings.bqj(-1709359855), ColumnCount);
         GetRenderInfo().Add(ResourceStrings.bqj(-1709359867), RowCount);
 
@@ -114,7 +114,7 @@ internal sealed class MicroPdf417Barcode : MicroPdf417Base
             Codewords.Add(920);
 
             int versionIndex, i, byteIndex, padIndex;
-            string bits = BinaryEncoder.cag(AddOnValidator.ExpandAiString(GetText()), 2, Columns).cav;
+            string bits = BinaryEncoder.Encode(AddOnValidator.ExpandAiString(GetText()), 2, Columns).Bits;
             int byteCount = bits.Length / 8;
             byte[] bytes = new byte[byteCount];
             for (byteIndex = 0; byteIndex < byteCount; byteIndex++)

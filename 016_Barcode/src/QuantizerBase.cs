@@ -13,15 +13,15 @@ namespace Neodynamic.SDK.Barcode;
 internal struct PixelData
 {
 	[FieldOffset(0)]
-	public byte dxl;
+	public byte Blue;
 	[FieldOffset(1)]
-	public byte dxm;
+	public byte Green;
 	[FieldOffset(2)]
-	public byte dxn;
+	public byte Red;
 	[FieldOffset(3)]
-	public byte dxo;
+	public byte Alpha;
 	[FieldOffset(0)]
-	public int dxp;
+	public int Argb;
 }
 
 /// <summary>

@@ -165,7 +165,7 @@ internal sealed class Rss14Barcode2 : MicroPdf417Base
             Codewords = new ArrayList();
 
             string PDF417E;
-            PDF417E = BinaryEncoder.cag(AddOnValidator.ExpandAiString(GetText()), 1, Mode).cav;
+            PDF417E = BinaryEncoder.Encode(AddOnValidator.ExpandAiString(GetText()), 1, Mode).Bits;
             Codewords.AddRange(Get_DataWords(PDF417E));
 
             int Length = Codewords.Count;

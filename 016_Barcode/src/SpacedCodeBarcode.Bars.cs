@@ -22,7 +22,7 @@ internal sealed partial class SpacedCodeBarcode
         this.AddPattern(bit == 1 ? "wn" : "nw", "bw");
     }
 
-    protected void jl()
+    protected void EncodeBars()
     {
         string content = this.GetText();
         byte[] polynomial = { 1, 1, 1, 1, 0, 1, 0, 0, 1 };

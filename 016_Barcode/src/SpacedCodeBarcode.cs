@@ -30,7 +30,7 @@ internal sealed partial class SpacedCodeBarcode : BarcodeBase
             throw new BarcodeException(10000);
 
         base.Validate();
-        jl();
+        EncodeBars();
     }
 
 }

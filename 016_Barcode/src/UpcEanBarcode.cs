@@ -304,7 +304,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
         {
             // In this mode the composite text is checked by a call that reports problems by
             // throwing; in the other mode a false return turns into error 11001.
-            if (cdj())
+            if (GetGs1Enabled())
             {
                 AddOnValidator.ValidateAiSequence(compositeData);
             }
@@ -334,7 +334,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
         {
             // The digit computed from the first 11 characters must equal the 12th character;
             // inputs of any other length throw 11000.
-            return char.Parse(EanUpcBase.cdl(value.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)) == value[11];
+            return char.Parse(EanUpcBase.CalculateCheckDigit(value.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)) == value[11];
         }
         throw new BarcodeException(11000);
     }
@@ -356,7 +356,7 @@ internal sealed class UpcEanBarcode : EanUpcBase
         {
             // After this step the text is always 12 digits, which the 12-position loop below
             // indexes without a check.
-            SetText(GetText() + EanUpcBase.cdl(GetText()).ToString(CultureInfo.InvariantCulture));
+            SetText(GetText() + EanUpcBase.CalculateCheckDigit(GetText()).ToString(CultureInfo.InvariantCulture));
         }
         else if (GetText().Length == 6)
         {
@@ -380,11 +380,11 @@ internal sealed class UpcEanBarcode : EanUpcBase
             {
                 // The left half raises one digit group and lowers the other; the right half (354)
                 // does the reverse.
-                if (EanUpcBase.cdh(GetText()[i]) && cdf())
+                if (EanUpcBase.IsDigitOneOrTwo(GetText()[i]) && GetCompositeFlag())
                 {
                     SetExtraSpacing(barHeight - heightOffset);
                 }
-                else if (EanUpcBase.cdi(GetText()[i]) && cdf())
+                else if (EanUpcBase.IsDigitSevenOrEight(GetText()[i]) && GetCompositeFlag())
                 {
                     SetExtraSpacing(barHeight + heightOffset);
                 }
@@ -398,11 +398,11 @@ internal sealed class UpcEanBarcode : EanUpcBase
             }
             else
             {
-                if (EanUpcBase.cdh(GetText()[i]) && cdf())
+                if (EanUpcBase.IsDigitOneOrTwo(GetText()[i]) && GetCompositeFlag())
                 {
                     SetExtraSpacing(barHeight + heightOffset);
                 }
-                else if (EanUpcBase.cdi(GetText()[i]) && cdf())
+                else if (EanUpcBase.IsDigitSevenOrEight(GetText()[i]) && GetCompositeFlag())
                 {
                     SetExtraSpacing(barHeight - heightOffset);
                 }
@@ -450,9 +450,9 @@ internal sealed class UpcEanBarcode : EanUpcBase
 
         GetRenderState().SetSymbolEnd(GetCursorX());
 
-        if ((int)ccv() != 0)
+        if ((int)GetSupplement() != 0)
         {
-            cdm(cdb());
+            AddSupplement(GetSupplementCode());
         }
 
         if (GetDisplayCode())

@@ -99,7 +99,7 @@ namespace Neodynamic.SDK.Barcode
             c93.SetFullAsciiMode(RequiresExtendedCharset(code));
             c93.SetText(code);
             c93.Encode();
-            string val = c93.dwn();
+            string val = c93.GetCheckCharacters();
             // Only the first matching two-character marker is rewritten; for example "!B7" becomes
             // " (b)7". Values with no marker come back unchanged.
             if (val.StartsWith("!A"))
@@ -235,7 +235,7 @@ namespace Neodynamic.SDK.Barcode
             c11.UseTwoCheckDigits = twoDigitsChecksum;
             c11.SetText(code);
             c11.Encode();
-            return c11.bpx().ToString();
+            return c11.GetCheckDigits().ToString();
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Neodynamic.SDK.Barcode
 			"114131", "311141", "411131", "211412", "211214", "211232", "2331112"
 		};
 
-		private void bfe()
+		private void InitializeTables()
 		{
 			barPatterns = Code128Patterns;
 			const int FNC1 = BarcodeProfessional.CODE128_FNC1, FNC2 = BarcodeProfessional.CODE128_FNC2;

@@ -23,7 +23,7 @@ namespace Neodynamic.SDK.Barcode
 
 		public Code128Encoder() : base()
 		{
-			bfe();
+			InitializeTables();
 			codeSet = Code128.Auto;
 			SetShowText(true);
 		}
