@@ -8,12 +8,12 @@ using System.Text;
 using System.Globalization;
 namespace Neodynamic.SDK.Barcode;
 
-internal class BarcodeBase2 : BarcodeBase
+internal class AztecCodeBarcode : BarcodeBase
 {    /// <summary>
     /// The symbol sizes (layers, size, codewords, word size, bits, ...) and the mode characters:
     /// part 007's tables (AztecBarcode's layersInfo and charsetTable).
     /// </summary>
-    static BarcodeBase2()
+    static AztecCodeBarcode()
     {
         symbolSizes = new int[,] {
         { 1, 15, 17, 6, 102, 13, 12, 6 },
@@ -136,7 +136,7 @@ internal class BarcodeBase2 : BarcodeBase
     protected System.Collections.Generic.Dictionary<int, int> eciValues = new System.Collections.Generic.Dictionary<int, int>();
     private string charsetName = ResourceStrings.GetString(-1988564014);
 
-    public BarcodeBase2()
+    public AztecCodeBarcode()
     {
         moduleSize = 0.02;
         currentX = 0;
@@ -1525,7 +1525,7 @@ internal class BarcodeBase2 : BarcodeBase
     internal void SetRawMode(bool value) { SetReaderInitialization(value); }
 }
 
-internal sealed class HibcLicAztecBarcode : BarcodeBase2
+internal sealed class HibcLicAztecBarcode : AztecCodeBarcode
 {
     private bool gs1Mode;
     private bool wrapOutput = true;
@@ -1710,7 +1710,7 @@ internal sealed class HibcLicAztecBarcode : BarcodeBase2
 /// <summary>
 /// Encodes GS1 data in an Aztec Code barcode.
 /// </summary>
-internal sealed class Gs1AztecBarcode : BarcodeBase2
+internal sealed class Gs1AztecBarcode : AztecCodeBarcode
 {
 	/// <summary>
 	/// When enabled, the AI sequence is validated before rendering and an error is raised for bad

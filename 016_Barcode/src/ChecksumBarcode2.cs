@@ -5,7 +5,7 @@ namespace Neodynamic.SDK.Barcode;
 /// Validation runs on the text with its check character already appended. The text is accepted only
 /// if it fits entirely within one of four character sets.
 /// </summary>
-internal sealed class ChecksumBarcode2 : BarcodeBase2
+internal sealed class HibcPasAztecBarcode : AztecCodeBarcode
 {
 	private bool addChecksum;
 

@@ -3774,13 +3774,13 @@ internal sealed partial class RenderOptions
                     }
                 case global::Neodynamic.SDK.Barcode.Symbology.AztecCode:
                     {
-                        ab = new global::Neodynamic.SDK.Barcode.BarcodeBase2();
-                        ((global::Neodynamic.SDK.Barcode.BarcodeBase2)ab).SetFormat(this.GetAztecFormat());
-                        ((global::Neodynamic.SDK.Barcode.BarcodeBase2)ab).SetErrorCorrection(this.GetAztecErrorCorrection());
-                        ((global::Neodynamic.SDK.Barcode.BarcodeBase2)ab).SetLayers(this.GetAztecLayers());
-                        ((global::Neodynamic.SDK.Barcode.BarcodeBase2)ab).SetModuleSize(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetAztecModuleSize()));
-                        ((global::Neodynamic.SDK.Barcode.BarcodeBase2)ab).SetMessageId(this.GetAztecMessageId());
-                        ((global::Neodynamic.SDK.Barcode.BarcodeBase2)ab).SetReaderInitialization(this.GetAztecReaderInitialization());
+                        ab = new global::Neodynamic.SDK.Barcode.AztecCodeBarcode();
+                        ((global::Neodynamic.SDK.Barcode.AztecCodeBarcode)ab).SetFormat(this.GetAztecFormat());
+                        ((global::Neodynamic.SDK.Barcode.AztecCodeBarcode)ab).SetErrorCorrection(this.GetAztecErrorCorrection());
+                        ((global::Neodynamic.SDK.Barcode.AztecCodeBarcode)ab).SetLayers(this.GetAztecLayers());
+                        ((global::Neodynamic.SDK.Barcode.AztecCodeBarcode)ab).SetModuleSize(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetAztecModuleSize()));
+                        ((global::Neodynamic.SDK.Barcode.AztecCodeBarcode)ab).SetMessageId(this.GetAztecMessageId());
+                        ((global::Neodynamic.SDK.Barcode.AztecCodeBarcode)ab).SetReaderInitialization(this.GetAztecReaderInitialization());
                         ab.SetText(this.GetCode());
                         break;
                     }
@@ -4139,14 +4139,14 @@ internal sealed partial class RenderOptions
                     }
                 case global::Neodynamic.SDK.Barcode.Symbology.HibcPasAztecCode:
                     {
-                        ab = new global::Neodynamic.SDK.Barcode.ChecksumBarcode2();
-                        ((global::Neodynamic.SDK.Barcode.ChecksumBarcode2)ab).SetFormat(this.GetAztecFormat());
-                        ((global::Neodynamic.SDK.Barcode.ChecksumBarcode2)ab).SetErrorCorrection(this.GetAztecErrorCorrection());
-                        ((global::Neodynamic.SDK.Barcode.ChecksumBarcode2)ab).SetModuleSize(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetAztecModuleSize()));
-                        ((global::Neodynamic.SDK.Barcode.ChecksumBarcode2)ab).SetMessageId(this.GetAztecMessageId());
-                        ((global::Neodynamic.SDK.Barcode.ChecksumBarcode2)ab).SetReaderInitialization(this.GetAztecReaderInitialization());
-                        ((global::Neodynamic.SDK.Barcode.ChecksumBarcode2)ab).SetAddChecksum(this.GetHibcAddChecksum());
-                        ((global::Neodynamic.SDK.Barcode.ChecksumBarcode2)ab).SetShowText(this.GetHibcHumanReadable());
+                        ab = new global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode();
+                        ((global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode)ab).SetFormat(this.GetAztecFormat());
+                        ((global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode)ab).SetErrorCorrection(this.GetAztecErrorCorrection());
+                        ((global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode)ab).SetModuleSize(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetAztecModuleSize()));
+                        ((global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode)ab).SetMessageId(this.GetAztecMessageId());
+                        ((global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode)ab).SetReaderInitialization(this.GetAztecReaderInitialization());
+                        ((global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode)ab).SetAddChecksum(this.GetHibcAddChecksum());
+                        ((global::Neodynamic.SDK.Barcode.HibcPasAztecBarcode)ab).SetShowText(this.GetHibcHumanReadable());
                         ab.SetText(this.GetCode());
                         break;
                     }
