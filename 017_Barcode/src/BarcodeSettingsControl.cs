@@ -454,7 +454,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
 
     }
 
-    private void OnDisposed(object a, EventArgs b)
+    private void OnDisposed(object sender, EventArgs e)
     {
 
     }
@@ -492,9 +492,9 @@ internal sealed partial class BarcodeSettingsControl : UserControl
     /// control's Minimum..Maximum. The (decimal) cast throws OverflowException for NaN or infinity.
     /// A successful set raises ValueChanged only when the value actually changes.
     /// </summary>
-    public void SetModuleSize(float a)
+    public void SetModuleSize(float value)
     {
-        ModuleSizeInput.Value = (decimal)a;
+        ModuleSizeInput.Value = (decimal)value;
     }
 
     /// <summary>
@@ -509,7 +509,7 @@ internal sealed partial class BarcodeSettingsControl : UserControl
         }
     }
 
-    private void OnSampleSelected(object a, EventArgs b)
+    private void OnSampleSelected(object sender, EventArgs e)
     {
         // The "as" cast yields null when the selection is cleared or the list is empty, and in
         // that case the links and barcode are left unchanged.
