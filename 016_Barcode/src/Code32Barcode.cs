@@ -20,8 +20,7 @@ SetShowText( true );
 #endregion
 public override string GetText()
 {
-string pb0 = base.GetText();
-return pb0;
+return base.GetText();
 }
 
 public override void SetText( string p )

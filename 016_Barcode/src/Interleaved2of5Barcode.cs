@@ -111,10 +111,8 @@ internal class Interleaved2of5Barcode : DigitPatternBarcode
 			// drawn.
 			if (GetShowText()) {
 				try {
-					int num2 = BarcodeBase.CalculateWeightedChecksum94(barcode);
-					num1 = num2;
-					string str = barcode + num1.ToString();
-					barcode = str;
+					num1 = BarcodeBase.CalculateWeightedChecksum94(barcode);
+					barcode = barcode + num1.ToString();
 				} catch (Exception ex) {
 					throw ex;
 				}

@@ -22,8 +22,7 @@ internal static string ValidationPattern = ResourceStrings.GetString( -198858165
 
 public override string GetText()
 {
-string pb0 = base.GetText();
-return pb0;
+return base.GetText();
 }
 
 // SELECTED VALUE

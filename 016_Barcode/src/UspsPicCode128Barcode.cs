@@ -27,10 +27,8 @@ namespace Neodynamic.SDK.Barcode;
 				// A 19-character value gets a computed check digit appended, giving 20 characters;
 				// other matching lengths are kept as they are.
 				if (value.Length == 19) {
-					string str = value;
-					int num2 = BarcodeBase.CalculateModulus10Checksum(value);
-					num1 = num2;
-					this.fullContent = str + num1.ToString();
+					num1 = BarcodeBase.CalculateModulus10Checksum(value);
+					this.fullContent = value + num1.ToString();
 				} else {
 					fullContent = value;
 				}

@@ -223,8 +223,7 @@ namespace Neodynamic.SDK.Barcode
                     using (MemoryStream stream = new MemoryStream())
                     {
                         image.Save(stream, ImageFormat.Png);
-                        string base64 = Convert.ToBase64String(stream.ToArray());
-                        result = base64;
+                        result = Convert.ToBase64String(stream.ToArray());
                     }
                 }
             }
