@@ -368,7 +368,7 @@ namespace Neodynamic.SDK.Barcode
 						{
 							this.aspectRatio = 0.5;
 						}
-						this.ColumnCount = this.CalculateColumns(dataCount, correctionCount, (double)this.GetBarWidth(), (double)this.GetBarHeight());
+						this.ColumnCount = this.CalculateColumns(dataCount, correctionCount, this.GetBarWidth(), this.GetBarHeight());
 					}
 					// The 1 is the length descriptor. Rows round up, and there are never fewer
 					// than 3.
