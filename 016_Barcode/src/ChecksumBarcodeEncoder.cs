@@ -1,7 +1,7 @@
 using Neodynamic.SDK.Barcode;
 namespace Neodynamic.SDK.Barcode;
 
-internal sealed class ChecksumBarcodeEncoder : Code39Barcode2
+internal sealed class ChecksumBarcodeEncoder : Code39Barcode
 {
     string validChars = "0123456789";
 

@@ -1,12 +1,12 @@
 // Code 32: part 001's ShortNumericBarcode (the class its engine builds for this symbology), ported onto
-// this part's Code39Barcode2 under the name RenderOptions.Build calls it by.
+// this part's Code39Barcode under the name RenderOptions.Build calls it by.
 using System;
 namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
 /// Encodes an 8-digit value plus a check digit as six 5-bit groups written with Code 39 patterns.
 /// </summary>
-internal sealed class Code32Barcode : Code39Barcode2
+internal sealed class Code32Barcode : Code39Barcode
 {
 private string value = string.Empty;
 
@@ -113,7 +113,7 @@ return ( char )( n + ( 'P' - 21 ) );
 protected override void Encode()
 {
 // ADD START STOP CHARACTER
-AddPattern( ( string )patternTable[ '*' ], Code39Barcode2.barSymbols );
+AddPattern( ( string )patternTable[ '*' ], Code39Barcode.barSymbols );
 AddBar( false, GetBarWidth() );
 
 // CHECK DIGIT
@@ -141,7 +141,7 @@ char v;
 for ( int i = 0; i < bs.Length; i += 5 )
 {
 v = this.GetEncodingChar( bs.Substring( i, 5 ) );
-AddPattern( ( string )patternTable[ v ], Code39Barcode2.barSymbols );
+AddPattern( ( string )patternTable[ v ], Code39Barcode.barSymbols );
 AddBar( false, GetBarWidth() );
 }
 
@@ -149,6 +149,6 @@ AddBar( false, GetBarWidth() );
 SetResult( ResourceStrings.GetString( -1988566622 ) + value );
 
 // ADD STOP CHARACTER
-AddPattern( ( string )patternTable[ '*' ], Code39Barcode2.barSymbols );
+AddPattern( ( string )patternTable[ '*' ], Code39Barcode.barSymbols );
 }
 }

@@ -2,8 +2,8 @@ using System;
 using Neodynamic.SDK.Barcode;
 namespace Neodynamic.SDK.Barcode;
 
-#region Code39Barcode
-internal sealed class Code39Barcode : BarcodeBase
+#region DaftBarcode
+internal sealed class DaftBarcode : BarcodeBase
 {
     /// <summary>
     /// This matches one or more printable ASCII characters, from space to tilde. An empty string

@@ -8,7 +8,7 @@ namespace Neodynamic.SDK.Barcode;
 /// Code 39 encoder: start pattern, one pattern per character or per expanded sequence in full-ASCII
 /// mode, an optional check character, then the stop pattern.
 /// </summary>
-class Code39Barcode2 : BarcodeBase
+class Code39Barcode : BarcodeBase
 {
 	protected static string barSymbols = ResourceStrings.bqj(-1709361384);
 	private static string CHARS_PATTERN_REG_EXP = ResourceStrings.bqj(-1709361400);
@@ -18,7 +18,7 @@ class Code39Barcode2 : BarcodeBase
 	string[] charsTableExtended;
 	bool _extended;
 
-	public Code39Barcode2()
+	public Code39Barcode()
 	{
 		// Full-ASCII mode is on by default, so each input character is replaced by its
 		// charsTableExtended sequence.

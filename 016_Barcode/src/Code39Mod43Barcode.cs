@@ -2,7 +2,7 @@ using Neodynamic.SDK.Barcode;
 namespace Neodynamic.SDK.Barcode;
 
 
-sealed class Code39Mod43Barcode : Code39Barcode2
+sealed class Code39Mod43Barcode : Code39Barcode
 {
 	string _contentPattern = ResourceStrings.bqj(-1709370199);
 

@@ -81,7 +81,7 @@ internal sealed class CompositeBarcode : BarcodeBase
             // as a gap. The linear bars are moved down by this amount.
             offsetY = stacked.GetBarWidth() * stacked.GetBarRatio() * rows + this.GetBarWidth();
         }
-        Code39Barcode2 linear = new Code39Barcode2();
+        Code39Barcode linear = new Code39Barcode();
         linear.SetText(primary);
         linear.SetBarWidth(this.GetBarWidth());
         linear.SetBarRatio(this.GetBarRatio());

@@ -1,5 +1,5 @@
 // DHL AWB: part 001's RegexValidatedEncoder (the class its engine builds for this symbology), ported onto
-// this part's Code39Barcode2 under the name RenderOptions.Build calls it by.
+// this part's Code39Barcode under the name RenderOptions.Build calls it by.
 using System.Text.RegularExpressions;
 namespace Neodynamic.SDK.Barcode;
 
@@ -8,7 +8,7 @@ namespace Neodynamic.SDK.Barcode;
 /// too) and whose check character is a mod 7 digit. Created by BarcodeSettings; ported from the
 /// twins in the printing and MVC libraries.
 /// </summary>
-internal sealed class DhlAwbBarcode : Code39Barcode2
+internal sealed class DhlAwbBarcode : Code39Barcode
 {
     public override bool IsValidInput(string value)
     {

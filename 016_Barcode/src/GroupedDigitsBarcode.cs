@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Neodynamic.SDK.Barcode;
 namespace Neodynamic.SDK.Barcode;
 
-internal sealed class GroupedDigitsBarcode : Code39Barcode2
+internal sealed class GroupedDigitsBarcode : Code39Barcode
 {
     // 19 digits, which the caller may group with hyphens; the caption shows them grouped
     private const string UPC_REG = "^[0-9-]+$";

@@ -1,11 +1,11 @@
 // HIBC LIC Code 39: part 001's ExtendedCodeBarcode (the class its engine builds for this symbology), ported onto
-// this part's Code39Barcode2 under the name RenderOptions.Build calls it by.
+// this part's Code39Barcode under the name RenderOptions.Build calls it by.
 using System;
 using System.Text;
 using System.Globalization;
 namespace Neodynamic.SDK.Barcode;
 
-internal sealed class HibcLic39Barcode : Code39Barcode2
+internal sealed class HibcLic39Barcode : Code39Barcode
 {
     private bool applyChecksum = true;
     private string data = string.Empty;

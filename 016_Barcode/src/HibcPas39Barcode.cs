@@ -1,5 +1,5 @@
 // HIBC PAS Code 39: part 001's PlainBarcode (the class its engine builds for this symbology), ported onto
-// this part's Code39Barcode2 under the name RenderOptions.Build calls it by.
+// this part's Code39Barcode under the name RenderOptions.Build calls it by.
 using System.Linq;
 using System.Text;
 namespace Neodynamic.SDK.Barcode;
@@ -8,7 +8,7 @@ namespace Neodynamic.SDK.Barcode;
     /// Puts the same start string in front of the data and adds a check character, turning off
     /// inversion and the table before the base bars are built.
     /// </summary>
-    internal sealed class HibcPas39Barcode : Code39Barcode2
+    internal sealed class HibcPas39Barcode : Code39Barcode
     {
         private bool humanTextVisible = true;
         private string content = string.Empty;

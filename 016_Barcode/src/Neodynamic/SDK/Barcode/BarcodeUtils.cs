@@ -81,7 +81,7 @@ namespace Neodynamic.SDK.Barcode
         /// </summary>
         public static string GetCode39Checksum(string code)
         {
-            Code39Barcode2 c39 = new Code39Barcode2();
+            Code39Barcode c39 = new Code39Barcode();
             // Full ASCII mode is switched on only when the code holds a character outside the
             // standard set. It is set before the data is passed in.
             c39.SetFullAsciiMode(RequiresExtendedCharset(code));

@@ -3054,7 +3054,7 @@ internal sealed partial class RenderOptions
             this.TryLoadLicense(false, out this.IsValid);
             // This default encoder is used as-is only for a symbology with no case below. Only the
             // shared settings after the switch are applied to it.
-            global::Neodynamic.SDK.Barcode.BarcodeBase ab = new global::Neodynamic.SDK.Barcode.Code39Barcode2();
+            global::Neodynamic.SDK.Barcode.BarcodeBase ab = new global::Neodynamic.SDK.Barcode.Code39Barcode();
             // The offset defaults to the text spacing. Only linear cases with a Frame bearer style
             // and a positive width add the bearer width to it.
             this.BearerFrameOffset = global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetTextSpacing());
@@ -3189,7 +3189,7 @@ internal sealed partial class RenderOptions
                 case global::Neodynamic.SDK.Barcode.Symbology.FrenchPostal39AR:
                 case global::Neodynamic.SDK.Barcode.Symbology.VINCode39:
                     {
-                        ab = new global::Neodynamic.SDK.Barcode.Code39Barcode2();
+                        ab = new global::Neodynamic.SDK.Barcode.Code39Barcode();
                         if (this.GetSymbology() == global::Neodynamic.SDK.Barcode.Symbology.HibcLic39)
                         {
                             ab = new global::Neodynamic.SDK.Barcode.HibcLic39Barcode();
@@ -3215,7 +3215,7 @@ internal sealed partial class RenderOptions
                             // Build before encoding starts.
                             global::Neodynamic.SDK.Barcode.BarcodeUtils.VinChecksumValidation(this.GetCode());
                             ab.SetShowText(false);
-                            ((global::Neodynamic.SDK.Barcode.Code39Barcode2)ab).SetFullAsciiMode(false);
+                            ((global::Neodynamic.SDK.Barcode.Code39Barcode)ab).SetFullAsciiMode(false);
                             // Off for this Build only; the stored AddChecksum is kept. The shared
                             // SetDisplayCode call after the switch passes false to the encoder.
                             addChecksumForBuild = false;
@@ -3223,7 +3223,7 @@ internal sealed partial class RenderOptions
                         else
                         {
                             ab.SetShowText(this.GetShowText());
-                            ((global::Neodynamic.SDK.Barcode.Code39Barcode2)ab).SetFullAsciiMode(this.GetCode39FullAsciiMode());
+                            ((global::Neodynamic.SDK.Barcode.Code39Barcode)ab).SetFullAsciiMode(this.GetCode39FullAsciiMode());
                         }
                         if (this.GetBearerBarStyle() != 0 && this.GetBearerBarWidth() > 0)
                         {
@@ -4438,10 +4438,10 @@ internal sealed partial class RenderOptions
                     }
                 case global::Neodynamic.SDK.Barcode.Symbology.DAFT:
                     {
-                        ab = new global::Neodynamic.SDK.Barcode.Code39Barcode();
-                        ((global::Neodynamic.SDK.Barcode.Code39Barcode)ab).SetPostalBarWidth(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetPostalBarWidth()));
-                        ((global::Neodynamic.SDK.Barcode.Code39Barcode)ab).SetPostalTallBarHeight(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetPostalTallBarHeight()));
-                        ((global::Neodynamic.SDK.Barcode.Code39Barcode)ab).SetPostalShortBarHeight(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetPostalShortBarHeight()));
+                        ab = new global::Neodynamic.SDK.Barcode.DaftBarcode();
+                        ((global::Neodynamic.SDK.Barcode.DaftBarcode)ab).SetPostalBarWidth(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetPostalBarWidth()));
+                        ((global::Neodynamic.SDK.Barcode.DaftBarcode)ab).SetPostalTallBarHeight(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetPostalTallBarHeight()));
+                        ((global::Neodynamic.SDK.Barcode.DaftBarcode)ab).SetPostalShortBarHeight(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetPostalShortBarHeight()));
                         ab.SetText(this.GetCode());
                         break;
                     }
