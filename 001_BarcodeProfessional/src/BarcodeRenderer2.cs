@@ -46,7 +46,7 @@ internal sealed class BarcodeRenderer2
 
         SizeF textArea = SizeF.Empty;
         textArea.Width = (float)barcodeSize.GetX();
-        // With this flag set the quiet zone width coq is added to the text area, so text spans the
+        // With this flag set the quiet zone width frameOffset is added to the text area, so text spans the
         // quiet zone as well.
         if (settings.UseQuietZoneForText())
             { textArea.Width += (float)settings.frameOffset; }
@@ -163,7 +163,7 @@ internal sealed class BarcodeRenderer2
                 }
 
                 // The bars start after the left quiet zone and below any top text plus its gap
-                // ctk.
+                // TopMargin().
                 float shiftX = (float)settings.frameOffset;
                 float shiftY = topTextHeight;
                 // The gap is added only when some text sits above, so a text-less barcode starts
@@ -314,7 +314,7 @@ internal sealed class BarcodeRenderer2
                             SmoothingMode smoothingMode = graphics.SmoothingMode;
                             if (graphics.SmoothingMode != SmoothingMode.HighQuality)
                                 { graphics.SmoothingMode = SmoothingMode.HighQuality; }
-                            // The shape list cru() is indexed in step with the bar index. This
+                            // The shape list Code() is indexed in step with the bar index. This
                             // holds because MICR bars are never merged above.
                             ShapeRenderer.DrawShape(graphics, barBrush, settings.Code()[index], (float)bar.GetLeft(), (float)bar.GetTop(), (float)bar.GetWidth(), (float)bar.GetHeight());
                             graphics.SmoothingMode = smoothingMode;
@@ -900,13 +900,13 @@ internal sealed class BarcodeRenderer2
 
                 if (settings.ShowLightMarginIndicator())
                 {
-                    // Leading items go in the left quiet zone, at −coq relative to the bar origin,
+                    // Leading items go in the left quiet zone, at −frameOffset relative to the bar origin,
                     // with the quiet zone width as their box.
                     textLocation.X = -(float)settings.frameOffset;
                     textArea.Width = (float)settings.frameOffset;
                     DrawText(ResourceStrings.GetString(-1988572286), graphics, font, textLocation, textArea, settings.TextColor(), settings.AntiAlias(), Alignment.BelowLeft, settings.TextRenderingHint());
 
-                    // The trailing marker is drawn at rx(), the right end of the bars, only with
+                    // The trailing marker is drawn at GetLayoutSettings().GetRowHeight(), the right end of the bars, only with
                     // automatic quiet-zone placement. Otherwise it moves up next to the supplement
                     // below.
                     if (settings.LightMarginPosition() == QuietZonePosition.Automatic)
@@ -979,7 +979,7 @@ internal sealed class BarcodeRenderer2
                 compositeOffset = layoutHeight - BarcodeHelpers.ToInches(unit, System.Math.Max(checksumMargin, settings.NarrowBarWidth()));
             }
 
-            // With a supplement, the marker sits right of the barcode, raised by cvm() − ctk() and
+            // With a supplement, the marker sits right of the barcode, raised by NarrowBarWidth() − TopMargin() and
             // aligned to end at that level.
             if (settings.ShowLightMarginIndicator() && settings.LightMarginPosition() != QuietZonePosition.Automatic)
             {
@@ -1006,7 +1006,7 @@ internal sealed class BarcodeRenderer2
 
     /// <summary>
     /// Top-text counterpart of DrawEanUpcBottomText. The full code is drawn as one line across the
-    /// bars. Coordinates here are relative to the text origin, before the quiet-zone shift, so coq
+    /// bars. Coordinates here are relative to the text origin, before the quiet-zone shift, so frameOffset
     /// is added to x values.
     /// </summary>
     private void DrawEanUpcTopText(Graphics graphics, Font font, ref BarcodeSettings settings, SizeF barcodeSize, float scaleX, float scaleY)
@@ -1100,7 +1100,7 @@ internal sealed class BarcodeRenderer2
             {
                 Alignment alignment = settings.CodeAlignment();
                 SizeF textSize = MeasureText(settings.label, graphics, font, SizeF.Empty);
-                // The check-character table is indexed by the enum value cxy(), so the enum order
+                // The check-character table is indexed by the enum value Isbt128Structure(), so the enum order
                 // must match that table.
                 bool hasCheck = Isbt128Encoder.hasCheckCharacter[(int)settings.Isbt128Structure()];
                 string checkText = string.Empty;
@@ -1272,7 +1272,7 @@ internal sealed class BarcodeRenderer2
                 {
                     if (settings.BearerBarStyle() == BearerBarStyle.Frame)
                     {
-                        // The frame spans the bars plus both quiet zones, starting at −coq.
+                        // The frame spans the bars plus both quiet zones, starting at −frameOffset.
                         RectangleF frame = new RectangleF(half - (float)settings.frameOffset, half, (float)(barcodeSize.Width + settings.frameOffset * 2d - width), (float)(barcodeSize.Height - width));
                         graphics.DrawRectangle(pen, frame.X, frame.Y, frame.Width, frame.Height);
                         // Frame already covers the horizontal rules, so it returns early.
@@ -1290,7 +1290,7 @@ internal sealed class BarcodeRenderer2
 
     /// <summary>
     /// ITF-14 markers: a stem, a horizontal line and a stem, at each end. Their lengths are given
-    /// in tenths of a millimetre. For example, dau() = 254 gives 254/10/25.4 = 1 inch.
+    /// in tenths of a millimetre. For example, ItfStartHmark() = 254 gives 254/10/25.4 = 1 inch.
     /// </summary>
     private void DrawItf14Markers(Graphics graphics, ref BarcodeSettings settings, SizeF barcodeSize)
     {
@@ -2900,7 +2900,7 @@ internal sealed class BarcodeRenderer2
 
     /// <summary>
     /// Builds a flat-sided hexagon inside the cell, starting at the top point and going clockwise.
-    /// The dbm() flag switches to a smaller module with a small offset inside the cell.
+    /// The ShowLogo() flag switches to a smaller module with a small offset inside the cell.
     /// </summary>
     private void FillMaxiCodeHexagon(Graphics graphics, ref BarcodeSettings settings, RectangleF cell, Brush brush)
     {
@@ -2957,7 +2957,7 @@ internal sealed class BarcodeRenderer2
             using (ImageAttributes imageAttributes = new ImageAttributes())
             {
                 ColorMatrix colorMatrix = new ColorMatrix();
-                // Matrix33 is the alpha multiplier, so dbk() is the opacity in percent.
+                // Matrix33 is the alpha multiplier, so LogoTransparency() is the opacity in percent.
                 colorMatrix.Matrix33 = settings.LogoTransparency() / 100f;
                 imageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
                 // The logo is centred, and the translation is undone afterwards, leaving the

@@ -24,7 +24,7 @@ internal sealed class BarcodeRenderer
 
     /// <summary>
     /// Draws at location, in inches. A non-empty targetSize stretches the bar area to that size on
-    /// both axes independently. Nothing is drawn when barcode or graphics is null or qc() is empty.
+    /// both axes independently. Nothing is drawn when barcode or graphics is null or GetRenderOptions().GetElements() is empty.
     /// </summary>
     public void DrawBarcode(BarcodeGenerator barcode, Graphics graphics, PointF location, SizeF targetSize)
     {
@@ -267,7 +267,7 @@ internal sealed class BarcodeRenderer
                     if (barcode.GetArtModule() == ArtModuleShape.ZebraHorizontal)
                         direction = 2;
 
-                    // The first entry of qc() is used as the module size for the QR finder
+                    // The first entry of GetRenderOptions().GetElements() is used as the module size for the QR finder
                     // geometry. The Count check cannot fail here because the outer if already
                     // required Count > 0.
                     BoundingBox firstBar;
@@ -306,7 +306,7 @@ internal sealed class BarcodeRenderer
                         bars = barcode.GetRenderOptions().GetElements();
                     }
 
-                    // bars may be shorter than qc() after merging. The MICR branch indexes
+                    // bars may be shorter than GetRenderOptions().GetElements() after merging. The MICR branch indexes
                     // GetValue() by i, and merging is never applied to it.
                     int count = bars.Count;
                     for (int i = 0; i < count; i++)
@@ -1153,7 +1153,7 @@ internal sealed class BarcodeRenderer
 
                 DrawText(barcode.ResultData.Substring(6, 5), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), barcode.GetLabelAlignment(), barcode.GetTextHint());
 
-                // The UPC-A check digit is drawn right of the bars, starting at qq().
+                // The UPC-A check digit is drawn right of the bars, starting at GetRenderOptions().GetQuietZone().
                 position.X = (float)barcode.GetRenderOptions().GetQuietZone() * scaleX;
                 area.Width = (float)barcode.BarcodeSpan;
                 DrawText(barcode.ResultData.Substring(11, 1), graphics, font, position, area, barcode.GetForeColor(), barcode.GetShadow(), Alignment.BelowRight, barcode.GetTextHint());
@@ -1203,7 +1203,7 @@ internal sealed class BarcodeRenderer
             {
                 SizeF supplementSize = MeasureText(barcode.GetSupplementText(), graphics, font, SizeF.Empty);
 
-                // The supplement text starts past qq() plus GetSupplementHeight() converted to
+                // The supplement text starts past GetRenderOptions().GetQuietZone() plus GetSupplementHeight() converted to
                 // inches, scaled horizontally with the bars.
                 position.X = (float)(barcode.GetRenderOptions().GetQuietZone() + UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementHeight())) * scaleX;
                 position.Y = (float)(UnitConversion.ToInches(barcode.GetUnit(), barcode.GetSupplementGap() - barcode.GetSpacing()) + compositeOffset) - supplementSize.Height;
