@@ -13,10 +13,10 @@ internal partial class BarcodeLayoutBase : QrCodeBase
     private static readonly int[,] _DataCapacityTable;
 
     // block layout (count, data codewords, ecc codewords) by version and error correction level
-    private static readonly int[][] _RSDBL1;
+    private static readonly int[][] _blockStructures;
 
-    private static readonly int[] _AlPP;
-    private static readonly int[] _AlMPos;
+    private static readonly int[] _alignmentPositions;
+    private static readonly int[] _alignmentPatternCounts;
     private static readonly string[] _signalBits;
     private static readonly byte[] _xFormatString;
     private static readonly byte[] _yFormatString;
@@ -160,7 +160,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         int m = 0;
         int countIndex = 0;
         int sz, k, bl;
-        QRCodeVersion qeq;
+        QRCodeVersion foundVersion;
         bool mdsel;
         int qrl = EncodedSegments.Length;
         int nNumC, nAlnC, nByteC, nKanC;
@@ -678,7 +678,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
                 sz += modeStr[k];
         }
 
-        qeq = QRCodeVersion.Auto;
+        foundVersion = QRCodeVersion.Auto;
 
         selI = (int)ErrorCorrectionLevel;
 
@@ -698,25 +698,25 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             if (_DataCapacityTable[selI, bl] >= (sz + dl))
             {
                 tw = _DataCapacityTable[selI, bl];
-                qeq = (QRCodeVersion)bl;
+                foundVersion = (QRCodeVersion)bl;
                 break;
             }
         }
 
-        if (qeq == QRCodeVersion.Auto)
+        if (foundVersion == QRCodeVersion.Auto)
             throw new BarcodeException(15000);
 
         // A requested version is kept only when it is at least as large as the smallest that fits;
         // a smaller one throws 15000.
-        if (_CodeVersion != QRCodeVersion.Auto && _CodeVersion < qeq)
+        if (_CodeVersion != QRCodeVersion.Auto && _CodeVersion < foundVersion)
             throw new BarcodeException(15000);
 
-        if (qeq <= _CodeVersion)
+        if (foundVersion <= _CodeVersion)
         {
-            qeq = _CodeVersion;
+            foundVersion = _CodeVersion;
         }
 
-        _CodeVersion = qeq;
+        _CodeVersion = foundVersion;
 
         // Capacity is read again for the final version, so padding fills a larger requested
         // symbol.
@@ -744,7 +744,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         int n;
         int u, r;
         int expectedVersion = -1;
-        QRCodeVersion qeq;
+        QRCodeVersion foundVersion;
 
         List<Segment> segments = OptimizeSegments(EncodedSegments, (int)ErrorCorrectionLevel, out expectedVersion);
         // OptimizeSegments either sets a version or throws. Returning Auto here makes the caller
@@ -757,7 +757,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             return QRCodeVersion.Auto;
         }
 
-        qeq = (QRCodeVersion)expectedVersion;
+        foundVersion = (QRCodeVersion)expectedVersion;
 
         tmodeStr = new List<int>();
         len0 = new List<int>();
@@ -936,9 +936,9 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         modeStr = tmodeStr;
         len = len0;
 
-        tw_cw = _DataCapacityTable[(int)ErrorCorrectionLevel, (int)qeq];
+        tw_cw = _DataCapacityTable[(int)ErrorCorrectionLevel, (int)foundVersion];
 
-        return qeq;
+        return foundVersion;
     }
 
     private void MakeBarcodeData()
@@ -964,7 +964,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         int tw_cw = 0;
         int ecLevel = (int)ErrorCorrectionLevel;
 
-        int qr_b, bg;
+        int dataLength, bg;
         int blco, next, offset;
         int[] current;
 
@@ -1098,7 +1098,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
 
         // The table row holds one (block count, data codewords, ECC codewords) triple per group,
         // with one or two groups.
-        int[] lst = _RSDBL1[(version - 1) * 4 + ecLevel];
+        int[] lst = _blockStructures[(version - 1) * 4 + ecLevel];
         int groups = lst.Length / 3;
 
         int[] tests = SpecialCodes.ToArray();
@@ -1131,25 +1131,25 @@ internal partial class BarcodeLayoutBase : QrCodeBase
 
             for (t = 0; t < blco; t++)
             {
-                qr_b = lst[w * 3 + 1];
+                dataLength = lst[w * 3 + 1];
                 bg = lst[w * 3 + 2];
 
-                current = new int[qr_b + bg];
+                current = new int[dataLength + bg];
                 // Data codewords are taken in order, so the sum of block count times data length
                 // over all groups must equal the number of SpecialCodes.
-                Array.Copy(tests, offset, current, 0, qr_b);
-                offset += qr_b;
+                Array.Copy(tests, offset, current, 0, dataLength);
+                offset += dataLength;
                 rd.BuildGenerator(bg, 0);
-                rd.ComputeCheckWords(ref current, qr_b);
+                rd.ComputeCheckWords(ref current, dataLength);
 
-                for (u = 0; u < qr_b; u++)
+                for (u = 0; u < dataLength; u++)
                 {
                     dataBlock[next, u] = current[u];
                 }
 
                 for (u = 0; u < bg; u++)
                 {
-                    eccBlock[next, u] = current[qr_b + u];
+                    eccBlock[next, u] = current[dataLength + u];
                 }
 
                 next++;
@@ -1213,14 +1213,14 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         if (version > 1)
         {
             int x1;
-            x1 = _AlMPos[version - 1];
+            x1 = _alignmentPatternCounts[version - 1];
             for (o = 0; o < x1; o++)
             {
                 for (x = 0; x < x1; x++)
                 {
                     int markerPointY, markerPointX;
-                    markerPointY = _AlPP[(version - 2) * 7 + o];
-                    markerPointX = _AlPP[(version - 2) * 7 + x];
+                    markerPointY = _alignmentPositions[(version - 2) * 7 + o];
+                    markerPointX = _alignmentPositions[(version - 2) * 7 + x];
 
                     // Alignment positions that would fall on a finder corner are skipped.
                     if ((markerPointY == 6) && (markerPointX == 6))
@@ -1761,7 +1761,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             }
         }
 
-        int drk = 0;
+        int darkCount = 0;
 
         // calculate percentage of dark cells
         for (column = 0; column < n; column++)
@@ -1769,14 +1769,14 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             for (row = 0; row < n; row++)
             {
                 if (S[row * n + column] == 1)
-                    drk++;
+                    darkCount++;
             }
         }
 
         int p1;
         // Integer percentage of dark cells. Each full 5 points away from 50 adds 10: 58 percent
         // adds 10, and 39 percent adds 20.
-        p1 = (100 * drk) / (n * n);
+        p1 = (100 * darkCount) / (n * n);
 
         if (p1 <= 50)
         {

@@ -180,7 +180,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         int inputData = 0;
         int qr_setting_ecc;
         int numericSegments, alphanumericSegments, byteSegments, kanjiSegments;
-        RectMicroQRCodeVersion __reetrQrcode_version;
+        RectMicroQRCodeVersion foundVersion;
         int kanjiLow = 0;
         int kanjiHigh = 0;
 
@@ -684,7 +684,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
             }
         }
 
-        __reetrQrcode_version = RectMicroQRCodeVersion.Auto;
+        foundVersion = RectMicroQRCodeVersion.Auto;
         // Capacity tables have one row for level H (index 1) and one for every other level (index
         // 0).
         qr_setting_ecc = ErrorCorrectionLevel == QRCodeErrorCorrectionLevel.H ? 1 : 0;
@@ -704,12 +704,12 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
                 if (curr_Capacity_diff == 0)
                 {
                     curr_Capacity_diff = DataCapacityBits[qr_setting_ecc, b];
-                    __reetrQrcode_version = (RectMicroQRCodeVersion)b;
+                    foundVersion = (RectMicroQRCodeVersion)b;
                 }
                 else if (DataCapacityBits[qr_setting_ecc, b] < curr_Capacity_diff)
                 {
                     curr_Capacity_diff = DataCapacityBits[qr_setting_ecc, b];
-                    __reetrQrcode_version = (RectMicroQRCodeVersion)b;
+                    foundVersion = (RectMicroQRCodeVersion)b;
                 }
             }
         }
@@ -717,7 +717,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         bitLengths = __Mode_Indicator;
         bitValues = __Char_Count_Indicator;
         capacityBits = curr_Capacity_diff;
-        return __reetrQrcode_version;
+        return foundVersion;
     }
 
     /// <summary>
@@ -732,7 +732,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         List<int> __Mode_Indicator, __Char_Count_Indicator;
         int dataForChar, j, inputData, segmentIndex, t;
         int __max_qr_encoding_length = -1;
-        RectMicroQRCodeVersion __reetrQrcode_version;
+        RectMicroQRCodeVersion foundVersion;
         int byte4Param1, byte4Param2;
         List<Segment> __bc_set_optimal = SelectSegments(EncodedSegments, (int)ErrorCorrectionLevel, out __max_qr_encoding_length);
         if (__max_qr_encoding_length == -1)
@@ -743,7 +743,7 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
             return RectMicroQRCodeVersion.Auto;
         }
 
-        __reetrQrcode_version = (RectMicroQRCodeVersion)__max_qr_encoding_length;
+        foundVersion = (RectMicroQRCodeVersion)__max_qr_encoding_length;
 
         __Mode_Indicator = new List<int>();
         __Char_Count_Indicator = new List<int>();
@@ -923,8 +923,8 @@ internal class RectMicroQrCodeBarcode : QrCodeBase
         bitValues = __Char_Count_Indicator;
 
         int qr_setting_ecc = ErrorCorrectionLevel == QRCodeErrorCorrectionLevel.H ? 1 : 0;
-        capacityBits = DataCapacityBits[qr_setting_ecc, (int)__reetrQrcode_version];
-        return __reetrQrcode_version;
+        capacityBits = DataCapacityBits[qr_setting_ecc, (int)foundVersion];
+        return foundVersion;
     }
 
     /// <summary>
