@@ -29,7 +29,7 @@ internal sealed class Codabar2 : BarcodeEncoder
     /// The whole framed value must start and end with A-D and contain only digits and - $ : / . +
     /// in between; lowercase start or stop letters fail.
     /// </summary>
-    private static string m_bnrx = @"^[A-D][0-9\+$:\-/\.]*[A-D]$";
+    private static string m_validPattern = @"^[A-D][0-9\+$:\-/\.]*[A-D]$";
 
     public CodabarStartStopChar GetStartChar()
     {
@@ -67,7 +67,7 @@ internal sealed class Codabar2 : BarcodeEncoder
         // when the enum members are named A to D.
         string aux = m_startChar.ToString(CultureInfo.InvariantCulture) + GetText() + m_stopChar.ToString(CultureInfo.InvariantCulture);
 
-        if (BarcodeEncoder.IsMatchPattern(aux, m_bnrx) == false)
+        if (BarcodeEncoder.IsMatchPattern(aux, m_validPattern) == false)
             throw new BarcodeException(11000);
 
         base.Initialize();

@@ -7,14 +7,14 @@ using System.ComponentModel.Design;
 /// </summary>
 internal sealed class DataMatrix2 : DataMatrixBarcode
 {
-    private static string m_bnrx = @"^[\x00-\x7f]*$";
+    private static string m_validPattern = @"^[\x00-\x7f]*$";
 
     internal override void Initialize()
     {
         if (GetText() == null || GetText().Length == 0)
             throw new BarcodeException(10000);
 
-        if (BarcodeEncoder.IsMatchPattern(GetText(), m_bnrx))
+        if (BarcodeEncoder.IsMatchPattern(GetText(), m_validPattern))
         {
             // The 'J' check runs after the ASCII check so that it only applies to text that
             // already passed the pattern.
