@@ -8,7 +8,7 @@ internal sealed class MsiChecksumBarcode : BarcodeBase
     /// Maps each digit character to its bar pattern; only the characters '0' to '9' have entries.
     /// </summary>
     private Hashtable _c200table;
-    private MsiChecksum _c;
+    private MsiChecksum _checksumType;
 
     public MsiChecksumBarcode()
     {
@@ -20,12 +20,12 @@ internal sealed class MsiChecksumBarcode : BarcodeBase
     static string _charset = ResourceStrings.GetString(-1988572902);
     public MsiChecksum GetChecksumType()
     {
-        return this._c;
+        return this._checksumType;
     }
 
     public void SetChecksumType(MsiChecksum value)
     {
-        this._c = value;
+        this._checksumType = value;
     }
 
     internal override void ResetShapes()
