@@ -211,8 +211,7 @@ internal sealed unsafe class ColorQuantizer : BitmapConverter
         /// </summary>
         public int GetPaletteIndexOf(BitmapConverter.PixelUnion* row)
         {
-            int index = this.root.FindPaletteIndex(row, 0);
-            return index;
+            return this.root.FindPaletteIndex(row, 0);
         }
 
         internal sealed unsafe class OctreeNode

@@ -682,8 +682,7 @@ internal sealed class BarRectangle : TextHolder
     }
     protected internal override string GetDisplayText()
     {
-        string functionReturnValue = FormatCoordinates();
-        return functionReturnValue;
+        return FormatCoordinates();
     }
     public static bool operator ==(BarRectangle a, BarRectangle b)
     {
@@ -695,8 +694,7 @@ internal sealed class BarRectangle : TextHolder
     }
     public static bool operator !=(BarRectangle a, BarRectangle b)
     {
-        bool functionReturnValue = !(a == b);
-        return functionReturnValue;
+        return !(a == b);
     }
 }
 internal sealed class CheckSumBarcode : Code39Barcode2

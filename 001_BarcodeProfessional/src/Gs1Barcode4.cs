@@ -164,8 +164,7 @@ y = v;
 /// </summary>
 public double GetX()
 {
-double pb0 = x;
-return pb0;
+return x;
 }
 
 /// <summary>
@@ -181,8 +180,7 @@ x = p;
 /// </summary>
 public double GetY()
 {
-double pb0 = y;
-return pb0;
+return y;
 }
 
 /// <summary>
@@ -211,8 +209,7 @@ SetInverted( true );
 #endregion
 public override string GetContent()
 {
-string pb0 = base.GetContent();
-return pb0;
+return base.GetContent();
 }
 
 public override void SetContent( string p )
@@ -353,8 +350,7 @@ internal sealed class Gs1Barcode4 : DataMatrixBarcode
 {
 public override string GetContent()
 {
-string pb0 = base.GetContent();
-return pb0;
+return base.GetContent();
 }
 
 // SELECTED VALUE
@@ -628,8 +624,7 @@ internal static string ValidationPattern = ResourceStrings.GetString( -198858165
 
 public override string GetContent()
 {
-string pb0 = base.GetContent();
-return pb0;
+return base.GetContent();
 }
 
 // SELECTED VALUE

@@ -3039,8 +3039,7 @@ internal sealed partial class BarcodeGenerator
 			{
 				total += int.Parse(totalText.Substring(digitIndex, 1));
 			}
-			int checkDigit = total % 10;
-			return checkDigit;
+			return total % 10;
 		}
 		throw new System.Exception();
 	}

@@ -2007,8 +2007,7 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 
 	public Image GetPreviewImage()
 	{
-		Bitmap bitmap = RenderBitmap(ImageFormat.Bmp, 96f, SizeF.Empty);
-		return bitmap;
+		return RenderBitmap(ImageFormat.Bmp, 96f, SizeF.Empty);
 	}
 
 	/// <summary>
@@ -2070,8 +2069,7 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 	/// </summary>
 	public Image GetImage()
 	{
-		Bitmap bitmap = RenderBitmap(ImageFormat.Bmp, 96f, SizeF.Empty);
-		return bitmap;
+		return RenderBitmap(ImageFormat.Bmp, 96f, SizeF.Empty);
 	}
 
 	/// <summary>
@@ -2679,8 +2677,7 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 
 	private Bitmap RenderBitmap(ImageFormat imageFormat, float dpi, SizeF size)
 	{
-		Bitmap bitmap = RenderBitmap(imageFormat, dpi, dpi, size);
-		return bitmap;
+		return RenderBitmap(imageFormat, dpi, dpi, size);
 	}
 
 	private Bitmap RenderBitmap(ImageFormat imageFormat, float dpiX, float dpiY, SizeF size)

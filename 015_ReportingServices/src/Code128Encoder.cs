@@ -575,27 +575,23 @@ internal sealed class Code128Encoder
 
     private static string IntToBinaryString(int c)
     {
-        string b = IntToBinaryString(c, 0);
-        return b;
+        return IntToBinaryString(c, 0);
     }
 
     private static string IntToBinaryString(int c, int k)
     {
         string s = Convert.ToString(c, 2);
-        string b = s.PadLeft(k, '0');
-        return b;
+        return s.PadLeft(k, '0');
     }
 
     private static int BinaryStringToInt(string b)
     {
-        int a = Convert.ToInt32(b, 2);
-        return a;
+        return Convert.ToInt32(b, 2);
     }
 
     private static byte BinaryStringToByte(string b)
     {
-        byte a = Convert.ToByte(b, 2);
-        return a;
+        return Convert.ToByte(b, 2);
     }
 
 

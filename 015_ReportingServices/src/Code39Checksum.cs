@@ -45,8 +45,7 @@ internal static class Code39Checksum
         string ZERO = System.String.Concat( 'Ø');
         // Spaces become '_' and zeros become 'Ø' in the human-readable text, so that space and
         // zero cannot be misread as gaps or the letter O.
-        string strRes = txt.Replace(" ", space).Replace("0", ZERO);
-        return strRes;
+        return txt.Replace(" ", space).Replace("0", ZERO);
     }
 
     /// <summary>
