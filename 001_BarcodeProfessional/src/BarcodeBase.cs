@@ -360,7 +360,7 @@ internal abstract class BarcodeBase
 
                 default:
                     if (BarcodeHelpers.IsDigit(psPattern[iPos]))
-                        AddBar((source[iPos] == 'b'), _narrowBarWidth * ((Int32)psPattern[iPos] - 48));
+                        AddBar((source[iPos] == 'b'), _narrowBarWidth * (psPattern[iPos] - 48));
                     // pretty cheap & cheesy digit -> number conversion
                     break;
             }
@@ -388,7 +388,7 @@ internal abstract class BarcodeBase
 
                 default:
                     if (BarcodeHelpers.IsDigit(psPattern[iPos]))
-                        AddBar((source[iPos] == 'b'), _narrowBarWidth * ((Int32)psPattern[iPos] - 48), height, offset);
+                        AddBar((source[iPos] == 'b'), _narrowBarWidth * (psPattern[iPos] - 48), height, offset);
                     // pretty cheap & cheesy digit -> number conversion
                     break;
             }

@@ -45,8 +45,8 @@ internal class BarcodeRenderer : LuhnChecksumEncoder
         // Each pass consumes a pair, so an odd length would read past the end at i + 1.
         for (int i = 0; i < encodedText.Length; i += 2)
         {
-            string firstPattern = (string)this.CharPatterns[(object)encodedText[i]];
-            string secondPattern = (string)this.CharPatterns[(object)encodedText[i + 1]];
+            string firstPattern = (string)this.CharPatterns[encodedText[i]];
+            string secondPattern = (string)this.CharPatterns[encodedText[i + 1]];
             // Every character pattern is read as five modules, alternating first-pattern and
             // second-pattern entries.
             for (int j = 0; j < 5; j++)

@@ -2963,7 +2963,7 @@ internal sealed class BarcodeRenderer2
                 // The logo is centred, and the translation is undone afterwards, leaving the
                 // transform as before.
                 graphics.TranslateTransform((barcodeSize.Width - logoWidth) / 2f, (barcodeSize.Height - logoHeight) / 2f);
-                graphics.DrawImage(image, new Rectangle(0, 0, (int)(logoWidth * 96f) + 2, (int)(logoHeight * 96f)), 0f, 0f, (float)image.Width, (float)image.Height, GraphicsUnit.Inch, imageAttributes);
+                graphics.DrawImage(image, new Rectangle(0, 0, (int)(logoWidth * 96f) + 2, (int)(logoHeight * 96f)), 0f, 0f, image.Width, image.Height, GraphicsUnit.Inch, imageAttributes);
                 graphics.TranslateTransform(-((barcodeSize.Width - logoWidth) / 2f), -((barcodeSize.Height - logoHeight) / 2f));
             }
         }

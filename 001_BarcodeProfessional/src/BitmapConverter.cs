@@ -47,7 +47,7 @@ internal abstract class BitmapConverter {
 			var index = GetPaletteIndex((PixelUnion*)iRow);
 			for (var y = 0; y < h; y++) {
 				var iPix = (int*)iRow;
-				var oPix = (byte*)oRow;
+				var oPix = oRow;
 				for (var x = 0; x < w; x++) {
 					if (cache != *iPix) {
 						index = GetPaletteIndex((PixelUnion*)iPix);

@@ -190,10 +190,10 @@ internal sealed partial class Code16kBarcode : BarcodeBase
                 switch (this.mode)
                 {
                     case Code16k.Mode0:
-                        value = IndexOf4(this.mode0Values, (int)GetContent()[i]);
+                        value = IndexOf4(this.mode0Values, GetContent()[i]);
                         break;
                     case Code16k.Mode1:
-                        value = IndexOf4(this.mode1Values, (int)GetContent()[i]);
+                        value = IndexOf4(this.mode1Values, GetContent()[i]);
                         break;
                 }
                 AddPattern(this.symbolPatterns[value], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);

@@ -76,7 +76,7 @@ internal sealed class Code49Barcode : BarcodeBase {
 			if (useFunctionChars && data[i] == '[') {
 				expanded += ResourceStrings.GetString(-1988561258);
 			} else {
-				expanded += this.asciiMap[(int)data[i]];
+				expanded += this.asciiMap[data[i]];
 			}
 		}
 		int count = 0;
@@ -280,12 +280,12 @@ internal sealed class Code49Barcode : BarcodeBase {
 					// The parity pattern varies by row; the last row always uses even patterns.
 					if (this.rowParity[row][p] == 'E') {
 						// Each pattern is padded to 16 bits, so all rows have the same length.
-						bits += Convert.ToString((long)this.evenPatterns[pairs[row, p]], 2).PadLeft(16, '0');
+						bits += Convert.ToString(this.evenPatterns[pairs[row, p]], 2).PadLeft(16, '0');
 					} else {
-						bits += Convert.ToString((long)this.oddPatterns[pairs[row, p]], 2).PadLeft(16, '0');
+						bits += Convert.ToString(this.oddPatterns[pairs[row, p]], 2).PadLeft(16, '0');
 					}
 				} else {
-					bits += Convert.ToString((long)this.evenPatterns[pairs[row, p]], 2).PadLeft(16, '0');
+					bits += Convert.ToString(this.evenPatterns[pairs[row, p]], 2).PadLeft(16, '0');
 				}
 			}
 			bits += ResourceStrings.GetString(-1988564221);

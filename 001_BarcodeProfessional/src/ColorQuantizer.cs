@@ -245,7 +245,7 @@ internal sealed unsafe class ColorQuantizer : BitmapConverter
                 this.leaf = level == colorBits;
 
                 // Initialize the summations to zero  
-                this.blue = this.green = this.red = (ulong)(this.pixelCount = 0);
+                this.blue = this.green = this.red = this.pixelCount = 0;
                 if (this.leaf)
                 {
                     octree.SetLeafCount(octree.GetLeafCount() + 1);

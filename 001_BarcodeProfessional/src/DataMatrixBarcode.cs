@@ -303,7 +303,7 @@ internal class DataMatrixBarcode : BarcodeBase
                             if ((text[i + 1] == 'd')) {
                                 if ((( ( i + 4 ) < length ) && ( ( ( ( ( this.IsDigit(text[i + 2]) ) && ( this.IsDigit(text[i + 3]) ) ) && ( this.IsDigit(text[i + 4]) ) ) )))) {
                                     try {
-                                        values.Add((int)byte.Parse(text.Substring(i + 2, 3)));
+                                        values.Add(byte.Parse(text.Substring(i + 2, 3)));
                                         i += 4;
                                         continue;
                                     }
@@ -361,7 +361,7 @@ internal class DataMatrixBarcode : BarcodeBase
                                 }
                                 else {
                                     if ((text[i + 1] == '~')) {
-                                        values.Add((int)((byte)text[i + 1]));
+                                        values.Add((byte)text[i + 1]);
                                         i++;
                                     }
                                     else {
@@ -387,7 +387,7 @@ internal class DataMatrixBarcode : BarcodeBase
 
                                         // Each character is converted with textEncoding, so one
                                         // character can add several byte values.
-                                        values.AddRange((System.Collections.Generic.IEnumerable<int>)BarcodeHelpers.ToIntArray(this.textEncoding.GetBytes(text.Substring(i, 1))));
+                                        values.AddRange(BarcodeHelpers.ToIntArray(this.textEncoding.GetBytes(text.Substring(i, 1))));
                                     }
 
                                 }
@@ -398,12 +398,12 @@ internal class DataMatrixBarcode : BarcodeBase
 
                     }
                     else {
-                        values.AddRange((System.Collections.Generic.IEnumerable<int>)BarcodeHelpers.ToIntArray(this.textEncoding.GetBytes(text.Substring(i, 1))));
+                        values.AddRange(BarcodeHelpers.ToIntArray(this.textEncoding.GetBytes(text.Substring(i, 1))));
                     }
 
                 }
                 else {
-                    values.AddRange((System.Collections.Generic.IEnumerable<int>)BarcodeHelpers.ToIntArray(this.textEncoding.GetBytes(text.Substring(i, 1))));
+                    values.AddRange(BarcodeHelpers.ToIntArray(this.textEncoding.GetBytes(text.Substring(i, 1))));
                 }
 
             }
@@ -781,7 +781,7 @@ internal class DataMatrixBarcode : BarcodeBase
                 if ((this.currentMode == 1)) {
                     if ((this.inputValues[pos] == 1002)) {
                         eciCodewords = this.EncodeEci(this.eciValues[pos]);
-                        this.dataCodewords.AddRange((System.Collections.Generic.IEnumerable<int>)eciCodewords);
+                        this.dataCodewords.AddRange(eciCodewords);
                         pos++;
                         for (int k = 0; k < eciCodewords.Length; k++) {
                             base256Flags.Add(false);
@@ -1161,9 +1161,9 @@ internal class DataMatrixBarcode : BarcodeBase
                     if ((edifactCount >= 4)) {
                         // Four 6-bit EDIFACT values pack into three bytes: a<<2|b>>4,
                         // (b&15)<<4|c>>2, (c&3)<<6|d.
-                        this.dataCodewords.Add((int)((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4)))));
-                        this.dataCodewords.Add((int)((byte)(((((edifactBuffer[1] & 15) << 4) + ((edifactBuffer[2] & 60) >> 2))))));
-                        this.dataCodewords.Add((int)((byte)(((((edifactBuffer[2] & 3) << 6) + edifactBuffer[3])))));
+                        this.dataCodewords.Add((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4))));
+                        this.dataCodewords.Add((byte)(((((edifactBuffer[1] & 15) << 4) + ((edifactBuffer[2] & 60) >> 2)))));
+                        this.dataCodewords.Add((byte)(((((edifactBuffer[2] & 3) << 6) + edifactBuffer[3]))));
                         base256Flags.Add(false);
                         base256Flags.Add(false);
                         base256Flags.Add(false);
@@ -1180,9 +1180,9 @@ internal class DataMatrixBarcode : BarcodeBase
                     }
 
                     if ((( ( ( pos + 1 )==count ) && ( edifactCount >= 4 ) ) )) {
-                        this.dataCodewords.Add((int)((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4)))));
-                        this.dataCodewords.Add((int)((byte)(((((edifactBuffer[1] & 15) << 4) + ((edifactBuffer[2] & 60) >> 2))))));
-                        this.dataCodewords.Add((int)((byte)(((((edifactBuffer[2] & 3) << 6) + edifactBuffer[3])))));
+                        this.dataCodewords.Add((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4))));
+                        this.dataCodewords.Add((byte)(((((edifactBuffer[1] & 15) << 4) + ((edifactBuffer[2] & 60) >> 2)))));
+                        this.dataCodewords.Add((byte)(((((edifactBuffer[2] & 3) << 6) + edifactBuffer[3]))));
                         base256Flags.Add(false);
                         base256Flags.Add(false);
                         base256Flags.Add(false);
@@ -1420,20 +1420,20 @@ internal class DataMatrixBarcode : BarcodeBase
                             }
 
                             if ((remaining==1)) {
-                                this.dataCodewords.Add((int)((byte)((((edifactBuffer[0] << 2) + 1)))));
+                                this.dataCodewords.Add((byte)((((edifactBuffer[0] << 2) + 1))));
                                 this.dataCodewords.Add(240);
                             }
 
                             if ((remaining==2)) {
-                                this.dataCodewords.Add((int)((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4)))));
-                                this.dataCodewords.Add((int)((byte)(((((edifactBuffer[1] & 15) << 4) + 7)))));
+                                this.dataCodewords.Add((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4))));
+                                this.dataCodewords.Add((byte)(((((edifactBuffer[1] & 15) << 4) + 7))));
                                 this.dataCodewords.Add(192);
                             }
 
                             if ((remaining==3)) {
-                                this.dataCodewords.Add((int)((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4)))));
-                                this.dataCodewords.Add((int)((byte)(((((edifactBuffer[1] & 15) << 4) + ((edifactBuffer[2] & 60) >> 2))))));
-                                this.dataCodewords.Add((int)((byte)(((((edifactBuffer[2] & 3) << 6) + 31)))));
+                                this.dataCodewords.Add((byte)(((edifactBuffer[0] << 2) + ((edifactBuffer[1] & 48) >> 4))));
+                                this.dataCodewords.Add((byte)(((((edifactBuffer[1] & 15) << 4) + ((edifactBuffer[2] & 60) >> 2)))));
+                                this.dataCodewords.Add((byte)(((((edifactBuffer[2] & 3) << 6) + 31))));
                             }
 
                         }

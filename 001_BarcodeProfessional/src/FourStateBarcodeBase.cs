@@ -649,7 +649,7 @@ internal class FourStateBarcodeBase : BarcodeBase
 
 	protected int CharToDigit(char c)
 	{
-		return (int)c - 48;
+		return c - 48;
 	}
 
 	/// <summary>

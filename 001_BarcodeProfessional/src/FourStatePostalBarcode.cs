@@ -441,7 +441,7 @@ internal sealed class FourStatePostalBarcode : BarcodeBase
 		byteIndex = 0;
 		while (byteIndex < 8)
 		{
-			number[byteCount - (int)byteIndex - 1] = (byte)(current >> (int)byteIndex * 8);
+			number[byteCount - byteIndex - 1] = (byte)(current >> byteIndex * 8);
 			byteIndex += 1;
 		}
 		// Packs all sections into one integer in mixed radix. In order: postcode*10^8 + item, then
@@ -691,7 +691,7 @@ internal sealed class FourStatePostalBarcode : BarcodeBase
 		int index = length - 1;
 		while (index > 0)
 		{
-			ulong word = (ulong)b[index];
+			ulong word = b[index];
 			word |= (ulong)b[index - 1] << 8;
 			word |= (ulong)b[index - 2] << 16;
 			word |= (ulong)b[index - 3] << 24;
@@ -774,7 +774,7 @@ internal sealed class FourStatePostalBarcode : BarcodeBase
 		}
 		// Example: a low word of 0xFFFFFFFF plus 1 leaves those four bytes at 0 and sets overflow,
 		// so byte length-5 is incremented next.
-		ulong sum = (ulong)b[length - 1];
+		ulong sum = b[length - 1];
 		sum |= (ulong)b[length - 2] << 8;
 		sum |= (ulong)b[length - 3] << 16;
 		sum |= (ulong)b[length - 4] << 24;
@@ -790,7 +790,7 @@ internal sealed class FourStatePostalBarcode : BarcodeBase
 			{
 				break;
 			}
-			sum = 1uL + (ulong)b[i];
+			sum = 1uL + b[i];
 			b[i] = (byte)sum;
 			overflow = (sum > 255uL);
 		}

@@ -305,7 +305,7 @@ internal sealed class ImageProcessing
     private static byte Adjust(byte inColor, int diff) {
         int k = inColor + diff;
         if (k < 0) {
-            return (byte)0;
+            return 0;
         }
 
         if (k > 0xFF) {
@@ -356,7 +356,7 @@ internal sealed class ImageProcessing
             width = srcBmp.Width; height = srcBmp.Height;
             for (int y = 0; y < height; ++y) {
                 for (int x = 0; x < width; ++x) {
-                    pSrc = (byte*)(void*)(IntPtr)bmpdata.Scan0 + y * bmpdata.Stride + (x * 4);
+                    pSrc = (byte*)(void*)bmpdata.Scan0 + y * bmpdata.Stride + (x * 4);
                     Color c = Color.FromArgb(pSrc[3], pSrc[2], pSrc[1], pSrc[0]);
                     // New 1bpp pixels start as 0, so only pixels with brightness above 0.75 are
                     // set to 1; all others keep their initial value.

@@ -15,7 +15,7 @@ internal sealed class LinearBarcodeWriter : LuhnChecksumEncoder
         while (n < GetContent().Length)
         {
             // A character that has no entry in CharPatterns gives a null pattern.
-            AddPattern((string)CharPatterns[(object)GetContent()[n]], ResourceStrings.GetString(-1988566080));
+            AddPattern((string)CharPatterns[GetContent()[n]], ResourceStrings.GetString(-1988566080));
             AddPattern(ResourceStrings.GetString(-1988564177), ResourceStrings.GetString(-1988571286));
             n += 1;
         }

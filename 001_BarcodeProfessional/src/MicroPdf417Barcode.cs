@@ -155,8 +155,8 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
         {
             for (col = 0; col < 30; col++)
             {
-                index = this.moduleMap[(int)(row), col];
-                AddRectangleFilled(x, y, 0.0346456693, 0.0401574803, (index == -1 || (index > 0 && bits[(int)(index) - 1] == '1')));
+                index = this.moduleMap[row, col];
+                AddRectangleFilled(x, y, 0.0346456693, 0.0401574803, (index == -1 || (index > 0 && bits[index - 1] == '1')));
                 x = x + 0.0346456693;
             }
 
@@ -815,7 +815,7 @@ internal sealed class MicroPdf417Barcode : BarcodeBase
         {
             // The bytes are known to be ASCII digits because CountDigits checked that at least 9
             // follow.
-            digits.Append(((int)((data[i] - 48))).ToString());
+            digits.Append((data[i] - 48).ToString());
         }
 
         // The largest 9-digit value, 999999999, is less than 2^30, so it fits in 30 bits, which is

@@ -20,7 +20,7 @@ internal sealed class MicroPdf417Encoder2 : MicroPdf417Symbol
         {
             this.Codewords = new ArrayList();
             this.Codewords.Add(918);
-            this.Codewords.AddRange((ICollection) this.EncodeMixed(this.GetContent(), 2));
+            this.Codewords.AddRange(this.EncodeMixed(this.GetContent(), 2));
             // More than 126 codewords before padding cannot fit any version, so it fails before
             // version selection.
             if (this.Codewords.Count > 126)
@@ -64,7 +64,7 @@ internal sealed class MicroPdf417Encoder2 : MicroPdf417Symbol
             // Error correction is computed over the padded data, so padding must be added before
             // this step.
             int[] data = (int[]) this.Codewords.ToArray(typeof (int));
-            this.Codewords.AddRange((ICollection) this.ComputeErrorCorrection(data, MicroPdf417Symbol.RowPatterns, eccCount, MicroPdf417Symbol.VersionCapacities[versionIndex][5]));
+            this.Codewords.AddRange(this.ComputeErrorCorrection(data, MicroPdf417Symbol.RowPatterns, eccCount, MicroPdf417Symbol.VersionCapacities[versionIndex][5]));
             return true;
         }
         return false;

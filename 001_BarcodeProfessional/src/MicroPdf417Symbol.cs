@@ -251,15 +251,15 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
             GetProperties().Add(ResourceStrings.GetString(-1988583322), SelectedVersion);
 
             int v = (int)SelectedVersion - 1;
-            Columns = VersionCapacities[(int)v][0];
-            Rows = VersionCapacities[(int)v][1];
+            Columns = VersionCapacities[v][0];
+            Rows = VersionCapacities[v][1];
 
             GetProperties().Add(ResourceStrings.GetString(-1988564061), Columns);
             GetProperties().Add(ResourceStrings.GetString(-1988564041), Rows);
 
             // When padding is zero or negative nothing is added; any overflow from macro data is
             // not checked here.
-            int padding = VersionCapacities[(int)v][4] - cwn;
+            int padding = VersionCapacities[v][4] - cwn;
 
             if (padding > 0)
             {
@@ -285,11 +285,11 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
                 }
             }
 
-            int ecLevel = VersionCapacities[(int)v][3];
+            int ecLevel = VersionCapacities[v][3];
             int[] plaintext = (int[])Codewords.ToArray(typeof(int));
             // Error correction is computed over every data, pad and macro codeword, so nothing may
             // be added to the data after this point.
-            Codewords.AddRange(ComputeErrorCorrection(plaintext, RowPatterns, ecLevel, VersionCapacities[(int)v][5]));
+            Codewords.AddRange(ComputeErrorCorrection(plaintext, RowPatterns, ecLevel, VersionCapacities[v][5]));
 
             return true;
         }
@@ -350,7 +350,7 @@ internal class MicroPdf417Symbol : Pdf417Encoder2
                 if ((Columns == 3 && column == 0) || (Columns == 4 && column == 1))
                 {
                     //extra pattern
-                    AddPattern(CenterValues[(int)(center)].ToString(), ResourceStrings.GetString(-1988564156), this.GetBarHeight(), this.RowOffset);
+                    AddPattern(CenterValues[center].ToString(), ResourceStrings.GetString(-1988564156), this.GetBarHeight(), this.RowOffset);
                 }
             }
 

@@ -74,7 +74,7 @@ internal sealed class MsiChecksumBarcode : BarcodeBase
             }
 
             //Multiply the sum by two
-            stringToCheck = ((long)(System.Int64.Parse(stringToCheck, System.Globalization.CultureInfo.InvariantCulture) * 2)).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            stringToCheck = (System.Int64.Parse(stringToCheck, System.Globalization.CultureInfo.InvariantCulture) * 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             //Sum the digits in the product
             int even = 0;

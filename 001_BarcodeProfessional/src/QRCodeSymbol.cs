@@ -750,7 +750,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 		{
 			// ECI and start segments carry no characters. Any open run is closed first, so its
 			// count is not lost when the next mode header is added.
-			if ((object)item.GetMode() == (object)CodeTable.TableE)
+			if (item.GetMode() == CodeTable.TableE)
 			{
 				if (FirstEciIndex > 0 && num > 0)
 				{
@@ -785,7 +785,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 
 				num3++;
 			}
-			else if ((object)item.GetMode() == (object)CodeTable.TableF)
+			else if (item.GetMode() == CodeTable.TableF)
 			{
 				sequenceStream.Add(4);
 				counterStream.Add(5);
@@ -793,25 +793,25 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 			}
 			else
 			{
-				if ((object)item.GetMode() == (object)CodeTable.TableB)
+				if (item.GetMode() == CodeTable.TableB)
 				{
 					FirstEciIndex = 1;
 					sequenceStream.Add(4);
 					counterStream.Add(2);
 				}
-				else if ((object)item.GetMode() == (object)CodeTable.TableA)
+				else if (item.GetMode() == CodeTable.TableA)
 				{
 					FirstEciIndex = 2;
 					sequenceStream.Add(4);
 					counterStream.Add(1);
 				}
-				else if ((object)item.GetMode() == (object)CodeTable.TableC)
+				else if (item.GetMode() == CodeTable.TableC)
 				{
 					FirstEciIndex = 3;
 					sequenceStream.Add(4);
 					counterStream.Add(4);
 				}
-				else if ((object)item.GetMode() == (object)CodeTable.TableD)
+				else if (item.GetMode() == CodeTable.TableD)
 				{
 					FirstEciIndex = 4;
 					sequenceStream.Add(4);
@@ -2144,7 +2144,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 		{
 			for (int l = 0; l < count; l++)
 			{
-				if ((object)array[l] == (object)mode)
+				if (array[l] == mode)
 				{
 					mode = array2[num6, l];
 					array5[num6] = mode;
@@ -2170,29 +2170,29 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 		int num2 = 1;
 		while (true)
 		{
-			if (num2 >= a_OriginalData.Length || (object)a_ModeList[num2] != (object)mode)
+			if (num2 >= a_OriginalData.Length || a_ModeList[num2] != mode)
 			{
-				if ((object)mode == (object)CodeTable.TableC)
+				if (mode == CodeTable.TableC)
 				{
 					list.Add(QrSegment.CreateByteSegment(num2 - num, false));
 				}
-				else if ((object)mode == (object)CodeTable.TableA)
+				else if (mode == CodeTable.TableA)
 				{
 					list.Add(QrSegment.CreateNumericSegment(num2 - num, false));
 				}
-				else if ((object)mode == (object)CodeTable.TableB)
+				else if (mode == CodeTable.TableB)
 				{
 					list.Add(QrSegment.CreateAlphanumericSegment(num2 - num, false));
 				}
-				else if ((object)mode == (object)CodeTable.TableD)
+				else if (mode == CodeTable.TableD)
 				{
 					list.Add(QrSegment.CreateKanjiSegment(num2 - num, false));
 				}
-				else if ((object)mode == (object)CodeTable.TableE)
+				else if (mode == CodeTable.TableE)
 				{
 					list.Add(QrSegment.CreateEciSegment(EciByIndex[num], false));
 				}
-				else if ((object)mode == (object)CodeTable.TableF)
+				else if (mode == CodeTable.TableF)
 				{
 					list.Add(QrSegment.CreateStartSegment(false));
 				}

@@ -197,7 +197,7 @@ internal abstract class QrCodeEncoderBase : BarcodeBase
                     }
                     try
                     {
-                        list.Add((int)byte.Parse(s.Substring(num2 + 2, 3)));
+                        list.Add(byte.Parse(s.Substring(num2 + 2, 3)));
                         num2 += 4;
                     }
                     catch
@@ -254,7 +254,7 @@ internal abstract class QrCodeEncoderBase : BarcodeBase
                 else if (s[num2 + 1] == '~')
                 {
                     // "~~" gives one literal '~'.
-                    list.Add((int)((byte)s[num2 + 1]));
+                    list.Add((byte)s[num2 + 1]);
                     num2++;
                 }
                 else if (s[num2 + 1] == '7')

@@ -227,7 +227,7 @@ internal sealed class SupplementEncoder : EanBarcodeBase {
             string checksumText = (((oddSum * 3) 
                         + (evenSum * 9))).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-            string parityPattern = ((string)(this.SupplementParityPatterns[Int32.Parse(checksumText.Substring((checksumText.Length - 1), 1), System.Globalization.CultureInfo.InvariantCulture)]));
+            string parityPattern = this.SupplementParityPatterns[Int32.Parse(checksumText.Substring((checksumText.Length - 1), 1), System.Globalization.CultureInfo.InvariantCulture)];
 
             this.AddPattern(ResourceStrings.GetString(-1988563456), "LEFT");
 

@@ -136,7 +136,7 @@ internal sealed class TelepenEncoder : BarcodeBase {
 
                     // Each symbol becomes 16 modules, one per bit of its table entry, most
                     // significant bit first. A '1' bit draws a bar.
-                    pattern = this.ToBinaryPattern(((int)(codeTable[symbol])));
+                    pattern = this.ToBinaryPattern(codeTable[symbol]);
 
                     for (int bit = 0; (bit < pattern.Length); bit = (bit + 1)) {
 
@@ -220,9 +220,9 @@ internal sealed class TelepenEncoder : BarcodeBase {
 
         // These start and stop bytes bracket the data. The data is copied into positions 1 through
         // n.
-        this.symbolBytes[0] = ((byte)(95));
+        this.symbolBytes[0] = 95;
 
-        this.symbolBytes[(this.symbolBytes.Length - 1)] = ((byte)(122));
+        this.symbolBytes[(this.symbolBytes.Length - 1)] = 122;
 
         for (index = 0; (index < this.dataBytes.Length); index = (index + 1)) {
 

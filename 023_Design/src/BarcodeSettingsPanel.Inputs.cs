@@ -35,7 +35,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 
 				barcode.AddChecksum = checkH.Checked;
 				barcode.AntiAlias = checkL.Checked;
-				((Control)barcode).BackColor = basicSettings.GetColor();
+                barcode.BackColor = basicSettings.GetColor();
 				barcode.BarColor = secondarySettings.GetColor();
 				barcode.BarHeight = optionsA.GetAmount();
 				barcode.BarRatio = (double)numericA.Value;
@@ -68,8 +68,8 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.EanUpcSupplementSeparation = optionsK.GetAmount();
 				barcode.EanUpcSupplementTopMargin = optionsL.GetAmount();
 				barcode.Extended = checkA.Checked;
-				((Control)barcode).Font = bindingB.GetFont();
-				((Control)barcode).ForeColor = bindingB.GetColor();
+                barcode.Font = bindingB.GetFont();
+                barcode.ForeColor = bindingB.GetColor();
 				barcode.GuardBar = checkF.Checked;
 				barcode.GuardBarHeight = optionsI.GetAmount();
 				barcode.Pdf417Columns = (int)numericB.Value;
@@ -164,17 +164,17 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.DotCodeRows = (int) numericP.Value;
 				barcode.DotCodeAspectRatio = textG.Text;
 				barcode.DotCodeModuleShape = (DotCodeModuleShape)Enum.Parse(typeof(DotCodeModuleShape), comboAE.Text);
-				((Control)barcode).AutoSize = radioF.Checked;
+                barcode.AutoSize = radioF.Checked;
 				barcode.FitProportional = customUnitRadio.Checked;
 				// A zero or negative size input leaves the control's size unchanged. The input is
 				// in BarcodeUnit; it is converted to the base unit, multiplied by the preview
 				// scale and rounded away from zero. Example: a base value of 2.5 at scale 1 gives
 				// a width of 3.
 				if (optionsX.GetAmount() > 0)
-					((Control)barcode).Width = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsX.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
+                    barcode.Width = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsX.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
 
 				if (optionsW.GetAmount() > 0)
-					((Control)barcode).Height = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsW.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
+                    barcode.Height = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsW.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
 
 				barcode.DataMatrixIncludeRectFormatsInAutoMode = checkS.Checked;
 				barcode.ChannelCode = (int) numericS.Value;
@@ -245,7 +245,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 			catch(Exception ex)
 			{
 				//in case of exception, show an image with the error message
-				optionsCacheField.SetImage((Image) this.RenderTextImage(ex.Message));
+				optionsCacheField.SetImage(this.RenderTextImage(ex.Message));
 
 				// After a failure the output settings no longer describe the shown image, so they
 				// are hidden. The symbology help link is shown instead.
@@ -287,11 +287,11 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.isInitialized = false;
 		// Both radio buttons are assigned directly. If they share a group, checking one may clear
 		// the other, so their final state depends on this order.
-		this.radioF.Checked = ((Control)this.barcode).AutoSize;
+		this.radioF.Checked = barcode.AutoSize;
 		this.customUnitRadio.Checked = this.barcode.FitProportional;
 		this.checkH.Checked = this.barcode.AddChecksum;
 		this.checkL.Checked = this.barcode.AntiAlias;
-		this.basicSettings.SetColor(((Control)this.barcode).BackColor);
+		this.basicSettings.SetColor(barcode.BackColor);
 		this.secondarySettings.SetColor(this.barcode.BarColor);
 		this.optionsA.SetAmount(this.barcode.BarHeight);
 		// NumericUpDown.Value throws if the value is outside the control's Minimum and Maximum. A
@@ -371,13 +371,13 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsK.SetAmount(this.barcode.EanUpcSupplementSeparation);
 		this.optionsL.SetAmount(this.barcode.EanUpcSupplementTopMargin);
 		this.checkA.Checked = this.barcode.Extended;
-		this.bindingB.SetFont(((Control)this.barcode).Font);
-		this.bindingB.SetColor(((Control)this.barcode).ForeColor);
+		this.bindingB.SetFont(barcode.Font);
+		this.bindingB.SetColor(barcode.ForeColor);
 		this.checkF.Checked = this.barcode.GuardBar;
 		this.optionsI.SetAmount(this.barcode.GuardBarHeight);
 		this.optionsI.Enabled = this.barcode.GuardBar;
-		this.numericB.Value = (decimal) this.barcode.Pdf417Columns;
-		this.numericC.Value = (decimal) this.barcode.Pdf417Rows;
+		this.numericB.Value = barcode.Pdf417Columns;
+		this.numericC.Value = barcode.Pdf417Rows;
 		this.comboG.Text = this.barcode.Pdf417CompactionType.ToString();
 		this.comboH.Text = this.barcode.Pdf417ErrorCorrectionLevel.ToString();
 		this.checkD.Checked = this.barcode.Pdf417Truncated;
@@ -410,7 +410,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsN.SetAmount(this.barcode.TopMargin);
 		this.comboI.Text = this.barcode.UpcESystem.ToString();
 		this.comboO.Text = this.barcode.UspsFimPattern.ToString();
-		this.numericD.Value = (decimal) this.barcode.UspsHorizontalBarsCount;
+		this.numericD.Value = barcode.UspsHorizontalBarsCount;
 		this.comboP.Text = this.barcode.TelepenEncoding.ToString();
 
 		this.optionsR.SetAmount(this.barcode.PharmacodeBarsSpacing);
@@ -418,21 +418,21 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsQ.SetAmount(this.barcode.PharmacodeThinBarWidth);
 
 		this.comboQ.Text = this.barcode.AztecCodeFormat.ToString();
-		this.numericE.Value = (decimal) this.barcode.AztecCodeErrorCorrection;
+		this.numericE.Value = barcode.AztecCodeErrorCorrection;
 
 		this.numericF.Value = (decimal) this.barcode.Pdf417AspectRatio;
 		this.textD.Text = this.barcode.Pdf417FileId;
-		this.numericH.Value = (decimal) this.barcode.Pdf417SegmentCount;
-		this.numericG.Value = (decimal) this.barcode.Pdf417SegmentIndex;
+		this.numericH.Value = barcode.Pdf417SegmentCount;
+		this.numericG.Value = barcode.Pdf417SegmentIndex;
 		this.comboR.Text = this.barcode.MicroPdf417Version.ToString();
 		this.comboS.Text = this.barcode.Isbt128DataStructure.ToString();
 		this.checkJ.Checked = this.barcode.HibcFormatHumanReadableText;
 		this.checkK.Checked = this.barcode.UseQuietZoneForText;
 		this.comboV.Text = this.barcode.MaxiCodeMode.ToString();
-		this.numericJ.Value = (decimal) this.barcode.MaxiCodeSymbolCount;
-		this.numericI.Value = (decimal) this.barcode.MaxiCodeSymbolIndex;
+		this.numericJ.Value = barcode.MaxiCodeSymbolCount;
+		this.numericI.Value = barcode.MaxiCodeSymbolIndex;
 		this.checkM.Checked = this.barcode.MaxiCodeProcessTilde;
-		this.numericL.Value = (decimal) this.barcode.SegmentsPerRow;
+		this.numericL.Value = barcode.SegmentsPerRow;
 
 		this.optionsS.SetAmount(this.barcode.BarcodePadding.Bottom);
 		this.optionsV.SetAmount(this.barcode.BarcodePadding.Left);
@@ -452,26 +452,26 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.secondFileNameBox.Text = this.barcode.ArtBarImagePattern;
 		this.fileNameBox.Text = this.barcode.ArtLogoImage;
 		this.comboAD.Text = this.barcode.ArtLogoImagePosition.ToString();
-		this.numericN.Value = (decimal) this.barcode.ArtLogoImagePercentage;
-		this.numericO.Value = (decimal) this.barcode.ArtLogoImageOpacity;
+		this.numericN.Value = barcode.ArtLogoImagePercentage;
+		this.numericO.Value = barcode.ArtLogoImageOpacity;
 
 		this.checkQ.Checked = this.barcode.GS1DataStrictValidation;
 		this.checkP.Checked = this.barcode.MaxiCodeDrawPixelBasedSymbol;
 
-		this.numericQ.Value = (decimal) this.barcode.DotCodeColumns;
-		this.numericP.Value = (decimal) this.barcode.DotCodeRows;
+		this.numericQ.Value = barcode.DotCodeColumns;
+		this.numericP.Value = barcode.DotCodeRows;
 		this.textG.Text = this.barcode.DotCodeAspectRatio;
 		this.comboAE.Text = this.barcode.DotCodeModuleShape.ToString();
 
 		// This is the inverse of the size conversion in ApplyInputsToBarcode: pixels divided by
 		// the scale, read as inches, then shown in BarcodeUnit. A scale of zero would divide by
 		// zero.
-		this.optionsX.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, ((Control)this.barcode).Width / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
-		this.optionsW.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, ((Control)this.barcode).Height / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
+		this.optionsX.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, barcode.Width / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
+		this.optionsW.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, barcode.Height / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
 
 		// Both fonts are set a second time after the size fields, leaving the final font values as
 		// the last ones written.
-		this.bindingB.SetFont(((Control)this.barcode).Font);
+		this.bindingB.SetFont(barcode.Font);
 		this.bindingA.SetFont(this.barcode.TextFont);
 
 		this.optionsZ.SetAmount(this.barcode.BorderWidth);
@@ -525,7 +525,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		}
 		catch (Exception ex)
 		{
-			optionsCacheField.SetImage((Image)this.RenderTextImage(ex.Message));
+			optionsCacheField.SetImage(this.RenderTextImage(ex.Message));
 		}
 
 		this.isInitialized = true;

@@ -128,7 +128,7 @@ internal sealed class BarcodeSymbologyInfo : IComparable
 
         // The add order has no effect on the result, because the list is sorted before it is
         // returned. New entries can go anywhere in this block.
-        list.Add(new BarcodeSymbologyInfo(ResourceStrings.LookupString(-1963417830), ResourceStrings.LookupString(-1963417844), (Symbology)0, ResourceStrings.LookupString(-1963417783)));
+        list.Add(new BarcodeSymbologyInfo(ResourceStrings.LookupString(-1963417830), ResourceStrings.LookupString(-1963417844), 0, ResourceStrings.LookupString(-1963417783)));
         list.Add(new BarcodeSymbologyInfo(ResourceStrings.LookupString(-1963421522), ResourceStrings.LookupString(-1963421552), (Symbology)1, ResourceStrings.LookupString(-1963421558)));
         list.Add(new BarcodeSymbologyInfo(ResourceStrings.LookupString(-1963421457), ResourceStrings.LookupString(-1963421488), (Symbology)2, ResourceStrings.LookupString(-1963421648)));
         list.Add(new BarcodeSymbologyInfo(ResourceStrings.LookupString(-1963421676), ResourceStrings.LookupString(-1963421690), (Symbology)3, ResourceStrings.LookupString(-1963421629)));
@@ -387,7 +387,7 @@ internal sealed class BarcodeSymbologyInfo : IComparable
         {
             // These values all map to one shared key. Moving a value into or out of this list
             // changes the key it gets, with no compile-time check.
-            case (Symbology)0:
+            case 0:
             case (Symbology)1:
             case (Symbology)2:
             case (Symbology)3:

@@ -162,7 +162,7 @@ internal sealed class ColorPickerBox : System.Windows.Forms.UserControl
             else
             {
                 ColorConverter converter = new ColorConverter();
-                text = (string)converter.ConvertToString(null, CultureInfo.InvariantCulture, color);
+                text = converter.ConvertToString(null, CultureInfo.InvariantCulture, color);
             }
         }
         catch

@@ -39,16 +39,16 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			stringBuilder.Append(base.GetDisplayText());
 			stringBuilder.Append(Environment.NewLine);
 			stringBuilder.Append(ResourceStrings.GetString(-1988572414));
-			stringBuilder.Append(this.height.ToString((IFormatProvider) CultureInfo.InvariantCulture));
+			stringBuilder.Append(this.height.ToString(CultureInfo.InvariantCulture));
 			stringBuilder.Append(ResourceStrings.GetString(-1988572405));
 			stringBuilder.Append(Environment.NewLine);
-			stringBuilder.Append(this.width.ToString((IFormatProvider) CultureInfo.InvariantCulture));
+			stringBuilder.Append(this.width.ToString(CultureInfo.InvariantCulture));
 			stringBuilder.Append(ResourceStrings.GetString(-1988572390));
 			stringBuilder.Append(Environment.NewLine);
 			stringBuilder.Append(ResourceStrings.GetString(-1988572414));
 			// Negated height returns the path to its starting row.
 			double num = -this.height;
-			stringBuilder.Append(num.ToString((IFormatProvider) CultureInfo.InvariantCulture));
+			stringBuilder.Append(num.ToString(CultureInfo.InvariantCulture));
 			stringBuilder.Append(ResourceStrings.GetString(-1988572405));
 			stringBuilder.Append(Environment.NewLine);
 			stringBuilder.Append(ResourceStrings.GetString(-1988572373));

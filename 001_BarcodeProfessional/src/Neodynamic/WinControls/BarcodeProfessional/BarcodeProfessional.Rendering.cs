@@ -18,8 +18,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			settings.SetTextFormatPattern(TextFormatPattern);
 			// Width and Height are control pixels; dividing by pixelsPerUnit gives inches, then
 			// converted to BarcodeUnit. For example, 300 px at 100 per inch is 3 inches.
-			settings.SetWidth(BarcodeHelpers.Convert(BarcodeUnit.Inch, (double)Width / (double)pixelsPerUnit, BarcodeUnit));
-			settings.SetHeight(BarcodeHelpers.Convert(BarcodeUnit.Inch, (double)Height / (double)pixelsPerUnit, BarcodeUnit));
+			settings.SetWidth(BarcodeHelpers.Convert(BarcodeUnit.Inch, Width / (double)pixelsPerUnit, BarcodeUnit));
+			settings.SetHeight(BarcodeHelpers.Convert(BarcodeUnit.Inch, Height / (double)pixelsPerUnit, BarcodeUnit));
 			if (settings.ShowHumanReadableText())
 			{
 				if (EanUpcMagnificationFactor > 0)

@@ -77,7 +77,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       // inches to pixels through the image resolution, so the inch sizes fill exactly the dots
       // allocated above.
       baseImage.SetResolution(hResoltion, vResoltion);
-      Graphics graphics = Graphics.FromImage((System.Drawing.Image) baseImage);
+      Graphics graphics = Graphics.FromImage(baseImage);
       // The default origin is inset by one border width. Only AutoSize keeps it as is, because
       // the branches below recompute it.
       System.Drawing.PointF origin = new System.Drawing.PointF(num2, num2);
@@ -86,7 +86,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         graphics.PageUnit = GraphicsUnit.Inch;
         graphics.Clear(this.BackColor);
         using (System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(this.BackColor))
-          graphics.FillRectangle((System.Drawing.Brush) solidBrush, new System.Drawing.RectangleF(0.0f, 0.0f, width, height));
+          graphics.FillRectangle(solidBrush, new System.Drawing.RectangleF(0.0f, 0.0f, width, height));
         if (!this.AutoSize)
         {
           if (this.SizeToControl)
@@ -199,7 +199,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             {
               // The compression is passed to the encoder as a long, as EncoderParameter requires
               // for Compression.
-              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long) (int) ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
+              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (int)ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
               encoderParams.Param[0] = encoderParameter;
               bitmap.Save(stream, encoderForMimeType, encoderParams);
             }
@@ -242,7 +242,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
           {
             using (EncoderParameters encoderParams = new EncoderParameters(1))
             {
-              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long) (int) ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
+              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (int)ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
               encoderParams.Param[0] = encoderParameter;
               bitmap.Save(file, encoderForMimeType, encoderParams);
             }
@@ -275,7 +275,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
       // stays Empty. The factor is 1/96, so pixels become inches at 96 dpi, and 288 x 96 pixels
       // gives 3 x 1 in.
       if (!this.AutoSize && this.Width > 0 && this.Height > 0)
-        sizeF = new SizeF((float) ((double) this.Width * 0.010416666666666666), (float) ((double) this.Height * 0.010416666666666666));
+        sizeF = new SizeF((float) (Width * 0.010416666666666666), (float) (Height * 0.010416666666666666));
       string source = this.GetEpsContent(sizeInUnits, colors, sizeF);
       // Encoding.GetBytes writes no preamble, so no byte-order mark precedes the EPS text. The
       // stream is neither flushed nor closed here.

@@ -71,9 +71,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 
 		public static EpsCmykColor FromRGB(byte red, byte green, byte blue)
 		{
-			double num = (double)red / 255.0;
-			double num2 = (double)green / 255.0;
-			double num3 = (double)blue / 255.0;
+			double num = red / 255.0;
+			double num2 = green / 255.0;
+			double num3 = blue / 255.0;
 			// K is 1 minus the brightest channel. Pure red (255,0,0) gives K=0, C=0, M=1, Y=1.
 			double num4 = 1.0 - Math.Max(Math.Max(num, num2), num3);
 			// Pure black (max channel 0) returns here, before the divisions below would divide by

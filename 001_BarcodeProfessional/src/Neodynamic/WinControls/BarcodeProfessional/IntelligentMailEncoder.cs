@@ -167,7 +167,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             temp += addend;
             value[length - 1] = (byte)temp;
             value[length - 2] = (byte)(temp >> 8);
-            carry = temp > 65535 ? (uint)1 : (uint)0;
+            carry = temp > 65535 ? 1 : (uint)0;
             i = length - 3;
             int nextCarry;
             while (carry == 1 && i > 0)

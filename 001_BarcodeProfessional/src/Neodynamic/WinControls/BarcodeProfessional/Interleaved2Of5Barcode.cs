@@ -47,15 +47,15 @@ namespace Neodynamic.WinControls.BarcodeProfessional {
 			// Pairs need an even digit count; an odd count makes barcode[index1 + 1] run past the
 			// end and throw.
 			for (int index1 = 0; index1 < barcode.Length; index1 += 2) {
-				string str1 = (string) CharPatterns[(object) barcode[index1]];
-				string str2 = (string) CharPatterns[(object) barcode[index1 + 1]];
+				string str1 = (string) CharPatterns[barcode[index1]];
+				string str2 = (string) CharPatterns[barcode[index1 + 1]];
 				// Both patterns are read to five elements, so each character pattern must hold at
 				// least five entries.
 				for (int index2 = 0; index2 < 5; ++index2) {
 					char ch = str1[index2];
-					AddPattern(ch.ToString((IFormatProvider) CultureInfo.InvariantCulture), ResourceStrings.GetString(-1988564120));
+					AddPattern(ch.ToString(CultureInfo.InvariantCulture), ResourceStrings.GetString(-1988564120));
 					ch = str2[index2];
-					AddPattern(ch.ToString((IFormatProvider) CultureInfo.InvariantCulture), ResourceStrings.GetString(-1988571286));
+					AddPattern(ch.ToString(CultureInfo.InvariantCulture), ResourceStrings.GetString(-1988571286));
 				}
 			}
 

@@ -81,7 +81,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 		{
 			// Compares the digit computed from the first 11 characters with the twelfth character.
 			if (value.Length == 12)
-				return char.Parse(EanBarcodeBase.CalculateCheckDigit(value.Substring(0, 11)).ToString((IFormatProvider) CultureInfo.InvariantCulture)) == value[11];
+				return char.Parse(EanBarcodeBase.CalculateCheckDigit(value.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)) == value[11];
 			throw new BarcodeException(11000);
 		}
 
@@ -97,7 +97,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				// Eleven digits: the computed check digit both ends the string and selects the
 				// parity pattern.
 				index1 = EanBarcodeBase.CalculateCheckDigit(GetContent());
-				str1 = GetContent() + index1.ToString((IFormatProvider) CultureInfo.InvariantCulture);
+				str1 = GetContent() + index1.ToString(CultureInfo.InvariantCulture);
 			}
 			else if (GetContent().Length >= 6 && GetContent().Length <= 8)
 			{
@@ -105,7 +105,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				// decides the parity.
 				str1 = UpcEBarcode.ExpandToTwelve(GetContent());
 				if (GetContent().Length == 6 && numberSystem != UpcE.System0)
-					str1 = "1" + str1.Substring(1, 10) + EanBarcodeBase.CalculateCheckDigit("1" + str1.Substring(1, 10)).ToString((IFormatProvider) CultureInfo.InvariantCulture);
+					str1 = "1" + str1.Substring(1, 10) + EanBarcodeBase.CalculateCheckDigit("1" + str1.Substring(1, 10)).ToString(CultureInfo.InvariantCulture);
 				index1 = int.Parse(str1[11].ToString());
 			}
 			else
@@ -147,7 +147,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						SetQuietZone(tmpScale + num1);
 					else if (EanBarcodeBase.IsEvenParityDigit(sixDigits[index2]) && GetIsInverted())
 						SetQuietZone(tmpScale - num1);
-					text = (string) evenEncodings[(object) sixDigits[index2]];
+					text = (string) evenEncodings[sixDigits[index2]];
 				}
 				else
 				{
@@ -155,7 +155,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 						SetQuietZone(tmpScale - num1);
 					else if (EanBarcodeBase.IsEvenParityDigit(sixDigits[index2]) && GetIsInverted())
 						SetQuietZone(tmpScale + num1);
-					text = (string) oddEncodings[(object) sixDigits[index2]];
+					text = (string) oddEncodings[sixDigits[index2]];
 				}
 				AddPattern(text, ResourceStrings.GetString(-1988566340));
 				SetQuietZone(tmpScale);
@@ -305,27 +305,27 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			};
 
 			evenEncodings = new Hashtable();
-			evenEncodings.Add((object) '0', (object) ResourceStrings.GetString(-1988573099));
-			evenEncodings.Add((object) '1', (object) ResourceStrings.GetString(-1988573088));
-			evenEncodings.Add((object) '2', (object) ResourceStrings.GetString(-1988573073));
-			evenEncodings.Add((object) '3', (object) ResourceStrings.GetString(-1988573062));
-			evenEncodings.Add((object) '4', (object) ResourceStrings.GetString(-1988573183));
-			evenEncodings.Add((object) '5', (object) ResourceStrings.GetString(-1988573172));
-			evenEncodings.Add((object) '6', (object) ResourceStrings.GetString(-1988573157));
-			evenEncodings.Add((object) '7', (object) ResourceStrings.GetString(-1988573146));
-			evenEncodings.Add((object) '8', (object) ResourceStrings.GetString(-1988573139));
-			evenEncodings.Add((object) '9', (object) ResourceStrings.GetString(-1988573128));
+			evenEncodings.Add('0', ResourceStrings.GetString(-1988573099));
+			evenEncodings.Add('1', ResourceStrings.GetString(-1988573088));
+			evenEncodings.Add('2', ResourceStrings.GetString(-1988573073));
+			evenEncodings.Add('3', ResourceStrings.GetString(-1988573062));
+			evenEncodings.Add('4', ResourceStrings.GetString(-1988573183));
+			evenEncodings.Add('5', ResourceStrings.GetString(-1988573172));
+			evenEncodings.Add('6', ResourceStrings.GetString(-1988573157));
+			evenEncodings.Add('7', ResourceStrings.GetString(-1988573146));
+			evenEncodings.Add('8', ResourceStrings.GetString(-1988573139));
+			evenEncodings.Add('9', ResourceStrings.GetString(-1988573128));
 			oddEncodings = new Hashtable();
-			oddEncodings.Add((object) '0', (object) ResourceStrings.GetString(-1988566582));
-			oddEncodings.Add((object) '1', (object) ResourceStrings.GetString(-1988566575));
-			oddEncodings.Add((object) '2', (object) ResourceStrings.GetString(-1988566564));
-			oddEncodings.Add((object) '3', (object) ResourceStrings.GetString(-1988566549));
-			oddEncodings.Add((object) '4', (object) ResourceStrings.GetString(-1988566538));
-			oddEncodings.Add((object) '5', (object) ResourceStrings.GetString(-1988566531));
-			oddEncodings.Add((object) '6', (object) ResourceStrings.GetString(-1988566648));
-			oddEncodings.Add((object) '7', (object) ResourceStrings.GetString(-1988573117));
-			oddEncodings.Add((object) '8', (object) ResourceStrings.GetString(-1988573106));
-			oddEncodings.Add((object) '9', (object) ResourceStrings.GetString(-1988566633));
+			oddEncodings.Add('0', ResourceStrings.GetString(-1988566582));
+			oddEncodings.Add('1', ResourceStrings.GetString(-1988566575));
+			oddEncodings.Add('2', ResourceStrings.GetString(-1988566564));
+			oddEncodings.Add('3', ResourceStrings.GetString(-1988566549));
+			oddEncodings.Add('4', ResourceStrings.GetString(-1988566538));
+			oddEncodings.Add('5', ResourceStrings.GetString(-1988566531));
+			oddEncodings.Add('6', ResourceStrings.GetString(-1988566648));
+			oddEncodings.Add('7', ResourceStrings.GetString(-1988573117));
+			oddEncodings.Add('8', ResourceStrings.GetString(-1988573106));
+			oddEncodings.Add('9', ResourceStrings.GetString(-1988566633));
 		}
 
 		/// <summary>
