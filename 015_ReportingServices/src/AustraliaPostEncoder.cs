@@ -21,9 +21,9 @@ sealed class AustraliaPostEncoder {
 		uint carry = 0; 					
 		index = length - 1;		
 		while (index > 0) {					
-			uint product = (uint)bytes[index];	
+			uint product = bytes[index];	
 			product |= ((uint)bytes[index - 1]) << 8;	
-			product *= (uint)multiplier;		
+			product *= multiplier;		
 			product += carry;			
 			bytes[index] = (byte)product;			
 			bytes[index - 1] = (byte)(product >> 8);		
@@ -33,8 +33,8 @@ sealed class AustraliaPostEncoder {
 		
 		// With an odd length, byte 0 is left over and multiplied alone; its overflow is lost.
 		if (index == 0) {
-			uint last = (uint)bytes[0];		
-			last *= (uint)multiplier;		
+			uint last = bytes[0];		
+			last *= multiplier;		
 			last += carry;			
 			bytes[0] = (byte)(last & 255);	
 		}
@@ -55,9 +55,9 @@ sealed class AustraliaPostEncoder {
 		uint quotient; uint rest; int index;		
 		// With an odd length the lone top byte is divided first so that the rest pair up.
 		if (length % 2 == 1) {
-			quotient = (uint)bytes[0];
-			rest = quotient % (uint)divisor;
-			quotient /= (uint)divisor;
+			quotient = bytes[0];
+			rest = quotient % divisor;
+			quotient /= divisor;
 			bytes[0] = (byte)quotient;
 			index = 1;
 		} else {
@@ -68,9 +68,9 @@ sealed class AustraliaPostEncoder {
 		while (index < length) {	
 			quotient = rest << 16;			
 			quotient |= ((uint)bytes[index]) << 8;	
-			quotient |= (uint)bytes[index + 1];		
-			rest = quotient % (uint)divisor;		
-			quotient /= (uint)divisor;		
+			quotient |= bytes[index + 1];		
+			rest = quotient % divisor;		
+			quotient /= divisor;		
 			bytes[index] = (byte)(quotient >> 8);	
 			bytes[index + 1] = (byte)quotient;		
 			index += 2;			
@@ -89,16 +89,16 @@ sealed class AustraliaPostEncoder {
 		if (length < 1) return false;
 		int index;				
 		uint carry;				
-		uint sum = (uint)bytes[length - 1];			
+		uint sum = bytes[length - 1];			
 		sum |= ((uint)bytes[length - 2]) << 8;		
 		sum += addend;			
 		bytes[length - 1] = (byte)sum;			
 		bytes[length - 2] = (byte)(sum >> 8);		
 		
-		carry = (sum > 65535 ? (uint)1 : (uint)0);
+		carry = (sum > 65535 ? 1 : (uint)0);
 					
-		for (index = length - 3; carry == 1 && index > 0; carry = (sum > 255 ? (uint)1 : (uint)0), index--) {	
-			sum = carry + (uint)bytes[index];	
+		for (index = length - 3; carry == 1 && index > 0; carry = (sum > 255 ? 1 : (uint)0), index--) {	
+			sum = carry + bytes[index];	
 			bytes[index] = (byte)sum;			
 		}
 		

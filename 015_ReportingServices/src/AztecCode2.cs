@@ -203,7 +203,7 @@ internal class AztecCode2 : BarcodeEncoder
                                 {
                                     // Escape ~d needs three decimal digits. Byte.Parse rejects
                                     // anything over 255, and that failure becomes error 14002.
-                                    datal.Add((int)Byte.Parse(message.Substring(c + 2, 3)));
+                                    datal.Add(Byte.Parse(message.Substring(c + 2, 3)));
                                     c += 4;
                                     continue;
                                 }
@@ -242,7 +242,7 @@ internal class AztecCode2 : BarcodeEncoder
                         else if (message[c + 1] == '~')
                         {
                             //out as byte
-                            datal.Add((int)((byte)message[c + 1]));
+                            datal.Add((byte)message[c + 1]);
                             c++;
                             continue;
                         }
@@ -315,7 +315,7 @@ internal class AztecCode2 : BarcodeEncoder
 
             // Minimum total bits so the data is at most (100 - percent)% of the symbol. Example:
             // 200 data bits at 23% gives ceil(20000 / 77) = 260 bits.
-            int ecWords = (int)Math.Ceiling(((double)(bitstringLength * 100)) / ((double)(100 - _percentEC)));
+            int ecWords = (int)Math.Ceiling(bitstringLength * 100 / ((double)(100 - _percentEC)));
             // Extra codewords kept as headroom, scaled the same way. At 23% this is ceil(300 / 77)
             // = 4 words, multiplied below by the word size of the format.
             int ecWordsBits = (int)Math.Ceiling(300.0 / (100 - _percentEC));

@@ -339,7 +339,7 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
 
                     int i;
                     for (i = 0; i < tmp.GetElements().Count; i++) {
-                        item1 = (BoundingBox)tmp.GetElements()[i];
+                        item1 = tmp.GetElements()[i];
                         item1.set_X(item1.get_X() + x);
                         item1.set_Y(item1.get_Y() + y);
                         tmp.GetElements()[i] = item1;

@@ -1078,11 +1078,11 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             {
                 if (flip)
                 {
-                    SpecialCodes.Add((int)rw1);
+                    SpecialCodes.Add(rw1);
                 }
                 else
                 {
-                    SpecialCodes.Add((int)rw2);
+                    SpecialCodes.Add(rw2);
                 }
                 flip = !flip;
             }

@@ -283,7 +283,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 		// Zero is appended as an end marker, so FillBlocks can look one or two bytes ahead without
 		// reading past the list; ty_length excludes it.
 		this.data.AddRange(Encoding.GetEncoding("ISO-8859-1").GetBytes(aaa));
-		data.Add((byte)0);
+		data.Add(0);
 
 		int ty_length = data.Count - 1;
 

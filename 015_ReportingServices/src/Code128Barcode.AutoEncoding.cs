@@ -108,7 +108,7 @@ partial class Code128Barcode
                     // set first, so that set C receives whole pairs. 99 is the switch-to-C code.
                     if (numChar % 2 != 0)
                     {
-                        CheckChar.Add(IndexOf4(_Code128Atable, (int)GetText()[index]));
+                        CheckChar.Add(IndexOf4(_Code128Atable, GetText()[index]));
                         numChar--;
                         index++;
                     }
@@ -124,7 +124,7 @@ partial class Code128Barcode
                 }
                 else if ((GetText()[index] >= '\0' && GetText()[index] <= '_') || (GetText()[index] >= 300 && GetText()[index] <= 303))
                 {
-                    CheckChar.Add(IndexOf4(_Code128Atable, (int)GetText()[index]));
+                    CheckChar.Add(IndexOf4(_Code128Atable, GetText()[index]));
                     index++;
                 }
                 else
@@ -133,7 +133,7 @@ partial class Code128Barcode
                     // 100 switches to set B and 101 switches to set A. The character that caused
                     // the switch is encoded right after the switch code.
                     CheckChar.Add(100);
-                    CheckChar.Add(IndexOf4(_Code128Btable, (int)GetText()[index]));
+                    CheckChar.Add(IndexOf4(_Code128Btable, GetText()[index]));
                     index++;
                 }
             }
@@ -144,7 +144,7 @@ partial class Code128Barcode
                 {
                     if (numChar % 2 != 0)
                     {
-                        CheckChar.Add(IndexOf4(_Code128Btable, (int)GetText()[index]));
+                        CheckChar.Add(IndexOf4(_Code128Btable, GetText()[index]));
                         numChar--;
                         index++;
                     }
@@ -160,14 +160,14 @@ partial class Code128Barcode
                 }
                 else if ((GetText()[index] >= ' ' && GetText()[index] <= 127) || (GetText()[index] >= 300 && GetText()[index] <= 303))
                 {
-                    CheckChar.Add(IndexOf4(_Code128Btable, (int)GetText()[index]));
+                    CheckChar.Add(IndexOf4(_Code128Btable, GetText()[index]));
                     index++;
                 }
                 else
                 {
                     setTable = 'A';
                     CheckChar.Add(101);
-                    CheckChar.Add(IndexOf4(_Code128Atable, (int)GetText()[index]));
+                    CheckChar.Add(IndexOf4(_Code128Atable, GetText()[index]));
                     index++;
                 }
             }

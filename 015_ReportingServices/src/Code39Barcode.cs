@@ -62,7 +62,7 @@ internal class Code39Barcode : BarcodeEncoder
 				{
 					// IsValidData limits extended-mode text to codes 0 to 127, so this byte always
 					// falls inside the 128-entry map.
-					string text = fullAsciiMap[(int)GetLatinByte(GetText()[i])];
+					string text = fullAsciiMap[GetLatinByte(GetText()[i])];
 					for (int j = 0; j < text.Length; j++)
 					{
 						AddChar(text[j]);
@@ -132,7 +132,7 @@ internal class Code39Barcode : BarcodeEncoder
 				{
 					if (extendedMode)
 					{
-						text = fullAsciiMap[(int)GetLatinByte(GetText()[i])];
+						text = fullAsciiMap[GetLatinByte(GetText()[i])];
 						for (int j = 0; j < text.Length; j++)
 						{
 							// Asterisks are start and stop markers only, so they add nothing to
@@ -410,7 +410,7 @@ internal class Code39Barcode : BarcodeEncoder
 				int num2 = (int)pdf.GetCache()["Pdf417Rows"];
 				// This is the 2D height plus one module of gap, used to push the linear part down.
 				// For example, 0.02 × 3 × 4 rows + 0.01 = 0.25.
-				num = (double)pdf.GetModuleWidth() * (double)pdf.GetWideRatio() * (double)num2 + GetModuleWidth();
+				num = (double)pdf.GetModuleWidth() * (double)pdf.GetWideRatio() * num2 + GetModuleWidth();
 			}
 			Code39Barcode code39 = new Code39Barcode();
 			code39.SetText(text2);

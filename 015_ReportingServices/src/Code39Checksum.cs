@@ -11,8 +11,8 @@ internal static class Code39Checksum
 
     internal static char ComputeCheckChar(string input)
     {
-        int sum =(int)0;
-        int weighting =(int)0;
+        int sum = 0;
+        int weighting = 0;
         int i;
 
 

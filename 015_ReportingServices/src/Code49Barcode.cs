@@ -160,7 +160,7 @@ internal sealed class Code49Barcode : BarcodeEncoder
 			}
 			else
 			{
-				result = string.Concat(result , this.charEncodings[(int) setData[k]]);
+				result = string.Concat(result , this.charEncodings[setData[k]]);
 			}
 			
 		}
@@ -501,7 +501,7 @@ internal sealed class Code49Barcode : BarcodeEncoder
 		
 		if (c >= '0' && c <= '9')
 		{
-			return (int) ((char) (c - '0'));
+			return (char)(c - '0');
 		}
 		
 		if (c >= 'A' && c <= 'F')

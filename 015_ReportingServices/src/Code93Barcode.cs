@@ -80,7 +80,7 @@ internal sealed class Code93Barcode : BarcodeEncoder
       {
         // A three-character entry such as "_1A" contributes two values. Because the loop runs
         // backwards, the letter is added before its shift.
-        string s = this.optimizeBarcode ? this.code128DataSets[(int)GetLatinByte(GetText()[i])] : GetText()[i].ToString(CultureInfo.InvariantCulture);
+        string s = this.optimizeBarcode ? this.code128DataSets[GetLatinByte(GetText()[i])] : GetText()[i].ToString(CultureInfo.InvariantCulture);
         if (s.Length == 3)
         {
           alVals.Add((int)CODE128_values[(s[2]).ToString(CultureInfo.InvariantCulture)]);
@@ -170,7 +170,7 @@ internal sealed class Code93Barcode : BarcodeEncoder
     {
       if (this.optimizeBarcode)
       {
-        string s = this.code128DataSets[(int)GetLatinByte(GetText()[i])];
+        string s = this.code128DataSets[GetLatinByte(GetText()[i])];
 
         string sk;
         if (s.Length == 3)

@@ -337,7 +337,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
                             {
                                 // byte.Parse rejects values over 255. That failure is caught here
                                 // and reported as the same error as a malformed code.
-                                data.Add((int)byte.Parse(strValue.Substring(i + 2, 3)));
+                                data.Add(byte.Parse(strValue.Substring(i + 2, 3)));
                                 i += 4;
                                 continue;
                             }
@@ -396,7 +396,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
 
                     if (strValue[i + 1] == '~')         //~ char
                     {
-                        data.Add((int)(byte)strValue[i + 1]);
+                        data.Add((byte)strValue[i + 1]);
                         i++;
                         continue;
                     }

@@ -52,14 +52,14 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                     if (n.ToString().PadLeft(2, '0') == data.Substring(10))
                         base.SetText("9N" + data);
                     else
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
             }
             else
-                throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         else if (parts.Length % 2 != 0)
-            throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         else
         {
             bool _9N = false;
@@ -84,7 +84,7 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                     // Each tag may appear at most once; a repeat throws rather than overwriting
                     // the earlier element.
                     if (_9N)
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     if (Regex.IsMatch(data, @"^((\d{8})|(11\d{8})|(11\d{10}))$"))
                     {
@@ -98,7 +98,7 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                             if (n.ToString().PadLeft(2, '0') == data.Substring(10))
                                 base.SetText(base.GetText() + code + data);
                             else
-                                throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                         }
 
                         // Adds the separator only when another tag/value pair follows.
@@ -108,12 +108,12 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                         _9N = true;
                     }
                     else
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 else if (code == "1T")
                 {
                     if (_1T)
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     // The pattern allows only upper case, so the ToUpper call does not change
                     // accepted text.
@@ -127,12 +127,12 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                         _1T = true;
                     }
                     else
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 else if (code == "D")
                 {
                     if (_D)
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     // Six digits as year, month, day; month 00 and day 00 pass the pattern, and
                     // day is not checked against the month.
@@ -146,12 +146,12 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                         _D = true;
                     }
                     else
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 else if (code == "S")
                 {
                     if (_S)
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     if (Regex.IsMatch(data, @"^(([A-Z0-9]){1,20})$"))
                     {
@@ -163,12 +163,12 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                         _S = true;
                     }
                     else
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 else if (code == "16D")
                 {
                     if (_16D)
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     // Eight digit form of the same date check, with a four digit year.
                     if (Regex.IsMatch(data, @"^(\d{4}(0\d{1}|1[0-2])(0\d{1}|1\d{1}|2\d{1}|30|31))$"))
@@ -181,12 +181,12 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                         _16D = true;
                     }
                     else
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 else if (code == "8P")
                 {
                     if (_8P)
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     // Exactly 14 digits; digits are unchanged by the upper case conversion.
                     if (Regex.IsMatch(data, @"^(([0-9]){14})$"))
@@ -199,15 +199,15 @@ sealed class ElementStringEncoder : DataMatrixBarcode
                         _8P = true;
                     }
                     else
-                        throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 else
-                    throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
 
             // Every tagged input must hold a 9N or 8P element, whatever else it carries.
             if (!_9N && !_8P)
-                throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
     }
@@ -226,7 +226,7 @@ sealed class ElementStringEncoder : DataMatrixBarcode
         // Formats in this range cannot carry this data, so the encoder asks for the generic Data
         // Matrix instead.
         if (format >= DataMatrixFormat.DMRE8X48 && format <= DataMatrixFormat.DMRE26X64)
-            throw new BarcodeException((int)BarcodeException.SETTING_NOT_VALID);
+            throw new BarcodeException(BarcodeException.SETTING_NOT_VALID);
     }
 }
 
@@ -279,7 +279,7 @@ sealed class Iso15434Encoder : DataMatrixBarcode
             BarcodeEncoder.IsMatchPattern(this.code, @"^((2([A-Z0-9]{1,15}))|(2([A-Z0-9]{1,15})(([A-Z0-9]{1})|(\.|-|\s|\$|/|\+|%))))$") == true)
             base.SetText(this.code);
         else
-            throw new BarcodeException((int)BarcodeException.CODE_NOT_VALID);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void RenderModules()
@@ -379,7 +379,7 @@ struct DecimalMargins
     {
         // Box X, Y, Width and Height hold left, top, right and bottom in turn; the conversion goes
         // through double.
-        return new DecimalMargins((decimal)((double)box.X), (decimal)((double)box.Y), (decimal)((double)box.Width), (decimal)((double)box.Height));
+        return new DecimalMargins((decimal)box.X, (decimal)box.Y, (decimal)box.Width, (decimal)box.Height);
     }
 
     public static BoundingBox ToRawMargins(DecimalMargins margins)

@@ -379,7 +379,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
 
         //get the barcode pattern sequence
         foreach (char c in strInternalBarcode)
-            AddPattern(EncodingTable128[(int)c], BarSpacePattern);
+            AddPattern(EncodingTable128[c], BarSpacePattern);
 
         //stop pattern
         AddPattern("2331112", "bwbwbwb");
@@ -661,8 +661,8 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
             if (text[index] != 200)
             {
                 count -= 2;
-                int int1 = (int)text[index++] - 48;
-                int int2 = (int)text[index++] - 48;
+                int int1 = text[index++] - 48;
+                int int2 = text[index++] - 48;
                 stringBuilder.Append((char)(int1 * 10 + int2));
             }
             else
@@ -690,7 +690,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
             stringBuilder.Append('f');
             return stringBuilder.ToString();
         }
-        int c2 = (int)text[0];
+        int c2 = text[0];
         char c3 = 'h';
         int index1 = 0;
         if (eanEncodeIsNumericPair(text, index1, 2))
@@ -699,7 +699,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
             stringBuilder.Append(c3);
             stringBuilder.Append('f');
             string str = eanEncodeAlignDigitPair(text, index1, 2);
-            index1 = index1 + (int)str[0];
+            index1 = index1 + str[0];
             BuilderHelper.AppendFrom(stringBuilder, str, 1);
         }
         else if (c2 < 32)
@@ -740,13 +740,13 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
                         c3 = 'i';
                         stringBuilder.Append('c');
                         string str = eanEncodeAlignDigitPair(text, index1, 4);
-                        index1 = index1 + (int)str[0];
+                        index1 = index1 + str[0];
                         BuilderHelper.AppendFrom(stringBuilder, str, 1);
                         break;
                     }
                     int index2 = index1;
                     int num1 = index2 + 1;
-                    int c4 = (int)text[index2];
+                    int c4 = text[index2];
                     if (c4 == 200)
                     {
                         stringBuilder.Append('f');
@@ -773,13 +773,13 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
                         c3 = 'i';
                         stringBuilder.Append('c');
                         string str = eanEncodeAlignDigitPair(text, index1, 4);
-                        index1 = index1 + (int)str[0];
+                        index1 = index1 + str[0];
                         BuilderHelper.AppendFrom(stringBuilder, str, 1);
                         break;
                     }
                     int index3 = index1;
                     int num2 = index3 + 1;
-                    int c5 = (int)text[index3];
+                    int c5 = text[index3];
                     if (c5 == 200)
                     {
                         stringBuilder.Append('f');
@@ -802,13 +802,13 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
                     if (eanEncodeIsNumericPair(text, index1, 2))
                     {
                         string str = eanEncodeAlignDigitPair(text, index1, 2);
-                        index1 = index1 + (int)str[0];
+                        index1 = index1 + str[0];
                         BuilderHelper.AppendFrom(stringBuilder, str, 1);
                         continue;
                     }
                     int index4 = index1;
                     int num3 = index4 + 1;
-                    int num4 = (int)text[index4];
+                    int num4 = text[index4];
                     if (num4 == 200)
                     {
                         stringBuilder.Append('f');

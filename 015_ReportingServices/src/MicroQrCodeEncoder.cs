@@ -1282,11 +1282,11 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 				{
 					if (useFirstPad)
 					{
-						this.SpecialCodes.Add((int)b);
+						this.SpecialCodes.Add(b);
 					}
 					else
 					{
-						this.SpecialCodes.Add((int)b2);
+						this.SpecialCodes.Add(b2);
 					}
 					useFirstPad = !useFirstPad;
 				}

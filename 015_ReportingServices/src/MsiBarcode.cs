@@ -70,9 +70,9 @@ internal sealed class MsiBarcode : BarcodeEncoder
             for (int i = source.Length - 1; i >= 0; i--)
             {
                 if (!isEvenPos)
-                    sum += int.Parse(((char)source[i]).ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+                    sum += int.Parse(source[i].ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
                 else
-                    partial = ((char)source[i]).ToString(System.Globalization.CultureInfo.InvariantCulture) + partial;
+                    partial = source[i].ToString(System.Globalization.CultureInfo.InvariantCulture) + partial;
                 isEvenPos = !isEvenPos;
             }
 
@@ -81,7 +81,7 @@ internal sealed class MsiBarcode : BarcodeEncoder
 
             for (int i = partial.Length - 1; i >= 0; i--)
             {
-                sum += int.Parse(((char)partial[i]).ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
+                sum += int.Parse(partial[i].ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture);
             }
 
             int module = (sum % 10);
@@ -107,7 +107,7 @@ internal sealed class MsiBarcode : BarcodeEncoder
 
             for (int i = source.Length - 1; i >= 0; i--)
             {
-                sum += int.Parse(((char)source[i]).ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * weight;
+                sum += int.Parse(source[i].ToString(System.Globalization.CultureInfo.InvariantCulture), System.Globalization.CultureInfo.InvariantCulture) * weight;
                 weight++;
                 if (weight > 7) weight = 2;
             }

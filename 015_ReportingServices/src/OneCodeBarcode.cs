@@ -89,8 +89,8 @@ internal sealed class OneCodeBarcode : Rss14Barcode2
     {
       // Each digit of s1 is a bar or space width in modules, and the colours alternate. The loop
       // starts at index 1, so the first width is not drawn here.
-      AddModuleStyled(isEvenBar, GetModuleWidth() * (s1[i] - (int)'0'), GetBarWidth(), 0d);
-      sRMDat.Append(isEvenBar ? "1".PadRight(s1[i] - (int)'0', '1') : "0".PadRight(s1[i] - (int)'0', '0'));
+      AddModuleStyled(isEvenBar, GetModuleWidth() * (s1[i] - '0'), GetBarWidth(), 0d);
+      sRMDat.Append(isEvenBar ? "1".PadRight(s1[i] - '0', '1') : "0".PadRight(s1[i] - '0', '0'));
       isEvenBar = !isEvenBar;
     }
 
@@ -199,7 +199,7 @@ internal sealed class OneCodeBarcode : Rss14Barcode2
     // height.
     for (l = 0; l < s2.Length; l++)
     {
-      AddModuleStyled(isEvenBar, GetModuleWidth() * (s2[l] - (int)'0'), GetBarWidth(), height * 3d + GetBarWidth());
+      AddModuleStyled(isEvenBar, GetModuleWidth() * (s2[l] - '0'), GetBarWidth(), height * 3d + GetBarWidth());
       isEvenBar = !isEvenBar;
     }
 

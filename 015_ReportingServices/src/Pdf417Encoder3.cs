@@ -560,7 +560,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
             }
             else if (this.ColumnCount != 0 && this.RowCount == 0)
             {
-                this.RowCount = Math.Max(3, (int)Math.Ceiling((double)(codewordsCount + coefficientsCount2 + 1) / (double)this.ColumnCount));
+                this.RowCount = Math.Max(3, (int)Math.Ceiling((codewordsCount + coefficientsCount2 + 1) / (double)this.ColumnCount));
                 if (this.RowCount > 90)
                 {
                     throw new BarcodeException(15000);
@@ -568,7 +568,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
             }
             else if (this.ColumnCount == 0 && this.RowCount != 0)
             {
-                this.ColumnCount = (int)Math.Ceiling((double)(codewordsCount + coefficientsCount2 + 1) / (double)this.RowCount);
+                this.ColumnCount = (int)Math.Ceiling((codewordsCount + coefficientsCount2 + 1) / (double)this.RowCount);
                 if (this.ColumnCount > 30)
                 {
                     throw new BarcodeException(15000);
@@ -576,7 +576,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
             } 
             else
             {
-                i = (int)Math.Ceiling((double)(codewordsCount + coefficientsCount2 + 1) / (double)this.ColumnCount);
+                i = (int)Math.Ceiling((codewordsCount + coefficientsCount2 + 1) / (double)this.ColumnCount);
                 if (i > this.RowCount)
                 {
                     throw new BarcodeException(15000, "The data to encode requires more number of PDF417 rows.");
@@ -1300,7 +1300,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
         int length = value.Length;
         // Each output codeword holds three digits' worth of value plus one, because a leading 1 is
         // prepended; for example 44 digits give 44/3 + 1 = 15 codewords.
-        int num2 = (int)Math.Floor((((double)length) / 3.0)) + 1;
+        int num2 = (int)Math.Floor((length / 3.0)) + 1;
         int[] array = new int[num2];
         int num3 = 0;
         int pos = length / 3;

@@ -258,7 +258,7 @@ internal abstract class QrCodeBase : BarcodeEncoder
                     else if (Data[i + 1] == '~') //~~ escape sequence for tilda sign
                     {
                         // Adds the code of '~' itself.
-                        listIntData.Add((int)System.Convert.ToByte(Data[i + 1]));
+                        listIntData.Add(System.Convert.ToByte(Data[i + 1]));
                         i++;
                     }
                     else if (Data[i + 1] == '7')

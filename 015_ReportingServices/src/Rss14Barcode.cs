@@ -19,7 +19,7 @@ internal sealed class Rss14Barcode : BarcodeEncoder
     private int[] _iSpace = new int[11];
     private System.Text.StringBuilder _strToRet = new System.Text.StringBuilder();
     private static string _validCharsPDF417 = "^[0-9]*$";
-    public int Columns = (int)5;
+    public int Columns = 5;
 
     public Rss14Barcode()
     {

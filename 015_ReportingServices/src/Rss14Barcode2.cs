@@ -326,15 +326,15 @@ internal class Rss14Barcode2 : BarcodeEncoder
 			{
 				if (flag)
 				{
-					this.GetOrCreateBars().GetElements().Add(new BoundingBox(this.GetCursorX(), 0d, ((int)(byte)text[i] - 48) * this.GetModuleWidth() + this.GetTrailingGap(), this.GetBarWidth()));
+					this.GetOrCreateBars().GetElements().Add(new BoundingBox(this.GetCursorX(), 0d, ((byte)text[i] - 48) * this.GetModuleWidth() + this.GetTrailingGap(), this.GetBarWidth()));
 				}
 
-				this.SetCursorX(this.GetCursorX() + ((int)(byte)text[i] - 48) * this.GetModuleWidth());
+				this.SetCursorX(this.GetCursorX() + ((byte)text[i] - 48) * this.GetModuleWidth());
 			}
 
 			// Builds a module string, one character per module, with '1' for bar modules and '0'
 			// for space modules. The separator row below is drawn from it.
-			stringBuilder.Append(flag ? "1".PadRight((int)(byte)text[i] - 48, '1') : "0".PadRight((int)(byte)text[i] - 48, '0'));
+			stringBuilder.Append(flag ? "1".PadRight((byte)text[i] - 48, '1') : "0".PadRight((byte)text[i] - 48, '0'));
 			flag = !flag;
 		}
 		if (this.GetShowCheck())
@@ -757,7 +757,7 @@ internal class Rss14Barcode2 : BarcodeEncoder
 
 	protected int ToDigit(char c)
 	{
-		return (int)c - 48;
+		return c - 48;
 	}
 
 	/// <summary>

@@ -110,7 +110,7 @@ internal sealed class TelepenBarcode : BarcodeEncoder
             // 127 is skipped, never drawn.
             if (b != 127)
             {
-                binary = DecimalToRowBinaryString(TABLE2[(int)b]);
+                binary = DecimalToRowBinaryString(TABLE2[b]);
                 int len = binary.Length;
                 for ( int j = 0; j < len; ++j)
                 {

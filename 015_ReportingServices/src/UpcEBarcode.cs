@@ -516,24 +516,24 @@ internal sealed class UpcEBarcode : UpcEanBarcode
             if (c10 == '5' || c10 == '6' || c10 == '7' || c10 == '8' || c10 == '9')
             {
                 if ((c6 == '0' && c7 == '0' && c8 == '0' && c9 == '0' && c5 != '0'))
-                    return new string(new char[] { (char)c1, (char)c2, (char)c3, (char)c4, (char)c5, (char)c10 });
+                    return new string(new char[] { c1, c2, c3, c4, c5, c10 });
             }
 
             if ((c5 == '0' && c6 == '0' && c7 == '0' && c8 == '0' && c9 == '0' && c4 != '0'))
-                return new string(new char[] { (char)c1, (char)c2, (char)c3, (char)c4, (char)c10, (char)'4' });
+                return new string(new char[] { c1, c2, c3, c4, c10, '4' });
 
             // Manufacturer digits ending in 0 to 2 keep three item digits and store the third
             // digit as the suffix.
             if ((c3 == '0' || c3 == '1' || c3 == '2'))
             {
                 if (c4 == '0' && c5 == '0' && c6 == '0' && c7 == '0')
-                    return new string(new char[] { (char)c1, (char)c2, (char)c8, (char)c9, (char)c10, (char)c3 });
+                    return new string(new char[] { c1, c2, c8, c9, c10, c3 });
             }
 
             if ((c3 == '3' || c3 == '4' || c3 == '5' || c3 == '6' || c3 == '7' || c3 == '8' || c3 == '9'))
             {
                 if (c4 == '0' && c5 == '0' && c6 == '0' && c7 == '0' && c8 == '0')
-                    return new string(new char[] { (char)c1, (char)c2, (char)c3, (char)c9, (char)c10, (char)'3' });
+                    return new string(new char[] { c1, c2, c3, c9, c10, '3' });
             }
 
             throw new BarcodeException(11000, "The specified UPC-A code cannot be converted to UPC-E.");

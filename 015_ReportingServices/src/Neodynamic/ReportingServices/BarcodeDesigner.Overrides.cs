@@ -111,7 +111,7 @@ namespace Neodynamic.ReportingServices
                 {
                     // Only the first dragged field is used when several are dropped. A field named
                     // OrderId yields "=Fields!OrderId.Value". The name is inserted as is.
-                    this.Code = ((string)String.Format("=Fields!{0}.Value", dataObject.Fields[0].Name));
+                    this.Code = String.Format("=Fields!{0}.Value", dataObject.Fields[0].Name);
                 }
             }
         }

@@ -341,8 +341,8 @@ namespace Neodynamic.ReportingServices
             try
             {
                 ItemSize itemsize = this.FitBarsAreaToSize;
-                return itemsize.Width.Value > (double)0
-                    && itemsize.Height.Value > (double)0;
+                return itemsize.Width.Value > 0
+                    && itemsize.Height.Value > 0;
             }
             catch
             {
