@@ -207,11 +207,11 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
         // so the barcode is updated before the key is shown.
         if (this.barcode.Symbology == Symbology.ChannelCode)
         {
-            this.numericS.Value = 8;
+            this.channelCodeNumeric.Value = 8;
         }
         else if (this.barcode.Symbology == Symbology.SwissQRCode)
         {
-            this.checkC.Checked = true;
+            this.processTildeCheck.Checked = true;
         }
 
         symbologyNameBox.Text = BarcodeSymbologyInfo.GetSymbologyKey(this.barcode.Symbology);
@@ -219,7 +219,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
 
     private void HandleLimitToggled(object sender, EventArgs e)
     {
-        this.limitNumeric.Enabled = this.checkR.Checked;
+        this.limitNumeric.Enabled = this.eanUpcMagnificationCheck.Checked;
         this.ApplyInputsToBarcode();
     }
 

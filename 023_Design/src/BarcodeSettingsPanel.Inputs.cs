@@ -33,14 +33,14 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				if (sbI != null)
 					barcode.Symbology = sbI.GetSymbology();
 
-				barcode.AddChecksum = checkH.Checked;
-				barcode.AntiAlias = checkL.Checked;
+				barcode.AddChecksum = addChecksumCheck.Checked;
+				barcode.AntiAlias = antiAliasCheck.Checked;
                 barcode.BackColor = basicSettings.GetColor();
 				barcode.BarColor = secondarySettings.GetColor();
 				barcode.BarHeight = optionsA.GetAmount();
-				barcode.BarRatio = (double)numericA.Value;
+				barcode.BarRatio = (double)barRatioNumeric.Value;
 				barcode.BarWidth = optionsB.GetAmount();
-				barcode.BarWidthAdjustment = (double) numericK.Value;
+				barcode.BarWidthAdjustment = (double) barWidthAdjustmentNumeric.Value;
 				// Each combo's text must be exactly the name of an enum member. Enum.Parse is
 				// case-sensitive here and throws on empty or unknown text, which sends the pass to
 				// the catch block.
@@ -56,33 +56,33 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.DataMatrixEncoding = (DataMatrixEncoding)(Enum.Parse( typeof(DataMatrixEncoding), comboE.Text ) );
 				barcode.DataMatrixFormat = (DataMatrixFormat)(Enum.Parse( typeof(DataMatrixFormat), comboF.Text ) );
 				barcode.DataMatrixModuleSize = optionsE.GetAmount();
-				barcode.DataMatrixProcessTilde = checkC.Checked;
-				barcode.DisplayChecksum = checkI.Checked;
+				barcode.DataMatrixProcessTilde = processTildeCheck.Checked;
+				barcode.DisplayChecksum = displayChecksumCheck.Checked;
 				barcode.DisplayCode = showLinksCheck.Checked;
-				barcode.DisplayLightMarginIndicator = checkG.Checked;
-				barcode.DisplayStartStopChar = checkB.Checked;
+				barcode.DisplayLightMarginIndicator = lightMarginIndicatorCheck.Checked;
+				barcode.DisplayStartStopChar = displayStartStopCheck.Checked;
 				barcode.EanUpcSupplement = (Supplement)(Enum.Parse( typeof(Supplement), comboK.Text ) );
 				// Blank or whitespace-only input is replaced by a looked-up resource string rather
 				// than left empty. Non-blank input is stored untrimmed.
-				barcode.EanUpcSupplementCode = textA.Text.Trim() == String.Empty? ResourceStrings.LookupString(-1963403630): textA.Text;
+				barcode.EanUpcSupplementCode = supplementCodeText.Text.Trim() == String.Empty? ResourceStrings.LookupString(-1963403630): supplementCodeText.Text;
 				barcode.EanUpcSupplementSeparation = optionsK.GetAmount();
 				barcode.EanUpcSupplementTopMargin = optionsL.GetAmount();
-				barcode.Extended = checkA.Checked;
+				barcode.Extended = extendedCheck.Checked;
                 barcode.Font = bindingB.GetFont();
                 barcode.ForeColor = bindingB.GetColor();
-				barcode.GuardBar = checkF.Checked;
+				barcode.GuardBar = guardBarCheck.Checked;
 				barcode.GuardBarHeight = optionsI.GetAmount();
-				barcode.Pdf417Columns = (int)numericB.Value;
-				barcode.Pdf417Rows = (int)numericC.Value;
+				barcode.Pdf417Columns = (int)pdf417ColumnsNumeric.Value;
+				barcode.Pdf417Rows = (int)pdf417RowsNumeric.Value;
 				barcode.Pdf417CompactionType = (Pdf417CompactionType)(Enum.Parse( typeof(Pdf417CompactionType), comboG.Text ));
 				barcode.Pdf417ErrorCorrectionLevel = (Pdf417ErrorCorrection)(Enum.Parse( typeof(Pdf417ErrorCorrection), comboH.Text ));
-				barcode.Pdf417Truncated = checkD.Checked;
+				barcode.Pdf417Truncated = pdf417TruncatedCheck.Checked;
 				// The same two inputs feed both the Planet and the Postnet bar heights.
 				// LoadBarcodeToInputs fills them from whichever pair matches the current
 				// symbology.
 				barcode.PlanetHeightShortBar = optionsD.GetAmount();
 				barcode.PlanetHeightTallBar = optionsC.GetAmount();
-				barcode.Postal4StateAddStartStopChar = checkE.Checked;
+				barcode.Postal4StateAddStartStopChar = postal4StateStartStopCheck.Checked;
 				barcode.Postal4StateBarsSpacing = optionsH.GetAmount();
 				barcode.Postal4StateTrackerBarHeight = optionsG.GetAmount();
 				barcode.Postal4StateTrackerBarWidth = optionsF.GetAmount();
@@ -90,7 +90,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.PostnetHeightTallBar = optionsC.GetAmount();
 				barcode.QuietZoneWidth = optionsM.GetAmount();
 				barcode.Rotate = GetSelectedRotate();
-				barcode.Text = textB.Text;
+				barcode.Text = codeText.Text;
 				barcode.TextAlignment = bindingA.GetAlignment(); 
 				barcode.TextFont = bindingA.GetFont();
 				barcode.TextForeColor = bindingA.GetColor();
@@ -101,50 +101,50 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.QRCodeErrorCorrectionLevel = (QRCodeErrorCorrectionLevel)(Enum.Parse( typeof(QRCodeErrorCorrectionLevel), comboN.Text ) );
 				barcode.QRCodeVersion = (QRCodeVersion)(Enum.Parse( typeof(QRCodeVersion), comboM.Text ) );
 				// optionsE is one shared module-size input. It is written to every 2D symbology's
-				// module size, and the same applies to checkC for every ProcessTilde flag.
+				// module size, and the same applies to processTildeCheck for every ProcessTilde flag.
 				// LoadBarcodeToInputs reads them back from the family of the current symbology
 				// only.
 				barcode.QRCodeModuleSize = optionsE.GetAmount();
 				barcode.MicroQRCodeVersion = (MicroQRCodeVersion)(Enum.Parse( typeof(MicroQRCodeVersion), comboT.Text ) );
 				barcode.UspsFimPattern = (FIM)(Enum.Parse( typeof(FIM), comboO.Text ) );
-				barcode.UspsHorizontalBarsCount = (int)numericD.Value;
+				barcode.UspsHorizontalBarsCount = (int)uspsHorizontalBarsNumeric.Value;
 				barcode.TelepenEncoding = (TelepenEncoding)(Enum.Parse( typeof(TelepenEncoding), comboP.Text ));
 				barcode.PharmacodeBarsSpacing = optionsR.GetAmount();
 				barcode.PharmacodeThickBarWidth = optionsP.GetAmount();
 				barcode.PharmacodeThinBarWidth = optionsQ.GetAmount();
-				barcode.AztecCodeErrorCorrection = (int)numericE.Value;
+				barcode.AztecCodeErrorCorrection = (int)aztecErrorCorrectionNumeric.Value;
 				barcode.AztecCodeFormat = (AztecCodeFormat) (Enum.Parse( typeof(AztecCodeFormat), comboQ.Text ));
 				barcode.AztecCodeModuleSize = optionsE.GetAmount();
-				barcode.Pdf417AspectRatio = (double)numericF.Value;
-				barcode.Pdf417FileId = textD.Text;
-				barcode.Pdf417SegmentCount = (int)numericH.Value;
-				barcode.Pdf417SegmentIndex = (int)numericG.Value;
+				barcode.Pdf417AspectRatio = (double)pdf417AspectRatioNumeric.Value;
+				barcode.Pdf417FileId = pdf417FileIdText.Text;
+				barcode.Pdf417SegmentCount = (int)pdf417SegmentCountNumeric.Value;
+				barcode.Pdf417SegmentIndex = (int)pdf417SegmentIndexNumeric.Value;
 				barcode.MicroPdf417Version = (MicroPdf417Version) (Enum.Parse( typeof(MicroPdf417Version), comboR.Text ));
 				barcode.Isbt128DataStructure = (Isbt128DataStructure) (Enum.Parse( typeof(Isbt128DataStructure), comboS.Text ));
-				barcode.HibcFormatHumanReadableText = checkJ.Checked;
-				barcode.UseQuietZoneForText = checkK.Checked;
-				barcode.SegmentsPerRow = (int)numericL.Value;
+				barcode.HibcFormatHumanReadableText = hibcFormatTextCheck.Checked;
+				barcode.UseQuietZoneForText = quietZoneForTextCheck.Checked;
+				barcode.SegmentsPerRow = (int)segmentsPerRowNumeric.Value;
 				// The argument order is optionsV, optionsT, optionsU, optionsS.
 				// LoadBarcodeToInputs maps them as Left, Top, Right and Bottom, so this order must
 				// stay in step with that mapping.
 				barcode.BarcodePadding = new Neodynamic.WinControls.BarcodeProfessional.Margin(optionsV.GetAmount(), optionsT.GetAmount(), optionsU.GetAmount(), optionsS.GetAmount());
 				barcode.MsiChecksum = (MsiChecksum) (Enum.Parse( typeof(MsiChecksum), comboU.Text ));
 				barcode.MaxiCodeMode = (MaxiCodeModes) (Enum.Parse( typeof(MaxiCodeModes), comboV.Text ));
-				barcode.MaxiCodeSymbolCount = (int)numericJ.Value;
-				barcode.MaxiCodeSymbolIndex = (int)numericI.Value;
-				barcode.MaxiCodeProcessTilde = checkM.Checked;
-				barcode.AztecCodeProcessTilde = checkC.Checked;
-				barcode.QRCodeProcessTilde = checkC.Checked;
+				barcode.MaxiCodeSymbolCount = (int)maxiCodeSymbolCountNumeric.Value;
+				barcode.MaxiCodeSymbolIndex = (int)maxiCodeSymbolIndexNumeric.Value;
+				barcode.MaxiCodeProcessTilde = maxiCodeProcessTildeCheck.Checked;
+				barcode.AztecCodeProcessTilde = processTildeCheck.Checked;
+				barcode.QRCodeProcessTilde = processTildeCheck.Checked;
 				barcode.Itf14LeftHMark = (ItfHmark)Enum.Parse(typeof(ItfHmark), comboX.Text);
 				barcode.Itf14RightHMark = (ItfHmark)Enum.Parse(typeof(ItfHmark), comboY.Text);
-				barcode.HibcUseIsoIec15434Encoding = checkO.Checked;
+				barcode.HibcUseIsoIec15434Encoding = hibcIsoIec15434Check.Checked;
 				barcode.HanXinCodeByteEncodingName = sampleSourceCombo.Text;
 				barcode.HanXinCodeEncoding = (HanXinCodeEncoding)Enum.Parse(typeof(HanXinCodeEncoding), comboZ.Text);
 				barcode.HanXinCodeErrorCorrectionLevel = (HanXinCodeErrorCorrectionLevel)Enum.Parse(typeof(HanXinCodeErrorCorrectionLevel), comboAC.Text);
 				barcode.HanXinCodeVersion = (HanXinCodeVersion)Enum.Parse(typeof(HanXinCodeVersion), comboAB.Text);
 				barcode.HanXinCodeModuleSize = optionsE.GetAmount();
-				barcode.HanXinCodeProcessTilde = checkC.Checked;
-				barcode.SnapsToDevicePixels = checkN.Checked;
+				barcode.HanXinCodeProcessTilde = processTildeCheck.Checked;
+				barcode.SnapsToDevicePixels = snapToPixelsCheck.Checked;
 				barcode.ArtBarImagePattern = secondFileNameBox.Text;
 				barcode.ArtLogoImage = fileNameBox.Text;
 				// Logo position, percentage and opacity are only applied when a logo file name is
@@ -153,16 +153,16 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				if (!String.IsNullOrEmpty(barcode.ArtLogoImage))
 				{
 					barcode.ArtLogoImagePosition = (LogoPosition)Enum.Parse(typeof(LogoPosition), comboAD.Text);
-					barcode.ArtLogoImagePercentage = (int)numericN.Value;
-					barcode.ArtLogoImageOpacity = (int)numericO.Value;
+					barcode.ArtLogoImagePercentage = (int)logoPercentageNumeric.Value;
+					barcode.ArtLogoImageOpacity = (int)logoOpacityNumeric.Value;
 				}
-				barcode.GS1DataStrictValidation = checkQ.Checked;
-				barcode.MaxiCodeDrawPixelBasedSymbol = checkP.Checked;
+				barcode.GS1DataStrictValidation = gs1StrictValidationCheck.Checked;
+				barcode.MaxiCodeDrawPixelBasedSymbol = maxiCodePixelBasedCheck.Checked;
 				barcode.DotCodeModuleSize = optionsE.GetAmount();
-				barcode.DotCodeProcessTilde = checkC.Checked;
-				barcode.DotCodeColumns = (int) numericQ.Value;
-				barcode.DotCodeRows = (int) numericP.Value;
-				barcode.DotCodeAspectRatio = textG.Text;
+				barcode.DotCodeProcessTilde = processTildeCheck.Checked;
+				barcode.DotCodeColumns = (int) dotCodeColumnsNumeric.Value;
+				barcode.DotCodeRows = (int) dotCodeRowsNumeric.Value;
+				barcode.DotCodeAspectRatio = dotCodeAspectRatioText.Text;
 				barcode.DotCodeModuleShape = (DotCodeModuleShape)Enum.Parse(typeof(DotCodeModuleShape), comboAE.Text);
                 barcode.AutoSize = radioF.Checked;
 				barcode.FitProportional = customUnitRadio.Checked;
@@ -176,8 +176,8 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				if (optionsW.GetAmount() > 0)
                     barcode.Height = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsW.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
 
-				barcode.DataMatrixIncludeRectFormatsInAutoMode = checkS.Checked;
-				barcode.ChannelCode = (int) numericS.Value;
+				barcode.DataMatrixIncludeRectFormatsInAutoMode = dataMatrixRectFormatsCheck.Checked;
+				barcode.ChannelCode = (int) channelCodeNumeric.Value;
 				barcode.Pharmacode2DTriggerMark = (Pharmacode2DTriggerMark) Enum.Parse(typeof(Pharmacode2DTriggerMark), comboAF.Text);
 				barcode.Pharmacode2DColorFields = (Pharmacode2DColorFields) Enum.Parse(typeof(Pharmacode2DColorFields), comboAG.Text);
 				barcode.Pharmacode2DColorField1 = panelSettingD.GetColor();
@@ -192,10 +192,10 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// catch block.
 				barcode.JABCodeColors = int.Parse(comboAH.Text);
 				barcode.JABCodeModuleSize = optionsE.GetAmount();
-				barcode.JABCodeSymbolCount = (int) numericT.Value;
-				barcode.JABCodeSymbolEccLevel = textH.Text;
-				barcode.JABCodeSymbolPosition = textJ.Text;
-				barcode.JABCodeSymbolVersion = textI.Text;
+				barcode.JABCodeSymbolCount = (int) jabCodeSymbolCountNumeric.Value;
+				barcode.JABCodeSymbolEccLevel = jabCodeEccLevelText.Text;
+				barcode.JABCodeSymbolPosition = jabCodePositionText.Text;
+				barcode.JABCodeSymbolVersion = jabCodeVersionText.Text;
 				barcode.Tlc39MicroPdf417RowBarHeight = optionsAA.GetAmount();
 				barcode.Tlc39MicroPdf417BarWidth = optionsAB.GetAmount();
 				barcode.BorderWidth = optionsZ.GetAmount();
@@ -203,7 +203,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.BorderRadius = optionsY.GetAmount();
 				// Zero is the value that means "no magnification". LoadBarcodeToInputs reads any
 				// value above zero as the checkbox being on.
-				if (checkR.Checked)
+				if (eanUpcMagnificationCheck.Checked)
 					barcode.EanUpcMagnificationFactor = (float) limitNumeric.Value;
 				else
 					barcode.EanUpcMagnificationFactor = 0;
@@ -289,17 +289,17 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		// the other, so their final state depends on this order.
 		this.radioF.Checked = barcode.AutoSize;
 		this.customUnitRadio.Checked = this.barcode.FitProportional;
-		this.checkH.Checked = this.barcode.AddChecksum;
-		this.checkL.Checked = this.barcode.AntiAlias;
+		this.addChecksumCheck.Checked = this.barcode.AddChecksum;
+		this.antiAliasCheck.Checked = this.barcode.AntiAlias;
 		this.basicSettings.SetColor(barcode.BackColor);
 		this.secondarySettings.SetColor(this.barcode.BarColor);
 		this.optionsA.SetAmount(this.barcode.BarHeight);
 		// NumericUpDown.Value throws if the value is outside the control's Minimum and Maximum. A
 		// barcode value outside the designer range makes this method throw before isInitialized is
 		// set back to true.
-		this.numericA.Value = (decimal) this.barcode.BarRatio;
+		this.barRatioNumeric.Value = (decimal) this.barcode.BarRatio;
 		this.optionsB.SetAmount(this.barcode.BarWidth);
-		this.numericK.Value = (decimal) this.barcode.BarWidthAdjustment;
+		this.barWidthAdjustmentNumeric.Value = (decimal) this.barcode.BarWidthAdjustment;
 		this.comboJ.Text = this.barcode.BearerBarStyle.ToString();
 		this.optionsJ.SetAmount(this.barcode.BearerBarWidth);
 		this.optionsO.SetAmount(this.barcode.BottomMargin);
@@ -316,27 +316,27 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		if (this.barcode.Symbology == Symbology.DataMatrix || this.barcode.Symbology == Symbology.GS1DataMatrix || this.barcode.Symbology == Symbology.Isbt128DataMatrix || this.barcode.Symbology == Symbology.Ppn || this.barcode.Symbology == Symbology.DeutschePostDataMatrix || this.barcode.Symbology == Symbology.HibcLicDataMatrix || this.barcode.Symbology == Symbology.HibcPasDataMatrix || this.barcode.Symbology == Symbology.IfaDataMatrix || this.barcode.Symbology == Symbology.Mailmark2D || this.barcode.Symbology == Symbology.GS1DigitalLinkDataMatrix || this.barcode.Symbology == Symbology.UicDataMatrix || this.barcode.Symbology == Symbology.DigitalStampDataMatrix)
 		{
 			this.optionsE.SetAmount(this.barcode.DataMatrixModuleSize);
-			this.checkC.Checked = this.barcode.DataMatrixProcessTilde;
+			this.processTildeCheck.Checked = this.barcode.DataMatrixProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.QRCode || this.barcode.Symbology == Symbology.MicroQRCode || this.barcode.Symbology == Symbology.GS1QRCode || this.barcode.Symbology == Symbology.HibcLicQRCode || this.barcode.Symbology == Symbology.HibcPasQRCode || this.barcode.Symbology == Symbology.GS1DigitalLinkQRCode || this.barcode.Symbology == Symbology.SwissQRCode || this.barcode.Symbology == Symbology.RectMicroQRCode || this.barcode.Symbology == Symbology.EPCQRCode)
 		{
 			this.optionsE.SetAmount(this.barcode.QRCodeModuleSize);
-			this.checkC.Checked = this.barcode.QRCodeProcessTilde;
+			this.processTildeCheck.Checked = this.barcode.QRCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.AztecCode || this.barcode.Symbology == Symbology.HibcLicAztecCode || this.barcode.Symbology == Symbology.HibcPasAztecCode || this.barcode.Symbology == Symbology.AztecRune)
 		{
 			this.optionsE.SetAmount(this.barcode.AztecCodeModuleSize);
-			this.checkC.Checked = this.barcode.AztecCodeProcessTilde;
+			this.processTildeCheck.Checked = this.barcode.AztecCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.HanXinCode)
 		{
 			this.optionsE.SetAmount(this.barcode.HanXinCodeModuleSize);
-			this.checkC.Checked = this.barcode.HanXinCodeProcessTilde;
+			this.processTildeCheck.Checked = this.barcode.HanXinCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.DotCode)
 		{
 			this.optionsE.SetAmount(this.barcode.DotCodeModuleSize);
-			this.checkC.Checked = this.barcode.DotCodeProcessTilde;
+			this.processTildeCheck.Checked = this.barcode.DotCodeProcessTilde;
 		}
 		else if (this.barcode.Symbology == Symbology.JABCode)
 		{
@@ -349,7 +349,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		else
 		{
 			this.optionsE.SetAmount(this.barcode.DataMatrixModuleSize);
-			this.checkC.Checked = this.barcode.DataMatrixProcessTilde;
+			this.processTildeCheck.Checked = this.barcode.DataMatrixProcessTilde;
 		}
 
 		this.sampleNameCombo.Text = this.barcode.QRCodeByteEncodingName;
@@ -359,28 +359,28 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.comboT.Text = this.barcode.MicroQRCodeVersion.ToString();
 
 		this.comboU.Text = this.barcode.MsiChecksum.ToString();
-		this.checkI.Checked = barcode.DisplayChecksum;
+		this.displayChecksumCheck.Checked = barcode.DisplayChecksum;
 		// The display-checksum box is only editable when a checksum is added, the same rule
 		// UpdateChecksumEnabled applies.
-		this.checkI.Enabled = barcode.AddChecksum;
+		this.displayChecksumCheck.Enabled = barcode.AddChecksum;
 		this.showLinksCheck.Checked = barcode.DisplayCode;
-		this.checkG.Checked = barcode.DisplayLightMarginIndicator;
-		this.checkB.Checked = barcode.DisplayStartStopChar;
+		this.lightMarginIndicatorCheck.Checked = barcode.DisplayLightMarginIndicator;
+		this.displayStartStopCheck.Checked = barcode.DisplayStartStopChar;
 		this.comboK.Text = this.barcode.EanUpcSupplement.ToString();
-		this.textA.Text = this.barcode.EanUpcSupplementCode;
+		this.supplementCodeText.Text = this.barcode.EanUpcSupplementCode;
 		this.optionsK.SetAmount(this.barcode.EanUpcSupplementSeparation);
 		this.optionsL.SetAmount(this.barcode.EanUpcSupplementTopMargin);
-		this.checkA.Checked = this.barcode.Extended;
+		this.extendedCheck.Checked = this.barcode.Extended;
 		this.bindingB.SetFont(barcode.Font);
 		this.bindingB.SetColor(barcode.ForeColor);
-		this.checkF.Checked = this.barcode.GuardBar;
+		this.guardBarCheck.Checked = this.barcode.GuardBar;
 		this.optionsI.SetAmount(this.barcode.GuardBarHeight);
 		this.optionsI.Enabled = this.barcode.GuardBar;
-		this.numericB.Value = barcode.Pdf417Columns;
-		this.numericC.Value = barcode.Pdf417Rows;
+		this.pdf417ColumnsNumeric.Value = barcode.Pdf417Columns;
+		this.pdf417RowsNumeric.Value = barcode.Pdf417Rows;
 		this.comboG.Text = this.barcode.Pdf417CompactionType.ToString();
 		this.comboH.Text = this.barcode.Pdf417ErrorCorrectionLevel.ToString();
-		this.checkD.Checked = this.barcode.Pdf417Truncated;
+		this.pdf417TruncatedCheck.Checked = this.barcode.Pdf417Truncated;
 
 		if (this.barcode.Symbology == Symbology.Planet)
 		{
@@ -393,7 +393,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 			this.optionsC.SetAmount(this.barcode.PostnetHeightTallBar);
 		}
 
-		this.checkE.Checked = this.barcode.Postal4StateAddStartStopChar;
+		this.postal4StateStartStopCheck.Checked = this.barcode.Postal4StateAddStartStopChar;
 		this.optionsH.SetAmount(this.barcode.Postal4StateBarsSpacing);
 		this.optionsG.SetAmount(this.barcode.Postal4StateTrackerBarHeight);
 		this.optionsF.SetAmount(this.barcode.Postal4StateTrackerBarWidth);
@@ -403,14 +403,14 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		// Selecting the list item can raise a selection event. Because isInitialized is false,
 		// that event does not rewrite the barcode.
 		this.SelectSymbology(this.barcode.Symbology);
-		this.textB.Text = this.barcode.Text;
+		this.codeText.Text = this.barcode.Text;
 		this.bindingA.SetAlignment(this.barcode.TextAlignment);
 		this.bindingA.SetFont(this.barcode.TextFont);
 		this.bindingA.SetColor(this.barcode.TextForeColor);
 		this.optionsN.SetAmount(this.barcode.TopMargin);
 		this.comboI.Text = this.barcode.UpcESystem.ToString();
 		this.comboO.Text = this.barcode.UspsFimPattern.ToString();
-		this.numericD.Value = barcode.UspsHorizontalBarsCount;
+		this.uspsHorizontalBarsNumeric.Value = barcode.UspsHorizontalBarsCount;
 		this.comboP.Text = this.barcode.TelepenEncoding.ToString();
 
 		this.optionsR.SetAmount(this.barcode.PharmacodeBarsSpacing);
@@ -418,21 +418,21 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsQ.SetAmount(this.barcode.PharmacodeThinBarWidth);
 
 		this.comboQ.Text = this.barcode.AztecCodeFormat.ToString();
-		this.numericE.Value = barcode.AztecCodeErrorCorrection;
+		this.aztecErrorCorrectionNumeric.Value = barcode.AztecCodeErrorCorrection;
 
-		this.numericF.Value = (decimal) this.barcode.Pdf417AspectRatio;
-		this.textD.Text = this.barcode.Pdf417FileId;
-		this.numericH.Value = barcode.Pdf417SegmentCount;
-		this.numericG.Value = barcode.Pdf417SegmentIndex;
+		this.pdf417AspectRatioNumeric.Value = (decimal) this.barcode.Pdf417AspectRatio;
+		this.pdf417FileIdText.Text = this.barcode.Pdf417FileId;
+		this.pdf417SegmentCountNumeric.Value = barcode.Pdf417SegmentCount;
+		this.pdf417SegmentIndexNumeric.Value = barcode.Pdf417SegmentIndex;
 		this.comboR.Text = this.barcode.MicroPdf417Version.ToString();
 		this.comboS.Text = this.barcode.Isbt128DataStructure.ToString();
-		this.checkJ.Checked = this.barcode.HibcFormatHumanReadableText;
-		this.checkK.Checked = this.barcode.UseQuietZoneForText;
+		this.hibcFormatTextCheck.Checked = this.barcode.HibcFormatHumanReadableText;
+		this.quietZoneForTextCheck.Checked = this.barcode.UseQuietZoneForText;
 		this.comboV.Text = this.barcode.MaxiCodeMode.ToString();
-		this.numericJ.Value = barcode.MaxiCodeSymbolCount;
-		this.numericI.Value = barcode.MaxiCodeSymbolIndex;
-		this.checkM.Checked = this.barcode.MaxiCodeProcessTilde;
-		this.numericL.Value = barcode.SegmentsPerRow;
+		this.maxiCodeSymbolCountNumeric.Value = barcode.MaxiCodeSymbolCount;
+		this.maxiCodeSymbolIndexNumeric.Value = barcode.MaxiCodeSymbolIndex;
+		this.maxiCodeProcessTildeCheck.Checked = this.barcode.MaxiCodeProcessTilde;
+		this.segmentsPerRowNumeric.Value = barcode.SegmentsPerRow;
 
 		this.optionsS.SetAmount(this.barcode.BarcodePadding.Bottom);
 		this.optionsV.SetAmount(this.barcode.BarcodePadding.Left);
@@ -441,26 +441,26 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 
 		this.comboX.Text = this.barcode.Itf14LeftHMark.ToString();
 		this.comboY.Text = this.barcode.Itf14RightHMark.ToString();
-		this.checkO.Checked = this.barcode.HibcUseIsoIec15434Encoding;
+		this.hibcIsoIec15434Check.Checked = this.barcode.HibcUseIsoIec15434Encoding;
 
 		this.sampleSourceCombo.Text = this.barcode.HanXinCodeByteEncodingName;
 		this.comboAC.Text = this.barcode.HanXinCodeErrorCorrectionLevel.ToString();
 		this.comboZ.Text = this.barcode.HanXinCodeEncoding.ToString();
 		this.comboAB.Text = this.barcode.HanXinCodeVersion.ToString();
-		this.checkN.Checked = this.barcode.SnapsToDevicePixels;
+		this.snapToPixelsCheck.Checked = this.barcode.SnapsToDevicePixels;
 
 		this.secondFileNameBox.Text = this.barcode.ArtBarImagePattern;
 		this.fileNameBox.Text = this.barcode.ArtLogoImage;
 		this.comboAD.Text = this.barcode.ArtLogoImagePosition.ToString();
-		this.numericN.Value = barcode.ArtLogoImagePercentage;
-		this.numericO.Value = barcode.ArtLogoImageOpacity;
+		this.logoPercentageNumeric.Value = barcode.ArtLogoImagePercentage;
+		this.logoOpacityNumeric.Value = barcode.ArtLogoImageOpacity;
 
-		this.checkQ.Checked = this.barcode.GS1DataStrictValidation;
-		this.checkP.Checked = this.barcode.MaxiCodeDrawPixelBasedSymbol;
+		this.gs1StrictValidationCheck.Checked = this.barcode.GS1DataStrictValidation;
+		this.maxiCodePixelBasedCheck.Checked = this.barcode.MaxiCodeDrawPixelBasedSymbol;
 
-		this.numericQ.Value = barcode.DotCodeColumns;
-		this.numericP.Value = barcode.DotCodeRows;
-		this.textG.Text = this.barcode.DotCodeAspectRatio;
+		this.dotCodeColumnsNumeric.Value = barcode.DotCodeColumns;
+		this.dotCodeRowsNumeric.Value = barcode.DotCodeRows;
+		this.dotCodeAspectRatioText.Text = this.barcode.DotCodeAspectRatio;
 		this.comboAE.Text = this.barcode.DotCodeModuleShape.ToString();
 
 		// This is the inverse of the size conversion in ApplyInputsToBarcode: pixels divided by
@@ -477,15 +477,15 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsZ.SetAmount(this.barcode.BorderWidth);
 		this.basicPanel.SetColor(this.barcode.BorderColor);
 		this.optionsY.SetAmount(this.barcode.BorderRadius);
-		this.checkR.Checked = (this.barcode.EanUpcMagnificationFactor > 0);
+		this.eanUpcMagnificationCheck.Checked = (this.barcode.EanUpcMagnificationFactor > 0);
 		// When the factor is zero, the numeric input keeps its previous value, which reappears if
 		// the box is checked later.
 		if (this.barcode.EanUpcMagnificationFactor > 0)
 			this.limitNumeric.Value = (decimal) this.barcode.EanUpcMagnificationFactor;
 
-		this.checkS.Checked = this.barcode.DataMatrixIncludeRectFormatsInAutoMode;
+		this.dataMatrixRectFormatsCheck.Checked = this.barcode.DataMatrixIncludeRectFormatsInAutoMode;
 
-		this.numericS.Value = this.barcode.ChannelCode;
+		this.channelCodeNumeric.Value = this.barcode.ChannelCode;
 		this.comboAF.Text = this.barcode.Pharmacode2DTriggerMark.ToString();
 		this.comboAG.Text = this.barcode.Pharmacode2DColorFields.ToString();
 
@@ -499,10 +499,10 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.panelSettingE.SetColor(this.barcode.Pharmacode2DColorField8);
 
 		this.comboAH.Text = this.barcode.JABCodeColors.ToString();
-		this.numericT.Value = this.barcode.JABCodeSymbolCount;
-		this.textH.Text = this.barcode.JABCodeSymbolEccLevel;
-		this.textJ.Text = this.barcode.JABCodeSymbolPosition;
-		this.textI.Text = this.barcode.JABCodeSymbolVersion;
+		this.jabCodeSymbolCountNumeric.Value = this.barcode.JABCodeSymbolCount;
+		this.jabCodeEccLevelText.Text = this.barcode.JABCodeSymbolEccLevel;
+		this.jabCodePositionText.Text = this.barcode.JABCodeSymbolPosition;
+		this.jabCodeVersionText.Text = this.barcode.JABCodeSymbolVersion;
 
 		this.optionsAA.SetAmount(this.barcode.Tlc39MicroPdf417RowBarHeight);
 		this.optionsAB.SetAmount(this.barcode.Tlc39MicroPdf417BarWidth);
@@ -613,13 +613,13 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 	/// </summary>
 	private void UpdateChecksumEnabled(object sender, System.EventArgs e)
 	{
-		this.checkI.Enabled = this.checkH.Checked;
+		this.displayChecksumCheck.Enabled = this.addChecksumCheck.Checked;
 		this.ApplyInputsToBarcode();
 	}
 
 	private void UpdateGuardBarEnabled(object sender, System.EventArgs e)
 	{
-		this.optionsI.Enabled = this.checkF.Checked;
+		this.optionsI.Enabled = this.guardBarCheck.Checked;
 		this.ApplyInputsToBarcode();
 	}
 

@@ -70,7 +70,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private LabeledTextBox optionsA;
     private LabeledTextBox optionsB;
     private System.Windows.Forms.Panel panelA;
-    private System.Windows.Forms.NumericUpDown numericA;
+    private System.Windows.Forms.NumericUpDown barRatioNumeric;
     private System.Windows.Forms.Label labelA;
     private LabeledTextBox optionsC;
     private LabeledTextBox optionsD;
@@ -80,8 +80,8 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Panel panelC;
     private System.Windows.Forms.ComboBox comboB;
     private System.Windows.Forms.Label labelC;
-    private System.Windows.Forms.CheckBox checkA;
-    private System.Windows.Forms.CheckBox checkB;
+    private System.Windows.Forms.CheckBox extendedCheck;
+    private System.Windows.Forms.CheckBox displayStartStopCheck;
     private System.Windows.Forms.Panel panelD;
     private System.Windows.Forms.ComboBox comboC;
     private System.Windows.Forms.Label labelD;
@@ -95,12 +95,12 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.ComboBox comboF;
     private System.Windows.Forms.Label labelG;
     private LabeledTextBox optionsE;
-    private System.Windows.Forms.CheckBox checkC;
+    private System.Windows.Forms.CheckBox processTildeCheck;
     private System.Windows.Forms.Panel panelH;
-    private System.Windows.Forms.NumericUpDown numericB;
+    private System.Windows.Forms.NumericUpDown pdf417ColumnsNumeric;
     private System.Windows.Forms.Label labelH;
     private System.Windows.Forms.Panel panelI;
-    private System.Windows.Forms.NumericUpDown numericC;
+    private System.Windows.Forms.NumericUpDown pdf417RowsNumeric;
     private System.Windows.Forms.Label labelI;
     private System.Windows.Forms.Panel panelJ;
     private System.Windows.Forms.ComboBox comboG;
@@ -108,14 +108,14 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Panel panelK;
     private System.Windows.Forms.ComboBox comboH;
     private System.Windows.Forms.Label labelK;
-    private System.Windows.Forms.CheckBox checkD;
+    private System.Windows.Forms.CheckBox pdf417TruncatedCheck;
     private LabeledTextBox optionsF;
     private LabeledTextBox optionsG;
     private LabeledTextBox optionsH;
-    private System.Windows.Forms.CheckBox checkE;
-    private System.Windows.Forms.CheckBox checkF;
+    private System.Windows.Forms.CheckBox postal4StateStartStopCheck;
+    private System.Windows.Forms.CheckBox guardBarCheck;
     private LabeledTextBox optionsI;
-    private System.Windows.Forms.CheckBox checkG;
+    private System.Windows.Forms.CheckBox lightMarginIndicatorCheck;
     private System.Windows.Forms.Panel panelL;
     private System.Windows.Forms.ComboBox comboI;
     private System.Windows.Forms.Label labelL;
@@ -124,14 +124,14 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Panel panelM;
     private System.Windows.Forms.ComboBox comboJ;
     private System.Windows.Forms.Label labelM;
-    private System.Windows.Forms.CheckBox checkH;
-    private System.Windows.Forms.CheckBox checkI;
+    private System.Windows.Forms.CheckBox addChecksumCheck;
+    private System.Windows.Forms.CheckBox displayChecksumCheck;
     private System.Windows.Forms.GroupBox groupB;
     private System.Windows.Forms.Panel panelN;
     private System.Windows.Forms.ComboBox comboK;
     private System.Windows.Forms.Label labelN;
     private System.Windows.Forms.Panel panelO;
-    private System.Windows.Forms.TextBox textA;
+    private System.Windows.Forms.TextBox supplementCodeText;
     private System.Windows.Forms.Label labelO;
     private LabeledTextBox optionsK;
     private LabeledTextBox optionsL;
@@ -139,7 +139,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private LabeledTextBox optionsM;
     private LabeledTextBox optionsN;
     private LabeledTextBox optionsO;
-    private System.Windows.Forms.TextBox textB;
+    private System.Windows.Forms.TextBox codeText;
     private System.Windows.Forms.Label labelP;
     private System.Windows.Forms.TextBox symbologyNameBox;
     private System.Windows.Forms.Label labelQ;
@@ -159,7 +159,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.ComboBox comboO;
     private System.Windows.Forms.Label labelU;
     private System.Windows.Forms.Panel panelT;
-    private System.Windows.Forms.NumericUpDown numericD;
+    private System.Windows.Forms.NumericUpDown uspsHorizontalBarsNumeric;
     private System.Windows.Forms.Label labelV;
     private System.Windows.Forms.Panel panelU;
     private System.Windows.Forms.ComboBox comboP;
@@ -171,19 +171,19 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.ComboBox comboQ;
     private System.Windows.Forms.Label labelX;
     private System.Windows.Forms.Panel panelW;
-    private System.Windows.Forms.NumericUpDown numericE;
+    private System.Windows.Forms.NumericUpDown aztecErrorCorrectionNumeric;
     private System.Windows.Forms.Label labelY;
     private System.Windows.Forms.Panel panelX;
-    private System.Windows.Forms.NumericUpDown numericF;
+    private System.Windows.Forms.NumericUpDown pdf417AspectRatioNumeric;
     private System.Windows.Forms.Label labelZ;
     private System.Windows.Forms.Panel panelY;
-    private System.Windows.Forms.TextBox textD;
+    private System.Windows.Forms.TextBox pdf417FileIdText;
     private System.Windows.Forms.Label labelAA;
     private System.Windows.Forms.Panel panelZ;
-    private System.Windows.Forms.NumericUpDown numericG;
+    private System.Windows.Forms.NumericUpDown pdf417SegmentIndexNumeric;
     private System.Windows.Forms.Label labelAB;
     private System.Windows.Forms.Panel panelAA;
-    private System.Windows.Forms.NumericUpDown numericH;
+    private System.Windows.Forms.NumericUpDown pdf417SegmentCountNumeric;
     private System.Windows.Forms.Label labelAC;
     private System.Windows.Forms.Panel panelAB;
     private System.Windows.Forms.ComboBox comboR;
@@ -191,12 +191,12 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Panel panelAC;
     private System.Windows.Forms.ComboBox comboS;
     private System.Windows.Forms.Label labelAE;
-    private System.Windows.Forms.CheckBox checkJ;
-    private System.Windows.Forms.CheckBox checkK;
+    private System.Windows.Forms.CheckBox hibcFormatTextCheck;
+    private System.Windows.Forms.CheckBox quietZoneForTextCheck;
     private SeparatorLabel settingSectionA;
     private SeparatorLabel settingSectionB;
     private SeparatorLabel settingSectionC;
-    private System.Windows.Forms.CheckBox checkL;
+    private System.Windows.Forms.CheckBox antiAliasCheck;
     private System.Windows.Forms.Panel panelAD;
     private System.Windows.Forms.ComboBox comboT;
     private System.Windows.Forms.Label labelAF;
@@ -206,18 +206,18 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Panel panelAF;
     private System.Windows.Forms.ComboBox comboV;
     private System.Windows.Forms.Label labelAH;
-    private System.Windows.Forms.CheckBox checkM;
+    private System.Windows.Forms.CheckBox maxiCodeProcessTildeCheck;
     private System.Windows.Forms.Panel panelAG;
-    private System.Windows.Forms.NumericUpDown numericI;
+    private System.Windows.Forms.NumericUpDown maxiCodeSymbolIndexNumeric;
     private System.Windows.Forms.Label labelAI;
     private System.Windows.Forms.Panel panelAH;
-    private System.Windows.Forms.NumericUpDown numericJ;
+    private System.Windows.Forms.NumericUpDown maxiCodeSymbolCountNumeric;
     private System.Windows.Forms.Label labelAJ;
     private System.Windows.Forms.Panel panelAI;
-    private System.Windows.Forms.NumericUpDown numericK;
+    private System.Windows.Forms.NumericUpDown barWidthAdjustmentNumeric;
     private System.Windows.Forms.Label labelAK;
     private System.Windows.Forms.Panel panelAJ;
-    private System.Windows.Forms.NumericUpDown numericL;
+    private System.Windows.Forms.NumericUpDown segmentsPerRowNumeric;
     private System.Windows.Forms.Label labelAL;
     private System.Windows.Forms.GroupBox groupD;
     private LabeledTextBox optionsS;
@@ -231,7 +231,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Panel panelAL;
     private System.Windows.Forms.NumericUpDown scaleNumeric;
     private System.Windows.Forms.Label labelAN;
-    private System.Windows.Forms.CheckBox checkN;
+    private System.Windows.Forms.CheckBox snapToPixelsCheck;
     private System.Windows.Forms.Label labelAO;
     private System.Windows.Forms.Label labelAP;
     private BarcodePreview bindingA;
@@ -242,7 +242,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Panel panelAN;
     private System.Windows.Forms.ComboBox comboY;
     private System.Windows.Forms.Label labelAR;
-    private System.Windows.Forms.CheckBox checkO;
+    private System.Windows.Forms.CheckBox hibcIsoIec15434Check;
     private System.Windows.Forms.Panel panelAO;
     private System.Windows.Forms.ComboBox comboZ;
     private System.Windows.Forms.Label labelAS;
@@ -267,16 +267,16 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.ComboBox comboAD;
     private System.Windows.Forms.Label labelAZ;
     private System.Windows.Forms.Label labelBA;
-    private System.Windows.Forms.NumericUpDown numericN;
+    private System.Windows.Forms.NumericUpDown logoPercentageNumeric;
     private System.Windows.Forms.Label labelBB;
-    private System.Windows.Forms.NumericUpDown numericO;
+    private System.Windows.Forms.NumericUpDown logoOpacityNumeric;
     private System.Windows.Forms.Button buttonB;
     private System.Windows.Forms.TextBox secondFileNameBox;
     private System.Windows.Forms.Label labelBC;
     private SeparatorLabel settingSectionF;
     private System.Windows.Forms.Label labelBD;
-    private System.Windows.Forms.CheckBox checkP;
-    private System.Windows.Forms.CheckBox checkQ;
+    private System.Windows.Forms.CheckBox maxiCodePixelBasedCheck;
+    private System.Windows.Forms.CheckBox gs1StrictValidationCheck;
     private System.Windows.Forms.Panel otherUnitsPanel;
     private LabeledTextBox optionsW;
     private LabeledTextBox optionsX;
@@ -287,13 +287,13 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Label labelBG;
     private System.Windows.Forms.Label labelBH;
     private System.Windows.Forms.Panel panelAU;
-    private System.Windows.Forms.NumericUpDown numericP;
+    private System.Windows.Forms.NumericUpDown dotCodeRowsNumeric;
     private System.Windows.Forms.Label labelBI;
     private System.Windows.Forms.Panel panelAV;
-    private System.Windows.Forms.NumericUpDown numericQ;
+    private System.Windows.Forms.NumericUpDown dotCodeColumnsNumeric;
     private System.Windows.Forms.Label labelBJ;
     private System.Windows.Forms.Panel panelAW;
-    private System.Windows.Forms.TextBox textG;
+    private System.Windows.Forms.TextBox dotCodeAspectRatioText;
     private System.Windows.Forms.Label labelBK;
     private System.Windows.Forms.Panel panelAX;
     private System.Windows.Forms.ComboBox comboAE;
@@ -307,12 +307,12 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Label labelBN;
     private System.Windows.Forms.Button buttonC;
     private System.Windows.Forms.Panel panelAY;
-    private System.Windows.Forms.CheckBox checkR;
+    private System.Windows.Forms.CheckBox eanUpcMagnificationCheck;
     private System.Windows.Forms.NumericUpDown limitNumeric;
     private System.Windows.Forms.Label labelBO;
-    private System.Windows.Forms.CheckBox checkS;
+    private System.Windows.Forms.CheckBox dataMatrixRectFormatsCheck;
     private System.Windows.Forms.Panel panelAZ;
-    private System.Windows.Forms.NumericUpDown numericS;
+    private System.Windows.Forms.NumericUpDown channelCodeNumeric;
     private System.Windows.Forms.Label labelBP;
     private System.Windows.Forms.Button buttonD;
     private System.Windows.Forms.Panel panelBA;
@@ -335,16 +335,16 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.ComboBox comboAH;
     private System.Windows.Forms.Label labelBS;
     private System.Windows.Forms.Panel panelBD;
-    private System.Windows.Forms.NumericUpDown numericT;
+    private System.Windows.Forms.NumericUpDown jabCodeSymbolCountNumeric;
     private System.Windows.Forms.Label labelBT;
     private System.Windows.Forms.Panel panelBE;
-    private System.Windows.Forms.TextBox textH;
+    private System.Windows.Forms.TextBox jabCodeEccLevelText;
     private System.Windows.Forms.Label labelBU;
     private System.Windows.Forms.Panel panelBF;
-    private System.Windows.Forms.TextBox textI;
+    private System.Windows.Forms.TextBox jabCodeVersionText;
     private System.Windows.Forms.Label labelBV;
     private System.Windows.Forms.Panel panelBG;
-    private System.Windows.Forms.TextBox textJ;
+    private System.Windows.Forms.TextBox jabCodePositionText;
     private System.Windows.Forms.Label labelBW;
     private LabeledTextBox optionsAA;
     private LabeledTextBox optionsAB;
@@ -522,43 +522,43 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
         string name = symbology.ToString();
         object[] families = new object[]
         {
-            string.Empty, new Control[] { optionsA, optionsB, panelA, panelAI, checkH, checkI, groupA, groupC, groupD },
-            "Codabar", new Control[] { panelB, panelC, checkB },
-            "Code39", new Control[] { checkA, checkB },
-            "Code93", new Control[] { checkA },
+            string.Empty, new Control[] { optionsA, optionsB, panelA, panelAI, addChecksumCheck, displayChecksumCheck, groupA, groupC, groupD },
+            "Codabar", new Control[] { panelB, panelC, displayStartStopCheck },
+            "Code39", new Control[] { extendedCheck, displayStartStopCheck },
+            "Code93", new Control[] { extendedCheck },
             "128", new Control[] { panelE },
             "Code16k", new Control[] { panelD },
             "Msi", new Control[] { panelAE },
             "Itf14", new Control[] { panelAM, panelAN },
             "Postnet", new Control[] { optionsC, optionsD },
             "Planet", new Control[] { optionsC, optionsD },
-            "MaxiCode", new Control[] { panelAF, checkM, panelAG, panelAH, checkP },
+            "MaxiCode", new Control[] { panelAF, maxiCodeProcessTildeCheck, panelAG, panelAH, maxiCodePixelBasedCheck },
             "UspsFim", new Control[] { panelS },
             "UspsHorizontalBars", new Control[] { panelT },
             "Telepen", new Control[] { panelU },
-            "Hibc", new Control[] { checkJ, checkO },
+            "Hibc", new Control[] { hibcFormatTextCheck, hibcIsoIec15434Check },
             "Isbt128", new Control[] { panelAC },
-            "QRCode", new Control[] { panelP, panelAK, panelQ, panelR, panelBJ, optionsE, checkC },
+            "QRCode", new Control[] { panelP, panelAK, panelQ, panelR, panelBJ, optionsE, processTildeCheck },
             "MicroQRCode", new Control[] { panelAD },
             "RectMicroQRCode", new Control[] { panelBH },
-            "HanXin", new Control[] { panelAO, panelAP, panelAQ, panelAR, optionsE, checkC },
-            "Aztec", new Control[] { panelV, panelW, optionsE, checkC },
-            "DataMatrix", new Control[] { panelF, panelG, optionsE, checkS, checkC },
-            "GS1", new Control[] { checkQ },
+            "HanXin", new Control[] { panelAO, panelAP, panelAQ, panelAR, optionsE, processTildeCheck },
+            "Aztec", new Control[] { panelV, panelW, optionsE, processTildeCheck },
+            "DataMatrix", new Control[] { panelF, panelG, optionsE, dataMatrixRectFormatsCheck, processTildeCheck },
+            "GS1", new Control[] { gs1StrictValidationCheck },
             "MicroPdf417", new Control[] { panelAB },
-            "Pdf417", new Control[] { panelH, panelI, panelJ, panelK, checkD, panelX, panelZ, panelAA, panelY },
+            "Pdf417", new Control[] { panelH, panelI, panelJ, panelK, pdf417TruncatedCheck, panelX, panelZ, panelAA, panelY },
             "Tlc39", new Control[] { optionsAB, optionsAA },
             "ChannelCode", new Control[] { panelAZ },
             "ExpandedStacked", new Control[] { panelAJ },
-            "Mailmark4State", new Control[] { optionsF, optionsG, optionsH, checkE },
-            "AustraliaPost", new Control[] { optionsF, optionsG, optionsH, checkE },
-            "RoyalMail", new Control[] { optionsF, optionsG, optionsH, checkE },
-            "Ean", new Control[] { checkF, optionsI, checkG, panelAY, groupB },
-            "Upc", new Control[] { checkF, optionsI, checkG, panelAY, groupB },
+            "Mailmark4State", new Control[] { optionsF, optionsG, optionsH, postal4StateStartStopCheck },
+            "AustraliaPost", new Control[] { optionsF, optionsG, optionsH, postal4StateStartStopCheck },
+            "RoyalMail", new Control[] { optionsF, optionsG, optionsH, postal4StateStartStopCheck },
+            "Ean", new Control[] { guardBarCheck, optionsI, lightMarginIndicatorCheck, panelAY, groupB },
+            "Upc", new Control[] { guardBarCheck, optionsI, lightMarginIndicatorCheck, panelAY, groupB },
             "UpcE", new Control[] { panelL },
             "Pharmacode", new Control[] { optionsP, optionsQ, optionsR },
             "Pharmacode2D", new Control[] { panelBA, panelBB, groupF, groupG },
-            "DotCode", new Control[] { panelAU, panelAV, panelAW, panelAX, optionsE, checkC },
+            "DotCode", new Control[] { panelAU, panelAV, panelAW, panelAX, optionsE, processTildeCheck },
             "JABCode", new Control[] { panelBC, panelBD, panelBE, panelBF, panelBG, optionsE },
             "Ultracode", new Control[] { panelBI, optionsE }
         };
