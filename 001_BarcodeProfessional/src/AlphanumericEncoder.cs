@@ -36,13 +36,13 @@ internal sealed partial class AlphanumericEncoder : BarcodeBase {
         if ((((this.GetContent() == null) || 
                     (this.GetContent().Length == 0)))) {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
 
         }
 
         if (!BarcodeBase.IsMatchPattern(this.GetContent(), validationPattern)) {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
         }
 
@@ -50,7 +50,7 @@ internal sealed partial class AlphanumericEncoder : BarcodeBase {
         // empty content.
         if ((this.GetContent().Length > 65)) {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
 
         }
 

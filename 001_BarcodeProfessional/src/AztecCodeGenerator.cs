@@ -188,7 +188,7 @@ internal class AztecCodeGenerator : BarcodeBase
         //Empty data is only allowed when a fixed byte is set
         if (string.IsNullOrEmpty(data))
             if (fixedByte <= -1 || fixedByte > 255)
-                throw new BarcodeException(10000);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         //Process macro chars
         System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
@@ -336,7 +336,7 @@ internal class AztecCodeGenerator : BarcodeBase
                 else symbolIndex = -1;
 
             if (symbolIndex == -1)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
             //Get word size
             wordSize = symbolSizes[symbolIndex, 3];
@@ -727,7 +727,7 @@ internal class AztecCodeGenerator : BarcodeBase
             if (symbolSizes[i, 4] >= paddedText + tryNo * symbolSizes[i, 3])
                 return i;
 
-        throw new BarcodeException(15000);
+        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
     }
 
     /// <summary>
@@ -1325,7 +1325,7 @@ internal class AztecCodeGenerator : BarcodeBase
     {
         //Empty data is only allowed when a fixed byte is set
         if (GetContent() == null || GetContent().Length == 0 && (fixedByte <= -1 || fixedByte > 255))
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         base.ResetShapes();
         RenderModules();

@@ -554,7 +554,7 @@ internal abstract class BarcodeBase
             return iCheckSum;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>
@@ -587,7 +587,7 @@ internal abstract class BarcodeBase
             return iCheckSum;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>
@@ -623,7 +623,7 @@ internal abstract class BarcodeBase
             return iCheckSum;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>
@@ -654,7 +654,7 @@ internal abstract class BarcodeBase
             return iCheckSum;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>
@@ -685,7 +685,7 @@ internal abstract class BarcodeBase
             return iDigitSum % 10;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>
@@ -707,7 +707,7 @@ internal abstract class BarcodeBase
             return iStrSum % 97;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>
@@ -725,7 +725,7 @@ internal abstract class BarcodeBase
             return iRemainder;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>
@@ -749,7 +749,7 @@ internal abstract class BarcodeBase
 
             iCheckSum = (TotalWeight % 11);
 
-            if (iCheckSum == 1) throw new BarcodeException(13000);
+            if (iCheckSum == 1) throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 
             if (iCheckSum == 0)
                 iCheckSum = 0;
@@ -759,7 +759,7 @@ internal abstract class BarcodeBase
             return iCheckSum;
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
     }
 
     /// <summary>

@@ -3034,9 +3034,9 @@ internal sealed partial class BarcodeSettings
                     // Prefix checks run before any content is set, so a wrong JAN or EAN-99 prefix
                     // fails with error 11000 without touching the encoder.
                     if (kind == SymbologyKind.Jan13 && !IsJan13Prefix(Code()))
-                        throw new BarcodeException(11000);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     if (kind == SymbologyKind.Ean99 && !IsEan99Prefix(Code()))
-                        throw new BarcodeException(11000);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     // ISBN, ISSN and ISMN input is first rewritten into the 13-digit body; see
                     // IsbnData, IssnData and IsmnData.
                     if (kind == SymbologyKind.Isbn)
@@ -3071,7 +3071,7 @@ internal sealed partial class BarcodeSettings
                     ApplyDimensions(ean8);
                     // JAN-8 uses the same two-digit prefix test as JAN-13.
                     if (kind == SymbologyKind.Jan8 && !IsJan13Prefix(Code()))
-                        throw new BarcodeException(11000);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     if (kind == SymbologyKind.EanVelocity)
                         ean8.SetContent(EanVelocityData(Code()));
                     else
@@ -3152,9 +3152,9 @@ internal sealed partial class BarcodeSettings
                     // The sack and tray labels must match their own patterns, or the build fails
                     // with error 11000.
                     if (kind == SymbologyKind.UspsSackLabel && !MatchesPattern(Code(), ResourceStrings.GetString(-1988575707)))
-                        throw new BarcodeException(11000);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     if (kind == SymbologyKind.UspsTrayLabel && !MatchesPattern(Code(), ResourceStrings.GetString(-1988570692)))
-                        throw new BarcodeException(11000);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     barcode.SetContent(Code());
                     break;
                 }
@@ -3309,13 +3309,13 @@ internal sealed partial class BarcodeSettings
                     if (kind == SymbologyKind.Sscc18)
                     {
                         if (!MatchesPattern(Code(), ResourceStrings.GetString(-1988575689)))
-                            throw new BarcodeException(11000);
+                            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                         gs1128.SetContent(Code() + Mod10CheckDigit(Code()).ToString());
                     }
                     else if (kind == SymbologyKind.Scc14 || kind == SymbologyKind.Ean14 || kind == SymbologyKind.Dun14Ean)
                     {
                         if (!MatchesPattern(Code(), ResourceStrings.GetString(-1988575804)))
-                            throw new BarcodeException(11000);
+                            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                         // For SCC-14, EAN-14 and DUN-14, the first two characters are left out of
                         // the check-digit calculation but kept in the content. For example, with
                         // input "01" + "1234567890123", only the 13-digit tail is weighted.

@@ -15,7 +15,7 @@ internal sealed class ChecksumBarcode3: BarcodeRenderer {
             base.SetContent(value);
         }
         else {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
     }
     protected override void DrawBars () {
@@ -28,7 +28,7 @@ internal sealed class ChecksumBarcode3: BarcodeRenderer {
             // checks.
             data = this.GetContent() + checksum.ToString();
             if (!Regex.IsMatch(data, ResourceStrings.GetString(-1988575787))) {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
         catch (Exception exception) {

@@ -27,12 +27,12 @@ internal sealed class CodabarBarcode : BarcodeBase {
     }
     internal override void ResetShapes() {
         if (GetContent() == null || GetContent().Length == 0) {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
         }
         // Start and stop characters are validated together with the content, so the check applies
         // to the full encoded string.
         if (!BarcodeBase.IsMatchPattern(startChar.ToString(System.Globalization.CultureInfo.InvariantCulture) + GetContent() + stopChar.ToString(System.Globalization.CultureInfo.InvariantCulture), validCharsPattern)) {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
         }
         base.ResetShapes();
         char symbol = 'A';
@@ -174,11 +174,11 @@ internal sealed class CodabarBarcode : BarcodeBase {
                 // An out-of-range index in the lookup is reported as error 13000.
                 checksum = ResourceStrings.GetString(-1988564287)[remainder];
             } catch {
-                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(13000);
+                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CHECKSUM_GEN_FAILED);
             }
         } else {
             // Empty or null content has no check character and is an error.
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(13000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CHECKSUM_GEN_FAILED);
         }
         return checksum;
     }

@@ -34,11 +34,11 @@ internal sealed class Code11Barcode : BarcodeBase
 	{
 		if (GetContent() == null || GetContent().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!BarcodeBase.IsMatchPattern(GetContent(), validPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		OnEncode();
@@ -53,7 +53,7 @@ internal sealed class Code11Barcode : BarcodeBase
 	{
 		if (GetContent() == null || GetContent().Length <= 0)
 		{
-			throw new BarcodeException(13000);
+			throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 		}
 		int sum = 0;
 		int weight = 1;

@@ -36,7 +36,7 @@ internal sealed class Code128Barcode4 : Code128Encoder
 			return;
 		}
 
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected override void RenderBars()

@@ -59,13 +59,13 @@ internal partial class Code128Barcode5 : BarcodeBase
     {
         if (base.GetContent() == null || base.GetContent().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
 
         if (!this.IsValidInput(base.GetContent()))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetShapes();
@@ -324,7 +324,7 @@ internal partial class Code128Barcode5 : BarcodeBase
         int count = this.data.Count - 1;
         if (count > 0x1542)
         {
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
         // Estimates the codeword cost: 1 per character, 0.5 per digit because digits pair in code
         // C, plus 1 for each class change and 1 for each byte above 0x7f.
@@ -369,7 +369,7 @@ internal partial class Code128Barcode5 : BarcodeBase
         }
         if (this.columns > 0x3e)
         {
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
         this.BuildCodewords();
         int sum1 = 0;
@@ -945,7 +945,7 @@ internal partial class Code128Barcode5 : BarcodeBase
                 // Row 43 is the last index allowed by the 44-row arrays.
                 if (row > 0x2b)
                 {
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
         }

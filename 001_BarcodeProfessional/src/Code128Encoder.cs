@@ -88,11 +88,11 @@ internal partial class Code128Encoder : BarcodeBase
 
         if (GetContent() == null || GetContent().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if (!MatchesSubset(GetContent()))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetShapes();
@@ -216,7 +216,7 @@ internal partial class Code128Encoder : BarcodeBase
                     }
                     else
                     {
-                        throw new BarcodeException(13000);
+                        throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 
                     }
                 }
@@ -230,7 +230,7 @@ internal partial class Code128Encoder : BarcodeBase
                     }
                     else
                     {
-                        throw new BarcodeException(13000);
+                        throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 
                     }
                 }
@@ -250,13 +250,13 @@ internal partial class Code128Encoder : BarcodeBase
             }
             catch
             {
-                throw new BarcodeException(13000);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
             }
 
         }
         else
         {
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
         }
 
 

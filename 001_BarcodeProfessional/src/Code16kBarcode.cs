@@ -90,11 +90,11 @@ internal sealed partial class Code16kBarcode : BarcodeBase
     {
         if (GetContent() == null || GetContent().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if (!MatchesMode(GetContent()))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         base.ResetShapes();
         EncodeSymbols();

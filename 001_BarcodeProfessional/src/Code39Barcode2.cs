@@ -33,10 +33,10 @@ internal class Code39Barcode2: BarcodeBase {
     /// </summary>
     internal override void ResetShapes() {
         if (this.GetContent() == null || this.GetContent().Length == 0) {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if (!IsValidInput(this.GetContent())) {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         base.ResetShapes();
         BuildBars();
@@ -126,11 +126,11 @@ internal class Code39Barcode2: BarcodeBase {
                     return ResourceStrings.GetString(-1988566679)[sum];
             }
             catch {
-                throw new BarcodeException(13000);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
             }
         }
         else  {
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
         }
     }
     /// <summary>

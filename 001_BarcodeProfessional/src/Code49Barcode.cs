@@ -9,10 +9,10 @@ internal sealed class Code49Barcode : BarcodeBase {
 	internal override void ResetShapes() {
 		// Empty content and a pattern mismatch throw different codes, 10000 and 11000.
 		if (this.GetContent() == null || this.GetContent().Length == 0) {
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!this.IsValidInput(this.GetContent())) {
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		this.DrawSymbol();
@@ -63,7 +63,7 @@ internal sealed class Code49Barcode : BarcodeBase {
 		// 81 characters is the input ceiling before expansion; the codeword limit below is checked
 		// separately.
 		if (length > 81) {
-			throw new BarcodeException(15000);
+			throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 		}
 		if (useFunctionChars) {
 			expanded += ResourceStrings.GetString(-1988561258);
@@ -71,7 +71,7 @@ internal sealed class Code49Barcode : BarcodeBase {
 		for (int i = 0; i < length; i++) {
 			// Only 7-bit ASCII can be mapped through asciiMap.
 			if (data[i] > '\u007f') {
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 			if (useFunctionChars && data[i] == '[') {
 				expanded += ResourceStrings.GetString(-1988561258);
@@ -197,7 +197,7 @@ internal sealed class Code49Barcode : BarcodeBase {
 		}
 		// 49 codewords is the data capacity: 7 rows of 7.
 		if (count > 49) {
-			throw new BarcodeException(15000);
+			throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 		}
 		int rows = 0;
 		do {

@@ -75,12 +75,12 @@ internal sealed class Code93Barcode : BarcodeBase
 	{
 		// Empty or null content is rejected before any shapes are built.
 		if (GetContent() == null || GetContent().Length == 0)
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 		// Validation runs before the base reset so invalid content leaves the previous shapes
 		// untouched.
 		if (!MatchesPattern(GetContent()))
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		base.ResetShapes();
 
@@ -179,7 +179,7 @@ internal sealed class Code93Barcode : BarcodeBase
 			// Reached only if no key holds the computed value, which would mean the tables are out
 			// of step.
 			if (!found)
-				throw new BarcodeException(13000);
+				throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 
 			string checkCharK = ResourceStrings.GetString(-1988559624);
 			if (checkK != 0)
@@ -197,14 +197,14 @@ internal sealed class Code93Barcode : BarcodeBase
 			}
 
 			if (!found)
-				throw new BarcodeException(13000);
+				throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 
 			// Each key may be one or two characters long, so the result is two to four characters;
 			// the caller splits it by length.
 			return checkCharC + checkCharK;
 		}
 		else
-			throw new BarcodeException(13000);
+			throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 	}
 	#endregion
 

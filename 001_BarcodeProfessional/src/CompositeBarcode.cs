@@ -30,7 +30,7 @@ internal sealed class CompositeBarcode : QRCodeSymbol {
 			base.SetContent(this.data);
 			return;
 		}
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected override void DrawModules() {

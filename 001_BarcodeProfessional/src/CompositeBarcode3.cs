@@ -53,7 +53,7 @@ internal sealed class CompositeBarcode3 : BarcodeBase
     {
         if (GetContent() == null || GetContent().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         // Text before '|' is the linear data, and text after it is the supplementary data.
@@ -64,11 +64,11 @@ internal sealed class CompositeBarcode3 : BarcodeBase
 
         if (!IsMatchPattern(data, dataPattern))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         if (additionalData.Length > 0 && !IsMatchPattern(additionalData, additionalDataPattern))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetShapes();

@@ -39,7 +39,7 @@ internal sealed class CompositeTextBarcode : Code128Encoder
         }
         else
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
     }
 

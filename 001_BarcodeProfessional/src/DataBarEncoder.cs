@@ -51,7 +51,7 @@ internal sealed class DataBarEncoder : FourStateBarcodeBase
         // A half outside 0..2013570 has no group and is rejected with code 11000.
         if (leftGroup == -1 || rightGroup == -1)
         {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
         }
         // Within a group, the offset from its start is split into odd and even values; an offset
         // of 25 with divisor 10 gives odd 2 and even 5.

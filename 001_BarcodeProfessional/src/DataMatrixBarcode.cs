@@ -181,10 +181,10 @@ internal class DataMatrixBarcode : BarcodeBase
 
     internal override void ResetShapes() {
         if (( this.GetContent()==null ||  this.GetContent().Length==0) ) {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if ( !BarcodeBase.IsMatchPattern( this.GetContent(), DataMatrixBarcode.validPattern)) {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         base.ResetShapes();
         this.BuildElements();
@@ -284,7 +284,7 @@ internal class DataMatrixBarcode : BarcodeBase
 
     private void ParseInput(string text) {
         if ((text == null || text == "")) {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         System.Collections.Generic.List<int> values = new System.Collections.Generic.List<int>();
         for (int length = text.Length, i = 0; i < length; i++) {
@@ -427,7 +427,7 @@ internal class DataMatrixBarcode : BarcodeBase
         }
         this.ParseInput(this.GetContent());
         if (this.inputValues == null) {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         // A structured append header is 233, then one codeword whose high nibble is index-1 and low
         // nibble is 17-total, followed by the two file ID codewords. For example, index 2 of 3 gives
@@ -449,7 +449,7 @@ internal class DataMatrixBarcode : BarcodeBase
                 this.dataCodewords.Add(fileIdLow);
             }
             else {
-                throw new BarcodeException(20000);
+                throw new BarcodeException(BarcodeException.DATAMATRIX_INVALID_FILE_ID);
             }
 
         }
@@ -483,7 +483,7 @@ internal class DataMatrixBarcode : BarcodeBase
 
         this.EncodeData();
         if (this.dataCodewords.Count == 0) {
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
 
         // Auto sizes pick the smallest table row that fits; a fixed size that is too small becomes
@@ -499,7 +499,7 @@ internal class DataMatrixBarcode : BarcodeBase
         }
 
         if ((this.formatIndex == -1)) {
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
         this.GetProperties().Add("FORMAT", (DataMatrixFormat)(this.formatIndex + 2));
         // Column 7 of SymbolTable is the data capacity. The first pad codeword is a plain 129, and
@@ -1224,7 +1224,7 @@ internal class DataMatrixBarcode : BarcodeBase
                 // Above 1558 codewords no table size can fit the data, so encoding stops early
                 // with 15000.
                 if ((base256Flags.Count>1558)) {
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
 
             }
@@ -1318,7 +1318,7 @@ internal class DataMatrixBarcode : BarcodeBase
             }
 
             if ((symbolIndex == -1)) {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             capacity = DataMatrixBarcode.SymbolTable[symbolIndex, 7];

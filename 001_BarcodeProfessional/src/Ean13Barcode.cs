@@ -26,7 +26,7 @@ internal sealed class Ean13Barcode : EanBarcodeBase
     internal override void ResetShapes()
     {
         if (this.GetContent() == null || this.GetContent().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         // Only the first two '|'-separated parts are used; anything after a second '|' is dropped.
         string[] parts = this.GetContent().Split('|');
         this.SetContent(parts[0]);
@@ -36,7 +36,7 @@ internal sealed class Ean13Barcode : EanBarcodeBase
             // Twelve digits means the check digit is calculated later in DrawBars; thirteen digits
             // must already carry a correct check digit.
             if (this.GetContent().Length < 12 || this.GetContent().Length > 13)
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             if (this.GetContent().Length == 12)
             {
                 this.SetInverted(true);
@@ -44,11 +44,11 @@ internal sealed class Ean13Barcode : EanBarcodeBase
             else
             {
                 if (!this.IsCheckDigitValid(this.GetContent()))
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
         else
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         if (this.supplementData.Length > 0)
         {
             // In add-on-only mode the extra data must be a valid AI sequence; otherwise only its
@@ -56,7 +56,7 @@ internal sealed class Ean13Barcode : EanBarcodeBase
             if (this.GetIsAddOnOnly())
                 Gs1128Barcode2.ValidateAiSequence(this.supplementData);
             else if (!Gs1128Barcode2.IsValidCharset(this.supplementData))
-                throw new BarcodeException(11001);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
         }
         else
             this.SupplementMode = 0;
@@ -71,7 +71,7 @@ internal sealed class Ean13Barcode : EanBarcodeBase
     {
         if (value.Length == 13)
             return char.Parse(EanBarcodeBase.CalculateCheckDigit(value.Substring(0, 12)).ToString(CultureInfo.InvariantCulture)) == value[12];
-        throw new BarcodeException(11000);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected void DrawBars()

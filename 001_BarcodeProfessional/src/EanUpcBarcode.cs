@@ -170,7 +170,7 @@ internal sealed class Code128Barcode3 : Code128Encoder
 			base.SetContent(value);
 			return;
 		}
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected override void RenderBars()
@@ -352,11 +352,11 @@ internal sealed class Code39Barcode : Code39Barcode2
 	{
 		if (GetContent() == null || GetContent().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!BarcodeBase.IsMatchPattern(GetContent(), pattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		// The content is read after base.ResetShapes, so the check character is computed on
@@ -392,7 +392,7 @@ internal sealed class EanUpcBarcode : EanBarcodeBase
 	{
 		if (GetContent() == null || GetContent().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		// Content takes the form "main|addon", and any text after a second '|' is dropped.
 		string[] array = GetContent().Split(new char[1] { '|' });
@@ -406,7 +406,7 @@ internal sealed class EanUpcBarcode : EanBarcodeBase
 			{
 				if (GetContent().Length < 11 || GetContent().Length > 12)
 				{
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				}
 			}
 			// With 11 digits there is no check digit yet, so it is computed in DrawBars; with 12
@@ -417,12 +417,12 @@ internal sealed class EanUpcBarcode : EanBarcodeBase
 			}
 			else if (GetContent().Length != 6 && !IsValidCheckDigit(GetContent()))
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 		}
 		else
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		if (supplementData.Length > 0)
 		{
@@ -432,7 +432,7 @@ internal sealed class EanUpcBarcode : EanBarcodeBase
 			}
 			else if (!Gs1128Barcode2.IsValidCharset(supplementData))
 			{
-				throw new BarcodeException(11001);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 			}
 		}
 		else
@@ -451,7 +451,7 @@ internal sealed class EanUpcBarcode : EanBarcodeBase
 			// the character '7'.
 			return char.Parse(CalculateCheckDigit(value.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)) == value[11];
 		}
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected void DrawBars()

@@ -239,19 +239,19 @@ internal class FourStateBarcodeBase : BarcodeBase
 	internal override void ResetShapes()
 	{
 		if (this.GetContent() == null || this.GetContent().Length == 0)
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		string[] parts = this.GetContent().Split('|');
 		this.SetContent(parts[0]);
 		this.supplementData = parts.Length > 1 ? parts[1] : string.Empty;
 		long number;
 		if (this.GetContent().Length > 13 || !long.TryParse(this.GetContent(), System.Globalization.NumberStyles.None, null, out number))
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		if (this.supplementData.Length > 0)
 		{
 			if (this.linkageFlag)
 				Gs1128Barcode2.ValidateAiSequence(this.supplementData);
 			else if (!Gs1128Barcode2.IsValidCharset(this.supplementData))
-				throw new BarcodeException(11001);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 		}
 		else
 			this.encoderKind = 0;
@@ -420,7 +420,7 @@ internal class FourStateBarcodeBase : BarcodeBase
 		int group4 = this.FindGroupEven(rightInner);
 		if (group1 == -1 || group2 == -1 || group3 == -1 || group4 == -1)
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		int segment1Odd = (leftOuter - this.groupBaseValues[group1]) / this.groupCombinations[group1];
 		int segment1Even = (leftOuter - this.groupBaseValues[group1]) % this.groupCombinations[group1];

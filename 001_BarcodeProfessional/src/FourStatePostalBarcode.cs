@@ -132,24 +132,24 @@ internal sealed class FourStatePostalBarcode : BarcodeBase
 	{
 		if (this.GetContent() == null || this.GetContent().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		// The pattern is matched against the upper-cased content, so lower-case input is accepted
 		// here and in EncodeBars.
 		if (!BarcodeBase.IsMatchPattern(this.GetContent().ToUpper(), contentPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		if (this.GetLongFormat())
 		{
 			if (this.GetContent().Length != 26)
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 		}
 		else if (this.GetContent().Length != 22)
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		this.EncodeBars();

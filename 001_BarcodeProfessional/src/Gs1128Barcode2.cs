@@ -268,7 +268,7 @@ internal class Gs1128Barcode2 : BarcodeBase
 	{
 		// Empty or null content is rejected before the split.
 		if (GetContent() == null || GetContent().Length == 0)
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		// The text before the first '|' is the linear data and the text after it is the composite
 		// data. Any further '|' segments are ignored.
 		string[] arr = GetContent().Split('|');
@@ -276,7 +276,7 @@ internal class Gs1128Barcode2 : BarcodeBase
 		compositeData = arr.Length > 1 ? arr[1] : string.Empty;
 
 		if (!IsValidInput(GetContent()))
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		// EncodingMode drops to 0 (no composite) when there is no composite text or when that text
 		// fails validation. Otherwise the mode set by the caller is kept.
@@ -542,17 +542,17 @@ internal class Gs1128Barcode2 : BarcodeBase
 			{
 				int close = text.IndexOf(')', open);
 				if (close < 0)
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				// AI text shorter than 2 chars is rejected. This also rejects an empty "()".
 				string aiCode = text.Substring(open + 1, close - (open + 1));
 				if (aiCode.Length < 2)
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				int aiNumber = int.Parse(aiCode);
 				// An AI missing from the table gives null, which becomes 0 here and is rejected as
 				// unknown.
 				int fieldLength = aiLengths[aiNumber] != null ? (int)aiLengths[aiNumber] : 0;
 				if (fieldLength == 0)
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				// Parsing removes leading zeros, so "00" becomes 0. The one-digit result is padded
 				// back to two digits by the prefix below.
 				aiCode = aiNumber.ToString();
@@ -569,7 +569,7 @@ internal class Gs1128Barcode2 : BarcodeBase
 						sb.Append(Fnc1Input);
 				}
 				else if (end - close - 1 + aiCode.Length != fieldLength)
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 			expanded = sb.ToString();
 		}

@@ -30,7 +30,7 @@ internal sealed class ExtendedCodeBarcode : Code39Barcode2
         }
         else
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
     }
     protected override void BuildBars()
@@ -214,16 +214,16 @@ internal sealed class CombinatorialBarcode : BarcodeBase
     internal override void ResetShapes()
     {
         if (GetContent() == null || GetContent().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         if (!BarcodeBase.IsMatchPattern(GetContent(), allowedPattern))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         // The largest value any ElementCount accepts (the limit for 8) is checked here, before
         // parsing as long. This keeps int.Parse in range: seven digits never overflow an int.
         if (GetContent().Length > 7 || int.Parse(GetContent()) > 7742862)
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         base.ResetShapes();
         EncodeValue();
@@ -239,27 +239,27 @@ internal sealed class CombinatorialBarcode : BarcodeBase
         {
             case 3:
                 if (target > 26)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 break;
             case 4:
                 if (target > 292)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 break;
             case 5:
                 if (target > 3493)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 break;
             case 6:
                 if (target > 44072)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 break;
             case 7:
                 if (target > 576688)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 break;
             case 8:
                 if (target > 7742862)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 break;
         }
         int i;
@@ -389,7 +389,7 @@ internal sealed class PostalAddonBarcode : DataMatrixBarcode
         }
         else
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
     }
     protected override void BuildElements()
@@ -465,7 +465,7 @@ internal sealed class Gs1ApplicationBarcode : AztecCodeGenerator
             }
             else
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
         else
@@ -477,7 +477,7 @@ internal sealed class Gs1ApplicationBarcode : AztecCodeGenerator
             }
             else
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
     }
@@ -709,11 +709,11 @@ internal sealed class CheckSumBarcode : Code39Barcode2
         char newCd;
         if (GetContent() == null || GetContent().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if (!BarcodeBase.IsMatchPattern(GetContent(), allowedPattern))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         // The check character is computed from content after base.ResetShapes. The suffix is
         // appended afterwards, so it is not part of the checksum.

@@ -42,14 +42,14 @@ internal sealed class Gs1Barcode2 : DataMatrixBarcode {
     [System.Runtime.CompilerServices.SpecialName]
     public override void SetContent(string data) {
         // In composite mode the data is stored unchanged, so no check character is added; any
-        // pattern mismatch throws BarcodeException(11000) and leaves the previous content in
+        // pattern mismatch throws BarcodeException(BarcodeException.CODE_NOT_VALID) and leaves the previous content in
         // place.
         if (this.GetCompositeMode()) {
             if (BarcodeBase.IsMatchPattern(data, ResourceStrings.GetString(-1988569818))) {
                 this._content = data;
                 base.SetContent(data);
             } else {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         } else {
             // The check character is appended before matching, so the patterns below are tested
@@ -63,7 +63,7 @@ internal sealed class Gs1Barcode2 : DataMatrixBarcode {
                 base.SetContent(this._content);
             } else {
                 this._content = previous;
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
     }

@@ -30,7 +30,7 @@ internal sealed class Gs1Barcode3 : Code39Barcode2
 			return;
 		}
 
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected override void BuildBars()

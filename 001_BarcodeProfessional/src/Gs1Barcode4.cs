@@ -222,11 +222,11 @@ private void ValidateValue( string p )
 // CHECK CONSTRAINTS
 {
 if ( string.IsNullOrEmpty( p ) )
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 10000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY );
 
 int l = p.Length;
 // Only lengths 8 to 10 are accepted.
-if ( l > 10 || l < 8 ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( l > 10 || l < 8 ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 
 // IS NUMERIC?
 string ls;
@@ -244,7 +244,7 @@ int.Parse( ls );
 }
 catch
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 // ACCEPTED VALUE
@@ -278,7 +278,7 @@ return s % 10;
 }
 catch
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 13000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CHECKSUM_GEN_FAILED );
 }
 
 }
@@ -398,7 +398,7 @@ base.SetContent( ResourceStrings.GetString( -1988575834 ) + eo );
 }
 else
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 }
 
@@ -406,12 +406,12 @@ return; // Exit from method
 }
 else //not matched
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 }
 
 // Pairs must be complete, so an odd part count is rejected.
-if ( ss.Length % 2 != 0 ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( ss.Length % 2 != 0 ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 
 // I have to guarantee that there are no duplicate values
 bool
@@ -436,7 +436,7 @@ o = ss[ i + 1 ];
 if ( v == ResourceStrings.GetString( -1988575834 ) )
 //-------------
 {
-if ( mc ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( mc ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 
 // Regular expression for individual element
 if ( System.Text.RegularExpressions.Regex.IsMatch( o, ResourceStrings.GetString( -1988575760 ) ) )
@@ -459,7 +459,7 @@ checksum = BarcodeBase.CalculateMod97Checksum( o.Substring( 0, 10 ) );
 if ( checksum.ToString().PadLeft( 2, '0' ) == o.Substring( 10 ) )
 base.SetContent( this.GetContent() + v + o );
 else
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 // Add separator ( not for last element )
@@ -469,14 +469,14 @@ mc = true;
 }
 else //not matched
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 }
 else if ( v == ResourceStrings.GetString( -1988575825 ) )
 //-------------
 {
-if ( bb ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( bb ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 if ( System.Text.RegularExpressions.Regex.IsMatch( o, ResourceStrings.GetString( -1988575820 ) ) )
 {
 base.SetContent( this.GetContent() + v + o.ToUpper() );
@@ -488,14 +488,14 @@ bb = true;
 }
 else //not matched
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 }
 else if ( v == ResourceStrings.GetString( -1988559861 ) )
 //-------------
 {
-if ( sc ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( sc ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 if ( System.Text.RegularExpressions.Regex.IsMatch( o, ResourceStrings.GetString( -1988575914 ) ) )
 {
 base.SetContent( this.GetContent() + v + o );
@@ -507,14 +507,14 @@ sc = true;
 }
 else //not matched
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 }
 else if ( v == ResourceStrings.GetString( -1988559997 ) )
 //-------------
 {
-if ( tc ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( tc ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 if ( System.Text.RegularExpressions.Regex.IsMatch( o, ResourceStrings.GetString( -1988575988 ) ) )
 {
 base.SetContent( this.GetContent() + v + o.ToUpper() );
@@ -526,14 +526,14 @@ tc = true;
 }
 else //not matched
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 }
 else if ( v == ResourceStrings.GetString( -1988575957 ) )
 //-------------
 {
-if ( sg ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( sg ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 if ( System.Text.RegularExpressions.Regex.IsMatch( o, ResourceStrings.GetString( -1988575951 ) ) )
 {
 base.SetContent( this.GetContent() + v + o );
@@ -545,14 +545,14 @@ sg = true;
 }
 else //not matched
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 }
 else if ( v == ResourceStrings.GetString( -1988576017 ) )
 //-------------
 {
-if ( ec ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( ec ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 if ( System.Text.RegularExpressions.Regex.IsMatch( o, ResourceStrings.GetString( -1988576012 ) ) )
 {
 base.SetContent( this.GetContent() + v + o.ToUpper() );
@@ -564,15 +564,15 @@ ec = true;
 }
 else //not matched
 {
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 }
-else throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+else throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 // At least one of the first or last key kinds must be present.
-if ( !mc && !ec ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( !mc && !ec ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 
@@ -599,7 +599,7 @@ int formatIndex = ( int )format;
 // Formats with indices 18 to 31 are rejected. This check runs only after the symbol has been
 // built.
 if ( formatIndex >= 18 && formatIndex <= 31 )
-throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 15000 );
+throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW );
 
 }
 }
@@ -634,7 +634,7 @@ public override void SetContent( string p )
 {
 // TRY TO PARSE THE VALUE
 selectedValue = p;
-if ( !BarcodeBase.IsMatchPattern( selectedValue, ValidationPattern ) ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( 11000 );
+if ( !BarcodeBase.IsMatchPattern( selectedValue, ValidationPattern ) ) throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException( Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID );
 }
 
 

@@ -8,10 +8,10 @@ internal sealed class Gs1Barcode5: BarcodeBase {
     public Gs1Barcode5() {}
     internal override void ResetShapes() {
         if (this.GetContent() == null || this.GetContent().Length == 0) {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if (!IsMatchPattern(this.GetContent(), validPattern)) {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         base.ResetShapes();
         BuildLayout();

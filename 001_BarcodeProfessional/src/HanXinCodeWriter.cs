@@ -453,7 +453,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
         // rebuilding any shapes.
         if (GetContent() == null || GetContent().Length == 0)
         {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
         }
         base.ResetShapes();
         DrawModules();
@@ -636,7 +636,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                 }
                 else
                 {
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
                 }
             }
             else if (dataEncoding == Neodynamic.WinControls.BarcodeProfessional.HanXinCodeEncoding.Text)
@@ -651,7 +651,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                 }
                 else
                 {
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
                 }
             }
             else if (dataEncoding == Neodynamic.WinControls.BarcodeProfessional.HanXinCodeEncoding.ChineseReg1)
@@ -664,7 +664,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                 }
                 else
                 {
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
                 }
             }
             else if (dataEncoding == Neodynamic.WinControls.BarcodeProfessional.HanXinCodeEncoding.ChineseReg2)
@@ -677,7 +677,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                 }
                 else
                 {
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
                 }
             }
             else if (dataEncoding == Neodynamic.WinControls.BarcodeProfessional.HanXinCodeEncoding.GB18030Bytes2)
@@ -690,7 +690,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                 }
                 else
                 {
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
                 }
             }
             else if (dataEncoding == Neodynamic.WinControls.BarcodeProfessional.HanXinCodeEncoding.GB18030Bytes4)
@@ -705,7 +705,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                 }
                 else
                 {
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
                 }
             }
             else if (dataEncoding == Neodynamic.WinControls.BarcodeProfessional.HanXinCodeEncoding.BinaryByte)
@@ -845,7 +845,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
                     }
                     else
                     {
-                        throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(14001);
+                        throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.PROCESS_TILDE_FAILED_INVALID_ECI);
                     }
                     i++;
                     continue;
@@ -1216,7 +1216,7 @@ internal sealed class HanXinCodeWriter : BarcodeBase
         EncodeInput(GetContent());
         if (TextCodes == null)
         {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
         }
         int size, spacing, position, start, i, rowPos, line, mirror, dataCount, group;
         ReedSolomonEncoder encoder;
@@ -1255,11 +1255,11 @@ internal sealed class HanXinCodeWriter : BarcodeBase
         }
         else if (RequestedVersion < minimalVersion)
         {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
         }
         if (CodewordCapacities[RequestedVersion] < dataCodewordCount)
         {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
         }
         GetProperties().Add(ResourceStrings.GetString(-1988569380), (Neodynamic.WinControls.BarcodeProfessional.HanXinCodeVersion)RequestedVersion);
         int eccLevel, blockCount;

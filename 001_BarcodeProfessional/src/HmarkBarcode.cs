@@ -16,7 +16,7 @@ internal sealed class HmarkBarcode : BarcodeRenderer {
 			base.SetContent(value);
 			return;
 		}
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	public ItfHmark GetStartHmark() {

@@ -38,7 +38,7 @@ internal sealed class Interleaved2Of5Encoder : BarcodeRenderer {
 
         } else {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
         }
 

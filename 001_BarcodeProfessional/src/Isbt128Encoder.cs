@@ -160,7 +160,7 @@ internal sealed class Isbt128Encoder : Code128Encoder {
             // counts.
             if ((expectedCount <= 0)) {
 
-                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
             }
 
@@ -171,7 +171,7 @@ internal sealed class Isbt128Encoder : Code128Encoder {
             if (((((body[0] != '=') 
                         && (body[0] != '&'))))) {
 
-                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
             }
 
@@ -186,7 +186,7 @@ internal sealed class Isbt128Encoder : Code128Encoder {
             if ((parts.Count 
                         != expectedCount)) {
 
-                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
             }
 
@@ -202,7 +202,7 @@ internal sealed class Isbt128Encoder : Code128Encoder {
 
                 if ((position < 1)) {
 
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
                 }
 
@@ -222,7 +222,7 @@ internal sealed class Isbt128Encoder : Code128Encoder {
 
                     if ((position < 1)) {
 
-                        throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                        throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
                     }
 
@@ -232,7 +232,7 @@ internal sealed class Isbt128Encoder : Code128Encoder {
 
                 if (!BarcodeBase.IsMatchPattern(partData, Isbt128Encoder.validationPatterns[position])) {
 
-                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+                    throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
                 }
 
@@ -258,7 +258,7 @@ internal sealed class Isbt128Encoder : Code128Encoder {
 
         } else {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
         }
 

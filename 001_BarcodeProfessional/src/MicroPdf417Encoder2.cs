@@ -24,18 +24,18 @@ internal sealed class MicroPdf417Encoder2 : MicroPdf417Symbol
             // More than 126 codewords before padding cannot fit any version, so it fails before
             // version selection.
             if (this.Codewords.Count > 126)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             int dataCount = this.Codewords.Count;
             MicroPdf417Version requiredVersion = this.SelectVersion(dataCount);
             // Auto coming back from SelectVersion means no version holds dataCount codewords.
             if (requiredVersion == MicroPdf417Version.Auto)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             // An explicit version smaller than the required one is rejected rather than silently
             // enlarged.
             if (this.SelectedVersion == MicroPdf417Version.Auto)
                 this.SelectedVersion = requiredVersion;
             else if (this.SelectedVersion < requiredVersion)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             this.GetProperties().Add(ResourceStrings.GetString(-1988583322), this.SelectedVersion);
             int versionIndex = (int) this.SelectedVersion - 1;
             this.Columns = MicroPdf417Symbol.VersionCapacities[versionIndex][0];

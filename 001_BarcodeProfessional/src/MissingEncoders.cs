@@ -34,9 +34,9 @@ internal class LuhnChecksumEncoder : BarcodeBase
     internal override void ResetShapes()
     {
         if (GetContent() == null || GetContent().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         if (!IsMatchPattern(GetContent(), "^\\d{1,}$"))
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         base.ResetShapes();
         DrawBars();
     }
@@ -48,7 +48,7 @@ internal class LuhnChecksumEncoder : BarcodeBase
     public int ComputeCheckDigit()
     {
         if (GetContent() == null || GetContent().Length == 0)
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
         int odd = 0, even = 0;
         bool weighted = true;
         for (int m = GetContent().Length - 1; m >= 0; m--)

@@ -33,14 +33,14 @@ internal sealed class MsiChecksumBarcode : BarcodeBase
         if (GetContent() == null || GetContent().Length == 0)
         {
             //Exception message: 'Data To Encode' can not be empty
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         // Content is validated before base.ResetShapes, so invalid text throws before any shapes
         // are cleared.
         if (!IsMatchPattern(GetContent(), _charset))
         {
             //Exception message: Invalid data to encode for the selected encoding mode.
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.ResetShapes(); //Check for data encoded
@@ -95,7 +95,7 @@ internal sealed class MsiChecksumBarcode : BarcodeBase
         }
         else
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
     }
 
@@ -126,7 +126,7 @@ internal sealed class MsiChecksumBarcode : BarcodeBase
         }
         else
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
     }
 
@@ -181,7 +181,7 @@ internal sealed class MsiChecksumBarcode : BarcodeBase
             catch(System.Exception)
             {
                 //Failed while trying to compute the Checksum(s)
-                throw new BarcodeException(13000);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
             }
         }
 

@@ -160,11 +160,11 @@ internal class Pdf417Encoder2:BarcodeBase
 	{
 		if(GetContent()==null||GetContent().Length==0)
 		{
-			throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+			throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if(!IsCompactionValid(GetContent()))
 		{
-			throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+			throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		LayoutRows();
@@ -195,7 +195,7 @@ internal class Pdf417Encoder2:BarcodeBase
 		SetBarHeight(GetModuleWidth()*GetWideRatio());
 		if(!BuildCodewords())
 		{
-			throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(16000);
+			throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_GEN_FAILED);
 		}
 		var index=0;
 		// Codewords are laid out row by row, left to right. This requires Codewords.Count to equal
@@ -284,7 +284,7 @@ internal class Pdf417Encoder2:BarcodeBase
 			// error correction are counted.
 			if(Codewords.Count>925)
 			{
-				throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000);
+				throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
 			}
 			var dataCount=Codewords.Count;
 			var eccCount=GetErrorCorrectionCodewordCount(errorCorrection);
@@ -343,7 +343,7 @@ internal class Pdf417Encoder2:BarcodeBase
 							}
 							if(columnCount==30)
 							{
-								throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000);
+								throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
 							}
 						}
 					}
@@ -362,7 +362,7 @@ internal class Pdf417Encoder2:BarcodeBase
 				SetRows(System.Math.Max(3,(int)System.Math.Ceiling((dataCount + eccCount + 1) / (double)Columns)));
 				if(Rows>90)
 				{
-					throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000);
+					throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
 				}
 			}
 			else if(GetColumns()==0&&GetRowCount()!=0)
@@ -370,7 +370,7 @@ internal class Pdf417Encoder2:BarcodeBase
 				SetColumns((int)System.Math.Ceiling((dataCount + eccCount + 1) / (double)Rows));
 				if(Columns>30)
 				{
-					throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000);
+					throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
 				}
 			}
 			else if((int)System.Math.Ceiling((dataCount + eccCount + 1) / (double)Columns)>Rows)
@@ -381,7 +381,7 @@ internal class Pdf417Encoder2:BarcodeBase
 			// column split.
 			if(Rows*Columns>928)
 			{
-				throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000);
+				throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
 			}
 			GetProperties().Add(ResourceStrings.GetString(-1988564061),Columns);
 			GetProperties().Add(ResourceStrings.GetString(-1988564041),Rows);

@@ -38,10 +38,10 @@ internal sealed class PharmacodeBarcode : BarcodeBase {
     /// </summary>
     internal override void ResetShapes() {
         if (GetContent() == null || GetContent().Length == 0) {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
         }
         if (!IsValidNumber(GetContent())) {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
         }
         base.ResetShapes();
         RenderBars();
@@ -99,7 +99,7 @@ internal sealed class PharmacodeBarcode : BarcodeBase {
     private void Encode(string value) {
         int number = int.Parse(value);
         if (number < 3 || number > 131070) {
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
         }
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
         int step = 0;

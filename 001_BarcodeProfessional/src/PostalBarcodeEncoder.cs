@@ -20,11 +20,11 @@ internal sealed class PostalBarcodeEncoder : BarcodeBase
 	{
 		if (GetContent() == null || GetContent().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!BarcodeBase.IsMatchPattern(GetContent(), validPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.ResetShapes();
 		FormatGroupedDigits();

@@ -60,7 +60,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 		// A null or empty content string is rejected before any encoding work starts.
 		if (GetContent() == null || GetContent().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 
 		base.ResetShapes();
@@ -700,14 +700,14 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 
 		if (result == QRCodeVersion.Auto)
 		{
-			throw new BarcodeException(15000);
+			throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 		}
 
 		// A fixed version smaller than the one needed is an error. A larger fixed version is kept,
 		// and capacity is read again for it.
 		if (m_Version != QRCodeVersion.Auto && m_Version < result)
 		{
-			throw new BarcodeException(15000);
+			throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 		}
 
 		if (result <= m_Version)
@@ -912,7 +912,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 		ParseEscapedText(GetContent());
 		if (ParsedValues == null)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 
 		List<int> sequenceStream = new List<int>();
@@ -928,12 +928,12 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 			}
 			catch (Exception)
 			{
-				throw new BarcodeException(15000);
+				throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 			}
 
 			if (qRCodeVersion == QRCodeVersion.Auto)
 			{
-				throw new BarcodeException(15000);
+				throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 			}
 
 			if (m_Version == QRCodeVersion.Auto)
@@ -944,7 +944,7 @@ internal partial class QRCodeSymbol : QrCodeEncoderBase
 			{
 				if (qRCodeVersion > m_Version)
 				{
-					throw new BarcodeException(15000);
+					throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 				}
 
 				// A fixed version larger than needed is kept, and its capacity replaces the one

@@ -45,7 +45,7 @@ internal sealed class SupplementEncoder : EanBarcodeBase {
         if ((((this.GetContent() == null) || 
                     (this.GetContent().Length == 0)))) {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
 
         }
 
@@ -89,7 +89,7 @@ internal sealed class SupplementEncoder : EanBarcodeBase {
 
             } catch {
 
-                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11002);
+                throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID_IN_EAN_UPC_SUPPLEMENT);
 
             }
 

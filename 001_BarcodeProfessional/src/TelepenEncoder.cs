@@ -86,13 +86,13 @@ internal sealed class TelepenEncoder : BarcodeBase {
         if ((((this.GetContent() == null) || 
                     (this.GetContent().Length == 0)))) {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(10000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NULL_OR_EMPTY);
 
         }
 
         if (!this.IsValidData(this.GetContent())) {
 
-            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(11000);
+            throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.CODE_NOT_VALID);
 
         }
 

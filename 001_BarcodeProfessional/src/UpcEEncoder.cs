@@ -25,7 +25,7 @@ internal sealed class UpcEEncoder : EanBarcodeBase
     internal override void ResetShapes()
     {
         if (this.GetContent() == null || this.GetContent().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         // Only the first two '|'-separated parts are used; anything after a second '|' is dropped.
         string[] parts = this.GetContent().Split('|');
         this.SetContent(parts[0]);
@@ -35,7 +35,7 @@ internal sealed class UpcEEncoder : EanBarcodeBase
             // Seven digits means the check digit is calculated later in DrawBars; eight digits
             // must already carry a correct check digit.
             if (this.GetContent().Length < 7 || this.GetContent().Length > 8)
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             if (this.GetContent().Length == 7)
             {
                 this.SetInverted(true);
@@ -43,11 +43,11 @@ internal sealed class UpcEEncoder : EanBarcodeBase
             else
             {
                 if (!this.IsCheckDigitValid(this.GetContent()))
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
         else
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         if (this.supplementData.Length > 0)
         {
             // In add-on-only mode the extra data must be a valid AI sequence; otherwise only its
@@ -55,7 +55,7 @@ internal sealed class UpcEEncoder : EanBarcodeBase
             if (this.GetIsAddOnOnly())
                 Gs1128Barcode2.ValidateAiSequence(this.supplementData);
             else if (!Gs1128Barcode2.IsValidCharset(this.supplementData))
-                throw new BarcodeException(11001);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
         }
         else
             this.CompositeMode = 0;
@@ -70,7 +70,7 @@ internal sealed class UpcEEncoder : EanBarcodeBase
     {
         if (value.Length == 8)
             return char.Parse(EanBarcodeBase.CalculateCheckDigit(value.Substring(0, 7)).ToString(CultureInfo.InvariantCulture)) == value[7];
-        throw new BarcodeException(11000);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected void DrawBars()

@@ -78,7 +78,7 @@ internal sealed class ValidatedCode128Encoder : Code128Encoder
         }
         else
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
     }
 

@@ -147,7 +147,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			int[] weights = { 8, 7, 6, 5, 4, 3, 2, 10, 0, 9, 8, 7, 6, 5, 4, 3, 2 };
 			if (vin == null || vin.Length != 17)
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 			int sum = 0;
 			for (int i = 0; i < 17; i++)
@@ -155,7 +155,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				int index = values.IndexOf(char.ToUpperInvariant(vin[i]));
 				if (index < 0 || values[index] == '.')
 				{
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				}
 				// Digits count as themselves; A-H, J-R and S-Z run from 1 to 9 each.
 				int value = index < 10 ? index : (index - 11) % 9 + 1;
@@ -164,7 +164,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			int check = sum % 11;
 			if (char.ToUpperInvariant(vin[8]) != (check == 10 ? 'X' : (char)('0' + check)))
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 		}
 

@@ -59,7 +59,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             else
             {
                 content = previous;
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
 

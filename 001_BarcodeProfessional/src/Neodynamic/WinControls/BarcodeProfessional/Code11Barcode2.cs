@@ -18,14 +18,14 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         {
             if (GetContent() == null || GetContent().Length == 0)
             {
-                throw new BarcodeException(10000);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
             }
 
             // The whole content must match the valid pattern before any bars are added; an empty
             // or null value throws 10000 first.
             if (!BarcodeBase.IsMatchPattern(GetContent(), validPattern))
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
 
             base.ResetShapes();
@@ -60,7 +60,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             }
             else
             {
-                throw new BarcodeException(10000);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
             }
         }
 
@@ -83,7 +83,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             }
             catch
             {
-                throw new BarcodeException(13000);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
             }
 
             // The closing '*' is added with no gap after it.

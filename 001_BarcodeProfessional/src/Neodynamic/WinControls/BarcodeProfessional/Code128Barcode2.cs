@@ -37,7 +37,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				}
 				base.SetContent(fullContent);
 			} else {
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 		}
 

@@ -54,7 +54,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 }
                 else
                 {
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
             }
 
@@ -66,7 +66,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             }
             else
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
 

@@ -21,7 +21,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional {
 			if (Regex.IsMatch(value, ResourceStrings.GetString(-1988569229))) {
 				base.SetContent(value);
 			} else {
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 		}
 

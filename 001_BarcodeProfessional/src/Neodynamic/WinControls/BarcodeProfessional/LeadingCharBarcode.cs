@@ -20,7 +20,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 		{
 			rawContent = value;
 			if (!BarcodeBase.IsMatchPattern(rawContent, LeadingCharBarcode.ContentPattern))
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			base.SetContent(value);
 		}
 

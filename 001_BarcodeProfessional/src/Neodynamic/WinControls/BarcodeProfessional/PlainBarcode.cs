@@ -41,7 +41,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             }
             else
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
 

@@ -13,7 +13,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         {
             if (GetContent() == null || GetContent().Length == 0)
             {
-                throw new BarcodeException(10000);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
             }
 
             char separator = '\n';
@@ -23,7 +23,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             // At least one '|' is required; input without one throws BarcodeException 11000.
             if (fields.Length < 2)
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
 
             System.Text.StringBuilder builder = new

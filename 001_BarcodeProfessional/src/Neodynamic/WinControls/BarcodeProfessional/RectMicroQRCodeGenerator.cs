@@ -53,7 +53,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         internal override void ResetShapes()
         {
             if (GetContent() == null || GetContent().Length == 0)
-                throw new BarcodeException(10000);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
             // The base reset runs first, so the shapes added by DrawModules are the only ones left
             // after a redraw.
@@ -987,7 +987,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             this.ParseEscapedText(GetContent());
 
             if (this.ParsedValues == null)
-                throw new BarcodeException(10000);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
             List<int> bitLengths = new List<int>();
             List<int> values = new List<int>();
@@ -1003,11 +1003,11 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 }
                 catch (Exception)
                 {
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
 
                 if (optimalVersion == RectMicroQRCodeVersion.Auto)
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
                 // A requested version is kept only if its capacity is at least that of the optimal
                 // version. Otherwise the data does not fit and error 15000 is raised.
@@ -1018,7 +1018,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 else
                 {
                     if (DataCapacityBits[ecIndex, (int)optimalVersion] > DataCapacityBits[ecIndex, this.LastEciIndex])
-                        throw new BarcodeException(15000);
+                        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
                     m_version = (RectMicroQRCodeVersion)this.LastEciIndex;
                 }
@@ -1027,13 +1027,13 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             {
                 m_version = FindBestRMQRVersion(out bitLengths, out values, out capacityBits);
                 if (m_version == RectMicroQRCodeVersion.Auto)
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 if (this.LastEciIndex > 0)
                 {
                     if (DataCapacityBits[ecIndex, this.LastEciIndex] >= DataCapacityBits[ecIndex, (int)m_version])
                         m_version = (RectMicroQRCodeVersion)this.LastEciIndex;
                     else
-                        throw new BarcodeException(15000);
+                        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
 

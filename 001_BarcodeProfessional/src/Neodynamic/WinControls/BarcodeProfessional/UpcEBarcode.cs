@@ -45,29 +45,29 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 		internal override void ResetShapes()
 		{
 			if (GetContent() == null || GetContent().Length == 0)
-				throw new BarcodeException(10000);
+				throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 			// Only the text before the first '|' is the main content; the text after it becomes
 			// supplementData for the stacked add-on.
 			string[] strArray = GetContent().Split('|');
 			base.SetContent(strArray[0]);
 			supplementData = strArray.Length > 1 ? strArray[1] : string.Empty;
 			if (!BarcodeBase.IsMatchPattern(GetContent(), UpcEBarcode.digitsPattern))
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			// Allowed lengths are 6, 7, 8, 11 and 12. ExpandToTwelve takes the 7 and 8 digit forms.
 			if (GetContent().Length < 6 || (GetContent().Length > 8 && GetContent().Length < 11) || GetContent().Length > 12)
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			// 11 digits get a computed check digit at encode time, and 12 digits must carry a
 			// correct one. Six to eight digits are not checked here.
 			if (GetContent().Length == 11)
 				SetInverted(true);
 			else if (GetContent().Length == 12 && !HasValidCheckDigit(GetContent()))
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			if (supplementData.Length > 0)
 			{
 				if (GetIsAddOnOnly())
 					Gs1128Barcode2.ValidateAiSequence(supplementData);
 				else if (!Gs1128Barcode2.IsValidCharset(supplementData))
-					throw new BarcodeException(11001);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 			}
 			else
 				supplementMode = 0;
@@ -82,7 +82,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			// Compares the digit computed from the first 11 characters with the twelfth character.
 			if (value.Length == 12)
 				return char.Parse(EanBarcodeBase.CalculateCheckDigit(value.Substring(0, 11)).ToString(CultureInfo.InvariantCulture)) == value[11];
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 
 		protected void EncodeBars()
@@ -342,18 +342,18 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				else if (value.Length == 7)
 				{
 					if (value[0] != '0')
-						throw new BarcodeException(11000);
+						throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 					str1 = value.Substring(1, 6);
 				}
 				else if (value.Length == 8)
 				{
 					if (value[0] != '0')
-						throw new BarcodeException(11000);
+						throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 					str1 = value.Substring(1, 6);
 				}
 			}
 			if (str1 == null)
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			char ch1 = str1[0];
 			char ch2 = str1[1];
 			char ch3 = str1[2];
@@ -426,7 +426,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 				throw new BarcodeException(11000, ResourceStrings.GetString(-1988605813));
 			}
 			else
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 
 		/// <summary>
