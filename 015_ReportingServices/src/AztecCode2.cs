@@ -148,7 +148,7 @@ internal class AztecCode2 : BarcodeEncoder
             // A null message skips this check and fails at message.Length. Empty text passes only
             // when a rune value is set.
             if (_aztecRune <= -1 || _aztecRune >= 256)
-                throw new BarcodeException(10000);
+                throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         
         //set _messageData
@@ -336,7 +336,7 @@ internal class AztecCode2 : BarcodeEncoder
                     _aztecCodeFormat = -1;
             }
             if (_aztecCodeFormat == -1)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
             int wordSize = MaxCapacity[_aztecCodeFormat, 3];
             int[] messageWords = GetMessageWords(wordSize, bitstring);
@@ -681,7 +681,7 @@ internal class AztecCode2 : BarcodeEncoder
             if (MaxCapacity[i, 4] >= ecWords + ecWordsBits * MaxCapacity[i, 3])
                 return i;
         }
-        throw new BarcodeException(15000);
+        throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
     }
     
     /// <summary>
@@ -1237,7 +1237,7 @@ internal class AztecCode2 : BarcodeEncoder
         // rejected.
         if (GetText() == null || (GetText().Length == 0 && 
             (_aztecRune <= -1 || _aztecRune >= 256)))
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         base.Initialize();
         DrawModules();

@@ -139,7 +139,7 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
 
         internal override void Initialize() {
             if (base.GetText() == null || base.GetText().Length == 0)
-              throw new BarcodeException(10000);
+              throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
             // Input is "linear|composite". Anything after the first '|' becomes the composite
             // message, and any later '|' parts are dropped.
@@ -149,7 +149,7 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
             this.compositeData = ((s.Length > 1) ? s[1] : "");
             if (BarcodeEncoder.IsMatchPattern(base.GetText(), digitsPattern)) {
                 if (base.GetText().Length < 7 || base.GetText().Length > 8) {
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 else {
                     // Seven digits are accepted without a check digit, which DrawBars appends;
@@ -157,11 +157,11 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
                     if (base.GetText().Length == 7)
                         base.SetIsReversed(true);
                     else if (this.IsCheckDigitValid(base.GetText()) == false)
-                        throw new BarcodeException(11000);
+                        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
             }
             else
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
             if (this.compositeData.Length > 0) {
                 // With ShowCheck on, the composite is parsed as AI data; otherwise it only has to
@@ -169,7 +169,7 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
                 if (this.get_ShowCheck())
                     Gs1BarcodeEncoder.ParseAiData(this.compositeData);
                 else if (Gs1BarcodeEncoder.IsValidGs1Data(this.compositeData) == false)
-                    throw new BarcodeException(11001);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
             }
             else
                 this.RenderMode = 0;
@@ -187,7 +187,7 @@ internal sealed class BarPatternBarcode : UpcEanBarcode {
                 return (ck == s[7]);
             }
             else
-              throw new BarcodeException(11000);
+              throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         protected void DrawBars() {
@@ -459,7 +459,7 @@ internal sealed class RoutedBarcode : CodablockFEncoder {
                 base.SetText(this.rawText);
             }
             else
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         protected override void BuildRows() {

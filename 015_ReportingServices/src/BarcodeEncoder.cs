@@ -547,7 +547,7 @@ internal abstract class BarcodeEncoder
         else
         {
             // A null or empty input throws here; it does not return 0.
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
     }
 
@@ -584,7 +584,7 @@ internal abstract class BarcodeEncoder
         }
         else
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
     }
 
@@ -630,7 +630,7 @@ internal abstract class BarcodeEncoder
         }
         else
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
     }
 
@@ -668,7 +668,7 @@ internal abstract class BarcodeEncoder
         }
         else
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
 
     }
@@ -712,7 +712,7 @@ internal abstract class BarcodeEncoder
         }
         else
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
     }
 
@@ -739,14 +739,14 @@ internal abstract class BarcodeEncoder
         }
         else
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
     }
 
     public static int CalcMod7Checksum(string str)
     {
         if ((str == null) || (str.Length == 0))
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
 
         // The whole string is parsed as an int, so a value outside the int range throws
         // OverflowException and a non-digit throws FormatException. For "100": 100 % 7 = 2.
@@ -776,7 +776,7 @@ internal abstract class BarcodeEncoder
             // remainder of 0 stays 0, and anything else becomes 11 - r. For "00000001": 1*7 = 7,
             // check = 4.
             if (restol == 1)
-                throw new Neodynamic.ReportingServices.BarcodeException(13000);
+                throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
             else if (restol == 0)
                 restol = 0;
             else
@@ -786,7 +786,7 @@ internal abstract class BarcodeEncoder
 
         }
         else
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
 
     }
     #endregion Checksums

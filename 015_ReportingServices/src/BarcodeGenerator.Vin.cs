@@ -15,17 +15,17 @@ internal sealed partial class BarcodeGenerator
 	private void ValidateVin(string vin)
 	{
 		if (vin == null || vin.Length != 17)
-			throw new Neodynamic.ReportingServices.BarcodeException(11000);
+			throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 		int sum = 0;
 		for (int i = 0; i < 17; i++)
 		{
 			int index = VinTransliteration.IndexOf(vin[i]);
 			if (index < 0 || vin[i] == '.')
-				throw new Neodynamic.ReportingServices.BarcodeException(11000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 			sum += index % 10 * VinWeights[i];
 		}
 		int check = sum % 11;
 		if (vin[8] != (check == 10 ? 'X' : (char)('0' + check)))
-			throw new Neodynamic.ReportingServices.BarcodeException(11000);
+			throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 	}
 }

@@ -3595,11 +3595,11 @@ internal sealed partial class BarcodeGenerator
 				// 11000 before SetText is called.
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Jan13 && !IsJan13Prefix(GetValue()))
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(11000);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 				}
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Ean99 && !IsEan99Prefix(GetValue()))
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(11000);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 				}
 				// ISBN, ISSN and ISMN values are converted to the 13-digit body before encoding.
 				// Other values are passed through unchanged.
@@ -3650,7 +3650,7 @@ internal sealed partial class BarcodeGenerator
 				// JAN-8 uses the same 45/49 prefix check as JAN-13.
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Jan8 && !IsJan13Prefix(GetValue()))
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(11000);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 				}
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.EanVelocity)
 				{
@@ -3778,11 +3778,11 @@ internal sealed partial class BarcodeGenerator
 				// lengths throw 11000.
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.UspsSackLabel && !MatchesPattern(GetValue(), "^\\d{8}$"))
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(11000);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 				}
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.UspsTrayLabel && !MatchesPattern(GetValue(), "^\\d{10}$"))
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(11000);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 				}
 				encoder.SetText(GetValue());
 				break;
@@ -3973,7 +3973,7 @@ internal sealed partial class BarcodeGenerator
 				{
 					if (!MatchesPattern(GetValue(), "^00\\d{17}$"))
 					{
-						throw new Neodynamic.ReportingServices.BarcodeException(11000);
+						throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 					}
 					encoder.SetText(GetValue() + ComputeGtinCheckDigit(GetValue()));
 				}
@@ -3983,7 +3983,7 @@ internal sealed partial class BarcodeGenerator
 					// is computed on the 13 digits only, after the "01" is dropped.
 					if (!MatchesPattern(GetValue(), "^01\\d{13}$"))
 					{
-						throw new Neodynamic.ReportingServices.BarcodeException(11000);
+						throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 					}
 					encoder.SetText(GetValue() + ComputeGtinCheckDigit(GetValue().Substring(2)));
 				}

@@ -55,7 +55,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
     {
         // Null or empty data throws 10000 before any layout is done.
         if (GetText() == null || GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         base.Initialize();
 
@@ -704,12 +704,12 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         }
 
         if (foundVersion == QRCodeVersion.Auto)
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
         // A requested version is kept only when it is at least as large as the smallest that fits;
         // a smaller one throws 15000.
         if (_CodeVersion != QRCodeVersion.Auto && _CodeVersion < foundVersion)
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
         if (foundVersion <= _CodeVersion)
         {
@@ -947,7 +947,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
         ParseEscapes(GetText());
 
         if (EncodedSegments == null)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         string str;
 
@@ -977,11 +977,11 @@ internal partial class BarcodeLayoutBase : QrCodeBase
             }
             catch (Exception)
             {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             if (expectedVersion == QRCodeVersion.Auto)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
             if (_CodeVersion == QRCodeVersion.Auto)
             {
@@ -992,7 +992,7 @@ internal partial class BarcodeLayoutBase : QrCodeBase
                 // A requested version smaller than the one found is rejected; a larger one is
                 // kept, and its capacity is used for padding.
                 if (expectedVersion > _CodeVersion)
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
                 tw_cw = _DataCapacityTable[ecLevel, (int)_CodeVersion];
             }

@@ -29,11 +29,11 @@ internal sealed class CheckedDigitBarcode:BarcodeEncoder
 	{
 		if (GetText() == null || GetText().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!BarcodeEncoder.IsMatchPattern(GetText(), validPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.Initialize();
 		OnEncode();
@@ -64,7 +64,7 @@ internal sealed class CheckedDigitBarcode:BarcodeEncoder
 	{
 		if (GetText() == null || GetText().Length <= 0)
 		{
-			throw new BarcodeException(13000);
+			throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 		}
 		int sum = 0;
 		int weight = 1;

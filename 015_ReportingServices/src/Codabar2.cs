@@ -61,14 +61,14 @@ internal sealed class Codabar2 : BarcodeEncoder
     internal override void Initialize()
     {
         if (GetText() == null || GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         // The start and stop enums are formatted here by name, so this only matches the pattern
         // when the enum members are named A to D.
         string aux = m_startChar.ToString(CultureInfo.InvariantCulture) + GetText() + m_stopChar.ToString(CultureInfo.InvariantCulture);
 
         if (BarcodeEncoder.IsMatchPattern(aux, m_validPattern) == false)
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.Initialize();
         
@@ -237,7 +237,7 @@ internal sealed class Codabar2 : BarcodeEncoder
                 }
                 catch
                 {
-                    throw new BarcodeException(13000);
+                    throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
                 }
 
                 return checkDigitValue;
@@ -248,7 +248,7 @@ internal sealed class Codabar2 : BarcodeEncoder
             }
         }
         else
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 
     }
 

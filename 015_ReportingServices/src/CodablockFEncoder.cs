@@ -44,11 +44,11 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 
 	internal override void Initialize()
 	{
-		if (GetText() == null || GetText().Length == 0) throw new BarcodeException(10000);
+		if (GetText() == null || GetText().Length == 0) throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 		if (!IsLatin1Text(GetText()))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 
 		base.Initialize();
@@ -289,7 +289,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 
 		if (ty_length > 5450)
 		{
-			throw new BarcodeException(15000);
+			throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 		}
 
 		// Estimates the codeword count: one for each change of class, one for each non-digit, half
@@ -335,7 +335,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 
 		if (columns < 4) columns = 4;
 
-		if (columns > 62) throw new BarcodeException(15000);
+		if (columns > 62) throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
 		//Start Setting up Block Codewords
 		FillBlocks();
@@ -952,7 +952,7 @@ internal partial class CodablockFEncoder : BarcodeEncoder
 				// Rows are limited to 44 in all, indexes 0 to 43.
 				if (row > 43)
 				{
-					throw new BarcodeException(15000);
+					throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 				}
 			}
 		}

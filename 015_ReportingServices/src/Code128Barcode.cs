@@ -56,13 +56,13 @@ internal partial class Code128Barcode : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(10000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
 
         if (!(IsValidData(GetText())))
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(11000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
         }
 
 
@@ -155,7 +155,7 @@ internal partial class Code128Barcode : BarcodeEncoder
                     }
                     else
                     {
-                        throw new Neodynamic.ReportingServices.BarcodeException(13000);
+                        throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
                     }
                 }
                 else
@@ -168,7 +168,7 @@ internal partial class Code128Barcode : BarcodeEncoder
                     }
                     else
                     {
-                        throw new Neodynamic.ReportingServices.BarcodeException(13000);
+                        throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
                     }
                 }
 
@@ -186,13 +186,13 @@ internal partial class Code128Barcode : BarcodeEncoder
             }
             catch
             {
-                throw new Neodynamic.ReportingServices.BarcodeException(13000);
+                throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
             }
             return toRet;
         }
         else
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(13000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
         }
     }
 

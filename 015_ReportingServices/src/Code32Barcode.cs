@@ -40,11 +40,11 @@ internal sealed class Code32Barcode : BarcodeEncoder
 	{
 		if (this.GetText() == null || this.GetText().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!BarcodeEncoder.IsMatchPattern(this.GetText(), Code32Barcode.validPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.Initialize();
 		this.Render();
@@ -114,7 +114,7 @@ internal sealed class Code32Barcode : BarcodeEncoder
 			}
 			return result;
 		}
-		throw new BarcodeException(10000);
+		throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 	}
 	
 	protected void Render()
@@ -162,7 +162,7 @@ internal sealed class Code32Barcode : BarcodeEncoder
 			catch
 			{
 				// Any failure while adding the check character surfaces as 13000.
-				throw new BarcodeException(13000);
+				throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 			}
 		}
 		

@@ -41,11 +41,11 @@ internal class Code39Barcode : BarcodeEncoder
 		{
 			if (GetText() == null || GetText().Length == 0)
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(10000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NULL_OR_EMPTY);
 			}
 			if (!IsValidData(GetText()))
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(11000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 			}
 			base.Initialize();
 			BuildBars();
@@ -166,10 +166,10 @@ internal class Code39Barcode : BarcodeEncoder
 				}
 				catch
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(13000);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
 				}
 			}
-			throw new Neodynamic.ReportingServices.BarcodeException(13000);
+			throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CHECKSUM_GEN_FAILED);
 		}
 
 		private void InitPatternTable()
@@ -266,7 +266,7 @@ internal class Code39Barcode : BarcodeEncoder
 			digit = value;
 			if (!BarcodeEncoder.IsMatchPattern(digit, DigitPattern))
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(11000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 			}
 			base.SetText(value);
 		}
@@ -294,7 +294,7 @@ internal class Code39Barcode : BarcodeEncoder
 				base.SetText(value);
 				return;
 			}
-			throw new Neodynamic.ReportingServices.BarcodeException(11000);
+			throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 		}
 
 		protected override void RenderBars()
@@ -372,7 +372,7 @@ internal class Code39Barcode : BarcodeEncoder
 			string text;
 			if (GetText() == null || GetText().Length == 0)
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(10000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NULL_OR_EMPTY);
 			}
 			// The text before '|' is the 6-digit linear data. The optional text after it is the 2D
 			// data.
@@ -381,11 +381,11 @@ internal class Code39Barcode : BarcodeEncoder
 			text = ((array.Length > 1) ? array[1] : "");
 			if (!BarcodeEncoder.IsMatchPattern(text2, PrimaryDataPattern))
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(11000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 			}
 			if (text.Length > 0 && !BarcodeEncoder.IsMatchPattern(text, CompositeDataPattern))
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(11000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 			}
 			base.Initialize();
 			double num = 0.0;
@@ -476,7 +476,7 @@ internal class Code39Barcode : BarcodeEncoder
 		{
 			if (GetText() == null || GetText().Length == 0)
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(10000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NULL_OR_EMPTY);
 			}
 			// The text before '|' is the UPC data and the text after it is the composite data.
 			string[] array = GetText().Split('|');
@@ -490,7 +490,7 @@ internal class Code39Barcode : BarcodeEncoder
 				{
 					if (GetText().Length < 11 || GetText().Length > 12)
 					{
-						throw new Neodynamic.ReportingServices.BarcodeException(11000);
+						throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 					}
 				}
 				if (GetText().Length == 11)
@@ -499,12 +499,12 @@ internal class Code39Barcode : BarcodeEncoder
 				}
 				else if (GetText().Length != 6 && !IsCheckDigitValid(GetText()))
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(11000);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 				}
 			}
 			else
 			{
-				throw new Neodynamic.ReportingServices.BarcodeException(11000);
+				throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 			}
 			if (compositeData.Length > 0)
 			{
@@ -514,7 +514,7 @@ internal class Code39Barcode : BarcodeEncoder
 				}
 				else if (!Gs1BarcodeEncoder.IsValidGs1Data(compositeData))
 				{
-					throw new Neodynamic.ReportingServices.BarcodeException(11001);
+					throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID_IN_CC);
 				}
 			}
 			else
@@ -534,7 +534,7 @@ internal class Code39Barcode : BarcodeEncoder
 				char c = char.Parse(UpcEanBarcode.ComputeCheckDigit(value.Substring(0, 11)).ToString(System.Globalization.CultureInfo.InvariantCulture));
 				return c == value[11];
 			}
-			throw new Neodynamic.ReportingServices.BarcodeException(11000);
+			throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
 		}
 
 		protected void BuildBars()

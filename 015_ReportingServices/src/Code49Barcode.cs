@@ -50,11 +50,11 @@ internal sealed class Code49Barcode : BarcodeEncoder
 	{
 		if (this.GetText() == null || this.GetText().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!this.IsValidInput(this.GetText()))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.Initialize();
 		this.Render();
@@ -136,7 +136,7 @@ internal sealed class Code49Barcode : BarcodeEncoder
 		// More than 81 characters is rejected before any encoding.
 		if (i > 81)
 		{
-			throw new BarcodeException(15000);
+			throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 		}
 		
 		if (generateModeJump)
@@ -151,7 +151,7 @@ internal sealed class Code49Barcode : BarcodeEncoder
 			// Codes above 127 would index past charEncodings.
 			if (setData[k] > '\u007f')
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 			
 			if (generateModeJump && setData[k] == '[')
@@ -353,7 +353,7 @@ internal sealed class Code49Barcode : BarcodeEncoder
 		// At most 49 data words, which is 7 full rows.
 		if (j > 49)
 		{
-			throw new BarcodeException(15000);
+			throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 		}
 		int row = 0;
 		int padCount = 0;

@@ -62,7 +62,7 @@ internal class DataBarBase : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         // Data after the first '|' is the composite part.
         string[] parts = GetText().Split('|');
@@ -324,7 +324,7 @@ internal class DataBarBase : BarcodeEncoder
                 int iso = GetIsoValue(c);
                 if (iso < 0)
                 {
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                 }
                 AppendBits(bits, iso, c >= '0' && c <= '9' ? 5 : iso < 128 ? 7 : 8);
             }
@@ -334,7 +334,7 @@ internal class DataBarBase : BarcodeEncoder
         int length = Math.Max(36, (bits.Length + 11) / 12 * 12);
         if (length > 252)
         {
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
         // Padding: a latch out of numeric mode, then repeated "00100".
         string padding = (mode == 0 ? "0000" : string.Empty) + "0010000100001000010000100001000010000100";

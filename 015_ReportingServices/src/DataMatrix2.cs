@@ -12,21 +12,21 @@ internal sealed class DataMatrix2 : DataMatrixBarcode
     internal override void Initialize()
     {
         if (GetText() == null || GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         if (BarcodeEncoder.IsMatchPattern(GetText(), m_validPattern))
         {
             // The 'J' check runs after the ASCII check so that it only applies to text that
             // already passed the pattern.
             if (GetText()[0] != 'J')
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
             if (GetText().Length < 45 || GetText().Length > 90)
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         else
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         bars = new ElementLayout();

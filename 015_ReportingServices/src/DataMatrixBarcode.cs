@@ -216,10 +216,10 @@ internal class DataMatrixBarcode : BarcodeEncoder
     {
         //check minimum requirements for drawing
         if (GetText() == null || GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         if (!IsMatchPattern(GetText(), asciiPattern))
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.Initialize();
 
@@ -307,7 +307,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
     private void DataMatrixEncodeData(string strValue)
     {
         if (string.IsNullOrEmpty(strValue))
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         List<int> data = new List<int>();
         for (int i = 0, l = strValue.Length; i < l; i++)
@@ -447,7 +447,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
         DataMatrixEncodeData(GetText());
 
         if (inputData == null)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         //structured append header
         if (structuredCount > 1)
@@ -467,7 +467,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
             int fileId2 = int.Parse(id.Substring(3, 3));
 
             if (fileId1 < 1 || fileId1 > 254 || fileId2 < 1 || fileId2 > 254)
-                throw new BarcodeException(20000);
+                throw new BarcodeException(BarcodeException.DATAMATRIX_INVALID_FILE_ID);
 
             cwList.Add(fileId1);
             cwList.Add(fileId2);
@@ -498,7 +498,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
         DataMatrixCreateCodeWords();
 
         if (cwList.Count == 0)
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
         //Select symbol size
         if (this.symbolChoice == -1 || this.symbolChoice == -2)
@@ -507,7 +507,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
             symbolChoice = -1;
 
         if (symbolChoice == -1)
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
         //Set the actual id used
         GetCache().Add("DataMatrixFormat", (DataMatrixFormat)(symbolChoice + 2));
@@ -1037,7 +1037,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
             // Guards against data that cannot fit even the largest symbol. 1558 is the size limit
             // enforced here.
             if (base256Flags.Count > 1558)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
 
         // Each Base256 run needs a length prefix, and every byte of the run, prefix included, is
@@ -1111,7 +1111,7 @@ internal class DataMatrixBarcode : BarcodeEncoder
             }
 
             if (sizeIndex == -1)
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 
             int capacity = symbols[sizeIndex, 7];
             int free = capacity - cwList.Count;

@@ -31,7 +31,7 @@ internal sealed class DigitBarcode : Code39Barcode
     {
         if (string.IsNullOrEmpty(value))
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         int length = value.Length;
@@ -39,7 +39,7 @@ internal sealed class DigitBarcode : Code39Barcode
         // 9-character value may also end in a suffix character, which is dropped.
         if (length > 10 || length < 8)
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         string number;
@@ -64,7 +64,7 @@ internal sealed class DigitBarcode : Code39Barcode
         }
         catch
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         digits = number;
@@ -92,7 +92,7 @@ internal sealed class DigitBarcode : Code39Barcode
         }
         catch
         {
-            throw new BarcodeException(13000);
+            throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
         }
 
         return result;

@@ -32,7 +32,7 @@ internal sealed class Ean13Barcode:UpcEanBarcode
 	internal override void Initialize()
 	{
 		if (this.GetText() == null || this.GetText().Length == 0)
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 
 		//-Format
@@ -47,7 +47,7 @@ internal sealed class Ean13Barcode:UpcEanBarcode
 		if (BarcodeEncoder.IsMatchPattern(this.GetText(), digitsPattern))
 		{
 			if ((this.GetText().Length < 12) || (this.GetText().Length > 13))
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			else
 			{
 				// A 12-digit value is marked reversed, and RenderBars appends its check digit. A
@@ -55,11 +55,11 @@ internal sealed class Ean13Barcode:UpcEanBarcode
 				if (this.GetText().Length == 12)
 					this.SetIsReversed(true);
 				else if (!HasValidChecksum(this.GetText()))
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 		}
 		else
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		//-supplemental
 		if (supplementText.Length > 0)
@@ -67,7 +67,7 @@ internal sealed class Ean13Barcode:UpcEanBarcode
 			if (this.get_ShowCheck())
 				Gs1BarcodeEncoder.ParseAiData(supplementText);
 			else if (!Gs1BarcodeEncoder.IsValidGs1Data(supplementText))
-				throw new BarcodeException(11001);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 		}
 		else
 			AddOnType = 0;
@@ -91,7 +91,7 @@ internal sealed class Ean13Barcode:UpcEanBarcode
 			return (digit == data[12]);
 		}
 		else
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected void RenderBars()

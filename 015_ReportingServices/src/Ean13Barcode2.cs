@@ -21,7 +21,7 @@ internal sealed class Ean13Barcode2 : Interleaved2Of5Barcode
             base.SetText(value);
             return;
         }
-        throw new BarcodeException(11000);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void RenderBars()

@@ -19,7 +19,7 @@ internal sealed class EanSupplement : UpcEanBarcode
     internal override void Initialize()
     {
         if (this.GetText() == null || this.GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         // One thirteenth of the module width, used to nudge the trailing gap for certain digits.
         double shift = this.GetModuleWidth() / 13d;
@@ -46,7 +46,7 @@ internal sealed class EanSupplement : UpcEanBarcode
             }
             catch
             {
-                throw new BarcodeException(11002);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_EAN_UPC_SUPPLEMENT);
             }
 
             parity = "OO";

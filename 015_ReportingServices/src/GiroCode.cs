@@ -10,7 +10,7 @@ internal sealed class GiroCode : BarcodeLayoutBase
     internal override void Initialize()
     {
         if (this.GetText() == null || this.GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         char LineFeed = (char) 10;
 
@@ -18,7 +18,7 @@ internal sealed class GiroCode : BarcodeLayoutBase
 
         // At least two fields are needed so something follows the "SCT" line.
         if (fields.Length < 2)
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         //Construct message
         System.Text.StringBuilder sb = new System.Text.StringBuilder("BCD");

@@ -18,7 +18,7 @@ internal sealed class GroupedDigitBarcode : Interleaved2Of5Barcode
         if (Regex.IsMatch(value, @"^\d{11}$"))
             base.SetText(value);
         else
-            throw new Neodynamic.ReportingServices.BarcodeException(11000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void RenderBars()

@@ -51,7 +51,7 @@ internal sealed class Gs1Barcode : BarcodeLayoutBase
             }
             else
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
         else
@@ -70,7 +70,7 @@ internal sealed class Gs1Barcode : BarcodeLayoutBase
             }
             else
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
     }

@@ -272,7 +272,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
        // composite data. Only the first two parts are used, and anything after a second '|' is
        // ignored.
        if (GetText() == null ||  GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         string[] dataArray = GetText().Split('|');
 
@@ -283,7 +283,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
         // EncodingMode, so the symbol is drawn without a composite. In AI mode IsValid throws
         // instead of returning false, so bad composite data raises an error there.
         if (!IsValid(GetText()))
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         // With no composite data EncodingMode is forced to 0 whatever the caller set.
         // HasValidInput then reports false.
@@ -548,14 +548,14 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
                 closePos = strAI.IndexOf(')', pos);
 
                 if (closePos < 0)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 // The text between the parentheses must be at least two characters. Int32.Parse
                 // throws on non-digits rather than raising BarcodeException.
                 ai = strAI.Substring(pos + 1, closePos - (pos + 1));
 
                 if (ai.Length < 2)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 
                 int aiKey = Int32.Parse(ai);
@@ -564,7 +564,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
                 int aiLen = (m_ApplicationIdentifiersTable[aiKey] != null ? (int)m_ApplicationIdentifiersTable[aiKey] : 0);
 
                 if (aiLen == 0)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 // Parsing drops leading zeros, so "00" becomes "0". Single-digit results are
                 // padded back to two digits. Example: (01) becomes "01".
@@ -586,7 +586,7 @@ internal class Gs1BarcodeEncoder : BarcodeEncoder
                         sbAI.Append(FNC1_CHAR);//add a FNC1 char to separate variant length AIs from the next AI
                 }
                 else if (endPos - closePos - 1 + ai.Length != aiLen)
-                    throw new BarcodeException(11000);
+                    throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
 
             finalAI = sbAI.ToString();

@@ -22,10 +22,10 @@ internal sealed class IdentifierBarcode : BarcodeEncoder
     internal override void Initialize()
     {
         if ((this.GetText() == null) || (this.GetText().Length == 0))
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         if (!BarcodeEncoder.IsMatchPattern(this.GetText(), IdentifierBarcode.validPattern))
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.Initialize();
 

@@ -47,7 +47,7 @@ internal sealed class IntelligentMail : Rss14Barcode2
         int rightIndex = FindTableIndex(right);
 
         if (leftIndex == -1 || rightIndex == -1)
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         // Each half is split into odd and even sub-values using the offset and divisor of its
         // range.

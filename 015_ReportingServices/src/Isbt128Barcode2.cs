@@ -121,20 +121,20 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
             }
             catch { }
 
-            if (rightLen <= 0) throw new BarcodeException(11000);
+            if (rightLen <= 0) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
             ArrayList arlist = new ArrayList();
 
             //take only up and separators '=' or '&' chars
             _hri = _data.Substring(5);
 
-            if ((!(_hri[0] == '=') && !(_hri[0] == '&'))) throw new BarcodeException(11000);
+            if ((!(_hri[0] == '=') && !(_hri[0] == '&'))) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
             foreach (var tmpStrSpl in _hri.Substring(1).Split('='))
                 arlist.AddRange(tmpStrSpl.Split('&'));
 
             //each parameter needs this
-            if ((arlist.Count != rightLen)) throw new BarcodeException(11000);
+            if ((arlist.Count != rightLen)) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
             _index = -1;
             string _dataLen = null;
@@ -145,7 +145,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
                 _index = _hri.IndexOf(_key.ToString());
                 // IndexOf finds the first match, so a parameter that also appears earlier can
                 // resolve to the wrong position.
-                if ((_index < 1)) throw new BarcodeException(11000);
+                if ((_index < 1)) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                 //search for the use parameter
                 if ("ABCDEFGHIJKLMNPQRSTUVWXYZ123456789".IndexOf(_hri[_index]) >= 0)
@@ -158,7 +158,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
                     //search for structional type
                     _index = BarcodeEncoder.IndexOf3(Prefixes, _hri.Substring(_index - 1, 2));
 
-                    if ((_index < 1)) throw new BarcodeException(11000);
+                    if ((_index < 1)) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
                     // For an embedded structure the first character is dropped before matching,
                     // and the pattern is chosen by the prefix found one character earlier.
@@ -166,7 +166,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
                 }
 
                 //check len of the AI, if wrong parameters throw exception
-                if (((BarcodeEncoder.IsMatchPattern(_dataLen, ValidationPatterns[_index])) == false)) throw new BarcodeException(11000);
+                if (((BarcodeEncoder.IsMatchPattern(_dataLen, ValidationPatterns[_index])) == false)) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }//end foreach
 
             // Structure 22 keeps the full input, including any prefix, since Render sends it on
@@ -184,7 +184,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
             return;
         }
 
-        throw new BarcodeException(11000);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
 	/// <summary>

@@ -26,7 +26,7 @@ internal sealed class Itf13Barcode : Interleaved2Of5Barcode
 		}
 		else
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 	}
 	

@@ -36,20 +36,20 @@ internal sealed class Mailmark : BarcodeEncoder
     internal override void Initialize()
     {
         if (GetText() == null || GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         if (!BarcodeEncoder.IsMatchPattern(GetText().ToUpper(), m_bnrx))
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         // 26 characters corresponds to the six-digit supply chain field and 22 to the two-digit
         // field, because the supply chain length changes the total.
         if (UsesSixDigitChain())
         {
             if (GetText().Length != 26)
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         else if (GetText().Length != 22)
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.Initialize();
 

@@ -84,14 +84,14 @@ internal sealed class MaxiCodeSymbol : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         // Rejects any character outside the allowed set before encoding, so the lookups in
         // EncodeSecondary only see characters the code sets can hold.
         if (!BarcodeEncoder.IsMatchPattern(GetText(), allowedChars))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.Initialize();
@@ -211,7 +211,7 @@ internal sealed class MaxiCodeSymbol : BarcodeEncoder
             }
             catch
             {
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
 
@@ -698,19 +698,19 @@ internal sealed class MaxiCodeSymbol : BarcodeEncoder
         {
             if (encoded.Length + reserved > 84)
             {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
         else if (mode == 4 || mode == 6)
         {
             if (encoded.Length + reserved > 93)
             {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
         }
         else if (encoded.Length + reserved > 77)
         {
-            throw new BarcodeException(15000);
+            throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
         }
 
         if (mode == 2 || mode == 3)

@@ -25,9 +25,9 @@ internal sealed class CodabarBarcode : BarcodeEncoder
 	internal override void Initialize()
 	{
 		if (GetText() == null || GetText().Length == 0)
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		if (!IsMatchPattern(GetText(), ValidationPattern))
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 		base.Initialize();
 

@@ -17,7 +17,7 @@ internal sealed class MicroPdf417Barcode : MicroPdf417Encoder
             Codewords.AddRange(EncodeAuto(GetText(), 2));
             if (Codewords.Count > 126)
             {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             int versionIndex;
@@ -27,7 +27,7 @@ internal sealed class MicroPdf417Barcode : MicroPdf417Encoder
             required = SelectVersion(count);
             if (required == 0)
             {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
             else
             {
@@ -39,7 +39,7 @@ internal sealed class MicroPdf417Barcode : MicroPdf417Encoder
                 }
                 else if (version < required)
                 {
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
 

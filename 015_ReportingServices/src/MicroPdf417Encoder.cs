@@ -102,11 +102,11 @@ internal sealed class SpacedNumericBarcode : BarcodeEncoder
 	{
 		if (GetText() == null || GetText().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		if (!BarcodeEncoder.IsMatchPattern(GetText(), validPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		base.Initialize();
 		FormatGroupedDigits();
@@ -209,13 +209,13 @@ internal sealed class Isbt128Barcode : DataMatrixBarcode
 			}
 			if (itemCount <= 0)
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 			ArrayList items = new ArrayList();
 			string content = value.Substring(5);
 			if (content[0] != '=' && content[0] != '&')
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 			string[] parts = content.Substring(1).Split('=');
 			for (int i = 0; i < parts.Length; i++)
@@ -224,7 +224,7 @@ internal sealed class Isbt128Barcode : DataMatrixBarcode
 			}
 			if (items.Count != itemCount)
 			{
-				throw new BarcodeException(11000);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			}
 			int index = -1;
 			string itemData = null;
@@ -233,7 +233,7 @@ internal sealed class Isbt128Barcode : DataMatrixBarcode
 				index = content.IndexOf(item.ToString());
 				if (index < 1)
 				{
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				}
 				// An item starting with an allowed letter or digit is checked as structure 0;
 				// otherwise the two characters before it select the structure by prefix.
@@ -247,13 +247,13 @@ internal sealed class Isbt128Barcode : DataMatrixBarcode
 					index = BarcodeEncoder.IndexOf3(Isbt128Barcode2.Prefixes, content.Substring(index - 1, 2));
 					if (index < 1)
 					{
-						throw new BarcodeException(11000);
+						throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 					}
 					itemData = item.ToString().Substring(1);
 				}
 				if (!BarcodeEncoder.IsMatchPattern(itemData, Isbt128Barcode2.ValidationPatterns[index]))
 				{
-					throw new BarcodeException(11000);
+					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				}
 			}
 			barcodeValue = barCodeData;
@@ -266,7 +266,7 @@ internal sealed class Isbt128Barcode : DataMatrixBarcode
 			base.SetText(value);
 			return;
 		}
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected override void RenderModules()
@@ -483,7 +483,7 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 			// More than 126 data codewords cannot fit any version.
 			if (Codewords.Count > 126)
 			{
-				throw new BarcodeException(15000);
+				throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 			}
 			int count = Codewords.Count;
 			// Macro control codewords are counted before padding so that pad codewords fill only
@@ -501,7 +501,7 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 			MicroPdf417Version microPdf417Version = SelectVersion(count);
 			if (microPdf417Version == MicroPdf417Version.Auto)
 			{
-				throw new BarcodeException(15000);
+				throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 			}
 			// An explicit version is kept only if it is at least the smallest one that fits;
 			// otherwise encoding fails.
@@ -511,7 +511,7 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 			}
 			else if (version < microPdf417Version)
 			{
-				throw new BarcodeException(15000);
+				throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 			}
 			GetCache().Add("MicroPdf417Version", version);
 			int versionIndex = (int)version - 1;
@@ -553,7 +553,7 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 		SetBarWidth(GetModuleWidth() * GetWideRatio());
 		if (!BuildCodewords())
 		{
-			throw new BarcodeException(16000);
+			throw new BarcodeException(BarcodeException.CODE_GEN_FAILED);
 		}
 		int versionIndex = (int)version - 1;
 		int leftIndex = rowAddressTable[0][versionIndex];
@@ -663,7 +663,7 @@ internal sealed class ExtendedAlphanumericBarcode : DataMatrixBarcode
 				base.SetText(barCodeData);
 				return;
 			}
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		// A check character is appended before validation, so the patterns test the value together
 		// with its check character.
@@ -673,7 +673,7 @@ internal sealed class ExtendedAlphanumericBarcode : DataMatrixBarcode
 			base.SetText(encodedData);
 			return;
 		}
-		throw new BarcodeException(11000);
+		throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 	}
 
 	protected override void RenderModules()

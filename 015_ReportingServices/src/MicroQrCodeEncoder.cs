@@ -142,7 +142,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 		{
 			if (this.GetText() == null || this.GetText().Length == 0)
 			{
-				throw new BarcodeException(10000);
+				throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 			}
 			base.Initialize();
 			this.DrawModules();
@@ -250,7 +250,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 			this.ParseEscapes(this.GetText());
 			if (this.EncodedSegments == null)
 			{
-				throw new BarcodeException(16000);
+				throw new BarcodeException(BarcodeException.CODE_GEN_FAILED);
 			}
 			List<int> bitLengths = new List<int>();
 			List<int> values = new List<int>();
@@ -772,7 +772,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 			int capacity = 0;
 			if (fittedVersion == MicroQRCodeVersion.Auto)
 			{
-				throw new BarcodeException(15000);
+				throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 			}
 			// A size the caller has set explicitly is rechecked against that size's own limits and
 			// throws when the data does not fit, instead of moving to a larger size.
@@ -786,7 +786,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 				{
 					if (numericCount > 5 || alphaNumericCount != 0 || byteCount != 0 || kanjiCount != 0)
 					{
-						throw new BarcodeException(15000);
+						throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 					}
 				}
 				else if (this.version == MicroQRCodeVersion.M2)
@@ -825,7 +825,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 							}
 							else
 							{
-								throw new BarcodeException(15000);
+								throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 							}
 						}
 						else if (dataBitCount + headerBits <= 40)
@@ -836,17 +836,17 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 							}
 							else
 							{
-								throw new BarcodeException(15000);
+								throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 							}
 						}
 						else
 						{
-							throw new BarcodeException(15000);
+							throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 						}
 					}
 					else
 					{
-						throw new BarcodeException(15000);
+						throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 					}
 				}
 				else if (this.version == MicroQRCodeVersion.M3)
@@ -901,7 +901,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 							}
 							else
 							{
-								throw new BarcodeException(15000);
+								throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 							}
 						}
 						else if (dataBitCount + headerBits <= 84)
@@ -917,12 +917,12 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 						}
 						else
 						{
-							throw new BarcodeException(15000);
+							throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 						}
 					}
 					else
 					{
-						throw new BarcodeException(15000);
+						throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 					}
 				}
 				else if (this.version == MicroQRCodeVersion.M4)
@@ -981,7 +981,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 							}
 							else
 							{
-								throw new BarcodeException(15000);
+								throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 							}
 						}
 						else if (dataBitCount + headerBits <= 112)
@@ -996,7 +996,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 							}
 							else
 							{
-								throw new BarcodeException(15000);
+								throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 							}
 						}
 						else if (dataBitCount + headerBits <= 128)
@@ -1007,17 +1007,17 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 							}
 							else
 							{
-								throw new BarcodeException(15000);
+								throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 							}
 						}
 						else
 						{
-							throw new BarcodeException(15000);
+							throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 						}
 					}
 					else
 					{
-						throw new BarcodeException(15000);
+						throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 					}
 				}
 				fittedVersion = this.version;
@@ -1186,7 +1186,7 @@ internal sealed class MicroQrCodeEncoder : QrCodeBase
 			// placeholders have been resolved.
 			if (totalBits > capacity)
 			{
-				throw new BarcodeException(15000);
+				throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
 			}
 			int versionNumber = (int)this.version;
 			this.GetCache().Add("MicroQRCodeVersion", this.version);

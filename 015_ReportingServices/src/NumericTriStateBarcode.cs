@@ -14,12 +14,12 @@ internal sealed class NumericTriStateBarcode : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new BarcodeException(10000); //empty barcode value
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY); //empty barcode value
         }
 
         if (!IsValidNumber(GetText()))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.Initialize();

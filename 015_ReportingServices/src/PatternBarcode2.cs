@@ -26,12 +26,12 @@ internal sealed class PatternBarcode2 : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new BarcodeException(10000); //empty barcode value
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY); //empty barcode value
         }
 
         if (!BarcodeEncoder.IsMatchPattern(GetText(), m_palette))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.Initialize();

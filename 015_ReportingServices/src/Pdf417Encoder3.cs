@@ -192,12 +192,12 @@ internal class Pdf417Encoder3 : BarcodeEncoder
     {
         if (this.GetText() == null || this.GetText().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
         base.SetText(this.ProcessEscapeSequences(this.GetText()));
         if (!this.IsValidInput(this.GetText()))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
         base.Initialize();
         this.DrawRows();
@@ -234,7 +234,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
         this.SetBarWidth(this.GetModuleWidth() * this.GetWideRatio());
         if (!this.BuildCodewords())
         {
-            throw new BarcodeException(16000);
+            throw new BarcodeException(BarcodeException.CODE_GEN_FAILED);
         }
 
         int index = 0;
@@ -283,7 +283,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
     {
         if (String.IsNullOrEmpty(input))
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         System.Collections.Generic.List<byte> list = new System.Collections.Generic.List<byte>();
@@ -466,7 +466,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
             // limit of 928 is enforced later.
             if (this.Codewords.Count > 925)
             {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             int coefficientsCount;
@@ -543,7 +543,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
                             }
                             if (i == 30)
                             {
-                                throw new BarcodeException(15000);
+                                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                             }
                         }
                     }
@@ -563,7 +563,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
                 this.RowCount = Math.Max(3, (int)Math.Ceiling((codewordsCount + coefficientsCount2 + 1) / (double)this.ColumnCount));
                 if (this.RowCount > 90)
                 {
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             }
             else if (this.ColumnCount == 0 && this.RowCount != 0)
@@ -571,7 +571,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
                 this.ColumnCount = (int)Math.Ceiling((codewordsCount + coefficientsCount2 + 1) / (double)this.RowCount);
                 if (this.ColumnCount > 30)
                 {
-                    throw new BarcodeException(15000);
+                    throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
                 }
             } 
             else
@@ -587,7 +587,7 @@ internal class Pdf417Encoder3 : BarcodeEncoder
             // is rejected even when both dimensions were supplied.
             if (this.RowCount * this.ColumnCount > 928)
             {
-                throw new BarcodeException(15000);
+                throw new BarcodeException(BarcodeException.DATA_OVERFLOW);
             }
 
             this.GetCache().Add("Pdf417Columns", this.ColumnCount);

@@ -68,12 +68,12 @@ internal sealed class PharmacodeBarcode:BarcodeEncoder
 		// A null or empty text gives error 10000, which is kept separate from error 11000 for a
 		// malformed value.
 		if (this.GetText() == null || this.GetText().Length == 0)
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		
 		// Validation comes before base.Initialize so that a bad value never reaches RenderBars,
 		// where int.Parse would throw.
 		if (!IsValidValue(this.GetText()))
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 			
 		base.Initialize();
 
@@ -139,7 +139,7 @@ internal sealed class PharmacodeBarcode:BarcodeEncoder
 		// IsValidValue.
 		int d = int.Parse(data);
 		if (d < 3 || d > 131070)
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
 
 		System.Text.StringBuilder bits = new System.Text.StringBuilder();

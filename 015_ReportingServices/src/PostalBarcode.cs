@@ -45,7 +45,7 @@ internal sealed class PostalBarcode : Code128Barcode
         }
         else
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
     }
     #endregion

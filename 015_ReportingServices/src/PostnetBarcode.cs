@@ -32,12 +32,12 @@ internal class PostnetBarcode : BarcodeEncoder
     internal override void Initialize()
     {
         if (this.GetText() == null || this.GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         // Rejecting non-digits here keeps the pattern lookups in Render from returning null for
         // unknown keys.
         if (!BarcodeEncoder.IsMatchPattern(this.GetText(), digitsPattern))
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         base.Initialize();
 
@@ -63,7 +63,7 @@ internal class PostnetBarcode : BarcodeEncoder
             return checkdigit;
         }
 
-        throw new BarcodeException(10000);
+        throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
     }
 
     protected virtual void Render()
@@ -90,7 +90,7 @@ internal class PostnetBarcode : BarcodeEncoder
             }
             catch
             {
-                throw new BarcodeException(13000);
+                throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
             }
         }
 

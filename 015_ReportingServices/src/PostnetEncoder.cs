@@ -20,11 +20,11 @@ internal class PostnetEncoder : BarcodeEncoder
 
 	internal override void Initialize()
 	{
-		if (GetText() == null || GetText().Length == 0) throw new BarcodeException(10000);
+		if (GetText() == null || GetText().Length == 0) throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
 		if (!IsMatchPattern(GetText(), PostnetEncoder.NumericPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 
 		base.Initialize();
@@ -68,12 +68,12 @@ internal class PostnetEncoder : BarcodeEncoder
 			}
 			else
 			{
-				throw new BarcodeException(13000);
+				throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 			}
 		}
 		catch
 		{
-			throw new BarcodeException(13000);
+			throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 		}
 	}
 

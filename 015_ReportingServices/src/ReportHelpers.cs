@@ -421,7 +421,7 @@ internal  sealed class ArticleIdBarcode : Code128Barcode
 		articleId = value.ToUpperInvariant();
 		if (!BarcodeEncoder.IsMatchPattern(articleId, ValidationPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		// The base class is given the raw value, while articleId keeps the upper-cased copy that
 		// Render uses.
@@ -457,7 +457,7 @@ internal  sealed class ArticleIdBarcode : Code128Barcode
 		{
 			if (code.Length != 15)
 			{
-				throw new BarcodeException(13000);
+				throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 			}
 			text = code;
 		}
@@ -487,7 +487,7 @@ internal  sealed class ArticleIdBarcode : Code128Barcode
 			{
 				if (text[i] != 'Z')
 				{
-					throw new BarcodeException(13000);
+					throw new BarcodeException(BarcodeException.CHECKSUM_GEN_FAILED);
 				}
 				stringBuilder.Append('0');
 			}

@@ -29,20 +29,20 @@ internal sealed class Rss14Barcode : BarcodeEncoder
     {
         if (GetText() == null || GetText().Length == 0)
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(10000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
 
         if (!(IsMatchPattern(GetText(), _validCharsPDF417)))
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(11000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
         }
 
         // This limit equals the eight-channel maximum checked in Render, so the value can never
         // overflow int.Parse.
         if ((GetText().Length > 7) || (int.Parse(GetText()) > 7742862))
         {
-            throw new Neodynamic.ReportingServices.BarcodeException(11000);
+            throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
         }
 
         base.Initialize();
@@ -63,37 +63,37 @@ internal sealed class Rss14Barcode : BarcodeEncoder
             case 3:
                 if (_dataLength > 26L)
                 {
-                    throw new Neodynamic.ReportingServices.BarcodeException(11000);
+                    throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
                 }
                 break;
             case 4:
                 if (_dataLength > 292L)
                 {
-                    throw new Neodynamic.ReportingServices.BarcodeException(11000);
+                    throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
                 }
                 break;
             case 5:
                 if (_dataLength > 3493L)
                 {
-                    throw new Neodynamic.ReportingServices.BarcodeException(11000);
+                    throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
                 }
                 break;
             case 6:
                 if (_dataLength > 44072L)
                 {
-                    throw new Neodynamic.ReportingServices.BarcodeException(11000);
+                    throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
                 }
                 break;
             case 7:
                 if (_dataLength > 576688L)
                 {
-                    throw new Neodynamic.ReportingServices.BarcodeException(11000);
+                    throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
                 }
                 break;
             case 8:
                 if (_dataLength > 7742862L)
                 {
-                    throw new Neodynamic.ReportingServices.BarcodeException(11000);
+                    throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
                 }
                 break;
             default:

@@ -250,7 +250,7 @@ internal class Rss14Barcode2 : BarcodeEncoder
 	{
 		if (this.GetText() == null || this.GetText().Length == 0)
 		{
-			throw new BarcodeException(10000);
+			throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 		}
 		string[] array = this.GetText().Split(new char[]
 		{
@@ -260,7 +260,7 @@ internal class Rss14Barcode2 : BarcodeEncoder
 		this.CompositeData = ((array.Length > 1) ? array[1] : string.Empty);
 		if (!BarcodeEncoder.IsMatchPattern(this.GetText(), Rss14Barcode2.dataPattern))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		if (this.CompositeData.Length > 0)
 		{
@@ -272,7 +272,7 @@ internal class Rss14Barcode2 : BarcodeEncoder
 			}
 			else if (!Gs1BarcodeEncoder.IsValidGs1Data(this.CompositeData))
 			{
-				throw new BarcodeException(11001);
+				throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 			}
 		}
 		else
@@ -528,7 +528,7 @@ internal class Rss14Barcode2 : BarcodeEncoder
 		int group4 = this.FindGroupEven(rightInner);
 		if (group1 == -1 || group2 == -1 || group3 == -1 || group4 == -1)
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		int segment1Odd = (leftOuter - this.groupBaseValues[group1]) / this.groupCombinations[group1];
 		int segment1Even = (leftOuter - this.groupBaseValues[group1]) % this.groupCombinations[group1];

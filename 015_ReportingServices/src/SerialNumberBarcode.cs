@@ -33,7 +33,7 @@ internal sealed class SerialNumberBarcode : Code128Barcode
             base.SetText(_code);
             return;
         }
-        throw new Neodynamic.ReportingServices.BarcodeException(11000);
+        throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void Render()

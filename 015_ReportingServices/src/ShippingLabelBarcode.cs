@@ -27,7 +27,7 @@ internal sealed class ShippingLabelBarcode:Code39Barcode
 		}
 		else
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 	}
 	protected override void BuildBars()

@@ -56,7 +56,7 @@ internal sealed class ShippingLabelBarcode2 : BarcodeLayoutBase
             base.SetText(_data);
             return;
         }
-        throw new Neodynamic.ReportingServices.BarcodeException(11000);
+        throw new Neodynamic.ReportingServices.BarcodeException(Neodynamic.ReportingServices.BarcodeException.CODE_NOT_VALID);
     }
 
     protected override void DrawModules()

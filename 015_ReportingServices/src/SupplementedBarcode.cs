@@ -46,7 +46,7 @@ internal sealed class SupplementedBarcode : Code128Barcode
 			!BarcodeEncoder.IsMatchPattern(this.text, @"^(0|\d{2}|\d{5})#(0|7|\d{4}|\d{5}|((2|3)\d{6})|5\d{5}|6\d{7}|4\d{8})#((\-|\-[A-Z0-9\-\.\s\$/\+%])|([A-Z0-9]{1,18}|[A-Z0-9]{1,18}[A-Z0-9\-\.\s\$/\+%]))$") &&
 			!BarcodeEncoder.IsMatchPattern(this.text, "^[A-Z]{1}[A-Z0-9]{3}[A-Z0-9]{1,18}[0-9]{1}/(0|\\d{2}|\\d{5})#(0|7|\\d{4}|\\d{5}|((2|3)\\d{6})|5\\d{5}|6\\d{7}|4\\d{8})#(\\-|[A-Z0-9]{1,18})((/S[A-Z0-9]{1,18})?(/16D\\d{8})?(/14D\\d{8})?(/Q\\d{1,5})?)?$"))
 		{
-			throw new BarcodeException(11000);
+			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
 		
 		base.SetText(this.text);

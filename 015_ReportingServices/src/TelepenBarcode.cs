@@ -73,12 +73,12 @@ internal sealed class TelepenBarcode : BarcodeEncoder
     {
         if (this.GetText() == null || this.GetText().Length == 0)
         {
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
         }
 
         if (!IsValid(this.GetText()))
         {
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
 
         base.Initialize();

@@ -48,7 +48,7 @@ internal sealed class UpcEBarcode : UpcEanBarcode
     internal override void Initialize()
     {
         if (GetText() == null || GetText().Length == 0)
-            throw new BarcodeException(10000);
+            throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);
 
         // Text before the first '|' is the product code and text after it is the add-on; any
         // further '|' sections are dropped.
@@ -62,7 +62,7 @@ internal sealed class UpcEBarcode : UpcEanBarcode
             // digit), so it skips the check-digit test; otherwise only 11 or 12 digits are accepted.
             if ((GetText().Length < 6 || GetText().Length > 8))
             {
-                if ((GetText().Length < 11 || GetText().Length > 12)) throw new BarcodeException(11000);
+                if ((GetText().Length < 11 || GetText().Length > 12)) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
 
             // Eleven digits carry no check digit, which is computed later in BuildBars; twelve
@@ -70,9 +70,9 @@ internal sealed class UpcEBarcode : UpcEanBarcode
             if (GetText().Length == 11)
                 SetIsReversed(true);
             else if (GetText().Length == 12 && !IsValidCheckDigit(GetText()))
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
         }
-        else throw new BarcodeException(11000);
+        else throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         if (addOnData.Length > 0)
         {
@@ -82,7 +82,7 @@ internal sealed class UpcEBarcode : UpcEanBarcode
                 Gs1BarcodeEncoder.ParseAiData(addOnData);
             else
             {
-                if (!Gs1BarcodeEncoder.IsValidGs1Data(addOnData)) throw new BarcodeException(11001);
+                if (!Gs1BarcodeEncoder.IsValidGs1Data(addOnData)) throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
             }
         }
         else FallbackLevel = 0;
@@ -106,7 +106,7 @@ internal sealed class UpcEBarcode : UpcEanBarcode
             return cc == upcA[11];
         }
 
-        throw new BarcodeException(11000);
+        throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }
 
     protected void BuildBars()
@@ -433,18 +433,18 @@ internal sealed class UpcEBarcode : UpcEanBarcode
                     temp = sUPCA;
                 else if (sUPCA.Length == 7)
                 {
-                    if (sUPCA[0] != '0') throw new BarcodeException(11000);
+                    if (sUPCA[0] != '0') throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     temp = sUPCA.Substring(1, 6);
                 }
                 else if (sUPCA.Length == 8)
                 {
-                    if (sUPCA[0] != '0') throw new BarcodeException(11000);
+                    if (sUPCA[0] != '0') throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
                     temp = sUPCA.Substring(1, 6);
                 }
             }
         }
 
-        if (temp == null) throw new BarcodeException(11000);
+        if (temp == null) throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
         char one = temp[0];
         char two = temp[1];
@@ -539,7 +539,7 @@ internal sealed class UpcEBarcode : UpcEanBarcode
             throw new BarcodeException(11000, "The specified UPC-A code cannot be converted to UPC-E.");
         }
         else
-            throw new BarcodeException(11000);
+            throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 
     }
 

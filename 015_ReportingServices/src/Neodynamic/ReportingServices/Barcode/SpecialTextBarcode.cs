@@ -64,7 +64,7 @@ namespace Neodynamic.ReportingServices.Barcode
             {
                 // Input matching none of the three shapes is rejected here, so BuildRows only ever
                 // sees content that passed one of them.
-                throw new BarcodeException(11000);
+                throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
             }
         }
         /// <summary>
