@@ -37,8 +37,8 @@ internal abstract class BarcodeBase
     private bool _showText = true;
     private bool _showChecksum = true;
     private bool _showGuards = true;
-    private string _SFont3Dot7 = string.Empty;
-    private System.Collections.Hashtable ht = new System.Collections.Hashtable();
+    private string _label = string.Empty;
+    private System.Collections.Hashtable properties = new System.Collections.Hashtable();
     #endregion
 
 
@@ -71,12 +71,12 @@ internal abstract class BarcodeBase
 
     public string GetLabel()
     {
-        return _SFont3Dot7;
+        return _label;
     }
 
     public void SetLabel(string value)
     {
-        _SFont3Dot7 = value;
+        _label = value;
     }
 
     public object GetTag()
@@ -286,7 +286,7 @@ internal abstract class BarcodeBase
 
     public System.Collections.Hashtable GetProperties()
     {
-        return ht;
+        return properties;
     }
 
     internal virtual void ResetShapes()
