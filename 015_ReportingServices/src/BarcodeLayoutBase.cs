@@ -1197,13 +1197,13 @@ internal partial class BarcodeLayoutBase : QrCodeBase
 
         // Timing patterns on row 6 and column 6 alternate 17 and 16 along the full length,
         // starting with 17. The finders written next overwrite the ends, so this order must stay.
-        bool etg = true;
+        bool dark = true;
         for (v = 0; v < size; v++)
         {
-            DataBits[6 * size + v] = etg ? 17 : 16;
-            DataBits[v * size + 6] = etg ? 17 : 16;
+            DataBits[6 * size + v] = dark ? 17 : 16;
+            DataBits[v * size + 6] = dark ? 17 : 16;
 
-            etg = !etg;
+            dark = !dark;
         }
 
         SetLocator(ref DataBits, size, 0, 0);
