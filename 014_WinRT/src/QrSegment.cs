@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 // QR Code segment types of QRCodeSymbol, ported from part 001 (CodeTable from
-// BarcodeProfessionalMerged-v14.0.6.0.cs, QrSegment from Neodynamic.WinControls.BarcodeProfessional.2.cs);
+// Gs1ApplicationBarcode.cs, QrSegment from EanUpcBarcode.cs);
 // CodeTable's mode tables, never filled in any part, stay empty.
 
 internal sealed class CodeTable

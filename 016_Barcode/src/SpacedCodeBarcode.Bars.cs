@@ -1,5 +1,5 @@
 // The bars of the Plessey encoder (the piece of this partial class that no file of this part
-// holds): part 001's AlphanumericEncoder.EncodeBars (AlphanumericEncoder.2.cs), ported onto this
+// holds): part 001's AlphanumericEncoder.EncodeBars (AlphanumericEncoder.Bars.cs), ported onto this
 // part's SpacedCodeBarcode under the name its other piece calls it by.
 using System.Text;
 namespace Neodynamic.SDK.Barcode;

@@ -4,7 +4,7 @@ using System.Windows.Media;
 namespace Neodynamic.WPF
 {
     /// <summary>
-    /// The dependency properties behind the control's properties (BarcodeProfessional.cs to .4.cs),
+    /// The dependency properties behind the control's properties (BarcodeProfessional.cs and its pieces),
     /// with the defaults their DefaultValue attributes and the engine's settings give. A change
     /// marks the barcode for a rebuild and a new measure and render. The barcode's visual, which
     /// measuring and saving the image read, comes from a builder made from these properties.

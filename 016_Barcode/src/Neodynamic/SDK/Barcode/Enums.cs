@@ -1,5 +1,5 @@
 // The public enums of the barcode library. Their members and order follow the sibling product's
-// enums (part 020, BarcodeProfessional.10.cs, and part 024 for QRCodeVersion and
+// enums (part 020, Margin.cs, and part 024 for QRCodeVersion and
 // Pdf417ErrorCorrection); the enums found in no part take the members that parts 016 and 017 use.
 // Where 016 or 017 name a member differently, the other name is an alias of the same value.
 namespace Neodynamic.SDK.Barcode

@@ -1,7 +1,7 @@
 namespace Neodynamic.WebControls.BarcodeProfessional
 {
     // Public enums that the control, its settings and its encoders use and that
-    // BarcodeProfessional.10.cs does not hold. Member names are the ones the callers use; the
+    // Margin.cs does not hold. Member names are the ones the callers use; the
     // symbology list is the family's list (as in part 018) with this edition's newer members last.
 
     public enum Symbology
