@@ -28,7 +28,7 @@ public class LabelJobTests
         return label;
     }
 
-    // Job 1: build a label in code, save it as an XML template and load it back.
+    // Build a label in code, save it as an XML template and load it back.
     [Fact]
     public void XmlTemplateRoundTripKeepsItemsAndSettings()
     {
@@ -164,7 +164,7 @@ public class LabelJobTests
         finally { listener.Stop(); }
     }
 
-    // Job 7: the two-way channel writes to the printer and raises DataRead with its reply.
+    // The two-way channel writes to the printer and raises DataRead with its reply.
     [Fact]
     public void BidiChannelWritesAndReadsThePrinterReply()
     {
@@ -209,7 +209,7 @@ public class LabelJobTests
         finally { Environment.SetEnvironmentVariable("PATH", old); }
     }
 
-    // Job 5: the installed printers are the CUPS queues lpstat lists.
+    // The installed printers are the CUPS queues lpstat lists.
     [Fact]
     public void InstalledPrintersAreTheQueuesLpstatLists()
     {
@@ -218,7 +218,7 @@ public class LabelJobTests
         Assert.Equal(new[] { "Zebra_Queue", "Office" }, printers);
     }
 
-    // Job 6: a web print job (labels, data, printer settings, copies) survives ToString/CreateFromString.
+    // A web print job (labels, data, printer settings, copies) survives ToString/CreateFromString.
     [Fact]
     public void WebPrintJobRoundTripsThroughItsString()
     {
@@ -243,7 +243,7 @@ public class LabelJobTests
         Assert.Equal(300, back.PrinterSettings.Dpi);
     }
 
-    // Job 6 for a group: the "group" marker was cut at the wrong length, so a group never read back.
+    // For a group: the "group" marker was cut at the wrong length, so a group never read back.
     [Fact]
     public void WebPrintJobGroupReadsBackEveryLabel()
     {

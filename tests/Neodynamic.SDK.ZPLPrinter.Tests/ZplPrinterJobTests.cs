@@ -54,7 +54,7 @@ public class ZplPrinterJobTests
         return bitmap.GetPixel(x, y).Alpha > 128;
     }
 
-    // Job 1: fields go on the label where ^FO puts them: a box, a text in a font added to the
+    // Fields go on the label where ^FO puts them: a box, a text in a font added to the
     // printer, and a ^GF graphic in ZPL's compressed hex.
     [Fact]
     public void RenderLabelDrawsBoxTextAndGraphicAtTheirOrigins()
@@ -135,7 +135,7 @@ public class ZplPrinterJobTests
         Assert.Equal("_41", context.GetFieldText(new ZPLCmdFD { A = "_41" }, null, new ZPLCmdFP(), true));
     }
 
-    // Job 4: the printer's settings and memory saved as JSON come back, stored formats and graphics
+    // The printer's settings and memory saved as JSON come back, stored formats and graphics
     // included.
     [Fact]
     public void JsonRestoresSettingsFontsFormatsAndGraphics()
@@ -186,7 +186,7 @@ public class ZplPrinterJobTests
         }
     }
 
-    // Job 5: raw ZPL printed to a CUPS queue reaches the queue's printer (a listener on
+    // Raw ZPL printed to a CUPS queue reaches the queue's printer (a listener on
     // 127.0.0.1), and the installed printers are the queues' names. cupsd is started when it is
     // not running.
     [Fact]

@@ -12,7 +12,7 @@ namespace Neodynamic.Web.MVC.Barcode.Tests
 	public class BarcodeHandlerTests
 	{
 		/// <summary>
-		/// Job 1 as a web app runs it: examples/WebHost serves sites/019 on 127.0.0.1 and
+		/// As a web app runs it: examples/WebHost serves sites/019 on 127.0.0.1 and
 		/// Barcode.ashx hands the query to BarcodeProfessional. Here the library stops in its own
 		/// constructor, whose default settings come from the hidden string table (README.md), so
 		/// the answer is the NotSupportedException naming that table; any other answer means the

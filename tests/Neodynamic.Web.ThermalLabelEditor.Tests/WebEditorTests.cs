@@ -14,7 +14,7 @@ using Xunit;
 // is stopped by the hidden string table, which the answer names).
 public class WebEditorTests
 {
-    // Job 1: the designer's JSON label becomes a ThermalLabel with every item type, in order.
+    // The designer's JSON label becomes a ThermalLabel with every item type, in order.
     [Fact]
     public void DesignerJsonBecomesThermalLabel()
     {

@@ -60,7 +60,7 @@ public class ImageDrawJobTests
         return n;
     }
 
-    // Job 4: output image bytes, save to a file and a stream, WBMP and GIF output; the XML
+    // Output image bytes, save to a file and a stream, WBMP and GIF output; the XML
     // template stops at the hidden string table.
     [Fact]
     public void LibraryCallsComposeTheImage()
