@@ -35,7 +35,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 
 				barcode.AddChecksum = addChecksumCheck.Checked;
 				barcode.AntiAlias = antiAliasCheck.Checked;
-                barcode.BackColor = basicSettings.GetColor();
+				barcode.BackColor = basicSettings.GetColor();
 				barcode.BarColor = secondarySettings.GetColor();
 				barcode.BarHeight = optionsA.GetAmount();
 				barcode.BarRatio = (double)barRatioNumeric.Value;
@@ -68,8 +68,8 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.EanUpcSupplementSeparation = optionsK.GetAmount();
 				barcode.EanUpcSupplementTopMargin = optionsL.GetAmount();
 				barcode.Extended = extendedCheck.Checked;
-                barcode.Font = bindingB.GetFont();
-                barcode.ForeColor = bindingB.GetColor();
+				barcode.Font = bindingB.GetFont();
+				barcode.ForeColor = bindingB.GetColor();
 				barcode.GuardBar = guardBarCheck.Checked;
 				barcode.GuardBarHeight = optionsI.GetAmount();
 				barcode.Pdf417Columns = (int)pdf417ColumnsNumeric.Value;
@@ -164,17 +164,17 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.DotCodeRows = (int) dotCodeRowsNumeric.Value;
 				barcode.DotCodeAspectRatio = dotCodeAspectRatioText.Text;
 				barcode.DotCodeModuleShape = (DotCodeModuleShape)Enum.Parse(typeof(DotCodeModuleShape), comboAE.Text);
-                barcode.AutoSize = radioF.Checked;
+				barcode.AutoSize = radioF.Checked;
 				barcode.FitProportional = customUnitRadio.Checked;
 				// A zero or negative size input leaves the control's size unchanged. The input is
 				// in BarcodeUnit; it is converted to the base unit, multiplied by the preview
 				// scale and rounded away from zero. Example: a base value of 2.5 at scale 1 gives
 				// a width of 3.
 				if (optionsX.GetAmount() > 0)
-                    barcode.Width = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsX.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
+					barcode.Width = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsX.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
 
 				if (optionsW.GetAmount() > 0)
-                    barcode.Height = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsW.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
+					barcode.Height = (int) Math.Round(UnitConverter.ToBaseUnit(barcode.BarcodeUnit, optionsW.GetAmount()) * (double) scaleNumeric.Value, 0, System.MidpointRounding.AwayFromZero);
 
 				barcode.DataMatrixIncludeRectFormatsInAutoMode = dataMatrixRectFormatsCheck.Checked;
 				barcode.ChannelCode = (int) channelCodeNumeric.Value;
@@ -287,11 +287,11 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.isInitialized = false;
 		// Both radio buttons are assigned directly. If they share a group, checking one may clear
 		// the other, so their final state depends on this order.
-		this.radioF.Checked = barcode.AutoSize;
+		this.radioF.Checked = this.barcode.AutoSize;
 		this.customUnitRadio.Checked = this.barcode.FitProportional;
 		this.addChecksumCheck.Checked = this.barcode.AddChecksum;
 		this.antiAliasCheck.Checked = this.barcode.AntiAlias;
-		this.basicSettings.SetColor(barcode.BackColor);
+		this.basicSettings.SetColor(this.barcode.BackColor);
 		this.secondarySettings.SetColor(this.barcode.BarColor);
 		this.optionsA.SetAmount(this.barcode.BarHeight);
 		// NumericUpDown.Value throws if the value is outside the control's Minimum and Maximum. A
@@ -371,13 +371,13 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsK.SetAmount(this.barcode.EanUpcSupplementSeparation);
 		this.optionsL.SetAmount(this.barcode.EanUpcSupplementTopMargin);
 		this.extendedCheck.Checked = this.barcode.Extended;
-		this.bindingB.SetFont(barcode.Font);
-		this.bindingB.SetColor(barcode.ForeColor);
+		this.bindingB.SetFont(this.barcode.Font);
+		this.bindingB.SetColor(this.barcode.ForeColor);
 		this.guardBarCheck.Checked = this.barcode.GuardBar;
 		this.optionsI.SetAmount(this.barcode.GuardBarHeight);
 		this.optionsI.Enabled = this.barcode.GuardBar;
-		this.pdf417ColumnsNumeric.Value = barcode.Pdf417Columns;
-		this.pdf417RowsNumeric.Value = barcode.Pdf417Rows;
+		this.pdf417ColumnsNumeric.Value = this.barcode.Pdf417Columns;
+		this.pdf417RowsNumeric.Value = this.barcode.Pdf417Rows;
 		this.comboG.Text = this.barcode.Pdf417CompactionType.ToString();
 		this.comboH.Text = this.barcode.Pdf417ErrorCorrectionLevel.ToString();
 		this.pdf417TruncatedCheck.Checked = this.barcode.Pdf417Truncated;
@@ -410,7 +410,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsN.SetAmount(this.barcode.TopMargin);
 		this.comboI.Text = this.barcode.UpcESystem.ToString();
 		this.comboO.Text = this.barcode.UspsFimPattern.ToString();
-		this.uspsHorizontalBarsNumeric.Value = barcode.UspsHorizontalBarsCount;
+		this.uspsHorizontalBarsNumeric.Value = this.barcode.UspsHorizontalBarsCount;
 		this.comboP.Text = this.barcode.TelepenEncoding.ToString();
 
 		this.optionsR.SetAmount(this.barcode.PharmacodeBarsSpacing);
@@ -418,21 +418,21 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.optionsQ.SetAmount(this.barcode.PharmacodeThinBarWidth);
 
 		this.comboQ.Text = this.barcode.AztecCodeFormat.ToString();
-		this.aztecErrorCorrectionNumeric.Value = barcode.AztecCodeErrorCorrection;
+		this.aztecErrorCorrectionNumeric.Value = this.barcode.AztecCodeErrorCorrection;
 
 		this.pdf417AspectRatioNumeric.Value = (decimal) this.barcode.Pdf417AspectRatio;
 		this.pdf417FileIdText.Text = this.barcode.Pdf417FileId;
-		this.pdf417SegmentCountNumeric.Value = barcode.Pdf417SegmentCount;
-		this.pdf417SegmentIndexNumeric.Value = barcode.Pdf417SegmentIndex;
+		this.pdf417SegmentCountNumeric.Value = this.barcode.Pdf417SegmentCount;
+		this.pdf417SegmentIndexNumeric.Value = this.barcode.Pdf417SegmentIndex;
 		this.comboR.Text = this.barcode.MicroPdf417Version.ToString();
 		this.comboS.Text = this.barcode.Isbt128DataStructure.ToString();
 		this.hibcFormatTextCheck.Checked = this.barcode.HibcFormatHumanReadableText;
 		this.quietZoneForTextCheck.Checked = this.barcode.UseQuietZoneForText;
 		this.comboV.Text = this.barcode.MaxiCodeMode.ToString();
-		this.maxiCodeSymbolCountNumeric.Value = barcode.MaxiCodeSymbolCount;
-		this.maxiCodeSymbolIndexNumeric.Value = barcode.MaxiCodeSymbolIndex;
+		this.maxiCodeSymbolCountNumeric.Value = this.barcode.MaxiCodeSymbolCount;
+		this.maxiCodeSymbolIndexNumeric.Value = this.barcode.MaxiCodeSymbolIndex;
 		this.maxiCodeProcessTildeCheck.Checked = this.barcode.MaxiCodeProcessTilde;
-		this.segmentsPerRowNumeric.Value = barcode.SegmentsPerRow;
+		this.segmentsPerRowNumeric.Value = this.barcode.SegmentsPerRow;
 
 		this.optionsS.SetAmount(this.barcode.BarcodePadding.Bottom);
 		this.optionsV.SetAmount(this.barcode.BarcodePadding.Left);
@@ -452,26 +452,26 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		this.secondFileNameBox.Text = this.barcode.ArtBarImagePattern;
 		this.fileNameBox.Text = this.barcode.ArtLogoImage;
 		this.comboAD.Text = this.barcode.ArtLogoImagePosition.ToString();
-		this.logoPercentageNumeric.Value = barcode.ArtLogoImagePercentage;
-		this.logoOpacityNumeric.Value = barcode.ArtLogoImageOpacity;
+		this.logoPercentageNumeric.Value = this.barcode.ArtLogoImagePercentage;
+		this.logoOpacityNumeric.Value = this.barcode.ArtLogoImageOpacity;
 
 		this.gs1StrictValidationCheck.Checked = this.barcode.GS1DataStrictValidation;
 		this.maxiCodePixelBasedCheck.Checked = this.barcode.MaxiCodeDrawPixelBasedSymbol;
 
-		this.dotCodeColumnsNumeric.Value = barcode.DotCodeColumns;
-		this.dotCodeRowsNumeric.Value = barcode.DotCodeRows;
+		this.dotCodeColumnsNumeric.Value = this.barcode.DotCodeColumns;
+		this.dotCodeRowsNumeric.Value = this.barcode.DotCodeRows;
 		this.dotCodeAspectRatioText.Text = this.barcode.DotCodeAspectRatio;
 		this.comboAE.Text = this.barcode.DotCodeModuleShape.ToString();
 
 		// This is the inverse of the size conversion in ApplyInputsToBarcode: pixels divided by
 		// the scale, read as inches, then shown in BarcodeUnit. A scale of zero would divide by
 		// zero.
-		this.optionsX.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, barcode.Width / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
-		this.optionsW.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, barcode.Height / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
+		this.optionsX.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, this.barcode.Width / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
+		this.optionsW.SetAmount(UnitConverter.ConvertUnit(BarcodeUnit.Inch, this.barcode.Height / (double) scaleNumeric.Value, this.barcode.BarcodeUnit));
 
 		// Both fonts are set a second time after the size fields, leaving the final font values as
 		// the last ones written.
-		this.bindingB.SetFont(barcode.Font);
+		this.bindingB.SetFont(this.barcode.Font);
 		this.bindingA.SetFont(this.barcode.TextFont);
 
 		this.optionsZ.SetAmount(this.barcode.BorderWidth);
