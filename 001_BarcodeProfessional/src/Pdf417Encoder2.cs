@@ -359,7 +359,7 @@ internal class Pdf417Encoder2:BarcodeBase
 			}
 			else if(GetColumns()!=0&&GetRowCount()==0)
 			{
-				SetRows(System.Math.Max(3,(int)System.Math.Ceiling((dataCount + eccCount + 1) / (double)Columns)));
+				SetRows(System.Math.Max(3,(int)System.Math.Ceiling((dataCount+eccCount+1)/(double)Columns)));
 				if(Rows>90)
 				{
 					throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
@@ -367,13 +367,13 @@ internal class Pdf417Encoder2:BarcodeBase
 			}
 			else if(GetColumns()==0&&GetRowCount()!=0)
 			{
-				SetColumns((int)System.Math.Ceiling((dataCount + eccCount + 1) / (double)Rows));
+				SetColumns((int)System.Math.Ceiling((dataCount+eccCount+1)/(double)Rows));
 				if(Columns>30)
 				{
 					throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(Neodynamic.WinControls.BarcodeProfessional.BarcodeException.DATA_OVERFLOW);
 				}
 			}
-			else if((int)System.Math.Ceiling((dataCount + eccCount + 1) / (double)Columns)>Rows)
+			else if((int)System.Math.Ceiling((dataCount+eccCount+1)/(double)Columns)>Rows)
 			{
 				throw new Neodynamic.WinControls.BarcodeProfessional.BarcodeException(15000,ResourceStrings.GetString(-1988576287));
 			}

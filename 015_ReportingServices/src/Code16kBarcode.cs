@@ -127,11 +127,11 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 				switch (mode) {
 											
 					case Code16k.Mode0:
-						value = BarcodeEncoder.IndexOf4 (modeAValues, GetText()[i]);
+						value = BarcodeEncoder.IndexOf4 (modeAValues, GetText ()[i]);
 						break;
 					
 					case Code16k.Mode1:
-						value = BarcodeEncoder.IndexOf4 (modeBValues, GetText()[i]);
+						value = BarcodeEncoder.IndexOf4 (modeBValues, GetText ()[i]);
 						break;
 				}				
 				AddPatternStyled (patterns[value], "wbwbwb", GetBarWidth (), rowY);

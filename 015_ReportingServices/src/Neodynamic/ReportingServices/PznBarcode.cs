@@ -18,9 +18,9 @@ namespace Neodynamic.ReportingServices
 		internal override void Initialize( )
 		{
 			if ( this.GetText()  ==  null || this.GetText().Length  ==  0 )
-				throw  new BarcodeException (BarcodeException.CODE_NULL_OR_EMPTY) ;
+				throw  new BarcodeException ( BarcodeException.CODE_NULL_OR_EMPTY ) ;
 			if ( ! BarcodeEncoder.IsMatchPattern( this.GetText() ,  validationPattern ) )
-				throw  new BarcodeException (BarcodeException.CODE_NOT_VALID) ;
+				throw  new BarcodeException ( BarcodeException.CODE_NOT_VALID ) ;
 			base.Initialize ( ) ;
 			DrawBarcode( ) ;
 		}
@@ -56,7 +56,7 @@ namespace Neodynamic.ReportingServices
 					throw  new Exception ( ) ;
 				return num3.ToString ( ) [0] ;
 			}
-			throw  new BarcodeException (BarcodeException.CODE_NULL_OR_EMPTY) ;
+			throw  new BarcodeException ( BarcodeException.CODE_NULL_OR_EMPTY ) ;
 		}
 
 		#region protected methods
@@ -80,7 +80,7 @@ namespace Neodynamic.ReportingServices
 			}
 			catch
 			{
-				throw  new BarcodeException (BarcodeException.CODE_GEN_FAILED) ;
+				throw  new BarcodeException ( BarcodeException.CODE_GEN_FAILED ) ;
 			}
 			// The closing '*' gets no gap module after it, unlike every other character.
 			AddPattern ( this.patterns [ '*' ] . ToString () , barSpacePattern ) ;
