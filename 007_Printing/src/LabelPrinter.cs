@@ -609,7 +609,7 @@ internal sealed class LabelPrinter
                         {
                             // The multiply is done in long, so a large step times a large row
                             // index does not overflow int before it is added.
-                            counter += counterStep * i;
+                            counter += (long)counterStep * (long)i;
                             if (counter < 0)
                             {
                                 long wrapOffset = long.Parse(ResourceStrings2.GetString(1460767053).PadLeft(digits.Length, '9'), CultureInfo.InvariantCulture) + 1;
