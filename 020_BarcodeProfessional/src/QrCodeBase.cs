@@ -360,7 +360,7 @@ internal abstract class QrCodeBase : BarcodeSymbology {
 	protected string encodingName = ResourceStrings.GetString (2108214064);
 
 	/// <summary>
-	/// Quiet zone default, kept separate from the base symbology settings.
+	/// Size of one module in inches (BarcodeSettings sets it from QRCodeModuleSize).
 	/// </summary>
 	protected double moduleSize = 0.02;
 
