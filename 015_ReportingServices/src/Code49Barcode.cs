@@ -501,7 +501,7 @@ internal sealed class Code49Barcode : BarcodeEncoder
 		
 		if (c >= '0' && c <= '9')
 		{
-			return (char)(c - '0');
+			return (char) (c - '0');
 		}
 		
 		if (c >= 'A' && c <= 'F')

@@ -40,7 +40,7 @@ internal sealed class FieldRenderer
     internal CodePageCmd CharacterEncodingCommand;
     internal Palette Resources;                             // printer memory
     internal float DotsPerInch;                             // dots per inch
-    internal bool bou;                                      // unlicensed
+    internal bool bou;                      // unlicensed
     internal TypefaceCache Typefaces;                       // loaded fonts
 
     /// <summary>

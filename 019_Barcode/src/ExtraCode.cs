@@ -261,7 +261,7 @@ internal sealed class UpcBarcode : EanBarcode
 		// from it.
 		GetGeometry ().SetGap (GetCursorX ());
 
-		if (GetSupplement() != 0) {
+		if (GetSupplement () != 0) {
 			EncodeEanData (GetData2 ());
 		}
 

@@ -199,7 +199,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
             {
               // The compression is passed to the encoder as a long, as EncoderParameter requires
               // for Compression.
-              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (int)ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
+              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (int) ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
               encoderParams.Param[0] = encoderParameter;
               bitmap.Save(stream, encoderForMimeType, encoderParams);
             }
@@ -242,7 +242,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
           {
             using (EncoderParameters encoderParams = new EncoderParameters(1))
             {
-              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (int)ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
+              EncoderParameter encoderParameter = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (int) ImageProcessing.ToTiffEncoderValue(this.tiffCompression));
               encoderParams.Param[0] = encoderParameter;
               bitmap.Save(file, encoderForMimeType, encoderParams);
             }
