@@ -3141,9 +3141,9 @@ internal sealed class BarcodeOptions
 				}
 				else if (current == Symbology.DPDCode)
 				{
-					Code128Barcode2 code128Barcode = new Code128Barcode2();
-					symbol = code128Barcode;
-					code128Barcode.CodeSet(GetCode128Options());
+					Code128Barcode2 dpd = new Code128Barcode2();
+					symbol = dpd;
+					dpd.CodeSet(GetCode128Options());
 				}
 				else
 				{
