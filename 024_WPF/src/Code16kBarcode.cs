@@ -18,7 +18,7 @@ internal sealed partial class Code16kBarcode : BarcodeSymbology
     private int _rows;
 
     /// <summary>
-    /// The default module width is one WPF device-independent unit, which is 1/96 inch.
+    /// The default bearer bar width is one WPF device-independent unit, which is 1/96 inch.
     /// </summary>
     double _bearerBarWidth = 0.010416666666666666; //1/96 inch
     Thickness _padding = new Thickness(0);
