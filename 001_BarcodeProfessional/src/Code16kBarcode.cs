@@ -76,12 +76,12 @@ internal sealed partial class Code16kBarcode : BarcodeBase
         return this.rowCount;
     }
 
-    public double GetModuleWidth2()
+    public double GetSeparatorHeight()
     {
         return this.separatorHeight;
     }
 
-    public void SetModuleWidth2(double value)
+    public void SetSeparatorHeight(double value)
     {
         this.separatorHeight = value;
     }
@@ -129,7 +129,7 @@ internal sealed partial class Code16kBarcode : BarcodeBase
         int column = 1;
 
         // Row one starts one separator height down, below the top bar.
-        this.currentY = GetModuleWidth2();
+        this.currentY = GetSeparatorHeight();
         AddPattern(this.startPatterns[0], ResourceStrings.GetString(-1988566080), GetBarHeight(), this.currentY);
         double modeX = GetCursorX();
         double modeY = this.currentY;
@@ -268,8 +268,8 @@ internal sealed partial class Code16kBarcode : BarcodeBase
         AddPattern(this.symbolPatterns[secondCheck], ResourceStrings.GetString(-1988566349), GetBarHeight(), this.currentY);
         AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetBarHeight(), this.currentY);
 
-        GetShapes().GetBars().Add(new BarRectangle2(0d, 0d, GetCursorX(), GetModuleWidth2()));
-        GetShapes().GetBars().Add(new BarRectangle2(0d, this.currentY + GetBarHeight(), GetCursorX(), GetModuleWidth2()));
+        GetShapes().GetBars().Add(new BarRectangle2(0d, 0d, GetCursorX(), GetSeparatorHeight()));
+        GetShapes().GetBars().Add(new BarRectangle2(0d, this.currentY + GetBarHeight(), GetCursorX(), GetSeparatorHeight()));
         this.rowCount = row;
         GetProperties().Add(ResourceStrings.GetString(-1988566453), this.rowCount);
     }
@@ -283,8 +283,8 @@ internal sealed partial class Code16kBarcode : BarcodeBase
         AddPattern(this.stopPatterns[row - 1], ResourceStrings.GetString(-1988566340), GetBarHeight(), this.currentY);
         this.currentY += GetBarHeight();
         row++;
-        GetShapes().GetBars().Add(new BarRectangle2(0.1, this.currentY, GetCursorX() - 0.1, GetModuleWidth2()));
-        this.currentY += GetModuleWidth2();
+        GetShapes().GetBars().Add(new BarRectangle2(0.1, this.currentY, GetCursorX() - 0.1, GetSeparatorHeight()));
+        this.currentY += GetSeparatorHeight();
         SetCursorX(0.1);
         AddPattern(this.startPatterns[row - 1], ResourceStrings.GetString(-1988566080), GetBarHeight(), this.currentY);
         return row;

@@ -11,7 +11,7 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 	string[]             stopPatterns;             
 	Code16k              mode;
 	double               rowY;
-	double moduleWidth2 = 10.0 / 960.0;
+	double separatorHeight = 10.0 / 960.0;
 	int rowCount = 0;
 	static string modeAPattern = @"^[\000-\137]*$";
 	static string modeBPattern = @"^[\040-\177]*$";
@@ -32,8 +32,8 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 	public Code16k GetMode () { return mode; }
 	public void SetMode (Code16k value) { mode = value; }
 	public int GetRowCount () { return rowCount; }
-	public double GetModuleWidth2 () { return moduleWidth2; }
-	public void SetModuleWidth2 (double value) { moduleWidth2 = value; }
+	public double GetSeparatorHeight () { return separatorHeight; }
+	public void SetSeparatorHeight (double value) { separatorHeight = value; }
 	internal override void Initialize ()
 	{
 		// An empty text throws 10000, and text the current mode rejects throws 11000, before any
@@ -80,7 +80,7 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 		bool shifted = false;
 		int rows = 1;
 		int column = 1;
-		rowY = GetModuleWidth2 ();
+		rowY = GetSeparatorHeight ();
 		AddPatternStyled (startPatterns[0], "bwbwb", GetBarWidth (), rowY);
 		double indicatorX = GetCursorX ();
 		double indicatorY = rowY;
@@ -195,10 +195,10 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 		int check2 = checkSum2 % 107;
 		AddPatternStyled (patterns[check2], "wbwbwb", GetBarWidth (), rowY);
 		AddPatternStyled (stopPatterns[rows - 1], "wbwb", GetBarWidth (), rowY);
-		// Thin separator bars of height moduleWidth2 run above the first row and below the last
+		// Thin separator bars of height separatorHeight run above the first row and below the last
 		// one.
-		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0, 0, GetCursorX (), GetModuleWidth2 ()));			
-		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0, rowY + GetBarWidth (), GetCursorX (), GetModuleWidth2 ()));
+		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0, 0, GetCursorX (), GetSeparatorHeight ()));			
+		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0, rowY + GetBarWidth (), GetCursorX (), GetSeparatorHeight ()));
 		
 		rowCount = rows;
 		GetCache ().Add ("Code16kRows", rowCount);
@@ -213,8 +213,8 @@ sealed partial class Code16kBarcode : BarcodeEncoder
 		AddPatternStyled (stopPatterns[row - 1], "wbwb", GetBarWidth (), rowY);
 		rowY += GetBarWidth ();
 		row++;
-		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0.1, rowY, GetCursorX () - 0.1, GetModuleWidth2 ()));
-		rowY += GetModuleWidth2 ();
+		GetOrCreateBars ().GetElements ().Add (new BoundingBox (0.1, rowY, GetCursorX () - 0.1, GetSeparatorHeight ()));
+		rowY += GetSeparatorHeight ();
 		SetCursorX (0.1);
 		AddPatternStyled (startPatterns[row - 1], "bwbwb", GetBarWidth (), rowY);
 		return row;
