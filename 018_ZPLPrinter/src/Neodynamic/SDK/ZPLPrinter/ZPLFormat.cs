@@ -174,7 +174,7 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// drive, name and extension match the slice index, ignoring case. Returns mf unchanged
         /// when no slice index is given or no stored format matches.
         /// </summary>
-        internal static ZPLFormat ApplyXmlTemplate(ZPLFormat mf, string sliceFormatXml, char locale)
+        internal static ZPLFormat ApplyXmlTemplate(ZPLFormat format, string sliceFormatXml, char locale)
         {
             string curSF = null;
             string curField = null;
@@ -217,10 +217,10 @@ namespace Neodynamic.SDK.ZPLPrinter
             }
 
             if (string.IsNullOrWhiteSpace(curSF))
-                return mf;
+                return format;
 
             bool existSF = false;
-            foreach (ZPLCmd c in mf.Commands)
+            foreach (ZPLCmd c in format.Commands)
             {
                 if (c is DownloadFormatCmd)
                 {
@@ -237,7 +237,7 @@ namespace Neodynamic.SDK.ZPLPrinter
             {
                 ZPLFormat f = new ZPLFormat();
 
-                foreach (ZPLCmd cmd in mf.Commands)
+                foreach (ZPLCmd cmd in format.Commands)
                 {
                     // Download-format commands are left out of the result, so the filled format no
                     // longer stores itself again. Every other command is kept in its original
@@ -255,8 +255,8 @@ namespace Neodynamic.SDK.ZPLPrinter
                             // case-sensitive match.
                             if (fd.A == kvp.Key)
                             {
-                                // This changes the ZPLCmdFD inside mf itself, because the commands
-                                // are added to the new format without being cloned, so mf and the
+                                // This changes the ZPLCmdFD inside format itself, because the commands
+                                // are added to the new format without being cloned, so format and the
                                 // result share these command objects.
                                 fd.A = kvp.Value;
                                 f.Commands.Add(fd);
@@ -293,7 +293,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                 return f;
             }
-            else return mf;
+            else return format;
         }
     }
 }
