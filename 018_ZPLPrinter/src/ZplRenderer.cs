@@ -30,7 +30,7 @@ internal sealed class ZplRenderer : IDisposable
 
     internal ZPLCmdFD FieldData = new ZPLCmdFD();
 
-    internal ZPLCmdFP FieldPosition = new ZPLCmdFP();
+    internal ZPLCmdFP FieldDirection = new ZPLCmdFP();
     internal ZPLCmd FieldOrigin = new ZPLCmdFO();
     internal ZPLCmdFT FieldTypeset = new ZPLCmdFT();
 
@@ -60,7 +60,7 @@ internal sealed class ZplRenderer : IDisposable
 
     internal CodePageCmd CharacterEncodingCommand = new CodePageCmd();
 
-    internal ZPLCmdPA PrintAdvance = new ZPLCmdPA();
+    internal ZPLCmdPA AdvancedTextProperties = new ZPLCmdPA();
 
     internal Encoding CurrentEncoding = Encoding.GetEncoding(850);
     internal bool IsReversePrinting;
@@ -117,7 +117,7 @@ internal sealed class ZplRenderer : IDisposable
     internal List<Tuple<int, int, int, int>> VariableFieldRects = new List<Tuple<int, int, int, int>>();
     internal List<Tuple<int, int, int, int>> SerialNumberRects = new List<Tuple<int, int, int, int>>();
     internal List<Tuple<int, int, int, int>> SerialFieldRects = new List<Tuple<int, int, int, int>>();
-    internal TypefaceCache Variables = new TypefaceCache();
+    internal TypefaceCache Typefaces = new TypefaceCache();
 
     private RenderEventHandler renderHandlers;
     private PrinterControlEventHandler printerControlHandlers;
@@ -146,7 +146,7 @@ internal sealed class ZplRenderer : IDisposable
 
         FieldData = new ZPLCmdFD();
 
-        FieldPosition = new ZPLCmdFP();
+        FieldDirection = new ZPLCmdFP();
         FieldOrigin = new ZPLCmdFO();
         FieldTypeset = new ZPLCmdFT();
 
@@ -176,7 +176,7 @@ internal sealed class ZplRenderer : IDisposable
 
         CharacterEncodingCommand = new CodePageCmd();
 
-        PrintAdvance = new ZPLCmdPA();
+        AdvancedTextProperties = new ZPLCmdPA();
 
         CurrentEncoding = Encoding.GetEncoding(850);
         IsReversePrinting = false;
@@ -193,8 +193,8 @@ internal sealed class ZplRenderer : IDisposable
         SerialNumberRects = new List<Tuple<int, int, int, int>>();
         SerialFieldRects = new List<Tuple<int, int, int, int>>();
 
-        Variables.RemoveAll();
-        Variables = new TypefaceCache();
+        Typefaces.RemoveAll();
+        Typefaces = new TypefaceCache();
         IsCharacterSubstitutionPending = false;
 
         CharacterSubstitution = new ZPLCmdFC();
@@ -471,7 +471,7 @@ internal sealed class ZplRenderer : IDisposable
                     {
                         if (pdf417Template != null || microPdfTemplate != null)
                         {
-                            string data = Context.GetFieldText(Formats[i].Commands[c] as ZPLCmdFD, FieldHex, FieldPosition, false);
+                            string data = Context.GetFieldText(Formats[i].Commands[c] as ZPLCmdFD, FieldHex, FieldDirection, false);
 
                             int parts = origins.Count;
                             int partLength = (int)Math.Ceiling(data.Length / (decimal)parts);
@@ -1104,11 +1104,11 @@ internal sealed class ZplRenderer : IDisposable
                         }
                         else if (cmd is ZPLCmdFP)
                         {
-                            FieldPosition = cmd as ZPLCmdFP;
+                            FieldDirection = cmd as ZPLCmdFP;
                         }
                         else if (cmd is ZPLCmdPA)
                         {
-                            PrintAdvance = cmd as ZPLCmdPA;
+                            AdvancedTextProperties = cmd as ZPLCmdPA;
                         }
                         else if (cmd is ZplBarcodeDefaultsCmd)
                         {
@@ -1197,9 +1197,9 @@ internal sealed class ZplRenderer : IDisposable
                                             Resources.FontAssignments.Add(fontChar, fontKey);
                                         }
 
-                                        if (Variables.Contains(fontChar))
+                                        if (Typefaces.Contains(fontChar))
                                         {
-                                            Variables.Remove(fontChar);
+                                            Typefaces.Remove(fontChar);
                                         }
                                     }
                                     else
@@ -1229,9 +1229,9 @@ internal sealed class ZplRenderer : IDisposable
                                             Resources.FontAssignments.Add(fontChar, fontKey);
                                         }
 
-                                        if (Variables.Contains(fontChar))
+                                        if (Typefaces.Contains(fontChar))
                                         {
-                                            Variables.Remove(fontChar);
+                                            Typefaces.Remove(fontChar);
                                         }
                                     }
                                     else
@@ -1621,7 +1621,7 @@ internal sealed class ZplRenderer : IDisposable
                             FieldBlockCommand = null;
                             TextBlockCommand = null;
                             PendingBarcodeCommand = null;
-                            PrintAdvance = null;
+                            AdvancedTextProperties = null;
                             PendingGraphicCommand = null;
 
                             FieldData = null;
@@ -2004,13 +2004,13 @@ internal sealed class ZplRenderer : IDisposable
         Context.DotsPerInch = DotsPerInch;
         Context.bou = licenseState;
         Context.FieldOrientation = new ZPLCmdFW() { Orientation = DefaultFieldOrientation.Orientation, Justification = DefaultFieldOrientation.Justification };
-        Context.FieldDirection = FieldPosition;
+        Context.FieldDirection = FieldDirection;
         Context.FieldOrigin = FieldOrigin;
         Context.DefaultFont = FontSettings;
         Context.BarcodeDefaults = BarcodeDefaults;
-        Context.AdvancedTextProperties = PrintAdvance;
+        Context.AdvancedTextProperties = AdvancedTextProperties;
         Context.LabelHome = LabelHome;
-        Context.Typefaces = Variables;
+        Context.Typefaces = Typefaces;
     }
 
     internal void RenderCommand(ZPLCmd cmd)
@@ -2189,7 +2189,7 @@ internal sealed class ZplRenderer : IDisposable
                         });
                     }
 
-                    FieldPosition = new ZPLCmdFP();
+                    FieldDirection = new ZPLCmdFP();
                     DefaultFieldOrientation.Orientation = InitialFieldOrientation.Orientation;
                     DefaultFieldOrientation.Justification = InitialFieldOrientation.Justification;
                 }
@@ -2908,9 +2908,9 @@ internal sealed class ZplRenderer : IDisposable
             LabelBitmap.Dispose();
         }
 
-        if (Variables != null)
+        if (Typefaces != null)
         {
-            Variables.RemoveAll();
+            Typefaces.RemoveAll();
         }
     }
 }
