@@ -219,7 +219,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
 
     private void HandleLimitToggled(object sender, EventArgs e)
     {
-        this.limitNumeric.Enabled = this.eanUpcMagnificationCheck.Checked;
+        this.eanUpcMagnificationFactorNumeric.Enabled = this.eanUpcMagnificationCheck.Checked;
         this.ApplyInputsToBarcode();
     }
 

@@ -58,7 +58,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				barcode.DataMatrixModuleSize = optionsE.GetAmount();
 				barcode.DataMatrixProcessTilde = processTildeCheck.Checked;
 				barcode.DisplayChecksum = displayChecksumCheck.Checked;
-				barcode.DisplayCode = showLinksCheck.Checked;
+				barcode.DisplayCode = displayCodeCheck.Checked;
 				barcode.DisplayLightMarginIndicator = lightMarginIndicatorCheck.Checked;
 				barcode.DisplayStartStopChar = displayStartStopCheck.Checked;
 				barcode.EanUpcSupplement = (Supplement)(Enum.Parse( typeof(Supplement), comboK.Text ) );
@@ -204,7 +204,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 				// Zero is the value that means "no magnification". LoadBarcodeToInputs reads any
 				// value above zero as the checkbox being on.
 				if (eanUpcMagnificationCheck.Checked)
-					barcode.EanUpcMagnificationFactor = (float) limitNumeric.Value;
+					barcode.EanUpcMagnificationFactor = (float) eanUpcMagnificationFactorNumeric.Value;
 				else
 					barcode.EanUpcMagnificationFactor = 0;
 
@@ -363,7 +363,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		// The display-checksum box is only editable when a checksum is added, the same rule
 		// UpdateChecksumEnabled applies.
 		this.displayChecksumCheck.Enabled = barcode.AddChecksum;
-		this.showLinksCheck.Checked = barcode.DisplayCode;
+		this.displayCodeCheck.Checked = barcode.DisplayCode;
 		this.lightMarginIndicatorCheck.Checked = barcode.DisplayLightMarginIndicator;
 		this.displayStartStopCheck.Checked = barcode.DisplayStartStopChar;
 		this.comboK.Text = this.barcode.EanUpcSupplement.ToString();
@@ -481,7 +481,7 @@ internal sealed partial class BarcodeSettingsPanel : System.Windows.Forms.UserCo
 		// When the factor is zero, the numeric input keeps its previous value, which reappears if
 		// the box is checked later.
 		if (this.barcode.EanUpcMagnificationFactor > 0)
-			this.limitNumeric.Value = (decimal) this.barcode.EanUpcMagnificationFactor;
+			this.eanUpcMagnificationFactorNumeric.Value = (decimal) this.barcode.EanUpcMagnificationFactor;
 
 		this.dataMatrixRectFormatsCheck.Checked = this.barcode.DataMatrixIncludeRectFormatsInAutoMode;
 

@@ -63,7 +63,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private ColorPickerBox basicSettings;
     private ColorPickerBox secondarySettings;
     private System.Windows.Forms.TabPage linksTab;
-    private System.Windows.Forms.CheckBox showLinksCheck;
+    private System.Windows.Forms.CheckBox displayCodeCheck;
     private System.Windows.Forms.LinkLabel sampleLinkLabel;
     private System.Windows.Forms.PictureBox samplePictureBox;
     private System.Windows.Forms.FlowLayoutPanel optionsFlowPanel;
@@ -308,7 +308,7 @@ internal sealed partial class BarcodeSettingsPanel : UserControl
     private System.Windows.Forms.Button buttonC;
     private System.Windows.Forms.Panel panelAY;
     private System.Windows.Forms.CheckBox eanUpcMagnificationCheck;
-    private System.Windows.Forms.NumericUpDown limitNumeric;
+    private System.Windows.Forms.NumericUpDown eanUpcMagnificationFactorNumeric;
     private System.Windows.Forms.Label labelBO;
     private System.Windows.Forms.CheckBox dataMatrixRectFormatsCheck;
     private System.Windows.Forms.Panel panelAZ;
