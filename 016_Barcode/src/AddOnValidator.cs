@@ -407,7 +407,7 @@ internal class AddOnValidator : BarcodeBase
 			{
 				try
 				{
-					Rss14Barcode2 encoder = new Rss14Barcode2();
+					CompositeEncoderA encoder = new CompositeEncoderA();
 					composite = encoder;
 					encoder.Mode = 4;
 					composite.SetText(compositeData);

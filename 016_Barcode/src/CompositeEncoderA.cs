@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 namespace Neodynamic.SDK.Barcode;
 
-internal sealed class Rss14Barcode2 : MicroPdf417Base
+internal sealed class CompositeEncoderA : MicroPdf417Base
 {
     int[][] _DATAWORDS;
     int[][] _DefEncs;
@@ -16,7 +16,7 @@ internal sealed class Rss14Barcode2 : MicroPdf417Base
     /// Row k holds 2^k written as seven base-928 digits, most significant first, so row 0 is
     /// 0,0,0,0,0,0,1. Each row doubles the previous one with carry.
     /// </summary>
-    static Rss14Barcode2()
+    static CompositeEncoderA()
     {
         _MultTable = new int[69][];
         for (int i = 0; i < _MultTable.Length; i++)

@@ -290,8 +290,8 @@ internal sealed class DigitExpander : EanUpcBase
 				try
 				{
 					//Add-On 2 digits
-					addOn = new Rss14Barcode2();
-					((Rss14Barcode2)addOn).Mode = 2;
+					addOn = new CompositeEncoderA();
+					((CompositeEncoderA)addOn).Mode = 2;
 					addOn.SetText(this.addOnCode);
 					addOn.SetBarWidth(this.GetBarWidth());
 					addOn.SetBarRatio(this.GetBarRatio());

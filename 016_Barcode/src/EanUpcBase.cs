@@ -464,7 +464,7 @@ internal sealed class Ean13Barcode : EanUpcBase
         {
             try
             {
-                supplementBarcode = new Rss14Barcode2() { Mode = 4 };
+                supplementBarcode = new CompositeEncoderA() { Mode = 4 };
                 supplementBarcode.SetText(this.supplementData);
                 supplementBarcode.SetBarWidth(this.GetBarWidth());
                 supplementBarcode.SetBarRatio(this.GetBarRatio());
@@ -744,7 +744,7 @@ internal sealed class Ean8Barcode : EanUpcBase
         {
             try
             {
-                supplementBarcode = new Rss14Barcode2() { Mode = 3 };
+                supplementBarcode = new CompositeEncoderA() { Mode = 3 };
                 supplementBarcode.SetText(this.supplementData);
                 supplementBarcode.SetBarWidth(this.GetBarWidth());
                 supplementBarcode.SetBarRatio(this.GetBarRatio());

@@ -318,7 +318,7 @@ internal class Rss14Barcode : BarcodeBase
 			{
 				try
 				{
-					Rss14Barcode2 pdf417 = new Rss14Barcode2();
+					CompositeEncoderA pdf417 = new CompositeEncoderA();
 					pdf417.Mode = this.GetFormatVariant();
 					composite = pdf417;
 					this.BuildComposite(composite);
@@ -812,8 +812,8 @@ internal sealed class Rss14StackedBarcode : Rss14Barcode
 			{
 				try
 				{
-					composite = new Rss14Barcode2();
-					((Rss14Barcode2)composite).Mode = GetFormatVariant();
+					composite = new CompositeEncoderA();
+					((CompositeEncoderA)composite).Mode = GetFormatVariant();
 					composite.SetText(supplementData);
 					composite.SetBarWidth(GetBarWidth());
 					composite.SetBarRatio(GetBarRatio());
@@ -1066,7 +1066,7 @@ internal sealed class Rss14StackedOmniBarcode : Rss14Barcode {
             // fallback has no catch, so its errors propagate.
             if(LinkageType == 1) {
                 try {
-                    Rss14Barcode2 pdf417 = new Rss14Barcode2();
+                    CompositeEncoderA pdf417 = new CompositeEncoderA();
                     pdf417.Mode = GetFormatVariant();
                     composite = pdf417;
                     composite.SetText(supplementData);

@@ -635,8 +635,8 @@ internal sealed class RssExpandedStackedBarcode: RssExpandedBarcode {
             BarcodeBase composite = null;
             if (LinkageType == 1) {
                 try {
-                    composite = new Rss14Barcode2();
-                    ((Rss14Barcode2)composite).Mode = GetFormatVariant();
+                    composite = new CompositeEncoderA();
+                    ((CompositeEncoderA)composite).Mode = GetFormatVariant();
                     composite.SetText(supplementData);
                     composite.SetBarWidth(GetBarWidth());
                     composite.SetBarRatio(GetBarRatio());

@@ -475,10 +475,10 @@ internal sealed class UpcEanBarcode : EanUpcBase
             {
                 try
                 {
-                    // The first attempt uses an Rss14Barcode2 add-on; any exception while building
+                    // The first attempt uses a CompositeEncoderA add-on; any exception while building
                     // it falls back to MicroPDF417 with mode 2.
-                    composite = new Rss14Barcode2();
-                    ((Rss14Barcode2)composite).Mode = 4;
+                    composite = new CompositeEncoderA();
+                    ((CompositeEncoderA)composite).Mode = 4;
                     composite.SetText(compositeData);
                     composite.SetBarWidth(GetBarWidth());
                     composite.SetBarRatio(GetBarRatio());
