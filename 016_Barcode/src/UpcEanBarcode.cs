@@ -11,7 +11,7 @@ namespace Neodynamic.SDK.Barcode;
 /// <summary>
 /// Composite barcode type manager with linked and stand-alone modes
 /// </summary>
-internal sealed class CompositeBarcode2 : InputProcessorBase
+internal sealed class HibcLicQRCodeBarcode : InputProcessorBase
 {
     private bool linkedMode;
     private bool showText = true;
@@ -20,7 +20,7 @@ internal sealed class CompositeBarcode2 : InputProcessorBase
     /// <summary>
     /// Constructor
     /// </summary>
-    public CompositeBarcode2()
+    public HibcLicQRCodeBarcode()
     {
     }
 

@@ -4079,16 +4079,16 @@ internal sealed partial class RenderOptions
                     }
                 case global::Neodynamic.SDK.Barcode.Symbology.HibcLicQRCode:
                     {
-                        ab = new global::Neodynamic.SDK.Barcode.CompositeBarcode2();
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetEncodingMode(this.GetQRCodeEncoding());
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetVersion(this.GetQRCodeVersion());
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetErrorCorrection(this.GetQRCodeErrorCorrection());
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetModuleWidth(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetQRCodeModuleSize()));
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetEncodingName(this.GetQRCodeEncodingName());
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetEscapeSequences(this.GetProcessTilde());
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetLinkedMode(this.GetHibcAddChecksum());
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetShowText(this.GetHibcHumanReadable());
-                        ((global::Neodynamic.SDK.Barcode.CompositeBarcode2)ab).SetMask(this.GetQRCodeMask());
+                        ab = new global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode();
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetEncodingMode(this.GetQRCodeEncoding());
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetVersion(this.GetQRCodeVersion());
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetErrorCorrection(this.GetQRCodeErrorCorrection());
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetModuleWidth(global::Neodynamic.SDK.Barcode.BarcodeUtils2.ToInches(this.GetUnit(), this.GetQRCodeModuleSize()));
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetEncodingName(this.GetQRCodeEncodingName());
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetEscapeSequences(this.GetProcessTilde());
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetLinkedMode(this.GetHibcAddChecksum());
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetShowText(this.GetHibcHumanReadable());
+                        ((global::Neodynamic.SDK.Barcode.HibcLicQRCodeBarcode)ab).SetMask(this.GetQRCodeMask());
                         ab.SetText(this.GetCode());
                         break;
                     }
