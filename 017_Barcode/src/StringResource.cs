@@ -1,7 +1,7 @@
 namespace Neodynamic.SDK.Barcode;
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-internal sealed class Resources2
+internal sealed class StringResource
 {
         // A strongly-typed resource class, for looking up localized strings, etc.
         private static global::System.Resources.ResourceManager resourceMan;
@@ -9,7 +9,7 @@ internal sealed class Resources2
         private static global::System.Globalization.CultureInfo resourceCulture;
 
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Resources2()
+        internal StringResource()
         {
         }
 
@@ -20,7 +20,7 @@ internal sealed class Resources2
         {
                 if ((resourceMan == null))
                 {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Neodynamic.SDK.barcodebuilder.StringResource", typeof(Resources2).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Neodynamic.SDK.barcodebuilder.StringResource", typeof(StringResource).Assembly);
                     resourceMan = temp;
                 }
 
