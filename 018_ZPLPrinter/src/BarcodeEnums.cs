@@ -1,4 +1,4 @@
-// Settings of the barcode engine (BarcodeRenderer2 and the symbols it builds). Where a setting
+// Settings of the barcode engine (BarcodeGenerator and the symbols it builds). Where a setting
 // reaches a symbol ported from part 007, the members are that part's for the same setting.
 
 internal enum LengthUnit { Inch, Millimeter, Centimeter, Micrometer }

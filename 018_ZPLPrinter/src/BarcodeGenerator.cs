@@ -10,7 +10,7 @@ using SkiaSharp;
 /// size, margin-offset and several flag setters never raise it, so changing them alone leaves
 /// GetNeedsRedraw unchanged.
 /// </summary>
-internal sealed class BarcodeRenderer2
+internal sealed class BarcodeGenerator
 {
     private string data;
     private string caption;
@@ -184,7 +184,7 @@ internal sealed class BarcodeRenderer2
     /// The defaults set here and in the field initialisers give a Code39 symbol with a border,
     /// captions above and below, and black bars on white.
     /// </summary>
-    public BarcodeRenderer2()
+    public BarcodeGenerator()
     {
         data = string.Empty;
         SetBarColor(SKColors.Black);

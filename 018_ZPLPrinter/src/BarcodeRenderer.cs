@@ -5,7 +5,7 @@ internal sealed class BarcodeRenderer
 {
 	internal TypefaceCache Context;
 
-	private BarcodeRenderer2 barcode;
+	private BarcodeGenerator barcode;
 
 	/// <summary>
 	/// Same as MeasureText but in inches, using 96 pixels per inch. maxWidth is converted in and
@@ -70,7 +70,7 @@ internal sealed class BarcodeRenderer
 	/// all times scale. This must stay in step with the offsets used by DrawBarcode. Returns a zero
 	/// size for a null symbol or one with no bars.
 	/// </summary>
-	public BarMetrics MeasureBarcode(BarcodeRenderer2 symbol, float scale, SkiaSharp.SKSize targetSize)
+	public BarMetrics MeasureBarcode(BarcodeGenerator symbol, float scale, SkiaSharp.SKSize targetSize)
 	{
 		BarMetrics result = default(BarMetrics);
 		if (symbol != null && symbol.GetCanvas().GetBars().Count > 0)
@@ -200,7 +200,7 @@ internal sealed class BarcodeRenderer
 	/// restore around the call. Nothing is drawn when the symbol is null, has no bars or the canvas
 	/// is null.
 	/// </summary>
-	public void DrawBarcode(BarcodeRenderer2 symbol, SkiaSharp.SKCanvas canvas, SkiaSharp.SKPoint location, SkiaSharp.SKSize targetSize, float dpi)
+	public void DrawBarcode(BarcodeGenerator symbol, SkiaSharp.SKCanvas canvas, SkiaSharp.SKPoint location, SkiaSharp.SKSize targetSize, float dpi)
 	{
 		barcode = symbol;
 		if (barcode != null && barcode.GetCanvas().GetBars().Count > 0 && canvas != null)
@@ -1289,7 +1289,7 @@ internal sealed class BarcodeRenderer
 	/// the area width, and its height keeps the image's 96-dpi aspect. Decode failures are rethrown
 	/// to the caller.
 	/// </summary>
-	private void DrawWatermarkImage(SkiaSharp.SKCanvas canvas, BarcodeRenderer2 symbol, SkiaSharp.SKSize area, float dpi)
+	private void DrawWatermarkImage(SkiaSharp.SKCanvas canvas, BarcodeGenerator symbol, SkiaSharp.SKSize area, float dpi)
 	{
 		try
 		{

@@ -500,7 +500,7 @@ internal sealed class FieldRenderer
         if (height <= 0f)
             height = BarcodeDefaults != null && BarcodeDefaults.Height > 0f ? BarcodeDefaults.Height : 10f;
 
-        BarcodeRenderer2 barcode = new BarcodeRenderer2();
+        BarcodeGenerator barcode = new BarcodeGenerator();
         barcode.SetSymbology(symbology);
         barcode.SetData(data);
         barcode.SetCaption(data);
