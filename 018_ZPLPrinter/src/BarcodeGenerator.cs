@@ -2897,20 +2897,20 @@ internal sealed class BarcodeGenerator
             case BarcodeSymbology.GS1DataBarTruncatedCCB:
             case BarcodeSymbology.GS1DataBar14TruncatedCCB:
             case BarcodeSymbology.Rss14TruncatedCCB:
-                symbol = new BarcodeBase2();
+                symbol = new DataBarSymbol();
                 ApplyLinearSize(symbol);
                 symbol.SetValue(GetCaption());
                 if (kind == BarcodeSymbology.GS1DataBar14CCA || kind == BarcodeSymbology.GS1DataBarOmnidirectionalCCA || kind == BarcodeSymbology.Rss14CCA
                     || kind == BarcodeSymbology.GS1DataBarTruncatedCCA || kind == BarcodeSymbology.GS1DataBar14TruncatedCCA || kind == BarcodeSymbology.Rss14TruncatedCCA)
                 {
-                    ((BarcodeBase2)symbol).CompositeLevel = 1;
+                    ((DataBarSymbol)symbol).CompositeLevel = 1;
                 }
                 else if (kind == BarcodeSymbology.GS1DataBar14CCB || kind == BarcodeSymbology.GS1DataBarOmnidirectionalCCB || kind == BarcodeSymbology.Rss14CCB
                     || kind == BarcodeSymbology.GS1DataBarTruncatedCCB || kind == BarcodeSymbology.GS1DataBar14TruncatedCCB || kind == BarcodeSymbology.Rss14TruncatedCCB)
                 {
-                    ((BarcodeBase2)symbol).CompositeLevel = 2;
+                    ((DataBarSymbol)symbol).CompositeLevel = 2;
                 }
-                ((BarcodeBase2)symbol).SetUseMatrixMode(GetUseMatrixMode());
+                ((DataBarSymbol)symbol).SetUseMatrixMode(GetUseMatrixMode());
                 break;
 
             case BarcodeSymbology.GS1DataBarStacked:

@@ -6,7 +6,7 @@ using System.Text;
 
 
 // GS1 DataBar Stacked Omnidirectional. Ported from part 007.
-internal sealed class DataBarStackedOmniSymbol : BarcodeBase2 {
+internal sealed class DataBarStackedOmniSymbol : DataBarSymbol {
     protected override short WeightCount
 	{
 		get { return 2; }

@@ -11,7 +11,7 @@ using System.Text;
 /// </summary>
 // GS1 DataBar Omnidirectional and Truncated, and the base of the other GS1 DataBar symbols.
 // Ported from part 007.
-internal class BarcodeBase2 : BarcodeBase3
+internal class DataBarSymbol : BarcodeBase3
 {
 	protected internal bool isComposite;
 
@@ -209,7 +209,7 @@ internal class BarcodeBase2 : BarcodeBase3
 
 	private static string dataPattern = ResourceStrings2.GetString(1460773027);
 
-	public BarcodeBase2()
+	public DataBarSymbol()
 	{
 	}
 
@@ -262,7 +262,7 @@ internal class BarcodeBase2 : BarcodeBase3
 		});
 		base.SetValue(array[0]);
 		this.secondaryData = ((array.Length > 1) ? array[1] : string.Empty);
-		if (!BarcodeBase3.MatchesPattern(this.GetCode(), BarcodeBase2.dataPattern))
+		if (!BarcodeBase3.MatchesPattern(this.GetCode(), DataBarSymbol.dataPattern))
 		{
 			throw new BarcodeException(11000);
 		}

@@ -6,7 +6,7 @@ using System.Text;
 
 
 // GS1 DataBar Stacked. Ported from part 007.
-internal sealed class Ean13Barcode : BarcodeBase2
+internal sealed class Ean13Barcode : DataBarSymbol
 {
     #region Symbology class implementation
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO.Compression;
 
-internal sealed class CodeEncoder : BarcodeBase2 {
+internal sealed class CodeEncoder : DataBarSymbol {
     protected int[] SegmentStarts = new int[]{0, 183064, 820064, 1000776, 1491021, 1979845, 1996939};
     protected int[] SegmentDivisors = new int[]{28, 728, 6454, 203, 2408, 1, 16632};
     protected int[] OddGroupSizes = new int[]{17, 13, 9, 15, 11, 19, 7};
