@@ -3141,7 +3141,7 @@ internal sealed class BarcodeOptions
 				}
 				else if (current == Symbology.DPDCode)
 				{
-					Code128Barcode2 dpd = new Code128Barcode2();
+					DpdCodeBarcode dpd = new DpdCodeBarcode();
 					symbol = dpd;
 					dpd.CodeSet(GetCode128Options());
 				}
@@ -3195,7 +3195,7 @@ internal sealed class BarcodeOptions
 				}
 				else if (current == Symbology.DanishPostal39)
 				{
-					symbol = new ChecksumBarcode2();
+					symbol = new DanishPostal39Barcode();
 				}
 				else if (current == Symbology.FrenchPostal39AR)
 				{
@@ -3725,7 +3725,7 @@ internal sealed class BarcodeOptions
 			}
 			case Symbology.NumlyNumber:
 			{
-				Gs1128Barcode2 numly = new Gs1128Barcode2();
+				NumlyNumberBarcode numly = new NumlyNumberBarcode();
 				symbol = numly;
 				numly.SetExtendedMode(false);
 				symbol.SetModuleWidth(ToInches(GetModuleWidth()));

@@ -7,13 +7,13 @@ using Neodynamic.Web.MVC.Barcode;
 
 #region Code128
 
-internal sealed class Code128Barcode2 : Code128Symbol
+internal sealed class DpdCodeBarcode : Code128Symbol
 {
 	//Field
 	private string _dataString = string.Empty;
 
 	//Ctor
-	public Code128Barcode2()
+	public DpdCodeBarcode()
 	{
 		SetIncludeChecksum(true);
 		CodeSet(Neodynamic.Web.MVC.Barcode.Code128.Auto);

@@ -3,19 +3,19 @@ using System.Text;
 using System;
 using Neodynamic.Web.MVC.Barcode;
 
-#region ChecksumBarcode2
+#region DanishPostal39Barcode
 /// <summary>
 /// Code 39 variant that appends its own check character after the base encoding has run, so the
 /// plain Code 39 checksum is turned off in the constructor.
 /// </summary>
-internal sealed class ChecksumBarcode2 : Code39Barcode
+internal sealed class DanishPostal39Barcode : Code39Barcode
 {
 	private string validCharacters = EmbeddedResourceStrings.GetString (821048807);
 
 	/// <summary>
 	/// Default constructor
 	/// </summary>
-	public ChecksumBarcode2 ()
+	public DanishPostal39Barcode ()
 	{
 		// The check character is added in BuildGeometry, so the base checksum stays off to avoid a
 		// second one.

@@ -3,10 +3,10 @@ using System.Text.RegularExpressions;
 
 using Neodynamic.Web.MVC.Barcode;
 
-sealed class Gs1128Barcode2 : Code39Barcode
+sealed class NumlyNumberBarcode : Code39Barcode
 {
 
-    public Gs1128Barcode2() {
+    public NumlyNumberBarcode() {
         SetIncludeChecksum(false);
         SetWideRatio(3d);
         SetBarHeight(0.2);
