@@ -3376,7 +3376,7 @@ internal sealed class BarcodeOptions
 			}
 			case Symbology.Matrix2of5:
 			{
-				symbol = new CheckDigitBarcode2();
+				symbol = new Matrix2of5Barcode();
 				symbol.SetIncludeChecksum(GetUseBorder());
 				ApplyBarHeightWithBearer(symbol);
 				symbol.SetWideRatio(GetDpi());
@@ -3400,7 +3400,7 @@ internal sealed class BarcodeOptions
 				// these tests matters when adding a variant.
 				if (current == Symbology.DeutschePostIdentcode)
 				{
-					symbol = new FourStateBarcode2();
+					symbol = new DeutschePostIdentcodeBarcode();
 				}
 				if (current == Symbology.DeutschePostLeitcode)
 				{
@@ -3528,7 +3528,7 @@ internal sealed class BarcodeOptions
 			case Symbology.UpcACCA:
 			case Symbology.UpcACCB:
 			{
-				Ean13Barcode2 upcA = new Ean13Barcode2();
+				UpcABarcode upcA = new UpcABarcode();
 				symbol = upcA;
 				symbol.SetIncludeChecksum(GetUseBorder());
 				upcA.SetSupplement(GetSupplement());
@@ -4013,7 +4013,7 @@ internal sealed class BarcodeOptions
 			}
 			case Symbology.IATA2of5:
 			{
-				symbol = new Code39Barcode2();
+				symbol = new Iata2of5Barcode();
 				symbol.SetIncludeChecksum(GetUseBorder());
 				ApplyBarHeightWithBearer(symbol);
 				symbol.SetWideRatio(GetDpi());

@@ -101,7 +101,7 @@ internal sealed class CompositeBarcode : BarcodeBase
             ypos = additionalSym.GetModuleWidth() * additionalSym.GetWideRatio() * numofEC + GetModuleWidth();  // + sep(x-dimension)
         }
 
-        Code39Barcode2 dataPart = new Code39Barcode2();
+        Iata2of5Barcode dataPart = new Iata2of5Barcode();
         dataPart.SetData(data);
         dataPart.SetModuleWidth(GetModuleWidth());
         dataPart.SetWideRatio(GetWideRatio());

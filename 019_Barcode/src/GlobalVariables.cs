@@ -896,7 +896,7 @@ internal sealed class MicroPdf417Encoder2 : MicroPdf417Encoder
 	}
 }
 
-internal sealed class FourStateBarcode2 : InterleavedTwoOfFiveBarcode
+internal sealed class DeutschePostIdentcodeBarcode : InterleavedTwoOfFiveBarcode
 {
 	public override string GetData()
 	{
@@ -954,7 +954,7 @@ internal sealed class FourStateBarcode2 : InterleavedTwoOfFiveBarcode
 	}
 }
 
-internal sealed class CheckDigitBarcode2 : CheckDigitBarcode
+internal sealed class Matrix2of5Barcode : CheckDigitBarcode
 {
 	protected override void Encode()
 	{

@@ -3,7 +3,7 @@ using System.Text;
 using Neodynamic.Web.MVC.Barcode;
 using System.Globalization;
 
-sealed class Code39Barcode2 : CheckDigitBarcode {
+sealed class Iata2of5Barcode : CheckDigitBarcode {
 	/// <summary>
 	/// Each data character is drawn one element at a time. Its width code comes from PatternTable,
 	/// followed by a fixed pattern after each element. A character missing from PatternTable gives

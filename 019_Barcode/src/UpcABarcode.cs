@@ -9,13 +9,13 @@ using Neodynamic.Web.MVC.Barcode;
 /// Retail product code with an optional add-on symbol given after '|'. The main part is 6, 11 or 12
 /// digits: 11 digits get a computed check digit, and 12 digits must already carry a correct one.
 /// </summary>
-internal sealed class Ean13Barcode2 : EanBarcode
+internal sealed class UpcABarcode : EanBarcode
 {
 	private Hashtable leftPatterns;
 	private Hashtable rightPatterns;
 	internal short addOnType;
 	private string supplementData = string.Empty;
-	public Ean13Barcode2() : base()
+	public UpcABarcode() : base()
 	{
 		this.InitializePatterns();
 	}
