@@ -3328,7 +3328,7 @@ internal sealed class BarcodeOptions
 			case Symbology.Ean8CCA:
 			case Symbology.Ean8CCB:
 			{
-				Ean13Barcode ean8 = new Ean13Barcode();
+				Ean8Barcode ean8 = new Ean8Barcode();
 				symbol = ean8;
 				symbol.SetIncludeChecksum(GetUseBorder());
 				ean8.SetSupplement(GetSupplement());

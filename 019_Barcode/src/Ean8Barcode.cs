@@ -3,7 +3,7 @@ using System.Collections;
 using System.Globalization;
 using Neodynamic.Web.MVC.Barcode;
 
-internal sealed  class Ean13Barcode : EanBarcode
+internal sealed  class Ean8Barcode : EanBarcode
 {
 	/// <summary>
 	/// Main digits, optionally with a fraction, then an optional '|' part with the same form
@@ -15,7 +15,7 @@ internal sealed  class Ean13Barcode : EanBarcode
 	internal short compositeMode=0;
 	string m_barcode2ddCompositeData=String.Empty;
 
-	public Ean13Barcode():base()
+	public Ean8Barcode():base()
 	{
 		InitCharToBarsTables();
 	}
