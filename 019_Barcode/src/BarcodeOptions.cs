@@ -3269,7 +3269,7 @@ internal sealed class BarcodeOptions
 			case Symbology.Ean13CCA:
 			case Symbology.Ean13CCB:
 			{
-				Ean13Barcode3 ean13 = new Ean13Barcode3();
+				Ean13Barcode ean13 = new Ean13Barcode();
 				symbol = ean13;
 				symbol.SetIncludeChecksum(GetUseBorder());
 				ean13.SetSupplement(GetSupplement());

@@ -7,7 +7,7 @@ using Neodynamic.Web.MVC.Barcode;
 /// Draws a 13-digit article number, with an optional composite symbol stacked with it that is taken
 /// from the part after '|'.
 /// </summary>
-internal sealed class Ean13Barcode3 : EanBarcode
+internal sealed class Ean13Barcode : EanBarcode
 {
 	private string[] parityPatterns;
 	private Hashtable oddEncodings;
@@ -15,7 +15,7 @@ internal sealed class Ean13Barcode3 : EanBarcode
 	private Hashtable rightEncodings;
 	internal short FallbackLevel;
 	private string compositeData = string.Empty;
-	public Ean13Barcode3()
+	public Ean13Barcode()
 	{
 		this.InitTables();
 	}
@@ -33,7 +33,7 @@ internal sealed class Ean13Barcode3 : EanBarcode
 		});
 		this.SetData(array[0]);
 		this.compositeData = ((array.Length > 1) ? array[1] : string.Empty);
-		if (BarcodeBase.MatchesPattern(this.GetData(), Ean13Barcode3.validPattern))
+		if (BarcodeBase.MatchesPattern(this.GetData(), Ean13Barcode.validPattern))
 		{
 			// Twelve digits are accepted and get a check digit later. Thirteen must carry a
 			// correct one.
