@@ -4211,7 +4211,7 @@ internal sealed class BarcodeOptions
 			}
 			case Symbology.HibcPasAztecCode:
 			{
-				CodabarBarcode hibcPasAztec = new CodabarBarcode();
+				HibcPasAztecBarcode hibcPasAztec = new HibcPasAztecBarcode();
 				symbol = hibcPasAztec;
 				hibcPasAztec.SetFormat(GetAztecFormat());
 				hibcPasAztec.SetLayers(GetAztecLayers());

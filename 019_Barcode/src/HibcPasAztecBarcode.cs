@@ -1,7 +1,7 @@
 using System.Text;
 using Neodynamic.Web.MVC.Barcode;
 
-internal sealed class CodabarBarcode : AztecCodeBarcode
+internal sealed class HibcPasAztecBarcode : AztecCodeBarcode
 {
 
 	#region Private Class Data Members
@@ -10,7 +10,7 @@ internal sealed class CodabarBarcode : AztecCodeBarcode
 	private string _content = string.Empty;
 	#endregion //Data Members
 
-	public CodabarBarcode()
+	public HibcPasAztecBarcode()
 	{
 	}
 
