@@ -3067,7 +3067,7 @@ internal sealed class BarcodeOptions
 		{
 			case Symbology.Codabar:
 			{
-				CodabarBarcode2 codabar = new CodabarBarcode2();
+				CodabarBarcode codabar = new CodabarBarcode();
 				symbol = codabar;
 				codabar.SetStartChar(GetCodabarStartChar());
 				codabar.SetStopChar(GetCodabarStopChar());

@@ -4,11 +4,11 @@
 /// Codabar symbol: start guard, data characters, optional modulo-16 check character, stop guard,
 /// each character looked up in the patterns table.
 /// </summary>
-internal sealed class CodabarBarcode2 : BarcodeBase {
+internal sealed class CodabarBarcode : BarcodeBase {
     private System.Collections.Hashtable patterns;
     private Neodynamic.Web.MVC.Barcode.CodabarStartStopChar startChar;
     private Neodynamic.Web.MVC.Barcode.CodabarStartStopChar stopChar;
-    public CodabarBarcode2() {
+    public CodabarBarcode() {
         InitPatterns();
         startChar = Neodynamic.Web.MVC.Barcode.CodabarStartStopChar.A;
         stopChar = Neodynamic.Web.MVC.Barcode.CodabarStartStopChar.B;
