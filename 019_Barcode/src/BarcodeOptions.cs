@@ -4441,7 +4441,7 @@ internal sealed class BarcodeOptions
 				}
 				else
 				{
-					symbol = new BarcodeBase2();
+					symbol = new CodablockFBarcode();
 				}
 				ApplyStandardSize(symbol);
 				symbol.SetData(GetData());

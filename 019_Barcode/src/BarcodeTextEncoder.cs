@@ -9,7 +9,7 @@ using Neodynamic.Web.MVC.Barcode;
 /// Builds a '+'-prefixed symbol from the stored data, optionally split into a header and
 /// '#'-separated fields, then adds a Mod 43 check character and wraps the result.
 /// </summary>
-internal sealed class BarcodeTextEncoder : BarcodeBase2
+internal sealed class BarcodeTextEncoder : CodablockFBarcode
 {
 	private bool _ECIEncodingEnabled = true;
 	private string _dataString = string.Empty;

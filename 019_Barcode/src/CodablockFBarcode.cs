@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 
-internal partial class BarcodeBase2 : BarcodeBase
+internal partial class CodablockFBarcode : BarcodeBase
 {
     private int encodedRows;
     private string[] rowPatterns;
@@ -41,16 +41,16 @@ internal partial class BarcodeBase2 : BarcodeBase
     /// </summary>
     private CodeSet[] rowCodeSets = new CodeSet[44];
 
-    public BarcodeBase2() : base()
+    public CodablockFBarcode() : base()
     {
         base.SetBarHeight(0.15);
     }
 
     private static string validPattern;
 
-    static BarcodeBase2()
+    static CodablockFBarcode()
     {
-        BarcodeBase2.validPattern = ResourceStrings.GetString( -1988565916);
+        CodablockFBarcode.validPattern = ResourceStrings.GetString( -1988565916);
     }
     public int GetEncodedRows()
     {
@@ -76,7 +76,7 @@ internal partial class BarcodeBase2 : BarcodeBase
 
     public bool IsValidInput(string b)
     {
-        return Regex.IsMatch(b, BarcodeBase2.validPattern);
+        return Regex.IsMatch(b, CodablockFBarcode.validPattern);
     }
     /// <summary>
     /// Converts the row patterns into filled rectangles in module units. Digits alternate between

@@ -7,7 +7,7 @@ using System.Drawing.Design;
 /// <summary>
 /// Prefixes a fixed string, adds a computed check character, and encodes the result.
 /// </summary>
-internal sealed class HibcPasCodablockFBarcode : BarcodeBase2
+internal sealed class HibcPasCodablockFBarcode : CodablockFBarcode
 {
     private bool _TransformEnabled = true;
     private string _Data = string.Empty;

@@ -178,7 +178,7 @@ internal static class StringAppendHelper
 	}
 }
 
-/// <summary>Code 128 code sets, as the Codablock F encoder (BarcodeBase2) switches between them.</summary>
+/// <summary>Code 128 code sets, as the Codablock F encoder (CodablockFBarcode) switches between them.</summary>
 internal enum CodeSet
 {
 	A,
