@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Neodynamic.Web.MVC.Barcode
 {
-	internal sealed class Pdf417Encoder : Pdf417Encoder2
+	internal sealed class CompositeEncoderC : Pdf417Encoder2
 	{
 		internal int dataColumns;
 

@@ -1101,9 +1101,9 @@ EmbeddedResourceStrings.GetString(821042701)
                 // BuildGeometry.
                 if (this.compositeMode == 3)
                 {
-                    composite = new Pdf417Encoder();
+                    composite = new CompositeEncoderC();
 
-                    ((Pdf417Encoder)composite).dataColumns = this.compositeModuleCount;
+                    ((CompositeEncoderC)composite).dataColumns = this.compositeModuleCount;
                     composite.SetData(this.compositeData);
                     composite.SetModuleWidth(GetModuleWidth());
                     composite.SetWideRatio(GetWideRatio());
