@@ -3468,7 +3468,7 @@ internal sealed class BarcodeOptions
 			case Symbology.CompactPdf417:
 			case Symbology.MacroPdf417:
 			{
-				Pdf417Encoder2 pdf = new Pdf417Encoder2();
+				Pdf417Encoder pdf = new Pdf417Encoder();
 				symbol = pdf;
 				pdf.SetCompactionMode(GetPdfCompaction());
 				pdf.SetErrorCorrection(GetPdfErrorCorrection());

@@ -766,7 +766,7 @@ internal sealed class ChecksumBarcode : Code39Barcode
 }
 //
 //---------------------------------
-internal class MicroPdf417Encoder : Pdf417Encoder2
+internal class MicroPdf417Encoder : Pdf417Encoder
 {
     /// <summary>
     /// VersionTable rows are indexed by version-1. Columns used here: [0] columns, [1] rows, [3]

@@ -8,7 +8,7 @@ using Neodynamic.Web.MVC.Barcode;
 /// This class provides the encoding logic to generate PDF-417 barcode symbologies. It supports the data compaction modes (Text, Binary and Numeric) and allows users to
 /// control the adequate number of rows and columns for a given data.
 /// </summary>
-internal class Pdf417Encoder2 : BarcodeBase
+internal class Pdf417Encoder : BarcodeBase
 {
 	protected static int[][] ErrorCorrectionCoefficients;
 	protected static int[][] ClusterTables;
@@ -32,9 +32,9 @@ internal class Pdf417Encoder2 : BarcodeBase
 	private int _textSubMode = 1;
 
 	/// <summary>
-	/// Initializes a new instance of the Pdf417Encoder2 class.
+	/// Initializes a new instance of the Pdf417Encoder class.
 	/// </summary>
-	public Pdf417Encoder2()
+	public Pdf417Encoder()
 		: base()
 	{
 		TextEncoding = Encoding.GetEncoding(EmbeddedResourceStrings.GetString(821039510));

@@ -412,7 +412,7 @@ namespace Neodynamic.Web.MVC.Barcode
             {
                 // A null value makes Regex.IsMatch throw ArgumentNullException before the
                 // ArgumentException below is reached.
-                if (Regex.IsMatch(value, Pdf417Encoder2.MacroFileIdPattern))
+                if (Regex.IsMatch(value, Pdf417Encoder.MacroFileIdPattern))
                 {
                     engine.SetAztecHeaderLabel(value);
                 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Neodynamic.Web.MVC.Barcode
 {
-	internal sealed class CompositeEncoderC : Pdf417Encoder2
+	internal sealed class CompositeEncoderC : Pdf417Encoder
 	{
 		internal int dataColumns;
 
@@ -72,7 +72,7 @@ namespace Neodynamic.Web.MVC.Barcode
 				}
 			}
 			int[] sourceArray = (int[])Codewords.ToArray(typeof(int));
-			Codewords.AddRange(CalculateErrorCorrection(sourceArray, Pdf417Encoder2.ErrorCorrectionCoefficients, eccCount, level));
+			Codewords.AddRange(CalculateErrorCorrection(sourceArray, Pdf417Encoder.ErrorCorrectionCoefficients, eccCount, level));
 			return true;
 		}
 	}
