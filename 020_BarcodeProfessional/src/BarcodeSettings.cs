@@ -2019,7 +2019,7 @@ internal sealed class BarcodeSettings
                     symbol = c_code128;
 
                     if (this.Symbology == Symbology.SwissPostParcel)
-                        symbol = new Code128Barcode4();
+                        symbol = new SwissPostParcelBarcode();
                     else if (this.Symbology == Symbology.UspsPicCode128)
                         symbol = new GroupedCode128Barcode();
                     else if (this.Symbology == Symbology.Isbt128)
@@ -2047,7 +2047,7 @@ internal sealed class BarcodeSettings
                     else if (this.Symbology == Symbology.AustraliaPostDomesticEParcelBarcode)
                         symbol = new Gs1Code128Barcode();
                     else if (this.Symbology == Symbology.DeutschePostBzl)
-                        symbol = new Code128Barcode3();
+                        symbol = new DeutschePostBzlBarcode();
                     else if (this.Symbology == Symbology.DPDCode)
                     {
                         Code128Barcode c_dpd = new Code128Barcode();
@@ -2645,7 +2645,7 @@ internal sealed class BarcodeSettings
                     break;
 
                 case Symbology.Pzn:
-                    symbol = new Code11Barcode2();
+                    symbol = new PznBarcode();
                     symbol.SetIsDrawn(this.ShowBorder2);
                     symbol.SetNarrowBar(BarcodeHelpers.ToInches(this.Unit, this.BarHeight));
                     symbol.SetWideRatio(this.ResolutionDpi);

@@ -5,11 +5,11 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Neodynamic.WebControls.BarcodeProfessional;
 
-internal sealed class Code128Barcode3 : Code128Barcode5
+internal sealed class DeutschePostBzlBarcode : Code128Barcode5
 {
     private string indiciaPC = string.Empty;
 
-    public Code128Barcode3()
+    public DeutschePostBzlBarcode()
         : base()
     {
         SetIsDrawn(true);

@@ -1,9 +1,9 @@
 /// <summary>
 /// Code 11 symbol with a single mod-11 check digit.
 /// </summary>
-internal sealed class Code11Barcode2 : BarcodeSymbology {
+internal sealed class PznBarcode : BarcodeSymbology {
     private System.Collections.Hashtable patterns;
-    public Code11Barcode2() {
+    public PznBarcode() {
         InitializePatterns();
     }
     private static string patternMask = ResourceStrings.GetString(2108211528);

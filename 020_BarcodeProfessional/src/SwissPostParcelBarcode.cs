@@ -1,9 +1,9 @@
 /// <summary>
 /// Fixed-layout value drawn with code set C. The readable text is grouped as 2, 2, 6 and the rest.
 /// </summary>
-internal sealed class Code128Barcode4 : Code128Barcode5 {
+internal sealed class SwissPostParcelBarcode : Code128Barcode5 {
     private string valueText = string.Empty;
-    public Code128Barcode4() {
+    public SwissPostParcelBarcode() {
         SetIsDrawn(true);
         SetCodeSet(Neodynamic.WebControls.BarcodeProfessional.Code128.C);
     }
