@@ -3158,7 +3158,7 @@ internal sealed class BarcodeSettings
                     break;
 
                 case Symbology.HanXinCode:
-                    HanXinCode2 hxcode = new HanXinCode2();
+                    HanXinCodeBarcode hxcode = new HanXinCodeBarcode();
                     symbol = hxcode;
                     hxcode.SetEncodingMode(this.HanXinCodeEncoding);
                     hxcode.SetVersion(this.HanXinCodeVersion);

@@ -103,9 +103,9 @@ namespace Neodynamic.WebControls.BarcodeProfessional.Tests
 			// "1234" gives a bit stream that is not a multiple of eight, which BuildMatrix cuts into
 			// 8-bit codewords. The symbol itself stops at Han Xin tables filled in no part, so the
 			// bit stream is read directly.
-			var hanXin = new HanXinCode2();
-			typeof(HanXinCode2).GetField("InputCodes", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hanXin, new int[] { '1', '2', '3', '4' });
-			string bits = (string)typeof(HanXinCode2).GetMethod("EncodeDataBits", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hanXin, null);
+			var hanXin = new HanXinCodeBarcode();
+			typeof(HanXinCodeBarcode).GetField("InputCodes", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hanXin, new int[] { '1', '2', '3', '4' });
+			string bits = (string)typeof(HanXinCodeBarcode).GetMethod("EncodeDataBits", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hanXin, null);
 			Assert.Equal(0, bits.Length % 8);
 		}
 	}

@@ -13,7 +13,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
 /// split into Reed-Solomon blocks, interleaved and placed into a square matrix around finder and
 /// alignment patterns. A mask is then chosen and the function information is written.
 /// </summary>
-internal sealed class HanXinCode2 : BarcodeSymbology
+internal sealed class HanXinCodeBarcode : BarcodeSymbology
 {
 	private static readonly int[] DataCapacities;
 	private static readonly int[][] ErrorCorrectionBlocks;
@@ -49,7 +49,7 @@ internal sealed class HanXinCode2 : BarcodeSymbology
 	private List<int> modeRunLengths = new List<int>();
 	private List<int> bitLengths = new List<int>();
 	private List<int> bitValues = new List<int>();
-	public HanXinCode2 ()
+	public HanXinCodeBarcode ()
 	{
 	}
 	#region Properties
