@@ -3127,7 +3127,7 @@ internal sealed class BarcodeSettings
                     break;
 
                 case Symbology.Isbt128DataMatrix:
-                    Isbt128Barcode c_isbt128dm = new Isbt128Barcode();
+                    Isbt128DataMatrixBarcode c_isbt128dm = new Isbt128DataMatrixBarcode();
                     symbol = c_isbt128dm;
                     c_isbt128dm.SetEncoding(this.DataMatrixEncoding);
                     c_isbt128dm.SetFormat(this.DataMatrixFormat);

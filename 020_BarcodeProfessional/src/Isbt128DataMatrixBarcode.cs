@@ -7,7 +7,7 @@ using Neodynamic.WebControls.BarcodeProfessional;
 /// Validates blood-product label data for the selected data structure and keeps the value, without
 /// its prefix, for check-character computation and readable text.
 /// </summary>
-internal sealed class Isbt128Barcode : BarcodeBase {
+internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
 
   private Isbt128DataStructure _dataStructure;
 
@@ -15,7 +15,7 @@ internal sealed class Isbt128Barcode : BarcodeBase {
   private string _codeWithCheckSum = string.Empty;
 
 
-  public Isbt128Barcode() {}
+  public Isbt128DataMatrixBarcode() {}
 
 
   public Isbt128DataStructure GetDataStructure() {
@@ -184,4 +184,4 @@ internal sealed class Isbt128Barcode : BarcodeBase {
 
   }//EncodeText
 
-}//Isbt128Barcode
+}//Isbt128DataMatrixBarcode
