@@ -1291,7 +1291,7 @@ internal sealed class BarcodeRenderer
             SizeF textSize = MeasureText(digits, g, font, SizeF.Empty);
             // The structure value indexes the check-digit table directly, so every structure must
             // have an entry there.
-            bool hasCheckCharacter = Isbt128Barcode2.hasCheckDigit[(int)barcode.Isbt128DataStructure];
+            bool hasCheckCharacter = Isbt128Barcode.hasCheckDigit[(int)barcode.Isbt128DataStructure];
             string checkCharacter = string.Empty;
             SizeF checkSize = SizeF.Empty;
             if (hasCheckCharacter)
@@ -2575,7 +2575,7 @@ internal sealed class BarcodeRenderer
             Alignment alignment = barcode.BelowAlignment;
             string digits = barcode.customText;
             SizeF textSize = MeasureText(digits, g, font, SizeF.Empty);
-            bool hasCheckCharacter = Isbt128Barcode2.hasCheckDigit[(int)barcode.Isbt128DataStructure];
+            bool hasCheckCharacter = Isbt128Barcode.hasCheckDigit[(int)barcode.Isbt128DataStructure];
             string checkCharacter = string.Empty;
             SizeF checkSize = SizeF.Empty;
             if (hasCheckCharacter)

@@ -2024,7 +2024,7 @@ internal sealed class BarcodeSettings
                         symbol = new GroupedCode128Barcode();
                     else if (this.Symbology == Symbology.Isbt128)
                     {
-                        Isbt128Barcode2 c_isbt128 = new Isbt128Barcode2();
+                        Isbt128Barcode c_isbt128 = new Isbt128Barcode();
                         symbol = c_isbt128;
                         c_isbt128.SetDataStructure(this.Isbt128DataStructure);
                         symbol.SetIsDrawn(this.ShowBorder2);

@@ -41,7 +41,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
 
     string code;
     int iDataStructure = (int)_dataStructure;
-    string prefix = Isbt128Barcode2.prefixes[iDataStructure];
+    string prefix = Isbt128Barcode.prefixes[iDataStructure];
 
     // A leading identifier is optional in the input; it is stripped here and added back when the
     // bars are encoded.
@@ -103,7 +103,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
           }else {
             
             // The identifier must match a known prefix other than index zero.
-            pos = BarcodeSymbology.FindIndex(Isbt128Barcode2.prefixes, dataMessages.Substring(pos-1, 2));
+            pos = BarcodeSymbology.FindIndex(Isbt128Barcode.prefixes, dataMessages.Substring(pos-1, 2));
             if (pos < 1)
 
               throw new BarcodeException(11000);
@@ -111,7 +111,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
             subCode = item.ToString().Substring(1);
           }
 
-          if (!BarcodeSymbology.IsMatchPattern(subCode, Isbt128Barcode2.patterns[pos]))
+          if (!BarcodeSymbology.IsMatchPattern(subCode, Isbt128Barcode.patterns[pos]))
             throw new BarcodeException(11000);
 
         }//foreach
@@ -124,7 +124,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
         return;
 
       default:
-        if (BarcodeSymbology.IsMatchPattern(code, Isbt128Barcode2.patterns[iDataStructure])) {
+        if (BarcodeSymbology.IsMatchPattern(code, Isbt128Barcode.patterns[iDataStructure])) {
           _codeWithCheckSum = code;
           base.SetValueText(code);
           return;
@@ -140,7 +140,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
   protected override void Encode() {	
 
     int iDataStructure = (int)_dataStructure;
-    if (Isbt128Barcode2.hasCheckDigit[iDataStructure]) {
+    if (Isbt128Barcode.hasCheckDigit[iDataStructure]) {
       string code = _codeWithCheckSum;
       
       //For Donor ID (01), the last two characters don´t participate for calculation
@@ -148,7 +148,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
         code = _codeWithCheckSum.Substring(0, _codeWithCheckSum.Length - 2);
       }
       
-      _checkSumCalc = Isbt128Barcode2.ComputeCheckCharacter(code);
+      _checkSumCalc = Isbt128Barcode.ComputeCheckCharacter(code);
     }
 
     //CompoundData has it´s own format (identifier * & values)
@@ -156,7 +156,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
     if (iDataStructure == 22) {
       base.SetValueText(_codeWithCheckSum);
     }else
-       base.SetValueText(Isbt128Barcode2.prefixes[iDataStructure] + _codeWithCheckSum);
+       base.SetValueText(Isbt128Barcode.prefixes[iDataStructure] + _codeWithCheckSum);
 
     base.Encode();
 
@@ -171,7 +171,7 @@ internal sealed class Isbt128DataMatrixBarcode : BarcodeBase {
         // at least sixteen characters including the check character.
         this.SetCustomText(string.Format(text1, new Object [] {code.Substring(0, 5), code.Substring(5, 2), code.Substring(7, 6), code.Substring(13, 2), code.Substring(15, 1)}));			    
       }else {
-        if (Isbt128Barcode2.hasCheckDigit[iDataStructure]) {
+        if (Isbt128Barcode.hasCheckDigit[iDataStructure]) {
           text1 = ResourceStrings.GetString(2108196433);
           this.SetCustomText(string.Format(text1, _codeWithCheckSum, _checkSumCalc));
           return;

@@ -62,8 +62,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional.Tests
 		public void Isbt128CheckCharacterThirtySixIsAsterisk()
 		{
 			// "1": (0+1)*2 % 37 = 2, (38-2) % 37 = 36, the 37th character of ISO 7064 Mod 37-2.
-			Assert.Equal("*", Isbt128Barcode2.ComputeCheckCharacter("1"));
-			Assert.Equal("I", Isbt128Barcode2.ComputeCheckCharacter("A"));
+			Assert.Equal("*", Isbt128Barcode.ComputeCheckCharacter("1"));
+			Assert.Equal("I", Isbt128Barcode.ComputeCheckCharacter("A"));
 		}
 
 		[Fact]
@@ -71,8 +71,8 @@ namespace Neodynamic.WebControls.BarcodeProfessional.Tests
 		{
 			// As BarcodeRenderer reads it for the caption and DrawBars for the bars.
 			int last = (int)Isbt128DataStructure.DS023;
-			Assert.False(Isbt128Barcode2.hasCheckDigit[last]);
-			Assert.Equal(Isbt128Barcode2.prefixes.Length, Isbt128Barcode2.hasCheckDigit.Length);
+			Assert.False(Isbt128Barcode.hasCheckDigit[last]);
+			Assert.Equal(Isbt128Barcode.prefixes.Length, Isbt128Barcode.hasCheckDigit.Length);
 		}
 
 		[Fact]

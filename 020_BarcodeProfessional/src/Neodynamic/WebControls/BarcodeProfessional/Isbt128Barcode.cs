@@ -8,7 +8,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
     /// Code128 symbol for blood-product identifiers; the value is checked against the pattern for
     /// the chosen data structure, and the caption can show a check character.
     /// </summary>
-    internal sealed class Isbt128Barcode2 : Code128Barcode5
+    internal sealed class Isbt128Barcode : Code128Barcode5
     {
 		/// <summary>
 		/// Indexed by the data structure value, parallel to prefixes and patterns (23 entries each).
@@ -23,7 +23,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
         private string checkCharacter = string.Empty;
         private string dataText = string.Empty;
 
-        public Isbt128Barcode2()
+        public Isbt128Barcode()
             : base()
         {
         }
