@@ -2050,7 +2050,7 @@ internal sealed class BarcodeSettings
                         symbol = new DeutschePostBzlBarcode();
                     else if (this.Symbology == Symbology.DPDCode)
                     {
-                        Code128Barcode c_dpd = new Code128Barcode();
+                        DpdCodeBarcode c_dpd = new DpdCodeBarcode();
                         symbol = c_dpd;
                         c_dpd.SetCodeSet(this.Code128CharSet);
                     }

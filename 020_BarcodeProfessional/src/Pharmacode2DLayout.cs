@@ -443,11 +443,11 @@ internal static class SequenceFactory
         }
     }
 }
-internal sealed class Code128Barcode : Code128Barcode5
+internal sealed class DpdCodeBarcode : Code128Barcode5
 {
     private string rawValue = string.Empty;
 
-    public Code128Barcode()
+    public DpdCodeBarcode()
     {
         SetIsDrawn(true);
         SetCodeSet(Neodynamic.WebControls.BarcodeProfessional.Code128.Auto);
