@@ -2013,7 +2013,7 @@ internal sealed class BarcodeSettings
                 case Symbology.AustraliaPostDomesticEParcelBarcode:
                 case Symbology.DeutschePostBzl:
                 case Symbology.DPDCode:
-                    Code128Barcode5 c_code128 = new Code128Barcode5();
+                    Code128Barcode c_code128 = new Code128Barcode();
                     // The generic Code 128 encoder is the default. The variants below replace it,
                     // so only the else branch configures c_code128.
                     symbol = c_code128;

@@ -4,7 +4,7 @@
 /// the set tables give, for each symbol value, the character it stands for in that set (A: ASCII
 /// 32-95 then 0-31, B: ASCII 32-127, C: the pairs 00-99), with FNC1 as character 200.
 /// </summary>
-internal partial class Code128Barcode5
+internal partial class Code128Barcode
 {
     /// <summary>The 107 symbol patterns (bar and space widths); Code 16K draws them too.</summary>
     internal static readonly string[] Code128Patterns = new string[] {

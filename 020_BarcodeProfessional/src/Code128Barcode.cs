@@ -10,7 +10,7 @@ using Neodynamic.WebControls.BarcodeProfessional;
 /// <summary>
 /// Constructs Code 128 barcode instances.
 /// </summary>
-internal partial class Code128Barcode5 : BarcodeSymbology
+internal partial class Code128Barcode : BarcodeSymbology
 {
     private string[] code128_charSet;
     private int[] code128_tableA;
@@ -21,7 +21,7 @@ internal partial class Code128Barcode5 : BarcodeSymbology
     /// <summary>
     /// A new instance starts in Auto set selection.
     /// </summary>
-    public Code128Barcode5()
+    public Code128Barcode()
     {
         InitializeTables();
         codeSet = Neodynamic.WebControls.BarcodeProfessional.Code128.Auto;

@@ -8,7 +8,7 @@ internal sealed partial class Code16kSymbol
 {
     private void InitializeTables()
     {
-        this.symbolPatterns = Code128Barcode5.Code128Patterns;
+        this.symbolPatterns = Code128Barcode.Code128Patterns;
         this.mode0Values = new int[96];
         this.mode1Values = new int[96];
         this.mode2Values = new int[100];

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Neodynamic.WebControls.BarcodeProfessional;
 
-internal sealed class DeutschePostBzlBarcode : Code128Barcode5
+internal sealed class DeutschePostBzlBarcode : Code128Barcode
 {
     private string indiciaPC = string.Empty;
 

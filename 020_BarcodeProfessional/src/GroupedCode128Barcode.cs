@@ -4,7 +4,7 @@ using Neodynamic.WebControls.BarcodeProfessional;
 /// <summary>
 /// Numeric Code 128 encoder in code set C that shows its value in readable groups of four digits.
 /// </summary>
-internal sealed class GroupedCode128Barcode : Code128Barcode5 {
+internal sealed class GroupedCode128Barcode : Code128Barcode {
 
   private string valueWithCheckDigit = string.Empty;
 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using Neodynamic.WebControls.BarcodeProfessional;
 
-internal sealed class HibcLic128Barcode : Code128Barcode5
+internal sealed class HibcLic128Barcode : Code128Barcode
 {
     string data = String.Empty;
     bool showText = true;

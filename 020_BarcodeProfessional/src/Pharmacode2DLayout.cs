@@ -443,7 +443,7 @@ internal static class SequenceFactory
         }
     }
 }
-internal sealed class DpdCodeBarcode : Code128Barcode5
+internal sealed class DpdCodeBarcode : Code128Barcode
 {
     private string rawValue = string.Empty;
 

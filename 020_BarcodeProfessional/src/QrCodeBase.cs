@@ -1,4 +1,4 @@
-internal sealed class CheckedTextBarcode : Code128Barcode5 {
+internal sealed class CheckedTextBarcode : Code128Barcode {
 	private bool addCheckDigit = true;
 
 	private string valueText = string.Empty;
@@ -68,7 +68,7 @@ internal sealed class CheckedTextBarcode : Code128Barcode5 {
 		}
 	}
 }
-internal sealed class Gs1Code128Barcode : Code128Barcode5 {
+internal sealed class Gs1Code128Barcode : Code128Barcode {
 	internal static string ValidCharacters = ResourceStrings.GetString (2108214509);
 
 	private string rawValue = string.Empty;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Fixed-layout value drawn with code set C. The readable text is grouped as 2, 2, 6 and the rest.
 /// </summary>
-internal sealed class SwissPostParcelBarcode : Code128Barcode5 {
+internal sealed class SwissPostParcelBarcode : Code128Barcode {
     private string valueText = string.Empty;
     public SwissPostParcelBarcode() {
         SetIsDrawn(true);

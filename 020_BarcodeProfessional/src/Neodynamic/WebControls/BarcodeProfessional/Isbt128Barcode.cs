@@ -8,7 +8,7 @@ namespace Neodynamic.WebControls.BarcodeProfessional
     /// Code128 symbol for blood-product identifiers; the value is checked against the pattern for
     /// the chosen data structure, and the caption can show a check character.
     /// </summary>
-    internal sealed class Isbt128Barcode : Code128Barcode5
+    internal sealed class Isbt128Barcode : Code128Barcode
     {
 		/// <summary>
 		/// Indexed by the data structure value, parallel to prefixes and patterns (23 entries each).
