@@ -2161,12 +2161,12 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.Jan8:
         case Neodynamic.Silverlight.Symbology.Ean8CCA:
         case Neodynamic.Silverlight.Symbology.Ean8CCB:
-          barcode = new PostalBarcode2();
+          barcode = new Ean8Barcode();
           barcode.AddChecksum(IncludeChecksum());
-          ((PostalBarcode2) barcode).SupplementMode(SupplementMode());
-          ((PostalBarcode2) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
-          ((PostalBarcode2) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
-          ((PostalBarcode2) barcode).Label(SupplementData());
+          ((Ean8Barcode) barcode).SupplementMode(SupplementMode());
+          ((Ean8Barcode) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
+          ((Ean8Barcode) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
+          ((Ean8Barcode) barcode).Label(SupplementData());
           barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
           barcode.WideRatio(ElementSpacing());
           barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
@@ -2176,11 +2176,11 @@ internal sealed class BarcodeOptions
             barcode.Code(FormatEanVelocity(Data()));
           else
             barcode.Code(Data());
-          ((PostalBarcode2) barcode).ShowText(SubsetFixed());
+          ((Ean8Barcode) barcode).ShowText(SubsetFixed());
           if (Symbology() == Neodynamic.Silverlight.Symbology.Ean8CCA)
-            ((PostalBarcode2) barcode).fallbackMode = 1;
+            ((Ean8Barcode) barcode).fallbackMode = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.Ean8CCB)
-            ((PostalBarcode2) barcode).fallbackMode = 2;
+            ((Ean8Barcode) barcode).fallbackMode = 2;
           isEanUpc = true;
           break;
         case Neodynamic.Silverlight.Symbology.Industrial2of5:

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Globalization;
 using Neodynamic.Silverlight;
 
-internal sealed class PostalBarcode2 : BarcodeEncoder2
+internal sealed class Ean8Barcode : BarcodeEncoder2
 {
     private Dictionary<char, string> numericToAlphaNumericTable;
     private Dictionary<char, string> alphaBetNumericEncodingTable;
     internal short fallbackMode;
     private string specialNarrow = string.Empty;
 
-    public PostalBarcode2()
+    public Ean8Barcode()
     {
         BuildEncodingTables();
     }
