@@ -2390,7 +2390,7 @@ internal sealed class BarcodeOptions
           else if (Symbology() == Neodynamic.Silverlight.Symbology.VicsBol)
             barcode = new CheckDigitCode();
           else if (Symbology() == Neodynamic.Silverlight.Symbology.VicsScacPro)
-            barcode = new GroupedCode2();
+            barcode = new VicsScacProBarcode();
           else if (Symbology() == Neodynamic.Silverlight.Symbology.UspsIntelligentMailContainerBarcode)
             barcode = new ValidatedCode();
           barcode.AddChecksum(IncludeChecksum());

@@ -4,9 +4,9 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// Adds a fixed prefix before encoding and shows the first 5 characters in the marker strings.
 /// </summary>
-internal sealed class GroupedCode2 : BarcodeEncoder3
+internal sealed class VicsScacProBarcode : BarcodeEncoder3
 {
-	public GroupedCode2()
+	public VicsScacProBarcode()
 	{
 	}
 
@@ -14,7 +14,7 @@ internal sealed class GroupedCode2 : BarcodeEncoder3
 
 	public override bool IsValidInput(string value)
 	{
-		return Regex.IsMatch(value, GroupedCode2.validPattern);
+		return Regex.IsMatch(value, VicsScacProBarcode.validPattern);
 	}
 
 	protected override void Encode()
