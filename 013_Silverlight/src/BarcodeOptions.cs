@@ -2481,7 +2481,7 @@ internal sealed class BarcodeOptions
           barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Pzn:
-          barcode = new Code11Barcode2();
+          barcode = new PznBarcode();
           barcode.AddChecksum(IncludeChecksum());
           barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
           barcode.WideRatio(ElementSpacing());

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-internal sealed class Code11Barcode2 : BarcodeBase
+internal sealed class PznBarcode : BarcodeBase
 {
    private Dictionary<char, string> patterns;
 
-   public Code11Barcode2()
+   public PznBarcode()
    {
       InitializePatterns();
    }
