@@ -2528,13 +2528,13 @@ internal sealed class BarcodeOptions
           barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Pharmacode:
-          barcode = new Pharmacode2();
+          barcode = new PharmacodeBarcode();
           barcode.AddChecksum(IncludeChecksum());
           barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
           barcode.WideRatio(ElementSpacing());
-          ((Pharmacode2) barcode).WideBarWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeWideBar()));
-          ((Pharmacode2) barcode).NarrowBarWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeNarrowBar()));
-          ((Pharmacode2) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeBarHeight()));
+          ((PharmacodeBarcode) barcode).WideBarWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeWideBar()));
+          ((PharmacodeBarcode) barcode).NarrowBarWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeNarrowBar()));
+          ((PharmacodeBarcode) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), PharmacodeBarHeight()));
           barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.Code32:
@@ -3099,12 +3099,12 @@ internal sealed class BarcodeOptions
       case Neodynamic.Silverlight.Symbology.Pharmacode:
         try
         {
-          // Accepted values run from 3 to 131070. Values listed in Pharmacode2.ValidValues are
+          // Accepted values run from 3 to 131070. Values listed in PharmacodeBarcode.ValidValues are
           // rejected, and non-numeric input is rejected through the catch.
           number = int.Parse(input);
           if (number < 3 || number > 131070)
             flag = false;
-          else if (BarcodeBase.IndexOf(Pharmacode2.ValidValues, input) > -1)
+          else if (BarcodeBase.IndexOf(PharmacodeBarcode.ValidValues, input) > -1)
             flag = false;
           else
             flag = true;

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-internal sealed class Pharmacode2 : BarcodeBase
+internal sealed class PharmacodeBarcode : BarcodeBase
 {
    /// <summary>
    /// These defaults are float literals widened to double, so they carry float rounding; for
@@ -12,7 +12,7 @@ internal sealed class Pharmacode2 : BarcodeBase
    private double gapWidth = 0.04f;
    private string pattern = string.Empty;
 
-   public Pharmacode2()
+   public PharmacodeBarcode()
    {
    }
 
