@@ -2695,7 +2695,7 @@ internal sealed class BarcodeOptions
           barcode.Code(Data());
           break;
         case Neodynamic.Silverlight.Symbology.IATA2of5:
-          barcode = new DigitPatternBarcode2();
+          barcode = new Iata2of5Barcode();
           barcode.AddChecksum(IncludeChecksum());
           if (BearerBarStyle() != Neodynamic.Silverlight.BearerBarStyle.None && BearerBarWidth() > 0)
           {

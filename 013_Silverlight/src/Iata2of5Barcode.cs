@@ -6,11 +6,11 @@ using System.Windows;
 /// Writes each digit's pattern one element at a time, each element followed by a fixed spacer,
 /// between start and stop patterns.
 /// </summary>
-internal sealed class DigitPatternBarcode2 : DigitPatternBarcode
+internal sealed class Iata2of5Barcode : DigitPatternBarcode
 {
     #region Constructors (1) 
 
-    public DigitPatternBarcode2()
+    public Iata2of5Barcode()
         : base()
     {
     }
