@@ -2382,7 +2382,7 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.GS1128CCA:
         case Neodynamic.Silverlight.Symbology.GS1128CCB:
         case Neodynamic.Silverlight.Symbology.GS1128CCC:
-          barcode = new BarcodeEncoder3();
+          barcode = new GS1128Barcode();
           if (Symbology() == Neodynamic.Silverlight.Symbology.FedExGround96)
             barcode = new FedExGround96Barcode();
           else if (Symbology() == Neodynamic.Silverlight.Symbology.UspsPicUccEan128)
@@ -2440,11 +2440,11 @@ internal sealed class BarcodeOptions
           else
             barcode.Code(Data());
           if (Symbology() == Neodynamic.Silverlight.Symbology.UccEan128CCA || Symbology() == Neodynamic.Silverlight.Symbology.GS1128CCA)
-            ((BarcodeEncoder3) barcode).level = 1;
+            ((GS1128Barcode) barcode).level = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.UccEan128CCB || Symbology() == Neodynamic.Silverlight.Symbology.GS1128CCB)
-            ((BarcodeEncoder3) barcode).level = 2;
+            ((GS1128Barcode) barcode).level = 2;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.UccEan128CCC || Symbology() == Neodynamic.Silverlight.Symbology.GS1128CCC)
-            ((BarcodeEncoder3) barcode).level = 3;
+            ((GS1128Barcode) barcode).level = 3;
           break;
         case Neodynamic.Silverlight.Symbology.UspsOneCode4CB:
         case Neodynamic.Silverlight.Symbology.UspsIntelligentMail:
@@ -3049,12 +3049,12 @@ internal sealed class BarcodeOptions
         // The text before '|' is the linear part and the text after it is the composite part. Both
         // must pass the GS1 check, and anything after a second '|' is not checked.
         parts = input.Split('|');
-        flag = BarcodeEncoder3.IsValid(parts[0]);
+        flag = GS1128Barcode.IsValid(parts[0]);
         if (flag && parts.Length > 1)
-          flag = BarcodeEncoder3.IsValid(parts[1]);
+          flag = GS1128Barcode.IsValid(parts[1]);
         break;
       case Neodynamic.Silverlight.Symbology.GS1DataMatrix:
-        flag = BarcodeEncoder3.IsValid(input);
+        flag = GS1128Barcode.IsValid(input);
         break;
       case Neodynamic.Silverlight.Symbology.UpcA:
       case Neodynamic.Silverlight.Symbology.UpcE:
@@ -3252,7 +3252,7 @@ internal sealed class BarcodeOptions
         // The linear part of a DataBar value must be exactly 22 or 25 digits.
         flag = Regex.IsMatch(parts[0], "^(\\d{22}|\\d{25})$");
         if (flag && parts.Length > 1)
-          flag = BarcodeEncoder3.IsValid(parts[1]);
+          flag = GS1128Barcode.IsValid(parts[1]);
         break;
       case Neodynamic.Silverlight.Symbology.GS1DataBarExpanded:
       case Neodynamic.Silverlight.Symbology.RssExpanded:
@@ -3273,9 +3273,9 @@ internal sealed class BarcodeOptions
       case Neodynamic.Silverlight.Symbology.GS1DataBarExpandedStackedCCB:
       case Neodynamic.Silverlight.Symbology.RssExpandedStackedCCB:
         parts = input.Split('|');
-        flag = BarcodeEncoder3.IsValid(parts[0]);
+        flag = GS1128Barcode.IsValid(parts[0]);
         if (flag && parts.Length > 1)
-          flag = BarcodeEncoder3.IsValid(parts[1]);
+          flag = GS1128Barcode.IsValid(parts[1]);
         break;
       case Neodynamic.Silverlight.Symbology.MaxiCode:
         flag = Regex.IsMatch(input, "^[0-9]{1,9}$");
@@ -3310,7 +3310,7 @@ internal sealed class BarcodeOptions
           else
             flag = IncludeChecksum();
           if (flag && parts.Length > 1)
-            flag = BarcodeEncoder3.IsValid(parts[1]);
+            flag = GS1128Barcode.IsValid(parts[1]);
         }
         break;
       case Neodynamic.Silverlight.Symbology.Ean8CCA:
@@ -3327,7 +3327,7 @@ internal sealed class BarcodeOptions
           else
             flag = IncludeChecksum();
           if (flag && parts.Length > 1)
-            flag = BarcodeEncoder3.IsValid(parts[1]);
+            flag = GS1128Barcode.IsValid(parts[1]);
         }
         break;
       case Neodynamic.Silverlight.Symbology.UpcACCA:
@@ -3345,7 +3345,7 @@ internal sealed class BarcodeOptions
           else
             flag = IncludeChecksum();
           if (flag && parts.Length > 1)
-            flag = BarcodeEncoder3.IsValid(parts[1]);
+            flag = GS1128Barcode.IsValid(parts[1]);
         }
         break;
       case Neodynamic.Silverlight.Symbology.MICRE13B:

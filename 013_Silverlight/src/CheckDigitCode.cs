@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 /// Accepts 16 characters or 17 with a check digit; the 17th must match the one computed over the
 /// first 16.
 /// </summary>
-internal sealed class CheckDigitCode : BarcodeEncoder3
+internal sealed class CheckDigitCode : GS1128Barcode
 {
 	public CheckDigitCode()
 	{

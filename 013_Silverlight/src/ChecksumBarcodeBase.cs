@@ -7,7 +7,7 @@ using Neodynamic.Silverlight.Barcode;
 /// A, B or C, or in Auto with the shortest switches between them, followed by the mod-103 check
 /// symbol and the stop pattern; the subclasses add their own data rules in Code(string) and their
 /// text in Compose. The subset logic follows part 007's Code 128 symbol; the bar patterns are the
-/// table of BarcodeEncoder3 (GS1-128).
+/// table of GS1128Barcode (GS1-128).
 /// </summary>
 internal class ChecksumBarcodeBase : BarcodeBase
 {
@@ -81,7 +81,7 @@ internal class ChecksumBarcodeBase : BarcodeBase
         values.Add(check % 103);
         foreach (int value in values)
         {
-            AddPattern(BarcodeEncoder3.Code128Table[value], BarcodeEncoder3.PatternStyle);
+            AddPattern(GS1128Barcode.Code128Table[value], GS1128Barcode.PatternStyle);
         }
         AddPattern("2331112", StringTable.GetString(1554885625));
         if (DisplayCode())

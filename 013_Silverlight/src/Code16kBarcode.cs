@@ -76,7 +76,7 @@ internal sealed class Code16kBarcode : BarcodeBase
 
     private void AddSymbol(int value)
     {
-        AddPattern(BarcodeEncoder3.Code128Table[value], "wbwbwb", BarHeight(), this.rowY);
+        AddPattern(GS1128Barcode.Code128Table[value], "wbwbwb", BarHeight(), this.rowY);
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 /// Chooses where to insert the 'È' separator and appends check digits by prefix and length, then
 /// rebuilds the readable text without the separator.
 /// </summary>
-internal sealed class DateCode : BarcodeEncoder3
+internal sealed class DateCode : GS1128Barcode
 {
 	public DateCode()
 	{

@@ -65,7 +65,7 @@ internal sealed class Ean13Barcode2 : BarcodeEncoder2
 
         if (this.supplementData.Length > 0)
         {
-            if (!BarcodeEncoder3.IsValid(this.supplementData))
+            if (!GS1128Barcode.IsValid(this.supplementData))
             {
                 this.compositeMode = 0;
             }

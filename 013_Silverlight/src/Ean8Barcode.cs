@@ -56,10 +56,10 @@ internal sealed class Ean8Barcode : BarcodeEncoder2
             throw new ArgumentException(StringTable.abv(1554886000));
         }
 
-        // The add-on is turned off when it is absent or fails BarcodeEncoder3.IsValid.
+        // The add-on is turned off when it is absent or fails GS1128Barcode.IsValid.
         if (specialNarrow.Length > 0)
         {
-            if (!BarcodeEncoder3.IsValid(specialNarrow))
+            if (!GS1128Barcode.IsValid(specialNarrow))
             {
                 fallbackMode = 0;
             }

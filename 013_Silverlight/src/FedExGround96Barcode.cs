@@ -3,7 +3,7 @@
 /// over characters 7 onward, and the text groups the digits 7, 7 and the rest. Ported from the
 /// twin in part 020 (SplitFormatEncoder); the group separator is the one SscCode128 uses.
 /// </summary>
-internal sealed class FedExGround96Barcode : BarcodeEncoder3
+internal sealed class FedExGround96Barcode : GS1128Barcode
 {
     protected override void Encode()
     {

@@ -81,14 +81,14 @@ internal class GS1DataBarExpandedBarcode : BarcodeBase
     /// </summary>
     protected virtual void BuildSymbol()
     {
-        this.normalizedData = BarcodeEncoder3.Expand(Code());
+        this.normalizedData = GS1128Barcode.Expand(Code());
         this.stackedColumns = 0;
         string widths = EncodeSegments();
         for (int i = 0; i < widths.Length; i++)
         {
             AddBar(i % 2 == 1, ModuleWidth() * (widths[i] - '0'));
         }
-        SetDisplayText(BarcodeEncoder3.GroupTokens(Code()));
+        SetDisplayText(GS1128Barcode.GroupTokens(Code()));
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ internal sealed class GS1DataBarExpandedStackedBarcode : GS1DataBarExpandedBarco
 
     protected override void BuildSymbol()
     {
-        normalizedData = BarcodeEncoder3.Expand(Code());
+        normalizedData = GS1128Barcode.Expand(Code());
         stackedColumns = columnCount;
         string encoded = EncodeSegments();
         string pattern = ToBitPattern(encoded, false);
@@ -291,11 +291,11 @@ internal sealed class GS1DataBarExpandedStackedBarcode : GS1DataBarExpandedBarco
             // È is removed before the caption is formatted.
             if (System.Text.RegularExpressions.Regex.IsMatch(Code(), ResourceStrings2.GetString(1460776799)))
             {
-                SetDisplayText(BarcodeEncoder3.ConvertMarkers(Code().Replace("È", string.Empty)));
+                SetDisplayText(GS1128Barcode.ConvertMarkers(Code().Replace("È", string.Empty)));
             }
             else
             {
-                SetDisplayText(BarcodeEncoder3.GroupTokens(Code()));
+                SetDisplayText(GS1128Barcode.GroupTokens(Code()));
             }
         }
 

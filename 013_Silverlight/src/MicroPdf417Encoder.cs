@@ -20,7 +20,7 @@ internal sealed class MicroPdf417Encoder : MicroPdf417Barcode
             Codewords = new List<int>();
             // The 920 codeword comes first, ahead of the compacted data.
             Codewords.Add(920);
-            bytes = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(Code()), 2, compactionMode).Bits;
+            bytes = Pdf417Compaction.Compact(GS1128Barcode.Expand(Code()), 2, compactionMode).Bits;
             // Any trailing bits that do not fill a whole byte are dropped here.
             int len = bytes.Length / 8;
             byte[] b = new byte[len];

@@ -81,7 +81,7 @@ internal class PostalEncoder : BarcodeBase
 
         if (ExtraOptions.Length > 0)
         {
-            if (!BarcodeEncoder3.IsValid(ExtraOptions))
+            if (!GS1128Barcode.IsValid(ExtraOptions))
             {
                 mode = 0;
             }

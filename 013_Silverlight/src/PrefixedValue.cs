@@ -22,11 +22,11 @@ internal sealed class PrefixedValue : DataMatrixSymbol
         // rewritten below.
         if (DisplayCode() && string.IsNullOrEmpty(GetDisplayText()))
         {
-            SetDisplayText(BarcodeEncoder3.GroupTokens(Code()));
+            SetDisplayText(GS1128Barcode.GroupTokens(Code()));
         }
 
         SetUseEscapes(true);
-        string dataToEncode = BarcodeEncoder3.Expand(Code());
+        string dataToEncode = GS1128Barcode.Expand(Code());
 
         // Overwrites Code(), so running this method a second time expands the already rewritten
         // value.

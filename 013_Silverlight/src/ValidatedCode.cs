@@ -4,7 +4,7 @@ using System;
 /// Keeps the caller's text apart from the text that is encoded, which carries a leading control
 /// character.
 /// </summary>
-internal sealed class ValidatedCode : BarcodeEncoder3
+internal sealed class ValidatedCode : GS1128Barcode
 {
 	public ValidatedCode()
 	{

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// Adds a fixed prefix before encoding and shows the first 5 characters in the marker strings.
 /// </summary>
-internal sealed class VicsScacProBarcode : BarcodeEncoder3
+internal sealed class VicsScacProBarcode : GS1128Barcode
 {
 	public VicsScacProBarcode()
 	{

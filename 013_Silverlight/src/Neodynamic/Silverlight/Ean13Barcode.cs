@@ -52,7 +52,7 @@ namespace Neodynamic.Silverlight {
 
 			if (supCode.Length > 0)
 			{
-				if (!BarcodeEncoder3.IsValid(supCode))
+				if (!GS1128Barcode.IsValid(supCode))
 				{
 					// An add-on that fails validation is dropped instead of raising an error.
 					SupplementMode2 = 0;

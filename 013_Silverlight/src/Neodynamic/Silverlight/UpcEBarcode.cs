@@ -66,7 +66,7 @@ namespace Neodynamic.Silverlight {
 
 			if (supCode.Length > 0)
 			{
-				if (!BarcodeEncoder3.IsValid(supCode))
+				if (!GS1128Barcode.IsValid(supCode))
 				{
 					SupplementMode3 = 0;
 				}

@@ -12,7 +12,7 @@ namespace Neodynamic.Silverlight.Barcode
     /// Builds a GS1 Code 128 symbol from application-identifier data and, when level is above zero,
     /// stacks a 2D component built from the text after the first '|' above it.
     /// </summary>
-    class BarcodeEncoder3 : BarcodeBase
+    class GS1128Barcode : BarcodeBase
     {
 
         #region Static members
@@ -25,7 +25,7 @@ namespace Neodynamic.Silverlight.Barcode
         internal short level;
         internal static string escapeSequences;
 
-        static BarcodeEncoder3()
+        static GS1128Barcode()
         {
             AI = new Dictionary<int, int>();
 
@@ -286,9 +286,9 @@ namespace Neodynamic.Silverlight.Barcode
         #region Constructor
 
 
-        /// <summary>Initializes a new instance of the <see cref="BarcodeEncoder3"/> class.
+        /// <summary>Initializes a new instance of the <see cref="GS1128Barcode"/> class.
         /// </summary>
-        public BarcodeEncoder3() : base()
+        public GS1128Barcode() : base()
         {
 
         }

@@ -243,7 +243,7 @@ namespace Neodynamic.Silverlight.Barcode
             if ((this.Code() != null) && (this.Code().Length > 0))
             {
                 Codewords = new System.Collections.Generic.List<int>();
-                string binStr = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.Code()), 1, this.SecurityLevel).Bits;
+                string binStr = Pdf417Compaction.Compact(GS1128Barcode.Expand(this.Code()), 1, this.SecurityLevel).Bits;
                 
                 Codewords.AddRange(Pdf417Barcode2.ToCodewords(binStr));
                 int dataCount = this.Codewords.Count;

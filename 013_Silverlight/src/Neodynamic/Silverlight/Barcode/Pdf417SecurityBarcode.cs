@@ -37,7 +37,7 @@ namespace Neodynamic.Silverlight.Barcode
                 throw new ArgumentException();
             }
 
-            Pdf417Compaction.CompactionResult textEnc = Pdf417Compaction.Compact(BarcodeEncoder3.Expand(this.Code()), 3, (short)numRows);
+            Pdf417Compaction.CompactionResult textEnc = Pdf417Compaction.Compact(GS1128Barcode.Expand(this.Code()), 3, (short)numRows);
 
             // Codewords available for data: rows times columns less the error correction count in
             // EccCodewords.
