@@ -2173,13 +2173,13 @@ internal sealed class BarcodeRenderer
 
                 case Symbology.Msi:
                     {
-                        barcode = new CheckDigitBarcode2();
+                        barcode = new MsiBarcode();
                         barcode.Inverted(GetAddChecksum());
                         barcode.Height(UnitConverter.BarcodeUnitToPixels(GetUnit(), this.GetBarHeight()));
                         barcode.WideRatio(this.GetBarRatio());
                         barcode.NarrowWidth(UnitConverter.BarcodeUnitToPixels(this.GetUnit(), this.GetBarWidth()));
                         barcode.Content(this.GetCode());
-                        ((CheckDigitBarcode2)(barcode)).SetChecksumMode(GetMsiChecksum());
+                        ((MsiBarcode)(barcode)).SetChecksumMode(GetMsiChecksum());
                         break;
                     }
 

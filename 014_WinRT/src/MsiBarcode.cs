@@ -6,9 +6,9 @@ using Neodynamic.WinRT;
 /// The checksum mode is read through the parameterless Caption() and set through SetChecksumMode;
 /// Caption(string) computes the mod-10 digit.
 /// </summary>
-internal sealed class CheckDigitBarcode2 : BarcodeBase
+internal sealed class MsiBarcode : BarcodeBase
 {
-    public CheckDigitBarcode2()
+    public MsiBarcode()
     {
         this.InitializeBinaries();
     }
