@@ -2444,7 +2444,7 @@ internal sealed class BarcodeSettings {
         case Symbology.DPDCode:
           symbol = new Code128Encoder();
           if(GetSymbology() == Symbology.SwissPostParcel) {
-            symbol = new Code128Encoder2();
+            symbol = new SwissPostParcelBarcode();
           } else if(GetSymbology() == Symbology.UspsPicCode128) {
             symbol = new Sscc182();
           } else if(GetSymbology() == Symbology.Isbt128) {

@@ -7,10 +7,10 @@ namespace Neodynamic.WPF
 	/// This barcode is a continuous, high-density, alphanumeric symbology positionable to any
 	/// format developer requirements.
 	/// </summary>
-	internal sealed class Code128Encoder2 : Code128Encoder
+	internal sealed class SwissPostParcelBarcode : Code128Encoder
 	{
 		//constructors
-		public Code128Encoder2()
+		public SwissPostParcelBarcode()
 		{
 			// This variant always starts inverted and locked to code set C, which packs two digits
 			// per symbol character.
