@@ -2446,7 +2446,7 @@ internal sealed class BarcodeSettings {
           if(GetSymbology() == Symbology.SwissPostParcel) {
             symbol = new SwissPostParcelBarcode();
           } else if(GetSymbology() == Symbology.UspsPicCode128) {
-            symbol = new Sscc182();
+            symbol = new UspsPicCode128Barcode();
           } else if(GetSymbology() == Symbology.Isbt128) {
             symbol = new Isbt128Barcode2();
             ((Isbt128Barcode2)symbol).SetDataStructure(GetIsbt128DataStructure());

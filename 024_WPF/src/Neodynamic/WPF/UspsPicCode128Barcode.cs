@@ -2,10 +2,10 @@ namespace Neodynamic.WPF
 {
 	using System;
 
-internal sealed class Sscc182 : Code128Encoder
+internal sealed class UspsPicCode128Barcode : Code128Encoder
 	{
 		private String fullText = String.Empty;
-		public Sscc182()
+		public UspsPicCode128Barcode()
 		{
 			SetInverted(true);
 			SetCodeSet(Neodynamic.WPF.Code128.C);
