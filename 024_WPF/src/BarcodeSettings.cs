@@ -2838,7 +2838,7 @@ internal sealed class BarcodeSettings {
           } else if(GetSymbology() == Symbology.VicsScacPro) {
             symbol = new GroupedBarcode();
           } else if(GetSymbology() == Symbology.UspsIntelligentMailContainerBarcode) {
-            symbol = new Gs1128();
+            symbol = new UspsIntelligentMailContainerBarcode();
           }
           symbol.SetInverted(GetAddChecksum());
           if(GetSymbology() == Symbology.UccEan128CCA

@@ -2,10 +2,10 @@ namespace Neodynamic.WPF
 {
 	using System;
 
-internal sealed class Gs1128 : Gs1Barcode128
+internal sealed class UspsIntelligentMailContainerBarcode : Gs1Barcode128
 	{
 		private String rawText = String.Empty;
-		public Gs1128()
+		public UspsIntelligentMailContainerBarcode()
 		{
 		}
 
