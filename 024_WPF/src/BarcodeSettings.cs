@@ -2509,7 +2509,7 @@ internal sealed class BarcodeSettings {
             symbol.SetInverted(false);
             ((CompositeEncodedBarcode)symbol).SetExtendedMode(true);
           } else if(GetSymbology() == Symbology.DanishPostal39) {
-            symbol = new CheckDigitBarcode2();
+            symbol = new DanishPostal39Barcode();
           } else if(GetSymbology() == Symbology.FrenchPostal39AR) {
             symbol = new CheckedBarcode2();
           } else if(GetSymbology() == Symbology.VINCode39) {

@@ -251,11 +251,11 @@ internal sealed class Gs1128Barcode : Code128Encoder
 #endregion EAN
 
 
-internal sealed class CheckDigitBarcode2 : Code39Encoder
+internal sealed class DanishPostal39Barcode : Code39Encoder
 {     
     private string _pattern = StringTable.GetCachedString(-809529693);
 
-    public CheckDigitBarcode2()
+    public DanishPostal39Barcode()
     {
         SetInverted(false);
     }
