@@ -2511,7 +2511,7 @@ internal sealed class BarcodeSettings {
           } else if(GetSymbology() == Symbology.DanishPostal39) {
             symbol = new DanishPostal39Barcode();
           } else if(GetSymbology() == Symbology.FrenchPostal39AR) {
-            symbol = new CheckedBarcode2();
+            symbol = new FrenchPostal39ARBarcode();
           } else if(GetSymbology() == Symbology.VINCode39) {
             // Validation happens before the text is set. A bad VIN check throws out of Build.
             BarcodeUtils.VinChecksumValidation(GetCode());

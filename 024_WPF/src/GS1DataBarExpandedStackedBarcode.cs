@@ -1088,11 +1088,11 @@ internal sealed class Code39Helper
     }
 }
 
-internal sealed class CheckedBarcode2 : Code39Encoder
+internal sealed class FrenchPostal39ARBarcode : Code39Encoder
 {
     private string allowedPattern = StringTable.GetCachedString(-809526583);
 
-    public CheckedBarcode2()
+    public FrenchPostal39ARBarcode()
     {
         SetInverted(false);
     }
