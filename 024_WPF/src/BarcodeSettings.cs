@@ -2832,7 +2832,7 @@ internal sealed class BarcodeSettings {
             symbol = new Ean128Grouped();
           } else if(GetSymbology() == Symbology.UspsPicUccEan128
               || GetSymbology() == Symbology.UspsIntelligentMailPackageBarcode) {
-            symbol = new CheckDigitBarcode3();
+            symbol = new UspsIntelligentMailPackageBarcode();
           } else if(GetSymbology() == Symbology.VicsBol) {
             symbol = new CheckedBarcode();
           } else if(GetSymbology() == Symbology.VicsScacPro) {

@@ -339,7 +339,7 @@ internal sealed class TrackingCodeEncoder
 }
 
 
-internal sealed class CheckDigitBarcode3 : Gs1Barcode128
+internal sealed class UspsIntelligentMailPackageBarcode : Gs1Barcode128
 {
     static string regEX = StringTable.GetCachedString(-809563930);
 
