@@ -3074,7 +3074,7 @@ internal sealed class BarcodeSettings {
         case Symbology.GS1DataBarStackedOmnidirectionalCCB:
         case Symbology.GS1DataBar14StackedOmnidirectionalCCB:
         case Symbology.Rss14StackedOmnidirectionalCCB:
-          symbol = new CompositeBarcode3();
+          symbol = new GS1DataBarStackedOmnidirectionalBarcode();
           symbol.SetBarHeight(ToInch(GetBarHeight()));
           symbol.SetModuleWidth(ToInch(GetBarWidth()));
           symbol.SetWideRatio(GetBarRatio());
@@ -3082,13 +3082,13 @@ internal sealed class BarcodeSettings {
           if(GetSymbology() == Symbology.GS1DataBarStackedOmnidirectionalCCA
               || GetSymbology() == Symbology.GS1DataBar14StackedOmnidirectionalCCA
               || GetSymbology() == Symbology.Rss14StackedOmnidirectionalCCA) {
-            ((CompositeBarcode3)symbol).CompositeType = 1;
+            ((GS1DataBarStackedOmnidirectionalBarcode)symbol).CompositeType = 1;
           } else if(GetSymbology() == Symbology.GS1DataBarStackedOmnidirectionalCCB
               || GetSymbology() == Symbology.GS1DataBar14StackedOmnidirectionalCCB
               || GetSymbology() == Symbology.Rss14StackedOmnidirectionalCCB) {
-            ((CompositeBarcode3)symbol).CompositeType = 2;
+            ((GS1DataBarStackedOmnidirectionalBarcode)symbol).CompositeType = 2;
           }
-          ((CompositeBarcode3)symbol).SetCompositeLinked(GetGs1Mode());
+          ((GS1DataBarStackedOmnidirectionalBarcode)symbol).SetCompositeLinked(GetGs1Mode());
           break;
         case Symbology.GS1DataBarLimited:
         case Symbology.RssLimited:

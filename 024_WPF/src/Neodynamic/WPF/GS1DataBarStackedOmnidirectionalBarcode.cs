@@ -3,7 +3,7 @@ namespace Neodynamic.WPF
 	using System;
 	using System.Text;
 
-	internal sealed class CompositeBarcode3 : Rss14Barcode
+	internal sealed class GS1DataBarStackedOmnidirectionalBarcode : Rss14Barcode
 	{
 
 		override protected short EncodingVariant()
