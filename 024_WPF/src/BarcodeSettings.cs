@@ -3132,18 +3132,18 @@ internal sealed class BarcodeSettings {
         case Symbology.RssExpandedStackedCCA:
         case Symbology.GS1DataBarExpandedStackedCCB:
         case Symbology.RssExpandedStackedCCB:
-          symbol = new RssExpandedStacked2();
+          symbol = new GS1DataBarExpandedStackedBarcode();
           symbol.SetBarHeight(ToInch(GetBarHeight()));
           symbol.SetModuleWidth(ToInch(GetBarWidth()));
           symbol.SetWideRatio(GetBarRatio());
           symbol.SetText(GetCode());
-          ((RssExpandedStacked2)symbol).SetDataColumns(GetExpandedStackedSegments());
+          ((GS1DataBarExpandedStackedBarcode)symbol).SetDataColumns(GetExpandedStackedSegments());
           if(GetSymbology() == Symbology.GS1DataBarExpandedStackedCCA || GetSymbology() == Symbology.RssExpandedStackedCCA) {
-            ((RssExpandedStacked2)symbol).CompositeType = 1;
+            ((GS1DataBarExpandedStackedBarcode)symbol).CompositeType = 1;
           } else if(GetSymbology() == Symbology.GS1DataBarExpandedStackedCCB || GetSymbology() == Symbology.RssExpandedStackedCCB) {
-            ((RssExpandedStacked2)symbol).CompositeType = 2;
+            ((GS1DataBarExpandedStackedBarcode)symbol).CompositeType = 2;
           }
-          ((RssExpandedStacked2)symbol).SetCompositeLinked(GetGs1Mode());
+          ((GS1DataBarExpandedStackedBarcode)symbol).SetCompositeLinked(GetGs1Mode());
           break;
         case Symbology.MaxiCode:
           // The MaxiCode mode is passed to the constructor as its integer value.

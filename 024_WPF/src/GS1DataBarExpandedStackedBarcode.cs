@@ -229,7 +229,7 @@ internal sealed class Pdf417Encoder2 : MicroPdf417Barcode2
                 }
             }
 
-            // RssExpandedStacked2 catches this and falls back to a MicroPdf417Encoder block.
+            // GS1DataBarExpandedStackedBarcode catches this and falls back to a MicroPdf417Encoder block.
             if (selected == -1)
             {
                 throw new System.Exception();
@@ -441,13 +441,13 @@ internal sealed class TruncatedPdf417 : Pdf417Encoder
     }
 }
 
-internal sealed class RssExpandedStacked2 : DataBarEncoder
+internal sealed class GS1DataBarExpandedStackedBarcode : DataBarEncoder
 {
     private bool[] reversedRows;
 
     private int segmentsPerRow = 4;
 
-    public RssExpandedStacked2()
+    public GS1DataBarExpandedStackedBarcode()
     {
     }
 
