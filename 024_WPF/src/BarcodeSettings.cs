@@ -2915,7 +2915,7 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.Pzn:
-          symbol = new Code11Barcode2();
+          symbol = new PznBarcode();
           symbol.SetInverted(GetAddChecksum());
           symbol.SetBarHeight(ToInch(GetBarHeight()));
           symbol.SetWideRatio(GetBarRatio());

@@ -3,9 +3,9 @@
 /// and a modulo 11 check digit between the '*' start and stop characters. The weights rise from
 /// 1, or from 2 for six digits (PZN 7); a remainder of 10 cannot be written.
 /// </summary>
-internal sealed class Code11Barcode2 : Code39Encoder
+internal sealed class PznBarcode : Code39Encoder
 {
-    public Code11Barcode2()
+    public PznBarcode()
     {
         SetExtendedMode(false);
     }
