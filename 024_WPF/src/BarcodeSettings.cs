@@ -3164,7 +3164,7 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.IATA2of5:
-          symbol = new Code93Barcode3();
+          symbol = new Iata2of5Barcode();
           symbol.SetInverted(GetAddChecksum());
           SetBarHeightWithBearerBars(symbol);
           symbol.SetWideRatio(GetBarRatio());

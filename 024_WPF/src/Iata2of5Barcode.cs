@@ -6,7 +6,7 @@ using System.Globalization;
 /// (a wide and a narrow bar), whose patterns part 007 holds in its hidden string table, written
 /// here as bars; an optional modulo 10 check digit.
 /// </summary>
-internal sealed class Code93Barcode3 : Neodynamic.WPF.TableBarcode
+internal sealed class Iata2of5Barcode : Neodynamic.WPF.TableBarcode
 {
 	protected override void EncodeDigits()
 	{
