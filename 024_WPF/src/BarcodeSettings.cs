@@ -3230,15 +3230,15 @@ internal sealed class BarcodeSettings {
           break;
         case Symbology.Ppn:
         case Symbology.IFAsecurPharm:
-          symbol = new CompositeBarcode2();
-          ((CompositeBarcode2)symbol).SetEncodingMode(GetDataMatrixEncoding());
-          ((CompositeBarcode2)symbol).SetFormat(GetDataMatrixFormat());
-          ((CompositeBarcode2)symbol).SetModuleSize(ToInch(GetDataMatrixModuleSize()));
-          ((CompositeBarcode2)symbol).SetAppendTotal(GetDataMatrixSymbolCount());
-          ((CompositeBarcode2)symbol).SetAppendIndex(GetDataMatrixSymbolIndex());
-          ((CompositeBarcode2)symbol).SetFileId(GetDataMatrixFileId());
-          ((CompositeBarcode2)symbol).SetEncodingName(GetDataMatrixEncodingName());
-          ((CompositeBarcode2)symbol).UseDmre = GetDataMatrixUseDmre();
+          symbol = new PpnBarcode();
+          ((PpnBarcode)symbol).SetEncodingMode(GetDataMatrixEncoding());
+          ((PpnBarcode)symbol).SetFormat(GetDataMatrixFormat());
+          ((PpnBarcode)symbol).SetModuleSize(ToInch(GetDataMatrixModuleSize()));
+          ((PpnBarcode)symbol).SetAppendTotal(GetDataMatrixSymbolCount());
+          ((PpnBarcode)symbol).SetAppendIndex(GetDataMatrixSymbolIndex());
+          ((PpnBarcode)symbol).SetFileId(GetDataMatrixFileId());
+          ((PpnBarcode)symbol).SetEncodingName(GetDataMatrixEncodingName());
+          ((PpnBarcode)symbol).UseDmre = GetDataMatrixUseDmre();
           symbol.SetText(GetCode());
           break;
         case Symbology.DhlAwb:

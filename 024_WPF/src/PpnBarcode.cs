@@ -6,7 +6,7 @@ using Neodynamic.WPF;
 /// Accepts either a single value or '#'-separated identifier and value pairs, validates each one,
 /// and builds the joined text that is encoded.
 /// </summary>
-internal sealed class CompositeBarcode2 : DataMatrixBarcode2
+internal sealed class PpnBarcode : DataMatrixBarcode2
 {
     public override string GetText()
     {
