@@ -3305,16 +3305,16 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.HibcPasQRCode:
-          symbol = new ChecksumBarcode2();
-          ((ChecksumBarcode2)symbol).SetEncodingMode(GetQrCodeEncoding());
-          ((ChecksumBarcode2)symbol).SetVersion(GetQrCodeVersion());
-          ((ChecksumBarcode2)symbol).SetErrorCorrectionLevel(GetQrCodeErrorCorrectionLevel());
-          ((ChecksumBarcode2)symbol).SetRatio(ToInch(GetQrCodeModuleSize()));
-          ((ChecksumBarcode2)symbol).SetEncodingName(GetQrCodeEncodingName());
-          ((ChecksumBarcode2)symbol).SetEscapeEnabled(GetDataMatrixProcessTilde());
-          ((ChecksumBarcode2)symbol).SetAddChecksum(GetHibcExtended());
-          ((ChecksumBarcode2)symbol).SetHumanReadable(GetHibcFormatText());
-          ((ChecksumBarcode2)symbol).SetMask(GetQrCodeMask());
+          symbol = new HibcPasQRCodeBarcode();
+          ((HibcPasQRCodeBarcode)symbol).SetEncodingMode(GetQrCodeEncoding());
+          ((HibcPasQRCodeBarcode)symbol).SetVersion(GetQrCodeVersion());
+          ((HibcPasQRCodeBarcode)symbol).SetErrorCorrectionLevel(GetQrCodeErrorCorrectionLevel());
+          ((HibcPasQRCodeBarcode)symbol).SetRatio(ToInch(GetQrCodeModuleSize()));
+          ((HibcPasQRCodeBarcode)symbol).SetEncodingName(GetQrCodeEncodingName());
+          ((HibcPasQRCodeBarcode)symbol).SetEscapeEnabled(GetDataMatrixProcessTilde());
+          ((HibcPasQRCodeBarcode)symbol).SetAddChecksum(GetHibcExtended());
+          ((HibcPasQRCodeBarcode)symbol).SetHumanReadable(GetHibcFormatText());
+          ((HibcPasQRCodeBarcode)symbol).SetMask(GetQrCodeMask());
           symbol.SetText(GetCode());
           break;
         case Symbology.HibcPasAztecCode:

@@ -6,14 +6,14 @@ using Neodynamic.WPF;
 /// Encoder that appends a computed check character and can wrap the result in framing markers
 /// before drawing.
 /// </summary>
-internal sealed class ChecksumBarcode2 : QrCodeBarcode
+internal sealed class HibcPasQRCodeBarcode : QrCodeBarcode
 {
     bool _appendStartStopChars = false;
     bool _cleanString = true;
 
     string _data = String.Empty;
 
-    public ChecksumBarcode2() : base() { }
+    public HibcPasQRCodeBarcode() : base() { }
 
 
     public bool GetHumanReadable()
