@@ -3318,14 +3318,14 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.HibcPasAztecCode:
-          symbol = new HumanReadableBarcode2();
-          ((HumanReadableBarcode2)symbol).SetFormat(GetAztecCodeFormat());
-          ((HumanReadableBarcode2)symbol).SetErrorCorrectionPercent(GetAztecErrorCorrection());
-          ((HumanReadableBarcode2)symbol).SetModuleSize(ToInch(GetAztecModuleSize()));
-          ((HumanReadableBarcode2)symbol).SetEncodingName(GetAztecEncodingName());
-          ((HumanReadableBarcode2)symbol).SetFnc1Enabled(GetAztecFnc1());
-          ((HumanReadableBarcode2)symbol).SetShowAddOn(GetHibcExtended());
-          ((HumanReadableBarcode2)symbol).SetEncodeText(GetHibcFormatText());
+          symbol = new HibcPasAztecBarcode();
+          ((HibcPasAztecBarcode)symbol).SetFormat(GetAztecCodeFormat());
+          ((HibcPasAztecBarcode)symbol).SetErrorCorrectionPercent(GetAztecErrorCorrection());
+          ((HibcPasAztecBarcode)symbol).SetModuleSize(ToInch(GetAztecModuleSize()));
+          ((HibcPasAztecBarcode)symbol).SetEncodingName(GetAztecEncodingName());
+          ((HibcPasAztecBarcode)symbol).SetFnc1Enabled(GetAztecFnc1());
+          ((HibcPasAztecBarcode)symbol).SetShowAddOn(GetHibcExtended());
+          ((HibcPasAztecBarcode)symbol).SetEncodeText(GetHibcFormatText());
           symbol.SetText(GetCode());
           break;
         case Symbology.Isbt128DataMatrix:

@@ -5,7 +5,7 @@ using Neodynamic.WPF;
 /// Wraps the text with a prefix and check character before encoding, optionally adds an add-on
 /// segment with FNC1, and sets the caption after drawing.
 /// </summary>
-internal sealed class HumanReadableBarcode2 : AztecEncoder
+internal sealed class HibcPasAztecBarcode : AztecEncoder
 {
     bool showAddOn;
     bool encodeText = true;
