@@ -3482,7 +3482,7 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.Code49:
-          symbol = new Pdf417Barcode2();
+          symbol = new Code49Barcode();
           symbol.SetBarHeight(ToInch(GetBarHeight()));
           symbol.SetWideRatio(GetBarRatio());
           symbol.SetModuleWidth(ToInch(GetBarWidth()));

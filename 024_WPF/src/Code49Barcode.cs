@@ -5,7 +5,7 @@ using Neodynamic.WPF;
 /// <summary>
 /// Stacked code: rows of four 16-module codewords separated by full-width guard bars.
 /// </summary>
-internal sealed class Pdf417Barcode2 : BarcodeSymbology
+internal sealed class Code49Barcode : BarcodeSymbology
 {
     double offPage;
     int rows;
