@@ -3492,8 +3492,8 @@ internal sealed class BarcodeSettings {
         case Symbology.HibcLicCodablockF:
         case Symbology.HibcPasCodablockF:
           if(GetSymbology() == Symbology.HibcLicCodablockF) {
-            symbol = new Code39Barcode2();
-            ((Code39Barcode2)symbol).SetAddChecksum(GetHibcFormatText());
+            symbol = new HibcLicCodablockFBarcode();
+            ((HibcLicCodablockFBarcode)symbol).SetAddChecksum(GetHibcFormatText());
           } else if(GetSymbology() == Symbology.HibcPasCodablockF) {
             symbol = new UpcABarcode();
             ((UpcABarcode)symbol).SetShowText2(GetHibcFormatText());

@@ -5,7 +5,7 @@ using System.Text;
 /// '+' flag, the data and the modulo 43 check character, validated as its Code 128 twin
 /// (CompositeSymbology) validates LIC data.
 /// </summary>
-internal sealed class Code39Barcode2 : Code128Barcode
+internal sealed class HibcLicCodablockFBarcode : Code128Barcode
 {
     bool _addChecksumInText = true;
     string _data = string.Empty;
