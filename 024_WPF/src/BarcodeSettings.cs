@@ -2664,7 +2664,7 @@ internal sealed class BarcodeSettings {
             symbol = new SpacedDigitBarcode();
           }
           if(GetSymbology() == Symbology.DeutschePostLeitcode) {
-            symbol = new Interleaved2Of5();
+            symbol = new DeutschePostLeitcodeBarcode();
           }
           if(GetSymbology() == Symbology.Itf14 || GetSymbology() == Symbology.Dun14Itf) {
             symbol = new ItfBarcode();

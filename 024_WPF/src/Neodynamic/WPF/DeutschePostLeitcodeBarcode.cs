@@ -2,7 +2,7 @@ namespace Neodynamic.WPF
 {
 	using System;
 
-internal sealed class Interleaved2Of5 : EanUpcBarcodeBase
+internal sealed class DeutschePostLeitcodeBarcode : EanUpcBarcodeBase
 	{
 
 		override public string GetText()
