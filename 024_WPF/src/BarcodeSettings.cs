@@ -3413,12 +3413,12 @@ internal sealed class BarcodeSettings {
           symbol.SetText(GetCode());
           break;
         case Symbology.GS1AztecCode:
-          symbol = new Code93Barcode();
-          ((Code93Barcode)symbol).SetFormat(GetAztecCodeFormat());
-          ((Code93Barcode)symbol).SetErrorCorrectionPercent(GetAztecErrorCorrection());
-          ((Code93Barcode)symbol).SetModuleSize(ToInch(GetAztecModuleSize()));
-          ((Code93Barcode)symbol).SetEncodingName(GetAztecEncodingName());
-          ((Code93Barcode)symbol).SetShowLabel(GetGs1Mode());
+          symbol = new GS1AztecCodeBarcode();
+          ((GS1AztecCodeBarcode)symbol).SetFormat(GetAztecCodeFormat());
+          ((GS1AztecCodeBarcode)symbol).SetErrorCorrectionPercent(GetAztecErrorCorrection());
+          ((GS1AztecCodeBarcode)symbol).SetModuleSize(ToInch(GetAztecModuleSize()));
+          ((GS1AztecCodeBarcode)symbol).SetEncodingName(GetAztecEncodingName());
+          ((GS1AztecCodeBarcode)symbol).SetShowLabel(GetGs1Mode());
           symbol.SetText(GetCode());
           break;
         case Symbology.Pharmacode2D:

@@ -434,7 +434,7 @@ internal sealed class Ean13Barcode : SupplementRenderer
 }
 
 
-internal sealed class Code93Barcode : AztecEncoder
+internal sealed class GS1AztecCodeBarcode : AztecEncoder
 {
     private bool _showLabel;
 
