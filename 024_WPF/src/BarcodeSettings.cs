@@ -2530,9 +2530,9 @@ internal sealed class BarcodeSettings {
           UpdateFrameWidth();
           break;
         case Symbology.Code93:
-          symbol = new Code93Barcode2();
+          symbol = new Code93Barcode();
           symbol.SetInverted(GetAddChecksum());
-          ((Code93Barcode2)symbol).SetFullAsciiMode(GetExtendedCode());
+          ((Code93Barcode)symbol).SetFullAsciiMode(GetExtendedCode());
           SetBarHeightWithBearerBars(symbol);
           symbol.SetWideRatio(GetBarRatio());
           symbol.SetModuleWidth(ToInch(GetBarWidth()));

@@ -8,14 +8,14 @@ using System.Text.RegularExpressions;
 /// A linear code with two weighted check characters. In full-ASCII mode each input character is
 /// first mapped to one or two table symbols.
 /// </summary>
-internal sealed class Code93Barcode2 : BarcodeSymbology
+internal sealed class Code93Barcode : BarcodeSymbology
 {
     private System.Collections.Hashtable patterns;
     private System.Collections.Hashtable values;
     private string[] fullAsciiTable;
     private bool fullAscii;
 
-    public Code93Barcode2()
+    public Code93Barcode()
     {
         // Full-ASCII mode is on by default, so the wider input pattern applies unless it is
         // switched off.

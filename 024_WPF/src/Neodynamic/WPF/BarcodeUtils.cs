@@ -77,7 +77,7 @@ namespace Neodynamic.WPF
 
         public static string GetCode93Checksum(string code)
         {
-            Code93Barcode2 checksumObj = new Code93Barcode2();
+            Code93Barcode checksumObj = new Code93Barcode();
 
             // The same basic Code 39 set decides whether Code 93 full ASCII mode is used.
             checksumObj.SetFullAsciiMode(ContainsInvalidCode39Chars(code));
