@@ -2329,21 +2329,21 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.UpcA:
         case Neodynamic.Silverlight.Symbology.UpcACCA:
         case Neodynamic.Silverlight.Symbology.UpcACCB:
-          barcode = new Ean13Barcode();
+          barcode = new UpcABarcode();
           barcode.AddChecksum(IncludeChecksum());
-          ((Ean13Barcode) barcode).SupplementMode(SupplementMode());
-          ((Ean13Barcode) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
-          ((Ean13Barcode) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
-          ((Ean13Barcode) barcode).Label(SupplementData());
+          ((UpcABarcode) barcode).SupplementMode(SupplementMode());
+          ((UpcABarcode) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
+          ((UpcABarcode) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
+          ((UpcABarcode) barcode).Label(SupplementData());
           barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
           barcode.WideRatio(ElementSpacing());
           barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
           barcode.Code(Data());
-          ((Ean13Barcode) barcode).ShowText(SubsetFixed());
+          ((UpcABarcode) barcode).ShowText(SubsetFixed());
           if (Symbology() == Neodynamic.Silverlight.Symbology.UpcACCA)
-            ((Ean13Barcode) barcode).SupplementMode2 = 1;
+            ((UpcABarcode) barcode).SupplementMode2 = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.UpcACCB)
-            ((Ean13Barcode) barcode).SupplementMode2 = 2;
+            ((UpcABarcode) barcode).SupplementMode2 = 2;
           isEanUpc = true;
           break;
         case Neodynamic.Silverlight.Symbology.UpcE:

@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 
 namespace Neodynamic.Silverlight {
 	//Common UpcA Encoder
-	sealed class Ean13Barcode : BarcodeEncoder2 {
+	sealed class UpcABarcode : BarcodeEncoder2 {
 		
 		Dictionary<char, string> lOdds;
 		Dictionary<char, string> rOdds;
@@ -19,7 +19,7 @@ namespace Neodynamic.Silverlight {
 		//UPCA constants
 		private static string UpcARegEx = StringTable.Get(1554886812);
 
-		public Ean13Barcode () {
+		public UpcABarcode () {
 			setTables ();
 		}
 
