@@ -2124,12 +2124,12 @@ internal sealed class BarcodeOptions
         case Neodynamic.Silverlight.Symbology.Ismn:
         case Neodynamic.Silverlight.Symbology.Ean13CCA:
         case Neodynamic.Silverlight.Symbology.Ean13CCB:
-          barcode = new Ean13Barcode2();
+          barcode = new Ean13Barcode();
           barcode.AddChecksum(IncludeChecksum());
-          ((Ean13Barcode2) barcode).SupplementMode(SupplementMode());
-          ((Ean13Barcode2) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
-          ((Ean13Barcode2) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
-          ((Ean13Barcode2) barcode).Label(SupplementData());
+          ((Ean13Barcode) barcode).SupplementMode(SupplementMode());
+          ((Ean13Barcode) barcode).CharSpacing(Utilities.ConvertBarcodeUnit(Unit(), EanSpacing()));
+          ((Ean13Barcode) barcode).GapWidth(Utilities.ConvertBarcodeUnit(Unit(), SupplementSpacing()));
+          ((Ean13Barcode) barcode).Label(SupplementData());
           barcode.BarHeight(Utilities.ConvertBarcodeUnit(Unit(), ModuleWidth()));
           barcode.WideRatio(ElementSpacing());
           barcode.ModuleWidth(Utilities.ConvertBarcodeUnit(Unit(), Resolution()));
@@ -2149,11 +2149,11 @@ internal sealed class BarcodeOptions
             barcode.Code(FormatIsmn(Data()));
           else
             barcode.Code(Data());
-          ((Ean13Barcode2) barcode).ShowText(SubsetFixed());
+          ((Ean13Barcode) barcode).ShowText(SubsetFixed());
           if (Symbology() == Neodynamic.Silverlight.Symbology.Ean13CCA)
-            ((Ean13Barcode2) barcode).compositeMode = 1;
+            ((Ean13Barcode) barcode).compositeMode = 1;
           else if (Symbology() == Neodynamic.Silverlight.Symbology.Ean13CCB)
-            ((Ean13Barcode2) barcode).compositeMode = 2;
+            ((Ean13Barcode) barcode).compositeMode = 2;
           isEanUpc = true;
           break;
         case Neodynamic.Silverlight.Symbology.Ean8:

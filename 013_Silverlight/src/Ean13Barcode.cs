@@ -10,7 +10,7 @@ using System.Globalization;
 /// Encodes an EAN-13 barcode (12 or 13 digits) with an optional supplemental code. Ported from
 /// the twin in part 014 (Ean13Barcode2).
 /// </summary>
-internal sealed class Ean13Barcode2 : BarcodeEncoder2
+internal sealed class Ean13Barcode : BarcodeEncoder2
 {
     private string[] parityRules;
     private System.Collections.Generic.Dictionary<char, string> oddCodes;
@@ -24,7 +24,7 @@ internal sealed class Ean13Barcode2 : BarcodeEncoder2
 
     private string supplementData = string.Empty;
 
-    public Ean13Barcode2()
+    public Ean13Barcode()
     {
         this.InitializeTables();
     }
