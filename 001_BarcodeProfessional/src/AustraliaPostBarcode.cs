@@ -1,11 +1,11 @@
 using Neodynamic.WinControls.BarcodeProfessional;
 
-internal sealed class Gs1Barcode5: BarcodeBase {
+internal sealed class AustraliaPostBarcode: BarcodeBase {
     private string labelText = string.Empty;
     internal string readableText = string.Empty;
     private static string validPattern = ResourceStrings.GetString(-1988563880);
 
-    public Gs1Barcode5() {}
+    public AustraliaPostBarcode() {}
     internal override void ResetShapes() {
         if (this.GetContent() == null || this.GetContent().Length == 0) {
             throw new BarcodeException(BarcodeException.CODE_NULL_OR_EMPTY);

@@ -2868,11 +2868,11 @@ internal sealed partial class BarcodeSettings
                     // encoder.
                     if (kind == SymbologyKind.SwissPostParcel)
                     {
-                        barcode = new Code128Barcode4();
+                        barcode = new SwissPostParcelBarcode();
                     }
                     else if (kind == SymbologyKind.UspsPicCode128)
                     {
-                        barcode = new Code128Barcode2();
+                        barcode = new UspsPicCode128Barcode();
                     }
                     else if (kind == SymbologyKind.Isbt128)
                     {
@@ -2902,7 +2902,7 @@ internal sealed partial class BarcodeSettings
                     }
                     else if (kind == SymbologyKind.DeutschePostBzl)
                     {
-                        barcode = new Code128Barcode3();
+                        barcode = new DeutschePostBzlBarcode();
                     }
                     else if (kind == SymbologyKind.DPDCode)
                     {
@@ -3129,7 +3129,7 @@ internal sealed partial class BarcodeSettings
                     }
                     else if (kind == SymbologyKind.Opc)
                     {
-                        barcode = new ChecksumBarcode3();
+                        barcode = new OpcBarcode();
                     }
                     else if (kind == SymbologyKind.ItalianPost25)
                     {
@@ -3364,14 +3364,14 @@ internal sealed partial class BarcodeSettings
                 }
                 case SymbologyKind.AustraliaPost:
                 {
-                    barcode = new Gs1Barcode5();
+                    barcode = new AustraliaPostBarcode();
                     ApplyPostalSettings(barcode);
                     barcode.SetContent(Code());
                     break;
                 }
                 case SymbologyKind.Pzn:
                 {
-                    barcode = new Code11Barcode2();
+                    barcode = new PznBarcode();
                     barcode.SetInverted(ShowChecksum());
                     ApplyDimensions(barcode);
                     barcode.SetContent(Code());
@@ -3379,7 +3379,7 @@ internal sealed partial class BarcodeSettings
                 }
                 case SymbologyKind.NumlyNumber:
                 {
-                    Gs1Barcode3 numly = new Gs1Barcode3();
+                    NumlyNumberBarcode numly = new NumlyNumberBarcode();
                     numly.SetUseTable(false);
                     numly.SetModuleWidth(Inches(BarWidth()));
                     numly.SetContent(Code());
@@ -3584,7 +3584,7 @@ internal sealed partial class BarcodeSettings
                 case SymbologyKind.GS1DataBarExpandedStackedCCB:
                 case SymbologyKind.RssExpandedStackedCCB:
                 {
-                    MicroPdf417Barcode2 expandedStacked = new MicroPdf417Barcode2();
+                    DataBarExpandedStackedBarcode expandedStacked = new DataBarExpandedStackedBarcode();
                     ApplyDimensions(expandedStacked);
                     expandedStacked.SetContent(Code());
                     expandedStacked.SetColumnCount(DigitCount());
@@ -3695,7 +3695,7 @@ internal sealed partial class BarcodeSettings
                 case SymbologyKind.Ppn:
                 case SymbologyKind.IFAsecurPharm:
                 {
-                    Gs1Barcode4 ppn = new Gs1Barcode4();
+                    PpnBarcode ppn = new PpnBarcode();
                     ppn.SetEncodingMode(DataMatrixEncodingMode());
                     ApplyDataMatrixSettings(ppn);
                     ppn.AllowRectangular = DataMatrixAllowRectangular();
@@ -3714,7 +3714,7 @@ internal sealed partial class BarcodeSettings
                 }
                 case SymbologyKind.HibcLicDataMatrix:
                 {
-                    Gs1Barcode2 hibc = new Gs1Barcode2();
+                    HibcLicDataMatrixBarcode hibc = new HibcLicDataMatrixBarcode();
                     hibc.SetEncodingMode(DataMatrixEncodingMode());
                     ApplyDataMatrixSettings(hibc);
                     hibc.SetEscapesEnabled(DataMatrixProcessTilde());
@@ -3777,7 +3777,7 @@ internal sealed partial class BarcodeSettings
                 }
                 case SymbologyKind.HibcPasAztecCode:
                 {
-                    ChecksumBarcode2 hibc = new ChecksumBarcode2();
+                    HibcPasAztecBarcode hibc = new HibcPasAztecBarcode();
                     ApplyAztecSettings(hibc);
                     hibc.SetUseEscapes(AztecProcessTilde());
                     hibc.SetAddOnEnabled(HibcIsoFormat());
@@ -3964,7 +3964,7 @@ internal sealed partial class BarcodeSettings
                 {
                     if (kind == SymbologyKind.HibcLicCodablockF)
                     {
-                        CompositeBarcode2 hibc = new CompositeBarcode2();
+                        HibcLicCodablockFBarcode hibc = new HibcLicCodablockFBarcode();
                         hibc.SetTransformEnabled(HibcFormatText());
                         barcode = hibc;
                     }
@@ -3976,7 +3976,7 @@ internal sealed partial class BarcodeSettings
                     }
                     else
                     {
-                        barcode = new Code128Barcode5();
+                        barcode = new CodablockFBarcode();
                     }
                     ApplyDimensions(barcode);
                     barcode.SetContent(Code());
@@ -3984,7 +3984,7 @@ internal sealed partial class BarcodeSettings
                 }
                 case SymbologyKind.Tlc39:
                 {
-                    CompositeBarcode3 tlc39 = new CompositeBarcode3();
+                    Tlc39Barcode tlc39 = new Tlc39Barcode();
                     tlc39.SetBarWidth(Inches(Tlc39BarWidth()));
                     tlc39.SetBarHeight3(Inches(Tlc39BarHeight()));
                     ApplyDimensions(tlc39);

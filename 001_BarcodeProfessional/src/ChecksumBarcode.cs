@@ -6,7 +6,7 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// <summary>
 /// Prefixes a fixed string, adds a computed check character, and encodes the result.
 /// </summary>
-internal sealed class ChecksumBarcode : Code128Barcode5
+internal sealed class ChecksumBarcode : CodablockFBarcode
 {
     private bool _TransformEnabled = true;
     private string _Data = string.Empty;

@@ -4,7 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Neodynamic.WinControls.BarcodeProfessional;
 
-internal partial class Code128Barcode5 : BarcodeBase
+internal partial class CodablockFBarcode : BarcodeBase
 {
     private int encodedRows;
     private string[] rowPatterns;
@@ -40,16 +40,16 @@ internal partial class Code128Barcode5 : BarcodeBase
     /// </summary>
     private CodeSet[] rowCodeSets = new CodeSet[44];
 
-    public Code128Barcode5() : base()
+    public CodablockFBarcode() : base()
     {
         base.SetBarHeight(0.15);
     }
 
     private static string validPattern;
 
-    static Code128Barcode5()
+    static CodablockFBarcode()
     {
-        Code128Barcode5.validPattern = ResourceStrings.GetString( -1988565916);
+        CodablockFBarcode.validPattern = ResourceStrings.GetString( -1988565916);
     }
     public int GetEncodedRows()
     {
@@ -75,7 +75,7 @@ internal partial class Code128Barcode5 : BarcodeBase
 
     public bool IsValidInput(string b)
     {
-        return Regex.IsMatch(b, Code128Barcode5.validPattern);
+        return Regex.IsMatch(b, CodablockFBarcode.validPattern);
     }
     /// <summary>
     /// Converts the row patterns into filled rectangles in module units. Digits alternate between

@@ -3,11 +3,11 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Neodynamic.WinControls.BarcodeProfessional;
 
-internal sealed class MicroPdf417Barcode2: ExpandedStackedBarcode {
+internal sealed class DataBarExpandedStackedBarcode: ExpandedStackedBarcode {
     private bool[] reversedRows;
     private int columnCount = 4;
 
-    public MicroPdf417Barcode2() {}
+    public DataBarExpandedStackedBarcode() {}
     public int GetColumnCount() {
         return columnCount;
     }

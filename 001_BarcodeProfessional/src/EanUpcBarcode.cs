@@ -145,11 +145,11 @@ internal partial struct BarRectangle2
 		return new BarRectangle2(num, num3, num2 - num, num4 - num3);
 	}
 }
-internal sealed class Code128Barcode3 : Code128Encoder
+internal sealed class DeutschePostBzlBarcode : Code128Encoder
 {
 	private string data = string.Empty;
 
-	public Code128Barcode3()
+	public DeutschePostBzlBarcode()
 	{
 		SetInverted(true);
 		Subset(Code128.Auto);

@@ -5,7 +5,7 @@ using Neodynamic.WinControls.BarcodeProfessional;
 
 /// <summary>
 /// GS1 DataBar Expanded symbol (created by BarcodeSettings) and the state its stacked form
-/// (MicroPdf417Barcode2) shares; ported from the printing library's twin. The AI data is encoded in
+/// (DataBarExpandedStackedBarcode) shares; ported from the printing library's twin. The AI data is encoded in
 /// the general-purpose field (numeric, alphanumeric and ISO 646 modes), cut into 12-bit symbol
 /// characters, and laid out as pairs of characters around finder patterns after a check
 /// character. EncodeSymbols gives the element widths, EncodeDigits the modules.

@@ -8,12 +8,12 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// Builds identifier-based content: a check character is appended on set, then re-encoded with
 /// markers and a computed check character at render time.
 /// </summary>
-internal sealed class CompositeBarcode2 : Code128Barcode5
+internal sealed class HibcLicCodablockFBarcode : CodablockFBarcode
 {
     private bool _UseFNC1 = true;
     private string _IdentifierData = string.Empty;
 
-    public CompositeBarcode2()
+    public HibcLicCodablockFBarcode()
     {
     }
 
@@ -165,4 +165,4 @@ internal sealed class CompositeBarcode2 : Code128Barcode5
 
     } //End of EncodeRows
 
-}//End of CompositeBarcode2
+}//End of HibcLicCodablockFBarcode

@@ -10,12 +10,12 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// Encodes GS1 data in one of two modes: composite content is checked as given, otherwise a check
 /// character is appended before validation and the field layout is rebuilt in BuildElements.
 /// </summary>
-internal sealed class Gs1Barcode2 : DataMatrixBarcode {
+internal sealed class HibcLicDataMatrixBarcode : DataMatrixBarcode {
     private bool _compositeMode = false;
     private bool _showText3 = true;
     private string _content = String.Empty;
 
-    public Gs1Barcode2() {
+    public HibcLicDataMatrixBarcode() {
     }
 
     public bool GetShowText3() {

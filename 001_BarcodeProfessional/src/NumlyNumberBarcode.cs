@@ -5,9 +5,9 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// <summary>
 /// Encodes GS1 data in a Code 39 based barcode.
 /// </summary>
-internal sealed class Gs1Barcode3 : Code39Barcode2
+internal sealed class NumlyNumberBarcode : Code39Barcode2
 {
-	public Gs1Barcode3()
+	public NumlyNumberBarcode()
 	{
 		SetInverted(false);
 		SetWideRatio(3d);

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using Neodynamic.WinControls.BarcodeProfessional;
 
-internal sealed class ChecksumBarcode3: BarcodeRenderer {
+internal sealed class OpcBarcode: BarcodeRenderer {
     [System.Runtime.CompilerServices.SpecialName]
     public override string GetContent()  {
         return base.GetContent();

@@ -346,7 +346,7 @@ AddPattern( ( string )charPatterns[ '*' ], Code39Barcode2.elementStyle );
 /// Accepts either one element or '#'-separated key/value pairs, and rebuilds the content with the
 /// checks applied.
 /// </summary>
-internal sealed class Gs1Barcode4 : DataMatrixBarcode
+internal sealed class PpnBarcode : DataMatrixBarcode
 {
 public override string GetContent()
 {

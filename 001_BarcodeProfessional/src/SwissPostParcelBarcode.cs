@@ -3,14 +3,14 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// <summary>
 /// Encodes a Code 128 (subset C) barcode.
 /// </summary>
-internal sealed class Code128Barcode4 : Code128Encoder
+internal sealed class SwissPostParcelBarcode : Code128Encoder
 {
 	/// <summary>
 	/// Holds the accepted value for the label, which needs its fixed positions.
 	/// </summary>
 	private string Code128ext = string.Empty;
 
-	public Code128Barcode4()
+	public SwissPostParcelBarcode()
 	{
 		SetInverted(true);
 		// Fixed to subset C, so the content must be digits that pair up evenly; the pattern check

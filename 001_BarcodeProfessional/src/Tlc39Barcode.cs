@@ -7,7 +7,7 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// Draws the optional 2D block first, then the linear part shifted down below it, then a taller
 /// guard pattern to its right.
 /// </summary>
-internal sealed class CompositeBarcode3 : BarcodeBase
+internal sealed class Tlc39Barcode : BarcodeBase
 {
     private double barWidth;
 
@@ -24,7 +24,7 @@ internal sealed class CompositeBarcode3 : BarcodeBase
     private static string additionalDataPattern = ResourceStrings.GetString(-1988584265);
 
 
-    public CompositeBarcode3()
+    public Tlc39Barcode()
         : base()
     {
     }

@@ -36,7 +36,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 
 		public static string GetAustraliaPost4StateBarcodeChecksum(string code)
 		{
-			Gs1Barcode5 barcode = new Gs1Barcode5();
+			AustraliaPostBarcode barcode = new AustraliaPostBarcode();
 			string text = code;
 			barcode.SetContent(text);
 			barcode.ResetShapes();

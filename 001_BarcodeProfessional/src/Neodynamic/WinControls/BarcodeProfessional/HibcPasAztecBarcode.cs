@@ -3,7 +3,7 @@ using System.Text;
 
 namespace Neodynamic.WinControls.BarcodeProfessional
 {
-    internal sealed class ChecksumBarcode2 : AztecCodeGenerator
+    internal sealed class HibcPasAztecBarcode : AztecCodeGenerator
     {
         private bool addOnEnabled;
         private bool humanReadableEnabled = true;
@@ -13,7 +13,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         /// Adds a start string and a computed check character to the stored value, optionally wraps
         /// it in an escaped frame, and derives the caption from the rendered content.
         /// </summary>
-        public ChecksumBarcode2()
+        public HibcPasAztecBarcode()
         {
         }
 

@@ -2,11 +2,11 @@ using System.Text;
 
 namespace Neodynamic.WinControls.BarcodeProfessional
 {
-    internal sealed class Code11Barcode2 : BarcodeBase
+    internal sealed class PznBarcode : BarcodeBase
     {
         private System.Collections.Hashtable patterns;
 
-        public Code11Barcode2()
+        public PznBarcode()
         {
             InitializePatterns();
         }

@@ -3,14 +3,14 @@ using Neodynamic.WinControls.BarcodeProfessional;
 
 namespace Neodynamic.WinControls.BarcodeProfessional
 {
-	internal sealed class Code128Barcode2 : Code128Encoder
+	internal sealed class UspsPicCode128Barcode : Code128Encoder
 	{
 		private string fullContent = string.Empty;
 
 		/// <summary>
 		/// Uses a fixed subset and the inverted flag set at construction.
 		/// </summary>
-		public Code128Barcode2()
+		public UspsPicCode128Barcode()
 		{
 			SetInverted(true);
 			Subset(Code128.C);
