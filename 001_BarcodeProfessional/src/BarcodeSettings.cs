@@ -2964,7 +2964,7 @@ internal sealed partial class BarcodeSettings
                     }
                     else if (kind == SymbologyKind.DanishPostal39)
                     {
-                        barcode = new Code39Barcode();
+                        barcode = new DanishPostal39Barcode();
                     }
                     else if (kind == SymbologyKind.FrenchPostal39AR)
                     {
@@ -3727,7 +3727,7 @@ internal sealed partial class BarcodeSettings
                 }
                 case SymbologyKind.HibcLicQRCode:
                 {
-                    Gs1128Barcode hibc = new Gs1128Barcode();
+                    HibcLicQRCodeBarcode hibc = new HibcLicQRCodeBarcode();
                     ApplyQRCodeSettings(hibc);
                     hibc.SetVersion(QRCodeVersion());
                     hibc.SetEscapeEnabled(DataMatrixProcessTilde());

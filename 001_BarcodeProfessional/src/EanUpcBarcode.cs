@@ -339,11 +339,11 @@ internal sealed class QrSegment
 		return (int)num;
 	}
 }
-internal sealed class Code39Barcode : Code39Barcode2
+internal sealed class DanishPostal39Barcode : Code39Barcode2
 {
 	private string pattern = ResourceStrings.GetString(-1988571229);
 
-	public Code39Barcode()
+	public DanishPostal39Barcode()
 	{
 		SetInverted(false);
 	}

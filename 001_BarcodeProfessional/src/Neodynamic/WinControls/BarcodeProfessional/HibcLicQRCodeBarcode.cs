@@ -7,13 +7,13 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     /// In GS1 mode the input is checked against one pattern and kept as typed; otherwise a check
     /// character is appended and the value must match one of three patterns.
     /// </summary>
-    internal sealed class Gs1128Barcode : QRCodeSymbol
+    internal sealed class HibcLicQRCodeBarcode : QRCodeSymbol
     {
         private bool gs1Mode;
         private bool humanReadableShown = true;
         private string content = string.Empty;
 
-        public Gs1128Barcode()
+        public HibcLicQRCodeBarcode()
         {
         }
 
