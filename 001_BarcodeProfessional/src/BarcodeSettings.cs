@@ -2803,7 +2803,7 @@ internal sealed partial class BarcodeSettings
             ValidateLicense(skipLicenseCheck, out evaluationMode);
             // This is the fallback for symbologies the switch does not handle: the default branch
             // leaves this Code39 encoder in place with no content set.
-            BarcodeBase barcode = new Code39Barcode2();
+            BarcodeBase barcode = new Code39Barcode();
             // Starts from the quiet zone alone. ApplyFrameOffset widens it only for framed bearer
             // bars, so every symbology without a frame keeps this value.
             frameOffset = Inches(QuietZoneWidth());
@@ -2941,7 +2941,7 @@ internal sealed partial class BarcodeSettings
                 case SymbologyKind.FrenchPostal39AR:
                 case SymbologyKind.VINCode39:
                 {
-                    Code39Barcode2 code39 = new Code39Barcode2();
+                    Code39Barcode code39 = new Code39Barcode();
                     barcode = code39;
                     // The base Code39 encoder is created first so that the VIN and plain branches
                     // can configure it. The HIBC, Danish and French branches replace it with a
@@ -3282,7 +3282,7 @@ internal sealed partial class BarcodeSettings
                 case SymbologyKind.Dun14Ean:
                 case SymbologyKind.UspsIntelligentMailPackageBarcode:
                 {
-                    Gs1128Barcode2 gs1128;
+                    Gs1128Barcode gs1128;
                     if (kind == SymbologyKind.FedExGround96)
                         gs1128 = new FedExGround96Barcode();
                     else if (kind == SymbologyKind.UspsPicUccEan128 || kind == SymbologyKind.UspsIntelligentMailPackageBarcode)
@@ -3294,7 +3294,7 @@ internal sealed partial class BarcodeSettings
                     else if (kind == SymbologyKind.UspsIntelligentMailContainerBarcode)
                         gs1128 = new LeadingCharBarcode();
                     else
-                        gs1128 = new Gs1128Barcode2();
+                        gs1128 = new Gs1128Barcode();
                     barcode = gs1128;
                     gs1128.SetInverted(ShowChecksum());
                     // Composite GS1-128 variants clear the bearer width through the public setter.

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Text.RegularExpressions;
 using Neodynamic.WinControls.BarcodeProfessional;
 
-internal class Code39Barcode2: BarcodeBase {
+internal class Code39Barcode: BarcodeBase {
     protected Hashtable charPatterns;
     private string[] extendedPatterns;
     private bool useTable = true;
@@ -11,7 +11,7 @@ internal class Code39Barcode2: BarcodeBase {
     private static string directPattern = ResourceStrings.GetString(-1988566598);
     private static string tablePattern = ResourceStrings.GetString(-1988566700);
 
-    public Code39Barcode2() {
+    public Code39Barcode() {
         this.InitCharPatterns();
         this.InitExtendedPatterns();
     }

@@ -25,19 +25,19 @@ internal sealed class Code93Checked : AztecCodeGenerator
 	protected override void RenderModules()
 	{
 		if (IsPreprocessEnabled())
-			Gs1128Barcode2.ValidateAiSequence(GetContent());
+			Gs1128Barcode.ValidateAiSequence(GetContent());
 
 		// A label set by the caller is kept; only an empty label is replaced by the bracketed AI
 		// form.
 		if (GetShowGuards() && string.IsNullOrEmpty(GetLabel()))
-			SetLabel(Gs1128Barcode2.ToParenthesizedAi(GetContent()));
+			SetLabel(Gs1128Barcode.ToParenthesizedAi(GetContent()));
 
 		SetUseEscapes(true);
 
 		// The expanded form marks field separators with È, which the next step replaces with the
 		// resource separator; that separator is also put at the front.
 		string originalContent = GetContent();
-		string wBary = Gs1128Barcode2.ExpandAiString(originalContent);
+		string wBary = Gs1128Barcode.ExpandAiString(originalContent);
 
 		SetContent(ResourceStrings.GetString(-1988571924) + wBary.Replace('È'.ToString(), ResourceStrings.GetString(-1988571924)));
 

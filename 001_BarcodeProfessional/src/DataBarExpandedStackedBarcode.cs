@@ -23,7 +23,7 @@ internal sealed class DataBarExpandedStackedBarcode: ExpandedStackedBarcode {
         }
     }
     protected override void EncodeBars () {
-        inputData = Gs1128Barcode2.ExpandAiString(GetContent());
+        inputData = Gs1128Barcode.ExpandAiString(GetContent());
         rowModulus = columnCount;
         string symbols = EncodeSymbols();
         string bits = EncodeDigits(symbols, false);
@@ -221,10 +221,10 @@ internal sealed class DataBarExpandedStackedBarcode: ExpandedStackedBarcode {
         }
         if (GetShowGuards()) {
             if (Regex.IsMatch(GetContent(), ResourceStrings.GetString(-1988575121))) {
-                SetLabel(Gs1128Barcode2.ToFnc1Format(GetContent().Replace('È'.ToString(), string.Empty)));
+                SetLabel(Gs1128Barcode.ToFnc1Format(GetContent().Replace('È'.ToString(), string.Empty)));
             }
             else {
-                SetLabel(Gs1128Barcode2.ToParenthesizedAi(GetContent()));
+                SetLabel(Gs1128Barcode.ToParenthesizedAi(GetContent()));
             }
         }
         // If the 2D composite fails to build with the first encoder (kind 1), it falls back to the

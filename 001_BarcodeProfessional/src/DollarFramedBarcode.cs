@@ -2,7 +2,7 @@
 /// TriOptic: Code 39 framed by '$' start and stop characters, without check character or text,
 /// in the extended character table. Created by BarcodeSettings; ported from the report item's twin.
 /// </summary>
-internal sealed class DollarFramedBarcode : Code39Barcode2
+internal sealed class DollarFramedBarcode : Code39Barcode
 {
 	protected sealed override char StartCharacter()
 	{

@@ -339,7 +339,7 @@ internal sealed class QrSegment
 		return (int)num;
 	}
 }
-internal sealed class DanishPostal39Barcode : Code39Barcode2
+internal sealed class DanishPostal39Barcode : Code39Barcode
 {
 	private string pattern = ResourceStrings.GetString(-1988571229);
 
@@ -428,9 +428,9 @@ internal sealed class EanUpcBarcode : EanBarcodeBase
 		{
 			if (GetIsAddOnOnly())
 			{
-				Gs1128Barcode2.ValidateAiSequence(supplementData);
+				Gs1128Barcode.ValidateAiSequence(supplementData);
 			}
-			else if (!Gs1128Barcode2.IsValidCharset(supplementData))
+			else if (!Gs1128Barcode.IsValidCharset(supplementData))
 			{
 				throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 			}

@@ -82,14 +82,14 @@ internal class ExpandedStackedBarcode : BarcodeBase
     /// </summary>
     protected virtual void EncodeBars()
     {
-        this.inputData = Gs1128Barcode2.ExpandAiString(GetContent());
+        this.inputData = Gs1128Barcode.ExpandAiString(GetContent());
         this.rowModulus = 0;
         string widths = EncodeSymbols();
         for (int i = 0; i < widths.Length; i++)
         {
             AddBar(i % 2 == 1, GetModuleWidth() * (widths[i] - '0'));
         }
-        SetLabel(Gs1128Barcode2.ToParenthesizedAi(GetContent()));
+        SetLabel(Gs1128Barcode.ToParenthesizedAi(GetContent()));
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 /// whose validation pattern and caption format (the digits 7, 7 and the rest) are hidden strings,
 /// read here from ResourceStrings too.
 /// </summary>
-internal sealed class FedExGround96Barcode : Gs1128Barcode2
+internal sealed class FedExGround96Barcode : Gs1128Barcode
 {
     public override bool IsValidInput(string value)
     {

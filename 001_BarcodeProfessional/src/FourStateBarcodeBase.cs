@@ -249,8 +249,8 @@ internal class FourStateBarcodeBase : BarcodeBase
 		if (this.supplementData.Length > 0)
 		{
 			if (this.linkageFlag)
-				Gs1128Barcode2.ValidateAiSequence(this.supplementData);
-			else if (!Gs1128Barcode2.IsValidCharset(this.supplementData))
+				Gs1128Barcode.ValidateAiSequence(this.supplementData);
+			else if (!Gs1128Barcode.IsValidCharset(this.supplementData))
 				throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 		}
 		else

@@ -7,7 +7,7 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// <summary>
 /// Barcode class for GS1-128 and GS1-128 Composite (CC-A, CC-B or CC-C) barcodes
 /// </summary>
-internal class Gs1128Barcode2 : BarcodeBase
+internal class Gs1128Barcode : BarcodeBase
 {
 	private const char StartA = 'g';
 	private const char StartB = 'h';
@@ -29,7 +29,7 @@ internal class Gs1128Barcode2 : BarcodeBase
 	private static string[] issuerPrefixes;
 	private static string[] knownPrefixes;
 
-	static Gs1128Barcode2()
+	static Gs1128Barcode()
 	{
 		aiLengths = new Hashtable();
 		patternTag = ResourceStrings.GetString(-1988564156);
@@ -225,7 +225,7 @@ internal class Gs1128Barcode2 : BarcodeBase
 	/// <summary>
 	/// constructor.
 	/// </summary>		
-	public Gs1128Barcode2()
+	public Gs1128Barcode()
 	{
 	}
 

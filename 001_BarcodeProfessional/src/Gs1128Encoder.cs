@@ -34,7 +34,7 @@ internal sealed class Gs1128Encoder : RectMicroQRCodeGenerator {
         if (this.GetAppendSeparator()) {
 
             // The application identifier sequence is only checked when the separator option is on.
-            Gs1128Barcode2.ValidateAiSequence(this.GetContent());
+            Gs1128Barcode.ValidateAiSequence(this.GetContent());
 
         }
 
@@ -43,7 +43,7 @@ internal sealed class Gs1128Encoder : RectMicroQRCodeGenerator {
         if ((this.GetShowGuards() 
                     && String.IsNullOrEmpty(this.GetLabel()))) {
 
-            this.SetLabel(Gs1128Barcode2.ToParenthesizedAi(this.GetContent()));
+            this.SetLabel(Gs1128Barcode.ToParenthesizedAi(this.GetContent()));
 
         }
 
@@ -51,7 +51,7 @@ internal sealed class Gs1128Encoder : RectMicroQRCodeGenerator {
 
         string original = this.GetContent();
 
-        string expanded = Gs1128Barcode2.ExpandAiString(original);
+        string expanded = Gs1128Barcode.ExpandAiString(original);
 
         // Replaces the content with a prefix plus the expanded data, turning each È marker into
         // ASCII GS (0x1D). This runs on every draw, so the original content is restored

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Globalization;
 using Neodynamic.WinControls.BarcodeProfessional;
-internal sealed class ExtendedCodeBarcode : Code39Barcode2
+internal sealed class ExtendedCodeBarcode : Code39Barcode
 {
     private bool applyChecksum = true;
     private string data = string.Empty;
@@ -697,7 +697,7 @@ internal sealed class BarRectangle : TextHolder
         return !(a == b);
     }
 }
-internal sealed class CheckSumBarcode : Code39Barcode2
+internal sealed class CheckSumBarcode : Code39Barcode
 {
     private string allowedPattern = ResourceStrings.GetString(-1988574710);
     public CheckSumBarcode()

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
 
-internal sealed class Gs1Barcode : Gs1128Barcode2
+internal sealed class Gs1Barcode : Gs1128Barcode
 {
     /// <summary>
     /// Formats GS1 logistics data: it adds check digits and separators and builds the readable text

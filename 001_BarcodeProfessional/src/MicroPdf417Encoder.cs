@@ -12,7 +12,7 @@ internal sealed class MicroPdf417Encoder: MicroPdf417Symbol {
             // The first codeword is 0x398 (920). The data after it is packed into whole bytes; any
             // leftover bits short of 8 are dropped.
             Codewords.Add(0x398);
-            string bits = DataEncoder.Encode(Gs1128Barcode2.ExpandAiString(GetContent()), 2, version).Bits;
+            string bits = DataEncoder.Encode(Gs1128Barcode.ExpandAiString(GetContent()), 2, version).Bits;
             int byteCount = bits.Length / 8;
             byte[] buffer = new byte[byteCount];
             int i;

@@ -5,7 +5,7 @@ using Neodynamic.WinControls.BarcodeProfessional;
 /// <summary>
 /// Encodes GS1 data in a Code 39 based barcode.
 /// </summary>
-internal sealed class NumlyNumberBarcode : Code39Barcode2
+internal sealed class NumlyNumberBarcode : Code39Barcode
 {
 	public NumlyNumberBarcode()
 	{

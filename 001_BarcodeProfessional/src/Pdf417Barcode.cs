@@ -17,7 +17,7 @@ internal sealed class Pdf417Barcode : Pdf417Encoder2
 		if (modulWidth < 1)
 			throw new ArgumentException();
 
-		DataEncoder.EncodeResult FirstToken = DataEncoder.Encode(Gs1128Barcode2.ExpandAiString(GetContent()), 3, (short)modulWidth);
+		DataEncoder.EncodeResult FirstToken = DataEncoder.Encode(Gs1128Barcode.ExpandAiString(GetContent()), 3, (short)modulWidth);
 
 		int i;
 

@@ -225,7 +225,7 @@ internal sealed class Pdf417Encoder : MicroPdf417Symbol
         if (GetContent() != null && GetContent().Length > 0)
         {
             Codewords = new ArrayList();
-            string text = DataEncoder.Encode(Gs1128Barcode2.ExpandAiString(GetContent()), 1, ErrorLevel).Bits;
+            string text = DataEncoder.Encode(Gs1128Barcode.ExpandAiString(GetContent()), 1, ErrorLevel).Bits;
             (Codewords).AddRange(BitsToCodewords(text));
             int count = Codewords.Count;
             int num = -1;

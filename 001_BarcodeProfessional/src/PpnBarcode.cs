@@ -195,7 +195,7 @@ y = p;
 /// <summary>
 /// Encodes an 8-digit value plus a check digit as six 5-bit groups written with Code 39 patterns.
 /// </summary>
-internal sealed class ShortNumericBarcode : Code39Barcode2
+internal sealed class ShortNumericBarcode : Code39Barcode
 {
 private string value = string.Empty;
 
@@ -302,7 +302,7 @@ return ( char )( n + ( 'P' - 21 ) );
 protected override void BuildBars()
 {
 // ADD START STOP CHARACTER
-AddPattern( ( string )charPatterns[ '*' ], Code39Barcode2.elementStyle );
+AddPattern( ( string )charPatterns[ '*' ], Code39Barcode.elementStyle );
 AddBar( false, GetModuleWidth() );
 
 // CHECK DIGIT
@@ -330,7 +330,7 @@ char v;
 for ( int i = 0; i < bs.Length; i += 5 )
 {
 v = this.GetEncodingChar( bs.Substring( i, 5 ) );
-AddPattern( ( string )charPatterns[ v ], Code39Barcode2.elementStyle );
+AddPattern( ( string )charPatterns[ v ], Code39Barcode.elementStyle );
 AddBar( false, GetModuleWidth() );
 }
 
@@ -338,7 +338,7 @@ AddBar( false, GetModuleWidth() );
 SetLabel( ResourceStrings.GetString( -1988566622 ) + fv );
 
 // ADD STOP CHARACTER
-AddPattern( ( string )charPatterns[ '*' ], Code39Barcode2.elementStyle );
+AddPattern( ( string )charPatterns[ '*' ], Code39Barcode.elementStyle );
 }
 }
 

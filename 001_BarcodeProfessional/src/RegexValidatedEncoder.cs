@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 /// too) and whose check character is a mod 7 digit. Created by BarcodeSettings; ported from the
 /// twins in the printing and MVC libraries.
 /// </summary>
-internal sealed class RegexValidatedEncoder : Code39Barcode2
+internal sealed class RegexValidatedEncoder : Code39Barcode
 {
     public override bool IsValidInput(string value)
     {

@@ -13,7 +13,7 @@ using System.Text.RegularExpressions;
 
 
 
-internal sealed class SsccEncoder : Gs1128Barcode2 {
+internal sealed class SsccEncoder : Gs1128Barcode {
 
     /// <summary>
     /// VICS SCAC PRO: ten digits, an optional space, four digits and four letters, or twelve

@@ -100,7 +100,7 @@ internal sealed class Tlc39Barcode : BarcodeBase
             ypos = additionalSym.GetModuleWidth() * additionalSym.GetWideRatio() * numofEC + GetModuleWidth();  // + sep(x-dimension)
         }
 
-        Code39Barcode2 dataPart = new Code39Barcode2();
+        Code39Barcode dataPart = new Code39Barcode();
         dataPart.SetContent(data);
         dataPart.SetModuleWidth(GetModuleWidth());
         dataPart.SetWideRatio(GetWideRatio());

@@ -53,8 +53,8 @@ internal sealed class UpcEEncoder : EanBarcodeBase
             // In add-on-only mode the extra data must be a valid AI sequence; otherwise only its
             // character set is checked.
             if (this.GetIsAddOnOnly())
-                Gs1128Barcode2.ValidateAiSequence(this.supplementData);
-            else if (!Gs1128Barcode2.IsValidCharset(this.supplementData))
+                Gs1128Barcode.ValidateAiSequence(this.supplementData);
+            else if (!Gs1128Barcode.IsValidCharset(this.supplementData))
                 throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
         }
         else

@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class ValidatedNumericBarcode : Gs1128Barcode2
+internal sealed class ValidatedNumericBarcode : Gs1128Barcode
 {
     private static string csRegExp = ResourceStrings.GetString(-1988606576);
 

@@ -45,7 +45,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 
 		public static string GetCode39Checksum(string code)
 		{
-			Code39Barcode2 barcode = new Code39Barcode2();
+			Code39Barcode barcode = new Code39Barcode();
 			// Extended mode is switched on whenever any character falls outside the base character
 			// set.
 			barcode.SetUseTable(BarcodeUtils.RequiresExtendedMode(code));
@@ -132,7 +132,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 
 		public static void GS1DataStrictValidation(string gs1Data)
 		{
-			Gs1128Barcode2.ValidateAiSequence(gs1Data);
+			Gs1128Barcode.ValidateAiSequence(gs1Data);
 		}
 
 		/// <summary>

@@ -24,16 +24,16 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         {
             if (IsBinaryMode())
             {
-                Gs1128Barcode2.ValidateAiSequence(GetContent());
+                Gs1128Barcode.ValidateAiSequence(GetContent());
             }
 
             if (GetShowGuards() && string.IsNullOrEmpty(GetLabel()))
             {
-                SetLabel(Gs1128Barcode2.ToParenthesizedAi(GetContent()));
+                SetLabel(Gs1128Barcode.ToParenthesizedAi(GetContent()));
             }
 
             SetEscapeEnabled(true);
-            string expanded = Gs1128Barcode2.ExpandAiString(GetContent());
+            string expanded = Gs1128Barcode.ExpandAiString(GetContent());
             SetContent(ResourceStrings.GetString(-1988571924) + expanded.Replace('È', '\u001D'));
             base.DrawModules();
         }

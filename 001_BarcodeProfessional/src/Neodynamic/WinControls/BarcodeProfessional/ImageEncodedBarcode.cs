@@ -25,16 +25,16 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         {
             if (IsForceEncode())
             {
-                Gs1128Barcode2.ValidateAiSequence(GetContent());
+                Gs1128Barcode.ValidateAiSequence(GetContent());
             }
 
             if (GetShowGuards() && string.IsNullOrEmpty(GetLabel()))
             {
-                SetLabel(Gs1128Barcode2.ToParenthesizedAi(GetContent()));
+                SetLabel(Gs1128Barcode.ToParenthesizedAi(GetContent()));
             }
 
             SetEscapesEnabled(true);
-            string expanded = Gs1128Barcode2.ExpandAiString(GetContent());
+            string expanded = Gs1128Barcode.ExpandAiString(GetContent());
             // Escapes are turned on before SetContent, so the inserted string is read as a control
             // sequence.
             SetContent(ResourceStrings.GetString(-1988571924) + expanded.Replace('È'.ToString(), ResourceStrings.GetString(-1988571924)));

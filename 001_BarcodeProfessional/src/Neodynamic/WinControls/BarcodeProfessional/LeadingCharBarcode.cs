@@ -3,7 +3,7 @@ using Neodynamic.WinControls.BarcodeProfessional;
 
 namespace Neodynamic.WinControls.BarcodeProfessional
 {
-	internal sealed class LeadingCharBarcode : Gs1128Barcode2
+	internal sealed class LeadingCharBarcode : Gs1128Barcode
 	{
 		private string rawContent = string.Empty;
 		internal static string ContentPattern = ResourceStrings.GetString(-1988605947);

@@ -7,7 +7,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
     /// Puts the same start string in front of the data and adds a check character, turning off
     /// inversion and the table before the base bars are built.
     /// </summary>
-    internal sealed class PlainBarcode : Code39Barcode2
+    internal sealed class PlainBarcode : Code39Barcode
     {
         private bool humanTextVisible = true;
         private string content = string.Empty;

@@ -65,8 +65,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			if (supplementData.Length > 0)
 			{
 				if (GetIsAddOnOnly())
-					Gs1128Barcode2.ValidateAiSequence(supplementData);
-				else if (!Gs1128Barcode2.IsValidCharset(supplementData))
+					Gs1128Barcode.ValidateAiSequence(supplementData);
+				else if (!Gs1128Barcode.IsValidCharset(supplementData))
 					throw new BarcodeException(BarcodeException.CODE_NOT_VALID_IN_CC);
 			}
 			else
