@@ -8,7 +8,7 @@ using System.Web.UI;
 /// Define the Aztec 2D symbology barcodes. 
 /// Supports standard barcodes (Aztec - ISO/IEC 24778) and Aztec Runes barcodes.
 /// </summary>
-internal class AztecCode2 : BarcodeEncoder
+internal class AztecCodeBarcode : BarcodeEncoder
 {
     private double currentY;
     private double currentX;
@@ -26,7 +26,7 @@ internal class AztecCode2 : BarcodeEncoder
 
     protected Dictionary<int, int> tildeCodeValues = new Dictionary<int, int>();
 
-    public AztecCode2() :
+    public AztecCodeBarcode() :
         base()
     {
         moduleSize = 0.02;

@@ -3432,8 +3432,8 @@ internal sealed partial class BarcodeGenerator
 				}
 				else if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.DPDCode)
 				{
-					encoder = new Code39Barcode2();
-					((Code39Barcode2)encoder).SetSymbology(GetCode128Variant());
+					encoder = new DpdCodeBarcode();
+					((DpdCodeBarcode)encoder).SetSymbology(GetCode128Variant());
 				}
 				else
 				{
@@ -3727,7 +3727,7 @@ internal sealed partial class BarcodeGenerator
 				}
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.DeutschePostLeitcode)
 				{
-					encoder = new Ean13Barcode2();
+					encoder = new DeutschePostLeitcodeBarcode();
 				}
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Itf14 || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Dun14Itf)
 				{
@@ -3798,26 +3798,26 @@ internal sealed partial class BarcodeGenerator
 			case Neodynamic.ReportingServices.Symbology.Pdf417:
 			case Neodynamic.ReportingServices.Symbology.CompactPdf417:
 			case Neodynamic.ReportingServices.Symbology.MacroPdf417:
-				encoder = new Pdf417Encoder3();
-				((Pdf417Encoder3)encoder).SetCompactionType(GetPdfCompaction());
-				((Pdf417Encoder3)encoder).SetErrorCorrectionLevel(GetPdfErrorCorrection());
-				((Pdf417Encoder3)encoder).SetRows(GetPdfRows());
-				((Pdf417Encoder3)encoder).SetColumns(GetPdfColumns());
-				((Pdf417Encoder3)encoder).SetTruncated(GetPdfCompact());
-				((Pdf417Encoder3)encoder).SetEnableEscapeSequences(GetArtShaded());
+				encoder = new Pdf417Barcode();
+				((Pdf417Barcode)encoder).SetCompactionType(GetPdfCompaction());
+				((Pdf417Barcode)encoder).SetErrorCorrectionLevel(GetPdfErrorCorrection());
+				((Pdf417Barcode)encoder).SetRows(GetPdfRows());
+				((Pdf417Barcode)encoder).SetColumns(GetPdfColumns());
+				((Pdf417Barcode)encoder).SetTruncated(GetPdfCompact());
+				((Pdf417Barcode)encoder).SetEnableEscapeSequences(GetArtShaded());
 				// Compact PDF417 forces compact mode regardless of the PdfCompact setting.
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.CompactPdf417)
 				{
-					((Pdf417Encoder3)encoder).SetTruncated(true);
+					((Pdf417Barcode)encoder).SetTruncated(true);
 				}
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.MacroPdf417)
 				{
-					((Pdf417Encoder3)encoder).SetSegmentCount(GetMacroSegmentIndex());
-					((Pdf417Encoder3)encoder).SetSegmentIndex(GetMacroFileId());
-					((Pdf417Encoder3)encoder).SetFileId(GetMacroFileName());
+					((Pdf417Barcode)encoder).SetSegmentCount(GetMacroSegmentIndex());
+					((Pdf417Barcode)encoder).SetSegmentIndex(GetMacroFileId());
+					((Pdf417Barcode)encoder).SetFileId(GetMacroFileName());
 				}
-				((Pdf417Encoder3)encoder).SetAspectRatio(GetPdf417Ratio());
-				((Pdf417Encoder3)encoder).SetEncodingName(GetPdf417Segment());
+				((Pdf417Barcode)encoder).SetAspectRatio(GetPdf417Ratio());
+				((Pdf417Barcode)encoder).SetEncodingName(GetPdf417Segment());
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetWideRatio(GetOffset());
 				encoder.SetModuleWidth(UnitConversion.ToInches(GetUnit(), GetHeight()));
@@ -3856,26 +3856,26 @@ internal sealed partial class BarcodeGenerator
 			case Neodynamic.ReportingServices.Symbology.UpcA:
 			case Neodynamic.ReportingServices.Symbology.UpcACCA:
 			case Neodynamic.ReportingServices.Symbology.UpcACCB:
-				encoder = new Ean13Barcode3();
+				encoder = new UpcABarcode();
 				encoder.SetIsReversed(GetShowBorder());
-				((Ean13Barcode3)encoder).set_Supplement(GetSupplemental());
-				((Ean13Barcode3)encoder).set_WideRatio(UnitConversion.ToInches(GetUnit(), GetSupplementHeight()));
-				((Ean13Barcode3)encoder).set_BarWidth(UnitConversion.ToInches(GetUnit(), GetSupplementGap()));
-				((Ean13Barcode3)encoder).set_Text(GetSupplementText());
-				((Ean13Barcode3)encoder).set_AddCheck(GetDigitsFlag());
-				((Ean13Barcode3)encoder).set_ShowCheck(GetShowAddOn());
+				((UpcABarcode)encoder).set_Supplement(GetSupplemental());
+				((UpcABarcode)encoder).set_WideRatio(UnitConversion.ToInches(GetUnit(), GetSupplementHeight()));
+				((UpcABarcode)encoder).set_BarWidth(UnitConversion.ToInches(GetUnit(), GetSupplementGap()));
+				((UpcABarcode)encoder).set_Text(GetSupplementText());
+				((UpcABarcode)encoder).set_AddCheck(GetDigitsFlag());
+				((UpcABarcode)encoder).set_ShowCheck(GetShowAddOn());
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetWideRatio(GetOffset());
 				encoder.SetModuleWidth(UnitConversion.ToInches(GetUnit(), GetHeight()));
 				encoder.SetText(GetValue());
-				((Ean13Barcode3)encoder).set_ShowText(GetCompact());
+				((UpcABarcode)encoder).set_ShowText(GetCompact());
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.UpcACCA)
 				{
-					((Ean13Barcode3)encoder).supplementType = 1;
+					((UpcABarcode)encoder).supplementType = 1;
 				}
 				else if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.UpcACCB)
 				{
-					((Ean13Barcode3)encoder).supplementType = 2;
+					((UpcABarcode)encoder).supplementType = 2;
 				}
 				HasTextRow = true;
 				break;
@@ -4110,13 +4110,13 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.AztecCode:
-				encoder = new AztecCode2();
-				((AztecCode2)encoder).SetCodeFormat(GetAztecFormat());
-				((AztecCode2)encoder).SetErrorCorrectionPercent(GetAztecLayers());
-				((AztecCode2)encoder).SetEciValue(GetAztecCorrection());
-				((AztecCode2)encoder).SetModuleSize(UnitConversion.ToInches(GetUnit(), GetDataMatrixQuiet()));
-				((AztecCode2)encoder).SetEncodingName(GetHeader());
-				((AztecCode2)encoder).SetEnableEscapes(GetAztecCompact());
+				encoder = new AztecCodeBarcode();
+				((AztecCodeBarcode)encoder).SetCodeFormat(GetAztecFormat());
+				((AztecCodeBarcode)encoder).SetErrorCorrectionPercent(GetAztecLayers());
+				((AztecCodeBarcode)encoder).SetEciValue(GetAztecCorrection());
+				((AztecCodeBarcode)encoder).SetModuleSize(UnitConversion.ToInches(GetUnit(), GetDataMatrixQuiet()));
+				((AztecCodeBarcode)encoder).SetEncodingName(GetHeader());
+				((AztecCodeBarcode)encoder).SetEnableEscapes(GetAztecCompact());
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.EanUpcAddOn2:
@@ -4549,16 +4549,16 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.HibcPasQRCode:
-				encoder = new ShippingLabelBarcode2();
-				((ShippingLabelBarcode2)encoder).SetEncodingMode(GetQrEncoding());
-				((ShippingLabelBarcode2)encoder).SetVersion(GetQrVersion());
-				((ShippingLabelBarcode2)encoder).SetErrorCorrectionLevel(GetQrErrorCorrection());
-				((ShippingLabelBarcode2)encoder).SetMarginRatio(UnitConversion.ToInches(GetUnit(), GetQuietZone()));
-				((ShippingLabelBarcode2)encoder).SetEncodingName(GetQrCharset());
-				((ShippingLabelBarcode2)encoder).SetEscapeSequences(GetGuardBars());
-				((ShippingLabelBarcode2)encoder).SetUseHeader(GetHibcFormat());
-				((ShippingLabelBarcode2)encoder).SetUseHumanText(GetHibcMode());
-				((ShippingLabelBarcode2)encoder).SetMask(GetQrMask());
+				encoder = new HibcPasQRCodeBarcode();
+				((HibcPasQRCodeBarcode)encoder).SetEncodingMode(GetQrEncoding());
+				((HibcPasQRCodeBarcode)encoder).SetVersion(GetQrVersion());
+				((HibcPasQRCodeBarcode)encoder).SetErrorCorrectionLevel(GetQrErrorCorrection());
+				((HibcPasQRCodeBarcode)encoder).SetMarginRatio(UnitConversion.ToInches(GetUnit(), GetQuietZone()));
+				((HibcPasQRCodeBarcode)encoder).SetEncodingName(GetQrCharset());
+				((HibcPasQRCodeBarcode)encoder).SetEscapeSequences(GetGuardBars());
+				((HibcPasQRCodeBarcode)encoder).SetUseHeader(GetHibcFormat());
+				((HibcPasQRCodeBarcode)encoder).SetUseHumanText(GetHibcMode());
+				((HibcPasQRCodeBarcode)encoder).SetMask(GetQrMask());
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.HibcPasAztecCode:
@@ -4617,13 +4617,13 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.KoreaPost:
-				encoder = new PatternBarcode2();
+				encoder = new KoreaPostBarcode();
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetModuleWidth(UnitConversion.ToInches(GetUnit(), GetHeight()));
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.DataLogic2of5:
-				encoder = new PostnetBarcode2();
+				encoder = new DataLogic2of5Barcode();
 				if (GetBearerBar() != Neodynamic.ReportingServices.BearerBarStyle.None && GetBearerBarWidth() > 0.0)
 				{
 					HasBearerBar = true;
@@ -4642,10 +4642,10 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.MailmarkCMDM:
-				encoder = new DataMatrix2();
-				((DataMatrix2)encoder).SetFormat(GetDmFormat());
-				((DataMatrix2)encoder).SetModuleSize(UnitConversion.ToInches(GetUnit(), GetDataMatrixSize()));
-				((DataMatrix2)encoder).AllowRectangular = GetDotCheck();
+				encoder = new MailmarkCmdmBarcode();
+				((MailmarkCmdmBarcode)encoder).SetFormat(GetDmFormat());
+				((MailmarkCmdmBarcode)encoder).SetModuleSize(UnitConversion.ToInches(GetUnit(), GetDataMatrixSize()));
+				((MailmarkCmdmBarcode)encoder).AllowRectangular = GetDotCheck();
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.Mailmark4StateC:

@@ -739,7 +739,7 @@ internal sealed class BarcodeGenerator2 : IDisposable, ICloneable
 
 	public void SetMacroFileName(string fileId)
 	{
-		if (!Regex.IsMatch(fileId, Pdf417Encoder3.ValidationPattern))
+		if (!Regex.IsMatch(fileId, Pdf417Barcode.ValidationPattern))
 			throw new ArgumentException("The File ID of the Macro PDF417 symbol must be a sequence of codeword. Each codeword value must be a number between 000 and 899. Example: \"123\", \"001002\", \"800700600\", etc.");
 		m_generator.SetMacroFileName(fileId);
 	}

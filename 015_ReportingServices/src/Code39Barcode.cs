@@ -454,7 +454,7 @@ internal class Code39Barcode : BarcodeEncoder
         [System.Runtime.CompilerServices.SpecialName]
         public override bool HasValidInput() => true;
     }
-	internal sealed class Ean13Barcode3 : UpcEanBarcode
+	internal sealed class UpcABarcode : UpcEanBarcode
 	{
 		private System.Collections.Hashtable leftPatterns;
 		private System.Collections.Hashtable rightPatterns;
@@ -462,12 +462,12 @@ internal class Code39Barcode : BarcodeEncoder
 		internal short supplementType;
 		private string compositeData;
 
-		static Ean13Barcode3()
+		static UpcABarcode()
 		{
 			NumericPattern = "^\\d{1,}$";
 		}
 
-		public Ean13Barcode3()
+		public UpcABarcode()
 		{
 			InitPatterns();
 		}

@@ -5,7 +5,7 @@ using Neodynamic.ReportingServices;
 
 #endregion //Imports
 
-internal sealed class CompositeCarrierBarcode : AztecCode2
+internal sealed class CompositeCarrierBarcode : AztecCodeBarcode
 {
 
     #region Fields

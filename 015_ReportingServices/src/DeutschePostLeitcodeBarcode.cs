@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using Neodynamic.ReportingServices;
 
-internal sealed class Ean13Barcode2 : Interleaved2Of5Barcode
+internal sealed class DeutschePostLeitcodeBarcode : Interleaved2Of5Barcode
 {
     [System.Runtime.CompilerServices.SpecialName]
     public override string GetText()

@@ -4,7 +4,7 @@ using System;
 /// Wraps the base 2D barcode so GS1 application identifier data is checked, formatted for display
 /// and rewritten with FNC1 escapes before drawing.
 /// </summary>
-sealed class EscapedTextBarcode : AztecCode2
+sealed class EscapedTextBarcode : AztecCodeBarcode
 {
 	bool escapeEnabled;
 	public bool GetEscapeEnabled () { return escapeEnabled; }

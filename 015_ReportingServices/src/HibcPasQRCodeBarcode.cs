@@ -5,13 +5,13 @@ using System.Text;
 /// The health-industry label encoder. Input is prefixed with "+/" and closed with a mod-43 check
 /// character.
 /// </summary>
-internal sealed class ShippingLabelBarcode2 : BarcodeLayoutBase
+internal sealed class HibcPasQRCodeBarcode : BarcodeLayoutBase
 {
     private bool _useHeader;
     private bool _useHumanText = true;
     private string _data = string.Empty;
 
-    public ShippingLabelBarcode2()
+    public HibcPasQRCodeBarcode()
     {
     }
 

@@ -6,12 +6,12 @@ using Neodynamic.ReportingServices;
 /// <summary>
 /// Draws a six-digit symbol followed by a single check digit computed from the sum of the digits.
 /// </summary>
-internal sealed class PatternBarcode2 : BarcodeEncoder
+internal sealed class KoreaPostBarcode : BarcodeEncoder
 {
     private static string m_palette;
     private string[] m_encodeMatrix;
 
-    static PatternBarcode2()
+    static KoreaPostBarcode()
     {
         // Accepts six digits, three digits, a hyphen and three digits, or one to six digits;
         // shorter values are padded with zeros on the right later.

@@ -5,7 +5,7 @@ using Neodynamic.ReportingServices;
 
 #endregion //Imports
 
-internal sealed class MailPieceBarcode : AztecCode2
+internal sealed class MailPieceBarcode : AztecCodeBarcode
 {
 
     #region Fields

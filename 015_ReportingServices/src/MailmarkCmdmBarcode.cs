@@ -5,7 +5,7 @@ using System.ComponentModel.Design;
 /// Accepts only 7-bit ASCII text that starts with 'J' and is 45 to 90 characters long, and draws it
 /// as C40 in one of three fixed sizes.
 /// </summary>
-internal sealed class DataMatrix2 : DataMatrixBarcode
+internal sealed class MailmarkCmdmBarcode : DataMatrixBarcode
 {
     private static string m_validPattern = @"^[\x00-\x7f]*$";
 

@@ -369,7 +369,7 @@ internal sealed class EncodingRequest
 	}
 	#endregion
 }
-internal class MicroPdf417Encoder : Pdf417Encoder3
+internal class MicroPdf417Encoder : Pdf417Barcode
 {
 	protected static int[][] clusterPatterns;
 
@@ -437,7 +437,7 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 					case Pdf417CompactionType.Auto:
 						continue;
 					case Pdf417CompactionType.Text:
-						if (!Regex.IsMatch(GetText(), Pdf417Encoder3.TextPattern))
+						if (!Regex.IsMatch(GetText(), Pdf417Barcode.TextPattern))
 						{
 							continue;
 						}
@@ -445,7 +445,7 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 						Codewords.AddRange(EncodeText(GetText(), 1));
 						break;
 					case Pdf417CompactionType.Numeric:
-						if (!Regex.IsMatch(GetText(), Pdf417Encoder3.NumericPattern))
+						if (!Regex.IsMatch(GetText(), Pdf417Barcode.NumericPattern))
 						{
 							continue;
 						}
@@ -571,7 +571,7 @@ internal class MicroPdf417Encoder : Pdf417Encoder3
 			AddPatternStyled(rowAddress.ToString(), "bwbwbw", GetBarWidth(), CurrentY);
 			for (int i = 0; i < ColumnCount; i++)
 			{
-				AddPatternStyled(Pdf417Encoder3.CodewordClusters[clusterIndex][(int)Codewords[codewordIndex]].ToString(), "bwbwbwbw", GetBarWidth(), CurrentY);
+				AddPatternStyled(Pdf417Barcode.CodewordClusters[clusterIndex][(int)Codewords[codewordIndex]].ToString(), "bwbwbwbw", GetBarWidth(), CurrentY);
 				codewordIndex++;
 				// Three- and four-column versions carry a centre row-address pattern after the
 				// first or second data column respectively.

@@ -9,7 +9,7 @@ using Neodynamic.ReportingServices;
 // hidden string table for their data: DPD's validation pattern and check alphabet (007
 // Code32Barcode), the Numly number pattern and caption (GroupedCodeBarcode), the USPS container
 // barcode pattern (PrefixedBarcode), the Datalogic 2 of 5 start and stop patterns
-// (PlainCode39Barcode), the Plessey patterns (PatternBarcode2) and the French postal 39 AR
+// (PlainCode39Barcode), the Plessey patterns (PlesseyBarcode) and the French postal 39 AR
 // pattern and suffix (ModulusElevenBarcode). Each stand-in keeps the settings BuildSymbology
 // passes to it; building the symbol stops with NotSupportedException naming what is missing.
 
@@ -85,7 +85,7 @@ internal sealed class UltracodeBarcode : BarcodeEncoder
 }
 
 /// <summary>DPD parcel barcode (Code 128).</summary>
-internal sealed class Code39Barcode2 : Code128Barcode
+internal sealed class DpdCodeBarcode : Code128Barcode
 {
 	internal override void Initialize() { throw MissingEncoder.Fail("DPD barcode's validation pattern and check alphabet"); }
 }
@@ -109,7 +109,7 @@ internal sealed class RestrictedCodeBarcode : Gs1BarcodeEncoder
 }
 
 /// <summary>Datalogic 2 of 5.</summary>
-internal sealed class PostnetBarcode2 : PostnetEncoder
+internal sealed class DataLogic2of5Barcode : PostnetEncoder
 {
 	internal override void Initialize() { throw MissingEncoder.Fail("Datalogic 2 of 5 start and stop patterns"); }
 }

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Neodynamic.ReportingServices;
 
-internal class Pdf417Encoder3 : BarcodeEncoder
+internal class Pdf417Barcode : BarcodeEncoder
 {
     #region Message Compaction
 

@@ -281,7 +281,7 @@ internal sealed class Pdf417Encoder : MicroPdf417Encoder
             for (j = 0; j < this.ColumnCount; ++j)
             {
                 
-                this.AddPatternStyled(Pdf417Encoder3.CodewordClusters[cluster][(int)(this.Codewords[codewordIndex])].ToString(), "bwbwbwbw", this.GetBarWidth(), this.CurrentY);
+                this.AddPatternStyled(Pdf417Barcode.CodewordClusters[cluster][(int)(this.Codewords[codewordIndex])].ToString(), "bwbwbwbw", this.GetBarWidth(), this.CurrentY);
                 codewordIndex++;
                 // A center pattern follows column 0 in three-column symbols and column 1 in
                 // four-column symbols.

@@ -5,7 +5,7 @@ using Neodynamic.ReportingServices;
 /// <summary>
 /// PDF417 class.
 /// </summary>
-internal sealed class Pdf417Encoder2 : Pdf417Encoder3
+internal sealed class Pdf417Encoder2 : Pdf417Barcode
 {
 	internal int ColumnInput = 0;
 
