@@ -4409,7 +4409,7 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.MICRE13B:
-				encoder = new CodabarBarcode();
+				encoder = new MicrE13BBarcode();
 				// Bar and space widths are comma lists in the current unit, parsed with invariant
 				// culture. A missing or malformed list is skipped silently, and the encoder keeps
 				// its own widths.
@@ -4424,7 +4424,7 @@ internal sealed partial class BarcodeGenerator
 					{
 						barWidths.Add(UnitConversion.ToInches(GetUnit(), System.Convert.ToDouble(barWidthParts[barIndex], System.Globalization.CultureInfo.InvariantCulture)));
 					}
-					((CodabarBarcode)encoder).SetBarWidths(barWidths.ToArray());
+					((MicrE13BBarcode)encoder).SetBarWidths(barWidths.ToArray());
 				}
 				catch
 				{
@@ -4440,7 +4440,7 @@ internal sealed partial class BarcodeGenerator
 					{
 						spaceWidths.Add(UnitConversion.ToInches(GetUnit(), System.Convert.ToDouble(spaceWidthParts[spaceIndex], System.Globalization.CultureInfo.InvariantCulture)));
 					}
-					((CodabarBarcode)encoder).SetSpaceWidths(spaceWidths.ToArray());
+					((MicrE13BBarcode)encoder).SetSpaceWidths(spaceWidths.ToArray());
 				}
 				catch
 				{
@@ -4700,8 +4700,8 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.ChannelCode:
-				encoder = new Rss14Barcode();
-				((Rss14Barcode)encoder).Columns = GetChannelPattern();
+				encoder = new ChannelCodeBarcode();
+				((ChannelCodeBarcode)encoder).Columns = GetChannelPattern();
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetWideRatio(GetOffset());
 				encoder.SetModuleWidth(UnitConversion.ToInches(GetUnit(), GetHeight()));

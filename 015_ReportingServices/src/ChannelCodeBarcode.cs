@@ -11,7 +11,7 @@ using System.Web.UI;
 /// A numeric channel code. It fills in bar and space widths in order until the combination whose
 /// rank equals the input value has been reached.
 /// </summary>
-internal sealed class Rss14Barcode : BarcodeEncoder
+internal sealed class ChannelCodeBarcode : BarcodeEncoder
 {
     private long _codeWords;
     private long _dataLength;
@@ -21,7 +21,7 @@ internal sealed class Rss14Barcode : BarcodeEncoder
     private static string _validCharsPDF417 = "^[0-9]*$";
     public int Columns = 5;
 
-    public Rss14Barcode()
+    public ChannelCodeBarcode()
     {
     }
 

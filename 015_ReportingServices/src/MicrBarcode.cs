@@ -8,7 +8,7 @@ using Neodynamic.ReportingServices;
 /// starts 0.125 inch on. Ported from part 001's WidthBarcode; the characters accepted are those
 /// BarShapeRenderer draws, and the space.
 /// </summary>
-internal sealed class CodabarBarcode : BarcodeEncoder
+internal sealed class MicrE13BBarcode : BarcodeEncoder
 {
 	internal static string ValidationPattern = "^[0-9A-D#$@\\[\\]\\- ]+$";
 
