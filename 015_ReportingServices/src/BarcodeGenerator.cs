@@ -3356,8 +3356,8 @@ internal sealed partial class BarcodeGenerator
 			default:
 				break;
 			case Neodynamic.ReportingServices.Symbology.Codabar:
-				encoder = new Codabar2();
-				Codabar2 codabar = (Codabar2)encoder;
+				encoder = new CodabarBarcode();
+				CodabarBarcode codabar = (CodabarBarcode)encoder;
 				codabar.SetStartChar(GetCodabarStart());
 				codabar.SetStopChar(GetCodabarStop());
 				// In this method the ShowBorder setting is passed to SetIsReversed, not to any
@@ -4151,20 +4151,20 @@ internal sealed partial class BarcodeGenerator
 			case Neodynamic.ReportingServices.Symbology.GS1DataBarTruncatedCCB:
 			case Neodynamic.ReportingServices.Symbology.GS1DataBar14TruncatedCCB:
 			case Neodynamic.ReportingServices.Symbology.Rss14TruncatedCCB:
-				encoder = new Rss14Barcode2();
+				encoder = new Rss14Barcode();
 				encoder.SetBarWidth(UnitConversion.ToInches(GetUnit(), GetXDimension()));
 				encoder.SetModuleWidth(UnitConversion.ToInches(GetUnit(), GetHeight()));
 				encoder.SetWideRatio(GetOffset());
 				encoder.SetText(GetValue());
 				if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBar14CCA || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBarOmnidirectionalCCA || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Rss14CCA || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBarTruncatedCCA || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBar14TruncatedCCA || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Rss14TruncatedCCA)
 				{
-					((Rss14Barcode2)encoder).CompositeMode = 1;
+					((Rss14Barcode)encoder).CompositeMode = 1;
 				}
 				else if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBar14CCB || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBarOmnidirectionalCCB || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Rss14CCB || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBarTruncatedCCB || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.GS1DataBar14TruncatedCCB || GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Rss14TruncatedCCB)
 				{
-					((Rss14Barcode2)encoder).CompositeMode = 2;
+					((Rss14Barcode)encoder).CompositeMode = 2;
 				}
-				((Rss14Barcode2)encoder).SetLinkEnabled(GetShowAddOn());
+				((Rss14Barcode)encoder).SetLinkEnabled(GetShowAddOn());
 				break;
 			case Neodynamic.ReportingServices.Symbology.GS1DataBarStacked:
 			case Neodynamic.ReportingServices.Symbology.GS1DataBar14Stacked:

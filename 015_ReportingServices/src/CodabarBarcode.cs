@@ -8,7 +8,7 @@ using System.Globalization;
 /// Encodes text framed by a selectable start and stop character (A-D), with an optional mod-16
 /// check character inserted before the stop character.
 /// </summary>
-internal sealed class Codabar2 : BarcodeEncoder
+internal sealed class CodabarBarcode : BarcodeEncoder
 {
     /// <summary>
     /// Order matters: a character's index here is its value in the mod-16 check sum, so '0'..'9'
@@ -51,7 +51,7 @@ internal sealed class Codabar2 : BarcodeEncoder
         m_stopChar = value;
     }
 
-    public Codabar2()
+    public CodabarBarcode()
     {
         FillCharCodes();
         m_startChar = Neodynamic.ReportingServices.CodabarStartStopChar.A;

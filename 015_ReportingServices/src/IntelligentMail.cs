@@ -5,7 +5,7 @@ using System.Text;
 /// A three-row, seven-column symbol that splits a value into two groups at 2013571, with a checksum
 /// character (mod 89) between them.
 /// </summary>
-internal sealed class IntelligentMail : Rss14Barcode2
+internal sealed class IntelligentMail : Rss14Barcode
 {
     protected int[] offsets;
     protected int[] divisors;

@@ -7,7 +7,7 @@ using System.Text;
 /// Two-row stacked retail symbol. It draws three one-module separator rows between its upper and
 /// lower bar rows, and can put a 2D composite block above them.
 /// </summary>
-internal sealed class OneCodeBarcode : Rss14Barcode2
+internal sealed class OneCodeBarcode : Rss14Barcode
 {
   protected override short GetSymbolRows()
   {

@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.RegularExpressions;
 
-internal sealed class PostalBarcodeEncoder : Rss14Barcode2
+internal sealed class PostalBarcodeEncoder : Rss14Barcode
 {
 [System.Runtime.CompilerServices.SpecialName]
 protected override short GetSymbolRows()

@@ -7,7 +7,7 @@ using Neodynamic.ReportingServices;
 /// Ported from part 007's FourStateBarcodeBase; the finder patterns are the nine of the
 /// symbology's specification.
 /// </summary>
-internal class Rss14Barcode2 : BarcodeEncoder
+internal class Rss14Barcode : BarcodeEncoder
 {
 	protected internal bool HasComposite;
 
@@ -205,7 +205,7 @@ internal class Rss14Barcode2 : BarcodeEncoder
 
 	private static string dataPattern = "^\\d{1,13}$";
 
-	public Rss14Barcode2()
+	public Rss14Barcode()
 	{
 	}
 
@@ -258,7 +258,7 @@ internal class Rss14Barcode2 : BarcodeEncoder
 		});
 		base.SetText(array[0]);
 		this.CompositeData = ((array.Length > 1) ? array[1] : string.Empty);
-		if (!BarcodeEncoder.IsMatchPattern(this.GetText(), Rss14Barcode2.dataPattern))
+		if (!BarcodeEncoder.IsMatchPattern(this.GetText(), Rss14Barcode.dataPattern))
 		{
 			throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 		}
