@@ -4573,17 +4573,17 @@ internal sealed partial class BarcodeGenerator
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.Isbt128DataMatrix:
-				encoder = new Isbt128Barcode();
-				((Isbt128Barcode)encoder).SetEncoding(GetDmEncoding());
-				((Isbt128Barcode)encoder).SetFormat(GetDmFormat());
-				((Isbt128Barcode)encoder).SetModuleSize(UnitConversion.ToInches(GetUnit(), GetDataMatrixSize()));
-				((Isbt128Barcode)encoder).SetRows(GetDataMatrixRows());
-				((Isbt128Barcode)encoder).SetColumns(GetDataMatrixColumns());
-				((Isbt128Barcode)encoder).SetRegion(GetDataMatrixRegion());
-				((Isbt128Barcode)encoder).SetMacroExtension(GetMacroFileExtension());
-				((Isbt128Barcode)encoder).SetProcessTilde(GetGuardBars());
-				((Isbt128Barcode)encoder).SetDataStructure(GetIsbtStructure());
-				((Isbt128Barcode)encoder).AllowRectangular = GetDotCheck();
+				encoder = new Isbt128DataMatrixBarcode();
+				((Isbt128DataMatrixBarcode)encoder).SetEncoding(GetDmEncoding());
+				((Isbt128DataMatrixBarcode)encoder).SetFormat(GetDmFormat());
+				((Isbt128DataMatrixBarcode)encoder).SetModuleSize(UnitConversion.ToInches(GetUnit(), GetDataMatrixSize()));
+				((Isbt128DataMatrixBarcode)encoder).SetRows(GetDataMatrixRows());
+				((Isbt128DataMatrixBarcode)encoder).SetColumns(GetDataMatrixColumns());
+				((Isbt128DataMatrixBarcode)encoder).SetRegion(GetDataMatrixRegion());
+				((Isbt128DataMatrixBarcode)encoder).SetMacroExtension(GetMacroFileExtension());
+				((Isbt128DataMatrixBarcode)encoder).SetProcessTilde(GetGuardBars());
+				((Isbt128DataMatrixBarcode)encoder).SetDataStructure(GetIsbtStructure());
+				((Isbt128DataMatrixBarcode)encoder).AllowRectangular = GetDotCheck();
 				encoder.SetText(GetValue());
 				break;
 			case Neodynamic.ReportingServices.Symbology.DeutschePostResponsePlusPostMatrix:

@@ -154,7 +154,7 @@ internal sealed class SpacedNumericBarcode : BarcodeEncoder
 		}
 	}
 }
-internal sealed class Isbt128Barcode : DataMatrixBarcode
+internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 {
 	private Isbt128DataStructure dataStructure;
 
