@@ -3402,8 +3402,8 @@ internal sealed partial class BarcodeGenerator
 				}
 				else if (GetBarcodeType() == Neodynamic.ReportingServices.Symbology.Isbt128)
 				{
-					encoder = new Isbt128Barcode2();
-					Isbt128Barcode2 isbt = (Isbt128Barcode2)encoder;
+					encoder = new Isbt128Barcode();
+					Isbt128Barcode isbt = (Isbt128Barcode)encoder;
 					isbt.SetDataStructure(GetIsbtStructure());
 					encoder.SetIsReversed(GetShowBorder());
 					isbt.SetSymbology(GetCode128Variant());

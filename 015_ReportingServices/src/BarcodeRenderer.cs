@@ -1334,7 +1334,7 @@ internal sealed class BarcodeRenderer
 
                 // RequiresCheckDigit is indexed by the structure's numeric value, so it must have
                 // an entry for every value.
-                bool hasCheckCharacter = Isbt128Barcode2.RequiresCheckDigit[(int)barcode.GetIsbtStructure()];
+                bool hasCheckCharacter = Isbt128Barcode.RequiresCheckDigit[(int)barcode.GetIsbtStructure()];
                 string checkCharacter = string.Empty;
                 SizeF checkSize = SizeF.Empty;
 

@@ -8,7 +8,7 @@ using Neodynamic.ReportingServices;
 /// Wraps Code 128 for ISBT 128 data structures: it strips and re-adds the format prefix, validates
 /// against a per-structure pattern and can append a check character.
 /// </summary>
-internal sealed class Isbt128Barcode2 : Code128Barcode
+internal sealed class Isbt128Barcode : Code128Barcode
 {
     static internal bool[] RequiresCheckDigit;
     static internal string[] Prefixes;
@@ -18,7 +18,7 @@ internal sealed class Isbt128Barcode2 : Code128Barcode
     string checkCharacter = string.Empty;
     string data = string.Empty;
 
-    public Isbt128Barcode2()
+    public Isbt128Barcode()
     {
     }
 

@@ -184,7 +184,7 @@ internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 	public override void SetText(string barCodeData)
 	{
 		int structureIndex = (int)dataStructure;
-		string prefix = Isbt128Barcode2.Prefixes[structureIndex];
+		string prefix = Isbt128Barcode.Prefixes[structureIndex];
 		string value = null;
 		if (barCodeData.StartsWith(prefix))
 		{
@@ -244,14 +244,14 @@ internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 				}
 				else
 				{
-					index = BarcodeEncoder.IndexOf3(Isbt128Barcode2.Prefixes, content.Substring(index - 1, 2));
+					index = BarcodeEncoder.IndexOf3(Isbt128Barcode.Prefixes, content.Substring(index - 1, 2));
 					if (index < 1)
 					{
 						throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 					}
 					itemData = item.ToString().Substring(1);
 				}
-				if (!BarcodeEncoder.IsMatchPattern(itemData, Isbt128Barcode2.ValidationPatterns[index]))
+				if (!BarcodeEncoder.IsMatchPattern(itemData, Isbt128Barcode.ValidationPatterns[index]))
 				{
 					throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
 				}
@@ -260,7 +260,7 @@ internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 			base.SetText(barCodeData);
 			return;
 		}
-		if (BarcodeEncoder.IsMatchPattern(value, Isbt128Barcode2.ValidationPatterns[structureIndex]))
+		if (BarcodeEncoder.IsMatchPattern(value, Isbt128Barcode.ValidationPatterns[structureIndex]))
 		{
 			barcodeValue = value;
 			base.SetText(value);
@@ -272,7 +272,7 @@ internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 	protected override void RenderModules()
 	{
 		int structureIndex = (int)dataStructure;
-		if (Isbt128Barcode2.RequiresCheckDigit[structureIndex])
+		if (Isbt128Barcode.RequiresCheckDigit[structureIndex])
 		{
 			string text = barcodeValue;
 			// For structure 0 the last two characters are excluded from the check character
@@ -281,7 +281,7 @@ internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 			{
 				text = barcodeValue.Substring(0, barcodeValue.Length - 2);
 			}
-			checkCharacter = Isbt128Barcode2.ComputeCheckCharacter(text);
+			checkCharacter = Isbt128Barcode.ComputeCheckCharacter(text);
 		}
 		if (structureIndex == 22)
 		{
@@ -289,7 +289,7 @@ internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 		}
 		else
 		{
-			base.SetText(Isbt128Barcode2.Prefixes[structureIndex] + barcodeValue);
+			base.SetText(Isbt128Barcode.Prefixes[structureIndex] + barcodeValue);
 		}
 		base.RenderModules();
 		if (GetShowCheck())
@@ -312,7 +312,7 @@ internal sealed class Isbt128DataMatrixBarcode : DataMatrixBarcode
 				SetResult(string.Format(format, args));
 				return;
 			}
-			if (Isbt128Barcode2.RequiresCheckDigit[structureIndex])
+			if (Isbt128Barcode.RequiresCheckDigit[structureIndex])
 			{
 				format = "{0}  {1}";
 				SetResult(string.Format(format, barcodeValue, checkCharacter));
