@@ -138,6 +138,7 @@ namespace Valtatia.ExLabel
                         var lblDBProp = m_lcLabelContainer.LabelDatabase;
 
                         string strOldSQLStatement;
+                        var lstParams = new List<System.Data.SqlClient.SqlParameter>();
 
                         strOldSQLStatement = lblDBProp.SQLStatement;
 
@@ -151,7 +152,10 @@ namespace Valtatia.ExLabel
                             strSQLStatement = "";
 
                             if (strPO.Length > 0)
-                                strSQLStatement = MyAppSettingsModule.g_AppSettings.CustomSQLQuery + strPO.Replace("'", "''");
+                            {
+                                strSQLStatement = MyAppSettingsModule.g_AppSettings.CustomSQLQuery + "@PONumber";
+                                lstParams.Add(new System.Data.SqlClient.SqlParameter("@PONumber", strPO));
+                            }
                             else
                             {
                                 strSQLStatement = lblDBProp.SQLStatement;
@@ -160,7 +164,7 @@ namespace Valtatia.ExLabel
                             lblDBProp.SQLStatement = strSQLStatement;
                         }
 
-                        dtbl = LabelContainer.GetLabelDataSource(lblDBProp);
+                        dtbl = LabelContainer.GetLabelDataSource(lblDBProp, lstParams.ToArray());
 
                         lblDBProp.SQLStatement = strOldSQLStatement;
 

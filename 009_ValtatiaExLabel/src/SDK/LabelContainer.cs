@@ -158,9 +158,9 @@ namespace Valtatia.ExLabel.SDK
 
         /// <summary>
         /// Reads the records of a label's data binding: the text file, or the SQL statement run
-        /// on the server. With no binding the table is empty.
+        /// on the server with the given parameters. With no binding the table is empty.
         /// </summary>
-        public static DataTable GetLabelDataSource(LabelDatabaseProperty objDatabase)
+        public static DataTable GetLabelDataSource(LabelDatabaseProperty objDatabase, params SqlParameter[] arrParams)
         {
             switch (objDatabase.ConnectionType)
             {
@@ -173,7 +173,10 @@ namespace Valtatia.ExLabel.SDK
                         var dt = new DataTable("Data");
                         using (var conn = new SqlConnection(cs))
                         using (var da = new SqlDataAdapter(objDatabase.SQLStatement, conn))
+                        {
+                            da.SelectCommand.Parameters.AddRange(arrParams);
                             da.Fill(dt);
+                        }
                         return dt;
                     }
                 case DatabaseConnectionType.ExcelSheet:
