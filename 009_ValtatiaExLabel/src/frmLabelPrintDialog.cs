@@ -164,9 +164,14 @@ namespace Valtatia.ExLabel
                             lblDBProp.SQLStatement = strSQLStatement;
                         }
 
-                        dtbl = LabelContainer.GetLabelDataSource(lblDBProp, lstParams.ToArray());
-
-                        lblDBProp.SQLStatement = strOldSQLStatement;
+                        try
+                        {
+                            dtbl = LabelContainer.GetLabelDataSource(lblDBProp, lstParams.ToArray());
+                        }
+                        finally
+                        {
+                            lblDBProp.SQLStatement = strOldSQLStatement;
+                        }
 
                         if (lblDBProp.ConnectionType != DatabaseConnectionType.None)
                         {

@@ -93,6 +93,34 @@ public class ExLabelFaultTests
         Assert.Single(errors);
     }
 
+    // A PO number print whose query fails (no server answers here) leaves the label's own query.
+    [Fact]
+    public void PrintDialogKeepsTheLabelsQueryWhenThePoQueryFails()
+    {
+        AppSetting saved = UseSettings(new AppSetting { CustomerName = "Velteria", CustomSQLQuery = "SELECT * FROM Orders WHERE PONumber = " });
+        try
+        {
+            var lc = new LabelContainer { ThermalLabel = new ThermalLabel(UnitType.Inch, 4, 1) };
+            lc.LabelDatabase.ConnectionType = DatabaseConnectionType.MsSqlServer;
+            lc.LabelDatabase.SQLServer = "127.0.0.1,9";
+            lc.LabelDatabase.SQLUseWindowAuth = false;
+            lc.LabelDatabase.SQLStatement = "SELECT * FROM Labels";
+            List<string> errors;
+            using (var form = new frmLabelPrintDialog(lc, true))
+            {
+                form.Show();
+                var printers = Find<ComboBox>(form, "cboPrinter");
+                printers.Items.Add(new PrinterObject { PrinterName = "127.0.0.1:9" });
+                printers.SelectedIndex = printers.Items.Count - 1;
+                Find<TextBox>(form, "txtPONumber").Text = "4711";
+                errors = WithMessageBoxesClosed(() => Find<Button>(form, "btnPrint").PerformClick());
+            }
+            Assert.Single(errors);
+            Assert.Equal("SELECT * FROM Labels", lc.LabelDatabase.SQLStatement);
+        }
+        finally { UseSettings(saved); }
+    }
+
     // Adding a data source to an item opens this dialog on a new DataSource; all its tabs load.
     [Fact]
     public void ItemDataSourceDialogLoadsANewDataSource()
