@@ -12,7 +12,6 @@ namespace Valtatia.ExLabel
         public static void AddParams(ref DataGridView sourceGrid, ref DataGridView targetGrid)
         {
             var paramsCheckboxColumn = new DataGridViewCheckBoxColumn() { DataPropertyName = "ParameterChecked" };
-            targetGrid.Columns.Add(paramsCheckboxColumn);
 
             var rowList = new List<DataGridViewRow>();
             DataGridViewRow row;
@@ -45,8 +44,9 @@ namespace Valtatia.ExLabel
             targetGrid.Columns.Add(paramValuesColumn);
 
             // Rows go in only after the column set is rebuilt, so their cells line up with the
-            // cloned columns.
+            // cloned columns; the checkbox column then goes in front of them.
             targetGrid.Rows.AddRange(rowList.ToArray());
+            targetGrid.Columns.Insert(0, paramsCheckboxColumn);
         }
     }
 }

@@ -121,6 +121,20 @@ public class ExLabelFaultTests
         finally { UseSettings(saved); }
     }
 
+    // The parameters grid takes the source's rows under a checkbox column and a value column.
+    [Fact]
+    public void AddParamsCopiesTheRowsUnderTheCheckboxColumn()
+    {
+        var source = new DataGridView();
+        source.Columns.Add("Parameter Name", "Parameter Name");
+        source.Rows.Add("PONumber");
+        var target = new DataGridView();
+        DataGridHelper.AddParams(ref source, ref target);
+        Assert.IsType<DataGridViewCheckBoxColumn>(target.Columns[0]);
+        Assert.Equal(new[] { "", "Parameter Name", "Parameter Value" }, target.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+        Assert.Equal("PONumber", target.Rows[0].Cells["Parameter Name"].Value);
+    }
+
     // Adding a data source to an item opens this dialog on a new DataSource; all its tabs load.
     [Fact]
     public void ItemDataSourceDialogLoadsANewDataSource()
