@@ -312,14 +312,15 @@ namespace Valtatia.ExLabel
 				// Converts seconds to milliseconds, so 5 becomes 5000. The checked multiplication
 				// throws when the result exceeds the int range.
 				this.m_timer.Interval = checked(this.m_intScheduleIntervalInSecond * 1000);
-				this.m_timer.Enabled = true;
 			}
+			this.m_timer.Enabled = true;
 
 			Log.LogInfo("ExLabel File Watcher has been started.");
 		}
 
 		protected override void OnStop()
 		{
+			this.m_timer.Enabled = false;
 			Log.LogInfo("ExLabel File Watcher has been stopped.");
 		}
 

@@ -186,6 +186,44 @@ public class ExLabelFaultTests
         return service;
     }
 
+    // A stopped service leaves new files in the watch folder; started again, it takes them.
+    [Fact]
+    public void PrintServiceWatchesOnlyWhileStarted()
+    {
+        string dir = NewFolder();
+        AppSetting saved = UseSettings(new AppSetting
+        {
+            WatchFolder = Path.Combine(dir, "watch"),
+            ProccessedFolder = Path.Combine(dir, "done"),
+            FailedFolder = Path.Combine(dir, "failed"),
+            LoggingFolder = Path.Combine(dir, "logs"),
+            DataFileExtension = "csv",
+            DefaultExLabelFilePath = Path.Combine(dir, "missing.etl"),
+            ScheduleIntervalInSecond = 1
+        });
+        var service = new PrintService();
+        MethodInfo start = typeof(PrintService).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic);
+        MethodInfo stop = typeof(PrintService).GetMethod("OnStop", BindingFlags.Instance | BindingFlags.NonPublic);
+        try
+        {
+            start.Invoke(service, new object[] { new string[0] });
+            stop.Invoke(service, null);
+            string file = Path.Combine(dir, "watch", "data.csv");
+            File.WriteAllText(file, "Name\r\nA\r\n");
+            File.SetLastWriteTime(file, DateTime.Now.AddSeconds(-5));
+            System.Threading.Thread.Sleep(3000);
+            Assert.True(File.Exists(file), "the stopped service took the file");
+            start.Invoke(service, new object[] { new string[0] });
+            for (int i = 0; i < 20 && File.Exists(file); i++) System.Threading.Thread.Sleep(500);
+            Assert.True(File.Exists(Path.Combine(dir, "failed", "data.csv")), "the restarted service left the file");
+        }
+        finally
+        {
+            stop.Invoke(service, null);
+            UseSettings(saved);
+        }
+    }
+
     // A group with no printer of its own does not take the printer of the group before it.
     [Fact]
     public void PrintServiceGroupWithoutPrinterDoesNotInheritThePreviousOne()
