@@ -32,6 +32,7 @@ internal sealed class ValidatedCode : GS1128Barcode
 		// without it.
 		base.Code('\u00d3' + this.rawText);
 		base.Encode();
+		base.Code(this.rawText);
 		if (this.DisplayCode())
 		{
 			this.SetDisplayText(this.rawText);

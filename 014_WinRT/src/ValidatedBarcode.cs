@@ -40,6 +40,7 @@ internal sealed class ValidatedBarcode : Code128Barcode
         // without it.
         base.Content('Ó' + this.m_Data);
         base.BuildSymbol();
+        base.Content(this.m_Data);
 
         if (this.ShowGuard())
         {

@@ -1896,6 +1896,7 @@ internal sealed class VicsScacProBarcode : AddOnValidator {
 			// the prefixed string.
 			base.SetText(ch.ToString() + rawContent);
 			base.BuildBars();
+			base.SetText(rawContent);
 			if (GetDisplayCode())
 				SetResult(rawContent);
 		}

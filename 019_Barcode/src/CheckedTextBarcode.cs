@@ -37,6 +37,7 @@ internal sealed class CheckedTextBarcode : Gs1CompositeBarcode
         // alone.
         base.SetData(B + rawData);
         base.EncodeBars();
+        base.SetData(rawData);
 
         if (GetIsValidated())
         {

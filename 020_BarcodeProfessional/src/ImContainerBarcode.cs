@@ -33,6 +33,7 @@ internal sealed class ImContainerBarcode : Code128Barcode2
 		// the prefixed string.
 		base.SetValueText(ch.ToString() + rawContent);
 		base.BuildEncoding();
+		base.SetValueText(rawContent);
 		if (GetShowChecksum())
 			SetCustomText(rawContent);
 	}

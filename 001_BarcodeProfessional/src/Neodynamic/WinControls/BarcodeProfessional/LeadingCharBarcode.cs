@@ -36,6 +36,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 			// the prefixed string.
 			base.SetContent(ch.ToString() + rawContent);
 			base.BuildBars();
+			base.SetContent(rawContent);
 			if (GetShowGuards())
 				SetLabel(rawContent);
 		}
