@@ -22,7 +22,8 @@ namespace Neodynamic.WinControls.BarcodeProfessional {
 
 		/// <summary>
 		/// Writes every setting as a child of one Properties element, one element per setting,
-		/// named after its property. Font and TextFont are split into three elements each. All
+		/// named after its property. Font and TextFont are split into three elements each, and the
+		/// supplement code is written twice, the second time under the reader's key for it. All
 		/// elements are written whatever the selected Symbology is, so settings the current
 		/// symbology ignores are stored too. The writer must already be at a point where an element
 		/// may start; the caller opens and closes the document and any enclosing element.
@@ -301,7 +302,9 @@ namespace Neodynamic.WinControls.BarcodeProfessional {
 				writer.WriteEndElement();
 
 
-				writer.WriteStartElement("EanUpcSupplementCode");
+				// The supplement code is stored a second time here, under the key the reader and the
+				// binary data use for this place, not under its own element name again.
+				writer.WriteStartElement(ResourceStrings.GetString(-1988588179));
 				writer.WriteString(this.EanUpcSupplementCode);
 				writer.WriteEndElement();
 
