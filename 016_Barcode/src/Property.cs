@@ -13,7 +13,7 @@ internal enum Property
     DataMatrixByteEncodingName, DisplayChecksum, DisplayCode, DisplayStartStopChar,
     DisplayLightMarginIndicator, EanUpcSupplementCode, EanUpcSupplement,
     EanUpcSupplementSeparation, EanUpcSupplementTopMargin, Extended, ForeColor, GuardBar,
-    GuardBarHeight, Height, HorizontalAlignment, HibcFormatHumanReadableText, HumanReadableText,
+    GuardBarHeight, Height, HibcFormatCode, HibcFormatHumanReadableText, HumanReadableText,
     Isbt128DataStructure, MaxiCodeMode, MaxiCodeProcessTilde, MaxiCodeSymbolCount,
     MaxiCodeSymbolIndex, MicroPdf417Version, MicroQRCodeVersion, Monochrome, MsiChecksum,
     Pdf417FileId, Pdf417SegmentCount, Pdf417SegmentIndex, Pdf417AspectRatio, Pdf417Columns,

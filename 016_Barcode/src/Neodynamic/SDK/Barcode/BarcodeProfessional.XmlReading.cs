@@ -231,7 +231,7 @@ namespace Neodynamic.SDK.Barcode{
 			xReader.ReadStartElement(Property.Height.ToString());
 				Height = Double.Parse(xReader.ReadString(), System.Globalization.CultureInfo.InvariantCulture);
 			xReader.ReadEndElement();
-			xReader.ReadStartElement(Property.HorizontalAlignment.ToString());
+			xReader.ReadStartElement(Property.HibcFormatCode.ToString());
 
 			if (xReader.HasValue){
 				EanUpcSupplementCode = xReader.ReadString();
