@@ -342,7 +342,7 @@ namespace Neodynamic.SDK.Barcode{
 			xReader.ReadStartElement(Property.Postal4StateTrackerBarWidth.ToString());
 				Postal4StateTrackerBarWidth = Double.Parse(xReader.ReadString(), System.Globalization.CultureInfo.InvariantCulture);
 			xReader.ReadEndElement();
-			xReader.ReadStartElement(Property.MarginIndicatorsLength.ToString());
+			xReader.ReadStartElement(Property.Postal4StateAddStartStopChar.ToString());
 				Postal4StateAddStartStopChar = Boolean.Parse(xReader.ReadString());
 			xReader.ReadEndElement();
 
@@ -379,9 +379,7 @@ namespace Neodynamic.SDK.Barcode{
 			xReader.ReadStartElement(Property.Symbology.ToString());
 				Symbology = (Symbology)Enum.Parse(typeof(Symbology), xReader.ReadString());
 			xReader.ReadEndElement();
-			xReader.ReadStartElement(Property.Pharmacode2DSegmentsPerRow.ToString());
-				// The element name differs from the property it fills, so match this read against
-				// the writer by element name.
+			xReader.ReadStartElement(Property.SegmentsPerRow.ToString());
 				SegmentsPerRow = Int32.Parse(xReader.ReadString());
 			xReader.ReadEndElement();
 			xReader.ReadStartElement(Property.TelepenEncoding.ToString());
@@ -420,8 +418,7 @@ namespace Neodynamic.SDK.Barcode{
 			xReader.ReadStartElement(Property.UpcESystem.ToString());
 				UpcESystem = (UpcE)Enum.Parse(typeof(UpcE), xReader.ReadString());
 			xReader.ReadEndElement();
-			// The element name differs from the property name here as well.
-			xReader.ReadStartElement(Property.UpcEUseQuietZoneForText.ToString());
+			xReader.ReadStartElement(Property.UseQuietZoneForText.ToString());
 				UseQuietZoneForText = Boolean.Parse(xReader.ReadString());
 			xReader.ReadEndElement();
 
