@@ -58,14 +58,20 @@ public class LabelJobTests
     }
 
     // The barcode item wrote its attributes under other names than it reads (camel case, "Qr" for
-    // "QR", the padding/border/radius names): a non-default value was lost on reload.
+    // "QR", the padding/border/radius names): a non-default value was lost on reload. A decimal
+    // is written invariantly, whatever the current culture, as it is read.
     [Fact]
     public void BarcodeItemReadsBackEveryAttributeItWrites()
     {
-        BarcodeItem item = new BarcodeItem { Symbology = BarcodeSymbology.Code128, Code = "X1", MsiChecksum = MsiChecksum.TwoMod10, QRCodeMask = QRCodeMask.Mask3, BarcodePadding = new FrameThickness(0.1), CornerRadius = new RectangleCornerRadius(0.2), GS1DataStrictValidation = true, DisplayCode = false };
+        BarcodeItem item = new BarcodeItem { Symbology = BarcodeSymbology.Code128, Code = "X1", MsiChecksum = MsiChecksum.TwoMod10, QRCodeMask = QRCodeMask.Mask3, BarcodePadding = new FrameThickness(0.1), CornerRadius = new RectangleCornerRadius(0.2), GS1DataStrictValidation = true, DisplayCode = false, EanUpcMagnificationFactor = 1.5f };
         ThermalLabel label = new ThermalLabel(UnitType.Inch, 2, 1);
         label.Items.Add(item);
-        BarcodeItem back = (BarcodeItem)ThermalLabel.CreateFromXmlTemplate(label.GetXmlTemplate()).Items[0];
+        System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        string xml;
+        try { xml = label.GetXmlTemplate(); }
+        finally { Thread.CurrentThread.CurrentCulture = culture; }
+        BarcodeItem back = (BarcodeItem)ThermalLabel.CreateFromXmlTemplate(xml).Items[0];
 
         Assert.Equal(MsiChecksum.TwoMod10, back.MsiChecksum);
         Assert.Equal(QRCodeMask.Mask3, back.QRCodeMask);
@@ -73,6 +79,7 @@ public class LabelJobTests
         Assert.Equal(0.2, back.CornerRadius.BottomLeft);
         Assert.True(back.GS1DataStrictValidation);
         Assert.False(back.DisplayCode);
+        Assert.Equal(1.5f, back.EanUpcMagnificationFactor);
     }
 
     // The RFID perma-lock section was written with ';' but read with ',', so it never read back.

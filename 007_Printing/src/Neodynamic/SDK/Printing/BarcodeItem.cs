@@ -370,7 +370,7 @@ namespace Neodynamic.SDK.Printing
                 xml.WriteAttributeString("HideIfEmpty", this.HideIfEmpty.ToString());
 
             if (EanUpcMagnificationFactor != 0f)
-                xml.WriteAttributeString("EanUpcMagnificationFactor", this.EanUpcMagnificationFactor.ToString());
+                xml.WriteAttributeString("EanUpcMagnificationFactor", this.EanUpcMagnificationFactor.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             if (HibcUseIsoIec15434Encoding)
                 xml.WriteAttributeString("HibcUseIsoIec15434Encoding", this.HibcUseIsoIec15434Encoding.ToString());
