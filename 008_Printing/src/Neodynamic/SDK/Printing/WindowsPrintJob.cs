@@ -988,12 +988,12 @@ namespace Neodynamic.SDK.Printing
 
                 //apply margins if they are set
                 if (MarginLeft >= 0)
-                    x += (float)ConvertUnits(myThermalLabel.UnitType, MarginLeft, UnitType.Inch, printerSettings.Dpi);
-                // Both margins are converted from the UnitType of the current ThermalLabel, so a
-                // non-negative margin needs that property set. A negative margin centers the image
-                // on that axis instead.
+                    x += (float)ConvertUnits(myThermalLabel != null ? myThermalLabel.UnitType : UnitType.Inch, MarginLeft, UnitType.Inch, printerSettings.Dpi);
+                // Both margins are converted from the UnitType of the current ThermalLabel, or from
+                // inches (a new label's unit) when PrintFiles runs without one. A negative margin
+                // centers the image on that axis instead.
                 if (MarginTop >= 0)
-                    y += (float)ConvertUnits(myThermalLabel.UnitType, MarginTop, UnitType.Inch, printerSettings.Dpi);
+                    y += (float)ConvertUnits(myThermalLabel != null ? myThermalLabel.UnitType : UnitType.Inch, MarginTop, UnitType.Inch, printerSettings.Dpi);
 
                 e.Graphics.TranslateTransform(x, y);
 
