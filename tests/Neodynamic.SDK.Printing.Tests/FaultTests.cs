@@ -61,6 +61,16 @@ public class EncoderFaultTests
         Assert.InRange(symbol.GetRowCount(), 2, 44);
     }
 
+    // Australia Post 4-state: each customer information character is three bars of the C table
+    // (A 000, 1 300, b 030); digits and lowercase letters read past a short table and threw.
+    [Fact]
+    public void AustraliaPostCustomerInformationTakesCTableBars()
+    {
+        string parity;
+        string bars = MaxiCodeEncoder.Encode("59" + "39987520" + "A1b", out parity);
+        Assert.Equal("000" + "300" + "030", bars.Substring(1 + 20, 9));
+    }
+
     private class MacroPdf417 : Pdf417Barcode
     {
         internal int[] DataCodewords()

@@ -163,8 +163,9 @@ namespace Neodynamic.SDK.Printing
 				@"11100111111010010011000111100100001011100010100110010110";
 			// Each character is read as three-character slices at fixed offsets, so its length and
 			// order must not change.
-			textCodes = @"|}~\n\r	!\""%&' )*+,-./0123456789:;<=>?ABCDEFGHIJ" +
-				@"KLMNOPQRSTUVWXYZ             ^ˇï‰\'(ﬂ;()?[≥//=";
+			textCodes = @"000001002010011012020021022100101102110111112120121122200201202210211212220221" +
+				@"023030031032033103113123130131132133203213223230231232233303313323330331332333" +
+				@"222300301302310311312320321322003013";
 			codewords = new string[64] {
 									 @"100",
 									 @"101",
