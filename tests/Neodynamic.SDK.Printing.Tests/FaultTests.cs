@@ -61,14 +61,17 @@ public class EncoderFaultTests
         Assert.InRange(symbol.GetRowCount(), 2, 44);
     }
 
-    // Australia Post 4-state: each customer information character is three bars of the C table
-    // (A 000, 1 300, b 030); digits and lowercase letters read past a short table and threw.
+    // Australia Post 4-state: start bars 13, FCC and DPID two bars a digit (N table: 1 01, 3 10,
+    // 9 30), customer information three bars a character (C table: A 000, 1 300, b 030), tracker
+    // filler, four Reed-Solomon parity codewords over GF(64) three bars each, stop bars 13.
+    // Digits and lowercase letters read past a short C table and threw.
     [Fact]
-    public void AustraliaPostCustomerInformationTakesCTableBars()
+    public void AustraliaPostSymbolsFollowTheStandardTables()
     {
         string parity;
-        string bars = MaxiCodeEncoder.Encode("59" + "39987520" + "A1b", out parity);
-        Assert.Equal("000" + "300" + "030", bars.Substring(1 + 20, 9));
+        Assert.Equal("13" + "0101" + "1030302221120200" + "3" + "302121310302" + "13", MaxiCodeEncoder.Encode("11" + "39987520", out parity));
+        Assert.Equal("50,25,52,50", parity);
+        Assert.Equal("13" + "1230" + "1030302221120200" + "000300030" + "3333333" + "100212010233" + "13", MaxiCodeEncoder.Encode("59" + "39987520" + "A1b", out parity));
     }
 
     private class MacroPdf417 : Pdf417Barcode
