@@ -19,15 +19,15 @@ internal sealed class LabelPage : PageElement
     }
 
     /// <summary>
-    /// Height and width are read from the printer and written with commas turned into dots.
+    /// Width and height are read from the printer and written with commas turned into dots.
     /// </summary>
     internal string BuildTransformCommand()
     {
         string[] parts = new string[5];
         parts[0] = StringResolver.GetString(207418680);
-        parts[1] = Printer.ReadHeight().ToString(StringResolver.GetString(207418755)).Replace(',', '.');
+        parts[1] = Printer.ReadWidth().ToString(StringResolver.GetString(207418755)).Replace(',', '.');
         parts[2] = StringResolver.GetString(207417867);
-        parts[3] = Printer.ReadWidth().ToString(StringResolver.GetString(207418755)).Replace(',', '.');
+        parts[3] = Printer.ReadHeight().ToString(StringResolver.GetString(207418755)).Replace(',', '.');
         parts[4] = StringResolver.GetString(207418642);
         return string.Concat(parts);
     }
@@ -70,13 +70,13 @@ internal sealed class LabelPage : PageElement
     }
 
     /// <summary>
-    /// Adds the image followed by its placement; the y is flipped against the printer width, and
+    /// Adds the image followed by its placement; the y is flipped against the page height, and
     /// the image's own resolution is used.
     /// </summary>
     public void AddImage(RasterImage image, double x, double y)
     {
         Elements.Add(image);
-        Elements.Add(new ImagePlacement(Printer.NextId(), StringResolver.GetString(207420115) + image.GetObjectNumber().ToString(), image.GetObjectNumber(), image.GetWidth(), image.GetHeight(), x, Printer.ReadWidth() - y, image.GetResolution()));
+        Elements.Add(new ImagePlacement(Printer.NextId(), StringResolver.GetString(207420115) + image.GetObjectNumber().ToString(), image.GetObjectNumber(), image.GetWidth(), image.GetHeight(), x, Printer.ReadHeight() - y, image.GetResolution()));
     }
 
     public void AddImage(RasterImage image, double x, double y, double resolution)
@@ -86,7 +86,7 @@ internal sealed class LabelPage : PageElement
             throw new Exception(StringResolver.GetString(207420123));
 
         Elements.Add(image);
-        Elements.Add(new ImagePlacement(Printer.NextId(), StringResolver.GetString(207420115) + image.GetObjectNumber().ToString(), image.GetObjectNumber(), image.GetWidth(), image.GetHeight(), x, Printer.ReadWidth() - y, resolution));
+        Elements.Add(new ImagePlacement(Printer.NextId(), StringResolver.GetString(207420115) + image.GetObjectNumber().ToString(), image.GetObjectNumber(), image.GetWidth(), image.GetHeight(), x, Printer.ReadHeight() - y, resolution));
     }
 
     internal override int WriteContent(System.IO.Stream output)

@@ -36,18 +36,14 @@ internal sealed class TraceWriter
         Metrics = size;
     }
 
-    /// <summary>
-    /// Width reads Metrics.Height and height reads Metrics.Width, so the page dimensions are
-    /// swapped.
-    /// </summary>
     internal double ReadWidth()
     {
-        return Metrics.Height;
+        return Metrics.Width;
     }
 
     internal double ReadHeight()
     {
-        return Metrics.Width;
+        return Metrics.Height;
     }
 
     public double GetWidth()

@@ -130,3 +130,17 @@ public class WebPrintJobFaultTests
         Assert.Throws<ArgumentNullException>(() => new WebPrintJobGroup().ToString());
     }
 }
+
+public class PageWriterFaultTests
+{
+    // A 4 x 6 inch page is 288 x 432 points; the writer gave its width as the height and the
+    // height as the width. (Its constructors stop at a hidden string, so the writer is made bare.)
+    [Fact]
+    public void PageWriterKeepsWidthAndHeight()
+    {
+        TraceWriter writer = (TraceWriter)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TraceWriter));
+        writer.SetMetrics(PaperSize.FromInches(4, 6));
+        Assert.Equal(288, writer.GetWidth());
+        Assert.Equal(432, writer.GetHeight());
+    }
+}
