@@ -65,7 +65,7 @@ internal sealed class Interleaved2Of5Encoder : BarcodeRenderer {
 
         }
 
-        this.AddPattern("111", "RIGHT");
+        this.AddPattern("nnnn", "bwbw");
 
         for (int position = 0; (position < data.Length); position = (position + 2)) {
 
@@ -79,17 +79,17 @@ internal sealed class Interleaved2Of5Encoder : BarcodeRenderer {
 
                 char width = firstPattern[element];
 
-                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "LEFT");
+                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "b");
 
                 width = secondPattern[element];
 
-                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "RIGHT");
+                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "w");
 
             }
 
         }
 
-        this.AddPattern("1", "LEFT");
+        this.AddPattern("wnn", "bwb");
 
         if (this.GetShowGuards()) {
 

@@ -182,8 +182,8 @@ internal sealed class PatternBarcode : Interleaved2Of5Barcode2
             string right = (string)patternTable[dataToEncode[i + 1]];
             for (int j = 0; j < 5; j++)
             {
-                this.AddPattern(left[j].ToString(CultureInfo.InvariantCulture), "black");
-                this.AddPattern(right[j].ToString(CultureInfo.InvariantCulture), "white");
+                this.AddPattern(left[j].ToString(CultureInfo.InvariantCulture), "b");
+                this.AddPattern(right[j].ToString(CultureInfo.InvariantCulture), "w");
             }
         }
         this.AddPattern(ResourceStrings2.GetString(1460780034), ResourceStrings2.GetString(1460780040));

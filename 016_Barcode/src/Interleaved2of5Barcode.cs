@@ -358,7 +358,7 @@ internal sealed class ItalianPost25Barcode : Interleaved2of5Barcode {
 
         }
 
-        this.AddPattern("111", "RIGHT");
+        this.AddPattern("nnnn", "bwbw");
 
         for (int position = 0; (position < data.Length); position = (position + 2)) {
 
@@ -372,17 +372,17 @@ internal sealed class ItalianPost25Barcode : Interleaved2of5Barcode {
 
                 char width = firstPattern[element];
 
-                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "LEFT");
+                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "b");
 
                 width = secondPattern[element];
 
-                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "RIGHT");
+                this.AddPattern(width.ToString(System.Globalization.CultureInfo.InvariantCulture), "w");
 
             }
 
         }
 
-        this.AddPattern("1", "LEFT");
+        this.AddPattern("wnn", "bwb");
 
         if (this.GetDisplayCode()) {
 
