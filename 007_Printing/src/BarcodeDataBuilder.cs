@@ -158,6 +158,10 @@ internal sealed class PatternBarcode : Interleaved2Of5Barcode2
         int n = default(int);
 
         string dataToEncode = this.GetBarcodeData();
+        // Data of even length gets a leading zero, so the digits pair up once the check digit is
+        // appended.
+        if (dataToEncode.Length % 2 == 0)
+            dataToEncode = "0" + dataToEncode;
         try
         {
             int n3 = BarcodeSymbology2.CalculateWeightedCheckDigit(dataToEncode);
@@ -172,8 +176,6 @@ internal sealed class PatternBarcode : Interleaved2Of5Barcode2
         }
 
         this.AddPattern(ResourceStrings2.GetString(1460780064), ResourceStrings2.GetString(1460780087));
-        // The loop reads pairs, so the data plus its check digit must have even length; an odd
-        // length makes dataToEncode[i + 1] throw.
         for (int i = 0; i < dataToEncode.Length; i += 2)
         {
             // Each pair interleaves: the first digit's five elements become bars and the second

@@ -47,10 +47,13 @@ internal sealed class PairedDigitBarcode : PatternWriter
 
         value = Code();
 
+        // Data of even length gets a leading zero, so the digits pair up once the check digit is
+        // appended.
+        if (value.Length % 2 == 0)
+            value = "0" + value;
+
         try
         {
-            // The check digit is appended before encoding, so the pattern must allow an odd length
-            // for the pairing to work.
             int chk = BarcodeBase.CalculateCheckDigit(value);
             value += chk.ToString();
         }
@@ -65,7 +68,6 @@ internal sealed class PairedDigitBarcode : PatternWriter
         for (int i = 0; i < value.Length; i += 2)
         {
             string code1 = barPatternByDigit[value[i]];
-            // value must have an even length, or value[i + 1] throws.
             string code2 = barPatternByDigit[value[i + 1]];
 
             for (int j = 0; j < 5; j++)

@@ -334,13 +334,18 @@ internal sealed class ItalianPost25Barcode : Interleaved2of5Barcode {
 
         string data = this.GetValueText();
 
+        // The appended check digit makes the length grow by one, and pairing needs an even
+        // total, so data of even length gets a leading zero.
+        if (((data.Length % 2) == 0)) {
+
+            data = ("0" + data);
+
+        }
+
         try {
 
             checksum = BarcodeSymbology.ComputeCheckDigitSumOfDigits(data);
 
-            // The appended check digit makes the length grow by one. Pairing needs an even total,
-            // so the data must have an odd length; an even one runs past the end in the loop
-            // below.
             data = (data + checksum.ToString());
 
         } catch (Exception ex) {

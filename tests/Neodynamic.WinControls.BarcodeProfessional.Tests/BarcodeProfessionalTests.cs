@@ -44,6 +44,23 @@ public class EncoderFaultTests
         Assert.Equal(65, barcode.GetShapes().GetBars().Count);
     }
 
+    [Fact]
+    public void ItalianPostPadsEvenLengthDataWithALeadingZero()
+    {
+        // The text is off: its separator is a hidden string.
+        Interleaved2Of5Encoder even = new Interleaved2Of5Encoder();
+        even.SetShowGuards(false);
+        even.SetContent("123456789012");
+        even.ResetShapes();
+        Interleaved2Of5Encoder padded = new Interleaved2Of5Encoder();
+        padded.SetShowGuards(false);
+        padded.SetContent("0123456789012");
+        padded.ResetShapes();
+        // Start 2 bars, 7 digit pairs of 5 bars each, stop 2 bars.
+        Assert.Equal(39, even.GetShapes().GetBars().Count);
+        Assert.Equal(padded.GetShapes().GetBars(), even.GetShapes().GetBars());
+    }
+
     [Theory]
     [InlineData("123-456", true)]
     [InlineData("12345", true)]
