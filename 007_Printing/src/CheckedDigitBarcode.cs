@@ -11,7 +11,7 @@ internal sealed class CheckedDigitBarcode : BarcodeSymbology2
 
 	private string[] digitPatterns;
 
-	private static string digitsPattern = "[0-9]+";
+	private static string digitsPattern = "^(([0-9]{6})|([0-9]{3} [0-9]{3})|([0-9]{1,6}))$";
 
 	internal override void InitializeLayout()
 	{
@@ -20,8 +20,8 @@ internal sealed class CheckedDigitBarcode : BarcodeSymbology2
 			throw new BarcodeException(10000);
 		}
 
-		// Rejects any non-digit input, since BuildBars converts each character to a pattern index
-		// by subtracting '0'.
+		// Takes six digits, three digits, a space and three digits, or one to six digits: BuildBars
+		// converts each character to a pattern index by subtracting '0' and encodes six digits.
 		if (!BarcodeSymbology2.IsMatchPattern(GetBarcodeData(), digitsPattern))
 		{
 			throw new BarcodeException(11000);

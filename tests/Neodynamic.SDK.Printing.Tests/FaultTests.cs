@@ -49,6 +49,18 @@ public class EncoderFaultTests
         Assert.Equal("0101111" + "0110001" + "0100011" + "0111101" + "0010011" + "0011001" + "0001011", new string(modules));
     }
 
+    // Korea Post encodes six digits: a seventh, bare or after a separator, is refused and not
+    // dropped.
+    [Theory]
+    [InlineData("1234567")]
+    [InlineData("12345 67")]
+    public void CheckedDigitSymbolRefusesASeventhDigit(string data)
+    {
+        CheckedDigitBarcode symbol = new CheckedDigitBarcode();
+        symbol.SetBarcodeData(data);
+        Assert.Throws<BarcodeException>(() => symbol.InitializeLayout());
+    }
+
     // Codablock F: with set A active after the tab, a lowercase last character looked two bytes
     // ahead, past the sentinel 0, for a lone shift, and threw. A symbol has 2 to 44 rows.
     [Fact]
