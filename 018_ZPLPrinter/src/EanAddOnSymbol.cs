@@ -60,15 +60,15 @@ internal sealed class EanAddOnSymbol : BarcodeBase
             {
                 throw new BarcodeException(11002);
             }
-            // The value mod 4 picks the parity pair: 0 gives EE, 1 gives EO, 2 gives OE and 3
-            // gives OO. For example 34 mod 4 = 2 gives OE.
-            string parityCode = "EE";
+            // The value mod 4 picks the parity pair: 0 gives OO, 1 gives OE, 2 gives EO and 3
+            // gives EE. For example 34 mod 4 = 2 gives EO.
+            string parityCode = "OO";
             if (i % 4 == 1)
-                parityCode = "EO";
-            if (i % 4 == 2)
                 parityCode = "OE";
+            if (i % 4 == 2)
+                parityCode = "EO";
             if (i % 4 == 3)
-                parityCode = "OO";
+                parityCode = "EE";
 
             this.AddPattern("01011", "11");
 
