@@ -57,10 +57,10 @@ internal class MicroPdf417Barcode : Pdf417Barcode
                 //marker + segment index + file identifier codewords
                 int s = 0;
 
-                // Macro overhead is three codewords plus one per three identifier characters, plus
-                // one on the last segment; e.g. a 6-character identifier on the last segment adds
-                // 3 + 2 + 1 = 6.
-                s = 3 + GetFileId().Length / 3;
+                // Macro overhead is three codewords, the identifier's numeric codewords without
+                // the latch, and one on the last segment; e.g. a 6-digit identifier on the last
+                // segment adds 3 + 3 + 1 = 7.
+                s = 3 + (GetFileId().Length > 0 ? EncodeNumeric(GetFileId()).Count - 1 : 0);
                 if (GetSegmentCount() == GetSegmentIndex() + 1)
                     ++s;
 
