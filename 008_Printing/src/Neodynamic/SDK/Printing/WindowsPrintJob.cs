@@ -987,13 +987,14 @@ namespace Neodynamic.SDK.Printing
                 y = y / 100;
 
                 //apply margins if they are set
-                if (MarginLeft >= 0)
-                    x += (float)ConvertUnits(myThermalLabel != null ? myThermalLabel.UnitType : UnitType.Inch, MarginLeft, UnitType.Inch, printerSettings.Dpi);
                 // Both margins are converted from the UnitType of the current ThermalLabel, or from
                 // inches (a new label's unit) when PrintFiles runs without one. A negative margin
                 // centers the image on that axis instead.
+                UnitType marginUnit = myThermalLabel != null ? myThermalLabel.UnitType : UnitType.Inch;
+                if (MarginLeft >= 0)
+                    x += (float)ConvertUnits(marginUnit, MarginLeft, UnitType.Inch, printerSettings.Dpi);
                 if (MarginTop >= 0)
-                    y += (float)ConvertUnits(myThermalLabel != null ? myThermalLabel.UnitType : UnitType.Inch, MarginTop, UnitType.Inch, printerSettings.Dpi);
+                    y += (float)ConvertUnits(marginUnit, MarginTop, UnitType.Inch, printerSettings.Dpi);
 
                 e.Graphics.TranslateTransform(x, y);
 
