@@ -836,8 +836,8 @@ namespace Neodynamic.WebControls.ImageDraw
         internal Brush CreateBrush(Rectangle rectangle, bool isEllipse)
         {
             // The rectangle and isEllipse values are passed on, and no points are given, so a path
-            // gradient built here is always an ellipse fitted to the rectangle.
-            return CreateBrush(rectangle, null, 0, true);
+            // gradient built here is an ellipse fitted to the rectangle, or its four corners.
+            return CreateBrush(rectangle, null, 0, isEllipse);
         }
 
         internal Brush CreateBrush(Rectangle rectangle)
