@@ -208,4 +208,23 @@ public class FaultTests
         File.WriteAllBytes(file, jpeg.ToArray());
         Assert.Equal("6", ImageMetaDataReader.GetExifMetadata(file, ExifTags.Orientation));
     }
+
+    // A rectangle element loaded from an ellipse's XML stays an ellipse when cloned: the clone
+    // leaves the corners clear. The template loader stops at the hidden strings, so the
+    // element's own XML reader is called.
+    [Fact]
+    public void EllipseLoadedFromXmlClonesAsAnEllipse()
+    {
+        System.Reflection.BindingFlags internalCall = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        OvalShapeElement oval = new OvalShapeElement();
+        oval.Fill.BackgroundColor = Color.Black;
+        object xml = typeof(RectangleShapeElement).GetMethod("ToXml", internalCall).Invoke(oval, null);
+        RectangleShapeElement loaded = new RectangleShapeElement();
+        typeof(RectangleShapeElement).GetMethod("LoadXml", internalCall).Invoke(loaded, new object[] { xml });
+        using (Bitmap b = loaded.Clone().GetOutputImage())
+        {
+            Assert.True(b.GetPixel(50, 50).GetBrightness() < 0.2f);
+            Assert.True(b.GetPixel(97, 97).GetBrightness() > 0.8f);
+        }
+    }
 }

@@ -567,9 +567,10 @@ namespace Neodynamic.WebControls.ImageDraw {
         /// </summary>
         /// <returns>A new RectangleShapeElement that is a copy of this RectangleShapeElement.</returns>
         public override Element Clone() {
-            // The clone starts from the public constructor, so its shape kind is always a
-            // rectangle even when this element is an ellipse.
+            // The clone starts from the public constructor and takes this element's shape kind,
+            // so an element loaded as an ellipse stays an ellipse.
             RectangleShapeElement clone = new RectangleShapeElement();
+            clone.typeInfo = this.typeInfo;
 
             clone.Name = this.Name;
             clone.X = this.X;
