@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using Neodynamic.SDK.ZPLPrinter;
@@ -481,7 +482,25 @@ internal sealed class BitmapHelper
 
         if (useZ64)
         {
-            string z64 = Convert.ToBase64String(code.ToArray());
+            //Z64 carries the graphic's bytes, not the hex: zlib data (header, deflate, Adler-32)
+            byte[] raw = new byte[length];
+            for (j = 0; j < lines; j++)
+                for (i = 0; i < lineWidth; i++)
+                    if (grid[i, j])
+                        raw[j * bytesPerRow + i / 8] |= (byte)(0x80 >> (i % 8));
+            uint a = 1, b = 0;
+            foreach (byte r in raw)
+            {
+                a = (a + r) % 65521;
+                b = (b + a) % 65521;
+            }
+            MemoryStream zlib = new MemoryStream();
+            zlib.WriteByte(0x78);
+            zlib.WriteByte(0x9C);
+            using (DeflateStream deflater = new DeflateStream(zlib, CompressionMode.Compress, true))
+                deflater.Write(raw, 0, raw.Length);
+            zlib.Write(new byte[] { (byte)(b >> 8), (byte)b, (byte)(a >> 8), (byte)a }, 0, 4);
+            string z64 = Convert.ToBase64String(zlib.ToArray());
             StringBuilder header = new StringBuilder(@":Z64:");
             header.Append(z64);
             header.Append(':');

@@ -77,6 +77,25 @@ public class ZplPrinterJobTests
         Assert.True(Inked(label, 12, 73));
     }
 
+    // A graphic written as Z64 (zlib data in base64) reads back as the same dots.
+    [Fact]
+    public void Z64GraphicReadsBackAsItsDots()
+    {
+        SKBitmap image = new SKBitmap(16, 2);
+        image.Erase(SKColors.White);
+        foreach (int x in new[] { 0, 1, 2, 3 })
+            image.SetPixel(x, 0, SKColors.Black);
+        foreach (int x in new[] { 0, 2, 5, 7, 8, 9, 14, 15 })
+            image.SetPixel(x, 1, SKColors.Black);
+        int length, bytesPerRow;
+        string data = Encoding.ASCII.GetString(BitmapHelper.EncodeGraphicHex(ref image, out length, out bytesPerRow, true));
+        SKBitmap graphic = new FieldRenderer().ZplGraphic2SKBitmap(new ZPLCmdGF { Format = 'A', TotalByteCount = length, DataByteCount = length, BytesPerRow = bytesPerRow, Data = data });
+
+        for (int y = 0; y < 2; y++)
+            for (int x = 0; x < 16; x++)
+                Assert.Equal(image.GetPixel(x, y) == SKColors.Black, Inked(graphic, x, y));
+    }
+
     // ^LS shifts every field to the left by its value (a negative value to the right).
     [Fact]
     public void LabelShiftMovesFieldsLeft()
