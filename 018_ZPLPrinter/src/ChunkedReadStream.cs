@@ -173,6 +173,7 @@ internal sealed class ChunkedReadStream : Stream
         {
             byte[] rest = new byte[remaining];
             BinaryCodec.ReadFully(source, rest, 0, remaining);
+            fileOffset += remaining;
             if (checksumEnabled)
             {
                 checksum.Update(rest, 0, remaining);
