@@ -421,7 +421,7 @@ internal sealed class TextBlock : System.IDisposable
                                                 // earlier line. For example, on line 3 with
                                                 // lineHeight 20, lineSpacing 2 and blockSpacing 4, y
                                                 // = 60 + 4 + 8 = 72.
-                                                Painter.DrawText(words[wordIndex], x + offsetX + (drawLine > 0 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
+                                                Painter.DrawText(words[wordIndex], x + offsetX + (drawLine > 1 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
                                                 drawnChars += words[wordIndex].Length + 1;
                                             }
                                             // offsetX is moved past the last word, plus one gap
@@ -616,10 +616,8 @@ internal sealed class TextBlock : System.IDisposable
                                                     offsetX += MeasureText(words[wordIndex - 1], runPaint) + gap;
                                                 }
                                                 drawLine = GetMaxLines() > 0 && line > GetMaxLines() ? GetMaxLines() : line;
-                                                // In this branch the indent is applied only from
-                                                // line 2 onward, while the branch for the
-                                                // whole-text-fits case applies it whenever drawLine
-                                                // is above 0.
+                                                // As in the whole-text-fits branch, the indent is
+                                                // applied only from line 2 onward.
                                                 Painter.DrawText(words[wordIndex], x + offsetX + (drawLine > 1 ? GetIndent() : 0f), lineHeight * drawLine + GetLineSpacing() * (drawLine - 1) + (drawLine > 0 ? GetBlockSpacing() * (drawLine - 1) : 0f), runPaint, canvas);
                                                 drawnChars += words[wordIndex].Length + 1;
                                             }
