@@ -46,8 +46,8 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         public char PrintInterpretation
         {
-            get { return _e; }
-            set { _e = value; }
+            get { return _d; }
+            set { _d = value; }
         }
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         public char InterpretationAbove
         {
-            get { return _d; }
-            set { _d = value; }
+            get { return _p; }
+            set { _p = value; }
         }
 
         /// <summary>
@@ -64,13 +64,13 @@ namespace Neodynamic.SDK.ZPLPrinter
         /// </summary>
         public char CheckDigit
         {
-            get { return _p; }
-            set { _p = value; }
+            get { return _e; }
+            set { _e = value; }
         }
 
         /// <summary>
-        /// The parameter order o,e,h,f,g maps to the fields _o, _e (interpretation line), _h, _d
-        /// (above) and _p (check digit).
+        /// The parameter order o,e,h,f,g maps to the fields _o, _e (check digit), _h, _d
+        /// (interpretation line) and _p (above).
         /// </summary>
         internal override void ParseArguments(string cmdAsText, char separator)
         {
