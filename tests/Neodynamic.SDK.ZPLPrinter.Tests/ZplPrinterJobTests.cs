@@ -144,6 +144,15 @@ public class ZplPrinterJobTests
         Assert.Equal("1", serial.Increment);
     }
 
+    // ^SL takes levels of two digits.
+    [Fact]
+    public void LanguageLevelReadsTwoDigits()
+    {
+        ZPLCmdSL locale = new ZPLCmdSL();
+        locale.ParseArguments("S,12", ',');
+        Assert.Equal(12, locale.Level);
+    }
+
     // ^FH: the indicator and two hex digits stand for that byte.
     [Fact]
     public void FieldHexDecodesEscapedBytes()

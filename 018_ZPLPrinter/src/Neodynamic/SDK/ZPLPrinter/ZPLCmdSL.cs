@@ -46,9 +46,9 @@ namespace Neodynamic.SDK.ZPLPrinter
 			{
 				try
 				{
-					// Only the first character is parsed, so "12" gives level 1 and "0" maps to 1;
-					// a non-digit throws and is swallowed, leaving Level unchanged.
-					var tmp = int.Parse(data[1].Substring(0, 1)); 				
+					// A level outside 1 to 18 maps to 1; a non-number throws and is swallowed,
+					// leaving Level unchanged.
+					var tmp = int.Parse(data[1]); 				
                     ff = (tmp <= 0 || tmp >= 19) ? 1 : tmp;
 					this.Level = ff;
 				} catch { }
