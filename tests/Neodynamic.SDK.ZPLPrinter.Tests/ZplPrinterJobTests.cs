@@ -144,6 +144,16 @@ public class ZplPrinterJobTests
         Assert.Equal("1", serial.Increment);
     }
 
+    // ^SN counting down goes from 000 to 999, the top of its digits' range.
+    [Fact]
+    public void SerialNumberCountingDownWrapsBelowZero()
+    {
+        ZPLFormat format = new ZPLFormat();
+        format.Commands.AddRange(new ZPLCmd[] { new ZPLCmdXA(), new ZPLCmdFO(), new ZPLCmdSN { StartValue = "001", Increment = "-1", LeadingZeros = 'Y' }, new ZPLCmdPQ { Count = 3 }, new ZPLCmdXZ() });
+
+        Assert.Equal(new[] { "001", "000", "999" }, ZplSerialHelper.BuildSerialFieldEntries(ref format).Select(b => b.fdCommand.A).ToArray());
+    }
+
     // ^SL takes levels of two digits.
     [Fact]
     public void LanguageLevelReadsTwoDigits()

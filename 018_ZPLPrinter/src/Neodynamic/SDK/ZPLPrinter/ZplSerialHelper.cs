@@ -135,7 +135,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                         if (bigNumber < 0)
                         {
-                            offset = BigInteger.Parse("-10000000000000000000000000000000".PadLeft(nv[j].Length, '9')) + 1;
+                            offset = BigInteger.Parse(string.Empty.PadLeft(nv[j].Length, '9')) + 1;
                             bigNumber += offset;
                         }
                     }
@@ -259,7 +259,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                         if (bigNumber < 0)
                         {
-                            offset = BigInteger.Parse("-10000000000000000000000000000000".PadLeft(numericValues[j].Length, '9')) + 1;
+                            offset = BigInteger.Parse(string.Empty.PadLeft(numericValues[j].Length, '9')) + 1;
                             bigNumber += offset;
                         }
                     }
@@ -701,7 +701,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
                         if (bigNumber < 0)
                         {
-                            offset = BigInteger.Parse("-10000000000000000000000000000000".PadLeft(numericValues[j].Length, '9')) + 1;
+                            offset = BigInteger.Parse(string.Empty.PadLeft(numericValues[j].Length, '9')) + 1;
                             bigNumber += offset;
                         }
                     }
