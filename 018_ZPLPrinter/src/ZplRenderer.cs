@@ -978,8 +978,18 @@ internal sealed class ZplRenderer : IDisposable
                         }
                         else if (cmd is ZPLCmdJR)
                         {
-                            //reset defaults
+                            //reset defaults; the job being rendered, its pages and page selection stay
+                            List<ZPLFormat> formats = Formats;
+                            List<byte[]> pages = RenderedPages;
+                            List<List<ZPLElement>> pageElements = RenderedElementsPerPage;
+                            List<int> selectedPages = SelectedPages;
+                            bool collectElements = CollectElements;
                             ResetState();
+                            Formats = formats;
+                            RenderedPages = pages;
+                            RenderedElementsPerPage = pageElements;
+                            SelectedPages = selectedPages;
+                            CollectElements = collectElements;
                         }
                         else if (cmd is ZPLCmdLH)
                         {

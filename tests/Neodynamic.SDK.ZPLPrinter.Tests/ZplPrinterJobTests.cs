@@ -96,6 +96,15 @@ public class ZplPrinterJobTests
                 Assert.Equal(image.GetPixel(x, y) == SKColors.Black, Inked(graphic, x, y));
     }
 
+    // ~JR inside a job resets the settings, and the job goes on with the commands after it.
+    [Fact]
+    public void PowerOnResetInAJobKeepsRenderingIt()
+    {
+        SKBitmap label = Render(null, new ZPLCmdJR(), new ZPLCmdFO { X = 10, Y = 10 }, new ZPLCmdGB { Width = 10, Height = 10, Thickness = 10 }, new ZPLCmdFS()).LabelBitmap;
+
+        Assert.True(Inked(label, 15, 15));
+    }
+
     // ^LS shifts every field to the left by its value (a negative value to the right).
     [Fact]
     public void LabelShiftMovesFieldsLeft()
