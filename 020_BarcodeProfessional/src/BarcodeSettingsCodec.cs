@@ -14,7 +14,10 @@ internal sealed class BarcodeSettingsCodec {
     }
 
     public static string HashText(string text)  {
-        return ByteArrayFormatter.ToHexString(hasher.ComputeHash(Encoding.Unicode.GetBytes(text)));
+        // The one SHA1 instance is not thread-safe and concurrent requests call this.
+        lock (hasher) {
+            return ByteArrayFormatter.ToHexString(hasher.ComputeHash(Encoding.Unicode.GetBytes(text)));
+        }
     }
 
     public static string SerializeBarcode(BarcodeProfessional barcode) {

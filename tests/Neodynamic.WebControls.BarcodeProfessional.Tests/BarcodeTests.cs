@@ -108,5 +108,27 @@ namespace Neodynamic.WebControls.BarcodeProfessional.Tests
 			string bits = (string)typeof(HanXinCodeBarcode).GetMethod("EncodeDataBits", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(hanXin, null);
 			Assert.Equal(0, bits.Length % 8);
 		}
+
+		[Fact]
+		public void SettingsHashIsRightWhenRequestsHashAtTheSameTime()
+		{
+			// The page keys its stored image by this hash of the serialized settings.
+			string[] texts = new string[32];
+			string[] expected = new string[texts.Length];
+			using (var sha = System.Security.Cryptography.SHA1.Create())
+				for (int i = 0; i < texts.Length; i++)
+				{
+					texts[i] = new string((char)('A' + i), 2000 + i);
+					expected[i] = BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.Unicode.GetBytes(texts[i]))).Replace("-", "");
+				}
+			int wrong = 0;
+			System.Threading.Tasks.Parallel.For(0, 4000, new System.Threading.Tasks.ParallelOptions { MaxDegreeOfParallelism = 8 }, n =>
+			{
+				string hash = null;
+				try { hash = BarcodeSettingsCodec.HashText(texts[n % texts.Length]); } catch (Exception) { }
+				if (hash != expected[n % texts.Length]) System.Threading.Interlocked.Increment(ref wrong);
+			});
+			Assert.Equal(0, wrong);
+		}
 	}
 }
