@@ -98,11 +98,11 @@ internal sealed class Interleaved2Of5Encoder : BarcodeRenderer {
 
         if (this.GetShowGuards()) {
 
-            // Splits the label after the eleventh character, so the data needs at least 11
-            // characters once the check digit is added.
-            this.SetLabel(((data.Substring(0, 11) 
+            // Splits the label after the eleventh character, before the check digit of 11-digit
+            // data; shorter data is split before its check digit.
+            this.SetLabel(((data.Substring(0, Math.Min(11, data.Length - 1)) 
                             + (ResourceStrings.GetString(-1988565981) 
-                            + data.Substring(11)))));
+                            + data.Substring(Math.Min(11, data.Length - 1))))));
 
         }
 

@@ -190,7 +190,7 @@ internal sealed class PatternBarcode : Interleaved2Of5Barcode2
         }
         this.AddPattern(ResourceStrings2.GetString(1460780034), ResourceStrings2.GetString(1460780040));
         if (this.GetUseChecksum())
-            this.SetCaption(dataToEncode.Substring(0, 11) + " " + dataToEncode.Substring(11));
+            this.SetCaption(dataToEncode.Substring(0, Math.Min(11, dataToEncode.Length - 1)) + " " + dataToEncode.Substring(Math.Min(11, dataToEncode.Length - 1)));
     }
 }
 

@@ -382,11 +382,11 @@ internal sealed class ItalianPost25Barcode : Interleaved2of5Barcode {
 
         if (this.GetShowChecksum()) {
 
-            // Splits the label after the eleventh character, so the data needs at least 11
-            // characters once the check digit is added.
-            this.SetCustomText(((data.Substring(0, 11) 
+            // Splits the label after the eleventh character, before the check digit of 11-digit
+            // data; shorter data is split before its check digit.
+            this.SetCustomText(((data.Substring(0, Math.Min(11, data.Length - 1)) 
                             + (ResourceStrings.GetString(-1988565981) 
-                            + data.Substring(11)))));
+                            + data.Substring(Math.Min(11, data.Length - 1))))));
 
         }
 
