@@ -382,9 +382,10 @@ internal sealed class PostalAddonBarcode : DataMatrixBarcode
     {
         // The prefix is checked and attached before pattern validation, so the patterns see the
         // prefixed form.
-        data = CheckCharCalculator.AppendCheckChar(s, ResourceStrings.GetString(-1988569857));
-        if (BarcodeBase.IsMatchPattern(data, ResourceStrings.GetString(-1988569980)) || BarcodeBase.IsMatchPattern(data, ResourceStrings.GetString(-1988569988)) || BarcodeBase.IsMatchPattern(data, ResourceStrings.GetString(-1988570149)) || BarcodeBase.IsMatchPattern(data, ResourceStrings.GetString(-1988570185)))
+        string checkedData = CheckCharCalculator.AppendCheckChar(s, ResourceStrings.GetString(-1988569857));
+        if (BarcodeBase.IsMatchPattern(checkedData, ResourceStrings.GetString(-1988569980)) || BarcodeBase.IsMatchPattern(checkedData, ResourceStrings.GetString(-1988569988)) || BarcodeBase.IsMatchPattern(checkedData, ResourceStrings.GetString(-1988570149)) || BarcodeBase.IsMatchPattern(checkedData, ResourceStrings.GetString(-1988570185)))
         {
+            data = checkedData;
             base.SetContent(data);
         }
         else

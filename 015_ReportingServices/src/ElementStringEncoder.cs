@@ -270,14 +270,17 @@ sealed class Iso15434Encoder : DataMatrixBarcode
     {
         // The check character is computed over the value with the +/ prefix, while the stored code
         // keeps the value without that prefix.
-        this.code = Code39Checksum.AppendCheckChar(value, "+/");
+        string checkedCode = Code39Checksum.AppendCheckChar(value, "+/");
         // The value is accepted if it fits any of four layouts: several slash separated segments,
         // one segment, one segment led by 1, or a 2 form ending in one optional check character.
-        if (BarcodeEncoder.IsMatchPattern(this.code, @"^(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))((([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})/){1,}(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})$") == true ||
-            BarcodeEncoder.IsMatchPattern(this.code, @"^(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})$") == true ||
-            BarcodeEncoder.IsMatchPattern(this.code, @"^1(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})$") == true ||
-            BarcodeEncoder.IsMatchPattern(this.code, @"^((2([A-Z0-9]{1,15}))|(2([A-Z0-9]{1,15})(([A-Z0-9]{1})|(\.|-|\s|\$|/|\+|%))))$") == true)
+        if (BarcodeEncoder.IsMatchPattern(checkedCode, @"^(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))((([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})/){1,}(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})$") == true ||
+            BarcodeEncoder.IsMatchPattern(checkedCode, @"^(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})$") == true ||
+            BarcodeEncoder.IsMatchPattern(checkedCode, @"^1(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))(([A-X]{1}|Z)|(Y([A-X]{1}|Z){2}))([A-Z0-9]{1,15})$") == true ||
+            BarcodeEncoder.IsMatchPattern(checkedCode, @"^((2([A-Z0-9]{1,15}))|(2([A-Z0-9]{1,15})(([A-Z0-9]{1})|(\.|-|\s|\$|/|\+|%))))$") == true)
+        {
+            this.code = checkedCode;
             base.SetText(this.code);
+        }
         else
             throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
     }

@@ -33,13 +33,14 @@ internal sealed class TextBarcode : ChecksumBase
 	/// <summary>
 	/// The check digit is applied before validation, so the patterns must accept the content with
 	/// the check digit included. If none of the four patterns match, the call throws and the stored
-	/// content stays unchanged in the base class.
+	/// content stays unchanged, here and in the base class.
 	/// </summary>
 	public override void SetData(string value)
 	{
-		content = Code39Helper.ApplyCheckDigit(value, EmbeddedResourceStrings.GetString(821046971));
-		if (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821046976)) || (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821046840)) || (BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821045663)) || BarcodeBase.MatchesPattern(content, EmbeddedResourceStrings.GetString(821045747)))))
+		string checkedValue = Code39Helper.ApplyCheckDigit(value, EmbeddedResourceStrings.GetString(821046971));
+		if (BarcodeBase.MatchesPattern(checkedValue, EmbeddedResourceStrings.GetString(821046976)) || (BarcodeBase.MatchesPattern(checkedValue, EmbeddedResourceStrings.GetString(821046840)) || (BarcodeBase.MatchesPattern(checkedValue, EmbeddedResourceStrings.GetString(821045663)) || BarcodeBase.MatchesPattern(checkedValue, EmbeddedResourceStrings.GetString(821045747)))))
 		{
+			content = checkedValue;
 			base.SetData(content);
 			return;
 		}

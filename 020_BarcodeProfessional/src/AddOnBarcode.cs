@@ -44,12 +44,13 @@ internal sealed class AddOnBarcode : BarcodeBase
     public override void SetValueText(string value)
     {
         //checking if value is in valid format, otherwise raising exception
-        addOnData = TextHelper.StripPrefix(value, ResourceStrings.GetString(2108198054));
-        if (BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108198063)) || 
-                BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108197671)) || 
-                BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108197698)) || 
-                BarcodeSymbology.IsMatchPattern(addOnData, ResourceStrings.GetString(2108197790)))
+        string checkedData = TextHelper.StripPrefix(value, ResourceStrings.GetString(2108198054));
+        if (BarcodeSymbology.IsMatchPattern(checkedData, ResourceStrings.GetString(2108198063)) || 
+                BarcodeSymbology.IsMatchPattern(checkedData, ResourceStrings.GetString(2108197671)) || 
+                BarcodeSymbology.IsMatchPattern(checkedData, ResourceStrings.GetString(2108197698)) || 
+                BarcodeSymbology.IsMatchPattern(checkedData, ResourceStrings.GetString(2108197790)))
         {
+            addOnData = checkedData;
             base.SetValueText( addOnData );
             return ;
 

@@ -317,10 +317,13 @@ internal sealed class HumanReadableBarcode : DataMatrixBarcode2
 
     public override void SetText(string value)
     {
-        _uData = Code39Helper.ApplyCheckDigit(value, StringTable.GetCachedString(-809528211));
+        string checkedData = Code39Helper.ApplyCheckDigit(value, StringTable.GetCachedString(-809528211));
 
-        if (BarcodeSymbology.MatchesPattern(_uData, StringTable.GetCachedString(-809528204)) || BarcodeSymbology.MatchesPattern(_uData, StringTable.GetCachedString(-809528084)) || BarcodeSymbology.MatchesPattern(_uData, StringTable.GetCachedString(-809528183)) || BarcodeSymbology.MatchesPattern(_uData, StringTable.GetCachedString(-809506011)))
+        if (BarcodeSymbology.MatchesPattern(checkedData, StringTable.GetCachedString(-809528204)) || BarcodeSymbology.MatchesPattern(checkedData, StringTable.GetCachedString(-809528084)) || BarcodeSymbology.MatchesPattern(checkedData, StringTable.GetCachedString(-809528183)) || BarcodeSymbology.MatchesPattern(checkedData, StringTable.GetCachedString(-809506011)))
+        {
+            _uData = checkedData;
             base.SetText(_uData);
+        }
         else
             throw new BarcodeException(11000);
     }
