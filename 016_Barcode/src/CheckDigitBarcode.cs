@@ -14,7 +14,7 @@ internal sealed class CheckDigitBarcode : BarcodeBase
 	{ }
 
 
-	static string patternGTIN14 = "^(\\(01\\))?\\d{13}$";
+	static string patternKoreaPost = "^(([0-9]{6})|([0-9]{3}\\-[0-9]{3})|([0-9]{1,6}))$";
 
 	internal override void Validate()
 	{
@@ -23,7 +23,7 @@ internal sealed class CheckDigitBarcode : BarcodeBase
 			throw new BarcodeException(CodeValidationError.CodeToEncodeCannotBeEmpty);
 		}
 
-		if (!ValidateCodeWithRegExp(this.GetCodeToEncode(), patternGTIN14))
+		if (!ValidateCodeWithRegExp(this.GetCodeToEncode(), patternKoreaPost))
 		{
 			throw new BarcodeException(CodeValidationError.ActualCodeDoesNotMatchSymbology);
 		}
@@ -39,8 +39,8 @@ internal sealed class CheckDigitBarcode : BarcodeBase
 
 		System.Text.StringBuilder s;
 
-		//remove optional AI
-		string code = this.GetCodeToEncode().Replace("(01)", string.Empty).PadRight(6, '0');
+		//remove the optional hyphen
+		string code = this.GetCodeToEncode().Replace("-", string.Empty).PadRight(6, '0');
 
 		int sum = 0;
 		for (i = 0; i < 6; i++)
