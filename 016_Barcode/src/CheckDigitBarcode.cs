@@ -5,10 +5,10 @@ namespace Neodynamic.SDK.Barcode;
 internal sealed class CheckDigitBarcode : BarcodeBase
 {
 	/// <summary>
-	/// Each digit maps to five widths, where 1 is wide and 0 is narrow, indexed by the digit's
-	/// value.
+	/// Each digit maps to its element widths in modules, bar and space in turn from a bar,
+	/// indexed by the digit's value; a 0 is an element of no width.
 	/// </summary>
-	string[] AIs = { "00110", "10001", "01001", "11000", "00101", "10100", "01100", "00011", "10010", "01010" };
+	string[] AIs = { "1313150613", "0713131313", "0417131313", "1506131313", "0413171313", "17171313", "1315061313", "0413131713", "17131713", "13171713" };
 
 	public CheckDigitBarcode()
 	{ }
@@ -70,8 +70,8 @@ internal sealed class CheckDigitBarcode : BarcodeBase
 
 		for (i = 0; i < s.Length; i++)
 		{
-			// A '0' width times deltaX is zero, so only '1' elements store a visible width, yet
-			// the colour alternates for every element.
+			// A '0' element has no width and is stored as an empty space; the colour still
+			// alternates, so the elements on either side of it join.
 			if (s[i] == '0')
 			{
 				base.StoreBarThin(false, this.GetBarDeltaX() * (s[i] - 0x30));
