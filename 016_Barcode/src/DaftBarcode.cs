@@ -64,7 +64,7 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
 
     public override void SetText(string value)
     {
-        if (BarcodeBase.ValidateDataToEncode(value, "^[ -~]+$"))
+        if (BarcodeBase.ValidateDataToEncode(value, "^[0-9]{18}$"))
         {
             // The raw value is kept here for building the caption after rendering.
             appIdDataToEncode = value;
@@ -79,8 +79,8 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
     protected override void RenderBars()
     {
         base.RenderBars();
-        // The caption slices the stored value at fixed offsets, so it needs at least 10 characters
-        // or Substring throws. For example, "0123456789AB" becomes "01)23)456789)AB".
+        // The caption groups the 18 digits 2, 2, 6 and 8. For example, "984012345612345678"
+        // becomes "98)40)123456)12345678".
         if (GetDisplayCode())
             SetHumanReadableText(appIdDataToEncode.Substring(0, 2) + ")" + appIdDataToEncode.Substring(2, 2) + ")" + appIdDataToEncode.Substring(4, 6) + ")" + appIdDataToEncode.Substring(10));
     }
