@@ -79,9 +79,9 @@ internal sealed class Code128FormattedBarcode : Code128Encoder
     protected override void RenderBars()
     {
         base.RenderBars();
-        // The caption groups the 18 digits 2, 2, 6 and 8. For example, "984012345612345678"
-        // becomes "98)40)123456)12345678".
+        // The caption groups the 18 digits 2, 2, 6 and 8 with dots. For example,
+        // "984012345612345678" becomes "98.40.123456.12345678".
         if (GetDisplayCode())
-            SetHumanReadableText(appIdDataToEncode.Substring(0, 2) + ")" + appIdDataToEncode.Substring(2, 2) + ")" + appIdDataToEncode.Substring(4, 6) + ")" + appIdDataToEncode.Substring(10));
+            SetHumanReadableText(appIdDataToEncode.Substring(0, 2) + "." + appIdDataToEncode.Substring(2, 2) + "." + appIdDataToEncode.Substring(4, 6) + "." + appIdDataToEncode.Substring(10));
     }
 }
