@@ -57,8 +57,9 @@ sealed class Gs1Code128Barcode : Code128Encoder
         }
 
         // Data is rewritten just before rendering, so the stored value differs from what SetData
-        // received.
-        base.SetText(@"(" + rawValue.Substring(0, 2) + @")(" + rawValue.Substring(2, 8) + @"(" + rawValue.Substring(10, 3));
+        // received: the set markers 202 (set B) and 203 (set C) put the first two characters in
+        // set B, the eight digits in set C and the last three in set B.
+        base.SetText("\u00CA" + rawValue.Substring(0, 2) + "\u00CB" + rawValue.Substring(2, 8) + "\u00CA" + rawValue.Substring(10, 3));
 
         base.RenderBars();
 
