@@ -2,7 +2,8 @@ using Neodynamic.SDK.Barcode;
 namespace Neodynamic.SDK.Barcode;
 
 /// <summary>
-/// Code 128 based barcode built from a dash-separated numeric value
+/// Code 128 based barcode built from a registered mail number (two letters, eight digits and
+/// a check digit, two letters)
 /// </summary>
 
 sealed class Gs1Code128Barcode : Code128Encoder
@@ -28,8 +29,9 @@ sealed class Gs1Code128Barcode : Code128Encoder
 
     public override void SetText(string value)
     {
-        // Accepts the plain 12 digits (a 13th is the check digit) that RenderBars slices.
-        if (IsMatchPattern(value, "^[0-9]{12,13}$"))
+        // Accepts two letters, eight digits (a ninth is the check digit) and two letters, the
+        // groups that RenderBars slices.
+        if (IsMatchPattern(value, @"^(R[A-Y]{1}|NN|LX|VV)(\d{8}|\d{9})([A-Z]{2})$"))
         {
             rawValue = value;
             base.SetText(value);
