@@ -24,17 +24,19 @@ internal sealed class MsiEncoder : BarcodeBase {
 
     private static string validationPattern = @"^(([0-9]{6})|([0-9]{3}\-[0-9]{3})|([0-9]{1,6}))$";
 
+    // Each digit's element widths in modules, bar and space in turn from a bar; a 0 is an
+    // element of no width.
     private string[] digitPatterns = new string[] {
-            "MMU100",
-            "MMU090",
-            "MMU110",
-            "LLM090",
-            "LLM110",
-            "MUU100",
-            "MUU110",
-            "LLL090",
-            "LLL110",
-            "MMM100"};
+            "1313150613",
+            "0713131313",
+            "0417131313",
+            "1506131313",
+            "0413171313",
+            "17171313",
+            "1315061313",
+            "0413131713",
+            "17131713",
+            "13171713"};
 
     internal override void ResetShapes() {
 

@@ -9,7 +9,9 @@ using Neodynamic.ReportingServices;
 internal sealed class KoreaPostBarcode : BarcodeEncoder
 {
     private static string m_palette;
-    private string[] m_encodeMatrix;
+    // Each digit's element widths in modules, bar and space in turn from a bar; a 0 is an
+    // element of no width.
+    private string[] m_encodeMatrix = { "1313150613", "0713131313", "0417131313", "1506131313", "0413171313", "17171313", "1315061313", "0413131713", "17131713", "13171713" };
 
     static KoreaPostBarcode()
     {

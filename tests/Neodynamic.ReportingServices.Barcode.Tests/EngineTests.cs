@@ -76,6 +76,21 @@ public class EngineTests
         Assert.Equal(Alignment.AboveRight, designer.GetCodeAlignment());
     }
 
+    // Korea Post: digits 6 to 1, then the check digit 9, each with its bar and space widths in
+    // modules; the digit table was never filled.
+    [Fact]
+    public void KoreaPostDrawsTheStandardWidths()
+    {
+        KoreaPostBarcode barcode = new KoreaPostBarcode();
+        barcode.SetModuleWidth(1);
+        barcode.SetText("123456");
+        barcode.Initialize();
+        System.Text.StringBuilder modules = new System.Text.StringBuilder();
+        foreach (BoundingBox bar in barcode.GetOrCreateBars().GetElements())
+            modules.Append('0', (int)System.Math.Round(bar.X) - modules.Length).Append('1', (int)System.Math.Round(bar.Width));
+        Assert.Equal("10001000000000001000100010000000100000001000100000001000100000001000100010000000000010001000100000001000000010001000100000000001000100010001000100010000000100000001", modules.ToString());
+    }
+
     [Fact]
     public void RectMicroQrNumericCountFieldsFollowTheStandard()
     {

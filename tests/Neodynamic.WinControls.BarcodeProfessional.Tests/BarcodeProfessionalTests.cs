@@ -74,4 +74,18 @@ public class EncoderFaultTests
         else
             Assert.Equal(11000, Assert.Throws<BarcodeException>(() => barcode.ResetShapes()).ErrorCode);
     }
+
+    // Digits 6 to 1, then the check digit 9, each with its bar and space widths in modules.
+    [Fact]
+    public void KoreaPostDrawsTheStandardWidths()
+    {
+        MsiEncoder barcode = new MsiEncoder();
+        barcode.SetModuleWidth(1);
+        barcode.SetContent("123456");
+        barcode.ResetShapes();
+        System.Text.StringBuilder modules = new System.Text.StringBuilder();
+        foreach (BarRectangle2 bar in barcode.GetShapes().GetBars())
+            modules.Append('0', (int)System.Math.Round(bar.GetLeft()) - modules.Length).Append('1', (int)System.Math.Round(bar.GetWidth()));
+        Assert.Equal("10001000000000001000100010000000100000001000100000001000100000001000100010000000000010001000100000001000000010001000100000000001000100010001000100010000000100000001", modules.ToString());
+    }
 }
