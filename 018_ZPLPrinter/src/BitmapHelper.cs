@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Net;
 using System.Text;
 using Neodynamic.SDK.ZPLPrinter;
@@ -488,18 +487,10 @@ internal sealed class BitmapHelper
                 for (i = 0; i < lineWidth; i++)
                     if (grid[i, j])
                         raw[j * bytesPerRow + i / 8] |= (byte)(0x80 >> (i % 8));
-            uint a = 1, b = 0;
-            foreach (byte r in raw)
-            {
-                a = (a + r) % 65521;
-                b = (b + a) % 65521;
-            }
             MemoryStream zlib = new MemoryStream();
-            zlib.WriteByte(0x78);
-            zlib.WriteByte(0x9C);
-            using (DeflateStream deflater = new DeflateStream(zlib, CompressionMode.Compress, true))
-                deflater.Write(raw, 0, raw.Length);
-            zlib.Write(new byte[] { (byte)(b >> 8), (byte)b, (byte)(a >> 8), (byte)a }, 0, 4);
+            ZlibCompressStream deflater = new ZlibCompressStream(zlib, 6, DeflateStrategy.Default, true);
+            deflater.Write(raw, 0, raw.Length);
+            deflater.Finish();
             string z64 = Convert.ToBase64String(zlib.ToArray());
             StringBuilder header = new StringBuilder(@":Z64:");
             header.Append(z64);
