@@ -100,9 +100,10 @@ internal sealed class Interleaved2Of5Encoder : BarcodeRenderer {
 
             // Splits the label after the eleventh character, before the check digit of 11-digit
             // data; shorter data is split before its check digit.
-            this.SetLabel(((data.Substring(0, Math.Min(11, data.Length - 1)) 
+            int labelSplit = Math.Min(11, data.Length - 1);
+            this.SetLabel(((data.Substring(0, labelSplit) 
                             + (ResourceStrings.GetString(-1988565981) 
-                            + data.Substring(Math.Min(11, data.Length - 1))))));
+                            + data.Substring(labelSplit)))));
 
         }
 

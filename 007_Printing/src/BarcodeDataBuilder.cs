@@ -189,8 +189,10 @@ internal sealed class PatternBarcode : Interleaved2Of5Barcode2
             }
         }
         this.AddPattern(ResourceStrings2.GetString(1460780034), ResourceStrings2.GetString(1460780040));
+        // The caption splits after the eleventh character, or before the check digit of shorter data.
+        int captionSplit = Math.Min(11, dataToEncode.Length - 1);
         if (this.GetUseChecksum())
-            this.SetCaption(dataToEncode.Substring(0, Math.Min(11, dataToEncode.Length - 1)) + " " + dataToEncode.Substring(Math.Min(11, dataToEncode.Length - 1)));
+            this.SetCaption(dataToEncode.Substring(0, captionSplit) + " " + dataToEncode.Substring(captionSplit));
     }
 }
 

@@ -384,9 +384,10 @@ internal sealed class ItalianPost25Barcode : Interleaved2of5Barcode {
 
             // Splits the label after the eleventh character, before the check digit of 11-digit
             // data; shorter data is split before its check digit.
-            this.SetCustomText(((data.Substring(0, Math.Min(11, data.Length - 1)) 
+            int labelSplit = Math.Min(11, data.Length - 1);
+            this.SetCustomText(((data.Substring(0, labelSplit) 
                             + (ResourceStrings.GetString(-1988565981) 
-                            + data.Substring(Math.Min(11, data.Length - 1))))));
+                            + data.Substring(labelSplit)))));
 
         }
 
