@@ -228,7 +228,7 @@ internal sealed class ChunkedReadStream : Stream
     public override int ReadByte()
     {
         byte[] single = new byte[1];
-        if (Read(single, 0, 1) >= 0)
+        if (Read(single, 0, 1) > 0)
         {
             return single[0];
         }
