@@ -183,13 +183,13 @@ internal sealed class ChunkedReadStream : Stream
     }
 
     /// <summary>
-    /// Returns -1 once the data chunks are exhausted.
+    /// Returns 0 once the data chunks are exhausted.
     /// </summary>
     public override int Read(byte[] buffer, int offset, int count)
     {
         if (ended)
         {
-            return -1;
+            return 0;
         }
         if (remaining == 0)
         {
