@@ -163,6 +163,16 @@ public class ZplPrinterJobTests
         Assert.Equal(new[] { "001", "000", "999" }, ZplSerialHelper.BuildSerialFieldEntries(ref format).Select(b => b.fdCommand.A).ToArray());
     }
 
+    // A step that goes more than the digits' range below zero wraps again: 1, 7, 3, then 9.
+    [Fact]
+    public void SerialNumberCountingDownWrapsMoreThanOnce()
+    {
+        ZPLFormat format = new ZPLFormat();
+        format.Commands.AddRange(new ZPLCmd[] { new ZPLCmdXA(), new ZPLCmdFO(), new ZPLCmdSN { StartValue = "1", Increment = "-4" }, new ZPLCmdPQ { Count = 4 }, new ZPLCmdXZ() });
+
+        Assert.Equal(new[] { "1", "7", "3", "9" }, ZplSerialHelper.BuildSerialFieldEntries(ref format).Select(b => b.fdCommand.A).ToArray());
+    }
+
     // ^SL takes levels of two digits.
     [Fact]
     public void LanguageLevelReadsTwoDigits()

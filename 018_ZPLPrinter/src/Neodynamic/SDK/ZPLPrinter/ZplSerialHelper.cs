@@ -136,7 +136,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                         if (bigNumber < 0)
                         {
                             offset = BigInteger.Parse(string.Empty.PadLeft(nv[j].Length, '9')) + 1;
-                            bigNumber += offset;
+                            bigNumber = (bigNumber % offset + offset) % offset;
                         }
                     }
 
@@ -260,7 +260,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                         if (bigNumber < 0)
                         {
                             offset = BigInteger.Parse(string.Empty.PadLeft(numericValues[j].Length, '9')) + 1;
-                            bigNumber += offset;
+                            bigNumber = (bigNumber % offset + offset) % offset;
                         }
                     }
 
@@ -702,7 +702,7 @@ namespace Neodynamic.SDK.ZPLPrinter
                         if (bigNumber < 0)
                         {
                             offset = BigInteger.Parse(string.Empty.PadLeft(numericValues[j].Length, '9')) + 1;
-                            bigNumber += offset;
+                            bigNumber = (bigNumber % offset + offset) % offset;
                         }
                     }
 
