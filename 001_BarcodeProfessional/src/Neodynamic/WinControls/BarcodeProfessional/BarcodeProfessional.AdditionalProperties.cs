@@ -720,7 +720,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         public RectMicroQRCodeVersion RectMicroQRCodeVersion
         {
             get { return this.settings.RectMicroQRCodeSymbolVersion(); }
-            set { this.settings.SetRectMicroQRCodeSymbolVersion(value); }
+            set { this.settings.SetRectMicroQRCodeSymbolVersion(value); this.outputValid = false; this.Refresh(); }
         }
         #endregion
 
@@ -737,7 +737,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
                 // Only a value greater than zero reaches settings; zero, negatives and NaN throw.
                 if (value > 0)
                 {
-                    this.settings.SetUltracodeModuleSize(value);
+                    this.settings.SetUltracodeModuleSize(value); this.outputValid = false; this.Refresh();
                 }
                 else
                     throw new ArgumentException(ResourceStrings.GetString(-1988577258));
@@ -749,7 +749,7 @@ namespace Neodynamic.WinControls.BarcodeProfessional
         public UltracodeErrorCorrection UltracodeErrorCorrection
         {
             get { return this.settings.UltracodeErrorLevel(); }
-            set { this.settings.SetUltracodeErrorLevel(value); }
+            set { this.settings.SetUltracodeErrorLevel(value); this.outputValid = false; this.Refresh(); }
         }
         #endregion
     }
