@@ -222,10 +222,16 @@ internal sealed class DataMatrixGs1Builder : DataMatrixBarcode {
 
 	protected override void BuildModules() {
 		SetExtendedMode(true);
-		// The prefix is added here, at encode time, so the stored data stays free of it and
-		// parsing never sees it.
-		base.SetBarcodeData(ResourceStrings2.GetString(1460780008) + base.GetBarcodeData());
-		base.BuildModules();
+		// The prefix is added here, at encode time, and taken off again after it, so the stored
+		// data stays free of it and parsing never sees it.
+		string data = base.GetBarcodeData();
+		base.SetBarcodeData(ResourceStrings2.GetString(1460780008) + data);
+		try {
+			base.BuildModules();
+		}
+		finally {
+			base.SetBarcodeData(data);
+		}
 		DataMatrixFormat format = (DataMatrixFormat) GetAttributes()[ResourceStrings2.GetString(1460779974)];
 		// Formats numbered 18 through 31 are rejected once the base preparation has run.
 		if ((int) format >= 18) {

@@ -216,10 +216,18 @@ sealed class ElementStringEncoder : DataMatrixBarcode
     {
         // Settings are applied before the prefix is added and the modules are drawn.
         SetProcessTilde(true);
-        // The prefix is added at render time, so GetText before rendering returns the joined
-        // elements without it.
-        base.SetText("~6" + base.GetText());
-        base.RenderModules();
+        // The prefix is added at render time and taken off again after it, so GetText returns the
+        // joined elements without it.
+        string text = base.GetText();
+        base.SetText("~6" + text);
+        try
+        {
+            base.RenderModules();
+        }
+        finally
+        {
+            base.SetText(text);
+        }
         // The format is read after base rendering because it comes from the cache filled during
         // that call.
         DataMatrixFormat format = (DataMatrixFormat)GetCache()["DataMatrixFormat"];

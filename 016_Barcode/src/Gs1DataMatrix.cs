@@ -287,9 +287,17 @@ internal sealed class Gs1DataMatrix : BarcodeRendererBase
     {
         SetProcessTilde(true);
 
-        base.SetText(ResourceStrings.bqj(-1709368918) + base.GetText());
+        string text = base.GetText();
+        base.SetText(ResourceStrings.bqj(-1709368918) + text);
 
-        base.Validate();
+        try
+        {
+            base.Validate();
+        }
+        finally
+        {
+            base.SetText(text);
+        }
 
 
         DataMatrixFormat dmf = (DataMatrixFormat)GetRenderInfo()[ResourceStrings.bqj(-1709368932)];

@@ -263,8 +263,16 @@ internal sealed class PpnBarcode : ChecksumBase
 	protected override void BuildSymbols()
 	{
 		this.SetEnableEscapes(true);
-		base.SetData(EmbeddedResourceStrings.GetString(821048668) + base.GetData());
-		base.BuildSymbols();
+		string data = base.GetData();
+		base.SetData(EmbeddedResourceStrings.GetString(821048668) + data);
+		try
+		{
+			base.BuildSymbols();
+		}
+		finally
+		{
+			base.SetData(data);
+		}
 		DataMatrixFormat dataMatrixFormat = (DataMatrixFormat)this.GetLookupTable()[EmbeddedResourceStrings.GetString(821048682)];
 		if ((int)dataMatrixFormat >= 18 && (int)dataMatrixFormat <= 31)
 		{

@@ -202,9 +202,17 @@ internal sealed class PpnBarcode : DataMatrixBarcode2
     {
         SetExtendedMode(true);
 
-        base.SetText(StringTable.GetCachedString(-809530022) + base.GetText());
+        string text = base.GetText();
+        base.SetText(StringTable.GetCachedString(-809530022) + text);
         
-        base.RenderModules();
+        try
+        {
+            base.RenderModules();
+        }
+        finally
+        {
+            base.SetText(text);
+        }
 
 
         DataMatrixFormat format = (DataMatrixFormat)GetProperties()[StringTable.GetCachedString(-809530072)];

@@ -180,8 +180,14 @@ namespace Neodynamic.WebControls.BarcodeProfessional {
 
 		protected override void Encode() {
 			this.SetProcessTilde(true);
-			base.SetValueText(ResourceStrings.GetString(2108223482) + base.GetValueText());
-			base.Encode();
+			string valueText = base.GetValueText();
+			base.SetValueText(ResourceStrings.GetString(2108223482) + valueText);
+			try {
+				base.Encode();
+			}
+			finally {
+				base.SetValueText(valueText);
+			}
 			// The format is read only after base encoding; values 18 to 31 inclusive are rejected.
 			Neodynamic.WebControls.BarcodeProfessional.DataMatrixFormat format = (Neodynamic.WebControls.BarcodeProfessional.DataMatrixFormat)this.GetProperties()[ResourceStrings.GetString(2108223436)];
 			if ((int)format >= 18) {
