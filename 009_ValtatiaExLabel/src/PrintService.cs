@@ -259,18 +259,18 @@ namespace Valtatia.ExLabel
 					catch (Exception ex)
 					{
 						// A failed print, or a failed group, sends the whole file to the failed
-						// folder, and it is deleted from the watch folder afterwards.
+						// folder; it is deleted from the watch folder only once it is copied there.
 						string strDestFile = Path.Combine(this.m_strFailedFolder, objFile.Name);
 						try
 						{
 							File.Copy(strFileName, strDestFile, true);
+							GeneralMethods.DeleteFile(strFileName);
 						}
 						catch (Exception ex2)
 						{
 							Log.LogError("Data File: " + strFileName + ". failed to move to folder " + this.m_strFailedFolder + ". Error: " + ex2.Message);
 						}
 
-						GeneralMethods.DeleteFile(strFileName);
 						Log.LogInfo("Error in printing File: " + strFileName + ". " + ex.Message);
 					}
 				}

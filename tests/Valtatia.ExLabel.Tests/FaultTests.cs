@@ -252,4 +252,21 @@ public class ExLabelFaultTests
         }
         finally { UseSettings(saved); }
     }
+
+    // A file that failed to print stays in the watch folder when the failed folder cannot take it
+    // (its earlier copy there is open in another program).
+    [Fact]
+    public void PrintServiceKeepsAFailedFileThatCannotBeCopiedToTheFailedFolder()
+    {
+        AppSetting saved = UseSettings(null);
+        try
+        {
+            string dir = NewFolder();
+            Directory.CreateDirectory(Path.Combine(dir, "failed"));
+            using (new FileStream(Path.Combine(dir, "failed", "data.csv"), FileMode.Create, FileAccess.Write, FileShare.None))
+                RunService(dir, "Name,Printer\r\nA,127.0.0.1:9\r\n");
+            Assert.True(File.Exists(Path.Combine(dir, "watch", "data.csv")));
+        }
+        finally { UseSettings(saved); }
+    }
 }
