@@ -648,6 +648,7 @@ namespace Neodynamic.WebControls.ImageDraw
                             {
                                 //if Binary Offset is specified, copy it as from there, otherwise copy it wholly
                                 memIm.Write(theBytes, SourceBinaryOffset, theBytes.Length - SourceBinaryOffset);
+                                memIm.Position = 0;
                                 theImage = Image.FromStream(memIm);
                                 using (theImage)
                                 {
