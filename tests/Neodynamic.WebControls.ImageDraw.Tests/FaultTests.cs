@@ -227,4 +227,31 @@ public class FaultTests
             Assert.True(b.GetPixel(97, 97).GetBrightness() > 0.8f);
         }
     }
+
+    // Outlined text in a shape is drawn as a path, which the bitmap's resolution does not scale:
+    // at 300 dpi it is about 300/96 times as tall as at 96 dpi, like the shape.
+    [Fact]
+    public void OutlinedShapeTextScalesWithDpi()
+    {
+        int[] rows = new int[2];
+        for (int i = 0; i < 2; i++)
+        {
+            PolygonShapeElement shape = new PolygonShapeElement();
+            shape.Sides = 4;
+            shape.Width = 200;
+            shape.Height = 200;
+            shape.Dpi = i == 0 ? 96 : 300;
+            shape.Text = "HHHH";
+            shape.TextForeColor = shape.TextStrokeColor = Color.Lime;
+            shape.TextStrokeWidth = 1;
+            using (Bitmap b = shape.GetOutputImage())
+                for (int y = 0; y < b.Height; y++)
+                    for (int x = 0; x < b.Width; x++)
+                    {
+                        Color c = b.GetPixel(x, y);
+                        if (c.G > 150 && c.R < 100 && c.B < 100) { rows[i]++; break; }
+                    }
+        }
+        Assert.True(rows[1] > 2 * rows[0], rows[0] + " rows at 96 dpi, " + rows[1] + " at 300");
+    }
 }

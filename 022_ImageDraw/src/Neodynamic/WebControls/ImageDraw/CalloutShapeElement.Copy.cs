@@ -136,6 +136,9 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.TextPadding.Right = DpiUtils.Scale(this.TextPadding.Right, this.Dpi);
                     this.TextPadding.Top = DpiUtils.Scale(this.TextPadding.Top, this.Dpi);
                     this.TextStrokeWidth = DpiUtils.Scale(this.TextStrokeWidth, this.Dpi);
+                    // Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+                    if (this.TextStrokeWidth > 0 || !string.IsNullOrEmpty(this.TextMultiStrokeWidths))
+                        this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
 
                     this.Height = DpiUtils.Scale(this.Height, this.Dpi);
                     this.Width = DpiUtils.Scale(this.Width, this.Dpi);
@@ -267,8 +270,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     }
 
                     // This restores the design-unit values saved in the clone so that repeated
-                    // renders do not compound the scaling. Font.Size is restored here but is not
-                    // scaled in the block above.
+                    // renders do not compound the scaling.
                     if (this.Dpi != 96 && cloned != null)
                     {
                         this.Font.Size = cloned.Font.Size;

@@ -187,6 +187,9 @@ namespace Neodynamic.WebControls.ImageDraw
                     TextPadding.Right = ImageLoader.DpiToPixels(TextPadding.Right, Dpi);
                     TextPadding.Top = ImageLoader.DpiToPixels(TextPadding.Top, Dpi);
                     TextStrokeWidth = ImageLoader.DpiToPixels(TextStrokeWidth, Dpi);
+                    // Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+                    if (TextStrokeWidth > 0 || !string.IsNullOrEmpty(TextMultiStrokeWidths))
+                        Font.Size = ImageLoader.DpiScale(Font.Size, Dpi);
 
                     Height = ImageLoader.DpiToPixels(Height, Dpi);
                     Width = ImageLoader.DpiToPixels(Width, Dpi);

@@ -182,6 +182,9 @@ namespace Neodynamic.WebControls.ImageDraw
 						this.TextPadding.Right = Calc.InchToPixel(this.TextPadding.Right, this.Dpi);
 						this.TextPadding.Top = Calc.InchToPixel(this.TextPadding.Top, this.Dpi);
 						this.TextStrokeWidth = Calc.InchToPixel(this.TextStrokeWidth, this.Dpi);
+						// Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+						if (this.TextStrokeWidth > 0 || !string.IsNullOrEmpty(this.TextMultiStrokeWidths))
+							this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
 						this.Height = Calc.InchToPixel(this.Height, this.Dpi);
 						this.Width = Calc.InchToPixel(this.Width, this.Dpi);
 						this.Roundness = Calc.InchToPixel(this.Roundness, this.Dpi);
@@ -367,8 +370,7 @@ namespace Neodynamic.WebControls.ImageDraw
 					}
 
 
-					// The properties scaled above are restored here from the snapshot. Font.Size
-					// is reset as well, though it was not scaled above.
+					// The properties scaled above are restored here from the snapshot.
 					if (this.Dpi != 96  && _clone != null)
 					{
                 

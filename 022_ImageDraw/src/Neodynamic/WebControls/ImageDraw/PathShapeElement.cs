@@ -113,6 +113,9 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
                     this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
                     this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+                    // Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+                    if (this.TextStrokeWidth > 0 || !string.IsNullOrEmpty(this.TextMultiStrokeWidths))
+                        this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
                     this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
                     this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
                     this.Roundness = ImageLoader.DpiToPixels(this.Roundness, this.Dpi);
@@ -302,8 +305,7 @@ namespace Neodynamic.WebControls.ImageDraw
                     if (bs != null)
                         bs.Dispose();
 
-                    // Restores the measurements that were scaled above. Font.Size is also restored
-                    // here even though this method never scaled it.
+                    // Restores the measurements that were scaled above.
                     if (this.Dpi != 96 && cp != null)
                     {
                         this.Font.Size = cp.Font.Size;

@@ -79,6 +79,9 @@ namespace Neodynamic.WebControls.ImageDraw
                     this.TextPadding.Right = ImageUtils.ConvertDpi(this.TextPadding.Right, this.Dpi);
                     this.TextPadding.Top = ImageUtils.ConvertDpi(this.TextPadding.Top, this.Dpi);
                     this.TextStrokeWidth = ImageUtils.ConvertDpi(this.TextStrokeWidth, this.Dpi);
+                    // Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+                    if (this.TextStrokeWidth > 0 || !string.IsNullOrEmpty(this.TextMultiStrokeWidths))
+                        this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
                     this.Height = ImageUtils.ConvertDpi(this.Height, this.Dpi);
                     this.Width = ImageUtils.ConvertDpi(this.Width, this.Dpi);
                     this.Roundness = ImageUtils.ConvertDpi(this.Roundness, this.Dpi);
@@ -190,8 +193,7 @@ namespace Neodynamic.WebControls.ImageDraw
                 // returns null and this instance keeps its scaled values.
                 if (Dpi != 96 && sh != null)
                 {
-                    // Font size is restored here even though the scaling block above does not
-                    // change it. It takes the value from the pre-paint clone.
+                    // Font size is restored from the pre-paint clone.
                     this.Font.Size = sh.Font.Size;
                     this.StrokeWidth = sh.StrokeWidth;
                     this.TextPadding.Bottom = sh.TextPadding.Bottom;

@@ -109,6 +109,9 @@ namespace Neodynamic.WebControls.ImageDraw {
                     this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
                     this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
                     this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+                    // Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+                    if (this.TextStrokeWidth > 0 || !string.IsNullOrEmpty(this.TextMultiStrokeWidths))
+                        this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
                     this.Height = ImageLoader.DpiToPixels(this.Height, this.Dpi);
                     this.Width = ImageLoader.DpiToPixels(this.Width, this.Dpi);
                     this.Roundness = ImageLoader.DpiToPixels(this.Roundness, this.Dpi);
@@ -284,8 +287,7 @@ namespace Neodynamic.WebControls.ImageDraw {
 
                 //restore all element's properties to original state
                 if (this.Dpi != 96 && Clone != null) {
-                    // The font size is restored as well, although it was not changed in the
-                    // scaling step above.
+                    // The font size is restored as well.
                     this.Font.Size = Clone.Font.Size;
                     this.StrokeWidth = Clone.StrokeWidth;
                     this.TextPadding.Bottom = Clone.TextPadding.Bottom;

@@ -146,6 +146,9 @@ namespace Neodynamic.WebControls.ImageDraw {
         this.TextPadding.Right = Util.DrawingHelper.ScaleSize(this.TextPadding.Right, this.Dpi) ;
         this.TextPadding.Top = Util.DrawingHelper.ScaleSize(this.TextPadding.Top, this.Dpi) ;
         this.TextStrokeWidth = Util.DrawingHelper.ScaleSize(this.TextStrokeWidth, this.Dpi);
+        // Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+        if (this.TextStrokeWidth > 0 || !string.IsNullOrEmpty(this.TextMultiStrokeWidths))
+            this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
 
         // Width and Height are scaled after the padding, and the text box below is computed from
         // these scaled values.

@@ -159,6 +159,9 @@ namespace Neodynamic.WebControls.ImageDraw
 					this.TextPadding.Right = ImageLoader.DpiToPixels(this.TextPadding.Right, this.Dpi);
 					this.TextPadding.Top = ImageLoader.DpiToPixels(this.TextPadding.Top, this.Dpi);
 					this.TextStrokeWidth = ImageLoader.DpiToPixels(this.TextStrokeWidth, this.Dpi);
+					// Outlined text is drawn as a path, which the bitmap's resolution does not scale.
+					if (this.TextStrokeWidth > 0 || !string.IsNullOrEmpty(this.TextMultiStrokeWidths))
+						this.Font.Size = ImageLoader.DpiScale(this.Font.Size, this.Dpi);
 
 					// Height and Width are scaled after the padding is, and the text rectangle
 					// below subtracts the scaled padding from these scaled sizes.
@@ -268,7 +271,7 @@ namespace Neodynamic.WebControls.ImageDraw
 				if (this.Dpi != 96 && cloned != null)
 				{
 					
-					// Font.Size is restored here although the scaling block never changes it.
+					// Font.Size is restored here too.
 					this.Font.Size = cloned.Font.Size;
 					this.StrokeWidth = cloned.StrokeWidth;
 					this.TextPadding.Bottom = cloned.TextPadding.Bottom;
