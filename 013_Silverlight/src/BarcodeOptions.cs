@@ -2855,7 +2855,7 @@ internal sealed class BarcodeOptions
         flag = Regex.IsMatch(input, "^[-A-Za-z0-9- !\"#$%&'()*+,-./:;<=>?\\@\\[\\\\\\]\\^_`{|}~\\xD8\\x84\\x94\\xA8\\x81]+$");
         break;
       case Neodynamic.Silverlight.Symbology.Codabar:
-        flag = Regex.IsMatch(input, "^[ A-Z, a-z,|!|A-Z|<-Za-z{]+$");
+        flag = Regex.IsMatch(input, "^[0-9\\+$:\\-/\\.]+$");
         break;
       case Neodynamic.Silverlight.Symbology.Code11:
         flag = Regex.IsMatch(input, "^[0-9-]+$");
