@@ -2867,7 +2867,7 @@ internal sealed class BarcodeOptions
             flag = Regex.IsMatch(input, "^[a-zA-Z0-9^K`']+$");
             break;
           case Code128.A:
-            flag = Regex.IsMatch(input, "^[`~!@#$%^&K*()_+{}|:1234P5>?-={}|:2,.;<=>?@[]^_`Q3\\']+$");
+            flag = Regex.IsMatch(input, "^[\\x00-\\x5F]+$");
             break;
           case Code128.B:
             flag = Regex.IsMatch(input, "^[a-zA-Z0-9{}\\[\\]`~!@#$%^&*()_+|\\:2\"',.;<=>?-]+$");
