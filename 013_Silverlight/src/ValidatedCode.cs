@@ -17,11 +17,11 @@ internal sealed class ValidatedCode : GS1128Barcode
 
 	public override void Code(string value)
 	{
-		this.rawText = value;
-		if (!BarcodeBase.IsMatch(this.rawText, ValidatedCode.ValidPattern))
+		if (!BarcodeBase.IsMatch(value, ValidatedCode.ValidPattern))
 		{
 			throw new Exception(StringTable.abv(1554898965));
 		}
+		this.rawText = value;
 		base.Code(value);
 	}
 

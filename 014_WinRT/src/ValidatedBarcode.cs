@@ -23,13 +23,12 @@ internal sealed class ValidatedBarcode : Code128Barcode
     {
         // m_Data keeps the value exactly as the caller gave it, because BuildSymbol later passes a
         // prefixed form to the base class.
-        this.m_Data = value;
-
-        if (!BarcodeBase.IsMatch(this.m_Data, ValidPattern))
+        if (!BarcodeBase.IsMatch(value, ValidPattern))
         {
             throw new System.Exception(ResourceStrings.GetString(1721500942));
         }
 
+        this.m_Data = value;
         base.Content(value);
     }
 

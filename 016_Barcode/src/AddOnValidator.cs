@@ -1874,13 +1874,13 @@ internal sealed class VicsScacProBarcode : AddOnValidator {
 		}
 
 		/// <summary>
-		/// rawContent is stored before validation, so a rejected value still replaces it.
+		/// rawContent is stored only after validation, so a rejected value leaves it unchanged.
 		/// </summary>
 		public override void SetText(string value)
 		{
-			rawContent = value;
-			if (!BarcodeBase.IsMatchPattern(rawContent, UspsContainerBarcode.ContentPattern))
+			if (!BarcodeBase.IsMatchPattern(value, UspsContainerBarcode.ContentPattern))
 				throw new BarcodeException(11000);
+			rawContent = value;
 			base.SetText(value);
 		}
 

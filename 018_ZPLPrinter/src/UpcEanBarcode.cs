@@ -505,12 +505,12 @@ internal sealed class PrefixedBarcode : Code128Encoder {
             return base.Content;
         }
         set {
-            rawContent = value;
-            // The value is checked against requiredPrefix before it is stored in base.Content. A
-            // rejected value still leaves rawContent overwritten.
-            if (!BarcodeBase3.MatchesPattern(rawContent, requiredPrefix)) {
+            // The value is checked against requiredPrefix before it is stored, so a rejected
+            // value leaves rawContent and base.Content unchanged.
+            if (!BarcodeBase3.MatchesPattern(value, requiredPrefix)) {
                 throw new BarcodeException(11000);
             }
+            rawContent = value;
             base.Content = value;
         }
     }

@@ -17,13 +17,12 @@ internal sealed class CheckedTextBarcode : Gs1CompositeBarcode
     /// </summary>
     public override void SetData(string value)
     {
-        rawData = value;
-
-        if (!BarcodeBase.MatchesPattern(rawData, validChars))
+        if (!BarcodeBase.MatchesPattern(value, validChars))
         {
             throw new BarcodeException(11000);
         }
 
+        rawData = value;
         base.SetData(value);
     }
 

@@ -11,13 +11,13 @@ internal sealed class ImContainerBarcode : Code128Barcode2
 	}
 
 	/// <summary>
-	/// rawContent is stored before validation, so a rejected value still replaces it.
+	/// rawContent is stored only after validation, so a rejected value leaves it unchanged.
 	/// </summary>
 	public override void SetValueText(string value)
 	{
-		rawContent = value;
-		if (!BarcodeSymbology.IsMatchPattern(rawContent, ImContainerBarcode.ContentPattern))
+		if (!BarcodeSymbology.IsMatchPattern(value, ImContainerBarcode.ContentPattern))
 			throw new BarcodeException(11000);
+		rawContent = value;
 		base.SetValueText(value);
 	}
 

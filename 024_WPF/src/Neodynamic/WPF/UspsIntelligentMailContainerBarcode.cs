@@ -18,11 +18,11 @@ internal sealed class UspsIntelligentMailContainerBarcode : Gs1Barcode128
 
 		override public void SetText(String value)
 		{
-			rawText = value;
-			if (!BarcodeSymbology.MatchesPattern(rawText, prefixPattern))
+			if (!BarcodeSymbology.MatchesPattern(value, prefixPattern))
 			{
 				throw new BarcodeException(11000);
 			}
+			rawText = value;
 			base.SetText(value);
 		}
 		

@@ -14,13 +14,13 @@ namespace Neodynamic.WinControls.BarcodeProfessional
 		}
 
 		/// <summary>
-		/// rawContent is stored before validation, so a rejected value still replaces it.
+		/// rawContent is stored only after validation, so a rejected value leaves it unchanged.
 		/// </summary>
 		public override void SetContent(string value)
 		{
-			rawContent = value;
-			if (!BarcodeBase.IsMatchPattern(rawContent, LeadingCharBarcode.ContentPattern))
+			if (!BarcodeBase.IsMatchPattern(value, LeadingCharBarcode.ContentPattern))
 				throw new BarcodeException(BarcodeException.CODE_NOT_VALID);
+			rawContent = value;
 			base.SetContent(value);
 		}
 
