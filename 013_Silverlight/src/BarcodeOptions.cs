@@ -2864,13 +2864,13 @@ internal sealed class BarcodeOptions
         switch (Code128Subset())
         {
           case Code128.Auto:
-            flag = Regex.IsMatch(input, "^[a-zA-Z0-9^K`']+$");
+            flag = Regex.IsMatch(input, "^[\\x00-\\x7F]+$");
             break;
           case Code128.A:
             flag = Regex.IsMatch(input, "^[\\x00-\\x5F]+$");
             break;
           case Code128.B:
-            flag = Regex.IsMatch(input, "^[a-zA-Z0-9{}\\[\\]`~!@#$%^&*()_+|\\:2\"',.;<=>?-]+$");
+            flag = Regex.IsMatch(input, "^[\\x20-\\x7F]+$");
             break;
           case Code128.C:
             flag = Regex.IsMatch(input, "^[0-9]+$");
