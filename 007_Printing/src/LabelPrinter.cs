@@ -161,15 +161,15 @@ internal sealed class LabelPrinter
                                 // Example: starting value "0042", step 1, copy 3 gives 42 + 3 =
                                 // 45.
                                 counter += ((TextItem)item).CounterStep * copy;
-                                // When a negative step takes the counter below zero, one wrap
-                                // offset is added. The offset is the resource string left-padded
+                                // When a negative step takes the counter below zero, it wraps by
+                                // the wrap offset. The offset is the resource string left-padded
                                 // with '9' to the width of the original digits, plus one. It is
-                                // added only once, so a result more than one offset below zero
-                                // stays negative.
+                                // applied as a remainder, so a result more than one offset below
+                                // zero wraps as well.
                                 if (counter < 0)
                                 {
                                     wrapOffset = long.Parse(ResourceStrings2.GetString(1460767053).PadLeft(counterValues[i].Length, '9')) + 1;
-                                    counter += wrapOffset;
+                                    counter = (counter % wrapOffset + wrapOffset) % wrapOffset;
                                 }
                             }
                             if (((TextItem)item).CounterUseLeadingZeros)
@@ -211,7 +211,7 @@ internal sealed class LabelPrinter
                             if (counter < 0)
                             {
                                 wrapOffset = long.Parse(ResourceStrings2.GetString(1460767053).PadLeft(counterValues[i].Length, '9')) + 1;
-                                counter += wrapOffset;
+                                counter = (counter % wrapOffset + wrapOffset) % wrapOffset;
                             }
                         }
                         if (((BarcodeItem)item).CounterUseLeadingZeros)
@@ -613,7 +613,7 @@ internal sealed class LabelPrinter
                             if (counter < 0)
                             {
                                 long wrapOffset = long.Parse(ResourceStrings2.GetString(1460767053).PadLeft(digits.Length, '9'), CultureInfo.InvariantCulture) + 1;
-                                counter += wrapOffset;
+                                counter = (counter % wrapOffset + wrapOffset) % wrapOffset;
                             }
                         }
                         string counterText = useLeadingZeros ? counter.ToString(CultureInfo.InvariantCulture).PadLeft(digits.Length, '0') : counter.ToString(CultureInfo.InvariantCulture);
