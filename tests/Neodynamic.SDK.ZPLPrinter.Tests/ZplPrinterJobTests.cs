@@ -173,6 +173,16 @@ public class ZplPrinterJobTests
         Assert.Equal(new[] { "1", "7", "3", "9" }, ZplSerialHelper.BuildSerialFieldEntries(ref format).Select(b => b.fdCommand.A).ToArray());
     }
 
+    // Only the digits at the end of the ^SN text count: a Cyrillic letter before them is text.
+    [Fact]
+    public void SerialNumberAfterCyrillicLetterCountsOnlyItsDigits()
+    {
+        ZPLFormat format = new ZPLFormat();
+        format.Commands.AddRange(new ZPLCmd[] { new ZPLCmdXA(), new ZPLCmdFO(), new ZPLCmdSN { StartValue = "\u04321", Increment = "1" }, new ZPLCmdPQ { Count = 2 }, new ZPLCmdXZ() });
+
+        Assert.Equal(new[] { "\u04321", "\u04322" }, ZplSerialHelper.BuildSerialFieldEntries(ref format).Select(b => b.fdCommand.A).ToArray());
+    }
+
     // ^SL takes levels of two digits.
     [Fact]
     public void LanguageLevelReadsTwoDigits()

@@ -32,7 +32,7 @@ namespace Neodynamic.SDK.ZPLPrinter
 
         for (int i = text.Length - 1; i >= 0; i--)
         {
-            byte b = (byte)text[i];
+            char b = text[i];
             if (b >= '0' && b <= '9')
             {
                 digits.Append((char)b);
