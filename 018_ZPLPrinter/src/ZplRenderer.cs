@@ -486,15 +486,17 @@ internal sealed class ZplRenderer : IDisposable
 
                                     if (pdf417Template != null)
                                     {
-                                        pdf417Template.reservedFieldS = parts;
-                                        pdf417Template.reservedFieldT = p;
-                                        expanded.Add(pdf417Template);
+                                        Pdf417Command segment = pdf417Template.Clone() as Pdf417Command;
+                                        segment.reservedFieldS = parts;
+                                        segment.reservedFieldT = p;
+                                        expanded.Add(segment);
                                     }
                                     else if (microPdfTemplate != null)
                                     {
-                                        microPdfTemplate.secondaryMode = parts;
-                                        microPdfTemplate.errorLevel = p;
-                                        expanded.Add(microPdfTemplate);
+                                        MicroPdf417Command segment = microPdfTemplate.Clone() as MicroPdf417Command;
+                                        segment.secondaryMode = parts;
+                                        segment.errorLevel = p;
+                                        expanded.Add(segment);
                                     }
 
                                     if (p == parts - 1)
