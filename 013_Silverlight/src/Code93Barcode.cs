@@ -666,8 +666,8 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 		}
 		// Nine digits fit in an int (up to 999999999 < 2^31). 999999999 needs 30 bits, so the
 		// padding to 30 gives exactly six 5-bit groups.
-		digits += checkDigit.ToString();
-		int number = int.Parse(digits);
+		string withCheck = digits + checkDigit.ToString();
+		int number = int.Parse(withCheck);
 		bits = Convert.ToString(number, 2).PadLeft(30, '0');
 		for (offset = 0; offset < bits.Length; offset += 5)
 		{
@@ -675,7 +675,7 @@ internal sealed class NumericCheckedBarcode : CheckedBarcodeBase
 			AddPattern(CharacterEncodings[symbol], InterCharacterGap);
 			AddBar(false, ModuleWidth());
 		}
-		SetDisplayText(StringTable.abv(1554883024) + digits);
+		SetDisplayText(StringTable.abv(1554883024) + withCheck);
 		AddPattern(CharacterEncodings['*'], InterCharacterGap);
 	}
 }

@@ -134,10 +134,10 @@ internal sealed class LuhnBarcode : Code39Barcode
             throw e;
         }
 
-        // The routing code is changed here, so building twice without resetting Content appends a
-        // second digit and gives nine digits.
-        this.routingCode += a.ToString();
-        int c = int.Parse(this.routingCode);
+        // The check digit is appended to a copy, so the routing code keeps its eight digits for
+        // later builds.
+        string withCheck = this.routingCode + a.ToString();
+        int c = int.Parse(withCheck);
         // Nine digits fit in 30 bits, giving six 5-bit groups and so six data symbols.
         b = System.Convert.ToString(c, 2).PadLeft(30, '0');
 
@@ -152,7 +152,7 @@ internal sealed class LuhnBarcode : Code39Barcode
             this.AppendBar(false, base.NarrowWidth());
         }
 
-        ((BarcodeBase)this).Caption(ResourceStrings.GetString(1721517069) + this.routingCode);
+        ((BarcodeBase)this).Caption(ResourceStrings.GetString(1721517069) + withCheck);
 
         this.AppendPattern(base.CharacterEncodings['*'], Code39Barcode.InterCharacterGap);
     }

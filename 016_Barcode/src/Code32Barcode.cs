@@ -130,10 +130,10 @@ throw ex;
 }
 
 // VALUE + CHECK DIGIT
-value += cd.ToString();
+string fv = value + cd.ToString();
 
 // TRANSLATE TO BARCODE REPRESENTATION
-string bs = Convert.ToString( int.Parse( value ), 2 ).PadLeft( 30, '0' );
+string bs = Convert.ToString( int.Parse( fv ), 2 ).PadLeft( 30, '0' );
 
 // Nine digits are at most 999999999, which is below 2^30, so the padded string is exactly 30 bits.
 // That makes six groups, each from 0 to 31.
@@ -146,7 +146,7 @@ AddBar( false, GetBarWidth() );
 }
 
 // NEED TEXT???
-SetResult( ResourceStrings.GetString( -1988566622 ) + value );
+SetResult( ResourceStrings.GetString( -1988566622 ) + fv );
 
 // ADD STOP CHARACTER
 AddPattern( ( string )patternTable[ '*' ], Code39Barcode.barSymbols );

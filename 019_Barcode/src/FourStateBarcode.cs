@@ -747,11 +747,12 @@ internal sealed class ChecksumBarcode : Code39Barcode
             throw ex;
         }
 
-        // dataToEncode grows by the check digit here. Nine digits are at most 999999999, which is
-        // below 2^30, so the 30-bit padding always holds the value.
-        dataToEncode += checksum.ToString();
+        // The check digit is appended to a copy, so dataToEncode keeps its eight digits for later
+        // builds. Nine digits are at most 999999999, which is below 2^30, so the 30-bit padding
+        // always holds the value.
+        string withCheck = dataToEncode + checksum.ToString();
 
-        string b = Convert.ToString(int.Parse(dataToEncode), 2).PadLeft(30, '0');
+        string b = Convert.ToString(int.Parse(withCheck), 2).PadLeft(30, '0');
         char letter;
         for (int i = 0; i < b.Length; i += 5)
         {
@@ -760,7 +761,7 @@ internal sealed class ChecksumBarcode : Code39Barcode
             AddPattern((string)charPatterns[letter], separatorPattern);
             AddElement(false, GetModuleWidth());
         }
-        SetEncodedText(EmbeddedResourceStrings.GetString(821042150) + dataToEncode);
+        SetEncodedText(EmbeddedResourceStrings.GetString(821042150) + withCheck);
         AddPattern((string)charPatterns['*'], separatorPattern);
     }
 }

@@ -1239,17 +1239,17 @@ internal sealed class Binary30Symbology : DelimitedBarcodeBase
 		{
 			throw ex;
 		}
-		// Appends the check digit, giving 9 digits.
-		digits += num;
+		// Appends the check digit to a copy, giving 9 digits and keeping digits for later builds.
+		string withCheck = digits + num;
 		// At most 999999999, which is below 2^30, so 30 bits hold it as six 5-bit symbols.
-		string text = Convert.ToString(int.Parse(digits), 2).PadLeft(30, '0');
+		string text = Convert.ToString(int.Parse(withCheck), 2).PadLeft(30, '0');
 		for (int num2 = 0; num2 < text.Length; num2 += 5)
 		{
 			char c = ToBase32Char(text.Substring(num2, 5));
 			AddPattern((string)Patterns[c], DelimitedBarcodeBase.BarSpacePattern);
 			AddBar(drawIt: false, GetModuleWidth());
 		}
-		SetCustomText(ResourceStrings.GetString(2108211520) + digits);
+		SetCustomText(ResourceStrings.GetString(2108211520) + withCheck);
 		AddPattern((string)Patterns['*'], DelimitedBarcodeBase.BarSpacePattern);
 	}
 }
