@@ -3025,7 +3025,7 @@ internal sealed class BarcodeOptions
         else if (Pdf417Compaction() == Pdf417CompactionType.Numeric)
           flag = Regex.IsMatch(input, "^[0-9]+$");
         else
-          flag = Regex.IsMatch(input, "[^\\x00-\\x7F]");
+          flag = Regex.IsMatch(input, "^[\\x00-\\x7F]+$");
         break;
       case Neodynamic.Silverlight.Symbology.Pzn:
         flag = Regex.IsMatch(input, "^[0-9]+$");
