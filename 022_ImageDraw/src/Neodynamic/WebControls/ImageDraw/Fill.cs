@@ -1165,6 +1165,8 @@ namespace Neodynamic.WebControls.ImageDraw
 
             //Create texture brush
             TextureBrush myTextureBrush = new TextureBrush(bmp);
+            // The brush keeps its own copy of the image.
+            bmp.Dispose();
             // WrapMode affects only texture fills and is copied onto the brush each time one is
             // built.
             myTextureBrush.WrapMode = WrapMode;

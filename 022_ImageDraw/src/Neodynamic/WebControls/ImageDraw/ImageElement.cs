@@ -479,7 +479,8 @@ namespace Neodynamic.WebControls.ImageDraw
                             // The caller's SourceImage is never disposed here; only copies are
                             // made from it, so the same Image can be read again on the next
                             // request.
-                            b = ImageEffects.CopyToArgb32(ImageEffects.GetFrameAsBitmap(SourceImage, MultiPageIndex));
+                            using (Bitmap frame = ImageEffects.GetFrameAsBitmap(SourceImage, MultiPageIndex))
+                                b = ImageEffects.CopyToArgb32(frame);
                         }
                         else
                         {
