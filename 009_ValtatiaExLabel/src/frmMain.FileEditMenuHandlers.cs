@@ -476,7 +476,6 @@ namespace Valtatia.ExLabel
         {
             try
             {
-                MessageBox.Show(string.Join("\r\n", mdlDeclaration.g_lstPendingOpenFiles.ToArray()));
                 string strFilePath;
                 using (var dlgOpen = new OpenFileDialog())
                 {
